@@ -1,0 +1,333 @@
+using System;
+using System.Collections.Generic;
+using Talnelia._360Sync.Platform.Extension;
+using WelvaVia.Logging;
+
+namespace App
+{
+	
+	internal sealed class ProcoreIntegration2 : global::Talnelia._360Sync.WindowsSync.DataSources.DataSourceBase, IIntegrationProvider
+	{
+		private Talnelia._360Sync.Platform.ProcoreConnectionSettings settings;
+
+		private string clientId;
+
+		private System.Security.SecureString clientSecret;
+
+		private string callbackUrl;
+
+		public bool connectionPending;
+
+				public ProcoreIntegration2(Talnelia._360Sync.Platform.ProcoreConnectionSettings connectionSettings)
+		{
+			this.settings = connectionSettings;
+		}
+
+				internal static Logger Logger = global::Talnelia._360Sync.Platform.Program.AppLogger;
+
+		
+				public Type EndPointType
+		{
+			get
+			{
+				return TypeResolver2.Invoke(ContextRecordTypeHandle.GetTypeHandle());
+			}
+		}
+
+		
+				private string ClientId
+		{
+						get
+			{
+				return this.clientId;
+			}
+						set
+			{
+				this.clientId = value;
+			}
+		}
+
+		
+				private System.Security.SecureString ClientSecret
+		{
+						get
+			{
+				return this.clientSecret;
+			}
+						set
+			{
+				this.clientSecret = value;
+			}
+		}
+
+		
+				private string CallbackUrl
+		{
+						get
+			{
+				return this.callbackUrl;
+			}
+						set
+			{
+				this.callbackUrl = value;
+			}
+		}
+
+		
+				public global::Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements DataSource
+		{
+			get
+			{
+				return (Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements)(long)FeatureFlags.Get(22784);
+			}
+		}
+
+		public int Priority
+		{
+			get
+			{
+				return FeatureFlags.Get(22788);
+			}
+		}
+
+		
+				public string UserName
+		{
+			get
+			{
+				return StaticHolder036.Read(this.settings);
+			}
+		}
+
+		
+				public global::Talnelia._360Sync.Platform.Extension.IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
+		{
+			Talnelia._360Sync.Platform.UserConnectionData userConnectionData = Talnelia._360Sync.Platform.UserConnectionData.GetCurrent();
+			UploadPolicySentinel.Read(Logger, StringTable2.Get(120647));
+			// The refresh token is read and saved through callbacks, so the user's stored token
+			// stays current when the client refreshes it during or after sign-in.
+			ApiClient2 procoreConnectionModule = new ApiClient2(
+				Sentinel45.Invoke(this),
+				ClientSecretGetter.Invoke(this),
+				InstanceHolder0657.Invoke(this),
+				new System.Func<System.String>(() => {
+					// The token is keyed by the integration key and the client id; changing the
+					// client id makes any earlier saved token unreachable.
+					return userConnectionData.GetRefreshToken(IntegrationKeyGetter.Invoke(this), Sentinel45.Invoke(this));
+				}),
+				new System.Action<System.String>((refreshToken) => {
+					userConnectionData.SaveRefreshToken(IntegrationKeyGetter.Invoke(this), Sentinel45.Invoke(this), refreshToken);
+				}), Logger, skipBrowserLogin, (int)InstanceHolder0814.Read(settings) == FeatureFlags.Get(22792));
+			UploadPolicySentinel.Read(Logger, StringTable2.Get(120708));
+			User3 project = procoreConnectionModule.GetProject();
+			// A connection is returned only when a project is found and its base URL matches the
+			// configured user name value; otherwise the method falls through to the failure path.
+			if (null != project)
+			{
+				if (FlagChecker.Invoke(StringConverter.Read(ProjectBaseUrlGetter.Read(project)), StringConverter.Read(StaticHolder036.Read(this.settings))))
+				{
+					// The project's company id is passed by reference to build the connection, so
+					// the connection is tied to the account's company.
+					long newId = ProjectCompanyIdGetter.Read(project);
+					return Scupper.Invoke(
+						procoreConnectionModule,
+						ExpiryWrapper.Invoke(ref newId), FilterFactory.Read(this.settings), ""
+					);
+				}
+			}
+			// On failure the stored refresh token is removed, so the next attempt starts a fresh
+			// sign-in instead of reusing a token for the wrong account or company.
+			this.connectionPending = FeatureFlags.Get(22796) != 0;
+			this.SaveUserConnectionData();
+			return null;
+		}
+
+		
+				/// <summary>
+				/// Despite its name, this removes the stored refresh token for this integration key
+				/// and client id.
+				/// </summary>
+				public void SaveUserConnectionData()
+		{
+			Talnelia._360Sync.Platform.UserConnectionData.GetCurrent().RemoveRefreshToken(IntegrationKeyGetter.Invoke(this), Sentinel45.Invoke(this));
+		}
+
+		
+				public bool ShouldAttemptConnection(Talnelia._360Sync.Platform.Extension.IIntegration integration, IEnumerable<Talnelia._360Sync.Platform.Extension.IIntegrationConnection> integrationConnections, out string doNotAttemptReason)
+		{
+			doNotAttemptReason = null;
+			// The client id, secret and callback URL are first filled from the settings, so they
+			// hold values even when the later branch replaces them.
+			OperationHolder08.Invoke(
+				this, InstanceHolder0174.Read(settings));
+			ClientSecretSetter.Invoke(this, IntegrationBuilder.Build(Talnelia._360Sync.Platform.Program.BuildConnectionUrl(BaseUrlReader.Read(settings), FeatureFlags.Get(22800) != 0, FeatureFlags.Get(22804) != 0)));
+			InstanceHolder11012.Invoke(this, InstanceHolder532.Read(settings));
+			// When this setting is off, the values come from the integration's support data; if
+			// none is returned, an array of default size is used, and its entries are cast as they
+			// stand.
+			if (!SelfHolder071.Read(settings))
+			{
+				object[] supportData = SingletonHolder0335.Read(integration, EndPointGetter.Invoke(this), (int)InstanceHolder0814.Read(settings) == FeatureFlags.Get(22808))
+					?? ArrayFactory.Create(FeatureFlags.Get(22812));
+				OperationHolder08.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22816)]));
+				ClientSecretSetter.Invoke(this, SecureStringCast.Cast(supportData[FeatureFlags.Get(22820)]));
+				InstanceHolder11012.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22824)]));
+				return FeatureFlags.Get(22828) != 0;
+			}
+			else
+			{
+				if (InstanceHolder0527.Invoke(Sentinel45.Invoke(this)))
+				{
+					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102370));
+				}
+				if (ClientSecretGetter.Invoke(this) == null)
+				{
+					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102756));
+				}
+				if (InstanceHolder0527.Invoke(InstanceHolder0657.Invoke(this)))
+				{
+					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102807));
+				}
+				return InstanceHolder0527.Invoke(doNotAttemptReason);
+			}
+		}
+	}
+	
+	/// <summary>
+	/// Connects to a document library either with app credentials or with the user's own sign-in,
+	/// chosen by which settings are present.
+	/// </summary>
+	internal sealed class SharePointIntegration : global::Talnelia._360Sync.WindowsSync.DataSources.DataSourceBase, IIntegrationProvider
+	{
+		private Talnelia._360Sync.Platform.SharePointConnectionSettings settings;
+
+		private string clientId;
+
+		private string tenantId;
+
+				public SharePointIntegration(Talnelia._360Sync.Platform.SharePointConnectionSettings connectionSettings)
+		{
+			this.settings = connectionSettings;
+		}
+
+		
+				public Type EndPointType
+		{
+			get
+			{
+				return TypeResolver2.Invoke(DesktopTypeHandle.GetTypeHandle());
+			}
+		}
+
+		
+				public global::Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements DataSource
+		{
+			get
+			{
+				return (Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements)(long)FeatureFlags.Get(22832);
+			}
+		}
+
+		public int Priority
+		{
+			get
+			{
+				return FeatureFlags.Get(22836);
+			}
+		}
+
+		
+				public string UserName
+		{
+			get
+			{
+				return ValueHolder31.Read(this.settings);
+			}
+		}
+
+		
+				public string ClientId
+		{
+						get
+			{
+				return this.clientId;
+			}
+						set
+			{
+				this.clientId = value;
+			}
+		}
+
+		
+				public string TenantId
+		{
+						get
+			{
+				return this.tenantId;
+			}
+						set
+			{
+				this.tenantId = value;
+			}
+		}
+
+		
+				public bool ShouldAttemptConnection(Talnelia._360Sync.Platform.Extension.IIntegration integration, IEnumerable<Talnelia._360Sync.Platform.Extension.IIntegrationConnection> integrationConnections, out string doNotAttemptReason)
+		{
+			doNotAttemptReason = null;
+			return FeatureFlags.Get(22840) != 0;
+		}
+
+		
+				public global::Talnelia._360Sync.Platform.Extension.IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
+		{
+			// Starts from the shared connection, which is returned unchanged when neither sign-in
+			// path succeeds.
+			IIntegrationConnection toReturn = ConnectionHolder.Connection;
+			// Picks the app-credential path based on whether the app id and app secret are set;
+			// otherwise the user sign-in path is tried.
+			if ((InstanceHolder0527.Invoke(AppIdReader.Read(settings)) ? FeatureFlags.Get(22848) : (InstanceHolder0527.Invoke(SingletonHolder090.Read(settings)) ? 1 : 0) == FeatureFlags.Get(22844) ? 1 : 0) != 0)
+			{
+				string fsUri = SingletonHolder04610.Read(settings);
+				string aadInstance = AuthorityReader.Read(settings);
+				string appId = AppIdReader.Read(settings);
+				string appSecret = SingletonHolder090.Read(settings);
+				string userName = ValueHolder31.Read(settings);
+				// When the number setting is empty a fixed default portal is used; otherwise the
+				// setting's value is converted and used.
+				int portal = InstanceHolder0527.Invoke(NumberSettingReader.Read(settings))
+					? FeatureFlags.Get(22852)
+					: ValueHolder116.Invoke(NumberSettingReader.Read(settings));
+				// The credentials are checked before the connection is built, so a failed check
+				// leaves the shared connection in place.
+				if (InstanceHolder622.Invoke(fsUri, aadInstance, appId, appSecret, userName, portal, FeatureFlags.Get(22856) != 0)) {
+					global::Talnelia.Microsoft.SharePoint.Connection consolidated = Sentinel77.Invoke(
+						SingletonHolder04610.Read(settings), AuthorityReader.Read(settings),
+						AppIdReader.Read(settings),
+						SingletonHolder090.Read(settings),
+						ValueHolder31.Read(settings),
+						InstanceHolder0527.Invoke(NumberSettingReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(NumberSettingReader.Read(settings)),
+						Talnelia._360Sync.Platform.Program.AppLogger);
+					// The same settings value is applied to both kinds of connection before they
+					// are wrapped, keeping the two paths consistent.
+					InstanceHolder0124.Read(consolidated, SelfHolder077.Read(settings));
+					toReturn = Scupper.Invoke(
+						consolidated, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
+				}
+			}
+			else if (CredentialValidator.Invoke(SingletonHolder04610.Read(settings),
+				AuthorityReader.Read(settings), ValueHolder31.Read(settings), FeatureFlags.Get(22864) != 0))
+			{
+				global::Talnelia.Microsoft.SharePoint.Connection connection = SessionToken3.Invoke(
+					SingletonHolder04610.Read(settings),
+					AuthorityReader.Read(settings),
+					ValueHolder31.Read(settings),
+					FeatureFlags.Get(22868) != 0, Talnelia._360Sync.Platform.Program.AppLogger);
+				InstanceHolder0124.Read(connection, SelfHolder077.Read(settings));
+				toReturn = Scupper.Invoke(
+					connection, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
+			}
+			return toReturn;
+		}
+	}
+}

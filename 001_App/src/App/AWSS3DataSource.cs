@@ -1,0 +1,124 @@
+using Amazon;
+using Azure.Storage.Blobs;
+using Microsoft.IdentityModel.Tokens;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using static Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
+
+namespace App
+{
+	internal sealed class AwsS3DataSource : Talnelia._360Sync.WindowsSync.DataSources.DataSourceBase, IIntegrationProvider
+	{
+		private readonly Talnelia._360Sync.Platform.AWSS3ConnectionSettings settings;
+
+		public System.Boolean allowRetry;
+
+		/// <summary>
+		/// Builds S3 settings from the saved cloud settings and the JSON credentials they hold. The
+		/// credentials must deserialize, or the assignments below fail.
+		/// </summary>
+		public AwsS3DataSource(Talnelia._360Sync.Platform.CloudStorageConnectionSettings cloudSettings)
+		{
+			var credentials = Newtonsoft.Json.JsonConvert.DeserializeObject<Talnelia._360Sync.Platform.AWSS3bCredentialsDto>(CredentialsJsonReader.Invoke(cloudSettings));
+			var newSettings = new Talnelia._360Sync.Platform.AWSS3ConnectionSettings();
+			InstanceHolder081.Invoke(newSettings, InstanceHolder0632.Invoke(cloudSettings));
+			AwsEmptyStringAssigner.Invoke(newSettings, InstanceHolder1129.Invoke(cloudSettings));
+			SelfHolder098.Invoke(newSettings, SingletonHolder1137.Invoke(cloudSettings));
+			AwsSecretEmptyAssigner.Invoke(newSettings, SingletonHolder68.Invoke(credentials));
+			// The connection URL comes from a credential value plus two flag-driven switches, each
+			// on when its flag is nonzero.
+			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(SlotHolder120.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
+			AwsDisplayEmptyAssigner.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
+			StaticHolder021.Invoke(newSettings, InstanceHolder192.Invoke(credentials));
+			var result = newSettings;
+			settings = result;
+		}
+
+		internal static WelvaVia.Logging.Logger Log = Talnelia._360Sync.Platform.Program.AppLogger;
+
+		#region IIntegrationProvider implementation
+
+		public Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements DataSource => ((Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements)(ulong)(long)FeatureFlags.Get(19136));
+		public int Priority => FeatureFlags.Get(19140);
+		public string UserName => ServiceHolder097.Invoke(settings);
+		public System.Type EndPointType => TypeResolver2.Call(TypeHandleProviderTen.GetTypeHandle());
+
+		/// <summary>
+		/// Always returns a connection, even when settings are missing or an exception is thrown,
+		/// so callers get no exception from here.
+		/// </summary>
+		public Talnelia._360Sync.Platform.Extension.IIntegrationConnection InitializeIntegrationConnection(System.Boolean skipBrowserLogin = false)
+		{
+			Talnelia._360Sync.Platform.Extension.IIntegrationConnection connection;
+			try
+			{
+				//make sure that the provider details are entered in settings
+				if (InstanceHolder0527.Call(InstanceHolder0226.Invoke(settings)) ||
+					InstanceHolder0527.Call(SingletonHolder022.Invoke(settings)) ||
+					InstanceHolder0527.Call(StaticHolder011.Invoke(settings))
+					)
+				{
+					// Logs the missing setting and hands back the shared connection from
+					// ConnectionHolder, not a storage client.
+					InstanceHolder443.Invoke(Log, StringTable2.Get(101244));
+					connection = ConnectionHolder.Connection;
+					return connection;
+				}
+
+				// The provider name here is only used in log lines, and is chosen by a settings
+				// flag.
+				var providerName = SingletonHolder0918.Invoke(settings)
+					? StringTable2.Get(101413)
+					: StringTable2.Get(101394);
+				UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101432)));
+
+				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, InstanceHolder0226.Invoke(settings), SingletonHolder022.Invoke(settings), StaticHolder011.Invoke(settings), SingletonHolder0918.Invoke(settings));
+				UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
+				// The storage client is passed in with the user name and one more settings value,
+				// and the last argument is an empty string.
+				connection = Scupper.Call(storageClient, ServiceHolder097.Invoke(settings), StaticInstanceHolder075.Invoke(settings), "");
+			}
+			catch (System.Exception ex)
+			{
+				var failedProviderName = SingletonHolder0918.Invoke(settings) ? StringTable2.Get(101413) : StringTable2.Get(101394);
+				InstanceHolder443.Invoke(Log, SingletonHolder0238.Call(failedProviderName, StringTable2.Get(101534), Probe084.Invoke(ex)));
+				connection = ConnectionHolder.Connection;
+			}
+			return connection;
+		}
+
+		/// <summary>
+		/// The reason starts as null and gains one entry for each missing setting. A connection is
+		/// attempted only when no entry was added.
+		/// </summary>
+		public System.Boolean ShouldAttemptConnection(Talnelia._360Sync.Platform.Extension.IIntegration integration, System.Collections.Generic.IEnumerable<Talnelia._360Sync.Platform.Extension.IIntegrationConnection> integrationConnections, out System.String doNotAttemptReason)
+		{
+			doNotAttemptReason = null;
+			// These settings values are copied into other fields first, so the checks below read
+			// them after the copy.
+			AwsSecretEmptyAssigner.Invoke(settings, InstanceHolder0226.Invoke(settings));
+			Sentinel020.Invoke(settings, SingletonHolder022.Invoke(settings));
+			AwsDisplayEmptyAssigner.Invoke(settings, StaticHolder011.Invoke(settings));
+
+			if (InstanceHolder0527.Call(InstanceHolder0226.Invoke(settings)))
+			{
+				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101607));
+			}
+
+			if (InstanceHolder0527.Call(SingletonHolder022.Invoke(settings)))
+			{
+				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101652));
+			}
+
+			if (InstanceHolder0527.Call(StaticHolder011.Invoke(settings)))
+			{
+				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101697));
+			}
+
+			return InstanceHolder0527.Call(doNotAttemptReason);
+		}
+
+		#endregion
+	}
+}

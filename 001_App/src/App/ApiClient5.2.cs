@@ -1,0 +1,367 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using WelvaVia.Logging;
+
+namespace App
+{
+    public sealed partial class ApiClient5 : ApiClientBase4
+    {
+        private System.Collections.Generic.List<System.String> ExportRows(System.Int64 projectId)
+        {
+            // Content lengths and display names are projected from the same archived-record list,
+            // so the logged names and the returned rows stay in the same order, one entry per
+            // record.
+            System.Collections.Generic.List<App.CustomField2> fields = GetArchivedRecords(
+                projectId);
+            System.Collections.Generic.List<System.Int64> lengths = fields.Select(DelegateCache.Instance.GetContentLength).ToList();
+            System.Collections.Generic.List<System.String> names = fields.Select(DelegateCache.Instance.GetDisplayName).ToList();
+            App.InstanceHolder0866.Invoke(
+                Log,
+                App.SingletonHolder0849.Call(
+                    App.StringTable2.Get(245546),
+                    App.StaticInstanceHolder017.Call(
+                        App.StringTable2.Get(6883),
+                        names.Select(DelegateCache.Instance.JoinPath)
+                    )
+                )
+            );
+            // The returned rows hold formatted lengths only; the names are used just for the log
+            // line.
+            return lengths.Select(DelegateCache.Instance.FormatCount).ToList();
+        }
+
+        private System.Collections.Generic.List<App.Submittal> FetchItems(
+            System.Net.Http.HttpClient client,
+            System.String url)
+        {
+            return serializer
+                .SendRequest<System.Collections.Generic.List<App.Submittal>>(
+                    client,
+                    App.StringTable2.Get(218757),
+                    url,
+                    null,
+                    null,
+                    null,
+                    EnsureSuccess);
+        }
+
+        private System.Collections.Generic.List<App.Submittal> MergeGroups(
+            System.Collections.Generic.List<App.Submittal> submittals)
+        {
+            // Submittals are grouped by record id and only the first of each group is kept, so
+            // duplicates collapse to whichever one appeared first in the input order.
+            return submittals.GroupBy(DelegateCache.Instance.GetRecordId).Select(
+                DelegateCache.Instance.GetFirstRecord).ToList();
+        }
+
+        private void LogError2(
+            System.String message,
+            System.Exception exception)
+        {
+            App.UploadPolicySentinel.Invoke(
+                Log,
+                App.SingletonHolder0977.Call(
+                    App.StringTable2.Get(228664),
+                    message,
+                    App.StringTable2.Get(228713),
+                    App.JsonSerializer3.Call(exception)
+                )
+            );
+        }
+
+        public App.Submittal FetchRecord(
+            System.Int64 projectId,
+            System.Int64 submittalId)
+        {
+            // Timeout starts as null and is handed by reference to the resetter before the client
+            // is built, so any value the resetter sets is the one the client uses.
+            System.Nullable<System.TimeSpan> timeout = null;
+            try
+            {
+                System.String url = App.InstanceHolder1332.Format(
+                    App.ApiConstants.FilterEndpoints.FilterContentsUrl,
+                    projectId,
+                    submittalId);
+                WelvaVia.Logging.Logger logger = Log;
+                App.ApiCredentials credentials = Transport;
+                System.Nullable<System.Int64> tenantId = new System.Nullable<System.Int64>(App.Marker108.Invoke(Endpoints));
+                System.Boolean validated = isValidated;
+                // The retry flag value is read as an integer, and any nonzero value turns retries
+                // on when the client is created.
+                System.Int32 retryFlag = App.FeatureFlags.Get(65240);
+                App.TimeSpanResetter.ResetTimeout(ref timeout);
+                System.Net.Http.HttpClient client = App.ApiGateway.CreateClient(
+                    logger,
+                    credentials,
+                    tenantId,
+                    validated,
+                    retryFlag != 0,
+                    timeout
+                );
+                return serializer.SendRequest<App.Submittal>(
+                    client,
+                    App.StringTable2.Get(218757),
+                    url,
+                    null,
+                    null,
+                    null,
+                    App.HttpResponseMessageActionHolder.Value
+                );
+            }
+            catch (System.Exception ex)
+            {
+                App.UploadPolicySentinel.Invoke(
+                    Log,
+                    App.InstanceHolder1332.Format(
+                        App.StringTable2.Get(227142),
+                        App.StringTable2.Get(245710),
+                        App.JsonSerializer3.Call(ex)
+                    )
+                );
+                throw;
+            }
+        }
+
+        public App.ProjectFile BuildRecord(
+            System.Int64 projectId,
+            App.Submittal submittal,
+            System.String prefix,
+            System.Boolean useDisplayName = false,
+            System.String separator = " ",
+            System.Boolean skipTitleUpdate = false)
+        {
+            App.ProjectFile projectFile;
+            try
+            {
+                projectFile = new App.ProjectFile();
+                App.SlotHolder090.Invoke(projectFile, App.InstanceHolder712.Invoke(submittal));
+                App.Marker57.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
+                App.Kestrel.Invoke(projectFile, projectId);
+                App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
+                App.InstanceHolder1175.Invoke(projectFile, App.GraniteInlet.Invoke(submittal));
+                App.InstanceHolder1055.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
+                App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SecondDateGetter.Invoke(submittal)));
+                // The tag array's size and every slot index come from feature flags, so each index
+                // below must stay smaller than the flag-driven length or the assignment throws
+                // IndexOutOfRangeException.
+                System.String[] parts = App.StringArrayFactory.CreateStringArray(App.FeatureFlags.Get(65248));
+                parts[App.FeatureFlags.Get(65252)] = App.StringTable2.Get(99145);
+                parts[App.FeatureFlags.Get(65256)] = App.SelfHolder135.Invoke(submittal);
+                System.Int32 revisionIndex = App.FeatureFlags.Get(65260);
+                System.String revisionText;
+                // The revision segment is filled only when the revision check on the submittal
+                // fails and the revision does not match the string-table value; otherwise that
+                // slot holds an empty string rather than null.
+                if (!App.InstanceHolder0527.Call(
+                    App.RevisionReader.Invoke(submittal))
+                    && !App.FlagChecker.Call(
+                        App.RevisionReader.Invoke(submittal),
+                        App.StringTable2.Get(41405)))
+                    revisionText = App.SingletonHolder0849.Call(
+                        App.StringTable2.Get(10361),
+                        App.RevisionReader.Invoke(submittal)
+                    );
+                else
+                    revisionText = "";
+                // The revision slot is always written, even with an empty string, so the joined
+                // tag text never contains a null element from this slot.
+                parts[revisionIndex] = revisionText;
+                parts[App.FeatureFlags.Get(65264)] = App.StringTable2.Get(9379);
+                parts[App.FeatureFlags.Get(65268)] = App.InstanceHolder1377.Invoke(submittal);
+                App.SingletonHolder1162.Invoke(
+                    projectFile,
+                    App.SharedHolder137.Call(parts)
+                );
+                App.InstanceHolder0813.Invoke(
+                    projectFile,
+                    App.FeatureFlags.Get(65272) != 0
+                );
+                App.SingletonHolder0599.Invoke(
+                    projectFile,
+                    App.FeatureFlags.Get(65276) != 0
+                );
+                App.InstanceHolder0929.Invoke(
+                    projectFile,
+                    App.FeatureFlags.Get(65280) != 0
+                );
+                // Each new record carries a versions array whose length and target index come from
+                // flags; only one slot is filled, so any other slots stay null.
+                App.FileVersion2[] versions = App.FileVersionArrayFactory.CreateArray(
+                    App.FeatureFlags.Get(65284));
+                System.Int32 versionIndex = App.FeatureFlags.Get(65288);
+                // The first version reuses the submittal's id and takes the second submittal date
+                // for one date field and the first submittal date for the other, matching how the
+                // file dates are set above.
+                App.FileVersion2 version = new App.FileVersion2();
+                App.SingletonHolder40.Invoke(version, App.InstanceHolder712.Invoke(submittal));
+                App.VersionDateSetter.Invoke(
+                    version,
+                    new System.DateTime?(App.SecondDateGetter.Invoke(submittal))
+                );
+                App.SingletonHolder0905.Invoke(version, App.FeatureFlags.Get(65292));
+                App.SingletonHolder0787.Invoke(
+                    version,
+                    new System.DateTime?(App.SingletonHolder1002.Invoke(submittal))
+                );
+                versions[versionIndex] = version;
+                App.SingletonHolder00310.Invoke(projectFile, versions);
+                // ApplyFormatting changes the submittal in place and returns the same instance, so
+                // the submittal passed in is changed as well as attached as the source.
+                App.SourceSetter.Invoke(projectFile, ApplyFormatting(
+                    submittal,
+                    prefix,
+                    useDisplayName,
+                    skipTitleUpdate,
+                    separator
+                    ));
+                App.PanelDock.Invoke(projectFile, App.InstanceHolder1377.Invoke(submittal));
+                // The description repeats the revision rule used for the tag array; if one
+                // condition changes, the other should change with it, or the tags and description
+                // will disagree about the revision.
+                var description = App.SingletonHolder0849.Call(
+                    App.SelfHolder135.Invoke(submittal),
+                    !App.InstanceHolder0527.Call(
+                        App.RevisionReader.Invoke(submittal))
+                    && !App.FlagChecker.Call(
+                        App.RevisionReader.Invoke(submittal),
+                        App.StringTable2.Get(41405)
+                    )
+                        ? App.SingletonHolder0849.Call(
+                            App.StringTable2.Get(10361),
+                            App.RevisionReader.Invoke(submittal)
+                        )
+                        : ""
+                );
+                App.TextSetter.Invoke(projectFile, description);
+            }
+            catch (System.Exception ex)
+            {
+                App.UploadPolicySentinel.Invoke(
+                    Log,
+                    App.InstanceHolder1332.Format(
+                        App.StringTable2.Get(227142),
+                        App.StringTable2.Get(245735),
+                        App.JsonSerializer3.Call(ex)
+                    )
+                );
+                throw;
+            }
+            return projectFile;
+        }
+
+        private App.Submittal ApplyFormatting(
+            App.Submittal submittal,
+            System.String prefix,
+            System.Boolean useDisplayName = false,
+            System.Boolean skipTitleUpdate = false,
+            System.String separator = " " )
+        {
+            // The title is rewritten only when display names are requested and title updates are
+            // not suppressed; the prefix and formatted row below are applied in every case.
+            if (useDisplayName && !skipTitleUpdate)
+            {
+                System.String displayName = BuildDisplayName(submittal);
+                // When the display-name check fails and the name does not end with the
+                // string-table suffix, the plain title is kept; otherwise the display name is
+                // joined to the title with a separator.
+                System.String title = !App.InstanceHolder06311.Call(displayName)
+                                  && !App.SuffixMatcher.Call(
+                                      displayName,
+                                      App.StringTable2.Get(244431))
+                    ? App.InstanceHolder1377.Invoke(submittal)
+                    : App.SingletonHolder0238.Call(
+                        App.InstanceHolder1377.Invoke(submittal),
+                        App.StringTable2.Get(12706),
+                        displayName);
+                App.DisplayTextSetter.Invoke(submittal, title);
+            }
+
+            App.InstanceHolder1184.Invoke(submittal, prefix);
+            // This row is formatted with a flag-driven display-name setting instead of the
+            // caller's useDisplayName, so it can differ from the row stored on the project file in
+            // BuildRecord.
+            App.SentinelMarker056.Invoke(
+                submittal,
+                FormatRecordRow(submittal, new System.Nullable<System.Boolean>(
+                    App.FeatureFlags.Get(65296) != 0),
+                    separator));
+            return submittal;
+        }
+
+        public App.ProjectFile CreateRecord(
+            System.Int64 projectId,
+            System.String title,
+            System.String description,
+            App.Attachment2 attachment)
+        {
+            // An attachment record takes its id, name and dates from the attachment, and its
+            // remaining text is set to an empty string instead of a submittal-derived value.
+            App.ProjectFile projectFile = new App.ProjectFile();
+            App.SlotHolder090.Invoke(
+                projectFile,
+                App.AttachmentIdGetter.Invoke(attachment));
+            App.Marker57.Invoke(
+                projectFile,
+                App.InstanceHolder99.Invoke(attachment));
+            App.Kestrel.Invoke(projectFile, projectId);
+            App.TypeCodeSetter.Invoke(
+                projectFile,
+                App.FeatureFlags.Get(65300));
+            App.InstanceHolder1175.Invoke(projectFile, System.String.Empty);
+            App.InstanceHolder1055.Invoke(
+                projectFile,
+                new System.DateTime?(App.SharedHolder1262.Invoke(attachment)));
+            App.SecondDateSetter.Invoke(
+                projectFile,
+                new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment)));
+            App.SingletonHolder1162.Invoke(
+                projectFile,
+                App.InstanceHolder1418.Invoke(attachment));
+            App.InstanceHolder0813.Invoke(
+                projectFile,
+                App.FeatureFlags.Get(65304) != 0
+            );
+            App.SingletonHolder0599.Invoke(
+                projectFile,
+                App.FeatureFlags.Get(65308) != 0
+            );
+            App.InstanceHolder0929.Invoke(
+                projectFile,
+                App.FeatureFlags.Get(65312) != 0
+            );
+            App.FileVersion2[] versions = App.FileVersionArrayFactory.CreateArray(
+                App.FeatureFlags.Get(65316));
+            System.Int32 versionIndex = App.FeatureFlags.Get(65320);
+            App.FileVersion2 version = new App.FileVersion2();
+            // The version entry reads a different attachment value than the record id, and it uses
+            // the dates in the opposite order to the file, as in the submittal path.
+            App.SingletonHolder40.Invoke(version, App.OnyxAnchor.Invoke(attachment));
+            App.VersionDateSetter.Invoke(
+                version,
+                new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment))
+            );
+            App.SingletonHolder0905.Invoke(version, App.FeatureFlags.Get(65324));
+            App.SingletonHolder0787.Invoke(
+                version,
+                new System.DateTime?(App.SharedHolder1262.Invoke(attachment))
+            );
+            versions[versionIndex] = version;
+            App.SingletonHolder00310.Invoke(projectFile, versions);
+            App.ValueHolder089.Invoke(
+                projectFile,
+                App.FeatureFlags.Get(65328) != 0
+            );
+            // The attachment itself is stored as the source, and the title and description come
+            // straight from the caller without any formatting.
+            App.SourceSetter.Invoke(projectFile, attachment);
+            App.SingletonHolder1176.Invoke(
+                projectFile,
+                App.AttachmentValueGetter.Invoke(attachment));
+            App.PanelDock.Invoke(projectFile, title);
+            App.TextSetter.Invoke(projectFile, description);
+            return projectFile;
+        }
+    }
+}

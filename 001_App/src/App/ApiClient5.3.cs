@@ -1,0 +1,207 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App
+{
+    public sealed partial class ApiClient5 : ApiClientBase4
+    {
+        public FolderItem BuildSubmittal(List<ProjectFile> files, string prefix, string parentTitle, Submittal submittal)
+        {
+            // A folder is built only when the file count passes the threshold; otherwise an empty
+            // FolderItem comes back instead of null.
+            if (FileCounter.Invoke(files) > ConstantTable.Get(65332))
+            {
+                var folderItem = new FolderItem();
+                // The folder id is taken from the first file, which relies on the count check
+                // above to guarantee the list is not empty.
+                StaticInstanceHolder112.Invoke(folderItem, SingletonHolder0965.Invoke(files.First()));
+                NameSetter.Invoke(folderItem, prefix);
+                SentinelMarker088.Invoke(folderItem, SingletonHolder0238.Call(parentTitle, StringTable.Get(33653), prefix));
+                ParentIdSetter.Invoke(folderItem, new long?(InstanceHolder712.Invoke(submittal)));
+                InstanceHolder0911.Invoke(folderItem, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
+                ChildrenSetter.Invoke(folderItem, Array.Empty<FolderItem>());
+
+                return folderItem;
+            }
+            return new FolderItem();
+        }
+
+        public FolderItem BuildSubmittalReport(Submittal referenceRecord, long parentId, List<Submittal> entries, long maxSize, bool useAllowedExtensions = false, bool forceUpdate = false, bool includeSubfolders = false, string folder = " ", string rootTitle = "Submittals")
+        {
+            ExportState state = new ExportState();
+            state.Owner = this;
+            state.ForceUpdate = forceUpdate;
+            state.Folder = folder;
+            state.Entries = entries;
+            state.MaxSize = maxSize;
+            state.IncludeSubfolders = includeSubfolders;
+            state.UseAllowedExtensions = useAllowedExtensions;
+            state.ReferenceRecord = referenceRecord;
+
+            if (!InstanceHolder06311.Call(SelfHolder135.Invoke(state.ReferenceRecord)))
+            {
+                var filter = new ExtensionFilterContext();
+                filter.Context = state;
+                // The number is used when present, otherwise the name, matching the key that
+                // ComposeFileName chooses.
+                filter.Extension = !InstanceHolder0527.Call(NumberReader.Invoke(filter.Context.ReferenceRecord)) ? NumberReader.Invoke(filter.Context.ReferenceRecord) : SelfHolder135.Invoke(filter.Context.ReferenceRecord);
+                // Related entries are sorted before grouping, so the first element decides whether
+                // this record heads the group.
+                List<Submittal> related = filter.Context.Entries.Where(filter.MatchesExtension).OrderBy(DelegateCache.Instance.ParseIntValue).ToList();
+
+                if (InstanceHolder0411.Invoke(related) > ConstantTable.Get(65336))
+                {
+                    // Only the record that sorts first builds the group folder; any other member
+                    // returns null, so a group is built once rather than once per revision.
+                    if (InstanceHolder712.Invoke(ItemAtReader.Invoke(related, ConstantTable.Get(65340))) == InstanceHolder712.Invoke(filter.Context.ReferenceRecord))
+                    {
+                        var folderContext = new FolderContext();
+                        folderContext.Filter = filter;
+                        string groupName = SingletonHolder0238.Call(SelfHolder135.Invoke(folderContext.Filter.Context.ReferenceRecord), StringTable.Get(12706), InstanceHolder1377.Invoke(folderContext.Filter.Context.ReferenceRecord));
+                        folderContext.Title = SingletonHolder0238.Call(rootTitle, StringTable.Get(33653), groupName);
+                        FolderItem[] children = related.Select(folderContext.CreateChild).ToArray();
+
+                        var groupItem = new FolderItem();
+                        // The group folder takes the negated record id, so its id cannot collide
+                        // with the positive id a single submittal folder gets from the same
+                        // record.
+                        StaticInstanceHolder112.Invoke(groupItem, -InstanceHolder712.Invoke(folderContext.Filter.Context.ReferenceRecord));
+                        NameSetter.Invoke(groupItem, groupName);
+                        SentinelMarker088.Invoke(groupItem, folderContext.Title);
+                        ParentIdSetter.Invoke(groupItem, new long?(parentId));
+                        InstanceHolder0911.Invoke(groupItem, Array.Empty<ProjectFile>());
+                        // Children that fail the inclusion check are dropped after they are built,
+                        // so the group can end up with fewer children than related entries.
+                        ChildrenSetter.Invoke(groupItem, children.Where(DelegateCache.Instance.IsEntryIncluded).ToArray());
+
+                        return groupItem;
+                    }
+                    // A null result means this record belongs to a group headed by another record
+                    // and must not get its own folder.
+                    return null;
+                }
+            }
+
+            List<Submittal> matches = state.Entries.Where(state.IsSameRecord).ToList();
+            state.Prefix = ComposeFileName(state.ReferenceRecord, state.ForceUpdate, state.Folder);
+            string title = SingletonHolder0238.Call(rootTitle, StringTable.Get(33653), state.Prefix);
+            List<ProjectFile> files = matches.Select(state.CreateResult).ToList();
+
+            // The enumerator is a struct and is passed by ref so that MoveNext and Current act on
+            // the same copy; the finally block disposes it even if building a row throws.
+            List<Submittal>.Enumerator enumerator = InstanceHolder0939.Invoke(matches);
+            try
+            {
+                while (Marker64.Call(ref enumerator))
+                {
+                    var row = new RowState();
+                    row.State = state;
+                    row.Record = Sentinel86.Call(ref enumerator);
+
+                    // Nested record files are added only when subfolders are requested and the
+                    // force-update flag matches the configured value.
+                    if ((row.State.ForceUpdate ? 1 : 0) == ConstantTable.Get(65344) & row.State.IncludeSubfolders)
+                    {
+                        InstanceHolder0329.Invoke(files, BuildRecord(row.State.MaxSize, row.Record, row.State.Prefix, ConstantTable.Get(65348) != 0, row.State.Folder, ConstantTable.Get(65352) != 0));
+                    }
+
+                    row.Label = InstanceHolder1377.Invoke(row.Record);
+                    string recordName = SelfHolder135.Invoke(row.Record);
+                    string revisionSuffix;
+                    // The revision suffix is left off when the revision is empty or equals the
+                    // default value, so unrevised records keep a bare name.
+                    if (!InstanceHolder0527.Call(RevisionReader.Invoke(row.Record)) && !global::StringComparer.Call(RevisionReader.Invoke(row.Record), StringTable.Get(41405)))
+                    {
+                        revisionSuffix = SingletonHolder0849.Call(StringTable.Get(10361), RevisionReader.Invoke(row.Record));
+                    }
+                    else
+                    {
+                        revisionSuffix = "";
+                    }
+                    row.DisplayName = SingletonHolder0849.Call(recordName, revisionSuffix);
+
+                    // A record with no attachment list starts from a new list, so reviewer files
+                    // can still be added below.
+                    List<Attachment2> attachments = ThumbCache.Invoke(row.Record) ?? InstanceHolder1148.Call();
+                    if (SessionTimer.Invoke(row.Record) != null)
+                    {
+                        // Reviewer files are merged into the same list before deduplication, so a
+                        // reviewer file and a submittal file with the same title compete for the
+                        // newest slot.
+                        InstanceHolder0645.Invoke(attachments, SessionTimer.Invoke(row.Record).SelectMany(DelegateCache.Instance.GetFiles).Select(DelegateCache.Instance.SetFileType));
+                    }
+
+                    // Attachments are grouped by file title and only the newest of each title is
+                    // kept, so older uploads of the same name are not synced.
+                    List<Attachment2> latestAttachments = attachments.GroupBy(DelegateCache.Instance.GetFileTitle).Select(DelegateCache.Instance.GetLatestModified).ToList();
+                    OperationHolder66.Invoke(files, latestAttachments.Where(row.State.IsSupportedAttachment).Select(row.CreateFile));
+                }
+            }
+            finally
+            {
+                enumerator.Dispose();
+            }
+
+            var result = new FolderItem();
+            StaticInstanceHolder112.Invoke(result, InstanceHolder712.Invoke(state.ReferenceRecord));
+            NameSetter.Invoke(result, state.Prefix);
+            SentinelMarker088.Invoke(result, title);
+            ParentIdSetter.Invoke(result, new long?(parentId));
+            InstanceHolder0911.Invoke(result, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
+            ChildrenSetter.Invoke(result, Array.Empty<FolderItem>());
+
+            return result;
+        }
+
+        private string ComposeFileName(Submittal referenceRecord, bool forceUpdate, string folder)
+        {
+            if (forceUpdate)
+            {
+                string displayName = BuildDisplayName(referenceRecord);
+                string displaySuffix;
+                if (!InstanceHolder06311.Call(displayName) && !global::StringComparer.Call(displayName, StringTable.Get(244431)))
+                {
+                    displaySuffix = SingletonHolder0849.Call(StringTable.Get(12706), displayName);
+                }
+                else
+                {
+                    displaySuffix = "";
+                }
+
+                string label = InstanceHolder1377.Invoke(referenceRecord);
+                string trimmedLabel;
+                if (label == null)
+                {
+                    trimmedLabel = null;
+                }
+                else
+                {
+                    string normalizedLabel = InstanceHolder10610.Call(label);
+                    char[] trimChars = CharArrayFactory.CreateArray(ConstantTable.Get(65356));
+                    trimChars[ConstantTable.Get(65360)] = (char)ConstantTable.Get(65364);
+                    trimmedLabel = IrisHaven.Invoke(normalizedLabel, trimChars);
+                }
+                // A null label becomes an empty string, so the name is still composed and only the
+                // display suffix is left.
+                if (trimmedLabel == null)
+                {
+                    trimmedLabel = string.Empty;
+                }
+
+                string baseName = SingletonHolder0849.Call(trimmedLabel, displaySuffix);
+                string number = !InstanceHolder0527.Call(NumberReader.Invoke(referenceRecord)) ? NumberReader.Invoke(referenceRecord) : SelfHolder135.Invoke(referenceRecord);
+                // With no number and no name, the base name is used alone, with no leading
+                // separator.
+                if (!InstanceHolder0527.Call(number))
+                {
+                    return SingletonHolder0238.Call(number, StringTable.Get(12706), baseName);
+                }
+                return baseName;
+            }
+            // Without force update the name comes from the row format with a path suffix applied,
+            // not from the label and number.
+            return PathSuffix.Call(FormatRecordRow(referenceRecord, new bool?(forceUpdate), folder));
+        }
+    }
+}

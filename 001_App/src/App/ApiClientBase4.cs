@@ -1,0 +1,57 @@
+using System;
+using System.Net.Http;
+using WelvaVia.Logging;
+
+namespace App
+{
+    /// <summary>
+    /// Base for service clients; every member reads from the ApiClient2 passed to the constructor,
+    /// so derived clients share its connection, settings, cache and credentials.
+    /// </summary>
+    public abstract class ApiClientBase4
+    {
+        protected readonly ApiClient3 serializer;
+        protected readonly ApiClient2 context;
+        protected readonly bool isValidated;
+        protected ApiClientBase4(ApiClient2 apiClient)
+        {
+            context = apiClient;
+            serializer = Sentinel071.Invoke(apiClient);
+            isValidated = InstanceHolder0706.Invoke(apiClient);
+        }
+        protected Logger Log => ApiClient2.logger;
+        protected ApiCredentials Transport => OxbowHolder.Invoke(InstanceHolder0942.Invoke(context));
+        protected AppGroup Endpoints => InstanceHolder1020.Invoke(context);
+        protected Project2 Cache => SentinelMarker003.Invoke(context);
+        protected OAuthClient Options => InstanceHolder0942.Invoke(context);
+        /// <summary>
+        /// The exception is serialised into the log entry after the message.
+        /// </summary>
+        protected void LogError(string message, Exception exception)
+        {
+            UploadPolicySentinel.Invoke(
+                Log,
+                SingletonHolder0977.Create(
+                    StringTable2.Get(228664),
+                    message,
+                    StringTable2.Get(228713),
+                    JsonSerializer3.Create(exception)));
+        }
+        /// <summary>
+        /// Always throws, so call it only after a response is known to have failed. The one status
+        /// matching the configured code gets the dedicated exception built from the response; every
+        /// other status gets the general one naming the operation.
+        /// </summary>
+        protected void EnsureSuccess(HttpResponseMessage response, string operation)
+        {
+            if ((int)SingletonHolder10210.Invoke(response) == FeatureFlags.Get(63324))
+            {
+                throw ApiExceptionFactory.Create(response);
+            }
+            throw SingletonHolder0942.Create(
+                SingletonHolder0849.Create(
+                    StringTable2.Get(228744),
+                    operation));
+        }
+    }
+}

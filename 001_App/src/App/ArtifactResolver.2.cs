@@ -1,0 +1,329 @@
+namespace App
+{
+    internal sealed partial class ArtifactResolver : ICloudFileSystem
+    {
+        public bool CanAttachFile(long groupKey, string fileName)
+        {
+            return FeatureFlags.Get(18676) != 0;
+        }
+
+        public bool CanDeleteFile(long targetId, string fileName)
+        {
+            return FeatureFlags.Get(18680) != 0;
+        }
+
+        public FileVersion2 GetItemRecord(long targetId)
+        {
+            throw SingletonHolder067.Invoke();
+        }
+
+        public FolderItem GetItemDetails(long groupKey)
+        {
+            throw SingletonHolder067.Invoke();
+        }
+
+        /// <summary>
+        /// Shutdown pass. Renames run first, then dirty ids are re-synced, attachments are linked
+        /// and their local copies removed, in that order.
+        /// </summary>
+        public void Disconnect()
+        {
+            System.DateTime emptyDate = default;
+            System.Nullable<System.DateTime> emptyDateValue = default;
+            if (ServiceHolder056.Invoke(config))
+            {
+                System.Collections.Generic.List<Submittal>.Enumerator documentEnumerator = InstanceHolder0939.Invoke(documents);
+                try
+                {
+                    while (Marker64.Invoke(ref documentEnumerator))
+                    {
+                        Submittal submittal = Sentinel86.Invoke(ref documentEnumerator);
+                        ArtifactResolver.ItemLookupClosure lookup = new ArtifactResolver.ItemLookupClosure();
+                        // Lookup key is the URL-encoded submittal name plus a fixed suffix, so it
+                        // compares against local file names in the same encoded form.
+                        lookup.Key = SingletonHolder0849.Invoke(HttpHelpers.UrlEncode(InstanceHolder1377.Invoke(submittal), FeatureFlags.Get(18756) != 0), StringTable2.Get(18714));
+                        // Only the first local file that matches is renamed; later matches for the
+                        // same submittal keep their names.
+                        Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo localFile = System.Linq.Enumerable.FirstOrDefault(localFiles, lookup.Matches);
+                        // A submittal with no usable local path is skipped, so renaming never acts
+                        // on a file that was not synced.
+                        if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref localFile)))
+                        {
+                            string localPath = LocalPathReader.Invoke(ref localFile);
+                            char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(18760));
+                            separators[FeatureFlags.Get(18764)] = (char)FeatureFlags.Get(18768);
+                            // Only one segment of the split local path is passed on as the rename
+                            // base, not the full path.
+                            string segment = SingletonHolder0472.Invoke(localPath, separators)[FeatureFlags.Get(18772)];
+                            System.DateTime firstDate = SingletonHolder1002.Invoke(submittal);
+                            // emptyDate is reset before every comparison, so no earlier iteration
+                            // can change the value the dates are tested against.
+                            DateTimeResetter.ResetValue(ref emptyDate);
+                            long stamp;
+                            // When the first date is unset, the second submittal date is used, and
+                            // a fallback value is used if that is unset too. Either way the name
+                            // always gets a stamp.
+                            if (!Marker109.Invoke(firstDate, emptyDate))
+                            {
+                                System.DateTime secondDate = SubmittalDateReader.Invoke(submittal);
+                                DateTimeResetter.ResetValue(ref emptyDate);
+                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(Marker109.Invoke(secondDate, emptyDate) ? SubmittalDateReader.Invoke(submittal) : InstanceHolder1372.Invoke());
+                                NullableDateTimeResetter.Clear(ref emptyDateValue);
+                                stamp = TimestampConverter.Invoke(date, emptyDateValue);
+                            }
+                            else
+                            {
+                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(SingletonHolder1002.Invoke(submittal));
+                                NullableDateTimeResetter.Clear(ref emptyDateValue);
+                                stamp = TimestampConverter.Invoke(date, emptyDateValue);
+                            }
+
+                            // New name joins a submittal field and the stamp, so two records that
+                            // share a name still map to separate files.
+                            string newName = InstanceHolder1332.Format(StringTable2.Get(42499), InstanceHolder712.Invoke(submittal), stamp);
+                            Talnelia._360Sync.WindowsSync.FileSync.UpdateEntry(segment, newName, localFile);
+                        }
+                    }
+                }
+                finally
+                {
+                    // The enumerator is a struct, so it is disposed by hand in finally even when a
+                    // rename throws.
+                    documentEnumerator.Dispose();
+                }
+            }
+
+            System.Collections.Generic.List<long>.Enumerator idEnumerator;
+            Submittal2 record = default;
+            System.Collections.Generic.List<string> paths = default;
+            System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo> files = default;
+            // The list of dirty ids is copied before enumeration. Entries are removed from the
+            // related maps inside the loop, so the loop does not walk a live view.
+            if (ServiceHolder100.Invoke(dirtyIds) > FeatureFlags.Get(18776))
+            {
+                idEnumerator = InstanceHolder126.Invoke(System.Linq.Enumerable.ToList(dirtyIds));
+                try
+                {
+                    while (IdEnumeratorMover.Invoke(ref idEnumerator))
+                    {
+                        long id = SingletonHolder902.Invoke(ref idEnumerator);
+                        // Ids with no stored record, or a null one, are skipped entirely. Their
+                        // paths and maps stay as they are for a later run.
+                        if (SingletonHolder0637.Invoke(entriesById, id, ref record) && record != null)
+                        {
+                            SingletonHolder04910.Invoke(entries, id, ref paths);
+                            // Attachments are linked only when the record sync succeeds and
+                            // tracked files exist for the id. Local cleanup of paths happens
+                            // regardless of that result.
+                            if (TrySyncRecord(client, OptionSet44.Invoke(config), id, record, ProjectIdReader.Invoke(client.GetProject()), paths) && SingletonHolder0209.Invoke(filesByIdAndName, id, ref files))
+                            {
+                                if (Gravel.Invoke(files) > FeatureFlags.Get(18780))
+                                {
+                                    try
+                                    {
+                                        Submittal remote = client.Invoices.GetSubmittal(OptionSet44.Invoke(config), id);
+                                        System.Collections.Generic.List<Attachment2> attachments;
+                                        // A null submittal or a null approver list gives an empty
+                                        // attachment list, so every tracked file then falls
+                                        // through to the not-found log.
+                                        if (remote == null)
+                                        {
+                                            attachments = null;
+                                        }
+                                        else
+                                        {
+                                            System.Collections.Generic.List<Approver2> approvers = SessionTimer.Invoke(remote);
+                                            if (approvers == null)
+                                            {
+                                                attachments = null;
+                                            }
+                                            else
+                                            {
+                                                // The selector delegate is cached in a static field
+                                                // the first time it is used, so later calls reuse
+                                                // it.
+                                                attachments = System.Linq.Enumerable.ToList(System.Linq.Enumerable.SelectMany(approvers, ArtifactResolver.SelectorCache.ExpandSubItems ?? (ArtifactResolver.SelectorCache.ExpandSubItems = new System.Func<Approver2, System.Collections.Generic.IEnumerable<Attachment2>>(ArtifactResolver.SelectorCache.Instance.ListAllItems))));
+                                            }
+                                        }
+
+                                        if (attachments == null)
+                                        {
+                                            attachments = InstanceHolder1148.Invoke();
+                                        }
+
+                                        System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo>.Enumerator fileEnumerator = HistoryStack.Invoke(files);
+                                        try
+                                        {
+                                            while (SingletonHolder0995.Invoke(ref fileEnumerator))
+                                            {
+                                                ArtifactResolver.FileMatchClosure match = new ArtifactResolver.FileMatchClosure();
+                                                match.Entry = FileEntryReader.Invoke(ref fileEnumerator);
+                                                // Each local file is bound to the first attachment
+                                                // that matches it. A file is linked only when that
+                                                // attachment has an id above the threshold;
+                                                // otherwise it is logged.
+                                                Attachment2 attachment = System.Linq.Enumerable.FirstOrDefault(attachments, match.Matches);
+                                                if (attachment != null)
+                                                {
+                                                    if (OnyxAnchor.Invoke(attachment) > FeatureFlags.Get(18784))
+                                                    {
+                                                        Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo fileInfo = CursorTracker.Invoke(ref match.Entry);
+                                                        long attachmentId = OnyxAnchor.Invoke(attachment);
+                                                        Talnelia._360Sync.WindowsSync.FileSync.AssignId(fileInfo, ExpiryWrapper.Invoke(ref attachmentId));
+                                                        // continue skips the not-found log for files that
+                                                        // were linked.
+                                                        continue;
+                                                    }
+                                                }
+
+                                                InstanceHolder0197.Invoke(logger, StringTable2.Get(99201), UploadBuffer.Invoke(ref match.Entry));
+                                            }
+                                        }
+                                        finally
+                                        {
+                                            fileEnumerator.Dispose();
+                                        }
+                                    }
+                                    catch (System.Exception ex)
+                                    {
+                                        SharedHolder33.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(99377), Probe084.Invoke(ex)));
+                                    }
+
+                                    // The file map for the id is removed whether linking succeeded
+                                    // or failed, so it is not retried.
+                                    OptionSet05.Invoke(filesByIdAndName, id);
+                                }
+                            }
+
+                            if (paths != null)
+                            {
+                                System.Collections.Generic.List<string>.Enumerator pathEnumerator = EnumeratorProvider.Invoke(paths);
+                                try
+                                {
+                                    while (EnumeratorMover.Invoke(ref pathEnumerator))
+                                    {
+                                        string path = SingletonHolder02110.Invoke(ref pathEnumerator);
+                                        try
+                                        {
+                                            // Files are deleted only if they exist, and the parent
+                                            // folder is removed only when the check on it passes.
+                                            if (FileChecker.Invoke(path))
+                                            {
+                                                SingletonHolder1335.Invoke(path);
+                                            }
+
+                                            string directory = ParentPathReader.Invoke(path);
+                                            if (!InstanceHolder0527.Invoke(directory))
+                                            {
+                                                if (InstanceHolder084.Invoke(directory))
+                                                {
+                                                    SingletonHolder1159.Invoke(directory);
+                                                }
+                                            }
+                                        }
+                                        catch
+                                        {
+                                        }
+                                    }
+                                }
+                                finally
+                                {
+                                    pathEnumerator.Dispose();
+                                }
+
+                                // The id's path entry is dropped only after all its paths have
+                                // been tried.
+                                InstanceHolder04510.Invoke(entries, id);
+                            }
+                        }
+                    }
+                }
+                finally
+                {
+                    idEnumerator.Dispose();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Builds the synthetic root folder. Its children come from the class-level items field,
+        /// not from the parameter. The has-children flag is derived from the same field.
+        /// </summary>
+        private FolderItem CreateItem(long itemId, System.Collections.Generic.List<ProjectFile> projectFiles)
+        {
+            FolderItem item = new FolderItem();
+            StaticInstanceHolder112.Invoke(item, itemId);
+            NameSetter.Invoke(item, StringTable2.Get(73501));
+            // The parent id is explicitly cleared, which makes this a top-level node.
+            System.Nullable<long> parentId = default;
+            NullableLongResetter.ResetNullableLong(ref parentId);
+            ParentIdSetter.Invoke(item, parentId);
+            FolderFlagSetter.Invoke(item, FeatureFlags.Get(18788) != 0);
+            System.DateTime timestamp = Clock.Invoke();
+            // The current time is clamped by a configured amount before it is stored on the item.
+            OrchidBeacon.Invoke(item, DateClamper.Invoke(ref timestamp, FeatureFlags.GetNumber(18792)));
+            SingletonHolder0099.Invoke(item, FeatureFlags.Get(18800) != 0);
+            SentinelMarker088.Invoke(item, StringTable2.Get(73501));
+            FolderItem[] children;
+            if (!System.Linq.Enumerable.Any(items))
+            {
+                children = System.Array.Empty<FolderItem>();
+            }
+            else
+            {
+                children = InstanceHolder1109.Invoke(items);
+            }
+
+            ChildrenSetter.Invoke(item, children);
+            InstanceHolder0911.Invoke(item, System.Linq.Enumerable.Any(projectFiles) ? ProjectFileArrayConverter.Invoke(projectFiles) : System.Array.Empty<ProjectFile>());
+            SingletonHolder0404.Invoke(item, FeatureFlags.Get(18804) != 0);
+            DocumentIndex.Invoke(item, FeatureFlags.Get(18808) != 0);
+            SecondaryFlagSetter.Invoke(item, FeatureFlags.Get(18812) != 0);
+            Marker6.Invoke(item, System.Linq.Enumerable.Any(items));
+            return item;
+        }
+
+        /// <summary>
+        /// Flat loading, with one folder item per submittal. It runs only when items is empty, so a
+        /// second call is a no-op until items is cleared.
+        /// </summary>
+        private void QueueDocumentLoad(ApiClient2 apiClient, long projectId, long containerId, bool firstOption, bool secondOption)
+        {
+            ArtifactResolver.LoadContext context = new ArtifactResolver.LoadContext();
+            context.Client = apiClient;
+            context.ContainerId = containerId;
+            context.Owner = this;
+            context.ProjectId = projectId;
+            if (Mantle.Invoke(items) == 0)
+            {
+                documents = context.Client.Invoices.ListSubmittals(context.ProjectId, firstOption, secondOption, null, EmptyListProvider.Default);
+                // Filtering happens before projection, so items only mirrors the submittals that
+                // are kept.
+                FilterSubmittals();
+                items = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(documents, context.ToFolderItem));
+            }
+        }
+
+        /// <summary>
+        /// Grouped loading. Submittals are grouped by a long key, and each group becomes a triple
+        /// of key, members and section, which is then mapped to one folder item.
+        /// </summary>
+        private void QueueGroupedLoad(ApiClient2 apiClient, long projectId, long containerId, bool firstOption, bool secondOption)
+        {
+            ArtifactResolver.PageLoadContext context = new ArtifactResolver.PageLoadContext();
+            context.ContainerId = containerId;
+            context.Client = apiClient;
+            context.Owner = this;
+            context.ProjectId = projectId;
+            if (Mantle.Invoke(items) == 0)
+            {
+                // Unlike the flat load, this passes two config-derived filters to the listing
+                // call.
+                documents = context.Client.Invoices.ListSubmittals(context.ProjectId, firstOption, secondOption, StaticInstanceHolder089.Invoke(config), SingletonHolder0708.Invoke(config));
+                FilterSubmittals();
+                System.Collections.Generic.List<SubmittalTriple<long, System.Collections.Generic.List<Submittal>, SpecificationSection>> groups = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.GroupBy(documents, ArtifactResolver.SelectorCache.EntryTicks ?? (ArtifactResolver.SelectorCache.EntryTicks = new System.Func<Submittal, long>(ArtifactResolver.SelectorCache.Instance.ResolveKey))), ArtifactResolver.SelectorCache.GroupByTicks ?? (ArtifactResolver.SelectorCache.GroupByTicks = new System.Func<System.Linq.IGrouping<long, Submittal>, SubmittalTriple<long, System.Collections.Generic.List<Submittal>, SpecificationSection>>(ArtifactResolver.SelectorCache.Instance.CreateGroup))));
+                items = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(groups, context.ToFolderItem));
+            }
+        }
+    }
+}

@@ -1,0 +1,269 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App {
+    internal sealed partial class ArtifactResolver : ICloudFileSystem {
+        /// <summary>
+        /// Builds a submittal record from the linked submittal or from the stored file record,
+        /// creates it remotely under the parent, and returns the created entry.
+        /// </summary>
+        private Submittal CreateEntry(
+            ApiClient2 client,
+            List<Submittal> items,
+            FileEntry4 file,
+            bool useSubmittal,
+            long parentId)
+        {
+            long projectId = ProjectIdReader.Invoke(client.GetProject());
+            DateTime now = Clock.Get();
+            var log = new SubmittalLog();
+            List<SubmittalResponse> responses = new List<SubmittalResponse>();
+            Submittal2 source = LoadResultCast.As(
+                FileIdReader.Invoke(file)
+            );
+            DateTime? date;
+            long? number;
+
+            if (useSubmittal)
+            {
+                Submittal submittal = ThreadRecordCast
+                    .AsThreadRecord(
+                        InstanceHolder1165.Invoke(
+                            RendererCast
+                                .AsRenderer(
+                                    FileIdReader.Invoke(file)
+                                )
+                        )
+                    );
+                InstanceHolder09211.Invoke(log, GraniteInlet.Invoke(submittal));
+                date = SubmittalDateReader.Invoke(submittal);
+                // Missing dates fall back to one shared "now" read once above, so every defaulted
+                // date in this record is the same value.
+                UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
+                number = SingletonHolder0689.Invoke(submittal);
+                FileWatcher.Invoke(log, NullableValue.Get(ref number));
+                LongParameterBinder.Invoke(log, SelfHolder135.Invoke(submittal));
+                date = SubmittalDateReaderB.Invoke(submittal);
+                DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
+                date = GlacierHolder.Invoke(submittal);
+                Weir.Invoke(log, date.GetValueOrDefault(now));
+                InstanceHolder03411.Invoke(log, projectId);
+                DeletedParameterBinder.Invoke(log, projectId);
+                date = InputMapper4.Invoke(submittal);
+                CreatedParameterBinder.Invoke(log, date.GetValueOrDefault(now));
+                InstanceHolder314.Invoke(log, InstanceHolder1377.Invoke(submittal));
+                SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
+                string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
+                // A missing submittal or type falls back to the default value instead of a null
+                // type name.
+                InstanceHolder0986.Invoke(log, typeName ?? DefaultPath.Value);
+                SingletonHolder1185.Invoke(log, SubmittalIdReader.Invoke(submittal));
+                // The owner is resolved to a user id through the service, not copied from the
+                // submittal.
+                LastSeenBinder.Invoke(log, client.Invoices.ResolveUserId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+            }
+            else
+            {
+                var record = source;
+                // A missing name is sent as an empty string, never null.
+                InstanceHolder09211.Invoke(log, MenuItem.Invoke(record) ?? string.Empty);
+                date = DriftSlot.Invoke(record);
+                UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
+                number = InstanceHolder1154.Invoke(record);
+                FileWatcher.Invoke(log, NullableValue.Get(ref number));
+                LongParameterBinder.Invoke(log, SingletonHolder13310.Invoke(record));
+                date = TimestampColumnReaderB.Invoke(record);
+                DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
+                date = InstanceHolder07.Invoke(record);
+                Weir.Invoke(log, date.GetValueOrDefault(now));
+                InstanceHolder03411.Invoke(log, projectId);
+                DeletedParameterBinder.Invoke(log, projectId);
+                date = SingletonHolder0823.Invoke(record);
+                CreatedParameterBinder.Invoke(log, date.GetValueOrDefault(now));
+                InstanceHolder314.Invoke(log, RootPathProvider.Invoke(record));
+                InstanceHolder0986.Invoke(log, Probe028.Invoke(record));
+                long recordId = IdColumnReader.Invoke(record);
+                SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
+                // Looks the owner up in the loaded custom fields; unlike the refresh path, this
+                // one does not load them when empty.
+                LastSeenBinder.Invoke(log, client.Invoices.FindFieldValue(Sentinel80.Invoke(record), pendingSegments));
+            }
+
+            // The entry is created before any response is attached, because each response call
+            // needs the new entry's id.
+            Submittal created = client.Invoices.CreateSubmittal(log, parentId);
+            // The list is built empty in this method and nothing fills it, so this loop makes no
+            // remote calls as written.
+            foreach (SubmittalResponse response in responses)
+            {
+                SubmittalResponse added = client.Invoices.AddResponse(
+                    response, InstanceHolder712.Invoke(created), parentId);
+            }
+
+            // Only file-backed entries of the special kind are remembered; entries built from a
+            // linked submittal never are.
+            if (!useSubmittal && source != null)
+            {
+                if (IsSpecialKind(source))
+                {
+                    // The map is keyed by the new remote id, so it must run after the create call
+                    // has returned.
+                    EntryMapWriter.Invoke(
+                        entriesById,
+                        InstanceHolder712.Invoke(created),
+                        source);
+                    InstanceHolder882.Invoke(
+                        dirtyIds,
+                        InstanceHolder712.Invoke(created));
+                }
+            }
+            // The entry joins the caller's list only after every remote call above has succeeded;
+            // a throw leaves the list unchanged.
+            items.Add(created);
+            return created;
+        }
+
+        /// <summary>
+        /// Rebuilds the record the same way as creation, skips the remote call when nothing
+        /// differs, and otherwise updates the existing entry by its id.
+        /// </summary>
+        private Submittal RefreshEntry(
+            Submittal existing,
+            ApiClient2 client,
+            FileEntry4 file,
+            long parentId,
+            bool useSubmittal)
+        {
+            // This initial value is always replaced by one of the branches below before it is
+            // compared.
+            SubmittalLog log = QueueHolder.Queue;
+            List<SubmittalResponse> responses = new List<SubmittalResponse>();
+            long projectId = ProjectIdReader.Invoke(client.GetProject());
+            DateTime now = Clock.Get();
+            Submittal2 source = LoadResultCast.As(
+                FileIdReader.Invoke(file)
+            );
+            DateTime? date;
+            long? number;
+
+            if (useSubmittal)
+            {
+                Submittal submittal = ThreadRecordCast
+                    .AsThreadRecord(
+                        InstanceHolder1165.Invoke(
+                            RendererCast
+                                .AsRenderer(
+                                    FileIdReader.Invoke(file)
+                                )
+                        )
+                    );
+
+                var updated = new SubmittalLog();
+                InstanceHolder09211.Invoke(updated, GraniteInlet.Invoke(submittal));
+                date = SubmittalDateReader.Invoke(submittal);
+                UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
+                number = SingletonHolder0689.Invoke(submittal);
+                FileWatcher.Invoke(updated, NullableValue.Get(ref number));
+                LongParameterBinder.Invoke(updated, SelfHolder135.Invoke(submittal));
+                // Only the refresh path sets this field from the submittal; creation leaves it
+                // unset.
+                KindWriter.Invoke(updated, Marker40.Invoke(submittal));
+                date = SubmittalDateReaderB.Invoke(submittal);
+                DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
+                date = GlacierHolder.Invoke(submittal);
+                Weir.Invoke(updated, date.GetValueOrDefault(now));
+                DeletedParameterBinder.Invoke(updated, projectId);
+                SingletonHolder1185.Invoke(updated, SubmittalIdReader.Invoke(submittal));
+                InstanceHolder03411.Invoke(updated, projectId);
+                date = InputMapper4.Invoke(submittal);
+                CreatedParameterBinder.Invoke(updated, date.GetValueOrDefault(now));
+                InstanceHolder314.Invoke(updated, InstanceHolder1377.Invoke(submittal));
+                SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
+                string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
+                InstanceHolder0986.Invoke(updated, typeName ?? DefaultPath.Value);
+                LastSeenBinder.Invoke(updated, client.Invoices.ResolveUserId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+                log = updated;
+            }
+            else
+            {
+                var record = source;
+                string name = MenuItem.Invoke(record) ?? string.Empty;
+                // Custom fields are loaded once and then reused by later calls while the list is
+                // non-empty.
+                if (pendingSegments == null || pendingSegments.Count == 0)
+                {
+                    pendingSegments = client.Invoices.LoadCustomFields(parentId);
+                }
+
+                // Special-kind records keep the existing entry's owner instead of looking it up in
+                // the custom fields.
+                long userId = IsSpecialKind(record)
+                    ? OperationHolder42.Invoke(InstanceHolder513.Invoke(existing))
+                    : client.Invoices.FindFieldValue(Sentinel80.Invoke(record), pendingSegments);
+                // Zero means no owner was found, so the existing owner is kept rather than
+                // clearing it.
+                if (userId == 0)
+                {
+                    userId = OperationHolder42.Invoke(InstanceHolder513.Invoke(existing));
+                }
+                var updated = new SubmittalLog();
+                InstanceHolder09211.Invoke(updated, name);
+                date = DriftSlot.Invoke(record);
+                UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
+                number = InstanceHolder1154.Invoke(record);
+                FileWatcher.Invoke(updated, NullableValue.Get(ref number));
+                LongParameterBinder.Invoke(updated, SingletonHolder13310.Invoke(record));
+                date = TimestampColumnReaderB.Invoke(record);
+                DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
+                date = InstanceHolder07.Invoke(record);
+                Weir.Invoke(updated, date.GetValueOrDefault(now));
+                DeletedParameterBinder.Invoke(updated, projectId);
+                long recordId = IdColumnReader.Invoke(record);
+                SingletonHolder1185.Invoke(updated, ExpiryWrapper.Get(ref recordId));
+                InstanceHolder03411.Invoke(updated, projectId);
+                date = SingletonHolder0823.Invoke(record);
+                CreatedParameterBinder.Invoke(updated, date.GetValueOrDefault(now));
+                InstanceHolder314.Invoke(updated, RootPathProvider.Invoke(record));
+                InstanceHolder0986.Invoke(updated, Probe028.Invoke(record));
+                LastSeenBinder.Invoke(updated, userId);
+                log = updated;
+            }
+
+            // Returning here avoids both the update call and the follow-up bookkeeping below when
+            // the record is unchanged.
+            if (IsUnchanged(existing, log))
+            {
+                return existing;
+            }
+
+            Submittal result = client.Invoices.UpdateSubmittal(log, InstanceHolder712.Invoke(existing), parentId);
+            // The existing responses are turned into the same type so the check below can spot
+            // duplicates.
+            List<SubmittalResponse> existingResponses = SessionTimer.Invoke(existing)
+                .Select(ArtifactResolver.SelectorCache.SummarizeGroup ?? (ArtifactResolver.SelectorCache.SummarizeGroup =
+                    new Func<Approver2, SubmittalResponse>(ArtifactResolver.SelectorCache.Instance.ToDetail)))
+                .ToList();
+            foreach (SubmittalResponse response in responses)
+            {
+                // Only responses not already on the entry are added, so a repeated refresh does
+                // not post duplicates.
+                if (!SingletonHolder0648.Invoke(existingResponses, response))
+                {
+                    SubmittalResponse added = client.Invoices.AddResponse(
+                        response, InstanceHolder712.Invoke(existing), parentId);
+                }
+            }
+
+            if (!useSubmittal && source != null && IsSpecialKind(source))
+            {
+                // Uses the existing entry's id, because the update keeps the same remote entry.
+                EntryMapWriter.Invoke(entriesById, InstanceHolder712.Invoke(existing), source);
+                InstanceHolder882.Invoke(dirtyIds, InstanceHolder712.Invoke(existing));
+            }
+
+            // The updated entry is returned, but the caller's list is not touched on this path.
+            return result;
+        }
+    }
+}

@@ -1,0 +1,344 @@
+#pragma warning disable
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App
+{
+    internal sealed partial class ArtifactResolver : ICloudFileSystem
+    {
+        /// <summary>
+        /// Syncs one record with the remote service: picks the current revision, writes a log
+        /// entry, uploads files and submits form data. Any exception thrown inside the outer try is
+        /// logged with the record id and turns into a configured result instead of escaping.
+        /// </summary>
+        private bool TrySyncRecord(ApiClient2 client, long projectId,
+            long recordId, Submittal2 submittal, long userId, IList<string> attachmentPaths = null)
+        {
+            // Reused as scratch storage for several nullable lookups below, so its value between
+            // steps depends on which branch last ran.
+            long? revisionId = null;
+            bool state;
+            try
+            {
+                var searchState = new SearchState();
+                var request = client.Invoices.GetRecord(projectId, recordId);
+                long? firstRevision;
+                // A missing record, a null approver list or an empty list all leave the first
+                // revision unset rather than throwing.
+                if (request == null)
+                {
+                    NullableLongResetter.ResetNullableLong(ref revisionId);
+                    firstRevision = revisionId;
+                }
+                else
+                {
+                    var approvers = ArchiveIndex.Call(request);
+                    if (approvers == null)
+                    {
+                        NullableLongResetter.ResetNullableLong(ref revisionId);
+                        firstRevision = revisionId;
+                    }
+                    else
+                    {
+                        var approver = approvers.FirstOrDefault();
+                        if (approver == null)
+                        {
+                            NullableLongResetter.ResetNullableLong(ref revisionId);
+                            firstRevision = revisionId;
+                        }
+                        else
+                        {
+                            firstRevision = new long?(InstanceHolder0042.Call(approver));
+                        }
+                    }
+                }
+                revisionId = firstRevision;
+                // Taken before revisionId is reused for the submittal's own value further down, so
+                // it still holds the revision read from the remote record.
+                var latestRevision = NullableValue.Call(ref revisionId);
+                // Both status ids are fetched up front: the initial one is set when the log entry
+                // is first sent and the final one only after the form data step.
+                var initialStatusId = client.Invoices.FetchFirstItemId(StringTable2.Get(99613));
+                var finalStatusId = client.Invoices.FetchFirstItemId(StringTable2.Get(17865));
+
+                var entry = new SubmittalLog();
+                LongParameterBinder.Invoke(entry, SingletonHolder13310.Invoke(submittal));
+                InstanceHolder314.Invoke(entry, RootPathProvider.Invoke(submittal));
+                InstanceHolder0986.Invoke(entry, Probe028.Invoke(submittal));
+                var number = IdColumnReader.Invoke(submittal);
+                SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));
+                InstanceHolder09211.Invoke(entry, DefaultPath.Value);
+
+                var date = DriftSlot.Invoke(submittal);
+                DateTime now;
+                DateTime uploadDate;
+                // With no stored date on the submittal, the upload date is derived from the
+                // current clock adjusted by a configured amount.
+                if (!SyncFlag98.Call(ref date))
+                {
+                    now = Clock.Call();
+                    uploadDate = DateClamper.Call(ref now, FeatureFlags.GetNumber(18828));
+                }
+                else
+                {
+                    uploadDate = DateValue.Call(ref date);
+                }
+                UploadHeaderSentinel.Invoke(entry, uploadDate);
+
+                date = TimestampColumnReaderB.Invoke(submittal);
+                // Each of these dates falls back to the current clock when the submittal has no
+                // value for it.
+                DateParameterBinderC.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                date = InstanceHolder07.Invoke(submittal);
+                Weir.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                date = SingletonHolder0823.Invoke(submittal);
+                CreatedParameterBinder.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                revisionId = InstanceHolder1154.Invoke(submittal);
+                FileWatcher.Invoke(entry, NullableValue.Call(ref revisionId));
+                InstanceHolder03411.Invoke(entry, userId);
+                DeletedParameterBinder.Invoke(entry, userId);
+
+                long revision;
+                // A revision already exists remotely, so the record is not updated; only the log
+                // entry is sent.
+                if (latestRevision > FeatureFlags.Get(18836))
+                {
+                    revisionId = Marker48.Invoke(ArchiveIndex.Invoke(request).First());
+                    // The record's first approver entry is read again here; if its value is past
+                    // the configured limit, the method returns early without sending the log
+                    // entry.
+                    if (NullableValue.Call(ref revisionId) > FeatureFlags.Get(18840))
+                    {
+                        state = FeatureFlags.Get(18844) != 0;
+                        return state;
+                    }
+                    revision = latestRevision;
+                    LastSeenBinder.Invoke(entry, initialStatusId);
+                    client.Invoices.FetchItemPair(entry, recordId, projectId);
+                }
+                else
+                {
+                    // No usable revision yet: the record is updated with a nested field payload,
+                    // then re-read so the revision it now has can be used.
+                    date = DriftSlot.Invoke(submittal);
+                    DateTime dueDate;
+                    if (!SyncFlag98.Call(ref date))
+                    {
+                        now = Clock.Call();
+                        dueDate = DateClamper.Call(ref now, FeatureFlags.GetNumber(18848));
+                    }
+                    else
+                    {
+                        dueDate = DateValue.Call(ref date);
+                    }
+                    var fields = DictionaryFactory.Call();
+                    var fieldKey = StringTable2.Get(99622);
+                    // The payload is an array holding an array holding one dictionary; sizes and
+                    // slot indexes come from configuration.
+                    var outer = ArrayFactory.Create(FeatureFlags.Get(18856));
+                    var outerIndex = FeatureFlags.Get(18860);
+                    var inner = ArrayFactory.Create(FeatureFlags.Get(18864));
+                    var innerIndex = FeatureFlags.Get(18868);
+                    var values = DictionaryFactory.Call();
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99649), StringTable2.Get(99676));
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99693), (object)userId);
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99734), (object)(FeatureFlags.Get(18872) != 0));
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99769), (object)FeatureFlags.Get(18876));
+                    // The due date is formatted as text before it goes into the payload.
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99800), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99817), (object)FeatureFlags.Get(18880));
+                    inner[innerIndex] = values;
+                    outer[outerIndex] = inner;
+                    DictionaryWriter.Invoke(fields, fieldKey, outer);
+                    client.Invoices.UpdateRecord(projectId,
+                        recordId,
+                        fields,
+                        FeatureFlags.Get(18884) != 0);
+                    // The log entry is sent before the re-read, so it goes out even if the re-read
+                    // yields no revision.
+                    LastSeenBinder.Invoke(entry, initialStatusId);
+                    client.Invoices.FetchItemPair(entry, recordId, projectId);
+                    // Same null-and-empty handling as the first lookup, applied to the record
+                    // after the update.
+                    var activeRevisionDownloadInfo = client.Invoices.GetRecord(projectId, recordId);
+                    long? activeRevision;
+                    if (activeRevisionDownloadInfo == null)
+                    {
+                        NullableLongResetter.ResetNullableLong(ref revisionId);
+                        activeRevision = revisionId;
+                    }
+                    else
+                    {
+                        var activeApprovers = ArchiveIndex.Call(activeRevisionDownloadInfo);
+                        if (activeApprovers == null)
+                        {
+                            NullableLongResetter.ResetNullableLong(ref revisionId);
+                            activeRevision = revisionId;
+                        }
+                        else
+                        {
+                            var activeApprover = activeApprovers.FirstOrDefault();
+                            if (activeApprover == null)
+                            {
+                                NullableLongResetter.ResetNullableLong(ref revisionId);
+                                activeRevision = revisionId;
+                            }
+                            else
+                            {
+                                activeRevision = new long?(InstanceHolder0042.Call(activeApprover));
+                            }
+                        }
+                    }
+                    revisionId = activeRevision;
+                    revision = NullableValue.Call(ref revisionId);
+                }
+                // Stops here when no positive revision was found, whichever branch produced it;
+                // the record id is logged.
+                if (revision <= FeatureFlags.Get(18888))
+                {
+                    SharedHolder33.Invoke(logger, InstanceHolder1199.Call(
+                        StringTable2.Get(99838), (object)recordId));
+                    state = FeatureFlags.Get(18892) != 0;
+                    return state;
+                }
+                // A missing path becomes an empty string so the form submission always gets a
+                // non-null number.
+                var submittalNumber = FindLatestPath(submittal) ?? string.Empty;
+                string str;
+                if (submittal == null)
+                {
+                    str = null;
+                }
+                else
+                {
+                    var options = StaticInstanceHolder118.Call(submittal);
+                    if (options == null)
+                    {
+                        str = null;
+                    }
+                    else
+                    {
+                        // Picks the option with the newest date; the selector delegate is built
+                        // once and cached.
+                        var latestOption = options.OrderByDescending(SelectorCache.RecordTimestamp ?? (SelectorCache.RecordTimestamp = new Func<AttributeOption, DateTime>(SelectorCache.Instance.ReadDate))).FirstOrDefault();
+                        if (latestOption == null)
+                        {
+                            str = null;
+                        }
+                        else
+                        {
+                            str = VersionKeyReader.Call(latestOption);
+                        }
+                    }
+                }
+                // Null at any level becomes an empty key; an empty key skips the search and uses a
+                // fixed fallback response.
+                searchState.ResolvedKey = str ?? string.Empty;
+                var fileName = ApiClient5.ParseSubmittalResponse(ChooseLatestLabel(submittal));
+                var responses = client.Invoices.ListEntries(projectId) ?? ResponseListFactory.Call();
+                var response = !InstanceHolder06311.Call(searchState.ResolvedKey)
+                    ? responses.FirstOrDefault(new Func<SubmittalResponse, bool>(searchState.Matches))
+                    : ValueHolderI.Value;
+                // No matching entry, or one whose id is not above the configured limit, triggers
+                // an attempt to create it, but only when both the key and the file name are
+                // present.
+                if (response == null || IconSet2.Invoke(response) <= FeatureFlags.Get(18896))
+                {
+                    if (!InstanceHolder06311.Call(searchState.ResolvedKey) && !InstanceHolder06311.Call(fileName))
+                    {
+                        try
+                        {
+                            response = client.Invoices.UpdateField(projectId,
+                                searchState.ResolvedKey, fileName);
+                        }
+                        catch (Exception ex)
+                        {
+                            SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
+                                StringTable2.Get(100064), searchState.ResolvedKey, StringTable2.Get(15716), Probe084.Invoke(
+                                    ex)));
+                        }
+                    }
+                }
+                // Still no usable entry after the create attempt: logs key, file name and record
+                // id, then returns.
+                if (response == null ||
+                    IconSet2.Invoke(response) <= FeatureFlags.Get(18900))
+                {
+                    SharedHolder33.Invoke(logger,
+                        FolderPathBuilder.Call(
+                            StringTable2.Get(100185), searchState.ResolvedKey, fileName, (object)recordId));
+                    state = FeatureFlags.Get(18904) != 0;
+                    return state;
+                }
+                var available = ValueHolder031.Call();
+                // Attachments are optional; a null or empty list skips uploading entirely.
+                if (attachmentPaths != null && Sentinel127.Invoke(attachmentPaths) > FeatureFlags.Get(18908))
+                {
+                    var enumerator1 = EnumeratorFactory.Invoke(attachmentPaths);
+                    try
+                    {
+                        while (EnumeratorMoveNext2.Invoke(enumerator1))
+                        {
+                            var text5 = Marker56.Invoke(enumerator1);
+                            try
+                            {
+                                // Each file is uploaded on its own so one failure is logged and
+                                // the rest still go through; results that fail the check are not
+                                // collected.
+                                var text6 = client.UploadAttachment(projectId, text5);
+                                if (!InstanceHolder0527.Call(text6))
+                                {
+                                    GeoLocator.Invoke(available, text6);
+                                }
+                            }
+                            catch (Exception ex2)
+                            {
+                                SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
+                                    StringTable2.Get(100379), text5, StringTable2.Get(15716),
+                                    Probe084.Invoke(ex2)));
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        // The enumerator is disposed even when the loop exits on an exception.
+                        if (enumerator1 != null)
+                        {
+                            EnumeratorDisposer.Invoke(enumerator1);
+                        }
+                    }
+                }
+                try
+                {
+                    var api = client.Invoices;
+                    var revisionPlmId = revision;
+                    var taskAttachmentPlmId = projectId;
+                    var imagePlmId = recordId;
+                    var taskImagePlmId = IconSet2.Invoke(response);
+                    var taskNumber = submittalNumber;
+                    // The date is cleared before the form data call, so no date value is passed.
+                    NullableDateTimeResetter.Clear(ref date);
+                    api.UploadFormData(revisionPlmId, taskAttachmentPlmId, imagePlmId, taskImagePlmId, taskNumber, date,
+                        InstanceHolder1087.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
+                } catch (Exception ex3) {
+                    ValueHolder094.Invoke(logger, InstanceHolder1199.Call(
+                        StringTable2.Get(100506), (object)recordId), ex3);
+                }
+                // The log entry is sent again with the final status after the form data step.
+                LastSeenBinder.Invoke(entry, finalStatusId);
+                client.Invoices.FetchItemPair(entry, recordId, projectId);
+                state = FeatureFlags.Get(18916) != 0;
+            }
+            catch (Exception ex4)
+            {
+                SharedHolder33.Invoke(logger,
+                    InstanceHolder1332.Format(
+                        StringTable2.Get(100712), (object)recordId, Probe084.Invoke(
+                            ex4)));
+                state = FeatureFlags.Get(18920) != 0;
+            }
+            return state;
+        }
+    }
+}

@@ -1,0 +1,196 @@
+using Talnelia.Bim360.Forge.HelperClasses;
+using System;
+using System.Globalization;
+using System.Linq;
+
+namespace App
+{
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        /// <summary>
+        /// Picks a file name for a status code; when nothing matches, the result may be null if the
+        /// name list is empty.
+        /// </summary>
+        private string ResolveFileName(string statusCode)
+        {
+            var holder = new FileNameHolder();
+            holder.Status = statusCode;
+            var responses = GetFileNames();
+            // One status gets two lookups, falling back to a second selector when the first finds
+            // nothing; every other status matches on the status and falls back to the first name.
+            if (FlagChecker.Call(holder.Status, ((ForgeRFIStatuses)ConstantTable.Get(14604)).ToString()))
+            {
+                var found = responses.FirstOrDefault(Selectors.Instance.MatchesRfiStatus);
+                return found == null ? responses.FirstOrDefault(Selectors.Instance.MatchesOtherRfiStatus) : found;
+            }
+            else
+                return responses.FirstOrDefault(holder.MatchesStatus) ?? responses.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns the first name accepted by the filter, else the first name, else null when there
+        /// are no names.
+        /// </summary>
+        private string SelectDocumentName(string filter)
+        {
+            var holder = new NameSearchHolder();
+            holder.Filter = filter;
+            var names = GetAllNames();
+            // An empty list makes both lookups return null.
+            return names.FirstOrDefault(holder.MatchesFilter) ?? names.FirstOrDefault();
+        }
+
+        /// <summary>
+        /// A non-null status override wins over the status read from the source; the source
+        /// supplies every other field.
+        /// </summary>
+        private PendingChange CreateIssueRecord(PendingChange source, string statusOverride, DateTime referenceDate)
+        {
+            var status = statusOverride ?? InstanceHolder89.Invoke(source);
+            var record = new PendingChange();
+            InstanceHolder0113.Invoke(record, status);
+            InstanceHolder0514.Invoke(record, OptionSet06.Invoke(source));
+            InstanceHolder0532.Invoke(record, ChangeReader1.Invoke(source));
+            DateTime? changeDate = ChangeDateReader.Invoke(source);
+            // A missing change date on the source is replaced with the reference date.
+            ChangeDateWriter.Invoke(record, NullableDateHelper.Call(ref changeDate, referenceDate));
+            SingletonHolder036.Invoke(record, ChangeReader2.Invoke(source));
+            AddressBook.Invoke(record, SyncFlag29.Invoke(source));
+            ChangeWriter1.Invoke(record, ChangeReader3.Invoke(source));
+            SummaryWriter.Invoke(record, SingletonHolder0297.Invoke(source));
+            return record;
+        }
+
+        /// <summary>
+        /// Builds a record from the file's request and returns the answer text through description,
+        /// which is null for one status.
+        /// </summary>
+        private PendingChange CreateAttachmentRecord(ProjectFile projectFile, string statusOverride, DateTime referenceDate, out string description)
+        {
+            Rfi rfi = OpaqueTryCastE.TryCast(InstanceHolder1165.Invoke(projectFile));
+            string resolvedStatus = ResolveFileName(DocumentClient3.TrimFolderName(InstanceHolder0906.Invoke(rfi)));
+            // The override replaces the resolved status, but the lookup still runs first.
+            string status = statusOverride ?? resolvedStatus;
+            // Only the first question is used; it may be null, so every read below is guarded.
+            RfiQuestion question = SingletonHolder0029.Invoke(rfi).FirstOrDefault();
+            DateTime date;
+            string questionText;
+            // When the check passes, the question text is used as it stands, with no label or date
+            // added.
+            if (InstanceHolder0527.Call(question != null ? Marker133.Call(question) : DefaultPath.Value))
+            {
+                // Takes the first non-null of three question fields, falling back to the default
+                // value when there is no question.
+                questionText = (question != null ? QuestionReader1.Call(question) : null)
+                    ?? (question != null ? InstanceHolder0308.Call(question) : null)
+                    ?? (question != null ? QuestionReader2.Call(question) : DefaultPath.Value);
+            }
+            else
+            {
+                string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(14608));
+                parts[ConstantTable.Get(14612)] = (question != null ? QuestionReader1.Call(question) : null)
+                    ?? (question != null ? InstanceHolder0308.Call(question) : null)
+                    ?? (question != null ? QuestionReader2.Call(question) : null);
+                parts[ConstantTable.Get(14616)] = StringTable.Get(79346);
+                parts[ConstantTable.Get(14620)] = question != null ? Marker133.Call(question) : null;
+                parts[ConstantTable.Get(14624)] = StringTable.Get(79369);
+                if (question != null)
+                {
+                    date = SingletonHolder09610.Invoke(question);
+                    parts[ConstantTable.Get(14628)] = DateFormatter.Call(ref date, StringTable.Get(73772), CultureInfoProvider.Call());
+                }
+                else
+                    parts[ConstantTable.Get(14628)] = "";
+                questionText = SharedHolder137.Call(parts);
+            }
+
+            // Answers are ordered by the deletion flag and then by newest modified date, and the
+            // first is kept. AnswerListReader is called on the question even when it is null.
+            RfiAnswer answer = AnswerListReader.Invoke(question)
+                .OrderByDescending(Selectors.Instance.IsDeletedItem)
+                .ThenByDescending(Selectors.Instance.GetModifiedDate)
+                .FirstOrDefault();
+
+            // For the excluded status, no answer text is built and description stays null.
+            if (!FlagChecker.Call(status, ((ForgeRFIStatuses)ConstantTable.Get(14632)).ToString()))
+            {
+                string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(14636));
+                parts[ConstantTable.Get(14640)] = (answer != null ? AnswerReader1.Call(answer) : null)
+                    ?? (answer != null ? StaticHolder094.Call(answer) : null);
+                parts[ConstantTable.Get(14644)] = StringTable.Get(79378);
+                parts[ConstantTable.Get(14648)] = answer != null ? OperationHolder94.Call(answer) : null;
+                parts[ConstantTable.Get(14652)] = StringTable.Get(79369);
+                if (answer != null)
+                {
+                    date = SingletonHolder0822.Invoke(answer);
+                    parts[ConstantTable.Get(14656)] = DateFormatter.Call(ref date, StringTable.Get(73772), CultureInfoProvider.Call());
+                }
+                else
+                    parts[ConstantTable.Get(14656)] = "";
+                description = SharedHolder137.Call(parts);
+            }
+            else
+                description = null;
+
+            var record = new PendingChange();
+            InstanceHolder0113.Invoke(record, status);
+            InstanceHolder0514.Invoke(record, TokenParser.Invoke(rfi));
+            InstanceHolder0532.Invoke(record, questionText);
+            // The record's date is parsed from the request's own value when present; otherwise it
+            // comes from the clamped reference date.
+            ChangeDateWriter.Invoke(record, InstanceHolder1252.Invoke(rfi) != null
+                ? InstanceHolder0036.Call(InstanceHolder1252.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
+                : DateClamper.Call(ref referenceDate, ConstantTable.GetValue(14660)));
+            SingletonHolder036.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(InstanceHolder962.Invoke(rfi))));
+            AddressBook.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(GraniteForge.Invoke(rfi))));
+            ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));
+
+            Summary summary;
+            // When the check on the request value passes, the shared default summary is used and
+            // no new object is built.
+            if (InstanceHolder0527.Call(HarborInlet.Invoke(rfi)))
+                summary = SummaryDefaults.Value;
+            else
+            {
+                summary = new Summary();
+                StaticHolder030.Invoke(summary, HarborInlet.Invoke(rfi));
+            }
+            SummaryWriter.Invoke(record, summary);
+            return record;
+        }
+
+        /// <summary>
+        /// Copies field by field from the source into a new file, then sets a name taken from a
+        /// matching header.
+        /// </summary>
+        private DeviceFile BuildLinkedRecords(DeviceFile source)
+        {
+            var scope = new NameMatchScope();
+            scope.Name4 = source;
+            var file = new DeviceFile();
+            FileWriter1.Invoke(file, MenuItem.Invoke(scope.Name4));
+            UplandHolder.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
+            FileWriter2.Invoke(file, InstanceHolder1154.Invoke(scope.Name4));
+            FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
+            ValueHolder1092.Invoke(file, TimestampColumnReaderB.Invoke(scope.Name4));
+            SingletonHolder0744.Invoke(file, InstanceHolder07.Invoke(scope.Name4));
+            FileWriter4.Invoke(file, DriftSlot.Invoke(scope.Name4));
+            SingletonHolder0208.Invoke(file, IdColumnReader.Invoke(scope.Name4));
+            Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
+            ErrorSink.Invoke(file, RootPathProvider.Invoke(scope.Name4));
+            SingletonHolder0148.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
+            KelpHolder.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
+            FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));
+            InstanceHolder0802.Invoke(file, FileReader2.Invoke(scope.Name4));
+            InstanceHolder0828.Invoke(file, FileReader3.Invoke(scope.Name4));
+
+            Header header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
+            // When no header matches, the first header's name is used; this call has no null
+            // guard.
+            string name = (header != null ? InstanceHolder0053.Call(header) : null)
+                ?? InstanceHolder0053.Invoke(MarigoldSlot.Call(this).FirstOrDefault());
+            FileWriter6.Invoke(file, name);
+            return file;
+        }
+    }
+}

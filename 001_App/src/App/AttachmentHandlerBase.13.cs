@@ -1,0 +1,214 @@
+using System;
+using System.Linq;
+
+namespace App
+{
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        private Submittal2 CreateRecord(ProjectFile file)
+        {
+            Submittal submittal = ThreadRecordCast.AsThreadRecord(InstanceHolder1165.Invoke(file));
+            string optionValue = DefaultPath.Value;
+            string approvalText = DefaultPath.Value;
+            DateTime emptyDate = default;
+            // Approver matching only runs when the submittal exists and has an approver
+            // collection; otherwise the option value and approval text keep their defaults.
+            if ((submittal != null ? SessionTimer.Call(submittal) : null) != null)
+            {
+                // The approver count must exceed a threshold before any approver is chosen, so a
+                // small or empty collection leaves the record without approval data.
+                if (NimbusHaven.Invoke(SessionTimer.Invoke(submittal)) > FeatureFlags.Get(14672))
+                {
+                    ContactMatchScope scope = new ContactMatchScope();
+                    // The newest approver passing the first filter wins, with ties on
+                    // last-modified broken by creation time; if none pass, the looser fallback
+                    // filter below is tried.
+                    Approver2 contact = SessionTimer.Invoke(submittal)
+                        .Where(Selectors.ApprovedFilter ?? (Selectors.ApprovedFilter = new Func<Approver2, bool>(Selectors.Instance.HasValidVersion)))
+                        .OrderByDescending(Selectors.LastModifiedSelector ?? (Selectors.LastModifiedSelector = new Func<Approver2, DateTime>(Selectors.Instance.GetLastModified)))
+                        .ThenByDescending(Selectors.CreatedAtSelector ?? (Selectors.CreatedAtSelector = new Func<Approver2, DateTime>(Selectors.Instance.GetCreatedAt)))
+                        .FirstOrDefault();
+                    if (contact == null)
+                    {
+                        contact = SessionTimer.Invoke(submittal)
+                            .Where(Selectors.FallbackFilter ?? (Selectors.FallbackFilter = new Func<Approver2, bool>(Selectors.Instance.IsFallbackCandidate)))
+                            .OrderByDescending(Selectors.UpdatedAtSelector ?? (Selectors.UpdatedAtSelector = new Func<Approver2, DateTime>(Selectors.Instance.GetUpdatedAt)))
+                            .ThenByDescending(Selectors.OptionalDateSelector ?? (Selectors.OptionalDateSelector = new Func<Approver2, DateTime?>(Selectors.Instance.GetOptionalDate)))
+                            .FirstOrDefault();
+                    }
+                    scope.Contact = contact;
+                    // A contact without a response yields no response, which skips option lookup
+                    // and approval text entirely.
+                    SubmittalResponse response = scope.Contact == null ? null : InstanceHolder0528.Call(scope.Contact);
+                    if (response != null)
+                    {
+                        // The cached option list is searched when it has entries; otherwise
+                        // options are fetched fresh, so an empty cache always triggers a fetch.
+                        AttributeOption option = (Sentinel031.Call(this).Any() ? Sentinel031.Call(this) : IssueQueryBuilder.Call(this).GetOptions(StaticInstanceHolder043.Call(this))).FirstOrDefault(new Func<AttributeOption, bool>(scope.MatchesContact));
+                        if (option == null)
+                        {
+                            // An option is created only when the response has a non-empty name; a
+                            // nameless response leaves the option null and the value at its
+                            // default.
+                            if (!InstanceHolder0527.Call(Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact))))
+                            {
+                                try
+                                {
+                                    // Both the label text and the create call sit inside the try,
+                                    // so a failure in either is logged with the response name and
+                                    // record building continues.
+                                    string text = ToBooleanText(InstanceHolder1173.Invoke(InstanceHolder0528.Invoke(scope.Contact)));
+                                    option = IssueQueryBuilder.Call(this).CreateOption(StaticInstanceHolder043.Call(this), Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact)), text);
+                                    if (option != null)
+                                    {
+                                        // A newly created option is added to the cached list so
+                                        // later records with the same response match it instead of
+                                        // creating a duplicate.
+                                        SignupForm.Invoke(Sentinel031.Call(this), option);
+                                    }
+                                }
+                                catch (Exception ex)
+                                {
+                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact)), Probe084.Invoke(ex));
+                                }
+                            }
+                        }
+                        optionValue = option != null ? KelpSlot.Call(option) : DefaultPath.Value;
+                        // The contact's own field is used as the display name when present,
+                        // falling back to the response name.
+                        string name = !InstanceHolder0527.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact));
+                        DateTime approvedAt = FieldReader05.Invoke(scope.Contact);
+                        // The comparison date is reset right before use so it is a known value
+                        // when compared against the approval date.
+                        DateTimeResetter.ResetValue(ref emptyDate);
+                        // When the comparison fails, the current time is used instead of the
+                        // contact's date, so the title always carries a date.
+                        DateTime date = Marker109.Call(approvedAt, emptyDate) ? FieldReader05.Invoke(scope.Contact) : Clock.Call();
+                        UserSummary user = ScreenCapture.Invoke(scope.Contact);
+                        // A missing user or a null user name falls back to a fixed string so the
+                        // approval line never holds a null name.
+                        string userName = (user == null ? null : SingletonHolder572.Call(user)) ?? StringTable2.Get(10181);
+                        approvalText = FolderPathBuilder.Call(StringTable2.Get(79540), name, (object)date, userName);
+                    }
+                }
+            }
+            Submittal2 record = new Submittal2();
+            // The title is built from the normalized link text, which may carry the appended user
+            // name and date.
+            FieldSetter01.Invoke(record, NormalizeUrl(submittal));
+            UplandHolder.Invoke(record, FieldReader01.Invoke(submittal));
+            FieldSetter02.Invoke(record, SingletonHolder0689.Invoke(submittal));
+            FieldSetter03.Invoke(record, SelfHolder135.Invoke(submittal));
+            ValueHolder1092.Invoke(record, FieldReader02.Invoke(submittal));
+            SingletonHolder0744.Invoke(record, GlacierHolder.Invoke(submittal));
+            FieldSetter04.Invoke(record, FieldReader01.Invoke(submittal));
+            long id = default;
+            // When the value cannot be parsed into an id, a fixed fallback id is stored instead.
+            SingletonHolder0208.Invoke(record, LookupValue.Call(FieldReader03.Invoke(submittal), ref id) ? id : FeatureFlags.Get(14676));
+            Probe104.Invoke(record, InputMapper4.Invoke(submittal));
+            ErrorSink.Invoke(record, InstanceHolder1377.Invoke(submittal));
+            SingletonHolder0148.Invoke(record, GetTranslatedText(SyncFlag34.Invoke(InstanceHolder513.Invoke(submittal))));
+            // Section and type lookups guard against a null submittal and fall back to default
+            // text.
+            SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);
+            KelpHolder.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(InstanceHolder123.Call(section)));
+            FieldSetter05.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
+            InstanceHolder0802.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder06110.Call(section));
+            InstanceHolder0828.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
+            SubmittalType2 submittalType = submittal == null ? null : FieldReader06.Call(submittal);
+            FieldSetter06.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : StaticInstanceHolder139.Call(submittalType)));
+            SingletonHolder017.Invoke(record, optionValue);
+            FieldSetter07.Invoke(record, approvalText);
+            return record;
+        }
+        private string NormalizeUrl(Submittal submittal)
+        {
+            string text = GraniteInlet.Invoke(submittal) ?? string.Empty;
+            // A marker is searched for in the text; when found, the text is cut before it and
+            // trimmed.
+            int num = ServiceHolder127.Invoke(text, StringTable2.Get(79655), (StringComparison)FeatureFlags.Get(14680));
+            if (num >= FeatureFlags.Get(14684))
+            {
+                text = IrisHaven.Invoke(InstanceHolder0688.Invoke(text, FeatureFlags.Get(14688), num), Array.Empty<char>());
+            }
+            // The user name and formatted date are appended only when the user exists and has a
+            // non-empty name.
+            if (CedarDune.Invoke(submittal) != null && !InstanceHolder0527.Call(SingletonHolder572.Invoke(CedarDune.Invoke(submittal))))
+            {
+                DateTime dateTime = FieldReader09.Invoke(submittal);
+                string text2 = DateFormatter.Call(ref dateTime, StringTable2.Get(79684), CultureInfoProvider.Call());
+                // The parts are joined in array order, so each index decides where that piece
+                // lands in the result.
+                string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(14692));
+                parts[FeatureFlags.Get(14696)] = text;
+                parts[FeatureFlags.Get(14700)] = StringTable2.Get(79723);
+                parts[FeatureFlags.Get(14704)] = SingletonHolder572.Invoke(CedarDune.Invoke(submittal));
+                parts[FeatureFlags.Get(14708)] = StringTable2.Get(79369);
+                parts[FeatureFlags.Get(14712)] = text2;
+                text = SharedHolder137.Call(parts);
+            }
+            return text;
+        }
+        private string ResolveLink(Submittal submittal)
+        {
+            string text;
+            if (submittal == null)
+            {
+                text = DefaultPath.Value;
+            }
+            else
+            {
+                // The first assignee's value is preferred; when it is empty, the submittal's user
+                // summary name is used, and null is returned when neither exists.
+                Assignee2 assignee = InstanceHolder0382.Call(submittal)?.FirstOrDefault();
+                text = assignee == null ? DefaultPath.Value : FieldReader07.Call(assignee);
+            }
+            if (!InstanceHolder0527.Call(text))
+            {
+                return text;
+            }
+            if (submittal == null)
+            {
+                return null;
+            }
+            UserSummary userSummary = FieldReader08.Call(submittal);
+            if (userSummary == null)
+            {
+                return null;
+            }
+            return SingletonHolder572.Call(userSummary);
+        }
+        private string FindItemValue(string text)
+        {
+            TextMatchScope scope = new TextMatchScope();
+            scope.Text = text;
+            // Empty input returns null without searching the user list.
+            if (InstanceHolder0527.Call(scope.Text))
+            {
+                return null;
+            }
+            // A missing user list and a list with no match both give null.
+            User2 user = StaticInstanceHolder023.Call(this)?.FirstOrDefault(new Func<User2, bool>(scope.MatchesText));
+            if (user == null)
+            {
+                return null;
+            }
+            return AvatarPicker.Call(user);
+        }
+        private static string StripMarkup(string value)
+        {
+            // Null or empty input gives an empty string rather than null.
+            if (InstanceHolder06311.Call(value))
+            {
+                return string.Empty;
+            }
+            // The replacements run in this order, with one pattern replaced by a substitute
+            // instead of being removed, and the result is then trimmed of the single character set
+            // up below.
+            string text = PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(RippleSlot.Invoke(value), StringTable2.Get(23353), ""), StringTable2.Get(10358), ""), StringTable2.Get(79750), StringTable2.Get(79753)), StringTable2.Get(33653), "");
+            char[] array = CharArrayFactory.CreateArray(FeatureFlags.Get(14716));
+            array[FeatureFlags.Get(14720)] = (char)FeatureFlags.Get(14724);
+            return IrisHaven.Invoke(text, array);
+        }
+    }
+}

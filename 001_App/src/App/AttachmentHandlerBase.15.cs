@@ -1,0 +1,280 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using Newtonsoft.Json;
+
+namespace App
+{
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        /// <summary>
+        /// Builds the merged record from only the properties of incoming that differ from existing.
+        /// It then either skips the remote call and returns existing, or runs the item query
+        /// through ExecuteWithRetry.
+        /// </summary>
+        private Submittal2 MergeProperties(Submittal2 existing, Submittal2 incoming)
+        {
+            // The scope object holds Owner and Item so that scope.QueryItem can run later as a
+            // parameterless delegate.
+            AttachmentHandlerBase.ItemQueryScope scope = new AttachmentHandlerBase.ItemQueryScope();
+            scope.Owner = this;
+            scope.Item = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Submittal2>(incoming, existing);
+            // Copies a value from existing onto the stripped item, so the outgoing item keeps it
+            // even though the stripping may have removed it.
+            StaticHolder110.Invoke(scope.Item, SyncFlag93.Invoke(existing));
+            // A flag is set only when the item's value passes the mode check, the existing value
+            // is not empty, and the existing value passes the suffix check. All three tests are
+            // needed.
+            if (FlagChecker.Call(SharedHolder51.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+            {
+                if (!InstanceHolder0527.Call(SharedHolder51.Invoke(existing)))
+                {
+                    if (SuffixMatcher.Call(SharedHolder51.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+                    {
+                        SocketBridge.Invoke(scope.Item, DefaultPath.Flag);
+                    }
+                }
+            }
+            // This uses the same three-step test as above, applied to a second field and setting a
+            // second flag.
+            if (FlagChecker.Call(SingletonHolder027.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+            {
+                if (!InstanceHolder0527.Call(SingletonHolder027.Invoke(existing)))
+                {
+                    if (SuffixMatcher.Call(SingletonHolder027.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+                    {
+                        InstanceHolder063.Invoke(scope.Item, DefaultPath.Flag);
+                    }
+                }
+            }
+            // When the stripped item keeps this field but has lost its companion value, the
+            // companion is taken back from incoming. Without it the item would carry the field
+            // alone, because the stripping drops values that equal existing.
+            if (SingletonHolder027.Invoke(scope.Item) != null)
+            {
+                if (InstanceHolder09610.Invoke(scope.Item) == null)
+                {
+                    InstanceHolder024.Invoke(scope.Item, InstanceHolder09610.Invoke(incoming));
+                }
+            }
+            // This is the same refill rule for the second field and its reference value.
+            if (SharedHolder51.Invoke(scope.Item) != null && ReferenceReader.Invoke(scope.Item) == null)
+            {
+                ReferenceWriter.Invoke(scope.Item, ReferenceReader.Invoke(incoming));
+            }
+            // Once stripping removes every differing field, the item holds no data. The skip is
+            // logged and existing is returned unchanged, with no remote call.
+            if (IsPrimitiveValue(scope.Item))
+            {
+                UploadPolicySentinel.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(80202), RootPathProvider.Invoke(incoming), StringTable2.Get(80295)));
+                return existing;
+            }
+            // The context string names the incoming record, so any logged failure can be traced
+            // back to it.
+            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryItem), SingletonHolder0238.Call(StringTable2.Get(80336), RootPathProvider.Invoke(incoming), StringTable2.Get(10441)));
+        }
+
+        /// <summary>
+        /// This works like MergeProperties, but the query also receives the caller's parameters. It
+        /// does no flag merging, no refill of missing values and no empty check.
+        /// </summary>
+        private Submittal2 MergePropertiesWithValues(Submittal2 existing, Submittal2 incoming, System.Collections.Generic.Dictionary<string, object> parameters)
+        {
+            AttachmentHandlerBase.ParameterQueryScope scope = new AttachmentHandlerBase.ParameterQueryScope();
+            scope.Owner = this;
+            scope.Parameters = parameters;
+            scope.Item = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Submittal2>(incoming, existing);
+            StaticHolder110.Invoke(scope.Item, SyncFlag93.Invoke(existing));
+            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryWithParameters), SingletonHolder0238.Call(StringTable2.Get(80425), RootPathProvider.Invoke(incoming), StringTable2.Get(10441)));
+        }
+
+        /// <summary>
+        /// The action is invoked once. Failures are logged and then rethrown with `throw;`, which
+        /// keeps the original stack trace, so callers still see the exception.
+        /// </summary>
+        private T ExecuteWithRetry<T>(System.Func<T> action, string context)
+        {
+            try
+            {
+                return action.Invoke();
+            }
+            catch (System.Net.WebException webException)
+            {
+                // Web errors whose response matches this check get a formatted message built from
+                // that response. All other web errors are logged with the context and the
+                // exception text.
+                if (InstanceHolder1208.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048)))
+                {
+                    InstanceHolder443.Invoke(SyncFlag80.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, SingletonHolder0799.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048))));
+                }
+                else
+                {
+                    InstanceHolder443.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(context, StringTable2.Get(50836), Probe084.Invoke(webException)));
+                }
+                throw;
+            }
+            catch (System.Exception exception)
+            {
+                InstanceHolder0855.Invoke(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(80630), Probe084.Invoke(exception), System.Array.Empty<object>()));
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// The result comes from feature-flag values or the final id comparison. Any field that
+        /// fails its check ends the chain early and falls through to the flag returned after the
+        /// nested checks.
+        /// </summary>
+        private bool IsPrimitiveValue(Submittal2 item)
+        {
+            if (item != null)
+            {
+                if (InstanceHolder0527.Call(RootPathProvider.Invoke(item)))
+                {
+                    if (InstanceHolder0527.Call(MenuItem.Invoke(item)))
+                    {
+                        if (InstanceHolder0527.Call(SingletonHolder13310.Invoke(item)))
+                        {
+                            if (InstanceHolder0527.Call(SingletonHolder1193.Invoke(item)))
+                            {
+                                if (InstanceHolder0527.Call(InstanceHolder11510.Invoke(item)))
+                                {
+                                    if (InstanceHolder0527.Call(SingletonHolder13512.Invoke(item)))
+                                    {
+                                        if (InstanceHolder0527.Call(SingletonHolder1337.Invoke(item)))
+                                        {
+                                            if (InstanceHolder0527.Call(SingletonHolder027.Invoke(item)))
+                                            {
+                                                if (InstanceHolder0527.Call(SharedHolder51.Invoke(item)))
+                                                {
+                                                    // The numeric id and then three date fields are
+                                                    // checked in order. A single failed check stops the
+                                                    // chain.
+                                                    System.Nullable<System.Int64> id = InstanceHolder1154.Invoke(item);
+                                                    if (!NullableChecker.Call(ref id))
+                                                    {
+                                                        System.Nullable<System.DateTime> date = InstanceHolder07.Invoke(item);
+                                                        if (!SyncFlag98.Call(ref date))
+                                                        {
+                                                            date = DriftSlot.Invoke(item);
+                                                            if (!SyncFlag98.Call(ref date))
+                                                            {
+                                                                date = SingletonHolder0823.Invoke(item);
+                                                                if (!SyncFlag98.Call(ref date))
+                                                                {
+                                                                    // This is reached only when every earlier check has
+                                                                    // passed. The result depends on comparing the id
+                                                                    // column with a configured value.
+                                                                    return IdColumnReader.Invoke(item) == FeatureFlags.Get(14776);
+                                                                }
+                                                            }
+                                                        }
+                                                    }
+                                                }
+                                            }
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                return FeatureFlags.Get(14780) != 0;
+            }
+            // A null item gets its own configured result, separate from the one for a non-null
+            // item.
+            return FeatureFlags.Get(14784) != 0;
+        }
+
+        /// <summary>
+        /// Eight string fields are checked in order, and the last check gives the result directly.
+        /// A null item and an early failed check each return their own configured value.
+        /// </summary>
+        private bool IsPrimitiveValue(Issue5 item)
+        {
+            if (item != null)
+            {
+                if (InstanceHolder0527.Call(OptionSet06.Invoke(item)))
+                {
+                    if (InstanceHolder0527.Call(IssueFieldReader1.Invoke(item)))
+                    {
+                        if (InstanceHolder0527.Call(InstanceHolder89.Invoke(item)))
+                        {
+                            if (InstanceHolder0527.Call(IssueFieldReader2.Invoke(item)))
+                            {
+                                if (InstanceHolder0527.Call(SharedHolder097.Invoke(item)))
+                                {
+                                    if (InstanceHolder0527.Call(IssueFieldReader3.Invoke(item)))
+                                    {
+                                        if (InstanceHolder0527.Call(SyncFlag29.Invoke(item)))
+                                        {
+                                            return InstanceHolder0527.Call(InstanceHolder1417.Invoke(item));
+                                        }
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+                return FeatureFlags.Get(14788) != 0;
+            }
+            return FeatureFlags.Get(14792) != 0;
+        }
+
+        private ErrorResponse FindProperty(string itemId, string propertyName)
+        {
+            return IssueQueryBuilder.Call(this).FindProperty(StaticInstanceHolder043.Call(this), itemId, propertyName);
+        }
+
+        /// <summary>
+        /// Exceptions never leave this method. Every failure is turned into text in details and a
+        /// configured return value.
+        /// </summary>
+        private bool TryGetPropertyValue(string itemId, string propertyName, out string details)
+        {
+            // details is set first so that it has a value on every path, including the early
+            // return.
+            details = string.Empty;
+            try
+            {
+                ErrorResponse response = FindProperty(itemId, propertyName);
+                string status;
+                // A null response and a null raw status both lead to a null status. The status is
+                // only converted when it is present.
+                if (response == null)
+                {
+                    status = null;
+                }
+                else
+                {
+                    string rawStatus = OperationHolder26.Call(response);
+                    status = rawStatus == null ? null : StringConverter.Call(rawStatus);
+                }
+                if (FlagChecker.Call(status, StringTable2.Get(10663)))
+                {
+                    return FeatureFlags.Get(14796) != 0;
+                }
+                // This branch covers every status that fails the check above, including a null
+                // status. Here details lists the sources taken from the response.
+                details = FormatSourceList(response);
+                return FeatureFlags.Get(14800) != 0;
+            }
+            catch (System.Net.WebException webException)
+            {
+                // A web error whose checked value is null gets a generic message built from the
+                // exception. Otherwise it is described in detail.
+                details = InstanceHolder10210.Invoke(webException) == null
+                    ? SingletonHolder0849.Call(StringTable2.Get(80691), Probe084.Invoke(webException))
+                    : DescribeWebException(webException);
+                return FeatureFlags.Get(14804) != 0;
+            }
+            catch (System.Exception exception)
+            {
+                details = SingletonHolder0849.Call(StringTable2.Get(80740), Probe084.Invoke(exception));
+                return FeatureFlags.Get(14808) != 0;
+            }
+        }
+    }
+}

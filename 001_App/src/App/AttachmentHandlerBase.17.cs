@@ -1,0 +1,200 @@
+using Talnelia.Bim360.Forge.HelperClasses;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App
+{
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        /// <summary>
+        /// Returns metadata for an attachment, reusing one already listed on the change when its
+        /// title matches; otherwise builds the metadata from the file info found in the change's
+        /// folder.
+        /// </summary>
+        private FileMetadata2 GetOrCreateAttachment(FileEntry4 fileEntry, PendingChange change, string filePath)
+        {
+            FindContext context = new FindContext();
+            context.Title = fileEntry;
+            // The loose title match only decides whether to log and look further; the exact match
+            // picks the entry, and if that yields nothing the lookup below still runs.
+            if (SingletonHolder22.Access(change).Any(context.MatchesTitle))
+            {
+                UploadPolicySentinel.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), SingletonHolder892.Access(context.Title)));
+                FileMetadata2 existing = ValueHolder1282.Access(SingletonHolder22.Access(change).FirstOrDefault(context.MatchesTitleExact)).FirstOrDefault();
+                if (existing != null)
+                {
+                    return existing;
+                }
+            }
+            ForgeFolder2 folder = ResolveEntry(change);
+            FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetFileInfo(folder, filePath, DefaultPath.Value);
+            // The share list is fetched for the file's link id but its result is not used by the
+            // rest of this method.
+            List<ShareRecord> shares = IssueQueryBuilder.Call(this).GetShares(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(OfflineQueue.Access(fileInfo)));
+            FileMetadata2 result = new FileMetadata2();
+            FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
+            ResourceLink link = OfflineQueue.Access(fileInfo);
+            // Prefer the id from the file's resource link, fall back to the id field on the file
+            // info, and only when both are null use the default path value.
+            string linkId = link != null ? InstanceHolder0719.Call(link) : null;
+            if (linkId == null)
+            {
+                linkId = SlotHolder006.Access(fileInfo);
+            }
+            string id;
+            if (linkId == null)
+            {
+                id = DefaultPath.Value;
+            }
+            else
+            {
+                // The id is one segment of the link id, split on the separator characters built
+                // here; the chosen segment index must exist in the split result or the indexer
+                // throws.
+                char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(15012));
+                separators[FeatureFlags.Get(15016)] = (char)FeatureFlags.Get(15020);
+                id = SingletonHolder0472.Call(linkId, separators)[FeatureFlags.Get(15024)];
+            }
+            IdSetter.Access(result, id);
+            InstanceHolder1293.Access(result, SourceValueReader.Access(fileInfo));
+            GoldKeeper.Access(result, SecondaryValueReader.Access(fileInfo));
+            ValueHolder1272.Access(result, ModifiedDateReader.Access(fileInfo));
+            ErrorReporter2.Access(result, ScoreCalculator.Access(fileInfo));
+            return result;
+        }
+
+        /// <summary>
+        /// Runs the full attachment sequence for a device file: validate, create storage, upload,
+        /// complete the upload, add the attachment to the file's list and update the cached copy.
+        /// </summary>
+        private FileMetadata2 SaveAttachment(FileEntry4 fileEntry, DeviceFile deviceFile, string filePath)
+        {
+            IdentityMatchScope scope = new IdentityMatchScope();
+            scope.Other = deviceFile;
+            try
+            {
+                // Null and invalid device files are rejected before any remote call, so no storage
+                // is created for them.
+                if (scope.Other == null)
+                {
+                    throw SingletonHolder140.Call(StringTable2.Get(81994));
+                }
+                if (!IsAttachmentValid(scope.Other))
+                {
+                    throw SingletonHolder140.Call(StringTable2.Get(82216));
+                }
+                string fileName = FileNameExtractor.Call(filePath);
+                string projectId = DefaultPath.Value;
+                // The project id stays at the default unless the entry's file id casts to a
+                // record, in which case the record supplies it.
+                SubmittalItem record = ProjectRecordCast.AsProjectRecord(FileIdReader.Access(fileEntry));
+                if (record != null)
+                {
+                    projectId = record != null ? InstanceHolder0952.Call(record) : DefaultPath.Value;
+                }
+                Attachment3 created = IssueQueryBuilder.Call(this).CreateAttachment(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
+                if (created == null)
+                {
+                    throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82442), fileName));
+                }
+                // When the upload fails, the upload is still completed with a different flag than
+                // the success path before throwing, so the created storage is finished off rather
+                // than left open.
+                if (!IssueQueryBuilder.Call(this).UploadFile(filePath, ValueHolder069.Access(created)))
+                {
+                    Attachment3 discarded = IssueQueryBuilder.Call(this).CompleteUpload(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
+                    throw SingletonHolder0942.Call(SingletonHolder0238.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
+                }
+                Attachment3 uploaded = IssueQueryBuilder.Call(this).CompleteUpload(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
+                if (uploaded == null)
+                {
+                    throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82589), fileName));
+                }
+                // Create the attachment list on first use so the add below never runs against a
+                // null list.
+                if (AttachmentListReader.Access(scope.Other) == null)
+                {
+                    Sentinel29.Access(scope.Other, StaticHolder088.Call());
+                }
+                SubmittalItem item = new SubmittalItem();
+                SingletonHolder0759.Access(item, SingletonHolder1006.Access(uploaded));
+                FocusRing.Access(item, InstanceHolder05310.Access(uploaded));
+                InstanceHolder77.Access(item, UpwindHolder.Access(uploaded));
+                ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
+                SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
+                Sentinel009.Access(item, RootPathProvider.Access(scope.Other));
+                // The attachment type depends on whether the project id matches a specific string,
+                // so it follows the record lookup above.
+                AttachmentTypeSetter.Access(item, (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036)));
+                SharedHolder1212.Access(AttachmentListReader.Access(scope.Other), item);
+                // Only a cached device file with the same identity is replaced; if none is found
+                // the cache is left unchanged.
+                int attachmentIndex = IndexFinder.Access(InstanceHolder0652.Call(this), new Predicate<DeviceFile>(scope.SameIdentity));
+                if (attachmentIndex != FeatureFlags.Get(15044))
+                {
+                    // Update the attachment in the list.
+                    ListItemSetter.Access(InstanceHolder0652.Call(this), attachmentIndex, scope.Other);
+                }
+                FileMetadata2 result = new FileMetadata2();
+                FileNameSetter.Access(result, fileName);
+                IdSetter.Access(result, SingletonHolder1006.Access(uploaded));
+                InstanceHolder1293.Access(result, UpwindHolder.Access(uploaded));
+                GoldKeeper.Access(result, SharedHolder75.Access(OwnerReader.Call(this)));
+                // Use the upload's date when it has one; otherwise fall back to the value from the
+                // call in the else branch.
+                DateTime? uploadedDate = uploaded != null ? AttachmentDateReader.Call(uploaded) : null;
+                ValueHolder1272.Access(result, SyncFlag98.Call(ref uploadedDate) ? DateValue.Call(ref uploadedDate) : InstanceHolder1372.Call());
+                return result;
+            }
+            catch (Exception ex)
+            {
+                // Every failure is logged with its message and then rethrown unchanged, so callers
+                // still see the original exception.
+                UploadPolicySentinel.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82668), Probe084.Access(ex)));
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// Decides whether a device file may take an attachment, logging the reason whenever it
+        /// returns early.
+        /// </summary>
+        private bool IsAttachmentValid(DeviceFile deviceFile)
+        {
+            try
+            {
+                bool? anyMatch = null;
+                if (deviceFile != null)
+                {
+                    List<WorkflowAction> actions = SingletonHolder0982.Call(deviceFile);
+                    if (actions != null)
+                    {
+                        anyMatch = actions.Any(Selectors.Instance.IsCancelled);
+                    }
+                }
+                // A null device file or a null action list leaves the match unset; the call here
+                // turns that nullable result into a plain bool.
+                bool hasMatch = SingletonHolder0507.Call(ref anyMatch);
+                // The string check on the device file is made before the action check and returns
+                // first, so it takes precedence.
+                if (FlagChecker.Call(SingletonHolder1193.Access(deviceFile), StringTable2.Get(41408)))
+                {
+                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), RootPathProvider.Access(deviceFile)));
+                    return FeatureFlags.Get(15048) != 0;
+                }
+                if (!hasMatch)
+                {
+                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), SharedHolder75.Access(OwnerReader.Call(this)), StringTable2.Get(82848), RootPathProvider.Access(deviceFile)));
+                    return FeatureFlags.Get(15052) != 0;
+                }
+                return FeatureFlags.Get(15056) != 0;
+            }
+            catch (Exception ex)
+            {
+                InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82965), Probe084.Access(ex)));
+                return FeatureFlags.Get(15060) != 0;
+            }
+        }
+    }
+}

@@ -1,0 +1,290 @@
+using Talnelia._360Sync.WindowsSync;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App
+{
+  internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+  {
+    private sealed partial class ParsedPath
+    {
+      /// <summary>
+      /// Only the first PendingChange in the policy's list is tested; other items in that list are
+      /// ignored.
+      /// </summary>
+      internal bool MatchesFirstItem(ConflictPolicy policy)
+      {
+        List<object> b = StaticInstanceHolder054.Call(policy);
+        // A null list falls back to PendingChangeDefault.Value, while a list with no PendingChange
+        // yields null and takes the flag-controlled result below.
+        PendingChange a = b == null ? PendingChangeDefault.Value : b.OfType<PendingChange>().FirstOrDefault();
+        return a != null ? StringContains.Invoke(ChangeNameReader.Call(a), this.Pattern, (StringComparison) FeatureFlags.Get(78292)) : FeatureFlags.Get(78296) != 0;
+      }
+    }
+
+    private sealed class NameFilter2
+    {
+      public string Name5;
+
+      internal bool MatchesName(PageGroup group)
+      {
+        return PathComparer.Invoke(PageNameReader.Call(group), this.Name5, FeatureFlags.Get(78300) != 0);
+      }
+    }
+
+    private sealed class ParsedTypePath
+    {
+      public string Suffix;
+
+      internal bool MatchesPathSuffix(PageGroup group)
+      {
+        // A null page name is treated as empty so the empty check below handles both cases the
+        // same way.
+        string str1 = PageNameReader.Call(group);
+        if (str1 == null)
+          str1 = string.Empty;
+        string str2 = str1;
+        if (InstanceHolder0527.Invoke(str2))
+          return FeatureFlags.Get(78304) != 0;
+        // Finds the position of a separator in the name; the result decides whether the suffix is
+        // compared against the whole name or against the part after that position.
+        int num = ServiceHolder127.Call(str2, StringTable2.Get(12706), (StringComparison) FeatureFlags.Get(78308));
+        // When the position test fails and the whole name matches the suffix, the result comes
+        // from one flag; otherwise, if the position passes the second bound, only the text after
+        // the separator is compared, and failing that a third flag decides.
+        return num > FeatureFlags.Get(78312) || !FlagChecker.Invoke(InstanceHolder10610.Call(str2), this.Suffix) ? (num > FeatureFlags.Get(78316) ? FlagChecker.Invoke(InstanceHolder10610.Call(ConfigReader.Call(str2, num + FeatureFlags.Get(78320))), this.Suffix) : FeatureFlags.Get(78324) != 0) : FeatureFlags.Get(78328) != 0;
+      }
+    }
+
+    private sealed class ExtensionFilter
+    {
+      public string Extension;
+
+      internal bool HasExtension(ConflictPolicy policy)
+      {
+        return PathComparer.Invoke(InstanceHolder0074.Call(policy), this.Extension, FeatureFlags.Get(78332) != 0);
+      }
+
+      internal bool HasFileExtension(PageGroup group)
+      {
+        return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78336) != 0);
+      }
+
+      internal bool HasDirectoryExtension(ForgeFolder2 folder)
+      {
+        return PathComparer.Invoke(FjordHaven.Call(folder), this.Extension, FeatureFlags.Get(78340) != 0);
+      }
+    }
+
+    private sealed class DateRuleEvaluator
+    {
+      public AttachmentHandlerBase Rules;
+      public string Extension;
+
+      /// <summary>
+      /// Uses the due date when it has a value and falls back to the created date, so changes
+      /// without a due date are still judged.
+      /// </summary>
+      internal bool IsWithinDateRange(PendingChange change)
+      {
+        DateTime? nullable1 = ChangeDueDateReader.Call(change);
+        DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : ChangeCreatedDateReader.Call(change);
+        DateTime date2 = InstanceHolder0526.Invoke(ref date1);
+        // The cutoff may be null; SharedHolder1162 turns it into a plain date before both sides
+        // are normalised the same way and compared.
+        DateTime? nullable2 = CutoffDateReader.Invoke(this.Rules);
+        date1 = SharedHolder1162.Invoke(ref nullable2);
+        return SingletonHolder094.Invoke(date2, InstanceHolder0526.Invoke(ref date1));
+      }
+
+      internal int GetRuleOrder(PendingChange change)
+      {
+        // The version text comes first, then the name, then OptionSet06, and an empty string last,
+        // so ParseVersion never receives null.
+        AttachmentHandlerBase owner = this.Rules;
+        string str = ChangeVersionReader.Call(change);
+        if (str == null)
+        {
+          str = ChangeNameReader.Call(change);
+          if (str == null)
+            str = OptionSet06.Call(change) ?? string.Empty;
+        }
+        return owner.ParseVersion(str);
+      }
+
+      internal ConflictPolicy CreateRuleEntry(PendingChange change)
+      {
+        // The new entry's name is normalised right after creation so later name matching sees the
+        // same form as other entries.
+        ConflictPolicy child = IssueQueryBuilder.Invoke(this.Rules).CreateChangeEntry(change, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
+        InstanceHolder402.Call(child, this.Rules.NormalizeName(PolicyNameReader.Call(child)));
+        return child;
+      }
+
+      internal bool HasRuleExtension(ConflictPolicy policy)
+      {
+        return PathComparer.Invoke(InstanceHolder0074.Call(policy), this.Extension, FeatureFlags.Get(78344) != 0);
+      }
+
+      internal bool HasRuleExtensionMatch(ConflictPolicy policy)
+      {
+        return PathComparer.Invoke(InstanceHolder0074.Call(policy), this.Extension, FeatureFlags.Get(78348) != 0);
+      }
+    }
+
+    private sealed class LoadContext
+    {
+      public AttachmentHandlerBase Rules;
+      public string Extension;
+
+      internal void MergeFileList()
+      {
+        // A non-zero count means files are already loaded, so the merge is skipped and the
+        // existing list is kept.
+        if (ValueHolder071.Call(InstanceHolder0652.Invoke(this.Rules)) != 0)
+          return;
+        // With no configured property names the empty list from EmptyListProvider is passed, so
+        // LoadFiles runs without extra names.
+        List<string> stringList = EmptyListProvider.Value;
+        if (SingletonHolder1077.Invoke(this.Rules) != null && InstanceHolder1288.Call(SingletonHolder1077.Invoke(this.Rules)) > FeatureFlags.Get(78352))
+        {
+          Dictionary<string, string> filePropertyDictionary = this.Rules.GetFileProperties(FolderPathReader.Call(StaticInstanceHolder043.Invoke(this.Rules)));
+          stringList = ValueHolder031.Invoke();
+          List<string>.Enumerator enumerator = EnumeratorProvider.Call(SingletonHolder1077.Invoke(this.Rules));
+          try
+          {
+            while (EnumeratorMover.Invoke(ref enumerator))
+            {
+              string property = SingletonHolder02110.Invoke(ref enumerator);
+              // Property names missing from the file's dictionary are skipped rather than added as
+              // empty entries.
+              if (ZoneIndex.Call(filePropertyDictionary, property))
+                GeoLocator.Call(stringList, SingletonHolder0418.Call(filePropertyDictionary, property));
+            }
+          }
+          finally
+          {
+            // The struct enumerator is disposed in finally, so it is released even if a lookup
+            // throws.
+            enumerator.Dispose();
+          }
+        }
+        FileListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadFiles(StaticInstanceHolder043.Invoke(this.Rules), stringList));
+      }
+
+      internal void ApplyDirectoryRule()
+      {
+        // Each Apply method loads only when its list is still empty, so repeated calls do not
+        // reload or replace data.
+        if (InstanceHolder1279.Call(SharedHolder021.Invoke(this.Rules)) != 0)
+          return;
+        DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadDirectories(StaticInstanceHolder043.Invoke(this.Rules)));
+      }
+
+      internal void ApplySubdirectoryRule()
+      {
+        if (SingletonHolder1182.Call(MarigoldSlot.Invoke(this.Rules)) != 0)
+          return;
+        SubdirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubdirectories(StaticInstanceHolder043.Invoke(this.Rules)));
+      }
+
+      internal void ApplyFileRule()
+      {
+        if (SlotHolder075.Call(Sentinel031.Invoke(this.Rules)) != 0)
+          return;
+        FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadFileRules(StaticInstanceHolder043.Invoke(this.Rules)));
+      }
+
+      internal bool HasMatchingFile(Token mapping)
+      {
+        AttachmentHandlerBase.SyncNameMatcher matcher = new AttachmentHandlerBase.SyncNameMatcher();
+        matcher.Mapping = mapping;
+        // A mapping without a version key gives the flag-controlled result instead of scanning the
+        // sync names.
+        return VersionKeyReader.Call(matcher.Mapping) != null ? SyncNamesReader.Invoke(this.Rules).Any<string>(new Func<string, bool>(matcher.MatchesSyncName)) : FeatureFlags.Get(78356) != 0;
+      }
+
+      internal bool IsOlderThanCutoff(DeviceFile file)
+      {
+        DateTime? nullable1 = FileModifiedDateReader.Call(file);
+        // The modified date is preferred; when it is missing, the value from SingletonHolder1138
+        // is used so every file gets a date.
+        DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : SingletonHolder1138.Call(file);
+        DateTime date2 = InstanceHolder0526.Invoke(ref date1);
+        DateTime? nullable2 = InstanceHolder0846.Invoke(this.Rules);
+        date1 = SharedHolder1162.Invoke(ref nullable2);
+        return SingletonHolder094.Invoke(date2, InstanceHolder0526.Invoke(ref date1));
+      }
+
+      internal int GetMappingOrder(DeviceFile file)
+      {
+        AttachmentHandlerBase owner = this.Rules;
+        string str = SingletonHolder13310.Call(file);
+        if (str == null)
+        {
+          // When the first value is null, the root path stands in for it, and an empty string is
+          // used last so ParseVersion always gets text.
+          str = RootPathProvider.Call(file) ?? string.Empty;
+        }
+        return owner.ParseVersion(str);
+      }
+
+      internal PageGroup CreateFileRule(
+        DeviceFile file)
+      {
+        PageGroup child = IssueQueryBuilder.Invoke(this.Rules).CreateFileEntry(file, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
+        OptionSet81.Call(child, this.Rules.NormalizeName(PageNameReader.Call(child)));
+        return child;
+      }
+
+      internal bool HasTargetFileExtension(PageGroup group)
+      {
+        return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78360) != 0);
+      }
+
+      internal bool HasTargetDirectoryExtension(PageGroup group)
+      {
+        return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78364) != 0);
+      }
+    }
+
+    private sealed class ExcludedNameFilter
+    {
+      public HashSet<string> ExcludedNames;
+
+      internal bool IsNotExcluded(DeviceFile file)
+      {
+        // Files with an empty probe value skip the set lookup and get the flag-controlled result.
+        return !InstanceHolder0527.Invoke(Probe080.Call(file)) ? SetOps.Call(this.ExcludedNames, Probe080.Call(file)) : FeatureFlags.Get(78368) != 0;
+      }
+    }
+
+    private sealed class SyncNameMatcher
+    {
+      public Token Mapping;
+
+      internal bool MatchesSyncName(string name)
+      {
+        return StringContains.Invoke(name, VersionKeyReader.Call(this.Mapping), (StringComparison) FeatureFlags.Get(78372));
+      }
+    }
+
+    private sealed class FileMappingFilter
+    {
+      public DeviceFile File;
+
+      internal bool MatchesFileName(Header header)
+      {
+        return FlagChecker.Invoke(InstanceHolder0053.Call(header), SingletonHolder1337.Call(this.File));
+      }
+    }
+
+    private sealed partial class RecordBuilder
+    {
+      public AttachmentHandlerBase Owner;
+      public ConfigFileSyncMapping Mapping;
+      public string Extension;
+    }
+  }
+}

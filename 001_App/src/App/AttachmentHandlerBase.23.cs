@@ -1,0 +1,419 @@
+namespace App {
+    using System;
+    using System.Collections.Generic;
+    using System.ComponentModel;
+    using System.Data;
+    using System.IO.Compression;
+    using System.Management;
+    using System.Net.Http;
+    using System.Web;
+    using System.Windows.Forms;
+    using Talnelia.Bim360.Forge.HelperClasses;
+
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource {
+
+        private sealed partial class OwnerMatchScope {
+
+            internal bool MatchesOwner(UserIdentity user) {
+                // Casing and culture rules for the contains test come from a FeatureFlags value
+                // cast to StringComparison, not from this code.
+                return StringContains.Call(UserIdentityReader.Invoke(user), AttributeConverter.Invoke(OwnerProfileReader.Call(Owner)), (System.StringComparison)FeatureFlags.Get(78496));
+            }
+        }
+
+        private sealed class PrefixFilterContext {
+
+            public string ExpectedValue;
+
+            public PrefixFilterContext() {
+            }
+
+            internal bool MatchesValue(string value) {
+                return FlagChecker.Call(value, ExpectedValue);
+            }
+        }
+
+        private sealed class FileNameHolder {
+
+            public string Status;
+
+            public FileNameHolder() {
+            }
+
+            internal bool MatchesStatus(string status) {
+                // A status that fails against Status gets a second chance against the name of a
+                // ForgeRFIStatuses value, chosen by FeatureFlags and turned to text with ToString.
+                if (!FlagChecker.Call(status, Status)) {
+                    return FlagChecker.Call(status, ((Talnelia.Bim360.Forge.HelperClasses.ForgeRFIStatuses)FeatureFlags.Get(78500)).ToString());
+                }
+                // The result for a direct match with Status comes from a FeatureFlags value, not a
+                // literal.
+                return FeatureFlags.Get(78504) != 0;
+            }
+        }
+
+        private sealed class NameSearchHolder {
+
+            public string Filter;
+
+            public NameSearchHolder() {
+            }
+
+            internal bool MatchesFilter(string name) {
+                // A name that fails against Filter is tried once more against a fixed StringTable2
+                // entry before giving up.
+                if (!FlagChecker.Call(name, Filter)) {
+                    return FlagChecker.Call(name, StringTable2.Get(77455));
+                }
+                return FeatureFlags.Get(78508) != 0;
+            }
+        }
+
+        private sealed class NameMatchScope {
+
+            public DeviceFile Name4;
+
+            public NameMatchScope() {
+            }
+
+            internal bool MatchesName(Header header) {
+                // Without a header, no names are compared and the answer is a FeatureFlags value.
+                if (HeaderPresence.Invoke(header)) {
+                    string headerName = InstanceHolder993.Invoke(header);
+                    DeviceFile file = Name4;
+                    string fileName;
+                    // A null Name4 is not an error: null is passed on as the file name and
+                    // ValueHolder034 decides the outcome.
+                    if (file == null) {
+                        fileName = null;
+                    } else {
+                        fileName = Probe028.Call(file);
+                    }
+                    return ValueHolder034.Invoke(headerName, fileName, (System.StringComparison)FeatureFlags.Get(78512));
+                }
+                return FeatureFlags.Get(78516) != 0;
+            }
+        }
+
+        private sealed class ContactMatchScope {
+
+            public Approver2 Contact;
+
+            public ContactMatchScope() {
+            }
+
+            internal bool MatchesContact(Token option) {
+                // VersionKeyReader is called twice, once for the null test and once for the
+                // comparison; with a null key the answer is a FeatureFlags value.
+                if (VersionKeyReader.Invoke(option) != null) {
+                    return StringContains.Call(VersionKeyReader.Invoke(option), Schemes.Invoke(InstanceHolder0528.Invoke(Contact)), (System.StringComparison)FeatureFlags.Get(78520));
+                }
+                return FeatureFlags.Get(78524) != 0;
+            }
+        }
+
+        private sealed class TextMatchScope {
+
+            public string Text;
+
+            public TextMatchScope() {
+            }
+
+            internal bool MatchesText(User2 user) {
+                return StringContains.Call(SingletonHolder13610.Invoke(user), Text, (System.StringComparison)FeatureFlags.Get(78528));
+            }
+        }
+
+        private sealed class KeyLookupState {
+
+            public string Prefix;
+
+            public string Suffix;
+
+            public KeyLookupState() {
+            }
+
+            internal bool MatchesPrefix(Header header) {
+                return FlagChecker.Call(AttachmentHandlerBase.StripMarkup(InstanceHolder993.Invoke(header)), Prefix);
+            }
+
+            internal bool MatchesPattern(Header header) {
+                // The two StripMarkup'd strings are tested with ErrorCodeComparer in both argument
+                // orders, so a match in either direction counts; the header text is read and
+                // stripped again for each test.
+                if (!ErrorCodeComparer.Invoke(AttachmentHandlerBase.StripMarkup(InstanceHolder993.Invoke(header)), Suffix)) {
+                    return ErrorCodeComparer.Invoke(Suffix, AttachmentHandlerBase.StripMarkup(InstanceHolder993.Invoke(header)));
+                }
+                // Reached only when the first test succeeds; the result then comes from a
+                // FeatureFlags value rather than a literal true.
+                return FeatureFlags.Get(78532) != 0;
+            }
+        }
+        private sealed class ItemLoadScope {
+
+            public AttachmentHandlerBase Owner;
+
+            public string Key;
+
+            public string Category;
+
+            public ItemLoadScope() {
+            }
+
+            /// <summary>
+            /// Fields are read only when this runs, so Owner, Key and Category must be set first;
+            /// the lookup goes through Owner's IssueQueryBuilder with Owner's
+            /// StaticInstanceHolder043 value.
+            /// </summary>
+            internal EntryState LoadResults() {
+                return IssueQueryBuilder.Call(Owner).GetOrCreateValue(StaticInstanceHolder043.Call(Owner), Key, Category);
+            }
+        }
+
+        private sealed class FilterQueryScope {
+
+            public AttachmentHandlerBase Owner;
+
+            public DeviceFile Filter;
+
+            public FilterQueryScope() {
+            }
+
+            /// <summary>
+            /// Owner and Filter must be set before this runs; the lookup uses Owner's
+            /// IssueQueryBuilder.
+            /// </summary>
+            internal DeviceFile QueryFilter() {
+                return IssueQueryBuilder.Call(Owner).ResolveWithFallback(StaticInstanceHolder043.Call(Owner), Filter);
+            }
+        }
+
+        private sealed class ItemQueryScope {
+
+            public AttachmentHandlerBase Owner;
+
+            public DeviceFile Item;
+
+            public ItemQueryScope() {
+            }
+
+            /// <summary>
+            /// Owner and Item must be set before this runs; the merge uses Owner's
+            /// IssueQueryBuilder.
+            /// </summary>
+            internal DeviceFile QueryItem() {
+                return IssueQueryBuilder.Call(Owner).MergeProperties(StaticInstanceHolder043.Call(Owner), Item);
+            }
+        }
+
+        private sealed class ParameterQueryScope {
+
+            public AttachmentHandlerBase Owner;
+
+            public DeviceFile Item;
+
+            public System.Collections.Generic.Dictionary<string, object> Parameters;
+
+            public ParameterQueryScope() {
+            }
+
+            /// <summary>
+            /// Parameters is handed on as is; Owner, Item and Parameters must be set before this
+            /// runs.
+            /// </summary>
+            internal DeviceFile QueryWithParameters() {
+                return IssueQueryBuilder.Call(Owner).MergePropertiesWithValues(StaticInstanceHolder043.Call(Owner), Item, Parameters);
+            }
+        }
+
+        private sealed class FilterContext {
+            public AccessProfile Term;
+
+            public FilterContext() {
+            }
+
+            internal bool MatchesTerm(UserIdentity user) {
+                return ValueHolder034.Invoke(UserIdentityReader.Invoke(user), GrottoHolder.Invoke(Term), (System.StringComparison)FeatureFlags.Get(78536));
+            }
+        }
+
+        private sealed class FindContext {
+
+            public FileEntry4 Title;
+
+            public FindContext() {
+            }
+
+            internal bool MatchesTitle(CachedItem item) {
+                return ValueHolder034.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78540));
+            }
+
+            /// <summary>
+            /// Differs from MatchesTitle only in the FeatureFlags entry that picks the
+            /// StringComparison, so the two can be set to different comparisons.
+            /// </summary>
+            internal bool MatchesTitleExact(CachedItem item) {
+                return ValueHolder034.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78544));
+            }
+        }
+
+        private sealed class IdentityMatchScope {
+            public DeviceFile Other;
+
+            public IdentityMatchScope() {
+            }
+
+            internal bool SameIdentity(DeviceFile file) {
+                // Both files are read through SyncFlag93, so only that value decides whether they
+                // count as the same.
+                return FlagChecker.Call(SyncFlag93.Invoke(file), SyncFlag93.Invoke(Other));
+            }
+        }
+
+        private sealed class LabelMatchScope {
+
+            public string Label;
+
+            public LabelMatchScope() {
+            }
+
+            internal bool MatchesLabel(ForgeFolder2 folder) {
+                return FlagChecker.Call(InstanceHolder1166.Invoke(folder), Label);
+            }
+        }
+
+        private sealed class StateMatchScope {
+
+            public bool IncludeClosed;
+
+            public StateMatchScope() {
+            }
+
+            internal bool MatchesState(StateTransition2 transition) {
+                // IncludeClosed changes both the part of the transition that is read
+                // (InstanceHolder97 or InstanceHolder1135) and the StringTable2 entry it must
+                // match.
+                if (!IncludeClosed) {
+                    return FlagChecker.Call(StateNameReader.Invoke(InstanceHolder97.Invoke(transition)), StringTable2.Get(311269));
+                }
+                return FlagChecker.Call(StateNameReader.Invoke(InstanceHolder1135.Invoke(transition)), StringTable2.Get(9834));
+            }
+        }
+
+        private sealed class AssigneeMatchScope {
+
+            public FileEntry4 Assignee;
+
+            public AssigneeMatchScope() {
+            }
+
+            internal bool MatchesAssignee(string assignee) {
+                return OperationHolder58.Invoke(SingletonHolder892.Invoke(Assignee), assignee, (System.StringComparison)FeatureFlags.Get(78548));
+            }
+        }
+
+        private sealed class PrimaryValueScope {
+
+            public string PrimaryValue;
+
+            public string SecondaryValue;
+
+            public PrimaryValueScope() {
+            }
+
+            internal bool MatchesPrimary(DeviceFile file) {
+                // Compares the file's SyncFlag93 value with PrimaryValue; SecondaryValue plays no
+                // part here.
+                return FlagChecker.Call(SyncFlag93.Invoke(file), PrimaryValue);
+            }
+
+            internal bool MatchesSecondary(DeviceFile file) {
+                // Tests whether the file's RootPathProvider value contains SecondaryValue, with
+                // the comparison mode taken from FeatureFlags.
+                return StringContains.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78552));
+            }
+        }
+
+        private sealed class AlternatePrimaryScope {
+            public string PrimaryValue;
+
+            public string SecondaryValue;
+
+            public AlternatePrimaryScope() {
+            }
+
+            internal bool MatchesPrimaryTarget(SubmittalItem item) {
+                return FlagChecker.Call(InstanceHolder0309.Invoke(item), PrimaryValue);
+            }
+
+            internal bool MatchesSecondaryValue(DeviceFile file) {
+                return StringContains.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78556));
+            }
+
+            /// <summary>
+            /// Same test as MatchesPrimaryTarget; both compare the item's InstanceHolder0309 value
+            /// with PrimaryValue.
+            /// </summary>
+            internal bool MatchesAlternatePrimary(SubmittalItem item) {
+                return FlagChecker.Call(InstanceHolder0309.Invoke(item), PrimaryValue);
+            }
+        }
+
+        private sealed class KeyValueScope {
+
+            public string Key;
+
+            public string Value;
+
+            public AttachmentHandlerBase Owner;
+
+            public KeyValueScope() {
+            }
+
+            internal bool HasKey(PendingChange change) {
+                return FlagChecker.Call(InstanceHolder1378.Invoke(change), Key);
+            }
+
+            internal bool MatchesKeyValue(PendingChange change) {
+                // The key must match before any value is looked at; with another key the answer is
+                // a FeatureFlags value.
+                if (FlagChecker.Call(InstanceHolder1378.Invoke(change), Key)) {
+                    // The change's own OptionSet06 text is tried first, and the value held by
+                    // Owner's IssueQueryBuilder is asked for only when that text does not contain
+                    // Value.
+                    if (!StringContains.Call(OptionSet06.Invoke(change), Value, (System.StringComparison)FeatureFlags.Get(78560))) {
+                        // GetFieldValue takes a nullable bool built from a FeatureFlags value, so
+                        // it always receives true or false here, never null.
+                        return StringContains.Call(IssueQueryBuilder.Call(Owner).GetFieldValue(change, new System.Nullable<bool>(FeatureFlags.Get(78564) != 0)), Value, (System.StringComparison)FeatureFlags.Get(78568));
+                    }
+                    return FeatureFlags.Get(78572) != 0;
+                }
+                return FeatureFlags.Get(78576) != 0;
+            }
+        }
+
+        private sealed class NamePatternScope {
+
+            public string Name3;
+
+            public string Pattern;
+
+            public System.Func<CachedItem, bool> Predicate;
+            public NamePatternScope() {
+            }
+
+            internal bool MatchesName(PendingChange change) {
+                return StringContains.Call(OptionSet06.Invoke(change), Name3, (System.StringComparison)FeatureFlags.Get(78580));
+            }
+
+            internal bool MatchesNamePattern(CachedItem item) {
+                // Pattern and the item's VervainSlot text are tried in both argument orders, so
+                // either containing or being found in the other can match.
+                if (!BirchGlacier.Invoke(Pattern, VervainSlot.Invoke(item), (System.StringComparison)FeatureFlags.Get(78584))) {
+                    return BirchGlacier.Invoke(VervainSlot.Invoke(item), Pattern, (System.StringComparison)FeatureFlags.Get(78588));
+                }
+                return FeatureFlags.Get(78592) != 0;
+            }
+        }
+    }
+}

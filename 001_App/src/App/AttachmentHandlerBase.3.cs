@@ -1,0 +1,236 @@
+namespace App
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Linq;
+
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        public bool Synchronize()
+        {
+            UploadPolicySentinel.Call(SyncFlag80.Invoke(this), StringTable2.Get(71293));
+
+            // The validation step runs only when not yet initialised and logging is on; otherwise
+            // the pass goes straight to the mode check.
+            if (!InitializedProbe.Invoke(this))
+            {
+                if (isLoggingEnabled)
+                {
+                    UploadPolicySentinel.Call(SyncFlag80.Invoke(this), StringTable2.Get(71342));
+                    ValidateAndApply();
+                }
+            }
+            if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(13496))
+            {
+                foreach (KeyValuePair<string, string> item in Sentinel1122.Invoke(this))
+                {
+                    // The foreach variable is copied into a local because the key and value
+                    // readers take it by ref, and a foreach iteration variable cannot be passed by
+                    // ref.
+                    KeyValuePair<string, string> entry = item;
+                    var update = new PendingUpdate();
+                    string filePath = PairKeyReader.Invoke(ref entry);
+                    string fileKey = OptionSet53.Invoke(ref entry);
+
+                    // Target is preset before the try, so a failure in either create call leaves
+                    // the default rather than a stale value from an earlier entry.
+                    update.Target = DefaultTargetHolder.Value;
+                    try
+                    {
+                        // The key test decides whether the change is created by path alone or with
+                        // the file key passed through.
+                        if (InstanceHolder0527.Invoke(fileKey))
+                        {
+                            update.Target = IssueQueryBuilder.Invoke(this).CreateChange(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
+                        }
+                        else
+                        {
+                            update.Target = IssueQueryBuilder.Invoke(this).CreateChangeWithKey(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
+                        }
+
+                        if (update.Target != null)
+                        {
+                            // The change replaces an existing queued entry for the same file, and
+                            // only when one is found; a file with no queued entry is not added
+                            // here.
+                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<PendingChange>(update.IsSameFile));
+                            if (index != FeatureFlags.Get(13500))
+                            {
+                                InstanceHolder078.Call(InstanceHolder0126.Invoke(this), index, update.Target);
+                            }
+                        }
+                    }
+                    catch
+                    {
+                        // A failure on one entry is logged with its path, and the loop goes on
+                        // with the next entry.
+                        InstanceHolder0747.Call(SyncFlag80.Invoke(this), StringTable2.Get(71435), StringTable2.Get(6810), filePath, SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                    }
+                }
+
+                // Queue up any File Removals from Tracking
+                foreach (PendingChange change in pendingChanges)
+                {
+                    try
+                    {
+                        // A new removal object is made on each pass, so the predicate below
+                        // compares against this change's resolved source only.
+                        var removal = new PendingRemoval();
+                        removal.Source = IssueQueryBuilder.Invoke(this).ResolveRemoval(StaticInstanceHolder043.Invoke(this), change);
+                        if (removal.Source != null)
+                        {
+                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<PendingChange>(removal.IsSameItem));
+                            if (index != FeatureFlags.Get(13504))
+                            {
+                                InstanceHolder078.Call(InstanceHolder0126.Invoke(this), index, removal.Source);
+                            }
+                        }
+                    }
+                    catch
+                    {
+                        InstanceHolder08011.Call(SyncFlag80.Invoke(this), StringTable2.Get(71546), StringTable2.Get(6810), SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                    }
+                }
+                if (DirSyncFlag.Invoke(this))
+                {
+                    foreach (PendingChange change in InstanceHolder0126.Invoke(this))
+                    {
+                        var pathContext = new PathContext();
+                        pathContext.Path = IssueQueryBuilder.Invoke(this).GetPath(change, new bool?(DirSyncFlag.Invoke(this)));
+                        Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(pathContext.MatchesPath);
+                        if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref mapping)))
+                        {
+                            string format = StringTable2.Get(42499);
+                            string name = InstanceHolder1378.Call(change);
+                            DateTime? changeDate = ChangeDateReader.Call(change);
+                            // The change date is used when it has a value; otherwise the creation
+                            // date is used. Either way, date is always non-null going into the
+                            // remark.
+                            DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : CreatedDateReader.Call(change));
+                            NullableDateTimeResetter.Clear(ref changeDate);
+                            string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
+                            string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
+                            // This builds a separator array for splitting the mapped name, and a
+                            // single part of the split becomes the registered name.
+                            char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(13508));
+                            separators[FeatureFlags.Get(13512)] = (char)FeatureFlags.Get(13516);
+                            Talnelia._360Sync.WindowsSync.FileSync.RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13520)], remark, mapping);
+                        }
+                    }
+                }
+            }
+            else if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(13524) && !InitializedProbe.Invoke(this))
+            {
+                // The loop runs over a snapshot, so deviceFiles can change during the pass without
+                // breaking the enumeration. It is cleared at the end in any case.
+                foreach (DeviceFile file in deviceFiles.ToList())
+                {
+                    var idContext = new IdContext();
+                    idContext.Id3 = file;
+                    try
+                    {
+                        // A file is skipped, with a log entry, only when both flag lookups on its
+                        // name are true. No lookup or update is tried for it.
+                        if (UploadAnchorSentinel.Call(fileFlags, SyncFlag93.Call(idContext.Id3)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.Id3)))
+                        {
+                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), RootPathProvider.Call(idContext.Id3), StringTable2.Get(71730)));
+                            continue;
+                        }
+
+                        // A null result means no vault match was found. The file is then logged
+                        // and left untouched in the list.
+                        StateTransition2 transition = FindMatchingFile(SingletonHolder0982.Call(idContext.Id3), SingletonHolder1193.Call(idContext.Id3), StringTable2.Get(41408));
+                        if (transition != null)
+                        {
+                            Dictionary<string, object> values = BuildRowValues(idContext.Id3, transition, StringTable2.Get(41408), DictionaryHolder.Values);
+                            // The row values are built before this call and passed to the merge in
+                            // the same order.
+                            InstanceHolder0218.Call(idContext.Id3, StringTable2.Get(71799));
+                            DeviceFile merged = MergePropertiesWithValues(idContext.Id3, idContext.Id3, values);
+                            // The merged file replaces the entry with the same id, and only when
+                            // one is found; otherwise it is only logged.
+                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<DeviceFile>(idContext.IsSameId));
+                            if (index != FeatureFlags.Get(13528))
+                            {
+                                DeviceFileListWriter.Call(InstanceHolder0652.Invoke(this), index, merged);
+                            }
+                            UploadPolicySentinel.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), RootPathProvider.Call(idContext.Id3)));
+                        }
+                        else
+                        {
+                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71863), SyncFlag93.Call(idContext.Id3)));
+                        }
+                    }
+                    catch (Exception error)
+                    {
+                        // A failure on one device file is logged with its name and error, and the
+                        // remaining files are still processed.
+                        InstanceHolder08011.Call(SyncFlag80.Invoke(this), StringTable2.Get(71966), SyncFlag93.Call(idContext.Id3), Probe084.Call(error));
+                    }
+                }
+                if (DirSyncFlag.Invoke(this))
+                {
+                    // This runs only when there were device files in this pass.
+                    if (deviceFiles.Any())
+                    {
+                        SingletonHolder1356.Invoke(IntervalFactory.Invoke(FeatureFlags.GetValue(13532)));
+                    }
+                    // This copy is needed because the loop below writes into the same list by
+                    // index, and a List<T> enumerator throws once its list has been changed.
+                    List<DeviceFile> localFiles = InstanceHolder0652.Invoke(this).ToList();
+                    List<DeviceFile> remoteFiles = IssueQueryBuilder.Invoke(this).LoadRemoteFiles(StaticInstanceHolder043.Invoke(this), EmptyListProvider.Value);
+                    foreach (DeviceFile file in localFiles)
+                    {
+                        var pairContext = new IdPairContext();
+                        pairContext.Id2 = file;
+                        DeviceFile remote = remoteFiles.FirstOrDefault(pairContext.IsSameIdentity);
+                        // Local files with no matching remote identity are left as they are.
+                        if (remote != null)
+                        {
+                            var nameContext = new FileNameContext();
+                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<DeviceFile>(pairContext.IsEquivalentId));
+                            if (index != FeatureFlags.Get(13540))
+                            {
+                                DeviceFileListWriter.Call(InstanceHolder0652.Invoke(this), index, remote);
+                            }
+
+                            // The mapping is looked up by the remote file name, so a missing
+                            // mapping is registered only for files that exist in the vault.
+                            nameContext.Extension = IssueQueryBuilder.Invoke(this).GetFileName(remote, new bool?(DirSyncFlag.Invoke(this)));
+                            Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(nameContext.IsNamedFile);
+                            if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref mapping)))
+                            {
+                                string format = StringTable2.Get(42499);
+                                string name = SyncFlag93.Call(remote);
+                                DateTime? changeDate = ModifiedDateReader.Call(remote);
+                                DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : SingletonHolder1138.Call(remote));
+                                NullableDateTimeResetter.Clear(ref changeDate);
+                                string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
+                                string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
+                                char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(13544));
+                                separators[FeatureFlags.Get(13548)] = (char)FeatureFlags.Get(13552);
+                                Talnelia._360Sync.WindowsSync.FileSync.RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13556)], remark, mapping);
+                            }
+                        }
+                    }
+                }
+
+                // These three clears run after both loops, so the next pass starts with no device
+                // files, names or flags left over.
+                Obelisk.Call(deviceFiles);
+                SingletonHolder1134.Call(fileNames2);
+                FlagMapCleaner.Call(fileFlags);
+            }
+            // The result does not depend on anything done in this pass.
+            return FeatureFlags.Get(13560) != 0;
+        }
+
+        internal static string EmptyValue
+        {
+            get
+            {
+                return StringTable2.Get(69503);
+            }
+        }
+    }
+}

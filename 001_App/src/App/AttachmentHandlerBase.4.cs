@@ -1,0 +1,176 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+namespace App
+{
+    abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        /// <summary>
+        /// Returns a name for the key from whichever source SharedHolder029 selects; zero takes the
+        /// folder path below, any other value goes through ResolveString.
+        /// </summary>
+        public string GetString(string key, bool firstOption = false, bool secondOption = false)
+            {
+                if (SharedHolder029.Invoke((this)) == 0)
+                {
+                    // With no cached folder there is nothing to name, so an empty string is
+                    // returned rather than null.
+                    var folder = SingletonHolder069.Invoke((this));
+                    if (folder == null)
+                        return "";
+                    try
+                    {
+                        // When the key matches the cached folder's suffix, the node is looked up
+                        // again by key, and an empty string is returned if FolderStateHolder
+                        // reports true for it.
+                        if (SuffixMatcher.Invoke(folder != null ? FjordHaven.Invoke(folder) : null, key))
+                        {
+                            folder = IssueQueryBuilder.Invoke((this)).FindNode(StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), key);
+                            if ((folder != null && FolderStateHolder.Invoke(folder)))
+                                return "";
+                        }
+                        // Reached with either the cached folder or the node found by key; the name
+                        // is normalized with a separator character read from FeatureFlags.
+                        var sourceName = IssueQueryBuilder.Invoke((this)).GetSourceName(StaticInstanceHolder043.Invoke((this)), folder);
+                        return NormalizePath(sourceName, (char)FeatureFlags.Get(13740));
+                    }
+                    catch (System.Exception ex)
+                    {
+                        // Rethrows the unwrapped exception so callers see the inner failure
+                        // instead of a wrapper.
+                        throw ExceptionUnwrapper.Unwrap(ex);
+                    }
+                }
+                else
+                {
+                    return ResolveString(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), firstOption, secondOption);
+                }
+            }
+
+        /// <summary>
+        /// Each branch keeps the same order: a fixed string when FlagChecker matches the key, then
+        /// a refresh if that source's cache is null, then the cached value if its path matches the
+        /// key, else a search or built entry.
+        /// </summary>
+        public string ResolveString(string key, string parentKey = null, bool firstOption = false, bool secondOption = false)
+        {
+            var filter = new ExtensionFilter { Extension = key };
+            try
+            {
+                // SharedHolder029 is compared against flag values, so which source a given number
+                // selects depends on FeatureFlags at run time.
+                if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13744))
+                {
+                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                        return StringTable2.Get(73479);
+                    {
+                        // The cache is refreshed only when null; a populated cache for another key
+                        // is still compared below and is not reloaded here.
+                        if (PageCacheHolder.Invoke((this)) == null)
+                            RefreshFolder(key, FeatureFlags.Get(13748) != 0);
+                    }
+                    if (PathComparer.Invoke(OptionSet02.Access(PageCacheHolder.Invoke((this))), key, FeatureFlags.Get(13752) != 0))
+                        return Sentinel87.Access(PageCacheHolder.Invoke((this)));
+                    // Builds a fresh page when the cached page does not match the key.
+                    return Sentinel87.Access(BuildPage(key, FeatureFlags.Get(13756) != 0));
+                }
+                else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13760))
+                {
+                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                        return StringTable2.Get(73492);
+                    {
+                        if (SingletonHolder1165.Invoke((this)) == null)
+                            RefreshFolder(key, FeatureFlags.Get(13764) != 0);
+                    }
+                    if (PathComparer.Invoke(InstanceHolder0074.Access(SingletonHolder1165.Invoke((this))), key, FeatureFlags.Get(13768) != 0))
+                        return PolicyValueHolder.Access(SingletonHolder1165.Invoke((this)));
+                    // A matching child of the cached entry is preferred; FindEntries runs only
+                    // when none matches or the child list is null.
+                    var policy = SyncFlag30.Access(SingletonHolder1165.Invoke((this)))?.FirstOrDefault(filter.HasExtension);
+                    return (policy != null ? PolicyValueHolder.Invoke((policy)) : null) ?? PolicyValueHolder.Access(FindEntries(key));
+                }
+                else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13772))
+                {
+                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                        return StringTable2.Get(73501);
+                    {
+                        if (SingletonHolder13312.Invoke((this)) == null)
+                            RefreshFolder(key, FeatureFlags.Get(13776) != 0);
+                    }
+                    if (PathComparer.Invoke(GroupSourceHolder.Access(SingletonHolder13312.Invoke((this))), key, FeatureFlags.Get(13780) != 0))
+                        return GroupValueHolder.Access(SingletonHolder13312.Invoke((this)));
+                    // Same fallback order as above, matching groups with HasFileExtension and
+                    // falling back to CollectRecords.
+                    var group = GroupListHolder.Access(SingletonHolder13312.Invoke((this)))?.FirstOrDefault(filter.HasFileExtension);
+                    return (group != null ? GroupValueHolder.Invoke((group)) : null) ?? GroupValueHolder.Access(CollectRecords(key));
+                }
+                else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13784))
+                {
+                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                        return StringTable2.Get(73522);
+                    {
+                        if (SingletonHolder08210.Invoke((this)) == null)
+                            RefreshFolder(key, FeatureFlags.Get(13788) != 0);
+                    }
+                    if (PathComparer.Invoke(ReportSourceHolder.Access(SingletonHolder08210.Invoke((this))), key, FeatureFlags.Get(13792) != 0))
+                        return ReportValueHolder.Access(SingletonHolder08210.Invoke((this)));
+                    return ReportValueHolder.Access(BuildReport(key));
+                }
+                {
+                    // No earlier branch matched, so the folder cache is used.
+                    if (SingletonHolder069.Invoke((this)) == null)
+                        RefreshFolder(key, FeatureFlags.Get(13796) != 0);
+                }
+                if (PathComparer.Invoke(FjordHaven.Access(SingletonHolder069.Invoke((this))), key, FeatureFlags.Get(13800) != 0))
+                    return NormalizeName(InstanceHolder1166.Access(SingletonHolder069.Invoke((this))));
+                // If no child folder matches, the node is looked up by key from the source root;
+                // NormalizeName then receives whatever that lookup returns.
+                var folder = (Sentinel019.Access(SingletonHolder069.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), key);
+                return NormalizeName(InstanceHolder1166.Access(folder));
+            }
+            catch (System.Exception ex)
+            {
+                throw ExceptionUnwrapper.Unwrap(ex);
+            }
+        }
+        /// <summary>
+        /// Loads items once while InstanceHolder0254 reports zero for the list, then orders them
+        /// into rule entries.
+        /// </summary>
+        private ConflictPolicy FindEntries(string key)
+        {
+            var evaluator = new DateRuleEvaluator { Rules = this, Extension = key };
+            if (InstanceHolder0254.Access(InstanceHolder0126.Invoke((this))) == 0)
+            {
+                var itemFilter = new App.ItemFilter();
+                UploadSegmentSentinel.Access(itemFilter, FilterSegmentHolder.Invoke((this)));
+                SingletonHolder1289.Access(itemFilter, FilterRangeHolder.Invoke((this)));
+                SingletonHolder0696.Access(itemFilter, FilterScopeHolder.Invoke((this)));
+                InstanceHolder1204.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(StaticInstanceHolder043.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));
+                var cutoff = CutoffDateHolder.Invoke((this));
+                // The date filter is applied only when SyncFlag98 accepts the cutoff; otherwise
+                // every loaded item is kept.
+                if (SyncFlag98.Invoke(ref cutoff))
+                    InstanceHolder1204.Invoke((this), (InstanceHolder0126.Invoke((this))).Where(evaluator.IsWithinDateRange).ToList());
+            }
+            // Entries are sorted by rule order first, then by display name using the comparer from
+            // SlotHolder025.
+            var entries = (InstanceHolder0126.Invoke((this))).OrderBy(evaluator.GetRuleOrder).ThenBy(Selectors.Instance.ResolveDisplayName, (IComparer<string>)SlotHolder025.Invoke()).ToList().Select(evaluator.CreateRuleEntry).ToList();
+            // For a key FlagChecker accepts, every entry is wrapped under a new root policy rather
+            // than matched individually.
+            if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+            {
+                var root = new ConflictPolicy();
+                PolicyNameHolder.Access(root, key);
+                PolicyChildrenHolder.Access(root, entries);
+                InstanceHolder402.Access(root, StringTable2.Get(73492));
+                SingletonHolder0239.Access(root, SlotHolder070.Invoke());
+                return root;
+            }
+            // A direct match among the entries comes first; only then are parent items searched,
+            // and null is returned if neither matches.
+            var dr = (entries).Where(evaluator.HasRuleExtension).FirstOrDefault() ?? (entries).SelectMany(Selectors.Instance.GetParentItems).FirstOrDefault(evaluator.HasRuleExtensionMatch);
+            return dr;
+        }
+    }
+}

@@ -1,0 +1,131 @@
+namespace App
+{
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        public override FileEntry4 CopyItemToFolder(string folderPath, string itemName, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo syncInfo, FileEntry4 entry, bool overwrite)
+        {
+            FileMetadata2 metadata;
+            // Two build paths: when this instance's mode value equals the flag, the entry is built
+            // from the passed entry; otherwise a folder entry is built without it.
+            if ((int)SharedHolder029.Get(this) == FeatureFlags.Get(14320))
+            {
+                // This path leaves the link-derived value on the result unset; only the folder
+                // path assigns it.
+                metadata = BuildEntry(SingletonHolder08210.Get(this), folderPath, itemName, entry);
+                FileEntry4 result = new FileEntry4();
+                SingletonHolder1307.Invoke(result, ResponseItemReader.Invoke(metadata));
+                SharedHolder016.Invoke(result, SlotHolder006.Invoke(metadata));
+                SingletonHolder13412.Invoke(result, metadata);
+                result.Details = MetadataReader.Invoke(metadata);
+                return result;
+            }
+            FileMetadata2 folderMetadata;
+            folderMetadata = BuildFolderEntry(
+                SingletonHolder069.Get(this),
+                folderPath,
+                itemName,
+                ValueHolder.Value);
+            FileEntry4 folderResult = new FileEntry4();
+            SingletonHolder1307.Invoke(folderResult, ResponseItemReader.Invoke(folderMetadata));
+            SharedHolder016.Invoke(folderResult, SlotHolder006.Invoke(folderMetadata));
+            FileEntry4 target = folderResult;
+            ResourceLink link = OfflineQueue.Invoke(folderMetadata);
+            string linkValue;
+            if (link == null)
+            {
+                // A missing resource link falls back to DefaultPath rather than leaving the value
+                // null.
+                linkValue = DefaultPath.Value;
+            }
+            else
+            {
+                linkValue = InstanceHolder0719.Get(link);
+            }
+            SharedHolder077.Invoke(target, linkValue);
+            SingletonHolder13412.Invoke(folderResult, folderMetadata);
+            folderResult.Details = MetadataReader.Invoke(folderMetadata);
+            return folderResult;
+        }
+
+        public FileMetadata2 ProcessEntry(FileEntry4 entry, string path, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo syncInfo)
+        {
+            // Each sync info is recorded once; repeated calls with the same instance do not add
+            // duplicates.
+            if (!ListContainsHolder.Invoke(fileSyncInfos, syncInfo))
+            {
+                ServiceHolder106.Invoke(fileSyncInfos, syncInfo);
+            }
+            string fileName = FileNameExtractor.Get(path);
+            bool useEntry;
+            string sourcePath = ResolveSourcePath(entry, fileName, out useEntry);
+            // The index lookup receives the entry only when ResolveSourcePath says to use it;
+            // otherwise ValueHolder.Value is passed in its place.
+            PendingChange existing = (!useEntry) ? GetOrAddIndexEntry(sourcePath, syncInfo, ValueHolder.Value) : GetOrAddIndexEntry(sourcePath, syncInfo, entry);
+            // An entry that can be neither read nor written returns this empty metadata rather
+            // than null.
+            FileMetadata2 result = new FileMetadata2();
+            try
+            {
+                if (CanRead(entry))
+                {
+                    AttachmentHandlerBase.EntryProcessingState state = new AttachmentHandlerBase.EntryProcessingState();
+                    bool isPending;
+                    string message;
+                    bool replace;
+                    PendingChange change = ReadPendingChange(entry, existing, out isPending, out message, out replace);
+                    // With an existing index entry the read change is merged into it; without one
+                    // it is merged with the base instead.
+                    state.ExpectedType = ((existing != null) ? MergeSyncItem(existing, change, replace) : MergeWithBase(change));
+                    if (message != null)
+                    {
+                        Marker53.Invoke(
+                            Sentinel1122.Get(this),
+                            ServiceHolder077.Invoke(InstanceHolder1378.Invoke(state.ExpectedType)),
+                            message);
+                    }
+                    // Cached items default to an empty value from SharedHolder1002 when the merged
+                    // change has none.
+                    CachedItemsSetter.Invoke(
+                        state.ExpectedType,
+                        SingletonHolder22.Invoke(state.ExpectedType)
+                        ?? SharedHolder1002.Get());
+                    if (existing == null)
+                    {
+                        GarnetHolder.Invoke(InstanceHolder0126.Get(this), state.ExpectedType);
+                    }
+                    else
+                    {
+                        // FeatureFlags.Get(14324) is the not-found result; only a found match is
+                        // replaced, and it keeps the cached items of the change it replaces.
+                        int index = SingletonHolder0572.Invoke(InstanceHolder0126.Get(this), new System.Predicate<PendingChange>(state.IsExactType));
+                        if (index != FeatureFlags.Get(14324))
+                        {
+                            System.Collections.Generic.List<CachedItem> cachedItems = SingletonHolder22.Invoke(Sentinel60.Invoke(InstanceHolder0126.Get(this), index));
+                            CachedItemsSetter.Invoke(state.ExpectedType, cachedItems);
+                            InstanceHolder078.Invoke(InstanceHolder0126.Get(this), index, state.ExpectedType);
+                        }
+                    }
+                    result = BuildDateEntry(state.ExpectedType, SingletonHolder892.Invoke(entry));
+                    if (isPending)
+                    {
+                        // Pending changes are queued after the metadata is built, so a failure
+                        // while building never queues them.
+                        GarnetHolder.Invoke(pendingChanges, state.ExpectedType);
+                    }
+                }
+                else if (CanWrite(entry))
+                {
+                    result = GetOrCreateAttachment(entry, existing, path);
+                }
+            }
+            catch (System.Exception exception)
+            {
+                // Failures are reported and then rethrown, so callers still see the original
+                // exception.
+                ErrorReporter.Invoke(SyncFlag80.Get(this), StringTable2.Get(76264), Probe084.Invoke(exception));
+                throw;
+            }
+            return result;
+        }
+    }
+}

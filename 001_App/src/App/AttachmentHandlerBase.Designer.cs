@@ -1,0 +1,523 @@
+namespace App
+{
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        private sealed partial class CatalogFilter
+        {
+            internal bool Matches(SubmittalItem item)
+            {
+                return
+                    IssueQueryBuilder.Invoke(Owner)
+                        .MatchesFilter(item, FeatureFlags.Get(78436) != 0);
+            }
+
+            internal string ResolveValue()
+            {
+                DocumentClient3 client =
+                    IssueQueryBuilder.Invoke(Owner);
+                string key = this.Key
+                           ?? StaticInstanceHolder044.Call(
+                               StaticInstanceHolder043.Invoke(Owner));
+                return client.GetValue(key, this.Expected);
+            }
+        }
+
+        private sealed class PairComparer
+        {
+            public Item Target;
+
+            public PairComparer()
+            {
+            }
+
+            internal bool IsSameAs(Item other)
+            {
+                return
+                    FlagChecker.Invoke(
+                        InstanceHolder63.Call(other),
+                        InstanceHolder63.Call(this.Target));
+            }
+
+            internal bool IsEquivalentTo(Item other)
+            {
+                return
+                    FlagChecker.Invoke(
+                        InstanceHolder63.Call(other),
+                        InstanceHolder63.Call(this.Target));
+            }
+        }
+
+        private sealed class PathFilter
+        {
+            public string Prefix;
+
+            public string Suffix;
+
+            public PathFilter()
+            {
+            }
+
+            internal bool MatchesText(IssuedBadge badge)
+            {
+                string badgeName =
+                    BadgeNameReader.Call(badge);
+                string text =
+                    badgeName == null
+                        ? null
+                        : InstanceHolder10610.Invoke(badgeName);
+                if (text == null)
+                {
+                    text = string.Empty;
+                }
+
+                if (FlagChecker.Invoke(
+                    TimberHolder.Invoke(
+                        text,
+                        StringTable2.Get(41748),
+                        StringTable2.Get(23353)), this.Prefix))
+                {
+                    string suffixText =
+                        badge == null
+                            ? null
+                            : ValueHolder106.Invoke(badge) is BadgeCollection badges
+                                ? InstanceHolder0565.Invoke(badges).ToString()
+                                : null;
+                    return FlagChecker.Invoke(
+                        suffixText,
+                        this.Suffix);
+                }
+
+                return FeatureFlags.Get(78440) != 0;
+            }
+        }
+
+        private sealed class MatchContext
+        {
+            public string Pattern;
+
+            public MatchContext()
+            {
+            }
+
+            internal bool MatchesName(Document2 document)
+            {
+                string name =
+                    DocumentNameReader.Call(document);
+                if (name == null)
+                {
+                    return FeatureFlags.Get(78444) != 0;
+                }
+                else
+                {
+                    string normalizedName = InstanceHolder10610.Invoke(name);
+                    string pattern = this.Pattern == null
+                                   ? null
+                                   : InstanceHolder10610.Invoke(this.Pattern);
+                    return ValueHolder034.Call(
+                        normalizedName,
+                        pattern,
+                        (global::System.StringComparison)FeatureFlags.Get(78448));
+                }
+            }
+        }
+
+        private sealed class EntryProcessingState
+        {
+            public PendingChange ExpectedType;
+
+            public EntryProcessingState()
+            {
+            }
+
+            internal bool IsExactType(PendingChange change)
+            {
+                return
+                    FlagChecker.Invoke(
+                        InstanceHolder1378.Call(change),
+                        InstanceHolder1378.Call(this.ExpectedType));
+            }
+        }
+
+        private sealed class EntryDraft
+        {
+            public DeviceFile ExpectedMember;
+
+            public EntryDraft()
+            {
+            }
+
+            internal bool IsSameMember(DeviceFile file)
+            {
+                return
+                    FlagChecker.Invoke(
+                        SyncFlag93.Call(file),
+                        SyncFlag93.Call(this
+                            .ExpectedMember));
+            }
+
+            internal bool IsMemberOfExpected(DeviceFile member)
+            {
+                return
+                    FlagChecker.Invoke(
+                        SyncFlag93.Call(member),
+                        SyncFlag93.Call(this
+                            .ExpectedMember));
+            }
+        }
+
+        private sealed class LoadState
+        {
+            public DeviceFile Value2;
+
+            public global::System.Func<DeviceFile, bool> matchPredicate;
+
+            public LoadState()
+            {
+            }
+
+            internal bool MatchesValue(DeviceFile file)
+            {
+                return
+                    FlagChecker.Invoke(
+                        SyncFlag93.Call(file),
+                        SyncFlag93.Call(this.Value2));
+            }
+        }
+
+        private sealed class AttributeMatcher
+        {
+            public string AttributeName;
+
+            public string AttributeValue;
+
+            public AttributeMatcher()
+            {
+            }
+
+            internal bool MatchesAttribute(StateTransition2 transition)
+            {
+                if (FlagChecker.Invoke(
+                    NameReader.Call(
+                        InstanceHolder97.Call(transition)),
+                    this.AttributeName))
+                {
+                    if (this.AttributeValue != null)
+                    {
+                        return
+                            FlagChecker.Invoke(
+                                NameReader.Call(
+                                    InstanceHolder1135.Call(transition)),
+                                this.AttributeValue);
+                    }
+
+                    return FeatureFlags.Get(78452) != 0;
+                }
+
+                return FeatureFlags.Get(78456) != 0;
+            }
+
+            internal bool HasAttributeName(StateTransition2 transition)
+            {
+                return
+                    FlagChecker.Invoke(
+                        NameReader.Call(
+                            InstanceHolder97.Call(transition)),
+                        this.AttributeName);
+            }
+        }
+
+        private sealed class KeyFilterContext
+        {
+            public string NamespaceName;
+
+            public KeyFilterContext()
+            {
+            }
+
+            internal bool IsInNamespace(PendingChange change)
+            {
+                return
+                    FlagChecker.Invoke(
+                        DocumentClient3.NormalizeName(
+                            OptionSet06.Call(change)),
+                        this.NamespaceName);
+            }
+
+            internal bool IsInNamespaceExact(PendingChange change)
+            {
+                return
+                    FlagChecker.Invoke(
+                        DocumentClient3.NormalizeName(
+                            OptionSet06.Call(change)),
+                        this.NamespaceName);
+            }
+        }
+
+        private sealed class ContentMatchContext
+        {
+            public string TypeName;
+
+            public AttachmentHandlerBase.KeyFilterContext Owner;
+
+            public ContentMatchContext()
+            {
+            }
+
+            internal bool MatchesTypeName(PendingChange change)
+            {
+                if (FlagChecker.Invoke(
+                    DocumentClient3.NormalizeName(
+                        OptionSet06.Call(change)),
+                    this.Owner.NamespaceName))
+                {
+                    return
+                        FlagChecker.Invoke(
+                            ChangeTextReader.Call(change),
+                            this.TypeName);
+                }
+                else
+                {
+                    return FeatureFlags.Get(78460) != 0;
+                }
+            }
+        }
+
+        private sealed class FullNameMatcher
+        {
+            public string FullName;
+
+            public FullNameMatcher()
+            {
+            }
+
+            internal bool MatchesFullName(PendingChange change)
+            {
+                return
+                    FlagChecker.Invoke(
+                        InstanceHolder1378.Call(change),
+                        this.FullName);
+            }
+        }
+
+        private sealed class SignatureMatcher
+        {
+            public string Signature;
+
+            public SignatureMatcher()
+            {
+            }
+
+            internal bool MatchesSignature(DeviceFile file)
+            {
+                return
+                    FlagChecker.Invoke(
+                        DocumentClient3.NormalizeName(
+                            RootPathProvider.Call(file)),
+                        this.Signature);
+            }
+        }
+
+        private sealed class ScopedMemberMatcher
+        {
+            public string Candidate1;
+
+            public string Candidate2;
+
+            public string Candidate3;
+
+            public AttachmentHandlerBase.SignatureMatcher SignatureScope;
+
+            public ScopedMemberMatcher()
+            {
+            }
+
+            internal bool MatchesScopedMember(DeviceFile file)
+            {
+                if (!InstanceHolder0527.Invoke(this.Candidate1))
+                {
+                    if (!FlagChecker.Invoke(
+                        SingletonHolder13310.Call(file),
+                        this.Candidate1))
+                    {
+                        if (!FlagChecker.Invoke(
+                            SingletonHolder13310.Call(file),
+                            this.Candidate2))
+                        {
+                            return FlagChecker.Invoke(
+                                SingletonHolder13310.Call(file),
+                                this.Candidate3);
+                        }
+                    }
+
+                    return FeatureFlags.Get(78464) != 0;
+                }
+
+                return FeatureFlags.Get(78468) != 0;
+            }
+
+            internal bool MatchesScopedMemberStrict(DeviceFile file)
+            {
+                if (FlagChecker.Invoke(
+                    DocumentClient3.NormalizeName(
+                        RootPathProvider.Call(file)),
+                    this.SignatureScope.Signature))
+                {
+                    if (!InstanceHolder0527.Invoke(this.Candidate1))
+                    {
+                        if (!FlagChecker.Invoke(
+                            SingletonHolder13310.Call(file),
+                            this.Candidate1))
+                        {
+                            if (!FlagChecker.Invoke(
+                                SingletonHolder13310.Call(file),
+                                this.Candidate2))
+                            {
+                                return FlagChecker.Invoke(
+                                    SingletonHolder13310.Call(file),
+                                    this.Candidate3);
+                            }
+                        }
+
+                        return FeatureFlags.Get(78472) != 0;
+                    }
+                }
+
+                return FeatureFlags.Get(78476) != 0;
+            }
+        }
+
+        private sealed class MemberNameMatcher
+        {
+            public string ExpectedName;
+
+            public MemberNameMatcher()
+            {
+            }
+
+            internal bool MatchesMemberName(DeviceFile file)
+            {
+                return
+                    FlagChecker.Invoke(
+                        SyncFlag93.Call(file),
+                        this.ExpectedName);
+            }
+        }
+
+        private sealed class QualifiedMemberMatcher
+        {
+            public string Candidate1;
+
+            public string Candidate2;
+
+            public string Candidate3;
+
+            public AttachmentHandlerBase.SignatureMatcher SignatureScope;
+
+            public QualifiedMemberMatcher()
+            {
+            }
+
+            internal bool MatchesQualified(DeviceFile file)
+            {
+                if (FlagChecker.Invoke(
+                    DocumentClient3.NormalizeName(
+                        RootPathProvider.Call(file)),
+                    this.SignatureScope.Signature))
+                {
+                    if (!InstanceHolder0527.Invoke(this.Candidate1))
+                    {
+                        if (!FlagChecker.Invoke(
+                            SingletonHolder13310.Call(file),
+                            this.Candidate1))
+                        {
+                            if (!FlagChecker.Invoke(
+                                SingletonHolder13310.Call(file),
+                                this.Candidate2))
+                            {
+                                if (!InstanceHolder0485.Call(
+                                    SingletonHolder13310.Call(
+                                        file),
+                                    SingletonHolder0849.Invoke(
+                                        StringTable2.Get(10358),
+                                        this.Candidate1)))
+                                {
+                                    if (!InstanceHolder0485.Call(
+                                        SingletonHolder13310.Call(
+                                            file),
+                                        SingletonHolder0849.Invoke(
+                                            StringTable2.Get(10358),
+                                            this.Candidate2)))
+                                    {
+                                        if (!InstanceHolder0527.Invoke(this.Candidate3))
+                                        {
+                                            return
+                                                InstanceHolder0485.Call(
+                                                    SingletonHolder13310.Call(
+                                                        file),
+                                                    SingletonHolder0849.Invoke(
+                                                        StringTable2.Get(10358),
+                                                        this.Candidate3));
+                                        }
+
+                                        return FeatureFlags.Get(78480) != 0;
+                                    }
+                                }
+                            }
+                        }
+
+                        return FeatureFlags.Get(78484) != 0;
+                    }
+                }
+
+                return FeatureFlags.Get(78488) != 0;
+            }
+        }
+
+        private sealed class PathFilterContext
+        {
+            public string ReturnTypeName;
+
+            public PathFilterContext()
+            {
+            }
+
+            internal bool MatchesReturnType(EntryState entry)
+            {
+                return
+                    FlagChecker.Invoke(
+                        SelfHolder073.Call(entry),
+                        this.ReturnTypeName);
+            }
+        }
+
+        private sealed partial class OwnerMatchScope
+        {
+            public DeviceFile ParameterMember;
+
+            public string ParameterTypeName;
+
+            public AttachmentHandlerBase Owner;
+
+            public OwnerMatchScope()
+            {
+            }
+
+            internal bool IsSameParameterMember(DeviceFile file)
+            {
+                return
+                    FlagChecker.Invoke(
+                        SyncFlag93.Call(file),
+                        SyncFlag93.Call(this.ParameterMember));
+            }
+
+            internal bool HasParameterType(UserIdentity identity)
+            {
+                return
+                    StringContains.Invoke(
+                        IdentityNameReader.Call(identity),
+                        this.ParameterTypeName,
+                        (global::System.StringComparison)FeatureFlags.Get(78492));
+            }
+        }
+    }
+}

@@ -1,0 +1,118 @@
+using Talnelia._360Sync.Platform;
+using Talnelia._360Sync.Platform.Extension;
+using Talnelia._360Sync.WindowsSync.DataSources;
+using Talnelia.Bim360.Field.Forge.Dto.Credentials;
+using System;
+using System.Collections.Generic;
+using System.Security;
+
+namespace App
+{
+    internal sealed class BimDataSource : DataSourceBase, IIntegrationProvider
+    {
+        private readonly Bim360ConnectionSettings _bim360ConnectionSettings;
+        private ForgeCredentials _2lCredentials;
+        public bool LoginRequired;
+
+        public BimDataSource(Bim360ConnectionSettings bim360ConnectionSettings)
+        {
+            this._bim360ConnectionSettings = bim360ConnectionSettings;
+        }
+
+        public Type EndPointType => typeof(BimFieldClient);
+
+        public IntegrationExtensions.Requirements DataSource => IntegrationExtensions.Requirements.Bim360Field;
+        public int Priority => 1;
+
+        public string UserName => _bim360ConnectionSettings.UserName;
+
+        public bool ShouldAttemptConnection(IIntegration integration, IEnumerable<IIntegrationConnection> integrationConnections, out string doNotAttemptReason)
+        {
+            doNotAttemptReason = null;
+
+            // Get connection settings and ensure they exist
+            var connectionSettings = integration.AttemptGetConnectionSettings(DataSource, false);
+            // The settings are read by index and cast: 0 is the client id, 1 is the secret, 2 is
+            // the scope. A different type at any index throws InvalidCastException. These
+            // credentials are reused by InitializeIntegrationConnection and ForgetConnection, so
+            // this method has to run first.
+            _2lCredentials = new ForgeCredentials
+            {
+                ClientId = (string)connectionSettings[0],
+                ClientSecret = (SecureString)connectionSettings[1],
+                Permissions = (PermissionScope)connectionSettings[2]
+            };
+
+            // With no client id the method still returns true, and the reason text is passed along
+            // with it.
+            if (string.IsNullOrEmpty(_2lCredentials.ClientId))
+            {
+                doNotAttemptReason = Talnelia.Programs._360Sync.Localizations.Windows.TwoLeggedIntegrationEditDialog__00054;
+                return true;
+            }
+
+            // A null result from IsValid counts as invalid.
+            var validIntegrationScope = _bim360ConnectionSettings.IsValid() ?? false;
+            doNotAttemptReason = validIntegrationScope ? null : Talnelia.Programs._360Sync.Localizations.Windows.ConnectionForm_044;
+            return validIntegrationScope;
+        }
+
+        public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
+        {
+            var serverLocation = EnumParser.Parse<BimFieldClient.ApiServerLocation>(_bim360ConnectionSettings.ApiServerLocation);
+            var client = new BimFieldClient(_2lCredentials.ClientId, _2lCredentials.ClientSecret, _2lCredentials.Permissions,
+                Program.AppLogger, false, serverLocation);
+
+            // Instantiate a new connection
+            var programUser = UserConnectionData.GetCurrent();
+
+            Program.AppLogger.Trace(Talnelia.Programs._360Sync.Localizations.LogMessage.IntegrationFactory__001);
+            // The first callback supplies the stored refresh token. The second saves any renewed
+            // token. Both are keyed by user name plus client id, so changing either one loses the
+            // stored login.
+            var loginResult = client.StartSession(
+                () =>
+                {
+                    var storedToken = programUser.GetRefreshToken(UserName, _2lCredentials.ClientId);
+                    Program.AppLogger.Trace(StringTable2.Get(319516), !string.IsNullOrEmpty(storedToken) ? StringTable2.Get(319531) : StringTable2.Get(319544));
+                    return storedToken;
+                }
+                , newToken =>
+                {
+                    Program.AppLogger.Trace(StringTable2.Get(319461), DataSource.RequirementDisplayString());
+                    programUser.SaveRefreshToken(UserName, _2lCredentials.ClientId, newToken);
+                }
+                , skipBrowserLogin
+            );
+            Talnelia.Bim360.Field.Login loginData = client.AuthenticateWithTicket(IntegrationBuilder.GetTicket(loginResult.Ticket));
+            // The login is accepted only when a ticket and user id came back and the user id
+            // matches the configured user name ignoring case. A null configured name never
+            // matches.
+            if (!string.IsNullOrEmpty(loginData.Ticket) && !string.IsNullOrEmpty(loginData.UserId)
+                && string.Equals(loginData.UserId.ToLower(), _bim360ConnectionSettings.UserName?.ToLower()))
+            {
+                // Create the connection
+                BimFieldClient.ConnectionTimeout = _bim360ConnectionSettings.ConnectionTimeout;
+                return new IntegrationConnection(client, UserName, _bim360ConnectionSettings.UniqueKey);
+            }
+
+            // On a failed or mismatched login, callers see LoginRequired set and receive the
+            // shared ConnectionHolder value instead of a new connection.
+            LoginRequired = true;
+            return ConnectionHolder.Connection;
+        }
+
+        public void ForgetConnection()
+        {
+            // Uses the same user name and client id key that was used when the token was saved.
+            UserConnectionData.GetCurrent().RemoveRefreshToken(UserName, _2lCredentials.ClientId);
+        }
+
+        private struct ForgeCredentials
+        {
+            public string ClientId { get; set; }
+            public SecureString ClientSecret { get; set; }
+            public PermissionScope Permissions { get; set; }
+        }
+    }
+}

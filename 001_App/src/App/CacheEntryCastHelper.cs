@@ -1,0 +1,10 @@
+namespace App
+{
+    internal sealed class CacheEntryCastHelper
+    {
+        /// <summary>
+        /// Hard cast: throws InvalidCastException on a wrong type; null passes through as null.
+        /// </summary>
+        internal static IIntegrationSource Cast(object value) => (IIntegrationSource)value;
+    }
+}

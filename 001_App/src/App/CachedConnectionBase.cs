@@ -1,0 +1,143 @@
+using System;
+using WelvaVia.Logging;
+using Newtonsoft.Json;
+
+namespace App
+{
+    /// <summary>
+    /// Base class for managers that use the connection data and its cached access token.
+    /// </summary>
+    internal abstract class CachedConnectionBase
+    {
+        private ClientConfig _connectionData;
+        private Logger _managerLogger = new Logger(Marker99.Invoke(SingletonHolder042.Call()));
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="CachedConnectionBase"/> class.
+        /// </summary>
+        /// <param name="connectionData">The connection data to use.</param>
+        protected CachedConnectionBase(ClientConfig connectionData)
+        {
+            // Runs before the connection data is stored, so it must not depend on ConnectionData
+            // being set.
+            ManagerRegistry.Call(this, connectionData);
+            ValueHolder37.Invoke(this, SharedHolder1142.Invoke(connectionData));
+        }
+
+        /// <summary>
+        /// Gets or sets the connection data.
+        /// </summary>
+        public ClientConfig ConnectionData
+        {
+            get
+            {
+                return _connectionData;
+            }
+            set
+            {
+                _connectionData = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets or sets the logger of the manager.
+        /// </summary>
+        protected virtual Logger ManagerLogger
+        {
+            get
+            {
+                return _managerLogger;
+            }
+            set
+            {
+                _managerLogger = value;
+            }
+        }
+
+        /// <summary>
+        /// Gets the current access token, renewing it when it has expired.
+        /// </summary>
+        /// <returns>The access token to use.</returns>
+        protected AccessToken LoadCachedItem()
+        {
+            var owner = CacheOwnerAccessor.Call(this);
+
+            // A null token is not renewed; it is an error, so callers always get a token or an
+            // exception.
+            if (CacheValueGetter.Invoke(owner) == null)
+            {
+                throw SlotHolder057.Call(StringTable2.Get(135177));
+            }
+
+            if (CacheValueGetter.Invoke(owner).IsExpired())
+            {
+                // Renewal is attempted only when a saved token exists; with no saved JSON the
+                // expired token is returned unchanged.
+                string cachedJson = CacheReader.Invoke(EditorPane.Invoke(owner));
+                if (cachedJson != null)
+                {
+                    AccessToken cachedToken = JsonConvert.DeserializeObject<AccessToken>(cachedJson);
+
+                    // A saved token for the same target can be used as it is.
+                    if (SuffixMatcher.Call(UriFactory.Invoke(cachedToken), UriFactory.Invoke(CacheValueGetter.Invoke(owner))))
+                    {
+                        // The saved token is returned without being stored on the owner, so the
+                        // next call reads and checks the saved JSON again.
+                        InstanceHolder0866.Invoke(SharedHolder126.Invoke(this), StringTable2.Get(135252));
+                        return cachedToken;
+                    }
+
+                    // With no options set, a new token is fetched through SyncApiClient.RunSync;
+                    // otherwise an AuthSession2 signs in again. Both paths store the result on the
+                    // owner before the listener is told.
+                    if (OptionSet17.Invoke(owner) == null)
+                    {
+                        SelfHolder050.Invoke(owner, SyncApiClient.RunSync(ValueHolder59.Invoke(owner), InstanceHolder0210.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
+                    }
+                    else
+                    {
+                        AccessToken renewedToken = new AuthSession2(owner).Authenticate(ValueHolder59.Invoke(owner), Sentinel94.Invoke(CacheValueGetter.Invoke(owner)));
+                        SelfHolder050.Invoke(owner, renewedToken);
+                    }
+
+                    // Let the listener store the new token.
+                    Action<string> tokenChanged = TokenCallbackAccessor.Invoke(owner);
+                    // The listener is optional; renewal still succeeds when none is set.
+                    if (tokenChanged != null)
+                    {
+                        InstanceHolder03711.Invoke(tokenChanged, JsonSerializer3.Call(CacheValueGetter.Invoke(owner)));
+                    }
+
+                    InstanceHolder0866.Invoke(SharedHolder126.Invoke(this), StringTable2.Get(135343));
+                }
+            }
+
+            // Reached when the token is still valid, or after it was replaced above.
+            return CacheValueGetter.Invoke(owner);
+        }
+
+        /// <summary>
+        /// Runs a function and logs how long it took.
+        /// </summary>
+        /// <typeparam name="T">The result type.</typeparam>
+        /// <param name="name">The name of the operation.</param>
+        /// <param name="func">The function to run.</param>
+        /// <returns>The result of the function.</returns>
+        protected T GetCached<T>(string name, Func<T> func)
+        {
+            // The operation name is combined with a fixed prefix, so both timing helpers log under
+            // the same label format.
+            return TimedOperations.TimeFunc<T>(SingletonHolder0849.Call(StringTable2.Get(135420), name), func, SharedHolder126.Invoke(this));
+        }
+
+        /// <summary>
+        /// Runs an action and logs how long it took.
+        /// </summary>
+        /// <param name="name">The name of the operation.</param>
+        /// <param name="action">The action to run.</param>
+        protected void RunCached(string name, Action action)
+        {
+            TimedOperations.TimeAction(SingletonHolder0849.Call(StringTable2.Get(135420), name), action, SharedHolder126.Invoke(this));
+        }
+    }
+}

@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App
+{
+    public sealed partial class DocumentClient3
+    {
+        public List<Issue5> LoadItems(ForgeProject project, bool includeDetails = false, ItemFilter filter = null)
+        {
+            string s = null;
+            var locals = new DocumentClient3.FolderSourceCapture();
+            locals.owner = this;
+            locals.folder = project;
+
+            var patterns = ValueHolder031.Call();
+            // When the project's text value is empty, a path combined from the project's own value
+            // is used instead.
+            InstanceHolder0773.Invoke(locals.folder, InstanceHolder0527.Call(ProjectTextReader.Invoke(locals.folder))
+                ? PathCombiner2.Invoke(StaticInstanceHolder044.Invoke(locals.folder), StringTable.Get(259704), "")
+                : ProjectTextReader.Invoke(locals.folder));
+            // Include patterns get the prefix wrapper and exclude patterns the suffix wrapper; a
+            // null filter or empty list adds nothing.
+            if (filter != null && InstanceHolder0914.Call(filter) != null)
+            {
+                if (InstanceHolder0914.Invoke(filter).Any())
+                {
+                    Sentinel123
+                        .Invoke(patterns, InstanceHolder0914.Invoke(filter).Select(DocumentClient3.DelegateCache.TextTransform ??= DocumentClient3.DelegateCache.Instance.WrapWithPrefix));
+                }
+            }
+            if (filter != null && InstanceHolder0843.Call(filter) != null)
+            {
+                if (InstanceHolder0843.Invoke(filter).Any())
+                {
+                    Sentinel123
+                        .Invoke(patterns, InstanceHolder0843.Invoke(filter).Select(DocumentClient3.DelegateCache.TextNormalizer ??= DocumentClient3.DelegateCache.Instance.WrapWithSuffix));
+                }
+            }
+
+            // With no include or exclude patterns the folder query gets an empty string, so no
+            // pattern clause is sent.
+            locals.folderUrn = patterns.Any()
+                ? StaticInstanceHolder017.Call(StringTable.Get(79750), patterns) ?? ""
+                : string.Empty;
+            var locals1 = this.SafeInvoke(locals.LoadFolderItems);
+            // Unsupported file types are dropped only when the filter asks for it.
+            if (filter != null && StaticInstanceHolder069.Call(filter))
+            {
+                locals1 = locals1.Where(DocumentClient3.DelegateCache.SupportedFileFilter ??= DocumentClient3.DelegateCache.Instance.HasSupportedExtension)
+                    .ToList();
+            }
+            // An empty result is reported to the client, but the method still continues and
+            // returns the empty list.
+            if (InstanceHolder0254.Invoke(locals1) == 0)
+            {
+                InstanceHolder0866.Invoke(QueryBuilder2.Invoke(ClientAccessor.Call(this)), StringTable.Get(244256));
+            }
+            // Starts from the default name lookup; it is replaced only when the project's user
+            // list loads and has more entries than the threshold, and any failure keeps the
+            // defaults.
+            System.Collections.Generic.Dictionary<string, string> locals2 = LookupDefaults.Names;
+            try
+            {
+                var locals3 = ListObjects(StaticInstanceHolder044.Invoke(locals.folder));
+                if (locals3 != null && UserCounter.Invoke(locals3) > ConstantTable.Get(68880))
+                {
+                    locals2 = ToLookupDictionary(locals3);
+                }
+            }
+            catch
+            {
+                // ignored
+            }
+            var locals4 = IssueEnumeratorSource.Invoke(locals1);
+            try
+            {
+                DocumentClient3.ItemEntry locals5;
+                while (RedbudSlot.Call(ref locals4))
+                {
+                    locals5 = new DocumentClient3.ItemEntry();
+                    locals5.item = IssueCursor.Call(ref locals4);
+                    IssueItemsSetter.Invoke(locals5.item, BuildFilterRows(locals5.item, locals.folder, includeDetails));
+                    // Related item names are gathered only for issues whose related collection
+                    // exceeds the threshold; the folder list is loaded once and reused for later
+                    // issues through the cached factory.
+                    if (InstanceHolder1288.Invoke(SelfHolder044.Invoke(locals5.item)) > ConstantTable.Get(68884))
+                    {
+                        IssueNamesSetter
+                            .Invoke(locals5.item, ValueHolder031.Call());
+                        var locals6 = this.SafeInvoke(locals.sourceFactory ??= locals.LoadFolders);
+                        Sentinel123
+                            .Invoke(Sentinel6.Invoke(locals5.item), locals6.Where(new Func<ItemAttribute, bool>(locals5.MatchesItem)).Select(DocumentClient3.DelegateCache.NameSelector ??= DocumentClient3.DelegateCache.Instance.NameOf).ToList());
+                    }
+                    var locals7 = locals5.item;
+                    // The assignee is shown by display name only when the raw value is non-empty
+                    // and found in the lookup; otherwise the raw value is kept unchanged.
+                    OptionSet72.Invoke(locals7, !InstanceHolder0527.Call(SentinelMarker011.Invoke(locals5.item)) && locals2 != null && StaticHolder001.Invoke(locals2, SentinelMarker011.Invoke(locals5.item), ref s)
+                        ? s
+                        : SentinelMarker011
+                            .Invoke(locals5.item));
+                }
+            }
+            finally
+            {
+                // The enumerator is disposed even when per-issue processing throws, so the
+                // underlying source is released on every exit path.
+                locals4.Dispose();
+            }
+            return locals1;
+        }
+
+        /// <summary>
+        /// Builds the document rows for one issue from its linked and attached documents.
+        /// </summary>
+        public List<CachedItem> BuildFilterRows(Issue5 issue, ForgeProject project, bool includeDetails = false)
+        {
+            var locals = new DocumentClient3.AttachmentListContext();
+            locals.Service = this;
+            locals.ProjectId = project;
+            locals.FolderId = issue;
+            var locals1 = this.SafeInvoke(locals.GetAttachmentItems);
+            // Linked documents are found by expanding each attachment node, keeping link nodes and
+            // resolving their labels as URNs.
+            var locals2 = locals1.SelectMany(DocumentClient3.DelegateCache.NodeExpander ??= DocumentClient3.DelegateCache.Instance.ExpandNodes)
+                .Where(DocumentClient3.DelegateCache.LinkNodeFilter ??= DocumentClient3.DelegateCache.Instance.IsLinkNode)
+                .Select(DocumentClient3.DelegateCache.LabelSelector ??= DocumentClient3.DelegateCache.Instance.LabelOf)
+                .Select(new Func<string, StorageItem>(locals.FindItemByUrn))
+                .ToList();
+            locals.Attachments = SharedHolder1002.Call();
+            UploadFlagSentinel.Invoke(locals.Attachments, locals2.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
+            var locals3 = this.SafeInvoke(locals.GetFolderItems);
+            var locals4 = locals3.Where(DocumentClient3.DelegateCache.KeyedValueFilter ??= DocumentClient3.DelegateCache.Instance.HasKey)
+                .Select(DocumentClient3.DelegateCache.KeyedValueSelector ??= DocumentClient3.DelegateCache.Instance.KeyOf)
+                .ToList().Select(new Func<string, StorageItem>(locals.FindFolderItem))
+                .ToList();
+            // Version-based attachments are added only when the folder query returned entries, and
+            // only for items that pass the attachment check.
+            if (locals3.Any())
+            {
+                UploadFlagSentinel.Invoke(
+                    locals.Attachments,
+                    locals4.Where(new Func<StorageItem, bool>(locals.HasAttachment))
+                        .ToList()
+                        .Select(new Func<StorageItem, CachedItem>(locals.CreateAttachmentFromVersion))
+                        .ToList());
+            }
+
+            if (Sentinel75.Invoke(InstanceHolder89.Invoke(locals.FolderId), ((Talnelia.Bim360.Forge.HelperClasses.ForgeRFIStatuses)ConstantTable.Get(68888)).ToString()))
+            {
+                locals3.Where(DocumentClient3.DelegateCache.NumericValueFilter ??= DocumentClient3.DelegateCache.Instance.HasNumericValue)
+                    .Select(DocumentClient3.DelegateCache.NumericValueSelector ??= DocumentClient3.DelegateCache.Instance.ValueOf)
+                    .ToList();
+            }
+            // Only attachments with matching children are returned, so an issue whose documents
+            // all lack them yields an empty list.
+            return locals.Attachments.Where(DocumentClient3.DelegateCache.MatchingChildFilter ??= DocumentClient3.DelegateCache.Instance.HasMatchingChildren)
+                .ToList();
+        }
+    }
+}

@@ -1,0 +1,257 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Talnelia.Bim360.Forge.HelperClasses;
+
+namespace App
+{
+    public sealed partial class DocumentClient3
+    {
+        public ConflictPolicy CreateFolderTree(Issue5 issue, bool includeHidden, bool combined)
+        {
+            DocumentClient3.CreateFolderTreeState state = new DocumentClient3.CreateFolderTreeState();
+            state.Service = this;
+            state.IncludeHidden = includeHidden;
+            // Visible and accessible items are filtered separately from the same source, so one
+            // item can land in both lists; the combined branch concatenates them without removing
+            // duplicates.
+            List<CachedItem> visibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(SingletonHolder22.Invoke(issue), new Func<CachedItem, bool>(state.IsVisible)));
+            List<CachedItem> accessibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(SingletonHolder22.Invoke(issue), new Func<CachedItem, bool>(state.IsAccessible)));
+            // The issue's display name is set to key, separator and title before any folder is
+            // built, so the folder names below read the same title value.
+            InstanceHolder00110.Invoke(issue, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            JournalWriter2.Invoke(issue, SelfHolder062.Invoke(issue));
+            // Combined mode returns one folder holding the issue and all filtered items together;
+            // otherwise a root folder is returned with a subfolder per non-empty category.
+            if (combined)
+            {
+                List<object> list = SlotHolder070.Run();
+                ListAdder.Invoke(list, issue);
+                // list2 aliases list, so items appended through either name end up in the folder
+                // contents set below.
+                List<object> list2 = list;
+                CollectionAppender.Invoke(list2, Enumerable.Concat<CachedItem>(visibleItems, accessibleItems));
+                ConflictPolicy folder = new ConflictPolicy();
+                FolderIdSetter.Invoke(folder, InstanceHolder1378.Invoke(issue));
+                string text;
+                // The key check decides whether the folder name carries the key prefix; the else
+                // branch names the folder from the cleaned title alone.
+                if (!InstanceHolder0527.Run(IssueKeyReader.Invoke(issue)))
+                {
+                    string key = IssueKeyReader.Invoke(issue);
+                    string separator = StringTable2.Get(12706);
+                    string title = OptionSet06.Invoke(issue);
+                    // The character array built here is passed with the title to IrisHaven, and
+                    // the same two-step setup recurs wherever a name is cleaned.
+                    char[] array = CharArrayFactory.CreateArray(FeatureFlags.Get(68892));
+                    array[FeatureFlags.Get(68896)] = (char)FeatureFlags.Get(68900);
+                    text = SingletonHolder0238.Run(key, separator, IrisHaven.Invoke(title, array));
+                }
+                else
+                {
+                    string title2 = OptionSet06.Invoke(issue);
+                    char[] array2 = CharArrayFactory.CreateArray(FeatureFlags.Get(68904));
+                    array2[FeatureFlags.Get(68908)] = (char)FeatureFlags.Get(68912);
+                    text = IrisHaven.Invoke(title2, array2);
+                }
+                InstanceHolder402.Invoke(folder, text);
+                SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
+                SingletonHolder0239.Invoke(folder, list2);
+                GraniteDune.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
+                return folder;
+            }
+            // Each category folder is added only if it has items, so the subfolder list can end up
+            // empty.
+            List<ConflictPolicy> list3 = InstanceHolder663.Run();
+            AddFolderIfMissing(list3, visibleItems, StringTable2.Get(259709), (RFIFolderType)FeatureFlags.Get(68920));
+            AddFolderIfMissing(list3, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
+            ConflictPolicy root = new ConflictPolicy();
+            FolderIdSetter.Invoke(root, InstanceHolder1378.Invoke(issue));
+            InstanceHolder402.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            SubfolderSetter.Invoke(root, list3);
+            // current and root refer to the same folder, so contents set through current belong to
+            // the root.
+            ConflictPolicy current = root;
+            // The root folder's own contents hold only the issue; the filtered items live in the
+            // category subfolders.
+            List<object> list4 = SlotHolder070.Run();
+            ListAdder.Invoke(list4, issue);
+            SingletonHolder0239.Invoke(current, list4);
+            GraniteDune.Invoke(root, (RFIFolderType)FeatureFlags.Get(68928));
+            return root;
+        }
+        /// <summary>
+        /// Adds a named folder to folders only when items passes the count threshold; below it the
+        /// list is left unchanged.
+        /// </summary>
+        private static void AddFolderIfMissing(List<ConflictPolicy> folders, List<CachedItem> items, string name, RFIFolderType folderType)
+        {
+            List<object> list = SlotHolder070.Run();
+            // The contents list is filled before the count check, so it is built and discarded
+            // when no folder is added.
+            CollectionAppender.Invoke(list, items);
+            if (ListCounter.Invoke(items) > FeatureFlags.Get(68932))
+            {
+                List<ConflictPolicy> target = folders;
+                ConflictPolicy folder = new ConflictPolicy();
+                InstanceHolder402.Invoke(folder, name);
+                // The folder takes its id from the first item, so the check above must keep the
+                // list non-empty or First throws InvalidOperationException.
+                FolderIdSetter.Invoke(folder, VervainSlot.Invoke(Enumerable.First<CachedItem>((IEnumerable<CachedItem>)items)));
+                SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
+                SingletonHolder0239.Invoke(folder, list);
+                GraniteDune.Invoke(folder, folderType);
+                ListItemAdder.Invoke(target, folder);
+            }
+        }
+        /// <summary>
+        /// Visibility depends only on the host of the item's resolved child; includeHidden defaults
+        /// to true, unlike the value CreateFolderTree passes through.
+        /// </summary>
+        public bool IsVisibleItem(CachedItem item, bool includeHidden = true)
+        {
+            return this.IsTrustedHost(ChildResolver.Invoke(item), includeHidden);
+        }
+        /// <summary>
+        /// Every lookup and update below captures its arguments in a state object and runs through
+        /// SafeInvoke, so failures follow SafeInvoke's handling instead of surfacing at the call
+        /// site.
+        /// </summary>
+        public void RenameItem(CachedItem item, string key)
+        {
+            DocumentClient3.AttachmentLinkUpdater updater = new DocumentClient3.AttachmentLinkUpdater();
+            updater.Source = item;
+            updater.Owner = this;
+            updater.Key = key;
+            SafeInvoke(new Action(updater.ApplyFirstLink));
+        }
+        public Issue5 FindOrCreateItem(ForgeProject project, Issue5 issue)
+        {
+            DocumentClient3.FindOrCreateItemState state = new DocumentClient3.FindOrCreateItemState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            state.Item = issue;
+            return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetItems));
+        }
+        public Issue5 GetOrAddItem(ForgeProject project, Issue5 issue)
+        {
+            DocumentClient3.GetOrAddItemState state = new DocumentClient3.GetOrAddItemState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            state.Item = issue;
+            return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetChildren));
+        }
+        public Issue5 GetOrCreateItem(ForgeProject project, Issue5 issue)
+        {
+            DocumentClient3.GetOrCreateItemState state = new DocumentClient3.GetOrCreateItemState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            state.Item = issue;
+            return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetVersions));
+        }
+        public Issue5 GetOrCreateFolder(ForgeProject project, Issue5 issue)
+        {
+            DocumentClient3.GetOrCreateFolderState state = new DocumentClient3.GetOrCreateFolderState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            state.Item = issue;
+            return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetReferences));
+        }
+        public Issue5 GetItemByName(ForgeProject project, string parentName, string name)
+        {
+            DocumentClient3.GetItemByNameState state = new DocumentClient3.GetItemByNameState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            state.ParentName = parentName;
+            state.Name = name;
+            return this.SafeInvoke<Issue5>(new Func<Issue5>(state.CreateSearch));
+        }
+        public Issue5 FindItemByName(ForgeProject project, string parentName, string name)
+        {
+            DocumentClient3.FindItemByNameState state = new DocumentClient3.FindItemByNameState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            state.ParentName = parentName;
+            state.Name = name;
+            return this.SafeInvoke<Issue5>(new Func<Issue5>(state.RunSearch));
+        }
+        public Attachment4 ResolveFileUrl(ForgeProject project, string containerId, string itemName, string itemType)
+        {
+            DocumentClient3.ItemCreationRequester requester = new DocumentClient3.ItemCreationRequester();
+            requester.Owner = this;
+            requester.ProjectRef = project;
+            requester.ContainerId = containerId;
+            requester.ItemName = itemName;
+            requester.ItemType = itemType;
+            return this.SafeInvoke<Attachment4>(new Func<Attachment4>(requester.RequestItemCreation));
+        }
+        public List<ShareRecord> ListItems(ForgeProject project, string containerId, string filter)
+        {
+            DocumentClient3.ListItemsState state = new DocumentClient3.ListItemsState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            state.ContainerId = containerId;
+            state.Filter = filter;
+            return this.SafeInvoke<List<ShareRecord>>(new Func<List<ShareRecord>>(state.FetchRelatedItems));
+        }
+        public RfiAccessInfo GetProject(ForgeProject project)
+        {
+            DocumentClient3.GetProjectState state = new DocumentClient3.GetProjectState();
+            state.Owner = this;
+            state.ProjectRef = project;
+            return this.SafeInvoke<RfiAccessInfo>(new Func<RfiAccessInfo>(state.FetchProject));
+        }
+        public UserProducts GetFolderByPath(string folderPath)
+        {
+            DocumentClient3.FolderFetcher fetcher = new DocumentClient3.FolderFetcher();
+            fetcher.Owner = this;
+            fetcher.FolderPath = folderPath;
+            return this.SafeInvoke<UserProducts>(new Func<UserProducts>(fetcher.FetchFolder));
+        }
+        public void UpdateFolderPath(string projectId, string userId, string permission)
+        {
+            DocumentClient3.AttachmentUploader uploader = new DocumentClient3.AttachmentUploader();
+            uploader.Owner = this;
+            uploader.ProjectId = projectId;
+            uploader.UserId = userId;
+            uploader.Permission = permission;
+            SafeInvoke(new Action(uploader.UploadAttachment));
+        }
+        /// <summary>
+        /// A null normalized is passed by reference to the check, which decides between the raw
+        /// key-and-title form and the normalized title-only form.
+        /// </summary>
+        public string BuildFileName(Issue5 issue, bool? normalized = false)
+        {
+            if (!SingletonHolder0507.Run(ref normalized))
+            {
+                return SingletonHolder0977.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue), StringTable2.Get(57932));
+            }
+            // The normalized form leaves out the issue key, so two issues with the same title
+            // yield the same file name.
+            return SingletonHolder0849.Run(NormalizeName(OptionSet06.Invoke(issue)), StringTable2.Get(18714));
+        }
+        /// <summary>
+        /// Cleaning runs in a fixed order: a regex replacement through the cached evaluator, then a
+        /// plain string replacement, then the character-array pass.
+        /// </summary>
+        public static string NormalizeName(string name)
+        {
+            string input = name;
+            string pattern = StringTable2.Get(226438);
+            MatchEvaluator evaluator;
+            // The evaluator is created on first use and cached in a static field; if two threads
+            // race, each may build one, and either result works the same.
+            if ((evaluator = DocumentClient3.DelegateCache.TokenReplacer) == null)
+            {
+                evaluator = (DocumentClient3.DelegateCache.TokenReplacer = new MatchEvaluator(DocumentClient3.DelegateCache.Instance.MapMatchToToken));
+            }
+            string cleaned = TimberHolder.Run(Probe051.Run(input, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
+            char[] value = CharArrayFactory.CreateArray(FeatureFlags.Get(68936));
+            value[FeatureFlags.Get(68940)] = (char)FeatureFlags.Get(68944);
+            value[FeatureFlags.Get(68948)] = (char)FeatureFlags.Get(68952);
+            return IrisHaven.Invoke(cleaned, value);
+        }
+    }
+}

@@ -1,0 +1,361 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App
+{
+    internal sealed partial class ForgeProjectSync : ForgeClientBase
+    {
+        /// <summary>
+        /// Returns the stored value for a key, or "" when the key is rejected by the guard check or
+        /// is not in the map; it never returns the default null from the failed lookup.
+        /// </summary>
+        internal static string GetStringOrEmpty(string text, Dictionary<string, string> values)
+        {
+            // Holds the lookup result and is only returned when the lookup reports success, so its
+            // initial null never leaks out.
+            string a = default(string);
+            if (!InstanceHolder0527.Call(text))
+            {
+                if (StaticHolder001.Invoke(values, text, ref a))
+                {
+                    return a;
+                }
+            }
+            return "";
+        }
+        /// <summary>
+        /// Builds a new map, one entry per element of the issue's collection, keyed by the same
+        /// derived key and valued from state.Entries with "" for keys that state lacks.
+        /// </summary>
+        private static Dictionary<string, string> BuildLookupMap(Issue2 issue, ref ExtractionState state)
+        {
+            Dictionary<string, string> a = SharedHolder017.Call();
+            // The enumerator is walked by hand so it can be disposed in the finally block even if
+            // a write throws partway through.
+            System.Collections.IEnumerator b = SingletonHolder1353.Invoke(SingletonHolder752.Invoke(issue));
+            try
+            {
+                while (EnumeratorMoveNext2.Invoke(b))
+                {
+                    object c = SingletonHolder0654.Invoke(b);
+                    // The key is computed twice from the same element; each element contributes
+                    // exactly one entry, and if two elements yield the same key, the map writer's
+                    // behaviour decides whether the later one overwrites or throws.
+                    DictionaryWriter2.Invoke(a, InstanceHolder1199.Call(StringTable2.Get(228657), c), GetStringOrEmpty(InstanceHolder1199.Call(StringTable2.Get(228657), c), state.Entries));
+                }
+            }
+            finally
+            {
+                // The cast uses "as" because a non-generic enumerator need not implement
+                // IDisposable; disposal is skipped when it does not.
+                System.IDisposable e = (b as System.IDisposable);
+                if (e != null)
+                {
+                    EnumeratorDisposer.Invoke(e);
+                }
+            }
+            return a;
+        }
+        /// <summary>
+        /// Same lookup pattern as GetStringOrEmpty, but for int arrays the fallback is null rather
+        /// than an empty array, so callers must check for null.
+        /// </summary>
+        internal static int[] GetIntArrayOrNull(string text, Dictionary<string, int[]> values)
+        {
+            int[] a = default(int[]);
+            if (!InstanceHolder0527.Call(text))
+            {
+                if (IntArrayDictionaryReader.Invoke(values, text, ref a))
+                {
+                    return a;
+                }
+            }
+            return null;
+        }
+        /// <summary>
+        /// Returns a read of the first pair accepted by the matcher, or "" when the text is
+        /// rejected by the guard check.
+        /// </summary>
+        internal static string FindFirstValue(string text, Dictionary<string, string> values)
+        {
+            // The matcher carries the search text so its MatchesKey method can serve as the
+            // FirstOrDefault predicate.
+            ForgeProjectSync.KeyValueMatcher matcher = new ForgeProjectSync.KeyValueMatcher();
+            matcher.Text = text;
+            if (!InstanceHolder0527.Call(matcher.Text))
+            {
+                // With no matching pair, FirstOrDefault yields default(KeyValuePair), whose key is
+                // null, so the read on the next line can return null here rather than "".
+                System.Collections.Generic.KeyValuePair<string, string> keyValuePair = values.FirstOrDefault(new System.Func<System.Collections.Generic.KeyValuePair<string, string>, bool>(matcher.MatchesKey));
+                return PairKeyReader.Call(ref keyValuePair);
+            }
+            return "";
+        }
+        /// <summary>
+        /// Behaves like GetStringOrEmpty with the two conditions folded together; &amp;&amp; skips
+        /// the lookup when the text fails the guard check.
+        /// </summary>
+        internal static string GetValueOrEmpty(string text, Dictionary<string, string> values)
+        {
+            string str = default(string);
+            if (!InstanceHolder0527.Call(text) && StaticHolder001.Invoke(values, text, ref str))
+            {
+                return str;
+            }
+            return "";
+        }
+        /// <summary>
+        /// Yields one fixed text when the key is present and another when it is absent; "" only
+        /// when the text fails the guard check, so three outcomes are possible.
+        /// </summary>
+        internal static string GetValueOrFallbackText(string text, Dictionary<string, string> values)
+        {
+            string a = default(string);
+            if (!InstanceHolder0527.Call(text))
+            {
+                if (StaticHolder001.Invoke(values, text, ref a))
+                {
+                    return StringTable2.Get(9221);
+                }
+                return StringTable2.Get(262595);
+            }
+            return "";
+        }
+        /// <summary>
+        /// Two values that both pass the empty check count as equal; otherwise the matcher decides,
+        /// so a non-empty first against an empty second goes to the matcher.
+        /// </summary>
+        internal static bool IsEqualOrBothEmpty(string first, string second)
+        {
+            if (InstanceHolder0527.Call(first))
+            {
+                return InstanceHolder0527.Call(second);
+            }
+            return StringMatcher.Call(first, second);
+        }
+        /// <summary>
+        /// Holds cached selector and predicate delegates plus one shared instance whose methods
+        /// back them, so the delegates are created once and reused.
+        /// </summary>
+        [System.Serializable]
+        internal sealed class DelegateCache
+        {
+            public static System.Func<User2, string> TargetNameSelector;
+            public static System.Func<User2, string> TargetTypeSelector;
+            public static System.Func<User2, string> TargetValueSelector;
+            public static System.Func<User2, string> TargetKeySelector;
+            public static System.Func<RootCause, string> SourceNameSelector;
+            public static System.Func<RootCause, string> SourceTypeSelector;
+            public static System.Func<RootCause, string> SourceValueSelector;
+            public static System.Func<RootCause, string> SourceKeySelector;
+            public static System.Func<KeyValuePair<string, string>, string> PairKeySelector;
+            public static System.Func<KeyValuePair<string, string>, string> PairValueSelector;
+            public static System.Func<ItemAttribute, bool> ItemPredicate;
+            public static System.Func<ItemAttribute, string> ItemNameSelector;
+            public static System.Func<ItemAttribute, bool> ItemIsEnabled;
+            public static System.Func<ItemAttribute, string> ItemLabelSelector;
+            public static System.Func<ItemAttribute, string> ItemTextSelector;
+            public static System.Func<FolderRecord, string> ChildNameSelector;
+            public static System.Func<FolderRecord, string> ChildTypeSelector;
+            public static System.Func<FolderRecord, string> ChildValueSelector;
+            public static System.Func<FolderRecord, string> ChildKeySelector;
+            public static System.Func<ProjectRecord, string> LeafNameSelector;
+            public static System.Func<ProjectRecord, string> LeafTypeSelector;
+            public static System.Func<ProjectRecord, string> LeafValueSelector;
+            public static System.Func<ProjectRecord, string> LeafKeySelector;
+            public static System.Func<KeyValuePair<string, string>, string> PairTextSelector;
+            public static System.Func<KeyValuePair<string, string>, string> PairLabelSelector;
+            public static System.Func<KeyValuePair<string, string>, string> PairNameSelector;
+            public static System.Func<KeyValuePair<string, string>, string> PairCaptionSelector;
+            public static System.Func<FieldOption, string> NodeNameSelector;
+            public static System.Func<FieldOption, string> NodeTextSelector;
+            public static System.Func<System.Collections.Generic.Dictionary<string, object>, bool> DictionaryPredicate;
+            public static readonly ForgeProjectSync.DelegateCache Instance = InstanceHolder0295.Call();
+            public DelegateCache()
+            {
+            }
+            internal string GetItemName(User2 item) => UserNameReader.Invoke(item);
+
+            internal string FormatItemLabel(User2 item)
+            {
+                string a = StringTable2.Get(337932);
+                string b = SingletonHolder13610.Invoke(item);
+                string c = Isthmus.Invoke(item);
+                string l;
+                // The extra text is appended only when the item's flag value does not match the
+                // fixed reference text; otherwise an empty part is passed.
+                if (!FlagChecker.Call(InstanceHolder0779.Invoke(item), StringTable2.Get(250910)))
+                {
+                    l = StringTable2.Get(270603);
+                }
+                else
+                {
+                    l = "";
+                }
+                return FolderPathBuilder.Call(a, b, c, l);
+            }
+
+            internal string GetItemTitle(User2 item) => UserNameReader.Invoke(item);
+
+            /// <summary>
+            /// Applies the same rule as FormatItemLabel for the trailing text, so the two must
+            /// change together to stay consistent.
+            /// </summary>
+            internal string GetItemSuffix(User2 item) => InstanceHolder1332.Format(StringTable2.Get(111631), Isthmus.Invoke(item), (FlagChecker.Call(InstanceHolder0779.Invoke(item), StringTable2.Get(250910)) ? "" : (StringTable2.Get(270603))));
+
+            internal string GetNodeName(RootCause item) => RootCauseNameReader.Invoke(item);
+
+            internal string GetNodeText(RootCause item) => OperationHolder81.Invoke(item);
+
+            internal string GetNodeLabel(RootCause item) => RootCauseNameReader.Invoke(item);
+
+            internal string GetNodeValue(RootCause item) => OperationHolder81.Invoke(item);
+
+            internal string GetPairKey(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
+            internal string GetPairValue(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
+
+            internal string GetLeafName(ItemAttribute item) => SingletonHolder10811.Invoke(item);
+
+            internal string GetLeafText(ItemAttribute item) => ItemTextReader.Invoke(item);
+
+            internal string GetLeafLabel(ItemAttribute item) => NameTextReader.Invoke(item);
+
+            internal string GetChildName(FolderRecord item) => Sentinel63.Invoke(item);
+
+            /// <summary>
+            /// Combines the folder's type text with a fixed text, unlike GetChildType, which
+            /// returns the type alone.
+            /// </summary>
+            internal string GetChildCaption(FolderRecord item) => (SingletonHolder0849.Call(InstanceHolder992.Invoke(item), StringTable2.Get(337959)));
+
+            internal string GetChildKey(FolderRecord item) => Sentinel63.Invoke(item);
+
+            internal string GetChildType(FolderRecord item) => InstanceHolder992.Invoke(item);
+
+            internal string GetTokenName(ProjectRecord item) => ProjectNameReader.Invoke(item);
+
+            /// <summary>
+            /// Combines the project type with a fixed text, unlike GetTokenType, which returns the
+            /// type alone.
+            /// </summary>
+            internal string GetTokenValue(ProjectRecord item) => SingletonHolder0849.Call(ProjectTypeReader.Invoke(item), StringTable2.Get(337974));
+
+            internal string GetTokenText(ProjectRecord item) => ProjectNameReader.Invoke(item);
+
+            internal string GetTokenType(ProjectRecord item) => ProjectTypeReader.Invoke(item);
+
+            internal string GetPairLabel(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
+
+            internal string GetPairText(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
+
+            internal string GetPairName(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
+
+            internal string GetPairCaption(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
+
+            internal string GetEntryName(FieldOption item) => SingletonHolder0975.Invoke(item);
+
+            internal string GetEntryText(FieldOption item) => VectorPath.Invoke(item);
+        }
+
+        private sealed class ItemSink
+        {
+            public List<ItemAttribute> Items;
+            public Action<ItemAttribute> OnAdded;
+            public ItemSink()
+            {
+            }
+            /// <summary>
+            /// Returns the key's own text when no listed item matches; with a match, the matched
+            /// item's text and the key's text are joined around a fixed separator.
+            /// </summary>
+            internal string FindItemText(ItemAttribute key)
+            {
+                ForgeProjectSync.ItemMatchState state = new ForgeProjectSync.ItemMatchState();
+                state.Key = key;
+                // Only the first match counts; later items with the same key are ignored.
+                ItemAttribute match = this.Items.Where(new Func<ItemAttribute, bool>(state.HasSameKey)).FirstOrDefault<ItemAttribute>();
+                if (match == null)
+                {
+                    return NameTextReader.Invoke(state.Key);
+                }
+                return SingletonHolder0238.Call(NameTextReader.Invoke(match), StringTable2.Get(33653), NameTextReader.Invoke(state.Key));
+            }
+            
+            /// <summary>
+            /// Overwrites the item's text with the combined text, so calling this twice on the same
+            /// item keeps extending the text.
+            /// </summary>
+            internal void Publish(ItemAttribute item)
+            {
+                ItemTextWriter.Invoke(item, this.FindItemText(item));
+            }
+        }
+        
+        private sealed partial class ItemMatchState
+        {
+            public ItemAttribute Key;
+            public ItemMatchState()
+            {
+            }
+        }
+        
+        private sealed class SourceMatchState
+        {
+            public Issue2 Target;
+            public SourceMatchState() { }
+            /// <summary>
+            /// Two issues match when the same derived value read from each is accepted by the flag
+            /// check; ItemFilter.MatchesKey applies the same test.
+            /// </summary>
+            internal bool MatchesTarget(Issue2 item)
+            {
+                return FlagChecker.Call(SingletonHolder04310.Invoke(item), SingletonHolder04310.Invoke(this.Target));
+            }
+        }
+        
+        private sealed class ItemFilter
+        {
+            public Issue2 Target;
+            public ItemFilter()
+            {
+            }
+            internal bool MatchesKey(Issue2 item)
+            {
+                return FlagChecker.Call(SingletonHolder04310.Invoke(item), SingletonHolder04310.Invoke(this.Target));
+            }
+        }
+        
+        private sealed class PropertyRow
+        {
+            public FieldDefinition Owner;
+            public CustomAttribute2 Filter;
+            public PropertyRow()
+            {
+            }
+            internal bool MatchesOwner(CustomAttribute2 item)
+            {
+                return FlagChecker.Call(SingletonHolder82.Invoke(item), SentinelMarker083.Invoke(this.Owner));
+            }
+            /// <summary>
+            /// A missing filter is compared as DefaultPath.EmptyValue rather than throwing, so
+            /// options are then matched against that value.
+            /// </summary>
+            internal bool MatchesFilterValue(FieldOption item)
+            {
+                string value = SingletonHolder0975.Invoke(item);
+                CustomAttribute2 filter = this.Filter;
+                string c;
+                if (filter == null)
+                {
+                    c = DefaultPath.EmptyValue;
+                }
+                else
+                {
+                    c = InstanceHolder0944.Call(filter);
+                }
+                return FlagChecker.Call(value, c);
+            }
+        }
+    }
+}

@@ -1,0 +1,133 @@
+namespace App {
+    internal sealed partial class ForgeProjectSync : ForgeClientBase {
+        /// <summary>
+        /// The includeAll flag is never read; every field is always written.
+        /// </summary>
+        private static string BuildIssuePayload(Issue2 issue, bool includeAll) {
+            // One dictionary per custom attribute, in the same order as the source list; with no
+            // list, an empty array is still written under its key.
+            var customAttributes = ItemsAccessor.Invoke(issue) != null
+                ? DictionaryArrayFactory.CreateDictionaryArray(CountHelper.Invoke(ItemsAccessor.Invoke(issue))) : System.Array.Empty<System.Collections.Generic.Dictionary<string, object>>();
+            if (ItemsAccessor.Invoke(issue) != null)
+                for (var index = FeatureFlags.Get(70864); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70868)) {
+                    var attribute = TealSentry.Invoke(ItemsAccessor.Invoke(issue), index);
+                    customAttributes[index] = DictionaryFactory.Call();
+                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(111219), SingletonHolder82.Invoke(attribute));
+                    // An attribute with an empty value is given a default before it is read back,
+                    // which changes the attribute object itself, not just the request body.
+                    if (InstanceHolder0527.Call(InstanceHolder0944.Invoke(attribute)))
+                        SelfHolder093.Invoke(attribute, DefaultPath.Value);
+                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), InstanceHolder0944.Invoke(attribute));
+                }
+            var payload = DictionaryFactory.Call();
+            SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(262182), PropertyReader.Invoke(issue));
+            var dueDate = default(System.DateTime);
+            // An empty due date, or one that fails to parse, is sent as the shared placeholder
+            // value instead of being dropped, so the create body always carries this key.
+            SharedHolder025.Invoke(payload, StringTable2.Get(258492), InstanceHolder0527.Call(ValueHolder004.Invoke(issue))
+                ? ObjectHolder.Value
+                : (SingletonHolder932.Call(ParseDateValue(ValueHolder004.Invoke(issue)), ref dueDate) ? StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
+            // Create and update bodies both always write this field, even when empty; every
+            // optional field after it in this method falls back to the placeholder.
+            SharedHolder025.Invoke(payload, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(258589), InstanceHolder0527.Call(TreeView2.Invoke(issue))
+                ? ObjectHolder.Value
+                : TreeView2.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(262213), InstanceHolder0527.Call(ServiceHolder018.Invoke(issue))
+                ? ObjectHolder.Value
+                : ServiceHolder018.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(270626), SingletonHolder0964.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(258631), InstanceHolder0527.Call(SingletonHolder0266.Invoke(issue))
+                ? ObjectHolder.Value
+                : SingletonHolder0266.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(258610), InstanceHolder0527.Call(InstanceHolder0712.Invoke(issue))
+                ? ObjectHolder.Value
+                : InstanceHolder0712.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(258545), InstanceHolder0527.Call(OptionReader.Invoke(issue))
+                ? ObjectHolder.Value
+                : OptionReader.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(270637), customAttributes);
+            return JsonHelper.ToStringOrEmpty(payload);
+        }
+
+        /// <summary>
+        /// Wraps the status in a nested data object with an identifier, a fixed type and an
+        /// attributes object that holds only the status.
+        /// </summary>
+        private static string BuildStatusRequest(Issue2 issue) {
+            var payload = DictionaryFactory.Call();
+            var dataKey = StringTable2.Get(128645);
+            var data = DictionaryFactory.Call();
+            SharedHolder025.Invoke(data, StringTable2.Get(111219), SingletonHolder04310.Invoke(issue));
+            SharedHolder025.Invoke(data, StringTable2.Get(6815), StringTable2.Get(270672));
+            var attributesTarget = data;
+            var attributesKey = StringTable2.Get(267928);
+            var attributes = DictionaryFactory.Call();
+            SharedHolder025.Invoke(attributes, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            // The attributes object is attached to the data object before the data object is
+            // placed in the payload, giving the nesting payload, data, attributes.
+            SharedHolder025.Invoke(attributesTarget, attributesKey, attributes);
+            SharedHolder025.Invoke(payload, dataKey, data);
+            return JsonHelper.ToStringOrEmpty(payload);
+        }
+
+        /// <summary>
+        /// Flat form of the status change: a single-field object with no wrapper.
+        /// </summary>
+        private static string BuildStatusPayload(Issue2 issue) {
+            var payload = DictionaryFactory.Call();
+            SharedHolder025.Invoke(payload, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            return JsonHelper.ToStringOrEmpty(payload);
+        }
+
+        private string BuildIssueUpdatePayload(Issue2 issue, bool includeAll) {
+            var customAttributes = ItemsAccessor.Invoke(issue) != null
+                ? DictionaryArrayFactory.CreateDictionaryArray(CountHelper.Invoke(ItemsAccessor.Invoke(issue))) : System.Array.Empty<System.Collections.Generic.Dictionary<string, object>>();
+            // The loop start and step come from runtime values, so any slot it skips stays null in
+            // the array and is serialized as null.
+            if (ItemsAccessor.Invoke(issue) != null)
+                for (var index = FeatureFlags.Get(70872); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70876)) {
+                    var attribute = TealSentry.Invoke(ItemsAccessor.Invoke(issue), index);
+                    customAttributes[index] = DictionaryFactory.Call();
+                    // The update body names the attribute identifier under a different key than
+                    // the create body does, and uses a different key for the attribute array
+                    // itself.
+                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(270701), SingletonHolder82.Invoke(attribute));
+                    if (InstanceHolder0527.Call(InstanceHolder0944.Invoke(attribute)))
+                        SelfHolder093.Invoke(attribute, DefaultPath.Value);
+                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), InstanceHolder0944.Invoke(attribute));
+                }
+            var payload = DictionaryFactory.Call();
+            SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(262182), PropertyReader.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(258545), OptionReader.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(262310), customAttributes);
+            var updates = payload;
+            // The update body is the same dictionary as the base fields, so the optional keys
+            // below are added only when their source value is filled in; empty values are left out
+            // rather than sent as blank.
+            var dueDate = default(System.DateTime);
+            if (!InstanceHolder0527.Call(ValueHolder004.Invoke(issue))) {
+                // The parse result is ignored here, so an unparsable due date still writes a date,
+                // formatted from the default DateTime value.
+                SingletonHolder932.Call(ParseDateValue(ValueHolder004.Invoke(issue)), ref dueDate);
+                SharedHolder025.Invoke(updates, StringTable2.Get(258492), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
+            }
+            // These two fields are written together and only when the first is filled in; the
+            // second is then sent even if it is empty.
+            if (!InstanceHolder0527.Call(TreeView2.Invoke(issue))) {
+                SharedHolder025.Invoke(updates, StringTable2.Get(258589), TreeView2.Invoke(issue));
+                SharedHolder025.Invoke(updates, StringTable2.Get(262213), ServiceHolder018.Invoke(issue));
+            }
+            if (!InstanceHolder0527.Call(SingletonHolder0266.Invoke(issue)))
+                   SharedHolder025.Invoke(updates, StringTable2.Get(258631), SingletonHolder0266.Invoke(issue));
+            if (!InstanceHolder0527.Call(InstanceHolder0712.Invoke(issue)))
+                   SharedHolder025.Invoke(updates, StringTable2.Get(258610), InstanceHolder0712.Invoke(issue));
+            return JsonHelper.ToStringOrEmpty(updates);
+        }
+    }
+}

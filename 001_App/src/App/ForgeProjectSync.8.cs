@@ -1,0 +1,226 @@
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App;
+
+internal sealed partial class ForgeProjectSync : ForgeClientBase
+{
+	/// <summary>
+	/// Builds one row per issue, in enumeration order. Each row maps field keys to FieldOption2
+	/// values. Returns an empty list when the import data holds no issues.
+	/// </summary>
+	public List<Dictionary<string, FieldOption2>> ExtractProperties(ForgeImportData importData, Talnelia.Bim360.Forge.ProjectPlatform platform)
+	{
+		List<Dictionary<string, FieldOption2>> result = InstanceHolder0568.Call();
+		ForgeProjectSync.ExtractionState state;
+		// The field mapping is resolved once, before the loop, and shared by every issue through
+		// state. Whether feature flag 70880 is nonzero changes the mapping that gets chosen.
+		state.Entries = GetFieldMapping(platform, FeatureFlags.Get(70880) != 0);
+		List<Issue2>.Enumerator enumerator = InstanceHolder1337.Invoke(IssueListReader.Invoke(importData));
+		try
+		{
+			while (EnumeratorStepper.Call(ref enumerator))
+			{
+				Issue2 item = SingletonHolder57.Call(ref enumerator);
+				Dictionary<string, FieldOption2> obj = SingletonHolder0678.Call();
+				Dictionary<string, FieldOption2> obj2 = obj;
+				string id = StringTable2.Get(105681);
+				FieldOption2 value = new FieldOption2();
+				InstanceHolder1099.Invoke(value, SingletonHolder04310.Invoke(item));
+				InstanceHolder72.Invoke(obj2, id, value);
+				Dictionary<string, FieldOption2> obj3 = obj;
+				string id2 = StringTable2.Get(270744);
+				FieldOption2 value2 = new FieldOption2();
+				InstanceHolder1099.Invoke(value2, FieldReader01.Invoke(item));
+				InstanceHolder72.Invoke(obj3, id2, value2);
+				Dictionary<string, FieldOption2> obj4 = obj;
+				string id3 = StringTable2.Get(183989);
+				FieldOption2 value3 = new FieldOption2();
+				InstanceHolder1099.Invoke(value3, SingletonHolder080.Invoke(item));
+				InstanceHolder72.Invoke(obj4, id3, value3);
+				Dictionary<string, FieldOption2> obj5 = obj;
+				string id4 = StringTable2.Get(57559);
+				FieldOption2 value4 = new FieldOption2();
+				// This field also carries a lookup map built from the issue. The map is built with
+				// state passed by ref, so any changes it makes to state carry over to later
+				// issues.
+				InstanceHolder1099.Invoke(value4, GetStringOrEmpty(GridStyle.Invoke(item), state.Entries));
+				SingletonHolder0337.Invoke(value4, BuildLookupMap(item, ref state));
+				InstanceHolder72.Invoke(obj5, id4, value4);
+				// Both branches write the same key. Only the else branch also attaches an int
+				// array, which GetIntArrayOrNull may leave null.
+				if ((int)platform == FeatureFlags.Get(70884))
+				{
+					Dictionary<string, FieldOption2> obj6 = obj;
+					string id5 = StringTable2.Get(270763);
+					FieldOption2 value5 = new FieldOption2();
+					InstanceHolder1099.Invoke(value5, GetStringOrEmpty(FieldReader02.Invoke(item), PathCleaner.Invoke(importData)));
+					InstanceHolder72.Invoke(obj6, id5, value5);
+				}
+				else
+				{
+					Dictionary<string, FieldOption2> obj7 = obj;
+					string id6 = StringTable2.Get(270763);
+					FieldOption2 value6 = new FieldOption2();
+					InstanceHolder1099.Invoke(value6, GetStringOrEmpty(FieldReader02.Invoke(item), PathCleaner.Invoke(importData)));
+					OptionSetter.Invoke(value6, GetIntArrayOrNull(FieldReader03.Invoke(item), InstanceHolder494.Invoke(importData)));
+					InstanceHolder72.Invoke(obj7, id6, value6);
+				}
+				Dictionary<string, FieldOption2> obj8 = obj;
+				string id7 = StringTable2.Get(73811);
+				FieldOption2 value7 = new FieldOption2();
+				InstanceHolder1099.Invoke(value7, SingletonHolder13010.Invoke(item));
+				InstanceHolder72.Invoke(obj8, id7, value7);
+				Dictionary<string, FieldOption2> obj9 = obj;
+				string id8 = StringTable2.Get(93815);
+				FieldOption2 value8 = new FieldOption2();
+				InstanceHolder1099.Invoke(value8, Identity(ValueHolder004.Invoke(item)));
+				InstanceHolder72.Invoke(obj9, id8, value8);
+				Dictionary<string, FieldOption2> obj10 = obj;
+				string id9 = StringTable2.Get(270792);
+				FieldOption2 value9 = new FieldOption2();
+				InstanceHolder1099.Invoke(value9, GetStringOrEmpty(InstanceHolder0712.Invoke(item), InstanceHolder703.Invoke(importData)));
+				InstanceHolder72.Invoke(obj10, id9, value9);
+				Dictionary<string, FieldOption2> obj11 = obj;
+				string id10 = StringTable2.Get(270815);
+				FieldOption2 value10 = new FieldOption2();
+				InstanceHolder1099.Invoke(value10, FieldReader04.Invoke(item));
+				InstanceHolder72.Invoke(obj11, id10, value10);
+				Dictionary<string, FieldOption2> obj12 = obj;
+				string id11 = StringTable2.Get(270854);
+				FieldOption2 value11 = new FieldOption2();
+				InstanceHolder1099.Invoke(value11, GetStringOrEmpty(SingletonHolder0266.Invoke(item), HashTransformer.Invoke(importData)));
+				InstanceHolder72.Invoke(obj12, id11, value11);
+				// These two fields are added only when platform has the value zero. On other
+				// platforms the row has no such keys at all, not even empty ones.
+				if (platform == 0)
+				{
+					Dictionary<string, FieldOption2> obj13 = obj;
+					string id12 = StringTable2.Get(270877);
+					FieldOption2 value12 = new FieldOption2();
+					InstanceHolder1099.Invoke(value12, FieldReader05.Invoke(item));
+					InstanceHolder72.Invoke(obj13, id12, value12);
+					Dictionary<string, FieldOption2> obj14 = obj;
+					string id13 = StringTable2.Get(93572);
+					FieldOption2 value13 = new FieldOption2();
+					InstanceHolder1099.Invoke(value13, GetStringOrEmpty(SingletonHolder0964.Invoke(item), MantleHolder.Invoke(importData)));
+					InstanceHolder72.Invoke(obj14, id13, value13);
+				}
+				Dictionary<string, FieldOption2> obj15 = obj;
+				string id14 = StringTable2.Get(270890);
+				FieldOption2 value14 = new FieldOption2();
+				InstanceHolder1099.Invoke(value14, GetStringOrEmpty(TreeView2.Invoke(item), MantleHolder.Invoke(importData)));
+				InstanceHolder72.Invoke(obj15, id14, value14);
+				Dictionary<string, FieldOption2> obj16 = obj;
+				string id15 = StringTable2.Get(93830);
+				FieldOption2 value15 = new FieldOption2();
+				InstanceHolder1099.Invoke(value15, Identity(InstanceHolder1239.Invoke(item)));
+				InstanceHolder72.Invoke(obj16, id15, value15);
+				Dictionary<string, FieldOption2> obj17 = obj;
+				string id16 = StringTable2.Get(270911);
+				FieldOption2 value16 = new FieldOption2();
+				InstanceHolder1099.Invoke(value16, GetStringOrEmpty(InstanceHolder06.Invoke(item), MantleHolder.Invoke(importData)));
+				InstanceHolder72.Invoke(obj17, id16, value16);
+				Dictionary<string, FieldOption2> obj18 = obj;
+				string id17 = StringTable2.Get(93849);
+				FieldOption2 value17 = new FieldOption2();
+				InstanceHolder1099.Invoke(value17, Identity(ServiceHolder093.Invoke(item)));
+				InstanceHolder72.Invoke(obj18, id17, value17);
+				Dictionary<string, FieldOption2> obj19 = obj;
+				string id18 = StringTable2.Get(270930);
+				FieldOption2 value18 = new FieldOption2();
+				InstanceHolder1099.Invoke(value18, GetStringOrEmpty(FieldReader06.Invoke(item), MantleHolder.Invoke(importData)));
+				InstanceHolder72.Invoke(obj19, id18, value18);
+				// The counter i is declared per issue, so suffix numbering restarts for every row.
+				// The dictionary is also rebuilt per issue, so duplicate detection only spans one
+				// issue's attributes.
+				int i = FeatureFlags.Get(70888);
+				Dictionary<string, string> dictionary = SharedHolder017.Call();
+				// The start index, the step and the suffix increment all come from feature flags
+				// rather than literals. The bound is read again on every pass.
+				for (int j = FeatureFlags.Get(70892); j < Sentinel91.Invoke(ItemAccessor.Invoke(importData)); j += FeatureFlags.Get(70900))
+				{
+					PropertyRow row = new PropertyRow();
+					row.Owner = IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j);
+					// When an attribute's key is already present in this issue's dictionary, the
+					// key is rewritten on the shared attribute definition itself, using the
+					// counter. That rewrite is not reset between issues.
+					if (ZoneIndex.Invoke(dictionary, ItemKeyReader.Invoke(row.Owner)))
+					{
+						KeyedValueSetter.Invoke(row.Owner, SingletonHolder0849.Call(ItemKeyReader.Invoke(row.Owner), Counter.Call(ref i)));
+						i += FeatureFlags.Get(70896);
+					}
+					// The key is recorded after any rewrite, so a rewritten key can itself be
+					// caught as a duplicate later.
+					DictionaryWriter2.Invoke(dictionary, ItemKeyReader.Invoke(row.Owner), SentinelMarker083.Invoke(IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j)));
+					// Takes the first custom attribute on the issue that matches this definition.
+					// Any further matches are ignored.
+					row.Filter = ItemsAccessor.Invoke(item).FirstOrDefault<CustomAttribute2>(row.MatchesOwner);
+					if (row.Filter != null)
+					{
+						// When the definition's kind matches the looked-up string, the issue
+						// stores an option reference. That reference is resolved against the
+						// definition's option list to get the displayed value. A reference that
+						// matches no option gives DefaultPath.Empty.
+						if (FlagChecker.Call(Heron.Invoke(row.Owner), StringTable2.Get(156764)))
+						{
+							FieldOption option = SequenceSource.Invoke(SequenceWrapper.Invoke(NodeSelector.Invoke(row.Owner))).FirstOrDefault<FieldOption>(row.MatchesFilterValue);
+							string optionValue;
+							if (option == null)
+							{
+								optionValue = DefaultPath.Empty;
+							}
+							else
+							{
+								optionValue = VectorPath.Call(option);
+							}
+							string selected = optionValue;
+							Dictionary<string, FieldOption2> obj20 = obj;
+							string key = ItemKeyReader.Invoke(row.Owner);
+							FieldOption2 entry = new FieldOption2();
+							InstanceHolder1099.Invoke(entry, selected);
+							InstanceHolder72.Invoke(obj20, key, entry);
+						}
+						else
+						{
+							// row.Filter is already known to be non-null here, so only the else
+							// path is reached.
+							CustomAttribute2 attribute = row.Filter;
+							string attributeValue;
+							if (attribute == null)
+							{
+								attributeValue = DefaultPath.Empty;
+							}
+							else
+							{
+								attributeValue = InstanceHolder0944.Call(attribute);
+							}
+							string text = attributeValue;
+							Dictionary<string, FieldOption2> obj21 = obj;
+							string key2 = ItemKeyReader.Invoke(row.Owner);
+							FieldOption2 value19 = new FieldOption2();
+							InstanceHolder1099.Invoke(value19, text);
+							InstanceHolder72.Invoke(obj21, key2, value19);
+						}
+					}
+					else
+					{
+						Dictionary<string, FieldOption2> obj22 = obj;
+						string key3 = ItemKeyReader.Invoke(row.Owner);
+						FieldOption2 value20 = new FieldOption2();
+						InstanceHolder1099.Invoke(value20, "");
+						InstanceHolder72.Invoke(obj22, key3, value20);
+					}
+				}
+				// The row is appended only after all of its fields are set. If an exception occurs
+				// midway, the partial row is never added, and the enumerator is still disposed.
+				StaticHolder122.Invoke(result, obj);
+			}
+		}
+		finally
+		{
+			enumerator.Dispose();
+		}
+		return result;
+	}
+}

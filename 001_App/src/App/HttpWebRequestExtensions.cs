@@ -1,0 +1,53 @@
+namespace App
+{
+    internal static class HttpWebRequestExtensions
+    {
+        /// <summary>
+        /// Validates the session before writing any field, so a request never leaves with an empty
+        /// or stale credential.
+        /// </summary>
+        public static void WriteRequestBody(this System.Net.HttpWebRequest request, ConnectionInfo connection, bool includeToken)
+        {
+            // The first check runs before any refresh attempt, so a connection with no session
+            // value fails at once instead of being refreshed.
+            if (InstanceHolder0527.Invoke(IntegrationBuilder.Extract(InstanceHolder0479.Call(InstanceHolder0585.Call(ConnectionProxy
+                .Call(connection))))))
+            {
+                throw SingletonHolder0942.Invoke(StringTable2.Get(250954));
+            }
+            // An expired session is refreshed in place; if the refresh reports failure the method
+            // throws rather than sending the old value.
+            if (InstanceHolder0585.Call(ConnectionProxy.Call(connection)).IsExpired())
+            {
+                InstanceHolder1267.Call(SharedHolder087.Call(
+                    connection), StringTable2.Get(251019), System.Array.Empty<object>());
+                if (!Sentinel038.Call(InstanceHolder1077.Call(connection)))
+                {
+                    throw SingletonHolder0942.Invoke(StringTable2.Get(251084));
+                }
+            }
+            // The value is read again after the refresh step, so it holds the refreshed session
+            // and not the one checked at the top.
+            var value = IntegrationBuilder.Extract(InstanceHolder0479.Call(InstanceHolder0585.Call(ConnectionProxy
+                .Call(connection))));
+            FormFieldWriter.Call(InstanceHolder12810.Call(
+                request), StringTable2.Get(131542), InstanceHolder1199.Invoke(
+                StringTable2.Get(131569), value));
+            // The non-short-circuit & evaluates both sides; the token field is added only when the
+            // connection type matches and the caller asked for it.
+            if ((int)SingletonHolder0327.Call(
+                ConnectionProxy.Call(connection))
+                == FeatureFlags.Get(66680) & includeToken)
+            {
+                // An empty token is skipped rather than written as a blank field.
+                if (!InstanceHolder0527.Invoke(SingletonHolder482.Call(connection)))
+                {
+                    FormFieldWriter.Call(
+                        InstanceHolder12810.Call(request),
+                        StringTable2.Get(251157),
+                        SingletonHolder482.Call(connection));
+                }
+            }
+        }
+    }
+}

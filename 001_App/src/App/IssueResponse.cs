@@ -1,0 +1,102 @@
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace App
+{
+    internal sealed class IssueResponse
+    {
+        public string RawJsonResponse { get; set; }
+        public List<Issue2> Issues { get; set; }
+
+        internal void ParseResponse(string json)
+        {
+            // Returns before anything is stored when this check passes, leaving the raw response
+            // and the issue list as they were.
+            if (InstanceHolder0527.Invoke(json))
+            {
+                return;
+            }
+            // The raw text must be stored before the next lines, because the root is parsed back
+            // from what is stored here, not from the argument.
+            SentinelMarker062.Invoke(this, json);
+            // Resets the issue list first, so a parse that throws partway leaves this value rather
+            // than issues from an earlier response.
+            IssuesBinder.Invoke(this, InstanceHolder0049.Invoke());
+            Dictionary<string, object> root = JsonHelper.Deserialize<Dictionary<string, object>>(Probe062.Invoke(this));
+            Dictionary<string, object>[] items;
+            // The payload under this key arrives either as a JSON array or as a single object; an
+            // ArrayList here means the array form.
+            if (ArrayListCast.AsArrayList(Dictionaries.Apply(root, StringTable.Get(121212))) != null)
+            {
+                // The array is re-serialized and deserialized again so each element becomes a
+                // typed dictionary rather than a loosely typed entry of the ArrayList.
+                items = JsonHelper.Deserialize<Dictionary<string, object>[]>(JsonHelper.ToStringOrEmpty(Dictionaries.Apply(root, StringTable.Get(121212)))).ToArray();
+            }
+            else
+            {
+                // A lone object is wrapped into an array below so that both response shapes go
+                // through the same ToIssue mapping.
+                Dictionary<string, object> single = JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(Dictionaries.Apply(root, StringTable.Get(121212))));
+                Dictionary<string, object>[] wrapped = DictionaryArrayFactory.CreateDictionaryArray(ConstantTable.Get(69200));
+                wrapped[ConstantTable.Get(69204)] = single;
+                items = wrapped;
+            }
+            IssuesBinder.Invoke(this, items.Select(ToIssue).ToList());
+        }
+
+        /// <summary>
+        /// Turns the custom attributes of one issue into summary records holding four string fields
+        /// each; keys absent from an entry leave that field at its default.
+        /// </summary>
+        internal List<CustomAttribute2> ToIssueSummaries(ArrayList attributes)
+        {
+            Dictionary<string, object>[] dictionaries = JsonHelper.Deserialize<Dictionary<string, object>[]>(JsonHelper.ToStringOrEmpty(attributes)).ToArray();
+            return dictionaries.Select(dictionary =>
+            {
+                CustomAttribute2 attribute = new CustomAttribute2();
+                SingletonHolder0256.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
+                InstanceHolder0047.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
+                SelfHolder093.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(96867)));
+                SingletonHolder0136.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6815)));
+                return attribute;
+            }).ToList();
+        }
+
+        /// <summary>
+        /// Maps one issue dictionary to an Issue2, keeping the serialized dictionary alongside the
+        /// extracted fields.
+        /// </summary>
+        private Issue2 ToIssue(Dictionary<string, object> dictionary)
+        {
+            Issue2 issue = new Issue2();
+            InstanceHolder03610.Apply(issue, JsonHelper.ToStringOrEmpty(dictionary));
+            TitleSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
+            InstanceHolder128.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262125)));
+            IssueFieldSetter1.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258507)));
+            IssueFieldSetter2.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262144)));
+            StaticHolder075.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258526)));
+            IssueFieldSetter3.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262163)));
+            SingletonHolder0895.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
+            InstanceHolder0083.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6485)));
+            IssueFieldSetter4.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262182)));
+            IssueFieldSetter5.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258492)));
+            InstanceHolder0015.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6508)));
+            InstanceHolder0836.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258589)));
+            UploadCatalogSentinel.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262213)));
+            // This value is read one level down, from a nested object rather than the top-level
+            // dictionary.
+            SingletonHolder1296.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetNestedDictionary(dictionary, StringTable.Get(262242)), StringTable.Get(98555)));
+            InstanceHolder254.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258574)));
+            InstanceHolder0792.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258631)));
+            SingletonHolder0592.Apply(issue, HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262275)));
+            InstanceHolder0987.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258610)));
+            IssueFieldSetter6.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258545)));
+            Sentinel34.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(9195)));
+            // The custom attributes are summarized through ToIssueSummaries rather than being
+            // stored as the raw list.
+            InstanceHolder0664.Apply(issue, ToIssueSummaries(HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262310))));
+            return issue;
+        }
+    }
+}

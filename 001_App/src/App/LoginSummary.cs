@@ -1,0 +1,9 @@
+namespace App
+{
+    /// <summary>
+    /// Same fields as LoginReference; only the type name differs.
+    /// </summary>
+    public sealed class LoginSummary : AccountUser
+    {
+    }
+}

@@ -1,0 +1,86 @@
+using System.Linq;
+using Talnelia._360Sync.WindowsSync.EndPoints.FolderList;
+using Talnelia._360Sync.WindowsSync.FileSync;
+using Talnelia._360Sync.WindowsSync.StatusReporting;
+using WelvaVia.Logging;
+using Newtonsoft.Json;
+
+namespace App
+{
+    internal sealed class ProcoreEndPoint : ProcoreEndPointBase
+    {
+        public ProcoreEndPoint(ApiClient2 apiClient, Logger logger, Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) : base(apiClient, logger, config)
+        {
+        }
+
+        public override void Connect()
+        {
+            base.Connect();
+            // First throws InvalidOperationException when no company matches the configuration, so
+            // Connect fails instead of continuing without one. If several match, the first one
+            // GetCompanies returns is used.
+            InstanceHolder652.Set(Storage2, Storage2.GetCompanies().First(IsConfiguredCompany));
+        }
+
+        public override FolderItem GetRfiItem(long itemId, long revisionId = 0L)
+        {
+            // Only whether revisionId is nonzero reaches the executor, so the default 0 and any
+            // nonzero value give just two cases.
+            return Storage2.Executor.GetItem(itemId, revisionId != 0, false);
+        }
+
+        public override FolderItem GetOrCreateRfiItem(long parentId, string name)
+        {
+            return Storage2.Executor.GetOrCreateItem(name, parentId, false, false);
+        }
+
+        public override bool HasItem(long fileId)
+        {
+            return Storage2.Executor.ItemExists(fileId);
+        }
+
+        public override bool IsItemReadOnly(long itemId)
+        {
+            return Storage2.Executor.IsReadOnly(itemId);
+        }
+
+        public override bool CanAttachFile(long itemId, string fileName)
+        {
+            return Storage2.Executor.CanAttach(itemId, fileName);
+        }
+
+        public override bool CanDeleteFile(long fileId, string fileName)
+        {
+            return Storage2.Executor.CanDelete(fileId, fileName);
+        }
+
+        public override void UpdateItemRevision(string path, long itemId, long fileId, long revisionId)
+        {
+            Storage2.Executor.UpdateRevision(path, itemId, fileId);
+        }
+
+        public override FileVersion2 BuildFileEntry(string path, long itemId, FileEntry4 entry, FileSyncInfo syncInfo)
+        {
+            return Storage2.Executor.CreateFileVersion(path, itemId, null, false, false);
+        }
+
+        public override FolderItem GetItemDetails(long itemId)
+        {
+            return Storage2.Executor.GetItemDetails(OptionSet44.Get(Config2), itemId, Config2.RequiresConnectionCheck);
+        }
+
+        public override FileVersion2 GetItemRecord(long fileId)
+        {
+            return Storage2.Executor.GetFileRecord(OptionSet44.Get(Config2), fileId, Config2.RequiresConnectionCheck);
+        }
+
+        /// <summary>
+        /// Predicate for Connect: a group matches when its Marker108 value equals the configured
+        /// OptionSet44 value, the same value passed to GetItemDetails and GetItemRecord.
+        /// </summary>
+        private bool IsConfiguredCompany(AppGroup group)
+        {
+            return Marker108.Get(group) == OptionSet44.Get(Config2);
+        }
+    }
+}

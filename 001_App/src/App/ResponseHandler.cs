@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using Newtonsoft.Json;
+
+namespace App
+{
+    internal sealed class ResponseHandler
+    {
+        private readonly WelvaVia.Logging.Logger logger;
+        public readonly OAuthToken3 options;
+        private readonly string apiKey;
+        public ResponseHandler(WelvaVia.Logging.Logger logger, OAuthToken3 options, string apiKey)
+        {
+            this.logger = logger;
+            this.options = options;
+            this.apiKey = apiKey;
+            // The cached key is refreshed only when it ends with the supplied key.
+            if (ApiKeyCache.CurrentKey.EndsWith(apiKey))
+                ApiKeyCache.Update(apiKey);
+        }
+
+        /// <summary>
+        /// Always throws; status codes not matched below end in a generic HttpRequestException
+        /// carrying the body.
+        /// </summary>
+        internal static void ThrowForStatus(HttpResponseMessage response, string body)
+        {
+            if ((int)response.StatusCode == ConstantTable.Get(74812))
+                throw new ApiException2("Unauthorized: Invalid or missing API key");
+            if ((int)response.StatusCode == ConstantTable.Get(74816))
+            {
+                string a = ExtractErrorMessage(body);
+                throw new ApiErrorException(string.Format(StringTable.Get(293080), a));
+            }
+            if ((int)response.StatusCode == ConstantTable.Get(74820))
+                throw new HttpRequestException(StringTable.Get(293119));
+            throw new HttpRequestException(string.Format(StringTable.Get(293226), body));
+        }
+
+        private static string BuildQueryUrl(string path, Dictionary<string, string> parameters)
+        {
+            // A null dictionary yields the bare path with no question mark.
+            if (parameters == null)
+                return path;
+            // Only values are escaped; keys go into the URL unchanged.
+            IEnumerable<string> a = parameters.Select((KeyValuePair<string, string> pair) => $"{pair.Key}={Uri.EscapeDataString(pair.Value)}");
+            return $"{path}?{string.Join("&", a)}";
+        }
+
+        /// <summary>
+        /// Falls back to the raw body when it is not valid JSON or has no Message member, so
+        /// callers always get some text.
+        /// </summary>
+        private static string ExtractErrorMessage(string body)
+        {
+            try
+            {
+                dynamic a = JsonConvert.DeserializeObject<object>(body);
+                return a?.Message ?? body;
+            }
+            catch
+            {
+                return body;
+            }
+        }
+    }
+}

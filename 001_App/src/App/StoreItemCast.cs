@@ -1,0 +1,10 @@
+namespace App
+{
+    internal sealed class StoreItemCast
+    {
+        /// <summary>
+        /// Hard cast: throws InvalidCastException on mismatch; null input returns null unchanged.
+        /// </summary>
+        internal static StoreItem Cast(object value) => (StoreItem)value;
+    }
+}

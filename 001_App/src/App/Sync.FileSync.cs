@@ -1,0 +1,54 @@
+namespace App
+{
+    using System.Net.Http;
+    using System.Web;
+
+    using Newtonsoft.Json;
+    using Newtonsoft.Json.Linq;
+
+    using HtmlAgilityPack;
+
+    using Talnelia;
+    using Talnelia._360Sync.Object;
+    using Talnelia._360Sync.Services;
+    using Talnelia._360Sync.WindowsSync.FilesBrowsersForms;
+    using Talnelia._360Sync.WindowsSync.APIs._SharePoint_;
+    using Talnelia._360Sync.WindowsSync.Reports;
+    using Talnelia._360Sync.WindowsSync.APIs._360Vault;
+    using Talnelia._360Sync.Drive;
+    using WelvaVia.Logging;
+    using Talnelia._360Sync;
+    using Talnelia._360Sync.WindowsSync.FileSync;
+    using Microsoft.Win32;
+    using System.Transactions;
+    using System.Windows.Forms;
+    using System.Runtime.ExceptionServices;
+    using WelvaVia.Logging.Enum;
+    using WelvaVia;
+
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        public string ReadPage(string destination, string itemId, FileSyncInfo syncInfo, FileEntry4 entry, bool force = false)
+        {
+            // The handler's mode value selects which resolution path builds the result; only the
+            // third mode uses the destination argument.
+            var extension = (int)SharedHolder029.Invoke(this);
+            
+
+
+            if (extension == FeatureFlags.Get(14308))
+                return SlotHolder006.Apply(ResolveItem(itemId, syncInfo, entry));
+            else if (extension == FeatureFlags.Get(14312))
+                return SlotHolder006.Apply(ResolveItemWithDefaults(itemId, entry, syncInfo));
+            else if (extension == FeatureFlags.Get(14316))
+                return ServiceHolder077.Apply(SlotHolder006.Apply(BuildEntry(SingletonHolder08210.Invoke(this), destination, itemId, entry)));
+            else
+            {
+                // Any unrecognized mode falls through to the default entry builder, so this branch
+                // also catches unexpected values.
+                var score = ScoreCalculator.Apply(BuildDefaultEntry(SingletonHolder069.Invoke(this), destination, itemId, entry));
+                return Counter.Invoke(ref score);
+            }
+        }
+    }
+}

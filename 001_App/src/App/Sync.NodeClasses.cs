@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.Versioning;
+using Talnelia.Bim360.Forge.HelperClasses;
+
+namespace App
+{
+    internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
+    {
+        protected string HubId { get { return hubId; } private set { hubId = value; } }
+        protected ForgeProject Project { get { return project; } private set { project = value; } }
+        protected ForgeFolder2 CurrentForgeFolder { get { return conflictPolicy; } private set { conflictPolicy = value; } }
+        protected ConflictPolicy CurrentForgeRFIFolder { get { return currentForgeRfiFolder; } private set { currentForgeRfiFolder = value; } }
+        protected ProjectFolder CurrentForgeSubmittalFolder { get { return currentForgeSubmittalFolder; } private set { currentForgeSubmittalFolder = value; } }
+        protected FolderNode2 CurrentForgePhotoGallery { get { return credentialStore; } private set { credentialStore = value; } }
+        protected Folder3 CurrentForgeSheets { get { return currentForgeSheets; } private set { currentForgeSheets = value; } }
+        protected System.Collections.Generic.List<Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes> MediaTypes { get { return mediaTypes; } private set { mediaTypes = value; } }
+        /// <summary>
+        /// Connection state comes only from the constant table, not from any field of this
+        /// instance.
+        /// </summary>
+        public bool IsConnected { get { return ConstantTable.Get(13280) != 0; } }
+
+        internal bool IsSource { get { return isEnabled; } set { isEnabled = value; } }
+
+        public override bool SkipsSubfolders 
+        {
+            get 
+            {
+                var result = ConstantTable.Get(13284) != 0;
+                return result;
+            }
+        }
+
+        public override bool ScanEnabled
+        {
+            get 
+            {
+                // Scanning is on only when the resolved value equals the table constant exactly.
+                return (int)SharedHolder029.Resolve(this) == ConstantTable.Get(13288);
+            }
+        }
+
+        private AttributeConfig Attributes { get { return attributes; } set { attributes = value; } }
+        public Talnelia.Bim360.Forge.HelperClasses.ForgeConnectionType ConnectionType { get; set; }
+        private System.Collections.Generic.List<Issue5> RFICache { get { return folderItems; } set { folderItems = value; } }
+        private System.Collections.Generic.List<Submittal2> SubmittalCache { get { return fileItems; } set { fileItems = value; } }
+        private System.Collections.Generic.List<SubmittalType> SubmittalTypesCache { get { return issueItems; } set { issueItems = value; } }
+        private System.Collections.Generic.List<EntryState> SubmittalSpecsCache { get { return commentItems; } set { commentItems = value; } }
+        private System.Collections.Generic.List<AttributeOption> SubmittalResponsesCache { get { return attachmentItems; } set { attachmentItems = value; } }
+        private bool MergeAttachments { get { return isInitialized; } set { isInitialized = value; } }
+        private bool SkipPdfGeneration { get { return isRunning; } set { isRunning = value; } }
+        private bool ExportAsJson { get { return exportAsJson; } set { exportAsJson = value; } }
+        private string FileNameSeparator { get { return accountId; } set { accountId = value; } }
+        private System.Collections.Generic.List<User2> ProjectUsers { get { return projectUsers; } set { projectUsers = value; } }
+        private System.Collections.Generic.List<UserIdentity> SubmittalManagersCache { get { return submittalItems; } set { submittalItems = value; } }
+        private System.Collections.Generic.List<FileMetadata4> PhotoCache { get { return photoCache; } set { photoCache = value; } }
+        private System.Collections.Generic.List<App.Document2> SheetsCache { get { return documentItems; } set { documentItems = value; } }
+        private System.Collections.Generic.List<IssuedBadge> VersionSets { get { return modelItems; } set { modelItems = value; } }
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<App.Document2>> SheetsByVersionSetCache { get { return documentsByFolder; } set { documentsByFolder = value; } }
+        private System.Collections.Generic.Dictionary<string, string> RunUpdateVersionSetIds { get { return folderPaths; } set { folderPaths = value; } }
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<FieldValue>> SheetUploads { get { return photosByFolder; } set { photosByFolder = value; } }
+        private RfiAccessInfo ForgeCurrentUserRFIInfo { get { return forgeCurrentUserRfiInfo; } set { forgeCurrentUserRfiInfo = value; } }
+        private AccessProfile ForgeCurrentUserSubmittalInfo { get { return changeTracker; } set { changeTracker = value; } }
+        private AuthToken CurrentUser { get { return currentUser; } set { currentUser = value; } }
+        private System.Collections.Generic.Dictionary<string, string> RFIOfficialResponses { get { return fileNames; } set { fileNames = value; } }
+        public bool ForceUpdate { get { return forceUpdate; } set { forceUpdate = value; } }
+        private IssueTemplate ForgeCurrentProjectMetadata { get { return forgeCurrentProjectMetadata; } set { forgeCurrentProjectMetadata = value; } }
+        /// <summary>
+        /// Fills and returns the shared folderNames dictionary for an item. The same instance is
+        /// returned on every path, so callers see, and can change, the cached contents rather than
+        /// a copy.
+        /// </summary>
+        private System.Collections.Generic.Dictionary<string, string> TryGetFileMetadata(string itemId)
+        {
+            // Once the value derived from folderNames passes the table threshold, the existing
+            // entries are reused and the store is not queried again for this item.
+            if (OptionSet60.Invoke(folderNames) > ConstantTable.Get(13492))
+            {
+                return folderNames;
+            }
+            try
+            {
+                var records = IssueQueryBuilder.Resolve(this).GetFileRecords(itemId);
+                // The enumerator is a struct, so it is passed by ref to each step and disposed in
+                // the finally block even when reading a record throws.
+                System.Collections.Generic.List<ConfigOption>.Enumerator enumerator = InstanceHolder12111.Invoke(OperationHolder95.Invoke(records));
+                try
+                {
+                    while (DialogStack.Resolve(ref enumerator))
+                    {
+                        var option = SingletonHolder1254.Resolve(ref enumerator);
+                        // Each record adds one key/value pair into folderNames; entries from
+                        // earlier calls stay in place.
+                        Marker53.Invoke(folderNames, Eddy.Invoke(option), OptionValueAccessor.Invoke(option));
+                    }
+                }
+                finally
+                {
+                    enumerator.Dispose();
+                }
+            }
+            catch (System.Exception ex)
+            {
+                // Failures are reported and swallowed, so the caller still gets folderNames with
+                // whatever entries were added before the exception, possibly none.
+                InstanceHolder443.Invoke(SyncFlag80.Resolve(this), SingletonHolder0849.Resolve(StringTable.Get(71212), Probe084.Invoke(ex)));
+            }
+            return folderNames;
+        }
+        public UserProducts GetUserProducts(string itemId)
+        {
+            return IssueQueryBuilder.Resolve(this).GetUserProducts(itemId);
+        }
+        /// <summary>
+        /// Writes through the same store that TryGetFileMetadata and GetUserProducts read from.
+        /// </summary>
+        public void SetFileMetadata(string itemId, string versionId, string fileDate)
+        {
+            var store = IssueQueryBuilder.Resolve(this);
+            store.SetFileMetadata(itemId, versionId, fileDate);
+        }
+
+        /// <summary>
+        /// The RFI and submittal filter properties below only hold values; none of them is applied
+        /// in this part.
+        /// </summary>
+        private System.Collections.Generic.List<string> RfiFilterStatuses {get { return rfiFilterStatuses; } set { rfiFilterStatuses = value; } }
+        private System.Collections.Generic.List<string> RfiFilterAssignees { get { return failedPaths; } set { failedPaths = value; } }
+        private bool RfiFilterResponsesOnly { get { return isDirty; } set { isDirty = value; } }
+        private System.Nullable<System.DateTime> RfiFilterUpdatedAfter { get { return lastSyncTime; } set { lastSyncTime = value; } }
+        private System.Nullable<System.DateTime> SubmittalFilterUpdatedAfter { get { return lastChangeTime; } set { lastChangeTime = value; } }
+        private System.Collections.Generic.List<string> SubmittalFilterStatuses { get { return includedFolders; } set { includedFolders = value; } }
+        private System.Collections.Generic.List<string> SubmittalFilterResponses { get { return excludedFolders; } set { excludedFolders = value; } }
+        internal AttachmentHandlerBase.FileRecord VersionSetConfig { get { return currentStatus; } set { currentStatus = value; } }
+        internal bool HasVersionSetConfig
+        {
+            get {
+                // With no version set config, the default path value is tested instead, so this
+                // property never reads through a null record.
+                AttachmentHandlerBase.FileRecord record = VersionSetConfigAccessor.Resolve(this);
+                string value;
+                if (record == null)
+                {
+                    value = DefaultPath.Value;
+                }
+                else
+                {
+                    value = InstanceHolder0767.Resolve(record);
+                }
+                // The boolean test result is turned into 0 or 1 and matched against a table
+                // constant, so which outcome counts as true depends on that constant.
+                var result = (InstanceHolder0527.Resolve(value) ? 1 : 0) == ConstantTable.Get(13292);
+                return result;
+            }
+        }
+        /// <summary>
+        /// Entry point for a folder sync. A null context resolves to the shared null config, and a
+        /// missing config ends the call without touching the folder.
+        /// </summary>
+        public void SyncFiles(SyncContext context, Talnelia._360Sync.WindowsSync.FileSync.FolderInfo folder, Talnelia._360Sync.WindowsSync.FileSync.FileSyncOptions options, bool force)
+        {
+            Talnelia._360Sync.WindowsSync.ConfigFileSync config = context != null ? PearlMarker.Resolve(context) : NullConfigHolder.Value;
+            if (config == null) { return; }
+            var checkNames = Marker69.Invoke(config);
+            // Invalid-name handling runs only when the config asks for it, and it uses the invalid
+            // characters reported by the folder's source.
+            if (checkNames) {
+                var folderSource = Sentinel52.Invoke(folder);
+                SingletonHolder0487.Invoke(this, folderSource.InvalidNameCharacters);
+            }
+            var hasResult = InstanceHolder573.Invoke(config);
+            if (hasResult)
+            {
+                // The config value is read a second time here rather than reused from the check
+                // above, so both reads must give the same result for the call to be consistent.
+                ResultSet.Resolve(this, InstanceHolder573.Invoke(config));
+            }
+        }
+    }
+}

@@ -1,0 +1,56 @@
+namespace Talnelia.Microsoft.SharePoint.Dto
+{
+    /// <summary>
+    /// Plain data holder with a public setter on every property and no validation, so any field may
+    /// be null or empty. Property names are lowercase, which keeps them identical to the keys a
+    /// case-sensitive JSON mapping would expect.
+    /// </summary>
+    public class Author
+    {
+        private string id_Alias;
+        private string title_Alias;
+        private string email_Alias;
+        private string sip_Alias;
+        private string picture_Alias;
+        private string jobTitle_Alias;
+        private string department_Alias;
+        /// <summary>
+        /// Kept as a string, so no numeric parsing or range check happens when the value is set.
+        /// </summary>
+        public string id
+        {
+            get { return id_Alias; }
+            set { id_Alias = value; }
+        }
+        public string title
+        {
+            get { return title_Alias; }
+            set { title_Alias = value; }
+        }
+        public string email
+        {
+            get { return email_Alias; }
+            set { email_Alias = value; }
+        }
+        public string sip
+        {
+            get { return sip_Alias; }
+            set { sip_Alias = value; }
+        }
+        public string picture
+        {
+            get { return picture_Alias; }
+            set { picture_Alias = value; }
+        }
+        public string jobTitle
+        {
+            get { return jobTitle_Alias; }
+            set { jobTitle_Alias = value; }
+        }
+        public string department
+        {
+            get { return department_Alias; }
+            set { department_Alias = value; }
+        }
+    }
+}

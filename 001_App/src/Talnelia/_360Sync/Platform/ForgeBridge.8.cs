@@ -1,0 +1,161 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App;
+using Talnelia.Bim360.Forge;
+
+namespace Talnelia._360Sync.Platform
+{
+    public partial class ForgeBridge
+    {
+        private sealed partial class UpsertConnectionScope
+        {
+            internal DocumentClient3 CreateConnection()
+            {
+                return Bridge.GetOrCreateConnection(InstanceHolder1126.Invoke(Input), FeatureFlags.Get(79884) != 0);
+            }
+        }
+
+        private sealed class GetHubsScope
+        {
+            public GetHubsInput Input;
+            public bool IncludeAll;
+
+            internal object ListHubs(DocumentClient3 client)
+            {
+                List<ForgeItem> items = client.ListProjects()
+                    .OrderBy(DelegateCache.ItemNameSelector ?? (DelegateCache.ItemNameSelector = DelegateCache.Instance.ItemNameOf))
+                    .ToList();
+
+                Func<ForgeItem, string> idSelector = DelegateCache.ItemIdSelector ?? (DelegateCache.ItemIdSelector = DelegateCache.Instance.ItemIdOf);
+
+                // Groups are formed by the id selector, and only groups with more than one item
+                // contribute their key to the set of names that need a distinguishing label.
+                string[] duplicateNames = items
+                    .GroupBy(idSelector)
+                    .Where(DelegateCache.GroupHasMultipleItems ?? (DelegateCache.GroupHasMultipleItems = DelegateCache.Instance.HasMultipleItems))
+                    .Select(DelegateCache.GroupKeySelector ?? (DelegateCache.GroupKeySelector = DelegateCache.Instance.GroupNameOf))
+                    .ToArray();
+
+                Dictionary<string, ForgeItem> hubs = ValueHolder066.Create();
+
+                // Items are walked in a second order here, so which duplicate receives the first
+                // plain key depends on this sort, not on the name order above.
+                IEnumerator<ForgeItem> enumerator = EnumeratorFactory.Invoke(items
+                    .OrderBy(DelegateCache.ItemKeySelector ?? (DelegateCache.ItemKeySelector = DelegateCache.Instance.ItemKeyOf)));
+                try
+                {
+                    while (EnumeratorMoveNext2.Invoke(enumerator))
+                    {
+                        ForgeItem item = CurrentAccessor.Invoke(enumerator);
+                        string name = ForgeBridge.GetFolderAttributeText(item);
+                        // Names found in more than one group get extra text appended from the item
+                        // itself, so accounts sharing a display name stay distinguishable.
+                        if (duplicateNames.Contains(name))
+                        {
+                            name = InstanceHolder1332.Format(StringTable2.Get(316035), name, InstanceHolder1413.Invoke(item));
+                        }
+
+                        int suffix = FeatureFlags.Get(79888);
+                        string key = name;
+                        // Probe each candidate key and bump the numeric suffix until it is unused,
+                        // so items whose labels still collide after the duplicate-name step are
+                        // kept under distinct keys rather than lost.
+                        while (ProgressBar.Invoke(hubs, key))
+                        {
+                            suffix += FeatureFlags.Get(79892);
+                            key = InstanceHolder1332.Format(StringTable2.Get(111631), name, suffix);
+                        }
+
+                        string id = ValueHolder112.Invoke(item);
+                        // The id is split on a single separator character, and one segment of the
+                        // result is compared against a fixed value to decide whether the item
+                        // matches.
+                        char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(79896));
+                        separators[FeatureFlags.Get(79900)] = (char)FeatureFlags.Get(79904);
+                        bool matches = FlagChecker.Matches(SingletonHolder0472.Invoke(id, separators)[FeatureFlags.Get(79908)], StringTable2.Get(316054));
+
+                        // When the input predicate holds, only matching items are collected;
+                        // otherwise an item is also collected when the include-all flag equals the
+                        // configured value.
+                        if (InputPredicate.Invoke(Input))
+                        {
+                            if (matches)
+                            {
+                                Collector.Invoke(hubs, key, item);
+                            }
+                        }
+                        else if (((IncludeAll ? 1 : 0) == FeatureFlags.Get(79912)) | matches)
+                        {
+                            Collector.Invoke(hubs, key, item);
+                        }
+                    }
+                }
+                finally
+                {
+                    // Dispose the enumerator even when a lookup or format call throws partway
+                    // through the loop.
+                    if (enumerator != null)
+                    {
+                        EnumeratorDisposer.Invoke(enumerator);
+                    }
+                }
+
+                // The result pairs a success flag with the collected entries, one pair per
+                // dictionary key.
+                return new Result<bool, List<Pair<string, string>>>(
+                    FeatureFlags.Get(79916) != 0,
+                    hubs.Select(DelegateCache.ItemPairSelector ?? (DelegateCache.ItemPairSelector = DelegateCache.Instance.ToStringPair)).ToList());
+            }
+        }
+
+        private sealed class GetProjectsScope
+        {
+            public GetProjectsInput Input;
+
+            internal object ListProjects(DocumentClient3 client)
+            {
+                ForgeItem request = new ForgeItem();
+                RecordInitializer.Invoke(request, InputMapper3.Invoke(Input));
+                // The request is passed to the client first; the project list is read from the
+                // same request object afterwards.
+                client.SaveProject(request);
+
+                int success = FeatureFlags.Get(79920);
+                List<ForgeProject> projects = SharedHolder54.Invoke(request);
+
+                Func<ForgeProject, string> sortKey = DelegateCache.ProjectNameSelector ?? (DelegateCache.ProjectNameSelector = DelegateCache.Instance.ProjectIdOf);
+
+                // Projects are sorted by the selector before being converted, so callers receive
+                // them in a stable order.
+                return new Result<bool, List<PlatformItem<string, string, ProjectPlatform>>>(
+                    success != 0,
+                    projects
+                        .OrderBy(sortKey)
+                        .Select(DelegateCache.ProjectPlatformSelector ?? (DelegateCache.ProjectPlatformSelector = DelegateCache.Instance.ToProjectPlatform))
+                        .ToList());
+            }
+        }
+
+        private sealed class GetProjectByIdScope
+        {
+            public GetProjectsByIdInput Input;
+
+            internal object GetProject(DocumentClient3 client)
+            {
+                // Fetch one project by the two values taken from the input and wrap it as a
+                // single-item list, matching the shape of the listing result.
+                ForgeProject project = client.GetFile(InstanceHolder0203.Invoke(Input), FormValidator.Invoke(Input));
+
+                int success = FeatureFlags.Get(79924);
+                List<object> projects = SlotHolder070.Create();
+                ListAdder.Invoke(projects, new PlatformItem<string, string, ProjectPlatform>(
+                    StaticInstanceHolder044.Invoke(project),
+                    SharedHolder3.Invoke(project),
+                    SingletonHolder0457.Invoke(project)));
+
+                return new Result<bool, List<object>>(success != 0, projects);
+            }
+        }
+    }
+}

@@ -1,0 +1,231 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App;
+using Talnelia._360Sync.Platform.DataSources;
+using Talnelia._360Sync.WindowsSync.EndPoints;
+using Autodesk.Vault.Abstractions;
+
+namespace Talnelia._360Sync.Platform
+{
+    public class VaultBridge
+    {
+        /// <summary>
+        /// Cached connection handles, keyed by the settings key, so repeated calls for the same
+        /// settings share one handle.
+        /// </summary>
+        private Dictionary<string, VaultConnectionHandle> connections;
+        private VaultDataSource currentDataSource;
+
+        public VaultBridge()
+        {
+            connections = new Dictionary<string, VaultConnectionHandle>();
+        }
+
+        public UpsertConnectionResult UpsertConnection(VaultConnectionSettings settings)
+        {
+            VaultDataSource dataSource = new VaultDataSource(settings);
+            // The data source is kept as current even when the connection test below fails.
+            currentDataSource = dataSource;
+            string error;
+            if (!InstanceHolder0577.Invoke(dataSource, Knoll.Create(), null, out error))
+            {
+                UpsertConnectionResult result = ValueHolder015.Create();
+                InstanceHolder07310.Invoke(result, FeatureFlags.GetValue(20944) != 0);
+                ResultMessageSetter.Invoke(result, error);
+                return result;
+            }
+            return BridgeUtil.UpsertConnection<VaultConnectionHandle>(
+                connections,
+                SettingsKeyReader.Invoke(settings),
+                InstanceHolder0903.Invoke(dataSource, FeatureFlags.GetValue(20948) != 0),
+                FeatureFlags.GetValue(20952) != 0);
+        }
+
+        public UpsertConnectionResult ResetConnection(VaultConnectionSettings settings)
+        {
+            VaultDataSource dataSource = new VaultDataSource(settings);
+            currentDataSource = dataSource;
+            string error;
+            // A failed connection test returns early with its error message, so the cache keeps
+            // whatever handle it held before.
+            if (!InstanceHolder0577.Invoke(dataSource, Knoll.Create(), null, out error))
+            {
+                UpsertConnectionResult result = ValueHolder015.Create();
+                InstanceHolder07310.Invoke(result, FeatureFlags.GetValue(20956) != 0);
+                ResultMessageSetter.Invoke(result, error);
+                return result;
+            }
+            // The runner is told about the reset before the cached handle is removed, so the next
+            // upsert stores a new handle under the same settings key instead of reusing the old
+            // one.
+            VaultDataSource.SendToRunner(VaultVersionReader.Invoke(settings).ToString(), SettingsKeyReader.Invoke(settings));
+            ConnectionRemover.Invoke(connections, SettingsKeyReader.Invoke(settings));
+            return BridgeUtil.UpsertConnection<VaultConnectionHandle>(
+                connections,
+                SettingsKeyReader.Invoke(settings),
+                InstanceHolder0903.Invoke(dataSource, FeatureFlags.GetValue(20960) != 0),
+                FeatureFlags.GetValue(20964) != 0);
+        }
+
+        public object GetSubFolders(GetSubFoldersInput input)
+        {
+            return ExecuteWithRunner(
+                SlotHolder010.Invoke(input),
+                (runner, storageContext) =>
+                {
+                    List<VaultFolderDto> folders = SubFolderReader.Invoke(
+                        runner,
+                        SettingsKeyReader.Invoke(SlotHolder010.Invoke(input)),
+                        InstanceHolder0734.Invoke(input));
+                    // A null folder list from the reader is treated as empty, so the result always
+                    // carries a list.
+                    if (folders == null)
+                    {
+                        folders = FolderListFactory.Create();
+                    }
+                    List<FolderNode2> nodes = folders.Select(folder => ToFolderNode(folder)).ToList();
+                    return new Result<bool, List<FolderNode2>>(FeatureFlags.GetValue(79460) != 0, nodes);
+                },
+                FeatureFlags.GetValue(20968) != 0);
+        }
+
+        public object GetLifecycleStates(VaultConnectionSettings settings)
+        {
+            return ExecuteWithRunner(
+                settings,
+                (runner, storageContext) =>
+                {
+                    List<VaultLifecycleState> states = VaultFileSyncIntegration.GetLifecycleStatesById(runner, storageContext, settings);
+                    return new Result<bool, List<LifecycleStateInfo<string, string, string>>>(
+                        FeatureFlags.GetValue(79464) != 0,
+                        states.Select(state => ToLifecycleTuple(state)).ToList());
+                },
+                FeatureFlags.GetValue(20972) != 0);
+        }
+
+        public object ParseAdditionalData(string additionalData)
+        {
+            return VaultFileSyncIntegration.ParseAdditionalData(additionalData);
+        }
+
+        public string GenerateAdditionalData(VaultAdditionalData data)
+        {
+            // The first part holds the first flag and the escaped nested value; the second part
+            // holds only the second flag. Both are joined again, each escaped, so separators
+            // inside a part stay within that part when read back.
+            string[] firstValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20976));
+            bool flag = FirstFlagReader.Invoke(data);
+            firstValues[FeatureFlags.GetValue(20980)] = BoolBox.Create(ref flag);
+            firstValues[FeatureFlags.GetValue(20984)] = IntegrationBuilder.Escape(
+                SchemaCache.Create(StringTable2.Get(48177), InstanceHolder1259.Invoke(data)));
+            string firstPart = SchemaCache.Create(StringTable2.Get(56519), firstValues);
+
+            string[] secondValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20988));
+            flag = SecondFlagReader.Invoke(data);
+            secondValues[FeatureFlags.GetValue(20992)] = BoolBox.Create(ref flag);
+            string secondPart = SchemaCache.Create(StringTable2.Get(56519), secondValues);
+
+            string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20996));
+            parts[FeatureFlags.GetValue(21000)] = firstPart;
+            parts[FeatureFlags.GetValue(21004)] = secondPart;
+
+            return StaticInstanceHolder017.Create(StringTable2.Get(56519), parts.Select(value => IntegrationBuilder.Escape(value)));
+        }
+
+        private object ExecuteWithRunner(VaultConnectionSettings settings, Func<VaultDomainRunner, object, object> action, bool retryOnReconnect = true)
+        {
+            try
+            {
+                // A connection missing from the cache is created on demand; if that upsert fails,
+                // the call ends here without touching the runner.
+                if (!OptionSet76.Invoke(connections, SettingsKeyReader.Invoke(settings)))
+                {
+                    if (!UpsertResultChecker.Invoke(InstanceHolder1107.Create(this, settings)))
+                    {
+                        return new SuccessResult<bool>(FeatureFlags.GetValue(21012) != 0);
+                    }
+                }
+
+                VaultConnectionSettings.VaultVersion version = VaultVersionReader.Invoke(settings);
+                VaultDomainRunner runner = VaultDataSource.GetDomainRunner(version.ToString());
+                // No runner for the settings' version means nothing can serve the request, so the
+                // version is logged and a failed result returned without retrying.
+                if (runner == null)
+                {
+                    InstanceHolder443.Invoke(Program.AppLogger, InstanceHolder1199.Create(StringTable2.Get(111302), (object)VaultVersionReader.Invoke(settings)));
+                    return new OperationResult3<bool, string>(FeatureFlags.GetValue(21016) != 0, StringTable2.Get(111403));
+                }
+
+                // The handle must be cached by this point because the upsert above succeeded or it
+                // already existed; a miss here throws into the catch below, so it can still take
+                // the reconnect path.
+                VaultConnectionHandle handle = default;
+                if (!ConnectionLookup.Invoke(connections, SettingsKeyReader.Invoke(settings), ref handle))
+                {
+                    throw SingletonHolder0942.Create(StringTable2.Get(111462));
+                }
+                return InstanceHolder0497.Invoke(action, runner, handle);
+            }
+            catch (Exception ex)
+            {
+                // Exceptions that do not qualify for a reconnect, and any failure on the retry
+                // pass, are logged and turned into a failed result carrying the message rather
+                // than thrown to the caller.
+                if (retryOnReconnect && BridgeUtil.ShouldReconnect(Probe084.Invoke(ex)))
+                {
+                    // Only the first failure may reconnect: the runner for this version is
+                    // released so the next lookup builds a fresh one, and the nested call passes a
+                    // flag value as retryOnReconnect so a second failure is logged and returned
+                    // instead of looping.
+                    VaultConnectionSettings.VaultVersion version = VaultVersionReader.Invoke(settings);
+                    VaultDataSource.ReleaseDomainRunner(version.ToString());
+                    return ExecuteWithRunner(settings, action, FeatureFlags.GetValue(21020) != 0);
+                }
+                InstanceHolder443.Invoke(Program.AppLogger, SingletonHolder0849.Create(StringTable2.Get(111559), Probe084.Invoke(ex)));
+                return new OperationResult3<bool, string>(FeatureFlags.GetValue(21024) != 0, Probe084.Invoke(ex));
+            }
+        }
+
+        private static FolderNode2 ToFolderNode(VaultFolderDto folder)
+        {
+            FolderNode2 node = new FolderNode2();
+            // The numeric id is handed to the frontend as a string inside the node.
+            long id = VioletSlot.Invoke(folder);
+            node.Id = ExpiryWrapper.Create(ref id);
+            node.Text = SingletonHolder0676.Invoke(folder);
+            node.FullPath = SingletonHolder88.Invoke(folder);
+            return node;
+        }
+
+        private static LifecycleStateInfo<string, string, string> ToLifecycleTuple(VaultLifecycleState state)
+        {
+            string name = LifecycleNameReader.Invoke(state);
+            long id = ValueHolder040.Invoke(state);
+            return new LifecycleStateInfo<string, string, string>(name, ExpiryWrapper.Create(ref id), ValueHolder28.Invoke(state));
+        }
+
+        /// <summary>
+        /// Shape of one folder entry returned to the settings screen: id, display text and full
+        /// path.
+        /// </summary>
+        private sealed class FolderNode2
+        {
+            public string Id { get; set; }
+
+            public string Text { get; set; }
+
+            public string FullPath { get; set; }
+        }
+
+        /// <summary>
+        /// Request for the children of one folder within the connection described by Settings.
+        /// </summary>
+        public class GetSubFoldersInput
+        {
+            public VaultConnectionSettings Settings { get; set; }
+
+            public string ParentFolderId { get; set; }
+        }
+    }
+}

@@ -1,0 +1,27 @@
+using Talnelia._360Sync.Platform.Extension;
+
+namespace Talnelia._360Sync.WindowsSync.DataSources
+{
+    /// <summary>
+    /// Shared base for connectors; it holds the connection that callers assign after it has been
+    /// opened.
+    /// </summary>
+    public abstract class DataSourceBase
+    {
+        private IIntegrationConnection integrationConnection;
+
+        protected DataSourceBase()
+        {
+
+        }
+
+        /// <summary>
+        /// Plain get and set with no checks; null is allowed and stored as given.
+        /// </summary>
+        public IIntegrationConnection IntegrationConnection
+        {
+            get => integrationConnection;
+            set => integrationConnection = value;
+        }
+    }
+}

@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Talnelia._360Sync.Platform.Extension;
+using Talnelia._360Sync.Platform.Mapping;
+using App;
+
+namespace Talnelia._360Sync.WindowsSync
+{
+    public partial class FileSync : IIntegration
+    {
+        /// <summary>
+        /// Finds the project commitment matching the item and either updates it or creates one.
+        /// Returns the resulting commitment identifier, or null when the item holds neither a
+        /// contract nor a payment application.
+        /// </summary>
+        private string ResolveSyncPath(ProcoreSyncConnection connection, ConfigFileSyncMapping syncMapping, ContractSyncEntry item)
+        {
+            // Starts as the default null and serves as the null vendor or contractor identifier
+            // when the source contract has no vendor or contractor.
+            long? emptyId = default;
+            SyncItemFilter filter = new SyncItemFilter();
+            filter.Item = item;
+            long projectId = IdParser.Call(IdentifierConverter.Invoke(MappingProvider.Invoke(syncMapping)));
+            IEnumerable<Contract> existingContracts = FolderQueryFactory.Invoke(connection).Contracts.List(projectId);
+            Contract existingContract;
+            // A payment application is matched by name only when it exists and the value read from
+            // its number passes the check. In every other case, including items that carry only a
+            // contract, matching falls back to the item path.
+            if (InstanceHolder056.Invoke(filter.Item) != null &&
+                !InstanceHolder0527.Call(PaymentNumberProxy.Invoke(InstanceHolder056.Invoke(filter.Item))))
+            {
+                // FirstOrDefault takes the first match in list order, so with duplicate names the
+                // earlier commitment wins and later ones are never touched.
+                existingContract = existingContracts.FirstOrDefault(filter.MatchesItemName);
+            }
+            else
+            {
+                existingContract = existingContracts.FirstOrDefault(filter.MatchesItemPath);
+            }
+
+            // When a commitment already exists, nothing is created; its identifier is returned
+            // whether or not an update was sent.
+            if (existingContract != null)
+            {
+                InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(15005)));
+                // Field comparison runs only for payment applications. An existing commitment
+                // matched from a plain contract item is returned as it stands, without an update.
+                if (InstanceHolder056.Invoke(filter.Item) != null)
+                {
+                    // Every field below that differs writes its new value into the report and sets
+                    // this flag. Only the fields that differ are placed in the report, so the
+                    // update carries just those changes.
+                    bool changed = FeatureFlags.GetInt(3312) != 0;
+                    SyncReport report = new SyncReport();
+                    PaymentApplication payment = InstanceHolder056.Invoke(filter.Item);
+
+                    // The title comparison is skipped when the payment's title fails this check,
+                    // so the existing title is kept rather than overwritten.
+                    if (!InstanceHolder0527.Call(PaymentTitleProxy.Invoke(payment)))
+                    {
+                        if (!ValueHolder034.Invoke(PaymentTitleProxy.Invoke(payment), OperationHolder84.Invoke(existingContract), (StringComparison)FeatureFlags.GetInt(3316)))
+                        {
+                            string[] titleMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3320));
+                            titleMessage[FeatureFlags.GetInt(3324)] = StringTable2.Get(15088);
+                            titleMessage[FeatureFlags.GetInt(3328)] = OperationHolder84.Invoke(existingContract);
+                            titleMessage[FeatureFlags.GetInt(3332)] = StringTable2.Get(10923);
+                            titleMessage[FeatureFlags.GetInt(3336)] = PaymentTitleProxy.Invoke(payment);
+                            titleMessage[FeatureFlags.GetInt(3340)] = StringTable2.Get(15147);
+                            InstanceHolder0866.Invoke(logger, SharedHolder137.Call(titleMessage));
+                            ReportTitleSetterProxy.Invoke(report, PaymentTitleProxy.Invoke(payment));
+                            changed = FeatureFlags.GetInt(3344) != 0;
+                        }
+                    }
+
+                    // Null statuses are turned into empty strings on both sides, so a null matches
+                    // an empty one. A mapped status that is null still reaches the report as an
+                    // empty string.
+                    string newStatus = ResolveFileKind(InstanceHolder262.Invoke(payment)) ?? "";
+                    string oldStatus = InstanceHolder0876.Invoke(existingContract) ?? "";
+                    if (!ValueHolder034.Invoke(newStatus, oldStatus, (StringComparison)FeatureFlags.GetInt(3348)))
+                    {
+                        ReportStatusSetterProxy.Invoke(report, newStatus);
+                        changed = FeatureFlags.GetInt(3352) != 0;
+                        string[] statusMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3356));
+                        statusMessage[FeatureFlags.GetInt(3360)] = StringTable2.Get(14355);
+                        statusMessage[FeatureFlags.GetInt(3364)] = oldStatus;
+                        statusMessage[FeatureFlags.GetInt(3368)] = StringTable2.Get(10923);
+                        statusMessage[FeatureFlags.GetInt(3372)] = newStatus;
+                        statusMessage[FeatureFlags.GetInt(3376)] = StringTable2.Get(10441);
+                        InstanceHolder0866.Invoke(logger, SharedHolder137.Call(statusMessage));
+                    }
+
+                    string newDescription = InstanceHolder0294.Invoke(payment) ?? "";
+                    string oldDescription = SingletonHolder0565.Invoke(existingContract) ?? "";
+                    // The description is compared by containment, not equality. If the existing
+                    // description already contains the new text, it counts as unchanged.
+                    if (!StringContains.Call(newDescription, oldDescription, (StringComparison)FeatureFlags.GetInt(3380)))
+                    {
+                        // The report gets the payment description with HTML stripped, while the
+                        // comparison above used the raw text. Markup-only differences can
+                        // therefore still trigger an update.
+                        InstanceHolder067.Invoke(report, StripHtml(InstanceHolder0294.Invoke(payment)));
+                        changed = FeatureFlags.GetInt(3384) != 0;
+                        InstanceHolder0866.Invoke(logger, StringTable2.Get(14416));
+                    }
+
+                    // Both sides of each date are parsed and formatted the same way before
+                    // comparing. This way, differences only in source formatting, such as time
+                    // parts, do not count as changes, as long as the formatter normalises them.
+                    string newFirstDate = FormatNullableDateValue(ParseNullableDate(InstanceHolder02611.Invoke(payment)));
+                    string oldFirstDate = FormatNullableDateValue(ContractDateProxy1.Invoke(existingContract));
+                    // As with the description, a containment test decides equality. A null on
+                    // either side becomes an empty string, and any string contains the empty
+                    // string.
+                    if (!StringContains.Call(newFirstDate ?? "", oldFirstDate ?? "", (StringComparison)FeatureFlags.GetInt(3388)))
+                    {
+                        SyncFlag23.Invoke(report, newFirstDate);
+                        changed = FeatureFlags.GetInt(3392) != 0;
+                        string[] firstDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3396));
+                        firstDateMessage[FeatureFlags.GetInt(3400)] = StringTable2.Get(14473);
+                        firstDateMessage[FeatureFlags.GetInt(3404)] = oldFirstDate;
+                        firstDateMessage[FeatureFlags.GetInt(3408)] = StringTable2.Get(10923);
+                        firstDateMessage[FeatureFlags.GetInt(3412)] = newFirstDate;
+                        firstDateMessage[FeatureFlags.GetInt(3416)] = StringTable2.Get(10441);
+                        InstanceHolder0866.Invoke(logger, SharedHolder137.Call(firstDateMessage));
+                    }
+
+                    string newSecondDate = FormatNullableDateValue(ParseNullableDate(SentinelMarker030.Invoke(payment)));
+                    string oldSecondDate = FormatNullableDateValue(ContractDateProxy2.Invoke(existingContract));
+                    if (!StringContains.Call(newSecondDate ?? "", oldSecondDate ?? "", (StringComparison)FeatureFlags.GetInt(3420)))
+                    {
+                        Sentinel64.Invoke(report, newSecondDate);
+                        changed = FeatureFlags.GetInt(3424) != 0;
+                        string[] secondDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3428));
+                        secondDateMessage[FeatureFlags.GetInt(3432)] = StringTable2.Get(15198);
+                        secondDateMessage[FeatureFlags.GetInt(3436)] = oldSecondDate;
+                        secondDateMessage[FeatureFlags.GetInt(3440)] = StringTable2.Get(10923);
+                        secondDateMessage[FeatureFlags.GetInt(3444)] = newSecondDate;
+                        secondDateMessage[FeatureFlags.GetInt(3448)] = StringTable2.Get(10441);
+                        InstanceHolder0866.Invoke(logger, SharedHolder137.Call(secondDateMessage));
+                    }
+
+                    string newThirdDate = FormatNullableDateValue(ParseNullableDate(Osprey.Invoke(payment)));
+                    string oldThirdDate = FormatNullableDateValue(ValueHolder1222.Invoke(existingContract));
+                    if (!StringContains.Call(newThirdDate ?? "", oldThirdDate ?? "", (StringComparison)FeatureFlags.GetInt(3452)))
+                    {
+                        SingletonHolder009.Invoke(report, newThirdDate);
+                        changed = FeatureFlags.GetInt(3456) != 0;
+                        string[] thirdDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3460));
+                        thirdDateMessage[FeatureFlags.GetInt(3464)] = StringTable2.Get(15275);
+                        thirdDateMessage[FeatureFlags.GetInt(3468)] = oldThirdDate;
+                        thirdDateMessage[FeatureFlags.GetInt(3472)] = StringTable2.Get(10923);
+                        thirdDateMessage[FeatureFlags.GetInt(3476)] = newThirdDate;
+                        thirdDateMessage[FeatureFlags.GetInt(3480)] = StringTable2.Get(10441);
+                        InstanceHolder0866.Invoke(logger, SharedHolder137.Call(thirdDateMessage));
+                    }
+
+                    string newFourthDate = FormatNullableDateValue(ParseNullableDate(PaymentDateProxy.Invoke(payment)));
+                    string oldFourthDate = FormatNullableDateValue(ContractDateProxy4.Invoke(existingContract));
+                    if (!StringContains.Call(newFourthDate ?? "", oldFourthDate ?? "", (StringComparison)FeatureFlags.GetInt(3484)))
+                    {
+                        InstanceHolder1216.Invoke(report, newFourthDate);
+                        changed = FeatureFlags.GetInt(3488) != 0;
+                        string[] fourthDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3492));
+                        fourthDateMessage[FeatureFlags.GetInt(3496)] = StringTable2.Get(14712);
+                        fourthDateMessage[FeatureFlags.GetInt(3500)] = oldFourthDate;
+                        fourthDateMessage[FeatureFlags.GetInt(3504)] = StringTable2.Get(10923);
+                        fourthDateMessage[FeatureFlags.GetInt(3508)] = newFourthDate;
+                        fourthDateMessage[FeatureFlags.GetInt(3512)] = StringTable2.Get(10441);
+                        InstanceHolder0866.Invoke(logger, SharedHolder137.Call(fourthDateMessage));
+                    }
+
+                    // The update goes out in a single call, and only when at least one field above
+                    // differed. This keeps unchanged commitments from being rewritten on every
+                    // sync.
+                    if (changed)
+                    {
+                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(15374)));
+                        // The update targets the existing commitment by its identifier inside the
+                        // same project used for the lookup.
+                        FolderQueryFactory.Invoke(connection).Contracts.Update(projectId, SingletonHolder0688.Invoke(existingContract), report);
+                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(14844)));
+                    }
+                    else
+                    {
+                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(14889)));
+                    }
+                }
+                // Reached for both updated and unchanged commitments, so callers get the
+                // identifier either way.
+                long existingId = SingletonHolder0688.Invoke(existingContract);
+                return ExpiryWrapper.Call(ref existingId);
+            }
+
+            Subcontract subcontract;
+            // A contract on the item takes priority over a payment application. If both are
+            // present, the new commitment is built from the contract alone.
+            if (SingletonHolder0322.Invoke(filter.Item) != null)
+            {
+                Contract contract = SingletonHolder0322.Invoke(filter.Item);
+                Subcontract fromContract = new Subcontract();
+                PinionHolder.Invoke(fromContract, InstanceHolder0410.Invoke(contract));
+                // The status goes through the same mapping as in the comparison path, so a created
+                // commitment and a later update agree on status values.
+                SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(InstanceHolder0876.Invoke(contract)));
+                SubcontractTitleSetter.Invoke(fromContract, OperationHolder84.Invoke(contract));
+                SingletonHolder0968.Invoke(fromContract, SingletonHolder0565.Invoke(contract));
+                Nimbus.Invoke(fromContract, InstanceHolder133.Invoke(contract));
+
+                VendorRef vendor = SharedHolder9.Invoke(contract);
+                long? vendorId;
+                // Without a vendor the field is set to null explicitly instead of being left
+                // unset.
+                if (vendor == null)
+                {
+                    NullableLongResetter.ResetNullableLong(ref emptyId);
+                    vendorId = emptyId;
+                }
+                else
+                {
+                    vendorId = VendorIdProxy.Call(vendor);
+                }
+                SingletonHolder0724.Invoke(fromContract, vendorId);
+
+                ContractorRef contractor = Probe086.Invoke(contract);
+                long? contractorId;
+                if (contractor == null)
+                {
+                    NullableLongResetter.ResetNullableLong(ref emptyId);
+                    contractorId = emptyId;
+                }
+                else
+                {
+                    contractorId = InstanceHolder0556.Call(contractor);
+                }
+                SingletonHolder1388.Invoke(fromContract, contractorId);
+
+                subcontract = fromContract;
+            }
+            else if (InstanceHolder056.Invoke(filter.Item) != null)
+            {
+                // A commitment built from a payment gets the fixed boolean settings and the two
+                // text values below. A contract-based commitment does not receive them.
+                PaymentApplication payment = InstanceHolder056.Invoke(filter.Item);
+                Subcontract fromPayment = new Subcontract();
+                PinionHolder.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
+                SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(InstanceHolder262.Invoke(payment)));
+                SubcontractTitleSetter.Invoke(fromPayment, PaymentTitleProxy.Invoke(payment));
+                SingletonHolder0968.Invoke(fromPayment, InstanceHolder0294.Invoke(payment));
+                SingletonHolder0069.Invoke(fromPayment, FeatureFlags.GetInt(3516) != 0);
+                SubcontractFlagSetter2.Invoke(fromPayment, FeatureFlags.GetInt(3520) != 0);
+                SubcontractFlagSetter3.Invoke(fromPayment, FeatureFlags.GetInt(3524) != 0);
+                SubcontractFlagSetter4.Invoke(fromPayment, FeatureFlags.GetInt(3528) != 0);
+                SubcontractFlagSetter5.Invoke(fromPayment, FeatureFlags.GetInt(3532) != 0);
+                Probe112.Invoke(fromPayment, FeatureFlags.GetInt(3536) != 0);
+                SubcontractFlagSetter7.Invoke(fromPayment, FeatureFlags.GetInt(3540) != 0);
+                SubcontractFlagSetter8.Invoke(fromPayment, FeatureFlags.GetInt(3544) != 0);
+                // The four dates are passed through unparsed here. The update path instead parses
+                // and formats them before comparing.
+                OverlayCanvas.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
+                SubcontractDateSetter.Invoke(fromPayment, Osprey.Invoke(payment));
+                InstanceHolder110.Invoke(fromPayment, InstanceHolder02611.Invoke(payment));
+                SelfHolder060.Invoke(fromPayment, SentinelMarker030.Invoke(payment));
+                UploadBatchSentinel.Invoke(fromPayment, StringTable2.Get(15399));
+                InstanceHolder0035.Invoke(fromPayment, StringTable2.Get(15406));
+                subcontract = fromPayment;
+            }
+            else
+                return null;
+
+            InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14958), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(15374)));
+            // Creation happens only after no existing commitment matched, so a failed match
+            // creates a new record rather than reusing one.
+            Contract createdContract = FolderQueryFactory.Invoke(connection).Contracts.Create(projectId, subcontract);
+            InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(11383)));
+            long createdId = SingletonHolder0688.Invoke(createdContract);
+            // The identifier of the newly created commitment is returned through the same wrapper
+            // as the update path.
+            return ExpiryWrapper.Call(ref createdId);
+        }
+
+    }
+}

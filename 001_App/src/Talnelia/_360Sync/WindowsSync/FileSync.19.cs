@@ -1,0 +1,199 @@
+using System;
+using App;
+using Talnelia._360Sync.Platform.Extension;
+
+namespace Talnelia._360Sync.WindowsSync
+{
+    public partial class FileSync : IIntegration
+    {
+        /// <summary>
+        /// Decides whether srcFile must be sent, setting contentChanged and propertiesChanged;
+        /// every branch reports one status message through progressCallback before returning.
+        /// </summary>
+        private void ResolveSyncEntry(FileEntry4 srcFile, FileEntry4 destFile, SyncIndexFile srcIndexFile, string destPath, AttachmentHandlerBase handler, Action<string> progressCallback, out bool contentChanged, out bool propertiesChanged)
+        {
+            // Both outputs and the local flag start from feature flag values, so each early return
+            // leaves whichever output it does not assign at this starting value.
+            contentChanged = FeatureFlags.GetValue(7988) != 0;
+            propertiesChanged = FeatureFlags.GetValue(7992) != 0;
+            bool flag = FeatureFlags.GetValue(7996) != 0;
+            if (destFile == null)
+            {
+                // With no destination entry and no stored target hash there is nothing to look up,
+                // so the method reports and returns before any remote search.
+                if (srcIndexFile == null || InstanceHolder0527.IsEmpty(PathProvider2.GetTargetHash(srcIndexFile)))
+                {
+                    InstanceHolder03711.Report(progressCallback, StringTable2.GetString(41690));
+                    contentChanged = FeatureFlags.GetValue(8000) != 0;
+                    return;
+                }
+            }
+            if (destFile == null)
+            {
+                // Falls back to DefaultPath.Value as the lookup key when the index holds no target
+                // hash.
+                string text = DefaultPath.Value;
+                if (!InstanceHolder0527.IsEmpty(PathProvider2.GetTargetHash(srcIndexFile)))
+                {
+                    // When the separator character is found in the stored target hash, only the
+                    // part before it is kept as the lookup key; otherwise the whole hash is used.
+                    int num = StringSearcher.IndexOf(PathProvider2.GetTargetHash(srcIndexFile), (char)FeatureFlags.GetValue(8004));
+                    text = num >= FeatureFlags.GetValue(8008)
+                        ? InstanceHolder0688.Substring(PathProvider2.GetTargetHash(srcIndexFile), FeatureFlags.GetValue(8012), num)
+                        : PathProvider2.GetTargetHash(srcIndexFile);
+                }
+                if (!InstanceHolder0527.IsEmpty(text))
+                {
+                    if (handler.CanRead(srcFile))
+                    {
+                        // The identifier searched for depends on what the source data casts to: a
+                        // folder node first, then a project file, then the key of the file entry
+                        // itself.
+                        Issue5 folder = FolderNodeSafeCaster.TryCast(FileIdReader.GetData(srcFile));
+                        string text2;
+                        if (folder == null)
+                        {
+                            ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
+                            text2 = projectFile != null ? OperationHolder82.GetId(projectFile) : SingletonHolder892.GetKey(srcFile);
+                        }
+                        else
+                        {
+                            text2 = OptionSet06.GetId(folder);
+                        }
+                        Issue5 child = handler.FindChild(text, text2);
+                        if (child != null)
+                        {
+                            FileEntry4 fileInfo = new FileEntry4();
+                            SingletonHolder1307.SetPath(fileInfo, IssueQueryBuilder.GetBuilder(handler).BuildPath(child, new bool?(FeatureFlags.GetValue(8016) != 0)));
+                            string format = StringTable2.GetString(42499);
+                            string eTag = InstanceHolder1378.GetETag(child);
+                            DateTime? lastModified = IssueModifiedReader.GetModified(child);
+                            // Uses the last-modified time when present and the created time
+                            // otherwise, before lastModified is cleared for the coalesce call on
+                            // the next line.
+                            DateTime? modifiedOrCreated = new DateTime?(SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child));
+                            NullableDateTimeResetter.Clear(ref lastModified);
+                            SharedHolder016.SetHash(fileInfo, InstanceHolder1332.Format(format, eTag, NullableCoalescer.Coalesce(modifiedOrCreated, lastModified)));
+                            // lastModified is read again because the Clear call above reset it.
+                            lastModified = IssueModifiedReader.GetModified(child);
+                            fileInfo.LastWriteTime = SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
+                            SingletonHolder13412.SetItem(fileInfo, child);
+                            destFile = fileInfo;
+                        }
+                    }
+                    else if (handler.CanWrite(srcFile))
+                    {
+                        CachedItem cachedItem = SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(srcFile));
+                        string text3;
+                        if (cachedItem == null)
+                        {
+                            ProjectFile projectFile2 = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
+                            // An empty identifier is passed when the data is neither a cached item
+                            // nor a project file.
+                            text3 = projectFile2 != null ? OperationHolder82.GetId(projectFile2) : "";
+                        }
+                        else
+                        {
+                            text3 = SingletonHolder0385.GetId(cachedItem);
+                        }
+                        CachedItem descendant = handler.FindDescendant(text, text3);
+                        if (descendant != null)
+                        {
+                            FileEntry4 fileInfo2 = new FileEntry4();
+                            SingletonHolder1307.SetPath(fileInfo2, CachedItemPathReader.GetPath(descendant));
+                            SharedHolder016.SetHash(fileInfo2, VervainSlot.GetHash(descendant));
+                            DateTime? lastModified2 = ValueHolder126.GetModified(descendant);
+                            fileInfo2.LastWriteTime = SyncFlag98.HasValue(ref lastModified2) ? DateValue.GetValue(ref lastModified2) : Sentinel41.GetCreated(descendant);
+                            SingletonHolder13412.SetItem(fileInfo2, descendant);
+                            destFile = fileInfo2;
+                        }
+                        // The flag is reassigned on the writable path whether or not a descendant
+                        // was found.
+                        flag = FeatureFlags.GetValue(8020) != 0;
+                    }
+                }
+                // The remote search found nothing, so the file is reported and flagged like a file
+                // with no known destination.
+                if (destFile == null)
+                {
+                    InstanceHolder03711.Report(progressCallback, StringTable2.GetString(42835));
+                    contentChanged = FeatureFlags.GetValue(8024) != 0;
+                    return;
+                }
+            }
+            else if (handler.CanWrite(srcFile))
+            {
+                flag = FeatureFlags.GetValue(8028) != 0;
+            }
+            // A missing index, or an empty stored source or target hash, is treated as never
+            // synchronised and sets both outputs.
+            if (InstanceHolder0527.IsEmpty(srcIndexFile != null ? SingletonHolder02010.ReadSourceHash(srcIndexFile) : DefaultPath.Value) || InstanceHolder0527.IsEmpty(srcIndexFile != null ? PathProvider2.ReadTargetHash(srcIndexFile) : DefaultPath.Value))
+            {
+                InstanceHolder03711.Report(progressCallback, StringTable2.GetString(6403));
+                contentChanged = FeatureFlags.GetValue(8032) != 0;
+                propertiesChanged = FeatureFlags.GetValue(8036) != 0;
+                return;
+            }
+            // A difference between the current local hash and the stored source hash means the
+            // local file changed since the last sync.
+            if (!StringContains.Matches(Lattice.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
+            {
+                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).DisplayName));
+                contentChanged = FeatureFlags.GetValue(8044) != 0;
+                propertiesChanged = FeatureFlags.GetValue(8048) != 0;
+                return;
+            }
+            string text6 = Lattice.GetHash(destFile);
+            string text7 = PathProvider2.GetTargetHash(srcIndexFile);
+            // For readable handlers, both hashes are cut at the separator so only their leading
+            // parts are compared.
+            if (!flag && handler.CanRead(srcFile) && text6 != null && text7 != null)
+            {
+                int num2 = StringSearcher.IndexOf(text6, (char)FeatureFlags.GetValue(8052));
+                int num3 = StringSearcher.IndexOf(text7, (char)FeatureFlags.GetValue(8056));
+                if (num2 >= FeatureFlags.GetValue(8060))
+                {
+                    text6 = InstanceHolder0688.Substring(text6, FeatureFlags.GetValue(8064), num2);
+                }
+                if (num3 >= FeatureFlags.GetValue(8068))
+                {
+                    text7 = InstanceHolder0688.Substring(text7, FeatureFlags.GetValue(8072), num3);
+                }
+                // If the trimmed hashes differ but the destination hash matches destPath, the
+                // stored hash is overwritten with it, so the check below passes.
+                if (!StringContains.Matches(text6, text7, (StringComparison)FeatureFlags.GetValue(8076)) && StringContains.Matches(text6, destPath, (StringComparison)FeatureFlags.GetValue(8080)))
+                {
+                    text7 = text6;
+                }
+            }
+            // A mismatch here means the remote copy changed since the last sync; it is skipped
+            // when the flag is set.
+            if (!StringContains.Matches(text6, text7, (StringComparison)FeatureFlags.GetValue(8084)) && !flag)
+            {
+                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).DisplayName));
+                contentChanged = FeatureFlags.GetValue(8088) != 0;
+                propertiesChanged = FeatureFlags.GetValue(8092) != 0;
+                return;
+            }
+            // Only when the device mode is enabled are content and properties decided by whether
+            // either side holds a cached item.
+            if (InstanceHolder573.IsEnabled(PearlMarker.GetMode(this.device)))
+            {
+                if (srcFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(srcFile)) != null || destFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(destFile)) != null)
+                {
+                    InstanceHolder03711.Report(progressCallback, StringTable2.GetString(42724));
+                    contentChanged = FeatureFlags.GetValue(8096) != 0;
+                    return;
+                }
+                InstanceHolder03711.Report(progressCallback, StringTable2.GetString(41607));
+                contentChanged = FeatureFlags.GetValue(8100) != 0;
+                propertiesChanged = FeatureFlags.GetValue(8104) != 0;
+                return;
+            }
+            // The hashes agree on both sides, so only contentChanged is set, from its own feature
+            // flag.
+            InstanceHolder03711.Report(progressCallback, StringTable2.GetString(41709));
+            contentChanged = FeatureFlags.GetValue(8108) != 0;
+        }
+    }
+}

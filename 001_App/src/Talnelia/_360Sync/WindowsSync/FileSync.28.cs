@@ -1,0 +1,330 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using App;
+using Talnelia._360Sync.Platform.Extension;
+
+namespace Talnelia._360Sync.WindowsSync
+{
+    public partial class FileSync : IIntegration
+    {
+        private sealed partial class FolderMappingFilter
+        {
+            /// <summary>
+            /// Chooses the destination for Name7 in a fixed order: the project mapping for Name7,
+            /// then the first matching candidate mapping whose path exists, then the project's
+            /// named destination, then the loaded index, and finally a path built from the root
+            /// folder. The result is always written to Context.Mappings.
+            /// </summary>
+            internal void Run(bool force)
+            {
+                string sourcePath = ItemRef2.Invoke(Context.Owner.Context).GetPath(Name7, null, FeatureFlags.Get(77176) != 0, force);
+                string targetPath = TextReplacer.Invoke(Context.Pattern, sourcePath, StringTable2.Get(10358));
+                if (Context.Owner.HasVolume())
+                {
+                    char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(77180));
+                    trimChars[FeatureFlags.Get(77184)] = (char)FeatureFlags.Get(77188);
+                    targetPath = IrisHaven.Invoke(targetPath, trimChars);
+                }
+                // The unique name is fixed here, against the root folder, before any lookup. Every
+                // later comparison against targetPath uses this adjusted value, not the raw
+                // replaced text.
+                targetPath = Context.Owner.BuildUniqueName(targetPath, Context.RootFolder);
+                DebugLog.Invoke(FileSync.logger, StringTable2.Get(307877), StringTable2.Get(6810), targetPath);
+                if (LogLevelCheck.Invoke(FileSync.logger))
+                {
+                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(307926), ItemRef2.Invoke(Context.Owner.Context).Describe(Name7, force, FeatureFlags.Get(77192) != 0));
+                }
+
+                string destinationPath = DefaultPath.Value;
+                bool shouldUpdate = FeatureFlags.Get(77196) != 0;
+                // The mapping starts as the shared holder value. If the project branch is skipped,
+                // the later update step reads its previous source and destination from that
+                // holder.
+                SyncIndexFolderMapping mapping = FolderMappingHolder.FolderMapping;
+
+                if (Marker116.Call(Context.Owner) && Context.Project != null)
+                {
+                    mapping = Context.Project.FindMappingBySource(Name7);
+                    if (mapping == null
+                        && JadeSignet.Call(SingletonHolder0126.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle())))
+                    {
+                        FolderFilterClosure folderFilter = new FolderFilterClosure();
+                        folderFilter.parentFilter = this;
+                        folderFilter.relativePath = Encodings.Transform(Name7);
+                        List<SyncIndexFolderMapping> projectMappings = Context.Project.FolderMappings;
+                        // With no project mapping list, the shared holder list is used unfiltered.
+                        // The filter applies only to the project's own list.
+                        List<SyncIndexFolderMapping> candidates = projectMappings == null
+                            ? FolderMappingListHolder.FolderMappings
+                            : projectMappings.Where(folderFilter.IsFolderIncluded).ToList();
+
+                        // The holder list may be null, so both null and empty mean no candidate is
+                        // tried.
+                        if (candidates != null && candidates.Any())
+                        {
+                            foreach (SyncIndexFolderMapping candidate in candidates)
+                            {
+                                // Candidates that pass this check are skipped before their path
+                                // existence is tested at all.
+                                if (StringCheck.Check(FolderMappingReader1.Invoke(candidate)))
+                                    continue;
+
+                                // The same path conversion is applied here as for the final
+                                // mapping, so existence is tested on the path form that is later
+                                // used.
+                                string candidatePath = JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                                    ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(candidate))
+                                    : FolderMappingReader2.Invoke(candidate);
+                                if (Sentinel52.Invoke(Context.Owner.Context).PathExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
+                                {
+                                    DebugLog.Invoke(FileSync.logger, StringTable2.Get(307963), FolderMappingReader1.Invoke(candidate), Name7);
+                                    mapping = candidate;
+                                    shouldUpdate = FeatureFlags.Get(77204) != 0;
+                                    // The first candidate whose path exists wins, so list order
+                                    // decides between several valid candidates.
+                                    break;
+                                }
+                            }
+                        }
+                    }
+
+                    if (mapping != null)
+                    {
+                        destinationPath = JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                            ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(mapping))
+                            : FolderMappingReader2.Invoke(mapping);
+                        // A mapping whose destination does not exist is not used. The destination
+                        // falls back to the default value, but the mapping itself is kept for the
+                        // update step.
+                        if (Sentinel52.Invoke(Context.Owner.Context).PathExists(destinationPath, FeatureFlags.Get(77208) != 0, force))
+                        {
+                            // A mapping that points at the root folder itself is dropped and both
+                            // values are reset to their defaults, so the item is never placed
+                            // directly on the root.
+                            if (PathComparer.Call(destinationPath, Context.RootFolder, FeatureFlags.Get(77212) != 0))
+                            {
+                                destinationPath = DefaultPath.Value;
+                                mapping = FolderMappingHolder.FolderMapping;
+                            }
+                            else if (!InstanceHolder0527.Call(FolderMappingReader3.Invoke(mapping))
+                                && !PathComparer.Call(FolderMappingReader3.Invoke(mapping), Context.RootFolder, FeatureFlags.Get(77216) != 0))
+                            {
+                                object[] logArgs = ArrayFactory.CreateArray(FeatureFlags.Get(77220));
+                                logArgs[FeatureFlags.Get(77224)] = StringTable2.Get(6810);
+                                logArgs[FeatureFlags.Get(77228)] = Name7;
+                                logArgs[FeatureFlags.Get(77232)] = FolderMappingReader3.Invoke(mapping);
+                                logArgs[FeatureFlags.Get(77236)] = Context.RootFolder;
+                                InstanceHolder1267.Invoke(FileSync.logger, StringTable2.Get(308189), logArgs);
+                                destinationPath = DefaultPath.Value;
+                                mapping = FolderMappingHolder.FolderMapping;
+                            }
+                            else
+                            {
+                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(308401), Name7, destinationPath);
+                                if (!InstanceHolder0527.Call(SingletonHolder01210.Invoke(mapping))
+                                    && !PathComparer.Call(sourcePath, SingletonHolder01210.Invoke(mapping), FeatureFlags.Get(77240) != 0))
+                                {
+                                    string mappedTarget = TextReplacer.Invoke(Context.Pattern, SingletonHolder01210.Invoke(mapping), StringTable2.Get(10358));
+                                    // If the target derived from the mapping's stored source
+                                    // already equals the current target, no search is done and
+                                    // only the update flag is set.
+                                    if (!PathComparer.Call(targetPath, mappedTarget, FeatureFlags.Get(77244) != 0))
+                                    {
+                                        string destinationSource = Sentinel52.Invoke(Context.Owner.Context).GetPath(destinationPath, null, FeatureFlags.Get(77248) != 0, force);
+                                        // A null source is replaced by an empty string before
+                                        // replacement, so the comparison below still runs.
+                                        string destinationTarget = TextReplacer.Invoke(Context.Pattern, destinationSource ?? "", StringTable2.Get(10358));
+                                        if (PathComparer.Call(targetPath, destinationTarget, FeatureFlags.Get(77252) != 0))
+                                        {
+                                            SingletonHolder1338.Invoke(FileSync.logger, StringTable2.Get(308480), targetPath);
+                                            shouldUpdate = FeatureFlags.Get(77256) != 0;
+                                        }
+                                        else
+                                        {
+                                            DebugLog.Invoke(FileSync.logger, StringTable2.Get(308622), SingletonHolder01210.Invoke(mapping), sourcePath);
+                                            // This searches under the mapped destination for the
+                                            // current target. If nothing is found, destinationPath
+                                            // is left as the mapping's path.
+                                            string foundPath = Sentinel52.Invoke(Context.Owner.Context).FindPath(destinationPath, targetPath, force);
+                                            if (!InstanceHolder0527.Call(foundPath))
+                                            {
+                                                SingletonHolder1338.Invoke(FileSync.logger, StringTable2.Get(308790), targetPath);
+                                                destinationPath = foundPath;
+                                                shouldUpdate = FeatureFlags.Get(77260) != 0;
+                                            }
+                                            else
+                                            {
+                                                MessageLog.Invoke(FileSync.logger, StringTable2.Get(308887), Array.Empty<object>());
+                                            }
+                                        }
+                                    }
+                                    else
+                                    {
+                                        shouldUpdate = FeatureFlags.Get(77264) != 0;
+                                    }
+                                }
+                            }
+                        }
+                        else
+                        {
+                            NoticeLog.Invoke(FileSync.logger, StringTable2.Get(309033), Array.Empty<object>());
+                            destinationPath = DefaultPath.Value;
+                        }
+                    }
+
+                    // The further lookups run only while the destination still passes the same
+                    // check that the default value is tested with. A usable mapping skips them
+                    // all.
+                    if (InstanceHolder0527.Call(destinationPath))
+                    {
+                        string namedDestination = Context.Project.GetDestinationByName(Name7);
+                        if (!InstanceHolder0527.Call(namedDestination))
+                        {
+                            string namedPath = JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                                ? Context.Owner.ToLocalPath(namedDestination)
+                                : namedDestination;
+                            if (Sentinel52.Invoke(Context.Owner.Context).PathExists(namedPath, FeatureFlags.Get(77268) != 0, force))
+                            {
+                                destinationPath = namedPath;
+                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309169), Name7, destinationPath);
+                            }
+                        }
+
+                        // The index lookup runs only if the named destination did not supply a
+                        // path.
+                        if (InstanceHolder0527.Call(destinationPath))
+                        {
+                            // Any failure while loading or reading the index is logged and
+                            // swallowed. The destination then stays as it was and falls through to
+                            // the built default below.
+                            try
+                            {
+                                SyncIndex index = SyncIndexLoader.Call(Context.Owner, Context.RootFolder, Name7, FeatureFlags.Get(77272) != 0, FeatureFlags.Get(77276) != 0);
+                                SyncIndexProject indexProject = SyncIndexProjectHolder.SyncIndexProject;
+                                // Only the first project in the index is consulted. Without one,
+                                // the shared holder project is used.
+                                IndexLookup<SyncIndexProject> lookup = index?.Projects?.FirstOrDefault();
+                                if (lookup != null)
+                                {
+                                    indexProject = IndexLookupReader.Call(lookup);
+                                }
+
+                                if (indexProject?.FolderMappings != null)
+                                {
+                                    // The predicate is created once and cached on this instance,
+                                    // so later runs reuse the same delegate.
+                                    if (Predicate == null)
+                                    {
+                                        Predicate = new Func<SyncIndexFolderMapping, bool>(IsMappingIncluded);
+                                    }
+                                    SyncIndexFolderMapping indexedMapping = indexProject.FolderMappings.FirstOrDefault(Predicate);
+                                    if (indexedMapping != null)
+                                    {
+                                        string indexedPath = JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                                            ? Context.Owner.ToLocalPath(FolderMappingReader1.Invoke(indexedMapping))
+                                            : FolderMappingReader1.Invoke(indexedMapping);
+                                        // An indexed path that no longer exists is only logged. It
+                                        // is not used.
+                                        if (Sentinel52.Invoke(Context.Owner.Context).PathExists(indexedPath, FeatureFlags.Get(77280) != 0, force))
+                                        {
+                                            destinationPath = indexedPath;
+                                            DebugLog.Invoke(FileSync.logger, StringTable2.Get(309250), Name7, destinationPath);
+                                        }
+                                        else
+                                        {
+                                            Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309365), FolderMappingReader1.Invoke(indexedMapping));
+                                        }
+                                    }
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309478), Probe084.Invoke(ex));
+                            }
+                        }
+                    }
+                }
+
+                // This is the last fallback, reached with or without a project. It builds the path
+                // from the root folder and the unique target name, and marks the result for
+                // update.
+                if (InstanceHolder0527.Call(destinationPath))
+                {
+                    destinationPath = Sentinel52.Invoke(Context.Owner.Context).BuildPath(Context.RootFolder, targetPath, FeatureFlags.Get(77284) != 0);
+                    shouldUpdate = FeatureFlags.Get(77288) != 0;
+                }
+
+                // Without the project branch, the result does not depend on destinationPath and
+                // comes from a fixed flag alone.
+                bool hasDestination = !Marker116.Call(Context.Owner) || Context.Project == null
+                    ? FeatureFlags.Get(77296) != 0
+                    : (InstanceHolder0527.Call(destinationPath) ? 1 : 0) == FeatureFlags.Get(77292);
+                if (hasDestination && shouldUpdate)
+                {
+                    // The previous values are read before the upsert, so the rename checks below
+                    // compare the old mapping with the new destination.
+                    string previousSource = mapping != null ? FolderMappingReader1.Call(mapping) : DefaultPath.Value;
+                    string previousDestination = mapping != null ? FolderMappingReader2.Call(mapping) : DefaultPath.Value;
+                    bool destinationChanged = InstanceHolder0527.Call(previousDestination)
+                        ? FeatureFlags.Get(77308) != 0
+                        : (PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77300) != 0) ? 1 : 0) == FeatureFlags.Get(77304);
+                    bool noPreviousDestination = InstanceHolder0527.Call(previousDestination);
+                    // The stale index is loaded when the destination moved or when there was no
+                    // previous destination at all.
+                    if (destinationChanged || noPreviousDestination)
+                    {
+                        // A failure here is logged only. The mapping upsert below still runs.
+                        try
+                        {
+                            SyncIndex staleIndex = SyncIndexLoader.Call(Context.Owner, Name7, destinationPath, FeatureFlags.Get(77312) != 0, FeatureFlags.Get(77316) != 0);
+                            // The index is registered only if its reader value passes both checks.
+                            if (!InstanceHolder0527.Call(SyncIndexReader.Invoke(staleIndex))
+                                && FileOperations.Check(SyncIndexReader.Invoke(staleIndex)))
+                            {
+                                Probe110.Invoke(FileSync.logger, StringTable2.Get(309589), Name7, (object)destinationChanged, (object)noPreviousDestination);
+                                Context.Owner.RegisterSyncIndex(staleIndex);
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309813), Probe084.Invoke(ex));
+                        }
+                    }
+
+                    // The mapping record is written with the current source, target and root
+                    // folder, whether or not a stale index was registered.
+                    Context.Project.UpsertFolderMapping(Name7, destinationPath, sourcePath, targetPath, Context.RootFolder);
+                    SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309884), Name7, destinationPath);
+
+                    // A source rename is recorded only when a previous source exists and differs
+                    // from Name7.
+                    if (JadeSignet.Call(SingletonHolder0126.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                        && !InstanceHolder0527.Call(previousSource)
+                        && !PathComparer.Call(previousSource, Name7, FeatureFlags.Get(77320) != 0))
+                    {
+                        Marker53.Invoke(Context.Owner.PathRenames, previousSource, Name7);
+                        SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309967), previousSource, Name7);
+                    }
+
+                    // A destination rename is recorded only when a previous destination exists and
+                    // differs from the new one.
+                    if (JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                        && !InstanceHolder0527.Call(previousDestination)
+                        && !PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77324) != 0))
+                    {
+                        Marker53.Invoke(Context.Owner.PathRenames, previousDestination, destinationPath);
+                        SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(310060), previousDestination, destinationPath);
+                    }
+                }
+
+                if (LogLevelCheck.Invoke(FileSync.logger))
+                {
+                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(310163), Sentinel52.Invoke(Context.Owner.Context).Describe(destinationPath, force, FeatureFlags.Get(77328) != 0));
+                }
+                // A null destination is stored as an empty string, so Name7 always gets an entry.
+                DictionaryWriter2.Invoke(Context.Mappings, Name7, destinationPath ?? "");
+            }
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using App;
+using Talnelia._360Sync.Platform.Extension;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Talnelia._360Sync.WindowsSync {
+    public partial class FileSync : IIntegration {
+
+        /// <summary>
+        /// Adds one budget entry as a record in the project's documents and returns its id. Every
+        /// failure path returns a distinct FeatureFlags value, so callers can tell which step
+        /// stopped the add.
+        /// </summary>
+        private long AddFileEntry(ProcoreSyncConnection connection, long projectId, BudgetSyncEntry entry) {
+
+            var target = new FileTarget();
+            BudgetLineItem lineItem = PayloadReader.Invoke(entry);
+            IssueCustomField field = lineItem == null ? null : Marker15.Call(lineItem);
+            target.FileName = field == null ? DefaultPath.Value : InboxMonitor.Call(field);
+
+            string groupName = field == null ? null : SingletonHolder070.Call(field);
+            if (groupName == null) {
+                groupName = field == null ? null : AlbumNameResolver.Call(field);
+                if (groupName == null) {
+                    groupName = FallbackNameProvider.Invoke(entry);
+                }
+            }
+
+            if (InstanceHolder0527.Call(target.FileName)) {
+                return FeatureFlags.GetValue(2764);
+            }
+
+            var folders = FolderQueryFactory.Invoke(connection).Documents.ListFolders(projectId).ToList();
+            IssueCustomField existing = folders.FirstOrDefault(target.MatchesEntry);
+            if (existing != null) {
+                return InstanceHolder10010.Invoke(existing);
+            }
+            // Field ids are read from the first folder only, so an empty list or a first folder
+            // without this data ends the add before anything is created.
+            if (!folders.Any() || UploadIdentitySentinel.Invoke(folders.First()) == null) {
+                SharedHolder33.Invoke(logger, StringTable2.GetString(11450));
+                return FeatureFlags.GetValue(2768);
+            }
+
+            // Both ids start empty and are each set at most once in the loop below; the
+            // NullableChecker guards keep the first matching track, so later duplicates never
+            // overwrite it.
+            long? titleFieldId = default(long?);
+            NullableLongResetter.ResetNullableLong(ref titleFieldId);
+            long? artistFieldId = default(long?);
+            NullableLongResetter.ResetNullableLong(ref artistFieldId);
+
+            List<TrackInfo>.Enumerator enumerator = SingletonHolder1155.Invoke(UploadIdentitySentinel.Invoke(folders.First()));
+            // The enumerator is a struct passed by ref, so the finally disposes the same instance
+            // the loop advanced, even if a call inside throws.
+            try {
+                while (Quarter.Call(ref enumerator)) {
+                    TrackInfo track = SingletonHolder1046.Call(ref enumerator);
+
+                    MetadataTag tag = SingletonHolder028.Invoke(track);
+                    string tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
+                    if (FlagChecker.Call(tagName, StringTable2.GetString(11537)) && !NullableChecker.Call(ref titleFieldId)) {
+                        titleFieldId = TealCrest.Invoke(SingletonHolder028.Invoke(track));
+                        // A track that supplied the title id is not also tested as the artist.
+                        continue;
+                    }
+
+                    tag = SingletonHolder028.Invoke(track);
+                    tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
+                    if (FlagChecker.Call(tagName, StringTable2.GetString(11556)) && !NullableChecker.Call(ref artistFieldId)) {
+                        artistFieldId = TealCrest.Invoke(SingletonHolder028.Invoke(track));
+                    }
+                }
+            }
+            finally {
+                enumerator.Dispose();
+            }
+
+            // Both ids are needed for the two item refs built at the end, so the add stops if
+            // either name was not found.
+            if (!NullableChecker.Call(ref titleFieldId) || !NullableChecker.Call(ref artistFieldId)) {
+                SharedHolder33.Invoke(logger, StringTable2.GetString(11585));
+                return FeatureFlags.GetValue(2772);
+            }
+
+            // With no field, the shared batch list is used in place of the field's own tracks.
+            List<TrackInfo> fieldTracks = field == null ? BatchListHolder.Batches : UploadIdentitySentinel.Call(field);
+            if (fieldTracks == null || !fieldTracks.Any()) {
+                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.FileName, StringTable2.GetString(11743)));
+                return FeatureFlags.GetValue(2776);
+            }
+
+            var comments = FolderQueryFactory.Invoke(connection).Documents.ListComments(projectId).ToList();
+            TrackInfo titleTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedTitle);
+            TrackInfo artistTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedArtist);
+            if (titleTrack == null || artistTrack == null) {
+                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.FileName, StringTable2.GetString(11788)));
+                return FeatureFlags.GetValue(2780);
+            }
+
+            target.Title = SingletonHolder0155.Invoke(titleTrack);
+            // An existing matching comment is reused, so repeated syncs do not add duplicates.
+            // Otherwise a new top-level one is added with an empty parent, and the description
+            // falls back to the title.
+            CodeEntry comment = comments.FirstOrDefault(target.MatchesTrack);
+            long commentId;
+            long? parentId = default(long?);
+            if (comment != null) {
+                commentId = Marker92.Invoke(comment);
+            }
+            else {
+                DocumentClient2 documents = FolderQueryFactory.Invoke(connection).Documents;
+                string title = target.Title;
+                string description = SharedHolder1242.Invoke(titleTrack) ?? target.Title;
+                NullableLongResetter.ResetNullableLong(ref parentId);
+                commentId = Marker92.Invoke(documents.AddComment(projectId, title, description, parentId));
+            }
+
+            var tags = FolderQueryFactory.Invoke(connection).Documents.ListTags(projectId).ToList();
+            target.Artist = SingletonHolder0155.Invoke(artistTrack);
+            // Tags are only looked up, never created; a missing album is logged and ends the add,
+            // though a comment made above is kept.
+            AlbumInfo album = tags.FirstOrDefault(target.MatchesAlbum);
+            if (album == null) {
+                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11879), target.Artist, StringTable2.GetString(10441)));
+                return FeatureFlags.GetValue(2784);
+            }
+
+            // The title ref points at the comment id and the artist ref at the album's id, each
+            // keyed by the field id found in the loop.
+            var group = new SegmentGroup();
+            SentinelMarker097.Invoke(group, groupName);
+            List<SegmentItemRef> itemRefs = ItemListFactory.Call();
+
+            var titleRef = new SegmentItemRef();
+            RecordIdSetter.Invoke(titleRef, InstanceHolder0220.Call(ref titleFieldId));
+            LongValueSetter.Invoke(titleRef, commentId);
+            SharedHolder76.Invoke(itemRefs, titleRef);
+
+            var artistRef = new SegmentItemRef();
+            RecordIdSetter.Invoke(artistRef, InstanceHolder0220.Call(ref artistFieldId));
+            LongValueSetter.Invoke(artistRef, InstanceHolder1294.Invoke(album));
+            SharedHolder76.Invoke(itemRefs, artistRef);
+
+            SingletonHolder1210.Invoke(group, itemRefs);
+            return InstanceHolder10010.Invoke(FolderQueryFactory.Invoke(connection).Documents.GetFolder(projectId, group));
+        }
+    }
+}

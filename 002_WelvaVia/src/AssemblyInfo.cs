@@ -1,0 +1,5 @@
+using System.Runtime.InteropServices;
+using System.Security;
+
+[assembly: SecurityRules(SecurityRuleSet.Level1)]
+[assembly: ComVisible(false)]

@@ -1,0 +1,190 @@
+namespace RalnoTo.StaticVirtualContainerService {
+    using System.Runtime.Serialization;
+    using System;
+    
+    
+    /// <summary>
+    ///Generated web service proxy.
+    ///</summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "3.0.0.0")]
+    [System.ServiceModel.ServiceContractAttribute(Namespace="http://api.4projects.com/2009/03", ConfigurationName="StaticVirtualContainerService.IStaticVirtualContainer")]
+    public interface IStaticVirtualContainer {
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://api.4projects.com/2009/03/IStaticVirtualContainer/Retrieve", ReplyAction="http://api.4projects.com/2009/03/IStaticVirtualContainer/RetrieveResponse")]
+        [System.ServiceModel.FaultContractAttribute(typeof(FaultInfo), Action="http://api.4projects.com/2009/03/IStaticVirtualContainer/RetrieveFaultInfoFault", Name="FaultInfo")]
+        StaticVirtualContainerMessageResponse Retrieve(IDMessageRequest request);
+        
+        [System.ServiceModel.OperationContractAttribute(Action="http://api.4projects.com/2009/03/IStaticVirtualContainer/RetrieveDefaultInfo", ReplyAction="http://api.4projects.com/2009/03/IStaticVirtualContainer/RetrieveDefaultInfoResponse")]
+        [System.ServiceModel.FaultContractAttribute(typeof(FaultInfo), Action="http://api.4projects.com/2009/03/IStaticVirtualContainer/RetrieveDefaultInfoFaultInfoFaul" +
+            "t", Name="FaultInfo")]
+        StaticVirtualContainerMessageResponse RetrieveDefaultInfo(StaticVirtualContainerIDMessageRequest request);
+    }
+    
+    /// <summary>
+    ///<para xml:lang="en-GB">Static Virtual Container Parent Type</para>
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="StaticVirtualContainerParentType", Namespace="http://api.4projects.com/2009/03")]
+    public enum StaticVirtualContainerParentType : int {
+        
+        /// <summary>
+        ///<para>Project</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PROJECT = 4,
+        
+        /// <summary>
+        ///<para>DynamicVirtualContainer</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DYNAMICVIRTUALCONTAINER = 58,
+
+        /// <summary>
+        ///<para>StaticVirtualContainerRevision</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        STATICVIRTUALCONTAINERREVISION = 62,
+        
+        /// <summary>
+        ///<para>Discussion Container</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DISCUSSIONCONTAINER = 26,
+        
+        /// <summary>
+        ///<para>Task Container</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TASKCONTAINER = 25,
+        
+        /// <summary>
+        ///<para>Document Container</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DOCUMENTCONTAINER = 6,
+    }
+    
+    /// <summary>
+    ///<para xml:lang="en-GB">Reference type used for representing objects within 4Projects</para>
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="ObjectType", Namespace="http://api.4projects.com/2009/03")]
+    public enum ObjectType : int {
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        UNDEFINED = -1,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PROFILE = 0,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ENTERPRISE = 2,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        SITE = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PROJECT = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DOCUMENT = 5,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DOCUMENTFOLDER = 6,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DOCUMENTREVISION = 8,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ORGANISATIION = 9,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        FILE = 15,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PERSONALFOLDER = 18,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TASKFOLDER = 25,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DISCUSSIONFOLDER = 26,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        TASKITEM = 27,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DISCUSSIONITEM = 28,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CUSTOMFIELD = 47,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        MARKUP = 52,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        REVISIONSTATUS = 53,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        MARKUPREVISION = 54,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        UNREGISTEREDFILE = 67,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        WORKFLOW = 72,
+
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        PERSONALCALENDAR = 78,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CONTAINERCALENDAR = 79,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        CALENDARITEM = 80,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        DYNAMICVIRTUALCONTAINER = 58,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        STATICVIRTUALCONTAINERREVISION = 62,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        NOTIFICATION = 61,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        ISSUE = 57,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        BATCHPRINT = 103,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        BATCHPRINTCONTAINER = 104,
+    }
+    
+    /// <summary>
+    ///<para xml:lang="en-GB">Enumerated type used to define the Workflow State</para>
+    /// </summary>
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "3.0.0.0")]
+    [System.Runtime.Serialization.DataContractAttribute(Name="WorkflowState", Namespace="http://api.4projects.com/2009/03")]
+    public enum WorkflowState : int {
+        
+        /// <summary>
+        ///<para>Pending Workflow State</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Pending = 0,
+        
+        /// <summary>
+        ///<para>In Progress Workflow State</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        InProgress = 1,
+        
+        /// <summary>
+        ///<para>Completed Workflow State</para>
+        /// </summary>
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        Completed = 2,
+    }
+}
