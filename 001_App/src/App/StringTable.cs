@@ -6,6 +6,8 @@ namespace App
     /// </summary>
     internal static class StringTable
     {
+        public static string Get(int id) => global::StringTable.Get(id);
+
         public static string Text01 => global::StringTable.Get(258492);
 
         public static string Text02 => global::StringTable.Get(258507);
