@@ -1,0 +1,1272 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Drawing;
+using System.Globalization;
+using System.IO;
+using System.IO.Compression;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Security;
+using System.Security.Cryptography;
+using System.ServiceModel;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Web;
+using System.Web.Script.Serialization;
+using System.Windows.Forms;
+using Microsoft.CSharp.RuntimeBinder;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Talnelia._360Sync.Platform;
+using Talnelia._360Sync.Platform.DataSources;
+using Talnelia._360Sync.Platform.Extension;
+using Talnelia._360Sync.WindowsSync;
+using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
+using WelvaVia.Logging;
+
+namespace App
+{
+    internal sealed class InstanceHolder094
+    {
+        /// <summary>Login of the collaborator.</summary>
+        internal static string Invoke(CollaboratorInfo collaborator) => collaborator.Login;
+    }
+
+    internal sealed class InstanceHolder0942
+    {
+        /// <summary>Authentication service of the client.</summary>
+        internal static OAuthClient Invoke(ApiClient2 client) => client.AuthService;
+        internal static OAuthClient Call(ApiClient2 client) => client.AuthService;
+        internal static OAuthClient Get(ApiClient2 client) => client.AuthService;
+        internal static OAuthClient GetSettings(ApiClient2 client) => client.AuthService;
+    }
+
+    internal sealed class InstanceHolder0944
+    {
+        /// <summary>Value of the attribute.</summary>
+        internal static string Call(CustomAttribute2 attribute) => attribute.Value;
+        internal static string Invoke(CustomAttribute2 attribute) => attribute.Value;
+    }
+
+    internal sealed class InstanceHolder0948
+    {
+        /// <summary>Enumerator over the dictionary.</summary>
+        internal static Dictionary<string, FileEntry4>.Enumerator Invoke(Dictionary<string, FileEntry4> entries) => entries.GetEnumerator();
+    }
+
+    internal sealed class InstanceHolder0949
+    {
+        /// <summary>Id of the field definition.</summary>
+        internal static string Invoke(FieldDefinition2 field) => field.Id;
+    }
+
+    internal sealed class InstanceHolder0973
+    {
+        /// <summary>Stores the migration record under the key.</summary>
+        internal static void Invoke(Dictionary<string, ProcoreBridge.ProjectMigrationData> map, string key, ProcoreBridge.ProjectMigrationData value) => map[key] = value;
+    }
+
+    internal sealed class InstanceHolder09810
+    {
+        /// <summary>Sets the builder's API key.</summary>
+        internal static void Apply(GlueUploadBuilder builder, string value) => builder.ApiKey = value;
+    }
+
+    internal sealed class InstanceHolder0986
+    {
+        /// <summary>Sets the log's type.</summary>
+        internal static void Invoke(SubmittalLog log, string value) => log.Type = value;
+    }
+
+    internal sealed class InstanceHolder0987
+    {
+        /// <summary>Sets the issue's location.</summary>
+        internal static void Apply(Issue2 issue, string value) => issue.LbsLocation = value;
+    }
+
+    internal sealed class InstanceHolder0988
+    {
+        /// <summary>Adds the content to the form.</summary>
+        internal static void Invoke(MultipartFormDataContent form, HttpContent content) => form.Add(content);
+    }
+
+    internal sealed class InstanceHolder0992
+    {
+        /// <summary>Finish time of the statistics.</summary>
+        internal static DateTime Invoke(FileSync.SyncStatistics statistics) => statistics.ExecutionFinish;
+    }
+
+    internal sealed class InstanceHolder0999
+    {
+        /// <summary>Code of the cost code detail.</summary>
+        internal static string Call(CostCodeDetail detail) => detail.Code;
+    }
+
+    internal sealed class InstanceHolder10010
+    {
+        /// <summary>Id of the field.</summary>
+        internal static long Invoke(IssueCustomField field) => field.Id;
+    }
+
+    internal sealed class InstanceHolder10011
+    {
+        /// <summary>Sends the request.</summary>
+        internal static Task<HttpResponseMessage> Send(HttpClient client, HttpRequestMessage request) => client.SendAsync(request);
+        internal static Task<HttpResponseMessage> Call(HttpClient client, HttpRequestMessage request) => client.SendAsync(request);
+    }
+
+    internal sealed class InstanceHolder1006
+    {
+        /// <summary>Default brand icon.</summary>
+        internal static Icon Call() => ImageResources._360Sync_Windows_Icon;
+    }
+
+    internal sealed class InstanceHolder10114
+    {
+        /// <summary>Content of the response.</summary>
+        internal static HttpContent Invoke(HttpResponseMessage response) => response.Content;
+        internal static HttpContent Call(HttpResponseMessage response) => response.Content;
+    }
+
+    internal sealed class InstanceHolder1020
+    {
+        /// <summary>Current company of the client.</summary>
+        internal static AppGroup Invoke(ApiClient2 client) => client.CurrentCompany;
+        internal static AppGroup Get(ApiClient2 client) => client.CurrentCompany;
+        internal static AppGroup GetCompany(ApiClient2 client) => client.CurrentCompany;
+        internal static AppGroup Resolve(ApiClient2 client) => client.CurrentCompany;
+    }
+
+    internal sealed class InstanceHolder10210
+    {
+        /// <summary>Response of the web exception.</summary>
+        internal static WebResponse Invoke(WebException exception) => exception.Response;
+    }
+
+    internal sealed class InstanceHolder1028
+    {
+        /// <summary>Sets the key's name.</summary>
+        internal static void Invoke(TypedName key, string value) => key.Name = value;
+    }
+
+    internal sealed class InstanceHolder10314
+    {
+        /// <summary>Id of the login.</summary>
+        internal static long Call(LoginCredential login) => login.Id;
+    }
+
+    internal sealed class InstanceHolder1039
+    {
+        /// <summary>Invokes the member on the type.</summary>
+        internal static object Call(Type type, string name, BindingFlags flags, System.Reflection.Binder binder, object target, object[] args, CultureInfo culture) => type.InvokeMember(name, flags, binder, target, args, culture);
+    }
+
+    internal sealed class InstanceHolder10410
+    {
+        /// <summary>New JavaScript serializer.</summary>
+        internal static JavaScriptSerializer Invoke() => new JavaScriptSerializer();
+        internal static JavaScriptSerializer Call() => new JavaScriptSerializer();
+        internal static JavaScriptSerializer Create() => new JavaScriptSerializer();
+    }
+
+    internal sealed class InstanceHolder10413
+    {
+        /// <summary>Value of the pair.</summary>
+        internal static List<DrawingUpload> Call(ref KeyValuePair<(long, long), List<DrawingUpload>> pair) => pair.Value;
+    }
+
+    internal sealed class InstanceHolder10512
+    {
+        /// <summary>The number as text.</summary>
+        internal static string Call(ref decimal value) => value.ToString();
+    }
+
+    internal sealed class InstanceHolder1052
+    {
+        /// <summary>Whether the project is active.</summary>
+        internal static bool Invoke(Project2 project) => project.active;
+    }
+
+    internal sealed class InstanceHolder1053
+    {
+        /// <summary>New unique id.</summary>
+        internal static Guid Invoke() => Guid.NewGuid();
+        internal static Guid NewId() => Guid.NewGuid();
+    }
+
+    internal sealed class InstanceHolder1055
+    {
+        /// <summary>Sets the file's creation time.</summary>
+        internal static void Invoke(ProjectFile file, DateTime? value) => file.created_at = value;
+    }
+
+    internal sealed class InstanceHolder10610
+    {
+        /// <summary>The text without surrounding white space.</summary>
+        internal static string Invoke(string text) => text.Trim();
+        internal static string Apply(string text) => text.Trim();
+        internal static string Call(string text) => text.Trim();
+        internal static string Get(string text) => text.Trim();
+        internal static string Normalize(string text) => text.Trim();
+        internal static string Sanitize(string text) => text.Trim();
+    }
+
+    internal sealed class InstanceHolder1062
+    {
+        /// <summary>Sets the version's default attributes.</summary>
+        internal static void Invoke(VersionDetails details, Dictionary<AttributeDefinition, string> value) => details.ItemDefaultAttributes = value;
+    }
+
+    internal sealed class InstanceHolder1066
+    {
+        /// <summary>Adds the uploads under the key.</summary>
+        internal static void Invoke(Dictionary<(long, long), List<DrawingUpload>> map, (long, long) key, List<DrawingUpload> uploads) => map.Add(key, uploads);
+    }
+
+    internal sealed class InstanceHolder10714
+    {
+        /// <summary>Writes a pointer at the pointer.</summary>
+        internal static void Invoke(IntPtr handle, IntPtr value) => Marshal.WriteIntPtr(handle, value);
+    }
+
+    internal sealed class InstanceHolder1083
+    {
+        /// <summary>Creation time of the version.</summary>
+        internal static DateTime? Invoke(FileVersion2 version) => version.created_at;
+    }
+
+    internal sealed class InstanceHolder1084
+    {
+        /// <summary>New media type header value.</summary>
+        internal static MediaTypeHeaderValue Call(string mediaType) => new MediaTypeHeaderValue(mediaType);
+        internal static MediaTypeHeaderValue Invoke(string mediaType) => new MediaTypeHeaderValue(mediaType);
+    }
+
+    internal sealed class InstanceHolder1087
+    {
+        /// <summary>Due date of the submittal.</summary>
+        internal static DateTime? Invoke(Submittal2 submittal) => submittal.DueDate;
+    }
+
+    internal sealed class InstanceHolder1088
+    {
+        /// <summary>Sets the custom attribute mappings of the import data.</summary>
+        internal static void Call(ForgeImportData data, List<CustomAttributeMapping> value) => data.ForgeCustomAttributeMappings = value;
+    }
+
+    internal sealed class InstanceHolder1099
+    {
+        /// <summary>Sets the option's value.</summary>
+        internal static void Invoke(FieldOption2 option, string value) => option.Value = value;
+    }
+
+    internal sealed class InstanceHolder110
+    {
+        /// <summary>Sets the commitment's estimated completion date.</summary>
+        internal static void Invoke(Subcontract subcontract, string value) => subcontract.EstimatedCompletionDate = value;
+    }
+
+    internal sealed class InstanceHolder11012
+    {
+        /// <summary>Sets the data source's private callback url.</summary>
+        internal static void Invoke(ProcoreIntegration2 source, string value) => typeof(ProcoreIntegration2).GetProperty("CallbackUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(source, value);
+    }
+
+    internal sealed class InstanceHolder1107
+    {
+        /// <summary>Adds or replaces the bridge's connection for the settings.</summary>
+        internal static UpsertConnectionResult Create(VaultBridge bridge, VaultConnectionSettings settings) => bridge.UpsertConnection(settings);
+    }
+
+    internal sealed class InstanceHolder1109
+    {
+        /// <summary>The folders as an array.</summary>
+        internal static FolderItem[] Invoke(List<FolderItem> items) => items.ToArray();
+    }
+
+    internal sealed class InstanceHolder1111
+    {
+        /// <summary>Value of the pair.</summary>
+        internal static FileEntry4 Call(ref KeyValuePair<string, FileEntry4> pair) => pair.Value;
+    }
+
+    internal sealed class InstanceHolder11113
+    {
+        /// <summary>Id of the subtype.</summary>
+        internal static string Call(IssueSubtype subtype) => subtype.Id;
+        internal static string Invoke(IssueSubtype subtype) => subtype.Id;
+    }
+
+    internal sealed class InstanceHolder11114
+    {
+        /// <summary>Marks the folder log's terminal status.</summary>
+        internal static void Invoke(FileSyncFolderLogWriter writer, FileSyncFolderTerminalStatus status) => writer.MarkTerminalStatus(status);
+    }
+
+    internal sealed class InstanceHolder1122
+    {
+        /// <summary>Portfolio id of the project.</summary>
+        internal static string Invoke(ProjectInfo2 project) => project.PortfolioID;
+        internal static string GetId(ProjectInfo2 project) => project.PortfolioID;
+        internal static string GetName(ProjectInfo2 project) => project.PortfolioID;
+    }
+
+    internal sealed class InstanceHolder1126
+    {
+        /// <summary>Connection settings of the input.</summary>
+        internal static Bim360ConnectionSettings Invoke(ForgeBridge.UpsertConnectionInput input) => input.Settings;
+    }
+
+    internal sealed class InstanceHolder1129
+    {
+        /// <summary>Display name of the settings.</summary>
+        internal static string Invoke(CloudStorageConnectionSettings settings) => settings.DisplayName;
+    }
+
+    internal sealed class InstanceHolder113
+    {
+        /// <summary>Sets the cost item's external message.</summary>
+        internal static void Invoke(CostItem item, string value) => item.ExternalMessage = value;
+    }
+
+    internal sealed class InstanceHolder11311
+    {
+        /// <summary>Submittals of the group.</summary>
+        internal static List<Submittal> Invoke(SubmittalTriple<long, List<Submittal>, SpecificationSection> group) => group.Item2;
+    }
+
+    internal sealed class InstanceHolder1135
+    {
+        /// <summary>Target state of the transition.</summary>
+        internal static WorkflowState Invoke(StateTransition2 transition) => transition.StateTo;
+        internal static WorkflowState Call(StateTransition2 transition) => transition.StateTo;
+    }
+
+    internal sealed class InstanceHolder1138
+    {
+        /// <summary>Sets the folder log's synced byte count.</summary>
+        internal static void Invoke(FileSyncFolderLog log, long value) => log.DataSynced = value;
+    }
+
+    internal sealed class InstanceHolder11410
+    {
+        /// <summary>Values of the attribute.</summary>
+        internal static List<AttributeValue> Invoke(RequiredAttribute attribute) => attribute.Values;
+    }
+
+    internal sealed class InstanceHolder11411
+    {
+        /// <summary>Whether the folder is tracked.</summary>
+        internal static bool Get(FolderRequest request) => request.is_tracked;
+    }
+
+    internal sealed class InstanceHolder11412
+    {
+        /// <summary>New delegate cache.</summary>
+        internal static DrawingSyncService.DelegateCache Call() => new DrawingSyncService.DelegateCache();
+    }
+
+    internal sealed class InstanceHolder1148
+    {
+        /// <summary>New empty attachment list.</summary>
+        internal static List<Attachment2> Call() => new List<Attachment2>();
+        internal static List<Attachment2> Invoke() => new List<Attachment2>();
+    }
+
+    internal sealed class InstanceHolder11510
+    {
+        /// <summary>Type of the submittal.</summary>
+        internal static string Get(Submittal2 submittal) => submittal.Type;
+        internal static string Invoke(Submittal2 submittal) => submittal.Type;
+    }
+
+    internal sealed class InstanceHolder1154
+    {
+        /// <summary>Revision of the submittal.</summary>
+        internal static long? Invoke(Submittal2 submittal) => submittal.Revision;
+        internal static long? Read(Submittal2 submittal) => submittal.Revision;
+    }
+
+    internal sealed class InstanceHolder1157
+    {
+        /// <summary>Sets the folder's description.</summary>
+        internal static void Set(FolderInfo folder, string value) => folder.description = value;
+    }
+
+    internal sealed class InstanceHolder1158
+    {
+        /// <summary>Number of items in the list.</summary>
+        internal static int Call<T>(List<T> list) => list.Count;
+    }
+
+    internal sealed class InstanceHolder11612
+    {
+        /// <summary>New regular expression for the pattern.</summary>
+        internal static Regex Call(string pattern) => new Regex(pattern);
+        internal static Regex Invoke(string pattern) => new Regex(pattern);
+    }
+
+    internal sealed class InstanceHolder1165
+    {
+        /// <summary>Source data of the file.</summary>
+        internal static object Invoke(ProjectFile file) => file.source_data;
+        internal static object GetParent(ProjectFile file) => file.source_data;
+    }
+
+    internal sealed class InstanceHolder1166
+    {
+        /// <summary>Name of the folder.</summary>
+        internal static string Invoke(ForgeFolder2 folder) => folder.Name;
+        internal static string Access(ForgeFolder2 folder) => folder.Name;
+        internal static string Get(ForgeFolder2 folder) => folder.Name;
+    }
+
+    internal sealed class InstanceHolder1167
+    {
+        /// <summary>Current name of the enumerator.</summary>
+        internal static string Call(ref HashSet<string>.Enumerator enumerator) => enumerator.Current;
+    }
+
+    internal sealed class InstanceHolder1173
+    {
+        /// <summary>Considered text of the response.</summary>
+        internal static string Invoke(SubmittalResponse response) => response.Considered;
+    }
+
+    internal sealed class InstanceHolder1174
+    {
+        /// <summary>Description of the budget item.</summary>
+        internal static string Invoke(BudgetItem2 item) => item.Description;
+    }
+
+    internal sealed class InstanceHolder1175
+    {
+        /// <summary>Sets the file's description.</summary>
+        internal static void Invoke(ProjectFile file, string value) => file.description = value;
+    }
+
+    internal sealed class InstanceHolder1187
+    {
+        /// <summary>Sets the resource's attributes.</summary>
+        internal static void Invoke(ResourceData data, ExtensionHolder attributes) => data.attributes = attributes;
+    }
+
+    internal sealed class InstanceHolder1196
+    {
+        /// <summary>Name of the folder.</summary>
+        internal static string Invoke(Folder2 folder) => folder.Name;
+    }
+
+    internal sealed class InstanceHolder1199
+    {
+        /// <summary>Formats the text with one argument.</summary>
+        internal static string Format(string format, object arg) => string.Format(format, arg);
+        internal static string Call(string format, object arg) => string.Format(format, arg);
+        internal static string Concat(string format, object arg) => string.Format(format, arg);
+        internal static string Create(string format, object arg) => string.Format(format, arg);
+        internal static string Execute(string format, object arg) => string.Format(format, arg);
+        internal static string Get(string format, object arg) => string.Format(format, arg);
+        internal static string Invoke(string format, object arg) => string.Format(format, arg);
+        internal static string Wrap(string format, object arg) => string.Format(format, arg);
+    }
+
+    internal sealed class InstanceHolder12
+    {
+        /// <summary>New picture box.</summary>
+        internal static PictureBox Call() => new PictureBox();
+    }
+
+    internal sealed class InstanceHolder12012
+    {
+        /// <summary>New dynamic argument info.</summary>
+        internal static CSharpArgumentInfo Call(CSharpArgumentInfoFlags flags, string name) => CSharpArgumentInfo.Create(flags, name);
+        internal static CSharpArgumentInfo Invoke(CSharpArgumentInfoFlags flags, string name) => CSharpArgumentInfo.Create(flags, name);
+    }
+
+    internal sealed class InstanceHolder12111
+    {
+        /// <summary>Enumerator over the list.</summary>
+        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
+    }
+
+    internal sealed class InstanceHolder12113
+    {
+        /// <summary>Sets the login's user name.</summary>
+        internal static void Invoke(SeldedexConnection.LoginInfo info, string value) => info.UserName = value;
+    }
+
+    internal sealed class InstanceHolder1216
+    {
+        /// <summary>Sets the report's contract date.</summary>
+        internal static void Invoke(SyncReport report, string value) => report.ContractDate = value;
+    }
+
+    internal sealed class InstanceHolder12213
+    {
+        /// <summary>Root folder id of the connection.</summary>
+        internal static string GetLocation(ConnectionSummary summary) => summary.RootFolderId;
+    }
+
+    internal sealed class InstanceHolder1222
+    {
+        /// <summary>Opens the zip file for reading.</summary>
+        internal static ZipArchive Invoke(string path) => ZipFile.OpenRead(path);
+    }
+
+    internal sealed class InstanceHolder123
+    {
+        /// <summary>Number of the section.</summary>
+        internal static string Call(SpecificationSection section) => section.Number;
+        internal static string Invoke(SpecificationSection section) => section.Number;
+    }
+
+    internal sealed class InstanceHolder1234
+    {
+        /// <summary>Sets the request's timeout.</summary>
+        internal static void SetTimeout(HttpWebRequest request, int value) => request.Timeout = value;
+        internal static void Invoke(HttpWebRequest request, int value) => request.Timeout = value;
+    }
+
+    internal sealed class InstanceHolder1238
+    {
+        /// <summary>Id of the version.</summary>
+        internal static string GetPath(FileVersion version) => version.Id;
+    }
+
+    internal sealed class InstanceHolder124
+    {
+        /// <summary>New MD5 hasher.</summary>
+        internal static MD5 Call() => MD5.Create();
+        internal static MD5 Create() => MD5.Create();
+    }
+
+    internal sealed class InstanceHolder12411
+    {
+        /// <summary>Sets the folder's child items.</summary>
+        internal static void Invoke(ProjectFolder folder, List<object> items) => folder.ChildItems = items;
+    }
+
+    internal sealed class InstanceHolder1242
+    {
+        /// <summary>Current type of the enumerator.</summary>
+        internal static Type Invoke(IEnumerator<Type> enumerator) => enumerator.Current;
+    }
+
+    internal sealed class InstanceHolder1248
+    {
+        /// <summary>Copies bytes from the pointer into the buffer.</summary>
+        internal static void Invoke(IntPtr source, byte[] buffer, int startIndex, int length) => Marshal.Copy(source, buffer, startIndex, length);
+    }
+
+    internal sealed class InstanceHolder12513
+    {
+        /// <summary>Sets the platform of the import data.</summary>
+        internal static void Call(ForgeImportData data, Talnelia.Bim360.Forge.ProjectPlatform platform) => data.ProjectPlatform = platform;
+    }
+
+    internal sealed class InstanceHolder1252
+    {
+        /// <summary>Due date text of the RFI.</summary>
+        internal static string Invoke(Rfi rfi) => rfi.DueDate;
+    }
+
+    internal sealed class InstanceHolder1253
+    {
+        /// <summary>Sets the request's API key.</summary>
+        internal static void Invoke(FileTransferRequest request, string value) => request.ApiKey = value;
+    }
+
+    internal sealed class InstanceHolder1256
+    {
+        /// <summary>Project id of the input.</summary>
+        internal static string Invoke(ForgeBridge.GetForgeFolderAttributesInput input) => input.ProjectId;
+    }
+
+    internal sealed class InstanceHolder1259
+    {
+        /// <summary>Selected lifecycle states of the data.</summary>
+        internal static string[] Invoke(Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData data) => data.SelectedLifecycleStates;
+    }
+
+    internal sealed class InstanceHolder126
+    {
+        /// <summary>Enumerator over the list.</summary>
+        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
+    }
+
+    internal sealed class InstanceHolder1267
+    {
+        /// <summary>Logs a formatted information message.</summary>
+        internal static void Invoke(Logger log, string format, params object[] args) => log.InfoFormat(format, args);
+        internal static void Call(Logger log, string format, params object[] args) => log.InfoFormat(format, args);
+    }
+
+    internal sealed class InstanceHolder12712
+    {
+        /// <summary>Waits the given milliseconds.</summary>
+        internal static void Invoke(int milliseconds) => Thread.Sleep(milliseconds);
+    }
+
+    internal sealed class InstanceHolder1275
+    {
+        /// <summary>Whether the response has a success status.</summary>
+        internal static bool Call(HttpResponseMessage response) => response.IsSuccessStatusCode;
+        internal static bool Invoke(HttpResponseMessage response) => response.IsSuccessStatusCode;
+        internal static bool IsSuccess(HttpResponseMessage response) => response.IsSuccessStatusCode;
+    }
+
+    internal sealed class InstanceHolder1279
+    {
+        /// <summary>Number of items in the list.</summary>
+        internal static int Call<T>(List<T> list) => list.Count;
+    }
+
+    internal sealed class InstanceHolder128
+    {
+        /// <summary>Sets the issue's display id.</summary>
+        internal static void Apply(Issue2 issue, string value) => issue.DisplayId = value;
+    }
+
+    internal sealed class InstanceHolder12810
+    {
+        /// <summary>Headers of the request.</summary>
+        internal static WebHeaderCollection Invoke(HttpWebRequest request) => request.Headers;
+        internal static WebHeaderCollection Call(HttpWebRequest request) => request.Headers;
+        internal static WebHeaderCollection Get(HttpWebRequest request) => request.Headers;
+    }
+
+    internal sealed class InstanceHolder1288
+    {
+        /// <summary>Number of items in the list.</summary>
+        internal static int Invoke<T>(List<T> list) => list.Count;
+        internal static int Call<T>(List<T> list) => list.Count;
+        internal static int Count<T>(List<T> list) => list.Count;
+        internal static int Run<T>(List<T> list) => list.Count;
+    }
+
+    internal sealed class InstanceHolder129
+    {
+        /// <summary>Adds the folder to the list.</summary>
+        internal static void Invoke(List<FolderItem> folders, FolderItem folder) => folders.Add(folder);
+    }
+
+    internal sealed class InstanceHolder12911
+    {
+        /// <summary>Display name of the item.</summary>
+        internal static string GetValue(StorageItem item) => item.DisplayName;
+        internal static string Invoke(StorageItem item) => item.DisplayName;
+    }
+
+    internal sealed class InstanceHolder1293
+    {
+        /// <summary>Sets the metadata's creation time.</summary>
+        internal static void Apply(FileMetadata2 metadata, DateTime value) => metadata.CreateTime = value;
+        internal static void Access(FileMetadata2 metadata, DateTime value) => metadata.CreateTime = value;
+        internal static void Set(FileMetadata2 metadata, DateTime value) => metadata.CreateTime = value;
+    }
+
+    internal sealed class InstanceHolder1294
+    {
+        /// <summary>Id of the album.</summary>
+        internal static long Invoke(AlbumInfo album) => album.Id;
+    }
+
+    internal sealed class InstanceHolder1302
+    {
+        /// <summary>Sets the key's type.</summary>
+        internal static void Invoke(TypedName key, string value) => key.Type = value;
+    }
+
+    internal sealed class InstanceHolder1318
+    {
+        /// <summary>Stores the value under the definition.</summary>
+        internal static void Call(Dictionary<AttributeDefinition, string> values, AttributeDefinition definition, string value) => values[definition] = value;
+    }
+
+    internal sealed class InstanceHolder13211
+    {
+        /// <summary>Whether the folder is tracked.</summary>
+        internal static bool Get(FolderInfo folder) => folder.is_tracked;
+    }
+
+    internal sealed class InstanceHolder1332
+    {
+        /// <summary>Formats the text with two arguments.</summary>
+        internal static string Format(string format, object arg0, object arg1) => string.Format(format, arg0, arg1);
+    }
+
+    internal sealed class InstanceHolder1337
+    {
+        /// <summary>Enumerator over the list.</summary>
+        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
+    }
+
+    internal sealed class InstanceHolder1347
+    {
+        /// <summary>Logs a formatted error with three arguments.</summary>
+        internal static void Invoke(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
+        internal static void Call(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
+    }
+
+    internal sealed class InstanceHolder13512
+    {
+        /// <summary>Project id of the input.</summary>
+        internal static string Invoke(ForgeBridge.GetVersionSetsInput input) => input.ProjectId;
+    }
+
+    internal sealed class InstanceHolder1354
+    {
+        /// <summary>Writes a character at the pointer.</summary>
+        internal static void Invoke(IntPtr handle, char value) => Marshal.WriteInt16(handle, value);
+    }
+
+    internal sealed class InstanceHolder1355
+    {
+        /// <summary>New request with the method and url.</summary>
+        internal static HttpRequestMessage CreateRequest(HttpMethod method, string url) => new HttpRequestMessage(method, url);
+    }
+
+    internal sealed class InstanceHolder13611
+    {
+        /// <summary>Sets the attachment's name.</summary>
+        internal static void Invoke(Attachment2 attachment, string value) => attachment.name = value;
+    }
+
+    internal sealed class InstanceHolder1362
+    {
+        /// <summary>Update time of the option.</summary>
+        internal static DateTime? Invoke(AttributeOption option) => option.UpdatedAt;
+    }
+
+    internal sealed class InstanceHolder1372
+    {
+        /// <summary>Current local time.</summary>
+        internal static DateTime Invoke() => DateTime.Now;
+        internal static DateTime Call() => DateTime.Now;
+    }
+
+    internal sealed class InstanceHolder1377
+    {
+        /// <summary>Number of the submittal.</summary>
+        internal static string Invoke(Submittal submittal) => submittal.Number;
+        internal static string Get(Submittal submittal) => submittal.Number;
+    }
+
+    internal sealed class InstanceHolder1378
+    {
+        /// <summary>Id of the issue.</summary>
+        internal static string Invoke(Issue5 issue) => issue.Id;
+        internal static string Access(Issue5 issue) => issue.Id;
+        internal static string Call(Issue5 issue) => issue.Id;
+        internal static string Get(Issue5 issue) => issue.Id;
+        internal static string GetETag(Issue5 issue) => issue.Id;
+    }
+
+    internal sealed class InstanceHolder13810
+    {
+        /// <summary>Time span of the given seconds.</summary>
+        internal static TimeSpan Invoke(double seconds) => TimeSpan.FromSeconds(seconds);
+        internal static TimeSpan Call(double seconds) => TimeSpan.FromSeconds(seconds);
+        internal static TimeSpan Get(double seconds) => TimeSpan.FromSeconds(seconds);
+        internal static TimeSpan ToTimeSpan(double seconds) => TimeSpan.FromSeconds(seconds);
+    }
+
+    internal sealed class InstanceHolder1382
+    {
+        /// <summary>Sets the document's data.</summary>
+        internal static void Invoke(JsonApiDocument document, ResourceData data) => document.data = data;
+    }
+
+    internal sealed class InstanceHolder13911
+    {
+        /// <summary>Moves the enumerator to the next user.</summary>
+        internal static bool Call(ref List<User2>.Enumerator enumerator) => enumerator.MoveNext();
+    }
+
+    internal sealed class InstanceHolder1394
+    {
+        /// <summary>New empty contact list.</summary>
+        internal static List<Contact> Create() => new List<Contact>();
+    }
+
+    internal sealed class InstanceHolder141
+    {
+        /// <summary>New empty subtype range map.</summary>
+        internal static Dictionary<string, int[]> Invoke() => new Dictionary<string, int[]>();
+    }
+
+    internal sealed class InstanceHolder14112
+    {
+        /// <summary>Error message of the upload response.</summary>
+        internal static string Get(Talnelia.Seldedex.Dto.Document.DocUploadResponseWithCustomAttributes response) => response.ErrorMessage;
+    }
+
+    internal sealed class InstanceHolder1412
+    {
+        /// <summary>Sets the builder's API key.</summary>
+        internal static void Apply(GlueConnectionBuilder builder, string value) => builder.ApiKey = value;
+    }
+
+    internal sealed class InstanceHolder1418
+    {
+        /// <summary>Url of the attachment.</summary>
+        internal static string Invoke(Attachment2 attachment) => attachment.url;
+        internal static string GetUrl(Attachment2 attachment) => attachment.url;
+    }
+
+    internal sealed class InstanceHolder1425
+    {
+        /// <summary>Enumerator over the list.</summary>
+        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
+    }
+
+    internal sealed class InstanceHolder1426
+    {
+        /// <summary>Whether the two assemblies differ.</summary>
+        internal static bool Invoke(Assembly left, Assembly right) => left != right;
+    }
+
+    internal sealed class InstanceHolder1433
+    {
+        /// <summary>Number of names in the set.</summary>
+        internal static int Invoke(HashSet<string> set) => set.Count;
+    }
+
+    internal sealed class InstanceHolder1436
+    {
+        /// <summary>Sets the control's auto-size mode.</summary>
+        internal static void Call(UserControl control, AutoSizeMode mode) => control.AutoSizeMode = mode;
+    }
+
+    internal sealed class InstanceHolder15
+    {
+        /// <summary>Expiry seconds of the token.</summary>
+        internal static int Apply(TokenResponse4 token) => token.ExpiresIn;
+    }
+
+    internal sealed class InstanceHolder182
+    {
+        /// <summary>Stores the value in the target.</summary>
+        internal static void Assign(ref bool? target, bool? value) => target = value;
+    }
+
+    internal sealed class InstanceHolder183
+    {
+        /// <summary>New empty custom field list.</summary>
+        internal static List<CustomField> Call() => new List<CustomField>();
+    }
+
+    internal sealed class InstanceHolder192
+    {
+        /// <summary>Whether the credentials are for Wasabi.</summary>
+        internal static bool Invoke(AWSS3bCredentialsDto credentials) => credentials.IsWasabi;
+    }
+
+    internal sealed class InstanceHolder194
+    {
+        /// <summary>New binder for a dynamic member call.</summary>
+        internal static CallSiteBinder Call(CSharpBinderFlags flags, string name, IEnumerable<Type> typeArguments, Type context, IEnumerable<CSharpArgumentInfo> argumentInfo) => Microsoft.CSharp.RuntimeBinder.Binder.InvokeMember(flags, name, typeArguments, context, argumentInfo);
+    }
+
+    internal sealed class InstanceHolder202
+    {
+        /// <summary>Whether the attachment's file is uploaded.</summary>
+        internal static bool Invoke(Attachment3 attachment) => attachment.isFileUploaded;
+    }
+
+    internal sealed class InstanceHolder243
+    {
+        /// <summary>New multipart form.</summary>
+        internal static MultipartFormDataContent Call() => new MultipartFormDataContent();
+        internal static MultipartFormDataContent Create() => new MultipartFormDataContent();
+    }
+
+    internal sealed class InstanceHolder25
+    {
+        /// <summary>Connection type of the configuration.</summary>
+        internal static FolderBrowserForm.ConnectionType Invoke(ProcoreConfig config) => config.ConnectionType;
+    }
+
+    internal sealed class InstanceHolder254
+    {
+        /// <summary>Sets the issue's owner.</summary>
+        internal static void Apply(Issue2 issue, string value) => issue.Owner = value;
+    }
+
+    internal sealed class InstanceHolder262
+    {
+        /// <summary>Status of the payment application.</summary>
+        internal static string Invoke(PaymentApplication payment) => payment.Status;
+    }
+
+    internal sealed class InstanceHolder274
+    {
+        /// <summary>Mapped item id of the mapping.</summary>
+        internal static string Get(CustomAttributeMapping mapping) => mapping.MappedItemId;
+    }
+
+    internal sealed class InstanceHolder292
+    {
+        /// <summary>File name separator of the configuration.</summary>
+        internal static string Invoke(ProcoreConfig config) => config.FileNameSeparator;
+    }
+
+    internal sealed class InstanceHolder293
+    {
+        /// <summary>Compares the two texts.</summary>
+        internal static int Invoke(string left, string right) => string.Compare(left, right);
+    }
+
+    internal sealed class InstanceHolder312
+    {
+        /// <summary>Reads a short at the pointer.</summary>
+        internal static short Invoke(IntPtr handle) => Marshal.ReadInt16(handle);
+    }
+
+    internal sealed class InstanceHolder313
+    {
+        /// <summary>Type of the item.</summary>
+        internal static AttachmentType Invoke(CachedItem item) => item.Type;
+    }
+
+    internal sealed class InstanceHolder314
+    {
+        /// <summary>Sets the log's number.</summary>
+        internal static void Invoke(SubmittalLog log, string value) => log.Number = value;
+    }
+
+    internal sealed class InstanceHolder344
+    {
+        /// <summary>The token as an int.</summary>
+        internal static int Invoke(JToken token) => (int)token;
+    }
+
+    internal sealed class InstanceHolder384
+    {
+        /// <summary>Adds the control to the collection.</summary>
+        internal static void Invoke(Control.ControlCollection controls, Control control) => controls.Add(control);
+    }
+
+    internal sealed class InstanceHolder39
+    {
+        /// <summary>New file info for the path.</summary>
+        internal static FileInfo Call(string path) => new FileInfo(path);
+        internal static FileInfo Invoke(string path) => new FileInfo(path);
+    }
+
+    internal sealed class InstanceHolder40
+    {
+        /// <summary>Access token of the response.</summary>
+        internal static SecureString Invoke(TokenResponse2 response) => response.AccessToken;
+        internal static SecureString Get(TokenResponse2 response) => response.AccessToken;
+    }
+
+    internal sealed class InstanceHolder402
+    {
+        /// <summary>Sets the folder's name.</summary>
+        internal static void Invoke(ConflictPolicy folder, string value) => folder.Name = value;
+        internal static void Access(ConflictPolicy folder, string value) => folder.Name = value;
+        internal static void Call(ConflictPolicy folder, string value) => folder.Name = value;
+    }
+
+    internal sealed class InstanceHolder422
+    {
+        /// <summary>Token of the credentials.</summary>
+        internal static TokenResponse2 Invoke(ForgeCredentials2 credentials) => credentials.Token;
+        internal static TokenResponse2 Get(ForgeCredentials2 credentials) => credentials.Token;
+    }
+
+    internal sealed class InstanceHolder433
+    {
+        /// <summary>The number formatted with the format.</summary>
+        internal static string Call(ref int value, string format) => value.ToString(format);
+        internal static string Invoke(ref int value, string format) => value.ToString(format);
+    }
+
+    internal sealed class InstanceHolder443
+    {
+        /// <summary>Logs a warning.</summary>
+        internal static void Invoke(Logger log, string message) => log.Warn(message);
+        internal static void Access(Logger log, string message) => log.Warn(message);
+        internal static void Call(Logger log, string message) => log.Warn(message);
+        internal static void Log(Logger log, string message) => log.Warn(message);
+        internal static void Warn(Logger log, string message) => log.Warn(message);
+        internal static void Write(Logger log, string message) => log.Warn(message);
+    }
+
+    internal sealed class InstanceHolder494
+    {
+        /// <summary>Subtype range map of the import data.</summary>
+        internal static Dictionary<string, int[]> Call(ForgeImportData data) => data.IssueTypeToSubTypeRangeMapping;
+        internal static Dictionary<string, int[]> Invoke(ForgeImportData data) => data.IssueTypeToSubTypeRangeMapping;
+    }
+
+    internal sealed class InstanceHolder513
+    {
+        /// <summary>Status of the submittal.</summary>
+        internal static SubmittalStatus Invoke(Submittal submittal) => submittal.Status;
+        internal static SubmittalStatus GetStatus(Submittal submittal) => submittal.Status;
+    }
+
+    internal sealed class InstanceHolder532
+    {
+        /// <summary>Callback url of the settings.</summary>
+        internal static string Read(ProcoreConnectionSettings settings) => settings.CallbackUrl;
+    }
+
+    internal sealed class InstanceHolder543
+    {
+        /// <summary>Reads a long at the offset from the pointer.</summary>
+        internal static long Invoke(IntPtr handle, int offset) => Marshal.ReadInt64(handle, offset);
+    }
+
+    internal sealed class InstanceHolder552
+    {
+        /// <summary>Size of the entry.</summary>
+        internal static long Invoke(FolderEntry entry) => entry.Size;
+    }
+
+    internal sealed class InstanceHolder592
+    {
+        /// <summary>New SHA-256 hasher.</summary>
+        internal static SHA256 Call() => SHA256.Create();
+        internal static SHA256 Create() => SHA256.Create();
+    }
+
+    internal sealed class InstanceHolder602
+    {
+        /// <summary>Sets the binding's close timeout.</summary>
+        internal static void Apply(System.ServiceModel.Channels.Binding binding, TimeSpan timeout) => binding.CloseTimeout = timeout;
+    }
+
+    internal sealed class InstanceHolder613
+    {
+        /// <summary>The time in UTC.</summary>
+        internal static DateTime Invoke(ref DateTime value) => value.ToUniversalTime();
+    }
+
+    internal sealed class InstanceHolder642
+    {
+        /// <summary>Sets the binding's receive timeout.</summary>
+        internal static void Apply(System.ServiceModel.Channels.Binding binding, TimeSpan timeout) => binding.ReceiveTimeout = timeout;
+    }
+
+    internal sealed class InstanceHolder652
+    {
+        /// <summary>Sets the client's current company.</summary>
+        internal static void Invoke(ApiClient2 client, AppGroup company) => client.CurrentCompany = company;
+        internal static void Set(ApiClient2 client, AppGroup company) => client.CurrentCompany = company;
+    }
+
+    internal sealed class InstanceHolder662
+    {
+        /// <summary>Sets the control's auto-scale mode.</summary>
+        internal static void Call(ContainerControl control, AutoScaleMode mode) => control.AutoScaleMode = mode;
+    }
+
+    internal sealed class InstanceHolder663
+    {
+        /// <summary>New empty folder list.</summary>
+        internal static List<ConflictPolicy> Run() => new List<ConflictPolicy>();
+    }
+
+    internal sealed class InstanceHolder682
+    {
+        /// <summary>Sets the item's RFI id.</summary>
+        internal static void Invoke(CachedItem item, string value) => item.RfiId = value;
+    }
+
+    internal sealed class InstanceHolder683
+    {
+        /// <summary>Serializes the value.</summary>
+        internal static string Call(JavaScriptSerializer serializer, object value) => serializer.Serialize(value);
+        internal static string Serialize(JavaScriptSerializer serializer, object value) => serializer.Serialize(value);
+    }
+
+    internal sealed class InstanceHolder703
+    {
+        /// <summary>Locations of the import data.</summary>
+        internal static Dictionary<string, string> Invoke(ForgeImportData data) => data.Locations;
+    }
+
+    internal sealed class InstanceHolder712
+    {
+        /// <summary>Id of the submittal.</summary>
+        internal static long Invoke(Submittal submittal) => submittal.Id;
+        internal static long Format(Submittal submittal) => submittal.Id;
+        internal static long Get(Submittal submittal) => submittal.Id;
+        internal static long GetId(Submittal submittal) => submittal.Id;
+    }
+
+    internal sealed class InstanceHolder72
+    {
+        /// <summary>Stores the option under the key.</summary>
+        internal static void Invoke(Dictionary<string, FieldOption2> row, string key, FieldOption2 value) => row[key] = value;
+    }
+
+    internal sealed class InstanceHolder723
+    {
+        /// <summary>Results of the page.</summary>
+        internal static List<ShareRecord> GetResults(PageRelationships page) => page.Results;
+        internal static List<ShareRecord> ReadResults(PageRelationships page) => page.Results;
+    }
+
+    internal sealed class InstanceHolder732
+    {
+        /// <summary>Result of the task.</summary>
+        internal static SubmittalSettings Invoke(Task<SubmittalSettings> task) => task.Result;
+    }
+
+    internal sealed class InstanceHolder77
+    {
+        /// <summary>Sets the item's creation time.</summary>
+        internal static void Access(SubmittalItem item, DateTime value) => item.CreateTime = value;
+    }
+
+    internal sealed class InstanceHolder802
+    {
+        /// <summary>Creation time of the RFI.</summary>
+        internal static DateTime? Invoke(Rfi rfi) => rfi.CreatedAt;
+    }
+
+    internal sealed class InstanceHolder81
+    {
+        /// <summary>Connector of the request.</summary>
+        internal static string Invoke(Talnelia._360Sync.WindowsSync.Extension.ConnectorFileExtensions request) => request.Connector;
+    }
+
+    internal sealed class InstanceHolder823
+    {
+        /// <summary>Attachments of the answer.</summary>
+        internal static List<Attachment2> Invoke(RfiAnswer answer) => answer.Attachments;
+    }
+
+    internal sealed class InstanceHolder84
+    {
+        /// <summary>Whether the two properties differ.</summary>
+        internal static bool Call(PropertyInfo left, PropertyInfo right) => left != right;
+        internal static bool Invoke(PropertyInfo left, PropertyInfo right) => left != right;
+    }
+
+    internal sealed class InstanceHolder872
+    {
+        /// <summary>Urn of the attachment.</summary>
+        internal static string Invoke(Attachment4 attachment) => attachment.Urn;
+    }
+
+    internal sealed class InstanceHolder88
+    {
+        /// <summary>Writes a long at the pointer.</summary>
+        internal static void Invoke(IntPtr handle, long value) => Marshal.WriteInt64(handle, value);
+    }
+
+    internal sealed class InstanceHolder882
+    {
+        /// <summary>Adds the id to the set.</summary>
+        internal static void Invoke(HashSet<long> ids, long id) => ids.Add(id);
+    }
+
+    internal sealed class InstanceHolder89
+    {
+        /// <summary>Status of the issue.</summary>
+        internal static string Invoke(Issue5 issue) => issue.Status;
+        internal static string Get(Issue5 issue) => issue.Status;
+    }
+
+    internal sealed class InstanceHolder892
+    {
+        /// <summary>The text in lower case.</summary>
+        internal static string Invoke(string text) => text.ToLower();
+        internal static string Apply(string text) => text.ToLower();
+        internal static string Call(string text) => text.ToLower();
+    }
+
+    internal sealed class InstanceHolder97
+    {
+        /// <summary>Source state of the transition.</summary>
+        internal static WorkflowState Invoke(StateTransition2 transition) => transition.StateFrom;
+        internal static WorkflowState Call(StateTransition2 transition) => transition.StateFrom;
+    }
+
+    internal sealed class InstanceHolder983
+    {
+        /// <summary>Connection string of the settings.</summary>
+        internal static string Invoke(AzureBlobConnectionSettings settings) => settings.ConnectionString;
+    }
+
+    internal sealed class InstanceHolder99
+    {
+        /// <summary>Name of the attachment.</summary>
+        internal static string Invoke(Attachment2 attachment) => attachment.name;
+        internal static string Call(Attachment2 attachment) => attachment.name;
+        internal static string GetName(Attachment2 attachment) => attachment.name;
+    }
+
+    internal sealed class InstanceHolder993
+    {
+        /// <summary>Name of the header.</summary>
+        internal static string Invoke(Header header) => header.Name;
+    }
+
+    internal abstract partial class AttachmentHandlerBase
+    {
+        internal sealed class InstanceHolder0126
+        {
+            /// <summary>The handler's pending changes.</summary>
+            internal static List<Issue5> Invoke(AttachmentHandlerBase handler) => handler.pendingChanges;
+            internal static List<Issue5> Get(AttachmentHandlerBase handler) => Invoke(handler);
+        }
+
+        internal sealed class InstanceHolder0297
+        {
+            /// <summary>The handler's model items.</summary>
+            internal static List<IssuedBadge> Invoke(AttachmentHandlerBase handler) => handler.modelItems;
+        }
+
+        internal sealed class InstanceHolder0846
+        {
+            /// <summary>The handler's last change time.</summary>
+            internal static DateTime? Invoke(AttachmentHandlerBase handler) => handler.lastChangeTime;
+        }
+
+        internal sealed class InstanceHolder1204
+        {
+            /// <summary>Sets the handler's pending changes.</summary>
+            internal static void Invoke(AttachmentHandlerBase handler, List<Issue5> value) => handler.pendingChanges = value;
+        }
+
+        internal sealed class InstanceHolder0652
+        {
+            /// <summary>The handler's device files.</summary>
+            internal static List<Submittal2> Invoke(AttachmentHandlerBase handler) => handler.deviceFiles;
+            internal static List<Submittal2> Call(AttachmentHandlerBase handler) => handler.deviceFiles;
+        }
+    }
+}
+
+namespace Talnelia._360Sync.WindowsSync
+{
+    public partial class FileSync
+    {
+        private sealed class InstanceHolder056
+        {
+            /// <summary>Payment application of the entry.</summary>
+            internal static App.PaymentApplication Invoke(ContractSyncEntry entry) => entry.ForgeContract;
+        }
+
+        private sealed class InstanceHolder1235
+        {
+            /// <summary>Name of the entry.</summary>
+            internal static string Invoke(ContractSyncEntry entry) => entry.Name;
+        }
+    }
+}

@@ -1,0 +1,185 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Net.Http;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using WelvaVia.Logging;
+using Talnelia._360Sync.Platform;
+using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
+namespace App
+{
+    /// <summary>Releases a mutex.</summary>
+    internal sealed class Probe004
+    {
+        internal static void Invoke(Mutex mutex) => mutex.ReleaseMutex();
+        internal static void Call(Mutex mutex) => mutex.ReleaseMutex();
+    }
+
+    /// <summary>Stores a value under a key in a dictionary.</summary>
+    internal sealed class Probe007
+    {
+        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, TValue value) => map[key] = value;
+    }
+
+    /// <summary>Budget id of a budget item.</summary>
+    internal sealed class Probe014
+    {
+        internal static string Invoke(BudgetItem2 item) => item.BudgetId;
+    }
+
+    /// <summary>Id of a custom field.</summary>
+    internal sealed class Probe023
+    {
+        internal static long Invoke(CustomField field) => field.Id;
+    }
+
+    /// <summary>Sets the connection type of a Procore connection.</summary>
+    internal sealed class Probe024
+    {
+        internal static void Call(ProcoreSyncConnection connection, FolderBrowserForm.ConnectionType value) => connection.ConnectionType = value;
+    }
+
+    /// <summary>Description of a submittal record.</summary>
+    internal sealed class Probe028
+    {
+        internal static string Invoke(Submittal2 submittal) => submittal.Description;
+    }
+
+    /// <summary>Sets the back color of a control.</summary>
+    internal sealed class Probe035
+    {
+        internal static void Invoke(Control control, Color color) => control.BackColor = color;
+    }
+
+    /// <summary>Public property of a type by name.</summary>
+    internal sealed class Probe044
+    {
+        internal static PropertyInfo Invoke(Type type, string name) => type.GetProperty(name);
+        internal static PropertyInfo Call(Type type, string name) => type.GetProperty(name);
+        internal static PropertyInfo Run(Type type, string name) => type.GetProperty(name);
+    }
+
+    /// <summary>Sets the position of a cost item.</summary>
+    internal sealed class Probe050
+    {
+        internal static void Invoke(CostItem item, int? value) => item.Position = value;
+    }
+
+    /// <summary>Replaces regular-expression matches through an evaluator.</summary>
+    internal sealed class Probe051
+    {
+        internal static string Run(string input, string pattern, MatchEvaluator evaluator) => Regex.Replace(input, pattern, evaluator);
+    }
+
+    /// <summary>Hexadecimal text of bytes.</summary>
+    internal sealed class Probe053
+    {
+        internal static string ToHex(byte[] bytes) => BitConverter.ToString(bytes);
+    }
+
+    /// <summary>Id of a drawing.</summary>
+    internal sealed class Probe057
+    {
+        internal static long Invoke(Drawing2 drawing) => drawing.id;
+    }
+
+    /// <summary>Raw JSON of an issue response.</summary>
+    internal sealed class Probe062
+    {
+        internal static string Invoke(IssueResponse response) => response.RawJsonResponse;
+    }
+
+    /// <summary>Item id of an item-name request.</summary>
+    internal sealed class Probe073
+    {
+        internal static string Invoke(ForgeBridge.GetItemNameInput input) => input.ItemId;
+    }
+
+    /// <summary>Connection type of a Procore configuration.</summary>
+    internal sealed class Probe079
+    {
+        internal static FolderBrowserForm.ConnectionType Invoke(ProcoreConfig config) => config.ConnectionType;
+    }
+
+    /// <summary>Message of an exception.</summary>
+    internal sealed class Probe084
+    {
+        internal static string Invoke(Exception ex) => ex.Message;
+        internal static string Call(Exception ex) => ex.Message;
+        internal static string Execute(Exception ex) => ex.Message;
+        internal static string Access(Exception ex) => ex.Message;
+        internal static string Apply(Exception ex) => ex.Message;
+        internal static string GetMessage(Exception ex) => ex.Message;
+        internal static string ReadResponse(Exception ex) => ex.Message;
+    }
+
+    /// <summary>Contractor of a contract.</summary>
+    internal sealed class Probe086
+    {
+        internal static ContractorRef Invoke(Contract contract) => contract.Contractor;
+    }
+
+    /// <summary>Runs a function and returns its result.</summary>
+    internal sealed class Probe087
+    {
+        internal static T Invoke<T>(Func<T> handler) => handler();
+    }
+
+    /// <summary>Adds a file part to a multipart form.</summary>
+    internal sealed class Probe109
+    {
+        internal static void Invoke(MultipartFormDataContent form, HttpContent content, string name, string fileName) => form.Add(content, name, fileName);
+    }
+
+    /// <summary>Writes a debug message with three arguments.</summary>
+    internal sealed class Probe110
+    {
+        internal static void Invoke(Logger logger, string format, object arg0, object arg1, object arg2) => logger.DebugFormat(format, arg0, arg1, arg2);
+        internal static void Call(Logger logger, string format, object arg0, object arg1, object arg2) => logger.DebugFormat(format, arg0, arg1, arg2);
+    }
+
+    /// <summary>Whether the first date is earlier than the second.</summary>
+    internal sealed class Probe114
+    {
+        internal static bool Invoke(DateTime first, DateTime second) => first < second;
+    }
+
+    /// <summary>Sets the password of an authentication request.</summary>
+    internal sealed class Probe117
+    {
+        internal static void Invoke(AuthenticationRequest request, string password) => request.Password = password;
+    }
+
+    /// <summary>Awaiter of a task.</summary>
+    internal sealed class Probe119
+    {
+        internal static TaskAwaiter<T> Invoke<T>(Task<T> task) => task.GetAwaiter();
+        internal static TaskAwaiter<T> Call<T>(Task<T> task) => task.GetAwaiter();
+    }
+
+    /// <summary>Adds items to a list.</summary>
+    internal sealed class Probe121
+    {
+        internal static void AddRange<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
+    }
+
+    /// <summary>Looks a key up in a dictionary.</summary>
+    internal sealed class Probe130
+    {
+        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
+    }
+
+    internal sealed partial class ArtifactResolver
+    {
+        /// <summary>Whether only submittals with a specification are loaded.</summary>
+        internal sealed class Probe074
+        {
+            internal static bool Run(ArtifactResolver resolver) => resolver.WithSpecSubmittalsOnly;
+        }
+    }
+}

@@ -1,0 +1,81 @@
+using System.Collections.Generic;
+using Talnelia._360Sync.Platform;
+using Talnelia._360Sync.WindowsSync;
+namespace App
+{
+    /// <summary>Current project of a Procore API client.</summary>
+    internal sealed class SentinelMarker003
+    {
+        internal static Project2 Invoke(ApiClient2 client) => client.CurrentProject;
+    }
+
+    /// <summary>Assignee of an RFI.</summary>
+    internal sealed class SentinelMarker011
+    {
+        internal static string Invoke(Issue5 issue) => issue.AssignedTo;
+        internal static string Get(Issue5 issue) => Invoke(issue);
+    }
+
+    /// <summary>City of a project.</summary>
+    internal sealed class SentinelMarker014
+    {
+        internal static string Invoke(Project2 project) => project.city;
+    }
+
+    /// <summary>Sets the team flag of a connection upsert input.</summary>
+    internal sealed class SentinelMarker023
+    {
+        internal static void Invoke(ForgeBridge.UpsertConnectionInput input, bool value) => input.IsTeam = value;
+    }
+
+    /// <summary>Actual completion date of a payment application.</summary>
+    internal sealed class SentinelMarker030
+    {
+        internal static string Invoke(PaymentApplication payment) => payment.ActualCompletionDate;
+    }
+
+    /// <summary>Sets the raw JSON of an issue response.</summary>
+    internal sealed class SentinelMarker062
+    {
+        internal static void Invoke(IssueResponse response, string json) => response.RawJsonResponse = json;
+    }
+
+    /// <summary>Name of a folder item.</summary>
+    internal sealed class SentinelMarker075
+    {
+        internal static string Invoke(FolderItem item) => item.name;
+        internal static string Call(FolderItem item) => Invoke(item);
+        internal static string GetName(FolderItem item) => Invoke(item);
+    }
+
+    /// <summary>Name of a file sync log entry.</summary>
+    internal sealed class SentinelMarker082
+    {
+        internal static string Invoke(FileSyncFileLog log) => log.Name;
+    }
+
+    /// <summary>Title of a field definition.</summary>
+    internal sealed class SentinelMarker083
+    {
+        internal static string Invoke(FieldDefinition field) => field.Title;
+        internal static string Get(FieldDefinition field) => Invoke(field);
+    }
+
+    /// <summary>Values of a dictionary.</summary>
+    internal sealed class SentinelMarker087
+    {
+        internal static Dictionary<TKey, TValue>.ValueCollection Invoke<TKey, TValue>(Dictionary<TKey, TValue> map) => map.Values;
+    }
+
+    /// <summary>Sets the path of a folder item.</summary>
+    internal sealed class SentinelMarker088
+    {
+        internal static void Invoke(FolderItem item, string path) => item.name_with_path = path;
+    }
+
+    /// <summary>Sets the tracked flag of a folder request.</summary>
+    internal sealed class SentinelMarker093
+    {
+        internal static void Set(FolderRequest request, bool value) => request.is_tracked = value;
+    }
+}

@@ -1,0 +1,122 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Net;
+using System.Runtime.CompilerServices;
+using System.Windows.Forms;
+using Talnelia._360Sync.Platform;
+using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
+namespace App
+{
+    /// <summary>Moves a list enumerator to the next element.</summary>
+    internal sealed class ServiceHolder001
+    {
+        internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
+    }
+
+    /// <summary>Location description of an issue.</summary>
+    internal sealed class ServiceHolder018
+    {
+        internal static string Invoke(Issue2 issue) => issue.LocationDescription;
+    }
+
+    /// <summary>Size of a control.</summary>
+    internal sealed class ServiceHolder019
+    {
+        internal static Size Call(Control control) => control.Size;
+    }
+
+    /// <summary>Drawing area id of a drawings request.</summary>
+    internal sealed class ServiceHolder032
+    {
+        internal static long Invoke(ProcoreBridge.GetDrawingsInput input) => input.DrawingAreaId;
+    }
+
+    /// <summary>Result of a completed task.</summary>
+    internal sealed class ServiceHolder050
+    {
+        internal static T Invoke<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
+        internal static T Call<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
+    }
+
+    /// <summary>Whether a Procore configuration merges attachments.</summary>
+    internal sealed class ServiceHolder056
+    {
+        internal static bool Invoke(ProcoreConfig config) => config.MergeAttachments;
+    }
+
+    /// <summary>Text of a value.</summary>
+    internal sealed class ServiceHolder077
+    {
+        internal static string Invoke(object value) => value.ToString();
+        internal static string Call(object value) => value.ToString();
+        internal static string Get(object value) => value.ToString();
+        internal static string Run(object value) => value.ToString();
+        internal static string Apply(object value) => value.ToString();
+        internal static string ToText(object value) => value.ToString();
+        internal static string Render(object value) => value.ToString();
+        internal static string Describe(object value) => value.ToString();
+    }
+
+    /// <summary>Adds an item to a list.</summary>
+    internal sealed class ServiceHolder080
+    {
+        internal static void Call<T>(List<T> list, T item) => list.Add(item);
+    }
+
+    /// <summary>Updated date of an issue.</summary>
+    internal sealed class ServiceHolder093
+    {
+        internal static string Invoke(Issue2 issue) => issue.UpdatedAt;
+    }
+
+    /// <summary>Permitted workflow actions of a submittal record.</summary>
+    internal sealed class ServiceHolder095
+    {
+        internal static List<WorkflowAction> Invoke(Submittal2 submittal) => submittal.PermittedActions;
+    }
+
+    /// <summary>User name of S3 settings.</summary>
+    internal sealed class ServiceHolder097
+    {
+        internal static string Invoke(AWSS3ConnectionSettings settings) => settings.Username;
+    }
+
+    /// <summary>Number of elements in a set.</summary>
+    internal sealed class ServiceHolder100
+    {
+        internal static int Invoke<T>(HashSet<T> set) => set.Count;
+    }
+
+    /// <summary>Result of a completed task.</summary>
+    internal sealed class ServiceHolder104
+    {
+        internal static T GetResult<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
+    }
+
+    /// <summary>Adds an item to a list.</summary>
+    internal sealed class ServiceHolder106
+    {
+        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
+    }
+
+    /// <summary>Access token of a token record.</summary>
+    internal sealed class ServiceHolder126
+    {
+        internal static string Read(TokenRecord record) => record.AccessToken;
+    }
+
+    /// <summary>Index of a substring.</summary>
+    internal sealed class ServiceHolder127
+    {
+        internal static int Invoke(string text, string value, System.StringComparison comparison) => text.IndexOf(value, comparison);
+        internal static int Call(string text, string value, System.StringComparison comparison) => text.IndexOf(value, comparison);
+        internal static int Get(string text, string value, System.StringComparison comparison) => text.IndexOf(value, comparison);
+    }
+
+    /// <summary>Downloads a url to a file.</summary>
+    internal sealed class ServiceHolder135
+    {
+        internal static void Invoke(WebClient client, string address, string fileName) => client.DownloadFile(address, fileName);
+        internal static void Execute(WebClient client, string address, string fileName) => client.DownloadFile(address, fileName);
+    }
+}

@@ -1,0 +1,344 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Net.Http.Headers;
+using System.Runtime.CompilerServices;
+using System.Runtime.InteropServices;
+using System.Text;
+using WelvaVia.Logging;
+using Talnelia._360Sync.Platform;
+using Talnelia._360Sync.WindowsSync;
+using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
+namespace App
+{
+    /// <summary>Sets whether a Procore project is active.</summary>
+    internal sealed class SharedHolder003
+    {
+        internal static void Invoke(Project2 project, bool value) => project.active = value;
+    }
+
+    /// <summary>Base64 text of bytes.</summary>
+    internal sealed class SharedHolder008
+    {
+        internal static string Call(byte[] bytes) => Convert.ToBase64String(bytes);
+        internal static string Invoke(byte[] bytes) => Convert.ToBase64String(bytes);
+    }
+
+    /// <summary>Appends text to a string builder.</summary>
+    internal sealed class SharedHolder009
+    {
+        internal static StringBuilder Invoke(StringBuilder builder, string text) => builder.Append(text);
+        internal static StringBuilder Call(StringBuilder builder, string text) => builder.Append(text);
+        internal static StringBuilder Get(StringBuilder builder, string text) => builder.Append(text);
+        internal static StringBuilder Append(StringBuilder builder, string text) => builder.Append(text);
+        internal static StringBuilder Begin(StringBuilder builder, string text) => builder.Append(text);
+    }
+
+    /// <summary>Sets the version identifier of a file entry, or the path of a file-share entry.</summary>
+    internal sealed class SharedHolder016
+    {
+        internal static void Invoke(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
+        internal static void SetHash(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
+        internal static void Invoke(FileEntry entry, string path) => entry.Path = path;
+        internal static void SetPath(FileEntry entry, string path) => entry.Path = path;
+    }
+
+    /// <summary>New empty string map.</summary>
+    internal sealed class SharedHolder017
+    {
+        internal static Dictionary<string, string> Invoke() => new Dictionary<string, string>();
+        internal static Dictionary<string, string> Call() => new Dictionary<string, string>();
+        internal static Dictionary<string, string> Create() => new Dictionary<string, string>();
+        internal static Dictionary<string, string> CreateDictionary() => new Dictionary<string, string>();
+        internal static Dictionary<string, string> Get() => new Dictionary<string, string>();
+        internal static Dictionary<string, string> NewDictionary() => new Dictionary<string, string>();
+    }
+
+    /// <summary>Display name of a submittal item.</summary>
+    internal sealed class SharedHolder019
+    {
+        internal static string Invoke(SubmittalItem item) => item.DisplayName;
+    }
+
+    /// <summary>Stores a value under a key in a JSON object map.</summary>
+    internal sealed class SharedHolder025
+    {
+        internal static void Invoke(Dictionary<string, object> map, string key, object value) => map[key] = value;
+        internal static void Set(Dictionary<string, object> map, string key, object value) => map[key] = value;
+        internal static void Add(Dictionary<string, object> map, string key, object value) => map[key] = value;
+    }
+
+    /// <summary>Current revision of a drawing.</summary>
+    internal sealed class SharedHolder027
+    {
+        internal static DrawingRevision Invoke(Drawing2 drawing) => drawing.current_revision;
+    }
+
+    /// <summary>Directory part of a path.</summary>
+    internal sealed class SharedHolder038
+    {
+        internal static string Invoke(string path) => Path.GetDirectoryName(path);
+    }
+
+    /// <summary>Sets the end time of a folder log.</summary>
+    internal sealed class SharedHolder045
+    {
+        internal static void Invoke(FileSyncFolderLog log, DateTime? value) => log.EndTime = value;
+    }
+
+    /// <summary>User name of Azure Blob settings.</summary>
+    internal sealed class SharedHolder058
+    {
+        internal static string Invoke(AzureBlobConnectionSettings settings) => settings.Username;
+    }
+
+    /// <summary>Enumerator of a sequence.</summary>
+    internal sealed class SharedHolder068
+    {
+        internal static IEnumerator<T> Invoke<T>(IEnumerable<T> items) => items.GetEnumerator();
+    }
+
+    /// <summary>Logger of a cloud file integration.</summary>
+    internal sealed class SharedHolder074
+    {
+        internal static Logger Call(CloudFileIntegration integration) => integration.Log;
+    }
+
+    /// <summary>Sets the source file id of a file entry.</summary>
+    internal sealed class SharedHolder077
+    {
+        internal static void Invoke(FileEntry4 entry, string fileId) => entry.SourceFileId = fileId;
+    }
+
+    /// <summary>Sets the subdomain of a client configuration.</summary>
+    internal sealed class SharedHolder078
+    {
+        internal static void Invoke(ClientConfig config, string subDomain) => config.SubDomain = subDomain;
+    }
+
+    /// <summary>Downloaded file to clean up of a file sync integration.</summary>
+    internal sealed class SharedHolder080
+    {
+        internal static string Call(FileSyncIntegration integration) => integration.DownloadFile_ToCleanup;
+    }
+
+    /// <summary>Looks up the values of an HTTP header.</summary>
+    internal sealed class SharedHolder083
+    {
+        internal static bool Call(HttpHeaders headers, string name, ref IEnumerable<string> values) => headers.TryGetValues(name, out values);
+    }
+
+    /// <summary>Urls of a photo.</summary>
+    internal sealed class SharedHolder091
+    {
+        internal static FileUrlSet Execute(FileMetadata4 photo) => photo.Urls;
+    }
+
+    /// <summary>Results of a field query.</summary>
+    internal sealed class SharedHolder096
+    {
+        internal static List<FieldDefinition2> Invoke(FieldQueryResult result) => result.Results;
+    }
+
+    /// <summary>Reference of an RFI.</summary>
+    internal sealed class SharedHolder097
+    {
+        internal static string Invoke(Issue5 issue) => issue.Reference;
+        internal static string Get(Issue5 issue) => issue.Reference;
+    }
+
+    /// <summary>New empty cached item list.</summary>
+    internal sealed class SharedHolder1002
+    {
+        internal static List<CachedItem> Call() => new List<CachedItem>();
+        internal static List<CachedItem> Get() => new List<CachedItem>();
+    }
+
+    /// <summary>Runs a dynamic call site target.</summary>
+    internal sealed class SharedHolder1012
+    {
+        internal static object Invoke(Func<CallSite, object, object> target, CallSite site, object value) => target(site, value);
+    }
+
+    /// <summary>Value of a nullable number, or a default.</summary>
+    internal sealed class SharedHolder108
+    {
+        internal static long Get(ref long? value, int defaultValue) => value.GetValueOrDefault(defaultValue);
+        internal static long Call(ref long? value, int defaultValue) => value.GetValueOrDefault(defaultValue);
+    }
+
+    /// <summary>Writes a warning message with two arguments.</summary>
+    internal sealed class SharedHolder1092
+    {
+        internal static void Invoke(Logger logger, string format, object arg0, object arg1) => logger.WarnFormat(format, arg0, arg1);
+    }
+
+    /// <summary>Formats text with a format provider.</summary>
+    internal sealed class SharedHolder1122
+    {
+        internal static string Format(IFormatProvider provider, string format, params object[] args) => string.Format(provider, format, args);
+    }
+
+    /// <summary>Logger of a client configuration.</summary>
+    internal sealed class SharedHolder1142
+    {
+        internal static Logger Invoke(ClientConfig config) => config.Logger;
+    }
+
+    /// <summary>Value of a nullable date, or the default date.</summary>
+    internal sealed class SharedHolder1162
+    {
+        internal static DateTime Invoke(ref DateTime? value) => value.GetValueOrDefault();
+        internal static DateTime Call(ref DateTime? value) => value.GetValueOrDefault();
+    }
+
+    /// <summary>File name separator of a Procore configuration.</summary>
+    internal sealed class SharedHolder121
+    {
+        internal static string Invoke(ProcoreConfig config) => config.FileNameSeparator;
+    }
+
+    /// <summary>Adds an item to a list.</summary>
+    internal sealed class SharedHolder1212
+    {
+        internal static void Access<T>(List<T> list, T item) => list.Add(item);
+    }
+
+    /// <summary>Attach time of a Procore attachment.</summary>
+    internal sealed class SharedHolder1262
+    {
+        internal static DateTime Invoke(Attachment2 attachment) => attachment.attached_at;
+    }
+
+    /// <summary>Stores a value under a key in a dictionary.</summary>
+    internal sealed class SharedHolder1272
+    {
+        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, TValue value) => map[key] = value;
+    }
+
+    /// <summary>Copies an ANSI string from unmanaged memory.</summary>
+    internal sealed class SharedHolder130
+    {
+        internal static string Invoke(IntPtr pointer) => Marshal.PtrToStringAnsi(pointer);
+    }
+
+    /// <summary>Joins strings end to end.</summary>
+    internal sealed class SharedHolder137
+    {
+        internal static string Call(string[] parts) => string.Concat(parts);
+        internal static string Concat(string[] parts) => string.Concat(parts);
+        internal static string Invoke(string[] parts) => string.Concat(parts);
+        internal static string Join(string[] parts) => string.Concat(parts);
+    }
+
+    /// <summary>Enumerator of a sequence.</summary>
+    internal sealed class SharedHolder17
+    {
+        internal static IEnumerator<T> Call<T>(IEnumerable<T> items) => items.GetEnumerator();
+    }
+
+    /// <summary>Enumerator of a list.</summary>
+    internal sealed class SharedHolder19
+    {
+        internal static List<T>.Enumerator Call<T>(List<T> list) => list.GetEnumerator();
+        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
+    }
+
+    /// <summary>Sets the review status of a storage item.</summary>
+    internal sealed class SharedHolder27
+    {
+        internal static void Set(StorageItem item, string status) => item.ReviewStatus = status;
+    }
+
+    /// <summary>Sets the display name of a cached item.</summary>
+    internal sealed class SharedHolder29
+    {
+        internal static void Invoke(CachedItem item, string name) => item.DisplayName = name;
+    }
+
+    /// <summary>Name of a Forge project.</summary>
+    internal sealed class SharedHolder3
+    {
+        internal static string Invoke(ForgeProject project) => project.Name;
+        internal static string Call(ForgeProject project) => project.Name;
+    }
+
+    /// <summary>Whether a dictionary holds a key.</summary>
+    internal sealed class SharedHolder30
+    {
+        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key) => map.ContainsKey(key);
+    }
+
+    /// <summary>Writes a warning message.</summary>
+    internal sealed class SharedHolder33
+    {
+        internal static void Invoke(Logger logger, object message) => logger.Warn(message);
+        internal static void Call(Logger logger, object message) => logger.Warn(message);
+        internal static void Log(Logger logger, object message) => logger.Warn(message);
+        internal static void Warn(Logger logger, object message) => logger.Warn(message);
+    }
+
+    /// <summary>Looks a key up in a dictionary.</summary>
+    internal sealed class SharedHolder39
+    {
+        internal static bool Apply<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
+    }
+
+    /// <summary>Sets the token type of a token response.</summary>
+    internal sealed class SharedHolder41
+    {
+        internal static void Invoke(TokenResponse2 token, string tokenType) => token.TokenType = tokenType;
+    }
+
+    /// <summary>Title of an issue type.</summary>
+    internal sealed class SharedHolder48
+    {
+        internal static string Call(IssueType2 type) => type.Title;
+        internal static string Invoke(IssueType2 type) => type.Title;
+    }
+
+    /// <summary>Row index of an issue.</summary>
+    internal sealed class SharedHolder52
+    {
+        internal static int Run(Issue2 issue) => issue.TempRowIndes;
+        internal static int Invoke(Issue2 issue) => issue.TempRowIndes;
+    }
+
+    /// <summary>Seconds since the Unix epoch.</summary>
+    internal sealed class SharedHolder58
+    {
+        internal static long Invoke(ref DateTimeOffset time) => time.ToUnixTimeSeconds();
+        internal static long Call(ref DateTimeOffset time) => time.ToUnixTimeSeconds();
+    }
+
+    /// <summary>Index of a character in text.</summary>
+    internal sealed class SharedHolder72
+    {
+        internal static int Invoke(string text, char value) => text.IndexOf(value);
+        internal static int Call(string text, char value) => text.IndexOf(value);
+    }
+
+    /// <summary>Adds an item to a list.</summary>
+    internal sealed class SharedHolder76
+    {
+        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
+    }
+
+    /// <summary>Sets the largest message size of a binding.</summary>
+    internal sealed class SharedHolder89
+    {
+        internal static void Apply(System.ServiceModel.BasicHttpBinding binding, long size) => binding.MaxReceivedMessageSize = size;
+    }
+
+    /// <summary>Vendor of a contract.</summary>
+    internal sealed class SharedHolder9
+    {
+        internal static VendorRef Invoke(Contract contract) => contract.Vendor;
+    }
+
+    /// <summary>Token refresh callback of a Forge session.</summary>
+    internal sealed class SharedHolder93
+    {
+        internal static Func<bool> Invoke(ForgeSession session) => session.RefreshAuthenticationToken;
+    }
+}

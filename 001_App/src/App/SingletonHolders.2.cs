@@ -1,0 +1,826 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+namespace App
+{
+    /// <summary>Absolute form of an address.</summary>
+    internal sealed class SingletonHolder08510
+    {
+        internal static string Call(Uri address) => address.AbsoluteUri;
+    }
+
+    /// <summary>Display name of an issue configuration.</summary>
+    internal sealed class SingletonHolder087
+    {
+        internal static string Invoke(Talnelia._360Sync.WindowsSync.ConfigIssueManagement config) => config.DisplayName;
+    }
+
+    /// <summary>Date converted to local time.</summary>
+    internal sealed class SingletonHolder0874
+    {
+        internal static DateTime Convert(DateTime date) => date.ToLocalTime();
+    }
+
+    /// <summary>Id of a project.</summary>
+    internal sealed class SingletonHolder08810
+    {
+        internal static long Invoke(Project2 project) => project.id;
+        internal static long Call(Project2 project) => Invoke(project);
+    }
+
+    /// <summary>Display name of a file sync configuration.</summary>
+    internal sealed class SingletonHolder0884
+    {
+        internal static string Invoke(Talnelia._360Sync.WindowsSync.ConfigFileSync config) => config.DisplayName;
+    }
+
+    /// <summary>Display name of the Azure Blob settings.</summary>
+    internal sealed class SingletonHolder0889
+    {
+        internal static string Invoke(Talnelia._360Sync.Platform.AzureBlobConnectionSettings settings) => settings.DisplayName;
+    }
+
+    /// <summary>Sets the title of an issue.</summary>
+    internal sealed class SingletonHolder0895
+    {
+        internal static void Apply(Issue2 issue, string value) => issue.Title = value;
+    }
+
+    /// <summary>Password (app secret) of the SharePoint settings.</summary>
+    internal sealed class SingletonHolder090
+    {
+        internal static string Read(Talnelia._360Sync.Platform.SharePointConnectionSettings settings) => settings.Password;
+    }
+
+    /// <summary>Sets the number of a file version.</summary>
+    internal sealed class SingletonHolder0905
+    {
+        internal static void Invoke(FileVersion2 version, int value) => version.number = value;
+    }
+
+    /// <summary>Download address of a download.</summary>
+    internal sealed class SingletonHolder0909
+    {
+        internal static string Invoke(DownloadInfo info) => info.DownloadUrl;
+    }
+
+    /// <summary>Whether the S3 settings point at Wasabi.</summary>
+    internal sealed class SingletonHolder0918
+    {
+        internal static bool Invoke(Talnelia._360Sync.Platform.AWSS3ConnectionSettings settings) => settings.IsWasabi;
+    }
+
+    /// <summary>Project id of an issues request.</summary>
+    internal sealed class SingletonHolder092
+    {
+        internal static string Invoke(Talnelia._360Sync.Platform.ForgeBridge.GetIssuesConfig config) => config.ProjectId;
+    }
+
+    /// <summary>Service type of a Trimble configuration.</summary>
+    internal sealed class SingletonHolder0922
+    {
+        internal static ServiceTypes.ServiceType GetServiceType(Talnelia._360Sync.WindowsSync.EndPoints.TrimbleIntegration.Config.TrimbleConfig config) => config.ServiceType;
+    }
+
+    /// <summary>Sets the assignees of the import data.</summary>
+    internal sealed class SingletonHolder0925
+    {
+        internal static void Call(ForgeImportData data, Dictionary<string, string> values) => data.Assignees = values;
+    }
+
+    /// <summary>Difference of two dates.</summary>
+    internal sealed class SingletonHolder0932
+    {
+        internal static TimeSpan Call(DateTime first, DateTime second) => first - second;
+        internal static TimeSpan Invoke(DateTime first, DateTime second) => Call(first, second);
+    }
+
+    /// <summary>Expiry of a session.</summary>
+    internal sealed class SingletonHolder0938
+    {
+        internal static DateTime Invoke(AuthSession session) => session.ExpiresAt;
+    }
+
+    /// <summary>Sets the quantity of a cost item.</summary>
+    internal sealed class SingletonHolder0939
+    {
+        internal static void Invoke(CostItem item, string value) => item.Quantity = value;
+    }
+
+    /// <summary>Whether the first date is on or after the second.</summary>
+    internal sealed class SingletonHolder094
+    {
+        internal static bool Invoke(DateTime first, DateTime second) => first >= second;
+        internal static bool Call(DateTime first, DateTime second) => Invoke(first, second);
+    }
+
+    /// <summary>New exception with the message.</summary>
+    internal sealed class SingletonHolder0942
+    {
+        internal static Exception Call(string message) => new Exception(message);
+        internal static Exception Invoke(string message) => Call(message);
+        internal static Exception Create(string message) => Call(message);
+    }
+
+    /// <summary>Sets the settings of a connection upsert request.</summary>
+    internal sealed class SingletonHolder0952
+    {
+        internal static void Invoke(Talnelia._360Sync.Platform.ForgeBridge.UpsertConnectionInput input, Talnelia._360Sync.Platform.Bim360ConnectionSettings settings) => input.Settings = settings;
+    }
+
+    /// <summary>Owner of an issue.</summary>
+    internal sealed class SingletonHolder0964
+    {
+        internal static string Invoke(Issue2 issue) => issue.Owner;
+    }
+
+    /// <summary>Id of a project file.</summary>
+    internal sealed class SingletonHolder0965
+    {
+        internal static long Invoke(ProjectFile file) => file.id;
+        internal static long GetId(ProjectFile file) => Invoke(file);
+    }
+
+    /// <summary>Value of a nullable number, 0 when unset.</summary>
+    internal sealed class SingletonHolder0974
+    {
+        internal static int Invoke(ref int? value) => value.GetValueOrDefault();
+    }
+
+    /// <summary>Value of a field option.</summary>
+    internal sealed class SingletonHolder0975
+    {
+        internal static string Invoke(FieldOption option) => option.Value;
+    }
+
+    /// <summary>Joins four strings.</summary>
+    internal sealed class SingletonHolder0977
+    {
+        internal static string Call(string first, string second, string third, string fourth) => string.Concat(first, second, third, fourth);
+        internal static string Invoke(string first, string second, string third, string fourth) => Call(first, second, third, fourth);
+        internal static string Run(string first, string second, string third, string fourth) => Call(first, second, third, fourth);
+        internal static string Combine(string first, string second, string third, string fourth) => Call(first, second, third, fourth);
+        internal static string Create(string first, string second, string third, string fourth) => Call(first, second, third, fourth);
+        internal static string Concat(string first, string second, string third, string fourth) => Call(first, second, third, fourth);
+    }
+
+    /// <summary>Permitted workflow actions of a submittal.</summary>
+    internal sealed class SingletonHolder0982
+    {
+        internal static List<WorkflowAction> Call(Submittal2 submittal) => submittal.PermittedActions;
+    }
+
+    /// <summary>Appends a text to a string builder.</summary>
+    internal sealed class SingletonHolder0984
+    {
+        internal static System.Text.StringBuilder Get(System.Text.StringBuilder builder, string text) => builder.Append(text);
+    }
+
+    /// <summary>Moves a dictionary enumerator to the next entry.</summary>
+    internal sealed class SingletonHolder0995
+    {
+        internal static bool Invoke<TKey, TValue>(ref Dictionary<TKey, TValue>.Enumerator enumerator) => enumerator.MoveNext();
+    }
+
+    /// <summary>Update date of a submittal.</summary>
+    internal sealed class SingletonHolder1002
+    {
+        internal static DateTime Invoke(Submittal submittal) => submittal.UpdatedAt;
+    }
+
+    /// <summary>Id of an attachment.</summary>
+    internal sealed class SingletonHolder1006
+    {
+        internal static string Access(Attachment3 attachment) => attachment.Id;
+    }
+
+    /// <summary>Status code of an HTTP response.</summary>
+    internal sealed class SingletonHolder10210
+    {
+        internal static System.Net.HttpStatusCode Invoke(System.Net.Http.HttpResponseMessage response) => response.StatusCode;
+        internal static System.Net.HttpStatusCode Call(System.Net.Http.HttpResponseMessage response) => Invoke(response);
+        internal static System.Net.HttpStatusCode GetStatusCode(System.Net.Http.HttpResponseMessage response) => Invoke(response);
+        internal static System.Net.HttpStatusCode GetStatus(System.Net.Http.HttpResponseMessage response) => Invoke(response);
+    }
+
+    /// <summary>Sets the title of an error response.</summary>
+    internal sealed class SingletonHolder1027
+    {
+        internal static void Set(ErrorResponse response, string value) => response.Title = value;
+    }
+
+    /// <summary>Response of a web exception.</summary>
+    internal sealed class SingletonHolder1036
+    {
+        internal static System.Net.WebResponse Invoke(System.Net.WebException exception) => exception.Response;
+    }
+
+    /// <summary>Quantity of a budget item.</summary>
+    internal sealed class SingletonHolder10510
+    {
+        internal static decimal? Invoke(BudgetItem2 item) => item.Quantity;
+    }
+
+    /// <summary>Sets the budget id of a cost item.</summary>
+    internal sealed class SingletonHolder1057
+    {
+        internal static void Invoke(CostItem item, string value) => item.BudgetId = value;
+    }
+
+    /// <summary>Awaiter of a task.</summary>
+    internal sealed class SingletonHolder1062
+    {
+        internal static System.Runtime.CompilerServices.TaskAwaiter<T> Invoke<T>(System.Threading.Tasks.Task<T> task) => task.GetAwaiter();
+        internal static System.Runtime.CompilerServices.TaskAwaiter<T> Call<T>(System.Threading.Tasks.Task<T> task) => Invoke(task);
+    }
+
+    /// <summary>Dictionary lookup.</summary>
+    internal sealed class SingletonHolder1063
+    {
+        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, out TValue value) => dictionary.TryGetValue(key, out value);
+    }
+
+    /// <summary>New empty stored file list.</summary>
+    internal sealed class SingletonHolder1065
+    {
+        internal static List<StoredFile2> Invoke() => new List<StoredFile2>();
+    }
+
+    /// <summary>Cursor of a relationship page.</summary>
+    internal sealed class SingletonHolder10812
+    {
+        internal static SyncCursor GetCursor(RelationshipPage page) => page.Page;
+    }
+
+    /// <summary>Project id of an RFI request.</summary>
+    internal sealed class SingletonHolder1085
+    {
+        internal static string Invoke(Talnelia._360Sync.Platform.ForgeBridge.GetRFIsInput input) => input.ProjectId;
+    }
+
+    /// <summary>Characters not allowed in file names.</summary>
+    internal sealed class SingletonHolder11011
+    {
+        internal static char[] Get() => Path.GetInvalidFileNameChars();
+        internal static char[] Call() => Get();
+        internal static char[] Execute() => Get();
+    }
+
+    /// <summary>Custom attributes of a tagged record.</summary>
+    internal sealed class SingletonHolder11012
+    {
+        internal static TCustomAttributes Invoke<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes>(TaggedRecord<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes> record) => record.customAttributes;
+    }
+
+    /// <summary>Position of a punch item.</summary>
+    internal sealed class SingletonHolder1102
+    {
+        internal static int Invoke(PunchItem item) => item.Position;
+    }
+
+    /// <summary>Waits for a thread to end.</summary>
+    internal sealed class SingletonHolder1108
+    {
+        internal static void Call(System.Threading.Thread thread) => thread.Join();
+        internal static void Invoke(System.Threading.Thread thread) => Call(thread);
+    }
+
+    /// <summary>Logs a formatted warning with two values.</summary>
+    internal sealed class SingletonHolder1109
+    {
+        internal static void Invoke(WelvaVia.Logging.Logger logger, string format, object first, object second) => logger.WarnFormat(format, first, second);
+        internal static void Call(WelvaVia.Logging.Logger logger, string format, object first, object second) => Invoke(logger, format, first, second);
+    }
+
+    /// <summary>Sets the items of a resource collection.</summary>
+    internal sealed class SingletonHolder1127
+    {
+        internal static void Invoke(ResourceCollection collection, List<ResourceItem> items) => collection.data = items;
+    }
+
+    /// <summary>Approval status of a document record.</summary>
+    internal sealed class SingletonHolder11310
+    {
+        internal static StatusOption GetStatus(DocumentRecord2 record) => record.ApprovalStatus;
+    }
+
+    /// <summary>Empties a dictionary.</summary>
+    internal sealed class SingletonHolder1134
+    {
+        internal static void Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary) => dictionary.Clear();
+    }
+
+    /// <summary>Provider type of the cloud storage settings.</summary>
+    internal sealed class SingletonHolder1137
+    {
+        internal static string Invoke(Talnelia._360Sync.Platform.CloudStorageConnectionSettings settings) => settings.CloudStorageProviderType;
+    }
+
+    /// <summary>Creation date of a submittal.</summary>
+    internal sealed class SingletonHolder1138
+    {
+        internal static DateTime Get(Submittal2 submittal) => submittal.CreatedAt;
+        internal static DateTime Call(Submittal2 submittal) => Get(submittal);
+    }
+
+    /// <summary>HTTP POST method.</summary>
+    internal sealed class SingletonHolder11411
+    {
+        internal static System.Net.Http.HttpMethod GetMethod() => System.Net.Http.HttpMethod.Post;
+        internal static System.Net.Http.HttpMethod Invoke() => GetMethod();
+    }
+
+    /// <summary>Deletes a directory.</summary>
+    internal sealed class SingletonHolder1159
+    {
+        internal static void Invoke(string path) => Directory.Delete(path);
+    }
+
+    /// <summary>Sets the path of a project file.</summary>
+    internal sealed class SingletonHolder1162
+    {
+        internal static void Invoke(ProjectFile file, string value) => file.name_with_path = value;
+    }
+
+    /// <summary>Continuation token of a cursor.</summary>
+    internal sealed class SingletonHolder1166
+    {
+        internal static string GetNext(SyncCursor cursor) => cursor.ContinuationToken;
+        internal static string GetOffset(SyncCursor cursor) => GetNext(cursor);
+    }
+
+    /// <summary>Runs an action on every list item.</summary>
+    internal sealed class SingletonHolder11711
+    {
+        internal static void Invoke<T>(List<T> list, Action<T> action) => list.ForEach(action);
+    }
+
+    /// <summary>Sets the selected revision address of a project file.</summary>
+    internal sealed class SingletonHolder1176
+    {
+        internal static void Invoke(ProjectFile file, string value) => file.selected_revision_url = value;
+    }
+
+    /// <summary>Number of items in a sequence.</summary>
+    internal sealed class SingletonHolder1182
+    {
+        internal static int Call<T>(IEnumerable<T> items) => items.Count();
+    }
+
+    /// <summary>Sets the source submittal id of a submittal log.</summary>
+    internal sealed class SingletonHolder1185
+    {
+        internal static void Invoke(SubmittalLog log, long value) => log.SourceSubmittalLogId = value;
+    }
+
+    /// <summary>Whether a file exists.</summary>
+    internal sealed class SingletonHolder1186
+    {
+        internal static bool Exists(FileInfo info) => info.Exists;
+    }
+
+    /// <summary>Whether a list holds the item.</summary>
+    internal sealed class SingletonHolder119
+    {
+        internal static bool Invoke<T>(IList<T> list, T item) => list.Contains(item);
+    }
+
+    /// <summary>Status of a submittal.</summary>
+    internal sealed class SingletonHolder1193
+    {
+        internal static string Read(Submittal2 submittal) => submittal.Status;
+        internal static string Access(Submittal2 submittal) => Read(submittal);
+        internal static string Get(Submittal2 submittal) => Read(submittal);
+        internal static string Invoke(Submittal2 submittal) => Read(submittal);
+        internal static string Call(Submittal2 submittal) => Read(submittal);
+    }
+
+    /// <summary>Sets the terminal status of a folder log.</summary>
+    internal sealed class SingletonHolder1207
+    {
+        internal static void Invoke(Talnelia._360Sync.WindowsSync.FileSyncFolderLog log, Talnelia._360Sync.WindowsSync.FileSyncFolderTerminalStatus? status) => log.TerminalStatus = status;
+    }
+
+    /// <summary>Sets the issue types of the import data.</summary>
+    internal sealed class SingletonHolder1214
+    {
+        internal static void Call(ForgeImportData data, List<IssueType2> types) => data.IssueTypes = types;
+    }
+
+    /// <summary>Name of a file.</summary>
+    internal sealed class SingletonHolder1219
+    {
+        internal static string Invoke(FileInfo info) => info.Name;
+    }
+
+    /// <summary>Company id of a submittal status request.</summary>
+    internal sealed class SingletonHolder1226
+    {
+        internal static long Invoke(Talnelia._360Sync.Platform.ProcoreBridge.GetSubmittalStatusesInput input) => input.CompanyId;
+    }
+
+    /// <summary>Address of a project.</summary>
+    internal sealed class SingletonHolder12312
+    {
+        internal static string Invoke(Project2 project) => project.address;
+    }
+
+    /// <summary>Adds an item to a list.</summary>
+    internal sealed class SingletonHolder1232
+    {
+        internal static void Apply<T>(List<T> list, T item) => list.Add(item);
+    }
+
+    /// <summary>Sets the unit price of a cost item.</summary>
+    internal sealed class SingletonHolder1233
+    {
+        internal static void Invoke(CostItem item, string value) => item.UnitPrice = value;
+    }
+
+    /// <summary>Stores a value under a key.</summary>
+    internal sealed class SingletonHolder1243
+    {
+        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) => dictionary[key] = value;
+    }
+
+    /// <summary>Current item of a list enumerator.</summary>
+    internal sealed class SingletonHolder1254
+    {
+        internal static T Resolve<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
+    }
+
+    /// <summary>Issue types of the import data.</summary>
+    internal sealed class SingletonHolder1266
+    {
+        internal static List<IssueType2> Call(ForgeImportData data) => data.IssueTypes;
+    }
+
+    /// <summary>Property of a JSON object.</summary>
+    internal sealed class SingletonHolder1269
+    {
+        internal static Newtonsoft.Json.Linq.JToken Invoke(Newtonsoft.Json.Linq.JObject json, string name) => json[name];
+        internal static Newtonsoft.Json.Linq.JToken Call(Newtonsoft.Json.Linq.JObject json, string name) => Invoke(json, name);
+        internal static Newtonsoft.Json.Linq.JToken GetValue(Newtonsoft.Json.Linq.JObject json, string name) => Invoke(json, name);
+        internal static Newtonsoft.Json.Linq.JToken GetToken(Newtonsoft.Json.Linq.JObject json, string name) => Invoke(json, name);
+    }
+
+    /// <summary>State code of a project.</summary>
+    internal sealed class SingletonHolder12810
+    {
+        internal static string Invoke(Project2 project) => project.state_code;
+    }
+
+    /// <summary>Refresh token of a stored token.</summary>
+    internal sealed class SingletonHolder12811
+    {
+        internal static string Invoke(OAuthToken3 token) => token.RefreshToken;
+    }
+
+    /// <summary>Name of a project file.</summary>
+    internal sealed class SingletonHolder1283
+    {
+        internal static string Apply(ProjectFile file) => file.name;
+        internal static string Invoke(ProjectFile file) => Apply(file);
+    }
+
+    /// <summary>Sets the assignees of an item filter.</summary>
+    internal sealed class SingletonHolder1289
+    {
+        internal static void Access(ItemFilter filter, List<string> values) => filter.Assignees = values;
+    }
+
+    /// <summary>Sets the answer of an issue.</summary>
+    internal sealed class SingletonHolder1296
+    {
+        internal static void Apply(Issue2 issue, string value) => issue.Answer = value;
+    }
+
+    /// <summary>Description of an issue.</summary>
+    internal sealed class SingletonHolder13010
+    {
+        internal static string Invoke(Issue2 issue) => issue.Description;
+    }
+
+    /// <summary>Sets the file name of a file entry.</summary>
+    internal sealed class SingletonHolder1307
+    {
+        internal static void Invoke(FileEntry4 entry, string value) => entry.FileName = value;
+        internal static void SetPath(FileEntry4 entry, string value) => Invoke(entry, value);
+        internal static void SetFileName(FileEntry4 entry, string value) => Invoke(entry, value);
+        internal static void Invoke(FileEntry entry, string value) => entry.FileName = value;
+        internal static void SetFileName(FileEntry entry, string value) => Invoke(entry, value);
+    }
+
+    /// <summary>Connection type of a Procore configuration.</summary>
+    internal sealed class SingletonHolder13210
+    {
+        internal static FolderBrowserForm.ConnectionType Invoke(Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) => config.ConnectionType;
+    }
+
+    /// <summary>Sets the API secret of a transfer request.</summary>
+    internal sealed class SingletonHolder133
+    {
+        internal static void Invoke(FileTransferRequest request, string value) => request.ApiSecret = value;
+    }
+
+    /// <summary>Deletes a file.</summary>
+    internal sealed class SingletonHolder1335
+    {
+        internal static void Invoke(string path) => File.Delete(path);
+        internal static void Call(string path) => Invoke(path);
+    }
+
+    /// <summary>Logs a formatted warning with one value.</summary>
+    internal sealed class SingletonHolder1338
+    {
+        internal static void Invoke(WelvaVia.Logging.Logger logger, string format, object value) => logger.WarnFormat(format, value);
+        internal static void Warn(WelvaVia.Logging.Logger logger, string format, object value) => Invoke(logger, format, value);
+        internal static void Call(WelvaVia.Logging.Logger logger, string format, object value) => Invoke(logger, format, value);
+    }
+
+    /// <summary>Sets the source object of a file entry.</summary>
+    internal sealed class SingletonHolder13412
+    {
+        internal static void Invoke(FileEntry4 entry, object source) => entry.Source = source;
+        internal static void SetItem(FileEntry4 entry, object source) => Invoke(entry, source);
+        internal static void SetSource(FileEntry4 entry, object source) => Invoke(entry, source);
+    }
+
+    /// <summary>Enumerator over a sequence.</summary>
+    internal sealed class SingletonHolder1353
+    {
+        internal static System.Collections.IEnumerator Invoke(System.Collections.IEnumerable items) => items.GetEnumerator();
+    }
+
+    /// <summary>Pauses the current thread.</summary>
+    internal sealed class SingletonHolder1356
+    {
+        internal static void Invoke(TimeSpan interval) => System.Threading.Thread.Sleep(interval);
+    }
+
+    /// <summary>Sets the statuses of an RFI filter.</summary>
+    internal sealed class SingletonHolder1359
+    {
+        internal static void Invoke(RfiFilter filter, List<string> values) => filter.Statuses = values;
+    }
+
+    /// <summary>Name of a user.</summary>
+    internal sealed class SingletonHolder13610
+    {
+        internal static string Invoke(User2 user) => user.name;
+        internal static string Get(User2 user) => Invoke(user);
+    }
+
+    /// <summary>Whether a list holds the item.</summary>
+    internal sealed class SingletonHolder1366
+    {
+        internal static bool Invoke<T>(List<T> list, T item) => list.Contains(item);
+    }
+
+    /// <summary>New snake case naming strategy.</summary>
+    internal sealed class SingletonHolder1369
+    {
+        internal static Newtonsoft.Json.Serialization.NamingStrategy Invoke() => new Newtonsoft.Json.Serialization.SnakeCaseNamingStrategy();
+    }
+
+    /// <summary>Unit price of a budget item.</summary>
+    internal sealed class SingletonHolder1376
+    {
+        internal static string Invoke(BudgetItem2 item) => item.UnitPrice;
+    }
+
+    /// <summary>New invalid-operation exception with the message.</summary>
+    internal sealed class SingletonHolder140
+    {
+        internal static InvalidOperationException Call(string message) => new InvalidOperationException(message);
+        internal static InvalidOperationException Create(string message) => Call(message);
+    }
+
+    /// <summary>Sets the property mappings of the import data.</summary>
+    internal sealed class SingletonHolder145
+    {
+        internal static void Call(ForgeImportData data, Dictionary<string, FormColumn> mappings) => data.PropertyMappings = mappings;
+    }
+
+    /// <summary>Sets the id of a child item.</summary>
+    internal sealed class SingletonHolder152
+    {
+        internal static void Invoke(ChildItem item, string value) => item.Id = value;
+        internal static void SetName(ChildItem item, string value) => Invoke(item, value);
+    }
+
+    /// <summary>Attachments of an RFI.</summary>
+    internal sealed class SingletonHolder22
+    {
+        internal static List<CachedItem> Invoke(Issue5 issue) => issue.Attachments;
+        internal static List<CachedItem> Access(Issue5 issue) => Invoke(issue);
+    }
+
+    /// <summary>Sets the lifetime of a token.</summary>
+    internal sealed class SingletonHolder282
+    {
+        internal static void Invoke(OAuthToken3 token, int value) => token.ExpiresIn = value;
+    }
+
+    /// <summary>Path with its extension changed.</summary>
+    internal sealed class SingletonHolder29
+    {
+        internal static string Invoke(string path, string extension) => Path.ChangeExtension(path, extension);
+        internal static string Call(string path, string extension) => Invoke(path, extension);
+    }
+
+    /// <summary>Full name of a zip entry.</summary>
+    internal sealed class SingletonHolder292
+    {
+        internal static string Execute(System.IO.Compression.ZipArchiveEntry entry) => entry.FullName;
+    }
+
+    /// <summary>Text of a regular expression capture.</summary>
+    internal sealed class SingletonHolder36
+    {
+        internal static string Invoke(System.Text.RegularExpressions.Capture capture) => capture.Value;
+    }
+
+    /// <summary>Sets the id of a file version.</summary>
+    internal sealed class SingletonHolder40
+    {
+        internal static void Invoke(FileVersion2 version, long value) => version.id = value;
+    }
+
+    /// <summary>Hash code of a text.</summary>
+    internal sealed class SingletonHolder42
+    {
+        internal static int Invoke(string text) => text.GetHashCode();
+    }
+
+    /// <summary>Item at an index of a list.</summary>
+    internal sealed class SingletonHolder46
+    {
+        internal static T Invoke<T>(List<T> list, int index) => list[index];
+    }
+
+    /// <summary>Access token of a token response.</summary>
+    internal sealed class SingletonHolder50
+    {
+        internal static string Invoke(TokenResponse3 response) => response.AccessToken;
+        internal static string Resolve(TokenResponse3 response) => Invoke(response);
+    }
+
+    /// <summary>Client area of a panel.</summary>
+    internal sealed class SingletonHolder51
+    {
+        internal static System.Drawing.Rectangle Call(GradientPanel panel) => panel.ClientRectangle;
+    }
+
+    /// <summary>Adds a content header.</summary>
+    internal sealed class SingletonHolder532
+    {
+        internal static void Invoke(System.Net.Http.Headers.HttpContentHeaders headers, string name, string value) => headers.Add(name, value);
+    }
+
+    /// <summary>Current item of a list enumerator.</summary>
+    internal sealed class SingletonHolder57
+    {
+        internal static T Call<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
+    }
+
+    /// <summary>Name of a user summary.</summary>
+    internal sealed class SingletonHolder572
+    {
+        internal static string Call(UserSummary user) => user.Name;
+        internal static string Invoke(UserSummary user) => Call(user);
+    }
+
+    /// <summary>Version of a tagged record.</summary>
+    internal sealed class SingletonHolder592
+    {
+        internal static TVersion Invoke<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes>(TaggedRecord<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes> record) => record.version;
+    }
+
+    /// <summary>Path of a document file.</summary>
+    internal sealed class SingletonHolder612
+    {
+        internal static string GetPath(DocumentFile file) => file.Path;
+    }
+
+    /// <summary>Secret key of the S3 credentials.</summary>
+    internal sealed class SingletonHolder68
+    {
+        internal static string Invoke(Talnelia._360Sync.Platform.AWSS3bCredentialsDto credentials) => credentials.SecretKey;
+    }
+
+    /// <summary>Sets the refresh token of a token.</summary>
+    internal sealed class SingletonHolder69
+    {
+        internal static void Invoke(OAuthToken3 token, string value) => token.RefreshToken = value;
+    }
+
+    /// <summary>Connection type of a Procore endpoint.</summary>
+    internal sealed class SingletonHolder722
+    {
+        internal static FolderBrowserForm.ConnectionType Invoke(ProcoreSyncConnection connection) => connection.ConnectionType;
+        internal static FolderBrowserForm.ConnectionType Call(ProcoreSyncConnection connection) => Invoke(connection);
+    }
+
+    /// <summary>Permitted statuses of an issue.</summary>
+    internal sealed class SingletonHolder752
+    {
+        internal static System.Collections.ArrayList Invoke(Issue2 issue) => issue.PermittedStatuses;
+    }
+
+    /// <summary>Size of an Egnyte file.</summary>
+    internal sealed class SingletonHolder80
+    {
+        internal static long Invoke(FileEntry3 file) => file.Size;
+    }
+
+    /// <summary>Number of a project.</summary>
+    internal sealed class SingletonHolder812
+    {
+        internal static string Invoke(Project2 project) => project.project_number;
+    }
+
+    /// <summary>Id of a custom attribute.</summary>
+    internal sealed class SingletonHolder82
+    {
+        internal static string Invoke(CustomAttribute2 attribute) => attribute.Id;
+        internal static string Get(CustomAttribute2 attribute) => Invoke(attribute);
+    }
+
+    /// <summary>File name of a Seldedex document.</summary>
+    internal sealed class SingletonHolder822
+    {
+        internal static string GetName(Talnelia.Seldedex.Dto.Document.SeldedexDocument document) => document.FileName;
+    }
+
+    /// <summary>Project id of a transfer request.</summary>
+    internal sealed class SingletonHolder842
+    {
+        internal static string Invoke(FileTransferRequest request) => request.ProjectId;
+    }
+
+    /// <summary>Value produced by a factory.</summary>
+    internal sealed class SingletonHolder862
+    {
+        internal static T BuildProperties<T>(Func<T> factory) => factory();
+    }
+
+    /// <summary>Full path of a vault folder.</summary>
+    internal sealed class SingletonHolder88
+    {
+        internal static string Invoke(Autodesk.Vault.Abstractions.VaultFolderDto folder) => folder.FullPath;
+    }
+
+    /// <summary>Specification section of a submittal.</summary>
+    internal sealed class SingletonHolder89
+    {
+        internal static SpecificationSection Get(Submittal submittal) => submittal.SpecificationSection;
+        internal static SpecificationSection Call(Submittal submittal) => Get(submittal);
+        internal static SpecificationSection Invoke(Submittal submittal) => Get(submittal);
+    }
+
+    /// <summary>File name of a file entry.</summary>
+    internal sealed class SingletonHolder892
+    {
+        internal static string Invoke(FileEntry4 entry) => entry.FileName;
+        internal static string GetKey(FileEntry4 entry) => Invoke(entry);
+        internal static string Apply(FileEntry4 entry) => Invoke(entry);
+        internal static string Access(FileEntry4 entry) => Invoke(entry);
+        internal static string GetFileName(FileEntry4 entry) => Invoke(entry);
+        internal static string Invoke(FileEntry entry) => entry.FileName;
+        internal static string GetFileName(FileEntry entry) => Invoke(entry);
+    }
+
+    /// <summary>Value of an attribute value.</summary>
+    internal sealed class SingletonHolder90
+    {
+        internal static string Invoke(AttributeValue value) => value.Value;
+    }
+
+    /// <summary>Current item of a list enumerator.</summary>
+    internal sealed class SingletonHolder902
+    {
+        internal static T Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
+    }
+
+    /// <summary>Sets the description of version details.</summary>
+    internal sealed class SingletonHolder922
+    {
+        internal static void Invoke(VersionDetails details, string value) => details.Description = value;
+    }
+
+    /// <summary>Parses a date.</summary>
+    internal sealed class SingletonHolder932
+    {
+        internal static bool Call(string text, ref DateTime value) => DateTime.TryParse(text, out value);
+        internal static bool Invoke(string text, ref DateTime value) => Call(text, ref value);
+    }
+
+    /// <summary>Posts content to an address.</summary>
+    internal sealed class SingletonHolder02610
+    {
+        internal static System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> Invoke(System.Net.Http.HttpClient client, string requestUri, System.Net.Http.HttpContent content) => client.PostAsync(requestUri, content);
+        internal static System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> Call(System.Net.Http.HttpClient client, string requestUri, System.Net.Http.HttpContent content) => Invoke(client, requestUri, content);
+    }
+}

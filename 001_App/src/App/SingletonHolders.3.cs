@@ -1,0 +1,40 @@
+// Proxies whose types or constructor are not in the program yet (ProjectType, ProjectPlatform,
+// AttachmentType, ItemAttribute, Logger(Type)); kept apart so the other SingletonHolders files compile.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+namespace App
+{
+    /// <summary>Attachment type of a submittal item.</summary>
+    internal sealed class SingletonHolder0444
+    {
+        internal static AttachmentType Invoke(SubmittalItem item) => item.Type;
+    }
+
+    /// <summary>Platform of a project.</summary>
+    internal sealed class SingletonHolder0457
+    {
+        internal static Talnelia.Bim360.Forge.ProjectPlatform Invoke(ForgeProject project) => project.PlatformType;
+    }
+
+    /// <summary>Project type read from a project id.</summary>
+    internal sealed class SingletonHolder0664
+    {
+        internal static Talnelia.Bim360.Forge.ProjectType GetProjectType(string projectId) => ForgeClientBase.GetForgeProjectType(projectId);
+        internal static Talnelia.Bim360.Forge.ProjectType ToProjectType(string projectId) => GetProjectType(projectId);
+        internal static Talnelia.Bim360.Forge.ProjectType Invoke(string projectId) => GetProjectType(projectId);
+    }
+
+    /// <summary>New empty item attribute list.</summary>
+    internal sealed class SingletonHolder1003
+    {
+        internal static List<ItemAttribute> Invoke() => new List<ItemAttribute>();
+    }
+
+    /// <summary>New logger for a type.</summary>
+    internal sealed class SingletonHolder64
+    {
+        internal static WelvaVia.Logging.Logger Call(Type type) => new WelvaVia.Logging.Logger(type);
+    }
+}

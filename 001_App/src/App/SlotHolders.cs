@@ -1,0 +1,133 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Resources;
+using System.Windows.Forms;
+using Talnelia._360Sync.Platform;
+namespace App
+{
+    /// <summary>Id of a file's metadata.</summary>
+    internal sealed class SlotHolder006
+    {
+        internal static string Invoke(FileMetadata2 metadata) => metadata.Id;
+        internal static string Access(FileMetadata2 metadata) => metadata.Id;
+        internal static string Apply(FileMetadata2 metadata) => metadata.Id;
+    }
+
+    /// <summary>Connection settings of a Vault subfolders request.</summary>
+    internal sealed class SlotHolder010
+    {
+        internal static VaultConnectionSettings Invoke(VaultBridge.GetSubFoldersInput input) => input.Settings;
+    }
+
+    /// <summary>Ends the initialization of a picture box.</summary>
+    internal sealed class SlotHolder018
+    {
+        internal static void Invoke(PictureBox box) => ((ISupportInitialize)box).EndInit();
+    }
+
+    /// <summary>Id and name of a ProjectSight project.</summary>
+    internal sealed class SlotHolder021
+    {
+        internal static string Invoke(ConnectionSummary project) => project.Id;
+        internal static string GetId(ConnectionSummary project) => project.Id;
+        internal static string Call(ConnectionSummary project) => project.Name;
+        internal static string GetName(ConnectionSummary project) => project.Name;
+    }
+
+    /// <summary>Sets the scope of an OAuth token.</summary>
+    internal sealed class SlotHolder024
+    {
+        internal static void Invoke(OAuthToken3 token, string scope) => token.Scope = scope;
+    }
+
+    /// <summary>Case-insensitive ordinal string comparer.</summary>
+    internal sealed class SlotHolder025
+    {
+        internal static System.StringComparer Invoke() => System.StringComparer.OrdinalIgnoreCase;
+        internal static System.StringComparer Call() => System.StringComparer.OrdinalIgnoreCase;
+        internal static System.StringComparer Run() => System.StringComparer.OrdinalIgnoreCase;
+    }
+
+    /// <summary>Size of a Procore file version.</summary>
+    internal sealed class SlotHolder040
+    {
+        internal static long Invoke(FileVersion2 version) => version.size;
+    }
+
+    /// <summary>New exception with a message.</summary>
+    internal sealed class SlotHolder057
+    {
+        internal static Exception Call(string message) => new Exception(message);
+    }
+
+    /// <summary>Random number within a range.</summary>
+    internal sealed class SlotHolder062
+    {
+        internal static int Invoke(Random random, int minValue, int maxValue) => random.Next(minValue, maxValue);
+    }
+
+    /// <summary>New empty object list.</summary>
+    internal sealed class SlotHolder070
+    {
+        internal static List<object> Invoke() => new List<object>();
+        internal static List<object> Call() => new List<object>();
+        internal static List<object> Run() => new List<object>();
+        internal static List<object> Create() => new List<object>();
+    }
+
+    /// <summary>Number of elements in a list.</summary>
+    internal sealed class SlotHolder075
+    {
+        internal static int Call<T>(List<T> list) => list.Count;
+        internal static int Get<T>(List<T> list) => list.Count;
+    }
+
+    /// <summary>New empty drawing revision list.</summary>
+    internal sealed class SlotHolder081
+    {
+        internal static List<DrawingRevision> Call() => new List<DrawingRevision>();
+    }
+
+    /// <summary>Current directory of the process.</summary>
+    internal sealed class SlotHolder082
+    {
+        internal static string Invoke() => Environment.CurrentDirectory;
+    }
+
+    /// <summary>Parent folder id of a Procore folder request.</summary>
+    internal sealed class SlotHolder083
+    {
+        internal static string Invoke(ProcoreBridge.CreateFolderInput input) => input.ParentFolderId;
+    }
+
+    /// <summary>Sets a nullable date to a value.</summary>
+    internal sealed class SlotHolder086
+    {
+        internal static void Call(ref DateTime? date, DateTime value) => date = new DateTime?(value);
+    }
+
+    /// <summary>Sets the id of a project file.</summary>
+    internal sealed class SlotHolder090
+    {
+        internal static void Invoke(ProjectFile file, long id) => file.id = id;
+    }
+
+    /// <summary>Secret key of S3 credentials.</summary>
+    internal sealed class SlotHolder120
+    {
+        internal static string Invoke(AWSS3bCredentialsDto credentials) => credentials.SecretKey;
+    }
+
+    /// <summary>Resource manager of the image resources.</summary>
+    internal sealed class SlotHolder122
+    {
+        internal static ResourceManager GetResourceManager() => ImageResources.ResourceManager;
+    }
+
+    /// <summary>API secret of a file transfer request.</summary>
+    internal sealed class SlotHolder129
+    {
+        internal static string Invoke(FileTransferRequest request) => request.ApiSecret;
+    }
+}

@@ -1,0 +1,166 @@
+using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.ComponentModel;
+using Talnelia._360Sync.Platform;
+namespace App
+{
+    /// <summary>Looks a key up in a dictionary.</summary>
+    internal sealed class StaticHolder001
+    {
+        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
+        internal static bool Call<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
+        internal static bool Apply<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
+        internal static bool TryGet<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
+        internal static bool TryGetValue<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
+    }
+
+    /// <summary>Region of S3 settings.</summary>
+    internal sealed class StaticHolder011
+    {
+        internal static string Invoke(AWSS3ConnectionSettings settings) => settings.Region;
+    }
+
+    /// <summary>Sets whether S3 settings point at Wasabi.</summary>
+    internal sealed class StaticHolder021
+    {
+        internal static void Invoke(AWSS3ConnectionSettings settings, bool value) => settings.IsWasabi = value;
+    }
+
+    /// <summary>Parses an integer.</summary>
+    internal sealed class StaticHolder023
+    {
+        internal static bool Invoke(string text, ref int value) => int.TryParse(text, out value);
+        internal static bool Call(string text, ref int value) => int.TryParse(text, out value);
+        internal static bool Execute(string text, ref int value) => int.TryParse(text, out value);
+    }
+
+    /// <summary>Begins the initialization of a picture box.</summary>
+    internal sealed class StaticHolder033
+    {
+        internal static void Invoke(PictureBox box) => ((ISupportInitialize)box).BeginInit();
+    }
+
+    /// <summary>New empty form field map.</summary>
+    internal sealed class StaticHolder034
+    {
+        internal static Dictionary<string, string> Create() => new Dictionary<string, string>();
+    }
+
+    /// <summary>E-mail of Procore settings.</summary>
+    internal sealed class StaticHolder036
+    {
+        internal static string Read(ProcoreConnectionSettings settings) => settings.Email;
+    }
+
+    /// <summary>Reads a 16-bit value from unmanaged memory.</summary>
+    internal sealed class StaticHolder041
+    {
+        internal static short Invoke(IntPtr handle, int offset) => Marshal.ReadInt16(handle, offset);
+    }
+
+    /// <summary>Sets the token type of an OAuth token.</summary>
+    internal sealed class StaticHolder043
+    {
+        internal static void Invoke(OAuthToken3 token, string value) => token.TokenType = value;
+    }
+
+    /// <summary>Whether two pointers differ.</summary>
+    internal sealed class StaticHolder050
+    {
+        internal static bool Invoke(IntPtr first, IntPtr second) => first != second;
+    }
+
+    /// <summary>Sets the full url of a file transfer request.</summary>
+    internal sealed class StaticHolder053
+    {
+        internal static void Invoke(FileTransferRequest request, string url) => request.FullUrl = url;
+    }
+
+    /// <summary>Label of a status option.</summary>
+    internal sealed class StaticHolder056
+    {
+        internal static string GetText(StatusOption status) => status.Label;
+    }
+
+    /// <summary>The hand cursor.</summary>
+    internal sealed class StaticHolder057
+    {
+        internal static Cursor Call() => Cursors.Hand;
+    }
+
+    /// <summary>Sets the creator of an issue.</summary>
+    internal sealed class StaticHolder075
+    {
+        internal static void Apply(Issue2 issue, string value) => issue.CreatedBy = value;
+    }
+
+    /// <summary>Formats a date.</summary>
+    internal sealed class StaticHolder079
+    {
+        internal static string Invoke(ref DateTime date, string format) => date.ToString(format);
+        internal static string Call(ref DateTime date, string format) => date.ToString(format);
+        internal static string Format(ref DateTime date, string format) => date.ToString(format);
+    }
+
+    /// <summary>Whether two amounts are equal.</summary>
+    internal sealed class StaticHolder080
+    {
+        internal static bool Call(decimal first, decimal second) => first == second;
+    }
+
+    /// <summary>New empty column map.</summary>
+    internal sealed class StaticHolder097
+    {
+        internal static Dictionary<string, FormColumn> Call() => new Dictionary<string, FormColumn>();
+    }
+
+    /// <summary>Project id of a file transfer request.</summary>
+    internal sealed class StaticHolder101
+    {
+        internal static string Invoke(FileTransferRequest request) => request.ProjectId;
+    }
+
+    /// <summary>Current entry of a dictionary enumerator.</summary>
+    internal sealed class StaticHolder104
+    {
+        internal static KeyValuePair<TKey, TValue> Call<TKey, TValue>(ref Dictionary<TKey, TValue>.Enumerator enumerator) => enumerator.Current;
+    }
+
+    /// <summary>Sets the id of a resource item.</summary>
+    internal sealed class StaticHolder112
+    {
+        internal static void Invoke(ResourceItem item, string id) => item.id = id;
+    }
+
+    /// <summary>Sets the resources of a resource holder.</summary>
+    internal sealed class StaticHolder121
+    {
+        internal static void Invoke(ResourceHolder holder, ResourceCollection resources) => holder.resources = resources;
+    }
+
+    /// <summary>Adds an item to a list.</summary>
+    internal sealed class StaticHolder122
+    {
+        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
+    }
+
+    /// <summary>Sets the open timeout of a binding.</summary>
+    internal sealed class StaticHolder126
+    {
+        internal static void Apply(System.ServiceModel.Channels.Binding binding, TimeSpan timeout) => binding.OpenTimeout = timeout;
+    }
+
+    /// <summary>User id of a contact.</summary>
+    internal sealed class StaticHolder128
+    {
+        internal static string Get(Contact contact) => contact.UserId;
+    }
+
+    /// <summary>New empty relationship list.</summary>
+    internal sealed class StaticHolder134
+    {
+        internal static List<Relationship> CreateList() => new List<Relationship>();
+    }
+}

@@ -1,0 +1,111 @@
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Newtonsoft.Json.Serialization;
+using WelvaVia.Logging;
+using Talnelia._360Sync.Platform;
+namespace App
+{
+    /// <summary>Sets the first address line of a project migration record.</summary>
+    internal sealed class SyncFlag09
+    {
+        internal static void Invoke(ProcoreBridge.ProjectMigrationData project, string value) => project.AddressLine1 = value;
+    }
+
+    /// <summary>Company id of a submittal statuses request.</summary>
+    internal sealed class SyncFlag12
+    {
+        internal static long Invoke(ProcoreBridge.GetSubmittalStatusesInput input) => input.CompanyId;
+    }
+
+    /// <summary>Name of a custom attribute.</summary>
+    internal sealed class SyncFlag16
+    {
+        internal static string Invoke(CustomAttribute3 attribute) => attribute.Name;
+        internal static string GetName(CustomAttribute3 attribute) => Invoke(attribute);
+    }
+
+    /// <summary>Priority of an RFI.</summary>
+    internal sealed class SyncFlag29
+    {
+        internal static string Invoke(Issue5 issue) => issue.Priority;
+        internal static string Get(Issue5 issue) => Invoke(issue);
+    }
+
+    /// <summary>Child folders of an RFI folder.</summary>
+    internal sealed class SyncFlag30
+    {
+        internal static List<ConflictPolicy> Call(ConflictPolicy folder) => folder.ChildFolders;
+        internal static List<ConflictPolicy> Access(ConflictPolicy folder) => Call(folder);
+    }
+
+    /// <summary>Name of a submittal status.</summary>
+    internal sealed class SyncFlag34
+    {
+        internal static string Invoke(SubmittalStatus status) => status.Name;
+        internal static string GetName(SubmittalStatus status) => Invoke(status);
+    }
+
+    /// <summary>API client of a ProjectSight client.</summary>
+    internal sealed class SyncFlag37
+    {
+        internal static ApiResponseHandler Call(ProjectSightClient client) => client.ApiClient;
+    }
+
+    /// <summary>Sets the access token of an OAuth token.</summary>
+    internal sealed class SyncFlag47
+    {
+        internal static void Invoke(OAuthToken3 token, string value) => token.AccessToken = value;
+    }
+
+    /// <summary>New camel-case naming strategy.</summary>
+    internal sealed class SyncFlag62
+    {
+        internal static NamingStrategy Create() => new CamelCaseNamingStrategy();
+    }
+
+    /// <summary>Sets the tab index of a control.</summary>
+    internal sealed class SyncFlag77
+    {
+        internal static void Invoke(Control control, int value) => control.TabIndex = value;
+    }
+
+    /// <summary>Logger of an attachment handler.</summary>
+    internal sealed class SyncFlag80
+    {
+        internal static Logger Invoke(AttachmentHandlerBase handler) => handler.Log;
+        internal static Logger Call(AttachmentHandlerBase handler) => Invoke(handler);
+        internal static Logger Get(AttachmentHandlerBase handler) => Invoke(handler);
+        internal static Logger GetLogger(AttachmentHandlerBase handler) => Invoke(handler);
+        internal static Logger Resolve(AttachmentHandlerBase handler) => Invoke(handler);
+    }
+
+    /// <summary>Sets the cursor of a control.</summary>
+    internal sealed class SyncFlag85
+    {
+        internal static void Invoke(Control control, Cursor cursor) => control.Cursor = cursor;
+    }
+
+    /// <summary>File url of a signed url set.</summary>
+    internal sealed class SyncFlag92
+    {
+        internal static string Execute(SignedUrlSet urls) => urls.FileUrl;
+    }
+
+    /// <summary>Id of a submittal record.</summary>
+    internal sealed class SyncFlag93
+    {
+        internal static string Invoke(Submittal2 submittal) => submittal.Id;
+        internal static string Call(Submittal2 submittal) => Invoke(submittal);
+        internal static string Read(Submittal2 submittal) => Invoke(submittal);
+        internal static string GetName(Submittal2 submittal) => Invoke(submittal);
+    }
+
+    /// <summary>Whether a nullable value has a value.</summary>
+    internal sealed class SyncFlag98
+    {
+        internal static bool Call<T>(ref T? value) where T : struct => value.HasValue;
+        internal static bool Invoke<T>(ref T? value) where T : struct => value.HasValue;
+        internal static bool HasValue<T>(ref T? value) where T : struct => value.HasValue;
+        internal static bool Run<T>(ref T? value) where T : struct => value.HasValue;
+    }
+}

@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Newtonsoft.Json.Serialization;
+using WelvaVia.Logging;
+using Talnelia._360Sync.Platform;
+namespace App
+{
+    /// <summary>Created date of an issue.</summary>
+    internal sealed class ValueHolder004
+    {
+        internal static string Invoke(Issue2 issue) => issue.CreatedAt;
+    }
+
+    /// <summary>Refresh token of a token record.</summary>
+    internal sealed class ValueHolder005
+    {
+        internal static string Read(TokenRecord record) => record.RefreshToken;
+    }
+
+    /// <summary>Name of a Procore project.</summary>
+    internal sealed class ValueHolder007
+    {
+        internal static string Invoke(Project2 project) => project.name;
+        internal static string Call(Project2 project) => project.name;
+    }
+
+    /// <summary>Sets the size of a control.</summary>
+    internal sealed class ValueHolder012
+    {
+        internal static void Invoke(Control control, Size size) => control.Size = size;
+        internal static void Call(Control control, Size size) => control.Size = size;
+    }
+
+    /// <summary>Users of a users page.</summary>
+    internal sealed class ValueHolder014
+    {
+        internal static List<User2> Invoke(UsersResponse page) => page.Users;
+    }
+
+    /// <summary>New empty connection result.</summary>
+    internal sealed class ValueHolder015
+    {
+        internal static UpsertConnectionResult Create() => new UpsertConnectionResult();
+    }
+
+    /// <summary>Issue container of import data.</summary>
+    internal sealed class ValueHolder026
+    {
+        internal static IssueLocationLink Call(ForgeImportData data) => data.ContainerId;
+        internal static IssueLocationLink Invoke(ForgeImportData data) => data.ContainerId;
+    }
+
+    /// <summary>New empty string list.</summary>
+    internal sealed class ValueHolder031
+    {
+        internal static List<string> Call() => new List<string>();
+        internal static List<string> Invoke() => new List<string>();
+        internal static List<string> Create() => new List<string>();
+        internal static List<string> CreateEmpty() => new List<string>();
+        internal static List<string> Wrap() => new List<string>();
+    }
+
+    /// <summary>Whether two strings are equal under a comparison.</summary>
+    internal sealed class ValueHolder034
+    {
+        internal static bool Invoke(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
+        internal static bool Call(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
+        internal static bool Get(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
+        internal static bool Apply(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
+        internal static bool AreEqual(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
+    }
+
+    /// <summary>Last update time of a Procore file.</summary>
+    internal sealed class ValueHolder042
+    {
+        internal static DateTime? Invoke(ProjectFile file) => file.updated_at;
+    }
+
+    /// <summary>Sets the tracked flag of a Procore folder.</summary>
+    internal sealed class ValueHolder061
+    {
+        internal static void Set(FolderInfo folder, bool value) => folder.is_tracked = value;
+    }
+
+    /// <summary>Sets the connection of a sync integration.</summary>
+    internal sealed class ValueHolder067
+    {
+        internal static void Execute(SyncIntegration integration, DocumentClient3 connection) => integration.Connection = connection;
+    }
+
+    /// <summary>Url of an attachment.</summary>
+    internal sealed class ValueHolder069
+    {
+        internal static string Access(Attachment3 attachment) => attachment.Url;
+    }
+
+    /// <summary>Number of elements in a list.</summary>
+    internal sealed class ValueHolder071
+    {
+        internal static int Call<T>(List<T> list) => list.Count;
+    }
+
+    /// <summary>Sets whether a Procore file is an attachment.</summary>
+    internal sealed class ValueHolder089
+    {
+        internal static void Invoke(ProjectFile file, bool value) => file.is_Attachment = value;
+    }
+
+    /// <summary>Writes a warning message with its exception.</summary>
+    internal sealed class ValueHolder094
+    {
+        internal static void Invoke(Logger logger, object message, Exception ex) => logger.Warn(message, ex);
+    }
+
+    /// <summary>The current application domain.</summary>
+    internal sealed class ValueHolder099
+    {
+        internal static AppDomain Current() => AppDomain.CurrentDomain;
+        internal static AppDomain Call() => AppDomain.CurrentDomain;
+    }
+
+    /// <summary>Name of a version set request.</summary>
+    internal sealed class ValueHolder100
+    {
+        internal static string Invoke(ForgeBridge.CreateVersionSetInput input) => input.Name;
+    }
+
+    /// <summary>Sets the project id of a Glue upload builder.</summary>
+    internal sealed class ValueHolder109
+    {
+        internal static void Apply(GlueUploadBuilder builder, string projectId) => builder.ProjectId = projectId;
+    }
+
+    /// <summary>Sets the description of a submittal record.</summary>
+    internal sealed class ValueHolder1092
+    {
+        internal static void Invoke(Submittal2 record, string description) => record.Description = description;
+    }
+
+    /// <summary>Name of an Egnyte folder listing.</summary>
+    internal sealed class ValueHolder111
+    {
+        internal static string Invoke(FolderListing listing) => listing.Name;
+    }
+
+    /// <summary>Whether a Procore folder has explicit permissions.</summary>
+    internal sealed class ValueHolder115
+    {
+        internal static bool Get(FolderInfo folder) => folder.explicit_permissions;
+    }
+
+    /// <summary>Parses an integer.</summary>
+    internal sealed class ValueHolder116
+    {
+        internal static int Invoke(string text) => int.Parse(text);
+    }
+
+    /// <summary>Start date of a contract.</summary>
+    internal sealed class ValueHolder1222
+    {
+        internal static DateTime? Invoke(Contract contract) => contract.ContractStartDate;
+    }
+
+    /// <summary>Last modification time of a cached item.</summary>
+    internal sealed class ValueHolder126
+    {
+        internal static DateTime? GetModified(CachedItem item) => item.LastModifiedTime;
+    }
+
+    /// <summary>Sets the last modification time of a file's metadata.</summary>
+    internal sealed class ValueHolder1272
+    {
+        internal static void Apply(FileMetadata2 metadata, DateTime value) => metadata.LastModifiedTime = value;
+        internal static void Access(FileMetadata2 metadata, DateTime value) => metadata.LastModifiedTime = value;
+        internal static void Set(FileMetadata2 metadata, DateTime value) => metadata.LastModifiedTime = value;
+    }
+
+    /// <summary>Versions of a cached item.</summary>
+    internal sealed class ValueHolder1282
+    {
+        internal static List<FileMetadata2> Invoke(CachedItem item) => item.Versions;
+        internal static List<FileMetadata2> Access(CachedItem item) => item.Versions;
+    }
+
+    /// <summary>Sets whether a form column needs a date format.</summary>
+    internal sealed class ValueHolder14
+    {
+        internal static void Invoke(FormColumn column, bool value) => column.IsDateFormateRequired = value;
+    }
+
+    /// <summary>Smallest file size an integration accepts.</summary>
+    internal sealed class ValueHolder16
+    {
+        internal static long? Invoke(IIntegrationSource source) => source.MinFileSize;
+    }
+
+    /// <summary>Id of a Procore file version.</summary>
+    internal sealed class ValueHolder24
+    {
+        internal static long Invoke(FileVersion2 version) => version.id;
+    }
+
+    /// <summary>Enumerator of a list.</summary>
+    internal sealed class ValueHolder27
+    {
+        internal static List<T>.Enumerator GetEnumerator<T>(List<T> list) => list.GetEnumerator();
+    }
+
+    /// <summary>User name of SharePoint settings.</summary>
+    internal sealed class ValueHolder31
+    {
+        internal static string Read(SharePointConnectionSettings settings) => settings.UserName;
+    }
+
+    /// <summary>Sets whether a form column is required.</summary>
+    internal sealed class ValueHolder32
+    {
+        internal static void Invoke(FormColumn column, bool value) => column.IsRequired = value;
+    }
+
+    /// <summary>Connection of a file sync integration.</summary>
+    internal sealed class ValueHolder47
+    {
+        internal static ServiceClient2 Call(FileSyncIntegration integration) => integration.Connection;
+    }
+
+    /// <summary>Sets the creation time of a submittal item.</summary>
+    internal sealed class ValueHolder61
+    {
+        internal static void Access(SubmittalItem item, DateTime value) => item.CreateTime = value;
+    }
+
+    /// <summary>Time span of a number of seconds.</summary>
+    internal sealed class ValueHolder65
+    {
+        internal static TimeSpan Invoke(int seconds) => TimeSpan.FromSeconds(seconds);
+    }
+
+    /// <summary>New random number generator.</summary>
+    internal sealed class ValueHolder66
+    {
+        internal static Random Invoke() => new Random();
+    }
+
+    /// <summary>New default contract resolver.</summary>
+    internal sealed class ValueHolder71
+    {
+        internal static DefaultContractResolver Call() => new DefaultContractResolver();
+        internal static DefaultContractResolver Create() => new DefaultContractResolver();
+    }
+
+    /// <summary>Sets the domain entity id of a stored file.</summary>
+    internal sealed class ValueHolder83
+    {
+        internal static void Call(StoredFile2 file, string value) => file.DomainEntityId = value;
+    }
+
+    /// <summary>Directory and extension parts of a path.</summary>
+    internal sealed class ValueHolder92
+    {
+        internal static string Invoke(string path) => Path.GetDirectoryName(path);
+        internal static string Call(string path) => Path.GetExtension(path);
+        internal static string Execute(string path) => Path.GetExtension(path);
+        internal static string GetExtension(string path) => Path.GetExtension(path);
+        internal static string Normalize(string path) => Path.GetExtension(path);
+    }
+}
