@@ -3,3 +3,4 @@ using System.Security;
 
 [assembly: SecurityRules(SecurityRuleSet.Level1)]
 [assembly: ComVisible(false)]
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("WelvaVia.Tests")]

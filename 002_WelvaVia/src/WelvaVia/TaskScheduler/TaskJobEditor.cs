@@ -359,7 +359,7 @@ namespace WelvaVia.TaskScheduler
         Task GetTask(string jobTaskName)
         {
             TaskAction = "Locating task: " + jobTaskName;
-            return TaskFolder.AllTasks.FirstOrDefault(task => Util.Text.EqualsText(task.Name, jobTaskName));
+            return TaskFolder.AllTasks.FirstOrDefault(task => WelvaVia.Text.EqualsText(task.Name, jobTaskName));
         }
         private void DirtyChanged(object sender, EventArgs e)
         {

@@ -35,7 +35,8 @@ namespace Talnelia.Autodesk.Vault2025
                     Consume = file.FileLfCyc.Consume
                 },
                 VersionNumber = file.VerNum,
-                MasterId = file.MasterId
+                MasterId = file.MasterId,
+                SourceFile = file
             };
         }
 

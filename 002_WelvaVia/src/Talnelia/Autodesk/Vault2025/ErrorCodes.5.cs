@@ -2,7 +2,7 @@ using System;
 
 namespace Talnelia.Autodesk.Vault2025
 {
-    public static class ErrorCodes
+    public static partial class ErrorCodes
     {
         /// <summary>
         /// Maps a server restriction code to a readable message. Matching is exact and ordinal on

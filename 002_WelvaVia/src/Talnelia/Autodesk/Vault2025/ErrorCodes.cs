@@ -52,7 +52,7 @@ namespace Talnelia.Autodesk.Vault2025
             // The decoded section is appended only when it differs from the raw message after line
             // endings are normalized to "\n", so an unknown code is not shown twice.
             string messageText = string.Format("{1}{0}{0}{2}{0}{0}{3}", Environment.NewLine, message ?? "", exceptionFromVault.Message, (exceptionFromVault.Message.Replace(Environment.NewLine, "\n") != vaultErrorMessage.Replace(Environment.NewLine, "\n")) ? vaultErrorMessage : "").Trim();
-            if (showErrorDialog) Util.Dialogs.Error(messageText, title ?? "Error");
+            if (showErrorDialog) WelvaVia.Dialogs.Error(messageText, title ?? "Error");
             return messageText;
         }
     }

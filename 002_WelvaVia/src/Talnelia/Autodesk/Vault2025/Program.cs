@@ -13,18 +13,21 @@ namespace Talnelia.Autodesk.Vault2025
     public class Program
     {
         /// <summary>
-        /// Test entry point that uploads a single file into folder id 2. Any failure propagates
-        /// unchanged to the caller.
+        /// Test entry point that uploads a single file into folder id 2, or the folder the settings
+        /// name. Any failure propagates unchanged to the caller.
         /// </summary>
         public static void Main(string[] args)
         {
             try
             {
 
-                global::Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection e_connection = Talnelia.Autodesk.Vault2025.Util.Methods.GetVaultConnection("203.0.113.10", "360SyncVault", false, "Administrator", "");
+                // Server, vault, user and the file to upload come from the settings (app settings,
+                // else the environment), so this entry only reaches the server they name.
+                Func<string, string> setting = key => System.Configuration.ConfigurationManager.AppSettings[key] ?? Environment.GetEnvironmentVariable(key);
+                global::Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection e_connection = Talnelia.Autodesk.Vault2025.Util.Methods.GetVaultConnection(setting("VaultServer"), setting("VaultName"), false, setting("VaultUser"), setting("VaultPassword") ?? "");
 
-                string uploadFolderId = "2";
-                string uploadFilePath = "C:\\Northwind\\Test\\0. Windows\\FromWindows\\Realtime\\Test-Nw-12.txt";
+                string uploadFolderId = setting("VaultUploadFolder") ?? "2";
+                string uploadFilePath = setting("VaultUploadFile");
                 global::Autodesk.Connectivity.WebServices.File responseUploadFile = UploadFile(e_connection, uploadFolderId, uploadFilePath);
 
             }
@@ -44,7 +47,7 @@ namespace Talnelia.Autodesk.Vault2025
             // AlphaFS is used for the name lookup so that local paths longer than the classic
             // Windows limit still resolve.
             string fileName = Alphaleonis.Win32.Filesystem.Path.GetFileName(windowsFilePath);
-            return FileManager.AddOrUpdateFile(connection, folderDisplayText, fileName, windowsFilePath, (object)null, "", true, true);
+            return FileManager.AddOrUpdateFile(connection, folderDisplayText, fileName, windowsFilePath, null, "", true, true);
            
         }
 
@@ -62,7 +65,7 @@ namespace Talnelia.Autodesk.Vault2025
             long result;
             if (long.TryParse(folderId, out result))
                 return result;
-            Folder folderByPath = ((DocumentServiceBase)connection.WebServiceManager.DocumentService).GetFolderByPath(folderId);
+            global::Autodesk.Connectivity.WebServices.Folder folderByPath = ((DocumentServiceBase)connection.WebServiceManager.DocumentService).GetFolderByPath(folderId);
             // A missing path is checked explicitly so the error names the path instead of failing
             // later on a null dereference.
             if (folderByPath == null)

@@ -102,7 +102,7 @@ namespace Talnelia.Autodesk.Vault2025.Util
             }
             catch (Exception ex)
             {
-                var error = ErrorCodes.DisplayErrorMessage(ex, showErrorMessage: !throwException);
+                var error = ErrorCodes.DisplayErrorMessage(ex, showErrorDialog: !throwException);
                 if (throwException) throw new Exception(error);
                 return null;
             }
@@ -130,7 +130,7 @@ namespace Talnelia.Autodesk.Vault2025.Util
             }
             catch (Exception ex)
             {
-                var error = ErrorCodes.DisplayErrorMessage(ex, showErrorMessage: false);
+                var error = ErrorCodes.DisplayErrorMessage(ex, showErrorDialog: false);
                 if (showErrorMessage) Dialogs.Error($"Error downloading file:\n{targetFile}\n\n{error}", "Error");
                 if (throwException) throw new Exception(error);
                 return null;
@@ -157,7 +157,7 @@ namespace Talnelia.Autodesk.Vault2025.Util
                     if (fileResult.Status == FileAcquisitionResult.AcquisitionStatus.Failed)
                     {
                         errors.Add(
-                            $"{fileResult.File.EntityName}: {ErrorCodes.DisplayErrorMessage(fileResult.Exception, showErrorMessage: false).Replace(Environment.NewLine, ". ")}");
+                            $"{fileResult.File.EntityName}: {ErrorCodes.DisplayErrorMessage(fileResult.Exception, showErrorDialog: false).Replace(Environment.NewLine, ". ")}");
                     }
                 }
             }
