@@ -2,7 +2,9 @@ using System;
 using System.IO;
 using System.Linq;
 using Autodesk.Vault.Abstractions;
+using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Talnelia.Autodesk.Vault2025;
+using Talnelia.Autodesk.Vault2025.ObjectEditor;
 using Xunit;
 
 namespace WelvaVia.Tests
@@ -17,7 +19,6 @@ namespace WelvaVia.Tests
         readonly string root = Path.Combine(Path.GetTempPath(), "vault-" + Guid.NewGuid().ToString("N"));
         readonly IVaultApi api = new VaultApi();
         readonly object connection;
-        readonly System.Collections.Generic.List<string> errorsShown = new System.Collections.Generic.List<string>();
 
         public VaultApiTests()
         {
@@ -25,7 +26,7 @@ namespace WelvaVia.Tests
             File.Copy("sample-vault.json", Path.Combine(root, "Server", "Vault", ".vault", "vault.json"));
             Environment.SetEnvironmentVariable("VaultServerRoot", Path.Combine(root, "Server"));
             Environment.SetEnvironmentVariable("VaultWorkingFolder", Path.Combine(root, "Work"));
-            Dialogs.ErrorOverride = (message, title) => errorsShown.Add(message);
+            Dialogs.ErrorOverride = (message, title) => throw new InvalidOperationException("Error dialog: " + message);
             connection = api.GetVaultConnection("localhost", "Vault", false, "Administrator", "");
         }
 
@@ -103,6 +104,31 @@ namespace WelvaVia.Tests
 
             Assert.Empty(api.GetAllFilesInPath(connection, "$/Projects", includeSubfolders: false));
             Assert.ThrowsAny<Exception>(() => api.GetFileById(connection, added.Id));
+        }
+
+        [Fact]
+        public void Acquiring_a_deleted_file_raises_its_failure()
+        {
+            var added = AddProjectFile();
+            api.DeleteFile(connection, added, false);
+
+            var failure = Assert.Throws<Exception>(() => api.AcquireFiles(connection, added));
+            Assert.StartsWith("The following errors occurred during acquisition.", failure.Message);
+            Assert.Contains("a.txt: 1003", failure.Message);
+            Assert.Contains("BadFileId", failure.Message);
+        }
+
+        [Fact]
+        public void Custom_object_editor_saves_a_new_object_with_its_category_lifecycle_and_properties()
+        {
+            var editor = new CustomObjectEditor((Connection)connection, newCustomObject: new CustomObjectEditor.NewCustomObject { DefinitionId = 5, CategoryId = 20 });
+            editor.Name = "Spec 1";
+            Assert.True(editor.SetPropertyValue("Description", "first spec"));
+
+            editor.SaveToVault();
+
+            Assert.Equal(("Spec 1", 20L, 11L), (editor.CustomObject.Name, editor.CustomObject.Cat.CatId, editor.CustomObject.LfCyc.LfCycStateId));
+            Assert.Equal("first spec", editor.GetVaultPropertyValue("Description"));
         }
 
         [Fact]

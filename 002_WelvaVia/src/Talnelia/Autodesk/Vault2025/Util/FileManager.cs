@@ -69,8 +69,8 @@ namespace Talnelia.Autodesk.Vault2025.Util
             {
                 if (file == null)
                 {
-                    // check if file already exists
-                    file = API.GetFileByPath(connection.WebServiceManager, $"{folderPath}/{fileName}");
+                    // check if file already exists (a new file is not an error: no "not found" dialog)
+                    file = API.GetFileByPath(connection.WebServiceManager, $"{folderPath}/{fileName}", false);
                 }
 
                 FileIteration fileNew = null;
