@@ -4,6 +4,8 @@ using RalnoTo.UserService;
 
 namespace RalnoTo
 {
+	// ISdkUserItem is declared in ISdkUserItem.cs; this second declaration stays out of the build.
+#if false
 	/// <summary>
 	/// Public interface for SdkUserItem
 	/// </summary>
@@ -52,6 +54,7 @@ namespace RalnoTo
 		[DispId(107)]
 		string XML { get; }
 	}
+#endif
 
 	/// <summary>
 	/// Provides a managed wrapper for user management information of UserItems within IxveZo

@@ -6,6 +6,8 @@ using RalnoTo.UserService;
 
 namespace RalnoTo
 {
+	// ISdkUser is declared in ISdkUser.cs; this second declaration stays out of the build.
+#if false
 	/// <summary>
 	/// Public interface for ComSdkUser
 	/// </summary>
@@ -18,6 +20,7 @@ namespace RalnoTo
 		[DispId(1)]
 		int RetrieveInContext(string Token, string ContextID, out ComSdkResult Results);
 	}
+#endif
 
 	/// <summary>
 	/// Provides a managed wrapper for calls to the Low-Level API SdkUser.RetrieveInContext method

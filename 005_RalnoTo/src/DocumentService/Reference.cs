@@ -142,6 +142,9 @@ namespace RalnoTo.DocumentService {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         RetrieveParentAndAllChildrenInfoForSuppliedChildIDs = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        RetrieveBasicInfoOnly = 4,
     }
     
     /// <summary>

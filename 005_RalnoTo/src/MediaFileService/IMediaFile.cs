@@ -11,7 +11,7 @@ namespace RalnoTo.MediaFileService {
     public interface IMediaFile {
         
         [System.ServiceModel.OperationContractAttribute(Action="http://api.4projects.com/2010/07/IMediaFile/Upload", ReplyAction="http://api.4projects.com/2010/07/IMediaFile/UploadResponse")]
-        [System.ServiceModel.FaultContractAttribute(typeof(RalnoTo.FaultInfo), Action="http://api.4projects.com/2010/07/IMediaFile/UploadFaultInfoFault", Name="FaultInfo", Namespace="http://api.4projects.com/2009/03")]
-        RalnoTo.MediaFileMessageResponse Upload(RalnoTo.MediaFileMessageRequest request);
+        [System.ServiceModel.FaultContractAttribute(typeof(RalnoTo.MediaFileService.FaultInfo), Action="http://api.4projects.com/2010/07/IMediaFile/UploadFaultInfoFault", Name="FaultInfo", Namespace="http://api.4projects.com/2009/03")]
+        RalnoTo.MediaFileService.MediaFileMessageResponse Upload(RalnoTo.MediaFileService.MediaFileMessageRequest request);
     }
 }

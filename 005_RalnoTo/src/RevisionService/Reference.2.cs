@@ -131,6 +131,12 @@ namespace RalnoTo.RevisionService {
         /// </summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         RetrieveParentAndAllChildrenInfoForSuppliedChildIDs = 3,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        RetrieveBasicInfoOnly = 4,
+        
+        [System.Runtime.Serialization.EnumMemberAttribute()]
+        RetrieveBasicAndDetailInfo = 5,
     }
     
     /// <summary>

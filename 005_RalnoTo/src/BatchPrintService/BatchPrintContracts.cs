@@ -1,0 +1,19 @@
+// The BatchPrintService contracts the SDK files call that the generated proxies beside them lack, with
+// the members those files use.
+namespace RalnoTo.BatchPrintService {
+    [System.Runtime.Serialization.DataContractAttribute(Name="InfoBase", Namespace="http://api.4projects.com/2009/03")]
+    public partial class InfoBase : RalnoTo.Contracts.InfoBase {
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="FaultInfo", Namespace="http://api.4projects.com/2009/03")]
+    public partial class FaultInfo : RalnoTo.Contracts.FaultInfo {
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="OperationResult", Namespace="http://api.4projects.com/2009/03")]
+    public partial class OperationResult : RalnoTo.Contracts.OperationResult {
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="BatchPrintInfo", Namespace="http://api.4projects.com/2009/06")]
+    public partial class BatchPrintInfo : InfoBase {
+    }
+}

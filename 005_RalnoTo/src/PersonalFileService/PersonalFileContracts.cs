@@ -1,0 +1,34 @@
+// The PersonalFileService contracts the SDK files call that the generated proxies beside them lack, with
+// the members those files use.
+namespace RalnoTo.PersonalFileService {
+    [System.Runtime.Serialization.DataContractAttribute(Name="InfoBase", Namespace="http://api.4projects.com/2009/03")]
+    public partial class InfoBase : RalnoTo.Contracts.InfoBase {
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="FaultInfo", Namespace="http://api.4projects.com/2009/03")]
+    public partial class FaultInfo : RalnoTo.Contracts.FaultInfo {
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="OperationResult", Namespace="http://api.4projects.com/2009/03")]
+    public partial class OperationResult : RalnoTo.Contracts.OperationResult {
+    }
+
+    [System.Runtime.Serialization.DataContractAttribute(Name="FileInfo", Namespace="http://api.4projects.com/2009/03")]
+    public partial class FileInfo : InfoBase {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public FileType FileType { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public string Name { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public System.Guid ParentID { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public bool PrimaryFile { get; set; }
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public long SizeInBytes { get; set; }
+    }
+}
