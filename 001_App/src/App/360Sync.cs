@@ -175,6 +175,10 @@ internal sealed class VersionDetails
     public VersionDetails()
     { }
 
+    public string Status { get; set; }
+
+    public string PurposeOfIssue { get; set; }
+
     public FileMetadata2 ForgeVersion
     {
         get

@@ -1,3 +1,4 @@
+using Talnelia._360Sync.WindowsSync.DataSources;
 using System;
 using System.Collections.Generic;
 using Talnelia._360Sync.Platform.Extension;
@@ -35,7 +36,7 @@ namespace App
 		}
 
 		
-				private string ClientId
+				internal string ClientId
 		{
 						get
 			{
@@ -48,7 +49,7 @@ namespace App
 		}
 
 		
-				private System.Security.SecureString ClientSecret
+				internal System.Security.SecureString ClientSecret
 		{
 						get
 			{
@@ -61,7 +62,7 @@ namespace App
 		}
 
 		
-				private string CallbackUrl
+				internal string CallbackUrl
 		{
 						get
 			{

@@ -264,6 +264,12 @@ namespace App
                 files = value;
             }
         }
+
+        [JsonProperty("url")]
+        public string Url { get; set; }
+
+        [JsonProperty("path")]
+        public PathSegment[] Path { get; set; }
     }
     /// <summary>
     /// Same fields and keys as ModifierUser, but a separate type, so a change to one has to be made

@@ -5,6 +5,7 @@ using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using static Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
+using Talnelia._360Sync.WindowsSync.DataSources;
 
 namespace App
 {

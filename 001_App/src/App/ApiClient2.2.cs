@@ -1,7 +1,5 @@
-using WelvaVia.Http;
 using WelvaVia.Json;
 using WelvaVia.Logging;
-using WelvaVia.Windows;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,16 +24,16 @@ namespace App
             {
                 // A new gateway client is created on every call, carrying the account's
                 // credentials, company id and proxy choice.
-                HttpClient client = ApiGateway.CreateClient(logger, this.Settings.Credentials, this.Account.CompanyId, this.UseProxy, FeatureFlags.Get(63348) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(logger, this.AuthService.Token, this.CurrentCompany.id, this.UseSandbox, FeatureFlags.Get(63348) != 0, null);
                 // The company id goes along as a header value, and the project list request also
                 // sends a second fixed header pair.
-                return this.Requester.SendRequest<Project2[]>(
+                return this.ApiClient.SendRequest<Project2[]>(
                     client,
                     StringTable2.Get(218757),
                     ApiConstants.ProjectEndpoints.ProjectListUrl,
                     new Dictionary<string, string>
                     {
-                        { StringTable2.Get(229030), this.Account.CompanyId.ToString() },
+                        { StringTable2.Get(229030), this.CurrentCompany.id.ToString() },
                         { StringTable2.Get(229298), StringTable2.Get(101165) }
                     },
                     null,
@@ -83,16 +81,16 @@ namespace App
         {
             try
             {
-                HttpClient client = ApiGateway.CreateClient(logger, this.Settings.Credentials, this.Account.CompanyId, this.UseProxy, FeatureFlags.Get(63360) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(logger, this.AuthService.Token, this.CurrentCompany.id, this.UseSandbox, FeatureFlags.Get(63360) != 0, null);
                 // The item id is formatted into the review address, so the endpoint template has
                 // to contain a placeholder for it.
-                return this.Requester.SendRequest<Company2[]>(
+                return this.ApiClient.SendRequest<Company2[]>(
                     client,
                     StringTable2.Get(218757),
                     string.Format(ApiConstants.ReviewEndpoints.ReviewUrl, id),
                     new Dictionary<string, string>
                     {
-                        { StringTable2.Get(229030), this.Account.CompanyId.ToString() }
+                        { StringTable2.Get(229030), this.CurrentCompany.id.ToString() }
                     },
                     null,
                     null,
@@ -114,16 +112,16 @@ namespace App
         {
             try
             {
-                HttpClient client = ApiGateway.CreateClient(logger, this.Settings.Credentials, this.Account.CompanyId, this.UseProxy, FeatureFlags.Get(63364) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(logger, this.AuthService.Token, this.CurrentCompany.id, this.UseSandbox, FeatureFlags.Get(63364) != 0, null);
                 // Comments are read through the same pattern as reviews, differing only in the
                 // address template, the flag and the result type.
-                return this.Requester.SendRequest<UserAccount3[]>(
+                return this.ApiClient.SendRequest<UserAccount3[]>(
                     client,
                     StringTable2.Get(218757),
                     string.Format(ApiConstants.CommentEndpoints.CommentUrl, id),
                     new Dictionary<string, string>
                     {
-                        { StringTable2.Get(229030), this.Account.CompanyId.ToString() }
+                        { StringTable2.Get(229030), this.CurrentCompany.id.ToString() }
                     },
                     null,
                     null,
@@ -146,7 +144,7 @@ namespace App
         {
             try
             {
-                HttpClient client = ApiGateway.CreateClient(logger, this.Settings.Credentials, this.Account.CompanyId, this.UseProxy, FeatureFlags.Get(63368) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(logger, this.AuthService.Token, this.CurrentCompany.id, this.UseSandbox, FeatureFlags.Get(63368) != 0, null);
                 string name = profile.Name;
                 string code = profile.Code;
                 string email = profile.Email;
@@ -162,13 +160,13 @@ namespace App
                 // is posted, so a failure in the check stops the post and is logged and rethrown
                 // by the catch below.
                 CheckEntry(id);
-                return this.Requester.SendRequest<Company2>(
+                return this.ApiClient.SendRequest<Company2>(
                     client,
                     StringTable2.Get(133338),
                     string.Format(ApiConstants.ReviewEndpoints.ReviewListUrl, id),
                     new Dictionary<string, string>
                     {
-                        { StringTable2.Get(229030), this.Account.CompanyId.ToString() }
+                        { StringTable2.Get(229030), this.CurrentCompany.id.ToString() }
                     },
                     content,
                     null,
@@ -191,7 +189,7 @@ namespace App
         {
             try
             {
-                HttpClient client = ApiGateway.CreateClient(logger, this.Settings.Credentials, this.Account.CompanyId, this.UseProxy, FeatureFlags.Get(63460) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(logger, this.AuthService.Token, this.CurrentCompany.id, this.UseSandbox, FeatureFlags.Get(63460) != 0, null);
                 // The company id is the only nullable number in this payload, so a contact without
                 // one is serialized with that field empty rather than zero.
                 HttpContent content = new StringContent(
@@ -202,22 +200,22 @@ namespace App
                             contact.Email,
                             contact.Phone,
                             contact.CompanyId,
-                            contact.Title,
-                            contact.Street,
+                            contact.Job_Title,
+                            contact.Address,
                             contact.City,
-                            contact.PostalCode,
-                            contact.Country)).ToJson(),
+                            contact.Mobile_Phone,
+                            contact.CountryCode)).ToJson(),
                     Encoding.UTF8,
                     "application/json");
                 // The new comment is posted to the comment list address for the item, with the
                 // contact fields wrapped as the request body.
-                return this.Requester.SendRequest<UserAccount3>(
+                return this.ApiClient.SendRequest<UserAccount3>(
                     client,
                     StringTable2.Get(133338),
                     string.Format(ApiConstants.CommentEndpoints.CommentListUrl, id),
                     new Dictionary<string, string>
                     {
-                        { StringTable2.Get(229030), this.Account.CompanyId.ToString() }
+                        { StringTable2.Get(229030), this.CurrentCompany.id.ToString() }
                     },
                     content,
                     null,
@@ -243,14 +241,14 @@ namespace App
             {
                 // Each method reads its own feature flag for this argument, so the setting can
                 // differ per endpoint.
-                HttpClient client = ApiGateway.CreateClient(logger, this.Settings.Credentials, this.Account.CompanyId, this.UseProxy, FeatureFlags.Get(63464) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(logger, this.AuthService.Token, this.CurrentCompany.id, this.UseSandbox, FeatureFlags.Get(63464) != 0, null);
                 HttpContent content = new StringContent(
                     new UserWrapper<VendorRecord<long>>(new VendorRecord<long>(targetId)).ToJson(),
                     Encoding.UTF8,
                     "application/json");
                 // The result counts as found only when the service returns a non-null value; the
                 // returned object itself is discarded.
-                return this.Requester.SendRequest<UserAccount3>(
+                return this.ApiClient.SendRequest<UserAccount3>(
                     client,
                     StringTable2.Get(227406),
                     string.Format(ApiConstants.CommentEndpoints.CommentCountUrl, id, entryId),

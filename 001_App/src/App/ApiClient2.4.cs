@@ -18,7 +18,7 @@ namespace App
         private void SyncItems(long submittalId) {
 			KeyLookup lookup = new KeyLookup();
 			Logger log = logger;
-			ClientOptions options = OxbowHolder.Invoke(InstanceHolder0942.Get(this));
+			ApiCredentials options = OxbowHolder.Invoke(InstanceHolder0942.Get(this));
 			long? projectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
 			bool enabled = InstanceHolder0706.Get(this);
 			int flagValue = ConstantTable.Get(63488);
@@ -28,7 +28,7 @@ namespace App
 			TimeSpanResetter.ResetTimeout(ref timeout);
 			HttpClient httpClient = ApiGateway.CreateClient(log, options, projectId, enabled, flagValue != 0, timeout);
 			string detailUrl = InstanceHolder1199.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
-			List<Dictionary<string, object>> items = Sentinel071.Get(this).Send<List<Dictionary<string, object>>>(httpClient, StringTable.Get(218757), detailUrl, null, null, null, HttpResponseMessageActionHolder.Value);
+			List<Dictionary<string, object>> items = Sentinel071.Get(this).SendRequest<List<Dictionary<string, object>>>(httpClient, StringTable.Get(218757), detailUrl, null, null, null, HttpResponseMessageActionHolder.Value);
 			HashSet<string> knownKeys = Sentinel077.Get();
 			SetHelpers.Invoke(knownKeys, StringTable.Get(88220));
 			SetHelpers.Invoke(knownKeys, StringTable.Get(73492));
@@ -56,7 +56,7 @@ namespace App
 			// list still sends an empty array.
 			StringContent content = InstanceHolder0162.Get(JsonSerializer3.Get(new ToolsWrapper<Triple<int, bool, int>[]>(idList.Select(DelegateCache.Instance.MakeTriple).ToArray())), InstanceHolder04311.Get(), StringTable.Get(113697));
 			Logger secondLog = logger;
-			ClientOptions secondOptions = OxbowHolder.Invoke(InstanceHolder0942.Get(this));
+			ApiCredentials secondOptions = OxbowHolder.Invoke(InstanceHolder0942.Get(this));
 			long? secondProjectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
 			bool secondEnabled = InstanceHolder0706.Get(this);
 			int secondFlagValue = ConstantTable.Get(63492);
@@ -64,7 +64,7 @@ namespace App
 			// A new client is built for the second call, with its own flag constant. The first
 			// client is not reused for the submission.
 			httpClient = ApiGateway.CreateClient(secondLog, secondOptions, secondProjectId, secondEnabled, secondFlagValue != 0, timeout);
-			Sentinel071.Get(this).Send<object>(httpClient, StringTable.Get(227406), InstanceHolder1199.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId), null, content, null, HttpResponseMessageActionHolder.Value);
+			Sentinel071.Get(this).SendRequest<object>(httpClient, StringTable.Get(227406), InstanceHolder1199.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId), null, content, null, HttpResponseMessageActionHolder.Value);
 		}
 
         public Project2 BuildPayload(long submittalId) {
@@ -123,9 +123,9 @@ namespace App
 				// The refresh step runs only when options exist and report that they need a
 				// refresh. The refreshed result is stored back before the client is built.
 				if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)) != null) {
-					if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)).NeedsRefresh()) {
+					if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
-						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).Refresh(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
+						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
 					}
 				}
 				HttpClient httpClient = ApiGateway.CreateClient(logger, OxbowHolder.Invoke(InstanceHolder0942.Get(this)), new long?(Marker108.Invoke(InstanceHolder1020.Get(this))), InstanceHolder0706.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
@@ -159,9 +159,9 @@ namespace App
         public void FetchAndSave(string url, string filePath) {
 			try {
 				if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)) != null) {
-					if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)).NeedsRefresh()) {
+					if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
-						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).Refresh(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
+						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).AcquireToken(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
 					}
 				}
 				DownloadFile(url, filePath);

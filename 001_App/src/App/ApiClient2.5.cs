@@ -16,7 +16,7 @@ namespace App
             {
                 // The attachment name is made filesystem-safe before it is combined with the
                 // target's directory.
-                string fileName = HttpHelpers.ToSafeFileName(InstanceHolder99.GetName(attachment));
+                string fileName = HttpHelpers.NormalizePath(InstanceHolder99.GetName(attachment));
                 string[] pathParts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(63552));
                 pathParts[FeatureFlags.Get(63556)] = Encodings.GetDirectoryName(path);
                 pathParts[FeatureFlags.Get(63560)] = fileName;
@@ -175,7 +175,7 @@ namespace App
             string[] lines = SingletonHolder0472.Split(filterText, separators);
             StaticHolder001.TryGetValue(
                 lines
-                    .Select(DelegateCache.Instance.SplitLine)
+                    .Select(DelegateCache.Instance.SplitFilterLine)
                     .Where(DelegateCache.Instance.HasPairParts)
                     .ToDictionary(DelegateCache.Instance.GetPairKey, DelegateCache.Instance.GetPairValue),
                 StringTable2.Get(231813),

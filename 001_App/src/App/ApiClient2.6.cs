@@ -119,7 +119,7 @@ namespace App
 			// sizes and hashes first and answers with the multipart upload details.
 			System.Net.Http.StringContent content = InstanceHolder0162.Call(JsonSerializer3.Call(new RequestPayload<string, System.Collections.Generic.List<UploadManifest.FileChecksum>>(uploadName, checksums)), InstanceHolder04311.Call(), StringTable.Get(113697));
 			WelvaVia.Logging.Logger log = logger;
-			ClientOptions options = OxbowHolder.Invoke(InstanceHolder0942.Call(this));
+			ApiCredentials options = OxbowHolder.Invoke(InstanceHolder0942.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
 			bool useAuthentication = InstanceHolder0706.Call(this);
 			int retryFlag = ConstantTable.Get(63676);
@@ -157,7 +157,7 @@ namespace App
 			}
 			System.Net.Http.StringContent content = InstanceHolder0162.Call(JsonSerializer3.Call(new ItemsPayload<System.Collections.Generic.List<Wrapper<string>>>(items.ConvertAll<Wrapper<string>>(converter))), InstanceHolder04311.Call(), StringTable.Get(113697));
 			WelvaVia.Logging.Logger log = logger;
-			ClientOptions options = OxbowHolder.Invoke(InstanceHolder0942.Call(this));
+			ApiCredentials options = OxbowHolder.Invoke(InstanceHolder0942.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
 			bool useAuthentication = InstanceHolder0706.Call(this);
 			int retryFlag = ConstantTable.Get(63708);

@@ -8,6 +8,7 @@ using System.Text;
 using System.Web;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
+using WelvaVia.Json;
 
 namespace App
 {
@@ -26,7 +27,7 @@ namespace App
 
                 // Each call reads its own feature flag, so the flag setting can differ per
                 // request.
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(65368) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65368) != 0, null);
 
                 JsonSerializerSettings settings = new JsonSerializerSettings();
                 // Property names go out in camelCase, and NullValueHandling.Ignore leaves null
@@ -56,7 +57,7 @@ namespace App
                 string postBody = JsonConvert.SerializeObject(body, settings);
                 StringContent content = new StringContent(postBody, Encoding.UTF8, StringTable2.Get(113697));
 
-                return serializer.Execute<Submittal>(client, StringTable2.Get(133338), requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
+                return serializer.SendRequest<Submittal>(client, StringTable2.Get(133338), requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
             {
@@ -76,7 +77,7 @@ namespace App
             {
                 string requestUri = String.Format(ApiConstants.FilterEndpoints.FilterCountUrl, projectId, submittalId);
 
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(65376) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65376) != 0, null);
 
                 JsonSerializerSettings settings = new JsonSerializerSettings();
                 settings.ContractResolver = new DefaultContractResolver { NamingStrategy = new CamelCaseNamingStrategy() };
@@ -102,7 +103,7 @@ namespace App
                 string postBody = JsonConvert.SerializeObject(body, settings);
                 StringContent content = new StringContent(postBody, Encoding.UTF8, StringTable2.Get(113697));
 
-                return serializer.Execute<Submittal>(client, StringTable2.Get(227406), requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
+                return serializer.SendRequest<Submittal>(client, StringTable2.Get(227406), requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
             {
@@ -122,7 +123,7 @@ namespace App
             {
                 string requestUri = String.Format(ApiConstants.FilterEndpoints.FilterCountUrl, projectId, submittal.Id);
 
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(65384) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65384) != 0, null);
 
                 MultipartFormDataContent content = new MultipartFormDataContent();
                 content.Add(new StringContent(submittal.ToJson()), StringTable2.Get(245828));
@@ -146,7 +147,7 @@ namespace App
                     throw new FileNotFoundException(StringTable2.Get(244822), filePath);
                 }
 
-                return serializer.Execute<Submittal>(client, StringTable2.Get(227406), requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
+                return serializer.SendRequest<Submittal>(client, StringTable2.Get(227406), requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
             {
@@ -163,7 +164,7 @@ namespace App
         {
             try
             {
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(65388) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65388) != 0, null);
 
                 JsonSerializerSettings settings = new JsonSerializerSettings();
                 settings.ContractResolver = new DefaultContractResolver { NamingStrategy = new CamelCaseNamingStrategy() };
@@ -172,7 +173,7 @@ namespace App
                 string postBody = JsonConvert.SerializeObject(entry, settings);
                 StringContent content = new StringContent(postBody, Encoding.UTF8, StringTable2.Get(113697));
 
-                return serializer.Execute<SubmittalResponse>(client, method, requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
+                return serializer.SendRequest<SubmittalResponse>(client, method, requestUri, null, content, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
             {
@@ -203,11 +204,11 @@ namespace App
 
                 string requestUri = String.Format(StringTable2.Get(222741), ApiConstants.FilterEndpoints.FilterCopyUrl, query);
 
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(65396) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65396) != 0, null);
 
                 // This call sends no body and checks the response with EnsureSuccess instead of
                 // the shared response action the other calls use.
-                return serializer.Execute<List<SubmittalResponse>>(client, StringTable2.Get(218757), requestUri, null, null, null, new Action<HttpResponseMessage, string>(EnsureSuccess));
+                return serializer.SendRequest<List<SubmittalResponse>>(client, StringTable2.Get(218757), requestUri, null, null, null, new Action<HttpResponseMessage, string>(EnsureSuccess));
             }
             catch (Exception ex)
             {

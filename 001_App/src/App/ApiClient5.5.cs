@@ -45,7 +45,7 @@ namespace App
                 );
 
                 return serializer
-                    .Send
+                    .SendRequest
                     <SubmittalResponse>(
                     client,
                     StringTable2.Get(133338),
@@ -95,7 +95,7 @@ namespace App
                        );
 
                 return serializer
-                    .Send
+                    .SendRequest
                     <ApprovalRequest>(
                     client,
                     StringTable2.Get(218757),
@@ -170,7 +170,7 @@ namespace App
                 var jsonContent = new StringContent(FinalJsonConfig, InstanceHolder04311.Invoke(), StringTable2.Get(113697));
 
                 return serializer
-                    .Send
+                    .SendRequest
                     <Submittal>(
                     client,
                     StringTable2.Get(227406),
@@ -267,7 +267,7 @@ namespace App
                 }
 
                 return serializer
-                    .Send
+                    .SendRequest
                     <Approver2>(
                     client,
                     StringTable2.Get(227406),
@@ -337,7 +337,7 @@ namespace App
                     MultipartContent.Add(streamContent);
 
                     return serializer
-                        .Send
+                        .SendRequest
                         <Approver2>(
                         client,
                         StringTable2.Get(227406),
@@ -380,7 +380,7 @@ namespace App
                        );
 
                 // The deserialized result is discarded; only whether Send completes matters here.
-                serializer.Send<Rfi>(client, StringTable2.Get(221490), uri, null, null, null, HttpResponseMessageActionHolder.Value);
+                serializer.SendRequest<Rfi>(client, StringTable2.Get(221490), uri, null, null, null, HttpResponseMessageActionHolder.Value);
                 // A completed request yields one flag value and any exception yields another, so
                 // this method never throws; callers cannot tell a network failure from a missing
                 // item.
@@ -398,7 +398,7 @@ namespace App
             {
                 // The display label acts as a format string with the revision id as its only
                 // argument.
-                context.Download(string.Format(submittal.DisplayLabel, revisionId), filePath);
+                context.SubmitRequest(string.Format(submittal.DisplayLabel, revisionId), filePath);
             }
             catch (Exception ex)
             {

@@ -21,8 +21,8 @@ namespace App {
                 : StringTable2.Get(247519);
             var heading = title + separator + link;
             var displayName = BuildDisplayName(submittal);
-            var typeName = HttpHelpers.EncodeText(submittal?.Type?.Name ?? "");
-            var statusName = HttpHelpers.EncodeText(submittal?.Status?.Name ?? "");
+            var typeName = HttpHelpers.UrlEncode(submittal?.Type?.Name ?? "");
+            var statusName = HttpHelpers.UrlEncode(submittal?.Status?.Name ?? "");
 
             // A null detailed flag counts as false and yields the short row.
             if (!detailed.GetValueOrDefault())
@@ -81,24 +81,24 @@ namespace App {
                 || trimmed == StringTable2.Get(39871)
                 || trimmed == StringTable2.Get(247536)
                 || trimmed == StringTable2.Get(247575))
-                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.APPROVED);
+                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.Approved);
 
             if (trimmed == StringTable2.Get(100876))
                 return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.ApprovedAsNoted);
 
             if (trimmed == StringTable2.Get(77802))
-                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.RESUBMIT);
+                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.ReviseAndResubmit);
 
             if (trimmed == StringTable2.Get(247628))
-                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.REJECTED);
+                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.Rejected);
 
             if (trimmed == StringTable2.Get(77841))
-                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.RecordOnly);
+                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.ForRecordOnly);
 
             if (trimmed == StringTable2.Get(9845))
-                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.NO_EXCEPTIONS);
+                return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.NoExceptionsTaken);
 
-            return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.OTHER);
+            return GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.Other);
         }
 
         public long GetOrCreateItemId(string name, List<CustomField2> fields)
@@ -106,13 +106,13 @@ namespace App {
             var trimmedName = name.Trim();
             // When no field satisfies IsValidFile, a synthetic field built from a table string and
             // a flag value stands in, so an unmatched name still yields an id instead of failing.
-            var fallback = fields.FirstOrDefault(DelegateCache.Instance.IsValidFile) ?? new CustomField2 { Name = StringTable2.Get(99613), Id = FeatureFlags.Get(65552) };
+            var fallback = fields.FirstOrDefault(DelegateCache.Instance.IsValidFile) ?? new CustomField2 { Value = StringTable2.Get(99613), Key = FeatureFlags.Get(65552) };
             // Names compare exactly and case-sensitively against the trimmed input; only the first
             // of several same-named fields is used, and any miss returns the fallback id.
             var match = fields
-                .FirstOrDefault(field => field.Name == trimmedName) ?? fallback;
+                .FirstOrDefault(field => field.Value == trimmedName) ?? fallback;
 
-            return match.Id;
+            return match.Key;
         }
 
         /// <summary>
@@ -122,9 +122,9 @@ namespace App {
         public long FetchFirstItemId(string name)
         {
             var trimmedName = name.Trim();
-            var url = string.Format(ApiConstants.FilterEndpoints.FilterPathUrl, (object)Endpoints.ProjectId);
-            var client = ApiGateway.CreateClient(Log, Transport, Endpoints.ProjectId, isValidated, FeatureFlags.Get(65556) != 0, null);
-            var statuses = serializer.Execute<List<SubmittalStatus>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
+            var url = string.Format(ApiConstants.FilterEndpoints.FilterPathUrl, (object)Endpoints.id);
+            var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65556) != 0, null);
+            var statuses = serializer.SendRequest<List<SubmittalStatus>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
             // When no status matches, FirstOrDefault yields null and reading Id throws.
             var status = statuses.FirstOrDefault(item => item.Name == trimmedName);
 
@@ -187,7 +187,7 @@ namespace App {
 
             internal long SelectItemId(CustomField2 field)
             {
-                return field.Id;
+                return field.Key;
             }
 
             internal string FormatIdQuery(long id)

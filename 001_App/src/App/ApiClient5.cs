@@ -25,7 +25,7 @@ namespace App
                 // A new client is created on every call, and the flag value passed in is chosen
                 // separately for each method.
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65204) != 0, null);
-                return serializer.Send<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
+                return serializer.SendRequest<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
             }
             catch (Exception ex)
             {
@@ -42,7 +42,7 @@ namespace App
             {
                 string url = string.Format(ApiConstants.FilterEndpoints.FilterUpdateUrl, (object)id);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65208) != 0, null);
-                return serializer.Send<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
+                return serializer.SendRequest<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
             }
             catch (Exception ex)
             {
@@ -57,7 +57,7 @@ namespace App
             {
                 string url = string.Format(ApiConstants.FilterEndpoints.FilterStatusUrl, (object)id);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65212) != 0, null);
-                return serializer.Send<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
+                return serializer.SendRequest<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
             }
             catch (Exception ex)
             {
@@ -132,7 +132,7 @@ namespace App
                 // metadata entries and uses a different response handler.
                 string url = string.Format(ApiConstants.FilterEndpoints.FilterStatusUrl, (object)id);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65228) != 0, null);
-                return serializer.Send<List<MetadataEntry>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
+                return serializer.SendRequest<List<MetadataEntry>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
             {

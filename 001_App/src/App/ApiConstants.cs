@@ -20,7 +20,15 @@ namespace App
         /// file embeds them.
         /// </summary>
         public const string ApiVersionOne = "1.0";
+
+        /// <summary>
+        /// Salt of the values the program encrypts: none, as with the licensing code's values.
+        /// </summary>
+        public static readonly string EncryptionSettings = string.Empty;
         public const string ApiVersionOnePointOne = "1.1";
+
+        /// <summary>The access right a file-sharing permission check asks for: adding files.</summary>
+        public const string PermissionScope = "CanUpload";
 
         /// <summary>
         /// The second base address. Only the fields that name it use it. Moving a path between the

@@ -137,7 +137,7 @@ namespace App
                     // which keeps the log from getting a warning on every request.
                     if (remaining <= ConstantTable.Get(63252) && remaining % ConstantTable.Get(63256) == 0)
                     {
-                        logger.LogWarning(string.Format("Request reached the max retries of {0}", remaining));
+                        logger.Warn(string.Format("Request reached the max retries of {0}", remaining));
                     }
                 }
                 // Get the contents of the response
@@ -169,7 +169,7 @@ namespace App
                 // Stop the stopwatch
                 stopwatch.Stop();
                 // Log the time in the trace
-                logger.LogTrace(StringTable.Get(227820), endpoint, method, stopwatch.ElapsedMilliseconds);
+                logger.DebugFormat(StringTable.Get(227820), endpoint, method, stopwatch.ElapsedMilliseconds);
                 // Dispose of the client
                 client.Dispose();
             }
@@ -192,7 +192,7 @@ namespace App
             state.IsSuccess = isSuccess;
             state.OnError = onError;
             // Log a warning about the retry
-            state.Logger.LogWarning(string.Format("Request has been rate limited and will be throttled accordingly and retried automatically after {0} second(s).", state.DelayMs));
+            state.Logger.Warn(string.Format("Request has been rate limited and will be throttled accordingly and retried automatically after {0} second(s).", state.DelayMs));
             // Wait for the time duration to pass and retry
             Task<string> retryTask = Task.Run(() => state.RunSendAsync());
             string response = string.Empty;
@@ -300,7 +300,7 @@ namespace App
                 // Stop the stopwatch
                 stopwatch.Stop();
                 // Log the time in the trace
-                logger.LogTrace(StringTable.Get(227820), endpoint, method, stopwatch.ElapsedMilliseconds);
+                logger.DebugFormat(StringTable.Get(227820), endpoint, method, stopwatch.ElapsedMilliseconds);
             }
             // Return the response
             return response;
@@ -316,12 +316,12 @@ namespace App
         /// <param name="followRedirects">Whether the client should follow redirects</param>
         /// <param name="timeout">The timeout of the client</param>
         /// <returns>The configured HTTP client</returns>
-        internal static HttpClient CreateClient(Logger logger, ClientOptions options = null, long? clientId = null, bool sandbox = false, bool followRedirects = true, TimeSpan? timeout = null)
+        internal static HttpClient CreateClient(Logger logger, ApiCredentials options = null, long? clientId = null, bool sandbox = false, bool followRedirects = true, TimeSpan? timeout = null)
         {
             // Normalize the base address
             string addr = sandbox ? "https://sandbox.procore.com/" : "https://api.procore.com/";
             // Logs which base address the client will target, which depends on the sandbox flag.
-            logger.LogInformation("Creating HttpClient for {addr} using ...", addr);
+            logger.InfoFormat("Creating HttpClient for {addr} using ...", addr);
             // Setup an HttpClientHandler
             var handler = new HttpClientHandler();
             // Set the SSL protocols
@@ -348,7 +348,7 @@ namespace App
         /// Adds the caller identifier header and the user agent. Calling this twice on the same
         /// client adds the headers twice.
         /// </summary>
-        internal static void ConfigureClient(ClientOptions options, HttpClient client)
+        internal static void ConfigureClient(ApiCredentials options, HttpClient client)
         {
             // Add the callers id
             client.DefaultRequestHeaders.Add("X-U", "jaldavex-sync");

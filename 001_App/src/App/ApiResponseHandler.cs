@@ -3,7 +3,7 @@ namespace App {
     /// Turns a failed reply into a typed exception and builds request addresses; also holds the
     /// token used for later calls.
     /// </summary>
-    internal sealed class ApiResponseHandler {
+    internal sealed partial class ApiResponseHandler {
         private readonly WelvaVia.Logging.Logger logger;
 
         private readonly string host;
@@ -91,7 +91,7 @@ namespace App {
                         string memberName = StringTable.Get(293271);
                         System.Type context = ReflectionHelper.Invoke(TypeHandleProviderOne.GetTypeHandle());
                         Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] arguments = ArgumentInfoArrayFactory.CreateArray(ConstantTable.Get(75532));
-                        arguments[ConstantTable.Get(75536)] = InstanceHolder12012.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags)ConstantTable.Get(75540), ApiConstants.ArgumentName);
+                        arguments[ConstantTable.Get(75536)] = InstanceHolder12012.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags)ConstantTable.Get(75540), DefaultPath.Value);
                         ApiResponseHandler.DynamicSites.ObjectSite = OperationHolder86.Invoke(MemberBinderFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags)flags, memberName, context, arguments));
                     }
                     message = SharedHolder1012.Invoke(ApiResponseHandler.DynamicSites.ObjectSite.Target, ApiResponseHandler.DynamicSites.ObjectSite, json);

@@ -2,10 +2,10 @@ using System;
 using System.Security;
 namespace App {
 internal sealed class AuthSession {
-private string tokenType;
-private DateTime expiresAt;
-private SecureString accessToken;
-private SecureString refreshToken;
+internal string tokenType;
+internal DateTime expiresAt;
+internal SecureString accessToken;
+internal SecureString refreshToken;
 public AuthSession() {}
 internal void ApplyTokenJson(string json) {
 // A malformed reply throws from the deserializer before any field of the session is changed.

@@ -181,6 +181,8 @@ namespace App
             set { _authorizationToken = value; }
         }
 
+        public String LoginName { get; set; }
+
         /// <summary>
         /// Returns this so calls can be chained; repeated calls overwrite the earlier value.
         /// </summary>

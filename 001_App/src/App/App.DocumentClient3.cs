@@ -25,7 +25,7 @@ namespace App
                 matcher.Suffix = label;
                 try
                 {
-                    var c360 = new ForgeProjectClient2(Connection);
+                    var c360 = new ForgeProjectClient2(ForgeConnectionData);
                     // FirstOrDefault keeps only the first match, so duplicate matching records are
                     // never looked at. A response that is not a JSON array throws and ends up in
                     // the catch block below.
@@ -110,8 +110,8 @@ namespace App
                     // The same body string goes both to request creation and to response reading;
                     // the two must match.
                     HttpWebRequest request = ApiClient4.CreateRequest(StringTable.Get(133338), uri, null, null, StringTable.Get(113697), body, ConstantTable.Get(69060) != 0);
-                    HttpRequestExtensions.ApplyRequestOptions(request, Connection, ConstantTable.Get(69064) != 0);
-                    var created = JsonConvert.DeserializeObject<ForgeProject>(ApiClient4.ReadResponse(Connection, request, body));
+                    HttpRequestExtensions.ApplyRequestOptions(request, ForgeConnectionData, ConstantTable.Get(69064) != 0);
+                    var created = JsonConvert.DeserializeObject<ForgeProject>(ApiClient4.ReadResponse(ForgeConnectionData, request, body));
                     // If the access check on the new record fails, the record has already been
                     // created on the service before this throws.
                     if (!c360.CheckAccess(label, created.Id))
@@ -159,7 +159,7 @@ namespace App
         {
             try
             {
-                var query_response = new ForgeProjectClient2(Connection).FetchContent(object_What);
+                var query_response = new ForgeProjectClient2(ForgeConnectionData).FetchContent(object_What);
 
                 JArray qresponseArray = JArray.Parse(query_response);
 
@@ -191,7 +191,7 @@ namespace App
         {
             try
             {
-                return JArray.Parse(new ForgeProjectClient2(Connection).FetchContentByType(query)).ToObject<List<Dictionary<string, object>>>();
+                return JArray.Parse(new ForgeProjectClient2(ForgeConnectionData).FetchContentByType(query)).ToObject<List<Dictionary<string, object>>>();
             }
             catch (Exception ex)
             {
@@ -203,19 +203,19 @@ namespace App
 
         public object GetValue(string object360, string Id)
         {
-            return new ForgeProjectClient2(Connection).DownloadFile(object360, Id);
+            return new ForgeProjectClient2(ForgeConnectionData).DownloadFile(object360, Id);
         }
 
         #region Private Methods
 
         private AuthToken CreateSessionOptions()
         {
-            return new InteractiveAuthenticator(Connection).SendAuthRequest();
+            return new InteractiveAuthenticator(ForgeConnectionData).SendAuthRequest();
         }
 
         private List<ForgeItem> GetCookies()
         {
-            return JsonConvert.DeserializeObject<List<ForgeItem>>(new ForgeProjectClient(Connection).FetchText());
+            return new ForgeProjectClient(ForgeConnectionData).FetchText().Items;
         }
 
         void ApplyFirstOptions(ForgeFolder2 row)

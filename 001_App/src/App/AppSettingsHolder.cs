@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using Talnelia._360Sync.Platform;
 namespace App
 {
@@ -6,6 +7,6 @@ namespace App
         /// <summary>
         /// Process-wide settings slot, null until set; not synchronised across threads.
         /// </summary>
-        internal static ApplicationSettings Value;
+        internal static List<List<IConnectionSettings>> Value;
     }
 }

@@ -24,6 +24,10 @@ namespace App
         public string ParentId { get; set; }
         [global::Newtonsoft.Json.JsonPropertyAttribute(PropertyName = "permission")]
         public string Permission { get; set; }
+        [global::Newtonsoft.Json.JsonPropertyAttribute(PropertyName = "is_linked")]
+        public bool Linked { get; set; }
+        [global::Newtonsoft.Json.JsonPropertyAttribute(PropertyName = "has_subfolders")]
+        public bool HasSubfolders { get; set; }
 
         /// <summary>
         /// Parses this folder's permission text into a FolderPermission and reports whether it is
@@ -148,6 +152,9 @@ namespace App
         public string Path { get; set; }
         [global::Newtonsoft.Json.JsonPropertyAttribute(PropertyName = "folder_id")]
         public string FolderId { get; set; }
+        /// <summary>A reply without a folder id created nothing.</summary>
+        [global::Newtonsoft.Json.JsonIgnoreAttribute]
+        public bool Success => !string.IsNullOrEmpty(FolderId);
     }
 
     internal sealed class FileRef

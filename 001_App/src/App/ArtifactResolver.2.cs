@@ -121,7 +121,7 @@ namespace App
                                 {
                                     try
                                     {
-                                        Submittal remote = client.Invoices.GetSubmittal(OptionSet44.Invoke(config), id);
+                                        Submittal remote = client.Invoices.FetchRecord(OptionSet44.Invoke(config), id);
                                         System.Collections.Generic.List<Attachment2> attachments;
                                         // A null submittal or a null approver list gives an empty
                                         // attachment list, so every tracked file then falls
@@ -289,18 +289,16 @@ namespace App
         /// </summary>
         private void QueueDocumentLoad(ApiClient2 apiClient, long projectId, long containerId, bool firstOption, bool secondOption)
         {
-            ArtifactResolver.LoadContext context = new ArtifactResolver.LoadContext();
-            context.Client = apiClient;
-            context.ContainerId = containerId;
+            ArtifactResolver.NodeLookupContext context = new ArtifactResolver.NodeLookupContext();
+            context.GroupKey = containerId;
             context.Owner = this;
-            context.ProjectId = projectId;
             if (Mantle.Invoke(items) == 0)
             {
-                documents = context.Client.Invoices.ListSubmittals(context.ProjectId, firstOption, secondOption, null, EmptyListProvider.Default);
+                documents = apiClient.Invoices.FetchRecordDetails(projectId, firstOption, secondOption, null, EmptyListProvider.Default);
                 // Filtering happens before projection, so items only mirrors the submittals that
                 // are kept.
                 FilterSubmittals();
-                items = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(documents, context.ToFolderItem));
+                items = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(documents, context.BuildFilter));
             }
         }
 
@@ -310,19 +308,17 @@ namespace App
         /// </summary>
         private void QueueGroupedLoad(ApiClient2 apiClient, long projectId, long containerId, bool firstOption, bool secondOption)
         {
-            ArtifactResolver.PageLoadContext context = new ArtifactResolver.PageLoadContext();
-            context.ContainerId = containerId;
-            context.Client = apiClient;
+            ArtifactResolver.NodeLookupContext context = new ArtifactResolver.NodeLookupContext();
+            context.GroupKey = containerId;
             context.Owner = this;
-            context.ProjectId = projectId;
             if (Mantle.Invoke(items) == 0)
             {
                 // Unlike the flat load, this passes two config-derived filters to the listing
                 // call.
-                documents = context.Client.Invoices.ListSubmittals(context.ProjectId, firstOption, secondOption, StaticInstanceHolder089.Invoke(config), SingletonHolder0708.Invoke(config));
+                documents = apiClient.Invoices.FetchRecordDetails(projectId, firstOption, secondOption, StaticInstanceHolder089.Invoke(config), SingletonHolder0708.Invoke(config));
                 FilterSubmittals();
                 System.Collections.Generic.List<SubmittalTriple<long, System.Collections.Generic.List<Submittal>, SpecificationSection>> groups = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.GroupBy(documents, ArtifactResolver.SelectorCache.EntryTicks ?? (ArtifactResolver.SelectorCache.EntryTicks = new System.Func<Submittal, long>(ArtifactResolver.SelectorCache.Instance.ResolveKey))), ArtifactResolver.SelectorCache.GroupByTicks ?? (ArtifactResolver.SelectorCache.GroupByTicks = new System.Func<System.Linq.IGrouping<long, Submittal>, SubmittalTriple<long, System.Collections.Generic.List<Submittal>, SpecificationSection>>(ArtifactResolver.SelectorCache.Instance.CreateGroup))));
-                items = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(groups, context.ToFolderItem));
+                items = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(groups, context.FindMatches));
             }
         }
     }

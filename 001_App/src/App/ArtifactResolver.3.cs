@@ -61,7 +61,7 @@ namespace App {
                 SingletonHolder1185.Invoke(log, SubmittalIdReader.Invoke(submittal));
                 // The owner is resolved to a user id through the service, not copied from the
                 // submittal.
-                LastSeenBinder.Invoke(log, client.Invoices.ResolveUserId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+                LastSeenBinder.Invoke(log, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
             }
             else
             {
@@ -72,7 +72,7 @@ namespace App {
                 UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 FileWatcher.Invoke(log, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(log, SingletonHolder13310.Invoke(record));
+                LongParameterBinder.Invoke(log, SingletonHolder13310.Read(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);
@@ -87,17 +87,17 @@ namespace App {
                 SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
                 // Looks the owner up in the loaded custom fields; unlike the refresh path, this
                 // one does not load them when empty.
-                LastSeenBinder.Invoke(log, client.Invoices.FindFieldValue(Sentinel80.Invoke(record), pendingSegments));
+                LastSeenBinder.Invoke(log, client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments));
             }
 
             // The entry is created before any response is attached, because each response call
             // needs the new entry's id.
-            Submittal created = client.Invoices.CreateSubmittal(log, parentId);
+            Submittal created = client.Invoices.FetchItem(log, parentId);
             // The list is built empty in this method and nothing fills it, so this loop makes no
             // remote calls as written.
             foreach (SubmittalResponse response in responses)
             {
-                SubmittalResponse added = client.Invoices.AddResponse(
+                SubmittalResponse added = client.Invoices.SaveEntry(
                     response, InstanceHolder712.Invoke(created), parentId);
             }
 
@@ -182,7 +182,7 @@ namespace App {
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
                 InstanceHolder0986.Invoke(updated, typeName ?? DefaultPath.Value);
-                LastSeenBinder.Invoke(updated, client.Invoices.ResolveUserId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+                LastSeenBinder.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
                 log = updated;
             }
             else
@@ -193,14 +193,14 @@ namespace App {
                 // non-empty.
                 if (pendingSegments == null || pendingSegments.Count == 0)
                 {
-                    pendingSegments = client.Invoices.LoadCustomFields(parentId);
+                    pendingSegments = client.Invoices.GetPendingRecords(parentId);
                 }
 
                 // Special-kind records keep the existing entry's owner instead of looking it up in
                 // the custom fields.
                 long userId = IsSpecialKind(record)
                     ? OperationHolder42.Invoke(InstanceHolder513.Invoke(existing))
-                    : client.Invoices.FindFieldValue(Sentinel80.Invoke(record), pendingSegments);
+                    : client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments);
                 // Zero means no owner was found, so the existing owner is kept rather than
                 // clearing it.
                 if (userId == 0)
@@ -213,7 +213,7 @@ namespace App {
                 UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 FileWatcher.Invoke(updated, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(updated, SingletonHolder13310.Invoke(record));
+                LongParameterBinder.Invoke(updated, SingletonHolder13310.Read(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);
@@ -237,7 +237,7 @@ namespace App {
                 return existing;
             }
 
-            Submittal result = client.Invoices.UpdateSubmittal(log, InstanceHolder712.Invoke(existing), parentId);
+            Submittal result = client.Invoices.FetchItemPair(log, InstanceHolder712.Invoke(existing), parentId);
             // The existing responses are turned into the same type so the check below can spot
             // duplicates.
             List<SubmittalResponse> existingResponses = SessionTimer.Invoke(existing)
@@ -250,7 +250,7 @@ namespace App {
                 // not post duplicates.
                 if (!SingletonHolder0648.Invoke(existingResponses, response))
                 {
-                    SubmittalResponse added = client.Invoices.AddResponse(
+                    SubmittalResponse added = client.Invoices.SaveEntry(
                         response, InstanceHolder712.Invoke(existing), parentId);
                 }
             }

@@ -118,7 +118,7 @@ namespace App
                 }
                 // The match is fetched again so the attachment list reflects the requested
                 // revision rather than the list passed in.
-                match = client.Invoices.GetSubmittal(projectId, found, revision);
+                match = client.Invoices.UploadFile(projectId, found, revision);
                 // Ordering descending and taking the first returns the top attachment, or null
                 // when the fetched submittal has none.
                 return AttachmentListReader.Get(match)
@@ -135,7 +135,7 @@ namespace App
                 match = null;
                 return null;
             }
-            match = client.Invoices.GetSubmittal(projectId, candidate, revision);
+            match = client.Invoices.UploadFile(projectId, candidate, revision);
             return AttachmentListReader.Get(match)
                 .OrderByDescending(SelectorCache.ItemSize ?? (SelectorCache.ItemSize = SelectorCache.Instance.GetRecordNumber))
                 .FirstOrDefault();

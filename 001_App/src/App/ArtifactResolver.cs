@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WelvaVia.Logging;
 using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 
 namespace App {
     internal sealed partial class ArtifactResolver : ICloudFileSystem {
@@ -37,12 +37,12 @@ namespace App {
         }
         // ===
         
-        private bool ApprovedSubmittalsOnly {
+        internal bool ApprovedSubmittalsOnly {
             get { return approvedOnly; }
             set { approvedOnly = value; }
         }
         
-        private bool WithSpecSubmittalsOnly {
+        internal bool WithSpecSubmittalsOnly {
             get { return withSpecOnly; }
             set { withSpecOnly = value; }
         }
@@ -92,8 +92,8 @@ namespace App {
             // filled, later calls answer from the cache by a tree search, so a fresh pull needs
             // the list emptied first.
             if (Mantle.Invoke(items) == 0) {
-                documents = client.Invoices.ListSubmittals(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), StaticInstanceHolder089.Invoke(config), SingletonHolder0708.Invoke(config));
-                pendingSegments = client.Invoices.ListCustomFields(OptionSet44.Invoke(config));
+                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), StaticInstanceHolder089.Invoke(config), SingletonHolder0708.Invoke(config));
+                pendingSegments = client.Invoices.GetPendingRecords(OptionSet44.Invoke(config));
                 
                 var lastCompletedExtractTime = ConfigDateReader.Invoke(config);
                 if (SyncFlag98.Run(ref lastCompletedExtractTime)) {

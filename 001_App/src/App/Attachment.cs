@@ -16,6 +16,7 @@ namespace App
         public string Source { get; set; }
         public DateTime WhenCreated { get; set; }
         public string CreatedByDisplayName { get; set; }
+        public string Url { get; set; }
         public DateTime LastModified { get; set; }
     }
 }

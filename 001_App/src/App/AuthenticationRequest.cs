@@ -27,6 +27,8 @@ namespace App
 
         public string AuthorizationToken { get; set; }
 
+        public string HttpMethod { get; set; }
+
         public ApiServerLocation ServerLocation { get; set; }
 
         public BasicCredentials WithLoginName(string loginName)

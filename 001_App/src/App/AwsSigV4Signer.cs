@@ -43,9 +43,9 @@ namespace App
 			this.region = Credentials.SignatureScope;
 			this.UseRetry = useV2Signing;
 			if (useV2Signing == false)
-				this.baseUrl = "AWS4-HMAC-SHA256";
+				this.baseUrl = CloudClient.BaseUrl;
 			else
-				this.baseUrl = "AWS4-HMAC-SHA256-FIPS-140-2";
+				this.baseUrl = CloudClient.DevBaseUrl;
 		}
 
 	#endregion
@@ -115,7 +115,7 @@ namespace App
 
 			var timestamp = DateTimeOffset.UtcNow;
 			var amzDate = timestamp.ToString("yyyyMMddTHHmmssZ");
-			var dateStamp = timestamp.ToString("yyyyMMddTHHmmssZ");
+			var dateStamp = timestamp.ToString("yyyyMMdd");
 
 			// These headers must be added before the canonical request is built, or they would be
 			// left out of the signature.

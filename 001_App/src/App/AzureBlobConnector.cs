@@ -1,6 +1,6 @@
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using WelvaVia.Logging;
 using Azure.Storage.Blobs.Models;
 using Microsoft.IdentityModel.Tokens;
@@ -65,15 +65,15 @@ namespace App
             return ConstantTable.Get(12184) != 0;
         }
 
-        public void SyncFiles(SyncContext Context, FolderInfo Folder, FileSyncOptions Options, bool IsInternal)
+        public void SyncFiles(SyncContext Context, FileSync.FolderInfo Folder, FileSync.SyncOptions Options, bool IsInternal)
         {
-            if (Context.Destination != null)
+            if (Context.Configuration != null)
             {
-                if (Context.Destination.EncodeNames)
+                if (Context.Configuration.ReplaceUnsupportedChars)
                 {
                     // Replacements are only set when the destination encodes names; otherwise the
                     // earlier value is kept.
-                    CharacterReplacements = Folder.Settings.InvalidNameCharacters;
+                    CharsToReplace = Folder.Destination.InvalidNameCharacters;
                 }
             }
         }
@@ -83,7 +83,7 @@ namespace App
             Connection = AllConnections.GetConnection<BlobStorageService>(PartType, null);
             if (Connection == null)
             {
-                Log.Warn(StringTable.Get(63524), IntegrationName);
+                Log.WarnFormat(StringTable.Get(63524), IntegrationName);
                 return ConstantTable.Get(12188) != 0;
             }
 
@@ -122,16 +122,16 @@ namespace App
             string targetName = null;
             // A name holding any of the invalid characters is rejected by throwing before any
             // lookup is made.
-            if (Name.IndexOfAny(InvalidNameCharacters) != ConstantTable.Get(12196))
+            if (Name.IndexOfAny(CharsToReplace) != ConstantTable.Get(12196))
             {
-                Log.Error(StringTable.Get(63593), Name);
+                Log.ErrorFormat(StringTable.Get(63593), Name);
                 throw new ArgumentException(StringTable.Get(63690));
             }
 
             targetName = string.Concat(Folder, StringTable.Get(33653), Name);
             // An existing blob name that compares equal under the configured comparison is reused,
             // so an upload goes to that blob instead of creating a second name.
-            string existing = GetFilterObjectFromCache(Folder, ConstantTable.Get(12200) != 0).FileNames
+            string existing = GetFilterObjectFromCache(Folder, ConstantTable.Get(12200) != 0).Folders
                 .FirstOrDefault(candidate => string.Equals(candidate, targetName, (StringComparison)ConstantTable.Get(78108)));
             if (existing != null)
             {
@@ -145,14 +145,14 @@ namespace App
             return targetName;
         }
 
-        public void MarkForDeletion(FileEntry Item, bool Preview = false)
+        public void MarkForDeletion(FileEntry4 Item, bool Preview = false)
         {
-            BlobItem blob = (BlobItem)Item.SourceObject;
+            BlobItem blob = (BlobItem)Item.Source;
             // This only checks that the blob exists and logs when it does not; nothing is removed
             // here.
             if (!Connection.HasKey(blob.Name, ContainerName))
             {
-                Log.Error(StringTable.Get(65010), blob.Name);
+                Log.ErrorFormat(StringTable.Get(65010), blob.Name);
             }
         }
 
@@ -160,31 +160,40 @@ namespace App
         {
             if (!Connection.RemoveKey(LocalDataPath, ContainerName))
             {
-                Log.Error(StringTable.Get(65083), LocalDataPath);
+                Log.ErrorFormat(StringTable.Get(65083), LocalDataPath);
             }
         }
 
-        public string UploadFile2(FileEntry Item, string DownloadFolder, string ContainerName = null, bool Preview = false)
+        public string UploadFile2(FileEntry4 Item, string DownloadFolder, string ContainerName = null, bool Preview = false)
         {
-            BlobItem blob = (BlobItem)Item.SourceObject;
+            BlobItem blob = (BlobItem)Item.Source;
             // The target path is recorded before the write, so it is set for cleanup even when the
             // write fails and the same path is still returned.
-            DownloadFile_ToCleanup = Path.Combine(DownloadFolder, Item.Name);
+            DownloadFile_ToCleanup = Path.Combine(DownloadFolder, Item.FileName);
             if (!Connection.TryWriteValue(blob.Name, DownloadFile_ToCleanup, this.ContainerName))
             {
-                Log.Error(StringTable.Get(64071), blob);
+                Log.ErrorFormat(StringTable.Get(64071), blob);
             }
             return DownloadFile_ToCleanup;
         }
 
-        public string BuildDestinationPath(string DestinationPath, string LocalFile, FileSyncInfo SyncInfo, FileEntry Item, bool Preview = false)
+        /// <summary>
+        /// Deletes the last downloaded local file and clears the path.
+        /// </summary>
+        public void Cleanup()
+        {
+            FileSync.RemoveFile(DownloadFile_ToCleanup, true);
+            DownloadFile_ToCleanup = null;
+        }
+
+        public string BuildDestinationPath(string DestinationPath, string LocalFile, FileSyncInfo SyncInfo, FileEntry4 Item, bool Preview = false)
         {
             try
             {
                 string uploadFile = LocalFile;
                 string renamedFile = string.Empty;
                 // With no replacements configured the local file is uploaded as it is.
-                if (!CollectionUtilities.IsNullOrEmpty<char>(CharacterReplacements))
+                if (!CollectionUtilities.IsNullOrEmpty<char>(CharsToReplace))
                 {
                     string fileName = Path.GetFileName(LocalFile);
                     string decodedName = DecodeName(fileName);
@@ -225,54 +234,54 @@ namespace App
             return ConstantTable.Get(12232) != 0;
         }
 
-        public FileEntry[] GetFileItems(string LocalDataPath, ConfigFileSyncMapping Mapping = null, bool Recursive = false, bool Preview = false)
+        public FileEntry4[] GetFileItems(string LocalDataPath, ConfigFileSyncMapping Mapping = null, bool Recursive = false, bool Preview = false)
         {
-            List<BlobItem> blobs = GetFilterObjectFromCache(LocalDataPath, ConstantTable.Get(12236) != 0).Blobs;
+            List<BlobItem> blobs = GetFilterObjectFromCache(LocalDataPath, ConstantTable.Get(12236) != 0).Files;
             return blobs.Select(blob =>
             {
-                FileEntry entry = new FileEntry();
+                FileEntry4 entry = new FileEntry4();
                 // Only the last path segment is kept, so a blob named "a/b/c.txt" becomes "c.txt".
-                entry.Name = Path.GetFileName(blob.Name);
+                entry.FileName = Path.GetFileName(blob.Name);
                 DateTimeOffset? modified = blob.Properties.LastModified;
                 // A blob without a last-modified time gets DateTime.MinValue. DateTime here drops
                 // the offset, keeping the clock time as stored.
                 entry.LastModified = modified.HasValue ? modified.Value.DateTime : DateTime.MinValue;
-                entry.ETag = blob.Properties.ETag.ToString();
-                entry.SourceObject = blob;
-                entry.Size = blob.Properties.ContentLength;
+                entry.VersionIdentifier = blob.Properties.ETag.ToString();
+                entry.Source = blob;
+                entry.FileSize = blob.Properties.ContentLength;
                 return entry;
             }).ToArray();
         }
 
         public string ReadFileText(string LocalDataPath, bool Recursive = false, bool Preview = false)
         {
-            return GetFilterObjectFromCache(LocalDataPath, ConstantTable.Get(12240) != 0).Content;
+            return GetFilterObjectFromCache(LocalDataPath, ConstantTable.Get(12240) != 0).Name;
         }
 
         public string DownloadFile2(string LocalDataPath, string ContainerName = null, bool Recursive = false, bool Preview = false)
         {
-            return GetFilterObjectFromCache(LocalDataPath, ConstantTable.Get(12244) != 0).Content;
+            return GetFilterObjectFromCache(LocalDataPath, ConstantTable.Get(12244) != 0).Name;
         }
 
         public string[] ListFileNames(string LocalDataPath, string ContainerName = null, bool Recursive = false, bool Preview = false)
         {
             BlobFolder folder = GetFilterObjectFromCache(LocalDataPath, ConstantTable.Get(12248) != 0);
             // A missing folder or file list gives an empty array rather than null.
-            return folder?.FileNames?.ToArray() ?? Array.Empty<string>();
+            return folder?.Folders?.ToArray() ?? Array.Empty<string>();
         }
 
-        public DirectoryEntry[] GetEntries(string ContainerName)
+        public ChildItem[] GetEntries(string ContainerName)
         {
-            IList<DirectoryEntry> entries = new List<DirectoryEntry>();
+            IList<ChildItem> entries = new List<ChildItem>();
             List<string> names = Connection.ListNames(ContainerName);
             // A null name list gives an empty array.
             if (names != null)
             {
                 foreach (string name in names)
                 {
-                    DirectoryEntry entry = new DirectoryEntry();
+                    ChildItem entry = new ChildItem();
                     entry.Name = name.Trim(new char[] { (char)ConstantTable.Get(12260) });
-                    entry.FullName = name.Trim(new char[] { (char)ConstantTable.Get(12272) });
+                    entry.Id = name.Trim(new char[] { (char)ConstantTable.Get(12272) });
                     entries.Add(entry);
                 }
             }
@@ -284,12 +293,12 @@ namespace App
             return ContainerName;
         }
 
-        public DirectoryEntry[] GetAllEntries(string WorkingFolder = null)
+        public ChildItem[] GetAllEntries(string WorkingFolder = null)
         {
             return null;
         }
 
-        public bool IsFolderItem(FileEntry Item)
+        public bool IsFolderItem(FileEntry4 Item)
         {
             return ConstantTable.Get(12276) != 0;
         }
@@ -305,7 +314,7 @@ namespace App
 
         public string EncodeName(string Name)
         {
-            if (!CollectionUtilities.IsNullOrEmpty<char>(CharacterReplacements))
+            if (!CollectionUtilities.IsNullOrEmpty<char>(CharsToReplace))
             {
                 // When replacements are configured, names are passed through DecodeName, the same
                 // mapping used before upload.
@@ -318,7 +327,7 @@ namespace App
         {
         }
 
-        public bool ShouldSkipItem(bool IsInternal, FileEntry Source, FileEntry Destination)
+        public bool ShouldSkipItem(bool IsInternal, FileEntry4 Source, FileEntry4 Destination)
         {
             return ConstantTable.Get(12284) != 0;
         }

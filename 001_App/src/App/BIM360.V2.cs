@@ -124,13 +124,13 @@ namespace App {
             }
             catch (System.Security.Cryptography.CryptographicException cryptoException) {
                 if ((Logger != null)) {
-                    Logger.LogException(StringTable.Get(282422), cryptoException);
+                    Logger.Error(StringTable.Get(282422), cryptoException);
                 }
                 return default(T);
             }
             catch (Exception ex) {
                 if ((Logger != null)) {
-                    Logger.LogException(StringTable.Get(282485), ex);
+                    Logger.Error(StringTable.Get(282485), ex);
                 }
                 return default(T);
             }
@@ -142,12 +142,12 @@ namespace App {
             }
             catch (System.Security.Cryptography.CryptographicException cryptoException) {
                 if ((Logger != null)) {
-                    Logger.LogException(StringTable.Get(282422), cryptoException);
+                    Logger.Error(StringTable.Get(282422), cryptoException);
                 }
             }
             catch (Exception ex) {
                 if ((Logger != null)) {
-                    Logger.LogException(StringTable.Get(282485), ex);
+                    Logger.Error(StringTable.Get(282485), ex);
                 }
             }
         }

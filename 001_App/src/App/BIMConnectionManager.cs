@@ -159,6 +159,9 @@ namespace App
 
         public Type EndPointType => TypeResolver2.Call(OpaqueTypeHandleM.GetTypeHandle());
 
+        /// <summary>Opens the storage client of these settings, for the bridge to keep.</summary>
+        public BlobStorageService SaveSettingsOnLocalMachine() => (BlobStorageService)StorageClientFactory.Create(CloudStorageProvider.pCloud, InstanceHolder983.Invoke(connectionSettings));
+
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
         {
             // Every failure, including from the storage client factory, is logged and turned into

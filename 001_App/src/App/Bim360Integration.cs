@@ -66,7 +66,7 @@ namespace App
             // empty and the second CheckFolder below is skipped.
             ModelName = !string.IsNullOrEmpty(folderPath)
                 ? ResolveFolder(Glue.ProjectInfo, folderPath, ConstantTable.Get(16108) != 0).Item1
-                : ApiConstants.Empty;
+                : string.Empty;
 
             CheckFolder(StringTable.Get(87065), path);
             // Per HasValue above, folderPath is checked only when ModelName came back with text.
@@ -263,7 +263,7 @@ namespace App
             // Cleanup resets the path to empty after removal. A second Cleanup call works on the
             // empty value, not the old file.
             FileSync.RemoveFile(DownloadFile_ToCleanup, ConstantTable.Get(16136) != 0);
-            DownloadFile_ToCleanup = ApiConstants.Empty;
+            DownloadFile_ToCleanup = string.Empty;
         }
 
         public string BuildDestinationPath(string localFilePath, string integrationFilePath, FileSync.FileSyncInfo fileSyncInfo, FileEntry serverFile, bool isAdminModeEnabled = false)
@@ -273,7 +273,7 @@ namespace App
 
             // With no RootFolder the directory argument is empty. Otherwise the decoded relative
             // directory is passed alongside the raw one.
-            string integrationRelativeDirectory = RootFolder.IsNullOrEmpty() ? ApiConstants.Empty : DecodeName(integrationRelativePath);
+            string integrationRelativeDirectory = RootFolder.IsNullOrEmpty() ? string.Empty : DecodeName(integrationRelativePath);
 
             GlueUploadFileResponseDto_V1 fileUploadResponse = Glue.UploadFile(fileName, integrationRelativePath, ProjectId, localFilePath, integrationRelativeDirectory);
 

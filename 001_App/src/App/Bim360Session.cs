@@ -5,7 +5,7 @@ namespace App
     /// SetLoginCredentials logs in and stores the token, and Dispose logs out if a token was
     /// issued.
     /// </summary>
-    internal sealed class Bim360Session : ServiceClientBase, IBim360Client, System.IDisposable, IServerConfig<IBim360Client>
+    internal sealed partial class Bim360Session : ServiceClientBase, IBim360Client, System.IDisposable, IServerConfig<IBim360Client>
     {
         #region Private Fields
 
@@ -14,7 +14,7 @@ namespace App
         private BasicCredentials _loginCredentials;
         private IApiCredentials _commonCredentials;
         private ISessionGateway _securityServiceCalls;
-        private ProjectService _projectServiceCalls;
+        private GlueProjectService _projectServiceCalls;
         private IGlueTransferClient _modelServiceCalls;
         private IFolderService _folderServiceCalls;
         private Talnelia.Bim360.Glue.Dto.Response.V1.ProjectInfoResponseDto_V1 _projectInfo;
@@ -81,7 +81,7 @@ namespace App
             get { return _securityServiceCalls; }
             set { _securityServiceCalls = value; }
         }
-        public ProjectService ProjectServiceCalls
+        public GlueProjectService ProjectServiceCalls
         {
             get { return _projectServiceCalls; }
             set { _projectServiceCalls = value; }
@@ -232,7 +232,7 @@ namespace App
                 LoginSucceeded = ConstantTable.Get(72348) != 0;
                 ApiResponse2 res = SecurityServiceCalls.Login(LoginCredentials);
                 // This is the token that you need for all the other API Calls.
-                if (res.Data != null)
+                if (res.Content != null)
                 {
                     // Data must be present and the status code must differ from the table value.
                     // Only then is the token taken from SecurityServiceCalls.LoginResult and not
@@ -241,7 +241,7 @@ namespace App
                     {
                         // WithAuthorizationToken already rebuilds CommonCredentials. The call
                         // below rebuilds it again from the same login credentials and token.
-                        WithAuthorizationToken(SecurityServiceCalls.LoginResult.AuthToken);
+                        WithAuthorizationToken(SecurityServiceCalls.LoginResponse.auth_token);
                         RefreshProjectList();   // Set the authorization token
                         LoginSucceeded = ConstantTable.Get(72356) != 0;
                         return;
@@ -271,7 +271,7 @@ namespace App
             {
                 // Dictionary.Add throws on a repeated or null ProjectId, so one duplicate id from
                 // the service stops the rebuild part way.
-                ProjectList.Add(result.ProjectId, result.ProjectName);
+                ProjectList.Add(result.project_id, result.ProjectName);
             }
         }
 
@@ -309,14 +309,14 @@ namespace App
                     Talnelia.Bim360.Glue.Dto.Response.V1.GlueProjectListResponseDto_V1 result in
                     ProjectServiceCalls.Projects)
                 {
-                    ProjectList.Add(result.ProjectId, result.ProjectName);
+                    ProjectList.Add(result.project_id, result.ProjectName);
                 }
                 return ConstantTable.Get(72392) != 0;
             }
             return ConstantTable.Get(72396) != 0;
         }
 
-        public void Logout(string projectId)
+        public bool Logout(string projectId)
         {
             // The call loads the project's details, not a sign-out. ProjectInfo and the folder
             // tree used by every folder lookup come from here.
@@ -329,8 +329,9 @@ namespace App
             // earlier project left in it.
             if (ProjectInfo != null)
             {
-                ProjectFolders = ProjectServiceCalls.ProjectInfo.FolderTree;
+                ProjectFolders = ProjectServiceCalls.ProjectInfo.Folders;
             }
+            return ProjectInfo != null;
         }
 
         public Talnelia.Bim360.Glue.Dto.Response.V1.CreateFolderResponseDto_V1 CreateFolder(string projectId, string folderName, string parentFolderId)
@@ -359,7 +360,7 @@ namespace App
                 return null;
             }
             IUploadBuilder request = BuildUploadRequest(uploadFilePath, projectId, folderGuid, objectName);
-            return ModelServiceCalls.UploadModel(request);
+            return ModelServiceCalls.UploadFile(request);
         }
 
         /// <summary>
@@ -386,7 +387,7 @@ namespace App
                 // and the catch turns it into the failure result.
                 ITranscriptionRequest detailsRequest = BuildRequest(uploadFilePath, fileName, projectId);
 
-                return TryDownloadFile(detailsRequest.ResultUrl, detailsRequest.LocalFilePath);
+                return TryDownloadFile(detailsRequest.FullUrl, detailsRequest.FileFullPath);
             }
             catch (System.Exception)
             {
@@ -399,7 +400,7 @@ namespace App
             // GetFolderById returns null when ProjectInfo is unset or no searchable folder has
             // this name. The FolderId read then throws NullReferenceException.
             Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode folderNode = GetFolderById(folderName);
-            return ModelServiceCalls.GetFolderModels(CommonCredentials, folderNode.FolderId);
+            return ModelServiceCalls.GetFolderModels(CommonCredentials, folderNode.Id);
         }
 
         #endregion
@@ -414,7 +415,7 @@ namespace App
                 string logStamp = StringTable.Get(249963);
                 string exceptionMessage = exception.Message ??
                                         StringTable.Get(250002);
-                logger.WriteException(logStamp,
+                logger.ErrorFormat(logStamp,
                     exceptionMessage, details);
             }
         }
@@ -440,7 +441,7 @@ namespace App
                     : "";
                 values[ConstantTable.Get(72444)] = body;
                 values[ConstantTable.Get(72448)] = requestId;
-                logger.WriteEntry(logStamp, values);
+                logger.InfoFormat(logStamp, values);
                 return requestId;
             }
             return null;
@@ -455,12 +456,12 @@ namespace App
                 object[] values = new object[ConstantTable.Get(72452)];
                 values[ConstantTable.Get(72456)] = System.Environment.NewLine + "".PadLeft(ConstantTable.Get(72460));
                 // The status code is logged as its number, parsed from the enum name.
-                int statusCode = EnumParser.Parse<System.Net.HttpStatusCode>(response.HttpResponse.StatusCode.ToString());
+                int statusCode = (int)EnumParser.Parse<System.Net.HttpStatusCode>(response.HttpResponse.StatusCode.ToString());
                 values[ConstantTable.Get(72464)] = statusCode.ToString();
                 values[ConstantTable.Get(72468)] = response.HttpResponse.StatusDescription;
                 values[ConstantTable.Get(72472)] = response.Content;
                 values[ConstantTable.Get(72476)] = requestId;
-                logger.WriteEntry(logStamp, values);
+                logger.InfoFormat(logStamp, values);
             }
         }
 
@@ -478,7 +479,7 @@ namespace App
                 values[ConstantTable.Get(72492)] = LogFullRequest ? requestBody : "";
                 values[ConstantTable.Get(72496)] = fileName;
                 values[ConstantTable.Get(72500)] = requestId;
-                logger.WriteEntry(logStamp, values);
+                logger.InfoFormat(logStamp, values);
                 return requestId;
             }
             return null;
@@ -488,7 +489,7 @@ namespace App
         {
             if (Logger != null)
             {
-                Logger.WriteDetail(StringTable.Get(250198),
+                Logger.InfoFormat(StringTable.Get(250198),
                     System.Environment.NewLine + "".PadLeft(ConstantTable.Get(72504)), message, requestId);
             }
         }
@@ -597,7 +598,7 @@ namespace App
                 request.WithCompanyId(CommonCredentials.CompanyId);
                 request.ApplyServerLocation(CommonCredentials.ServerLocation);
                 request.WithProjectId(projectId);
-                request.WithModelId(folderNode.FolderId);
+                request.WithModelId(folderNode.Id);
                 request.WithResponseFormat(StringTable.Get(105562));
                 request.WithAuthorizationToken(CommonCredentials.AuthorizationToken);
                 // Submit runs before the request is returned, so ResultUrl and LocalFilePath are
@@ -631,12 +632,12 @@ namespace App
         /// </summary>
         internal void AddFolderTree(Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode folderNode)
         {
-            if (string.Equals(folderNode.Type,
+            if (string.Equals(folderNode.type,
                 StringTable.Get(281652)))
             {
                 FolderNodes.Add(folderNode);
             }
-            if (string.Equals(folderNode.Type,
+            if (string.Equals(folderNode.type,
                 StringTable.Get(281665)))
             {
                 SearchableFolders.Add(folderNode);
@@ -658,7 +659,7 @@ namespace App
         /// </summary>
         internal void AddNestedFolders(Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode folderNode)
         {
-            if (string.Equals(folderNode.Type,
+            if (string.Equals(folderNode.type,
                 StringTable.Get(281652)))
             {
                 NestedFolderNodes.Add(folderNode);
@@ -666,7 +667,7 @@ namespace App
 
             foreach (Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode node in FolderNodes)
             {
-                if (string.Equals(node.FolderId, folderNode.ParentFolderId))
+                if (string.Equals(node.Id, folderNode.ParentId))
                 {
                     AddNestedFolders(node);
                 }
@@ -677,7 +678,7 @@ namespace App
         {
             // Children of any other node type are never followed. A null Children list on a folder
             // node also stops the descent.
-            if (string.Equals(folderNode.Type, StringTable.Get(281652)))
+            if (string.Equals(folderNode.type, StringTable.Get(281652)))
             {
                 return folderNode.Children;
             }
@@ -692,7 +693,7 @@ namespace App
                 // nodes.
                 SearchableFolders.Clear();
                 FolderNodes.Clear();
-                foreach (Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode item in ProjectInfo.FolderTree)
+                foreach (Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode item in ProjectInfo.Folders)
                 {
                     AddFolderTree(item);
                 }
@@ -700,7 +701,7 @@ namespace App
                 // Next, search the collected nodes for the folder with the given name.
                 Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode result =
                     System.Linq.Enumerable.FirstOrDefault(System.Linq.Enumerable.Where(SearchableFolders,
-                        node => string.Equals(node.Name, folderName)));
+                        node => string.Equals(node.name, folderName)));
                 if (result != null)
                 {
                     return result;
@@ -745,11 +746,11 @@ namespace App
             var result = new Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode();
             if (ProjectInfo != null)
             {
-                foreach (Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode item in ProjectInfo.FolderTree)
+                foreach (Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode item in ProjectInfo.Folders)
                 {
-                    if (string.Equals(item.Type, folderType))
+                    if (string.Equals(item.type, folderType))
                     {
-                        if (string.Equals(item.Name, folderName))
+                        if (string.Equals(item.name, folderName))
                         {
                             result = item;
                         }

@@ -1,7 +1,7 @@
 using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync.DataSources;
-using Talnelia.Bim360.Field.Forge.Dto.Credentials;
+using Talnelia.Bim360.Forge.Dto.Credentials;
 using System;
 using System.Collections.Generic;
 using System.Security;
@@ -84,11 +84,11 @@ namespace App
                 }
                 , skipBrowserLogin
             );
-            Talnelia.Bim360.Field.Login loginData = client.AuthenticateWithTicket(IntegrationBuilder.GetTicket(loginResult.Ticket));
+            Talnelia.Bim360.Field.Login loginData = client.AuthenticateWithTicket(IntegrationBuilder.GetTicket(loginResult.AccessToken));
             // The login is accepted only when a ticket and user id came back and the user id
             // matches the configured user name ignoring case. A null configured name never
             // matches.
-            if (!string.IsNullOrEmpty(loginData.Ticket) && !string.IsNullOrEmpty(loginData.UserId)
+            if (!string.IsNullOrEmpty(loginData.apiTicket) && !string.IsNullOrEmpty(loginData.UserId)
                 && string.Equals(loginData.UserId.ToLower(), _bim360ConnectionSettings.UserName?.ToLower()))
             {
                 // Create the connection

@@ -8,7 +8,7 @@ using System.Web;
 using System.Web.Script.Serialization;
 using System.Linq;
 using Talnelia.Bim360.Field;
-using Talnelia.Bim360.Field.Forge.Dto.Credentials;
+using Talnelia.Bim360.Forge.Dto.Credentials;
 using WelvaVia.Logging;
 
 namespace App
@@ -17,7 +17,7 @@ namespace App
     {
         private bool _disposed;
         private const string BaseUrlFormat = "https://bim360field{0}.autodesk.com";
-        private readonly ApiServerLocation ServerLocation;
+        private ApiServerLocation ServerLocation;
         public Logger Logger;
         public const string PhotosFolderName = "__photos";
 
@@ -39,15 +39,15 @@ namespace App
             ServerLocation = location;
 
             var fieldConnectionData = new ConnectionInfo();
-            fieldConnectionData.Logger = logger ?? new Logger(GetType());
+            fieldConnectionData.Logger = logger ?? new Logger();
             fieldConnectionData.UseTwoLeggedToken = use2LeggedToken;
             fieldConnectionData.ServerLocation = location;
 
             var credentials = new ForgeCredentials();
-            credentials.Username = username;
-            credentials.Password = password;
-            credentials.Scope = scope;
-            credentials.AuthenticationType = AuthenticationType.Field;
+            credentials.ClientId = username;
+            credentials.ClientSecret = password;
+            credentials.Permissions = scope;
+            credentials.AuthType = AuthenticationType.Field;
             fieldConnectionData.Credentials = credentials;
 
             // Until a login succeeds, the fallback credentials check always reports false.
@@ -392,7 +392,7 @@ namespace App
             }
             catch (Exception)
             {
-                Logger.LogInformation(StringTable2.Get(249740));
+                Logger.InfoFormat(StringTable2.Get(249740));
                 return FetchFolder(false);
             }
 
@@ -426,7 +426,7 @@ namespace App
 
         private void LogException(Exception exception, string requestId)
         {
-            Logger.LogError(StringTable2.Get(249963), exception.Message ?? StringTable2.Get(250002), requestId);
+            Logger.ErrorFormat(StringTable2.Get(249963), exception.Message ?? StringTable2.Get(250002), requestId);
         }
 
         private string LogRequest(HttpWebRequest request, string body)
@@ -437,7 +437,7 @@ namespace App
 
             // Headers are written to the log only when LogFullRequest is set, because they may
             // carry credentials.
-            Logger.LogInformation(StringTable2.Get(250025),
+            Logger.InfoFormat(StringTable2.Get(250025),
                 Environment.NewLine + "".Repeat(FeatureFlags.Get(66076)),
                 request.RequestUri,
                 LogFullRequest ? request.Headers.ToString() : "",
@@ -451,7 +451,7 @@ namespace App
             // The status code is converted through its enum name, so a code that HttpStatusCode
             // does not define may fail to parse here.
             int statusCode = (int)EnumParser.ParseEnum<HttpStatusCode>(result.Response.StatusCode.ToString());
-            Logger.LogInformation(StringTable2.Get(250080),
+            Logger.InfoFormat(StringTable2.Get(250080),
                 Environment.NewLine + "".Repeat(FeatureFlags.Get(66104)),
                 statusCode.ToString(),
                 result.Response.StatusDescription,
@@ -464,7 +464,7 @@ namespace App
             string requestId = CreateRequestId();
             // For uploads the full URL is logged only when LogFullRequest is set, because its
             // query string contains the ticket.
-            Logger.LogInformation(StringTable2.Get(250137),
+            Logger.InfoFormat(StringTable2.Get(250137),
                 Environment.NewLine + "".Repeat(FeatureFlags.Get(66132)),
                 LogFullRequest ? path : "",
                 fileName,
@@ -474,7 +474,7 @@ namespace App
 
         private void LogUploadResponse(string response, string requestId)
         {
-            Logger.LogInformation(StringTable2.Get(250198), Environment.NewLine + "".Repeat(FeatureFlags.Get(66148)), response, requestId);
+            Logger.InfoFormat(StringTable2.Get(250198), Environment.NewLine + "".Repeat(FeatureFlags.Get(66148)), response, requestId);
         }
 
         private static string CreateRequestId()
@@ -598,10 +598,10 @@ namespace App
                 if (OutputCallback != null)
                     authenticator.AuthenticationCompleted += MessageHandler ?? (MessageHandler = new EventHandler<string>(ForwardMessage));
 
-                Client.FieldConnectionData.Credentials.Session = authenticator.Authenticate(InputProvider, PersistSession);
-                Client.FieldConnectionData.Credentials.AuthenticationType = AuthenticationType.ThreeLegged;
+                Client.FieldConnectionData.Credentials.Token = authenticator.Authenticate(InputProvider, PersistSession);
+                Client.FieldConnectionData.Credentials.AuthType = AuthenticationType.ThreeLegged;
                 Client.FieldConnectionData.FallbackCredentialsFunction = CompletionCheck ?? (CompletionCheck = new Func<bool>(IsLoginComplete));
-                return Client.FieldConnectionData.Credentials.Session;
+                return Client.FieldConnectionData.Credentials.Token;
             }
 
             internal void ForwardMessage(object sender, string message)

@@ -141,9 +141,9 @@ namespace App
                 // "b" and the Key is "a/b".
                 var retval = new BlobFileInfo
                 {
-                    LastModified = response.Value.LastModified.ToString(),
+                    LastModified = response.Value.LastModified,
                     Name = Path.GetFileName(pathInQuestion),
-                    Key = pathInQuestion
+                    Path = pathInQuestion
                 };
 
                 return retval;
@@ -248,8 +248,8 @@ namespace App
                 }
                 var retval = new UploadResult
                 {
-                    LastModified = response.Value.LastModified.ToString(),
-                    ETag = response.Value.ETag,
+                    LastModified = response.Value.LastModified,
+                    ETag = response.Value.ETag.ToString(),
                     VersionId = response.Value.VersionId,
                     Success = true
                 };
@@ -314,17 +314,17 @@ namespace App
                 BlobProperties properties = blobClient.GetProperties(null, cancellationToken).Value;
                 var folder = new BlobFolder
                 {
-                    Key = objectKey,
+                    Id = objectKey,
                     Name = Path.GetFileName(objectKey),
                     Size = properties.ContentLength,
-                    Created = properties.CreatedOn.DateTime,
-                    Modified = properties.LastModified.DateTime,
+                    CreatedOn = properties.CreatedOn.DateTime,
+                    LastModified = properties.LastModified.DateTime,
                     ContentType = properties.ContentType,
                     ETag = properties.ETag.ToString(),
                     ContentEncoding = properties.ContentEncoding,
                     ContentHash = properties.ContentHash,
                     Metadata = properties.Metadata,
-                    FullPath = objectKey
+                    Path = objectKey
                 };
                 return folder;
             }
@@ -384,6 +384,22 @@ namespace App
                 _logger?.Error(message, e);
                 throw new Exception(message, e);
             }
+        }
+
+        /// <summary>
+        /// One folder (category) of a container: its subfolders and the blobs directly in it. An
+        /// empty key is the container root.
+        /// </summary>
+        public object ReadCached(string key, string bucketName)
+        {
+            return new DetailedBlobFolder
+            {
+                Id = key,
+                Path = key,
+                Name = string.IsNullOrEmpty(key) ? bucketName : Path.GetFileName(key.TrimEnd('/')),
+                Folders = string.IsNullOrEmpty(key) ? ListNames(bucketName) : FindNames(key, bucketName),
+                Files = GetValues(key, bucketName).Cast<BlobItem>().ToList()
+            };
         }
 
         public List<string> ListContainers()

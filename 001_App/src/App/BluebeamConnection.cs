@@ -16,9 +16,9 @@ using System.Web.Script.Serialization;
 
 namespace App
 {
-    internal sealed class BluebeamConnection
+    internal sealed partial class BluebeamConnection
     {
-        const string baseURL = "https://api.bluebeam.com/";
+        internal const string baseURL = "https://api.bluebeam.com/";
 
         /// <summary>
         /// full_user is 0, so HasFlag(full_user) is always true and that scope is always requested.
@@ -148,7 +148,7 @@ namespace App
                 {
                     try
                     {
-                        using (var dialog = new CallbackServer(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87008) }, ConstantTable.Get(87012)))
+                        using (var dialog = new AuthDialog(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87008) }, timeoutSeconds: ConstantTable.Get(87012)))
                         {
                             dialog.ShowDialog();
                         }
@@ -212,7 +212,7 @@ namespace App
                 {
                     try
                     {
-                        using (var dialog = new CallbackServer(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87024) }, ConstantTable.Get(87028)))
+                        using (var dialog = new AuthDialog(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87024) }, timeoutSeconds: ConstantTable.Get(87028)))
                         {
                             dialog.ShowDialog();
                         }

@@ -42,7 +42,7 @@ namespace App
         /// <summary>
         /// Gets or sets the logger of the manager.
         /// </summary>
-        protected virtual Logger ManagerLogger
+        protected internal virtual Logger ManagerLogger
         {
             get
             {
@@ -92,7 +92,7 @@ namespace App
                     // owner before the listener is told.
                     if (OptionSet17.Invoke(owner) == null)
                     {
-                        SelfHolder050.Invoke(owner, SyncApiClient.RunSync(ValueHolder59.Invoke(owner), InstanceHolder0210.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
+                        SelfHolder050.Invoke(owner, SyncApiClient2.RunSync(ValueHolder59.Invoke(owner), InstanceHolder0210.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
                     }
                     else
                     {

@@ -74,7 +74,7 @@ namespace App
             {
                 string acquireFilesUrl = StringTable.Get(301249);
                 StringContent requestBody = new StringContent(JsonConvert.SerializeObject(new FolderRef3<string, string>(token, itemId)), Encoding.UTF8, StringTable.Get(113697));
-                return context.Client.Send<FileEntry2>(StringTable.Get(133338), acquireFilesUrl, null, requestBody, null, HttpResponseMessageActionHolder.Value);
+                return context.ApiClient.SendRequest<FileEntry2>(StringTable.Get(133338), acquireFilesUrl, null, requestBody, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception e)
             {
@@ -95,7 +95,7 @@ namespace App
             {
                 string fileAttachmentDetailsUrl = Endpoints.PortfolioEndpoints.FolderEndpoints.CreateFolderUrl(projectId, folderId);
                 StringContent requestBody = new StringContent(JsonConvert.SerializeObject(new FolderInfo5<string, string>(token, itemId)), Encoding.UTF8, StringTable.Get(113697));
-                return context.Client.Send<FolderRecord3>(StringTable.Get(133338), fileAttachmentDetailsUrl, null, requestBody, null, HttpResponseMessageActionHolder.Value);
+                return context.ApiClient.SendRequest<FolderRecord3>(StringTable.Get(133338), fileAttachmentDetailsUrl, null, requestBody, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception e)
             {
@@ -169,7 +169,7 @@ namespace App
                 }
 
                 var childRefsUrl = BuildResourceUrl(projectId, folderId, itemId);
-                var refs = context.Client.Send<string>(StringTable.Get(221490), childRefsUrl, null, null, null, HttpResponseMessageActionHolder.Value);
+                var refs = context.ApiClient.SendRequest<string>(StringTable.Get(221490), childRefsUrl, null, null, null, HttpResponseMessageActionHolder.Value);
                 // The child references are judged only by the raw response text length, not by
                 // parsing it.
                 return refs.Length > ConstantTable.Get(75876);
@@ -192,7 +192,7 @@ namespace App
                 // Outside legacy mode a single request with fixed paging values is made and its
                 // result is returned without further pages.
                 var childRelationshipUrl = BuildPagedUrl(projectId, folderId, itemId, ConstantTable.Get(75884), ConstantTable.Get(75888));
-                var refs = context.Client.Send<List<object>>(StringTable.Get(218757), childRelationshipUrl, null, null, null, HttpResponseMessageActionHolder.Value);
+                var refs = context.ApiClient.SendRequest<List<object>>(StringTable.Get(218757), childRelationshipUrl, null, null, null, HttpResponseMessageActionHolder.Value);
                 return ConvertToSummaries(refs);
             }
 
@@ -204,7 +204,7 @@ namespace App
             while (hasMore)
             {
                 var childRelationshipUrl = BuildPagedUrl(projectId, folderId, itemId, pageIndex, ConstantTable.Get(75900));
-                var refs = context.Client.Send<List<object>>(StringTable.Get(218757), childRelationshipUrl, null, null, null, HttpResponseMessageActionHolder.Value);
+                var refs = context.ApiClient.SendRequest<List<object>>(StringTable.Get(218757), childRelationshipUrl, null, null, null, HttpResponseMessageActionHolder.Value);
 
                 // The page is materialized with ToList so its count can decide whether another
                 // page is fetched; an empty page ends the loop.
@@ -246,9 +246,9 @@ namespace App
             {
                 return new DocumentFile
                 {
-                    Id = idw.Id,
+                    Id = idw.FileID.ToString(),
                     Path = idw.Path,
-                    Version = idw.Version.ToString(),
+                    Version = idw.VersionNumber.ToString(),
                     LmvUrn = idw.LmvUrn,
                     UfId = idw.UfId,
                     ConnectionType = ConnectionType.ProjectHub,
@@ -261,8 +261,8 @@ namespace App
                 return new DocumentFile
                 {
                     Id = file.Id,
-                    Path = file.Path,
-                    Version = file.Version,
+                    Path = file.Path == null ? null : string.Join("/", file.Path.Select(segment => segment.Name)),
+                    Version = file.VersionId,
                     UfId = file.UfId,
                     VersionNumber = file.VersionNumber,
                     DocRootFileUfId = file.DocRootFileUfId,
@@ -290,20 +290,20 @@ namespace App
 
                 // Outside legacy mode both ids keep the default constant value, so the URL is
                 // built without project or connection data.
-                var ufId = ApiConstants.Value;
-                var fpId = ApiConstants.Value;
+                var ufId = DefaultPath.Value;
+                var fpId = DefaultPath.Value;
                 if (this.legacyMode)
                 {
-                    var model = context.Project;
+                    var model = context.CurrentPortfolio;
                     // A missing project or connection falls back to the default value instead of
                     // failing.
-                    ufId = model == null ? ApiConstants.Value : model.ResolvedId;
-                    ConnectionSummary model2 = context.Connection;
-                    fpId = model2 == null ? ApiConstants.Value : model2.Id;
+                    ufId = model == null ? DefaultPath.Value : model.ResolvedId;
+                    ConnectionSummary model2 = context.CurrentProject;
+                    fpId = model2 == null ? DefaultPath.Value : model2.Id;
                 }
 
                 var childRefsUrl = this.BuildFolderUrl(ufId, fpId, itemId);
-                var refs = context.Client.Send<string>(StringTable.Get(221490), childRefsUrl, null, null, null, HttpResponseMessageActionHolder.Value);
+                var refs = context.ApiClient.SendRequest<string>(StringTable.Get(221490), childRefsUrl, null, null, null, HttpResponseMessageActionHolder.Value);
                 // As with the child reference check, success is judged by response length alone,
                 // and errors are swallowed into false.
                 return refs.Length > ConstantTable.Get(75920);

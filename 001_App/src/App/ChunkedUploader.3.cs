@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Net.Http;
+using alleBex.Trimble.Dto;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using File = System.IO.File;
@@ -27,13 +28,13 @@ namespace App
                 {
                     if (legacyMode)
                     {
-                        baseUrl = context.Url;
+                        baseUrl = context.BaseAddress;
                         SyncApi.Initialize(baseUrl);
                         requestUrl = SyncApi.TransformValue(connectionUrl);
                     }
                     else
                     {
-                        Uri siteUri = new Uri(context.Url);
+                        Uri siteUri = new Uri(context.BaseAddress);
                         string scheme = siteUri.Scheme;
                         string host = siteUri.Host;
                         baseUrl = string.Concat(scheme, StringTable2.Get(208108), host, StringTable2.Get(301739));
@@ -48,7 +49,7 @@ namespace App
                     baseUrl = SelfHolder058.GetValue();
                     SyncApi.Initialize(baseUrl);
                     requestUrl = SyncApi.TransformValue(connectionUrl);
-                    Log.Info(StringTable2.Get(301805), document.Id, baseUrl, connectionUrl, requestUrl);
+                    Log.InfoFormat(StringTable2.Get(301805), document.Id, baseUrl, connectionUrl, requestUrl);
                 }
 
                 Uri baseUri = new Uri(baseUrl);

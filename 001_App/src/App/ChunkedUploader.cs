@@ -29,7 +29,7 @@ namespace App
         {
             // The layout is fixed when the object is built. Every builder except
             // BuildConnectionUrl branches on this value for the rest of the object's life.
-            legacyMode = storageContext.IsLegacy;
+            legacyMode = storageContext.IsProjectSightConnection;
         }
 
         /*──────────────────────────  url builders ──────────────────────────*/
@@ -38,7 +38,7 @@ namespace App
         {
             if (!legacyMode)
             {
-                return Endpoints.ProjectEndpoints.DocumentEndpoints.BuildFolderUploadUrl(folderId);
+                return Endpoints.ProjectEndpoints.OfflineUrlBuilder.BuildFolderUploadUrl(folderId);
             }
 
             return Endpoints.PortfolioEndpoints.FolderEndpoints.BuildFolderUploadUrl(projectId, portfolioId, folderId);
@@ -48,7 +48,7 @@ namespace App
         {
             if (!legacyMode)
             {
-                return Endpoints.ProjectEndpoints.DocumentEndpoints.BuildFolderCopyUrl(parentId);
+                return Endpoints.ProjectEndpoints.OfflineUrlBuilder.BuildFolderCopyUrl(parentId);
             }
 
             return Endpoints.PortfolioEndpoints.FolderEndpoints.BuildFolderCopyUrl(projectId, portfolioId, parentId);
@@ -58,7 +58,7 @@ namespace App
         {
             if (!legacyMode)
             {
-                return Endpoints.ProjectEndpoints.DocumentEndpoints.BuildFolderCopyUrl(searchTerm);
+                return Endpoints.ProjectEndpoints.OfflineUrlBuilder.BuildFolderCopyUrl(searchTerm);
             }
 
             // The legacy list address takes no searchTerm, so on that layout the term does not
@@ -84,7 +84,7 @@ namespace App
         {
             if (!legacyMode)
             {
-                return Endpoints.ProjectEndpoints.DocumentEndpoints.BuildFolderCopyUrl(folderId);
+                return Endpoints.ProjectEndpoints.OfflineUrlBuilder.BuildFolderCopyUrl(folderId);
             }
 
             string format = StringTable2.Get(301266);
@@ -103,7 +103,7 @@ namespace App
         {
             if (!legacyMode)
             {
-                return Endpoints.ProjectEndpoints.DocumentEndpoints.FolderMoveUrl(name);
+                return Endpoints.ProjectEndpoints.OfflineUrlBuilder.FolderMoveUrl(name);
             }
 
             return Endpoints.PortfolioEndpoints.FolderEndpoints.FolderMoveUrl(projectId, portfolioId, name);
@@ -115,7 +115,7 @@ namespace App
             // Portfolio connection gets the portfolio route even when the client is not legacy.
             if (connectionType != ConnectionType.Portfolio)
             {
-                return Endpoints.ProjectEndpoints.DocumentEndpoints.FolderRenameUrl(name);
+                return Endpoints.ProjectEndpoints.OfflineUrlBuilder.FolderRenameUrl(name);
             }
 
             return Endpoints.PortfolioEndpoints.FolderEndpoints.FolderRenameUrl(projectId, portfolioId, name);
@@ -146,14 +146,14 @@ namespace App
                 }
 
                 string url = BuildResourceUrl(projectId, portfolioId, folderId);
-                object response = context.Client.Send<object>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
+                object response = context.ApiClient.SendRequest<object>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
                 DocumentFolder folder = ParseConnection(response);
                 // Children are set before summaries are built, so GetConnectionSummaries receives
                 // the folder with its Children already filled in.
-                folder.Children = FetchRecordList(projectId, portfolioId, folderId);
+                folder.Folders = FetchRecordList(projectId, portfolioId, folderId);
                 if (!skipSummaries)
                 {
-                    folder.Summaries = GetConnectionSummaries(folder, projectId, portfolioId, folderId);
+                    folder.Files = GetConnectionSummaries(folder, projectId, portfolioId, folderId);
                 }
 
                 // Entries are keyed by folderId alone, so the same id under another project or
@@ -179,7 +179,7 @@ namespace App
             if (recordCache.TryGetValue(folderId, out cached)) return cached;
 
             string url = BuildResourceUrl(projectId, portfolioId, folderId);
-            object response = context.Client.Send<object>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
+            object response = context.ApiClient.SendRequest<object>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
             DocumentFolder folder = ParseConnection(response);
             // A null parse result is not cached, so the next call asks the service again.
             if (folder != null) recordCache[folderId] = folder;
@@ -201,7 +201,7 @@ namespace App
                 string url = BuildResourceUrl(projectId, portfolioId, folderId);
                 // On a cache miss the reply is serialized straight from the typed response and is
                 // not stored in the cache.
-                return JsonConvert.SerializeObject(context.Client.Send<DocumentFolder>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value));
+                return JsonConvert.SerializeObject(context.ApiClient.SendRequest<DocumentFolder>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value));
             }
             catch (Exception ex)
             {
@@ -215,7 +215,7 @@ namespace App
             try
             {
                 string url = BuildChildListUrl(projectId, portfolioId, parentId);
-                List<object> results = context.Client.Send<List<object>>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
+                List<object> results = context.ApiClient.SendRequest<List<object>>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
                 // ToList forces the lazy mapping inside the try. Without it, errors from ToRecord
                 // would surface outside this method, unlogged.
                 return ToRecords(results).ToList();
@@ -232,7 +232,7 @@ namespace App
             try
             {
                 string url = BuildSearchUrl(projectId, portfolioId, searchTerm);
-                List<object> list = context.Client.Send<List<object>>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
+                List<object> list = context.ApiClient.SendRequest<List<object>>(StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
                 return ToRecords(list).ToList();
             }
             catch (Exception ex)
@@ -251,8 +251,8 @@ namespace App
             {
                 return new DocumentFolder
                 {
-                    Id = record.Id,
-                    Name = record.Name,
+                    Id = record.FolderID?.ToString(),
+                    Name = record.FolderName,
                     Url = record.Url,
                     ConnectionType = ConnectionType.Project
                 };
@@ -264,12 +264,12 @@ namespace App
                 return new DocumentFolder
                 {
                     Id = item.Id,
-                    Name = item.Title,
+                    Name = item.Name,
                     Url = item.Url,
                     ConnectionType = ConnectionType.Portfolio,
                     Path = item.Path,
                     ParentId = item.ParentId,
-                    Created = item.Created,
+                    CreatedOn = item.CreatedOn,
                     CreatedBy = item.CreatedBy
                 };
             }

@@ -38,7 +38,7 @@ namespace App
                 {
                     // This branch signs a request with no body; the other branches sign the body
                     // so the signature covers the payload.
-                    request = authorizationHeader.CreateSignedRequest(SelfHolder099.Invoke(), url, ApiConstants.DefaultPath);
+                    request = authorizationHeader.CreateSignedRequest(SelfHolder099.Invoke(), url, DefaultPath.Value);
                 }
                 else if (StringComparer.Invoke(methodName, StringTable.Get(133338)))
                 {

@@ -202,6 +202,14 @@ namespace App
             NimbusAnchor.Call(this, DefaultPath.Value);
         }
 
+        /// <summary>
+        /// Whether the folder with this id can be read from the service.
+        /// </summary>
+        public bool FileExists(string path, bool recursive = false, bool force = false)
+        {
+            return this.callbacks.GetFolder(IdParser.Call(path)) != null;
+        }
+
         public bool HasChanges()
         {
             return FeatureFlags.Get(12372) != 0;

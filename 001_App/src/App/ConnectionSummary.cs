@@ -34,5 +34,11 @@ namespace App
         public ConnectionType Type { get; set; }
 
         public string RootFolderId { get; set; }
+
+        [JsonProperty("location")]
+        public string Location { get; set; }
+
+        [JsonProperty("parentId")]
+        public string ParentId { get; set; }
     }
 }

@@ -19,11 +19,11 @@ namespace App
                     // is SNAPSHOT_V2.
                     if (ProcoreConfig.ExecuteMode.SNAPSHOT_V2 == procoreConfig.ExecuteVersion)
                     {
-                        return new DocumentsTrimbleSnapshotV2Client(apiClient, logger, procoreConfig);
+                        return new ProcoreFileProvider(apiClient, logger, procoreConfig);
                     }
                     else
                     {
-                        return new DocumentsTrimbleServiceType(apiClient, logger, procoreConfig);
+                        return new ProcoreEndPoint(apiClient, logger, procoreConfig);
                     }
                 case FolderBrowserForm.ConnectionType.Drawings:
                     return new DrawingSyncService(apiClient, logger, procoreConfig);

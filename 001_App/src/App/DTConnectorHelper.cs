@@ -364,6 +364,10 @@ namespace App
             set { versionId = value; }
         }
 
+        public string ContentEncoding { get; set; }
+
+        public byte[] ContentHash { get; set; }
+
 
         string accessTier;
 

@@ -18,7 +18,7 @@ namespace App
 
         protected override global::System.Net.WebRequest GetWebRequest(global::System.Uri address)
         {
-            global::System.Net.WebRequest request = WebClientProxy.Call(this, address);
+            global::System.Net.WebRequest request = base.GetWebRequest(address);
             // Requests that are not HTTP are returned unchanged.
             if (HttpRequestCast.As(request) != null)
             {

@@ -58,5 +58,7 @@ internal interface IGlueTransferClient : IAuthContract
     Talnelia.Bim360.Glue.Dto.Response.V1.GlueUploadFileResponseDto_V1 UploadFile(IUploadBuilder request);
 
     ApiResponse2 DownloadModel(IApiCredentials request, string modelId);
+
+    ApiResponse2 GetFolderModels(IApiCredentials request, string folderId);
 }
 }

@@ -30,7 +30,7 @@ namespace App
         {
             TimeSpan? timeout = null;
             TimeSpanResetter.ResetTimeout(ref timeout);
-            return ApiGateway.CreateClient(Log, Transport, Endpoints.CompanyId, isValidated, FeatureFlags.Get(optionKey) != 0, timeout);
+            return ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(optionKey) != 0, timeout);
         }
 
         public IEnumerable<Contract> ListDocuments(long projectId)
@@ -106,7 +106,7 @@ namespace App
                     { StringTable2.Get(234807), subcontract.AccountingMethod }
                 };
                 var content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, StringTable2.Get(113697));
-                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentListUrl, Endpoints.CompanyId, projectId);
+                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentListUrl, Endpoints.id, projectId);
                 var query = new Dictionary<string, string>
                 {
                     { StringTable2.Get(234842), StringTable2.Get(234851) }
@@ -165,7 +165,7 @@ namespace App
                     body.Add(StringTable2.Get(234985), report.UploadIds);
                 }
                 var content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, StringTable2.Get(113697));
-                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentCountUrl, Endpoints.CompanyId, projectId, documentId);
+                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentCountUrl, Endpoints.id, projectId, documentId);
                 return serializer.SendRequest<Contract>(client, StringTable2.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
@@ -199,7 +199,7 @@ namespace App
                 AddIfNotEmpty(StringTable2.Get(235176), lineItem.Quantity);
                 AddIfNotEmpty(StringTable2.Get(235195), lineItem.Unit);
                 var content = new StringContent(JsonConvert.SerializeObject(values), Encoding.UTF8, StringTable2.Get(113697));
-                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentDownloadUrl, Endpoints.CompanyId, projectId, documentId);
+                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentDownloadUrl, Endpoints.id, projectId, documentId);
                 return serializer.SendRequest<PayAppLineItem>(client, StringTable2.Get(133338), url, null, content, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
@@ -230,7 +230,7 @@ namespace App
                     body.Add(StringTable2.Get(235136), filter.LineItemTypeId);
                 }
                 var content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, StringTable2.Get(113697));
-                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentUploadUrl, Endpoints.CompanyId, projectId, documentId, revisionId);
+                string url = string.Format(ApiConstants.DocumentEndpoints.DocumentUploadUrl, Endpoints.id, projectId, documentId, revisionId);
                 return serializer.SendRequest<PayAppLineItem>(client, StringTable2.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
@@ -302,18 +302,18 @@ namespace App
                 // The storage service checks these fields against the signed policy. Each value
                 // must be passed exactly as received from RequestUpload, and all must come before
                 // the file part added below.
-                form.Add(new StringContent(target.Fields.Key), StringTable2.Get(146520));
-                form.Add(new StringContent(target.Fields.ContentType), StringTable2.Get(221739));
-                form.Add(new StringContent(target.Fields.ContentDisposition), StringTable2.Get(139133));
-                form.Add(new StringContent(target.Fields.Policy), StringTable2.Get(232100));
-                form.Add(new StringContent(target.Fields.Credential), StringTable2.Get(232113));
-                form.Add(new StringContent(target.Fields.Algorithm), StringTable2.Get(232146));
-                form.Add(new StringContent(target.Fields.Date), StringTable2.Get(232177));
-                form.Add(new StringContent(target.Fields.Signature), StringTable2.Get(232198));
+                form.Add(new StringContent(target.fields.Key), StringTable2.Get(146520));
+                form.Add(new StringContent(target.fields.Content_Type), StringTable2.Get(221739));
+                form.Add(new StringContent(target.fields.Content_Disposition), StringTable2.Get(139133));
+                form.Add(new StringContent(target.fields.policy), StringTable2.Get(232100));
+                form.Add(new StringContent(target.fields.x_amz_credential), StringTable2.Get(232113));
+                form.Add(new StringContent(target.fields.x_amz_algorithm), StringTable2.Get(232146));
+                form.Add(new StringContent(target.fields.x_amz_date), StringTable2.Get(232177));
+                form.Add(new StringContent(target.fields.x_amz_signature), StringTable2.Get(232198));
                 var fileContent = new ByteArrayContent(bytes);
                 // The file part's content type is set to the one the upload target returned, so it
                 // matches the signed content-type field above.
-                fileContent.Headers.ContentType = new MediaTypeHeaderValue(target.Fields.ContentType);
+                fileContent.Headers.ContentType = new MediaTypeHeaderValue(target.fields.Content_Type);
                 // The file part goes into the form after every signed field, using the name of the
                 // file on disk. This can differ from the fileName that UploadFile sent to
                 // RequestUpload.
@@ -489,9 +489,9 @@ namespace App
                     {
                         StringTable2.Get(236468), new Dictionary<string, object>
                         {
-                            { StringTable2.Get(235136), input.LineItemTypeId },
-                            { StringTable2.Get(236501), input.Amount },
-                            { StringTable2.Get(236546), input.Description ?? StringTable2.Get(11370) }
+                            { StringTable2.Get(235136), input.WbsCodeId },
+                            { StringTable2.Get(236501), input.OriginalBudgetAmount },
+                            { StringTable2.Get(236546), input.CalculationStrategy ?? StringTable2.Get(11370) }
                         }
                     }
                 };
@@ -518,7 +518,7 @@ namespace App
                     {
                         StringTable2.Get(236468), new Dictionary<string, object>
                         {
-                            { StringTable2.Get(236501), update.Amount }
+                            { StringTable2.Get(236501), update.OriginalBudgetAmount }
                         }
                     }
                 };

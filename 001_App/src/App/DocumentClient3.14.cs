@@ -26,7 +26,7 @@ namespace App
                 }
                 // Missing details or an empty kind is treated as an error, and the message carries
                 // the file name and the result.
-                if (Result.Details == null || string.IsNullOrEmpty(Result.Details.Kind))
+                if (Result.Storage == null || string.IsNullOrEmpty(Result.Storage.Type))
                 {
                     string[] exParts = new string[ConstantTable.Get(88672)];
                     exParts[ConstantTable.Get(88676)] = StringTable.Get(335028);
@@ -37,7 +37,7 @@ namespace App
 
                     throw new Exception(string.Concat(exParts));
                 }
-                var kind = Result.Details.Kind;
+                var kind = Result.Storage.Type;
                 // The kind is split on a single separator character, and one of the resulting
                 // segments is used as the category.
                 var splitChars = new char[ConstantTable.Get(88696)];
@@ -46,7 +46,7 @@ namespace App
                 bool found;
                 // The found flag is not checked, so the token is passed on whether or not
                 // extraction succeeded.
-                var token = Owner.ExtractToken(Result.Details.Data, category, out found);
+                var token = Owner.ExtractToken(Result.Storage.Id, category, out found);
 
                 return Owner.GetSetting2(Key, token);
             }
@@ -60,7 +60,7 @@ namespace App
 
             internal SubmittalSettings Resolve()
             {
-                return new WebApiClient(Owner.Client).GetProfile(Name);
+                return new WebApiClient(Owner.ForgeConnectionData).GetProfile(Name);
             }
         }
 
@@ -87,8 +87,8 @@ namespace App
 
             internal bool MatchesName(User2 user)
             {
-                // Throws when user.Email is null.
-                return user.Email.EndsWith(Suffix, (StringComparison)ConstantTable.Get(88720));
+                // Throws when user.email is null.
+                return user.email.EndsWith(Suffix, (StringComparison)ConstantTable.Get(88720));
             }
         }
 
@@ -102,7 +102,7 @@ namespace App
 
             internal bool Write()
             {
-                new ForgeProjectClient2(Owner.Client).PostJson(Name, Value);
+                new ForgeProjectClient2(Owner.ForgeConnectionData).PostJson(Name, Value);
 
                 return ConstantTable.Get(88724) != 0;
             }
@@ -146,7 +146,7 @@ namespace App
             internal void Collect()
             {
                 // Only the details are replaced; every other field of Entry stays as it was.
-                Entry.Details = new ForgeProjectClient(Owner.Client).FetchProject(Entry.Id).Details;
+                Entry.Details = new ForgeProjectClient(Owner.ForgeConnectionData).FetchProject(Entry.Id).Projects;
             }
         }
 
@@ -160,7 +160,7 @@ namespace App
 
             internal HubUserInfo CreateItem()
             {
-                return new JsonApiClient(Owner.Client).FetchFirst(Key, Value);
+                return new JsonApiClient(Owner.ForgeConnectionData).FetchFirst(Key, Value);
             }
         }
 
@@ -174,7 +174,7 @@ namespace App
 
             internal ForgeProject GetEntry()
             {
-                return new ForgeProjectClient2(Owner.Client).GetFirstProject(Key, Name);
+                return new ForgeProjectClient2(Owner.ForgeConnectionData).GetFirstProject(Key, Name);
             }
         }
 
@@ -196,7 +196,7 @@ namespace App
                     return cache[Key];
                 }
 
-                var item = new ProjectDataClient(Owner.Client).GetFirstItem(Name, Key);
+                var item = new ProjectDataClient(Owner.ForgeConnectionData).GetFirstItem(Name, Key);
                 cache[Key] = item;
 
                 return item;
@@ -213,7 +213,7 @@ namespace App
 
             internal List<ForgeFolder2> ReadList()
             {
-                return new ProjectDataClient(Owner.Client).ListItems(Key, Name);
+                return new ProjectDataClient(Owner.ForgeConnectionData).ListItems(Key, Name);
             }
         }
 
@@ -229,8 +229,8 @@ namespace App
             {
                 // The folder option is compared against one fixed string, ordinal and
                 // case-sensitive, to enable the last sync argument.
-                var isEnabled = string.Equals(Owner.GetFolderOption(Page.ProjectId, Page.FolderId), StringTable.Get(73761));
-                new ProjectDataClient(Owner.Client).SyncFolderItems(Page, ConstantTable.Get(88732) != 0, ConstantTable.Get(88736) != 0, ConstantTable.Get(88740) != 0, null, Tags, ConstantTable.Get(88744) != 0, isEnabled);
+                var isEnabled = string.Equals(Owner.GetSetting(Page.ProjectId, Page.Id), StringTable.Get(73761));
+                new ProjectDataClient(Owner.ForgeConnectionData).SyncFolderItems(Page, ConstantTable.Get(88732) != 0, ConstantTable.Get(88736) != 0, ConstantTable.Get(88740) != 0, null, Tags, ConstantTable.Get(88744) != 0, isEnabled);
             }
         }
 
@@ -246,10 +246,10 @@ namespace App
 
             internal void Refresh()
             {
-                var isEnabled = string.Equals(Owner.GetFolderOption(Page.ProjectId, Page.FolderId), StringTable.Get(73761));
+                var isEnabled = string.Equals(Owner.GetSetting(Page.ProjectId, Page.Id), StringTable.Get(73761));
                 // Unlike PageRefresher, the caller's Force decides this argument instead of a
                 // constant.
-                new ProjectDataClient(Owner.Client).SyncFolderItems(Page, ConstantTable.Get(88748) != 0, ConstantTable.Get(88752) != 0, ConstantTable.Get(88756) != 0, null, Tags, Force, isEnabled);
+                new ProjectDataClient(Owner.ForgeConnectionData).SyncFolderItems(Page, ConstantTable.Get(88748) != 0, ConstantTable.Get(88752) != 0, ConstantTable.Get(88756) != 0, null, Tags, Force, isEnabled);
             }
         }
 
@@ -271,10 +271,10 @@ namespace App
             /// </summary>
             internal void Load()
             {
-                var isEnabled = string.Equals(Owner.GetFolderOption(Page.ProjectId, Page.FolderId), StringTable.Get(73761));
+                var isEnabled = string.Equals(Owner.GetSetting(Page.ProjectId, Page.Id), StringTable.Get(73761));
                 // The cache key is built from the project, folder, Force, AllowStale and the
                 // folder option, so a change to any of them reads or fills a different entry.
-                var cacheKey = DocumentClient3.BuildQueryParams(Page.ProjectId, Page.FolderId, Force, AllowStale, isEnabled);
+                var cacheKey = DocumentClient3.BuildQueryParams(Page.ProjectId, Page.Id, Force, AllowStale, isEnabled);
                 var now = DateTime.Now;
                 ValueTuple<DateTime, List<StorageItem>> lastUpdateTuple = default(ValueTuple<DateTime, List<StorageItem>>);
                 // Expired skips the lookup entirely, so the folder is synced even when a cached
@@ -286,7 +286,7 @@ namespace App
                     // fresh sync.
                     if ((now - lastUpdateTuple.Item1) < TimeSpan.FromHours(ConstantTable.GetDouble(88760)))
                     {
-                        Page.LoadState = Probe132.Create();
+                        Page.ProjectHierarchy = Probe132.Create();
                         // A copy of the cached list is handed out, so changes to Page.Items do not
                         // alter the cached entry; a null cached list becomes an empty one.
                         Page.Items = lastUpdateTuple.Item2 != null ? lastUpdateTuple.Item2.ToList() : new List<StorageItem>();
@@ -296,8 +296,8 @@ namespace App
                 // Page.Items is read after this call for logging and caching, so the sync must
                 // have filled it; a null list here makes the log line throw before anything is
                 // cached.
-                new ProjectDataClient(Owner.Client).SyncFolderItems(Page, ConstantTable.Get(88768) != 0, ConstantTable.Get(88772) != 0, Force, null, null, AllowStale, isEnabled);
-                Owner.Client.Logger.Log(string.Format(StringTable.Get(335189), Page.Name, (object)Page.Items.Count));
+                new ProjectDataClient(Owner.ForgeConnectionData).SyncFolderItems(Page, ConstantTable.Get(88768) != 0, ConstantTable.Get(88772) != 0, Force, null, null, AllowStale, isEnabled);
+                Owner.ForgeConnectionData.Logger.Info(string.Format(StringTable.Get(335189), Page.Name, (object)Page.Items.Count));
                 // The timestamp is the time taken before the sync, so the entry's age counts from
                 // when the request started, and the list is again stored as a copy.
                 Owner.cachedFiles[cacheKey] = (now, Page.Items != null ? Page.Items.ToList() : new List<StorageItem>());
@@ -316,10 +316,10 @@ namespace App
 
             internal void Reload()
             {
-                var isEnabled = string.Equals(Owner.GetFolderOption(Page.ProjectId, Page.FolderId), StringTable.Get(73761));
+                var isEnabled = string.Equals(Owner.GetSetting(Page.ProjectId, Page.Id), StringTable.Get(73761));
                 // Here Tags fill the fourth sync argument, where the refreshers pass null and put
                 // their tags in the fifth.
-                new ProjectDataClient(Owner.Client).SyncFolderItems(Page, ConstantTable.Get(88776) != 0, ConstantTable.Get(88780) != 0, Force, Tags, null, ConstantTable.Get(88784) != 0, isEnabled);
+                new ProjectDataClient(Owner.ForgeConnectionData).SyncFolderItems(Page, ConstantTable.Get(88776) != 0, ConstantTable.Get(88780) != 0, Force, Tags, null, ConstantTable.Get(88784) != 0, isEnabled);
             }
         }
 

@@ -9,7 +9,7 @@ namespace App {
 			internal void Save() {
 				// isMatch is computed from the owner's setting for this page and passed through as
 				// the last sync argument.
-				bool isMatch = FlagChecker.Invoke(Owner.GetSettingValue(InstanceHolder06310.Get(Page), FjordHaven.Get(Page)), StringTable2.Get(73761));
+				bool isMatch = FlagChecker.Invoke(Owner.GetSetting(InstanceHolder06310.Get(Page), FjordHaven.Get(Page)), StringTable2.Get(73761));
 				// The two boolean options come from feature flags read on each call, not from this
 				// state.
 				new ProjectDataClient(ClientAccessor.Invoke(Owner)).SyncFolderItems(Page, FeatureFlags.Get(88788) != 0, FeatureFlags.Get(88792) != 0, Force, Tags, null, this.AllowStale, isMatch);

@@ -25,7 +25,7 @@ namespace App
             }
         }
 
-        private sealed class FileUploadContext
+        private sealed partial class FileUploadContext
         {
             public string FileName;
             public string ContentType;
@@ -34,7 +34,7 @@ namespace App
             public string FolderId;
         }
 
-        private sealed class FolderContext
+        private sealed partial class FolderContext
         {
             public string FolderName;
             public DocumentClient3 Owner;
@@ -189,7 +189,7 @@ namespace App
             }
         }
 
-        private sealed class NamePair
+        private sealed partial class NamePair
         {
             public string First;
             public string Second;
@@ -214,7 +214,7 @@ namespace App
         /// The byte array is sent as the PUT body to the signed link; the raw response is returned
         /// without a status check, so callers must inspect it.
         /// </summary>
-        private async Task<object> PutSignedUrl(byte[] dataBytes, string signedUrl)
+        private static async Task<object> PutSignedUrl(byte[] dataBytes, string signedUrl)
         {
             // A new HttpClient is created per upload and is never disposed here.
             var client = new HttpClient();

@@ -18,8 +18,8 @@ namespace App
 			ValueReader values = new ValueReader();
 			values.Owner = this;
 			values.ProjectId = projectId;
-			values.PageId = pageId;
-			values.FieldName = fieldName;
+			values.ItemId = pageId;
+			values.AttributeName = fieldName;
 			return SafeInvoke<string>(values.ReadValue);
 		}
 
@@ -28,8 +28,8 @@ namespace App
 			ValueChecker values = new ValueChecker();
 			values.Owner = this;
 			values.ProjectId = projectId;
-			values.Key = key;
-			values.FieldName = fieldName;
+			values.Target = key;
+			values.Scope = fieldName;
 			return SafeInvoke<bool>(values.HasValue);
 		}
 
@@ -38,8 +38,8 @@ namespace App
 			ExistenceChecker values = new ExistenceChecker();
 			values.Owner = this;
 			values.ProjectId = projectId;
-			values.Tag = tag;
-			values.Value = value;
+			values.Record = tag;
+			values.ProjectName = value;
 			return SafeInvoke<bool>(values.Exists);
 		}
 
@@ -47,10 +47,10 @@ namespace App
 		{
 			PageLoader values = new PageLoader();
 			values.Owner = this;
-			values.Folder = folder;
-			values.Value = value;
-			values.Description = description;
-			values.Tag = tag;
+			values.Page = folder;
+			values.LocalPath = value;
+			values.FolderName = description;
+			values.Token = tag;
 			return SafeInvoke<FileMetadata2>(values.LoadPage);
 		}
 
@@ -58,14 +58,14 @@ namespace App
 		{
 			TextResolver values = new TextResolver();
 			values.Owner = this;
-			values.Project = project;
-			values.Folder = folder;
+			values.ProjectRef = project;
+			values.Page = folder;
 			return SafeInvoke<string>(values.ResolveText);
 		}
 
 		public ForgeFolder2 GetOrCreateBucket(ForgeProject project, string name, bool refresh = false)
 		{
-			EntryMatcher values = new EntryMatcher();
+			BucketFinder values = new BucketFinder();
 			values.Name = name;
 			values.Owner = this;
 			values.Project = project;
@@ -78,7 +78,7 @@ namespace App
 		/// </summary>
 		public FieldQueryResult OpenReader(string projectId, string key)
 		{
-			PageClient client = new PageClient(this);
+			PageClient client = new PageClient(ForgeConnectionData);
 			return client.RequestPage(projectId, key);
 		}
 
@@ -130,7 +130,7 @@ namespace App
 			RecordFinder values = new RecordFinder();
 			values.Owner = this;
 			values.ProjectId = projectId;
-			values.Tag = tag;
+			values.ItemId = tag;
 			return SafeInvoke<StorageItem>(values.FindRecord);
 		}
 
@@ -142,7 +142,7 @@ namespace App
 		public StorageItem FindFirstTag(ForgeFolder2 folder, string pattern, bool refresh)
 		{
 			RecordMatcher values = new RecordMatcher();
-			values.Pattern = pattern;
+			values.Name = pattern;
 			if (refresh)
 			{
 				SetEntryFlags(folder, ConstantTable.Get(68612) != 0, ConstantTable.Get(68616) != 0, ConstantTable.Get(68620) != 0);
@@ -162,13 +162,13 @@ namespace App
 		/// </summary>
 		public int CountMatches(string projectId, string tag, bool recursive)
 		{
-			ServiceClient client = new ServiceClient(this);
+			ServiceClient client = new ServiceClient(ForgeConnectionData);
 			return client.TryVerify(projectId, tag, recursive);
 		}
 
 		public int CountRecords(string projectId, string tag, bool recursive)
 		{
-			ServiceClient client = new ServiceClient(this);
+			ServiceClient client = new ServiceClient(ForgeConnectionData);
 			return client.TryVerifyLegacy(projectId, tag, recursive);
 		}
 
@@ -186,32 +186,32 @@ namespace App
 			NameResolver values = new NameResolver();
 			values.Owner = this;
 			values.ProjectId = projectId;
-			values.SettingName = settingName;
+			values.Query = settingName;
 			return SafeInvoke<string>(values.ResolveName);
 		}
 
 		public FileMetadata2 FindItem(ForgeFolder2 folder, string pattern)
 		{
 			LatestItemLoader values = new LatestItemLoader();
-			values.Folder = folder;
+			values.Page = folder;
 			values.Owner = this;
-			values.Pattern = pattern;
+			values.Name = pattern;
 			return SafeInvoke<FileMetadata2>(values.LoadLatestItem);
 		}
 
 		public FileMetadata2 GetItemOrDefault(ForgeFolder2 folder, string name, string filter = null)
 		{
 			ItemLoader values = new ItemLoader();
-			values.Name = name;
-			values.Filter = filter;
+			values.Link = name;
+			values.NewName = filter;
 			values.Owner = this;
-			values.Folder = folder;
+			values.Page = folder;
 			return SafeInvoke<FileMetadata2>(values.LoadItem);
 		}
 
 		public void WriteValue(string projectId, string key, string tag, string value, string targetPath)
 		{
-			PageClient client = new PageClient(this);
+			PageClient client = new PageClient(ForgeConnectionData);
 			client.FetchAndStore(projectId, key, tag, value, targetPath);
 		}
 

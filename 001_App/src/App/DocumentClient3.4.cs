@@ -13,7 +13,6 @@ using System.Threading.Tasks;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Http;
 using System.Security.Cryptography.Xml;
-using System.Web.Http;
 using System.Dynamic;
 
 namespace App
@@ -138,20 +137,12 @@ namespace App
 		}
 
 		/// <summary>
-		/// Hand-built async entry point: the state machine is started on the caller's thread with
-		/// state -1 (not yet started), and the returned task completes when the upload to the
-		/// signed URL finishes.
+		/// The returned task completes when the upload to the signed URL finishes; the upload
+		/// itself is PutSignedUrl.
 		/// </summary>
-		[AsyncStateMachine( typeof( DocumentClient3.UploadStateMachine ) )]
 		private static Task<object> UploadStreamAsync( string signed_url, byte[] byteArray )
 		{
-			DocumentClient3.UploadStateMachine stateMachine = default( DocumentClient3.UploadStateMachine );
-			stateMachine.Builder = AsyncTaskMethodBuilder<object>.Create();
-			stateMachine.Path = signed_url;
-			stateMachine.Body = byteArray;
-			stateMachine.State = -1;
-			stateMachine.Builder.Start<DocumentClient3.UploadStateMachine>( ref stateMachine );
-			return stateMachine.Builder.Task;
+			return PutSignedUrl( byteArray, signed_url );
 		}
 
 		/// <summary>
@@ -179,6 +170,7 @@ namespace App
 			DocumentClient3.NamePair pair = new DocumentClient3.NamePair();
 			pair.First = first;
 			pair.Second = second;
+			pair.Owner = this;
 			return this.SafeInvoke<string>( new Func<string>( pair.ReadSetting ) );
 		}
 

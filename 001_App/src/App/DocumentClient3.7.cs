@@ -130,76 +130,76 @@ namespace App
         {
             DocumentClient3.FindOrCreateItemState state = new DocumentClient3.FindOrCreateItemState();
             state.Owner = this;
-            state.ProjectRef = project;
-            state.Item = issue;
+            state.Project = project;
+            state.Issue = issue;
             return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetItems));
         }
         public Issue5 GetOrAddItem(ForgeProject project, Issue5 issue)
         {
             DocumentClient3.GetOrAddItemState state = new DocumentClient3.GetOrAddItemState();
             state.Owner = this;
-            state.ProjectRef = project;
-            state.Item = issue;
+            state.Project = project;
+            state.Issue = issue;
             return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetChildren));
         }
         public Issue5 GetOrCreateItem(ForgeProject project, Issue5 issue)
         {
             DocumentClient3.GetOrCreateItemState state = new DocumentClient3.GetOrCreateItemState();
             state.Owner = this;
-            state.ProjectRef = project;
-            state.Item = issue;
+            state.Project = project;
+            state.Issue = issue;
             return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetVersions));
         }
         public Issue5 GetOrCreateFolder(ForgeProject project, Issue5 issue)
         {
             DocumentClient3.GetOrCreateFolderState state = new DocumentClient3.GetOrCreateFolderState();
             state.Owner = this;
-            state.ProjectRef = project;
-            state.Item = issue;
+            state.Project = project;
+            state.Issue = issue;
             return this.SafeInvoke<Issue5>(new Func<Issue5>(state.GetReferences));
         }
         public Issue5 GetItemByName(ForgeProject project, string parentName, string name)
         {
             DocumentClient3.GetItemByNameState state = new DocumentClient3.GetItemByNameState();
             state.Owner = this;
-            state.ProjectRef = project;
-            state.ParentName = parentName;
-            state.Name = name;
+            state.Project = project;
+            state.RfiId = parentName;
+            state.Reason = name;
             return this.SafeInvoke<Issue5>(new Func<Issue5>(state.CreateSearch));
         }
         public Issue5 FindItemByName(ForgeProject project, string parentName, string name)
         {
             DocumentClient3.FindItemByNameState state = new DocumentClient3.FindItemByNameState();
             state.Owner = this;
-            state.ProjectRef = project;
-            state.ParentName = parentName;
-            state.Name = name;
+            state.Project = project;
+            state.RfiId = parentName;
+            state.Reason = name;
             return this.SafeInvoke<Issue5>(new Func<Issue5>(state.RunSearch));
         }
         public Attachment4 ResolveFileUrl(ForgeProject project, string containerId, string itemName, string itemType)
         {
             DocumentClient3.ItemCreationRequester requester = new DocumentClient3.ItemCreationRequester();
             requester.Owner = this;
-            requester.ProjectRef = project;
-            requester.ContainerId = containerId;
-            requester.ItemName = itemName;
-            requester.ItemType = itemType;
+            requester.Project = project;
+            requester.RfiId = containerId;
+            requester.FileName = itemName;
+            requester.ObjectUrn = itemType;
             return this.SafeInvoke<Attachment4>(new Func<Attachment4>(requester.RequestItemCreation));
         }
         public List<ShareRecord> ListItems(ForgeProject project, string containerId, string filter)
         {
             DocumentClient3.ListItemsState state = new DocumentClient3.ListItemsState();
             state.Owner = this;
-            state.ProjectRef = project;
-            state.ContainerId = containerId;
-            state.Filter = filter;
+            state.Project = project;
+            state.RfiId = containerId;
+            state.Payload = filter;
             return this.SafeInvoke<List<ShareRecord>>(new Func<List<ShareRecord>>(state.FetchRelatedItems));
         }
         public RfiAccessInfo GetProject(ForgeProject project)
         {
             DocumentClient3.GetProjectState state = new DocumentClient3.GetProjectState();
             state.Owner = this;
-            state.ProjectRef = project;
+            state.Project = project;
             return this.SafeInvoke<RfiAccessInfo>(new Func<RfiAccessInfo>(state.FetchProject));
         }
         public UserProducts GetFolderByPath(string folderPath)

@@ -67,7 +67,7 @@ namespace App
         {
             DocumentClient3.FolderNodeClosure closure = new DocumentClient3.FolderNodeClosure();
             closure.Owner = this;
-            closure.ProjectRef = project;
+            closure.Project = project;
             // The fetch is wrapped in SafeInvoke, so failures are handled there and not thrown
             // straight to the caller. The same applies to the loaders below.
             return SafeInvoke<AccessProfile>(new Func<AccessProfile>(closure.FetchUser));

@@ -34,7 +34,7 @@ namespace App
         /// <summary>
         /// Talnelia logging object
         /// </summary>
-        internal static Logger DefaultLogger = Logger.WithCategory();
+        internal static Logger DefaultLogger = new Logger();
 
         /// <summary>
         /// Object (type) containing all the settings for the Autodesk Forge
@@ -44,34 +44,33 @@ namespace App
         /// <summary>
         /// The Forge Authentication Type we are using
         /// </summary>
-        public AuthenticationType AuthType => ForgeConnection.ConnectionInfo.AuthenticationType;
+        public AuthenticationType AuthType => ForgeConnectionData.Credentials.AuthType;
 
-        public string ProjectRootPath { get => ForgeConnection.Token; set => ForgeConnection.Token = value; }
+        public string ProjectRootPath { get => ForgeConnectionData.ExecuteAsUserId; set => ForgeConnectionData.ExecuteAsUserId = value; }
 
         #region Constructors
 
         public DocumentClient3(string clientId, SecureString clientSecret, ServerLocation serverLocation, PermissionScope scope, Logger logger, bool useV2)
         {
-            // If no logger is passed, a new one named after this class, "DocumentClient3", is
-            // created.
-            ForgeConnectionData = new ForgeSession { Logger = logger ?? new Logger(GetType().Name) };
+            // If no logger is passed, a new one is created.
+            ForgeConnectionData = new ForgeSession { Logger = logger ?? new Logger() };
 
             ForgeConnectionData.UseV2Api = useV2;
-            ForgeConnectionData.SetForgeServerUrl(serverLocation);
+            ForgeConnectionData.ServerLocation = serverLocation;
 
             // Credentials are always set up as two-legged, so AuthType reports TwoLegged for every
             // instance built here.
-            ForgeConnectionData.ConnectionInfo = new ForgeCredentials2
+            ForgeConnectionData.Credentials = new ForgeCredentials2
             {
                 ClientId = clientId,
                 ClientSecret = clientSecret,
-                ScopeType = scope,
-                AuthenticationType = AuthenticationType.TwoLegged
+                Permissions = scope,
+                AuthType = AuthenticationType.TwoLegged
             };
 
             // The lambda captures this, so session validity is evaluated each time the session
             // asks rather than once during construction.
-            ForgeConnectionData.TokenValidationFunc = () => this.IsForgeSessionValid();
+            ForgeConnectionData.RefreshAuthenticationToken = () => this.IsForgeSessionValid();
         }
         #endregion
 
@@ -107,9 +106,9 @@ namespace App
         {
             return SafeInvoke<bool>(() =>
             {
-                ForgeConnection.Devices.Clear();
-                ForgeConnection.HubsDevicesFolders.Clear();
-                return ForgeConnection.Disconnect();
+                ClearCache();
+                ClearBucketCache();
+                return IsForgeSessionValid();
             });
         }
 
@@ -135,29 +134,29 @@ namespace App
 
         public ForgeItem GetProject(string issueId)
         {
-            return SafeInvoke<ForgeItem>(() => ForgeConnection.GetIssueComentForIssue(issueId));
+            return SafeInvoke<ForgeItem>(new EntryFinder { Owner = this, Target = issueId }.FindFirst);
         }
 
         public void SaveProject(ForgeItem issueComment)
         {
-            SafeInvoke(() => ForgeConnection.InsertIssueCommentToIssueId(issueComment));
+            SafeInvoke(new EntryCollector { Owner = this, Entry = issueComment }.Collect);
         }
 
         public HubUserInfo GetFolder(string projectId, string issueAttributeId)
         {
-            return SafeInvoke<HubUserInfo>(() => ForgeConnection.GetIssuesForProjectId(projectId, issueAttributeId));
+            return SafeInvoke<HubUserInfo>(new GetFolderContext { Owner = this, Key = projectId, Value = issueAttributeId }.CreateItem);
         }
 
         public ForgeProject GetFile(string projectId, string bimLocationId)
         {
-            return SafeInvoke<ForgeProject>(() => ForgeConnection.GetIssueLocationForProjectId(projectId, bimLocationId));
+            return SafeInvoke<ForgeProject>(new EntryGetter { Owner = this, Key = projectId, Name = bimLocationId }.GetEntry);
         }
 
         public void UpdateVersionCache(ForgeProject issueLocation, bool applyDefaultOptions = false, bool applySecondOptions = false, bool applyFirstOptions = false)
         {
             // The starting folder gets the chosen options first; only its subfolders are added to
             // issueLocation.Folders, never the starting folder itself.
-            ForgeFolder2 first = FindNode(issueLocation.FolderHierachyIdVersion, issueLocation.FolderHierachyIdItem);
+            ForgeFolder2 first = FindNode(issueLocation.Id, issueLocation.RootFolderId);
             // Exactly one setter is used. If several flags are true, the first options win over
             // the second, and the second win over the default.
             Action<ForgeFolder2> activeSetter = default(Action<ForgeFolder2>);
@@ -206,41 +205,41 @@ namespace App
 
         public ForgeFolder2 FindNode(string v2ProjectId, string itemId)
         {
-            return SafeInvoke<ForgeFolder2>(() => ForgeConnection.GetForgeProjectFolderById(v2ProjectId, itemId));
+            return SafeInvoke<ForgeFolder2>(new EntryFactory { Owner = this, Name = v2ProjectId, Key = itemId }.GetOrCreate);
         }
 
         public List<ForgeFolder2> FindChildren(string projectId, string issueAttributeId)
         {
-            return SafeInvoke<List<ForgeFolder2>>(() => ForgeConnection.ReadForgeProjectItemFolderUrls(projectId, issueAttributeId));
+            return SafeInvoke<List<ForgeFolder2>>(new EntryListReader { Owner = this, Key = projectId, Name = issueAttributeId }.ReadList);
         }
 
         public void RefreshEntry(ForgeFolder2 folder, string[] tags = null)
         {
-            SafeInvoke(() => ForgeConnection.GetProjectFolderHierarchyFromBim360(folder, tags));
+            SafeInvoke(new PageRefresher { Owner = this, Page = folder, Tags = tags }.Refresh);
         }
 
         public void RefreshEntry(ForgeFolder2 folder, bool allowStale, string[] tags = null)
         {
-            // Unlike the overload without allowStale, this one goes through RefreshFolderHierarchy
-            // instead of calling the connection directly.
-            SafeInvoke(() => RefreshFolderHierarchy(folder, tags, allowStale));
+            // Unlike the overload without allowStale, this one syncs through ReloadState, which
+            // passes allowStale on.
+            SafeInvoke(new ReloadState { Owner = this, Page = folder, Tags = tags, AllowStale = allowStale }.Save);
         }
 
         public void SetEntryFlags(ForgeFolder2 folder, bool force, bool allowStale = false, bool expired = false)
         {
-            SafeInvoke(() => this.SetProjectHierarchyDateTimeWithProgress(folder, force, allowStale, expired));
+            SafeInvoke(new CacheLoader { Owner = this, Page = folder, Force = force, AllowStale = allowStale, Expired = expired }.Load);
         }
 
         public void SetEntryPermissions(ForgeFolder2 folder, bool force, string[] tags = null)
         {
-            SafeInvoke(() => GetDateTimesProjectHierarchy(folder, force, tags));
+            SafeInvoke(new PageRefresherWithFlag { Owner = this, Page = folder, Force = force, Tags = tags }.Refresh);
         }
 
         public void SetEntryPermissions(ForgeFolder2 folder, bool force, bool allowStale, string[] tags = null)
         {
             // Here allowStale is folded into force, so passing either one as true gives the same
             // call as force alone.
-            SafeInvoke(() => GetDateTimesProjectHierarchy(folder, force || allowStale, tags));
+            SafeInvoke(new PageRefresherWithFlag { Owner = this, Page = folder, Force = force || allowStale, Tags = tags }.Refresh);
         }
         #endregion
     }

@@ -248,7 +248,7 @@ namespace App
 			public string ExpectedEntryName;
 		}
 
-		private sealed class ExtractContext
+		private sealed partial class ExtractContext
 		{
 			public ExtractContext()
 			{

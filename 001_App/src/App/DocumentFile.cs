@@ -245,6 +245,21 @@ namespace App
         /// </summary>
         public alleBex.Trimble.Dto.ConnectionType ConnectionType { get; set; }
 
+        [JsonProperty("version")]
+        public string Version { get; set; }
+
+        [JsonProperty("versionNumber")]
+        public long VersionNumber { get; set; }
+
+        [JsonProperty("lmvUrn")]
+        public string LmvUrn { get; set; }
+
+        [JsonProperty("ufId")]
+        public string UfId { get; set; }
+
+        [JsonProperty("docRootFileUfId")]
+        public string DocRootFileUfId { get; set; }
+
         [JsonIgnore]
         public object Source
         {

@@ -5,7 +5,7 @@ namespace App
     internal sealed class ItemApiClient : CachedConnectionBase
     {
         private ItemGateway itemService;
-        private ItemGateway ItemService { get => itemService; set => itemService = value; }
+        internal ItemGateway ItemService { get => itemService; set => itemService = value; }
         public ItemApiClient(ClientConfig config) :base(config)
         {
             OkraSlot

@@ -90,5 +90,11 @@ namespace App
                 _currentRevision = value;
             }
         }
+
+        /// <summary>A drawing is active while it is not obsolete.</summary>
+        public bool IsActive => !obsolete;
+
+        /// <summary>Revision number of the current revision, when there is one.</summary>
+        public string Revision => current_revision?.revision_number;
     }
 }

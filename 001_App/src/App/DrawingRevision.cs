@@ -234,5 +234,7 @@ namespace App
                 _status = value;
             }
         }
+
+        public bool IsVisible { get; set; }
     }
 }

@@ -133,5 +133,7 @@ namespace App
                 _auditTransactionTimestamp = value;
             }
         }
+
+        public string code { get; set; }
     }
 }

@@ -5,7 +5,7 @@ using System.Runtime.CompilerServices;
 using WelvaVia.Logging;
 using Microsoft.CSharp.RuntimeBinder;
 using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 namespace App
 {
     internal sealed class DrawingSyncService : ICloudFileSystem
@@ -37,7 +37,7 @@ namespace App
                 return array;
             }
         }
-        private long DrawingAreaId
+        internal long DrawingAreaId
         {
             get
             {
@@ -48,7 +48,7 @@ namespace App
                 drawingAreaId = value;
             }
         }
-        private List<DrawingSet> DrawingSets
+        internal List<DrawingSet> DrawingSets
         {
             get
             {
@@ -719,6 +719,20 @@ namespace App
             public static CallSite<Func<CallSite, object, string>> ToStringSite;
             public static CallSite<Func<CallSite, object, object>> ToObjectSite;
             public static CallSite<Func<CallSite, object, string>> FormatSite;
+        }
+
+        /// <summary>
+        /// The project folder lists every drawing area with its drawings; any other id is the area of
+        /// that id with its drawings.
+        /// </summary>
+        public FolderItem GetRfiItem(long itemId, long revisionId = 0L)
+        {
+            long projectId = OptionSet44.Invoke(config);
+            if (itemId == projectId)
+            {
+                return apiClient.Contacts.BuildBundleForVersions(projectId, DrawingSets);
+            }
+            return apiClient.Contacts.BuildBundle(projectId, apiClient.Contacts.FindEntryById(projectId, itemId), DrawingSets);
         }
     }
 }

@@ -75,5 +75,7 @@ namespace App
                 _drawingId = value;
             }
         }
+
+        public string FileName { get; set; }
     }
 }

@@ -4,7 +4,7 @@ using System.Linq;
 using WelvaVia.Logging;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using alleBex.Egnyte.Dto;
 
 namespace App
@@ -84,7 +84,7 @@ namespace App
             return ConstantTable.Get(12556) != 0;
         }
 
-        public void SyncFiles(SyncContext context, FolderInfo folderInfo, FileSyncOutcome outcome, bool isTestRun)
+        public void SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, FileSync.SyncOptions outcome, bool isTestRun)
         {
             // Only acts when the context passes the check. It then passes this instance and the
             // folder's invalid name characters on.
@@ -143,7 +143,7 @@ namespace App
         {
             // The name is validated before any remote call. On failure nothing is fetched or
             // created and an exception is thrown.
-            if (StringCompare.Invoke(name, InvalidNameCharacters) != ConstantTable.Get(12568))
+            if (StringCompare.Invoke(name, CharsToReplace) != ConstantTable.Get(12568))
             {
                 InstanceHolder0197.Invoke(Log, StringTable.Get(63593), name);
                 throw ArgumentErrorFactory.Call(StringTable.Get(63690));
@@ -219,7 +219,7 @@ namespace App
             return ConstantTable.Get(12600) != 0;
         }
 
-        public void MarkForDeletion(FileEntry entry, bool isTestRun = false)
+        public void MarkForDeletion(FileEntry4 entry, bool isTestRun = false)
         {
             FileEntry3 file = FileMapper.Map(FileIdReader.Invoke(entry));
 
@@ -242,9 +242,9 @@ namespace App
             return ConstantTable.Get(12620) != 0;
         }
 
-        public FileEntry[] GetFileItems(string path, ConfigFileSyncMapping completeSyncMapping, bool includeSubfolders = false, bool isTestRun = false)
+        public FileEntry4[] GetFileItems(string path, ConfigFileSyncMapping completeSyncMapping, bool includeSubfolders = false, bool isTestRun = false)
         {
-            // Each remote item becomes a FileEntry through ToFileEntry; whether the listing cache
+            // Each remote item becomes a FileEntry4 through ToFileEntry; whether the listing cache
             // is used is fixed by the table value.
             return ItemListConverter.Invoke(GetFolderListing(path, ConstantTable.Get(12628) != 0))
                 .Select(ToFileEntry)
@@ -283,7 +283,7 @@ namespace App
             return folders?.Select(folder => SingletonHolder0067.Invoke(folder)).ToArray() ?? Array.Empty<string>();
         }
 
-        public bool IsFolderItem(FileEntry entry)
+        public bool IsFolderItem(FileEntry4 entry)
         {
             return ConstantTable.Get(12644) != 0;
         }
@@ -302,7 +302,7 @@ namespace App
             return name;
         }
 
-        public bool ShouldSkipItem(bool isTestRun, FileEntry sourceEntry, FileEntry targetEntry)
+        public bool ShouldSkipItem(bool isTestRun, FileEntry4 sourceEntry, FileEntry4 targetEntry)
         {
             return ConstantTable.Get(12652) != 0;
         }
@@ -317,7 +317,24 @@ namespace App
             return ConstantTable.Get(12660) != 0;
         }
 
-        public string BuildDestinationPath(string folderPath, string localFilePath, FileSyncInfo syncInfo, FileEntry entry, bool isTestRun = false)
+        /// <summary>
+        /// Deletes the last downloaded local file and clears the path.
+        /// </summary>
+        public void Cleanup()
+        {
+            FileSync.RemoveFile(DownloadFile_ToCleanup, true);
+            DownloadFile_ToCleanup = null;
+        }
+
+        /// <summary>
+        /// Whether the folder with this id exists on the service.
+        /// </summary>
+        public bool FileExists(string path, bool refresh = false, bool isTestRun = false)
+        {
+            return this.Connection.FolderExists(path);
+        }
+
+        public string BuildDestinationPath(string folderPath, string localFilePath, FileSyncInfo syncInfo, FileEntry4 entry, bool isTestRun = false)
         {
             Action logMissingPermission = () => InstanceHolder443.Invoke(Log, StringTable.Get(64128));
 
@@ -333,12 +350,12 @@ namespace App
             throw SingletonHolder140.Call(StringTable.Get(66956));
         }
 
-        public DirectoryEntry[] GetEntries(string path)
+        public ChildItem[] GetEntries(string path)
         {
             return null;
         }
 
-        public DirectoryEntry[] GetAllEntries(string commitHash = null)
+        public ChildItem[] GetAllEntries(string commitHash = null)
         {
             return null;
         }
@@ -352,7 +369,7 @@ namespace App
         {
         }
 
-        public string UploadFile2(FileEntry entry, string localFolder, string path = null, bool isTestRun = false)
+        public string UploadFile2(FileEntry4 entry, string localFolder, string path = null, bool isTestRun = false)
         {
             FileEntry3 file = FileMapper.Map(FileIdReader.Invoke(entry));
 
@@ -382,9 +399,9 @@ namespace App
             return this.DownloadFile_ToCleanup;
         }
 
-        private FileEntry ToFileEntry(FileEntry3 file)
+        private FileEntry4 ToFileEntry(FileEntry3 file)
         {
-            FileEntry entry = new FileEntry();
+            FileEntry4 entry = new FileEntry4();
             SingletonHolder1307.Invoke(entry, DecodeName(FileNameReader.Invoke(file)));
 
             DateTime? lastModified = file.LastModifiedDate;

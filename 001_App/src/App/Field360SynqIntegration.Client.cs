@@ -57,7 +57,7 @@ namespace App
             this.Field = Talnelia._360Sync.Platform.Extension.IntegrationExtensions.GetConnection<BimFieldClient>(ExistingConnections, PromptForPassword, null);
             if (this.Field == null)
             {
-                this.Log.LogError(StringTable.Get(69330), StringTable.Get(6810), this.IntegrationName);
+                this.Log.ErrorFormat(StringTable.Get(69330), StringTable.Get(6810), this.IntegrationName);
                 return ConstantTable.Get(15968) != 0;
             }
 
@@ -68,32 +68,32 @@ namespace App
                 this.Field.SetEnvironmentFromWebURL(WebURL);
 
                 Talnelia.Bim360.Field.Project runAsUser = this.Field.GetProject();
-                this.Log.LogInfo(StringTable.Get(69929), StringTable.Get(6810), this.IntegrationName, runAsUser.name);
+                this.Log.InfoFormat(StringTable.Get(69929), StringTable.Get(6810), this.IntegrationName, runAsUser.name);
 
                 if (!runAsUser.isActive)
                 {
-                    this.Log.LogWarning(StringTable.Get(86223), StringTable.Get(6810), this.IntegrationName, runAsUser.name);
+                    this.Log.WarnFormat(StringTable.Get(86223), StringTable.Get(6810), this.IntegrationName, runAsUser.name);
                     return ConstantTable.Get(15972) != 0;
                 }
             }
             catch
             {
-                this.Log.LogWarning(StringTable.Get(86290), StringTable.Get(6810), this.IntegrationName, WebURL);
+                this.Log.WarnFormat(StringTable.Get(86290), StringTable.Get(6810), this.IntegrationName, WebURL);
                 return ConstantTable.Get(15976) != 0;
             }
 
-            this.Log.LogDebug(StringTable.Get(86357), StringTable.Get(6810), this.IntegrationName, StoragePath);
+            this.Log.DebugFormat(StringTable.Get(86357), StringTable.Get(6810), this.IntegrationName, StoragePath);
             if (!this.FileExists(StoragePath, ConstantTable.Get(15980) != 0, ConstantTable.Get(15984) != 0))
             {
-                this.Log.LogWarning(StringTable.Get(86446), StringTable.Get(6810), this.IntegrationName, StoragePath);
+                this.Log.WarnFormat(StringTable.Get(86446), StringTable.Get(6810), this.IntegrationName, StoragePath);
                 return ConstantTable.Get(15988) != 0;
             }
 
-            this.Log.LogInfo(StringTable.Get(69466), StringTable.Get(6810), this.IntegrationName, StoragePath);
+            this.Log.InfoFormat(StringTable.Get(69466), StringTable.Get(6810), this.IntegrationName, StoragePath);
             // The reserved path is rejected only in interactive mode. A silent connect accepts it.
             if (Silent == false && IsReservedPath(StoragePath))
             {
-                this.Log.LogWarning(StringTable.Get(86503), StringTable.Get(6810), this.IntegrationName, StoragePath);
+                this.Log.WarnFormat(StringTable.Get(86503), StringTable.Get(6810), this.IntegrationName, StoragePath);
                 return ConstantTable.Get(15992) != 0;
             }
 
@@ -115,7 +115,7 @@ namespace App
         /// </summary>
         public bool HasChanges()
         {
-            this.Log.LogMessage(StringTable.Get(86651), this.pendingFiles.Count);
+            this.Log.InfoFormat(StringTable.Get(86651), this.pendingFiles.Count);
 
             foreach (PendingFile pending in this.pendingFiles)
             {
@@ -126,7 +126,7 @@ namespace App
                     // Both sides are built the same way so they can be compared.
                     if (Talnelia.StringExtensions.AreEqual(pending.FileName, PendingFile.FileNameSelector(web_file), ConstantTable.Get(16004) != 0))
                     {
-                        this.Log.LogMessage(StringTable.Get(86731), web_file.FullFileName);
+                        this.Log.InfoFormat(StringTable.Get(86731), web_file.FullFileName);
                         Talnelia._360Sync.WindowsSync.FileSync.UpdateRemoteDate(pending.Source, FormatDate(web_file.LastModified));
                     }
                 }
@@ -258,7 +258,7 @@ namespace App
                 Talnelia.Bim360.Field.File safety_item = (Talnelia.Bim360.Field.File)this.Field.DownloadFile(web_response_put.Id, ConstantTable.Get(16040), StringTable.Get(86714), string.Empty);
                 if (safety_item.IsProcessing)
                 {
-                    this.Log.LogMessage(StringTable.Get(86830), safety_item.FullFileName);
+                    this.Log.InfoFormat(StringTable.Get(86830), safety_item.FullFileName);
                     // While processing continues, the upload is remembered with a fingerprint of
                     // size, version and revision. HasChanges can then report the final date to the
                     // sync engine later.

@@ -25,7 +25,7 @@ namespace App
             {
                 var url = string.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, sharepointConnectionId);
 
-                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64788) != 0, null);
+                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64788) != 0, null);
 
                 // ToLower uses the current culture, so extension matching can vary with the
                 // machine's locale.
@@ -36,7 +36,7 @@ namespace App
                 uploadContent.Add(new StringContent(contentType), "filepath");
                 uploadContent.Add(new StringContent("testing file"), "description");
 
-                return serializer.GetResponseContent<UploadTarget>(httpClient, HttpMethod.Post.ToString(),
+                return serializer.SendRequest<UploadTarget>(httpClient, HttpMethod.Post.ToString(),
                    url, null, uploadContent, null, null);
             }
             catch (Exception ex)
@@ -83,13 +83,13 @@ namespace App
                     // Blocks on the asynchronous segment upload, so this method runs
                     // synchronously. The etags have to be complete before SendTags, because they
                     // finish the upload.
-                    List<string> etags = ProcessFileAsync(filePath, upload).GetAwaiter().GetResult();
-                    SendTags(Endpoints.Id, upload.UploadId, etags);
+                    List<string> etags = SegmentUploader.UploadAsync(filePath, upload).GetAwaiter().GetResult();
+                    SendTags(Endpoints.id, upload.uuid, etags);
 
                     return new UploadTarget
                     {
-                        UploadId = upload.UploadId,
-                        Url = upload.Segments?.FirstOrDefault()?.Url,
+                        Uuid = upload.uuid,
+                        Url = upload.segments?.FirstOrDefault()?.url,
                         ErrorMessage = null
                     };
                 }
@@ -108,12 +108,12 @@ namespace App
             {
                 var url = string.Format(ApiConstants.WorkflowEndpoints.WorkflowUrl, sharepointConnectionId);
 
-                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64792) != 0, null);
+                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64792) != 0, null);
 
                 var headers = new Dictionary<string, string>();
                 headers.Add("SharepointConnectionId", sharepointConnectionId.ToString());
 
-                return serializer.GetResponseContent<List<PhotoAlbum2>>(httpClient, HttpMethod.Get.ToString(),
+                return serializer.SendRequest<List<PhotoAlbum2>>(httpClient, HttpMethod.Get.ToString(),
                                    url, headers, null, null, EnsureSuccess);
             }
             catch (Exception ex)
@@ -137,7 +137,7 @@ namespace App
             {
                 var url = string.Format(ApiConstants.TemplateEndpoints.TemplateUrl, sharepointConnectionId);
 
-                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64796) != 0, null);
+                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64796) != 0, null);
 
                 var headers = new Dictionary<string, string>();
                 headers.Add("SharepointConnectionId", sharepointConnectionId.ToString());
@@ -150,7 +150,7 @@ namespace App
                     headers.Add("OnlyPdfFiles", StringTable2.Get(186802));
                 }
 
-                return serializer.GetResponseContent<List<ImageFile>>(httpClient, HttpMethod.Get.ToString(),
+                return serializer.SendRequest<List<ImageFile>>(httpClient, HttpMethod.Get.ToString(),
                                   url, headers, null, null, EnsureSuccess);
             }
             catch (Exception ex)
@@ -171,7 +171,7 @@ namespace App
             {
                 var url = string.Format(ApiConstants.TemplateEndpoints.TemplateListUrl, sharepointConnectionId);
 
-                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64804) != 0, null);
+                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64804) != 0, null);
 
                 var headers = new Dictionary<string, string>();
                 headers.Add("SharepointConnectionId", sharepointConnectionId.ToString());
@@ -183,7 +183,7 @@ namespace App
                 // A null includeDetails becomes an empty string here, not "false".
                 uploadContent.Add(new StringContent(includeDetails.ToString().ToLower()), StringTable2.Get(243424));
 
-                return serializer.GetResponseContent<ImageFile>(httpClient, HttpMethod.Post.ToString(),
+                return serializer.SendRequest<ImageFile>(httpClient, HttpMethod.Post.ToString(),
                        url, headers, uploadContent, null, null);
             }
             catch (Exception ex)
@@ -197,7 +197,7 @@ namespace App
         {
             try
             {
-                long companyId = Endpoints.Id;
+                long companyId = Endpoints.id;
                 var url = string.Format(ApiConstants.WorkflowEndpoints.WorkflowContentsUrl, albumId);
 
                 var headers = new Dictionary<string, string>();
@@ -205,19 +205,19 @@ namespace App
 
                 var httpClient = ApiGateway.CreateClient(Log, Transport, companyId, isValidated, FeatureFlags.Get(64808) != 0, null);
 
-                var album = serializer.GetResponseContent<PhotoAlbum2>(httpClient, HttpMethod.Get.ToString(),
+                var album = serializer.SendRequest<PhotoAlbum2>(httpClient, HttpMethod.Get.ToString(),
                                    url, headers, null, ShouldRetry, ThrowOnError);
 
                 // An album with no name is treated as not found and gives null. A null album
                 // response would throw here instead.
-                if (!string.IsNullOrEmpty(album.Name))
+                if (!string.IsNullOrEmpty(album.name))
                 {
                     return new FolderItem
                     {
-                        Id = album.Id,
-                        Name = album.Name,
+                        id = album.id,
+                        name = album.name,
                         Description = album.Description,
-                        Path = string.Concat(StringTable2.Get(243476), album.Name)
+                        name_with_path = string.Concat(StringTable2.Get(243476), album.name)
                     };
                 }
                 return null;
@@ -239,25 +239,25 @@ namespace App
             {
                 return new ProjectFile
                 {
-                    Id = image.Id,
-                    Name = image.FileName,
-                    Description = image.Description,
-                    Size = image.Size,
+                    id = image.id,
+                    name = image.filename,
+                    description = image.description,
+                    size = image.size,
                     ContentType = image.ContentType,
-                    CreatedAt = image.CreatedAt,
-                    UpdatedAt = image.UpdatedAt,
-                    Path = string.Concat(StringTable2.Get(243476), image.AlbumName, StringTable2.Get(33653), image.FileName),
+                    created_at = image.created_at,
+                    updated_at = image.updated_at,
+                    name_with_path = string.Concat(StringTable2.Get(243476), image.image_category_name, StringTable2.Get(33653), image.filename),
                     CreatedBy = image.CreatedBy,
-                    IsPrivate = FeatureFlags.Get(64812) != 0,
-                    IsTracked = FeatureFlags.Get(64816) != 0,
-                    Versions = new[]
+                    @private = FeatureFlags.Get(64812) != 0,
+                    is_tracked = FeatureFlags.Get(64816) != 0,
+                    file_versions = new[]
                     {
                         new FileVersion2
                         {
-                            Id = HttpHelpers.Sha256ToLong(image.FileName),
-                            UpdatedAt = image.UpdatedAt,
-                            Size = image.Size,
-                            CreatedAt = image.CreatedAt
+                            id = HttpHelpers.Sha256ToLong(image.filename),
+                            updated_at = image.updated_at,
+                            size = image.size,
+                            created_at = image.created_at
                         }
                     }
                 };
@@ -278,7 +278,7 @@ namespace App
         {
             try
             {
-                var existing = ListItems(sharepointConnectionId).FirstOrDefault(album => album.Name == name);
+                var existing = ListItems(sharepointConnectionId).FirstOrDefault(album => album.name == name);
                 if (existing != null)
                 {
                     return existing;
@@ -286,7 +286,7 @@ namespace App
 
                 var url = string.Format(ApiConstants.WorkflowEndpoints.WorkflowListUrl);
 
-                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64828) != 0, null);
+                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64828) != 0, null);
 
                 // The anonymous type serializes to an image_category object holding name and
                 // private; @private lets the C# keyword be used as the JSON property name.
@@ -295,7 +295,7 @@ namespace App
                     Encoding.UTF8,
                     StringTable2.Get(113697));
 
-                return serializer.GetResponseContent<PhotoAlbum2>(httpClient, HttpMethod.Post.ToString(),
+                return serializer.SendRequest<PhotoAlbum2>(httpClient, HttpMethod.Post.ToString(),
                        url, HttpHelpers.AddTimestamp(sharepointConnectionId, null), content, null, null);
             }
             catch (Exception ex)
@@ -314,11 +314,11 @@ namespace App
                 var uploadContent = new MultipartFormDataContent();
                 uploadContent.Add(new StringContent(includeDetails.ToString().ToLower()), StringTable2.Get(243424));
 
-                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64836) != 0, null);
+                var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64836) != 0, null);
 
                 // The response handler turns one configured status code into a request exception
                 // whose message depends on includeDetails.
-                var file = serializer.GetResponseContent<ProjectFile>(httpClient, StringTable2.Get(227406),
+                var file = serializer.SendRequest<ProjectFile>(httpClient, StringTable2.Get(227406),
                        url, null, uploadContent, null, (response, body) =>
                        {
                            if ((int)response.StatusCode == FeatureFlags.Get(88092))
@@ -332,7 +332,7 @@ namespace App
 
                 // First() throws when the returned file has no versions, and the catch logs the
                 // error and rethrows it.
-                return file.Versions.First();
+                return file.file_versions.First();
             }
             catch (Exception ex)
             {
@@ -344,10 +344,10 @@ namespace App
         public void SaveAttachment(ImageFile image, string filePath)
         {
             // An image with no file name is skipped with no download and no error.
-            if (image.FileName != null)
+            if (image.filename != null)
             {
                 var targetFolder = Path.GetDirectoryName(filePath);
-                var targetPath = Path.Combine(targetFolder, image.FileName);
+                var targetPath = Path.Combine(targetFolder, image.filename);
                 // The file name comes from the service response, and Path.Combine returns the
                 // second argument unchanged when it is rooted, so the combined path is checked
                 // before anything is written.
@@ -355,8 +355,8 @@ namespace App
                 {
                     throw new InvalidOperationException("The attachment file name resolves to a location outside the target folder.");
                 }
-                Log.Info(string.Concat(StringTable2.Get(243572), image.FileName));
-                context.FetchAndSave(image.Url, targetPath);
+                Log.Info(string.Concat(StringTable2.Get(243572), image.filename));
+                context.FetchAndSave(image.url, targetPath);
             }
         }
 
@@ -403,9 +403,9 @@ namespace App
                     stream.Read(buffer, 0, size);
                     checksums.Add(new UploadManifest.FileChecksum
                     {
-                        Size = size,
-                        Sha256 = ComputeSha256(buffer),
-                        Md5 = ComputeMd5(buffer)
+                        size = size,
+                        sha256 = ComputeSha256(buffer),
+                        md5 = ComputeMd5(buffer)
                     });
                 }
             }
@@ -415,9 +415,9 @@ namespace App
                 Encoding.UTF8,
                 StringTable2.Get(113697));
 
-            var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64856) != 0, null);
+            var httpClient = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64856) != 0, null);
 
-            return serializer.GetResponseContent<UploadManifest.MultipartUpload>(httpClient, HttpMethod.Post.ToString(),
+            return serializer.SendRequest<UploadManifest.MultipartUpload>(httpClient, HttpMethod.Post.ToString(),
                    string.Format(ApiConstants.SubmittalEndpoints.SubmittalRootUrl, sharepointConnectionId), null, content, null, null);
         }
 
@@ -436,7 +436,7 @@ namespace App
 
             var url = string.Format(ApiConstants.ProjectEndpoints.ProjectLinksUrl, projectId, uploadId);
 
-            serializer.GetResponseContent<ProjectFile>(httpClient, StringTable2.Get(227406),
+            serializer.SendRequest<ProjectFile>(httpClient, StringTable2.Get(227406),
                    url, null, content, null, null);
         }
 

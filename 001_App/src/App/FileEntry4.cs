@@ -21,7 +21,8 @@ private System.DateTime lastModified;private string fileName;private string vers
 {get{return secondaryFilesFolderName;}set{secondaryFilesFolderName = value;}}public string PrimaryFileName
 {get{return primaryFileName;}set{primaryFileName = value;}}public long? FileSize
 {get{return fileSize;}set{fileSize = value;}}public bool IsFileOpen
-{get{return isFileOpen;}set{isFileOpen = value;}}public FileEntry4
+{get{return isFileOpen;}set{isFileOpen = value;}}public object Metadata
+{get;set;}public FileEntry4
 ()
 {
 }}}

@@ -140,5 +140,11 @@ namespace App
             get { return this.createdBy; }
             set { this.createdBy = value; }
         }
+
+        public string Path { get; set; }
+
+        public string LmvUrn { get; set; }
+
+        public string UfId { get; set; }
     }
 }

@@ -9,7 +9,7 @@ namespace App
 {
     public sealed partial class FileStoreClient : ApiClientBase4
     {
-        private delegate FileVersion2 FileIdSelector(long fileId);
+        internal delegate FileVersion2 FileIdSelector(long fileId);
         /// <summary>
         /// Files at or above this size (209,715,200 bytes = 200 × 1024 × 1024) count as large.
         /// </summary>
@@ -51,7 +51,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64276) != 0, timeout);
-                var result = serializer.Send<FolderItem>(client, StringTable2.Get(218757), url, headers, null, IsNotFound, EnsureSuccess2);
+                var result = serializer.SendRequest<FolderItem>(client, StringTable2.Get(218757), url, headers, null, IsNotFound, EnsureSuccess2);
                 // A reply with an empty name is treated as no folder at all and swapped for the
                 // holder value. Callers must not rely on a non-null result here.
                 return InstanceHolder0527.IsEmpty(SentinelMarker075.GetName(result)) ? ConfigHolder2.Value : result;
@@ -125,7 +125,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64280) != 0, timeout);
-                FolderItem created = serializer.Send<FolderItem>(client, StringTable2.Get(133338), url, headers, form, null, (response, body) =>
+                FolderItem created = serializer.SendRequest<FolderItem>(client, StringTable2.Get(133338), url, headers, form, null, (response, body) =>
                 {
                     // This one status code on create becomes a ProcoreRequestException that
                     // carries the folder name. Any other failure falls to the serializer's own
@@ -225,7 +225,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64304) != 0, timeout);
                 var form = InstanceHolder243.Create();
                 FormPartAdder.Add(form, Sentinel064.Create(newName), StringTable2.Get(238634));
-                var updated = serializer.Send<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, HttpResponseMessageActionHolder.Value);
+                var updated = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, HttpResponseMessageActionHolder.Value);
                 return updated != null;
             }
             catch (Exception ex)
@@ -257,7 +257,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64332) != 0, timeout);
                 var form = InstanceHolder243.Create();
                 FormPartAdder.Add(form, Sentinel064.Create(newName), StringTable2.Get(238634));
-                var updated = serializer.Send<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, HttpResponseMessageActionHolder.Value);
+                var updated = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, HttpResponseMessageActionHolder.Value);
                 return updated != null;
             }
             catch (Exception ex)
@@ -291,7 +291,7 @@ namespace App
             {
                 headers = headers ?? SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(238811), StringConverter.Convert(BoolBox.Box(ref withUrls)));
-                ProjectFile file = serializer.Send<ProjectFile>(client, StringTable2.Get(218757), url, headers, null, IsNotFoundResponse, HttpResponseMessageActionHolder.Value);
+                ProjectFile file = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(218757), url, headers, null, IsNotFoundResponse, HttpResponseMessageActionHolder.Value);
                 return InstanceHolder0527.IsEmpty(FileNameReader.Get(file)) ? NoFile.Value : file;
             }
             catch (Exception ex)
@@ -349,7 +349,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64348) != 0, timeout);
                 // Only the first entry of the returned version list is given back. If that list is
                 // empty, First throws and the exception is logged and rethrown.
-                return OperationHolder127.GetVersions(serializer.Send<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
+                return OperationHolder127.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87724))
                     {
@@ -375,7 +375,7 @@ namespace App
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238341));
-                return serializer.Send<FolderItem>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
+                return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87728))
                     {
@@ -403,7 +403,7 @@ namespace App
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238341));
-                return serializer.Send<FolderItem>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
+                return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87732))
                     {
@@ -433,7 +433,7 @@ namespace App
                 var headers = SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
 
-                return OperationHolder127.GetVersions(serializer.Send<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
+                return OperationHolder127.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87736))
                     {
@@ -516,7 +516,7 @@ namespace App
                     // The file upload uses the longer request timeout header instead of the
                     // default per-request timeout.
                     HeaderInstaller.Apply(client, ApiGateway.RequestTimeout);
-                    return OperationHolder127.GetVersions(serializer.Send<ProjectFile>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value)).First();
+                    return OperationHolder127.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value)).First();
                 }
             }
             catch (Exception ex)
@@ -554,7 +554,7 @@ namespace App
 
                 // The async results are waited on synchronously here, so this call blocks its
                 // thread until each step finishes.
-                var namesAwaiter = Arbor.GetAwaiter(ListRecordNamesAsync(LocalPathReader.Get(file), upload));
+                var namesAwaiter = Arbor.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
 
                 var paths = ResultReader.GetResult(ref namesAwaiter);
                 SendAccessLog(tenantId, UploadIdReader.Get(upload), paths, scopeId);
@@ -596,7 +596,7 @@ namespace App
                     return UploadToProject(localPath, fileId, DefaultPath.Value);
                 }), file, rootUrl, new long?(folderId));
 
-                var namesAwaiter = Arbor.GetAwaiter(ListRecordNamesAsync(LocalPathReader.Get(file), upload));
+                var namesAwaiter = Arbor.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
 
                 var paths = ResultReader.GetResult(ref namesAwaiter);
                 long? scopeId = null;
@@ -630,7 +630,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64404) != 0, timeout);
-                return serializer.Send<object>(client, StringTable2.Get(221490), url, headers, null, null, HttpResponseMessageActionHolder.Value) == null;
+                return serializer.SendRequest<object>(client, StringTable2.Get(221490), url, headers, null, null, HttpResponseMessageActionHolder.Value) == null;
             }
             catch (Exception ex)
             {
@@ -799,7 +799,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64424) != 0, timeout);
-                return serializer.Send<FileVersion2>(
+                return serializer.SendRequest<FileVersion2>(
                     client,
                     StringTable2.Get(218757),
                     InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalReportsUrl, (object)reportId),
@@ -822,7 +822,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64428) != 0, timeout);
-                return serializer.Send<FileVersion2>(
+                return serializer.SendRequest<FileVersion2>(
                     client,
                     StringTable2.Get(218757),
                     InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectReportsUrl, (object)tenantId, (object)reportId),
@@ -849,7 +849,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 var client = ApiGateway.CreateClient(Log, Transport, Marker108.GetId(Endpoints), isValidated, FeatureFlags.Get(64432) != 0, timeout);
-                return serializer.Send<List<CustomField>>(client, StringTable2.Get(218757), url, null, null, null, ThrowOnReportFailure);
+                return serializer.SendRequest<List<CustomField>>(client, StringTable2.Get(218757), url, null, null, null, ThrowOnReportFailure);
             }
             catch (ProcoreRequestException)
             {
@@ -902,7 +902,7 @@ namespace App
             TimeSpan? timeout = null;
             TimeSpanResetter.ResetTimeout(ref timeout);
             var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64460) != 0, timeout);
-            var upload = serializer.Send<UploadManifest.MultipartUpload>(
+            var upload = serializer.SendRequest<UploadManifest.MultipartUpload>(
                 client,
                 StringTable2.Get(133338),
                 targetUrl,
@@ -933,7 +933,7 @@ namespace App
             {
                 url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectLinksUrl, (object)projectId, uploadId);
             }
-            serializer.Send<ProjectFile>(client, StringTable2.Get(227406), url, null, body, null, HttpResponseMessageActionHolder.Value);
+            serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, body, null, HttpResponseMessageActionHolder.Value);
         }
 
         private FileVersion2 UploadFromUrl(long projectId, string sourceUrl, long fileId, bool toProject, long? scopeId = null)
@@ -1009,7 +1009,7 @@ namespace App
                 {
                     HeaderInstaller.Apply(client, ApiGateway.RequestTimeout);
                 }
-                return serializer.Send<FileVersion2>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value);
+                return serializer.SendRequest<FileVersion2>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)
             {

@@ -5,9 +5,8 @@ using System.Collections.Generic;
 using Talnelia._360Sync.Platform.Extension;
 using WelvaVia.Logging;
 using Talnelia._360Sync.WindowsSync;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using Talnelia._360Sync.WindowsSync.EndPoints.TrimbleIntegration.Config;
-using Talnelia._360Sync.WindowsSync.EndPoints.TrimbleIntegration.Extensions;
 
 namespace App
 {
@@ -92,7 +91,7 @@ namespace App
 
         public bool IsSupportedPath(string path) => ConstantTable.Get(12968) != 0;
 
-        public void SyncFiles(SyncContext context, FolderInfo folder, FileSyncSettings settings, bool isChange) { }
+        public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.SyncOptions settings, bool isChange) { }
 
         #region Private fields
 
@@ -181,7 +180,7 @@ namespace App
             // Config2 must be set before ConnectionType is read from it, because GetFolder and
             // UploadFile2 branch on ConnectionType.
             Config2 = config;
-            service = TrimbleExtensions.Install(SingletonHolder0922.GetServiceType(config),
+            service = SyncProviderFactory.Create(SingletonHolder0922.GetServiceType(config),
                                                           Connection,
                                                           Log,
                                                           config);
@@ -194,7 +193,7 @@ namespace App
             // Install may give no service, so the service connect step is skipped rather than
             // throwing.
             service?
-                .TryConnect();
+                .Initialize();
 
             return ConstantTable.Get(12976) != 0;
         }
@@ -286,7 +285,7 @@ namespace App
 
             // The folder is created with the normalized name, which matches the comparison above
             // on later calls.
-            var trimbleFolder = service.ResolvePath(
+            var trimbleFolder = service.GetItem(
                                                     parentPath, InstanceHolder10610.Normalize(name));
 
             // Fetching the parent again stores a fresh entry in folderCache for parentPath, so the
@@ -301,14 +300,14 @@ namespace App
         /// <summary>
         /// Marks the file for deletion.
         /// </summary>
-        public void MarkForDeletion(FileEntry entry, bool force = false)
+        public void MarkForDeletion(FileEntry4 entry, bool force = false)
         {
             // The entry's source must be the remote file object set by GetFileItems or
             // CopyItemToFolder, since its id is what the service deletes.
-            var fi = ExplicitCaster1.CastToType1(FileIdReader.GetSource(entry));
+            var fi = ExplicitCaster1.CastToType1(FileIdReader.Get(entry));
             // A failed deletion is only logged and never thrown, so the sync carries on with the
             // remaining files.
-            if(!service.MarkForDeletion( UploadLabelSentinel.GetId(fi)))
+            if(!service.ItemExists( UploadLabelSentinel.GetId(fi)))
             {
                 InstanceHolder0197.Error( Log,  StringTable.Get(68130),  SingletonHolder892.GetFileName(entry));
             }
@@ -320,7 +319,7 @@ namespace App
         public void DeleteFile2(string path, bool force = false)
         {
             // As with MarkForDeletion, a failure here is logged and not raised.
-            if(!service.DeleteFile2(path))
+            if(!service.FolderExists(path))
             {
                 InstanceHolder0197.Error( Log,  StringTable.Get(68199), path);
             }
@@ -334,7 +333,7 @@ namespace App
         {
             // The service may be absent if TryConnect stopped early, so logout is skipped in that
             // case.
-            service?.Logout();
+            service?.Disconnect();
 
             return ConstantTable.Get(13020) != 0;
         }
@@ -343,20 +342,20 @@ namespace App
         /// <summary>
         /// Lists the files in the folder at the provided path.
         /// </summary>
-        public FileEntry[] GetFileItems(string path, ConfigFileSyncMapping mapping, bool refresh = false, bool force = false)
+        public FileEntry4[] GetFileItems(string path, ConfigFileSyncMapping mapping, bool refresh = false, bool force = false)
         {
             return SingletonHolder0839.GetFiles(GetFolder(path, ConstantTable.Get(13028) != 0)).Select(file =>
             {
-                var entry = new FileEntry();
+                var entry = new FileEntry4();
                 SingletonHolder1307.SetFileName(entry, InstanceHolder0128.GetName(file));
                 // A null file gets DateTime.MinValue, which makes it look older than any real file
                 // when timestamps are compared.
-                entry.LastWriteTimeUtc = file != null ? FileTimestampReader.GetLastWriteTimeUtc(file) : DateTime.MinValue;
-                SharedHolder016.SetPath(entry, SingletonHolder612.GetPath(file));
+                entry.LastModified = file != null ? FileTimestampReader.GetLastWriteTimeUtc(file) : DateTime.MinValue;
+                SharedHolder016.Invoke(entry, SingletonHolder612.GetPath(file));
                 // The remote file object is kept as the source so later deletes and downloads can
                 // reach it without another lookup.
                 SingletonHolder13412.SetSource(entry, file);
-                MailRouter.SetFileSize(entry, SharedHolder039.GetSize(file));
+                MailRouter.Invoke(entry, SharedHolder039.GetSize(file));
                 return entry;
             }).ToArray();
         }
@@ -380,7 +379,7 @@ namespace App
         }
 
 
-        public bool IsFolderItem(FileEntry entry)
+        public bool IsFolderItem(FileEntry4 entry)
         {
             // Skipping by extension or size applies only when a connection exists and Marker55 is
             // enabled for it. Otherwise every entry falls through to the final return.
@@ -437,8 +436,8 @@ namespace App
 
         public bool ShouldSkipItem(
                                 bool isChange,
-                                FileEntry endMostFile,
-                                FileEntry current)
+                                FileEntry4 endMostFile,
+                                FileEntry4 current)
         {
             return ConstantTable.Get(13072) != 0;
         }
@@ -450,7 +449,7 @@ namespace App
                                 string                             folderPath,
                                 string                             destinationPath,
                                 FileSyncInfo syncInfo,
-                                FileEntry entry,
+                                FileEntry4 entry,
                                 bool force = false)
         {
             // The same warning is logged on both failure paths. Keeping it in one delegate keeps
@@ -462,7 +461,7 @@ namespace App
             // path.
             if (IsContainer(GetFolder(folderPath, ConstantTable.Get(13080) != 0)))
             {
-                return InstanceHolder1238.GetPath( service.BuildDestinationPath(destinationPath, folderPath, entry, syncInfo));
+                return InstanceHolder1238.GetPath( service.UploadFile(destinationPath, folderPath, entry, syncInfo));
             }
 
             build();
@@ -470,11 +469,11 @@ namespace App
             throw SingletonHolder140.Create(  StringTable.Get(66956));
         }
 
-        public override FileEntry CopyItemToFolder(
+        public override FileEntry4 CopyItemToFolder(
                                         string                             folderPath,
                                         string                             destinationPath,
                                         FileSyncInfo syncInfo,
-                                        FileEntry entry,
+                                        FileEntry4 entry,
                                         bool force)
         {
             Action build = () => InstanceHolder443.Warn( Log, StringTable.Get(64128) );
@@ -484,17 +483,17 @@ namespace App
             FileVersion version = OpaqueHolderK.Context;
             if (IsContainer(GetFolder(folderPath, ConstantTable.Get(13084) != 0)))
             {
-                version = service.BuildDestinationPath(destinationPath, folderPath, entry, syncInfo);
-                var result = new FileEntry();
+                version = service.UploadFile(destinationPath, folderPath, entry, syncInfo);
+                var result = new FileEntry4();
                 SingletonHolder1307.SetFileName(result, VersionNameReader.GetName(version));
-                SharedHolder016.SetPath(result, InstanceHolder1238.GetPath(version));
+                SharedHolder016.Invoke(result, InstanceHolder1238.GetPath(version));
                 SingletonHolder13412.SetSource(result, version);
                 // The time is set to the moment of the copy rather than read from the version, so
                 // the new entry counts as just written.
-                result.LastWriteTimeUtc = Clock.UtcNow();
+                result.LastModified = Clock.UtcNow();
                 // The size comes from the version returned by the service, not from the source
                 // entry.
-                MailRouter.SetFileSize(result, VersionSizeReader.GetSize(version));
+                MailRouter.Invoke(result, VersionSizeReader.GetSize(version));
                 return result;
             }
             build();
@@ -506,19 +505,19 @@ namespace App
 
         #region Helper Methods
 
-        public DirectoryEntry[] GetEntries(string name) => null;
+        public ChildItem[] GetEntries(string name) => null;
         /// <summary>
         /// Gets the projects at the provided path.
         /// </summary>
         /// <param name="parentPath"></param>
         /// <returns></returns>
-        public DirectoryEntry[] GetAllEntries(string parentPath = null)
+        public ChildItem[] GetAllEntries(string parentPath = null)
         {
             // Each project becomes one entry holding its name and location. The whole list is read
             // from the client on every call, with no caching.
             return Connection.GetProjects(parentPath).Select(project =>
             {
-                var entry = new DirectoryEntry();
+                var entry = new ChildItem();
                 SingletonHolder152.SetName(entry, SlotHolder021.GetName(project));
                 OptionSet93.SetLocation(entry, InstanceHolder12213.GetLocation(project));
                 return entry;
@@ -541,10 +540,24 @@ namespace App
             }
             // Any other name is looked up with the default project type, so projects of other
             // types are not found here.
-            return InstanceHolder12213.GetLocation(Connection.FindProject(name, ApiConstants.DefaultProjectType));
+            return InstanceHolder12213.GetLocation(Connection.FindProject(name, DefaultPath.Value));
         }
 
         public void RemoveFile(string name) { }
+
+        /// <summary>
+        /// Whether the folder at the path can be read; refresh skips the folder cache.
+        /// </summary>
+        public bool FileExists(string path, bool refresh = false, bool force = false) => GetFolder(path, !refresh) != null;
+
+        /// <summary>
+        /// Removes the last downloaded file, if any.
+        /// </summary>
+        public void Cleanup()
+        {
+            FileSync.RemoveFile(DownloadFile_ToCleanup, true);
+            DownloadFile_ToCleanup = null;
+        }
 
 
         #endregion
@@ -554,7 +567,7 @@ namespace App
         /// <summary>
         /// Transfers the file into the local folder and returns the local file path that was used.
         /// </summary>
-        public string UploadFile2(FileEntry entry, string localFolder, string name = null, bool force = false)
+        public string UploadFile2(FileEntry4 entry, string localFolder, string name = null, bool force = false)
         {
             try
             {
@@ -566,13 +579,13 @@ namespace App
                 // all others download through the current portfolio and project.
                 if ((int)ConnectionType == ConstantTable.Get(13088))
                 {
-                    service.UploadFile2(entry, DownloadFile_ToCleanup);
+                    service.DownloadFile(entry, DownloadFile_ToCleanup);
                 }
                 else
                 {
                     // The entry's source must be the remote file object, as set by GetFileItems or
                     // CopyItemToFolder.
-                    var fileInfo             = ExplicitCaster1.CastToType1(FileIdReader.GetSource(entry));
+                    var fileInfo             = ExplicitCaster1.CastToType1(FileIdReader.Get(entry));
                     ChunkedUploader conn             = Connection.Portfolios;
                     ProjectInfo2 portfolio = QuillHolder.GetCurrentPortfolio(Connection);
                     string portfolioId = portfolio != null ? InstanceHolder1122.GetId(portfolio) : null;

@@ -129,6 +129,14 @@ namespace App
 			}
 		}
 
+		/// <summary>
+		/// Whether the item with this id exists on the service.
+		/// </summary>
+		public bool FileExists(string path, bool recursive = false, bool silent = false)
+		{
+			return ValueHolder47.Call(this).ItemExists(path);
+		}
+
 		public void Cleanup()
 		{
 			// Removes the downloaded file before the cleanup path is reset, because the reset
@@ -273,7 +281,7 @@ namespace App
 			SingletonHolder1307.Invoke(fileEntry,
 				DecodeName(OptionSet106.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
-			fileEntry.SourceKey = OrchidAnchor.Invoke(item);
+			fileEntry.SourceFileId = OrchidAnchor.Invoke(item);
 			SharedHolder016.Invoke(fileEntry, SingletonHolder0254.Invoke(item));
 			SingletonHolder13412.Invoke(fileEntry, item);
 			MailRouter.Invoke(fileEntry,

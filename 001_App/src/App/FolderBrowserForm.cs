@@ -36,20 +36,20 @@ namespace App
       if (folderType == ProcoreFolderType.Company)
       {
         this.getFolder = new FolderBrowserForm.FolderFinder(
-            folderId => this.service.Executor.GetCompanyFolder(
+            folderId => this.service.Executor.FetchRecord(
                 folderId, ConstantTable.Get(87076) != 0, ConstantTable.Get(87080) != 0));
         this.createFolder = new FolderBrowserForm.FolderCreator(
-            (parentFolderId, newFolderName) => this.service.Executor.CreateCompanyFolder(
+            (parentFolderId, newFolderName) => this.service.Executor.FetchRecordByName(
                 newFolderName, parentFolderId, ConstantTable.Get(87084) != 0, ConstantTable.Get(87088) != 0));
         rootFolder = this.service.ExportReport(ConstantTable.Get(63180) != 0, ConstantTable.Get(63184) != 0);
       }
       else if ((int)folderType == ConstantTable.Get(63176))
       {
         this.getFolder = new FolderBrowserForm.FolderFinder(
-            folderId => this.service.Executor.GetProjectFolder(
+            folderId => this.service.Executor.FetchChildRecords(
                 projectId.Value, folderId, ConstantTable.Get(87092) != 0, ConstantTable.Get(87096) != 0));
         this.createFolder = new FolderBrowserForm.FolderCreator(
-            (parentFolderId, newFolderName) => this.service.Executor.CreateProjectFolder(
+            (parentFolderId, newFolderName) => this.service.Executor.FetchRecordInFolder(
                 projectId.Value, newFolderName, parentFolderId, ConstantTable.Get(87100) != 0, ConstantTable.Get(87104) != 0));
         rootFolder = this.service.FetchStream(projectId.Value, ConstantTable.Get(63188) != 0, ConstantTable.Get(63192) != 0);
       }
@@ -68,7 +68,7 @@ namespace App
       {
         // The picked folder's path is walked segment by segment from the root, so it must start
         // with the root node's text; otherwise nothing is selected.
-        string path = this.getFolder(initialFolderId.Value).Path;
+        string path = this.getFolder(initialFolderId.Value).name_with_path;
         char[] separators = new char[ConstantTable.Get(87108)];
         separators[ConstantTable.Get(87112)] = (char)ConstantTable.Get(87116);
         string[] source = path.Split(separators);
@@ -119,11 +119,11 @@ namespace App
     private TreeNode CreateNode(FolderItem folder)
     {
       TreeNode node = new TreeNode();
-      node.Name = folder.Name;
-      node.Text = folder.Name;
+      node.Name = folder.name;
+      node.Text = folder.name;
       // The tag holds the folder id; SelectedFolderId unboxes it as a long, so only real folder
       // nodes may carry a long tag.
-      node.Tag = (object) folder.Id;
+      node.Tag = (object) folder.id;
 
       // Each new node gets one placeholder child so the tree shows an expand glyph before its
       // subfolders have been fetched.
@@ -276,7 +276,7 @@ namespace App
     }
 
     private FolderItem[] LoadChildFolders(long parentFolderId)
-        => this.getFolder(parentFolderId).Children ?? Array.Empty<FolderItem>();
+        => this.getFolder(parentFolderId).folders ?? Array.Empty<FolderItem>();
 
     private delegate FolderItem FolderFinder(
       long folderId);

@@ -204,7 +204,7 @@ namespace App {
                                 content.Dispose();
                             }
                         }
-                        logger.Log(StringTable.Get(295223));
+                        logger.Info(StringTable.Get(295223));
                     } else {
                         System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = response.Content.ReadAsStringAsync().GetAwaiter();
                         string body = bodyAwaiter.GetResult();
@@ -271,7 +271,7 @@ namespace App {
                     System.Net.Http.HttpResponseMessage response = responseAwaiter.GetResult();
                     System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter;
                     if (true == response.IsSuccessStatusCode) {
-                        logger.Log(string.Concat(StringTable.Get(239215), localPath, StringTable.Get(295953)));
+                        logger.Info(string.Concat(StringTable.Get(239215), localPath, StringTable.Get(295953)));
                         bodyAwaiter = response.Content.ReadAsStringAsync().GetAwaiter();
                         return Newtonsoft.Json.JsonConvert.DeserializeObject<FileRef>(bodyAwaiter.GetResult());
                     }
@@ -308,7 +308,7 @@ namespace App {
                     int chunkCount = (int)ScrollAnchor.Invoke(length / ConstantTable.GetNumber(75088));
                     string uploadId = DefaultPath.Value;
                     ConcurrentDictionary<int, string> parts = new ConcurrentDictionary<int, string>();
-                    logger.Log(string.Format(StringTable.Get(296000), localPath, length, chunkCount));
+                    logger.Info(string.Format(StringTable.Get(296000), localPath, length, chunkCount));
                     try {
                         byte[] firstChunk = new byte[ConstantTable.Get(75096)];
                         int firstLength = stream.Read(firstChunk, ConstantTable.Get(75100), ConstantTable.Get(75104));
@@ -355,7 +355,7 @@ namespace App {
                         // when the final request uses it.
                         parts[chunkCount] = ComputeHash(lastChunk, lastLength);
                         string response = SendChunk(client, fileName, Enumerable.Take(lastChunk, lastLength).ToArray(), chunkCount, uploadId, parts, ConstantTable.Get(75160), ConstantTable.Get(75164) != 0, ConstantTable.Get(75168) != 0);
-                        logger.Log(string.Concat(StringTable.Get(239215), localPath, StringTable.Get(296148), uploadId));
+                        logger.Info(string.Concat(StringTable.Get(239215), localPath, StringTable.Get(296148), uploadId));
                         return Newtonsoft.Json.JsonConvert.DeserializeObject<FileRef>(response);
                     } catch (Exception ex) {
                         logger.LogError(string.Concat(StringTable.Get(296227), ex.Message));

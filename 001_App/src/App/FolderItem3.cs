@@ -1,6 +1,6 @@
 using System;
 using Newtonsoft.Json;
-using alleBex.Trimble.Dto.ApiObjects.Connect;
+using alleBex.Trimble.Dto;
 
 namespace App
 {
@@ -13,7 +13,7 @@ namespace App
 		public string Name { get; set; }
 
 		[JsonProperty("type")]
-		public FolderItemType Type { get; set; }
+		public ConnectionType Type { get; set; }
 
 		[JsonProperty("versionId")]
 		public string VersionId { get; set; }
@@ -52,5 +52,20 @@ namespace App
 		/// </summary>
 		[JsonProperty("path")]
 		public PathSegment[] Path { get; set; }
+
+		[JsonProperty("url")]
+		public string Url { get; set; }
+
+		[JsonProperty("createdBy")]
+		public CreatorUser CreatedBy { get; set; }
+
+		[JsonProperty("ufId")]
+		public string UfId { get; set; }
+
+		[JsonProperty("versionNumber")]
+		public long VersionNumber { get; set; }
+
+		[JsonProperty("docRootFileUfId")]
+		public string DocRootFileUfId { get; set; }
 	}
 }

@@ -10,5 +10,7 @@ namespace App
         public string Name { get; set; }
 
         public string ParentId { get; set; }
+
+        public string Status { get; set; }
     }
 }

@@ -98,6 +98,11 @@ namespace App
                 _paging = value;
             }
         }
-    }
 
+        public string Parent { get; set; }
+
+        public string Name { get; set; }
+
+        public string Title { get; set; }
+    }
 }

@@ -40,5 +40,6 @@ namespace App
         public int? ProjectID { get { return _projectId; } set { _projectId = value; } }
         public string WhenCreated { get { return _whenCreated; } set { _whenCreated = value; } }
         public string CreatedBy { get { return _createdBy; } set { _createdBy = value; } }
+        public string Url { get; set; }
     }
 }

@@ -8,7 +8,7 @@ namespace App
 {
     internal class ForgeClientBase
     {
-        protected ForgeSession ForgeConnectionData { get; private set; }
+        protected internal ForgeSession ForgeConnectionData { get; private set; }
         protected ForgeClientBase(ForgeSession forgeConnectionData)
         {
             this.ForgeConnectionData = forgeConnectionData;
@@ -16,7 +16,7 @@ namespace App
 
         protected internal string ReadResponse(HttpWebRequest httpWebRequest, string method)
         {
-            return ApiClient4.GetResponseString(this.ForgeConnectionData, httpWebRequest, method);
+            return ApiClient4.ReadResponse(this.ForgeConnectionData, httpWebRequest, method);
         }
 
         public static ProjectType GetForgeProjectType(string projectId)
@@ -96,12 +96,12 @@ namespace App
             {
                 case "BIM360":
                     {
-                        return ProjectPlatform.Fusion;
+                        return ProjectPlatform.BIM360;
                     }
 
                 case "ACC":
                     {
-                        return ProjectPlatform.Docs;
+                        return ProjectPlatform.ACC;
                     }
 
                 default:
@@ -136,7 +136,7 @@ namespace App
                 HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(url: fullUrl, accept: "application/json", allowAutoRedirect: sortByCreateTimeAsc);
                 HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, this.ForgeConnectionData, sortByCreateTimeAsc);
 
-                PagedResult<T> query2 = JsonConvert.DeserializeObject<PagedResult<T>>(ReadResponse(httpWebRequest, ApiConstants.GET));
+                PagedResult<T> query2 = JsonConvert.DeserializeObject<PagedResult<T>>(ReadResponse(httpWebRequest, string.Empty));
                 results.AddRange(query2.Results);
                 // The loop stops once offset + limit reaches TotalResults; with 120 results it
                 // requests offsets 0, 50 and 100, three calls. When sortByCreateTimeAsc is set,
@@ -145,6 +145,23 @@ namespace App
                 offset += limit;
             }
             return results;
+        }
+
+        /// <summary>
+        /// Sends a JSON request (the body serialized when there is one) and reads the reply
+        /// JSON as T.
+        /// </summary>
+        protected T Send<T>(string method, string url, object body)
+        {
+            return JsonConvert.DeserializeObject<T>(Send(method, url, body));
+        }
+
+        protected string Send(string method, string url, object body)
+        {
+            string json = body == null ? null : JsonConvert.SerializeObject(body);
+            HttpWebRequest request = ApiClient4.CreateRequest(method, url, null, "application/json", json == null ? null : "application/json");
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeConnectionData, false);
+            return ReadResponse(request, json);
         }
     }
 }

@@ -42,23 +42,23 @@ namespace App
             }
         }
 
-        public Talnelia.Bim360.Field.Forge.Dto.Credentials.PermissionScope Permissions { get; internal set; }
-        public Talnelia.Bim360.Field.Forge.Dto.Credentials.AuthenticationType AuthType { get; internal set; }
+        public Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope Permissions { get; internal set; }
+        public Talnelia.Bim360.Forge.Dto.Credentials.AuthenticationType AuthType { get; internal set; }
 
         /// <summary>
         /// Builds the scope string from the granted permission flags; the four checks run in a
         /// fixed order, so the names appear in that order.
         /// </summary>
-        public string GetScopes()
+        public string GetScope()
         {
             var scopes = ValueHolder031.Invoke();
-            AddScopeIfGranted((Talnelia.Bim360.Field.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66736),
+            AddScopeIfGranted((Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66736),
                 StringTable2.Get(251555), ref scopes);
-            AddScopeIfGranted((Talnelia.Bim360.Field.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66740),
+            AddScopeIfGranted((Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66740),
                 StringTable2.Get(251578), ref scopes);
-            AddScopeIfGranted((Talnelia.Bim360.Field.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66744),
+            AddScopeIfGranted((Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66744),
                 StringTable2.Get(251599), ref scopes);
-            AddScopeIfGranted((Talnelia.Bim360.Field.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66748), StringTable2.Get(251624), ref scopes);
+            AddScopeIfGranted((Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66748), StringTable2.Get(251624), ref scopes);
             // With no granted scope the list is empty and the join returns an empty string.
             return StaticInstanceHolder017.Invoke(ValueEncoder.Invoke(StringTable2.Get(23353)), scopes);
         }
@@ -67,7 +67,7 @@ namespace App
         /// The list is passed by ref but only appended to; a name is added only when the permission
         /// check passes for this scope.
         /// </summary>
-        private void AddScopeIfGranted(Talnelia.Bim360.Field.Forge.Dto.Credentials.PermissionScope scope, string scopeName, ref System.Collections.Generic.List<string> scopes)
+        private void AddScopeIfGranted(Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope scope, string scopeName, ref System.Collections.Generic.List<string> scopes)
         {
             if (InstanceHolder0616.Invoke(LocaleSettings.Invoke(this), scope))
             {

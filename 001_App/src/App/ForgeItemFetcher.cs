@@ -26,7 +26,7 @@ namespace App
             // Parse, as there is no payload or item name.
             string response = ReadResponse(webRequest, DefaultPath.Value);
             LinkHeaderParser parser = new LinkHeaderParser();
-            parser.Parse(response, DefaultPath.Value);
+            parser.PopulateItems(response, DefaultPath.Value);
             return ResponseItems.Get(parser).FirstOrDefault();
         }
 
@@ -44,7 +44,7 @@ namespace App
 
             string response = ReadResponse(webRequest, payload);
             LinkHeaderParser parser = new LinkHeaderParser();
-            parser.Parse(response, itemName);
+            parser.PopulateItems(response, itemName);
             return ResponseItems.Get(parser).FirstOrDefault();
         }
 
@@ -63,7 +63,7 @@ namespace App
 
             string response = ReadResponse(webRequest, payload);
             LinkHeaderParser parser = new LinkHeaderParser();
-            parser.Parse(response, itemName);
+            parser.PopulateItems(response, itemName);
             return ResponseItems.Get(parser).FirstOrDefault();
         }
 

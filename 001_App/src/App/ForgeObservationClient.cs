@@ -22,7 +22,7 @@ namespace App
 		/// </summary>
 		private static readonly Dictionary<long, List<VendorItem>> RecordsCache = new Dictionary<long, List<VendorItem>>();
 		/// <summary>
-		/// Static cache of active items keyed by (Endpoints.Id, container id), shared by every
+		/// Static cache of active items keyed by (Endpoints.id, container id), shared by every
 		/// instance. A missing key on update throws KeyNotFoundException, so GetCachedItems must
 		/// have filled the entry first.
 		/// </summary>
@@ -57,7 +57,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232344), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232344), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -83,13 +83,13 @@ namespace App
 				query.Add(StringTable.Get(232412) + Uri.EscapeDataString(containerId.ToString()));
 				url = string.Concat(url, StringTable.Get(135008), string.Join(StringTable.Get(79750), query));
 
-				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, ConstantTable.Get(63732) != 0, null);
+				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, ConstantTable.Get(63732) != 0, null);
 
-				return HttpExecutor.Execute<List<PunchItem>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				return serializer.SendRequest<List<PunchItem>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232435), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232435), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -98,7 +98,7 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63736) != 0, null);
 
 				var url = string.Format(ApiConstants.BillingEndpoints.BillingListUrl, rootCauseId);
@@ -108,11 +108,11 @@ namespace App
 				};
 				url = string.Concat(url, StringTable.Get(135008), string.Join(StringTable.Get(79750), query));
 
-				return HttpExecutor.Execute<PunchItem>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				return serializer.SendRequest<PunchItem>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232462), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232462), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -126,7 +126,7 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63740) != 0, null);
 
 				var url = string.Format(ApiConstants.BillingEndpoints.BillingPlanUrl, rootCauseId);
@@ -136,7 +136,7 @@ namespace App
 				};
 				url = string.Concat(url, StringTable.Get(135008), string.Join(StringTable.Get(79750), query));
 
-				var details = HttpExecutor.Execute<List<AttachmentsResponse>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				var details = serializer.SendRequest<List<AttachmentsResponse>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 
 				if (details == null)
 				{
@@ -147,7 +147,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232503), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232503), JsonConvert.SerializeObject(ex)));
 				return new List<AttachmentsResponse>();
 			}
 		}
@@ -156,16 +156,16 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63744) != 0, null);
 
 				var url = string.Format(ApiConstants.BillingEndpoints.BillingInvoicesUrl, containerId);
 
-				return HttpExecutor.Execute<List<LoginCredential>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				return serializer.SendRequest<List<LoginCredential>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232548), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232548), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -174,16 +174,16 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63748) != 0, null);
 
 				var url = string.Format(ApiConstants.BillingEndpoints.BillingPaymentsUrl, containerId);
 
-				return HttpExecutor.Execute<List<LoginCredential>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				return serializer.SendRequest<List<LoginCredential>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232597), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232597), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -192,16 +192,16 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63752) != 0, null);
 
 				var url = string.Format(ApiConstants.BillingEndpoints.BillingUsageUrl, containerId);
 
-				return HttpExecutor.Execute<List<LoginCredential>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				return serializer.SendRequest<List<LoginCredential>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232652), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232652), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -221,13 +221,13 @@ namespace App
 				query.Add(StringTable.Get(232412) + Uri.EscapeDataString(containerId.ToString()));
 				url = string.Concat(url, StringTable.Get(135008), string.Join(StringTable.Get(79750), query));
 
-				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, ConstantTable.Get(63792) != 0, null);
+				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, ConstantTable.Get(63792) != 0, null);
 
-				return HttpExecutor.Execute<List<Issue4>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				return serializer.SendRequest<List<Issue4>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(232967), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(232967), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -236,7 +236,7 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63796) != 0, null);
 
 				var url = string.Format(ApiConstants.SearchEndpoints.SearchQueryUrl, observationId);
@@ -247,11 +247,11 @@ namespace App
 				};
 				url = string.Concat(url, StringTable.Get(135008), string.Join(StringTable.Get(79750), query));
 
-				return HttpExecutor.Execute<Issue4>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				return serializer.SendRequest<Issue4>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233019), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233019), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -264,7 +264,7 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63800) != 0, null);
 
 				var url = string.Format(ApiConstants.SearchEndpoints.SearchResultsUrl, observationId);
@@ -274,7 +274,7 @@ namespace App
 				};
 				url = string.Concat(url, StringTable.Get(135008), string.Join(StringTable.Get(79750), query));
 
-				var counts = HttpExecutor.Execute<List<AttachmentSet>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				var counts = serializer.SendRequest<List<AttachmentSet>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 
 				if (counts == null)
 				{
@@ -285,7 +285,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233064), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233064), JsonConvert.SerializeObject(ex)));
 				return new List<AttachmentSet>();
 			}
 		}
@@ -303,7 +303,7 @@ namespace App
 					return cachedRecords;
 				}
 
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				var client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, ConstantTable.Get(63804) != 0, null);
 
 				var url = string.Format(ApiConstants.SearchEndpoints.SearchHistoryUrl);
@@ -313,7 +313,7 @@ namespace App
 				};
 				url = string.Concat(url, StringTable.Get(135008), string.Join(StringTable.Get(79750), query));
 
-				var records = HttpExecutor.Execute<List<VendorItem>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
+				var records = serializer.SendRequest<List<VendorItem>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 
 				RecordsCache[containerId] = records;
 
@@ -321,7 +321,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233117), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233117), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -334,8 +334,8 @@ namespace App
 		{
 			try
 			{
-				var projectId = Endpoints.Id;
-				var containerId = Cache.ContainerId;
+				var projectId = Endpoints.id;
+				var containerId = Cache.id;
 				var cacheKey = (projectId, containerId);
 
 				if (ItemsCache.TryGetValue(cacheKey, out var cachedItems))
@@ -354,8 +354,8 @@ namespace App
 
 				// Calling .Where on a null response throws ArgumentNullException. The exception is
 				// logged and rethrown, and nothing is cached.
-				var items = HttpExecutor.Execute<List<IssueType3>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess)
-					.Where(x => x.IsActive)
+				var items = serializer.SendRequest<List<IssueType3>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess)
+					.Where(x => x.Active)
 					.ToList();
 
 				ItemsCache[cacheKey] = items;
@@ -364,7 +364,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233117), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233117), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -378,13 +378,13 @@ namespace App
 		{
 			try
 			{
-				var projectId = context.GetProject().Id;
+				var projectId = context.GetProject().id;
 				// The project id from context is passed as the target candidate, while the client
-				// is built with Endpoints.Id. These two ids come from different sources.
+				// is built with Endpoints.id. These two ids come from different sources.
 				var targetId = ResolveTargetId(containerId, projectId);
 				var url = string.Format(ApiConstants.SearchEndpoints.SearchListUrl);
 
-				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, ConstantTable.Get(63812) != 0, null);
+				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, ConstantTable.Get(63812) != 0, null);
 
 				var settings = new JsonSerializerSettings
 				{
@@ -398,7 +398,7 @@ namespace App
 					containerId,
 					attributes = new
 					{
-						title = record.Title,
+						title = record.Name,
 						description = record.Description,
 						dueDate = record.DueDate != default(DateTime) ? record.DueDate.ToString(StringTable.Get(15532)) : null,
 						typeId = record.TypeId,
@@ -409,11 +409,11 @@ namespace App
 
 				var content = new StringContent(JsonConvert.SerializeObject(body, settings), Encoding.UTF8, StringTable.Get(113697));
 
-				return HttpExecutor.Execute<Issue4>(client, StringTable.Get(133338), url, null, content, null, HttpResponseMessageActionHolder.Value);
+				return serializer.SendRequest<Issue4>(client, StringTable.Get(133338), url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233164), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233164), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -426,11 +426,11 @@ namespace App
 		{
 			try
 			{
-				var projectId = context.GetProject().Id;
+				var projectId = context.GetProject().id;
 				var targetId = ResolveTargetId(containerId, projectId);
 				var url = string.Format(ApiConstants.SearchEndpoints.SearchCountUrl, observationId);
 
-				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, ConstantTable.Get(63824) != 0, null);
+				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, ConstantTable.Get(63824) != 0, null);
 
 				var settings = new JsonSerializerSettings
 				{
@@ -444,7 +444,7 @@ namespace App
 					containerId,
 					attributes = new
 					{
-						title = record.Title,
+						title = record.Name,
 						description = record.Description,
 						dueDate = record.DueDate != default(DateTime) ? record.DueDate.ToString(StringTable.Get(15532)) : null,
 						typeId = record.TypeId,
@@ -455,11 +455,11 @@ namespace App
 
 				var content = new StringContent(JsonConvert.SerializeObject(body, settings), Encoding.UTF8, StringTable.Get(113697));
 
-				return HttpExecutor.Execute<Issue4>(client, StringTable.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
+				return serializer.SendRequest<Issue4>(client, StringTable.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233207), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233207), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -495,7 +495,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233242), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233242), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -510,23 +510,23 @@ namespace App
 			{
 				var url = string.Format(ApiConstants.SearchEndpoints.SearchFacetsUrl, containerId);
 
-				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, ConstantTable.Get(63840) != 0, null);
+				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, ConstantTable.Get(63840) != 0, null);
 
 				var body = new
 				{
 					attributes = new
 					{
 						name = item.Name,
-						value = item.Value.ToString(),
+						value = item.Id.ToString(),
 						isActive = ConstantTable.Get(63844) != 0
 					}
 				};
 
 				var content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, StringTable.Get(113697));
 
-				var updated = HttpExecutor.Execute<IssueType3>(client, StringTable.Get(133338), url, null, content, null, HttpResponseMessageActionHolder.Value);
+				var updated = serializer.SendRequest<IssueType3>(client, StringTable.Get(133338), url, null, content, null, HttpResponseMessageActionHolder.Value);
 
-				var projectId = Endpoints.Id;
+				var projectId = Endpoints.id;
 				// Appends without checking, so updating the same item twice leaves duplicates in
 				// the cached list.
 				ItemsCache[(projectId, containerId)].Add(item);
@@ -535,7 +535,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(233269), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(233269), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -558,7 +558,7 @@ namespace App
 				return (int)GetMember((object)defaultType, StringTable.Get(105681));
 			}
 
-			Log.error(StringTable.Get(233590));
+			Log.Error(StringTable.Get(233590));
 			throw new Exception(StringTable.Get(233671));
 		}
 
@@ -586,11 +586,11 @@ namespace App
 
 			if (!string.IsNullOrEmpty(match.Key))
 			{
-				Log.warn(string.Concat(StringTable.Get(233815), rootCause, StringTable.Get(233866), match.Value, StringTable.Get(10441)));
+				Log.Warn(string.Concat(StringTable.Get(233815), rootCause, StringTable.Get(233866), match.Value, StringTable.Get(10441)));
 				return match.Key;
 			}
 
-			Log.warn(string.Concat(StringTable.Get(233901), rootCause, StringTable.Get(233954)));
+			Log.Warn(string.Concat(StringTable.Get(233901), rootCause, StringTable.Get(233954)));
 			return string.Empty;
 		}
 
@@ -604,7 +604,7 @@ namespace App
 			{
 				var url = string.Format(ApiConstants.SearchEndpoints.SearchCountUrl, observationId);
 
-				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, ConstantTable.Get(64052) != 0, null);
+				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, ConstantTable.Get(64052) != 0, null);
 
 				var settings = new JsonSerializerSettings
 				{
@@ -623,11 +623,11 @@ namespace App
 
 				var content = new StringContent(JsonConvert.SerializeObject(body, settings), Encoding.UTF8, StringTable.Get(113697));
 
-				HttpExecutor.Execute<Issue4>(client, StringTable.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
+				serializer.SendRequest<Issue4>(client, StringTable.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(234011), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(234011), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}
@@ -642,7 +642,7 @@ namespace App
 			{
 				var url = string.Format(ApiConstants.BillingEndpoints.BillingCountUrl, itemId);
 
-				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, ConstantTable.Get(64068) != 0, null);
+				var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, ConstantTable.Get(64068) != 0, null);
 
 				var settings = new JsonSerializerSettings
 				{
@@ -661,11 +661,11 @@ namespace App
 
 				var content = new StringContent(JsonConvert.SerializeObject(body, settings), Encoding.UTF8, StringTable.Get(113697));
 
-				HttpExecutor.Execute<PunchItem>(client, StringTable.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
+				serializer.SendRequest<PunchItem>(client, StringTable.Get(227406), url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
 			catch (Exception ex)
 			{
-				Log.warn(string.Format(StringTable.Get(227142), StringTable.Get(234062), JsonConvert.SerializeObject(ex)));
+				Log.Warn(string.Format(StringTable.Get(227142), StringTable.Get(234062), JsonConvert.SerializeObject(ex)));
 				throw;
 			}
 		}

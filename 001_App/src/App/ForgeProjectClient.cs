@@ -48,7 +48,7 @@ namespace App
 
             // The two delegates map raw JSON strings to ProjectType and ProjectPlatform, so the
             // result holds typed values rather than the service's text.
-            result.RetrieveFromJson(content, new Func<string, ProjectType>(ForgeClientBase.GetForgeProjectType), new Func<string, ProjectPlatform>(ForgeClientBase.GetForgeProjectPlatform));
+            result.ProcessProjectResult(content, new Func<string, ProjectType>(ForgeClientBase.GetForgeProjectType), new Func<string, ProjectPlatform>(ForgeClientBase.GetForgeProjectPlatform));
 
             return result;
         }

@@ -20,7 +20,7 @@ namespace App
             HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71500) != 0);
             string result = ReadResponse(request, DefaultPath.Value);
             ForgeProjectResult projects = new ForgeProjectResult();
-            projects.Load(result, ForgeClientBase.GetForgeProjectType, ForgeClientBase.GetForgeProjectPlatform);
+            projects.ProcessProjectResult(result, ForgeClientBase.GetForgeProjectType, ForgeClientBase.GetForgeProjectPlatform);
             // Returns null when the response loads no projects, and the first one when it loads
             // several.
             return InstanceHolder0548.GetAll(projects).FirstOrDefault();

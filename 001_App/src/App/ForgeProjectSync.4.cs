@@ -58,7 +58,7 @@ namespace App
 
                 SingletonHolder0652.Invoke(onProgress);
                 state.Target = ItemAtProxy.Invoke(ImportItemsProxy.Invoke(importData), position);
-                string endpoint = ApiConstants.Default, payload = ApiConstants.Default, requestType = StringTable.Get(227406);
+                string endpoint = string.Empty, payload = string.Empty, requestType = StringTable.Get(227406);
                 Issue2 source;
                 try
                 {
@@ -156,7 +156,7 @@ namespace App
                         object attribute = AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                         // A missing attribute is logged with the default text, so the message can
                         // still be built.
-                        string attributeText = attribute == null ? ApiConstants.Default : ServiceHolder077.Invoke(attribute);
+                        string attributeText = attribute == null ? string.Empty : ServiceHolder077.Invoke(attribute);
                         StaticInstanceHolder001.Call(errorLogger, SingletonHolder0977.Call(prefix, numberText, separator, attributeText), ex);
                     }
                 }
@@ -194,9 +194,9 @@ namespace App
             , string fileName
             , Issue2 sourceItem, IssueLocationLink location)
         {
-            var endpoint = ApiConstants.Default;
+            var endpoint = string.Empty;
 
-            var payload = ApiConstants.Default;
+            var payload = string.Empty;
             var refilename = StringTable.Get(227406);
             Issue2 result = BatchHolder.Batch;
             var originName = NormalizeValue(fileName);

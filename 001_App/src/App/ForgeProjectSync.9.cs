@@ -116,7 +116,7 @@ namespace App
                 }
 
                 // Location description and category are read only for Bim360 projects.
-                if (platform == ProjectPlatform.Bim360)
+                if (platform == ProjectPlatform.BIM360)
                 {
                     rowContext.Operand.LocationDescription = row[columns[StringTable.Get(270877)].Header];
                     if (row.TryGetValue(columns[StringTable.Get(93572)].Header, out categoryText))

@@ -78,7 +78,7 @@ namespace App
     {
       // The snapshot path is used only for Acc projects that have a non-empty base address. Every
       // other combination falls through to the container attachment list.
-      if (platform == ProjectPlatform.Acc && !InstanceHolder0527.IsEmpty(baseAddress))
+      if (platform == ProjectPlatform.ACC && !InstanceHolder0527.IsEmpty(baseAddress))
       {
         var snapshotUrl =
           InstanceHolder1332.Format(StringTable2.Get(265212),
@@ -88,10 +88,10 @@ namespace App
         return this.GetAllPages<ForgeRfiClient.AttachmentReference>(snapshotUrl, "", FeatureFlags.Get(69900) != 0)
           .Select(reference => new Attachment4
           {
-            AttachmentId = (reference.AttachmentId),
-            AttachmentType = (AttachmentType.RFI_SNAPSHOT),
+            Id = (reference.AttachmentId),
+            Type = (AttachmentType.RFI_SNAPSHOT),
             Urn = (reference.LineageUrn),
-            DisplayName = (reference.DisplayName),
+            Name = (reference.DisplayName),
           }).ToList();
       }
 

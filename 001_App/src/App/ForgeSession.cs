@@ -39,5 +39,10 @@ namespace App
         /// throw exceptions if any call fails
         /// </summary>
         public bool ThrowExceptions { get; set; }
+
+        /// <summary>
+        /// use the version 2 endpoints
+        /// </summary>
+        public bool UseV2Api { get; set; }
     }
 }

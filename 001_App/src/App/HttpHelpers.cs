@@ -1,6 +1,3 @@
-using _360Sync.vNext;
-using RalnoTo.Domain;
-using RalnoTo.Domain.Rows;
 using Microsoft.IdentityModel.Tokens;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

@@ -8,6 +8,16 @@ namespace App
         }
 
         /// <summary>
+        /// The nested object under key, or null when the source is null or has no such key.
+        /// </summary>
+        public static System.Collections.Generic.Dictionary<string, object> GetDictionary(this object source, string key)
+        {
+            return source?.ToDictionary() is System.Collections.Generic.Dictionary<string, object> dictionary && dictionary.TryGetValue(key, out object value)
+                ? value.ToDictionary()
+                : null;
+        }
+
+        /// <summary>
         /// Returns default(T) when the dictionary is null or the key is absent. A value that is
         /// present is converted to T, so a value that cannot be converted throws instead of giving
         /// the default.
@@ -35,7 +45,7 @@ namespace App
             }
             // An expired token is refreshed through the session first. If the refresh reports
             // failure, this throws so that a stale token is never sent.
-            if (InstanceHolder422.Invoke(JasmineSlot.Invoke(session)).IsExpired())
+            if (InstanceHolder422.Invoke(JasmineSlot.Invoke(session)).HasExpired())
             {
                 InstanceHolder1267.Invoke(QueryBuilder2.Invoke(session), global::StringTable.Get(251019), new object[0]);
                 if (!Sentinel038.Invoke(SharedHolder93.Invoke(session)))

@@ -13,6 +13,8 @@ internal interface IApiCredentials : IServerConfig<IApiCredentials>
 
 	string AuthorizationToken { get; set; }
 
+	string LoginName { get; }
+
 	/// <summary>
 	/// Fluent form of the CompanyId setter.
 	/// </summary>

@@ -1,5 +1,5 @@
 using System;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 
 namespace App
 {

@@ -1,7 +1,7 @@
 using WelvaVia.Logging;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 
 namespace App
 {
@@ -38,7 +38,7 @@ namespace App
         /// mappingId defaults to null, so implementations must accept calls that omit it.
         /// </summary>
         bool TryConnect(IIntegrationConnection[] connections, string folderPath, string path, string projectId, bool isSource, string accountName, string[] fileNames, string mappingId = null);
-        void SyncFiles(SyncContext context, FolderInfo folderInfo, cd325c6fe9b35f109ef5ebe69f1421286 settings, bool isSource);
+        void SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, SyncOptions settings, bool isSource);
         bool HasChanges();
         Logger Log {
             get;

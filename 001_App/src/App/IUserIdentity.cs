@@ -1,4 +1,3 @@
-using _360Sync.Core;
 
 namespace App;
 

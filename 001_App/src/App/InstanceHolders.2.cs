@@ -277,8 +277,8 @@ namespace App
 
     internal sealed class InstanceHolder11012
     {
-        /// <summary>Sets the data source's private callback url.</summary>
-        internal static void Invoke(ProcoreIntegration2 source, string value) => typeof(ProcoreIntegration2).GetProperty("CallbackUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(source, value);
+        /// <summary>Sets the data source's callback url.</summary>
+        internal static void Invoke(ProcoreIntegration2 source, string value) => source.CallbackUrl = value;
     }
 
     internal sealed class InstanceHolder1107
@@ -916,8 +916,8 @@ namespace App
 
     internal sealed class InstanceHolder292
     {
-        /// <summary>File name separator of the configuration.</summary>
-        internal static string Invoke(ProcoreConfig config) => config.FileNameSeparator;
+        /// <summary>Whether the configuration exports records as JSON files too.</summary>
+        internal static bool Invoke(ProcoreConfig config) => config.ExportAsJson;
     }
 
     internal sealed class InstanceHolder293
@@ -1032,7 +1032,7 @@ namespace App
     internal sealed class InstanceHolder552
     {
         /// <summary>Size of the entry.</summary>
-        internal static long Invoke(FolderEntry entry) => entry.Size;
+        internal static long Invoke(FolderEntry entry) => entry.size;
     }
 
     internal sealed class InstanceHolder592

@@ -13,6 +13,7 @@ using System.Net.Http.Headers;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
+using Talnelia.Bim360.Forge.HelperClasses;
 using System.Security;
 using System.Security.Cryptography;
 using System.ServiceModel;
@@ -547,7 +548,7 @@ namespace App
     internal sealed class InstanceHolder0352
     {
         /// <summary>Id of the folder.</summary>
-        internal static long Invoke(BluebeamFolder folder) => folder.Id;
+        internal static long Invoke(BluebeamFolder folder) => folder.id;
     }
 
     internal sealed class InstanceHolder0355
@@ -636,6 +637,7 @@ namespace App
         /// <summary>UTF-8 encoding.</summary>
         internal static Encoding Invoke() => Encoding.UTF8;
         internal static Encoding Call() => Encoding.UTF8;
+        internal static Encoding GetInstance() => Encoding.UTF8;
         internal static Encoding Get() => Encoding.UTF8;
         internal static Encoding GetEncoding() => Encoding.UTF8;
         internal static Encoding GetInstance() => Encoding.UTF8;
@@ -643,8 +645,8 @@ namespace App
 
     internal sealed class InstanceHolder04410
     {
-        /// <summary>Session of the client (read from its protected ForgeConnectionData).</summary>
-        internal static ForgeSession Wrap(ForgeClientBase client) => (ForgeSession)typeof(ForgeClientBase).GetProperty("ForgeConnectionData", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(client);
+        /// <summary>Session of the client.</summary>
+        internal static ForgeSession Wrap(ForgeClientBase client) => client.ForgeConnectionData;
     }
 
     internal sealed class InstanceHolder04510
@@ -916,8 +918,8 @@ namespace App
 
     internal sealed class InstanceHolder0657
     {
-        /// <summary>Callback url of the data source (read from its private CallbackUrl).</summary>
-        internal static string Invoke(ProcoreIntegration2 source) => (string)typeof(ProcoreIntegration2).GetProperty("CallbackUrl", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(source);
+        /// <summary>Callback url of the data source.</summary>
+        internal static string Invoke(ProcoreIntegration2 source) => source.CallbackUrl;
     }
 
     internal sealed class InstanceHolder0664
@@ -982,7 +984,7 @@ namespace App
     internal sealed class InstanceHolder06911
     {
         /// <summary>Drawing sets of the service (read from its private DrawingSets).</summary>
-        internal static List<DrawingSet> Call(DrawingSyncService service) => (List<DrawingSet>)typeof(DrawingSyncService).GetProperty("DrawingSets", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+        internal static List<DrawingSet> Call(DrawingSyncService service) => service.DrawingSets;
     }
 
     internal sealed class InstanceHolder07

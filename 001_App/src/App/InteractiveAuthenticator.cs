@@ -265,7 +265,7 @@ namespace App
 			string scopeKey = StringTable.Get(222325);
 			string separator = ValueEncoder.Invoke(StringTable.Get(23353));
 			string[] scopes = new string[ConstantTable.Get(72112)];
-			scopes[ConstantTable.Get(72116)] = JasmineSlot.Invoke(InstanceHolder04410.Wrap(this)).GetScope();
+			scopes[ConstantTable.Get(72116)] = JasmineSlot.Invoke(InstanceHolder04410.Wrap(this)).BuildScopeString();
 			string url = ApiClient4.BuildUrl(baseUrl, ServiceHolder077.Invoke(SharedHolder009.Append(SharedHolder009.Append(stringBuilder, SingletonHolder0849.Invoke(scopeKey, SchemaCache.Invoke(separator, scopes))), StringTable.Get(251808))));
 			// Reset before the dialog so a code from an earlier sign-in can never be exchanged
 			// again. When silent, no window opens, so it stays at this value for the check below.
@@ -321,7 +321,7 @@ namespace App
 		{
 			Guid guid = Guid.NewGuid();
 			string key = guid.ToString();
-			TokenResponse3 response = RequestToken(ApiClient4.Transform(SorrelSlot.Invoke(JasmineSlot.Invoke(InstanceHolder04410.Wrap(this))), key, ConstantTable.Get(72136) != 0, ConstantTable.Get(72140) != 0), ApiClient4.Transform(refreshToken, key, ConstantTable.Get(72144) != 0, ConstantTable.Get(72148) != 0), ApiClient4.Transform(code, key, ConstantTable.Get(72152) != 0, ConstantTable.Get(72156) != 0), ApiClient4.Transform(JasmineSlot.Invoke(InstanceHolder04410.Wrap(this)).GetScope(), key, ConstantTable.Get(72160) != 0, ConstantTable.Get(72164) != 0), key);
+			TokenResponse3 response = RequestToken(ApiClient4.Transform(SorrelSlot.Invoke(JasmineSlot.Invoke(InstanceHolder04410.Wrap(this))), key, ConstantTable.Get(72136) != 0, ConstantTable.Get(72140) != 0), ApiClient4.Transform(refreshToken, key, ConstantTable.Get(72144) != 0, ConstantTable.Get(72148) != 0), ApiClient4.Transform(code, key, ConstantTable.Get(72152) != 0, ConstantTable.Get(72156) != 0), ApiClient4.Transform(JasmineSlot.Invoke(InstanceHolder04410.Wrap(this)).BuildScopeString(), key, ConstantTable.Get(72160) != 0, ConstantTable.Get(72164) != 0), key);
 			ResponseFieldSetter.Invoke(response, ApiClient4.Transform(SingletonHolder50.Invoke(response), key, ConstantTable.Get(72168) != 0, ConstantTable.Get(72172) != 0));
 			VioletHolder.Invoke(response, ApiClient4.Transform(Sentinel042.Invoke(response), key, ConstantTable.Get(72176) != 0, ConstantTable.Get(72180) != 0));
 			return CreateResponse(response);
@@ -339,13 +339,13 @@ namespace App
 		private string ShowBrowser(string url)
 		{
 			Exception error = ExceptionHolder.Error;
-			Thread thread = new Thread(delegate
+			Thread thread = new Thread(delegate ()
 			{
 				try
 				{
 					int[] size = new int[ConstantTable.Get(89412)];
 					size[ConstantTable.Get(89416)] = ConstantTable.Get(89420);
-					using (CallbackServer dialog = new CallbackServer(url, IsCallbackUri, size, ConstantTable.Get(89424)))
+					using (AuthDialog dialog = new AuthDialog(url, IsCallbackUri, size, null, ConstantTable.Get(89424)))
 					{
 						dialog.ShowDialog();
 					}
@@ -369,13 +369,13 @@ namespace App
 		}
 
 		/// <summary>
-		/// Same STA-thread pattern as ShowBrowser, but it uses AuthDialog and passes the optional
-		/// code through to it.
+		/// Same STA-thread pattern as ShowBrowser, but it passes the optional code through to the
+		/// dialog.
 		/// </summary>
 		private string ShowBrowserWithCode(string url, string code)
 		{
 			Exception error = ExceptionHolder.Error;
-			Thread thread = new Thread(delegate
+			Thread thread = new Thread(delegate ()
 			{
 				try
 				{

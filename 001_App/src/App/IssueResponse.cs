@@ -86,7 +86,7 @@ namespace App
             UploadCatalogSentinel.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262213)));
             // This value is read one level down, from a nested object rather than the top-level
             // dictionary.
-            SingletonHolder1296.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetNestedDictionary(dictionary, StringTable.Get(262242)), StringTable.Get(98555)));
+            SingletonHolder1296.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(dictionary, StringTable.Get(262242)), StringTable.Get(98555)));
             InstanceHolder254.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258574)));
             InstanceHolder0792.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258631)));
             SingletonHolder0592.Apply(issue, HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262275)));

@@ -99,6 +99,10 @@ namespace App
                 _file = value;
             }
         }
-    }
 
+        /// <summary>
+        /// The listing of a folder entry, filled in by the bridge; null until then.
+        /// </summary>
+        public FolderListing3 Details { get; set; }
+    }
 }

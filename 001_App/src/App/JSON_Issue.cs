@@ -373,6 +373,12 @@ namespace App
             get { return _height; }
             set { _height = value; }
         }
+
+        [JsonProperty("content_type")]
+        public string ContentType { get; set; }
+
+        [JsonProperty("created_by")]
+        public UserProfile2 CreatedBy { get; set; }
     }
 
     /// <summary>
@@ -430,6 +436,9 @@ namespace App
             get { return _position; }
             set { _position = value; }
         }
+
+        [JsonProperty("description")]
+        public string Description { get; set; }
     }
 
     /// <summary>

@@ -47,6 +47,10 @@ namespace App
         public long file_id { get; set; }
         public StoredFile prostore_file { get; set; }
         public DateTime? updated_at { get; set; }
+
+        public string RevisionCode { get; set; }
+        public string DrawingNumber { get; set; }
+        public long DrawingId { get; set; }
     }
 
     public sealed class StoredFile
@@ -108,6 +112,19 @@ namespace App
         public bool is_deleted { get; set; }
         public bool is_recycle_bin { get; set; }
         public bool has_children { get; set; }
+
+        public string Description { get; set; }
+        public bool IsFile { get; set; }
+        public bool IsFolder { get; set; }
+        public bool IsVirtual { get; set; }
+        public bool IsExpanded { get; set; }
+        public bool IsLoaded { get; set; }
+        public bool IsSelected { get; set; }
+        public bool IsVisible { get; set; }
+        public bool CanCreate { get; set; }
+        public bool CanRename { get; set; }
+        public bool CanDelete { get; set; }
+        public bool CanUpload { get; set; }
     }
 
     internal sealed class FolderRequest

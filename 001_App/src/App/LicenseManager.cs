@@ -117,7 +117,7 @@ namespace App
             set { Properties.Settings.Default[StringTable.Get(213937)] = value; }
         }
 
-        private static DateTime ExpirationDate
+        internal static DateTime ExpirationDate
         {
             get
             {
@@ -219,7 +219,7 @@ namespace App
                 StatsReporter.VisitorId = visitorId;
             }
 
-            StatsReporter.PropertiesProvider = statsPropertiesCallback ?? (() => new alleBex.Licensing.StatsRequestMessages.Properties());
+            StatsReporter.GetCustomStatsProperties = statsPropertiesCallback ?? (() => new alleBex.Licensing.StatsRequestMessages.Properties());
             // If the caller supplies no callbacks, stats reporting falls back to empty properties
             // and a built-in enabled flag.
             StatsReporter.EnabledCheck = statsEnabledCallback ?? (() => ConstantTable.Get(86428) != 0);

@@ -75,7 +75,7 @@ namespace App
                 }
             }
 
-            InstanceHolder09611.Call(this, disposing);
+            base.Dispose(disposing);
         }
 
         private void InitializeComponent()

@@ -19,6 +19,11 @@ namespace App
         };
 
         /// <summary>
+        /// The log callback under the name LicenseManager sets and calls it by.
+        /// </summary>
+        internal static LicenseManager.LogCallback Logger { get => LogMessage; set => LogMessage = value; }
+
+        /// <summary>
         /// Created lazily on first read and stored in the AppDomain data slot, so every caller in
         /// the domain shares one HttpClient. Two threads reading at once can each create one, and
         /// the last write wins.

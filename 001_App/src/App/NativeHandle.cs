@@ -33,7 +33,7 @@ namespace App
         /// </summary>
         protected NativeHandle(IntPtr existingHandle, int size) : this(size)
         {
-            HandleBinder.Invoke(this, existingHandle);
+            SetHandle(existingHandle);
         }
 
         public int Size

@@ -42,7 +42,7 @@ namespace App
         public string Scope { get; set; }
 
 
-        public DateTimeOffset ExpirationTime { get; private set; }
+        public DateTimeOffset ExpirationTime { get; internal set; }
 
         public bool IsExpired()
         {

@@ -5,6 +5,6 @@ namespace App
         /// <summary>
         /// Negative count throws OverflowException; zero gives an empty array; slots start default.
         /// </summary>
-        internal static PageSlot[] Create(int count) => new PageSlot[count];
+        internal static Microsoft.Win32.TaskScheduler.TaskFolder[] Create(int count) => new Microsoft.Win32.TaskScheduler.TaskFolder[count];
     }
 }

@@ -57,7 +57,7 @@ namespace App
         public void BuildSignedUrl(string p_ResourcePath, string urlstring, string postBody,
             bool IsAutodeskServiceAccountSecure = true, bool IsAutodeskAuthorizationV1 = true)
         {
-            this.PostBody = postBody;
+            this.HttpMethod = postBody;
 
             urlstring = "";
             urlstring = string.Concat(urlstring, StringTable.Get(282245), HttpUtility.UrlEncode(this.LoginName));

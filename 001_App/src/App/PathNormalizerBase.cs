@@ -1,5 +1,5 @@
 using Talnelia._360Sync.WindowsSync.EndPoints;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using Microsoft.IdentityModel.Tokens;
 using System;
 using System.Collections.Generic;
@@ -21,6 +21,9 @@ namespace App
 		private char[] _charsToReplace;
 
 		public virtual char[] CharsToReplace { get => _charsToReplace; set => _charsToReplace = value; }
+
+		/// <summary>The same characters under the name IIntegrationSource and the endpoints use.</summary>
+		public char[] InvalidNameCharacters { get => CharsToReplace; set => CharsToReplace = value; }
 
 		//characters in CharsToReplace are replaced with this; an inheritor of PathNormalizerBase can specify another one.
 		public virtual char PathSeparator => '_';
@@ -100,7 +103,7 @@ namespace App
 
 		public virtual string[] GetPathVariants(string parentGroupRepoId)
 		{
-			return ChildItemNamesContainingCharacters(CharsToReplace.ToString()).ToArray();
+			return ChildItemNamesContainingCharacters(new string(CharsToReplace)).ToArray();
 		}
 	}
 }

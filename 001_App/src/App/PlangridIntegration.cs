@@ -78,7 +78,7 @@ namespace App
     {
       get
       {
-        return IntegrationExtensions.Requirements.DatasourceBok;
+        return IntegrationExtensions.Requirements.Plangrid;
       }
     }
 
@@ -105,12 +105,12 @@ namespace App
       AuthorizationClosure closure = new AuthorizationClosure();
       closure.owner = this;
       closure.userConnectionData = UserConnectionData.GetCurrent();
-      log.LogDebug("About to setnup the Plangrid Connection.");
+      log.Debug("About to setnup the Plangrid Connection.");
       var plangridClient =
         new PlangridClient(this.ClientId, this.ClientSecret, this.CallbackUrl,
           new Func<string>(closure.GetClientSecret), new Action<string>(closure.SetClientSecret), log);
 
-      log.LogDebug("Done Setting up the Plangrid Connection.");
+      log.Debug("Done Setting up the Plangrid Connection.");
       UserProfile5 currentUser = plangridClient.GetCurrentUser();
       if (currentUser != null)
       {
@@ -147,7 +147,7 @@ namespace App
       if (!this.settings.HasBuiltInCredentials)
       {
         // With no stored info, the empty three-slot array leaves the ID, secret and callback null.
-        var array = integration.SearchInfoForDataSource(this.EndPointType, false) ?? new object[3];
+        var array = integration.GetLoginAuthorizationComponents(this.DataSource, false) ?? new object[3];
 
         this.ClientId = array[0] as string;
         this.ClientSecret = array[1] as SecureString;

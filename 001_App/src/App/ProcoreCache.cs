@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using WelvaVia.Logging;
 using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 
 namespace App
 {
@@ -36,7 +36,7 @@ namespace App
         public void Connect()
         {
             // 1048576 bytes per MB, so 3145728 logs as 3.
-            _syncLogger.Debug("Memory Used in MB: {0}", (_procoreConfig.MemoryUsage / (long)1048576));
+            _syncLogger.DebugFormat("Memory Used in MB: {0}", (_procoreConfig.MemoryUsage / (long)1048576));
         }
 
         public void RenamePaths(Func<string, string> converter)
@@ -44,7 +44,7 @@ namespace App
             nameMapper = converter ?? (s => s); // default identity
         }
 
-        public bool TrySyncItem(bool updateFileName, FileEntry wrapItem, FileEntry procoreItem)
+        public bool TrySyncItem(bool updateFileName, FileEntry4 wrapItem, FileEntry4 procoreItem)
         {
             // A file counts as in the test sync when its name contains any header text, ignoring
             // case; a null name matches none and is skipped.
@@ -61,23 +61,23 @@ namespace App
         {
             // Folders are cached by id for the life of this instance, and a fetched folder is
             // added once.
-            var folder = _fileUploads.FirstOrDefault(_ => _.Id == id);
+            var folder = _fileUploads.FirstOrDefault(_ => _.id == id);
             if(folder == null) {
-                folder = _apiClient.FetchAccount(_procoreConfig.ProcoreTestCompanyID, id);
+                folder = _apiClient.FetchAccount(_procoreConfig.ProjectOrCompanyId, id);
                 _fileUploads.Add(folder);
             }
 
             // The version list is replaced on every call, so it holds only this folder's files and
             // later lookups by other methods see just these.
-            ProcoreFileVersions = _apiClient.QueryRecords(_procoreConfig.ProcoreTestCompanyID, folder.Id, true);
+            ProcoreFileVersions = _apiClient.QueryRecords(_procoreConfig.ProjectOrCompanyId, folder.id, true);
 
             var files = ProcoreFileVersions
-                .Where(_ => _.ParentId == id)
+                .Where(_ => _.image_category_id == id)
                 .Select(_ => _apiClient.MapToRecord(_))
                 .ToList();
 
-            folder.Files = files.Any() ? files.ToArray() : Array.Empty<ProjectFile>();
-            folder.Children = Array.Empty<FolderItem>();
+            folder.files = files.Any() ? files.ToArray() : Array.Empty<ProjectFile>();
+            folder.folders = Array.Empty<FolderItem>();
             return folder;
         }
 
@@ -85,7 +85,7 @@ namespace App
         {
             // A folder not in the cache is neither fetched nor added, so the new item keeps its
             // default Id.
-            var folder = _fileUploads.FirstOrDefault(_ => _.Id == id);
+            var folder = _fileUploads.FirstOrDefault(_ => _.id == id);
             if(folder == null) {
                 folder = new FolderItem();
             }
@@ -119,55 +119,55 @@ namespace App
             if (ProcoreFileVersions.Count == 0)
             {
                 ProcoreFileVersions = _apiClient.QueryRecords(
-                    _procoreConfig.ProcoreTestCompanyID,
+                    _procoreConfig.ProjectOrCompanyId,
                     null,
-                    (int)_procoreConfig.Mode == ConstantTable.Get(18128));
+                    (int)_procoreConfig.ConnectionType == ConstantTable.Get(18128));
             }
 
             // Here revisionId is compared with the service's own Id, not the name hash used
             // elsewhere.
-            var file = ProcoreFileVersions.FirstOrDefault(_ => _.Id == revisionId);
+            var file = ProcoreFileVersions.FirstOrDefault(_ => _.id == revisionId);
             if (file != null)
             {
                 _apiClient.SaveAttachment(file, filePath);
             }
         }
 
-        public FileVersion2 BuildFileEntry(string filePath, long folderId, FileEntry wrapItem, FileSyncInfo syncInfo)
+        public FileVersion2 BuildFileEntry(string filePath, long folderId, FileEntry4 wrapItem, FileSyncInfo syncInfo)
         {
             string fileName = System.IO.Path.GetFileName(filePath);
 
             if (ProcoreFileVersions.Count == 0)
             {
-                ProcoreFileVersions = _apiClient.QueryRecords(_procoreConfig.ProcoreTestCompanyID, folderId, ConstantTable.Get(18132) != 0);
+                ProcoreFileVersions = _apiClient.QueryRecords(_procoreConfig.ProjectOrCompanyId, folderId, ConstantTable.Get(18132) != 0);
             }
 
             // Match is exact and case-sensitive on the bare file name, so the same name in another
             // folder of the cached list also matches.
-            var file = ProcoreFileVersions.FirstOrDefault(_ => string.Equals(_.Name, fileName));
+            var file = ProcoreFileVersions.FirstOrDefault(_ => string.Equals(_.filename, fileName));
             long fileId;
             if (file != null)
             {
                 // The id is a hash of the name, not the service's id, so two files with equal
                 // names get the same FileId.
-                fileId = HttpHelpers.Sha256ToLong(file.Name);
+                fileId = HttpHelpers.Sha256ToLong(file.filename);
             }
             else
             {
-                var target = _apiClient.UploadDocument(_procoreConfig.ProcoreTestCompanyID, filePath);
-                var uploaded = _apiClient.SubmitReport(target.UploadUrl, fileName, _procoreConfig.ProcoreTestCompanyID, folderId, _procoreConfig.RequiresConnectionCheck);
+                var target = _apiClient.UploadDocument(_procoreConfig.ProjectOrCompanyId, filePath);
+                var uploaded = _apiClient.SubmitReport(target.Url, fileName, _procoreConfig.ProjectOrCompanyId, folderId, _procoreConfig.RequiresConnectionCheck);
                 // Adding the upload keeps a second call for the same name from uploading again
                 // while the list is cached.
                 ProcoreFileVersions.Add(uploaded);
-                fileId = HttpHelpers.Sha256ToLong(uploaded.Name);
+                fileId = HttpHelpers.Sha256ToLong(uploaded.filename);
             }
 
             // FileId and VersionId are always equal here, so revisions of one name are not told
             // apart.
             return new FileVersion2
             {
-                FileId = fileId,
-                VersionId = fileId
+                file_id = fileId,
+                id = fileId
             };
         }
 
@@ -175,26 +175,26 @@ namespace App
         {
             // Looks up by rehashing each cached name; with an empty cache this always falls
             // through to the service call.
-            var file = ProcoreFileVersions.FirstOrDefault(_ => HttpHelpers.Sha256ToLong(_.Name) == id);
+            var file = ProcoreFileVersions.FirstOrDefault(_ => HttpHelpers.Sha256ToLong(_.filename) == id);
             if (file != null)
             {
-                long fileId = HttpHelpers.Sha256ToLong(file.Name);
+                long fileId = HttpHelpers.Sha256ToLong(file.filename);
                 return new FileVersion2
                 {
-                    FileId = fileId,
-                    VersionId = fileId
+                    file_id = fileId,
+                    id = fileId
                 };
             }
-            return _apiClient.GetFirstEntry(_procoreConfig.ProcoreTestCompanyID, id, _procoreConfig.RequiresConnectionCheck);
+            return _apiClient.GetFirstEntry(_procoreConfig.ProjectOrCompanyId, id, _procoreConfig.RequiresConnectionCheck);
         }
 
         public FolderItem GetItemDetails(long id)
         {
-            var folder = _fileUploads.FirstOrDefault(_ => _.Id == id);
+            var folder = _fileUploads.FirstOrDefault(_ => _.id == id);
             if (folder != null)
             {
                 // Returns a fresh item carrying only the Id, not the cached folder or its files.
-                return new FolderItem { Id = folder.Id };
+                return new FolderItem { id = folder.id };
             }
             return new FolderItem();
         }

@@ -51,7 +51,7 @@ namespace App
 				// the default rather than any value left by an earlier call.
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64888) != 0, timeout);
-				var items = serializer.Send<List<Rfi>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
+				var items = serializer.SendRequest<List<Rfi>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
 
 				var result = SyncFlag48.Call();
 				var enumerator = InstanceHolder1425.Invoke(items);
@@ -243,7 +243,7 @@ namespace App
 				url = InstanceHolder1332.Format(ApiConstants.FileEndpoints.FileContentsUrl, companyId, rfiId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64936) != 0, timeout);
-				return serializer.Send<Rfi>(
+				return serializer.SendRequest<Rfi>(
 					client,
 					StringTable2.Get(218757),
 					url, null, null, null, HttpResponseMessageActionHolder.Value);
@@ -264,7 +264,7 @@ namespace App
 				url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileUploadStatusUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64940) != 0, timeout);
-				var entries = serializer.Send<List<MetadataEntry>>(
+				var entries = serializer.SendRequest<List<MetadataEntry>>(
 					client,
 					StringTable2.Get(218757),
 					url, null, null, null, HttpResponseMessageActionHolder.Value);
@@ -289,7 +289,7 @@ namespace App
 				url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileUploadCommitUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64944) != 0, timeout);
-				return serializer.Send<List<MetadataEntry>>(
+				return serializer.SendRequest<List<MetadataEntry>>(
 					client,
 					StringTable2.Get(218757),
 					url, null, null, null, HttpResponseMessageActionHolder.Value);
@@ -460,7 +460,7 @@ namespace App
 											InstanceHolder0866.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334273), AttachmentId.Invoke(attachment)));
 											return FeatureFlags.Get(88200) != 0;
 										}
-										var extension = ValueHolder92.Call(HttpHelpers.Normalize(InstanceHolder99.Invoke(attachment)));
+										var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(InstanceHolder99.Invoke(attachment)));
 										// With filterByExtension set, the first extension passes
 										// by the outer flag, the next two also do, and the last is
 										// kept or dropped by comparison with a flag; all others
@@ -549,7 +549,7 @@ namespace App
 					{
 						if (InstanceHolder99.Invoke(attachment) != null)
 						{
-							var extension = ValueHolder92.Call(HttpHelpers.Normalize(InstanceHolder99.Invoke(attachment)));
+							var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(InstanceHolder99.Invoke(attachment)));
 							if (filterByExtension && (FlagChecker.Call(extension, StringTable2.Get(57932)) ||
 													   FlagChecker.Call(extension, StringTable2.Get(67837)) ||
 													   FlagChecker.Call(extension, StringTable2.Get(67826)) ||
@@ -740,7 +740,7 @@ namespace App
 				url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileVersionsUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65096) != 0, timeout);
-				var collaborators = serializer.Send<List<CollaboratorInfo>>(
+				var collaborators = serializer.SendRequest<List<CollaboratorInfo>>(
 					client,
 					StringTable2.Get(218757),
 					url, null, null, null, HttpResponseMessageActionHolder.Value);
@@ -790,7 +790,7 @@ namespace App
 				var serializerSettings = settings;
 
 				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
-				return serializer.Send<Rfi>(client,
+				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(133338),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
@@ -818,7 +818,7 @@ namespace App
 				var serializerSettings = settings;
 
 				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
-				return serializer.Send<Rfi>(client,
+				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(227406),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
@@ -848,7 +848,7 @@ namespace App
 				var serializerSettings = settings;
 
 				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(reply, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
-				return serializer.Send<RfiAnswer>(client,
+				return serializer.SendRequest<RfiAnswer>(client,
 					method,
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
@@ -909,7 +909,7 @@ namespace App
 					throw MissingFileError.Call(StringTable2.Get(244822), filePath);
 				}
 
-				return serializer.Send<Rfi>(client,
+				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(227406),
 					url, null, form, null, HttpResponseMessageActionHolder.Value);
 			}
@@ -938,7 +938,7 @@ namespace App
 				var serializerSettings = settings;
 
 				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(payload, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
-				return serializer.Send<Rfi>(client,
+				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(227406),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
 			}
@@ -959,7 +959,7 @@ namespace App
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65132) != 0, timeout);
 				// The response is ignored; success is just the absence of an exception.
-				serializer.Send<Rfi>(
+				serializer.SendRequest<Rfi>(
 					client,
 					StringTable2.Get(227406),
 					url, null, null, null, HttpResponseMessageActionHolder.Value);
@@ -1010,5 +1010,13 @@ namespace App
 			}
 			return value;
 		}
+
+	    /// <summary>
+	    /// A folder is kept when it holds files or subfolders.
+	    /// </summary>
+	    private static bool IsNonEmptyNode(FolderItem node)
+	    {
+	        return (node.files != null && node.files.Length > 0) || (node.folders != null && node.folders.Length > 0);
+	    }
 	}
 }

@@ -1,7 +1,5 @@
 using System.Linq;
-using Talnelia._360Sync.WindowsSync.EndPoints.FolderList;
-using Talnelia._360Sync.WindowsSync.FileSync;
-using Talnelia._360Sync.WindowsSync.StatusReporting;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using WelvaVia.Logging;
 using Newtonsoft.Json;
 
@@ -19,59 +17,59 @@ namespace App
             // First throws InvalidOperationException when no company matches the configuration, so
             // Connect fails instead of continuing without one. If several match, the first one
             // GetCompanies returns is used.
-            InstanceHolder652.Set(Storage2, Storage2.GetCompanies().First(IsConfiguredCompany));
+            InstanceHolder652.Set(apiClient, apiClient.GetCompanies().First(IsConfiguredCompany));
         }
 
         public override FolderItem GetRfiItem(long itemId, long revisionId = 0L)
         {
             // Only whether revisionId is nonzero reaches the executor, so the default 0 and any
             // nonzero value give just two cases.
-            return Storage2.Executor.GetItem(itemId, revisionId != 0, false);
+            return apiClient.Executor.FetchRecord(itemId, revisionId != 0, false);
         }
 
         public override FolderItem GetOrCreateRfiItem(long parentId, string name)
         {
-            return Storage2.Executor.GetOrCreateItem(name, parentId, false, false);
+            return apiClient.Executor.FetchRecordByName(name, parentId, false, false);
         }
 
         public override bool HasItem(long fileId)
         {
-            return Storage2.Executor.ItemExists(fileId);
+            return apiClient.Executor.RecordExists(fileId);
         }
 
         public override bool IsItemReadOnly(long itemId)
         {
-            return Storage2.Executor.IsReadOnly(itemId);
+            return apiClient.Executor.TryDeleteRecord(itemId);
         }
 
         public override bool CanAttachFile(long itemId, string fileName)
         {
-            return Storage2.Executor.CanAttach(itemId, fileName);
+            return apiClient.Executor.TryUploadDocument(itemId, fileName);
         }
 
         public override bool CanDeleteFile(long fileId, string fileName)
         {
-            return Storage2.Executor.CanDelete(fileId, fileName);
+            return apiClient.Executor.TryUploadDocument(fileId, fileName);
         }
 
         public override void UpdateItemRevision(string path, long itemId, long fileId, long revisionId)
         {
-            Storage2.Executor.UpdateRevision(path, itemId, fileId);
+            apiClient.Executor.ReplicateRecord(path, itemId, fileId);
         }
 
         public override FileVersion2 BuildFileEntry(string path, long itemId, FileEntry4 entry, FileSyncInfo syncInfo)
         {
-            return Storage2.Executor.CreateFileVersion(path, itemId, null, false, false);
+            return apiClient.Executor.SubmitDocumentAsync(path, itemId, null, false, false);
         }
 
         public override FolderItem GetItemDetails(long itemId)
         {
-            return Storage2.Executor.GetItemDetails(OptionSet44.Get(Config2), itemId, Config2.RequiresConnectionCheck);
+            return apiClient.Executor.PostFileAttachment(OptionSet44.Get(config), itemId, config.RequiresConnectionCheck);
         }
 
         public override FileVersion2 GetItemRecord(long fileId)
         {
-            return Storage2.Executor.GetFileRecord(OptionSet44.Get(Config2), fileId, Config2.RequiresConnectionCheck);
+            return apiClient.Executor.UploadDocument(OptionSet44.Get(config), fileId, config.RequiresConnectionCheck);
         }
 
         /// <summary>
@@ -80,7 +78,7 @@ namespace App
         /// </summary>
         private bool IsConfiguredCompany(AppGroup group)
         {
-            return Marker108.Get(group) == OptionSet44.Get(Config2);
+            return Marker108.Get(group) == OptionSet44.Get(config);
         }
     }
 }

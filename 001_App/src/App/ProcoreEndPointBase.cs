@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using WelvaVia.Logging;
 using Newtonsoft.Json.Linq;
 
@@ -59,7 +59,7 @@ namespace App
         {
             // When the service returns no definitions, a fallback list replaces the cache, so
             // cachedItems is not left null after connecting.
-            var customFields = apiClient.Executor.GetCustomFields();
+            var customFields = apiClient.Executor.ListDocuments();
             if (customFields is null)
             {
                 SharedHolder33.Invoke(logger, StringTable2.Get(96502));
@@ -132,7 +132,7 @@ namespace App
                 }
             }
             customFields = Sentinel28.Call();
-            JObject customData = JObjectParser.AsJObject(Sentinel057.Invoke(file));
+            JObject customData = JObjectParser.AsJObject(Sentinel057.Invoke(file) as JToken);
             // Custom values are read only when the parsed custom data has more entries than the
             // FeatureFlags threshold; otherwise customFields stays as created and empty.
             if (customData is not null && customData.Count > FeatureFlags.Get(17952))

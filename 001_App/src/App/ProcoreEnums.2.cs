@@ -6,15 +6,15 @@ namespace App
     internal static class ProcoreIssueExtensions
     {
         /// <summary>
-        /// Open and Closed get fixed display names; every other value falls through to the default
+        /// PunchList and Observation get fixed display names; every other value falls through to the default
         /// branch, which passes the enum name to a helper.
         /// </summary>
         public static string ToDisplayName(this FolderBrowserForm.ProcoreIssues issue)
         {
             switch (issue)
             {
-                case FolderBrowserForm.ProcoreIssues.Open: return StringTable.Get(228609);
-                case FolderBrowserForm.ProcoreIssues.Closed: return StringTable.Get(228632);
+                case FolderBrowserForm.ProcoreIssues.PunchList: return StringTable.Get(228609);
+                case FolderBrowserForm.ProcoreIssues.Observation: return StringTable.Get(228632);
                 default: return SingletonHolder0849.Invoke(issue.ToString(),StringTable.Get(86952));
             }
         }

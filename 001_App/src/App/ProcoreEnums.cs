@@ -54,7 +54,10 @@ namespace App
             [System.Runtime.Serialization.EnumMember(Value = "submitted")]
             Submitted,
             [System.Runtime.Serialization.EnumMember(Value = "void")]
-            Void
+            Void,
+            [System.Runtime.Serialization.EnumMember(Value = "no exceptions taken")]
+            NoExceptionsTaken,
+            Other
         }
 
         /// <summary>

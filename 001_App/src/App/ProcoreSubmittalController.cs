@@ -418,6 +418,16 @@ namespace App
             get => _type;
             set => _type = value;
         }
+
+        public DateTime SentDate { get; set; }
+
+        public DateTime ReturnedDate { get; set; }
+
+        public long ResponsibleContactId { get; set; }
+
+        public long SpecSection { get; set; }
+
+        public long TypeId { get; set; }
     }
 
     /// <summary>
@@ -454,6 +464,12 @@ namespace App
             get => _fields;
             set => _fields = value;
         }
+
+        [JsonIgnore]
+        public string ErrorMessage { get; set; }
+
+        [JsonIgnore]
+        public string Token { get; set; }
     }
 
     public sealed class UploadFormFields

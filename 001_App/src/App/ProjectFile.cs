@@ -483,5 +483,35 @@ namespace App
                 this._itemDefaultAttributes = value;
             }
         }
+
+        [JsonIgnore]
+        public long AreaId { get; set; }
+
+        [JsonProperty("content_type")]
+        public string ContentType { get; set; }
+
+        [JsonProperty("created_by")]
+        public UserProfile2 CreatedBy { get; set; }
+
+        [JsonIgnore]
+        public string DisplayName { get; set; }
+
+        [JsonIgnore]
+        public string Revision { get; set; }
+
+        [JsonIgnore]
+        public string RevisionCode { get; set; }
+
+        [JsonIgnore]
+        public string LatestRevisionCode { get; set; }
+
+        [JsonIgnore]
+        public bool IsSelected { get; set; }
+
+        [JsonIgnore]
+        public bool IsDownloaded { get; set; }
+
+        [JsonIgnore]
+        public bool IsLocked { get; set; }
     }
 }

@@ -41,6 +41,8 @@ namespace App
         public string Number { get { return _number; } set { _number = value; } }
         public long? RegionID { get { return _regionId; } set { _regionId = value; } }
         public string Region { get { return _region; } set { _region = value; } }
+        public string Location { get; set; }
+        public string ParentId { get; set; }
 
         [JsonProperty("TCTotalFileCount")]
         public long TCTotalFileCount { get { return _tcTotalFileCount; } set { _tcTotalFileCount = value; } }

@@ -37,5 +37,8 @@ namespace App
 
 		[JsonProperty("access")]
 		public string Access { get; set; }
+
+		[JsonProperty("parentId")]
+		public string ParentId { get; set; }
 	}
 }

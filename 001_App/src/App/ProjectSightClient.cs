@@ -6,6 +6,7 @@ namespace App
     using System.Collections.Generic;
     using System.Linq;
     using System.Security;
+    using Talnelia._360Sync.Platform.Extension;
     using WelvaVia.Logging;
 
     internal sealed class ProjectSightClient
@@ -18,6 +19,7 @@ namespace App
         private UserProfile4 currentUser;
         private ProjectInfo2 currentPortfolio;
         private ConnectionSummary currentProject;
+        private readonly OAuthGrantType grantType;
 
         public ProjectSightClient(string userName, SecureString password, string clientId, string clientSecret, string encryptedHost, Func<string> loadRefreshToken, Action<string> saveRefreshToken, Logger log, bool forceLogin)
         {
@@ -46,6 +48,7 @@ namespace App
             // Read back from SyncApi after Initialize, so BaseAddress follows whatever host
             // SyncApi settled on, not the raw argument.
             BaseAddress = SyncApi.ActiveHost;
+            grantType = a;
             AuthService = new OAuthTokenClient(userName, password, clientId, clientSecret, saveRefreshToken, loadRefreshToken, log, a);
             // Acquiring the token here means construction performs a network sign-in; forceLogin
             // is passed through to decide whether a stored refresh token may be reused.
@@ -78,6 +81,17 @@ namespace App
         public UserProfile4 CurrentUser { get => currentUser; set => currentUser = value; }
         public ProjectInfo2 CurrentPortfolio { get => currentPortfolio; set => currentPortfolio = value; }
         public ConnectionSummary CurrentProject { get => currentProject; set => currentProject = value; }
+
+        /// <summary>
+        /// True when the client signed in with its own client credentials, so there is no user
+        /// account to check against the configured one.
+        /// </summary>
+        public bool Authenticate() => grantType == OAuthGrantType.ClientCredentials;
+
+        /// <summary>
+        /// Wraps this client as the connection the endpoints look up by type.
+        /// </summary>
+        public IIntegrationConnection CreateIntegrationConnection(string userId, string connectionId, string vaultVersion) => new IntegrationConnection(this, userId, connectionId, vaultVersion);
 
         public UserProfile4 FetchCurrentUser()
         {
@@ -205,11 +219,11 @@ namespace App
                 ConnectionSummary summary = new ConnectionSummary();
                 // The numeric ProjectSight id is stored as its decimal string, e.g. 42 becomes
                 // "42".
-                long id = projectSightItem.Id;
+                long id = projectSightItem.ProjectID;
                 summary.Id = id.ToString();
                 summary.Name = projectSightItem.Name;
                 summary.Location = projectSightItem.Location;
-                summary.ConnectionType = ConnectionType.ProjectSightProjectConnection;
+                summary.Type = ConnectionType.ProjectSightProjectConnection;
                 summary.ParentId = projectSightItem.ParentId;
                 return summary;
             }
@@ -220,7 +234,7 @@ namespace App
                 summary.Id = connectItem.Id;
                 summary.Name = connectItem.Name;
                 summary.Location = connectItem.Location;
-                summary.ConnectionType = ConnectionType.ProjectSightPortfolioConnection;
+                summary.Type = ConnectionType.ProjectSightPortfolioConnection;
                 summary.ParentId = connectItem.ParentId;
                 return summary;
             }
@@ -241,14 +255,14 @@ namespace App
             try
             {
                 IEnumerable<EnvironmentConfig> source = GetConnections();
-                EnvironmentConfig activeConnection = source.FirstOrDefault((EnvironmentConfig connection) => connection.IsActive);
+                EnvironmentConfig activeConnection = source.FirstOrDefault((EnvironmentConfig connection) => connection.IsMaster);
                 // With no active entry or an empty Url, the current address and SyncApi host are
                 // kept unchanged.
-                if (activeConnection != null && !string.IsNullOrEmpty(activeConnection.Url))
+                if (activeConnection != null && !string.IsNullOrEmpty(activeConnection.TcApi))
                 {
                     // Writes the static ConnectBaseUrl, so every client created later in the
                     // process starts from this regional address rather than the default.
-                    ConnectBaseUrl = activeConnection.Url;
+                    ConnectBaseUrl = activeConnection.TcApi;
                     BaseAddress = ConnectBaseUrl;
                     SyncApi.Initialize(ConnectBaseUrl);
                 }

@@ -84,7 +84,7 @@ namespace App
     }
 
     /// <summary>Plain text of a secure string.</summary>
-    internal sealed class AttemptDecisionFactory
+    internal sealed partial class AttemptDecisionFactory
     {
         internal static string Resolve(System.Security.SecureString value) => new System.Net.NetworkCredential(string.Empty, value).Password;
     }
@@ -825,6 +825,7 @@ namespace App
     internal sealed class FileOperations
     {
         internal static bool Exists(string path) => File.Exists(path);
+        internal static bool IsValidPath(string path) => !string.IsNullOrEmpty(path) && path.IndexOfAny(Path.GetInvalidPathChars()) < 0;
         internal static bool Check(string path) => File.Exists(path);
         internal static bool IsFile(string path) => File.Exists(path);
         internal static void Delete(string path) => File.Delete(path);
@@ -833,6 +834,7 @@ namespace App
         internal static FileStream Open(string path, FileMode mode, FileAccess access) => File.Open(path, mode, access);
         internal static FileStream Open(string path, FileMode mode, FileAccess access, FileShare share) => File.Open(path, mode, access, share);
         internal static FileStream OpenRead(string path) => File.OpenRead(path);
+        internal static void Copy(string source, string target, Alphaleonis.Win32.Filesystem.CopyOptions options) => Alphaleonis.Win32.Filesystem.File.Copy(source, target, options);
         internal static void SetAttributes(string path, FileAttributes attributes) => File.SetAttributes(path, attributes);
     }
 

@@ -1,6 +1,7 @@
 // Proxies whose argument or result types are still missing from the program (or whose member is
 // not reachable yet); they compile once those types/members are in.
 using Talnelia._360Sync.WindowsSync;
+using Talnelia.Bim360.Forge.HelperClasses;
 namespace App
 {
     /// <summary>Item gateway of an item API client.</summary>

@@ -47,6 +47,10 @@ namespace App
         internal static string Invoke(Drawing2 drawing) => drawing.number;
 
         internal static string Invoke(ForgeBridge.CreateFolderInput input) => input.Name;
+
+        internal static string Invoke(BluebeamFolder folder) => folder.name;
+
+        internal static string Invoke(FileItem.FolderReference folder) => folder.Id;
     }
 
     /// <summary>Name of a shared file entry.</summary>

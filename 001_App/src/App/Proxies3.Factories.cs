@@ -74,7 +74,7 @@ namespace App
     }
 
     /// <summary>New empty text builder.</summary>
-    internal sealed class RuntimeInfo
+    internal sealed partial class RuntimeInfo
     {
         internal static StringBuilder Invoke() => new StringBuilder();
 

@@ -293,7 +293,7 @@ namespace App
     /// <summary>Settings of the running program, or new e-mail settings.</summary>
     internal sealed class SettingsProvider
     {
-        internal static ApplicationSettings Invoke() => Talnelia._360Sync.Platform.Program.Settings;
+        internal static Talnelia._360Sync.Platform.ApplicationSettings Invoke() => Talnelia._360Sync.Platform.Program.Settings;
 
         internal static Talnelia._360Sync.Platform.IEmailSettings GetEmailSettings() => new Talnelia._360Sync.Platform.EmailSettings();
     }
@@ -441,7 +441,7 @@ namespace App
     /// <summary>Shared null token.</summary>
     internal sealed class SyncSessionInfoHolder
     {
-        internal static OAuthToken2 SyncSession;
+        internal static TokenResponse SyncSession;
     }
 
     /// <summary>Current time.</summary>
@@ -571,6 +571,8 @@ namespace App
     internal sealed class UriFactory
     {
         internal static Uri Invoke(string address) => new Uri(address);
+
+        internal static string Invoke(AccessToken token) => token.ApiHost;
     }
 
 

@@ -694,6 +694,8 @@ namespace App
     {
         internal static long? GetFileSize(FileEntry entry) => entry.FileSizeBytes;
 
+        internal static long? GetFileSize(FileEntry4 entry) => entry.FileSize;
+
         internal static long Invoke(FileEntry entry) => entry.FileSizeBytes;
 
         internal static long Get(ProjectFile file) => file.size;
@@ -836,7 +838,7 @@ namespace App
     /// <summary>Company id of a folder request.</summary>
     internal sealed class TargetIdProvider
     {
-        internal static string Invoke(ProcoreBridge.CreateFolderInput input) => input.CompanyId;
+        internal static string Invoke(ProcoreBridge.GetSubFoldersInput input) => input.CompanyId;
     }
 
     /// <summary>File to clean up after a download.</summary>

@@ -175,22 +175,22 @@ namespace App
         internal static void Invoke(ClientConfig config, string token) => config.SubDomain = token;
     }
 
-    /// <summary>Sets the access token of an auth session (its field is private).</summary>
+    /// <summary>Sets the access token of an auth session.</summary>
     internal sealed class SessionWriter2
     {
-        internal static void Invoke(AuthSession session, SecureString token) => typeof(AuthSession).GetField("accessToken", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, token);
+        internal static void Invoke(AuthSession session, SecureString token) => session.accessToken = token;
     }
 
-    /// <summary>Sets the expiry of an auth session (its field is private).</summary>
+    /// <summary>Sets the expiry of an auth session.</summary>
     internal sealed class SessionWriter3
     {
-        internal static void Invoke(AuthSession session, DateTime expiresAt) => typeof(AuthSession).GetField("expiresAt", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, expiresAt);
+        internal static void Invoke(AuthSession session, DateTime expiresAt) => session.expiresAt = expiresAt;
     }
 
-    /// <summary>Sets the refresh token of an auth session (its field is private).</summary>
+    /// <summary>Sets the refresh token of an auth session.</summary>
     internal sealed class SessionWriter4
     {
-        internal static void Invoke(AuthSession session, SecureString token) => typeof(AuthSession).GetField("refreshToken", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(session, token);
+        internal static void Invoke(AuthSession session, SecureString token) => session.refreshToken = token;
     }
 
     /// <summary>Sets the SHA-256 of a file checksum.</summary>

@@ -35,10 +35,10 @@ namespace App
     }
 
 
-    /// <summary>Handle of the file share client type.</summary>
+    /// <summary>Handle of the file share endpoint type.</summary>
     internal sealed class TypeHandleProviderEight
     {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(ServiceClient2).TypeHandle;
+        internal static RuntimeTypeHandle GetTypeHandle() => typeof(FileSyncIntegration).TypeHandle;
     }
 
     /// <summary>Handle of the plan client type.</summary>
@@ -59,16 +59,16 @@ namespace App
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(DrawingSyncService).TypeHandle;
     }
 
-    /// <summary>Handle of the S3 storage client type.</summary>
+    /// <summary>Handle of the S3 endpoint type.</summary>
     internal sealed class TypeHandleProviderTen
     {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(S3Storage).TypeHandle;
+        internal static RuntimeTypeHandle GetTypeHandle() => typeof(S3FileStore).TypeHandle;
     }
 
-    /// <summary>Handle of the folder client type.</summary>
+    /// <summary>Handle of the Egnyte endpoint type.</summary>
     internal sealed class TypeHandleProviderThree
     {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(FolderClient).TypeHandle;
+        internal static RuntimeTypeHandle GetTypeHandle() => typeof(EgnyteIntegration2).TypeHandle;
     }
 
     /// <summary>Handle of the project client type.</summary>

@@ -1,7 +1,7 @@
 using Talnelia.Bim360.Forge;
 using System;
 using System.Collections.Generic;
-using static Talnelia.Bim360.Forge.HelperClasses;
+using Talnelia.Bim360.Forge.HelperClasses;
 
 namespace App
 {
@@ -27,6 +27,11 @@ namespace App
         public List<ForgeFolder2> Folders { get; set; }
 
         public string ContainerId { get; set; }
+
+        /// <summary>
+        /// When the folder tree was last read into Folders.
+        /// </summary>
+        public DateTime LastUpdated { get; set; }
     }
     /// <summary>
     /// An attachment entry together with the information request it belongs to.

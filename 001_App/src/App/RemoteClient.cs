@@ -44,7 +44,7 @@ namespace App
                 // A cached list is used first. A version missing from it triggers a full refetch
                 // rather than a failure.
                 if (EntryCache.TryGetValue((projectId, id), out entries) && entries != null)
-                    result = entries.FirstOrDefault(d => d.Id == version);
+                    result = entries.FirstOrDefault(d => d.id == version);
 
                 if (result == null)
                 {
@@ -55,14 +55,14 @@ namespace App
                     // After a refetch the entry is returned only when the version exceeds the
                     // configured threshold. Otherwise the result stays null and no revisions are
                     // looked up.
-                    result = version > FeatureFlags.Get(64524) ? entries.FirstOrDefault(d => d.Id == version) : null;
+                    result = version > FeatureFlags.Get(64524) ? entries.FirstOrDefault(d => d.id == version) : null;
                 }
 
                 if (result != null)
                 {
                     List<DrawingRevision> revisions = ListPages(projectId, null, version, null, null, null, FeatureFlags.Get(64528) != 0);
                     if (revisions != null && revisions.Any())
-                        result.LatestRevision = revisions.OrderBy(r => r.DrawingNumber).Last();
+                        result.current_revision = revisions.OrderBy(r => r.number).Last();
                 }
 
                 return result;
@@ -80,7 +80,7 @@ namespace App
         {
             try
             {
-                return GetPages(projectId, FeatureFlags.Get(64532) != 0, null).FirstOrDefault(s => s.Id == targetId);
+                return GetPages(projectId, FeatureFlags.Get(64532) != 0, null).FirstOrDefault(s => s.id == targetId);
             }
             catch (Exception ex)
             {
@@ -96,7 +96,7 @@ namespace App
                 // Set codes are matched case-insensitively here. FindRecordByName matches area
                 // names with exact, case-sensitive comparison.
                 return GetPages(projectId, FeatureFlags.Get(64536) != 0, null)
-                    .FirstOrDefault(s => string.Equals(s.Code, name, StringComparison.OrdinalIgnoreCase));
+                    .FirstOrDefault(s => string.Equals(s.code, name, StringComparison.OrdinalIgnoreCase));
             }
             catch (Exception ex)
             {
@@ -109,7 +109,7 @@ namespace App
         {
             try
             {
-                return ListRecords(projectId).FirstOrDefault(a => a.Id == id);
+                return ListRecords(projectId).FirstOrDefault(a => a.id == id);
             }
             catch (Exception ex)
             {
@@ -127,10 +127,10 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactUrl, id);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64540) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64540) != 0, null);
                 MultipartFormDataContent content = new MultipartFormDataContent();
                 content.Add(new StringContent(projectId.ToString()), StringTable2.Get(226478));
-                return serializer.Execute<List<Drawing2>>(client, StringTable2.Get(218757), url, null, content, null, null);
+                return serializer.SendRequest<List<Drawing2>>(client, StringTable2.Get(218757), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -144,11 +144,11 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactUrl, id);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64544) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64544) != 0, null);
                 var body = new DrawingHolder<DrawingSummary<string, string, ValueWrapper<string>>>(
                     new DrawingSummary<string, string, ValueWrapper<string>>(name, description, new ValueWrapper<string>(tag)));
                 StringContent content = new StringContent(JsonConvert.SerializeObject(body), Encoding.UTF8, StringTable2.Get(113697));
-                return serializer.Execute<Drawing2>(client, StringTable2.Get(133338), url, null, content, null, null);
+                return serializer.SendRequest<Drawing2>(client, StringTable2.Get(133338), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -162,17 +162,17 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactListUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64548) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64548) != 0, null);
                 // With excludeContent set, Content is null on every row. The
                 // NullValueHandling.Ignore setting below then drops the field from the JSON
                 // entirely instead of sending an explicit null.
                 DrawingRecord<string, DateTime?, DateTime?, string, string>[] rows = uploads
                     .Select(u => new DrawingRecord<string, DateTime?, DateTime?, string, string>(
                         u.FileName,
-                        u.StartDate,
-                        u.EndDate,
+                        u.DrawingDate,
+                        u.ReceivedDate,
                         u.Revision ?? StringTable2.Get(41405),
-                        excludeContent ? null : u.Content))
+                        excludeContent ? null : u.UploadUUid))
                     .ToArray();
                 var body = new UploadHolder<DrawingKey<long, long, DrawingRecord<string, DateTime?, DateTime?, string, string>[]>>(
                     new DrawingKey<long, long, DrawingRecord<string, DateTime?, DateTime?, string, string>[]>(id, targetId, rows));
@@ -183,7 +183,7 @@ namespace App
                     NullValueHandling = NullValueHandling.Ignore
                 };
                 StringContent content = new StringContent(JsonConvert.SerializeObject(body, settings), Encoding.UTF8, StringTable2.Get(113697));
-                return serializer.Execute<ProjectSettings>(client, StringTable2.Get(133338), url, null, content, null, null);
+                return serializer.SendRequest<ProjectSettings>(client, StringTable2.Get(133338), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -197,11 +197,11 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64556) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64556) != 0, null);
                 MultipartFormDataContent content = new MultipartFormDataContent();
                 content.Add(new StringContent(fileName), StringTable2.Get(231852));
                 content.Add(new StringContent(StringTable2.Get(235614)), StringTable2.Get(231887));
-                return serializer.Execute<UploadTarget>(client, StringTable2.Get(133338), url, null, content, null, null);
+                return serializer.SendRequest<UploadTarget>(client, StringTable2.Get(133338), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -223,12 +223,12 @@ namespace App
                     // Blocks on the asynchronous hash read so the method can stay synchronous. The
                     // hashes must be complete before the manifest is submitted, because
                     // SubmitManifest sends them as one list.
-                    List<string> hashes = ReadChunkHashesAsync(path, upload).GetAwaiter().GetResult();
-                    SubmitManifest(projectId, upload.UploadId, hashes);
-                    UploadTarget target = new UploadTarget { UploadId = upload.UploadId };
+                    List<string> hashes = SegmentUploader.UploadAsync(path, upload).GetAwaiter().GetResult();
+                    SubmitManifest(projectId, upload.uuid, hashes);
+                    UploadTarget target = new UploadTarget { Uuid = upload.uuid };
                     // Uses the first segment's URL, or an empty string when the server returned no
                     // segments, so Url is never null here.
-                    target.Url = upload.Segments?.FirstOrDefault()?.Url ?? string.Empty;
+                    target.Url = upload.segments?.FirstOrDefault()?.url ?? string.Empty;
                     target.Token = null;
                     return target;
                 }
@@ -246,8 +246,8 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactListUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64560) != 0, null);
-                return serializer.Execute<List<ProjectSettings>>(client, StringTable2.Get(218757), url, null, null, null, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64560) != 0, null);
+                return serializer.SendRequest<List<ProjectSettings>>(client, StringTable2.Get(218757), url, null, null, null, null);
             }
             catch (Exception ex)
             {
@@ -263,15 +263,15 @@ namespace App
                 // Takes both the drawing id and the version in the URL. The form fields below must
                 // stay non-null strings for StringContent.
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactCountUrl, id, version);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64564) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64564) != 0, null);
                 MultipartFormDataContent content = new MultipartFormDataContent();
-                content.Add(new StringContent(entry.DrawingNumber), StringTable2.Get(241629));
-                content.Add(new StringContent(entry.Title), StringTable2.Get(241660));
+                content.Add(new StringContent(entry.number), StringTable2.Get(241629));
+                content.Add(new StringContent(entry.title), StringTable2.Get(241660));
                 // Booleans are sent as "0" or "1" because Convert.ToInt32(bool) yields 0 or 1.
                 int isActive = Convert.ToInt32(entry.IsActive);
                 content.Add(new StringContent(isActive.ToString()), StringTable2.Get(241689));
                 content.Add(new StringContent(entry.Revision), StringTable2.Get(241724));
-                return serializer.Execute<Drawing2>(client, StringTable2.Get(227406), url, null, content, null, null);
+                return serializer.SendRequest<Drawing2>(client, StringTable2.Get(227406), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -285,7 +285,7 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactSearchUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64568) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64568) != 0, null);
                 Dictionary<string, string> query = new Dictionary<string, string>();
                 // The includeAll flag is always sent, as "0" or "1". The id filter is added only
                 // when a value is given.
@@ -293,7 +293,7 @@ namespace App
                 query.Add(StringTable2.Get(241818), flag.ToString());
                 if (id.HasValue)
                     query.Add(StringTable2.Get(241873), id.ToString());
-                return serializer.Execute<List<DrawingSet>>(client, StringTable2.Get(218757), url, query, null, null, null);
+                return serializer.SendRequest<List<DrawingSet>>(client, StringTable2.Get(218757), url, query, null, null, null);
             }
             catch (Exception ex)
             {
@@ -307,7 +307,7 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactSearchUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64572) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64572) != 0, null);
                 MultipartFormDataContent content = new MultipartFormDataContent();
                 content.Add(new StringContent(name), StringTable2.Get(6642));
                 // A missing date is sent as an empty string, so the form field is always present
@@ -316,7 +316,7 @@ namespace App
                 if (dateText == null)
                     dateText = "";
                 content.Add(new StringContent(dateText), StringTable2.Get(146247));
-                return serializer.Execute<DrawingSet>(client, StringTable2.Get(133338), url, null, content, null, null);
+                return serializer.SendRequest<DrawingSet>(client, StringTable2.Get(133338), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -330,13 +330,13 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactDetailUrl, projectId, targetId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64576) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64576) != 0, null);
                 MultipartFormDataContent content = new MultipartFormDataContent();
                 // Without a date the current local time is sent, formatted with the invariant
                 // culture so the text does not depend on the machine's regional settings.
                 DateTime value = date.HasValue ? date.Value : DateTime.Now;
                 content.Add(new StringContent(value.ToString(CultureInfo.InvariantCulture)), StringTable2.Get(241968));
-                return serializer.Execute<DrawingSet>(client, StringTable2.Get(227406), url, null, content, null, null);
+                return serializer.SendRequest<DrawingSet>(client, StringTable2.Get(227406), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -355,7 +355,7 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactExportUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64580) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64580) != 0, null);
                 Dictionary<string, string> query = new Dictionary<string, string>();
                 int flag = Convert.ToInt32(includeAll);
                 query.Add(StringTable2.Get(242036), flag.ToString());
@@ -372,7 +372,7 @@ namespace App
                     flag = Convert.ToInt32(isActive.Value);
                     query.Add(StringTable2.Get(242156), flag.ToString());
                 }
-                return serializer.Execute<List<DrawingRevision>>(client, StringTable2.Get(218757), url, query, null, null, EnsureSuccess);
+                return serializer.SendRequest<List<DrawingRevision>>(client, StringTable2.Get(218757), url, query, null, null, EnsureSuccess);
             }
             catch (Exception ex)
             {
@@ -386,8 +386,8 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactImportUrl, projectId, recordId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64584) != 0, null);
-                return serializer.Execute<DrawingRevision>(client, StringTable2.Get(218757), url, null, null, null, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64584) != 0, null);
+                return serializer.SendRequest<DrawingRevision>(client, StringTable2.Get(218757), url, null, null, null, null);
             }
             catch (Exception ex)
             {
@@ -401,26 +401,26 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactImportUrl, projectId, recordId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64588) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64588) != 0, null);
                 MultipartFormDataContent content = new MultipartFormDataContent();
                 // Missing start or end dates fall back to the current local time, so both date
                 // fields are always posted.
-                DateTime? startDate = record.StartDate;
+                DateTime? startDate = record.drawing_date;
                 DateTime value = startDate.HasValue ? startDate.Value : DateTime.Now;
                 content.Add(new StringContent(value.ToString(CultureInfo.InvariantCulture)), StringTable2.Get(242259));
-                DateTime? endDate = record.EndDate;
+                DateTime? endDate = record.received_date;
                 value = endDate.HasValue ? endDate.Value : DateTime.Now;
                 content.Add(new StringContent(value.ToString(CultureInfo.InvariantCulture)), StringTable2.Get(242320));
-                content.Add(new StringContent(record.DrawingNumber), StringTable2.Get(242383));
+                content.Add(new StringContent(record.number), StringTable2.Get(242383));
                 int isVisible = Convert.ToInt32(record.IsVisible);
                 content.Add(new StringContent(isVisible.ToString()), StringTable2.Get(242450));
                 // Requires record.DrawingSet to be non-null; otherwise this line throws and the
                 // catch logs and rethrows.
-                long number = record.DrawingSet.Id;
+                long number = record.drawing_set.id;
                 content.Add(new StringContent(number.ToString()), StringTable2.Get(242505));
-                number = record.DrawingId;
+                number = record.drawing_id;
                 content.Add(new StringContent(number.ToString()), StringTable2.Get(242570));
-                return serializer.Execute<DrawingRevision>(client, StringTable2.Get(227406), url, null, content, null, null);
+                return serializer.SendRequest<DrawingRevision>(client, StringTable2.Get(227406), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -434,8 +434,8 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactMergeUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64592) != 0, null);
-                return serializer.Execute<List<DrawingArea>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64592) != 0, null);
+                return serializer.SendRequest<List<DrawingArea>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
             }
             catch (Exception ex)
             {
@@ -450,15 +450,15 @@ namespace App
             {
                 // Looks for an existing area by exact name first. Only when none matches is a new
                 // one created with a POST, which gives find-or-create behavior.
-                DrawingArea found = ListRecords(projectId).FirstOrDefault(a => string.Equals(a.Name, name));
+                DrawingArea found = ListRecords(projectId).FirstOrDefault(a => string.Equals(a.name, name));
                 if (found != null)
                     return found;
 
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactMergeUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64596) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64596) != 0, null);
                 MultipartFormDataContent content = new MultipartFormDataContent();
                 content.Add(new StringContent(name), StringTable2.Get(6642));
-                return serializer.Execute<DrawingArea>(client, StringTable2.Get(133338), url, null, content, null, null);
+                return serializer.SendRequest<DrawingArea>(client, StringTable2.Get(133338), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -471,7 +471,7 @@ namespace App
         {
             // Issues one revision request per active drawing through BuildPageBundle, so the
             // number of calls grows with the drawing count.
-            List<Drawing2> entries = FetchEntries(projectId, root.Id);
+            List<Drawing2> entries = FetchEntries(projectId, root.id);
             ProjectFile[] files = entries
                 .Where(IsActiveEntry)
                 .Select(d => BuildPageBundle(projectId, d, versionList, root))
@@ -487,18 +487,18 @@ namespace App
             List<DrawingArea> areas = ListRecords(projectId);
             FolderItem item = new FolderItem
             {
-                Id = projectId,
-                Name = StringTable2.Get(230889),
-                ParentId = null,
+                id = projectId,
+                name = StringTable2.Get(230889),
+                parent_id = null,
                 IsFile = FeatureFlags.Get(64600) != 0,
-                Modified = DateTime.Now.AddDays(FeatureFlags.GetDouble(64604)),
+                updated_at = DateTime.Now.AddDays(FeatureFlags.GetDouble(64604)),
                 IsExpanded = FeatureFlags.Get(64612) != 0,
-                DisplayName = StringTable2.Get(230889),
-                Children = areas.Select(a => BuildBundle(projectId, a, versionList)).ToArray(),
-                Files = Array.Empty<ProjectFile>(),
+                name_with_path = StringTable2.Get(230889),
+                folders = areas.Select(a => BuildBundle(projectId, a, versionList)).ToArray(),
+                files = Array.Empty<ProjectFile>(),
                 IsSelected = FeatureFlags.Get(64616) != 0,
                 IsLoaded = FeatureFlags.Get(64620) != 0,
-                IsReadOnly = FeatureFlags.Get(64624) != 0,
+                read_only = FeatureFlags.Get(64624) != 0,
                 IsVisible = FeatureFlags.Get(64628) != 0
             };
             return item;
@@ -506,7 +506,7 @@ namespace App
 
         public FolderItem CreateBundle(DrawingArea root, ProjectFile[] files)
         {
-            string name = root.Name;
+            string name = root.name;
             // Characters that are not allowed in file names are replaced in Name so it can serve
             // as a folder on disk. DisplayName keeps the original area name for showing to users.
             string invalidChars = new string(Path.GetInvalidFileNameChars());
@@ -514,18 +514,18 @@ namespace App
 
             FolderItem item = new FolderItem
             {
-                Id = root.Id,
-                Name = name,
-                ParentId = null,
+                id = root.id,
+                name = name,
+                parent_id = null,
                 IsFile = FeatureFlags.Get(64632) != 0,
-                Modified = DateTime.Now.AddDays(FeatureFlags.GetDouble(64636)),
+                updated_at = DateTime.Now.AddDays(FeatureFlags.GetDouble(64636)),
                 IsExpanded = FeatureFlags.Get(64644) != 0,
-                DisplayName = root.Name,
-                Children = Array.Empty<FolderItem>(),
-                Files = files.Any() ? files : Array.Empty<ProjectFile>(),
+                name_with_path = root.name,
+                folders = Array.Empty<FolderItem>(),
+                files = files.Any() ? files : Array.Empty<ProjectFile>(),
                 IsSelected = FeatureFlags.Get(64648) != 0,
                 IsLoaded = FeatureFlags.Get(64652) != 0,
-                IsReadOnly = FeatureFlags.Get(64656) != 0,
+                read_only = FeatureFlags.Get(64656) != 0,
                 IsVisible = FeatureFlags.Get(64660) != 0
             };
             return item;
@@ -535,60 +535,60 @@ namespace App
         {
             // The server is filtered by drawing id, and the results are filtered again on the
             // client. Only revisions of this exact drawing are kept.
-            List<DrawingRevision> revisions = ListPages(projectId, null, entry.Id, null, null, null, FeatureFlags.Get(64664) != 0)
-                .Where(r => r.DrawingId == entry.Id)
+            List<DrawingRevision> revisions = ListPages(projectId, null, entry.id, null, null, null, FeatureFlags.Get(64664) != 0)
+                .Where(r => r.drawing_id == entry.id)
                 .ToList();
             // Only a current revision produces a file. Without one the drawing is skipped by
             // returning null.
-            DrawingRevision match = revisions.Where(r => r.IsCurrent).FirstOrDefault();
+            DrawingRevision match = revisions.Where(r => r.current).FirstOrDefault();
             if (match == null)
                 return null;
 
             ProjectFile file = new ProjectFile();
-            file.Id = entry.Id;
+            file.id = entry.id;
             string fileName;
             // When UseDrawingNumberAsFileName is set, the title is left out of the file name.
             // Trimming guards against stray spaces in the number or title, and a null part becomes
             // empty in string.Concat.
             if (!UseDrawingNumberAsFileName)
-                fileName = string.Concat(entry.DrawingNumber?.Trim(), StringTable2.Get(12706), entry.Title?.Trim(), StringTable2.Get(57932));
+                fileName = string.Concat(entry.number?.Trim(), StringTable2.Get(12706), entry.title?.Trim(), StringTable2.Get(57932));
             else
-                fileName = string.Concat(entry.DrawingNumber?.Trim(), StringTable2.Get(57932));
-            file.FileName = fileName;
+                fileName = string.Concat(entry.number?.Trim(), StringTable2.Get(57932));
+            file.name = fileName;
             // Assumes the current revision carries an Area; a null Area throws here.
-            file.AreaId = match.Area.Id;
-            file.FileSize = match.FileSize;
-            file.DisplayName = string.Concat(entry.DrawingNumber, StringTable2.Get(12706), entry.Title, StringTable2.Get(56207), entry.Revision, StringTable2.Get(32697));
+            file.AreaId = match.drawing_area.id;
+            file.size = match.pdf_size;
+            file.DisplayName = string.Concat(entry.number, StringTable2.Get(12706), entry.title, StringTable2.Get(56207), entry.Revision, StringTable2.Get(32697));
             file.Revision = entry.Revision;
-            file.RevisionCode = match.RevisionCode;
-            file.LatestRevisionCode = match.RevisionCode;
-            file.Path = string.Concat(StringTable2.Get(242738), root.Name, StringTable2.Get(33653), entry.Title);
+            file.RevisionCode = match.revision_number;
+            file.LatestRevisionCode = match.revision_number;
+            file.name_with_path = string.Concat(StringTable2.Get(242738), root.name, StringTable2.Get(33653), entry.title);
             file.IsSelected = FeatureFlags.Get(64696) != 0;
             file.IsDownloaded = FeatureFlags.Get(64700) != 0;
             file.IsLocked = FeatureFlags.Get(64704) != 0;
             // Versions lists only current revisions, not the full history. BuildPagePackage
             // instead uses the history list it is given.
-            file.Versions = revisions.Where(r => r.IsCurrent).Select(ToRecordSummary).ToArray();
+            file.file_versions = revisions.Where(r => r.current).Select(ToRecordSummary).ToArray();
             // Null when the revision's set is not in versionList, for example when the caller
             // passed a partial set list.
-            file.DrawingSet = versionList.FirstOrDefault(s => s.Id == match.DrawingSet.Id);
-            file.StartDate = match.StartDate;
-            file.EndDate = match.EndDate;
-            file.DrawingNumber = entry.DrawingNumber;
-            file.Title = entry.Title;
-            file.Status = match.Status;
+            file.drawing_Set = versionList.FirstOrDefault(s => s.id == match.drawing_set.id);
+            file.drawing_date = match.drawing_date;
+            file.received_date = match.received_date;
+            file.drawing_number = entry.number;
+            file.drawing_title = entry.title;
+            file.status = match.status;
             return file;
         }
 
         public FileVersion2 ToRecordSummary(DrawingRevision record)
         {
             FileVersion2 version = new FileVersion2();
-            version.Id = record.Id;
-            version.DownloadUrl = record.DownloadUrl;
-            version.FileSize = record.FileSize;
-            version.RevisionCode = record.RevisionCode;
-            version.DrawingNumber = record.DrawingNumber;
-            version.DrawingId = record.DrawingId;
+            version.id = record.id;
+            version.url = record.pdf_url;
+            version.size = record.pdf_size;
+            version.RevisionCode = record.revision_number;
+            version.DrawingNumber = record.number;
+            version.DrawingId = record.drawing_id;
             return version;
         }
 
@@ -600,35 +600,35 @@ namespace App
         {
             try
             {
-                DrawingSet set = versionList.FirstOrDefault(s => s.Id == record.DrawingSet.Id);
+                DrawingSet set = versionList.FirstOrDefault(s => s.id == record.drawing_set.id);
                 ProjectFile file = new ProjectFile();
-                file.Id = record.DrawingId;
+                file.id = record.drawing_id;
                 string fileName;
                 if (!UseDrawingNumberAsFileName)
-                    fileName = string.Concat(record.Number?.Trim(), StringTable2.Get(12706), record.Title?.Trim(), StringTable2.Get(57932));
+                    fileName = string.Concat(record.number?.Trim(), StringTable2.Get(12706), record.title?.Trim(), StringTable2.Get(57932));
                 else
-                    fileName = string.Concat(record.Number?.Trim(), StringTable2.Get(57932));
-                file.FileName = fileName;
-                file.AreaId = record.Area.Id;
-                file.FileSize = record.FileSize;
-                file.DisplayName = string.Concat(record.Number, StringTable2.Get(12706), record.Title, StringTable2.Get(56207), record.RevisionLevel.Name, StringTable2.Get(32697));
+                    fileName = string.Concat(record.number?.Trim(), StringTable2.Get(57932));
+                file.name = fileName;
+                file.AreaId = record.drawing_area.id;
+                file.size = record.pdf_size;
+                file.DisplayName = string.Concat(record.number, StringTable2.Get(12706), record.title, StringTable2.Get(56207), record.discipline.name, StringTable2.Get(32697));
                 // An absent revision level name becomes an empty string here, while DisplayName
                 // above simply drops it.
-                file.Revision = record.RevisionLevel.Name ?? "";
-                file.RevisionCode = record.RevisionCode;
-                file.LatestRevisionCode = record.RevisionCode;
-                file.Path = string.Concat(StringTable2.Get(242738), root != null ? root.Name : null, StringTable2.Get(33653), record.Title);
+                file.Revision = record.discipline.name ?? "";
+                file.RevisionCode = record.revision_number;
+                file.LatestRevisionCode = record.revision_number;
+                file.name_with_path = string.Concat(StringTable2.Get(242738), root != null ? root.name : null, StringTable2.Get(33653), record.title);
                 file.IsSelected = FeatureFlags.Get(64736) != 0;
                 file.IsDownloaded = FeatureFlags.Get(64740) != 0;
                 file.IsLocked = FeatureFlags.Get(64744) != 0;
-                file.Versions = history.Select(ToRecordSummary).ToArray();
-                file.DrawingSet = set;
-                file.StartDate = record.StartDate;
-                file.EndDate = record.EndDate;
-                file.DrawingNumber = record.Number;
-                file.Title = record.Title;
-                file.Status = record.Status;
-                file.DownloadUrl = record.DownloadUrl;
+                file.file_versions = history.Select(ToRecordSummary).ToArray();
+                file.drawing_Set = set;
+                file.drawing_date = record.drawing_date;
+                file.received_date = record.received_date;
+                file.drawing_number = record.number;
+                file.drawing_title = record.title;
+                file.status = record.status;
+                file.selected_revision_url = record.pdf_url;
                 return file;
             }
             catch (Exception ex)
@@ -643,8 +643,8 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.ContactEndpoints.ContactDetailUrl, projectId, targetId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64748) != 0, null);
-                serializer.Execute<object>(client, StringTable2.Get(221490), url, null, null, null, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64748) != 0, null);
+                serializer.SendRequest<object>(client, StringTable2.Get(221490), url, null, null, null, null);
             }
             catch (Exception ex)
             {
@@ -659,7 +659,7 @@ namespace App
             {
                 // Requires LatestRevision to be set. GetLatestEntry fills it only when revisions
                 // exist, so an entry without revisions throws here.
-                string url = entry.LatestRevision.DownloadUrl;
+                string url = entry.current_revision.pdf_url;
                 context.FetchAndSave(url, path);
             }
             catch (Exception ex)
@@ -674,8 +674,8 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.FolderEndpoints.FolderUrl, projectId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64752) != 0, null);
-                return serializer.Execute<List<Discipline>>(client, StringTable2.Get(218757), url, null, null, null, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64752) != 0, null);
+                return serializer.SendRequest<List<Discipline>>(client, StringTable2.Get(218757), url, null, null, null, null);
             }
             catch (Exception ex)
             {
@@ -689,12 +689,12 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.FolderEndpoints.FolderCountUrl, projectId, parentId);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64756) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64756) != 0, null);
                 Dictionary<string, string> query = new Dictionary<string, string>();
                 query.Add(StringTable2.Get(242903), name);
                 // The folder name goes in the query string rather than a body, and the request
                 // uses its own verb from the string table.
-                return serializer.Execute<Discipline>(client, StringTable2.Get(242922), url, query, null, null, null);
+                return serializer.SendRequest<Discipline>(client, StringTable2.Get(242922), url, query, null, null, null);
             }
             catch (Exception ex)
             {
@@ -725,9 +725,9 @@ namespace App
                         stream.Read(buffer, 0, size);
                         checksums.Add(new UploadManifest.FileChecksum
                         {
-                            Size = size,
-                            Sha256 = ComputeSha256(buffer),
-                            Md5 = ComputeMd5(buffer)
+                            size = size,
+                            sha256 = ComputeSha256(buffer),
+                            md5 = ComputeMd5(buffer)
                         });
                     }
                 }
@@ -735,12 +735,12 @@ namespace App
                 // The manifest sends the file name and the ordered chunk checksums. The order must
                 // match the chunk order read above.
                 StringContent content = new StringContent(
-                    JsonConvert.SerializeObject(new ChunkManifest<string, List<UploadManifest.FileChecksum>>(fileName, checksums)),
+                    JsonConvert.SerializeObject(new RequestPayload<string, List<UploadManifest.FileChecksum>>(fileName, checksums)),
                     Encoding.UTF8,
                     StringTable2.Get(113697));
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64776) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64776) != 0, null);
                 string url = string.Format(ApiConstants.SubmittalEndpoints.SubmittalRootUrl, projectId);
-                return serializer.Execute<UploadManifest.MultipartUpload>(client, StringTable2.Get(133338), url, null, content, null, null);
+                return serializer.SendRequest<UploadManifest.MultipartUpload>(client, StringTable2.Get(133338), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -754,14 +754,14 @@ namespace App
             try
             {
                 StringContent content = new StringContent(
-                    JsonConvert.SerializeObject(new ItemList<List<Wrapper<string>>>(hashes.ConvertAll(h => new Wrapper<string>(h)))),
+                    JsonConvert.SerializeObject(new ItemsPayload<List<Wrapper<string>>>(hashes.ConvertAll(h => new Wrapper<string>(h)))),
                     Encoding.UTF8,
                     StringTable2.Get(113697));
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.Id, isValidated, FeatureFlags.Get(64780) != 0, null);
-                // The URL is built from Endpoints.Id and the upload id, not from projectId, even
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(64780) != 0, null);
+                // The URL is built from Endpoints.id and the upload id, not from projectId, even
                 // though projectId is a parameter.
-                string url = string.Format(ApiConstants.ProjectEndpoints.ProjectLinksUrl, Endpoints.Id, uploadId);
-                serializer.Execute<ProjectFile>(client, StringTable2.Get(227406), url, null, content, null, null);
+                string url = string.Format(ApiConstants.ProjectEndpoints.ProjectLinksUrl, Endpoints.id, uploadId);
+                serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, content, null, null);
             }
             catch (Exception ex)
             {
@@ -792,6 +792,19 @@ namespace App
             {
                 return BitConverter.ToString(md5.ComputeHash(data)).Replace(StringTable2.Get(10358), "").ToLowerInvariant();
             }
+        }
+
+        private static bool IsActiveEntry(Drawing2 entry)
+        {
+            return entry.IsActive;
+        }
+
+        /// <summary>
+        /// Drawings without a current revision give no file; those are dropped.
+        /// </summary>
+        private static bool IsValidFile(ProjectFile file)
+        {
+            return file != null;
         }
     }
 }

@@ -28,7 +28,7 @@ namespace App
         internal static void ThrowForStatus(HttpResponseMessage response, string body)
         {
             if ((int)response.StatusCode == ConstantTable.Get(74812))
-                throw new ApiException2("Unauthorized: Invalid or missing API key");
+                throw new ApiException("Unauthorized: Invalid or missing API key");
             if ((int)response.StatusCode == ConstantTable.Get(74816))
             {
                 string a = ExtractErrorMessage(body);
@@ -37,6 +37,28 @@ namespace App
             if ((int)response.StatusCode == ConstantTable.Get(74820))
                 throw new HttpRequestException(StringTable.Get(293119));
             throw new HttpRequestException(string.Format(StringTable.Get(293226), body));
+        }
+
+        /// <summary>
+        /// Sends one request to the service and reads the JSON reply as T. A failed status goes to
+        /// onFailure when given, else to ThrowForStatus; path is relative to the base address.
+        /// </summary>
+        internal T Execute<T>(string method, string path, Dictionary<string, string> parameters, HttpContent content, Dictionary<string, string> headers, Action<HttpResponseMessage, string> onFailure)
+        {
+            using (HttpClient client = ClientSettings.CreateHttpClient(logger, options))
+            using (var request = new HttpRequestMessage(new HttpMethod(method), BuildQueryUrl(path, parameters)) { Content = content })
+            {
+                foreach (KeyValuePair<string, string> header in headers ?? new Dictionary<string, string>())
+                    request.Headers.Add(header.Key, header.Value);
+                HttpResponseMessage response = client.SendAsync(request).GetAwaiter().GetResult();
+                string body = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+                if (!response.IsSuccessStatusCode)
+                {
+                    (onFailure ?? ThrowForStatus)(response, body);
+                    return default(T);
+                }
+                return JsonConvert.DeserializeObject<T>(body);
+            }
         }
 
         private static string BuildQueryUrl(string path, Dictionary<string, string> parameters)

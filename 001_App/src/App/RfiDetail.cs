@@ -24,5 +24,8 @@ namespace App
         /// </summary>
         public string DueDate { get; set; }
         public string DrawingNumber { get; set; }
+
+        public bool IsPrivate { get; set; }
+        public long ProjectId { get; set; }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace App
@@ -10,5 +11,8 @@ namespace App
         public List<string> Statuses { get; set; }
         public List<string> BallInCourtIds { get; set; }
         public bool ResponsesOnly { get; set; }
+
+        public DateTime? CreatedAfter { get; set; }
+        public bool IncludeDeleted { get; set; }
     }
 }

@@ -48,20 +48,20 @@ namespace App
             _nameMapper = nameMapper ?? (name => name);
         }
 
-        public bool TrySyncItem(bool force, FileEntry local, FileEntry remote)
+        public bool TrySyncItem(bool force, FileEntry4 local, FileEntry4 remote)
         {
             string fileName = string.Empty;
-            CachedItem cached = local.Item as CachedItem;
+            CachedItem cached = local.Source as CachedItem;
             if (cached != null)
             {
-                fileName = cached.Name;
+                fileName = cached.DisplayName;
             }
             else
             {
-                ProjectFile projectFile = local.Item as ProjectFile;
+                ProjectFile projectFile = local.Source as ProjectFile;
                 if (projectFile != null)
                 {
-                    fileName = projectFile.Name;
+                    fileName = projectFile.name;
                 }
             }
 
@@ -110,17 +110,17 @@ namespace App
                 if (!_rfisLoaded)
                 {
                     var filter = new RfiFilter();
-                    filter.Statuses = _procoreConfig.RfiStatuses;
+                    filter.Statuses = _procoreConfig.RfiFilterStatuses;
                     filter.CreatedAfter = _procoreConfig.CreatedAfter;
                     filter.IncludeDeleted = _procoreConfig.IncludeDeleted;
-                    _rfis = _client.Items.GetFiles(_procoreConfig.ProjectId, filter, ConstantTable.Get(18184) != 0);
-                    DateTime? lastSync = _procoreConfig.LastSyncTime;
+                    _rfis = _client.Items.GetFiles(_procoreConfig.ProjectOrCompanyId, filter, ConstantTable.Get(18184) != 0);
+                    DateTime? lastSync = _procoreConfig.RfiFilterUpdatedAfter;
                     if (lastSync.HasValue)
                     {
                         // Both sides are converted to UTC before comparing, so RFIs and a stored
                         // sync time in different time kinds compare on the same clock. Only RFIs
                         // updated strictly after the last sync are kept.
-                        _rfis = _rfis.Where(r => r.UpdatedAt.ToUniversalTime() > _procoreConfig.LastSyncTime.Value.ToUniversalTime()).ToList();
+                        _rfis = _rfis.Where(r => r.UpdatedAt.ToUniversalTime() > _procoreConfig.RfiFilterUpdatedAfter.Value.ToUniversalTime()).ToList();
                     }
                     _rfisLoaded = ConstantTable.Get(18188) != 0;
                 }
@@ -131,23 +131,23 @@ namespace App
                 // related RFIs. Folders that IsActiveFolder rejects are dropped before they become
                 // the root's children.
                 _folders = _rfis
-                    .Select(r => _client.Items.BuildFolder(r, rfiId, _rfis, _procoreConfig.ProjectId, _procoreConfig.UseRfiNumbers, _procoreConfig.SyncFileDates, _procoreConfig.IncludeAnswers))
+                    .Select(r => _client.Items.BuildFolder(r, rfiId, _rfis, _procoreConfig.ProjectOrCompanyId, _procoreConfig.UseRfiNumbers, _procoreConfig.SyncFileDates, _procoreConfig.IncludeAnswers))
                     .Where(IsActiveFolder)
                     .ToList();
                 _foldersLoaded = ConstantTable.Get(18192) != 0;
 
                 var root = new FolderItem();
-                root.Id = rfiId;
-                root.Name = StringTable.Get(73492);
-                root.ParentId = null;
+                root.id = rfiId;
+                root.name = StringTable.Get(73492);
+                root.parent_id = null;
                 root.IsFolder = ConstantTable.Get(18196) != 0;
-                root.ModifiedAt = DateTime.Now.AddDays(ConstantTable.GetDouble(18200));
+                root.updated_at = DateTime.Now.AddDays(ConstantTable.GetDouble(18200));
                 root.IsVirtual = ConstantTable.Get(18208) != 0;
-                root.Path = StringTable.Get(73492);
+                root.name_with_path = StringTable.Get(73492);
                 // Children and Files are always non-null arrays, so callers can enumerate them
                 // without null checks.
-                root.Children = _folders.Any() ? _folders.ToArray() : Array.Empty<FolderItem>();
-                root.Files = Array.Empty<ProjectFile>();
+                root.folders = _folders.Any() ? _folders.ToArray() : Array.Empty<FolderItem>();
+                root.files = Array.Empty<ProjectFile>();
                 root.CanCreate = ConstantTable.Get(18212) != 0;
                 root.CanRename = ConstantTable.Get(18216) != 0;
                 root.CanDelete = ConstantTable.Get(18220) != 0;
@@ -167,13 +167,13 @@ namespace App
         {
             foreach (FolderItem folder in folders)
             {
-                if (folder.Id == rfiId)
+                if (folder.id == rfiId)
                 {
                     return folder;
                 }
-                if (folder.Children != null && folder.Children.Any())
+                if (folder.folders != null && folder.folders.Any())
                 {
-                    FolderItem found = FindFolder(folder.Children, rfiId);
+                    FolderItem found = FindFolder(folder.folders, rfiId);
                     if (found != null)
                     {
                         return found;
@@ -191,29 +191,29 @@ namespace App
         {
             var item = new FolderItem
             {
-                Id = itemId,
-                Name = itemName,
-                Path = StringTable.Get(97699) + itemName,
-                Files = Array.Empty<ProjectFile>(),
-                Children = Array.Empty<FolderItem>()
+                id = itemId,
+                name = itemName,
+                name_with_path = StringTable.Get(97699) + itemName,
+                files = Array.Empty<ProjectFile>(),
+                folders = Array.Empty<FolderItem>()
             };
 
             // Only the project id triggers loading and lookup. Any other id gets the detached item
             // straight away.
-            if (itemId == _procoreConfig.ProjectId)
+            if (itemId == _procoreConfig.ProjectOrCompanyId)
             {
                 if (!_foldersLoaded)
                 {
                     var filter = new RfiFilter();
-                    filter.Statuses = _procoreConfig.RfiStatuses;
+                    filter.Statuses = _procoreConfig.RfiFilterStatuses;
                     filter.CreatedAfter = _procoreConfig.CreatedAfter;
                     filter.IncludeDeleted = _procoreConfig.IncludeDeleted;
                     // This path filters with IsVisibleFolder, while GetRfiItem uses
                     // IsActiveFolder. Which set ends up cached depends on which method runs first,
                     // because both set _foldersLoaded.
-                    _rfis = _client.Items.GetFiles(_procoreConfig.ProjectId, filter, ConstantTable.Get(18228) != 0);
+                    _rfis = _client.Items.GetFiles(_procoreConfig.ProjectOrCompanyId, filter, ConstantTable.Get(18228) != 0);
                     _folders = _rfis
-                        .Select(r => _client.Items.BuildFolder(r, itemId, _rfis, _procoreConfig.ProjectId, _procoreConfig.UseRfiNumbers, _procoreConfig.SyncFileDates, _procoreConfig.IncludeAnswers))
+                        .Select(r => _client.Items.BuildFolder(r, itemId, _rfis, _procoreConfig.ProjectOrCompanyId, _procoreConfig.UseRfiNumbers, _procoreConfig.SyncFileDates, _procoreConfig.IncludeAnswers))
                         .Where(IsVisibleFolder)
                         .ToList();
                     _rfisLoaded = ConstantTable.Get(18232) != 0;
@@ -222,7 +222,7 @@ namespace App
 
                 // Folder names go through _nameMapper before comparing, so a lookup uses the
                 // renamed form that RenamePaths installed.
-                FolderItem match = _folders.FirstOrDefault(f => _nameMapper(f.Name) == itemName);
+                FolderItem match = _folders.FirstOrDefault(f => _nameMapper(f.name) == itemName);
                 if (match == null && itemName != null)
                 {
                     // Fallback when the exact name is absent: the part of itemName before the
@@ -236,7 +236,7 @@ namespace App
                         // equals parentPath is also handled here.
                         List<FolderItem> candidates = _folders.Where(f =>
                         {
-                            string name = _nameMapper(f.Name);
+                            string name = _nameMapper(f.name);
                             if (string.IsNullOrEmpty(name))
                             {
                                 return ConstantTable.Get(78892) != 0;
@@ -267,7 +267,7 @@ namespace App
 
         public bool HasItem(long itemId)
         {
-            return _client.Items.TryDelete(itemId, _procoreConfig.ProjectId);
+            return _client.Items.TryDelete(itemId, _procoreConfig.ProjectOrCompanyId);
         }
 
         public bool IsItemReadOnly(long rfiId)
@@ -287,13 +287,13 @@ namespace App
 
         public void RegisterFileEntry(Rfi entry)
         {
-            long projectId = _client.GetProject().Id;
+            long projectId = _client.GetProject().id;
             var detail = new RfiDetail
             {
                 IsPrivate = ConstantTable.Get(18388) != 0,
                 ProjectId = projectId
             };
-            Rfi updated = _client.Items.UpdateFolder(detail, entry.Id, _procoreConfig.ProjectId);
+            Rfi updated = _client.Items.UpdateFolder(detail, entry.Id, _procoreConfig.ProjectOrCompanyId);
             // Both cached lists get the server's returned copy, so the timestamps written later in
             // Disconnect come from the updated RFI. Entries missing from a list are left alone.
             int index = _rfis.FindIndex(r => r.Id == updated.Id);
@@ -327,7 +327,7 @@ namespace App
                     string relativePath = HttpHelpers.UrlEncode(rfi.Name, ConstantTable.Get(18400) != 0) + StringTable.Get(18714);
                     FileSync.FileSyncInfo syncInfo = _syncedFiles.FirstOrDefault(f =>
                     {
-                        string path = f.Path;
+                        string path = f.SourceFileName;
                         if (path == null)
                         {
                             return ConstantTable.Get(78924) != 0;
@@ -336,9 +336,9 @@ namespace App
                     });
                     // Only entries with a remote id get metadata; files that were never synced are
                     // skipped.
-                    if (!string.IsNullOrEmpty(syncInfo.RemoteId))
+                    if (!string.IsNullOrEmpty(syncInfo.SyncId))
                     {
-                        string syncPath = syncInfo.Path;
+                        string syncPath = syncInfo.SourceFileName;
                         char[] separators = new char[ConstantTable.Get(18404)];
                         separators[ConstantTable.Get(18408)] = (char)ConstantTable.Get(18412);
                         string localPath = syncPath.Split(separators)[ConstantTable.Get(18416)];
@@ -348,25 +348,25 @@ namespace App
                         if (rfi.UpdatedAt == default(DateTime))
                         {
                             DateTime? fallback = rfi.CreatedAt != default(DateTime) ? rfi.CreatedAt : DateTime.UtcNow;
-                            timestamp = DateConverter.ToUnixTime(fallback, null);
+                            timestamp = TimestampConverter.Invoke(fallback, null);
                         }
                         else
                         {
-                            timestamp = DateConverter.ToUnixTime(rfi.UpdatedAt, null);
+                            timestamp = TimestampConverter.Invoke(rfi.UpdatedAt, null);
                         }
                         string metadata = string.Format(StringTable.Get(42499), rfi.Id, timestamp);
-                        FileSync.WriteMetadata(localPath, metadata, syncInfo);
+                        FileSync.UpdateEntry(localPath, metadata, syncInfo);
                     }
                 }
             }
         }
 
-        private Attachment2 UploadAttachment(ApiClient2 client, List<Rfi> rfis, FileEntry entry, string filePath, long parentId, bool isProjectFile, out Rfi targetEntry)
+        private Attachment2 UploadAttachment(ApiClient2 client, List<Rfi> rfis, FileEntry4 entry, string filePath, long parentId, bool isProjectFile, out Rfi targetEntry)
         {
             if (isProjectFile)
             {
-                ProjectFile projectFile = entry.Item as ProjectFile;
-                string attachmentName = HttpHelpers.UrlEncode(projectFile.Name, ConstantTable.Get(18544) != 0);
+                ProjectFile projectFile = entry.Source as ProjectFile;
+                string attachmentName = HttpHelpers.UrlEncode(projectFile.name, ConstantTable.Get(18544) != 0);
                 // Names are compared in URL-encoded form on both sides, so characters the encoder
                 // rewrites still match. namedRfi may be null when no RFI has this name, and it is
                 // passed to UploadFile as is.
@@ -374,20 +374,20 @@ namespace App
                 targetEntry = client.Items.UploadFile(filePath, namedRfi, parentId);
                 // The uploaded attachment is taken as the highest revision on the first question
                 // of the returned RFI.
-                return targetEntry.Questions.FirstOrDefault().Attachments.OrderByDescending(a => a.Revision).FirstOrDefault();
+                return targetEntry.Questions.FirstOrDefault().Attachments.OrderByDescending(a => a.updated_at).FirstOrDefault();
             }
 
-            CachedItem cached = entry.Item as CachedItem;
+            CachedItem cached = entry.Source as CachedItem;
             // The cached name is normalized before it is compared with the encoded RFI names.
-            string pathName = DocumentClient3.NormalizeName(cached.Name);
+            string pathName = DocumentClient3.NormalizeName(cached.DisplayName);
             Rfi match = rfis.Where(r => HttpHelpers.UrlEncode(r.Name, ConstantTable.Get(78936) != 0) == pathName).FirstOrDefault();
             // For cached items an unknown name is an error, unlike the project-file path above.
             if (match == null)
             {
-                throw new Exception(StringTable.Get(98346) + cached.Name + StringTable.Get(98415));
+                throw new Exception(StringTable.Get(98346) + cached.DisplayName + StringTable.Get(98415));
             }
             targetEntry = client.Items.UploadFile(filePath, match, parentId);
-            return targetEntry.Questions.FirstOrDefault().Attachments.OrderByDescending(a => a.Revision).FirstOrDefault();
+            return targetEntry.Questions.FirstOrDefault().Attachments.OrderByDescending(a => a.updated_at).FirstOrDefault();
         }
 
         private bool LogRfiDifferences(Rfi rfi, Issue5 issue, string defaultLocation, string defaultDueDate)
@@ -395,7 +395,7 @@ namespace App
             bool titleChanged = (string.Equals(HttpHelpers.UrlEncode(issue.Title, ConstantTable.Get(18548) != 0), HttpHelpers.UrlEncode(rfi.Name, ConstantTable.Get(18552) != 0), (StringComparison)ConstantTable.Get(18556)) ? 1 : 0) == ConstantTable.Get(18560);
             // An empty issue location counts as the default location, so blank and default are
             // treated the same.
-            bool locationChanged = (string.Equals(string.IsNullOrEmpty(issue.Location) ? defaultLocation : issue.Location, defaultLocation, (StringComparison)ConstantTable.Get(18564)) ? 1 : 0) == ConstantTable.Get(18568);
+            bool locationChanged = (string.Equals(string.IsNullOrEmpty(issue.Locations?.FirstOrDefault()) ? defaultLocation : issue.Locations.FirstOrDefault(), defaultLocation, (StringComparison)ConstantTable.Get(18564)) ? 1 : 0) == ConstantTable.Get(18568);
             bool answerChanged = ConstantTable.Get(18572) != 0;
 
             // The official answer's PlainBody is preferred. Body is used only when PlainBody is
@@ -408,9 +408,9 @@ namespace App
 
             // When the issue has no answer, a change is flagged only if the RFI has non-empty
             // answer text.
-            if (!string.IsNullOrEmpty(issue.Answer))
+            if (!string.IsNullOrEmpty(issue.OfficialResponse))
             {
-                answerChanged = (string.Equals(issue.Answer, answerText, (StringComparison)ConstantTable.Get(18576)) ? 1 : 0) == ConstantTable.Get(18580);
+                answerChanged = (string.Equals(issue.OfficialResponse, answerText, (StringComparison)ConstantTable.Get(18576)) ? 1 : 0) == ConstantTable.Get(18580);
             }
             else if (!string.IsNullOrEmpty(answerText))
             {

@@ -38,13 +38,13 @@ namespace App
 
         public bool IsSupportedPath(string path) => ConstantTable.Get(11924) != 0;
 
-        public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.SyncTarget target, bool reConnect)
+        public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.SyncOptions target, bool reConnect)
         {
-            if (context.ObjectClass != null)
+            if (context.Configuration != null)
             {
-                if (ItemClassifier.IsTypeFile(context.ObjectClass))
+                if (context.Configuration.ReplaceUnsupportedChars)
                 {
-                    CopyFile(folder.Details.FullPath);
+                    CharsToReplace = folder.Destination.InvalidNameCharacters;
                 }
             }
         }
@@ -56,7 +56,7 @@ namespace App
             Connection = IntegrationExtensions.GetConnection<S3Storage>(connections, requirementsOverride, null);
             if (Connection == null)
             {
-                Log.Error(StringTable.Get(63524), IntegrationName);
+                Log.ErrorFormat(StringTable.Get(63524), IntegrationName);
                 return false;
             }
             BucketName = bucketName;
@@ -95,9 +95,9 @@ namespace App
         {
             // Names containing invalid characters are refused before any listing or bucket access
             // takes place.
-            if (name.IndexOfAny(InvalidNameCharacters) != -1)
+            if (name.IndexOfAny(CharsToReplace) != -1)
             {
-                Log.Warning(StringTable.Get(63593), name);
+                Log.WarnFormat(StringTable.Get(63593), name);
                 throw new ArgumentException(StringTable.Get(63690));
             }
 
@@ -118,15 +118,15 @@ namespace App
             return Connection.GetValue(newKey, BucketName).Key;
         }
 
-        public void MarkForDeletion(FileEntry entry, bool force = false)
+        public void MarkForDeletion(FileEntry4 entry, bool force = false)
         {
-            S3Object s3Object = (S3Object)entry.Tag;
+            S3Object s3Object = (S3Object)entry.Source;
 
             // A key that is no longer present is only logged; the entry is otherwise left as it
             // is.
             if (!Connection.HasKey(s3Object.Key, BucketName))
             {
-                Log.Warning(StringTable.Get(63905), IntegrationName);
+                Log.WarnFormat(StringTable.Get(63905), IntegrationName);
             }
         }
 
@@ -134,27 +134,36 @@ namespace App
         {
             if (!Connection.RemoveKey(path, BucketName))
             {
-                Log.Warning(StringTable.Get(63988), Path.GetFileName(path));
+                Log.WarnFormat(StringTable.Get(63988), Path.GetFileName(path));
             }
         }
 
-        public string UploadFile2(FileEntry entry, string localDirectory, string folder = null, bool force = false)
+        public string UploadFile2(FileEntry4 entry, string localDirectory, string folder = null, bool force = false)
         {
-            S3Object s3Object = (S3Object)entry.Tag;
+            S3Object s3Object = (S3Object)entry.Source;
 
             // The path is stored before the write is attempted, so it is queued for cleanup and
             // returned even when the write fails and only a warning is logged.
-            DownloadFile_ToCleanup = Path.Combine(localDirectory, entry.Name);
+            DownloadFile_ToCleanup = Path.Combine(localDirectory, entry.FileName);
 
             if (!Connection.TryWriteValue(s3Object.Key, DownloadFile_ToCleanup, BucketName))
             {
-                Log.Warning(StringTable.Get(64071), s3Object);
+                Log.WarnFormat(StringTable.Get(64071), s3Object);
             }
 
             return DownloadFile_ToCleanup;
         }
 
-        public string BuildDestinationPath(string key, string localPath, FileSync.FileSyncInfo syncInfo, FileEntry entry, bool force = false)
+        /// <summary>
+        /// Deletes the last downloaded local file and clears the path.
+        /// </summary>
+        public void Cleanup()
+        {
+            FileSync.RemoveFile(DownloadFile_ToCleanup, true);
+            DownloadFile_ToCleanup = null;
+        }
+
+        public string BuildDestinationPath(string key, string localPath, FileSync.FileSyncInfo syncInfo, FileEntry4 entry, bool force = false)
         {
             try
             {
@@ -163,7 +172,7 @@ namespace App
                 // the upload uses localPath as given.
                 string renamedPath = string.Empty;
 
-                if (!CollectionUtilities.IsNullOrEmpty<char>(CharacterReplacements))
+                if (!CollectionUtilities.IsNullOrEmpty<char>(CharsToReplace))
                 {
                     string fileName = Path.GetFileName(localPath);
                     string decodedName = DecodeName(fileName);
@@ -216,20 +225,20 @@ namespace App
             return ConstantTable.Get(11972) != 0;
         }
 
-        public FileEntry[] GetFileItems(string path, ConfigFileSyncMapping mapping = null, bool reloadCache = false, bool force = false)
+        public FileEntry4[] GetFileItems(string path, ConfigFileSyncMapping mapping = null, bool reloadCache = false, bool force = false)
         {
-            IEnumerable<FileEntry> files = GetListing(path, ConstantTable.Get(11976) != 0).Objects.Select(s3Object => new FileEntry
+            IEnumerable<FileEntry4> files = GetListing(path, ConstantTable.Get(11976) != 0).Objects.Select(s3Object => new FileEntry4
             {
-                Name = Path.GetFileName(s3Object.Key),
+                FileName = Path.GetFileName(s3Object.Key),
                 LastModified = s3Object.LastModified,
-                ETag = s3Object.ETag,
-                Tag = s3Object,
-                Size = s3Object.Size
+                VersionIdentifier = s3Object.ETag,
+                Source = s3Object,
+                FileSize = s3Object.Size
             });
 
             // Keys that end in a separator have no file-name part; entries with an empty name are
             // dropped here so folder markers do not appear as files.
-            return files.Where(file => !string.IsNullOrEmpty(file.Name)).ToArray();
+            return files.Where(file => !string.IsNullOrEmpty(file.FileName)).ToArray();
         }
 
         public string ReadFileText(string path, bool reloadCache = false, bool force = false)
@@ -250,19 +259,19 @@ namespace App
             return listing?.FileNames?.ToArray() ?? Array.Empty<string>();
         }
 
-        public DirectoryEntry[] GetEntries(string folder)
+        public ChildItem[] GetEntries(string folder)
         {
-            List<DirectoryEntry> entries = new List<DirectoryEntry>();
+            List<ChildItem> entries = new List<ChildItem>();
 
             List<string> names = Connection.ListNames(folder);
             if (names != null)
             {
                 foreach (string name in names)
                 {
-                    entries.Add(new DirectoryEntry
+                    entries.Add(new ChildItem
                     {
                         Name = name.TrimEnd((char)ConstantTable.Get(12000)),
-                        FullName = name.TrimEnd((char)ConstantTable.Get(12012))
+                        Id = name.TrimEnd((char)ConstantTable.Get(12012))
                     });
                 }
             }
@@ -275,12 +284,12 @@ namespace App
             return folder;
         }
 
-        public DirectoryEntry[] GetAllEntries(string host = null)
+        public ChildItem[] GetAllEntries(string host = null)
         {
             return null;
         }
 
-        public bool IsFolderItem(FileEntry entry)
+        public bool IsFolderItem(FileEntry4 entry)
         {
             return ConstantTable.Get(12016) != 0;
         }
@@ -300,7 +309,7 @@ namespace App
         /// </summary>
         public string EncodeName(string name)
         {
-            if (!CollectionUtilities.IsNullOrEmpty<char>(CharacterReplacements))
+            if (!CollectionUtilities.IsNullOrEmpty<char>(CharsToReplace))
             {
                 return DecodeName(name);
             }
@@ -312,7 +321,7 @@ namespace App
         {
         }
 
-        public bool ShouldSkipItem(bool reConnect, FileEntry source, FileEntry destination)
+        public bool ShouldSkipItem(bool reConnect, FileEntry4 source, FileEntry4 destination)
         {
             return ConstantTable.Get(12024) != 0;
         }

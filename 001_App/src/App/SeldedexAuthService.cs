@@ -7,7 +7,7 @@ namespace App
 {
     internal sealed class SeldedexAuthService : SeldedexServiceBase
     {
-        private Logger _ServiceLogger = new Logger(new Config().SYNC_LOGGER_FILE);
+        private Logger _ServiceLogger = new Logger(new Config().SYNC_LOGGER_FILE, typeof(SeldedexAuthService), null);
 
         /// <summary>
         /// This constructor takes no cookie, for use before a session exists.

@@ -22,7 +22,7 @@ namespace App
         public IEnumerable<SeldedexFolder> GetFolders(SeldedexWorkspace seldedexWorkspace)
         {
             // FetchFolders returns the workspace root; only its direct children are returned here.
-            return FetchFolders(seldedexWorkspace, false).SubFolders;
+            return FetchFolders(seldedexWorkspace, false).Folders;
         }
 
         public SeldedexFolder GetFolderByPath(SeldedexWorkspace seldedexWorkspace, string seldedexFolderPath)
@@ -54,8 +54,8 @@ namespace App
 
             // An existing child is matched by name, ignoring case, so the same name is never
             // created twice under one parent.
-            var existingFolder = parentFolder.SubFolders.FirstOrDefault(folder =>
-                string.Equals(folder.Name, newfolderpath, StringComparison.OrdinalIgnoreCase));
+            var existingFolder = parentFolder.Folders.FirstOrDefault(folder =>
+                string.Equals(folder.FolderName, newfolderpath, StringComparison.OrdinalIgnoreCase));
 
             if (existingFolder != null)
             {
@@ -67,7 +67,7 @@ namespace App
 
             // The tree is fetched again after creation so the returned folder comes from the
             // workspace listing rather than the create response.
-            return GetFolderByPath(seldedexWorkspace, folder.FolderId);
+            return GetFolderByPath(seldedexWorkspace, folder.FolderID);
         }
 
         public SeldedexFolder GetParentFolder(SeldedexWorkspace seldedexWorkspace, string folderId)
@@ -109,13 +109,13 @@ namespace App
         /// <param name="relativeFolderPath">Relative path</param>
         internal static string BuildFolderPath(SeldedexFolder rootFolder, string folderId, string relativeFolderPath = null)
         {
-            if (string.Equals(folderId, rootFolder.FolderId))
+            if (string.Equals(folderId, rootFolder.FolderID))
             {
-                return $"{rootFolder.Name}{Path.DirectorySeparatorChar}{relativeFolderPath}";
+                return $"{rootFolder.FolderName}{Path.DirectorySeparatorChar}{relativeFolderPath}";
             }
             // A root with no subfolders gives an empty path rather than an exception, so callers
             // must handle "".
-            if (!rootFolder.SubFolders.Any())
+            if (!rootFolder.Folders.Any())
             {
                 return string.Empty;
             }
@@ -126,12 +126,12 @@ namespace App
             {
                 throw new SeldedexException($"Could not find folder Details for folder ID: {folderId}");
             }
-            relativeFolderPath = $"{subFolder.Name}{Path.DirectorySeparatorChar}{relativeFolderPath}";
+            relativeFolderPath = $"{subFolder.FolderName}{Path.DirectorySeparatorChar}{relativeFolderPath}";
 
             // Recursion climbs by ParentId while always searching from the root, prepending one
             // name per step, so the target's name ends up last. Example: root "R" > "A" > "B",
             // asking for B gives "R\A\B\" before the trim and "R\A\B" after.
-            string path = BuildFolderPath(rootFolder, subFolder.ParentId, relativeFolderPath);
+            string path = BuildFolderPath(rootFolder, subFolder.ParentFolderID, relativeFolderPath);
             char[] charsToTrim = { Path.DirectorySeparatorChar };
             return path.TrimEnd(charsToTrim);
 
@@ -143,7 +143,7 @@ namespace App
         /// <param name="folder"></param>
         private static SeldedexFolder GetSubFolder(SeldedexFolder folder, string subFolderName)
         {
-            return FindFolder(new[] { folder }, child => string.Equals(child.FolderId, subFolderName));
+            return FindFolder(new[] { folder }, child => string.Equals(child.FolderID, subFolderName));
         }
 
         private static SeldedexFolder FindFolder(IEnumerable<SeldedexFolder> folders, Func<SeldedexFolder, bool> predicate)
@@ -155,7 +155,7 @@ namespace App
             if (nodeFound != null) return nodeFound;
             // The next level is lazy and is enumerated twice, once by Count and once by the
             // recursive FirstOrDefault; the search ends with null once a level has no children.
-            IEnumerable<SeldedexFolder> queue = folders.SelectMany(child => child.SubFolders);
+            IEnumerable<SeldedexFolder> queue = folders.SelectMany(child => child.Folders);
             return queue.Count() == 0 ? null : FindFolder(queue, predicate);
         }
 
@@ -165,7 +165,7 @@ namespace App
         internal SeldedexFolder FetchFolders(SeldedexWorkspace seldedexWorkspace, bool useCache = false)
         {
             string seldedexFolderJson = Service.GetWorkspaceSummary(seldedexWorkspace, useCache);
-            return GetResponse<FolderListResponse>(seldedexFolderJson).Folder;
+            return GetResponse<FolderListResponse>(seldedexFolderJson).RootFolder;
         }
 
 
@@ -249,6 +249,12 @@ namespace App
             return GetWorkspaces().FirstOrDefault(ws => string.Equals(GetProjectNameFromWorkSpace(ws), workspaceName));
 
         }
+
+        /// <summary>
+        /// The name a workspace is chosen by in the settings: its id, the value the workspace list
+        /// offers.
+        /// </summary>
+        private static string GetProjectNameFromWorkSpace(SeldedexWorkspace workspace) => workspace.WorkspaceId;
         public IEnumerable<SeldedexPurposeOfIssue> GetPurposesOfIssue(string workspaceName)
         {
             if (string.IsNullOrWhiteSpace(workspaceName))

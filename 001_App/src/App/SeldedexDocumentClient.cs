@@ -36,6 +36,14 @@ namespace App
             return GetDocuments(folder).FirstOrDefault(document => Sentinel75.AreEqual(SingletonHolder822.GetName(document), documentName));
         }
         /// <summary>
+        /// The folder takes a new version of the document when it already lists a document with
+        /// that number (its DocRef, ignoring case); otherwise null.
+        /// </summary>
+        public Talnelia.Seldedex.Dto.Folder.SeldedexFolder GetProperFolderToUploadFile(Talnelia.Seldedex.Dto.Folder.SeldedexFolder folder, string documentNumber)
+        {
+            return GetDocuments(folder).Any(document => string.Equals(document.DocRef, documentNumber, StringComparison.OrdinalIgnoreCase)) ? folder : null;
+        }
+        /// <summary>
         /// Related items are downloaded before the main file, one after another. Each async call is
         /// waited on synchronously, so this blocks the calling thread.
         /// </summary>
@@ -104,7 +112,7 @@ namespace App
             // formatter throws before anything is uploaded.
             var results = DocumentService.UploadDocument(folder, fileName, filePath, form);
 
-            var deserialized = ResponseDeserializer.Deserialize<Talnelia.Seldedex.Dto.Document.DocumentUploadResponse>(results, ApiConstants.Default);
+            var deserialized = ResponseDeserializer.Deserialize<Talnelia.Seldedex.Dto.Document.DocumentUploadResponse>(results, DefaultPath.Value);
             
             // A response that fails the status check is turned into an exception. The message
             // carries the file name, the response id and the status, so callers only ever get back

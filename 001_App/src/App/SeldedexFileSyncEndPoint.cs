@@ -7,6 +7,7 @@ using Talnelia.Seldedex.Dto.Folder;
 using Talnelia.Seldedex.Dto.Workspace;
 using WelvaVia.Logging;
 using Newtonsoft.Json;
+using Talnelia;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync;
 using Talnelia._360Sync.WindowsSync.EndPoints;
@@ -61,20 +62,20 @@ namespace App
             return ConstantTable.Get(12064) != 0;
         }
 
-        public void SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, FileSync.SyncState syncState, bool isSource)
+        public void SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, FileSync.SyncOptions syncState, bool isSource)
         {
             // Name rules are taken from the source folder only when the options ask for them.
             // Otherwise the current InvalidNameCharacters is kept.
-            if (context.Options.UseSourceNameRules)
-                InvalidNameCharacters = folderInfo.Source.InvalidNameCharacters;
+            if (context.Configuration.ReplaceUnsupportedChars)
+                CharsToReplace = folderInfo.Source.InvalidNameCharacters;
         }
 
         public string ResolvePath(string parentPath, string folderPath, bool assumePrefixIsParentPath)
         {
-            return Connection.Folders.ResolvePath(Workspace, folderPath, parentPath).ApiPath;
+            return Connection.Folders.EnsureFolder(Workspace, folderPath, parentPath).FolderID;
         }
 
-        public void MarkForDeletion(FileEntry entry, bool overrideAuditingMetadata = false)
+        public void MarkForDeletion(FileEntry4 entry, bool overrideAuditingMetadata = false)
         {
             throw new NotSupportedException();
         }
@@ -83,7 +84,7 @@ namespace App
         {
             // The folder is fetched through CreateFolder and then checked. This method deletes
             // nothing; it only fails when the folder is missing or locked.
-            var folder = Connection.Folders.CreateFolder(Workspace, folderPath);
+            var folder = Connection.Folders.GetFolderByPath(Workspace, folderPath);
             if (folder == null)
                 throw new ApplicationException(string.Concat(StringTable.Get(64251), folderPath));
 
@@ -91,21 +92,21 @@ namespace App
                 throw new ApplicationException(string.Concat(StringTable.Get(64368), folderPath, StringTable.Get(64395)));
         }
 
-        public string UploadFile2(FileEntry entry, string folderPath, string fileName = null, bool overrideAuditingMetadata = false)
+        public string UploadFile2(FileEntry4 entry, string folderPath, string fileName = null, bool overrideAuditingMetadata = false)
         {
-            var document = entry.Item as SeldedexDocument;
+            var document = entry.Source as SeldedexDocument;
 
             // The array length and the two index positions come from configuration, so
             // Path.Combine joins whatever parts those values place. Any slot left unset is null,
             // and Path.Combine throws on null.
             string[] pathParts = new string[ConstantTable.Get(12068)];
             pathParts[ConstantTable.Get(12072)] = folderPath;
-            pathParts[ConstantTable.Get(12076)] = entry.Name;
+            pathParts[ConstantTable.Get(12076)] = entry.FileName;
             // The local path is recorded before the download, so Cleanup can remove it even when
             // the download throws.
             DownloadFile_ToCleanup = Path.Combine(pathParts);
 
-            Connection.Documents.DownloadDocument(folderPath, document, ConstantTable.Get(12080) != 0, ConstantTable.Get(12084) != 0, ConstantTable.Get(12088) != 0, entry.Name);
+            Connection.Documents.DownloadDocument(folderPath, document, ConstantTable.Get(12080) != 0, ConstantTable.Get(12084) != 0, ConstantTable.Get(12088) != 0, entry.FileName);
             return DownloadFile_ToCleanup;
         }
 
@@ -126,35 +127,35 @@ namespace App
 
         #region Folders
 
-        public FileEntry[] GetFileItems(string folderPath, ConfigFileSyncMapping mapping, bool assumePrefixIsParentPath = false, bool overrideAuditingMetadata = false)
+        public FileEntry4[] GetFileItems(string folderPath, ConfigFileSyncMapping mapping, bool assumePrefixIsParentPath = false, bool overrideAuditingMetadata = false)
         {
-            SeldedexFolder folder = Connection.Folders.GetFolder(Workspace, folderPath);
-            return Connection.Documents.GetDocumentsByFolderId(folder).Select(ToFileEntry).ToArray();
+            SeldedexFolder folder = Connection.Folders.GetFolderByPath(Workspace, folderPath);
+            return Connection.Documents.GetDocuments(folder).Select(ToFileEntry).ToArray();
         }
 
         public string ReadFileText(string folderPath, bool assumePrefixIsParentPath = false, bool overrideAuditingMetadata = false)
         {
-            return NormalizeName(Connection.Folders.GetFolderId(Workspace, folderPath));
+            return NormalizeName(Connection.Folders.GetFolderByPath(Workspace, folderPath).FolderID);
         }
 
         public string DownloadFile2(string folderPath, string targetPath = null, bool assumePrefixIsParentPath = false, bool overrideAuditingMetadata = false)
         {
-            SeldedexFolder folder = Connection.Folders.GetFolder(Workspace, folderPath);
-            return NormalizeName(folder.FolderId);
+            SeldedexFolder folder = Connection.Folders.GetFolderByPath(Workspace, folderPath);
+            return NormalizeName(folder.FolderID);
         }
 
         public string[] ListFileNames(string folderPath, string targetPath = null, bool assumePrefixIsParentPath = false, bool overrideAuditingMetadata = false)
         {
-            List<SeldedexFolder> folders = Connection.Folders.GetFolder(Workspace, folderPath).SubFolders;
-            return folders.Select(c => c.ApiPath).ToArray();
+            List<SeldedexFolder> folders = Connection.Folders.GetFolderByPath(Workspace, folderPath).Folders;
+            return folders.Select(c => c.FolderID).ToArray();
         }
 
-        public DirectoryEntry[] GetEntries(string folderPath)
+        public ChildItem[] GetEntries(string folderPath)
         {
             return null;
         }
 
-        public DirectoryEntry[] GetAllEntries(string folderPath = null)
+        public ChildItem[] GetAllEntries(string folderPath = null)
         {
             return null;
         }
@@ -168,7 +169,15 @@ namespace App
         {
         }
 
-        public bool IsFolderItem(FileEntry entry)
+        /// <summary>
+        /// Whether the workspace has a folder with this id.
+        /// </summary>
+        public bool FileExists(string folderPath, bool assumePrefixIsParentPath = false, bool overrideAuditingMetadata = false)
+        {
+            return Connection.Folders.GetFolderByPath(Workspace, folderPath) != null;
+        }
+
+        public bool IsFolderItem(FileEntry4 entry)
         {
             return ConstantTable.Get(12096) != 0;
         }
@@ -176,7 +185,7 @@ namespace App
         public bool IsSupportedExtension(string folderPath)
         {
             // Here "supported" means the folder at the path is locked.
-            return Connection.Folders.GetFolder(Workspace, folderPath).IsLocked;
+            return Connection.Folders.GetFolderByPath(Workspace, folderPath).IsLocked;
         }
 
         #endregion
@@ -187,7 +196,7 @@ namespace App
 
             if (connection == null)
             {
-                Log.Error(StringTable.Get(63524), IntegrationName);
+                Log.ErrorFormat(StringTable.Get(63524), IntegrationName);
                 return ConstantTable.Get(12100) != 0;
             }
             else if (!connection.IsValid())
@@ -196,10 +205,10 @@ namespace App
             }
 
             Connection = connection;
-            Workspace = connection.Workspaces.GetWorkspace(Path);
+            Workspace = connection.Workspaces.FindWorkspace(Path);
             // This throws if the folder cannot be resolved in the workspace. TryConnect does not
             // catch that.
-            CurrentFolderId = connection.Folders.GetFolder(Workspace, folderPath).ApiPath;
+            CurrentFolderId = connection.Folders.GetFolderByPath(Workspace, folderPath).FolderID;
 
             // Settings are optional. When present, they must be a flat JSON object of string
             // values, and only the status and purpose-of-issue keys are read. Any other keys are
@@ -228,7 +237,7 @@ namespace App
 
         #region Internal SupportAdditionalFilterConditions
 
-        public override bool TryFilterItems(bool isSource, FileEntry sourceEntry, FileEntry targetEntry, List<FilterCriteria> additionalFilterConditions, out string traceMessage)
+        public override bool TryFilterItems(bool isSource, FileEntry4 sourceEntry, FileEntry4 targetEntry, List<FilterCriteria> additionalFilterConditions, out string traceMessage)
         {
             traceMessage = string.Empty;
             // With no filter conditions, the document is not inspected and the configured result
@@ -237,16 +246,16 @@ namespace App
             {
                 return ConstantTable.Get(12112) != 0;
             }
-            var document = sourceEntry.Item as SeldedexDocument;
+            var document = sourceEntry.Source as SeldedexDocument;
 
             IEnumerable<FilterCriteria> matchingCriteriaForStatus = additionalFilterConditions.Where(c => c.ItemIdentifier.EqualsIgnoreCase(StringTable.Get(64596)));
             IEnumerable<FilterCriteria> matchingCriteriaForPurposeOfIssue = additionalFilterConditions.Where(c => c.ItemIdentifier.EqualsIgnoreCase(StringTable.Get(64615)));
 
             // If the conditions contain no status criterion at all, Any over the empty set is
             // false. The document is then reported as not matching on status.
-            if (!matchingCriteriaForStatus.Any(r => r.IsMatch(document.Status)))
+            if (!matchingCriteriaForStatus.Any(r => r.IsMatch(document.DocStatus)))
             {
-                traceMessage = string.Concat(traceMessage, StringTable.Get(64685), document.Status, StringTable.Get(56295));
+                traceMessage = string.Concat(traceMessage, StringTable.Get(64685), document.DocStatus, StringTable.Get(56295));
             }
 
             if (!matchingCriteriaForPurposeOfIssue.Any(r => r.IsMatch(document.PurposeOfIssue)))
@@ -273,7 +282,7 @@ namespace App
 
         #region  custom folder mapping
 
-        public bool ShouldSkipItem(bool isSource, FileEntry sourceEntry, FileEntry targetEntry)
+        public bool ShouldSkipItem(bool isSource, FileEntry4 sourceEntry, FileEntry4 targetEntry)
         {
             // Items are only checked when this endpoint is the target and a target entry exists.
             // Source-side calls and new items return early.
@@ -282,16 +291,16 @@ namespace App
                 return ConstantTable.Get(12120) != 0;
             }
 
-            var file = targetEntry.Item as SeldedexDocument;
-            var folder = Connection.Folders.GetFolder(Workspace, file.FolderPath);
+            var file = targetEntry.Source as SeldedexDocument;
+            var folder = Connection.Folders.GetFolderByPath(Workspace, file.FolderPath);
             // A target document that has no folder able to take a new version is decided here,
             // before its name is checked.
-            if (Connection.Documents.GetProperFolderToUploadFile(folder, file.DocumentNumber) == null)
+            if (Connection.Documents.GetProperFolderToUploadFile(folder, file.DocRef) == null)
             {
                 return ConstantTable.Get(12124) != 0;
             }
 
-            var instance = sourceEntry.Name;
+            var instance = sourceEntry.FileName;
             var index = ConstantTable.Get(12128);
 
             // The source name is scanned with a configured start and step. The first character
@@ -314,21 +323,21 @@ namespace App
             return ConstantTable.Get(12148) != 0;
         }
 
-        public string BuildDestinationPath(string folderPath, string filePath, FileSync.FileSyncInfo syncInfo, FileEntry entry, bool overrideAuditingMetadata = false)
+        public string BuildDestinationPath(string folderPath, string filePath, FileSync.FileSyncInfo syncInfo, FileEntry4 entry, bool overrideAuditingMetadata = false)
         {
             string status = string.Empty;
             string purposeOfIssue = string.Empty;
             // Status and purpose of issue are taken from the entry only when its item is a
             // VersionDetails. Otherwise both stay empty rather than null, so the fallback values
             // after ?? never apply to them.
-            var versionDetails = entry.Item as VersionDetails;
+            var versionDetails = entry.Source as VersionDetails;
             if (versionDetails != null)
             {
                 status = versionDetails.Status;
                 purposeOfIssue = versionDetails.PurposeOfIssue;
             }
 
-            SeldedexFolder folder = Connection.Folders.GetFolder(Workspace, folderPath);
+            SeldedexFolder folder = Connection.Folders.GetFolderByPath(Workspace, folderPath);
 
             // Only when neither destination value was given in the settings is the plain upload
             // used. If either one is set, both are sent on the custom-attribute path, and the
@@ -337,21 +346,21 @@ namespace App
             {
                 var properties = new DocumentUploadPropertiesDto
                 {
-                    FileName = Path.GetFileName(filePath),
+                    DocTitle = Path.GetFileName(filePath),
                     status = status ?? StringTable.Get(64938),
                     PurposeOfIssue = purposeOfIssue ?? StringTable.Get(12713),
                     IsPrivate = ConstantTable.Get(12152) != 0,
-                    Revision = StringTable.Get(64969)
+                    RevisionNumber = StringTable.Get(64969)
                 };
                 return Connection.Documents.UploadDocument(filePath, folder, properties, string.Empty).DocumentId;
             }
 
             var details = new UploadFileDetails
             {
-                FileName = Path.GetFileName(filePath),
-                Status = status ?? StringTable.Get(64938),
-                PurposeOfIssue = purposeOfIssue ?? StringTable.Get(12713),
-                IsPrivate = ConstantTable.Get(12156) != 0,
+                DocumentTitle = Path.GetFileName(filePath),
+                StatusName = status ?? StringTable.Get(64938),
+                PurposeOfIssueName = purposeOfIssue ?? StringTable.Get(12713),
+                IsPrivateRevision = ConstantTable.Get(12156) != 0,
                 Revision = StringTable.Get(64969),
                 DestinationStatus = DestinationDocumentStatus,
                 DestinationPurposeOfIssue = DestinationPurposeOfIssue,
@@ -363,27 +372,27 @@ namespace App
             // The upload response identifies the new document only by DocRef, so the folder
             // listing is searched again to find its DocumentId. If no listed document matches,
             // FirstOrDefault yields null and reading DocumentId throws.
-            return Connection.Documents.GetDocumentsByFolderId(folder)
-                .FirstOrDefault(d => d.DocRef.EqualsIgnoreCase(uploadResponse.DocRef))
+            return Connection.Documents.GetDocuments(folder)
+                .FirstOrDefault(d => d.DocRef.EqualsIgnoreCase(uploadResponse.DocumentRef))
                 .DocumentId;
         }
 
         #endregion
 
-        private FileEntry ToFileEntry(SeldedexDocument document)
+        private FileEntry4 ToFileEntry(SeldedexDocument document)
         {
             // An attribute that is missing or not a number leaves size at zero, because the result
             // of TryParse is ignored and the out value defaults to 0.
-            string sizeText = document.Attributes[ConstantTable.Get(12164)] ?? "";
+            string sizeText = document.FileSize[ConstantTable.Get(12164)] ?? "";
             long size;
             long.TryParse(sizeText, out size);
 
-            return new FileEntry
+            return new FileEntry4
             {
-                Name = DecodeName(document.FileName),
-                Id = document.DocumentId,
-                Item = document,
-                Size = size
+                FileName = DecodeName(document.FileName),
+                SourceFileId = document.DocumentId,
+                Source = document,
+                FileSize = size
             };
         }
     }

@@ -13,7 +13,7 @@ namespace App
     /// </summary>
     internal sealed class SeldedexRepositoryService : SeldedexServiceBase
     {
-        private Logger _ServiceLogger = new Logger(new Config().SYNC_LOGGER_FILE);
+        private Logger _ServiceLogger = new Logger(new Config().SYNC_LOGGER_FILE, typeof(SeldedexRepositoryService), null);
 
         public SeldedexRepositoryService(string cookie) : base(cookie) { }
 
@@ -38,7 +38,7 @@ namespace App
 
         public string GetFolderItems(SeldedexFolder SelectedFolder, string filter) => LogFullExceptions(() =>
         {
-            string url = PathCombiner.Combine(SelectedFolder.FolderId, StringTable2.Get(326592));
+            string url = PathCombiner.Combine(SelectedFolder.FolderID, StringTable2.Get(326592));
             return PerformSearch(url, filter);
         });
 
@@ -53,7 +53,7 @@ namespace App
             // The options map is nested under its own key, so it is serialized as a sub-object of
             // the search query.
             searchCriteria.Add(optionsKey, options);
-            string url = PathCombiner.Combine(SelectedFolder.FolderId, StringTable2.Get(326665));
+            string url = PathCombiner.Combine(SelectedFolder.FolderID, StringTable2.Get(326665));
             // The filter comes from the folder itself, not from the caller, and is merged with the
             // options entry built above.
             return PerformSearch(url, InstanceHolder0820.Invoke(SelectedFolder), searchCriteria);

@@ -6,7 +6,7 @@ namespace App
     using Alphaleonis.Win32.Filesystem;
     using Talnelia._360Sync.Platform.Extension;
     using Talnelia._360Sync.WindowsSync;
-    using Talnelia._360Sync.WindowsSync.FileSync;
+    using static Talnelia._360Sync.WindowsSync.FileSync;
     using WelvaVia.Logging;
     using static Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
 
@@ -55,7 +55,7 @@ namespace App
 
             if (connection == null)
             {
-                Log.Warning(StringTable.Get(63524), IntegrationName);
+                Log.WarnFormat(StringTable.Get(63524), IntegrationName);
 
                 return ConstantTable.Get(12708) != 0;
             }
@@ -67,7 +67,7 @@ namespace App
             // FirstOrDefault returns null when no connection has this name, and reading UserId
             // then throws. GetConnection above may match differently, so a non-null client does
             // not guarantee a match here.
-            UserId = connections.FirstOrDefault(c => c.Name == projectName).UserId;
+            UserId = connections.FirstOrDefault(c => c.ConnectionId == projectName).UserId;
 
             _ralnoTo.GetProjects = () => connection.GetProjects();
             _ralnoTo.GetAttachments = projectId => connection.GetDownloads(projectId);
@@ -87,12 +87,12 @@ namespace App
             return ConstantTable.Get(12716) != 0;
         }
 
-        public void SyncFiles(SyncContext context, FolderInfo folder, SyncResult result, bool unattended)
+        public void SyncFiles(SyncContext context, FolderInfo folder, SyncOptions result, bool unattended)
         {
-            // Stores the source's invalid name characters for later cleanup, and only when sync is
-            // enabled.
-            if (context.Settings.Enabled)
-                AdditionalFiles_ToCleanup = folder.Source.InvalidNameCharacters;
+            // Takes over the source's invalid name characters, only when unsupported characters
+            // are to be replaced.
+            if (context.Configuration.ReplaceUnsupportedChars)
+                InvalidNameCharacters = folder.Source.InvalidNameCharacters;
         }
 
         public string ResolvePath(string folderId, string remoteLocation, bool unattended)
@@ -104,9 +104,9 @@ namespace App
         {
             // The tag must be the FolderInfo4 that GetFileItems stored; any other tag type throws
             // InvalidCastException.
-            FolderInfo4 item = (FolderInfo4)entry.Tag;
+            FolderInfo4 item = (FolderInfo4)entry.Source;
 
-            _ralnoTo.DeleteFolder(ProjectId, item.Id);
+            _ralnoTo.DeleteFolder(ProjectId, item.uid);
         }
 
         public void DeleteFile2(string fileId, bool unattended = false)
@@ -123,18 +123,18 @@ namespace App
 
         public string UploadFile2(FileEntry4 entry, string targetFolder, string projectId = null, bool unattended = false)
         {
-            FolderInfo4 item = (FolderInfo4)entry.Tag;
+            FolderInfo4 item = (FolderInfo4)entry.Source;
 
             // The remote entry name is checked before any path is built or any download starts, so
             // a name containing ".." or an absolute path throws instead of writing outside
             // targetFolder.
-            EnsureInsideFolder(targetFolder, entry.Name);
+            EnsureInsideFolder(targetFolder, entry.FileName);
 
             // The combined path is stored before the download, so if the download throws, the
             // property still points at the partial file to remove.
-            DownloadFile_ToCleanup = Path.Combine(targetFolder, entry.Name);
+            DownloadFile_ToCleanup = Path.Combine(targetFolder, entry.FileName);
 
-            _ralnoTo.DownloadFile(item.DownloadUrl, DownloadFile_ToCleanup);
+            _ralnoTo.DownloadFile(item.url, DownloadFile_ToCleanup);
 
             return DownloadFile_ToCleanup;
         }
@@ -172,12 +172,12 @@ namespace App
         public FileEntry4[] GetFileItems(string folderId, ConfigFileSyncMapping configFileSyncMapping, bool includeHidden = false, bool unattended = false)
         {
             return GetFolderItems(ProjectId, ConstantTable.Get(12756) != 0)
-                .Where(item => includeHidden ? item.ParentId == null : item.ParentId == folderId)
+                .Where(item => includeHidden ? item.parentFolderId == null : item.parentFolderId == folderId)
                 .Select(item => new FileEntry4
                 {
-                    Name = DecodeName(item.Name),
-                    Id = item.Id.ToString(),
-                    Tag = item,
+                    FileName = DecodeName(item.name),
+                    SourceFileId = item.uid.ToString(),
+                    Source = item,
                     Metadata = item.Metadata
                 })
                 .ToArray();
@@ -186,7 +186,7 @@ namespace App
         public string ReadFileText(string folderId, bool includeHidden = false, bool unattended = false)
         {
             FolderRef2 folder = GetFolderRefs(ProjectId, ConstantTable.Get(12760) != 0)
-                .Where(f => f.Id != null ? f.Id == folderId : ConstantTable.Get(78120) != 0)
+                .Where(f => f.Uid != null ? f.Uid == folderId : ConstantTable.Get(78120) != 0)
                 .FirstOrDefault();
 
             string name = folder?.Name;
@@ -201,13 +201,13 @@ namespace App
             // (collaborations) instead of folders.
             if (includeHidden)
             {
-                List<Collaboration> collaborations = _ralnoTo.GetProjects().Collaborations;
+                List<Collaboration> collaborations = _ralnoTo.GetProjects().data;
 
                 Collaboration collaboration = collaborations
-                    .Where(c => c.Id != null ? c.Id == projectId : ConstantTable.Get(78124) != 0)
+                    .Where(c => c.uid != null ? c.uid == projectId : ConstantTable.Get(78124) != 0)
                     .FirstOrDefault();
 
-                string collaborationName = collaboration?.Name;
+                string collaborationName = collaboration?.name;
 
                 // No matching collaboration yields a null name here, with no fallback to the id as
                 // in the folder branch.
@@ -215,7 +215,7 @@ namespace App
             }
 
             FolderRef2 folder = GetFolderRefs(ProjectId, ConstantTable.Get(12764) != 0)
-                .Where(f => f.Id != null ? f.Id == projectId : ConstantTable.Get(78128) != 0)
+                .Where(f => f.Uid != null ? f.Uid == projectId : ConstantTable.Get(78128) != 0)
                 .FirstOrDefault();
 
             string name = folder?.Name;
@@ -226,13 +226,13 @@ namespace App
         public string[] ListFileNames(string folderId, string projectId = null, bool includeHidden = false, bool unattended = false)
         {
             IEnumerable<FolderRef2> folders = GetFolderRefs(ProjectId, ConstantTable.Get(12768) != 0)
-                .Where(f => f.Id != null
-                    ? (includeHidden ? f.ParentId == "" : f.ParentId == folderId)
+                .Where(f => f.Uid != null
+                    ? (includeHidden ? f.ParentFolderId == "" : f.ParentFolderId == folderId)
                     : ConstantTable.Get(78132) != 0);
 
             return folders
                 .OrderBy(f => f.Name)
-                .Select(f => f.Id.ToString())
+                .Select(f => f.Uid.ToString())
                 .ToList()
                 .ToArray();
         }
@@ -241,15 +241,15 @@ namespace App
         {
             // Only collaborations whose Id equals the argument are returned, so the result has at
             // most the duplicates of one id.
-            IEnumerable<Collaboration> collaborations = _ralnoTo.GetProjects().Collaborations
-                .Where(c => c.Id == extension);
+            IEnumerable<Collaboration> collaborations = _ralnoTo.GetProjects().data
+                .Where(c => c.uid == extension);
 
             return collaborations
-                .OrderBy(c => c.Name)
+                .OrderBy(c => c.name)
                 .Select(c => new ChildItem
                 {
-                    Id = c.Id.ToString(),
-                    Name = c.Name.ToString()
+                    Id = c.uid.ToString(),
+                    Name = c.name.ToString()
                 })
                 .ToList()
                 .ToArray();
@@ -291,13 +291,13 @@ namespace App
         public bool ShouldSkipItem(bool unattended, FileEntry4 local, FileEntry4 remote)
         {
             // Only the extension of the local name is checked; the remote entry is not consulted.
-            FileInfo file = new FileInfo(local.Name.ToString());
+            FileInfo file = new FileInfo(local.FileName.ToString());
 
             // The comparison is ordinal and case-sensitive, so ".PDF" fails when only ".pdf" is
             // listed. A name with no extension yields an empty string.
             if (!SupportedExtensions.Contains(file.Extension))
             {
-                Log.Warning(StringTable.Get(67671), local.Name);
+                Log.WarnFormat(StringTable.Get(67671), local.FileName);
 
                 return ConstantTable.Get(12780) != 0;
             }
@@ -370,7 +370,7 @@ namespace App
             // until a forced reload or a removal.
             if (!_folderTreeCache.TryGetValue(projectId, out folderTree))
             {
-                folderTree = _ralnoTo.GetAttachments(projectId).Items;
+                folderTree = _ralnoTo.GetAttachments(projectId).data;
 
                 _folderTreeCache.Add(projectId, folderTree);
             }
@@ -382,7 +382,7 @@ namespace App
             {
                 _folderTreeCache.Remove(projectId);
 
-                folderTree = _ralnoTo.GetAttachments(projectId).Items;
+                folderTree = _ralnoTo.GetAttachments(projectId).data;
 
                 _folderTreeCache.Add(projectId, folderTree);
             }

@@ -79,8 +79,8 @@ internal sealed class ServiceClient : ForgeClientBase
             KeyLookup.TryGet(response, StringTable2.Get(128645), ref value);
             if (value != null)
             {
-                response = HttpRequestExtensions.GetSection(response, StringTable2.Get(128645));
-                response = HttpRequestExtensions.GetSection(response, StringTable2.Get(267928));
+                response = HttpRequestExtensions.GetDictionary(response, StringTable2.Get(128645));
+                response = HttpRequestExtensions.GetDictionary(response, StringTable2.Get(267928));
                 KeyLookup.TryGet(response, StringTable2.Get(6508), ref value);
             }
             // The outcome code depends only on this value; a null value falls through to the final
@@ -131,8 +131,8 @@ internal sealed class ServiceClient : ForgeClientBase
             KeyLookup.TryGet(response, StringTable2.Get(128645), ref value);
             if (value != null)
             {
-                response = HttpRequestExtensions.GetSection(response, StringTable2.Get(128645));
-                response = HttpRequestExtensions.GetSection(response, StringTable2.Get(267928));
+                response = HttpRequestExtensions.GetDictionary(response, StringTable2.Get(128645));
+                response = HttpRequestExtensions.GetDictionary(response, StringTable2.Get(267928));
                 KeyLookup.TryGet(response, StringTable2.Get(6508), ref value);
             }
             if (FlagChecker.Matches(ServiceHolder077.Invoke(value), StringTable2.Get(273749)) || FlagChecker.Matches(ServiceHolder077.Invoke(value), StringTable2.Get(17752)))
@@ -162,8 +162,8 @@ internal sealed class ServiceClient : ForgeClientBase
         KeyLookup.TryGet(response, StringTable2.Get(128645), ref value);
         if (value != null)
         {
-            response = HttpRequestExtensions.GetSection(response, StringTable2.Get(128645));
-            response = HttpRequestExtensions.GetSection(response, StringTable2.Get(267928));
+            response = HttpRequestExtensions.GetDictionary(response, StringTable2.Get(128645));
+            response = HttpRequestExtensions.GetDictionary(response, StringTable2.Get(267928));
             KeyLookup.TryGet(response, StringTable2.Get(6508), ref value);
         }
         return value;

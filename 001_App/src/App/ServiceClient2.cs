@@ -129,7 +129,7 @@ namespace App
                 // and it must be stored before AuthenticationManager.Connect runs, which reads it
                 // from the shared config.
                 SharedHolder078.Invoke(this.ConnectionData,
-                    SyncApiClient.GetResponseText(
+                    SyncApiClient2.GetResponseText(
                         InstanceHolder0210.Invoke(this.ConnectionData)
                     )
                 );

@@ -103,13 +103,13 @@ namespace App
             return true;
         }
 
-        public void HandleSyncEvent(SyncContext context, FileSync.FolderInfo folderInfo, FileSync.SyncItem syncItem, bool checkLocks)
+        public void HandleSyncEvent(SyncContext context, FileSync.FolderInfo folderInfo, FileSync.SyncOptions syncItem, bool checkLocks)
         {
-            if (context.Settings.HasNameRestrictions)
+            if (context.Configuration.ReplaceUnsupportedChars)
             {
                 // Invalid-character rules are applied only when the settings impose name
                 // restrictions. Otherwise the previous value stays.
-                this.InvalidNameCharacters = folderInfo.Mapping.InvalidNameCharacters;
+                this.CharsToReplace = folderInfo.Destination.InvalidNameCharacters;
             }
         }
 
@@ -125,9 +125,9 @@ namespace App
         {
             // For paged large folders the URL is built from the list rows. Otherwise the folder's
             // unique id is returned as text.
-            if (null != this.CustomCurrentFolder?.ListItems)
+            if (null != this.CustomCurrentFolder?.Folders)
             {
-                return this.Connection.GetFileUrl(this.GetFolder(parentFolderId, false), name, this.CustomCurrentFolder.ListItems);
+                return this.Connection.GetFileUrl(this.GetFolder(parentFolderId, false), name, this.CustomCurrentFolder.Folders);
             }
             return this.Connection.GetFolder(this.GetFolder(parentFolderId, false), name).UniqueId.ToString();
         }
@@ -159,7 +159,7 @@ namespace App
                 Folder thisDir = this.GetFolder(folderId, false);
                 if (null == thisDir)
                 {
-                    this.Log?.Error(StringTable.Get(88017), folderId);
+                    this.Log?.ErrorFormat(StringTable.Get(88017), folderId);
                     return null;
                 }
 
@@ -209,7 +209,7 @@ namespace App
             return this.NormalizeName(this.GetFolder(folderId, reloadSite).Name);
         }
 
-        public FileEntry[] ListFiles(string folderId, ConfigFileSyncMapping mapping, bool recursive = false, bool reloadSite = false)
+        public FileEntry4[] ListFiles(string folderId, ConfigFileSyncMapping mapping, bool recursive = false, bool reloadSite = false)
         {
             if (reloadSite)
             {
@@ -226,7 +226,7 @@ namespace App
 
             // This relies on PrepareFolder having loaded CurrentFolder's files first. The folderId
             // argument is not used here.
-            return this.CurrentFolder.Files.Select(f => new FileEntry
+            return this.CurrentFolder.Files.Select(f => new FileEntry4
             {
                 FileName = this.DecodeName(f.Name),
                 VersionIdentifier = BuildVersionIdentifier(f),
@@ -246,9 +246,9 @@ namespace App
 
             // For paged folders this returns link file names from the rows, not folder ids as the
             // other branch does.
-            if (this.CustomCurrentFolder?.ListItems != null)
+            if (this.CustomCurrentFolder?.Folders != null)
             {
-                return this.CustomCurrentFolder.ListItems.Select(i => i.LinkFilename.ToString()).ToArray();
+                return this.CustomCurrentFolder.Folders.Select(i => i.LinkFilename.ToString()).ToArray();
             }
 
             // One folder name is excluded by name from the listing.
@@ -258,7 +258,7 @@ namespace App
                 .ToArray();
         }
 
-        public DirectoryEntry[] ListSubFolders(string key)
+        public ChildItem[] ListSubFolders(string key)
         {
             this.Connection.LoadWeb(this.Connection.Web, ConstantTable.Get(16504) != 0, ConstantTable.Get(16508) != 0);
 
@@ -275,7 +275,7 @@ namespace App
             // Sort by Name
             return folders.OrderBy(f => f.Name).Select(rootFolder =>
             {
-                DirectoryEntry folder = new DirectoryEntry();
+                ChildItem folder = new ChildItem();
                 var folderId = rootFolder.UniqueId;
                 folder.Id = folderId.ToString();
                 folder.Name = rootFolder.Name;
@@ -292,7 +292,7 @@ namespace App
             return keyValuePair.Value;
         }
 
-        public DirectoryEntry[] GetSubItems(string parentId = null)
+        public ChildItem[] GetSubItems(string parentId = null)
         {
             return null;
         }
@@ -301,7 +301,7 @@ namespace App
         {
         }
 
-        public string UploadFile(FileEntry entry, string localPath, string key = null, bool reloadSite = false)
+        public string UploadFile(FileEntry4 entry, string localPath, string key = null, bool reloadSite = false)
         {
             // The file is downloaded from the server to localPath plus the file name. The path is
             // remembered so CompleteDownload can delete the local copy.
@@ -366,13 +366,13 @@ namespace App
             this.DownloadFile_ToCleanup = null;
         }
 
-        public override FileEntry CopyItemToFolder(string folderId, string fileName, FileSync.FileSyncInfo syncInfo, FileEntry sourceEntry, bool reloadSite)
+        public override FileEntry4 CopyItemToFolder(string folderId, string fileName, FileSync.FileSyncInfo syncInfo, FileEntry4 sourceEntry, bool reloadSite)
         {
             File file;
             string versionIdentifier;
             this.UpdateFileMetadata(folderId, fileName, sourceEntry, reloadSite, out file, out versionIdentifier);
 
-            return new FileEntry()
+            return new FileEntry4()
             {
                 FileName = file.Name,
                 VersionIdentifier = versionIdentifier,
@@ -381,7 +381,7 @@ namespace App
             };
         }
 
-        public string GetVersionIdentifier(string folderId, string fileName, FileSync.FileSyncInfo syncInfo, FileEntry sourceEntry, bool reloadSite)
+        public string GetVersionIdentifier(string folderId, string fileName, FileSync.FileSyncInfo syncInfo, FileEntry4 sourceEntry, bool reloadSite)
         {
             File file;
             string versionIdentifier;
@@ -390,7 +390,7 @@ namespace App
             return versionIdentifier;
         }
 
-        private void UpdateFileMetadata(string folderId, string fileName, FileEntry sourceEntry,
+        private void UpdateFileMetadata(string folderId, string fileName, FileEntry4 sourceEntry,
             bool reloadSite, out File file, out string versionIdentifier)
         {
             if (reloadSite)
@@ -419,12 +419,12 @@ namespace App
                 this.Connection.Context.Load(item);
                 this.Connection.Context.ExecuteQuery();
 
-                foreach (KeyValuePair<AttributeDefinition, string> v in versionDetails.Attributes)
+                foreach (KeyValuePair<AttributeDefinition, string> v in versionDetails.ItemCustomAttributes)
                 {
                     this.ScrubAndSetValue(list, item, v, StringTable.Get(88239));
                 }
 
-                foreach (KeyValuePair<AttributeDefinition, string> v in versionDetails.SystemAttributes)
+                foreach (KeyValuePair<AttributeDefinition, string> v in versionDetails.ItemDefaultAttributes)
                 {
                     this.ScrubAndSetValue(list, item, v, StringTable.Get(88239));
                 }
@@ -436,7 +436,7 @@ namespace App
                 };
                 // ConvertTimeToUtc treats an Unspecified or Local DateTime as local time. A value
                 // already in UTC passes through unchanged.
-                DateTime modifiedUtc = TimeZoneInfo.ConvertTimeToUtc(versionDetails.Modified);
+                DateTime modifiedUtc = TimeZoneInfo.ConvertTimeToUtc(versionDetails.ForgeVersion.LastModifiedTime);
                 this.ScrubAndSetValue(list, item, new KeyValuePair<AttributeDefinition, string>(modifiedField, modifiedUtc.ToString()), StringTable.Get(88239));
 
                 // The item is reloaded after the writes so the returned identifier reflects the
@@ -449,7 +449,7 @@ namespace App
             ProjectFile projectFile = sourceEntry.Source as ProjectFile;
             if (null != projectFile)
             {
-                if (projectFile.Properties != null || projectFile.CustomProperties != null)
+                if (projectFile.ItemDefaultAttributes != null || projectFile.ItemCustomAttributes != null)
                 {
                     List list = folder.ListItemAllFields.ServerObjectIsNull == true
                         ? this.Connection.Web.Lists.GetByTitle(StringTable.Get(88220))
@@ -461,12 +461,12 @@ namespace App
 
                     string suffix = StringTable.Get(88377);
 
-                    foreach (KeyValuePair<TypedName, string> v1 in projectFile.Properties)
+                    foreach (KeyValuePair<TypedName, string> v1 in projectFile.ItemDefaultAttributes)
                     {
                         this.ScrubAndSetValue(list, item, v1, suffix);
                     }
 
-                    foreach (KeyValuePair<TypedName, string> v1 in projectFile.CustomProperties)
+                    foreach (KeyValuePair<TypedName, string> v1 in projectFile.ItemCustomAttributes)
                     {
                         this.ScrubAndSetValue(list, item, v1, suffix);
                     }
@@ -551,7 +551,7 @@ namespace App
             }
         }
 
-        public void RemoveFile(FileEntry entry, bool reloadSite = false)
+        public void RemoveFile(FileEntry4 entry, bool reloadSite = false)
         {
             if (reloadSite)
             {
@@ -599,9 +599,9 @@ namespace App
                     this.CustomCurrentFolder.Files = null;
                 }
 
-                if (null != this.CustomCurrentFolder?.ListItems)
+                if (null != this.CustomCurrentFolder?.Folders)
                 {
-                    this.CustomCurrentFolder.ListItems = null;
+                    this.CustomCurrentFolder.Folders = null;
                 }
             }
             else
@@ -617,7 +617,7 @@ namespace App
             return value;
         }
 
-        public bool IsVersionable(FileEntry entry) => true;
+        public bool IsVersionable(FileEntry4 entry) => true;
 
         public bool FolderExists(string folderId)
         {
@@ -635,7 +635,7 @@ namespace App
 
         public bool IsFolderDeletable(string folderId) => true;
 
-        public bool TryResolveConflict(bool checkLocks, FileEntry source, FileEntry target)
+        public bool TryResolveConflict(bool checkLocks, FileEntry4 source, FileEntry4 target)
         {
             // Lock checks are opt-in. With checkLocks false, an item is never skipped.
             if (!checkLocks)
@@ -697,7 +697,7 @@ namespace App
         bool IIntegrationSource.TryConnect(IIntegrationConnection[] connections, string siteUrl, string folderId, string libraryName, bool checkLocks, string connectionName, string[] fileTypes, string parentId)
             => this.Initialize(connections, siteUrl, folderId, libraryName, checkLocks, connectionName, fileTypes, parentId);
 
-        void IIntegrationSource.SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, FileSync.SyncItem syncItem, bool checkLocks)
+        void IIntegrationSource.SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, FileSync.SyncOptions syncItem, bool checkLocks)
             => this.HandleSyncEvent(context, folderInfo, syncItem, checkLocks);
 
         bool IIntegrationSource.HasChanges() => this.CanSyncFolders();
@@ -710,38 +710,38 @@ namespace App
 
         string IIntegrationSource.DownloadFile2(string folderId, string key, bool recursive, bool reloadSite) => this.GetFolderServerUrl(folderId, key, recursive, reloadSite);
 
-        FileEntry[] IIntegrationSource.GetFileItems(string folderId, ConfigFileSyncMapping mapping, bool recursive, bool reloadSite) => this.ListFiles(folderId, mapping, recursive, reloadSite);
+        FileEntry4[] IIntegrationSource.GetFileItems(string folderId, ConfigFileSyncMapping mapping, bool recursive, bool reloadSite) => this.ListFiles(folderId, mapping, recursive, reloadSite);
 
         string[] IIntegrationSource.ListFileNames(string folderId, string key, bool recursive, bool reloadSite) => this.ListFolderNames(folderId, key, recursive, reloadSite);
 
-        DirectoryEntry[] IIntegrationSource.GetEntries(string key) => this.ListSubFolders(key);
+        ChildItem[] IIntegrationSource.GetEntries(string key) => this.ListSubFolders(key);
 
         string IIntegrationSource.GetFolderPath(string key) => this.GetMetadataValue(key);
 
-        DirectoryEntry[] IIntegrationSource.GetAllEntries(string parentId) => this.GetSubItems(parentId);
+        ChildItem[] IIntegrationSource.GetAllEntries(string parentId) => this.GetSubItems(parentId);
 
         void IIntegrationSource.RemoveFile(string key) => this.RemoveFolder(key);
 
-        string IIntegrationSource.UploadFile2(FileEntry entry, string localPath, string key, bool reloadSite) => this.UploadFile(entry, localPath, key, reloadSite);
+        string IIntegrationSource.UploadFile2(FileEntry4 entry, string localPath, string key, bool reloadSite) => this.UploadFile(entry, localPath, key, reloadSite);
 
         void IIntegrationSource.Cleanup() => this.CompleteDownload();
 
-        string IIntegrationSource.BuildDestinationPath(string folderId, string fileName, FileSync.FileSyncInfo syncInfo, FileEntry sourceEntry, bool reloadSite)
+        string IIntegrationSource.BuildDestinationPath(string folderId, string fileName, FileSync.FileSyncInfo syncInfo, FileEntry4 sourceEntry, bool reloadSite)
             => this.GetVersionIdentifier(folderId, fileName, syncInfo, sourceEntry, reloadSite);
 
-        void IIntegrationSource.MarkForDeletion(FileEntry entry, bool reloadSite) => this.RemoveFile(entry, reloadSite);
+        void IIntegrationSource.MarkForDeletion(FileEntry4 entry, bool reloadSite) => this.RemoveFile(entry, reloadSite);
 
         void IIntegrationSource.RefreshFolder(string folderId, bool reloadSite) => this.PrepareFolder(folderId, reloadSite);
 
         string IIntegrationSource.EncodeName(string value) => this.Identity(value);
 
-        bool IIntegrationSource.IsFolderItem(FileEntry entry) => this.IsVersionable(entry);
+        bool IIntegrationSource.IsFolderItem(FileEntry4 entry) => this.IsVersionable(entry);
 
         bool IIntegrationSource.IsSupportedExtension(string folderId) => this.FolderExists(folderId);
 
         bool IIntegrationSource.IsSupportedPath(string folderId) => this.IsFolderDeletable(folderId);
 
-        bool IIntegrationSource.ShouldSkipItem(bool checkLocks, FileEntry source, FileEntry target) => this.TryResolveConflict(checkLocks, source, target);
+        bool IIntegrationSource.ShouldSkipItem(bool checkLocks, FileEntry4 source, FileEntry4 target) => this.TryResolveConflict(checkLocks, source, target);
 
         bool IIntegrationSource.IsValidName(string fileName) => this.IsTemporaryFile(fileName);
 
@@ -798,7 +798,7 @@ namespace App
             return string.Format(StringTable.Get(88754), file.UniqueId, file.UIVersionLabel);
         }
 
-        private FileEntry CreateFileEntry(ListRow row)
+        private FileEntry4 CreateFileEntry(ListRow row)
         {
             // A missing or non-numeric size leaves TryParse at 0, so such rows report size 0
             // instead of throwing.
@@ -806,7 +806,7 @@ namespace App
             long fileSizeConverted;
             long.TryParse(fileSize, out fileSizeConverted);
 
-            return new FileEntry()
+            return new FileEntry4()
             {
                 FileName = this.DecodeName(row.FileName),
                 VersionIdentifier = row.VersionId,

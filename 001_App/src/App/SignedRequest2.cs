@@ -61,7 +61,7 @@ namespace App
         public void BuildSignedUrl(string resourcePath, string urlstring, string postBody,
             bool IsAutodeskServiceAccountSecure = true, bool IsAutodeskAuthorizationV1 = true)
         {
-            this.PostBody = postBody;
+            this.HttpMethod = postBody;
             urlstring = "";
 
             // Each value is URL-encoded before it is appended, so reserved characters cannot split

@@ -372,12 +372,14 @@ namespace App
     internal sealed class SingletonHolder1185
     {
         internal static void Invoke(SubmittalLog log, long value) => log.SourceSubmittalLogId = value;
+        internal static void Invoke(SubmittalLog log, string value) => log.SourceSubmittalLogId = long.Parse(value);
     }
 
     /// <summary>Whether a file exists.</summary>
     internal sealed class SingletonHolder1186
     {
-        internal static bool Exists(FileInfo info) => info.Exists;
+        internal static bool Exists(System.IO.FileInfo info) => info.Exists;
+        internal static bool Exists(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Exists;
     }
 
     /// <summary>Whether a list holds the item.</summary>
@@ -414,10 +416,10 @@ namespace App
         internal static string Invoke(FileInfo info) => info.Name;
     }
 
-    /// <summary>Company id of a submittal status request.</summary>
+    /// <summary>Connection settings of a submittal status request.</summary>
     internal sealed class SingletonHolder1226
     {
-        internal static long Invoke(Talnelia._360Sync.Platform.ProcoreBridge.GetSubmittalStatusesInput input) => input.CompanyId;
+        internal static Talnelia._360Sync.Platform.ProcoreConnectionSettings Invoke(Talnelia._360Sync.Platform.ProcoreBridge.GetSubmittalStatusesInput input) => input.Settings;
     }
 
     /// <summary>Address of a project.</summary>

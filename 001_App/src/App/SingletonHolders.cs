@@ -131,6 +131,8 @@ namespace App
     {
         internal static long Call(FileInfo info) => info.Length;
         internal static long Length(FileInfo info) => Call(info);
+        internal static long Call(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Length;
+        internal static long Length(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Length;
     }
 
     /// <summary>Reads the rest of a stream reader.</summary>
@@ -272,6 +274,8 @@ namespace App
     internal sealed class SingletonHolder0310
     {
         internal static string GetId(DocumentFolder folder) => folder.Id;
+
+        internal static string GetId(FolderItem5 folder) => folder.Id;
     }
 
     /// <summary>Whether a nullable value is set.</summary>

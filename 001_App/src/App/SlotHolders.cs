@@ -98,7 +98,7 @@ namespace App
     /// <summary>Parent folder id of a Procore folder request.</summary>
     internal sealed class SlotHolder083
     {
-        internal static string Invoke(ProcoreBridge.CreateFolderInput input) => input.ParentFolderId;
+        internal static string Invoke(ProcoreBridge.GetSubFoldersInput input) => input.ParentFolderId;
     }
 
     /// <summary>Sets a nullable date to a value.</summary>

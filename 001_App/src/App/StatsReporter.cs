@@ -1,5 +1,5 @@
 using System;
-using alleBex.Licensing.StatsRequestMessages;
+using static alleBex.Licensing.StatsRequestMessages;
 using System.Linq;
 using System.Net.Http;
 using System.Threading.Tasks;
@@ -98,7 +98,7 @@ namespace App {
                 return hashedId;
             }
         }
-        internal static Func<Properties> GetCustomStatsProperties
+        internal static Func<alleBex.Licensing.StatsRequestMessages.Properties> GetCustomStatsProperties
         {
             private get
             {

@@ -10,9 +10,9 @@ namespace App
 {
     internal static class SyncProviderFactory {
         
-internal static IFileSyncService Create(ServiceTypes.ServiceType serviceType, ProjectSightClient client, Logger logger, TrimbleConfig config){switch(serviceType){case ServiceTypes.ServiceType.Primary:
+internal static IFileSyncService Create(ServiceTypes.ServiceType serviceType, ProjectSightClient client, Logger logger, TrimbleConfig config){switch(serviceType){case ServiceTypes.ServiceType.Documents:
 return new FileSyncProvider(client, logger, config);
-case ServiceTypes.ServiceType.Secondary:
+case ServiceTypes.ServiceType.ProjectSightRFI:
 return new SecondaryFileSyncProvider(client, logger, config);
 // Only Primary and Secondary are mapped; any other value, including an undefined integer cast to
 // the enum, throws here.
@@ -30,22 +30,22 @@ this.client = client;this.logger = logger;this.config = config;}public void Init
 /// When QuillHolder yields no project, null is passed in its place instead of calling
 /// InstanceHolder1122; the calls below follow the same pattern.
 /// </summary>
-public FolderItem5 FetchFile(string folderId, string fileName){var project=QuillHolder.Invoke(client);return client.Portfolios.GetConnectionInfo(project == null ? null : InstanceHolder1122.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), folderId, fileName);}        
-public bool CheckFileExists(string fileId){return client.Portfolios.SendConfigUpdate(fileId);}        
-public bool HasChanges(string itemId){var project=QuillHolder.Invoke(client);return client.Portfolios.SendRequest(project == null ? null : InstanceHolder1122.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), itemId);}        
-public void VerifyFile(FileEntry4 entry, string targetId){var document=ExplicitCaster1.CastToType1(FileIdReader.Invoke(entry));var project=QuillHolder.Invoke(client);
+public FolderItem5 GetItem(string folderId, string fileName){var project=QuillHolder.Invoke(client);return client.Portfolios.GetConnectionInfo(project == null ? null : InstanceHolder1122.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), folderId, fileName);}        
+public bool ItemExists(string fileId){return client.Portfolios.SendConfigUpdate(fileId);}        
+public bool FolderExists(string itemId){var project=QuillHolder.Invoke(client);return client.Portfolios.SendRequest(project == null ? null : InstanceHolder1122.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), itemId);}        
+public void DownloadFile(FileEntry4 entry, string targetId){var document=ExplicitCaster1.CastToType1(FileIdReader.Invoke(entry));var project=QuillHolder.Invoke(client);
 if(!client.Portfolios.DownloadFile(project == null ? null : InstanceHolder1122.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), document, targetId)){
 // A false result is only logged along with the document; VerifyFile returns normally either way.
 InstanceHolder0197.Invoke(logger, "Validation failed when having to update the revision of the source file to match the version", InstanceHolder0128.Invoke(document));}}        
 /// <summary>
 /// refresh defaults to true, and the last FetchRecord argument is always true here.
 /// </summary>
-public DocumentFolder SubmitFile(string itemId, bool refresh = true){var project=QuillHolder.Invoke(client);return client.Portfolios.FetchRecord(project == null ? null : InstanceHolder1122.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), itemId, refresh, true);}        
+public DocumentFolder GetFolder(string itemId, bool refresh = true){var project=QuillHolder.Invoke(client);return client.Portfolios.FetchRecord(project == null ? null : InstanceHolder1122.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), itemId, refresh, true);}        
 /// <summary>
 /// Always reports true, whatever preference or entries are given.
 /// </summary>
-public bool CanResolveConflict(bool preferLocal, FileEntry4 localEntry, FileEntry4 remoteEntry){return true;}        
-public FileVersion OpenFile(string targetId, string itemId, FileEntry4 entry, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo syncInfo){return client.Portfolios.GetDocument(targetId, itemId);}        
-public void Cleanup(){}    }
+public bool IsFileChanged(bool preferLocal, FileEntry4 localEntry, FileEntry4 remoteEntry){return true;}        
+public FileVersion UploadFile(string targetId, string itemId, FileEntry4 entry, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo syncInfo){return client.Portfolios.GetDocument(targetId, itemId);}        
+public void Disconnect(){}    }
 }
 #pragma warning restore

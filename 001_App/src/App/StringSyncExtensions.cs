@@ -9,7 +9,7 @@ namespace App
             // A path with no cached vault is not rejected; only a cached vault is checked against
             // the requirement.
             if (Talnelia._360Sync.WindowsSync.FileSync.GetCachedPath(filepath) is string vault)
-                return string.Equals(vault, requirements.VaultName, StringComparison.OrdinalIgnoreCase);
+                return string.Equals(vault, requirements.ToString(), StringComparison.OrdinalIgnoreCase);
 
             return true;
         }

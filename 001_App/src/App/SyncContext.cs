@@ -6,7 +6,7 @@ namespace App
     /// <summary>
     /// Settings carried through one sync run.
     /// </summary>
-    internal sealed class SyncContext
+    internal sealed partial class SyncContext
     {
         public ConfigFileSync          Configuration           { get; set; }
         public ConfigPublishModel      ConfigPublishModel      { get; set; }

@@ -5,10 +5,10 @@ using WelvaVia.Logging;
 using Talnelia._360Sync.Platform;
 namespace App
 {
-    /// <summary>Sets the first address line of a project migration record.</summary>
+    /// <summary>Sets the state or province of a project migration record.</summary>
     internal sealed class SyncFlag09
     {
-        internal static void Invoke(ProcoreBridge.ProjectMigrationData project, string value) => project.AddressLine1 = value;
+        internal static void Invoke(ProcoreBridge.ProjectMigrationData project, string value) => project.StateOrProvince = value;
     }
 
     /// <summary>Company id of a submittal statuses request.</summary>

@@ -1,5 +1,5 @@
 using Talnelia._360Sync.Platform;
-using Talnelia._360Sync.Platform.EmailSettings;
+using static Talnelia._360Sync.Platform.EmailSettings;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync.Extension;
 using Newtonsoft.Json;
@@ -81,7 +81,7 @@ namespace App
             string[] extension;
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11324)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11324)).ToString();
             extension = new string[ConstantTable.Get(11328)];
             extension[ConstantTable.Get(11332)] = StringTable.Get(59585);
             extension[ConstantTable.Get(11336)] = StringTable.Get(59638);
@@ -90,21 +90,21 @@ namespace App
             extension[ConstantTable.Get(11348)] = StringTable.Get(59722);
             extension[ConstantTable.Get(11352)] = StringTable.Get(59763);
             extension[ConstantTable.Get(11356)] = StringTable.Get(59808);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11360)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11360)).ToString();
             extension = new string[ConstantTable.Get(11364)];
             extension[ConstantTable.Get(11368)] = StringTable.Get(59861);
             extension[ConstantTable.Get(11372)] = StringTable.Get(59900);
             extension[ConstantTable.Get(11376)] = StringTable.Get(59935);
             extension[ConstantTable.Get(11380)] = StringTable.Get(59978);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11384)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11384)).ToString();
             extension = new string[ConstantTable.Get(11388)];
             extension[ConstantTable.Get(11392)] = StringTable.Get(60019);
             extension[ConstantTable.Get(11396)] = StringTable.Get(60058);
@@ -118,31 +118,31 @@ namespace App
             extension[ConstantTable.Get(11428)] = StringTable.Get(60380);
             extension[ConstantTable.Get(11432)] = StringTable.Get(60427);
             extension[ConstantTable.Get(11436)] = StringTable.Get(60476);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11440)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11440)).ToString();
             extension = new string[ConstantTable.Get(11444)];
             extension[ConstantTable.Get(11448)] = StringTable.Get(60505);
             extension[ConstantTable.Get(11452)] = StringTable.Get(60540);
             extension[ConstantTable.Get(11456)] = StringTable.Get(60577);
             extension[ConstantTable.Get(11460)] = StringTable.Get(60622);
             extension[ConstantTable.Get(11464)] = StringTable.Get(60667);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11468)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11468)).ToString();
             extension = new string[ConstantTable.Get(11472)];
             extension[ConstantTable.Get(11476)] = StringTable.Get(60710);
             extension[ConstantTable.Get(11480)] = StringTable.Get(60755);
             extension[ConstantTable.Get(11484)] = StringTable.Get(60804);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11488)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11488)).ToString();
             extension = new string[ConstantTable.Get(11492)];
             extension[ConstantTable.Get(11496)] = StringTable.Get(60851);
             extension[ConstantTable.Get(11500)] = StringTable.Get(60876);
@@ -150,64 +150,64 @@ namespace App
             extension[ConstantTable.Get(11508)] = StringTable.Get(60942);
             extension[ConstantTable.Get(11512)] = StringTable.Get(60975);
             extension[ConstantTable.Get(11516)] = StringTable.Get(61010);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11520)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11520)).ToString();
             extension = new string[ConstantTable.Get(11524)];
             extension[ConstantTable.Get(11528)] = StringTable.Get(61071);
             extension[ConstantTable.Get(11532)] = StringTable.Get(61096);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11536)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11536)).ToString();
             extension = new string[ConstantTable.Get(11540)];
             extension[ConstantTable.Get(11544)] = StringTable.Get(61131);
             extension[ConstantTable.Get(11548)] = StringTable.Get(61180);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11552)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11552)).ToString();
             extension = new string[ConstantTable.Get(11556)];
             extension[ConstantTable.Get(11560)] = StringTable.Get(61223);
             extension[ConstantTable.Get(11564)] = StringTable.Get(61260);
             extension[ConstantTable.Get(11568)] = StringTable.Get(61307);
             extension[ConstantTable.Get(11572)] = StringTable.Get(61362);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11576)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11576)).ToString();
             extension = new string[ConstantTable.Get(11580)];
             extension[ConstantTable.Get(11584)] = StringTable.Get(61411);
             extension[ConstantTable.Get(11588)] = StringTable.Get(61468);
             extension[ConstantTable.Get(11592)] = StringTable.Get(61517);
             extension[ConstantTable.Get(11596)] = StringTable.Get(61576);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11600)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11600)).ToString();
             extension = new string[ConstantTable.Get(11604)];
             extension[ConstantTable.Get(11608)] = StringTable.Get(61631);
             extension[ConstantTable.Get(11612)] = StringTable.Get(61670);
             extension[ConstantTable.Get(11616)] = StringTable.Get(61707);
             extension[ConstantTable.Get(11620)] = StringTable.Get(61750);
             extension[ConstantTable.Get(11624)] = StringTable.Get(61783);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             source = new MaapingMethods();
-            source.MaapingMethod = ((IntegrationExtensions.Requirements)ConstantTable.Get(11628)).ToString();
+            source.Connection = ((IntegrationExtensions.Requirements)ConstantTable.Get(11628)).ToString();
             extension = new string[ConstantTable.Get(11632)];
             extension[ConstantTable.Get(11636)] = StringTable.Get(61824);
             extension[ConstantTable.Get(11640)] = StringTable.Get(61863);
             extension[ConstantTable.Get(11644)] = StringTable.Get(61906);
             extension[ConstantTable.Get(11648)] = StringTable.Get(61949);
-            source.Extension = extension;
+            source.Methods = extension;
             listOfSources.Add(source);
 
             // Ignore sources are checked before the mapping table, so a key found in both is
@@ -217,8 +217,8 @@ namespace App
             // The key is looked for in every extension array, and the first mapping method in list
             // order wins. If a key appears under two methods, moving blocks above changes which
             // method gets the error.
-            if (listOfSources.Where(x => x.Extension.Contains(key)).Any())
-                return ResolveMappingResult(listOfSources.Where(x => x.Extension.Contains(key)).Select(x => x.MaapingMethod).FirstOrDefault(), errorMessage);
+            if (listOfSources.Where(x => x.Methods.Contains(key)).Any())
+                return ResolveMappingResult(listOfSources.Where(x => x.Methods.Contains(key)).Select(x => x.Connection).FirstOrDefault(), errorMessage);
             return null;
         }
 
@@ -233,40 +233,40 @@ namespace App
             // normalized names land on one entry. NormalizeProviderName has to give the same
             // output when fed its own output, or entries split.
             connection = NormalizeProviderName(connection);
-            var logs = error.ConnectionErrorLogs.Where(x => x.ConnectionType == connection).Select(x => x).FirstOrDefault();
+            var logs = error.Connection.Where(x => x.Source == connection).Select(x => x).FirstOrDefault();
 
             // Stored messages are copied and the new one is added last, so the array keeps arrival
             // order and is replaced whole.
             var list = logs != null
-                ? new List<string>(logs.ErrorMessages.ToList())
+                ? new List<string>(logs.Error.ToList())
                 : new List<string>();
 
             list.Add(errorMessage);
 
             if (logs != null)
             {
-                var log = error.ConnectionErrorLogs.Find(x => x.ConnectionType == connection);
-                // Minutes is a per-entry repeat counter raised once per logged error, not a time
+                var log = error.Connection.Find(x => x.Source == connection);
+                // Attemt is a per-entry repeat counter raised once per logged error, not a time
                 // span. It is only reset by SendTeamAutomail or ArchiveErrorLogs.
-                var TimeFormat = log.Minutes;
-                log.Minutes = TimeFormat + ConstantTable.Get(11656);
-                error.ConnectionErrorLogs.Find(x => x.ConnectionType == connection).ErrorMessages = list.ToArray();
+                var TimeFormat = log.Attemt;
+                log.Attemt = TimeFormat + ConstantTable.Get(11656);
+                error.Connection.Find(x => x.Source == connection).Error = list.ToArray();
             }
             else
             {
                 var logg = CreateErrorLog(connection, list);
-                error.ConnectionErrorLogs.Add(logg);
+                error.Connection.Add(logg);
             }
 
             SaveTelematryError(error);
 
             var result = new UpsertConnectionResult();
-            result.IsSuccess = ConstantTable.Get(11660) != 0;
-            result.Message = errorMessage;
-            // The limit rests on the repeat counter in Minutes, not on how many messages are
+            result.Success = ConstantTable.Get(11660) != 0;
+            result.DoNotAttemptReason = errorMessage;
+            // The limit rests on the repeat counter in Attemt, not on how many messages are
             // stored. The inner comparison yields 1 or 0, and that flag is matched against a
             // constant to get the bool.
-            result.IsLimitReached = (error.ConnectionErrorLogs.Find(x => x.ConnectionType == connection).Minutes < ConstantTable.Get(11664) ? 1 : 0) == ConstantTable.Get(11668);
+            result.IsContactSupportTeam = (error.Connection.Find(x => x.Source == connection).Attemt < ConstantTable.Get(11664) ? 1 : 0) == ConstantTable.Get(11668);
             return result;
         }
 
@@ -281,33 +281,33 @@ namespace App
         public static MaapingResult ResolveMappingResult(string connection, string errorMessage)
         {
             var error = LoadTelematryError();
-            var logs = error.MappingErrorLogs.Where(x => x.ConnectionType == connection).Select(x => x).FirstOrDefault();
+            var logs = error.Mapping.Where(x => x.Source == connection).Select(x => x).FirstOrDefault();
 
             var list = logs != null
-                ? new List<string>(logs.ErrorMessages.ToList())
+                ? new List<string>(logs.Error.ToList())
                 : new List<string>();
 
             list.Add(errorMessage);
 
             if (logs != null)
             {
-                var log = error.MappingErrorLogs.Find(x => x.ConnectionType == connection);
-                var TimeFormat = log.Minutes;
-                log.Minutes = TimeFormat + ConstantTable.Get(11672);
-                error.MappingErrorLogs.Find(x => x.ConnectionType == connection).ErrorMessages = list.ToArray();
+                var log = error.Mapping.Find(x => x.Source == connection);
+                var TimeFormat = log.Attemt;
+                log.Attemt = TimeFormat + ConstantTable.Get(11672);
+                error.Mapping.Find(x => x.Source == connection).Error = list.ToArray();
             }
             else
             {
                 var logg = CreateErrorLog(connection, list);
-                error.MappingErrorLogs.Add(logg);
+                error.Mapping.Add(logg);
             }
 
             SaveTelematryError(error);
 
             var result = new MaapingResult();
-            result.IsSuccess = ConstantTable.Get(11676) != 0;
-            result.Message = errorMessage;
-            result.IsLimitReached = (error.MappingErrorLogs.Find(x => x.ConnectionType == connection).Minutes < ConstantTable.Get(11680) ? 1 : 0) == ConstantTable.Get(11684);
+            result.Success = ConstantTable.Get(11676) != 0;
+            result.Error = errorMessage;
+            result.IsContactSupportTeam = (error.Mapping.Find(x => x.Source == connection).Attemt < ConstantTable.Get(11680) ? 1 : 0) == ConstantTable.Get(11684);
             return result;
         }
 
@@ -322,10 +322,10 @@ namespace App
         public static void ArchiveErrorLogs(string fileName, string errorMessage)
         {
             var error = LoadTelematryError();
-            var logs = error.FileErrorLogs.Where(x => x.ConnectionType == fileName).Select(x => x).FirstOrDefault();
+            var logs = error.Schedule.Where(x => x.Source == fileName).Select(x => x).FirstOrDefault();
 
             var list = logs != null
-                ? new List<string>(logs.ErrorMessages.ToList())
+                ? new List<string>(logs.Error.ToList())
                 : new List<string>();
 
             list.Add(errorMessage);
@@ -336,7 +336,7 @@ namespace App
                 // read as file paths and zipped. Every one must name an existing file, or
                 // CreateEntryFromFile throws before the mail and the save, and the counter stays
                 // where it was.
-                if (logs.Minutes > ConstantTable.Get(11688))
+                if (logs.Attemt > ConstantTable.Get(11688))
                 {
                     //Compresses the error log to a ZIP file type
                     var FilePath_ZipFile = Path.Combine(Path.GetTempPath(), fileName + StringTable.Get(61990));
@@ -354,21 +354,21 @@ namespace App
                     // The reset happens only after the mail call returns. The message that set off
                     // the archive is not kept after the reset, because the array is replaced with
                     // a new one.
-                    error.FileErrorLogs.Find(x => x.ConnectionType == fileName).Minutes = ConstantTable.Get(11696);
-                    error.FileErrorLogs.Find(x => x.ConnectionType == fileName).ErrorMessages = new string[ConstantTable.Get(11700)];
+                    error.Schedule.Find(x => x.Source == fileName).Attemt = ConstantTable.Get(11696);
+                    error.Schedule.Find(x => x.Source == fileName).Error = new string[ConstantTable.Get(11700)];
                 }
                 else
                 {
-                    var log = error.FileErrorLogs.Find(x => x.ConnectionType == fileName);
-                    var TimeFormat = log.Minutes;
-                    log.Minutes = TimeFormat + ConstantTable.Get(11704);
-                    error.FileErrorLogs.Find(x => x.ConnectionType == fileName).ErrorMessages = list.ToArray();
+                    var log = error.Schedule.Find(x => x.Source == fileName);
+                    var TimeFormat = log.Attemt;
+                    log.Attemt = TimeFormat + ConstantTable.Get(11704);
+                    error.Schedule.Find(x => x.Source == fileName).Error = list.ToArray();
                 }
             }
             else
             {
                 var logg = CreateErrorLog(fileName, list);
-                error.FileErrorLogs.Add(logg);
+                error.Schedule.Add(logg);
             }
             // Every path, including a brand new entry, is written back in one save. Another
             // load-modify-save between the load and this save would be overwritten.
@@ -405,42 +405,42 @@ namespace App
             try
             {
                 var error = LoadTelematryError();
-                if (team.Category == StringTable.Get(62032))
+                if (team.TelematryType == StringTable.Get(62032))
                 {
-                    var log = error.ConnectionErrorLogs.Find(x => x.ConnectionType == team.Connection);
-                    // The entry for team.Connection must already exist. A null log throws here,
+                    var log = error.Connection.Find(x => x.Source == team.Source);
+                    // The entry for team.Source must already exist. A null log throws here,
                     // and the catch below turns that into the failure result with nothing saved.
-                    if (log.Minutes > ConstantTable.Get(11712))
+                    if (log.Attemt > ConstantTable.Get(11712))
                     {
-                        if (!team.IsSuppressed)
+                        if (!team.IsCancel)
                         {
-                            string body = BuildMailSubject(team.Category, String.Join(StringTable.Get(62053), log.ErrorMessages), team.Connection);
+                            string body = BuildMailSubject(team.TelematryType, String.Join(StringTable.Get(62053), log.Error), team.Source);
                             SendEmail(__connectionAlertSubject, body, null, String.Empty);
                         }
                     }
                     // A suppressed team clears the entry even below the limit, so suppression
                     // drops stored errors without mailing. Unsuppressed entries are cleared only
                     // past the limit, after the alert.
-                    if (team.IsSuppressed || log.Minutes > ConstantTable.Get(11716) && !team.IsSuppressed)
+                    if (team.IsCancel || log.Attemt > ConstantTable.Get(11716) && !team.IsCancel)
                     {
-                        error.ConnectionErrorLogs.Find(x => x.ConnectionType == team.Connection).Minutes = ConstantTable.Get(11720);
-                        error.ConnectionErrorLogs.Find(x => x.ConnectionType == team.Connection).ErrorMessages = new string[ConstantTable.Get(11724)];
+                        error.Connection.Find(x => x.Source == team.Source).Attemt = ConstantTable.Get(11720);
+                        error.Connection.Find(x => x.Source == team.Source).Error = new string[ConstantTable.Get(11724)];
                     }
                 }
-                else if (team.Category == StringTable.Get(62064))
+                else if (team.TelematryType == StringTable.Get(62064))
                 {
-                    var log = error.MappingErrorLogs.Find(x => x.ConnectionType == team.Connection);
+                    var log = error.Mapping.Find(x => x.Source == team.Source);
                     // The mapping branch follows the same rules as the connection branch. It needs
-                    // an existing entry for team.Connection or it ends in the catch.
-                    if (log.Minutes > ConstantTable.Get(11728) && !team.IsSuppressed)
+                    // an existing entry for team.Source or it ends in the catch.
+                    if (log.Attemt > ConstantTable.Get(11728) && !team.IsCancel)
                     {
-                        string body = BuildMailSubject(team.Category, String.Join(StringTable.Get(62053), log.ErrorMessages), team.Connection);
+                        string body = BuildMailSubject(team.TelematryType, String.Join(StringTable.Get(62053), log.Error), team.Source);
                         SendEmail(__mappingAlertSubject, body, null, String.Empty);
                     }
-                    if (team.IsSuppressed || log.Minutes > ConstantTable.Get(11732) && !team.IsSuppressed)
+                    if (team.IsCancel || log.Attemt > ConstantTable.Get(11732) && !team.IsCancel)
                     {
-                        error.MappingErrorLogs.Find(x => x.ConnectionType == team.Connection).Minutes = ConstantTable.Get(11736);
-                        error.MappingErrorLogs.Find(x => x.ConnectionType == team.Connection).ErrorMessages = new string[ConstantTable.Get(11740)];
+                        error.Mapping.Find(x => x.Source == team.Source).Attemt = ConstantTable.Get(11736);
+                        error.Mapping.Find(x => x.Source == team.Source).Error = new string[ConstantTable.Get(11740)];
                     }
                 }
                 SaveTelematryError(error);
@@ -491,12 +491,12 @@ namespace App
         /// The counter of a new entry starts at a fixed constant whatever the list holds. The list
         /// is copied to an array, so later changes to it don't reach the log.
         /// </summary>
-        public static ErrorLog CreateErrorLog(string label, List<string> path)
+        public static Talnelia._360Sync.WindowsSync.Extension.ErrorLog CreateErrorLog(string label, List<string> path)
         {
-            var errorLog = new ErrorLog();
-            errorLog.Minutes = ConstantTable.Get(11752);
-            errorLog.ConnectionType = label;
-            errorLog.ErrorMessages = path.ToArray();
+            var errorLog = new Talnelia._360Sync.WindowsSync.Extension.ErrorLog();
+            errorLog.Attemt = ConstantTable.Get(11752);
+            errorLog.Source = label;
+            errorLog.Error = path.ToArray();
             return errorLog;
         }
 
@@ -653,7 +653,7 @@ namespace App
             body = String.Concat(parts);
 
             // With no user details, the user part of the body is left empty instead of failing.
-            string userText = settings.UserDetails == null ? String.Empty : settings.UserDetails.UserName;
+            string userText = settings.UserDetails == null ? String.Empty : settings.UserDetails.Username;
             body = body + StringTable.Get(62702) + userText;
             return body;
         }
@@ -696,10 +696,10 @@ namespace App
             SendEmailByAPIRequest.Parameter bodyParam = new SendEmailByAPIRequest.Parameter();
             // The whole prepared body goes in as one named template parameter, so the template
             // must have a matching placeholder.
-            bodyParam.Name = StringTable.Get(62794);
-            bodyParam.Value = preparedBody;
+            bodyParam.ParameterCode = StringTable.Get(62794);
+            bodyParam.ParameterValue = preparedBody;
             messageBody.Add(bodyParam);
-            emailSettings.SendEmailByAPI(sender, subject_email, template, messageBody, server);
+            emailSettings.SendEmail(sender, subject_email, template, messageBody, server);
         }
 
         #endregion

@@ -4,7 +4,7 @@ using System.Linq;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync;
 using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using Logger = WelvaVia.Logging.Logger;
 
 
@@ -120,7 +120,7 @@ namespace App
             SharedHolder016.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
             SingletonHolder13412.Invoke(fileEntry, projectFile);
             DateTime? modified = InstanceHolder1083.Invoke(latestVersion);
-            fileEntry.Modified = SharedHolder1162.Call(ref modified);
+            fileEntry.LastModified = SharedHolder1162.Call(ref modified);
             MailRouter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
             long fileId = SingletonHolder0965.Invoke(projectFile);
             SharedHolder077.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
@@ -146,7 +146,7 @@ namespace App
             DeltaInlet.Call(this, apiClient);
 
             long procoreCompanyId = InstanceHolder0527.Call(companyId) ? FeatureFlags.Get(15700) : IdParser.Call(companyId);
-            ProcoreConfig newConf = Probe128.Call(clientId, procoreCompanyId, clientSecret, chromeEndpoint);
+            ProcoreConfig newConf = ProcoreConfig.Create(clientId, procoreCompanyId, clientSecret, chromeEndpoint);
             // Config2 must be assigned before the connection type is read from it and before the
             // wrapper is created from the same configuration.
             Config2 = newConf;
@@ -229,7 +229,7 @@ namespace App
         /// Both steps read the same context value again and do nothing when it is null. The RFI
         /// step runs only when the wrapper is an RfiSyncService.
         /// </summary>
-        public void SyncFiles(SyncContext context, FolderInfo folderInfo, FileSyncSettings settings, bool force)
+        public void SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, SyncOptions settings, bool force)
         {
             if (PearlMarker.Invoke(context) != null)
             {
@@ -376,7 +376,7 @@ namespace App
                                                         .FirstOrDefault(candidate => SingletonHolder0965.Invoke(candidate) != SingletonHolder0965.Invoke(file)
                                                                                      ? FlagChecker.Call(ProjectFileName.Invoke(candidate), ProjectFileName.Invoke(file))
                                                                                      : FeatureFlags.Get(78600) != 0);
-                FolderQueryFactory.Call(this).Executor.DownloadTo(revision ?? file, DownloadPathGetter.Call(this));
+                FolderQueryFactory.Call(this).Executor.PublishLatestVersion(revision ?? file, DownloadPathGetter.Call(this));
             }
             else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(15740) && !InstanceHolder0527.Call(ProjectFileUrl.Invoke(file)))
             {
@@ -485,7 +485,7 @@ namespace App
                         ProcoreEndPointBase endPoint = ConverterCaster.TryCast(_ProcoreApiWrapper);
                         if (endPoint != null)
                         {
-                            endPoint.ReadFieldValues(file, out Dictionary<TypedName, string> fieldLabels, out Dictionary<TypedName, string> fieldValues);
+                            endPoint.GetMetadata(file, out Dictionary<TypedName, string> fieldLabels, out Dictionary<TypedName, string> fieldValues);
                             SingletonHolder0645.Invoke(file, fieldValues);
                             InstanceHolder058.Invoke(file, fieldLabels);
                         }
@@ -501,7 +501,7 @@ namespace App
                 SharedHolder077.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
                 SingletonHolder13412.Invoke(fileEntry, file);
                 modified = InstanceHolder1083.Invoke(latestVersion);
-                fileEntry.Modified = SharedHolder1162.Call(ref modified);
+                fileEntry.LastModified = SharedHolder1162.Call(ref modified);
                 MailRouter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
 
                 return fileEntry;
@@ -713,7 +713,7 @@ namespace App
             {
                 if (attachment == null || InstanceHolder99.Call(attachment) == null) continue;
 
-                string fileName = HttpHelpers.ExtractFileName(InstanceHolder99.Invoke(attachment));
+                string fileName = HttpHelpers.NormalizePath(InstanceHolder99.Invoke(attachment));
                 string extension = ValueHolder92.Call(fileName);
                 string normalized = extension == null ? DefaultPath.Value : RippleSlot.Call(extension);
 

@@ -8,12 +8,12 @@ using Microsoft.Win32.TaskScheduler;
 
 namespace App
 {
-    internal sealed class TaskEditorForm : Form
+    internal sealed partial class TaskEditorForm : Form
     {
         #region Private Member Variables
         private readonly string taskName;
         private readonly string taskGroupPath;
-        private readonly PageSlot taskFolder;
+        private readonly TaskFolder taskFolder;
 
         private System.ComponentModel.IContainer components = null;
         private System.Windows.Forms.ToolStripContainer toolStripContainer1;
@@ -249,7 +249,7 @@ namespace App
                 }
             }
 
-            TaskItem task = this.FindTask(this.TaskName);
+            Task task = this.FindTask(this.TaskName);
             string status = "Saving task";
             // TaskAction is updated before each step so that, after a failure, it names the step
             // that was running.
@@ -325,7 +325,7 @@ namespace App
             task.Enabled = true;
         }
 
-        private TaskItem FindTask(string name)
+        private Task FindTask(string name)
         {
             this.TaskAction = "Looking for task " + name;
             // Case-sensitive ordinal match on the task name.

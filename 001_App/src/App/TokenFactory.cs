@@ -20,7 +20,7 @@ namespace App
             {
                 return "";
             }
-            key = SingletonHolder0238.Call(key, StringTable2.Get(56295), IntegrationBuilder.Replace(ConfigReader.Invoke(InstanceHolder892.Invoke(IntegrationBuilder.Transform(SingletonHolder0849.Call(key, ConfigReader.Invoke(key, FeatureFlags.Get(75196)))), FeatureFlags.Get(75200))), "", ""));
+            key = SingletonHolder0238.Call(key, StringTable2.Get(56295), IntegrationBuilder.Replace(ConfigReader.Invoke(InstanceHolder892.Invoke(IntegrationBuilder.Transform(SingletonHolder0849.Call(key, ConfigReader.Invoke(key, FeatureFlags.Get(75196))))), FeatureFlags.Get(75200)), "", ""));
             string prefix = InstanceHolder0688.Invoke(IntegrationBuilder.Replace(IntegrationBuilder.Transform(key), "", ""), FeatureFlags.Get(75204), FeatureFlags.Get(75208));
             string suffix = InstanceHolder0688.Invoke(IntegrationBuilder.Replace(prefix, key, key), FeatureFlags.Get(75212), FeatureFlags.Get(75216));
             // The base64Encode flag gates the pre-step and asHex gates the post-step, so the two
@@ -37,9 +37,9 @@ namespace App
             return value;
         }
 
-        private static OAuthToken2 RequestToken(string tokenEndpoint, string clientId, string refreshToken, string authorizationCode, string password)
+        private static TokenResponse RequestToken(string tokenEndpoint, string clientId, string refreshToken, string authorizationCode, string password)
         {
-            return JsonConvert.DeserializeObject<OAuthToken2>(AuthClient.Send(JsonSerializer3.Call(new AuthSettings<string, string, string, string, string>(clientId, refreshToken, authorizationCode, password, tokenEndpoint))));
+            return JsonConvert.DeserializeObject<TokenResponse>(AuthClient.Send(JsonSerializer3.Call(new AuthSettings<string, string, string, string, string>(clientId, refreshToken, authorizationCode, password, tokenEndpoint))));
         }
 
         internal static OAuthToken3 CreateToken(String tokenEndpoint, String clientId, string authorizationCode, String refreshToken)
@@ -51,7 +51,7 @@ namespace App
 
             // Starts from the session result; if neither a code nor a refresh token is present,
             // that result is used as is.
-            OAuthToken2 idProvderResult = SyncSessionInfoHolder.SyncSession;
+            TokenResponse idProvderResult = SyncSessionInfoHolder.SyncSession;
 
             String encodedClientId = AppendQueryParameter(clientId, passwordString, FeatureFlags.Get(75220) != 0, FeatureFlags.Get(75224) != 0);
             authorizationCode = AppendQueryParameter(authorizationCode, passwordString, FeatureFlags.Get(75228) != 0, FeatureFlags.Get(75232) != 0);

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Security;
 using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.Platform.Extension;
-using Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
+using static Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
 using Talnelia._360Sync.WindowsSync.DataSources;
 using WelvaVia.Logging;
 
@@ -97,7 +97,7 @@ internal sealed class TrimbleDataSource : DataSourceBase, IIntegrationProvider
 	public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
 	{
 		UserConnectionData userConnectionData = UserConnectionData.GetCurrent();
-		Log.debug("Begin InitializeIntegrationConnection");
+		Log.Debug("Begin InitializeIntegrationConnection");
 		// The refresh token is stored per user name and client id, so a token saved for one client
 		// id is never read back for another.
 		ProjectSightClient trimbleConnection =
@@ -118,7 +118,7 @@ internal sealed class TrimbleDataSource : DataSourceBase, IIntegrationProvider
 			// A fallback name from the string table is used when no user name is configured.
 			return trimbleConnection.CreateIntegrationConnection(connectionSettings.UserName ?? StringTable2.Get(102913), connectionSettings.ServerUrl, "");
 		}
-		Log.debug("Begin CheckingForExistingConnectionIntegration");
+		Log.Debug("Begin CheckingForExistingConnectionIntegration");
 		UserProfile4 currentUser = trimbleConnection.FetchCurrentUser();
 		CurrentConnection = currentUser;
 		if (currentUser != null)
@@ -141,7 +141,7 @@ internal sealed class TrimbleDataSource : DataSourceBase, IIntegrationProvider
 	public bool ShouldAttemptConnection(IIntegration integration, IEnumerable<IIntegrationConnection> integrationConnections, out string doNotAttemptReason)
 	{
 		doNotAttemptReason = null;
-		object[] storedValues = VerifyReadWriteAccess(integration, EndPointType, FeatureFlags.Get(19352) != 0);
+		object[] storedValues = integration.GetLoginAuthorizationComponents(DataSource, FeatureFlags.Get(19352) != 0);
 		if (storedValues == null)
 		{
 			// When no stored values come back, an empty array keeps the indexed lookups below from

@@ -75,7 +75,7 @@ namespace App
             // If no runner exists for the key, the commands are ignored without an error.
             if (dataSources.TryGetValue(computerName, out vaultDomainRunner))
             {
-                vaultDomainRunner.accessItemInVault(commands);
+                vaultDomainRunner.RemoveConnection(commands);
             }
         }
 
@@ -85,7 +85,7 @@ namespace App
 
         public int Priority { get { return FeatureFlags.Get(22876); } }
 
-        public string UserName { get { return connectionSettings.VaultUser; } }
+        public string UserName { get { return connectionSettings.UserName; } }
         
 
         public bool ShouldAttemptConnection(IIntegration integration, IEnumerable<IIntegrationConnection> integrationConnections, out string doNotAttemptReason)
@@ -100,17 +100,17 @@ namespace App
         {
             IIntegrationConnection integrationConnection = null;
 
-            var server = Program.BuildConnectionUrl(connectionSettings.VaultServer, FeatureFlags.Get(22884) != 0, FeatureFlags.Get(22888) != 0);
+            var server = Program.BuildConnectionUrl(connectionSettings.Server, FeatureFlags.Get(22884) != 0, FeatureFlags.Get(22888) != 0);
 
-            var vaultVersion = connectionSettings.version;
+            var vaultVersion = connectionSettings.Version;
         
             // This creates the runtime domain for this version on first use, and later calls reuse
             // it.
             var vaultDomainRunner = GetDomainRunner(vaultVersion.ToString());
-            if (vaultDomainRunner.canConnect(connectionSettings))
+            if (vaultDomainRunner.TestVaultConnection(connectionSettings))
             {
-                var connectionWithSync = vaultDomainRunner.connectVault(connectionSettings);
-                integrationConnection = new IntegrationConnection(connectionWithSync, GetServerString(this), connectionSettings.VaultDataBase, connectionSettings.version.ToString());
+                var connectionWithSync = vaultDomainRunner.GetVaultConnection(connectionSettings);
+                integrationConnection = new IntegrationConnection(connectionWithSync, server, connectionSettings.VaultName, connectionSettings.Version.ToString());
                
             }
             else

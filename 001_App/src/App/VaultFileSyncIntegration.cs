@@ -68,15 +68,15 @@ namespace App
 		{
 			// The API version picks the domain runner, so a connection without one cannot be used.
 			VaultConnectionHandle vaultConnection = IntegrationExtensions.GetConnection<VaultConnectionHandle>(connections, connectionName, null);
-			if (vaultConnection == null || string.IsNullOrWhiteSpace(vaultConnection.ApiVersion))
+			if (vaultConnection == null || string.IsNullOrWhiteSpace(vaultConnection.Version))
 			{
 				Log.Error(StringTable.Get(69330), StringTable.Get(6810), IntegrationName);
 				return ConstantTable.Get(16728) != 0;
 			}
 
 			VaultConnection = vaultConnection;
-			VaultVersion = vaultConnection.ApiVersion;
-			vaultName = vaultConnection.VaultName;
+			VaultVersion = vaultConnection.Version;
+			vaultName = vaultConnection.Vault;
 			Runner = VaultDataSource.GetDomainRunner(VaultVersion);
 
 			Log.Info(StringTable.Get(88930), StringTable.Get(6810), IntegrationName, remotePath);
@@ -124,14 +124,14 @@ namespace App
 				Log.Debug(StringTable.Get(89062), StringTable.Get(6810));
 
 				Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData details = ParseAdditionalData(additionalData);
-				ProcessReleasedOnly = details.ProcessReleasedOnly;
+				ProcessReleasedOnly = details.ReleasedOnly;
 				DeleteUnconditionally = details.DeleteUnconditionally;
-				string[] lifecycleStates = details.LifecycleStates;
+				string[] lifecycleStates = details.SelectedLifecycleStates;
 
 				// ToDictionary throws if two states share a display name. The exception is caught
 				// below and the connect fails.
 				Dictionary<string, Tuple<long, string>> lifecycleByName = GetLifecycleStates(VaultVersion, VaultConnection, vaultName)
-					.ToDictionary(state => state.DisplayName, state => Tuple.Create(state.Id, state.Name));
+					.ToDictionary(state => state.DisplayText, state => Tuple.Create(state.LifecycleDefinitionId, state.LifecycleStateName));
 
 				// The indexer throws KeyNotFoundException for a configured state name the vault
 				// does not know. That also makes the connect fail.
@@ -195,14 +195,14 @@ namespace App
 			string[] deleteFields = fields[ConstantTable.Get(16776)];
 
 			Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData details = new Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData();
-			details.ProcessReleasedOnly = string.Equals(lifecycleFields[ConstantTable.Get(16780)], bool.TrueString, (StringComparison)ConstantTable.Get(16784));
+			details.ReleasedOnly = string.Equals(lifecycleFields[ConstantTable.Get(16780)], bool.TrueString, (StringComparison)ConstantTable.Get(16784));
 
 			string states = AttemptDecisionFactory.Decode(lifecycleFields[ConstantTable.Get(16788)], ConstantTable.Get(16792) != 0);
 			char[] stateSeparators = new char[ConstantTable.Get(16796)];
 			stateSeparators[ConstantTable.Get(16800)] = (char)ConstantTable.Get(16804);
 			// Blank entries are dropped, so an empty state list gives an empty filter and all
 			// states pass.
-			details.LifecycleStates = states.Split(stateSeparators)
+			details.SelectedLifecycleStates = states.Split(stateSeparators)
 				.Where(state => (string.IsNullOrWhiteSpace(state) ? 1 : 0) == ConstantTable.Get(78676))
 				.ToArray();
 
@@ -210,9 +210,9 @@ namespace App
 			return details;
 		}
 
-		public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.SyncCounts counts, bool isDownload)
+		public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.SyncOptions counts, bool isDownload)
 		{
-			if (context.Settings.ReplaceInvalidCharacters)
+			if (context.Configuration.ReplaceUnsupportedChars)
 			{
 				InvalidNameCharacters = folder.Source.InvalidNameCharacters;
 			}
@@ -228,16 +228,16 @@ namespace App
 
 			// In single-file mode, deleting removed items is switched off for this run. The queued
 			// action switches it back when HasChanges runs.
-			if (context.Settings.DeleteRemoved)
+			if (context.Configuration.PropagateDeletions)
 			{
 				if (ProcessFileId != 0L)
 				{
 					Log.Info(StringTable.Get(89633), IntegrationName);
-					context.Settings.DeleteRemoved = ConstantTable.Get(16820) != 0;
+					context.Configuration.PropagateDeletions = ConstantTable.Get(16820) != 0;
 					pendingActions.Add(() =>
 					{
 						Log.Info(StringTable.Get(311363));
-						context.Settings.DeleteRemoved = ConstantTable.Get(78688) != 0;
+						context.Configuration.PropagateDeletions = ConstantTable.Get(78688) != 0;
 					});
 				}
 			}
@@ -343,9 +343,9 @@ namespace App
 			return NormalizeName(folder.Name);
 		}
 
-		public FileEntry[] GetFileItems(string remotePath, ConfigFileSyncMapping mapping, bool recursive = false, bool silent = false)
+		public FileEntry4[] GetFileItems(string remotePath, ConfigFileSyncMapping mapping, bool recursive = false, bool silent = false)
 		{
-			List<FileEntry> items = new List<FileEntry>();
+			List<FileEntry4> items = new List<FileEntry4>();
 			VaultFileDto file;
 			if (ProcessFilePathFolderIds != null)
 			{
@@ -375,7 +375,7 @@ namespace App
 					// Versions are ordered newest first, so the entry is the newest version, or
 					// the newest released version when ProcessReleasedOnly is set. A file with no
 					// released version is left out.
-					FileEntry entry = fileArray.Files
+					FileEntry4 entry = fileArray.Files
 						.OrderByDescending(version => version.VersionNumber)
 						.Where(version =>
 						{
@@ -385,8 +385,8 @@ namespace App
 							}
 							// A version without a lifecycle state is compared through an empty
 							// state object instead of raising NullReferenceException.
-							VaultLifecycleState state = version.LifecycleState ?? new VaultLifecycleState();
-							return state.IsReleased;
+							VaultLifecycleState state = version.FileLfCyc ?? new VaultLifecycleState();
+							return state.Consume;
 						})
 						.Select(version => ToFileEntry(version))
 						.FirstOrDefault();
@@ -422,12 +422,12 @@ namespace App
 				.ToArray();
 		}
 
-		public DirectoryEntry[] GetEntries(string localRoot)
+		public ChildItem[] GetEntries(string localRoot)
 		{
 			return null;
 		}
 
-		public DirectoryEntry[] GetAllEntries(string options = null)
+		public ChildItem[] GetAllEntries(string options = null)
 		{
 			return null;
 		}
@@ -441,9 +441,9 @@ namespace App
 		{
 		}
 
-		public string UploadFile2(FileEntry entry, string localPath, string localRoot = null, bool silent = false)
+		public string UploadFile2(FileEntry4 entry, string localPath, string localRoot = null, bool silent = false)
 		{
-			VaultFileDto file = entry.Tag as VaultFileDto;
+			VaultFileDto file = entry.Source as VaultFileDto;
 			if (file == null)
 			{
 				throw new ArgumentException(StringTable.Get(89922));
@@ -452,7 +452,7 @@ namespace App
 			long[] fileIds = new long[ConstantTable.Get(16836)];
 			fileIds[ConstantTable.Get(16840)] = file.Id;
 			// Only the first acquire result is used. First() throws if the vault returned none.
-			string downloadedPath = Runner.AcquireFiles(vaultName, null, fileIds).Results.First().LocalPath.FullPath;
+			string downloadedPath = Runner.AcquireFiles(vaultName, null, fileIds).FileResults.First().LocalPath.FullPath;
 			if (PathSanitizer.IsSafePath(downloadedPath))
 			{
 				Log.Debug(StringTable.Get(90003));
@@ -483,7 +483,7 @@ namespace App
 			DownloadFile_ToCleanup = null;
 		}
 
-		public string BuildDestinationPath(string parentPath, string targetPath, FileSync.FileSyncInfo syncInfo, FileEntry sourceEntry, bool silent = false)
+		public string BuildDestinationPath(string parentPath, string targetPath, FileSync.FileSyncInfo syncInfo, FileEntry4 sourceEntry, bool silent = false)
 		{
 			VaultFolderDto parent = GetFolder(parentPath);
 			if (parent == null)
@@ -501,12 +501,12 @@ namespace App
 				// same way as a failed create.
 				FileSync.ClearAttributes(targetPath, (FileAttributes)ConstantTable.Get(78696));
 			});
-			return ToFileEntry(createdFile).Version;
+			return ToFileEntry(createdFile).VersionIdentifier;
 		}
 
-		public void MarkForDeletion(FileEntry entry, bool silent = false)
+		public void MarkForDeletion(FileEntry4 entry, bool silent = false)
 		{
-			VaultFileDto file = entry.Tag as VaultFileDto;
+			VaultFileDto file = entry.Source as VaultFileDto;
 			if (file == null)
 			{
 				throw new ArgumentException(StringTable.Get(89922));
@@ -523,9 +523,9 @@ namespace App
 			return localPath;
 		}
 
-		public bool IsFolderItem(FileEntry entry)
+		public bool IsFolderItem(FileEntry4 entry)
 		{
-			VaultFileDto file = (VaultFileDto)entry.Tag;
+			VaultFileDto file = (VaultFileDto)entry.Source;
 			// A single file id overrides the lifecycle filter completely.
 			if (ProcessFileId != 0L)
 			{
@@ -535,24 +535,24 @@ namespace App
 			if (LifecycleStateFilter.Any())
 			{
 				Log.Debug(StringTable.Get(90179));
-				VaultLifecycleState state = file.LifecycleState ?? new VaultLifecycleState();
-				string stateName = state.Name ?? "";
+				VaultLifecycleState state = file.FileLfCyc ?? new VaultLifecycleState();
+				string stateName = state.LifecycleStateName ?? "";
 				// A filter entry matches a file only when both the state id and the state name
 				// agree.
-				if (!LifecycleStateFilter.Any(filter => filter.Item1 == state.Id
+				if (!LifecycleStateFilter.Any(filter => filter.Item1 == state.LifecycleDefinitionId
 					? string.Compare(filter.Item2, stateName, ConstantTable.Get(78700) != 0) == 0
 					: ConstantTable.Get(78704) != 0))
 				{
 					if (Log.IsDebugEnabled)
 					{
 						string displayName = LifecycleStateLookup
-							.Where(lookup => lookup.Item1 == state.Id
+							.Where(lookup => lookup.Item1 == state.LifecycleDefinitionId
 								? string.Compare(lookup.Item2, stateName, ConstantTable.Get(78708) != 0) == 0
 								: ConstantTable.Get(78712) != 0)
 							.Select(lookup => lookup.Item3)
 							.DefaultIfEmpty("")
 							.FirstOrDefault();
-						Log.Debug(StringTable.Get(90260), entry.Name, displayName);
+						Log.Debug(StringTable.Get(90260), entry.FileName, displayName);
 					}
 					return ConstantTable.Get(16868) != 0;
 				}
@@ -574,7 +574,7 @@ namespace App
 			return ProcessFileId == ConstantTable.Get(16880);
 		}
 
-		public bool ShouldSkipItem(bool isDownload, FileEntry sourceEntry, FileEntry targetEntry)
+		public bool ShouldSkipItem(bool isDownload, FileEntry4 sourceEntry, FileEntry4 targetEntry)
 		{
 			return ConstantTable.Get(16884) != 0;
 		}
@@ -617,14 +617,14 @@ namespace App
 			return folder.Id;
 		}
 
-		private FileEntry ToFileEntry(VaultFileDto file)
+		private FileEntry4 ToFileEntry(VaultFileDto file)
 		{
-			FileEntry entry = new FileEntry();
-			entry.Name = DecodeName(file.Name);
-			int version = file.Version;
-			entry.Version = version.ToString();
-			entry.Tag = file;
-			entry.Size = new long?(file.FileSize);
+			FileEntry4 entry = new FileEntry4();
+			entry.FileName = DecodeName(file.Name);
+			int version = file.VersionNumber;
+			entry.VersionIdentifier = version.ToString();
+			entry.Source = file;
+			entry.FileSize = new long?(file.FileSize);
 			return entry;
 		}
 
@@ -659,7 +659,7 @@ namespace App
 				VaultFolderDto folder = GetFolder(folderKey);
 				Log.Debug(StringTable.Get(90641), file.Name, folder.FullPath);
 
-				VaultFolderDto[] pathFolders = Runner.GetChildFolders(vaultName, folder.Path);
+				VaultFolderDto[] pathFolders = Runner.GetChildFolders(vaultName, folder.FullPath);
 				ProcessFilePathFolderIds = pathFolders.Select(pathFolder => pathFolder.Id).ToArray();
 
 				// A separator is appended to both sides so the prefix test matches whole path

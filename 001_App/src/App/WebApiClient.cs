@@ -436,7 +436,7 @@ namespace App
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69880) != 0);
 			string s = ReadResponse(httpWebRequest, DefaultPath.NullValue);
 			LinkHeaderParser parser = new LinkHeaderParser();
-			parser.Parse(s, DefaultPath.NullValue);
+			parser.PopulateItems(s, DefaultPath.NullValue);
 			return ResponseItems.Read(parser).FirstOrDefault<FileMetadata2>();
 		}
 	}

@@ -83,9 +83,9 @@ namespace App
 
         public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.SyncOptions options, bool verifyAllConnections)
         {
-            if (context.Destination != null)
+            if (folder.Destination != null)
             {
-                if (context.Destination.IsLocal)
+                if (folder.Destination is WindowsSyncIntegration)
                 {
                     InvalidNameCharacters = folder.Source.InvalidNameCharacters;
                 }
@@ -260,12 +260,12 @@ namespace App
                     }
 
                     var entry = new FileEntry4();
-                    entry.Name = name;
-                    entry.Hash = hash;
-                    entry.Id = file;
+                    entry.FileName = name;
+                    entry.VersionIdentifier = hash;
+                    entry.SourceFileId = file;
                     entry.LastModified = fileInfo.LastWriteTimeUtc;
-                    entry.Size = fileInfo.Length;
-                    entry.IsLocked = isLocked;
+                    entry.FileSize = fileInfo.Length;
+                    entry.IsFileOpen = isLocked;
                     results.Add(entry);
                 }
                 catch (IOException e)
@@ -273,8 +273,8 @@ namespace App
                     error = string.Concat(StringTable2.Get(93285), name, StringTable2.Get(312092), e.Message);
                     Log.Error(error, e);
                     var lockedEntry = new FileEntry4();
-                    lockedEntry.Name = name;
-                    lockedEntry.IsLocked = FeatureFlags.Get(78828) != 0;
+                    lockedEntry.FileName = name;
+                    lockedEntry.IsFileOpen = FeatureFlags.Get(78828) != 0;
                     results.Add(lockedEntry);
                 }
                 catch (Exception e)
@@ -320,7 +320,7 @@ namespace App
 
         public string UploadFile2(FileEntry4 entry, string destinationFolder, string name = null, bool force = false)
         {
-            string path = (string)entry.Id;
+            string path = entry.SourceFileId;
             // Only paths passing this check are first copied into the destination folder and
             // recorded for cleanup; any other path is returned as it is.
             if (path.StartsWith(StringTable2.Get(62819)) || PathSanitizer.IsSafePath(path))
@@ -330,7 +330,7 @@ namespace App
                 // Recording the copy before it happens means Cleanup will still target the path if
                 // the copy throws part-way.
                 DownloadFile_ToCleanup = path;
-                FileOperations.Copy((string)entry.Id, path, (Alphaleonis.Win32.Filesystem.CopyOptions)FeatureFlags.Get(17232));
+                FileOperations.Copy(entry.SourceFileId, path, (Alphaleonis.Win32.Filesystem.CopyOptions)FeatureFlags.Get(17232));
             }
             LogFileLocator.GetLogger().Info(BuildTimestampedName(path));
             return path;
@@ -355,7 +355,7 @@ namespace App
         public void Cleanup()
         {
             var entry = new FileEntry4();
-            entry.Id = DownloadFile_ToCleanup;
+            entry.SourceFileId = DownloadFile_ToCleanup;
             MarkForDeletion(entry, FeatureFlags.Get(17236) != 0);
             DownloadFile_ToCleanup = null;
         }
@@ -363,7 +363,7 @@ namespace App
         public string BuildDestinationPath(string destinationFolder, string sourceFile, FileSync.FileSyncInfo syncInfo, FileEntry4 existing, bool force = false)
         {
             string copiedFile;
-            return CopyToFolder(destinationFolder, sourceFile, syncInfo, out copiedFile).Name;
+            return CopyToFolder(destinationFolder, sourceFile, syncInfo, out copiedFile).FileName;
         }
 
         private FileEntry4 CopyToFolder(string destinationFolder, string sourceFile, FileSync.FileSyncInfo syncInfo, out string destinationFile)
@@ -380,14 +380,14 @@ namespace App
                 {
                     FileSync.ClearAttributes(destinationFile, FileAttributes.Normal);
                 }
-                FileOperations.Copy(sourceFile, destinationFile, Alphaleonis.Win32.Filesystem.CopyOptions.ReplaceExisting);
+                FileOperations.Copy(sourceFile, destinationFile, Alphaleonis.Win32.Filesystem.CopyOptions.None);
             }
 
             // The returned entry describes the destination file, so its hash, size and date
             // reflect what landed on disk.
             var destinationFileInfo = new Alphaleonis.Win32.Filesystem.FileInfo(destinationFile);
             var result = new FileEntry4();
-            result.Name = sourceFileName;
+            result.FileName = sourceFileName;
             string hash;
             // The threshold comparison here is the reverse of the one in GetFileItems (below
             // rather than at-or-above), and it reads a different configured value; keep both
@@ -401,16 +401,16 @@ namespace App
             {
                 hash = string.Format(StringTable2.Get(42499), destinationFileInfo.Length, destinationFileInfo.LastWriteTime.Ticks);
             }
-            result.Hash = hash;
-            result.Id = destinationFile;
+            result.VersionIdentifier = hash;
+            result.SourceFileId = destinationFile;
             result.LastModified = destinationFileInfo.LastWriteTimeUtc;
-            result.Size = destinationFileInfo.Length;
+            result.FileSize = destinationFileInfo.Length;
             return result;
         }
 
         public void MarkForDeletion(FileEntry4 entry, bool force = false)
         {
-            FileSync.RemoveFile((string)entry.Id, FeatureFlags.Get(17272) != 0);
+            FileSync.RemoveFile(entry.SourceFileId, FeatureFlags.Get(17272) != 0);
         }
 
         public void RefreshFolder(string path, bool force = false)
@@ -441,9 +441,9 @@ namespace App
         {
             if (verify)
             {
-                if (source.IsLocked)
+                if (source.IsFileOpen)
                 {
-                    string message = string.Concat(StringTable2.Get(93285), source.Name, StringTable2.Get(93298));
+                    string message = string.Concat(StringTable2.Get(93285), source.FileName, StringTable2.Get(93298));
                     Log.Info(message);
                     return FeatureFlags.Get(17288) != 0;
                 }

@@ -52,7 +52,7 @@ namespace Talnelia.Microsoft.SharePoint
             string url = (string)cmbSharePointSite.SelectedValue;
             // The connection switches to the chosen site before the tree is rebuilt from its web.
             sharepoint.SetWeb(url);
-            BuildTreeStructure(tvSharePointDocLibrary, sharepoint.Web());
+            BuildTreeStructure(tvSharePointDocLibrary, sharepoint.Web);
             cmbSharePointSite.Text = url;
             if (tvSharePointDocLibrary.Nodes.Count > 0)
             {

@@ -28,15 +28,15 @@ namespace Talnelia._360Sync.Platform
             // error.
             if (!dataSource.Login(KnownClientId.Desktop, null, out string error))
             {
-                var undefined = UpsertConnectionResult.UserNotDefined();
-                undefined.error = error != null;
-                undefined.message = error;
+                var undefined = UpsertConnectionResult.Failed();
+                undefined.WithExtraInformation("error", error != null);
+                undefined.DoNotAttemptReason = error;
                 return undefined;
             }
 
             // The connection is built lazily from the invitation host of the signed-in user, keyed
-            // in the map by the Revit token so each user keeps one session.
-            return BridgeUtil.UpsertConnection(map, settings.revitToken, (string token) => new BluebeamConnection(dataSource._userInfo.invitation.hostUrl, token), dataSource._isUserInvalid);
+            // in the map by the connection id, the key WithConnection looks it up by.
+            return BridgeUtil.UpsertConnection(map, settings.ConnectionId, (string token) => new BluebeamConnection(dataSource._userInfo.invitation.hostUrl, token), dataSource._isUserInvalid);
         }
 
         public UpsertConnectionResult ResetConnection(BluebeamConnectionSettings settings)
@@ -45,9 +45,9 @@ namespace Talnelia._360Sync.Platform
 
             if (!dataSource.Login(KnownClientId.Desktop, null, out string error))
             {
-                var undefined = UpsertConnectionResult.UserNotDefined();
-                undefined.error = error != null;
-                undefined.message = error;
+                var undefined = UpsertConnectionResult.Failed();
+                undefined.WithExtraInformation("error", error != null);
+                undefined.DoNotAttemptReason = error;
                 return undefined;
             }
 
@@ -55,7 +55,7 @@ namespace Talnelia._360Sync.Platform
             // cached tokens in place.
             dataSource.ClearTokenCache();
 
-            return BridgeUtil.UpsertConnection(map, settings.revitToken, (string token) => new BluebeamConnection(dataSource._userInfo.invitation.hostUrl, token), dataSource._isUserInvalid);
+            return BridgeUtil.UpsertConnection(map, settings.ConnectionId, (string token) => new BluebeamConnection(dataSource._userInfo.invitation.hostUrl, token), dataSource._isUserInvalid);
         }
 
         public object GetProjects(BluebeamConnectionSettings settings)

@@ -5,9 +5,7 @@ using Microsoft.SharePoint.Client;
 using App;
 using Talnelia._360Sync.WindowsSync.Extension;
 using Talnelia._360Sync.WindowsSync.Bridge.EndPoints;
-using Talnelia._360Sync.WindowsSync.Bridge.Core.API.Common;
 using Talnelia._360Sync.WindowsSync.EndPoints;
-using static Talnelia._360Sync.Platform.SyncActions;
 using System.Data.OleDb;
 
 namespace Talnelia._360Sync.Platform

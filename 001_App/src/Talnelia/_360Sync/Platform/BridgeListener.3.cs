@@ -6,29 +6,20 @@ namespace Talnelia._360Sync.Platform
 {
     public partial class BridgeListener
     {
-        private static ApplicationSettings applicationSettings;
-
         private IConnectionSettings FindConnectionSettings(string connectionId)
         {
             // Settings are read again on every lookup and the shared static field is overwritten,
             // so every instance sees the most recently loaded settings.
             applicationSettings = ApplicationSettings.Deserialize();
 
-            // A missing connection group becomes an empty sequence, so a null list never stops the
-            // search through the other groups.
-            IEnumerable<IConnectionSettings> connections =
-                // BimAccess
-                (applicationSettings.BimAccess ?? Enumerable.Empty<IConnectionSettings>())
-                    // BimViewer
-                    .Concat(applicationSettings.BimViewer ?? Enumerable.Empty<IConnectionSettings>())
-                    // Vault
-                    .Concat(applicationSettings.Vault ?? Enumerable.Empty<IConnectionSettings>());
+            // Every connection list of the settings is searched; a missing list is skipped.
+            IEnumerable<IConnectionSettings> connections = applicationSettings.GetConnection<IConnectionSettings>();
 
 
-            // The first match in BimAccess, BimViewer, Vault order wins; null is returned when no
+            // The first match in the settings' list order wins; null is returned when no
             // connection has this exact, case-sensitive id.
             return
-                connections.FirstOrDefault(x => x.Id == connectionId);
+                connections.FirstOrDefault(x => x.ConnectionId == connectionId);
         }
         /// <summary>
         /// Creates each named project on the service matching the exact runtime type of the
@@ -48,7 +39,7 @@ namespace Talnelia._360Sync.Platform
             migrationData = migrationData ?? new Dictionary<string, ProcoreBridge.ProjectMigrationData>(StringComparer.OrdinalIgnoreCase);
 
             // Exact type equality is used, so a subclass of a settings type matches no branch.
-            if (type == typeof(Bim360Settings))
+            if (type == typeof(Bim360ConnectionSettings))
             {
                 var connection = new ForgeBridge();
                 foreach (var projectName in projectsToCreate)
@@ -61,26 +52,25 @@ namespace Talnelia._360Sync.Platform
 
                         ForgeBridge.CreateProjectInput projectInput = new ForgeBridge.CreateProjectInput()
                         {
-                            ConnectionSettings = (Bim360Settings)connectionSettings,
-                            IsSandbox = !((dynamic)connectionSettings).IsProduction,
-                            CompanyId = input.CompanyId,
-                            ProjectName = projectName,
-                            UseLongCommonNamingConvention = input.UseLongCommonNamingConvention,
-                            ProjectNumber = record?.ShortCode,
-                            Description = record?.FormerHomeOfficePrograms,
+                            Settings = (Bim360ConnectionSettings)connectionSettings,
+                            HubId = input.CompanyId,
+                            DestinationProjectName = projectName,
+                            TemplateId = input.TemplateId,
+                            JobNumber = record?.JobNumber,
+                            AddressLine1 = record?.AddressLine1,
                             City = record?.City,
-                            State = record?.State,
-                            Country = record?.Country,
-                            Timezone = record?.Timezone
+                            StateOrProvince = record?.StateOrProvince,
+                            PostalCode = record?.PostalCode,
+                            Country = record?.Country
                         };
                         var newProject = connection.CreateProject(projectInput);
-                        result.Projects.Add(newProject);
+                        result.Succeeded.Add(projectName);
                     }
                     catch (Exception ex)
                     {
-                        var failedList = result.FailedProjects;
+                        var failedList = result.Failed;
                         var failedProject = new FailedProjectInfo();
-                        failedProject.ProjectName = projectName;
+                        failedProject.Name = projectName;
                         // The full exception text, stack trace included, is stored so the failure
                         // can be diagnosed later.
                         failedProject.Error = ex.ToString();
@@ -102,22 +92,22 @@ namespace Talnelia._360Sync.Platform
 
                         ProcoreBridge.CreateProjectInput projectInput = new ProcoreBridge.CreateProjectInput()
                         {
-                            ConnectionSettings = (ProcoreConnectionSettings)connectionSettings,
+                            Settings = (ProcoreConnectionSettings)connectionSettings,
                             ProjectName = projectName,
                             CompanyId = long.Parse(input.CompanyId),
-                            UseLongCommonNamingConvention = input.UseLongCommonNamingConvention,
-                            ProjectNumber = record?.ShortCode
+                            TemplateId = input.TemplateId,
+                            ProjectNumber = record?.JobNumber
                         };
 
                         // The full name list is passed along with each single project input.
                         var newProject = connection.CreateProject(projectInput, projectsToCreate);
-                        result.Projects.Add(newProject);
+                        result.Succeeded.Add(projectName);
                     }
                     catch (Exception ex)
                     {
-                        var failedList = result.FailedProjects;
+                        var failedList = result.Failed;
                         var failedProject = new FailedProjectInfo();
-                        failedProject.ProjectName = projectName;
+                        failedProject.Name = projectName;
                         failedProject.Error = ex.ToString();
                         failedList.Add(failedProject);
                     }
@@ -126,7 +116,7 @@ namespace Talnelia._360Sync.Platform
                 return result;
             }
 
-            if (type == typeof(SharePointSettings))
+            if (type == typeof(SharePointConnectionSettings))
             {
                 var connection = new SharePointBridge();
                 foreach (var projectName in projectsToCreate)
@@ -135,18 +125,18 @@ namespace Talnelia._360Sync.Platform
                     {
                         var projectInput = new SharePointBridge.CreateProjectInput()
                         {
-                            ConnectionSettings = (SharePointSettings)connectionSettings,
-                            ProjectName = projectName
+                            Settings = (SharePointConnectionSettings)connectionSettings,
+                            SiteName = projectName
                         };
 
                         var newProject = connection.CreateProject(projectInput);
-                        result.Projects.Add(newProject);
+                        result.Succeeded.Add(projectName);
                     }
                     catch (Exception ex)
                     {
-                        var failedList = result.FailedProjects;
+                        var failedList = result.Failed;
                         var failedProject = new FailedProjectInfo();
-                        failedProject.ProjectName = projectName;
+                        failedProject.Name = projectName;
                         failedProject.Error = ex.ToString();
                         failedList.Add(failedProject);
                     }

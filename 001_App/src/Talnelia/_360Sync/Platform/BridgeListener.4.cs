@@ -69,9 +69,9 @@ namespace Talnelia._360Sync.Platform
         {
             ForgeBridge bridge = new ForgeBridge();
             ForgeBridge.GetProjectTemplatesInput request = new ForgeBridge.GetProjectTemplatesInput();
-            request.AccessToken = input.AccessToken;
-            request.AccountId = input.AccountId;
-            request.Region = input.Region;
+            request.Settings = input.Settings;
+            request.IsTeam = input.IsTeam;
+            request.HubId = input.HubId;
             return bridge.GetProjectTemplates(request);
         }
 
@@ -79,7 +79,7 @@ namespace Talnelia._360Sync.Platform
         {
             ProcoreBridge bridge = new ProcoreBridge();
             ProcoreBridge.GetProjectTemplatesInput request = new ProcoreBridge.GetProjectTemplatesInput();
-            request.AccessToken = input.AccessToken;
+            request.Settings = input.Settings;
             // long.Parse throws on a null, non-numeric or out-of-range company id before any
             // request is made.
             request.CompanyId = long.Parse(input.CompanyId);

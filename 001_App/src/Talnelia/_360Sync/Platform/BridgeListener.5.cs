@@ -15,18 +15,18 @@ namespace Talnelia._360Sync.Platform
 		/// </summary>
 		public object VerifyProjectToolsAccess(VerifyProjectToolsAccessInput input)
 		{
-			var forgeBridge = ForgeBridge.GetInstance();
-			var procoreBridge = ProcoreBridge.GetInstance();
+			var forgeBridge = new ForgeBridge();
+			var procoreBridge = new ProcoreBridge();
 			var result = new Dictionary<string, List<string>>();
 
 			// Get the selected projects
-			var projectIds = input.SelectionProjectTitlesFilter.Split(',').ToList();
+			var projectIds = input.ProjectIds.Split(',').ToList();
 			// An empty set here means no tool filter was given; IsNameInSet receives it along with
 			// the default set.
 			HashSet<string> selectedToolsFilter;
-			if (!string.IsNullOrEmpty(input.SelectedProjectTools))
+			if (!string.IsNullOrEmpty(input.SelectedTools))
 			{
-				selectedToolsFilter = input.SelectedProjectTools.Split(',').ToHashSet(StringComparer.OrdinalIgnoreCase);
+				selectedToolsFilter = input.SelectedTools.Split(',').ToHashSet(StringComparer.OrdinalIgnoreCase);
 			}
 			else
 			{
@@ -51,7 +51,7 @@ namespace Talnelia._360Sync.Platform
 			// Get the Forge connection if it exists
 			var savedForgeConnection = applicationSettings.
 				GetConnection<Bim360ConnectionSettings>()?.
-				FirstOrDefault(x => x.ClientSecretId == input.ConnectionId);
+				FirstOrDefault(x => x.ConnectionId == input.SourceConnectorId);
 
 			if (savedForgeConnection != null)
 			{
@@ -60,7 +60,7 @@ namespace Talnelia._360Sync.Platform
 			// Get the Procore connection if it exists
 			var savedProcoreConnection = applicationSettings.
 				GetConnection<ProcoreConnectionSettings>()?.
-				FirstOrDefault(x => x.ClientSecretId == input.ConnectionId);
+				FirstOrDefault(x => x.ConnectionId == input.SourceConnectorId);
 
 			// When both a design-cloud and a Procore connection share this id, this assignment
 			// runs last, so the Procore one wins.
@@ -80,10 +80,9 @@ namespace Talnelia._360Sync.Platform
 					// Check if user has access to the project on Forge
 					var userPermissionCheck = new ForgeBridge.UserPermissionCheck
 					{
-						ConnectionSettings = (Bim360ConnectionSettings)selectedConnection,
-						IsAccountLevel = !((dynamic)selectedConnection).IsProjectLevel,
+						Settings = (Bim360ConnectionSettings)selectedConnection,
 						ProjectId = project,
-						UserId = input.UserId
+						HubId = input.CompanyId
 					};
 
 					// Document Management
@@ -138,11 +137,11 @@ namespace Talnelia._360Sync.Platform
 				foreach (var projectId in projectIds)
 				{
 					var procoreInput = new ProcoreBridge.GetProjectToolTitlesInput();
-					procoreInput.ConnectionSettings = (ProcoreConnectionSettings)selectedConnection;
-					// Throws when a project id or user id is not a whole number that fits in a
+					procoreInput.Settings = (ProcoreConnectionSettings)selectedConnection;
+					// Throws when a project id or company id is not a whole number that fits in a
 					// long.
 					procoreInput.ProjectId = long.Parse(projectId);
-					procoreInput.UserId = long.Parse(input.UserId);
+					procoreInput.CompanyId = long.Parse(input.CompanyId);
 
 					// Get the project tools
 					dynamic procoreResults = procoreBridge.GetProjectToolTitles(procoreInput);

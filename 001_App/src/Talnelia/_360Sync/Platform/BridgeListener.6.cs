@@ -11,12 +11,6 @@ namespace Talnelia._360Sync.Platform
 	public partial class BridgeListener
 	{
 		/// <summary>
-		/// Shared by every listener instance; VerifyConnectors reloads it, and the mail and archive
-		/// handlers read whatever was last loaded, so they depend on a prior load having happened.
-		/// </summary>
-		private static ApplicationSettings applicationSettings;
-
-		/// <summary>
 		/// Sends a support mail built from the request. Failures from the send are caught here and
 		/// turned into a result, so the UI always receives a SuccessResult rather than an
 		/// exception.
@@ -70,17 +64,17 @@ namespace Talnelia._360Sync.Platform
 			if (FlagChecker.Run(OptionSet53.Run(ref currentTaskTrigger), StringTable2.Get(20811)))
 			{
 				List<object> tools = SlotHolder070.Run();
-				ListAdder.Invoke(tools, new ActionHolder3<string>(StringTable2.Get(18930)));
+				ListAdder.Invoke(tools, new ValueHolder2<string>(StringTable2.Get(18930)));
 				return tools;
 			}
 
 			// The order of additions is the order the UI receives the tools in.
 			List<object> allTools = SlotHolder070.Run();
-			ListAdder.Invoke(allTools, new ActionHolder3<string>(StringTable2.Get(18913)));
-			ListAdder.Invoke(allTools, new ActionHolder3<string>(StringTable2.Get(18955)));
-			ListAdder.Invoke(allTools, new ActionHolder3<string>(StringTable2.Get(18930)));
-			ListAdder.Invoke(allTools, new ActionHolder3<string>(StringTable2.Get(105808)));
-			ListAdder.Invoke(allTools, new ActionHolder3<string>(StringTable2.Get(18986)));
+			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18913)));
+			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18955)));
+			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18930)));
+			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(105808)));
+			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18986)));
 			return allTools;
 		}
 
@@ -91,12 +85,12 @@ namespace Talnelia._360Sync.Platform
 		private List<object> VerifyConnectors(ConnectorsToVerify request)
 		{
 			applicationSettings = ApplicationSettings.Load();
-			return ConnectorVerifier.Run(request, applicationSettings, logger);
+			return Connector.Verify(request, applicationSettings, logger);
 		}
 
 		private List<string> GetConnectorFileTypes(ConnectorFileExtensions request)
 		{
-			return ConnectorFileTypeProvider.Run(InstanceHolder81.Invoke(request), logger);
+			return Connector.GetUnsupportedFileExtensions(InstanceHolder81.Invoke(request), logger);
 		}
 
 
@@ -479,5 +473,30 @@ namespace Talnelia._360Sync.Platform
 				isContactSupportTeam = value;
 			}
 		}
+
+		/// <summary>
+		/// Details the UI reads beside the outcome, such as whether the user's credentials were
+		/// refused.
+		/// </summary>
+		public Dictionary<string, object> ExtraInformation { get; } = new Dictionary<string, object>();
+
+		public static UpsertConnectionResult Failed() => new UpsertConnectionResult();
+
+		public UpsertConnectionResult WithExtraInformation(string key, object value)
+		{
+			ExtraInformation[key] = value;
+			return this;
+		}
+
+		public UpsertConnectionResult WithError(ConnectionResult.Enums.ErrorCodes error)
+		{
+			DoNotAttemptReason = error.ToString();
+			return this;
+		}
+
+		/// <summary>
+		/// A result counts as true when the connection succeeded.
+		/// </summary>
+		public static implicit operator bool(UpsertConnectionResult result) => result.Success;
 	}
 }

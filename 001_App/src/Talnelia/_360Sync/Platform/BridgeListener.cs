@@ -1,5 +1,3 @@
-using Talnelia._360Sync.Integration;
-
 using System.Collections.Generic;
 using System.Diagnostics;
 

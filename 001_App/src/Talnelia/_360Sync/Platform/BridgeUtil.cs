@@ -7,8 +7,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using System.Net.Http;
-using static Talnelia._360Sync.Platform.VaultConnection;
-using static Talnelia._360Sync.Platform.SCMConnection;
 using ConnectionResult.Enums;
 using Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections;
 using Autodesk.Connectivity.WebServicesTools;
@@ -32,7 +30,7 @@ namespace Talnelia._360Sync.Platform
         {
             // A missing wrapper and a wrapper with no inner connection are treated alike, and the
             // dictionary is left untouched in both cases.
-            if (connection == null || connection.IntegrationConnection == null)
+            if (connection == null || connection.Connection == null)
             {
                 if (isUserInvalid)
                 {
@@ -53,15 +51,43 @@ namespace Talnelia._360Sync.Platform
 
             // The cast throws InvalidCastException if the inner connection is not a T, before the
             // dictionary changes.
-            T updatedConnection = (T)connection.IntegrationConnection;
+            T updatedConnection = (T)connection.Connection;
             // The indexer replaces any existing entry for the same id rather than throwing on a
             // duplicate key.
             connections[connectionId] = updatedConnection;
 
-            UpsertConnectionResult connectionResult = UpsertConnectionResult.Success();
+            UpsertConnectionResult connectionResult = new UpsertConnectionResult { Success = true };
             connectionResult.WithExtraInformation("isUserInvalid", false);
             return connectionResult;
         }
+
+        /// <summary>
+        /// Creates a connection and stores it under connectionId (replacing one kept there); a
+        /// failure to create it is returned as a failed result carrying its message.
+        /// </summary>
+        public static UpsertConnectionResult UpsertConnection<T>(Dictionary<string, T> connections, string connectionId, Func<T> createConnection, bool isUserInvalid = false)
+            => UpsertConnection(connections, connectionId, id => createConnection(), isUserInvalid);
+
+        /// <summary>Same, with the connection made from connectionId.</summary>
+        public static UpsertConnectionResult UpsertConnection<T>(Dictionary<string, T> connections, string connectionId, Func<string, T> createConnection, bool isUserInvalid = false)
+        {
+            try
+            {
+                connections[connectionId] = createConnection(connectionId);
+                return new UpsertConnectionResult { Success = true };
+            }
+            catch (Exception e)
+            {
+                return new UpsertConnectionResult { Success = false, DoNotAttemptReason = e.Message };
+            }
+        }
+
+        /// <summary>The key a bridge keeps a connection under: its connection id.</summary>
+        public static string GetConnectionKey(IConnectionSettings settings) => settings.ConnectionId;
+
+        /// <summary>Connects again, replacing the kept connection.</summary>
+        public static UpsertConnectionResult ResetConnection(Talnelia._360Sync.WindowsSync.Bridge.EndPoints.AzureBlobBridge bridge, CloudStorageConnectionSettings settings)
+            => bridge.UpsertConnection(settings);
 
         /// <summary>
         /// Executes the given action with a connection, optionally reconnecting once if a dispose error occurs.

@@ -20,6 +20,12 @@ namespace Talnelia._360Sync.Platform
         }
 
         public string ConnectionId { get => _connectionId; set => _connectionId = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public string PackageName => _connectionId;
+        /// <summary>
+        /// "azure" selects the Azure Blob data source; anything else the S3 one.
+        /// </summary>
+        public string PathConfiguration { get; set; }
         public string DisplayName { get => _displayName; set => _displayName = value; }
 
         public string CloudStorageProviderType { get => _cloudStorageProviderType; set => _cloudStorageProviderType = value; }

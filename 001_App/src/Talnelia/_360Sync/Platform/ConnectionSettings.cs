@@ -41,6 +41,15 @@ namespace Talnelia._360Sync.Platform
 
 		public string ConnectionId { get; set; }
 
+		[JsonIgnore]
+		public string PackageName => ConnectionId;
+
+		//Whether the hub account may be left unset for this connection
+		public bool AccountIsOptional { get; set; }
+
+		//Folder chosen as the connection's root ("Select Folder" until one is chosen)
+		public string RootFolder { get; set; }
+
 		public string DisplayName { get; set; }
 
 		public string UserName { get; set; }
@@ -109,6 +118,9 @@ namespace Talnelia._360Sync.Platform
 
         public string ConnectionId { get; set; }
 
+        [JsonIgnore]
+        public string PackageName => ConnectionId;
+
         public string DisplayName { get; set; }
 
         public string ServerUrl { get; set; }
@@ -134,6 +146,14 @@ namespace Talnelia._360Sync.Platform
         public string EnvironmentId { get; set; }
 
         public System.Nullable<bool> IsConnectionValid { get; set; } //If the Connection is valid
+
+        public System.Nullable<bool> IgnoreCustomAssemblies { get; set; } //Whether the connection skips the site's custom assemblies
+
+        public System.Nullable<bool> EnableConnectionTests { get; set; } //Whether a new connection is tested
+
+        public string testVersionLanguages { get; set; } //Language of sites created through this connection
+
+        public string SiteRegions { get; set; } //Cloud of the tenant sites are created in
 
         public SharePointConnectionSettings()
         {
@@ -171,6 +191,9 @@ namespace Talnelia._360Sync.Platform
 
         public string ConnectionId { get; set; }
 
+        [JsonIgnore]
+        public string PackageName => ConnectionId;
+
         public string DisplayName { get; set; }
 
         public string Server { get; set; }
@@ -207,6 +230,9 @@ namespace Talnelia._360Sync.Platform
 
         public string ConnectionId { get; set; }
 
+        [JsonIgnore]
+        public string PackageName => ConnectionId;
+
         public string DisplayName { get; set; }
 
         public string UserName { get; set; }
@@ -240,6 +266,9 @@ namespace Talnelia._360Sync.Platform
         #region Fields and Properties
 
         public string ConnectionId { get; set; }
+
+        [JsonIgnore]
+        public string PackageName => ConnectionId;
 
         public string DisplayName { get; set; }
 

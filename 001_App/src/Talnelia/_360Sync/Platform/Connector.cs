@@ -1,6 +1,5 @@
 using App;
 using Talnelia._360Sync.Platform;
-using Talnelia._360Sync.Platform.Connectors;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync;
 using Talnelia._360Sync.WindowsSync.DataSources;
@@ -30,15 +29,15 @@ namespace Talnelia._360Sync.Platform
             List<string> connectorsNameList = new List<string>();
             // A null or empty request means every configured data source is checked, and the list
             // of names then comes from the configuration instead of from the request.
-            if (connectorsListToVerify == null || connectorsListToVerify.Connectors == null || connectorsListToVerify.Connectors.Count == 0)
+            if (connectorsListToVerify == null || connectorsListToVerify.ConnectorIds == null || connectorsListToVerify.ConnectorIds.Count == 0)
             {
                 Talnelia._360Sync.WindowsSync.DataSources.DataSourceManager.LoadDataSourceNames(appSettings, Program.AppHost, out connectorsNameList);
             }
             else
             {
-                connectorsNameList.AddRange(connectorsListToVerify.Connectors);
+                connectorsNameList.AddRange(connectorsListToVerify.ConnectorIds);
                 Talnelia._360Sync.WindowsSync.DataSources.DataSourceManager.LoadFilteredDataSources(
-                    appSettings,connectorsListToVerify != null ? connectorsListToVerify.Connectors : null, Program.AppHost);
+                    appSettings,connectorsListToVerify != null ? connectorsListToVerify.ConnectorIds : null, Program.AppHost);
 
             }
 
@@ -101,7 +100,7 @@ namespace Talnelia._360Sync.Platform
 
                     if (outconnectionObject != null)
                     {
-                        outconnectionObject.IsVerified = true;
+                        outconnectionObject.ConnectionVerified = true;
                         connection.Connection = outconnectionObject;
                         // Only connections added to this list count as passed in the result below.
                         connectionListWithUrl.Add(outconnectionObject);
@@ -116,7 +115,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // A stale connection from earlier is marked as unverified so it does not keep
                     // an old success.
-                    connection.Connection.IsVerified = false;
+                    connection.Connection.ConnectionVerified = false;
                 }
                 if (!string.IsNullOrEmpty(errorMessage))
                 {
@@ -135,7 +134,7 @@ namespace Talnelia._360Sync.Platform
                     throw new Exception(string.Format("integration/verification/start{0}{1}", Environment.NewLine, errorMessage));
                 }
             }
-            var sources = connectionListWithUrl.Where(connection => connection.IntegrationId != null).Select(connection => $"{connection.IntegrationId}").ToList();
+            var sources = connectionListWithUrl.Where(connection => connection.ConnectionId != null).Select(connection => $"{connection.ConnectionId}").ToList();
             // Every requested or configured name gets one entry, and `url` is true only when that
             // name equals the IntegrationId of a connection that passed here. For example, if A
             // and B are requested and only B passes, the result is {A,false} and {B,true}.

@@ -25,27 +25,27 @@ namespace Talnelia._360Sync.Platform
             string ConnectionStringError;
             // Settings that fail validation never reach the connection dictionary; the caller gets
             // only the error text.
-            if (!GlobalUtils.ValidateConnectionString(BridgeConn, ConnectionType.Egnyte, null, out ConnectionStringError))
+            if (!GlobalUtils.ValidateConnectionString(BridgeConn, Extension.IntegrationExtensions.Requirements.Egnyte, null, out ConnectionStringError))
             {
                 var badConnResult = new UpsertConnectionResult();
-                badConnResult.PermissionValidationsPassed = FeatureFlags.Get(20832) != 0;
-                badConnResult.ErrorString = ConnectionStringError;
+                badConnResult.Success = FeatureFlags.Get(20832) != 0;
+                badConnResult.DoNotAttemptReason = ConnectionStringError;
                 return badConnResult;
             }
             else
             {
-                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.connectionId, StaticInstanceHolder093.Create(BridgeConn, FeatureFlags.Get(20836) != 0), BridgeConn.connectionRequired);
+                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.ConnectionId, StaticInstanceHolder093.Create(BridgeConn, FeatureFlags.Get(20836) != 0), BridgeConn.connectionRequired);
             }
         }
         public UpsertConnectionResult ResetConnection(EgnyteConnectionSettings settings)
         {
             var BridgeConn = new EgnyteIntegration(settings);
             string ConnectionStringError;
-            if (!GlobalUtils.ValidateConnectionString(BridgeConn, ConnectionType.Egnyte, null, out ConnectionStringError))
+            if (!GlobalUtils.ValidateConnectionString(BridgeConn, Extension.IntegrationExtensions.Requirements.Egnyte, null, out ConnectionStringError))
             {
                 var badConnResult = new UpsertConnectionResult();
-                badConnResult.PermissionValidationsPassed = FeatureFlags.Get(20840) != 0;
-                badConnResult.ErrorString = ConnectionStringError;
+                badConnResult.Success = FeatureFlags.Get(20840) != 0;
+                badConnResult.DoNotAttemptReason = ConnectionStringError;
                 return badConnResult;
             }
             else
@@ -53,7 +53,7 @@ namespace Talnelia._360Sync.Platform
                 // Connection state is saved before the client is replaced, so a reset always
                 // persists the new settings even when an entry already exists.
                 BridgeConn.SaveConnectionState();
-                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.connectionId, StaticInstanceHolder093.Create(BridgeConn, FeatureFlags.Get(20844) != 0), BridgeConn.connectionRequired);
+                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.ConnectionId, StaticInstanceHolder093.Create(BridgeConn, FeatureFlags.Get(20844) != 0), BridgeConn.connectionRequired);
             }
         }
 

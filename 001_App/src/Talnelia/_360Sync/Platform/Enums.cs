@@ -14,5 +14,10 @@ namespace Talnelia._360Sync.Platform {
         None,
         BadRequest,
         Unauthorized,        
+        NoConnect,
+        NoLogin,
+        ActivationFailed,
+        InActiveLicense_ContactAdmin,
+        InActiveLicense_MachineLimitReached,
     }
 }

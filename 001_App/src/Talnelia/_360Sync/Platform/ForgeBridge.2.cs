@@ -1,6 +1,5 @@
 using System;
 using System.Net.Http;
-using System.Web.Http;
 using System.Threading;
 using Newtonsoft.Json.Linq;
 using RalnoTo;
@@ -149,12 +148,12 @@ namespace Talnelia._360Sync.Platform
 
         public object CheckUserRFIPermission(UserPermissionCheck input) {
             return RunWithConnection(input.Settings, input.IsTeam,
-                (connection) => connection.CheckUserRFIPermission(input.HubId, input.ProjectId));
+                new RfiPermissionContext { Input = input }.CheckUpdateAccess);
         }
         
         public object CheckUserPhotosPermission(UserPermissionCheck input) {
             return RunWithConnection(input.Settings, input.IsTeam,
-                (connection) => connection.CheckUserPhotosPermission(input.HubId, input.ProjectId));
+                new DeletePermissionClosure { Input = input }.CheckDeleteAccess);
         }
         
         /// <summary>
@@ -163,22 +162,22 @@ namespace Talnelia._360Sync.Platform
         /// </summary>
         public bool CheckUserSheetPermission(UserPermissionCheck input) {
             return (bool)RunWithConnection(input.Settings, input.IsTeam,
-                (connection) => connection.CheckUserSheetPermission(input.HubId, input.ProjectId));
+                new ListPermissionClosure { Input = input }.CheckListAccess);
         }
         
         public object CheckUserContractPermission(UserPermissionCheck input) {
             return RunWithConnection(input.Settings, input.IsTeam,
-                (connection) => connection.CheckUserContractPermission(input.HubId, input.ProjectId));
+                new ContractPermissionContext { Input = input }.CheckRoleAccess);
         }
         
         public object CheckUserBudgetPermission(UserPermissionCheck input) {
             return RunWithConnection(input.Settings, input.IsTeam,
-                (connection) => connection.CheckUserBudgetPermission(input.HubId, input.ProjectId));
+                new BudgetPermissionContext { Input = input }.CheckFileAccess);
         }
 
         public object CheckUserDocumentsPermission(UserPermissionCheck input) {
             return RunWithConnection(input.Settings, input.IsTeam,
-                (connection) => connection.CheckUserDocumentsPermission(input.HubId, input.ProjectId));
+                new DocumentsPermissionContext { Input = input }.CheckMemberAccess);
         }
 
         #endregion

@@ -1,5 +1,4 @@
 using System.Net.Http;
-using System.Web.Http;
 using System.Runtime.Serialization.Json;
 using System.Security.Cryptography;
 using System.Web.UI.WebControls;

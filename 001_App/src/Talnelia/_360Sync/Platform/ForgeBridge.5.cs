@@ -204,7 +204,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // Uses only the first folder id; an empty path would make First() throw before
                     // any attributes are read.
-                    if (FlagChecker.Call(client.GetIssuesContainerId(InstanceHolder1256.Invoke(Input), folderIds.First()), StringTable2.GetString(73761)))
+                    if (FlagChecker.Call(client.GetSetting(InstanceHolder1256.Invoke(Input), folderIds.First()), StringTable2.GetString(73761)))
                     {
                         SingletonHolder0313.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsSecondary).ToList());
                     }

@@ -75,7 +75,7 @@ namespace Talnelia._360Sync.Platform
                 // The ACCOR branch adds one more list entry than the other branch, a second entry
                 // that reuses mUID under a different label. Both branches otherwise add the same
                 // keys in the same order, ending with the two flag-only entries.
-                if (platform == ProjectPlatform.ACCOR)
+                if (platform == ProjectPlatform.ACC)
                 {
                     // Each entry carries a display label, a key, an initial flag and its choice
                     // list. Only the label source and the flag values differ between the branches.

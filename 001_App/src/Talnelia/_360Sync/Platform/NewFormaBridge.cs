@@ -20,11 +20,11 @@ namespace Talnelia._360Sync.Platform
             
             // A failed connect returns a result flagged as needing authentication rather than
             // throwing, so the caller can prompt the user to sign in again.
-            if (!client.Connect(Knoll.Create(), null, out var errorMessage))
+            if (!client.ShouldAttemptConnection(Knoll.Create(), null, out var errorMessage))
             {
                 var failResult = new UpsertConnectionResult();
-                failResult.AuthenticationRequestRequired = true;
-                failResult.ErrorMessage = errorMessage;
+                failResult.WithExtraInformation("authenticationRequestRequired", true);
+                failResult.DoNotAttemptReason = errorMessage;
                 return failResult;
             }
 
@@ -33,7 +33,7 @@ namespace Talnelia._360Sync.Platform
             return BridgeUtil.UpsertConnection(
                 connections,
                 settings.GetConnectionKey(),
-                client.CreateSession(true),
+                client.InitializeIntegrationConnection(true),
                 client.IsUserInvalid);
         }
 
@@ -76,7 +76,7 @@ namespace Talnelia._360Sync.Platform
                     Success = success,
                     Items = (resources ?? Enumerable.Empty<ProjectRecord2>())
                         .OrderBy(p => p.Name)
-                        .Select(p => new { Value = p.Project, Label = p.Name })
+                        .Select(p => new { Value = p.Nrn, Label = p.Name })
                         .ToList()
                 };
             });
@@ -128,7 +128,7 @@ namespace Talnelia._360Sync.Platform
                         response = client.GetDocumentCenterDocuments(input.ProjectId);
                         foreach (var item in response.Items)
                         {
-                            if (item.ContentType == "folder")
+                            if (item.Type == "folder")
                             {
                                 // Details are fetched one call per folder, so listing time grows
                                 // with the number of subfolders.
@@ -146,7 +146,7 @@ namespace Talnelia._360Sync.Platform
                         response = client.GetDocumentCenterDocuments(input.FolderId);
                         foreach (var item in response.Items)
                         {
-                            if (item.ContentType == "folder")
+                            if (item.Type == "folder")
                             {
                                 item.Details = client.GetItemDetails(item, input.FolderId, response.Parent);
                             }
@@ -166,8 +166,8 @@ namespace Talnelia._360Sync.Platform
                 {
                     Success = true,
                     Folders = response.Items
-                        .Where(i => i.ContentType == "folder")
-                        .Select(i => new { Value = i.Id, Label = i.Name }),
+                        .Where(i => i.Type == "folder")
+                        .Select(i => new { Value = i.Nrn, Label = i.Name }),
                     Paths = paths
                 };
             });
@@ -215,8 +215,8 @@ namespace Talnelia._360Sync.Platform
                 {
                     Success = true,
                     Items = response.Items
-                        .Where(i => i.ContentType == "file")
-                        .Select(i => new { Value = i.Id, Label = i.Name })
+                        .Where(i => i.Type == "file")
+                        .Select(i => new { Value = i.Nrn, Label = i.Name })
                 };
             });
         }

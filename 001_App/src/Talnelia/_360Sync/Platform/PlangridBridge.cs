@@ -24,14 +24,14 @@ namespace Talnelia._360Sync.Platform
             if (validationResult.IsValid == false)
             {
                 var validationResultConnection = new UpsertConnectionResult();
-                validationResultConnection.Code = (int)validationResult.ErrorCode;
-                validationResultConnection.Error = validationResult.ErrorMessage;
+                validationResultConnection.WithExtraInformation("code", (int)validationResult.ErrorCode);
+                validationResultConnection.DoNotAttemptReason = validationResult.ErrorMessage;
                 return validationResultConnection;
             }
 
             // The connection key chooses the dictionary slot; the factory builds a new client from
             // these settings when BridgeUtil calls it.
-            return BridgeUtil.UpsertConnection(connections, settings.ConnectionKey(), settings.FolderSyncCreds.ConnectionId, _ => new PlangridClient(settings));
+            return BridgeUtil.UpsertConnection(connections, settings.ConnectionKey(), _ => new PlangridClient(settings));
         }
 
         public UpsertConnectionResult ResetConnection(PlangridConnectionSettings settings)
@@ -43,13 +43,13 @@ namespace Talnelia._360Sync.Platform
             if (validationResult.IsValid == false)
             {
                 var validationResultConnection = new UpsertConnectionResult();
-                validationResultConnection.Code = (int)validationResult.ErrorCode;
-                validationResultConnection.Error = validationResult.ErrorMessage;
+                validationResultConnection.WithExtraInformation("code", (int)validationResult.ErrorCode);
+                validationResultConnection.DoNotAttemptReason = validationResult.ErrorMessage;
                 return validationResultConnection;
             }
 
             integration.SaveConnectionState();
-            return BridgeUtil.UpsertConnection(connections, settings.ConnectionKey(), settings.FolderSyncCreds.ConnectionId, _ => new PlangridClient(settings));
+            return BridgeUtil.UpsertConnection(connections, settings.ConnectionKey(), _ => new PlangridClient(settings));
         }
 
 
@@ -65,7 +65,7 @@ namespace Talnelia._360Sync.Platform
                 settingsDynamic,
                 _ => this.UpsertConnection(_),
                 action,
-                settingsDynamic.Settings.DontReset);
+                settingsDynamic.DontReset);
         }
 
         public abstract class InputBase
@@ -120,9 +120,9 @@ namespace Talnelia._360Sync.Platform
 
                 // Sorting happens after the cache lookup, so cached and fresh pages are returned
                 // in the same name order.
-                var sortedItems = projects.Data
-                    .OrderBy(x => x.Name)
-                    .Select(x => new { Id = x.Id, Name = x.Name });
+                var sortedItems = projects.data
+                    .OrderBy(x => x.name)
+                    .Select(x => new { Id = x.uid, Name = x.name });
                 return new { Success = true, Projects = sortedItems };
             });
         }
@@ -132,7 +132,7 @@ namespace Talnelia._360Sync.Platform
             return this.WithConnection(input.Settings, _ => {
                 // The current user is fetched on every check, so each call makes two service
                 // requests.
-                var permission = _.CheckUploadPermission(input.ProjectId, _.GetCurrentUser().Id);
+                var permission = _.CheckUserHavingUploadPermissions(input.ProjectId, _.GetCurrentUser().Id);
                 bool canUpload = permission.Item1;
                 string detail = permission.Item2;
                 string message = canUpload ? string.Empty : string.Concat("", detail, "");
@@ -166,7 +166,7 @@ namespace Talnelia._360Sync.Platform
                         if (input.ParentFolderId != null)
                         {
                             subFolders = subFolders
-                                .Where(x => x.ParentId == input.ParentFolderId)
+                                .Where(x => x.ParentFolderId == input.ParentFolderId)
                                 .ToList();
                         }
                         folderCacheOrder.Add(input.ParentFolderId);
@@ -200,10 +200,10 @@ namespace Talnelia._360Sync.Platform
                 // ParentId is the empty string, not null.
                 var subFolderList = subFolders
                     .Where(x => string.IsNullOrEmpty(input.ParentFolderId)
-                        ? x.ParentId == ""
-                        : x.ParentId == input.ParentFolderId)
+                        ? x.ParentFolderId == ""
+                        : x.ParentFolderId == input.ParentFolderId)
                     .OrderBy(x => x.Name)
-                    .Select(x => new { Id = x.ID, Name = x.Name });
+                    .Select(x => new { Id = x.Uid, Name = x.Name });
 
                 return new { Success = true, Folders = subFolderList, ParentIds = parentIds };
             });
@@ -226,7 +226,7 @@ namespace Talnelia._360Sync.Platform
                     FolderPage folderInfo = _.GetFolderInfo(input.ProjectId);
                     folders = GetProjectsList(input.ProjectId, folderInfo);
                 }
-                var filterdFolder = folders.FirstOrDefault(x => x.ID == input.FolderId);
+                var filterdFolder = folders.FirstOrDefault(x => x.Uid == input.FolderId);
                 // An unknown folder id yields an empty name while Success stays true.
                 string folderName = filterdFolder != null ? filterdFolder.Name : string.Empty;
                 return new { Success = true, FolderName = folderName };
@@ -248,20 +248,20 @@ namespace Talnelia._360Sync.Platform
             }
             try
             {
-                FolderRef2 folder = folderlist.Where(x => x.ID == folderId).FirstOrDefault();
+                FolderRef2 folder = folderlist.Where(x => x.Uid == folderId).FirstOrDefault();
                 List<string> subFolderList = new List<string>();
-                while (folder != null && folder.ParentId != null)
+                while (folder != null && folder.ParentFolderId != null)
                 {
                     // Walks up one level per pass; the loop stops when a parent id is null or
                     // matches no folder in the list, so the result is nearest ancestor first and
                     // excludes the selected folder itself. Example: with A as root, B under A and
                     // C under B, selecting C returns [B, A].
-                    folder = folderlist.Where(x => x.ID == folder.ParentId).FirstOrDefault();
+                    folder = folderlist.Where(x => x.Uid == folder.ParentFolderId).FirstOrDefault();
                     if (folder == null)
                     {
                         break;
                     }
-                    subFolderList.Add(folder.ID);
+                    subFolderList.Add(folder.Uid);
                 }
                 return subFolderList;
             }

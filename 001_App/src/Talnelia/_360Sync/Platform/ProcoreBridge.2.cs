@@ -31,7 +31,7 @@ namespace Talnelia._360Sync.Platform
             return ExecuteRequest(InstanceHolder0153.Create(input),
                 new Func<ApiClient2, object>(client => new
                 {
-                    Submittals = client.GetSubmittals(input.ProjectId)
+                    Submittals = client.Invoices.FetchRecordDetails(input.ProjectId)
                 }));
         }
 
@@ -48,7 +48,7 @@ namespace Talnelia._360Sync.Platform
             return ExecuteRequest(InstanceHolder0153.Create(input),
                 new Func<ApiClient2, object>(client => new
                 {
-                    Photos = client.GetPhotoAlbums(input.ProjectId)
+                    Photos = client.Payments.ListItems(input.ProjectId)
                 }));
         }
 
@@ -59,7 +59,7 @@ namespace Talnelia._360Sync.Platform
             return ExecuteRequest(InstanceHolder0153.Create(input),
                 new Func<ApiClient2, object>(client => new
                 {
-                    Photo = client.CreatePhotoAlbum(input.ProjectId, input.Name)
+                    Photo = client.Payments.FindItem(input.ProjectId, input.Name)
                 }));
         }
 

@@ -41,7 +41,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     try
                     {
-                        folders = ChildrenSelector.Invoke(session.Executor.GetFolder(
+                        folders = ChildrenSelector.Invoke(session.Executor.FetchChildRecords(
                             IdParser.Call(IdValueProvider.Invoke(Input)),
                             IdParser.Call(SlotHolder083.Invoke(Input)),
                             FeatureFlags.Read(80112) != 0,
@@ -109,7 +109,7 @@ namespace Talnelia._360Sync.Platform
                 List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(InstanceHolder0153.Invoke(Input)), FeatureFlags.Read(80136) != 0);
                 InstanceHolder652.Invoke(session, companies.First(PredicateCache ?? (PredicateCache = MatchesFolderType)));
 
-                var created = session.Executor.CreateFolder(
+                var created = session.Executor.FetchRecordInFolder(
                     IdParser.Call(IdValueProvider.Invoke(Input)),
                     NewFolderNameProvider.Invoke(Input),
                     IdParser.Call(SlotHolder083.Invoke(Input)),
@@ -150,7 +150,7 @@ namespace Talnelia._360Sync.Platform
                 if (FlagChecker.Call(kind, StringTable2.Get(88220)))
                 {
                     string prefix = StringTable2.Get(316400);
-                    FolderItem folder = session.Executor.GetFolder(
+                    FolderItem folder = session.Executor.FetchChildRecords(
                         IdParser.Call(EmberCanyon.Invoke(Input)),
                         IdParser.Call(UploadQueueItemSentinel.Invoke(Input)),
                         FeatureFlags.Read(80156) != 0,
@@ -187,7 +187,7 @@ namespace Talnelia._360Sync.Platform
                 else if (FlagChecker.Call(kind, StringTable2.Get(73479)))
                 {
                     string prefix = StringTable2.Get(243476);
-                    FolderItem item = session.Payments.FindItem(
+                    FolderItem item = session.Payments.FetchAccount(
                         IdParser.Call(EmberCanyon.Invoke(Input)),
                         IdParser.Call(UploadQueueItemSentinel.Invoke(Input)));
                     // A missing item falls back to the default value, as in the folder branch.

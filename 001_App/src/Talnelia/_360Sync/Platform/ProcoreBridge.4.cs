@@ -11,7 +11,7 @@ namespace Talnelia._360Sync.Platform
         {
             internal object BuildDrawingSetsResult(ApiClient2 client)
             {
-                List<AppGroup> groups = this.Bridge.TryGetCachedResult(client, this.Input.ResourceType.ToString(), true);
+                List<AppGroup> groups = this.Bridge.GetCompanies(client, FilterFactory.Invoke(InstanceHolder0153.Invoke(this.Input)), true);
                 Func<AppGroup, bool> predicate = this.PredicateCache;
                 if (predicate == null)
                 {
@@ -20,17 +20,17 @@ namespace Talnelia._360Sync.Platform
                 // First throws if no cached group matches the resource type. That happens before
                 // the try block, so the exception reaches the caller instead of becoming a failed
                 // result.
-                client.CollabDocument = groups.First(predicate);
+                client.CurrentCompany = groups.First(predicate);
                 try
                 {
                     DrawingSetSummaryContext context = new DrawingSetSummaryContext();
                     List<long?> areaIds;
-                    if (!string.IsNullOrEmpty(this.Input.AreaIds))
+                    if (!string.IsNullOrEmpty(this.Input.DrawingAreaId))
                     {
                         // Entries that do not parse to an id are dropped, so an input like
                         // "12,,abc" queries only area 12. If every entry is dropped, no area is
                         // queried at all and the result is empty.
-                        areaIds = this.Input.AreaIds.Split(new char[] { ',' })
+                        areaIds = this.Input.DrawingAreaId.Split(new char[] { ',' })
                             .Select<string, long?>(DelegateCache.Instance.ParseNullableId)
                             .Where<long?>(DelegateCache.Instance.HasNullableIdValue)
                             .ToList();
@@ -47,13 +47,13 @@ namespace Talnelia._360Sync.Platform
                     {
                         RemoteClient remote = client.Contacts;
                         long projectId = this.Input.ProjectId;
-                        bool? includeDeleted = this.Input.IncludeDeleted;
+                        bool? includeDeleted = this.Input.ExcludeEmptySets;
                         foreach (DrawingSet set in remote.GetPages(projectId, includeDeleted.GetValueOrDefault(), areaId))
                         {
                             // Dictionary.Add throws on a duplicate id, so a set returned for two
                             // listed areas makes the whole call fail through the outer catch
                             // rather than being merged.
-                            sets.Add(set.Id, set);
+                            sets.Add(set.id, set);
                         }
                     }
                     context.SetsByKey = new Dictionary<long, HashSet<long>>();
@@ -72,11 +72,11 @@ namespace Talnelia._360Sync.Platform
                                 }
                                 else
                                 {
-                                    DrawingSet drawingSet = revision.DrawingSet;
-                                    setId = drawingSet == null ? (long?)null : drawingSet.Id;
+                                    DrawingSet drawingSet = revision.drawing_set;
+                                    setId = drawingSet == null ? (long?)null : drawingSet.id;
                                 }
                                 long drawingSetId = setId.GetValueOrDefault();
-                                long revisionId = revision == null ? 0L : revision.Id;
+                                long revisionId = revision == null ? 0L : revision.id;
                                 // Revisions without a set or with a non-positive id are skipped;
                                 // the set of ids keeps a revision seen under two areas from being
                                 // counted twice.
@@ -111,7 +111,7 @@ namespace Talnelia._360Sync.Platform
 
             internal bool MatchesProjectId(AppGroup group)
             {
-                return group.DocumentType == this.Input.ResourceType;
+                return group.id == this.Input.CompanyId;
             }
         }
 
@@ -128,12 +128,12 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal ItemSummary<long, string, DateTime?, int> ToDrawingSetSummary(DrawingSet set)
             {
-                long id = set.Id;
-                string name = set.Name;
-                DateTime? date = set.CreatedAt;
+                long id = set.id;
+                string name = set.name;
+                DateTime? date = set.created_at;
                 HashSet<long> revisionIds;
                 int count;
-                if (!this.SetsByKey.TryGetValue(set.Id, out revisionIds))
+                if (!this.SetsByKey.TryGetValue(set.id, out revisionIds))
                 {
                     count = 0;
                 }
@@ -181,11 +181,11 @@ namespace Talnelia._360Sync.Platform
                             }
                             else
                             {
-                                DrawingArea drawingArea = revision.DrawingArea;
-                                areaId = drawingArea == null ? (long?)null : drawingArea.Id;
+                                DrawingArea drawingArea = revision.drawing_area;
+                                areaId = drawingArea == null ? (long?)null : drawingArea.id;
                             }
                             long id = areaId.GetValueOrDefault();
-                            long revisionId = revision == null ? 0L : revision.Id;
+                            long revisionId = revision == null ? 0L : revision.id;
                             // Revisions lacking an area or a positive id are not counted.
                             if (id > 0L && revisionId > 0L)
                             {
@@ -222,7 +222,7 @@ namespace Talnelia._360Sync.Platform
             {
                 HashSet<long> item;
                 // An area with no counted revisions reports zero.
-                return new CountedItem<long, string, int>(area.Id, area.Name, this.SetsByArea.TryGetValue(area.Id, out item) ? item.Count : 0);
+                return new CountedItem<long, string, int>(area.id, area.name, this.SetsByArea.TryGetValue(area.id, out item) ? item.Count : 0);
             }
         }
 
@@ -240,20 +240,20 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object ExecuteCreateDrawingSet(ApiClient2 client)
             {
-                List<AppGroup> source = this.Bridge.TryGetCachedResult(client, this.Input.ResourceType.ToString(), true);
+                List<AppGroup> source = this.Bridge.GetCompanies(client, FilterFactory.Invoke(InstanceHolder0153.Invoke(this.Input)), true);
                 Func<AppGroup, bool> arg;
                 if ((arg = this.PredicateCache) == null)
                 {
                     arg = (this.PredicateCache = new Func<AppGroup, bool>(this.MatchesProjectIdForCreate));
                 }
                 // First throws when no cached group matches, and this method does not catch it.
-                client.CollabDocument = source.First(arg);
-                return new DrawingSetContainer<DrawingSet>(client.Contacts.FindPage(this.Input.ProjectId, this.Input.Name, this.Input.AreaId));
+                client.CurrentCompany = source.First(arg);
+                return new DrawingSetContainer<DrawingSet>(client.Contacts.FindPage(this.Input.ProjectId, this.Input.Name, this.Input.Date));
             }
 
             internal bool MatchesProjectIdForCreate(AppGroup group)
             {
-                return group.DocumentType == this.Input.ResourceType;
+                return group.id == this.Input.CompanyId;
             }
         }
 

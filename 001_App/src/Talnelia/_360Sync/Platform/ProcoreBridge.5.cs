@@ -23,7 +23,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // The assignment below runs only if this call returns, so a failed fetch
                     // leaves the success value at its initial setting.
-                    rfis = client.Items.GetRfis(StaticInstanceHolder016.Invoke(Input), null, FeatureFlags.Get(80264) != 0);
+                    rfis = client.Items.GetFiles(StaticInstanceHolder016.Invoke(Input), null, FeatureFlags.Get(80264) != 0);
 
                     success = FeatureFlags.Get(80268) != 0;
                 }
@@ -56,7 +56,7 @@ namespace Talnelia._360Sync.Platform
 
                 try
                 {
-                    entries = client.Items.GetRfiStatuses(StaticInstanceHolder016.Invoke(Input));
+                    entries = client.Items.ListActiveItems(StaticInstanceHolder016.Invoke(Input));
 
                     success = FeatureFlags.Get(80276) != 0;
                 }
@@ -97,7 +97,7 @@ namespace Talnelia._360Sync.Platform
                 DictionaryWriter2.Invoke(submittalStatuses, StringTable2.Get(9834), StringTable2.Get(17629));
                 DictionaryWriter2.Invoke(submittalStatuses, StringTable2.Get(6682), StringTable2.Get(17865));
 
-                foreach (var status in client.Invoices.GetSubmittalStatuses(InputProjectReader.Invoke(Input)))
+                foreach (var status in client.Invoices.GetRecordEntries(InputProjectReader.Invoke(Input)))
                 {
                     var match = new KeyMatchContext();
                     match.Candidate = status;
@@ -159,7 +159,7 @@ namespace Talnelia._360Sync.Platform
 
                 InstanceHolder652.Invoke(client, companies.First(Predicate ?? (Predicate = IsSelectedStatus)));
 
-                var fields = client.Invoices.GetCustomFields(InputProjectReader.Invoke(Input));
+                var fields = client.Invoices.GetArchivedRecords(InputProjectReader.Invoke(Input));
 
                 return new Result<bool, List<Pair<string, string>>>(FeatureFlags.Get(80296) != 0,
                     fields.Select(DelegateCache.ProjectToNamePair ?? (DelegateCache.ProjectToNamePair = DelegateCache.Instance.ToProjectStringPair)).ToList());
@@ -187,7 +187,7 @@ namespace Talnelia._360Sync.Platform
 
                 try
                 {
-                    entries = client.Items.GetRfiBallInCourt(StaticInstanceHolder016.Invoke(Input));
+                    entries = client.Items.ListRecords(StaticInstanceHolder016.Invoke(Input));
 
                     success = FeatureFlags.Get(80304) != 0;
                 }

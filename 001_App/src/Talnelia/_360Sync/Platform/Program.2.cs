@@ -4,16 +4,11 @@ using System.Configuration;
 using System.IO;
 using System.Linq;
 using App;
-using Talnelia._360Sync.BatchSync;
-using Talnelia._360Sync.Extension._360Syncutil;
-using Talnelia._360Sync.Integrations;
 using Talnelia._360Sync.WindowsSync;
 using Talnelia._360Sync.WindowsSync.Extension;
 using Talnelia._360Sync.Platform.VaultAbstraction;
 using WelvaVia.Logging;
 using Autodesk.Vault.Abstractions;
-using Autodesk.Vault.Abstractions.Api.Connection;
-using Autodesk.Vault.Abstractions.VaultObject;
 
 #region Shared Components / Common / Main
 
@@ -42,13 +37,13 @@ namespace Talnelia._360Sync.Platform
             var nowTimeStamp = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
             // A missing status or missing timestamp is treated as never sent, so the mail goes out
             // on this run.
-            if (mailStatus?.VerificationStatus != null)
+            if (mailStatus?.LastMailSentAt != null)
             {
                 // Elapsed time is in minutes: the millisecond difference divided by 60000, as a
                 // double. Example: 1,800,000 ms since the last send gives 30.0 minutes, compared
                 // against stalenessTime in the same unit.
-                var runningMinutes = (nowTimeStamp - mailStatus.VerificationStatus.Value) / (60 * 1000.0);
-                var verifiDateTime = DateTimeOffset.FromUnixTimeMilliseconds(mailStatus.VerificationStatus.Value);
+                var runningMinutes = (nowTimeStamp - mailStatus.LastMailSentAt.Value) / (60 * 1000.0);
+                var verifiDateTime = DateTimeOffset.FromUnixTimeMilliseconds(mailStatus.LastMailSentAt.Value);
                 var time = verifiDateTime.DateTime;
                 LogMessage($"last connection verification time received after {runningMinutes}ms, {time}");
 
@@ -90,9 +85,9 @@ namespace Talnelia._360Sync.Platform
                 var jsonData = new List<EmailSettings.SendEmailByAPIRequest.Parameter>();
 
                 var jsonDetails = new EmailSettings.SendEmailByAPIRequest.Parameter();
-                jsonDetails.data = "body";
+                jsonDetails.ParameterCode = "body";
 
-                jsonDetails.value = $@"
+                jsonDetails.ParameterValue = $@"
 <body>
     <h3>Configuration Issue Detected</h3>
     <p>Unable to process custom field(s): <strong>{customFieldText}</strong></p>
@@ -105,11 +100,11 @@ namespace Talnelia._360Sync.Platform
 
                 // success stays false if anything in the try block throws, so a failed send never
                 // records a timestamp and the next call retries at once.
-                success = EmailSettings.Helper.SendEmailByAPI(emailSettings, vaultName, subject, to, jsonData, false);
+                success = emailSettings.SendEmail(to, subject, vaultName, jsonData);
             }
             catch (Exception ex)
             {
-                LogMessage(String.Format(Constants.LogMessages.CustomFieldApiError, Utilities.ExceptionToString(ex), ex.Message, ex));
+                LogMessage(String.Format(Constants.LogMessages.CustomFieldApiError, ex.ToString(), ex.Message, ex));
                 LogMessage("API request for custom fields mapping check failed");
             }
 
@@ -117,7 +112,7 @@ namespace Talnelia._360Sync.Platform
             {
                 // Creates a status object on the first successful send, when none was loaded.
                 mailStatus = mailStatus ?? new ConnectionVerificationMailStatus();
-                mailStatus.VerificationStatus = nowTimeStamp;
+                mailStatus.LastMailSentAt = nowTimeStamp;
 
                 // The timestamp only counts once it is saved; if saving fails, the next call finds
                 // the old or missing value and sends again.

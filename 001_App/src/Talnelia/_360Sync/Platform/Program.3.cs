@@ -1,12 +1,10 @@
 using App;
 using Talnelia._360Sync.Platform.Extension;
-using Talnelia._360Sync.Util;
-using Talnelia.ConfigModel;
-using Talnelia.VaultApiHelper;
 using WelvaVia;
 using Newtonsoft.Json;
 using WelvaVia.Logging;
 using Talnelia._360Sync.WindowsSync;
+using Talnelia._360Sync.WindowsSync.Extension;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -42,7 +40,7 @@ namespace Talnelia._360Sync.Platform
                 FileVersionInfo.GetVersionInfo(integrationPath).FileVersion);
             AppLogger.Trace("Finished reading settings file");
 
-            var validation = ActivateAndValidate(context.Integration.ProductCode, true, false);
+            var validation = ActivateAndValidate(context.Integration.LicenseId, true, false);
             bool isValid = validation.Item1;
             ErrorType errorType = validation.Item2;
             if (!isValid)
@@ -61,19 +59,19 @@ namespace Talnelia._360Sync.Platform
                 bool failedFileSystemSync, failedIs360Sync;
                 // The config is read on the failure path too, because the log writers need its
                 // file path and sync flags to know where to record the status.
-                IIntegrationConfig failedConfig = context.Integration.GetIntegrationConfig(configPath,
+                IIntegrationConfig failedConfig = context.Integration.SetConfiguration(configPath,
                     out failedFileSystemSync, out failedIs360Sync, out configError);
-                using (FileSyncLogWriter logWriter = FileSyncLogWriter.CreateFileSyncLogWriter(
-                           failedConfig.ConfigFilePath, failedFileSystemSync, failedIs360Sync, AppLogger))
+                using (FileSyncLogWriter logWriter = new FileSyncLogWriter(
+                           failedConfig.FilePath, failedFileSystemSync, failedIs360Sync, AppLogger))
                 using (FileSyncMappingLogWriter mappingLogWriter =
-                       FileSyncMappingLogWriter.CreateMappingLogWriter(logWriter, string.Empty, string.Empty))
+                       logWriter.LogMapping(string.Empty, string.Empty))
                 {
-                    // A NoConnect failure is recorded with status Init, and every other failure,
-                    // NoLogin included, with status Error.
-                    FileSyncMappingLogWriter.MarkMappingStatus(mappingLogWriter,
+                    // A NoConnect failure is recorded with status InitFailed, and every other
+                    // failure, NoLogin included, with status Failed.
+                    mappingLogWriter.MarkTerminalStatus(
                         errorType == ErrorType.NoConnect
-                            ? FileSyncMappingTerminalStatus.Init
-                            : FileSyncMappingTerminalStatus.Error);
+                            ? FileSyncMappingTerminalStatus.InitFailed
+                            : FileSyncMappingTerminalStatus.Failed);
                 }
 
                 return false;
@@ -84,12 +82,12 @@ namespace Talnelia._360Sync.Platform
                 DateTime? expirationDate = LicenseManager.ExpirationDate;
                 context.Message = "License expires on " + (expirationDate?.ToShortDateString() ?? "an unknown date");
                 AppLogger.Warn(context.Message);
-                context.Status = SyncService.LoadScheduleStatus() ?? new ScheduleStatus();
+                context.Status = SyncService.LoadScheduleStatus() ?? new ScheduleSyncStatus();
                 context.Timestamp = new DateTimeOffset(DateTime.UtcNow).ToUnixTimeSeconds();
                 // One day in seconds. If the last notice went out at 1000 and now is 87400, the
                 // difference is exactly 86400 and a new notice is sent.
                 long notificationInterval = 86400;
-                long? lastNotified = context.Status.LastNotificationTime;
+                long? lastNotified = context.Status.LastExpiryMailSentAt;
                 bool sendNotification;
                 // With no recorded notification time, the notice is always sent.
                 if (lastNotified.HasValue)
@@ -118,27 +116,27 @@ namespace Talnelia._360Sync.Platform
             // Initialize and SetLicense run before GetIntegrationConfig, so the integration is set
             // up and licensed before it reads the config.
             context.Integration.Initialize(AppLogger, CreateEmailSettings(), args);
-            context.Integration.SetLicense(LicenseManager.GetCachedLicenseKey(),
+            context.Integration.SetLicenseData(LicenseManager.GetCachedLicenseKey(),
                 new ReportFeatureUsage(HandleFeatureUsage));
 
             bool fileSystemSync, is360Sync;
-            IIntegrationConfig integrationConfig = context.Integration.GetIntegrationConfig(configPath,
+            IIntegrationConfig integrationConfig = context.Integration.SetConfiguration(configPath,
                 out fileSystemSync, out is360Sync, out configError);
             // If the integration leaves the config path empty, the path passed in is used.
-            if (string.IsNullOrEmpty(integrationConfig.ConfigFilePath))
+            if (string.IsNullOrEmpty(integrationConfig.FilePath))
             {
-                integrationConfig.ConfigFilePath = configPath;
+                integrationConfig.FilePath = configPath;
             }
 
             IIntegrationConnection[] erpConnections =
                 GetIntegrationConnections(context.Integration, fileSystemSync, is360Sync);
-            context.Integration.Connect(erpConnections);
+            context.Integration.SetConnections(erpConnections);
 
             AppLogger.Trace("Step 2 Completed: Connected to Vault and ERP");
             AppLogger.Info("Step 3: Attempting Sync");
 
             // DoMain replaces consoleOutput, so only its output reaches the caller on this path.
-            bool success = context.Integration.DoMain(out consoleOutput, fileSystemSync, is360Sync);
+            bool success = context.Integration.DoIntegration(out consoleOutput, fileSystemSync, is360Sync);
 
             AppLogger.Info("Step 4 Completed: Sync Done");
             if (!success)

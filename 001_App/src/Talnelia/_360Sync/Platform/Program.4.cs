@@ -66,18 +66,18 @@ namespace Talnelia._360Sync.Platform
             string messageType = "html";
             List<EmailSettings.SendEmailByAPIRequest.Parameter> parameters = new List<EmailSettings.SendEmailByAPIRequest.Parameter>();
             EmailSettings.SendEmailByAPIRequest.Parameter parameter = new EmailSettings.SendEmailByAPIRequest.Parameter();
-            parameter.Key = "jobName";
-            parameter.Value = jobName;
+            parameter.ParameterCode = "jobName";
+            parameter.ParameterValue = jobName;
             parameters.Add(parameter);
             parameter = new EmailSettings.SendEmailByAPIRequest.Parameter();
-            parameter.Key = "message";
-            parameter.Value = isError ? "The job has stopped because of errors. Please review the details." : "The job has completed with warnings. Please review the details.";
+            parameter.ParameterCode = "message";
+            parameter.ParameterValue = isError ? "The job has stopped because of errors. Please review the details." : "The job has completed with warnings. Please review the details.";
             parameters.Add(parameter);
             parameter = new EmailSettings.SendEmailByAPIRequest.Parameter();
-            parameter.Key = "details";
-            parameter.Value = jobMessages;
+            parameter.ParameterCode = "details";
+            parameter.ParameterValue = jobMessages;
             parameters.Add(parameter);
-            bool ok = emailSettings.SendEmailByAPI(defaultEmailTo,
+            bool ok = emailSettings.SendEmail(defaultEmailTo,
                 subject,
                 messageType,
                 parameters, "");
@@ -130,7 +130,7 @@ namespace Talnelia._360Sync.Platform
             try
             {
                 List<IIntegrationConnection> connectionSet = new List<IIntegrationConnection>();
-                DataSourceManager.LoadFilteredDataSources(Settings, integration.DataSourceTypes, AppHost);
+                DataSourceManager.LoadFilteredDataSources(Settings, integration.RequiredConnectionIds, AppHost);
                 IList<IIntegrationProvider> connections = ConnectionsDataService.GetConnections();
                 if (emailSentToError)
                 {
@@ -217,7 +217,7 @@ namespace Talnelia._360Sync.Platform
                     // This check runs for every connection, including ones that loaded without
                     // error; an empty message still stops the run when StopOnConnectionError is
                     // set.
-                    if (integration.StopOnConnectionError)
+                    if (integration.RequiredConnectionsMustBeConnected)
                     {
                         throw new ServiceException(string.Format("Job run {0}: {1}", DataSourceManager.LatestJobRunId, errMessage));
                     }

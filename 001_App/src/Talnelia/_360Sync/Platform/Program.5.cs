@@ -1,6 +1,5 @@
 using App;
 using Talnelia._360Sync.Platform.Extension;
-using Talnelia._360Sync.Platform.Model.Integration;
 using iText.Licensing.Base;
 using iText.Licensing.Base.Info;
 using Newtonsoft.Json;
@@ -190,14 +189,14 @@ namespace Talnelia._360Sync.Platform
         internal static (bool, ErrorType) ActivateAndValidate(string ipAddress, bool logData, bool performOfflineTest)
         {
             // Check from saved tokens if present.
-            var serverEntitlementId = Settings.UserDetails.KeychainVersion;
-            var connectionUrl = BuildConnectionUrl(Settings.UserDetails.ServerAddress, false, false);
+            var serverEntitlementId = Settings.UserDetails.Username;
+            var connectionUrl = BuildConnectionUrl(Settings.UserDetails.Password, false, false);
 
             // Without a stored entitlement ID or server address no check is attempted; the worker
             // is marked not ready and the settings are still written before returning.
             if (string.IsNullOrEmpty(serverEntitlementId) || string.IsNullOrEmpty(connectionUrl))
             {
-                Settings.UserDetails.IsProjectScheduleWorkerInstanceReady = false;
+                Settings.UserDetails.IsValid = false;
                 ApplicationSettings.PopulateWorkerConfigurations(Settings);
                 return (false, ErrorType.InActiveLicense_ContactAdmin);
             }
@@ -229,13 +228,13 @@ namespace Talnelia._360Sync.Platform
                 }
             }
 
-            Settings.UserDetails.IsProjectScheduleWorkerInstanceReady = status;
+            Settings.UserDetails.IsValid = status;
             // ErrorStatus is cleared on success so an earlier failure does not stay in the
             // settings.
-            Settings.UserDetails.ErrorStatus = !status && error != ErrorType.None ? error.ToString() : string.Empty;
+            Settings.UserDetails.ErrorType = !status && error != ErrorType.None ? error.ToString() : string.Empty;
             // The status report is stored on every path past the early return, including after an
             // exception from CheckLicense.
-            Settings.UserDetails.LicenseStatus = LicenseManager.BuildStatusReport();
+            Settings.UserDetails.LicenseState = LicenseManager.BuildStatusReport();
             ApplicationSettings.PopulateWorkerConfigurations(Settings);
 
             return (status, error);
@@ -273,21 +272,21 @@ namespace Talnelia._360Sync.Platform
             // Initialize below then throws NullReferenceException.
             var integrationService = Activator.CreateInstance(integrationTypes.First()) as IIntegration;
 
-            integrationService.Initialize(pluginPath);
+            integrationService.FullPath = pluginPath;
             // With recreate set, the plugin is returned without any licence activation or feature
             // usage reporting.
             if (!recreate)
             {
-                if (!string.IsNullOrEmpty(integrationService.IntegrationIpAddress()))
+                if (!string.IsNullOrEmpty(integrationService.LicenseId))
                 {
-                    (bool status, ErrorType _) = ActivateAndValidate(integrationService.IntegrationIpAddress(), false, false);
+                    (bool status, ErrorType _) = ActivateAndValidate(integrationService.LicenseId, false, false);
 
                     // Feature usage is reported whether or not activation succeeded; a failed
                     // check is only logged.
-                    integrationService.ReportFeatureUsage(LicenseManager.GetCachedLicenseKey(), new ReportFeatureUsage(HandleFeatureUsage));
+                    integrationService.SetLicenseData(LicenseManager.GetCachedLicenseKey(), new ReportFeatureUsage(HandleFeatureUsage));
                     if (!status)
                     {
-                        Logger.Write("License verification failed for integration {0}.", integrationService.Name);
+                        AppLogger.Write("License verification failed for integration {0}.", integrationService.Name);
                     }
                 }
             }

@@ -32,7 +32,7 @@ namespace Talnelia._360Sync.Platform
                 List<string> errorMessageList = new List<string>();
                 // Execute receives the empty list and returns the list whose count is reported; an
                 // e-mail is sent only when that count is above zero.
-                errorMessageList = connectors.Execute(errorMessageList, connectionSettings);
+                errorMessageList = SetIsValidConnectionFlag(connectors, errorMessageList, connectionSettings);
                 if (errorMessageList.Count > 0)
                 {
                     SendEmailReport(errorMessageList);

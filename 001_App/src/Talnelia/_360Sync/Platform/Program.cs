@@ -14,7 +14,7 @@ namespace Talnelia._360Sync.Platform
         internal const string ProductName = "360 Sync for Windows";
         internal static FeatureLockRegistry AppHost;
         internal static ApplicationSettings Settings;
-        private static readonly string ConfigFilePath = "Settings.ini";
+        internal static readonly string ConfigFilePath = "Settings.ini";
         internal static Logger AppLogger = WelvaVia.Logging.Logger.INSTANCE;
         public static string ExecutionId = Guid.NewGuid().ToString();
 
@@ -56,7 +56,7 @@ namespace Talnelia._360Sync.Platform
         {
             get
             {
-                return BrandExtensions.Brand.Default;
+                return default;
             }
         }
 
@@ -73,10 +73,10 @@ namespace Talnelia._360Sync.Platform
             // Settings is reloaded from file first, replacing the shared static, so the validity
             // flags read here come from the saved file rather than from memory.
             Settings = ApplicationSettings.ReadSettingsFile();
-            List<object> mappingsListByConnectorsToVerify = Program.GetConnectorsListByConnectorsType(connectorsListToVerify, Settings, AppLogger);
+            List<object> mappingsListByConnectorsToVerify = Connector.Verify(connectorsListToVerify, Settings, AppLogger);
             // ToDictionary throws ArgumentException when two connections across the lists share a
             // Name, so names must be unique over all lists combined.
-            Dictionary<string, IConnectionSettings> allConectionsByName = allConnections.SelectMany(setConnectionList => setConnectionList).ToDictionary(csl => csl.Name, csl => csl);
+            Dictionary<string, IConnectionSettings> allConectionsByName = allConnections.SelectMany(setConnectionList => setConnectionList).ToDictionary(csl => csl.DisplayName, csl => csl);
             // The set mirrors the caller's list so a message already present, or produced twice in
             // this run, is appended only once while the list keeps its order.
             HashSet<string> failedConnectionsSet = new HashSet<string>(failedConnections);
@@ -100,7 +100,7 @@ namespace Talnelia._360Sync.Platform
                         {
                             // The "IsConnectionValid" text is removed from the ToString output so
                             // the flag's label does not show in the failure message.
-                            string connectionNotValidMessage = connectonToSet.ToString().Replace("IsConnectionValid", "") + ",RootFolder," + connectonToSet.RootFolder;
+                            string connectionNotValidMessage = connectonToSet.ToString().Replace("IsConnectionValid", "") + ",RootFolder," + bim360Connection?.RootFolder;
                             if(failedConnectionsSet.Add(connectionNotValidMessage))  
                             {
                                 failedConnections.Add(connectionNotValidMessage);   

@@ -26,25 +26,25 @@ namespace Talnelia._360Sync.Platform
             var dataSource = new SeldedexDataSource(settings);
             // A settings object that fails validation returns a failure result and leaves the
             // stored connections unchanged.
-            if (!dataSource.TryValidate(out var error))
+            if (!dataSource.ShouldAttemptConnection(null, new Extension.IIntegrationConnection[0], out var error))
             {
                 var failure = new UpsertConnectionResult();
                 failure.Success = false;
-                failure.Error = error;
+                failure.DoNotAttemptReason = error;
                 return failure;
             }
 
-            return BridgeUtil.UpsertConnection(_connections, settings.GetConnectionId(), dataSource.CreateConnection(false), false);
+            return BridgeUtil.UpsertConnection(_connections, settings.GetConnectionId(), dataSource.InitializeIntegrationConnection(false), false);
         }
 
         public object GetWorkspaces(SeldedexConnectionSettings settings)
         {
             return WithConnection(settings, ctx =>
             {
-                var workspaces = ctx.WorkspaceService.GetAllWorkspaces() ?? Enumerable.Empty<SeldedexWorkspace>();
+                var workspaces = ctx.Workspaces.GetWorkspaces() ?? Enumerable.Empty<SeldedexWorkspace>();
                 var workspaceList = workspaces
-                    .OrderBy(w => w.Title)
-                    .Select(w => new { Value = w.Id, Name = w.Title })
+                    .OrderBy(w => w.Name)
+                    .Select(w => new { Value = w.WorkspaceId, Name = w.Name })
                     .ToList();
 
                 return new { success = true, workspaces = workspaceList };
@@ -77,11 +77,11 @@ namespace Talnelia._360Sync.Platform
                         while (currentId != null && cachedTree.ContainsKey(currentId))
                         {
                             var folder = cachedTree[currentId];
-                            if (folder.ParentId == null || string.IsNullOrEmpty(folder.ParentId))
+                            if (folder.ParentFolderID == null || string.IsNullOrEmpty(folder.ParentFolderID))
                                 break;
 
-                            set.Add(folder.ParentId);
-                            currentId = folder.ParentId;
+                            set.Add(folder.ParentFolderID);
+                            currentId = folder.ParentFolderID;
                         }
                         return set;
                     }
@@ -89,13 +89,13 @@ namespace Talnelia._360Sync.Platform
 
                 // This fetches from the service one folder at a time, one call per level. A chain
                 // of depth d costs d + 1 calls.
-                SeldedexFolder parent = ctx.FolderService.GetFolderDetailsById(workspace, folderId);
+                SeldedexFolder parent = ctx.Folders.GetFolderByPath(workspace, folderId);
                 set = new List<string>();
-                while (parent != null && parent.ParentId != null)
+                while (parent != null && parent.ParentFolderID != null)
                 {
-                    parent = ctx.FolderService.GetFolderDetailsById(workspace, parent.ParentId);
+                    parent = ctx.Folders.GetFolderByPath(workspace, parent.ParentFolderID);
                     if (parent == null) break;
-                    set.Add(parent.Id);
+                    set.Add(parent.FolderID);
                 }
 
                 return set;
@@ -117,12 +117,12 @@ namespace Talnelia._360Sync.Platform
             {
                 if (folder != null)
                 {
-                    if (!string.IsNullOrEmpty(folder.Id))
+                    if (!string.IsNullOrEmpty(folder.FolderID))
                     {
-                        targetCache[folder.Id] = folder;
-                        if (folder.Children != null && folder.Children.Any())
+                        targetCache[folder.FolderID] = folder;
+                        if (folder.Folders != null && folder.Folders.Any())
                         {
-                            PopulateExpansionCache(folder.Children, targetCache);
+                            PopulateExpansionCache(folder.Folders, targetCache);
                         }
                     }
                 }
@@ -133,7 +133,7 @@ namespace Talnelia._360Sync.Platform
         {
             return WithConnection(input.Settings, ctx =>
             {
-                var workspace = ctx.WorkspaceService.GetWorkspaceById(input.ProjectId);
+                var workspace = ctx.Workspaces.FindWorkspace(input.ProjectId);
                 // The cache key is "{connectionId}_{projectId}", so connection "c1" with project
                 // "p9" gives "c1_p9". ClearCache and CreateFolder build the same string and must
                 // stay in step with this.
@@ -149,7 +149,7 @@ namespace Talnelia._360Sync.Platform
                     {
                         if (!_topLevelFolders.ContainsKey(internalCacheId))
                         {
-                            folders = ctx.FolderService.GetAllFoldersForWorkspace(workspace);
+                            folders = ctx.Folders.GetFolders(workspace);
                             // Both the top-level list and the flattened tree are written together,
                             // so the later lookups can assume that if one exists for a key, so
                             // does the other.
@@ -179,11 +179,11 @@ namespace Talnelia._360Sync.Platform
                         // cache.
                         if (_folderTrees.ContainsKey(internalCacheId) && _folderTrees[internalCacheId].ContainsKey(input.ParentFolderId))
                         {
-                            children = _folderTrees[internalCacheId][input.ParentFolderId].Children;
+                            children = _folderTrees[internalCacheId][input.ParentFolderId].Folders;
                         }
                         else
                         {
-                            children = ctx.FolderService.GetFolderDetailsById(workspace, input.ParentFolderId)?.Children;
+                            children = ctx.Folders.GetFolderByPath(workspace, input.ParentFolderId)?.Folders;
                         }
                         // A missing parent or null Children becomes an empty list instead of
                         // failing.
@@ -192,7 +192,7 @@ namespace Talnelia._360Sync.Platform
                 }
 
                 var folderList = folders
-                    .Select(f => new { Value = f.Id, Name = f.Title })
+                    .Select(f => new { Value = f.FolderID, Name = f.FolderName })
                     .ToList();
 
                 return new { success = true, folders = folderList, ancestorIds = ancestorIds };
@@ -203,8 +203,8 @@ namespace Talnelia._360Sync.Platform
         {
             return WithConnection(input.Settings, ctx =>
             {
-                var workspace = ctx.WorkspaceService.GetWorkspaceById(input.ProjectId);
-                var folder = ctx.FolderService.CreateFolder(workspace, input.Name, input.ParentFolderId);
+                var workspace = ctx.Workspaces.FindWorkspace(input.ProjectId);
+                var folder = ctx.Folders.EnsureFolder(workspace, input.Name, input.ParentFolderId);
 
                 if (folder == null)
                     throw new System.InvalidOperationException("Folder creation failed");
@@ -240,8 +240,8 @@ namespace Talnelia._360Sync.Platform
         {
             return WithConnection(input.Settings, ctx =>
             {
-                var statuses = ctx.WorkspaceService.GetAllDocStatus(input.ProjectId);
-                var purposes = ctx.WorkspaceService.GetAllPurposeOfIssue(input.ProjectId);
+                var statuses = ctx.Workspaces.GetDocStatuses(input.ProjectId);
+                var purposes = ctx.Workspaces.GetPurposesOfIssue(input.ProjectId);
                 // A null service result becomes an empty list, so the response always carries both
                 // arrays.
                 var docStatuses = statuses != null ? statuses.Select(s => s.ActionCode).ToList() : new List<string>();
@@ -261,7 +261,7 @@ namespace Talnelia._360Sync.Platform
         {
             return WithConnection(input.Settings, ctx =>
             {
-                var workspace = ctx.WorkspaceService.GetWorkspaceById(input.ProjectId);
+                var workspace = ctx.Workspaces.FindWorkspace(input.ProjectId);
                 var internalCacheId = $"{input.Settings.GetConnectionId()}_{input.ProjectId}";
 
                 lock (_cacheLock)
@@ -278,7 +278,7 @@ namespace Talnelia._360Sync.Platform
                     }
                 }
 
-                var folderName = ctx.FolderService.GetFolderNameById(workspace, input.FolderId);
+                var folderName = ctx.Folders.GetFolderPath(workspace, input.FolderId);
                 return new { success = true, folderName = folderName };
             });
         }
@@ -298,9 +298,9 @@ namespace Talnelia._360Sync.Platform
             while (current != null && cache.ContainsKey(current))
             {
                 var folder = cache[current];
-                path.Add(folder.Title);
-                if (folder.ParentId == null || string.IsNullOrEmpty(folder.ParentId)) break;
-                current = folder.ParentId;
+                path.Add(folder.FolderName);
+                if (folder.ParentFolderID == null || string.IsNullOrEmpty(folder.ParentFolderID)) break;
+                current = folder.ParentFolderID;
             }
 
             if (path.Count == 0)

@@ -10,6 +10,7 @@ using System.Net.Http;
 using System.Text;
 using Microsoft.Win32.TaskScheduler;
 using App;
+using WelvaVia.Json;
 
 namespace Talnelia._360Sync.Platform
 {
@@ -147,7 +148,7 @@ namespace Talnelia._360Sync.Platform
 
             // The request body is sent as UTF-8 JSON, which is what the email endpoint is posted
             // with.
-            StringContent postData = new StringContent(sendMailData.ToJSON(), Encoding.UTF8, "application/json");
+            StringContent postData = new StringContent(sendMailData.ToJson(), Encoding.UTF8, "application/json");
             // A new client is created and disposed on every send. The base URL comes from user
             // settings, and the relative path below is resolved against it.
             using (HttpClient client = new HttpClient

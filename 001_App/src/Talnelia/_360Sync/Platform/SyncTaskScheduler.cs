@@ -142,7 +142,7 @@ namespace Talnelia._360Sync.Platform
         /// </summary>
         public static object CreateShortcut(CreateShortcutRequest request)
         {
-            var shell = (WshShell)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("9b869dea-cf42-4983-8c94-cafb10d85a20")));
+            var shell = new WshShell();
             var shortcutLocation = Environment.GetFolderPath(Environment.SpecialFolder.Desktop);
             var target = typeof(Program).Assembly.Location;
 
@@ -251,7 +251,7 @@ namespace Talnelia._360Sync.Platform
             long missed24hourTasks = 0;
             var taskFolder = GetTaskRootFolder();
             var schedulesCount = SyncService.LoadScheduleStatus();
-            long? totalSchedulesCount = schedulesCount == null ? (long?)null : schedulesCount.TotalSchedules;
+            long? totalSchedulesCount = schedulesCount == null ? (long?)null : schedulesCount.LastMailSentAt;
             foreach (var task in taskFolder.Tasks)
             {
                 if (IsMissedSchedule(task, totalSchedulesCount))
@@ -286,7 +286,7 @@ namespace Talnelia._360Sync.Platform
                 schedulesCount = new ScheduleSyncStatus();
             }
 
-            schedulesCount.LastEmailAlertTimestamp = timestamp;
+            schedulesCount.LastMailSentAt = timestamp;
 
             SyncService.SaveScheduleStatus(schedulesCount);
         }
@@ -306,11 +306,11 @@ namespace Talnelia._360Sync.Platform
                 var emailBody = "Missed 24 hour schedules in 360Sync.";
                 var textParas = new List<EmailSettings.SendEmailByAPIRequest.Parameter>();
                 var parameter = new EmailSettings.SendEmailByAPIRequest.Parameter();
-                parameter.Name = "missed_sync";
-                parameter.Value = schedulesCount.ToString();
+                parameter.ParameterCode = "missed_sync";
+                parameter.ParameterValue = schedulesCount.ToString();
                 textParas.Add(parameter);
 
-                return emailSettings.SendContactEmail(organization, emailSubject, emailBody, textParas, null);
+                return emailSettings.SendEmail(organization, emailSubject, emailBody, textParas, null);
             }
             catch
             {

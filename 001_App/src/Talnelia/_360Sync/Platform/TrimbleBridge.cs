@@ -78,8 +78,8 @@ namespace Talnelia._360Sync.Platform
 			{
 				try
 				{
-					client.SelectedPortfolio = !string.IsNullOrEmpty(input.PortfolioId) ? new ProjectInfo2() { PortfolioID = input.PortfolioId } : null;
-					client.SelectedProject = new ConnectionSummary() { ProjectID = input.ProjectId };
+					client.CurrentPortfolio = !string.IsNullOrEmpty(input.PortfolioId) ? new ProjectInfo2() { PortfolioID = input.PortfolioId } : null;
+					client.CurrentProject = new ConnectionSummary() { Id = input.ProjectId };
 					var statuses = (from item in client.Projects.GetRFIStatuses() where item.Key > 0 select item);
 					return new
 					{
@@ -106,8 +106,8 @@ namespace Talnelia._360Sync.Platform
 			{
 				try
 				{
-					client.SelectedPortfolio = !string.IsNullOrEmpty(input.PortfolioId) ? new ProjectInfo2() { PortfolioID = input.PortfolioId } : null;
-					client.SelectedProject = new ConnectionSummary() { ProjectID = input.ProjectId };
+					client.CurrentPortfolio = !string.IsNullOrEmpty(input.PortfolioId) ? new ProjectInfo2() { PortfolioID = input.PortfolioId } : null;
+					client.CurrentProject = new ConnectionSummary() { Id = input.ProjectId };
 					// A user listed under several companies is kept once, grouped by Id with the
 					// first entry winning. Companies with a null or empty Users list are skipped.
 					var assignees =
@@ -143,32 +143,32 @@ namespace Talnelia._360Sync.Platform
 			string error;
 			// Validation runs before any client is stored, so a failed sign-in leaves the existing
 			// connection unchanged.
-			if (!dataSource.ConnectAndValidate(new TrimbleAuthenticator(), null, out error))
+			if (!dataSource.ShouldAttemptConnection(Knoll.Create(), null, out error))
 			{
 				var result = new UpsertConnectionResult();
 				result.Success = false;
-				result.ErrorMessage = error;
+				result.DoNotAttemptReason = error;
 				return result;
 			}
 
-			return BridgeUtil.UpsertConnection(connections, settings.SignedInUserId, dataSource.CreateClient(true), dataSource.IsSyncEnabled);
+			return BridgeUtil.UpsertConnection(connections, settings.SignedInUserId, dataSource.InitializeIntegrationConnection(true), dataSource.IsSyncEnabled);
 		}
 		public UpsertConnectionResult ResetConnection(TrimbleConnectionSettings settings)
 		{
 			var dataSource = new TrimbleDataSource(settings);
 			string error;
-			if (!dataSource.ConnectAndValidate(new TrimbleAuthenticator(), null, out error))
+			if (!dataSource.ShouldAttemptConnection(Knoll.Create(), null, out error))
 			{
 				var result = new UpsertConnectionResult();
 				result.Success = false;
-				result.ErrorMessage = error;
+				result.DoNotAttemptReason = error;
 				return result;
 			}
 
 			// Connection data is saved only after validation succeeds, so a reset with bad
 			// settings saves nothing.
 			dataSource.SaveConnectionData();
-			return BridgeUtil.UpsertConnection(connections, settings.SignedInUserId, dataSource.CreateClient(true), dataSource.IsSyncEnabled);
+			return BridgeUtil.UpsertConnection(connections, settings.SignedInUserId, dataSource.InitializeIntegrationConnection(true), dataSource.IsSyncEnabled);
 		}
 		private object WithConnection(TrimbleConnectionSettings settings, Func<ProjectSightClient, object> operation)
 		{
@@ -202,7 +202,7 @@ namespace Talnelia._360Sync.Platform
 						return new
 						{
 							res = true,
-							data = (from item in foundPortfolios.OrderBy(item => item.ProjectName) select new Tuple<string, string>(item.ResolvedId, item.ProjectName))
+							data = (from item in foundPortfolios.OrderBy(item => item.Name) select new Tuple<string, string>(item.ResolvedId, item.Name))
 						};
 					}
 				}
@@ -230,7 +230,7 @@ namespace Talnelia._360Sync.Platform
 				return new
 				{
 					res = true,
-					data = (from item in foundPortfolios.OrderBy(item => item.ProjectName) select new Tuple<string, string>(item.ResolvedId, item.ProjectName))
+					data = (from item in foundPortfolios.OrderBy(item => item.Name) select new Tuple<string, string>(item.ResolvedId, item.Name))
 				};
 
 
@@ -262,7 +262,7 @@ namespace Talnelia._360Sync.Platform
 						return new
 						{
 							res = true,
-							data = (from item in foundProjects.OrderBy(item => item.ProjectName) select new Tuple<string, string>(item.ProjectID, item.ProjectName))
+							data = (from item in foundProjects.OrderBy(item => item.Name) select new Tuple<string, string>(item.Id, item.Name))
 						};
 					}
 				}
@@ -288,7 +288,7 @@ namespace Talnelia._360Sync.Platform
 				return new
 				{
 					res = true,
-					data = (from item in foundProjects.OrderBy(item => item.ProjectName) select new Tuple<string, string>(item.ProjectID, item.ProjectName))
+					data = (from item in foundProjects.OrderBy(item => item.Name) select new Tuple<string, string>(item.Id, item.Name))
 				};
 			});
 		}
@@ -303,7 +303,7 @@ namespace Talnelia._360Sync.Platform
 				try
 				{
 					string connType;
-					if (!client.HasPortfolios)
+					if (!client.IsProjectSightConnection)
 					{
 						connType = ConnectionType.Default.ToString();
 					}
@@ -328,26 +328,26 @@ namespace Talnelia._360Sync.Platform
 					// For a root listing, proj must be non-null, because its TopFolderId is read
 					// below. An unknown ProjectId then throws NullReferenceException, which is
 					// rethrown.
-					var proj = projectCache[connType].FirstOrDefault(p => string.Equals(p.ProjectID, input.ProjectId));
+					var proj = projectCache[connType].FirstOrDefault(p => string.Equals(p.Id, input.ProjectId));
 					if (proj != null)
 					{
 						// Only connections without portfolios fill in a missing TopFolderId here.
 						// The value is written back into the cached ConnectionSummary, so later
 						// calls reuse it.
-						if (!client.HasPortfolios)
+						if (!client.IsProjectSightConnection)
 						{
-							if (string.IsNullOrEmpty(proj.TopFolderId))
+							if (string.IsNullOrEmpty(proj.RootFolderId))
 							{
 								var foundProject = client.FindProject(input.ProjectId, input.PortfolioId);
 								if (foundProject != null)
-									proj.TopFolderId = foundProject.TopFolderId;
+									proj.RootFolderId = foundProject.RootFolderId;
 							}
 						}
 					}
 
 					foundFolders = isRoot
-						? client.Portfolios.GetRootFolders(input.PortfolioId, input.ProjectId, proj.TopFolderId)
-						: client.Portfolios.GetChildFolders(input.PortfolioId, input.ProjectId, input.ParentFolderId);
+						? client.Portfolios.FetchRecordList(input.PortfolioId, input.ProjectId, proj.RootFolderId)
+						: client.Portfolios.FetchRecordList(input.PortfolioId, input.ProjectId, input.ParentFolderId);
 					parentFolders = GetParentFolders(client, input.PortfolioId, input.ProjectId, input.SelectedFolderId);
 				}
 				catch (Exception ex)
@@ -389,7 +389,7 @@ namespace Talnelia._360Sync.Platform
 			}
 			try
 			{
-				var folder = client.Portfolios.GetParentFolder(portfolioId, projectId, folderId);
+				var folder = client.Portfolios.GetRecord(portfolioId, projectId, folderId);
 				var folderNames = new List<string>();
 				folderNames.Add(folderId);
 				// This is the same list instance as folderNames, not a copy.
@@ -398,7 +398,7 @@ namespace Talnelia._360Sync.Platform
 				{
 					try
 					{
-						folder = client.Portfolios.GetParentFolder(portfolioId, projectId, folder.ParentId);
+						folder = client.Portfolios.GetRecord(portfolioId, projectId, folder.ParentId);
 						if (folder == null)
 						{
 							break;
@@ -453,7 +453,7 @@ namespace Talnelia._360Sync.Platform
 		{
 			return WithConnection(input.Settings, (client) =>
 			{
-				var projectName = client.Portfolios.GetName(input.PortfolioId, input.ProjectId, input.FolderId);
+				var projectName = client.Portfolios.GetRecord(input.PortfolioId, input.ProjectId, input.FolderId)?.Name;
 				return new { res = true, name = projectName };
 			});
 		}
@@ -466,8 +466,8 @@ namespace Talnelia._360Sync.Platform
 				{
 					// A null portfolio is used when no PortfolioId is given. Setting the selection
 					// on the client affects later calls made through this client.
-					client.SelectedPortfolio = !string.IsNullOrEmpty(input.PortfolioId) ? new ProjectInfo2() { PortfolioID = input.PortfolioId } : null;
-					client.SelectedProject = new ConnectionSummary() { ProjectID = input.ProjectId };
+					client.CurrentPortfolio = !string.IsNullOrEmpty(input.PortfolioId) ? new ProjectInfo2() { PortfolioID = input.PortfolioId } : null;
+					client.CurrentProject = new ConnectionSummary() { Id = input.ProjectId };
 
 					// The result is ignored. The call only checks whether RFI data can be reached,
 					// and the three known error texts map to one user message.
@@ -503,7 +503,7 @@ namespace Talnelia._360Sync.Platform
 				{
 					// Listing root folders with an empty top-folder id is used only as an access
 					// check. Unknown errors pass their raw message through.
-					var foundFolders = client.Portfolios.GetRootFolders(input.PortfolioId, input.ProjectId ,"");
+					var foundFolders = client.Portfolios.FetchRecordList(input.PortfolioId, input.ProjectId ,"");
 					return new { res = true, message = "" };
 				}
 				catch (System.Exception ex) when (ex.Message.Contains("internal server error") == true)

@@ -5,6 +5,7 @@ using App;
 using Talnelia._360Sync.Platform.DataSources;
 using Talnelia._360Sync.WindowsSync.EndPoints;
 using Autodesk.Vault.Abstractions;
+using VaultLifecycleState = Autodesk.Vault.Abstractions.VaultLifecycleState;
 
 namespace Talnelia._360Sync.Platform
 {
@@ -96,7 +97,7 @@ namespace Talnelia._360Sync.Platform
                 settings,
                 (runner, storageContext) =>
                 {
-                    List<VaultLifecycleState> states = VaultFileSyncIntegration.GetLifecycleStatesById(runner, storageContext, settings);
+                    List<VaultLifecycleState> states = VaultFileSyncIntegration.GetLifecycleStates(runner, storageContext, settings);
                     return new Result<bool, List<LifecycleStateInfo<string, string, string>>>(
                         FeatureFlags.GetValue(79464) != 0,
                         states.Select(state => ToLifecycleTuple(state)).ToList());
@@ -154,7 +155,7 @@ namespace Talnelia._360Sync.Platform
                 if (runner == null)
                 {
                     InstanceHolder443.Invoke(Program.AppLogger, InstanceHolder1199.Create(StringTable2.Get(111302), (object)VaultVersionReader.Invoke(settings)));
-                    return new OperationResult3<bool, string>(FeatureFlags.GetValue(21016) != 0, StringTable2.Get(111403));
+                    return new OperationResult4<bool, string>(FeatureFlags.GetValue(21016) != 0, StringTable2.Get(111403));
                 }
 
                 // The handle must be cached by this point because the upsert above succeeded or it
@@ -183,7 +184,7 @@ namespace Talnelia._360Sync.Platform
                     return ExecuteWithRunner(settings, action, FeatureFlags.GetValue(21020) != 0);
                 }
                 InstanceHolder443.Invoke(Program.AppLogger, SingletonHolder0849.Create(StringTable2.Get(111559), Probe084.Invoke(ex)));
-                return new OperationResult3<bool, string>(FeatureFlags.GetValue(21024) != 0, Probe084.Invoke(ex));
+                return new OperationResult4<bool, string>(FeatureFlags.GetValue(21024) != 0, Probe084.Invoke(ex));
             }
         }
 

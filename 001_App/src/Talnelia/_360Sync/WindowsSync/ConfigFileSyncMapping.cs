@@ -61,6 +61,23 @@ namespace Talnelia._360Sync.WindowsSync
             set { destination = value; }
         }
 
+        /// <summary>
+        /// A one-time backup copies once and keeps no connection to its source afterwards.
+        /// </summary>
+        public enum SyncTypes
+        {
+            Sync,
+            OneTimeBackup
+        }
+
+        public SyncTypes SyncType { get; set; }
+
+        [Newtonsoft.Json.JsonIgnore]
+        public string SourceConnectionId => Source?.ConnectionId;
+
+        [Newtonsoft.Json.JsonIgnore]
+        public string DestinationConnectionId => Destination?.ConnectionId;
+
         private bool isSyncAllRevisions;
 
         /// <summary>

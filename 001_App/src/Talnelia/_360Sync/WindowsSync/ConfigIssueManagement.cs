@@ -55,6 +55,10 @@ namespace Talnelia._360Sync.WindowsSync
 
         public ConfigIssueManagementMappingEndPoint Source { get => _Source; set => _Source = value; }
         public ConfigIssueManagementMappingEndPoint Destination { get => _Destination; set => _Destination = value; }
+        [JsonIgnore]
+        public string SourceConnectionId => Source?.ConnectionId;
+        [JsonIgnore]
+        public string DestinationConnectionId => Destination?.ConnectionId;
 
         public bool IsSyncAllRevisions { get => _IsSyncAllRevisions; set => _IsSyncAllRevisions = value; }
 

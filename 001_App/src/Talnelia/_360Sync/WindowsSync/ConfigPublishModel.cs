@@ -39,6 +39,8 @@ namespace Talnelia._360Sync.WindowsSync
         public string Name { get => _Name; set => _Name = value; }
         public bool Enabled { get => _Enabled; set => _Enabled = value; }
         public ConfigPublishModelMappingEndPoint Source { get => _Source; set => _Source = value; }
+        [Newtonsoft.Json.JsonIgnore]
+        public string ConnectionId => Source?.ConnectionId;
     }
 
     /// <summary>

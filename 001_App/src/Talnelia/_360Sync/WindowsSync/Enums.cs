@@ -18,7 +18,9 @@ namespace Talnelia._360Sync.WindowsSync {
         PartialSuccess,
         Failed,
         Running,
-        Stopping
+        Stopping,
+        Completed,
+        NotCompleted
     }
 
     /// <summary>
@@ -49,7 +51,8 @@ namespace Talnelia._360Sync.WindowsSync {
         CorruptPhoto,
         Unsupported,
         Deleted,
-        Renamed
+        Renamed,
+        Completed
     }
 
     /// <summary>
@@ -63,6 +66,7 @@ namespace Talnelia._360Sync.WindowsSync {
         InvalidFolderName,
         PartialSuccess,
         Failed,
-        Cancelled
+        Cancelled,
+        Completed
     }
 }

@@ -85,14 +85,14 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // The writer is created before the try so that the finally block can dispose
                     // it on every path, including failure.
-                    FileSyncFileLogWriter flw = folderFlw.CreateFileSyncFileLogWriter(sourceName, 0, string.Empty);
+                    FileSyncFileLogWriter flw = folderFlw.LogFile(sourceName, 0, string.Empty);
 
                     try
                     {
                         AttachmentHandlerBase targetHandler = clientFolder as AttachmentHandlerBase;
                         if (targetHandler != null)
                         {
-                            string targetFolderId = map.Target.FolderId;
+                            string targetFolderId = map.Destination.FolderId;
                             if (!string.IsNullOrWhiteSpace(targetFolderId))
                             {
                                 string name = "";
@@ -126,7 +126,7 @@ namespace Talnelia._360Sync.WindowsSync
                                 // against a fresh listing of the target folder. The listing is
                                 // fetched again for every source file, so files created earlier in
                                 // this loop are seen.
-                                if (!targetHandler.GetItemsByRange(targetFolderId, map.Target.ProjectId).Any(x => x.Name == name))
+                                if (!targetHandler.GetItemsByRange(targetFolderId, map.Destination.ProjectId).Any(x => x.Name == name))
                                 {
                                     // An entry found by key but not by range is reused through its
                                     // key rather than created again, so the assign step below
@@ -147,17 +147,17 @@ namespace Talnelia._360Sync.WindowsSync
                                         itemKey = targetHandler.GetItem(newItem).Key;
                                     }
 
-                                    UserProducts products = targetHandler.GetUserProducts(map.Target.ProjectId);
-                                    targetHandler.AssignItem(map.Target.ProjectId, products.Id, itemKey);
+                                    UserProducts products = targetHandler.GetUserProducts(map.Destination.ProjectId);
+                                    targetHandler.AssignItem(map.Destination.ProjectId, products.Id, itemKey);
 
                                     logger.Info(nameof(SyncFolder2) + ": item '" + name + "' created.");
-                                    FileSyncFileLogWriter.FinalizeLogWriter(flw, FileSyncFileTerminalStatus.FileSyncFileTerminalStatus_Succeeded);
+                                    flw.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                     successCount += 1;
                                 }
                                 else
                                 {
                                     logger.Info(nameof(SyncFolder2) + ": item '" + name + "' already exists.");
-                                    FileSyncFileLogWriter.FinalizeLogWriter(flw, FileSyncFileTerminalStatus.FileSyncFileTerminalStatus_Skipped);
+                                    flw.MarkTerminalStatus(FileSyncFileTerminalStatus.NoSyncRequired);
                                     successCount += 1;
                                 }
                             }
@@ -186,12 +186,12 @@ namespace Talnelia._360Sync.WindowsSync
                                 // long.Parse throws on a non-numeric project or folder id. Inside
                                 // this per-file try, that throw marks the file Failed and the loop
                                 // continues.
-                                if (!targetConnection.GetFiles(long.Parse(map.Target.ProjectId)).Any(x => x.Name == name))
+                                if (!targetConnection.GetFiles(long.Parse(map.Destination.ProjectId)).Any(x => x.Name == name))
                                 {
                                     VendorProfile2 entry = new VendorProfile2
                                     {
                                         Name = name,
-                                        ParentId = long.Parse(map.Target.FolderId)
+                                        ParentId = long.Parse(map.Destination.FolderId)
                                     };
 
                                     // Only a CompanyInfo source carries its metadata and its id as
@@ -203,7 +203,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         entry = new VendorProfile2
                                         {
                                             Name = name,
-                                            ParentId = long.Parse(map.Target.FolderId),
+                                            ParentId = long.Parse(map.Destination.FolderId),
                                             Description = copyItem.Description,
                                             Category = copyItem.Category,
                                             Reference = copyItem.Reference,
@@ -211,16 +211,16 @@ namespace Talnelia._360Sync.WindowsSync
                                         };
                                     }
 
-                                    Company2 created = targetConnection.GetChildEntry(long.Parse(map.Target.ProjectId), entry);
+                                    Company2 created = targetConnection.GetChildEntry(long.Parse(map.Destination.ProjectId), entry);
 
                                     logger.Info(nameof(SyncFolder2) + ": file '" + name + "' created.");
-                                    FileSyncFileLogWriter.FinalizeLogWriter(flw, FileSyncFileTerminalStatus.FileSyncFileTerminalStatus_Succeeded);
+                                    flw.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                     successCount += 1;
                                 }
                                 else
                                 {
                                     logger.Info(nameof(SyncFolder2) + ": file '" + name + "' already exists.");
-                                    FileSyncFileLogWriter.FinalizeLogWriter(flw, FileSyncFileTerminalStatus.FileSyncFileTerminalStatus_Skipped);
+                                    flw.MarkTerminalStatus(FileSyncFileTerminalStatus.NoSyncRequired);
                                     successCount += 1;
                                 }
                             }
@@ -230,7 +230,7 @@ namespace Talnelia._360Sync.WindowsSync
                     {
                         logger.Error(nameof(SyncFolder2) + ": Failed to sync file - " + exLoop.Message);
 
-                        FileSyncFileLogWriter.FinalizeLogWriter(flw, FileSyncFileTerminalStatus.FileSyncFileTerminalStatus_Failed);
+                        flw.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
 
                         errorCount += 1;
                     }
@@ -238,7 +238,7 @@ namespace Talnelia._360Sync.WindowsSync
                     {
                         if (flw != null)
                         {
-                            FileSyncFileLogWriter.Dispose(flw);
+                            flw.Dispose();
                         }
                     }
                 }
@@ -247,17 +247,17 @@ namespace Talnelia._360Sync.WindowsSync
                 // ends Succeeded. An empty source folder also ends Succeeded, because 0 == 0.
                 if (successCount == totalCount)
                 {
-                    FileSyncFolderLogWriter.FinalizeLogWriter(folderFlw, FileSyncFolderTerminalStatus.FileSyncFolderTerminalStatus_Succeeded);
+                    folderFlw.MarkTerminalStatus(FileSyncFolderTerminalStatus.Success);
                 }
                 else if (successCount > 0 && errorCount > 0)
                 {
-                    FileSyncFolderLogWriter.FinalizeLogWriter(folderFlw, FileSyncFolderTerminalStatus.FileSyncFolderTerminalStatus_SucceededWithErrors);
+                    folderFlw.MarkTerminalStatus(FileSyncFolderTerminalStatus.PartialSuccess);
                 }
                 else
                 {
                     // Reached when no file succeeded, or when some files were counted but ended
                     // neither as success nor as error.
-                    FileSyncFolderLogWriter.FinalizeLogWriter(folderFlw, FileSyncFolderTerminalStatus.FileSyncFolderTerminalStatus_Failed);
+                    folderFlw.MarkTerminalStatus(FileSyncFolderTerminalStatus.Failed);
                 }
             }
             catch (Exception ex)

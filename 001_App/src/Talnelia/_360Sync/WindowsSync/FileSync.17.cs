@@ -74,10 +74,10 @@ namespace Talnelia._360Sync.WindowsSync
                         }
                     }
 
-                    // The file log is opened with status NONE before any work starts, so a record
+                    // The file log is opened with no status before any work starts, so a record
                     // exists even if processing throws. The finally block disposes it after each
                     // item.
-                    FileSyncFileLogWriter fileSyncFileLogWriter = fileSyncFolderLogWriter.AddFileLog(sourceOriginalPath, 0, FileSyncFileTerminalStatus._360_FILE_SYNC_NONE);
+                    FileSyncFileLogWriter fileSyncFileLogWriter = fileSyncFolderLogWriter.LogFile(sourceOriginalPath, 0);
 
                     try
                     {
@@ -92,7 +92,7 @@ namespace Talnelia._360Sync.WindowsSync
                             if (string.IsNullOrEmpty(destinationLocation))
                             {
                                 logger.Error("Folder Path not found on destination");
-                                fileSyncFolderLogWriter.UpdateFileSyncFolderTerminalStatus(FileSyncFolderTerminalStatus._360_FILE_SYNC_FOLDER_FAILED_DESTINATION_NOT_FOUND);
+                                fileSyncFolderLogWriter.MarkTerminalStatus(FileSyncFolderTerminalStatus.NotFound);
                                 // This return leaves the whole method, not just this file. The
                                 // remaining files are not processed, and the end-of-loop folder
                                 // status is not written, so the folder keeps
@@ -152,7 +152,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     }
 
                                     logger.Info($"Destination : {sourceOriginalPath} exists");
-                                    fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                    fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                     totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                 }
                                 else
@@ -173,7 +173,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     destinationHandler.WrapResult(configFileSyncMapping.Destination.FolderId, newFile);
 
                                     logger.Info($"Destination : {sourceOriginalPath} transferred");
-                                    fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                    fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                     totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                 }
                             }
@@ -186,7 +186,7 @@ namespace Talnelia._360Sync.WindowsSync
                                 if (destinationFiles.Any(fileMatcher.MatchesTargetContact))
                                 {
                                     logger.Info($"Destination : {sourceOriginalPath} exists");
-                                    fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                    fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                     totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                 }
                                 else
@@ -205,7 +205,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     destinationHandler.WrapResult(configFileSyncMapping.Destination.FolderId, newFile);
 
                                     logger.Info($"Destination : {sourceOriginalPath} transferred");
-                                    fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                    fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                     totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                 }
                             }
@@ -226,7 +226,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     if (destinationFolders.Any(folderMatcher.MatchesSourceFolder))
                                     {
                                         logger.Info($"Destination : {sourceOriginalPath} exists");
-                                        fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                        fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                         totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                     }
                                     else
@@ -243,7 +243,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         destinationConnection.GetItem(long.Parse(configFileSyncMapping.Destination.FolderId), newFolder);
 
                                         logger.Info($"Destination : {sourceOriginalPath} transferred");
-                                        fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                        fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                         totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                     }
                                 }
@@ -280,7 +280,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         }
 
                                         logger.Info($"Destination : {sourceOriginalPath} exists");
-                                        fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                        fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                         totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                     }
                                     else
@@ -309,7 +309,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         destinationConnection.GetItem(long.Parse(configFileSyncMapping.Destination.FolderId), newFile);
 
                                         logger.Info($"Destination : {sourceOriginalPath} transferred");
-                                        fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_SUCCESS);
+                                        fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                                         totalSuccessFilesProcessed = totalSuccessFilesProcessed + 1;
                                     }
                                 }
@@ -323,12 +323,12 @@ namespace Talnelia._360Sync.WindowsSync
                         if (processFileSyncException.Message.Contains("File requires check-out"))
                         {
                             logger.Warn("Exception Inner Exception ProcessFileSync(). File requires check-out");
-                            fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_FAILED_FILE_CHECK_OUTED);
+                            fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.FileInUse);
                         }
                         // Every caught exception counts as one failure. The loop then continues
                         // with the next item.
                         logger.Warn($"Exception Inner ProcessFileSync() {processFileSyncException.Message}");
-                        fileSyncFileLogWriter.UpdateFileSyncFileTerminalStatus(FileSyncFileTerminalStatus._360_FILE_SYNC_PROCESS_FAILED);
+                        fileSyncFileLogWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
                         totalFailFilesProcessed = totalFailFilesProcessed + 1;
                     }
                     finally
@@ -337,7 +337,7 @@ namespace Talnelia._360Sync.WindowsSync
                         // guards against AddFileLog returning null.
                         if (null != fileSyncFileLogWriter)
                         {
-                            fileSyncFileLogWriter.DisposeFileSyncFileLog();
+                            fileSyncFileLogWriter.Dispose();
                         }
                     }
                 }
@@ -347,15 +347,15 @@ namespace Talnelia._360Sync.WindowsSync
                 // which falls through to the branches below.
                 if (totalSuccessFilesProcessed == totalFilesToProcess)
                 {
-                    fileSyncFolderLogWriter.UpdateFileSyncFolderTerminalStatus(FileSyncFolderTerminalStatus._360_FILE_SYNC_FOLDER_PROCESS_SUCCESS);
+                    fileSyncFolderLogWriter.MarkTerminalStatus(FileSyncFolderTerminalStatus.Success);
                 }
                 else if (totalSuccessFilesProcessed > 0 && totalFailFilesProcessed > 0)
                 {
-                    fileSyncFolderLogWriter.UpdateFileSyncFolderTerminalStatus(FileSyncFolderTerminalStatus._360_FILE_SYNC_FOLDER_PROCESSED_SOME_NOT_SUCCESS);
+                    fileSyncFolderLogWriter.MarkTerminalStatus(FileSyncFolderTerminalStatus.PartialSuccess);
                 }
                 else
                 {
-                    fileSyncFolderLogWriter.UpdateFileSyncFolderTerminalStatus(FileSyncFolderTerminalStatus._360_FILE_SYNC_FOLDER_PROCESS_FAILED);
+                    fileSyncFolderLogWriter.MarkTerminalStatus(FileSyncFolderTerminalStatus.Failed);
                 }
 
             }

@@ -1,10 +1,8 @@
 using Talnelia._360Sync;
 using Talnelia._360Sync.Platform;
-using Talnelia._360Sync.Platform.Connection;
 using Talnelia._360Sync.Platform.Extension;
-using Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
+using static Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
 using WelvaVia.Logging;
-using RalnoTo.Objects;
 using Microsoft.Win32.TaskScheduler;
 using Newtonsoft.Json;
 using System;
@@ -42,7 +40,7 @@ namespace Talnelia._360Sync.WindowsSync
                     nonWinsowsConnections.Add(temp);
                 }
 
-                data = Mapping.Target;
+                data = Mapping.Destination;
                 temp = data is ConfigFileSyncMappingEndPoint ? data.ToString() : string.Empty;
                 if (!string.IsNullOrEmpty(temp))
                 {
@@ -66,7 +64,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // With a format given, the source value is used as a case-insensitive regex
                     // pattern against connection names in every group. A hit in any group counts
                     // as found.
-                    conn = allConnections.FirstOrDefault(p => p.Exists(item => Regex.Match(item.Name, (string)source, RegexOptions.IgnoreCase).Success));
+                    conn = allConnections.FirstOrDefault(p => p.Exists(item => Regex.Match(item.DisplayName, (string)source, RegexOptions.IgnoreCase).Success));
                     // FirstOrDefault over the groups yields null only when no group holds a
                     // matching name.
                     if (conn is null)
@@ -80,7 +78,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // ConnectionName on the first connection returned for this device. That first
                     // connection must exist and its Source must be a FileSystemEndPoint, or this
                     // throws.
-                    FindConnection = (List<IConnectionSettings> settings) => settings.Exists(item => Regex.Match(item.Name, ((FileSystemEndPoint)FourPSync.GetIntegrationConnections(device).FirstOrDefault().Source).ConnectionName, RegexOptions.IgnoreCase).Success);
+                    FindConnection = (List<IConnectionSettings> settings) => settings.Exists(item => Regex.Match(item.DisplayName, ((FileSystemEndPoint)FourPSync.GetIntegrationConnections(device).FirstOrDefault().Source).ConnectionName, RegexOptions.IgnoreCase).Success);
                     conn = allConnections.FirstOrDefault(p => FindConnection(p));
                     if (conn is null)
                     {
@@ -98,7 +96,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 if (errorMessageFormat != null)
                 {
-                    connDest = allConnections.FirstOrDefault(p => p.Exists(item => Regex.Match(item.Name, (string)destination, RegexOptions.IgnoreCase).Success));
+                    connDest = allConnections.FirstOrDefault(p => p.Exists(item => Regex.Match(item.DisplayName, (string)destination, RegexOptions.IgnoreCase).Success));
                     if (connDest is null)
                     {
                         IntegrationConnectionsFailed.Add(String.Format(errorMessageFormat, (string)destination));
@@ -108,7 +106,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     // Same lookup as the source check, but it uses the Destination endpoint of the
                     // device's first connection.
-                    FindConnectionDest = (List<IConnectionSettings> settings) => settings.Exists(item => Regex.Match(item.Name, ((FileSystemEndPoint)FourPSync.GetIntegrationConnections(device).FirstOrDefault().Destination).ConnectionName, RegexOptions.IgnoreCase).Success);
+                    FindConnectionDest = (List<IConnectionSettings> settings) => settings.Exists(item => Regex.Match(item.DisplayName, ((FileSystemEndPoint)FourPSync.GetIntegrationConnections(device).FirstOrDefault().Destination).ConnectionName, RegexOptions.IgnoreCase).Success);
                     connDest = allConnections.FirstOrDefault(p => FindConnectionDest(p));
                     if (connDest is null)
                     {
@@ -266,7 +264,7 @@ namespace Talnelia._360Sync.WindowsSync
         private void UpdateMappingLog(string sourceText, string targetText = null, string details = null)
         {
             string source = ResolveText(Context.Source, sourceText);
-            string target = targetText == null ? "" : ResolveText(Context.Target, targetText);
+            string target = targetText == null ? "" : ResolveText(Context.Destination, targetText);
 
             // When there is no source text, the target text moves into the source slot so the
             // entry never starts empty.
@@ -304,7 +302,7 @@ namespace Talnelia._360Sync.WindowsSync
                 temp[2] = $@"""WebAppUrl"":""{((ConfigFileSyncMappingEndPoint)mapping.Source).ToString()}""";
                 temp[3] = "},";
                 temp[4] = "{";
-                temp[5] = $@"""WebAppUrl"":""{((ConfigFileSyncMappingEndPoint)mapping.Target).ToString()}""";
+                temp[5] = $@"""WebAppUrl"":""{((ConfigFileSyncMappingEndPoint)mapping.Destination).ToString()}""";
                 outloginString = String.Join(Environment.NewLine, temp);
             }
 
@@ -323,7 +321,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // after it rather than replacing it.
                 temp[0] = outloginString;
                 temp[1] = "\"Name\":\"Lobbyist Database\",";
-                temp[2] = $@"""URL"":""{((ConfigFileSyncMappingEndPoint)mapping.Target).ToString()}""";
+                temp[2] = $@"""URL"":""{((ConfigFileSyncMappingEndPoint)mapping.Destination).ToString()}""";
                 temp[3] = "}";
                 outloginString = String.Join(Environment.NewLine, temp);
             }

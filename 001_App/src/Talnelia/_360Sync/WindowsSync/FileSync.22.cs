@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using App;
-using Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
+using static Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
 
 namespace Talnelia._360Sync.WindowsSync
 {

@@ -86,11 +86,11 @@ namespace Talnelia._360Sync.WindowsSync
                 summary.UserId = Functions.ConvertToGuid(LicenseManager.UserId);
                 summary.Source = source;
                 summary.Destination = destination;
-                summary.ExecutionStartAt = this.ExecutionStartAt;
-                summary.ExecutionFinishAt = this.ExecutionFinishAt;
+                summary.ExecutionStartAt = this.ExecutionStart;
+                summary.ExecutionFinishAt = this.ExecutionFinish;
                 // This is derived from the two stored timestamps. If the finish time was never
                 // set, it stays at DateTime.MinValue and the duration comes out negative.
-                summary.TotalTimeTaken = this.ExecutionFinishAt - this.ExecutionStartAt;
+                summary.TotalTimeTaken = this.ExecutionFinish - this.ExecutionStart;
                 // This is local machine time, not UTC, and is taken when the summary is built
                 // rather than when the run ended.
                 summary.SyncDate = DateTime.Now;

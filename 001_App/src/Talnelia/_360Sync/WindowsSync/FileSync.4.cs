@@ -2,7 +2,7 @@ using App;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static Talnelia.Bim360.Forge;
+using Talnelia.Bim360.Forge;
 
 namespace Talnelia._360Sync.WindowsSync
 {

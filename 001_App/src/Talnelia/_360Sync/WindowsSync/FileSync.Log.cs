@@ -26,10 +26,10 @@ namespace Talnelia._360Sync.WindowsSync
                 var log2 = new FileSyncLog
                 {
                     Mappings = new List<FileSyncMappingLog>(),
-                    IsFinished = false,
+                    IsComplete = false,
                     IsPublishModel = isPublishModel,
                     IsIssueManagement = isIssueManagement,
-                    Started = DateTime.UtcNow,
+                    StartTime = DateTime.UtcNow,
                 };
 
                 _log = log2;
@@ -63,8 +63,8 @@ namespace Talnelia._360Sync.WindowsSync
         public void Dispose()
         {
             _logger.Write("Finishing FileSyncLog...");
-            _log.IsFinished = true;
-            _log.Finished = DateTime.UtcNow;
+            _log.IsComplete = true;
+            _log.EndTime = DateTime.UtcNow;
             WriteLog();
             _logger.Write("Finished FileSyncLog.");
         }
@@ -104,9 +104,9 @@ namespace Talnelia._360Sync.WindowsSync
         {
             _logger.Write("Start writing log...");
 
-            // Only root folders' TotalFiles are summed, so nested folders count only through their
+            // Only root folders' NumFiles are summed, so nested folders count only through their
             // roots' values.
-            _log.TotalFiles = _log.Mappings == null ? 0 : _log.Mappings.SelectMany(x => x.RootFolders ?? Enumerable.Empty<FileSyncFolderLog>()).Sum(x => x.TotalFiles);
+            _log.TotalFiles = _log.Mappings == null ? 0 : _log.Mappings.SelectMany(x => x.RootFolders ?? Enumerable.Empty<FileSyncFolderLog>()).Sum(x => x.NumFiles);
 
             _logger.Write($"Writing sync log to file: {_logPath}");
 
@@ -162,9 +162,9 @@ namespace Talnelia._360Sync.WindowsSync
         public void IgnoreOnResync(bool ignoreOnResync)
         {
             // Once true, the flag stays true for the rest of the mapping.
-            if (!_mappingLog.IsSkippedDuetoNoChange)
+            if (!_mappingLog.IgnoreOnResync)
             {
-                _mappingLog.IsSkippedDuetoNoChange = ignoreOnResync;
+                _mappingLog.IgnoreOnResync = ignoreOnResync;
             }
             _onUpdate();
         }
@@ -179,8 +179,8 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 _mappingLog.TerminalStatus = status;
             }
-            _mappingLog.IsBimCompleted = isSuccess;
-            _mappingLog.BimMessage = message;
+            _mappingLog.PublishModelSuccess = isSuccess;
+            _mappingLog.PublishModelMessage = message;
             _onUpdate();
             _logger.Write("End of MarkTerminalBimStatus...");
         }
@@ -207,7 +207,7 @@ namespace Talnelia._360Sync.WindowsSync
             var folderLog = new FileSyncFolderLog();
             folderLog.Name = name;
             folderLog.Files = new List<FileSyncFileLog>();
-            folderLog.Folders = new List<FileSyncFolderLog>();
+            folderLog.SubFolders = new List<FileSyncFolderLog>();
 
             // The stack holds the open folder chain. An empty stack means the new folder is a root
             // of the mapping, and otherwise it is a child of the innermost open folder.
@@ -221,7 +221,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             else
             {
-                _parents.Peek().Folders.Add(folderLog);
+                _parents.Peek().SubFolders.Add(folderLog);
             }
 
             // The new folder becomes the parent for the next LogFolder call until its writer

@@ -44,8 +44,8 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         public void IgnoreOnResync(bool ignoreOnResync)
         {
-            if (!_fileLog.SkipOnResync)
-                _fileLog.SkipOnResync = ignoreOnResync;
+            if (!_fileLog.IgnoreOnResync)
+                _fileLog.IgnoreOnResync = ignoreOnResync;
 
             _notifyProgressUpdate();
         }

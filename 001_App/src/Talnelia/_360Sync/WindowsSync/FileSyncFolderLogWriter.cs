@@ -48,8 +48,8 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         public void IgnoreOnResync(bool ignoreOnResync)
         {
-            if (!_folderLog.SkipSubFolders)
-                _folderLog.SkipSubFolders = ignoreOnResync;
+            if (!_folderLog.IgnoreOnResync)
+                _folderLog.IgnoreOnResync = ignoreOnResync;
 
             _notifyProgressUpdate();
         }

@@ -59,6 +59,11 @@ public class FileSyncLog
         set => _dataSynced = value;
     }
 
+    /// <summary>
+    /// Files of the run: the sum of the root folders' file counts.
+    /// </summary>
+    public int TotalFiles { get; set; }
+
     public DateTime? StartTime
     {
         get => _startTime;

@@ -14,5 +14,9 @@ namespace Talnelia.Seldedex.Dto.Document
         public string RevisionNotes { get; set; }
 
         public bool IsPrivate { get; set; }
+
+        public string status { get; set; }
+
+        public string PurposeOfIssue { get; set; }
     }
 }

@@ -37,6 +37,15 @@ namespace Talnelia.Seldedex.Dto.Document
         /// </summary>
         [JsonProperty("allowDocRefWithPreviousRevision")]
         public bool AllowDocRefWithPreviousRevision { get; set; }
+
+        [JsonProperty("destinationStatus")]
+        public string DestinationStatus { get; set; }
+
+        [JsonProperty("destinationPurposeOfIssue")]
+        public string DestinationPurposeOfIssue { get; set; }
+
+        [JsonProperty("notifyUsers")]
+        public bool NotifyUsers { get; set; }
     }
 
     /// <summary>

@@ -38,5 +38,13 @@ namespace Talnelia.Seldedex.Dto.Folder
         /// </summary>
         [XmlElement("folderVO")]
         public List<SeldedexFolder> Folders { get; set; }
+
+        public bool IsLocked { get; set; }
+
+        /// <summary>
+        /// True when the reply listed at least one child folder.
+        /// </summary>
+        [XmlIgnore]
+        public bool HasSubFolders => Folders != null && Folders.Count > 0;
     }
 }

@@ -65,7 +65,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         /// </summary>
         public void SetVaultConnection(object connection, VaultConnectionSettings settings)
         {
-            var key = settings.DomainRunnerKey;
+            var key = settings.ConnectionId;
             // Creating here relies on EnsureVaultApi having already run, since this method never
             // calls it itself.
             if (connection == null)
@@ -73,8 +73,8 @@ namespace Talnelia._360Sync.Platform.DataSources
                 // Create a new connection if one doesn't exist
                 if (!_vaultConnections.ContainsKey(key))
                 {
-                    _vaultConnections[key] = _vaultApi.CreateVaultConnection(
-                        settings.Server, settings.Vault, settings.Username, settings.AuthType, settings.Password);
+                    _vaultConnections[key] = _vaultApi.GetVaultConnection(
+                        settings.Server, settings.VaultName, settings.UseWindowsAuthentication, settings.UserName, settings.Password);
                 }
             }
             else
@@ -103,7 +103,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         {
             EnsureVaultApi(settings.Version);
             return _vaultApi.TestVaultConnection(
-                settings.Server, settings.Vault, settings.Username, settings.Password, settings.AuthType, settings.WebServiceUrl, settings.Localhost != 0);
+                settings.Server, settings.VaultName, settings.UseWindowsAuthentication, settings.UserName, settings.Password);
         }
 
         /// <summary>
@@ -113,20 +113,20 @@ namespace Talnelia._360Sync.Platform.DataSources
         public VaultConnectionHandle GetVaultConnection(VaultConnectionSettings settings)
         {
             EnsureVaultApi(settings.Version);
-            var key = settings.DomainRunnerKey;
+            var key = settings.ConnectionId;
             if (!_vaultConnections.ContainsKey(key))
             {
-                _vaultConnections[key] = _vaultApi.CreateVaultConnection(
-                    settings.Server, settings.Vault, settings.Username, settings.AuthType, settings.Password);
+                _vaultConnections[key] = _vaultApi.GetVaultConnection(
+                    settings.Server, settings.VaultName, settings.UseWindowsAuthentication, settings.UserName, settings.Password);
             }
 
             var vaultConnection = new VaultConnectionHandle();
             vaultConnection.ConnectionId = key;
             vaultConnection.Version = settings.Version.ToString();
             vaultConnection.Server = settings.Server;
-            vaultConnection.Vault = settings.Vault;
-            vaultConnection.AuthType = settings.AuthType;
-            vaultConnection.Username = settings.Username;
+            vaultConnection.Vault = settings.VaultName;
+            vaultConnection.AuthType = settings.UseWindowsAuthentication;
+            vaultConnection.Username = settings.UserName;
             vaultConnection.MachineName = Environment.MachineName;
             // Reports only that an entry exists for the key, not that the server is reachable or
             // the session still valid.
@@ -158,15 +158,15 @@ namespace Talnelia._360Sync.Platform.DataSources
 
         /// <summary>
         /// The connectionHandle argument is not used; the cached connection is found by
-        /// settings.DomainRunnerKey alone.
+        /// settings.ConnectionId alone.
         /// </summary>
         public List<VaultLifecycleState> GetLifecycleStates(object connectionHandle, VaultConnectionSettings settings)
         {
-            if (_vaultConnections.TryGetValue(settings.DomainRunnerKey, out var connection))
+            if (_vaultConnections.TryGetValue(settings.ConnectionId, out var connection))
             {
                 return _vaultApi.GetLifecycleStates(connection);
             }
-            throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{settings.DomainRunnerKey}{Resources.GetString("StrConnectionNotFoundEnd")}");
+            throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{settings.ConnectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
         internal List<VaultLifecycleState> GetLifecycleStatesById(string connectionId)
@@ -191,7 +191,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                _vaultApi.SetFolderFlag(connection, folderId, flag);
+                _vaultApi.DeleteFolder(connection, folderId, flag);
                 return;
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
@@ -201,21 +201,20 @@ namespace Talnelia._360Sync.Platform.DataSources
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                _vaultApi.SetFileFlag(connection, file, flag);
+                _vaultApi.DeleteFile(connection, file, flag);
                 return;
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
         /// <summary>
-        /// Goes through EnsureFolder, so despite the name this may create the folder rather than
-        /// only read it.
+        /// Reads the folder at the path.
         /// </summary>
         internal VaultFolderDto GetFolderByPath(string connectionId, string path)
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                return _vaultApi.EnsureFolder(connection, path);
+                return _vaultApi.GetFolderByPath(connection, path);
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
@@ -224,7 +223,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                return _vaultApi.EnsureFolder(connection, path, parentFolderId, createParents);
+                return _vaultApi.AddFolder(connection, path, parentFolderId, createParents);
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
@@ -242,7 +241,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                return _vaultApi.GetFoldersArray(connection, parentFolderId);
+                return _vaultApi.GetAllFoldersInPath(connection, parentFolderId);
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
@@ -253,7 +252,7 @@ namespace Talnelia._360Sync.Platform.DataSources
             {
                 // Localhost and IncludeLibraryFilesOnly come from instance state, not the
                 // arguments, so they must be set before this is called.
-                return _vaultApi.GetFolderFiles(connection, folderId, cachedOnly,
+                return _vaultApi.GetAllFilesInPath(connection, folderId, cachedOnly,
                     Localhost != 0,IncludeLibraryFilesOnly != 0);
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
@@ -263,7 +262,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                return _vaultApi.GetFilesByIds(connection, fileIds);
+                return _vaultApi.GetFilesByHistoryType(connection, fileIds);
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
@@ -272,7 +271,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                return _vaultApi.GetFolderPath(connection, fileId);
+                return _vaultApi.GetFoldersByParentId(connection, fileId);
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
@@ -303,7 +302,7 @@ namespace Talnelia._360Sync.Platform.DataSources
                 // nothing; asking for a transition without one throws FileNotFoundException.
                 if (fileAssocArray != null)
                 {
-                    var success = _vaultApi.UpdatePropertyLifecycleState(fileAssocArray, performAsyncTransition);
+                    var success = _vaultApi.VerifyAcquireResults(fileAssocArray, performAsyncTransition);
                     if (!success)
                     {
                         throw new InvalidOperationException($"{Resources.GetString("StrFailedToUpdatePropertyLifecycleState")}");
@@ -325,7 +324,7 @@ namespace Talnelia._360Sync.Platform.DataSources
                 // Passes null and an empty string for two fixed arguments; ForceOverwrite and
                 // Localhost are read from instance state, so a nonzero ForceOverwrite applies to
                 // every file created through this runner.
-                return _vaultApi.AddFileToFolder(connection, sourceFilePath, destFolderPath, newFileName, null, "",
+                return _vaultApi.AddOrUpdateFile(connection, destFolderPath, newFileName, sourceFilePath, null, "",
                     ForceOverwrite != 0, Localhost != 0);
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");

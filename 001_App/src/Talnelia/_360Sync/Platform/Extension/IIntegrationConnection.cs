@@ -8,5 +8,9 @@ namespace Talnelia._360Sync.Platform.Extension {
         string UserId { get; }
         bool ConnectionVerified { get; set; }
         string VaultVersion { get; set; }
+        /// <summary>
+        /// Marks the connection as verified (loaded for this run) or not.
+        /// </summary>
+        void LoadConnectedSettings(bool verified);
     }
 }

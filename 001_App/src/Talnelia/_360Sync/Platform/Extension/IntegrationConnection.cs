@@ -1,4 +1,3 @@
-using FourProjects.API.IntegrationPersistence;
 
 
 namespace Talnelia._360Sync.Platform.Extension
@@ -29,6 +28,8 @@ namespace Talnelia._360Sync.Platform.Extension
         public string UserId { get { return _userId; } }
         private bool _connectionVerified;
         public bool ConnectionVerified { get { return _connectionVerified; } set { _connectionVerified = value; } }
+
+        public void LoadConnectedSettings(bool verified) { ConnectionVerified = verified; }
 
         #region Vault miscellany
         private string _vaultVersion;

@@ -1,4 +1,3 @@
-using FourProjects.TinyWebApiClient.WebRequests;
 
 using System;
 using System.Collections.Generic;
@@ -34,7 +33,10 @@ namespace Talnelia._360Sync.Platform.Extension
             Egnyte = 1L << 13,
             Trimble = 1L << 14,
             AzureBlob = 1L << 15,
-			AmazonS3Bucket = 1L << 16
+			AmazonS3Bucket = 1L << 16,
+			// Not platforms: marks of connections whose sign-in runs in a web page.
+			Requires360WebUI = 1L << 17,
+			RequiresWebUI = 1L << 18
 		}
 
 		/// <summary>

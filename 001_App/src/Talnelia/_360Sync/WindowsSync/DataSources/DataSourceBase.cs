@@ -23,5 +23,24 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
             get => integrationConnection;
             set => integrationConnection = value;
         }
+
+        #region Connection row (IIntegrationProvider)
+
+        /// <summary>
+        /// Which notices (error, warning) the connection's contacts receive.
+        /// </summary>
+        public string EmailRecipients { get; set; } = "";
+
+        public string ConnectionName => ((IIntegrationProvider)this).DataSource.RequirementDisplayString();
+
+        public string AssemblyName => ((IIntegrationProvider)this).EndPointType?.Assembly.GetName().Name;
+
+        public IIntegrationConnection Connection => IntegrationConnection;
+
+        public IIntegrationConnection CreateConnection(bool skipBrowserLogin) => ((IIntegrationProvider)this).InitializeIntegrationConnection(skipBrowserLogin);
+
+        public void AddConnectedSettings(IIntegrationConnection connection) => IntegrationConnection = connection;
+
+        #endregion
     }
 }

@@ -21,7 +21,7 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
         /// <summary>
         /// Logger instance for this class.
         /// </summary>
-        private static readonly Logger _log = LogFactory.GetLogger(typeof(Models.Options).Name);
+        private static readonly Logger _log = new Logger(typeof(DataSourceManager));
         
         /// <summary>
         /// Container for application settings
@@ -34,12 +34,17 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
         internal static IList<IIntegrationProvider> DataSources { get; private set; } = [];
 
         /// <summary>
+        /// Id of the job run the data sources were loaded for.
+        /// </summary>
+        internal static string LatestJobRunId => Program.ExecutionId;
+
+        /// <summary>
         /// Will find and return the data source that matches the given source, or null if it cannot be found
         /// </summary>
         /// <returns></returns>
         internal static IIntegrationProvider FindDataSource(IIntegrationSource integrationSource)
         {
-            return DataSources.FirstOrDefault(dataSource => dataSource.SourceType.Equals(integrationSource.SourceType));
+            return DataSources.FirstOrDefault(dataSource => dataSource.DataSource.Equals(integrationSource.Requirements));
         }
 
         /// <summary>
@@ -148,7 +153,7 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
                         dataSources = dss;
                     }
 
-                    DataSources = dataSources.Where(ds => featureLocks.SourceTypes.Contains(ds.SourceType)).OrderBy(ds => ds.SourceType.Id).ToList();
+                    DataSources = dataSources.Where(ds => !featureLocks.LockedRequirements.Contains(ds.DataSource)).OrderBy(ds => ds.Priority).ToList();
                     _initialized = true;
                 }
                 catch (Exception ex)
@@ -286,7 +291,7 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
                         dataSources = dss;
                     }
 
-                    DataSources = dataSources.Where(ds => featureLocks.SourceTypes.Contains(ds.SourceType)).OrderBy(ds => ds.SourceType.Id).ToList();
+                    DataSources = dataSources.Where(ds => !featureLocks.LockedRequirements.Contains(ds.DataSource)).OrderBy(ds => ds.Priority).ToList();
                 }
                 catch(Exception ex)
                 {

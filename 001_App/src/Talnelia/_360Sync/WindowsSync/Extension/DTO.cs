@@ -376,6 +376,11 @@ namespace Talnelia._360Sync.WindowsSync.Extension
 
     public class ConnectionVerificationMailStatus
     {
+        /// <summary>
+        /// The status used when none is stored or it can't be read.
+        /// </summary>
+        public static readonly ConnectionVerificationMailStatus Empty = new ConnectionVerificationMailStatus();
+
         private long? lastMailSentAt;
 
         public ConnectionVerificationMailStatus()

@@ -136,7 +136,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                     User2 user = GetUserOfId(userId, Users);
                     if (user == null)
                     {
-                        _log.LogWarning($"User with id '{userId}' not found while generating RFI PDF.");
+                        _log.WarnFormat($"User with id '{userId}' not found while generating RFI PDF.");
                         return "Unknown";
                     }
                     return user.Name;

@@ -120,7 +120,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                             var watcherUser = GetUserByEmail(watcher.Email, ForgeSubmittalPdfHelper.users);
                             if (watcherUser == null)
                             {
-                                _log.LogWarning($"[GenerateSubmittalPdf] user {watcher.Email} not found");
+                                _log.WarnFormat($"[GenerateSubmittalPdf] user {watcher.Email} not found");
                                 // Unknown watchers still occupy a slot in the joined list, so they
                                 // show as empty entries between commas, e.g. "A, , B".
                                 return "";

@@ -37,11 +37,11 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             PdfContentByte pdfContentByte = writer.DirectContent;
 
             ColumnText.ShowTextAligned(pdfContentByte, Element.ALIGN_LEFT,
-                new Phrase(this.windowsSyncLogo, new Font(Font.FontFamily.TIMES_ROMAN, 10, Font.NORMAL)),
+                new Phrase(this.windowsSyncLogo, new Font(Font.TIMES_ROMAN, 10, Font.NORMAL)),
                 PDFConstants.LeftMarginHeaderFooter, document.PageSize.Height - PDFConstants.TopMarginHeaderFooter, 0);
 
             ColumnText.ShowTextAligned(pdfContentByte, Element.ALIGN_RIGHT,
-                new Phrase(this.activeTalneliaLogo, new Font(Font.FontFamily.TIMES_ROMAN, 10, Font.NORMAL)),
+                new Phrase(this.activeTalneliaLogo, new Font(Font.TIMES_ROMAN, 10, Font.NORMAL)),
                 document.PageSize.Width - PDFConstants.RightMarginHeaderFooter, document.PageSize.Height - PDFConstants.TopMarginHeaderFooter, 0);
 
             // Rule under the header, spanning the same left and right margins as the header texts.
@@ -50,7 +50,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             pdfContentByte.Stroke();
 
             ColumnText.ShowTextAligned(pdfContentByte, Element.ALIGN_LEFT,
-                new Phrase(this.footerLine, new Font(Font.FontFamily.TIMES_ROMAN, 10, Font.NORMAL)),
+                new Phrase(this.footerLine, new Font(Font.TIMES_ROMAN, 10, Font.NORMAL)),
                 PDFConstants.LeftMarginReportTable,
                 PDFConstants.BottomMargin / PDFConstants.PageNumberBottomDivisor,
                 PDFConstants.ZeroRotation);

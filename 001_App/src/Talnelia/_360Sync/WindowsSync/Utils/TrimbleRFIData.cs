@@ -48,6 +48,12 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         public string Importance { get; set; }              // High/Medium/Low
         public string Discipline { get; set; }             
         public string ResponsibleCompany { get; set; }
+        public string ProjectName { get; set; }
+        public string ContractNumber { get; set; }
+        public string State { get; set; }
+        public string SpecificationSection { get; set; }
+        public string TrimbleRFIProjectID { get; set; }
+        public string Station { get; set; }
     }
 
     /// <summary>
@@ -58,6 +64,9 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         public string Details { get; set; }
         public string QuestionBy { get; set; }
         public string QuestionDate { get; set; }
+        public string Title { get; set; }
+        public string Type { get; set; }
+        public string Value { get; set; }
     }
 
     /// <summary>
@@ -87,6 +96,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         public string FileType { get; set; }                // PDF, JPG, DWG, etc.
         public string CreatedBy { get; set; }
         public string CreatedOn { get; set; }
+        public string Url { get; set; }
     }
 
     /// <summary>
@@ -101,6 +111,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         /// </summary>
         public string CostAmount { get; set; }
         public string CostNotes { get; set; }
+        public string CostImpactReason { get; set; }
 
         // Schedule Impact
         public string ScheduleImpact { get; set; }          // Yes/No/Unknown
@@ -109,10 +120,15 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         /// </summary>
         public string ScheduleDays { get; set; }
         public string ScheduleNotes { get; set; }
+        public string ScheduleImpactReason { get; set; }
 
         // Drawing Impact
         public string DrawingUpdate { get; set; }           // Yes/No/Unknown
         public string DrawingNotes { get; set; }
+
+        // Other Impact
+        public string OtherImpact { get; set; }
+        public string OtherImpactNotes { get; set; }
     }
 
     /// <summary>

@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 return entries;
             // OrderBy is a stable sort, so comments with the same creation time keep their
             // original order.
-            foreach (var comment in issue.Comments.OrderBy(c => c.CommentCreatedAt).ToList())
+            foreach (var comment in issue.Comments.OrderBy(c => c.WhenCreated).ToList())
             {
                 // The comment of type "RFI" is the request itself, not part of the thread. The
                 // comparison is ordinal and case-sensitive, so "rfi" would still be listed.
@@ -51,20 +51,20 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 {
                     var entry = new TrimbleCommentEntry
                     {
-                        CommentType = comment.Type,
-                        AuthorName = comment.AuthorName,
-                        RichCommentText = comment.CommentText
+                        Type = comment.Type,
+                        Author = comment.CreatedByDisplayName,
+                        Text = comment.Text
                     };
                     // The format uses a 24-hour clock with no seconds, so 14:05:59 prints as
                     // "14:05".
-                    entry.CommentDate = comment.CommentCreatedAt.ToString("yyyy-MM-dd HH:mm");
-                    entry.AttachmentNames = new List<string>();
+                    entry.Date = comment.WhenCreated.ToString("yyyy-MM-dd HH:mm");
+                    entry.AttachedFiles = new List<string>();
                     if (issue.Attachments != null)
                     {
                         // Attachments are matched to comments by CommentId. An attachment whose id
                         // matches no listed comment shows up nowhere in the thread.
-                        var attachmentNames = issue.Attachments.Where(a => a.CommentId == comment.Id).Select(a => a.Name).ToList();
-                        entry.AttachmentNames.AddRange(attachmentNames);
+                        var attachmentNames = issue.Attachments.Where(a => a.CommentID == comment.CommentID).Select(a => a.FileName).ToList();
+                        entry.AttachedFiles.AddRange(attachmentNames);
                     }
                     entries.Add(entry);
                 }
@@ -84,18 +84,18 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 return attachments;
             // Only the first comment of type "RFI" counts. If there is none, the id is null and
             // only attachments with no CommentId pass the filter.
-            int? rfiCommentId = issue.Comments?.FirstOrDefault(c => string.Equals(c.Type, "RFI"))?.Id;
+            int? rfiCommentId = issue.Comments?.FirstOrDefault(c => string.Equals(c.Type, "RFI"))?.CommentID;
             // Attachments tied to ordinary comments are left out here because they already appear
             // under their comment as linked attachments.
-            foreach (var attachment in issue.Attachments.Where(a => !a.CommentId.HasValue || a.CommentId == rfiCommentId).ToList())
+            foreach (var attachment in issue.Attachments.Where(a => !a.CommentID.HasValue || a.CommentID == rfiCommentId).ToList())
             {
                 var info = new TrimbleAttachmentInfo
                 {
-                    AttachmentName = attachment.Name,
-                    AttachmentType = attachment.MimeType,
-                    AttachmentUrl = attachment.Url
+                    FileName = attachment.FileName,
+                    FileType = attachment.FileType,
+                    Url = attachment.Url
                 };
-                info.UploadedDate = attachment.UploadedDate.ToString("yyyy-MM-dd");
+                info.CreatedOn = attachment.WhenCreated.ToString("yyyy-MM-dd");
                 attachments.Add(info);
             }
             return attachments;
@@ -151,28 +151,28 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         {
             foreach (var comment in comments)
             {
-                Paragraph commentHeader = new Paragraph(comment.AuthorName + " - " + comment.CommentDate)
+                Paragraph commentHeader = new Paragraph(comment.Author + " - " + comment.Date)
                     .SetBold()
                     .SetFontSize(9)
                     .SetMarginTop(8)
                     .SetMarginBottom(2);
                 doc.Add(commentHeader);
                 // Add comment text
-                Paragraph commentText = new Paragraph(comment.RichCommentText)
+                Paragraph commentText = new Paragraph(comment.Text)
                     .SetFontSize(9)
                     .SetMarginLeft(10)
                     .SetMarginBottom(4);
                 doc.Add(commentText);
-                Paragraph commentType = new Paragraph("Type: " + comment.CommentType)
+                Paragraph commentType = new Paragraph("Type: " + comment.Type)
                     .SetFontSize(8)
                     .SetFontColor(ColorConstants.GRAY)
                     .SetMarginLeft(10)
                     .SetMarginBottom(2);
                 doc.Add(commentType);
                 // Add linked attachments if any
-                if (comment.AttachmentNames.Count > 0)
+                if (comment.AttachedFiles.Count > 0)
                 {
-                    Paragraph linkedAttachments = new Paragraph("Linked Attachments: " + string.Join(", ", comment.AttachmentNames))
+                    Paragraph linkedAttachments = new Paragraph("Linked Attachments: " + string.Join(", ", comment.AttachedFiles))
                         .SetFontSize(8)
                         .SetFontColor(ColorConstants.DARK_GRAY)
                         .SetMarginLeft(10)
@@ -193,15 +193,15 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 // empty by Concat.
                 string[] attachmentLines = new string[5];
                 attachmentLines[0] = "- ";
-                attachmentLines[1] = attachment.AttachmentName;
+                attachmentLines[1] = attachment.FileName;
                 attachmentLines[2] = " (";
-                attachmentLines[3] = attachment.AttachmentType;
+                attachmentLines[3] = attachment.FileType;
                 attachmentLines[4] = ")";
                 Paragraph attachmentInfo = new Paragraph(string.Concat(attachmentLines))
                     .SetFontSize(9)
                     .SetMarginBottom(1);
                 doc.Add(attachmentInfo);
-                Paragraph attachmentDetails = new Paragraph("Uploaded: " + attachment.UploadedDate + " | " + attachment.AttachmentUrl)
+                Paragraph attachmentDetails = new Paragraph("Uploaded: " + attachment.CreatedOn + " | " + attachment.Url)
                     .SetFontSize(8)
                     .SetFontColor(ColorConstants.GRAY)
                     .SetMarginBottom(6);
@@ -222,7 +222,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             infoTable.AddCell(MakeSimpleCell("Cost Impact Reason:", true, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: true));
             infoTable.AddCell(MakeSimpleCell(impact.CostImpactReason, false, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: false));
             infoTable.AddCell(MakeSimpleCell("Notes:", true, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: true));
-            infoTable.AddCell(MakeSimpleCell(impact.CostImpactNotes, false, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: false));
+            infoTable.AddCell(MakeSimpleCell(impact.CostNotes, false, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: false));
             doc.Add(infoTable);
         }
 
@@ -239,7 +239,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             infoTable.AddCell(MakeSimpleCell("Schedule Impact Reason:", true, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: true));
             infoTable.AddCell(MakeSimpleCell(impact.ScheduleImpactReason, false, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: false));
             infoTable.AddCell(MakeSimpleCell("Notes:", true, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: true));
-            infoTable.AddCell(MakeSimpleCell(impact.ScheduleImpactNotes, false, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: false));
+            infoTable.AddCell(MakeSimpleCell(impact.ScheduleNotes, false, ColorConstants.LIGHT_GRAY, 9, emphasizeOnLeft: false));
             doc.Add(infoTable);
         }
 

@@ -27,8 +27,8 @@ namespace Talnelia._360Sync.WindowsSync.Bridge.EndPoints
             if (!AuthenticateHelper.AreCredentialsValid(azSettings, out error))
             {
                 var errorResult = new UpsertConnectionResult();
-                errorResult.Exists = false;
-                errorResult.Error = error;
+                errorResult.Success = false;
+                errorResult.DoNotAttemptReason = error;
                 return errorResult;
             }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Web.Script.Serialization;
 
 namespace Talnelia.Bim360.Glue.Dto.Response.V1
 {
@@ -54,6 +55,17 @@ namespace Talnelia.Bim360.Glue.Dto.Response.V1
         public List<FolderNode> folder_contents { get; set; }
 
         private string _name;
+
+        /// <summary>
+        /// The node's object id, its parent's id and its child nodes under the names the folder
+        /// walks use; not sent back to the service.
+        /// </summary>
+        [ScriptIgnore]
+        public string Id => object_id;
+        [ScriptIgnore]
+        public string ParentId => parent_folder_id;
+        [ScriptIgnore]
+        public List<FolderNode> Children => folder_contents;
     }
 
 }

@@ -10,7 +10,7 @@ namespace Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config
 	/// Options for one exchange with the construction-management service, covering content type,
 	/// filters, naming and size limit.
 	/// </summary>
-	public class ProcoreConfig
+	public partial class ProcoreConfig
 	{
 		public FolderBrowserForm.ConnectionType ConnectionType { get; set; }
 		public bool MergeAttachments { get; set; }
@@ -39,7 +39,7 @@ namespace Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config
 		/// <summary>
 		/// Only SetUnsupportedFileSize fills this, so it stays null until that runs.
 		/// </summary>
-		public long? UnsupportedFileSize { get; private set; }
+		public long? UnsupportedFileSize { get; internal set; }
 
 		/// <summary>
 		/// Picks the size limit from the connection type: photos and documents have their own

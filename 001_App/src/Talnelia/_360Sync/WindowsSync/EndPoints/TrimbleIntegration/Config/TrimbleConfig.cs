@@ -9,7 +9,7 @@ namespace Talnelia._360Sync.WindowsSync.EndPoints.TrimbleIntegration.Config
 {
     /// <summary>
     /// Settings for one sync link, read from a '|'-separated list of "key~value" pairs such as
-    /// "ServiceType~RFIs|MergeAttachments~true".
+    /// "ServiceType~ProjectSightRFI|MergeAttachments~true".
     /// </summary>
     public class TrimbleConfig
     {
@@ -30,7 +30,7 @@ namespace Talnelia._360Sync.WindowsSync.EndPoints.TrimbleIntegration.Config
             IsSource = isSource;
 
             // A null settings string yields no pairs, so ServiceType keeps its default enum value
-            // rather than RFIs.
+            // rather than ProjectSightRFI.
             var runParams = additionalData != null ? additionalData.Split(new[] { '|' }).ToList() : new List<string>();
 
             if (runParams.Count() > 0)
@@ -51,7 +51,7 @@ namespace Talnelia._360Sync.WindowsSync.EndPoints.TrimbleIntegration.Config
                 }
                 else
                 {
-                    ServiceType = ServiceTypes.ServiceType.RFIs;
+                    ServiceType = ServiceTypes.ServiceType.ProjectSightRFI;
                 }
 
                 if (paramsDictionary.Keys.Contains(Constants.MergeAttachments))

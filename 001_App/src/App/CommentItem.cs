@@ -1,0 +1,12 @@
+namespace App
+{
+    /// <summary>
+    /// One reviewer group of a project's submittals: its id and name.
+    /// </summary>
+    public sealed class CommentItem
+    {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+    }
+}

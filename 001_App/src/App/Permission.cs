@@ -1,0 +1,6 @@
+namespace App
+{
+    public sealed class Permission
+    {
+    }
+}

@@ -1,0 +1,26 @@
+namespace App
+{
+    /// <summary>Base address of the documents that are not SharePoint ones.</summary>
+    internal sealed class SelfHolder058
+    {
+        internal static string GetValue() => ProjectSightClient.ConnectBaseUrl;
+    }
+
+    /// <summary>Hard cast of a file entry's source to the document file it holds.</summary>
+    internal sealed class ExplicitCaster1
+    {
+        internal static DocumentFile CastToType1(object value) => (DocumentFile)value;
+    }
+
+    /// <summary>Id of a document file.</summary>
+    internal sealed class UploadLabelSentinel
+    {
+        internal static string GetId(DocumentFile file) => file.Id;
+    }
+
+    /// <summary>Size of a document file.</summary>
+    internal sealed class SharedHolder039
+    {
+        internal static long? GetSize(DocumentFile file) => file.Size;
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace Talnelia.Bim360.Field
+{
+    /// <summary>
+    /// An issue type or root cause.
+    /// </summary>
+    [Serializable]
+    internal sealed class IssueType
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace alleBex.CloudStorage
+{
+    /// <summary>
+    /// Storage services StorageClientFactory can build a client for.
+    /// </summary>
+    public enum CloudStorageProvider
+    {
+        pCloud,
+        BackBlaze
+    }
+}
