@@ -31,6 +31,7 @@ namespace Alphaleonis.Win32.Filesystem
         public DateTime LastWriteTime => Info.LastWriteTime;
         public DateTime LastWriteTimeUtc => Info.LastWriteTimeUtc;
         public string Extension => Info.Extension;
+        public bool Exists => Info.Exists;
     }
 
     public class FileInfo : FileSystemInfo

@@ -32,6 +32,12 @@ namespace App
         private const string SyncApiBaseUrl = "https://api-sync.sync-production.example";
 
         /// <summary>
+        /// Address of the service from the program's settings (PROCORE_BASE_URL), for example a
+        /// stand-in on loopback; when unset the production or sandbox address is used.
+        /// </summary>
+        internal static string BaseAddressSetting = ConfigurationManager.AppSettings["PROCORE_BASE_URL"];
+
+        /// <summary>
         /// Default timeout for HTTP clients (30 minutes).
         /// </summary>
         internal static TimeSpan DefaultTimeout = TimeSpan.FromMinutes(30);
@@ -319,7 +325,7 @@ namespace App
         internal static HttpClient CreateClient(Logger logger, ApiCredentials options = null, long? clientId = null, bool sandbox = false, bool followRedirects = true, TimeSpan? timeout = null)
         {
             // Normalize the base address
-            string addr = sandbox ? "https://sandbox.procore.com/" : "https://api.procore.com/";
+            string addr = !string.IsNullOrEmpty(BaseAddressSetting) ? BaseAddressSetting : sandbox ? "https://sandbox.procore.com/" : "https://api.procore.com/";
             // Logs which base address the client will target, which depends on the sandbox flag.
             logger.InfoFormat("Creating HttpClient for {addr} using ...", addr);
             // Setup an HttpClientHandler

@@ -12,7 +12,7 @@ namespace App
         /// suffix, applying the values of each match and stopping on a name that
         /// was already seen.
         /// </summary>
-        private DeviceFile LoadRecord(DeviceFile file, string suffix)
+        private Submittal2 LoadRecord(Submittal2 file, string suffix)
         {
             HashSet<string> seenNames = new HashSet<string>();
             seenNames.Add(file.FileName);
@@ -91,7 +91,7 @@ namespace App
         /// Builds the column values of one row: the source, every column the match
         /// asks for, the vault code and finally any extra values given by the caller.
         /// </summary>
-        private Dictionary<string, object> BuildRowValues(DeviceFile doc, StateTransition2 fileRef, string sourceFile, Dictionary<string, object> concurrencyOpts = null)
+        private Dictionary<string, object> BuildRowValues(Submittal2 doc, StateTransition2 fileRef, string sourceFile, Dictionary<string, object> concurrencyOpts = null)
         {
             var data = new Dictionary<string, object>();
             data[StringTable.Get(77440)] = sourceFile;
@@ -144,7 +144,7 @@ namespace App
         /// Reads the value of a named column from a file, with fallbacks for
         /// label, author, reviewer and date.
         /// </summary>
-        private object ReadColumnValue(DeviceFile file, string column)
+        private object ReadColumnValue(Submittal2 file, string column)
         {
             if (column == null)
                 return null;
@@ -198,8 +198,8 @@ namespace App
         private string FindFallbackLabel()
         {
             // Cached tokens are preferred; the store is queried only when the cache is empty.
-            List<Token> tokens = Tokens.Any() ? Tokens : Store.GetTokens(ProjectId);
-            Token header = tokens.FirstOrDefault(IsHeaderMatch);
+            List<AttributeOption> tokens = Tokens.Any() ? Tokens : Store.GetTokens(ProjectId);
+            AttributeOption header = tokens.FirstOrDefault(IsHeaderMatch);
             string label = header?.Label;
             // When no token matches as header, or the header has no label, the first token's label
             // is used; an empty list gives null.

@@ -33,19 +33,19 @@ namespace App
         internal string ResolveSourcePath(FileEntry4 entry, string path, out bool isReference)
         {
             isReference = false;
-            if (entry.Item is PendingChange)
+            if (entry.Source is Issue5)
             {
                 isReference = true;
                 return path;
             }
 
-            var cachedItem = entry.Item as CachedItem;
+            var cachedItem = entry.Source as CachedItem;
             if (cachedItem != null)
             {
                 return DocumentClient3.NormalizeName(cachedItem.Name);
             }
 
-            var projectFile = entry.Item as ProjectFile;
+            var projectFile = entry.Source as ProjectFile;
             if (projectFile != null)
             {
                 isReference = !projectFile.IsLocal;
@@ -68,19 +68,19 @@ namespace App
         internal string ResolveTargetPath(FileEntry4 entry, string path, out bool isReference)
         {
             isReference = false;
-            if (entry.Item is LoadResult)
+            if (entry.Source is LoadResult)
             {
                 isReference = true;
                 return path;
             }
 
-            var submittal = entry.Item as SubmittalItem;
+            var submittal = entry.Source as SubmittalItem;
             if (submittal != null)
             {
                 return DocumentClient3.NormalizeName(submittal.Name);
             }
 
-            var projectFile = entry.Item as ProjectFile;
+            var projectFile = entry.Source as ProjectFile;
             if (projectFile != null)
             {
                 isReference = !projectFile.IsLocal;
@@ -96,7 +96,7 @@ namespace App
         /// result from LoadItems means the next call loads again. With an entry, matching goes by
         /// type name first, then by key, then by the index file's full name.
         /// </summary>
-        private PendingChange GetOrAddIndexEntry(string key, FileSync.FileSyncInfo syncInfo, FileEntry4 entry = null)
+        private Issue5 GetOrAddIndexEntry(string key, FileSync.FileSyncInfo syncInfo, FileEntry4 entry = null)
         {
             if (this.PendingChanges.Count == 0)
             {
@@ -106,14 +106,14 @@ namespace App
             if (entry != null)
             {
                 var typeName = "";
-                var change = entry.Item as PendingChange;
+                var change = entry.Source as Issue5;
                 if (change != null)
                 {
                     typeName = change.TypeName;
                 }
                 else
                 {
-                    var projectFile = entry.Item as ProjectFile;
+                    var projectFile = entry.Source as ProjectFile;
                     if (projectFile != null)
                     {
                         var rfi = projectFile.Source as Rfi;
@@ -123,7 +123,7 @@ namespace App
 
                 // A non-empty type name decides the match on its own, so the key is not compared
                 // when a type name exists and nothing matches it.
-                PendingChange cachedChange = !string.IsNullOrEmpty(typeName)
+                Issue5 cachedChange = !string.IsNullOrEmpty(typeName)
                     ? this.PendingChanges.FirstOrDefault(candidate => string.Equals(candidate.TypeName, typeName, StringComparison.InvariantCultureIgnoreCase))
                     : this.PendingChanges.FirstOrDefault(candidate => candidate.Key == key);
 

@@ -44,10 +44,10 @@ namespace App
         /// A non-null status override wins over the status read from the source; the source
         /// supplies every other field.
         /// </summary>
-        private PendingChange CreateIssueRecord(PendingChange source, string statusOverride, DateTime referenceDate)
+        private Issue5 CreateIssueRecord(Issue5 source, string statusOverride, DateTime referenceDate)
         {
             var status = statusOverride ?? InstanceHolder89.Invoke(source);
-            var record = new PendingChange();
+            var record = new Issue5();
             InstanceHolder0113.Invoke(record, status);
             InstanceHolder0514.Invoke(record, OptionSet06.Invoke(source));
             InstanceHolder0532.Invoke(record, ChangeReader1.Invoke(source));
@@ -65,7 +65,7 @@ namespace App
         /// Builds a record from the file's request and returns the answer text through description,
         /// which is null for one status.
         /// </summary>
-        private PendingChange CreateAttachmentRecord(ProjectFile projectFile, string statusOverride, DateTime referenceDate, out string description)
+        private Issue5 CreateAttachmentRecord(ProjectFile projectFile, string statusOverride, DateTime referenceDate, out string description)
         {
             Rfi rfi = OpaqueTryCastE.TryCast(InstanceHolder1165.Invoke(projectFile));
             string resolvedStatus = ResolveFileName(DocumentClient3.TrimFolderName(InstanceHolder0906.Invoke(rfi)));
@@ -132,7 +132,7 @@ namespace App
             else
                 description = null;
 
-            var record = new PendingChange();
+            var record = new Issue5();
             InstanceHolder0113.Invoke(record, status);
             InstanceHolder0514.Invoke(record, TokenParser.Invoke(rfi));
             InstanceHolder0532.Invoke(record, questionText);
@@ -163,11 +163,11 @@ namespace App
         /// Copies field by field from the source into a new file, then sets a name taken from a
         /// matching header.
         /// </summary>
-        private DeviceFile BuildLinkedRecords(DeviceFile source)
+        private Submittal2 BuildLinkedRecords(Submittal2 source)
         {
             var scope = new NameMatchScope();
             scope.Name4 = source;
-            var file = new DeviceFile();
+            var file = new Submittal2();
             FileWriter1.Invoke(file, MenuItem.Invoke(scope.Name4));
             UplandHolder.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
             FileWriter2.Invoke(file, InstanceHolder1154.Invoke(scope.Name4));
@@ -184,7 +184,7 @@ namespace App
             InstanceHolder0802.Invoke(file, FileReader2.Invoke(scope.Name4));
             InstanceHolder0828.Invoke(file, FileReader3.Invoke(scope.Name4));
 
-            Header header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
+            SubmittalType header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
             // When no header matches, the first header's name is used; this call has no null
             // guard.
             string name = (header != null ? InstanceHolder0053.Call(header) : null)

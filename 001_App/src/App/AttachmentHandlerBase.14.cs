@@ -17,7 +17,7 @@ namespace App
             lookupState.Suffix = StripMarkup(text);
 
             if (KeyLabels.TryGetValue(lookupState.Suffix, out lookupState.Prefix)) {
-                Header matchingHeader = Headers.
+                SubmittalType matchingHeader = Headers.
                     FirstOrDefault(lookupState.MatchesPrefix);
 
                 if (matchingHeader != null) {
@@ -25,14 +25,14 @@ namespace App
                 }
             }
 
-            Header patternHeader = Headers.
+            SubmittalType patternHeader = Headers.
                 FirstOrDefault(lookupState.MatchesPattern);
 
             if (patternHeader != null) {
                 return patternHeader.Value;
             }
 
-            Header defaultHeader = Headers.FirstOrDefault();
+            SubmittalType defaultHeader = Headers.FirstOrDefault();
 
             if (defaultHeader == null) {
                 return null;
@@ -74,7 +74,7 @@ namespace App
             return translatedText;
         }
 
-        public bool ContainsValue(DeviceFile file, Submittal submittal)
+        public bool ContainsValue(Submittal2 file, Submittal submittal)
         {
             // For missing input, the answer comes from a feature flag rather than from matching.
             if (file == null || file.Path == null || submittal == null) {
@@ -155,14 +155,14 @@ namespace App
             return fallbackText;
         }
 
-        private PendingChange MergeSyncItem(
-            PendingChange source,
-            PendingChange target,
+        private Issue5 MergeSyncItem(
+            Issue5 source,
+            Issue5 target,
             bool useDefaultPath = false
         ) {
             // The target is trimmed of properties whose values match the source, and the source Id
             // is then forced onto the result so the store merges against the right item.
-            PendingChange target1 = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<PendingChange>(target, source);
+            Issue5 target1 = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Issue5>(target, source);
             target1.Id = source.Id;
 
             // This check runs before useDefaultPath can overwrite CompanyId, so it always sees the
@@ -190,7 +190,7 @@ namespace App
             return Store.MergeSyncItem(ProjectId, target1);
         }
 
-        private PendingChange MergeWithBase(PendingChange target) {
+        private Issue5 MergeWithBase(Issue5 target) {
             return Store.MergeWithBase(ProjectId, target);
         }
 
@@ -205,14 +205,14 @@ namespace App
             return ExecuteWithRetry<EntryState>(loadScope.LoadResults, StringTable2.Get(80008) + loadScope.Key);
         }
 
-        private DeviceFile ResolveWithFallback(DeviceFile item) {
+        private Submittal2 ResolveWithFallback(Submittal2 item) {
             FilterQueryScope queryScope = new FilterQueryScope();
             queryScope.Owner = this;
             queryScope.Filter = item;
 
             // The filter's Name is embedded in the retry message, so the item passed here must not
             // be null.
-            return ExecuteWithRetry<DeviceFile>(queryScope.QueryFilter, StringTable2.Get(80113) + queryScope.Filter.Name + StringTable2.Get(10441));
+            return ExecuteWithRetry<Submittal2>(queryScope.QueryFilter, StringTable2.Get(80113) + queryScope.Filter.Name + StringTable2.Get(10441));
         }
     }
 }

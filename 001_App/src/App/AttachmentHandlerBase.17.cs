@@ -12,7 +12,7 @@ namespace App
         /// title matches; otherwise builds the metadata from the file info found in the change's
         /// folder.
         /// </summary>
-        private FileMetadata2 GetOrCreateAttachment(FileEntry4 fileEntry, PendingChange change, string filePath)
+        private FileMetadata2 GetOrCreateAttachment(FileEntry4 fileEntry, Issue5 change, string filePath)
         {
             FindContext context = new FindContext();
             context.Title = fileEntry;
@@ -68,7 +68,7 @@ namespace App
         /// Runs the full attachment sequence for a device file: validate, create storage, upload,
         /// complete the upload, add the attachment to the file's list and update the cached copy.
         /// </summary>
-        private FileMetadata2 SaveAttachment(FileEntry4 fileEntry, DeviceFile deviceFile, string filePath)
+        private FileMetadata2 SaveAttachment(FileEntry4 fileEntry, Submittal2 deviceFile, string filePath)
         {
             IdentityMatchScope scope = new IdentityMatchScope();
             scope.Other = deviceFile;
@@ -130,7 +130,7 @@ namespace App
                 SharedHolder1212.Access(AttachmentListReader.Access(scope.Other), item);
                 // Only a cached device file with the same identity is replaced; if none is found
                 // the cache is left unchanged.
-                int attachmentIndex = IndexFinder.Access(InstanceHolder0652.Call(this), new Predicate<DeviceFile>(scope.SameIdentity));
+                int attachmentIndex = IndexFinder.Access(InstanceHolder0652.Call(this), new Predicate<Submittal2>(scope.SameIdentity));
                 if (attachmentIndex != FeatureFlags.Get(15044))
                 {
                     // Update the attachment in the list.
@@ -160,7 +160,7 @@ namespace App
         /// Decides whether a device file may take an attachment, logging the reason whenever it
         /// returns early.
         /// </summary>
-        private bool IsAttachmentValid(DeviceFile deviceFile)
+        private bool IsAttachmentValid(Submittal2 deviceFile)
         {
             try
             {

@@ -30,7 +30,7 @@ namespace App
         {
             get { return (char)ConstantTable.Get(15248); }
         }
-        internal DeviceFile FindItem(string primaryValue, string secondaryValue)
+        internal Submittal2 FindItem(string primaryValue, string secondaryValue)
         {
             var maps = new PrimaryValueScope()
             {
@@ -78,7 +78,7 @@ namespace App
             if (!String.IsNullOrEmpty(fileMap.PrimaryValue))
             {
                 var file = MappingTable
-                    .SelectMany<DeviceFile, SubmittalItem>(Selectors.Instance.GetSyncItems)
+                    .SelectMany<Submittal2, SubmittalItem>(Selectors.Instance.GetSyncItems)
                     .FirstOrDefault(fileMap.MatchesPrimaryTarget);
 
                 if (file != null)
@@ -97,7 +97,7 @@ namespace App
             return null;
         }
 
-        internal PendingChange FindChild(string key, string value)
+        internal Issue5 FindChild(string key, string value)
         {
             var scope = new KeyValueScope()
             {
@@ -110,7 +110,7 @@ namespace App
 
             // Entries matched on the key alone win over entries matched on both key and value, so
             // the value only decides when no entry carries the key.
-            PendingChange change = MappingTableFiles.FirstOrDefault(scope.HasKey);
+            Issue5 change = MappingTableFiles.FirstOrDefault(scope.HasKey);
             if (change == null)
             {
                 change = MappingTableFiles.FirstOrDefault(scope.MatchesKeyValue);
@@ -147,7 +147,7 @@ namespace App
 
             // The filtered entries are copied to a list first, and the first entry holding a
             // matching cached item wins; entries without cached items are skipped.
-            foreach (PendingChange change in MappingTableFiles.Where(scope.MatchesName).ToList())
+            foreach (Issue5 change in MappingTableFiles.Where(scope.MatchesName).ToList())
             {
                 CachedItem item = change.CachedItems?.FirstOrDefault(scope.MatchesNamePattern);
                 if (item != null)
@@ -156,7 +156,7 @@ namespace App
             return null;
         }
 
-        private Item SanitizeName(Item item)
+        private FileMetadata4 SanitizeName(FileMetadata4 item)
         {
             // Normalization runs before the extension is split, so the extension is read from the
             // normalized name.

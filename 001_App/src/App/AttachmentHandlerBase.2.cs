@@ -6,24 +6,24 @@ namespace App
     {
         protected AttachmentHandlerBase()
         {
-            folderItems = new List<PendingChange>();
-            fileItems = new List<DeviceFile>();
-            issueItems = new List<Header>();
+            folderItems = new List<Issue5>();
+            fileItems = new List<Submittal2>();
+            issueItems = new List<SubmittalType>();
             commentItems = new List<EntryState>();
-            attachmentItems = new List<Token>();
+            attachmentItems = new List<AttributeOption>();
             // Only this map uses the provided comparer; the other dictionaries here use the
             // default ordinal, case-sensitive string comparison.
             folderNames = new Dictionary<string, string>(ComparerProvider.GetComparer());
             // Default account marker, set before any sync work reads accountId.
             accountId = StringTable2.Get(23353);
-            photoCache = new List<Item>();
+            photoCache = new List<FileMetadata4>();
             documentItems = new List<Document2>();
             modelItems = new List<IssuedBadge>();
             documentsByFolder = new Dictionary<string, List<Document2>>();
             folderPaths = new Dictionary<string, string>();
             photosByFolder = new Dictionary<string, List<FieldValue>>();
-            pendingChanges = new List<PendingChange>();
-            deviceFiles = new List<DeviceFile>();
+            pendingChanges = new List<Issue5>();
+            deviceFiles = new List<Submittal2>();
             fileNames2 = new Dictionary<string, string>();
             fileFlags = new Dictionary<string, bool>();
             fileNames = new Dictionary<string, string>();

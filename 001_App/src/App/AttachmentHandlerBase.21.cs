@@ -10,15 +10,15 @@ namespace App
     private sealed partial class ParsedPath
     {
       /// <summary>
-      /// Only the first PendingChange in the policy's list is tested; other items in that list are
+      /// Only the first Issue5 in the policy's list is tested; other items in that list are
       /// ignored.
       /// </summary>
       internal bool MatchesFirstItem(ConflictPolicy policy)
       {
         List<object> b = StaticInstanceHolder054.Call(policy);
-        // A null list falls back to PendingChangeDefault.Value, while a list with no PendingChange
+        // A null list falls back to PendingChangeDefault.Value, while a list with no Issue5
         // yields null and takes the flag-controlled result below.
-        PendingChange a = b == null ? PendingChangeDefault.Value : b.OfType<PendingChange>().FirstOrDefault();
+        Issue5 a = b == null ? PendingChangeDefault.Value : b.OfType<Issue5>().FirstOrDefault();
         return a != null ? StringContains.Invoke(ChangeNameReader.Call(a), this.Pattern, (StringComparison) FeatureFlags.Get(78292)) : FeatureFlags.Get(78296) != 0;
       }
     }
@@ -27,7 +27,7 @@ namespace App
     {
       public string Name5;
 
-      internal bool MatchesName(PageGroup group)
+      internal bool MatchesName(ProjectFolder group)
       {
         return PathComparer.Invoke(PageNameReader.Call(group), this.Name5, FeatureFlags.Get(78300) != 0);
       }
@@ -37,7 +37,7 @@ namespace App
     {
       public string Suffix;
 
-      internal bool MatchesPathSuffix(PageGroup group)
+      internal bool MatchesPathSuffix(ProjectFolder group)
       {
         // A null page name is treated as empty so the empty check below handles both cases the
         // same way.
@@ -66,7 +66,7 @@ namespace App
         return PathComparer.Invoke(InstanceHolder0074.Call(policy), this.Extension, FeatureFlags.Get(78332) != 0);
       }
 
-      internal bool HasFileExtension(PageGroup group)
+      internal bool HasFileExtension(ProjectFolder group)
       {
         return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78336) != 0);
       }
@@ -86,7 +86,7 @@ namespace App
       /// Uses the due date when it has a value and falls back to the created date, so changes
       /// without a due date are still judged.
       /// </summary>
-      internal bool IsWithinDateRange(PendingChange change)
+      internal bool IsWithinDateRange(Issue5 change)
       {
         DateTime? nullable1 = ChangeDueDateReader.Call(change);
         DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : ChangeCreatedDateReader.Call(change);
@@ -98,7 +98,7 @@ namespace App
         return SingletonHolder094.Invoke(date2, InstanceHolder0526.Invoke(ref date1));
       }
 
-      internal int GetRuleOrder(PendingChange change)
+      internal int GetRuleOrder(Issue5 change)
       {
         // The version text comes first, then the name, then OptionSet06, and an empty string last,
         // so ParseVersion never receives null.
@@ -113,7 +113,7 @@ namespace App
         return owner.ParseVersion(str);
       }
 
-      internal ConflictPolicy CreateRuleEntry(PendingChange change)
+      internal ConflictPolicy CreateRuleEntry(Issue5 change)
       {
         // The new entry's name is normalised right after creation so later name matching sees the
         // same form as other entries.
@@ -196,7 +196,7 @@ namespace App
         FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadFileRules(StaticInstanceHolder043.Invoke(this.Rules)));
       }
 
-      internal bool HasMatchingFile(Token mapping)
+      internal bool HasMatchingFile(AttributeOption mapping)
       {
         AttachmentHandlerBase.SyncNameMatcher matcher = new AttachmentHandlerBase.SyncNameMatcher();
         matcher.Mapping = mapping;
@@ -205,7 +205,7 @@ namespace App
         return VersionKeyReader.Call(matcher.Mapping) != null ? SyncNamesReader.Invoke(this.Rules).Any<string>(new Func<string, bool>(matcher.MatchesSyncName)) : FeatureFlags.Get(78356) != 0;
       }
 
-      internal bool IsOlderThanCutoff(DeviceFile file)
+      internal bool IsOlderThanCutoff(Submittal2 file)
       {
         DateTime? nullable1 = FileModifiedDateReader.Call(file);
         // The modified date is preferred; when it is missing, the value from SingletonHolder1138
@@ -217,7 +217,7 @@ namespace App
         return SingletonHolder094.Invoke(date2, InstanceHolder0526.Invoke(ref date1));
       }
 
-      internal int GetMappingOrder(DeviceFile file)
+      internal int GetMappingOrder(Submittal2 file)
       {
         AttachmentHandlerBase owner = this.Rules;
         string str = SingletonHolder13310.Call(file);
@@ -230,20 +230,20 @@ namespace App
         return owner.ParseVersion(str);
       }
 
-      internal PageGroup CreateFileRule(
-        DeviceFile file)
+      internal ProjectFolder CreateFileRule(
+        Submittal2 file)
       {
-        PageGroup child = IssueQueryBuilder.Invoke(this.Rules).CreateFileEntry(file, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
+        ProjectFolder child = IssueQueryBuilder.Invoke(this.Rules).CreateFileEntry(file, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
         OptionSet81.Call(child, this.Rules.NormalizeName(PageNameReader.Call(child)));
         return child;
       }
 
-      internal bool HasTargetFileExtension(PageGroup group)
+      internal bool HasTargetFileExtension(ProjectFolder group)
       {
         return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78360) != 0);
       }
 
-      internal bool HasTargetDirectoryExtension(PageGroup group)
+      internal bool HasTargetDirectoryExtension(ProjectFolder group)
       {
         return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78364) != 0);
       }
@@ -253,7 +253,7 @@ namespace App
     {
       public HashSet<string> ExcludedNames;
 
-      internal bool IsNotExcluded(DeviceFile file)
+      internal bool IsNotExcluded(Submittal2 file)
       {
         // Files with an empty probe value skip the set lookup and get the flag-controlled result.
         return !InstanceHolder0527.Invoke(Probe080.Call(file)) ? SetOps.Call(this.ExcludedNames, Probe080.Call(file)) : FeatureFlags.Get(78368) != 0;
@@ -262,7 +262,7 @@ namespace App
 
     private sealed class SyncNameMatcher
     {
-      public Token Mapping;
+      public AttributeOption Mapping;
 
       internal bool MatchesSyncName(string name)
       {
@@ -272,9 +272,9 @@ namespace App
 
     private sealed class FileMappingFilter
     {
-      public DeviceFile File;
+      public Submittal2 File;
 
-      internal bool MatchesFileName(Header header)
+      internal bool MatchesFileName(SubmittalType header)
       {
         return FlagChecker.Invoke(InstanceHolder0053.Call(header), SingletonHolder1337.Call(this.File));
       }

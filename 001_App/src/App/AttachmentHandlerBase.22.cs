@@ -142,7 +142,7 @@ namespace App
 
         private sealed partial class RecordBuilder
         {
-            internal FileEntry4 CreateRecord(Item item)
+            internal FileEntry4 CreateRecord(FileMetadata4 item)
             {
                 // A null item yields a null record rather than an exception, so callers must check
                 // the result.

@@ -71,16 +71,16 @@ namespace App {
 
         private sealed class NameMatchScope {
 
-            public DeviceFile Name4;
+            public Submittal2 Name4;
 
             public NameMatchScope() {
             }
 
-            internal bool MatchesName(Header header) {
+            internal bool MatchesName(SubmittalType header) {
                 // Without a header, no names are compared and the answer is a FeatureFlags value.
                 if (HeaderPresence.Invoke(header)) {
                     string headerName = InstanceHolder993.Invoke(header);
-                    DeviceFile file = Name4;
+                    Submittal2 file = Name4;
                     string fileName;
                     // A null Name4 is not an error: null is passed on as the file name and
                     // ValueHolder034 decides the outcome.
@@ -102,7 +102,7 @@ namespace App {
             public ContactMatchScope() {
             }
 
-            internal bool MatchesContact(Token option) {
+            internal bool MatchesContact(AttributeOption option) {
                 // VersionKeyReader is called twice, once for the null test and once for the
                 // comparison; with a null key the answer is a FeatureFlags value.
                 if (VersionKeyReader.Invoke(option) != null) {
@@ -133,11 +133,11 @@ namespace App {
             public KeyLookupState() {
             }
 
-            internal bool MatchesPrefix(Header header) {
+            internal bool MatchesPrefix(SubmittalType header) {
                 return FlagChecker.Call(AttachmentHandlerBase.StripMarkup(InstanceHolder993.Invoke(header)), Prefix);
             }
 
-            internal bool MatchesPattern(Header header) {
+            internal bool MatchesPattern(SubmittalType header) {
                 // The two StripMarkup'd strings are tested with ErrorCodeComparer in both argument
                 // orders, so a match in either direction counts; the header text is read and
                 // stripped again for each test.
@@ -174,7 +174,7 @@ namespace App {
 
             public AttachmentHandlerBase Owner;
 
-            public DeviceFile Filter;
+            public Submittal2 Filter;
 
             public FilterQueryScope() {
             }
@@ -183,7 +183,7 @@ namespace App {
             /// Owner and Filter must be set before this runs; the lookup uses Owner's
             /// IssueQueryBuilder.
             /// </summary>
-            internal DeviceFile QueryFilter() {
+            internal Submittal2 QueryFilter() {
                 return IssueQueryBuilder.Call(Owner).ResolveWithFallback(StaticInstanceHolder043.Call(Owner), Filter);
             }
         }
@@ -192,17 +192,17 @@ namespace App {
 
             public AttachmentHandlerBase Owner;
 
-            public DeviceFile Item;
+            public Submittal2 Item;
 
             public ItemQueryScope() {
             }
 
             /// <summary>
-            /// Owner and Item must be set before this runs; the merge uses Owner's
+            /// Owner and FileMetadata4 must be set before this runs; the merge uses Owner's
             /// IssueQueryBuilder.
             /// </summary>
-            internal DeviceFile QueryItem() {
-                return IssueQueryBuilder.Call(Owner).MergeProperties(StaticInstanceHolder043.Call(Owner), Item);
+            internal Submittal2 QueryItem() {
+                return IssueQueryBuilder.Call(Owner).MergeProperties(StaticInstanceHolder043.Call(Owner), FileMetadata4);
             }
         }
 
@@ -210,7 +210,7 @@ namespace App {
 
             public AttachmentHandlerBase Owner;
 
-            public DeviceFile Item;
+            public Submittal2 Item;
 
             public System.Collections.Generic.Dictionary<string, object> Parameters;
 
@@ -218,10 +218,10 @@ namespace App {
             }
 
             /// <summary>
-            /// Parameters is handed on as is; Owner, Item and Parameters must be set before this
+            /// Parameters is handed on as is; Owner, FileMetadata4 and Parameters must be set before this
             /// runs.
             /// </summary>
-            internal DeviceFile QueryWithParameters() {
+            internal Submittal2 QueryWithParameters() {
                 return IssueQueryBuilder.Call(Owner).MergePropertiesWithValues(StaticInstanceHolder043.Call(Owner), Item, Parameters);
             }
         }
@@ -258,12 +258,12 @@ namespace App {
         }
 
         private sealed class IdentityMatchScope {
-            public DeviceFile Other;
+            public Submittal2 Other;
 
             public IdentityMatchScope() {
             }
 
-            internal bool SameIdentity(DeviceFile file) {
+            internal bool SameIdentity(Submittal2 file) {
                 // Both files are read through SyncFlag93, so only that value decides whether they
                 // count as the same.
                 return FlagChecker.Call(SyncFlag93.Invoke(file), SyncFlag93.Invoke(Other));
@@ -321,13 +321,13 @@ namespace App {
             public PrimaryValueScope() {
             }
 
-            internal bool MatchesPrimary(DeviceFile file) {
+            internal bool MatchesPrimary(Submittal2 file) {
                 // Compares the file's SyncFlag93 value with PrimaryValue; SecondaryValue plays no
                 // part here.
                 return FlagChecker.Call(SyncFlag93.Invoke(file), PrimaryValue);
             }
 
-            internal bool MatchesSecondary(DeviceFile file) {
+            internal bool MatchesSecondary(Submittal2 file) {
                 // Tests whether the file's RootPathProvider value contains SecondaryValue, with
                 // the comparison mode taken from FeatureFlags.
                 return StringContains.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78552));
@@ -346,7 +346,7 @@ namespace App {
                 return FlagChecker.Call(InstanceHolder0309.Invoke(item), PrimaryValue);
             }
 
-            internal bool MatchesSecondaryValue(DeviceFile file) {
+            internal bool MatchesSecondaryValue(Submittal2 file) {
                 return StringContains.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78556));
             }
 
@@ -370,11 +370,11 @@ namespace App {
             public KeyValueScope() {
             }
 
-            internal bool HasKey(PendingChange change) {
+            internal bool HasKey(Issue5 change) {
                 return FlagChecker.Call(InstanceHolder1378.Invoke(change), Key);
             }
 
-            internal bool MatchesKeyValue(PendingChange change) {
+            internal bool MatchesKeyValue(Issue5 change) {
                 // The key must match before any value is looked at; with another key the answer is
                 // a FeatureFlags value.
                 if (FlagChecker.Call(InstanceHolder1378.Invoke(change), Key)) {
@@ -402,7 +402,7 @@ namespace App {
             public NamePatternScope() {
             }
 
-            internal bool MatchesName(PendingChange change) {
+            internal bool MatchesName(Issue5 change) {
                 return StringContains.Call(OptionSet06.Invoke(change), Name3, (System.StringComparison)FeatureFlags.Get(78580));
             }
 

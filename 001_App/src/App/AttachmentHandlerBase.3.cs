@@ -53,7 +53,7 @@ namespace App
                             // The change replaces an existing queued entry for the same file, and
                             // only when one is found; a file with no queued entry is not added
                             // here.
-                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<PendingChange>(update.IsSameFile));
+                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<Issue5>(update.IsSameFile));
                             if (index != FeatureFlags.Get(13500))
                             {
                                 InstanceHolder078.Call(InstanceHolder0126.Invoke(this), index, update.Target);
@@ -69,7 +69,7 @@ namespace App
                 }
 
                 // Queue up any File Removals from Tracking
-                foreach (PendingChange change in pendingChanges)
+                foreach (Issue5 change in pendingChanges)
                 {
                     try
                     {
@@ -79,7 +79,7 @@ namespace App
                         removal.Source = IssueQueryBuilder.Invoke(this).ResolveRemoval(StaticInstanceHolder043.Invoke(this), change);
                         if (removal.Source != null)
                         {
-                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<PendingChange>(removal.IsSameItem));
+                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<Issue5>(removal.IsSameItem));
                             if (index != FeatureFlags.Get(13504))
                             {
                                 InstanceHolder078.Call(InstanceHolder0126.Invoke(this), index, removal.Source);
@@ -93,7 +93,7 @@ namespace App
                 }
                 if (DirSyncFlag.Invoke(this))
                 {
-                    foreach (PendingChange change in InstanceHolder0126.Invoke(this))
+                    foreach (Issue5 change in InstanceHolder0126.Invoke(this))
                     {
                         var pathContext = new PathContext();
                         pathContext.Path = IssueQueryBuilder.Invoke(this).GetPath(change, new bool?(DirSyncFlag.Invoke(this)));
@@ -123,7 +123,7 @@ namespace App
             {
                 // The loop runs over a snapshot, so deviceFiles can change during the pass without
                 // breaking the enumeration. It is cleared at the end in any case.
-                foreach (DeviceFile file in deviceFiles.ToList())
+                foreach (Submittal2 file in deviceFiles.ToList())
                 {
                     var idContext = new IdContext();
                     idContext.Id3 = file;
@@ -146,10 +146,10 @@ namespace App
                             // The row values are built before this call and passed to the merge in
                             // the same order.
                             InstanceHolder0218.Call(idContext.Id3, StringTable2.Get(71799));
-                            DeviceFile merged = MergePropertiesWithValues(idContext.Id3, idContext.Id3, values);
+                            Submittal2 merged = MergePropertiesWithValues(idContext.Id3, idContext.Id3, values);
                             // The merged file replaces the entry with the same id, and only when
                             // one is found; otherwise it is only logged.
-                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<DeviceFile>(idContext.IsSameId));
+                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<Submittal2>(idContext.IsSameId));
                             if (index != FeatureFlags.Get(13528))
                             {
                                 DeviceFileListWriter.Call(InstanceHolder0652.Invoke(this), index, merged);
@@ -177,18 +177,18 @@ namespace App
                     }
                     // This copy is needed because the loop below writes into the same list by
                     // index, and a List<T> enumerator throws once its list has been changed.
-                    List<DeviceFile> localFiles = InstanceHolder0652.Invoke(this).ToList();
-                    List<DeviceFile> remoteFiles = IssueQueryBuilder.Invoke(this).LoadRemoteFiles(StaticInstanceHolder043.Invoke(this), EmptyListProvider.Value);
-                    foreach (DeviceFile file in localFiles)
+                    List<Submittal2> localFiles = InstanceHolder0652.Invoke(this).ToList();
+                    List<Submittal2> remoteFiles = IssueQueryBuilder.Invoke(this).LoadRemoteFiles(StaticInstanceHolder043.Invoke(this), EmptyListProvider.Value);
+                    foreach (Submittal2 file in localFiles)
                     {
                         var pairContext = new IdPairContext();
                         pairContext.Id2 = file;
-                        DeviceFile remote = remoteFiles.FirstOrDefault(pairContext.IsSameIdentity);
+                        Submittal2 remote = remoteFiles.FirstOrDefault(pairContext.IsSameIdentity);
                         // Local files with no matching remote identity are left as they are.
                         if (remote != null)
                         {
                             var nameContext = new FileNameContext();
-                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<DeviceFile>(pairContext.IsEquivalentId));
+                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<Submittal2>(pairContext.IsEquivalentId));
                             if (index != FeatureFlags.Get(13540))
                             {
                                 DeviceFileListWriter.Call(InstanceHolder0652.Invoke(this), index, remote);

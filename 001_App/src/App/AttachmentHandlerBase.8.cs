@@ -60,7 +60,7 @@ namespace App
             string sourcePath = ResolveSourcePath(entry, fileName, out useEntry);
             // The index lookup receives the entry only when ResolveSourcePath says to use it;
             // otherwise ValueHolder.Value is passed in its place.
-            PendingChange existing = (!useEntry) ? GetOrAddIndexEntry(sourcePath, syncInfo, ValueHolder.Value) : GetOrAddIndexEntry(sourcePath, syncInfo, entry);
+            Issue5 existing = (!useEntry) ? GetOrAddIndexEntry(sourcePath, syncInfo, ValueHolder.Value) : GetOrAddIndexEntry(sourcePath, syncInfo, entry);
             // An entry that can be neither read nor written returns this empty metadata rather
             // than null.
             FileMetadata2 result = new FileMetadata2();
@@ -72,7 +72,7 @@ namespace App
                     bool isPending;
                     string message;
                     bool replace;
-                    PendingChange change = ReadPendingChange(entry, existing, out isPending, out message, out replace);
+                    Issue5 change = ReadPendingChange(entry, existing, out isPending, out message, out replace);
                     // With an existing index entry the read change is merged into it; without one
                     // it is merged with the base instead.
                     state.ExpectedType = ((existing != null) ? MergeSyncItem(existing, change, replace) : MergeWithBase(change));
@@ -97,7 +97,7 @@ namespace App
                     {
                         // FeatureFlags.Get(14324) is the not-found result; only a found match is
                         // replaced, and it keeps the cached items of the change it replaces.
-                        int index = SingletonHolder0572.Invoke(InstanceHolder0126.Get(this), new System.Predicate<PendingChange>(state.IsExactType));
+                        int index = SingletonHolder0572.Invoke(InstanceHolder0126.Get(this), new System.Predicate<Issue5>(state.IsExactType));
                         if (index != FeatureFlags.Get(14324))
                         {
                             System.Collections.Generic.List<CachedItem> cachedItems = SingletonHolder22.Invoke(Sentinel60.Invoke(InstanceHolder0126.Get(this), index));

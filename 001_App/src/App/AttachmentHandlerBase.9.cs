@@ -23,14 +23,14 @@ namespace App
             string fileName = System.IO.Path.GetFileName(path);
             bool touched;
             string targetPath = ResolveTargetPath(entry, fileName, out touched);
-            DeviceFile existing = FindDeviceFile(targetPath, syncInfo, entry, touched);
+            Submittal2 existing = FindDeviceFile(targetPath, syncInfo, entry, touched);
             FileMetadata2 result = new FileMetadata2();
             try
             {
                 if (CanCreate(entry))
                 {
                     EntryDraft draft = new EntryDraft();
-                    DeviceFile record = CreateDeviceFile(entry, existing);
+                    Submittal2 record = CreateDeviceFile(entry, existing);
                     // A record whose path is not yet tracked gets a new entry. If its name or
                     // source path is empty, it falls back to the latest entry instead, so no entry
                     // is built from blank values.

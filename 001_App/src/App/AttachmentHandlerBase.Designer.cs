@@ -24,13 +24,13 @@ namespace App
 
         private sealed class PairComparer
         {
-            public Item Target;
+            public FileMetadata4 Target;
 
             public PairComparer()
             {
             }
 
-            internal bool IsSameAs(Item other)
+            internal bool IsSameAs(FileMetadata4 other)
             {
                 return
                     FlagChecker.Invoke(
@@ -38,7 +38,7 @@ namespace App
                         InstanceHolder63.Call(this.Target));
             }
 
-            internal bool IsEquivalentTo(Item other)
+            internal bool IsEquivalentTo(FileMetadata4 other)
             {
                 return
                     FlagChecker.Invoke(
@@ -123,13 +123,13 @@ namespace App
 
         private sealed class EntryProcessingState
         {
-            public PendingChange ExpectedType;
+            public Issue5 ExpectedType;
 
             public EntryProcessingState()
             {
             }
 
-            internal bool IsExactType(PendingChange change)
+            internal bool IsExactType(Issue5 change)
             {
                 return
                     FlagChecker.Invoke(
@@ -140,13 +140,13 @@ namespace App
 
         private sealed class EntryDraft
         {
-            public DeviceFile ExpectedMember;
+            public Submittal2 ExpectedMember;
 
             public EntryDraft()
             {
             }
 
-            internal bool IsSameMember(DeviceFile file)
+            internal bool IsSameMember(Submittal2 file)
             {
                 return
                     FlagChecker.Invoke(
@@ -155,7 +155,7 @@ namespace App
                             .ExpectedMember));
             }
 
-            internal bool IsMemberOfExpected(DeviceFile member)
+            internal bool IsMemberOfExpected(Submittal2 member)
             {
                 return
                     FlagChecker.Invoke(
@@ -167,15 +167,15 @@ namespace App
 
         private sealed class LoadState
         {
-            public DeviceFile Value2;
+            public Submittal2 Value2;
 
-            public global::System.Func<DeviceFile, bool> matchPredicate;
+            public global::System.Func<Submittal2, bool> matchPredicate;
 
             public LoadState()
             {
             }
 
-            internal bool MatchesValue(DeviceFile file)
+            internal bool MatchesValue(Submittal2 file)
             {
                 return
                     FlagChecker.Invoke(
@@ -234,7 +234,7 @@ namespace App
             {
             }
 
-            internal bool IsInNamespace(PendingChange change)
+            internal bool IsInNamespace(Issue5 change)
             {
                 return
                     FlagChecker.Invoke(
@@ -243,7 +243,7 @@ namespace App
                         this.NamespaceName);
             }
 
-            internal bool IsInNamespaceExact(PendingChange change)
+            internal bool IsInNamespaceExact(Issue5 change)
             {
                 return
                     FlagChecker.Invoke(
@@ -263,7 +263,7 @@ namespace App
             {
             }
 
-            internal bool MatchesTypeName(PendingChange change)
+            internal bool MatchesTypeName(Issue5 change)
             {
                 if (FlagChecker.Invoke(
                     DocumentClient3.NormalizeName(
@@ -290,7 +290,7 @@ namespace App
             {
             }
 
-            internal bool MatchesFullName(PendingChange change)
+            internal bool MatchesFullName(Issue5 change)
             {
                 return
                     FlagChecker.Invoke(
@@ -307,7 +307,7 @@ namespace App
             {
             }
 
-            internal bool MatchesSignature(DeviceFile file)
+            internal bool MatchesSignature(Submittal2 file)
             {
                 return
                     FlagChecker.Invoke(
@@ -331,7 +331,7 @@ namespace App
             {
             }
 
-            internal bool MatchesScopedMember(DeviceFile file)
+            internal bool MatchesScopedMember(Submittal2 file)
             {
                 if (!InstanceHolder0527.Invoke(this.Candidate1))
                 {
@@ -355,7 +355,7 @@ namespace App
                 return FeatureFlags.Get(78468) != 0;
             }
 
-            internal bool MatchesScopedMemberStrict(DeviceFile file)
+            internal bool MatchesScopedMemberStrict(Submittal2 file)
             {
                 if (FlagChecker.Invoke(
                     DocumentClient3.NormalizeName(
@@ -394,7 +394,7 @@ namespace App
             {
             }
 
-            internal bool MatchesMemberName(DeviceFile file)
+            internal bool MatchesMemberName(Submittal2 file)
             {
                 return
                     FlagChecker.Invoke(
@@ -417,7 +417,7 @@ namespace App
             {
             }
 
-            internal bool MatchesQualified(DeviceFile file)
+            internal bool MatchesQualified(Submittal2 file)
             {
                 if (FlagChecker.Invoke(
                     DocumentClient3.NormalizeName(
@@ -492,7 +492,7 @@ namespace App
 
         private sealed partial class OwnerMatchScope
         {
-            public DeviceFile ParameterMember;
+            public Submittal2 ParameterMember;
 
             public string ParameterTypeName;
 
@@ -502,7 +502,7 @@ namespace App
             {
             }
 
-            internal bool IsSameParameterMember(DeviceFile file)
+            internal bool IsSameParameterMember(Submittal2 file)
             {
                 return
                     FlagChecker.Invoke(

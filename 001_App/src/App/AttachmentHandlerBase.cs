@@ -1,8 +1,8 @@
 using Talnelia.Bim360.Forge.Dto.ApiObjects;
 using WelvaVia.Logging;
 using Talnelia._360Sync.Platform.Extension;
-using Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.Platform.Extension.IntegrationExtensions;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using System;
 using System.Collections.Generic;
 
@@ -19,7 +19,7 @@ namespace App
     {
         private DocumentClient3 projectSettings;
 
-        private string hubId;
+        internal string hubId;
 
         private ForgeProject project;
 
@@ -54,7 +54,7 @@ namespace App
         /// <summary>
         /// Starts false for every new instance.
         /// </summary>
-        private Boolean isInitialized = false;
+        internal Boolean isInitialized = false;
 
         private bool isRunning;
 

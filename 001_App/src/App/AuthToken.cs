@@ -1,6 +1,19 @@
 namespace App
 {
+    /// <summary>
+    /// The signed-in user's profile as the user-profile endpoint returns it; the login source
+    /// compares UserName with the connection's user.
+    /// </summary>
     public sealed class AuthToken
     {
+        public string UserId { get; set; }
+
+        public string UserName { get; set; }
+
+        public string EmailId { get; set; }
+
+        public string FirstName { get; set; }
+
+        public string LastName { get; set; }
     }
 }

@@ -38,9 +38,9 @@ namespace App
             _connectionSettings = connectionSettings;
         }
 
-        public Type EndPointType => typeof(TwoLeggedEndpoint);
+        public Type EndPointType => typeof(SyncIntegration);
 
-        public Requirements DataSource => Requirements.TwoLegged;
+        public Requirements DataSource => Requirements.Bim360HQ;
 
         public int Priority => 2;
 
@@ -51,8 +51,23 @@ namespace App
             // The lambda defers the lookup of an existing client for this client id until the
             // shared check runs it.
             return ShouldAttempt(integration,
-                                 () => integrationConnections.GetConnection<DocumentClient3>(_connectionSettings.ClientId, null),
+                                 () => integrationConnections.GetConnection<DocumentClient3>(_connectionSettings.ForgeHQClientId, null),
                                  out doNotAttemptReason);
+        }
+
+        /// <summary>
+        /// Refuses the attempt when a client for this connection is already open; the lookup runs
+        /// only here, when the check is made.
+        /// </summary>
+        private static bool ShouldAttempt<T>(IIntegration integration, Func<T> findExisting, out string doNotAttemptReason) where T : class
+        {
+            doNotAttemptReason = null;
+            if (findExisting() != null)
+            {
+                doNotAttemptReason = "Cannot initializing connection there is an existing connection with the same client id.";
+                return false;
+            }
+            return true;
         }
 
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
@@ -62,7 +77,7 @@ namespace App
             // not just this client.
             System.Net.ServicePointManager.SecurityProtocol = (System.Net.SecurityProtocolType)ConstantTable.Get(22640);
             DocumentClient3 newConnection = new DocumentClient3(_socurity.ClientId, _socurity.ClientSecret,
-                                                                EnumParser.Parse<ServerLocation>(_connectionSettings.ServerLocation), _socurity.Permissions,
+                                                                EnumParser.Parse<ServerLocation>(_connectionSettings.ForgeServer), _socurity.Permissions,
                                                                 Program.AppLogger,
                                                                 ConstantTable.Get(22644) != 0);
             // The new client is kept only if its connection check passes; otherwise the holder
@@ -71,7 +86,7 @@ namespace App
             {
                 // The connection is registered under the impersonated user name, while the key is
                 // the settings client id.
-                retVal = newConnection.AsIntegrationConnection(_socurity.ConnectAsUser, _connectionSettings.ClientId, "");
+                retVal = new IntegrationConnection(newConnection, _socurity.ConnectAsUser, _connectionSettings.ForgeHQClientId, "");
             }
             return retVal;
         }

@@ -93,14 +93,14 @@ namespace App
             }
         }
 
-        public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.LocalFileVersion localFileVersion, bool isAdminModeEnabled)
+        public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, FileSync.SyncOptions counts, bool isAdminModeEnabled)
         {
-            if (context.Options.UseSourceNameRules)
+            if (context.Configuration.ReplaceUnsupportedChars)
             {
-                InvalidNameCharacters = folder.Integration.InvalidNameCharacters;
+                InvalidNameCharacters = folder.Source.InvalidNameCharacters;
             }
 
-            if (localFileVersion.Size > ConstantTable.Get(16112))
+            if (counts.FileCount > ConstantTable.Get(16112))
             {
                 throw new InvalidOperationException(string.Format(StringTable.Get(87089), IntegrationName));
             }
@@ -127,7 +127,7 @@ namespace App
             // node under a different parent.
             FolderNode existing = folders
                 .Where(node => PathComparer.AreEqual(node.ParentId, parentId, ConstantTable.Get(78636) != 0)
-                    ? node.Name == folderName
+                    ? node.name == folderName
                     : ConstantTable.Get(78640) != 0)
                 .FirstOrDefault();
             if (existing != null)
@@ -179,7 +179,7 @@ namespace App
             return NormalizeName(folder.Item1);
         }
 
-        public FileEntry[] GetFileItems(string path, ConfigFileSyncMapping configFileSyncMapping, bool useFiles = false, bool isAdminModeEnabled = false)
+        public FileEntry4[] GetFileItems(string path, ConfigFileSyncMapping configFileSyncMapping = null, bool useFiles = false, bool isAdminModeEnabled = false)
         {
             var folders = new List<FolderNode>();
             foreach (FolderNode node in Glue.ProjectInfo.Folders)
@@ -192,16 +192,16 @@ namespace App
             // lower-cased Type matches the string.
             return folders
                 .Where(node => PathComparer.AreEqual(node.Id, path, ConstantTable.Get(78644) != 0))
-                .Where(node => IsSyncableFolder(node))
+                .Where(node => IsFolderNameValid(node.type))
                 .SelectMany(node => (IEnumerable<FolderNode>)node.Children)
-                .Where(node => node.Type.ToLower() == StringTable.Get(281665))
+                .Where(node => (node.type ?? "").ToLower() == StringTable.Get(281665))
                 .Select(node =>
                 {
-                    FileEntry entry = new FileEntry();
-                    entry.Name = DecodeName(node.Name);
+                    FileEntry4 entry = new FileEntry4();
+                    entry.FileName = DecodeName(node.name);
                     entry.LastModified = node.LastModified;
-                    entry.Tag = node;
-                    entry.Size = Convert.ToInt64(node.FileSize);
+                    entry.Source = node;
+                    entry.FileSize = node.FileSize;
                     return entry;
                 })
                 .ToArray();
@@ -223,12 +223,12 @@ namespace App
                 .ToArray();
         }
 
-        public DirectoryEntry[] GetEntries(string projectId)
+        public ChildItem[] GetEntries(string projectId)
         {
             return null;
         }
 
-        public DirectoryEntry[] GetAllEntries(string projectPath = null)
+        public ChildItem[] GetAllEntries(string projectPath = null)
         {
             return null;
         }
@@ -242,12 +242,12 @@ namespace App
         {
         }
 
-        public string UploadFile2(FileEntry entry, string localFolder, string projectId = null, bool isAdminModeEnabled = false)
+        public string UploadFile2(FileEntry4 entry, string localFolder, string projectId = null, bool isAdminModeEnabled = false)
         {
             // The cleanup path is set before the existence check. Cleanup therefore still targets
             // it when the exception below is thrown.
-            DownloadFile_ToCleanup = Path.Combine(localFolder, entry.Name);
-            if (!Glue.FileExists(localFolder, entry.Name, Glue.ProjectInfo.Id))
+            DownloadFile_ToCleanup = Path.Combine(localFolder, entry.FileName);
+            if (!Glue.FileExists(localFolder, entry.FileName, Glue.ProjectInfo.Id))
             {
                 throw new Exception(StringTable.Get(87233));
             }
@@ -266,14 +266,14 @@ namespace App
             DownloadFile_ToCleanup = string.Empty;
         }
 
-        public string BuildDestinationPath(string localFilePath, string integrationFilePath, FileSync.FileSyncInfo fileSyncInfo, FileEntry serverFile, bool isAdminModeEnabled = false)
+        public string BuildDestinationPath(string localFilePath, string integrationFilePath, FileSync.FileSyncInfo fileSyncInfo, FileEntry4 serverFile, bool isAdminModeEnabled = false)
         {
             string fileName = PathNormalizer.GetFileName(integrationFilePath);
             string integrationRelativePath = PathNormalizer.GetDirectoryName(integrationFilePath);
 
-            // With no RootFolder the directory argument is empty. Otherwise the decoded relative
-            // directory is passed alongside the raw one.
-            string integrationRelativeDirectory = RootFolder.IsNullOrEmpty() ? string.Empty : DecodeName(integrationRelativePath);
+            // With no model name (the connector's root) the directory argument is empty. Otherwise
+            // the decoded relative directory is passed alongside the raw one.
+            string integrationRelativeDirectory = HasValue(ModelName) ? string.Empty : DecodeName(integrationRelativePath);
 
             GlueUploadFileResponseDto_V1 fileUploadResponse = Glue.UploadFile(fileName, integrationRelativePath, ProjectId, localFilePath, integrationRelativeDirectory);
 
@@ -285,7 +285,7 @@ namespace App
             return fileUploadResponse.UploadId();
         }
 
-        public void MarkForDeletion(FileEntry entry, bool isAdminModeEnabled = false)
+        public void MarkForDeletion(FileEntry4 entry, bool isAdminModeEnabled = false)
         {
             throw new NotSupportedException();
         }
@@ -299,7 +299,7 @@ namespace App
             return name;
         }
 
-        public bool IsFolderItem(FileEntry entry)
+        public bool IsFolderItem(FileEntry4 entry)
         {
             if (entry == null)
             {
@@ -310,10 +310,10 @@ namespace App
             // ignored.
             if (!HasValue(ModelName))
             {
-                return PathComparer.AreEqual(ModelName, entry.Name, ConstantTable.Get(16144) != 0);
+                return PathComparer.AreEqual(ModelName, entry.FileName, ConstantTable.Get(16144) != 0);
             }
 
-            string extension = PathNormalizer.GetExtension(entry.Name);
+            string extension = PathNormalizer.GetExtension(entry.FileName);
 
             // The array size and every slot index come from constants. They must stay in step, or
             // an assignment throws IndexOutOfRangeException or leaves a null slot. One string id
@@ -366,13 +366,13 @@ namespace App
             return ConstantTable.Get(16288) != 0;
         }
 
-        public bool ShouldSkipItem(bool isAdminModeEnabled, FileEntry localEntry, FileEntry serverEntry)
+        public bool ShouldSkipItem(bool isAdminModeEnabled, FileEntry4 localEntry, FileEntry4 serverEntry)
         {
             // When ModelName holds text, the decision rests only on the local entry's name. A null
             // localEntry passes a null name to the comparer.
             if (!HasValue(ModelName))
             {
-                return PathComparer.AreEqual(ModelName, localEntry?.Name, ConstantTable.Get(16292) != 0);
+                return PathComparer.AreEqual(ModelName, localEntry?.FileName, ConstantTable.Get(16292) != 0);
             }
 
             // A local entry with no server counterpart gets a fixed answer from the constant
@@ -382,7 +382,7 @@ namespace App
                 return ConstantTable.Get(16296) != 0;
             }
 
-            return PathComparer.AreEqual(localEntry?.Name, serverEntry?.Name, ConstantTable.Get(16300) != 0);
+            return PathComparer.AreEqual(localEntry?.FileName, serverEntry?.FileName, ConstantTable.Get(16300) != 0);
         }
 
         public bool IsValidName(string name)
@@ -419,7 +419,7 @@ namespace App
         {
             var folders = new List<FolderNode>();
             var children = new List<FolderNode>();
-            if (IsFolderNameValid(folder.Type))
+            if (IsFolderNameValid(folder.type))
             {
                 folders.Add(folder);
                 children = folder.Children;
@@ -430,7 +430,7 @@ namespace App
             {
                 foreach (FolderNode child in children)
                 {
-                    if (IsFolderNameValid(child.Type))
+                    if (IsFolderNameValid(child.type))
                     {
                         folders.AddRange(FlattenFolders(child));
                     }
@@ -459,7 +459,7 @@ namespace App
                 // dropped here. For example, a path built as separator+A+separator+B yields A/B
                 // when the prefix length equals the separator length.
                 path = path.Substring(ConstantTable.Get(16320));
-                return (useName ? current.Name : path, current.Id);
+                return (useName ? current.name : path, current.Id);
             }
 
             // A null Children list is treated as empty. At the top level the project's own folder
@@ -470,7 +470,7 @@ namespace App
 
             foreach (FolderNode child in children)
             {
-                (string, string) found = FindFolder(projectInfo, match, path + StringTable.Get(33653) + child.Name, child, useName);
+                (string, string) found = FindFolder(projectInfo, match, path + StringTable.Get(33653) + child.name, child, useName);
                 // A null Id means not found in that branch. The first depth-first match wins, so a
                 // duplicate Id deeper in a later branch is never reached.
                 if (found.Item2 != null)

@@ -22,9 +22,9 @@ namespace App
             _connectionSettings = connectionSettings;
         }
 
-        public Type EndPointType => typeof(BCCEndpoint);
+        public Type EndPointType => typeof(Bim360Integration);
 
-        public Requirements DataSource => Requirements.ConstructionCloud;
+        public Requirements DataSource => Requirements.Bim360Glue;
 
         public int Priority => 1;
 
@@ -35,7 +35,7 @@ namespace App
             doNotAttemptReason = null;
             // An empty or whitespace email ends the check here, before the general reason below is
             // set.
-            var userEmail = _connectionSettings.UserEmailAddress;
+            var userEmail = _connectionSettings.UserName;
             if (string.IsNullOrWhiteSpace(userEmail))
             {
                 doNotAttemptReason = "Cannot initializing connection user email is not defined.";
@@ -56,20 +56,18 @@ namespace App
             // check fails.
             var retVal = ConnectionHolder.Connection;
 
-            var serverLocation = EnumParser.Parse<ApiServerLocation>(_connectionSettings.ServerLocation);
-            var newConnection = new Bim360Session(Program.AppLogger)
-            {
-                Client = Program.ClientFactories.CreateClient(UserName,
-                                                              Program.BuildConnectionUrl(_connectionSettings.ServerStamp, ConstantTable.Get(22532) != 0, ConstantTable.Get(22536) != 0),
-                                                              _connectionSettings.UserEmailAddress,
-                                                              serverLocation)
-            };
+            var serverLocation = EnumParser.Parse<ApiServerLocation>(_connectionSettings.GlueServer);
+            var newConnection = new Bim360Session(Program.ClientFactories.CreateClient(UserName,
+                                                                       Program.BuildConnectionUrl(_connectionSettings.Password, ConstantTable.Get(22532) != 0, ConstantTable.Get(22536) != 0),
+                                                                       _connectionSettings.GlueCompanyId,
+                                                                       serverLocation),
+                                                  Program.AppLogger);
             if (newConnection.ValidateToken(ConstantTable.Get(22540) != 0))
             {
                 // Credentials are stored only after the token validates, so a rejected token
                 // leaves no login state on the session.
-                newConnection.SetLoginCredentials(newConnection.Credentials);
-                retVal = IntegrationExtensions.AsIntegrationConnection(newConnection, UserName, _connectionSettings.ClientId, "");
+                newConnection.SetLoginCredentials(newConnection.LoginCredentials);
+                retVal = new IntegrationConnection(newConnection, UserName, _connectionSettings.ConnectionId, "");
             }
             return retVal;
         }

@@ -30,9 +30,9 @@ namespace App
         public bool connectionNeedsSaving;
 
 
-        public Type EndPointType => typeof(ThreeLeggedEndpoint);
+        public Type EndPointType => typeof(SyncIntegration);
 
-        public Requirements DataSource => Requirements.ThreeLegged;
+        public Requirements DataSource => Requirements.Bim360TeamDocs;
 
         public int Priority => 3;
 
@@ -48,11 +48,19 @@ namespace App
             doNotAttemptReason = null;
             // The lookup result is unused; the reason is always set and the answer comes only from
             // the app setting.
-            var tlConnection = integrationConnections.GetConnection<ThreeLeggedEndpoint>(null);
+            var tlConnection = integrationConnections.GetConnection<DocumentClient3>(null);
             {
                 doNotAttemptReason = "Cannot initializing connection there is an existing three leg connection.";
-                return Program.AppSettings.AttemptThreeLeggedConnection;
+                return AttemptThreeLeggedConnection();
             }
+        }
+
+        /// <summary>
+        /// The app setting; without a settings file the attempt is allowed.
+        /// </summary>
+        private static bool AttemptThreeLeggedConnection()
+        {
+            return !System.IO.File.Exists(ApplicationSettings.SettingsFilePath) || ApplicationSettings.Load().AttemptThreeLeggedConnection;
         }
 
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
@@ -60,7 +68,7 @@ namespace App
             var retVal = ConnectionHolder.Connection;
 
             DocumentClient3 newConnection = new DocumentClient3(_socurity.ClientId, _socurity.ClientSecret,
-                                                                EnumParser.Parse<ServerLocation>(_connectionSettings.ServerLocation), _socurity.Permissions,
+                                                                EnumParser.Parse<ServerLocation>(_connectionSettings.ForgeServer), _socurity.Permissions,
                                                                 Program.AppLogger,
                                                                 ConstantTable.Get(22704) != 0);
             var userConnectionData = UserConnectionData.GetCurrent();
@@ -87,7 +95,7 @@ namespace App
                 // settings user is rejected.
                 if (authToken != null && string.Equals(authToken.UserName.ToLower(), _connectionSettings.UserName.ToLower()))
                 {
-                    retVal = newConnection.AsIntegrationConnection(UserName, _connectionSettings.ClientId, "");
+                    retVal = new IntegrationConnection(newConnection, UserName, _connectionSettings.ForgeHQClientId, "");
                 }
                 else
                 {

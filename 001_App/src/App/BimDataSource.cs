@@ -31,7 +31,7 @@ namespace App
             doNotAttemptReason = null;
 
             // Get connection settings and ensure they exist
-            var connectionSettings = integration.AttemptGetConnectionSettings(DataSource, false);
+            var connectionSettings = integration.GetLoginAuthorizationComponents(DataSource, false);
             // The settings are read by index and cast: 0 is the client id, 1 is the secret, 2 is
             // the scope. A different type at any index throws InvalidCastException. These
             // credentials are reused by InitializeIntegrationConnection and ForgetConnection, so
@@ -47,26 +47,36 @@ namespace App
             // with it.
             if (string.IsNullOrEmpty(_2lCredentials.ClientId))
             {
-                doNotAttemptReason = Talnelia.Programs._360Sync.Localizations.Windows.TwoLeggedIntegrationEditDialog__00054;
+                doNotAttemptReason = "The connection has no client id.";
                 return true;
             }
 
-            // A null result from IsValid counts as invalid.
-            var validIntegrationScope = _bim360ConnectionSettings.IsValid() ?? false;
-            doNotAttemptReason = validIntegrationScope ? null : Talnelia.Programs._360Sync.Localizations.Windows.ConnectionForm_044;
+            // A null IsConnectionValid counts as invalid.
+            var validIntegrationScope = _bim360ConnectionSettings.IsConnectionValid ?? false;
+            doNotAttemptReason = validIntegrationScope ? null : "The connection settings are not valid.";
             return validIntegrationScope;
         }
 
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
         {
-            var serverLocation = EnumParser.Parse<BimFieldClient.ApiServerLocation>(_bim360ConnectionSettings.ApiServerLocation);
+            // Without a prior ShouldAttemptConnection (the settings bridge has no integration) the
+            // client id and secret come from the connection settings.
+            if (string.IsNullOrEmpty(_2lCredentials.ClientId))
+            {
+                _2lCredentials = new ForgeCredentials
+                {
+                    ClientId = _bim360ConnectionSettings.ForgeHQClientId,
+                    ClientSecret = IntegrationBuilder.ToSecureString(Program.BuildConnectionUrl(_bim360ConnectionSettings.ForgeHQClientSecret ?? "", true, true))
+                };
+            }
+            var serverLocation = EnumParser.Parse<BimFieldClient.ApiServerLocation>(_bim360ConnectionSettings.FieldServer);
             var client = new BimFieldClient(_2lCredentials.ClientId, _2lCredentials.ClientSecret, _2lCredentials.Permissions,
                 Program.AppLogger, false, serverLocation);
 
             // Instantiate a new connection
             var programUser = UserConnectionData.GetCurrent();
 
-            Program.AppLogger.Trace(Talnelia.Programs._360Sync.Localizations.LogMessage.IntegrationFactory__001);
+            Program.AppLogger.Trace("Starting the BIM 360 Field session.");
             // The first callback supplies the stored refresh token. The second saves any renewed
             // token. Both are keyed by user name plus client id, so changing either one loses the
             // stored login.
@@ -92,8 +102,8 @@ namespace App
                 && string.Equals(loginData.UserId.ToLower(), _bim360ConnectionSettings.UserName?.ToLower()))
             {
                 // Create the connection
-                BimFieldClient.ConnectionTimeout = _bim360ConnectionSettings.ConnectionTimeout;
-                return new IntegrationConnection(client, UserName, _bim360ConnectionSettings.UniqueKey);
+                BimFieldClient.ConnectionTimeout = _bim360ConnectionSettings.Timeout;
+                return new IntegrationConnection(client, UserName, _bim360ConnectionSettings.ConnectionId);
             }
 
             // On a failed or mismatched login, callers see LoginRequired set and receive the

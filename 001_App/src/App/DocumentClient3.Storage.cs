@@ -27,6 +27,22 @@ namespace App
             return ApiClient4.ReadResponse(ForgeConnectionData, request, json);
         }
 
+        /// <summary>
+        /// Writes the byte range [start, start + length) of the file at the address into the
+        /// stream at the same position.
+        /// </summary>
+        private static void WriteSegment(long start, int length, string sourceUrl, Stream target)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(sourceUrl);
+            request.AddRange(start, start + length - 1);
+            using (var response = request.GetResponse())
+            using (Stream source = response.GetResponseStream())
+            {
+                target.Position = start;
+                source.CopyTo(target);
+            }
+        }
+
         private sealed partial class ExtractContext
         {
             /// <summary>

@@ -93,7 +93,7 @@ namespace App
     {
       get
       {
-        return IntegrationExtensions.Requirements.DatasourceBok;
+        return IntegrationExtensions.Requirements.Egnyte;
       }
     }
 
@@ -120,11 +120,11 @@ namespace App
       AuthorizationClosure closure = new AuthorizationClosure();
       closure.owner = this;
       closure.userConnectionData = UserConnectionData.GetCurrent();
-      log.LogDebug("About to setup the Egnyte Connection.");
+      log.Debug("About to setup the Egnyte Connection.");
 
       FolderClient client = new FolderClient(this.ClientId, this.ClientSecret, this.CallbackUrl, this.Subdomain,
         new Func<string>(closure.GetClientSecret), new Action<string>(closure.SetClientSecret), log, skipBrowserLogin);
-      log.LogDebug("Done setting up the Egnyte Connection.");
+      log.Debug("Done setting up the Egnyte Connection.");
 
       // The field is set even when the result is null, so after a failed sign-in it holds null.
       UserProfile3 currentUser = client.GetCurrentUser();
@@ -156,7 +156,7 @@ namespace App
       doNotAttemptReason = null;
       // With no stored info, a three-slot empty array leaves all three values null instead of
       // failing on the index. Slot 0 is the ID, 1 the secret and 2 the callback.
-      var array = integration.SearchInfoForDataSource(this.EndPointType, false) ?? new object[3];
+      var array = integration.GetLoginAuthorizationComponents(this.DataSource, false) ?? new object[3];
 
       this.ClientId = array[0] as string;
       this.ClientSecret = array[1] as SecureString;

@@ -135,12 +135,26 @@ namespace App
         /// </summary>
         public int TempRowIndes { get; set; }
         public List<CustomAttribute2> CustomAttributes { get; set; }
+
+        /// <summary>
+        /// Fields of a spreadsheet import: who answered, the free-text location, category,
+        /// priority, start date and the id the issue has in another system.
+        /// </summary>
+        public string AnsweredBy { get; set; }
+        public string LocationDetails { get; set; }
+        public string CategoryId { get; set; }
+        public string CategoryName { get; set; }
+        public string Priority { get; set; }
+        public string StartDate { get; set; }
+        public string ExternalId { get; set; }
     }
                    
     //----------------------------------------------------------Definir Attribute
     public sealed class CustomAttribute2
     {
         public string Id { get; set; }
+        /// <summary>Id of the attribute definition the value belongs to.</summary>
+        public string AttributeDefinitionId { get; set; }
         public string Title { get; set; }
         public string Type { get; set; }
         public string Value { get; set; }

@@ -100,11 +100,11 @@ namespace App
             return ConstantTable.Get(15996) != 0;
         }
 
-        public void SyncFiles(SyncContext context, Talnelia._360Sync.WindowsSync.FileSync.FolderInfo folder, Talnelia._360Sync.WindowsSync.FileSync.SyncDestination destination, bool Silent)
+        public void SyncFiles(SyncContext context, Talnelia._360Sync.WindowsSync.FileSync.FolderInfo folder, Talnelia._360Sync.WindowsSync.FileSync.SyncOptions counts, bool Silent)
         {
-            if (context.Settings.ApplyNameRules)
+            if (context.Configuration.ReplaceUnsupportedChars)
             {
-                this.InvalidNameCharacters = folder.Integration.InvalidNameCharacters;
+                this.InvalidNameCharacters = folder.Source.InvalidNameCharacters;
             }
         }
 
@@ -127,7 +127,7 @@ namespace App
                     if (Talnelia.StringExtensions.AreEqual(pending.FileName, PendingFile.FileNameSelector(web_file), ConstantTable.Get(16004) != 0))
                     {
                         this.Log.InfoFormat(StringTable.Get(86731), web_file.FullFileName);
-                        Talnelia._360Sync.WindowsSync.FileSync.UpdateRemoteDate(pending.Source, FormatDate(web_file.LastModified));
+                        UpdateRemoteDate(pending.Source, FormatDate(web_file.LastModified));
                     }
                 }
             }
@@ -187,7 +187,7 @@ namespace App
             return this.NormalizeName(path.Substring(path.LastIndexOf(StringTable.Get(33653)) + ConstantTable.Get(16020)));
         }
 
-        public FileEntry[] GetFileItems(string path, Talnelia._360Sync.WindowsSync.ConfigFileSyncMapping mapping, bool isFolder = false, bool silent = false)
+        public FileEntry4[] GetFileItems(string path, Talnelia._360Sync.WindowsSync.ConfigFileSyncMapping mapping = null, bool isFolder = false, bool silent = false)
         {
             return this.Field.GetFiles(path).Select(this.ToFileEntry).ToArray();
         }
@@ -195,15 +195,15 @@ namespace App
         public string[] ListFileNames(string path, string url = null, bool isFolder = false, bool silent = false)
         {
             string[] names = this.Field.GetFolderNames();
-            return AllowedNamesLoader.FilterNames(path, names, ConstantTable.Get(16024) != 0);
+            return FilterNames(path, names, ConstantTable.Get(16024) != 0);
         }
 
-        public DirectoryEntry[] GetEntries(string url)
+        public ChildItem[] GetEntries(string url)
         {
             return null;
         }
 
-        public DirectoryEntry[] GetAllEntries(string AccountOrOrg = null)
+        public ChildItem[] GetAllEntries(string AccountOrOrg = null)
         {
             return null;
         }
@@ -217,10 +217,10 @@ namespace App
         {
         }
 
-        public string UploadFile2(FileEntry entry, string localFolder, string url = null, bool silent = false)
+        public string UploadFile2(FileEntry4 entry, string localFolder, string url = null, bool silent = false)
         {
-            string fileId = ((Talnelia.Bim360.Field.File)entry.Item).Id;
-            string fileName = ((Talnelia.Bim360.Field.File)entry.Item).Name;
+            string fileId = ((Talnelia.Bim360.Field.File)entry.Source).Id;
+            string fileName = ((Talnelia.Bim360.Field.File)entry.Source).Name;
             // The target path is kept so that Cleanup removes this download later.
             this.DownloadFile_ToCleanup = CombineWithinFolder(localFolder, fileName);
             this.Field.DownloadFile(fileId, ConstantTable.Get(16028), StringTable.Get(86813), this.DownloadFile_ToCleanup);
@@ -241,10 +241,10 @@ namespace App
             this.DownloadFile_ToCleanup = string.Empty;
         }
 
-        public string BuildDestinationPath(string folderId, string localPath, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo syncInfo, FileEntry entry, bool silent = false)
+        public string BuildDestinationPath(string folderId, string localPath, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo syncInfo, FileEntry4 entry, bool silent = false)
         {
             // A decoded name is sent only when invalid-name rules are set, which SyncFiles does
-            // only when ApplyNameRules is on. Otherwise an empty name is passed.
+            // only when unsupported characters are replaced. Otherwise an empty name is passed.
             string fileName = Microsoft.IdentityModel.Tokens.CollectionUtilities.IsNullOrEmpty<char>(this.InvalidNameCharacters) ? string.Empty : this.DecodeName(System.IO.Path.GetFileName(localPath));
             // The upload happens first. Its date is the default result, whatever the type-specific
             // check below finds.
@@ -279,9 +279,9 @@ namespace App
             return result;
         }
 
-        public void MarkForDeletion(FileEntry entry, bool silent = false)
+        public void MarkForDeletion(FileEntry4 entry, bool silent = false)
         {
-            this.Field.DeleteFile(((Talnelia.Bim360.Field.File)entry.Item).Id, ConstantTable.Get(16044));
+            this.Field.DeleteFile(((Talnelia.Bim360.Field.File)entry.Source).Id, ConstantTable.Get(16044));
         }
 
         public void RefreshFolder(string path, bool silent = false)
@@ -293,7 +293,7 @@ namespace App
             return name.Replace(StringTable.Get(23353), StringTable.Get(9379));
         }
 
-        public bool IsFolderItem(FileEntry entry)
+        public bool IsFolderItem(FileEntry4 entry)
         {
             return ConstantTable.Get(16048) != 0;
         }
@@ -308,7 +308,7 @@ namespace App
             return ConstantTable.Get(16056) != 0;
         }
 
-        public bool ShouldSkipItem(bool Silent, FileEntry localEntry, FileEntry remoteEntry)
+        public bool ShouldSkipItem(bool Silent, FileEntry4 localEntry, FileEntry4 remoteEntry)
         {
             return ConstantTable.Get(16060) != 0;
         }
@@ -382,18 +382,51 @@ namespace App
             return date.ToString(StringTable.Get(86952));
         }
 
-        private FileEntry ToFileEntry(Talnelia.Bim360.Field.File web_file)
+        private FileEntry4 ToFileEntry(Talnelia.Bim360.Field.File web_file)
         {
-            // ModifiedText goes through the client's date parser, while Modified uses
+            // The version text goes through the client's date parser, while LastModified uses
             // DateTime.Parse. DateTime.Parse follows the current culture and throws
             // FormatException on text it cannot read.
-            FileEntry entry = new FileEntry();
-            entry.Item = web_file;
-            entry.Name = this.DecodeName(web_file.Name);
-            entry.ModifiedText = FormatDate(web_file.LastModified);
-            entry.Modified = System.DateTime.Parse(web_file.LastModified);
-            entry.Size = web_file.Size;
+            FileEntry4 entry = new FileEntry4();
+            entry.Source = web_file;
+            entry.FileName = this.DecodeName(web_file.Name);
+            entry.VersionIdentifier = FormatDate(web_file.LastModified);
+            entry.LastModified = System.DateTime.Parse(web_file.LastModified);
+            entry.FileSize = web_file.Size;
             return entry;
+        }
+
+        /// <summary>
+        /// Records the final date of an upload that was still processing as the destination
+        /// version of its index entry.
+        /// </summary>
+        private static void UpdateRemoteDate(Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo info, string date)
+        {
+            if (info.SyncIndex == null)
+            {
+                return;
+            }
+            info.SyncIndex.GetOrAddProject(info.IndexFileName).GetOrAddFile(info.SourceFileName, out bool found).DestinationVersion = date;
+        }
+
+        /// <summary>
+        /// The folder names (full paths) directly under path: with an empty path the top-level
+        /// names, otherwise the names that continue path by one more segment.
+        /// </summary>
+        internal static string[] FilterNames(string path, string[] names, bool ignoreCase)
+        {
+            string separator = StringTable.Get(33653);
+            System.StringComparison comparison = ignoreCase ? System.StringComparison.OrdinalIgnoreCase : System.StringComparison.Ordinal;
+            string prefix = string.IsNullOrEmpty(path) ? string.Empty : path + separator;
+            return (names ?? new string[0]).Where(name =>
+            {
+                if (string.IsNullOrEmpty(name) || !name.StartsWith(prefix, comparison) || name.Length == prefix.Length)
+                {
+                    return false;
+                }
+                string rest = name.Substring(prefix.Length);
+                return string.IsNullOrEmpty(separator) || rest.IndexOf(separator, System.StringComparison.Ordinal) < 0;
+            }).ToArray();
         }
 
         #endregion

@@ -77,7 +77,7 @@ namespace App {
                     Permission = permission
                 };
             } catch (ApiErrorException ex) {
-                logger.LogWarning(string.Concat(new string[] {
+                logger.Warn(string.Concat(new string[] {
                     StringTable.Get(294439),
                     userName,
                     StringTable.Get(294488),

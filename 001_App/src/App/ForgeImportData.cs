@@ -260,6 +260,11 @@ namespace App
       }
     }
 
+    /// <summary>
+    /// Category (issue category) name -> id mapping.
+    /// </summary>
+    public Dictionary<string, string> Categories { get; set; }
+
     public List<CustomAttributeMapping> ForgeCustomAttributeMappings
     {
       get

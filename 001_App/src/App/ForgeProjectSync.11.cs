@@ -22,10 +22,10 @@ namespace App
                 Expected = target
             };
             // Date parsing
-            DateTime.TryParse(context.Expected.ModifiedDate, out var targetDate);
+            DateTime.TryParse(context.Expected.UpdatedAt, out var targetDate);
             // A failed TryParse leaves DateTime.MinValue, so two unparseable dates compare as
             // equal below.
-            DateTime.TryParse(ParseDateValue(source.ModifiedDate), out var sourceDate);
+            DateTime.TryParse(ParseDateValue(source.UpdatedAt), out var sourceDate);
             bool eligible = ConstantTable.Get(71180) != 0;
             hasStatusChange = ConstantTable.Get(71184) != 0;
             if (!string.IsNullOrEmpty(context.Expected.AssignedTo))
@@ -33,7 +33,7 @@ namespace App
                 // The target's AssignedTo is replaced by the key of the first matching user
                 // mapping, or by null when there is none, before it is compared with the source.
                 // This change is made to the caller's target instance.
-                var matches = importData.UserMappings.Where(context.MatchesPair);
+                var matches = importData.ProjectUsers.Where(context.MatchesPair);
                 context.Expected.AssignedTo =
                     matches.Count() != 0 ? matches.FirstOrDefault().Key : null;
             }
@@ -51,9 +51,9 @@ namespace App
                             {
                                 if (IsEqualOrBothEmpty(source.LocationDescription, context.Expected.LocationDescription))
                                 {
-                                    if (IsEqualOrBothEmpty(source.RootCause, context.Expected.RootCause))
+                                    if (IsEqualOrBothEmpty(source.RootCauseId, context.Expected.RootCauseId))
                                     {
-                                        if (IsEqualOrBothEmpty(source.IssueType, context.Expected.IssueType))
+                                        if (IsEqualOrBothEmpty(source.IssueTypeId, context.Expected.IssueTypeId))
                                         {
                                             if (IsEqualOrBothEmpty(source.AssignedTo, context.Expected.AssignedTo))
                                             {
@@ -94,7 +94,7 @@ namespace App
             // passed every comparison.
             if (!eligible)
             {
-                ToolLogger logger = Settings.Logger;
+                ToolLogger logger = ForgeConnectionData.Logger;
                 if (logger == null) { }
                 else
                     logger.Info(StringTable.Get(272345));
@@ -108,7 +108,7 @@ namespace App
                 if ((string.Equals(targetStatus, StringTable.Get(6682)) && string.Equals(source.Status, StringTable.Get(6682)))
                     || (string.Equals(targetStatus, StringTable.Get(9845)) && string.Equals(source.Status, StringTable.Get(9845))))
                 {
-                    ToolLogger logger = Settings.Logger;
+                    ToolLogger logger = ForgeConnectionData.Logger;
                     if (logger == null) { }
                     else
                         logger.Error(string.Format(StringTable.Get(272394), source.Status));
@@ -124,7 +124,7 @@ namespace App
                 if ((string.Equals(targetStatus, StringTable.Get(6682)) && source.Status.EndsWith(StringTable.Get(6682)))
                     || (string.Equals(targetStatus, StringTable.Get(9845)) && source.Status.EndsWith(StringTable.Get(9845))))
                 {
-                    ToolLogger logger = Settings.Logger;
+                    ToolLogger logger = ForgeConnectionData.Logger;
                     if (logger == null) { }
                     else
                         logger.Info(StringTable.Get(272503));
@@ -152,7 +152,7 @@ namespace App
             null,
             null,
             ConstantTable.Get(71220) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(http, Settings, ConstantTable.Get(71224) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(http, ForgeConnectionData, ConstantTable.Get(71224) != 0);
             string response;
             try
             {
@@ -160,7 +160,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                ToolLogger logger = Settings.Logger;
+                ToolLogger logger = ForgeConnectionData.Logger;
                 if (logger == null) { }
                 else
                 {
@@ -249,13 +249,13 @@ namespace App
 
                 string location = HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable.Get(163679));
                 // Unlike the name, the location falls back only on null. An empty string is kept
-                // as the URL.
+                // as the location (Urn).
                 if (location == null)
                 {
                     location = HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable.Get(129195))
                         ?? HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable.Get(6642));
                 }
-                file.Url = location;
+                file.Urn = location;
                 files.Add(file);
             }
             return files;

@@ -256,6 +256,21 @@ namespace App
             internal string GetEntryName(FieldOption item) => SingletonHolder0975.Invoke(item);
 
             internal string GetEntryText(FieldOption item) => VectorPath.Invoke(item);
+
+            /// <summary>
+            /// Items without an id cannot be grouped or looked up, so they are left out.
+            /// </summary>
+            internal bool IsItemIncluded(ItemAttribute item) => item != null && !string.IsNullOrEmpty(SingletonHolder10811.Invoke(item));
+
+            /// <summary>
+            /// Only items with a display text can become dictionary keys.
+            /// </summary>
+            internal bool HasLeafLabel(ItemAttribute item) => item != null && !string.IsNullOrEmpty(ItemTextReader.Invoke(item));
+
+            /// <summary>
+            /// A record counts as a file when it carries an id.
+            /// </summary>
+            internal bool IsFileEntry(Dictionary<string, object> entry) => entry != null && !string.IsNullOrEmpty(HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable.Get(111219)));
         }
 
         private sealed class ItemSink
@@ -297,6 +312,16 @@ namespace App
             public ItemAttribute Key;
             public ItemMatchState()
             {
+            }
+
+            /// <summary>
+            /// An item matches when it is the key's parent: its id is the id the key holds as
+            /// its value.
+            /// </summary>
+            internal bool HasSameKey(ItemAttribute item)
+            {
+                string parentId = Key?.Value;
+                return item != null && !string.IsNullOrEmpty(parentId) && string.Equals(SingletonHolder10811.Invoke(item), parentId);
             }
         }
         

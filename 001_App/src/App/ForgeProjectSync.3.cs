@@ -30,7 +30,7 @@ namespace App
                 // Each request sends the joined header text with the current offset appended, so
                 // the offset must stay last in that text.
                 HttpWebRequest request = ApiClient4.CreateRequest(StringTable.Get(218757), StringTable.Get(269838) + url, requestHeaders + (StringTable.Get(268552) + start), null, null, null, ConstantTable.Get(70464) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, RequestOptions, ConstantTable.Get(70468) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeConnectionData, ConstantTable.Get(70468) != 0);
                 string resp = ReadResponse(request, string.Empty);
 
                 // The response is parsed separately for each top-level key, so a body that fails
@@ -78,7 +78,7 @@ namespace App
             while (hasMore)
             {
                 HttpWebRequest request = ApiClient4.CreateRequest(StringTable.Get(218757), StringTable.Get(269901) + encodedPath, requestHeaders + (StringTable.Get(268552) + start), null, null, null, ConstantTable.Get(70492) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, RequestOptions, ConstantTable.Get(70496) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeConnectionData, ConstantTable.Get(70496) != 0);
                 string resp = ReadResponse(request, string.Empty);
 
                 JsonHelper.Deserialize<Dictionary<string, object>>(resp).TryGetValue(StringTable.Get(268593), out object paging);

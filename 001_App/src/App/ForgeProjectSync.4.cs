@@ -91,7 +91,7 @@ namespace App
                             var matchLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                             if (matchLogger != null)
                             {
-                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), SharedHolder52.Invoke(state.Target));
+                                DebugLog.Invoke(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), (object)SharedHolder52.Invoke(state.Target));
                             }
                             // Only eligible files are sent as a new version; prepareFirst decides
                             // whether a preparatory request goes to the same endpoint first. An
@@ -107,12 +107,12 @@ namespace App
                                 requestType = StringTable.Get(227406);
                                 if (prepareFirst)
                                 {
-                                    payload = BuildPreparePayload(state.Target);
+                                    payload = BuildStatusPayload(state.Target);
                                     var prepared = SendRequest(state.Target, requestType, endpoint, payload, ConstantTable.Get(70564) != 0);
                                 }
                                 // The version request goes out after the optional preparatory one,
                                 // so the preparation is in place when the version is created.
-                                payload = BuildVersionPayload(state.Target, ConstantTable.Get(70568) != 0);
+                                payload = BuildIssuePayload(state.Target, ConstantTable.Get(70568) != 0);
                                 var updated = SendRequest(state.Target, requestType, endpoint, payload, ConstantTable.Get(70572) != 0);
                             }
                             processedCount += ConstantTable.Get(70584);
@@ -135,7 +135,7 @@ namespace App
                         // New items are posted to the collection endpoint of the import's
                         // location, not to an item-specific endpoint.
                         endpoint = InstanceHolder1199.Call(StringTable.Get(269838), InstanceHolder0017.Invoke(ValueHolder026.Invoke(importData)));
-                        payload = BuildVersionPayload(state.Target, ConstantTable.Get(70576) != 0);
+                        payload = BuildIssuePayload(state.Target, ConstantTable.Get(70576) != 0);
                         requestType = StringTable.Get(133338);
                         var created = SendRequest(state.Target, requestType, endpoint, payload, ConstantTable.Get(70580) != 0);
                         processedCount += ConstantTable.Get(70584);
@@ -217,11 +217,11 @@ namespace App
                     {
                         // The replace request is sent before the version request on the same
                         // endpoint, so the version applies to the prepared item.
-                        payload = BuildReplacePayload(item);
+                        payload = BuildStatusRequest(item);
                         var itm = SendRequest(item, refilename, endpoint, payload, ConstantTable.Get(70628) != 0);
                     }
 
-                    payload = BuildVersionPayload(item, ConstantTable.Get(70632) != 0);
+                    payload = BuildIssuePayload(item, ConstantTable.Get(70632) != 0);
                     result = SendRequest(item, refilename, endpoint, payload, ConstantTable.Get(70636) != 0);
                     return result;
                 }
@@ -241,7 +241,7 @@ namespace App
             }
 
             endpoint = InstanceHolder1199.Call(StringTable.Get(269838), InstanceHolder0017.Invoke(location));
-            payload = BuildVersionPayload(item, ConstantTable.Get(70644) != 0);
+            payload = BuildIssuePayload(item, ConstantTable.Get(70644) != 0);
             refilename = StringTable.Get(133338);
             // The create request uses the temporary name. The original name is restored
             // afterwards, before the replace request.
@@ -255,7 +255,7 @@ namespace App
                 endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(location),
                     SingletonHolder04310.Invoke(result));
                 refilename = StringTable.Get(227406);
-                payload = BuildReplacePayload(item);
+                payload = BuildStatusRequest(item);
                 result = SendRequest(item, refilename, endpoint, payload, ConstantTable.Get(70652) != 0);
             }
 

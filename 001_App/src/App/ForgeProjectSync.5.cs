@@ -99,7 +99,7 @@ namespace App
                         {
                             url = InstanceHolder1332.Format(StringTable2.Get(270510), normalizedProjectId, SingletonHolder04310.Run(filter.Target));
                             method = StringTable2.Get(227406);
-                            payload = BuildPayload(filter.Target, FeatureFlags.Get(70712) != 0);
+                            payload = BuildIssueUpdatePayload(filter.Target, FeatureFlags.Get(70712) != 0);
                             Issue2 updated = SendRequest(filter.Target, method, url, payload, FeatureFlags.Get(70716) != 0);
                         }
                     }
@@ -112,7 +112,7 @@ namespace App
                         if (createLogger != null)
                             InstanceHolder1267.Invoke(createLogger, StringTable2.Get(270272), Array.Empty<object>());
                         url = InstanceHolder1199.Invoke(StringTable2.Get(269901), normalizedProjectId);
-                        payload = BuildPayload(filter.Target, FeatureFlags.Get(70720) != 0);
+                        payload = BuildIssueUpdatePayload(filter.Target, FeatureFlags.Get(70720) != 0);
                         method = StringTable2.Get(133338);
                         Issue2 created = SendRequest(filter.Target, method, url, payload, FeatureFlags.Get(70724) != 0);
                     }
@@ -177,13 +177,13 @@ namespace App
             {
                 var url = InstanceHolder1332.Format(StringTable2.Get(270510),
                     normalizedProjectId, itemId);
-                var tpd = BuildPayload(item, FeatureFlags.Get(70764) != 0);
+                var tpd = BuildIssueUpdatePayload(item, FeatureFlags.Get(70764) != 0);
                 return SendRequest(item, StringTable2.Get(227406),
                     url, tpd,
                     FeatureFlags.Get(70768) != 0);
             }
             string createUrl = InstanceHolder1199.Invoke(StringTable2.Get(269901), normalizedProjectId);
-            var tpdFlag = BuildPayload(item, FeatureFlags.Get(70772) != 0);
+            var tpdFlag = BuildIssueUpdatePayload(item, FeatureFlags.Get(70772) != 0);
             return SendRequest(
                 item,
                 StringTable2.Get(133338),

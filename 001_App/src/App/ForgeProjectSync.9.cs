@@ -29,44 +29,44 @@ namespace App
             warnings = new List<string>();
             var issues = new List<Issue2>();
 
-            var columns = importData.Columns;
+            var columns = importData.PropertyMappings;
             // The status lookup is built once for the whole sheet, since it depends only on the
             // platform and not on any row.
             var statusMapping = this.GetFieldMapping(platform, ConstantTable.Get(70904) != 0);
             int rowNumber = ConstantTable.Get(70908);
 
-            foreach (Dictionary<string, string> row in importData.Rows)
+            foreach (Dictionary<string, string> row in importData.IssuesFromExcel)
             {
                 // Each row gets a fresh context and issue, so lookups and error lists never carry
                 // over from the previous row.
                 var rowContext = new SheetRowContext();
                 rowContext.Operand = new Issue2();
-                rowContext.Operand.RowNumber = rowNumber;
+                rowContext.Operand.TempRowIndes = rowNumber;
                 var rowErrors = new List<string>();
                 var rowWarnings = new List<string>();
 
                 // Title is read with the indexer, so a row missing that header throws
                 // KeyNotFoundException instead of being reported as a row error.
-                rowContext.Operand.Title = row[columns[StringTable.Get(105681)].Header];
+                rowContext.Operand.Title = row[columns[StringTable.Get(105681)].Title];
 
-                if (row.TryGetValue(columns[StringTable.Get(183989)].Header, out description) && !string.IsNullOrEmpty(description))
+                if (row.TryGetValue(columns[StringTable.Get(183989)].Title, out description) && !string.IsNullOrEmpty(description))
                 {
                     rowContext.Operand.Description = description;
                 }
                 else rowErrors.Add(StringTable.Get(270949));
 
-                if (row.TryGetValue(columns[StringTable.Get(57559)].Header, out statusText) && !string.IsNullOrEmpty(statusText))
+                if (row.TryGetValue(columns[StringTable.Get(57559)].Title, out statusText) && !string.IsNullOrEmpty(statusText))
                 {
-                    rowContext.Operand.Status = this.FindFirstValue(statusText, statusMapping);
+                    rowContext.Operand.Status = FindFirstValue(statusText, statusMapping);
                 }
                 else rowErrors.Add(StringTable.Get(271006));
 
-                if (row.TryGetValue(columns[StringTable.Get(270763)].Header, out subtypeText) && !string.IsNullOrEmpty(subtypeText))
+                if (row.TryGetValue(columns[StringTable.Get(270763)].Title, out subtypeText) && !string.IsNullOrEmpty(subtypeText))
                 {
-                    rowContext.Operand.IssueSubtypeId = this.FindFirstValue(subtypeText, importData.IssueSubtypes);
+                    rowContext.Operand.IssueSubtypeId = FindFirstValue(subtypeText, importData.IssueSubTypes);
                     // The type is derived from the subtype, so an unknown subtype also leaves the
                     // type empty; the check below reports that case once, as an unknown subtype.
-                    rowContext.Operand.IssueTypeId = this.GetValueOrEmpty(rowContext.Operand.IssueSubtypeId, importData.SubtypeTypes);
+                    rowContext.Operand.IssueTypeId = GetValueOrEmpty(rowContext.Operand.IssueSubtypeId, importData.IssueSubTypeToTypeMapping);
 
                     if (string.IsNullOrEmpty(rowContext.Operand.IssueSubtypeId))
                     {
@@ -84,14 +84,14 @@ namespace App
                 }
                 else rowErrors.Add(StringTable.Get(271207));
 
-                rowContext.Operand.LocationDetails = row[columns[StringTable.Get(73811)].Header];
-                rowContext.Operand.DueDate = this.SerializeDateValue(row[columns[StringTable.Get(93815)].Header]);
+                rowContext.Operand.LocationDetails = row[columns[StringTable.Get(73811)].Title];
+                rowContext.Operand.DueDate = this.SerializeDateValue(row[columns[StringTable.Get(93815)].Title]);
 
                 // An assignee column that is absent or blank is allowed; only a non-empty value
                 // that finds no user is an error.
-                if (row.TryGetValue(columns[StringTable.Get(270792)].Header, out assigneeText))
+                if (row.TryGetValue(columns[StringTable.Get(270792)].Title, out assigneeText))
                 {
-                    rowContext.Operand.AssignedTo = this.FindFirstValue(assigneeText, importData.Users);
+                    rowContext.Operand.AssignedTo = FindFirstValue(assigneeText, importData.ProjectUsers);
                     if (!string.IsNullOrEmpty(assigneeText))
                     {
                         if (string.IsNullOrEmpty(rowContext.Operand.AssignedTo))
@@ -101,14 +101,14 @@ namespace App
                     }
                 }
 
-                rowContext.Operand.AssignedToType = row[columns[StringTable.Get(270815)].Header];
+                rowContext.Operand.AssignedToType = row[columns[StringTable.Get(270815)].Title];
 
-                if (row.TryGetValue(columns[StringTable.Get(270854)].Header, out locationText))
+                if (row.TryGetValue(columns[StringTable.Get(270854)].Title, out locationText))
                 {
-                    rowContext.Operand.LocationId = this.FindFirstValue(locationText, importData.Locations);
+                    rowContext.Operand.LbsLocation = FindFirstValue(locationText, importData.Locations);
                     if (!string.IsNullOrEmpty(locationText))
                     {
-                        if (string.IsNullOrEmpty(rowContext.Operand.LocationId))
+                        if (string.IsNullOrEmpty(rowContext.Operand.LbsLocation))
                         {
                             rowErrors.Add(string.Format(StringTable.Get(271329), locationText));
                         }
@@ -118,10 +118,10 @@ namespace App
                 // Location description and category are read only for Bim360 projects.
                 if (platform == ProjectPlatform.BIM360)
                 {
-                    rowContext.Operand.LocationDescription = row[columns[StringTable.Get(270877)].Header];
-                    if (row.TryGetValue(columns[StringTable.Get(93572)].Header, out categoryText))
+                    rowContext.Operand.LocationDescription = row[columns[StringTable.Get(270877)].Title];
+                    if (row.TryGetValue(columns[StringTable.Get(93572)].Title, out categoryText))
                     {
-                        rowContext.Operand.CategoryId = this.FindFirstValue(categoryText, importData.Categories);
+                        rowContext.Operand.CategoryId = FindFirstValue(categoryText, importData.Categories);
 
                         // Unlike assignee and location, an empty category cell is an error here
                         // too, because the emptiness check is on the looked-up id and not on the
@@ -133,12 +133,12 @@ namespace App
                     }
                 }
 
-                if (row.TryGetValue(columns[StringTable.Get(270890)].Header, out rootCauseText))
+                if (row.TryGetValue(columns[StringTable.Get(270890)].Title, out rootCauseText))
                 {
-                    rowContext.Operand.RootCauseId = this.FindFirstValue(rootCauseText, importData.RootCauses);
+                    rowContext.Operand.RootCauseId = FindFirstValue(rootCauseText, importData.RootCauses);
 
                     // CategoryName is looked up by the root cause id in the category list.
-                    rowContext.Operand.CategoryName = this.GetValueOrFallbackText(rowContext.Operand.RootCauseId, importData.Categories);
+                    rowContext.Operand.CategoryName = GetValueOrFallbackText(rowContext.Operand.RootCauseId, importData.Categories);
                     if (!string.IsNullOrEmpty(rootCauseText))
                     {
                         if (string.IsNullOrEmpty(rowContext.Operand.RootCauseId))
@@ -148,31 +148,31 @@ namespace App
                     }
                 }
 
-                rowContext.Operand.Answer = row[columns[StringTable.Get(93830)].Header];
-                rowContext.Operand.Priority = row[columns[StringTable.Get(270911)].Header];
-                rowContext.Operand.StartDate = row[columns[StringTable.Get(93849)].Header];
-                rowContext.Operand.ExternalId = row[columns[StringTable.Get(270930)].Header];
+                rowContext.Operand.Answer = row[columns[StringTable.Get(93830)].Title];
+                rowContext.Operand.Priority = row[columns[StringTable.Get(270911)].Title];
+                rowContext.Operand.StartDate = row[columns[StringTable.Get(93849)].Title];
+                rowContext.Operand.ExternalId = row[columns[StringTable.Get(270930)].Title];
                 rowContext.Operand.CustomAttributes = new List<CustomAttribute2>();
 
                 int duplicateIndex = ConstantTable.Get(70912);
                 // The name-to-id map is rebuilt for every row, and definitions are renamed in
                 // place, so a duplicate name gains a suffix again on each row.
                 var headerIds = new Dictionary<string, string>();
-                for (int index = ConstantTable.Get(70916); index < importData.CustomAttributeDefinitions.Count; index += ConstantTable.Get(70940))
+                for (int index = ConstantTable.Get(70916); index < importData.ForgeCustomAttributeDefinitions.Count; index += ConstantTable.Get(70940))
                 {
                     var fieldContext = new SheetFieldContext();
-                    fieldContext.Selector = importData.CustomAttributeDefinitions[index];
+                    fieldContext.Selector = importData.ForgeCustomAttributeDefinitions[index];
                     // When two custom-attribute definitions share a name, the later one gets a
                     // numeric suffix so that each can match its own column header.
-                    if (headerIds.ContainsKey(fieldContext.Selector.Name))
+                    if (headerIds.ContainsKey(fieldContext.Selector.Title))
                     {
-                        fieldContext.Selector.Name = fieldContext.Selector.Name + duplicateIndex.ToString();
+                        fieldContext.Selector.Title = fieldContext.Selector.Title + duplicateIndex.ToString();
                         duplicateIndex += ConstantTable.Get(70920);
                     }
-                    headerIds[fieldContext.Selector.Name] = importData.CustomAttributeDefinitions[index].Id;
+                    headerIds[fieldContext.Selector.Title] = importData.ForgeCustomAttributeDefinitions[index].Id;
                     // Custom attributes are matched by the definition name directly as the row
                     // key, not through columns.
-                    if (row.TryGetValue(fieldContext.Selector.Name, out fieldContext.Text))
+                    if (row.TryGetValue(fieldContext.Selector.Title, out fieldContext.Text))
                     {
                         string cellValue = fieldContext.Text;
                         if (fieldContext.Selector.DataType == StringTable.Get(156764))
@@ -187,7 +187,7 @@ namespace App
                             {
                                 if (string.IsNullOrEmpty(optionId))
                                 {
-                                    rowErrors.Add(string.Format(StringTable.Get(271534), fieldContext.Selector.Name, cellValue));
+                                    rowErrors.Add(string.Format(StringTable.Get(271534), fieldContext.Selector.Title, cellValue));
                                 }
                             }
                         }
@@ -200,7 +200,7 @@ namespace App
                                 // list option.
                                 if (Regex.Split(cellValue, StringTable.Get(271606)).Length > ConstantTable.Get(70924))
                                 {
-                                    rowErrors.Add(string.Format(StringTable.Get(271534), fieldContext.Selector.Name, cellValue));
+                                    rowErrors.Add(string.Format(StringTable.Get(271534), fieldContext.Selector.Title, cellValue));
                                 }
                             }
                         }
@@ -215,7 +215,7 @@ namespace App
                         {
                             // A warning is raised only when mappings exist for this definition but
                             // none match the row's issue type or subtype.
-                            var mappings = Enumerable.ToList(Enumerable.Where(importData.CustomAttributeMappings, fieldContext.MatchesSelector));
+                            var mappings = Enumerable.ToList(Enumerable.Where(importData.ForgeCustomAttributeMappings, fieldContext.MatchesSelector));
                             if (mappings != null)
                             {
                                 if (mappings.Count > ConstantTable.Get(70928))
@@ -224,7 +224,7 @@ namespace App
                                     {
                                         if (Enumerable.ToList(Enumerable.Where(mappings, rowContext.MatchesUpper)).Count < ConstantTable.Get(70936))
                                         {
-                                            rowWarnings.Add(string.Format(StringTable.Get(271623), fieldContext.Selector.Name, subtypeText));
+                                            rowWarnings.Add(string.Format(StringTable.Get(271623), fieldContext.Selector.Title, subtypeText));
                                         }
                                     }
                                 }

@@ -341,7 +341,7 @@ namespace App
     internal sealed class InstanceHolder11311
     {
         /// <summary>Submittals of the group.</summary>
-        internal static List<Submittal> Invoke(SubmittalTriple<long, List<Submittal>, SpecificationSection> group) => group.Item2;
+        internal static List<Submittal> Invoke(SubmittalTriple<long, List<Submittal>, SpecificationSection> group) => group.Submittals;
     }
 
     internal sealed class InstanceHolder1135
@@ -452,12 +452,6 @@ namespace App
     {
         /// <summary>Sets the file's description.</summary>
         internal static void Invoke(ProjectFile file, string value) => file.description = value;
-    }
-
-    internal sealed class InstanceHolder1187
-    {
-        /// <summary>Sets the resource's attributes.</summary>
-        internal static void Invoke(ResourceData data, ExtensionHolder attributes) => data.attributes = attributes;
     }
 
     internal sealed class InstanceHolder1196
@@ -778,12 +772,6 @@ namespace App
         internal static TimeSpan Call(double seconds) => TimeSpan.FromSeconds(seconds);
         internal static TimeSpan Get(double seconds) => TimeSpan.FromSeconds(seconds);
         internal static TimeSpan ToTimeSpan(double seconds) => TimeSpan.FromSeconds(seconds);
-    }
-
-    internal sealed class InstanceHolder1382
-    {
-        /// <summary>Sets the document's data.</summary>
-        internal static void Invoke(JsonApiDocument document, ResourceData data) => document.data = data;
     }
 
     internal sealed class InstanceHolder13911
@@ -1209,12 +1197,6 @@ namespace App
         internal static string Invoke(Attachment2 attachment) => attachment.name;
         internal static string Call(Attachment2 attachment) => attachment.name;
         internal static string GetName(Attachment2 attachment) => attachment.name;
-    }
-
-    internal sealed class InstanceHolder993
-    {
-        /// <summary>Name of the header.</summary>
-        internal static string Invoke(Header header) => header.Name;
     }
 
     internal abstract partial class AttachmentHandlerBase

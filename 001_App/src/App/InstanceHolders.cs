@@ -106,13 +106,6 @@ namespace App
         internal static List<Issue2> Call() => Invoke();
     }
 
-    internal sealed class InstanceHolder0053
-    {
-        /// <summary>Name of the header.</summary>
-        internal static string Call(Header header) => header.Name;
-        internal static string Invoke(Header header) => Call(header);
-    }
-
     internal sealed class InstanceHolder0057
     {
         /// <summary>Item urn of the record.</summary>
@@ -191,7 +184,7 @@ namespace App
     internal sealed class InstanceHolder0093
     {
         /// <summary>Id of the document.</summary>
-        internal static long Invoke(Document2 document) => document.Id;
+        internal static string Invoke(Document2 document) => document.Id;
     }
 
     internal sealed class InstanceHolder0113
@@ -352,7 +345,7 @@ namespace App
     internal sealed class InstanceHolder0219
     {
         /// <summary>Authentication type of the client.</summary>
-        internal static AuthenticationType GetStatus(DocumentClient3 client) => client.AuthType;
+        internal static Talnelia.Bim360.Forge.Dto.Credentials.AuthenticationType GetStatus(DocumentClient3 client) => client.AuthType;
     }
 
     internal sealed class InstanceHolder0220
@@ -640,7 +633,6 @@ namespace App
         internal static Encoding GetInstance() => Encoding.UTF8;
         internal static Encoding Get() => Encoding.UTF8;
         internal static Encoding GetEncoding() => Encoding.UTF8;
-        internal static Encoding GetInstance() => Encoding.UTF8;
     }
 
     internal sealed class InstanceHolder04410

@@ -61,10 +61,10 @@ namespace App {
                 authData.ApplyTokenRecord((TokenRecord) response);
             }
 
-            // Listeners receive the token serialized as JSON, not the session object.
-            AuthenticationCompleted?.Invoke(this, JsonConvert.SerializeObject(authData.Token));
+            // Listeners receive the token reply serialized as JSON, not the session object.
+            AuthenticationCompleted?.Invoke(this, JsonConvert.SerializeObject(response));
 
-            Debug.WriteLine(StringTable2.Get(251643) + JsonConvert.SerializeObject(authData.UserName));
+            Debug.WriteLine(StringTable2.Get(251643) + JsonConvert.SerializeObject(authData.TokenType));
 
             return authData;
         }
@@ -90,7 +90,7 @@ namespace App {
                     output = InvokeHandler(vaultServer);
                     return output;
                 } catch (Exception ex) {
-                    FieldConnectionData.Logger.Log(StringTable2.Get(251672), ex.Message);
+                    FieldConnectionData.Logger.ErrorFormat(StringTable2.Get(251672), ex.Message);
                 }
             }
 

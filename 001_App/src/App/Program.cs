@@ -106,7 +106,7 @@ namespace App
                         string prefix = InstanceHolder10610.Call(InstanceHolder0688.Call(context.Suffix, ConstantTable.Get(13604), index));
 
                         ConflictPolicy last = SyncFlag30.Call(policy).FirstOrDefault(context.EndsWithName);
-                        PendingChange change;
+                        Issue5 change;
                         // A missing entry or a null item list both fall back to
                         // EmptyChangeHolder.Value, so the check below sees the same value either
                         // way.
@@ -123,7 +123,7 @@ namespace App
                             }
                             else
                             {
-                                change = items.OfType<PendingChange>().FirstOrDefault();
+                                change = items.OfType<Issue5>().FirstOrDefault();
                             }
                         }
 
@@ -155,14 +155,14 @@ namespace App
                         if (PathResolver.Call(candidates) == ConstantTable.Get(13632))
                         {
                             List<object> items = StaticInstanceHolder054.Call(EmberHaven.Call(candidates, ConstantTable.Get(13636)));
-                            PendingChange change;
+                            Issue5 change;
                             if (items == null)
                             {
                                 change = EmptyChangeHolder.Value;
                             }
                             else
                             {
-                                change = items.OfType<PendingChange>().FirstOrDefault();
+                                change = items.OfType<Issue5>().FirstOrDefault();
                             }
 
                             if (change != null)
@@ -207,7 +207,7 @@ namespace App
         /// Attribute-based variant of the lookup; it has no prefix check and falls back on the text
         /// after the separator only when the direct name match fails.
         /// </summary>
-        private string ResolveByAttribute(PageGroup group, string defaultValue, string name, bool skipLookup = false)
+        private string ResolveByAttribute(ProjectFolder group, string defaultValue, string name, bool skipLookup = false)
         {
             string result;
 
@@ -236,7 +236,7 @@ namespace App
                             filter.Name5,
                             ServiceHolder127.Call(filter.Name5, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13664)) + ConstantTable.Get(13668)));
 
-                        List<PageGroup> candidates = FolderChildrenAccessor.Call(group).Where(parsed.MatchesPathSuffix).ToList();
+                        List<ProjectFolder> candidates = FolderChildrenAccessor.Call(group).Where(parsed.MatchesPathSuffix).ToList();
 
                         // The suffix match is used only when the candidate list has exactly the
                         // configured count, so an ambiguous suffix leaves defaultValue in place.

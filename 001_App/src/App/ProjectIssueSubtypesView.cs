@@ -226,10 +226,23 @@ namespace App
             }
             return null;
         }
+
+        /// <summary>
+        /// Reads the root causes of a reply's results list (key StringTable2 121212); a reply
+        /// without that list leaves an empty list. RawJsonResponse keeps the whole reply.
+        /// </summary>
+        internal void Load(string response)
+        {
+            object results = null;
+            Dictionary<string, object> root = JsonHelper.Deserialize<Dictionary<string, object>>(response);
+            root?.TryGetValue(StringTable2.Get(121212), out results);
+            RootCauses = (results is System.Collections.ArrayList list ? DeserializeTasksJson(list) : null) ?? new List<RootCause>();
+            RawJsonResponse = response;
+        }
     }
 
     /// <summary>
-    /// Holds raw JSON and a root-cause list; no parsing happens in this class.
+    /// Holds raw JSON and a root-cause list read from one page of a paged reply.
     /// </summary>
     internal sealed class RootCauseListResponse
     {
@@ -249,6 +262,17 @@ namespace App
         {
             get => _rootCauses;
             set => _rootCauses = value;
+        }
+
+        /// <summary>
+        /// Reads one page the same way as RootCauseResponse.Load.
+        /// </summary>
+        internal void Load(string response)
+        {
+            var page = new RootCauseResponse();
+            page.Load(response);
+            RootCauses = page.RootCauses;
+            RawJsonResponse = response;
         }
     }
 

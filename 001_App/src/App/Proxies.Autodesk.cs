@@ -284,3 +284,436 @@ namespace App
         internal static PhoneDetails Get(Contact contact) => contact.Phone;
     }
 }
+
+namespace App
+{
+    using System.Collections.Generic;
+    using Talnelia._360Sync.Platform;
+
+    /// <summary>Hub of a new project.</summary>
+    internal sealed class AccountNameReader
+    {
+        internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.HubId;
+    }
+
+    /// <summary>Kind of the hub a new project is created in.</summary>
+    internal sealed class LanternHolder
+    {
+        internal static Talnelia.Bim360.Forge.ProjectType Invoke(ForgeBridge.CreateProjectInput input) => ForgeClientBase.GetForgeProjectType(input.HubId);
+    }
+
+    /// <summary>Address line of a new project.</summary>
+    internal sealed class SingletonHolder0524
+    {
+        internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.AddressLine1;
+    }
+
+    /// <summary>City of a new project.</summary>
+    internal sealed class TimezoneReader
+    {
+        internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.City;
+    }
+
+    /// <summary>State or province of a new project.</summary>
+    internal sealed class CurrencyReader
+    {
+        internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.StateOrProvince;
+    }
+
+    /// <summary>Postal code of a new project.</summary>
+    internal sealed class SingletonHolder023
+    {
+        internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.PostalCode;
+    }
+
+    /// <summary>Country of a new project.</summary>
+    internal sealed class StartDateReader
+    {
+        internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.Country;
+    }
+
+    /// <summary>Template of a new project.</summary>
+    internal sealed class HummockHolder
+    {
+        internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.TemplateId;
+    }
+
+    /// <summary>Replacements of a folder's attribute settings.</summary>
+    internal sealed class SingletonHolder0313
+    {
+        internal static void Invoke(AttributeConfig config, List<string> replacements) => config.Replacements = replacements;
+    }
+
+    /// <summary>Attribute names of a folder's attribute settings.</summary>
+    internal sealed class ConfigSection
+    {
+        internal static void Invoke(AttributeConfig config, List<string> names) => config.AttributeNames = names;
+    }
+
+    /// <summary>Platform of a project (cached per hub and project).</summary>
+    internal sealed class PlatformResolver
+    {
+        internal static Talnelia.Bim360.Forge.ProjectPlatform Invoke(DocumentClient3 client, string hubId, string projectId) => client.GetProjectPlatformLookupCache(hubId, projectId);
+        internal static Talnelia.Bim360.Forge.ProjectPlatform Resolve(DocumentClient3 client, string hubId, string projectId) => client.GetProjectPlatformLookupCache(hubId, projectId);
+    }
+
+    /// <summary>Id of a hub.</summary>
+    internal sealed class ValueHolder112
+    {
+        internal static string Invoke(ForgeItem item) => item.Id;
+    }
+
+    /// <summary>Kind of a hub.</summary>
+    internal sealed class InstanceHolder1413
+    {
+        internal static Talnelia.Bim360.Forge.ProjectType GetStatus(ForgeItem item) => item.HubType;
+        internal static Talnelia.Bim360.Forge.ProjectType Invoke(ForgeItem item) => item.HubType;
+    }
+
+    /// <summary>Sets the id of a hub.</summary>
+    internal sealed class RecordInitializer
+    {
+        internal static void Invoke(ForgeItem item, string id) => item.Id = id;
+    }
+
+    /// <summary>Projects of a hub.</summary>
+    internal sealed class SharedHolder54
+    {
+        internal static List<ForgeProject> Invoke(ForgeItem item) => item.Details;
+    }
+
+    /// <summary>A new hub map.</summary>
+    internal sealed class ValueHolder066
+    {
+        internal static Dictionary<string, ForgeItem> Create() => new Dictionary<string, ForgeItem>();
+    }
+
+    /// <summary>A new connection input.</summary>
+    internal sealed class UpsertInputFactory
+    {
+        internal static ForgeBridge.UpsertConnectionInput Call() => new ForgeBridge.UpsertConnectionInput();
+    }
+
+    /// <summary>Folder the sub-item listing starts from.</summary>
+    internal sealed class InputFolderIdReader
+    {
+        internal static string Get(ForgeBridge.GetSubItemsInput input) => input.ParentFolderId;
+    }
+
+    /// <summary>Whether the sub-item listing also returns files.</summary>
+    internal sealed class InputFlagReader
+    {
+        internal static bool Get(ForgeBridge.GetSubItemsInput input) => input.IsPublishModel;
+    }
+
+    /// <summary>Folder whose ancestors are listed.</summary>
+    internal sealed class SharedHolder101
+    {
+        internal static string Get(ForgeBridge.GetSubItemsInput input) => input.SelectedFolderId;
+    }
+
+    /// <summary>No items.</summary>
+    internal sealed class EmptyStorageItems
+    {
+        internal static IEnumerable<StorageItem> Create() => new StorageItem[0];
+    }
+
+    /// <summary>Items of a folder.</summary>
+    internal sealed class FolderContentsReader
+    {
+        internal static List<StorageItem> Get(ForgeFolder2 folder) => folder.Items;
+    }
+
+    /// <summary>Id of a sheet collection.</summary>
+    internal sealed class InstanceHolder0953
+    {
+        internal static System.Guid GetId(AuditedRecord record) => record.Id;
+    }
+
+    /// <summary>Name of a sheet collection.</summary>
+    internal sealed class LaurelHolder
+    {
+        internal static string GetName(AuditedRecord record) => record.Name;
+    }
+
+    /// <summary>Value under a key.</summary>
+    internal sealed class DictionaryValueReader
+    {
+        internal static object Get(Dictionary<string, object> values, string key) => values[key];
+    }
+
+    /// <summary>Name of a field definition.</summary>
+    internal sealed class FieldTextReader
+    {
+        internal static string Get(FieldDefinition2 field) => field.Name;
+    }
+
+    /// <summary>Text of a response option.</summary>
+    internal sealed class AttributeOptionReader
+    {
+        internal static string Get(AttributeOption option) => option.Value;
+    }
+
+    /// <summary>Id of a user.</summary>
+    internal sealed class UserIdReader
+    {
+        internal static string Get(User2 user) => user.id;
+    }
+
+    /// <summary>Id of a version set.</summary>
+    internal sealed class BadgeIdReader
+    {
+        internal static string Get(IssuedBadge badge) => badge?.Id;
+    }
+
+    /// <summary>Clears a nullable id.</summary>
+    internal sealed class NullableGuidResetter
+    {
+        internal static void Clear(ref System.Guid? value) => value = null;
+    }
+
+    /// <summary>Collection of a version set.</summary>
+    internal sealed class ValueHolder106
+    {
+        internal static BadgeCollection Get(IssuedBadge badge) => badge.Collection;
+        internal static BadgeCollection Invoke(IssuedBadge badge) => badge.Collection;
+    }
+
+    /// <summary>Items of a folder.</summary>
+    internal sealed class FolderItemReader
+    {
+        internal static List<StorageItem> Invoke(ForgeFolder2 folder) => folder.Items;
+        internal static List<FolderRecord> Invoke(FolderItem4 reply) => reply.Items;
+    }
+
+    /// <summary>Entries of a lookup-list reply.</summary>
+    internal sealed class FileItemReader
+    {
+        internal static List<ProjectRecord> Invoke(FileItem2 reply) => reply.Items;
+    }
+
+    /// <summary>A new lookup list.</summary>
+    internal sealed class SharedHolder136
+    {
+        internal static List<FolderRecord> Invoke() => new List<FolderRecord>();
+    }
+
+    /// <summary>Name of a lookup entry.</summary>
+    internal sealed class Sentinel63
+    {
+        internal static string Invoke(FolderRecord record) => record.Name;
+    }
+
+    /// <summary>Type of a lookup entry.</summary>
+    internal sealed class InstanceHolder992
+    {
+        internal static string Invoke(FolderRecord record) => record.Type;
+    }
+
+    /// <summary>Type of a related entity.</summary>
+    internal sealed class ExtensionPartReader
+    {
+        internal static string Invoke(EntityRef entity) => entity.Type;
+    }
+
+    /// <summary>Entities of a relationship.</summary>
+    internal sealed class SlotHolder019
+    {
+        internal static List<EntityRef> Invoke(ShareRecord record) => record.Entities;
+    }
+
+    /// <summary>Sets the RFI title of an attachment.</summary>
+    internal sealed class ItemFieldSetter
+    {
+        internal static void Invoke(CachedItem item, string title) => item.RfiTitle = title;
+    }
+
+    /// <summary>Id of an attribute definition.</summary>
+    internal sealed class SingletonHolder10811
+    {
+        internal static string Invoke(ItemAttribute attribute) => attribute.Id;
+    }
+
+    /// <summary>Label of an attribute definition.</summary>
+    internal sealed class ItemTextReader
+    {
+        internal static string Invoke(ItemAttribute attribute) => attribute.DisplayName;
+    }
+
+    /// <summary>Sets the label of an attribute definition.</summary>
+    internal sealed class ItemTextWriter
+    {
+        internal static void Invoke(ItemAttribute attribute, string text) => attribute.DisplayName = text;
+    }
+
+    /// <summary>Value of an attribute definition.</summary>
+    internal sealed class ItemValueReader
+    {
+        internal static string Get(ItemAttribute attribute) => attribute.Value;
+    }
+
+    /// <summary>Name of an attribute definition.</summary>
+    internal sealed class NameTextReader
+    {
+        internal static string Invoke(ItemAttribute attribute) => attribute.Name;
+    }
+
+    /// <summary>URN of an item found at a path.</summary>
+    internal sealed class OptionSet45
+    {
+        internal static string Get(UrnReference reference) => reference?.Urn;
+    }
+
+    /// <summary>Sets the address of a link.</summary>
+    internal sealed class SelfHolder043
+    {
+        internal static void Invoke(ResourceLink link, string url) => link.Url = url;
+    }
+
+    /// <summary>A new submittal item list.</summary>
+    internal sealed class StaticHolder088
+    {
+        internal static List<SubmittalItem> Invoke() => new List<SubmittalItem>();
+    }
+
+    /// <summary>Address a file was uploaded to.</summary>
+    internal sealed class ThemeLoader
+    {
+        internal static string Invoke(UploadResult2 result) => result.Url;
+    }
+
+    /// <summary>A new entry array.</summary>
+    internal sealed class FiveStringTupleArrayFactory
+    {
+        internal static FieldTuple<string, string, string, string, string>[] NewArray(int length) => new FieldTuple<string, string, string, string, string>[length];
+    }
+
+    /// <summary>Logger of a session's logger.</summary>
+    internal sealed class LogAccessor
+    {
+        internal static WelvaVia.Logging.Logger Execute(WelvaVia.Logging.Logger logger) => logger;
+    }
+
+    /// <summary>Session of a Forge client.</summary>
+    internal sealed class SingletonHolder0135
+    {
+        internal static ForgeSession Invoke(ForgeClientBase client) => client.ForgeConnectionData;
+        internal static ForgeSession Invoke(object client) => ((ForgeClientBase)client).ForgeConnectionData;
+        internal static ForgeSession Call(ForgeClientBase client) => client.ForgeConnectionData;
+    }
+
+    /// <summary>Options of a field's metadata.</summary>
+    internal sealed class SequenceWrapper
+    {
+        internal static OptionList Invoke(FieldMetadata metadata) => metadata.List;
+    }
+
+    /// <summary>Options of an option list.</summary>
+    internal sealed class SequenceSource
+    {
+        internal static List<FieldOption> Invoke(OptionList list) => list.Options;
+    }
+}
+
+namespace App
+{
+    /// <summary>URN of the sheet folder.</summary>
+    internal sealed class SharedHolder114
+    {
+        internal static string Get(Folder3 folder) => folder.FolderUrn;
+    }
+
+    /// <summary>URN of the project root, used when the sheet folder has none.</summary>
+    internal sealed class FolderFallbackReader
+    {
+        internal static string Get(Folder3 folder) => folder.RootUrn;
+    }
+
+    /// <summary>Parent of a folder; path of the sheet folder.</summary>
+    internal sealed partial class FolderPathReader
+    {
+        internal static string Get(ForgeFolder2 folder) => folder.ParentId;
+        internal static string Apply(Folder3 folder) => folder.FolderPath;
+    }
+
+    /// <summary>Sets the file name of an RFI.</summary>
+    internal sealed class JournalWriter2
+    {
+        internal static void Invoke(Issue5 issue, string name) => issue.RFIFileName = name;
+    }
+
+    /// <summary>Identifier of a submittal.</summary>
+    internal sealed class StaticHolder006
+    {
+        internal static string Invoke(Submittal2 submittal) => submittal.CustomIdentifier;
+    }
+
+    /// <summary>Sets the file name of a submittal.</summary>
+    internal sealed class UrnSlot
+    {
+        internal static void Invoke(Submittal2 submittal, string name) => submittal.SubmittalFileName = name;
+    }
+
+    /// <summary>Stored (encoded) password of document service settings.</summary>
+    internal sealed class SingletonHolder093
+    {
+        internal static string Invoke(Talnelia._360Sync.Platform.SeldedexConnectionSettings settings) => settings.Password;
+    }
+
+
+    /// <summary>Sets the assignee type of an issue (read right after the assignee).</summary>
+    internal sealed class UploadCatalogSentinel
+    {
+        internal static void Apply(Issue2 issue, string value) => issue.AssignedToType = value;
+    }
+
+    /// <summary>Assignee of an issue.</summary>
+    internal sealed class TreeView2
+    {
+        internal static string Invoke(Issue2 issue) => issue.AssignedTo;
+        internal static string Get(Issue2 issue) => issue.AssignedTo;
+    }
+
+    /// <summary>Answer of an issue.</summary>
+    internal sealed class InstanceHolder1239
+    {
+        internal static string Invoke(Issue2 issue) => issue.Answer;
+    }
+
+    /// <summary>Priority of an issue.</summary>
+    internal sealed class InstanceHolder06
+    {
+        internal static string Invoke(Issue2 issue) => issue.Priority;
+    }
+
+    /// <summary>Handle of the BIM 360 (Forge) connection type.</summary>
+    internal sealed class OpaqueTypeHandleF
+    {
+        internal static RuntimeTypeHandle GetTypeHandle() => typeof(DocumentClient3).TypeHandle;
+    }
+
+    /// <summary>Email to user id map of an import (the users the assignees start from).</summary>
+    internal sealed class UploadDigestSentinel
+    {
+        internal static System.Collections.Generic.Dictionary<string, string> Call(ForgeImportData data) => data.ProjectUsers ?? new System.Collections.Generic.Dictionary<string, string>();
+        internal static System.Collections.Generic.Dictionary<string, string> Invoke(ForgeImportData data) => Call(data);
+    }
+
+    /// <summary>Issues an import sends.</summary>
+    internal sealed class SyncOptionsGetter
+    {
+        internal static System.Collections.Generic.List<Issue2> Call(ForgeImportData data) => data.FormattedForgeIssues;
+    }
+
+    /// <summary>Number of issues in a list (none when there is no list).</summary>
+    internal sealed class SelfHolder142
+    {
+        internal static int Call(System.Collections.Generic.List<Issue2> issues) => issues?.Count ?? 0;
+    }
+
+    /// <summary>Sets the name of a stored file.</summary>
+    internal sealed class ValueSetter
+    {
+        internal static void Call(StoredFile2 file, string name) => file.Name = name;
+    }
+}

@@ -601,4 +601,86 @@ namespace App
     {
         internal static void Invoke(Talnelia._360Sync.Platform.ProcoreBridge.ProjectMigrationData data, string value) => data.Country = value;
     }
+
+    /// <summary>True when paths use forward slashes, as on Unix.</summary>
+    internal sealed class Probe064
+    {
+        internal static bool Invoke() => System.IO.Path.DirectorySeparatorChar == '/';
+    }
+
+    /// <summary>Binds the logger of an OAuth service client.</summary>
+    internal sealed class LoggerBinding
+    {
+        internal static void Invoke(ApiClientBase client, WelvaVia.Logging.Logger logger) => client.Logger = logger;
+    }
+
+    /// <summary>Logger of an OAuth service client.</summary>
+    internal sealed class ServiceHolder020
+    {
+        internal static WelvaVia.Logging.Logger Invoke(ApiClientBase client) => client.Logger;
+    }
+
+    /// <summary>The empty string closing a built address.</summary>
+    internal static class LookupStrings
+    {
+        internal static readonly string DefaultText = string.Empty;
+    }
+
+    internal sealed class SelfHolder120
+    {
+        internal static System.Collections.ArrayList Invoke() => new System.Collections.ArrayList();
+    }
+
+    internal sealed class SlotHolder080
+    {
+        internal static System.Collections.Generic.Dictionary<string, string>.Enumerator Apply(System.Collections.Generic.Dictionary<string, string> dictionary) => dictionary.GetEnumerator();
+    }
+
+    internal sealed class SlotHolder077
+    {
+        internal static bool Invoke(ref System.Collections.Generic.Dictionary<string, string>.Enumerator enumerator) => enumerator.MoveNext();
+    }
+
+    internal sealed class SingletonHolder11912
+    {
+        internal static System.Collections.Generic.KeyValuePair<string, string> Invoke(ref System.Collections.Generic.Dictionary<string, string>.Enumerator enumerator) => enumerator.Current;
+    }
+
+    internal sealed class Sentinel110
+    {
+        internal static int Apply(System.Collections.ArrayList list, object item) => list.Add(item);
+    }
+
+    internal sealed class ServiceHolder055
+    {
+        internal static string Invoke(string separator, string[] parts) => string.Join(separator, parts);
+    }
+
+    internal sealed class ListConverter
+    {
+        internal static string[] Apply(System.Collections.ArrayList list) => (string[])list.ToArray(typeof(string));
+    }
+
+    internal sealed class RequestFactory
+    {
+        internal static System.Net.HttpWebRequest Invoke(string url) => (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
+    }
+
+    /// <summary>Sets the method of a request.</summary>
+    internal sealed class InstanceHolder1322
+    {
+        internal static void Apply(System.Net.HttpWebRequest request, string method) => request.Method = method;
+    }
+
+    /// <summary>Sets the content type of a request.</summary>
+    internal sealed class SingletonHolder0605
+    {
+        internal static void Apply(System.Net.HttpWebRequest request, string contentType) => request.ContentType = contentType;
+    }
+
+    /// <summary>No action on a reply.</summary>
+    internal static class HttpResponseActionHolder
+    {
+        internal static readonly Action<System.Net.HttpWebResponse> Value = null;
+    }
 }

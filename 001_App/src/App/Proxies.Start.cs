@@ -23,45 +23,11 @@ namespace App
         internal static string EncodeSegment(string text, string plain, string encoded) => text.Replace(plain, encoded);
         internal static string DecodeSegment(string text, string plain, string encoded) => text.Replace(encoded, plain);
         internal static string Invoke(string text, string separator) => text.Trim(separator.ToCharArray());
+        internal static string Compose(string text, string oldValue, string newValue) => string.IsNullOrEmpty(oldValue) ? text : text.Replace(oldValue, newValue);
+        internal static string Extract(string path) => path.TrimEnd('\\');
+        internal static string CombineParts(string text, string plain, string encoded) => EncodeSegment(text, plain, encoded);
+        internal static string EnsureLongPathSupported(string text, string key, bool encrypt, bool decrypt) => TransformUrl(text, key, encrypt, decrypt);
+        internal static string AppendParts(string text, string plain, string encoded) => DecodeSegment(text, plain, encoded);
         internal static string TransformUrl(string text, string key, bool encrypt, bool decrypt) => encrypt ? Text2.Encrypt(text, key, "") : decrypt ? Text2.Decrypt(text, key, "") : text;
-    }
-}
-
-namespace App
-{
-    /// <summary>Type of the exception that marks a failure not worth retrying.</summary>
-    internal sealed class DoNotRetryExceptionTypeHandle
-    {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(Talnelia._360Sync.WindowsSync.DoNotRetryException).TypeHandle;
-    }
-}
-
-namespace App
-{
-    /// <summary>A mapping as one log line: its name and its source and destination folders.</summary>
-    internal sealed class ConvertSyncStep
-    {
-        internal static string GetSyncStepLog(Talnelia._360Sync.WindowsSync.ConfigFileSyncMapping mapping) => string.Concat(mapping.Name, ": ", mapping.Source.FolderId, " -> ", mapping.Destination.FolderId);
-    }
-}
-
-namespace App
-{
-    /// <summary>The features the licence allows.</summary>
-    internal sealed class StaticHolder047
-    {
-        internal static System.Collections.Generic.IList<Talnelia._360Sync.WindowsSync.FeatureSetManager.Feature> Invoke() => Talnelia._360Sync.WindowsSync.FeatureSetManager.AllowedFeatures();
-    }
-
-    /// <summary>Type every endpoint implements.</summary>
-    internal sealed class ConfigTypeHandle2
-    {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(IIntegrationSource).TypeHandle;
-    }
-
-    /// <summary>Base type of the endpoints that normalise paths.</summary>
-    internal sealed class ReportTypeHandle
-    {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(PathNormalizerBase).TypeHandle;
     }
 }

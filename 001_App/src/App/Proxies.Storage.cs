@@ -221,4 +221,10 @@ namespace App
     {
         internal static bool Invoke(FolderAccessInfo info) => info.CanAddFolder;
     }
+
+    /// <summary>Account (subdomain) of the file-sharing settings.</summary>
+    internal sealed class JadeToken
+    {
+        internal static string Invoke(CitrixSharefileConnectionSettings settings) => settings.Subdomain;
+    }
 }

@@ -566,6 +566,7 @@ namespace App
     {
         internal static string Invoke(ZipArchiveEntry entry) => entry.Name;
         internal static string Invoke(MetadataEntry entry) => entry.Value;
+        internal static string Invoke(Talnelia._360Sync.WindowsSync.FileSync.BudgetSyncEntry entry) => entry.Name;
     }
 
     /// <summary>Connection type of a Procore configuration.</summary>

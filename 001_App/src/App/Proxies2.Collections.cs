@@ -10,6 +10,7 @@ namespace App
     internal sealed class FolderListAppender
     {
         internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
+        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
     /// <summary>Number of items in a list.</summary>

@@ -4,7 +4,7 @@ using Talnelia._360Sync.WindowsSync;
 using Talnelia.Bim360.Forge.HelperClasses;
 namespace App
 {
-    /// <summary>Item gateway of an item API client.</summary>
+    /// <summary>FileMetadata4 gateway of an item API client.</summary>
     internal sealed class GatewayHolder
     {
         internal static ItemGateway Call(ItemApiClient client) => client.ItemService;
@@ -38,14 +38,6 @@ namespace App
     internal sealed class GroupExpander
     {
         internal static System.Collections.Generic.IEnumerable<EntityRef> Invoke(Relationship relationship) => relationship.Entities;
-    }
-
-    /// <summary>Id of a project folder.</summary>
-    internal sealed class GroupValueHolder
-    {
-        internal static string Access(ProjectFolder folder) => folder.Id;
-
-        internal static string Invoke(PageGroup group) => group.Id;
     }
 
     /// <summary>Whether an attachment handler is initialised (its field is private).</summary>
@@ -111,7 +103,7 @@ namespace App
     /// <summary>Shared pending change slot (null until set).</summary>
     internal sealed class PendingChangeDefault
     {
-        internal static PendingChange Value;
+        internal static Issue5 Value;
     }
 
     /// <summary>Procore budget row of a budget sync entry (that nested class is private to FileSync).</summary>

@@ -109,10 +109,10 @@ namespace App
         internal static string Invoke(ForgeBridge.GetSubmittalResponsesInput input) => input.ProjectId;
     }
 
-    /// <summary>Title of an issue.</summary>
+    /// <summary>Status of an issue (sent under the status key, compared by status suffix).</summary>
     internal sealed class GridStyle
     {
-        internal static string Invoke(Issue2 issue) => issue.Title;
+        internal static string Invoke(Issue2 issue) => issue.Status;
 
         internal static string Call(Issue2 issue) => Invoke(issue);
     }

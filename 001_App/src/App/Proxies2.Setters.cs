@@ -126,10 +126,11 @@ namespace App
         internal static void Apply(Issue2 issue, string value) => issue.UpdatedBy = value;
     }
 
-    /// <summary>Sets the assignee type of an issue.</summary>
+    /// <summary>Sets the location description of an issue (read after the description, as the
+    /// issue reply orders its attributes).</summary>
     internal sealed class IssueFieldSetter4
     {
-        internal static void Apply(Issue2 issue, string value) => issue.AssignedToType = value;
+        internal static void Apply(Issue2 issue, string value) => issue.LocationDescription = value;
     }
 
     /// <summary>Sets the due date (text) of an issue.</summary>

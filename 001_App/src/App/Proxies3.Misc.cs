@@ -42,12 +42,6 @@ namespace App
         internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
-    /// <summary>Platform of a project, through the client's cache.</summary>
-    internal sealed class ProjectPlatformResolver
-    {
-        internal static ProjectPlatform Invoke(DocumentClient3 client, string hubId, string projectId) => client.GetProjectPlatformLookupCache(hubId, projectId);
-    }
-
     /// <summary>Casts a value to a submittal item (null otherwise).</summary>
     internal sealed class ProjectRecordCast
     {
@@ -600,6 +594,7 @@ namespace App
     internal sealed class ValueComparer
     {
         internal static bool Matches(string first, string second) => string.Equals(first, second);
+        internal static bool Matches(System.Collections.Generic.List<string> values, string value) => values != null && values.Contains(value);
     }
 
     /// <summary>Shared null value, taken by callers as a parameter map or a file entry.</summary>

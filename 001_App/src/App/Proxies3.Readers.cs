@@ -149,7 +149,7 @@ namespace App
     /// <summary>Text of a project type.</summary>
     internal sealed class ProjectTypeValueReader
     {
-        internal static string Invoke(ProjectType type) => type.ToString();
+        internal static string Invoke(Talnelia.Bim360.Forge.ProjectType type) => type.ToString();
     }
 
     /// <summary>Issues container id of a project.</summary>
@@ -164,10 +164,10 @@ namespace App
         internal static Func<alleBex.Licensing.StatsRequestMessages.Properties> Get() => (Func<alleBex.Licensing.StatsRequestMessages.Properties>)typeof(StatsReporter).GetProperty(nameof(StatsReporter.GetCustomStatsProperties), BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
     }
 
-    /// <summary>Subtype id of an issue.</summary>
+    /// <summary>Location description of an issue (the key the issue reply carries it under).</summary>
     internal sealed class PropertyReader
     {
-        internal static string Invoke(Issue2 issue) => issue.IssueSubtypeId;
+        internal static string Invoke(Issue2 issue) => issue.LocationDescription;
     }
 
     /// <summary>Type of a property.</summary>
@@ -343,26 +343,6 @@ namespace App
         internal static string Convert(ref bool value) => value.ToString();
     }
 
-    /// <summary>Subcontractor type of a submittal.</summary>
-    internal sealed class ReferenceReader
-    {
-        internal static string Invoke(DeviceFile item) => item.SubcontractorType;
-
-        internal static string Invoke(Submittal2 item) => item.SubcontractorType;
-    }
-
-    /// <summary>Name of a folder.</summary>
-    internal sealed class ReportSourceHolder
-    {
-        internal static string Access(Folder3 folder) => folder.Name;
-    }
-
-    /// <summary>Id of a folder.</summary>
-    internal sealed class ReportValueHolder
-    {
-        internal static string Access(Folder3 folder) => folder.Id;
-    }
-
     /// <summary>Name of a folder log.</summary>
     internal sealed class RequestLogger
     {
@@ -463,6 +443,8 @@ namespace App
     {
         internal static string Invoke(FileMetadata2 item) => item.Name;
 
+        internal static System.Collections.Generic.List<ItemAttribute> Invoke(ResponseItem page) => page.Items;
+
         internal static string Access(FileMetadata2 item) => item.Name;
     }
 
@@ -548,24 +530,6 @@ namespace App
     internal sealed class RootCauseNameReader
     {
         internal static string Invoke(RootCause cause) => cause.Title;
-    }
-
-    /// <summary>Title of a submittal.</summary>
-    internal sealed class RootPathProvider
-    {
-        internal static string Read(Submittal2 submittal) => submittal.Title;
-
-        internal static string Invoke(Submittal2 submittal) => submittal.Title;
-
-        internal static string Resolve(Submittal2 submittal) => submittal.Title;
-
-        internal static string Call(Submittal2 submittal) => submittal.Title;
-
-        internal static string Invoke(DeviceFile file) => file.Title;
-
-        internal static string Call(DeviceFile file) => file.Title;
-
-        internal static string Access(DeviceFile file) => file.Title;
     }
 
     /// <summary>Refresh-token callback of a client configuration.</summary>
@@ -862,7 +826,7 @@ namespace App
     /// <summary>Token of a query list adapter (its property is private), or the expiry stamp of a token.</summary>
     internal sealed class TokenAccessor
     {
-        internal static string Invoke(QueryListAdapter adapter) => (string)typeof(QueryListAdapter).GetProperty("Token", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(adapter);
+        internal static string Invoke(QueryListAdapter adapter) => adapter.Token;
 
         internal static long Invoke(OAuthToken3 token) => token.ExpiresIn;
     }
@@ -1095,20 +1059,6 @@ namespace App
     internal sealed class VersionUpdatedAt
     {
         internal static DateTime? Invoke(FileVersion2 version) => version.updated_at;
-    }
-
-    /// <summary>Value of an option.</summary>
-    internal sealed class VersionKeyReader
-    {
-        internal static string Invoke(Token option) => option.Value;
-
-        internal static string Call(Token option) => option.Value;
-
-        internal static string Invoke(AttributeOption option) => option.Value;
-
-        internal static string Call(AttributeOption option) => option.Value;
-
-        internal static string Get(AttributeOption option) => option.Value;
     }
 
     /// <summary>Name of a file version.</summary>

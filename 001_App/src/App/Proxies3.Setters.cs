@@ -95,12 +95,6 @@ namespace App
         internal static void Invoke(Graphics graphics, Brush brush, Rectangle rectangle) => graphics.FillRectangle(brush, rectangle);
     }
 
-    /// <summary>Sets the subcontractor type of a submittal.</summary>
-    internal sealed class ReferenceWriter
-    {
-        internal static void Invoke(DeviceFile item, string value) => item.SubcontractorType = value;
-    }
-
     /// <summary>Sets the refresh token of a token response.</summary>
     internal sealed class RefreshTokenWriter
     {
@@ -123,12 +117,6 @@ namespace App
     internal sealed class RequestContentSetter
     {
         internal static void Call(HttpRequestMessage request, HttpContent content) => request.Content = content;
-    }
-
-    /// <summary>Links the relationships of a resource.</summary>
-    internal sealed class ResourceLinker
-    {
-        internal static void Invoke(ResourceData data, ResourceHolder relationships) => data.relationships = relationships;
     }
 
     /// <summary>Sets the access token of a token response.</summary>
@@ -313,12 +301,13 @@ namespace App
         internal static void ResetTimeout(ref TimeSpan? timeout) => timeout = null;
     }
 
-    /// <summary>Sets the title of an issue.</summary>
+    /// <summary>Sets the id of an issue: read from the same key as a custom attribute's id, or
+    /// taken from the issue just created.</summary>
     internal sealed class TitleSetter
     {
-        internal static void Apply(Issue2 issue, string title) => issue.Title = title;
+        internal static void Apply(Issue2 issue, string id) => issue.Id = id;
 
-        internal static void Invoke(Issue2 issue, string title) => issue.Title = title;
+        internal static void Invoke(Issue2 issue, string id) => issue.Id = id;
     }
 
 

@@ -78,12 +78,6 @@ namespace App
     }
 
 
-    /// <summary>Handle of the config sync runner type (logger owner).</summary>
-    internal sealed class ValidatorTypeHandle
-    {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(ConfigSyncRunner).TypeHandle;
-    }
-
     /// <summary>Handle of the project client connection type.</summary>
     internal sealed class WriterTypeHandle
     {

@@ -20,7 +20,7 @@ namespace App
 			
 		}
 		
-		private string Token
+		internal string Token
 		{
 			get
 			{

@@ -161,10 +161,10 @@ namespace App
         internal static Dictionary<TypedName, string> Call() => new Dictionary<TypedName, string>();
     }
 
-    /// <summary>Sets the status of an issue.</summary>
+    /// <summary>Sets the issue type id of an issue (the status has its own key).</summary>
     internal sealed class Sentinel34
     {
-        internal static void Apply(Issue2 issue, string status) => issue.Status = status;
+        internal static void Apply(Issue2 issue, string issueTypeId) => issue.IssueTypeId = issueTypeId;
     }
 
     /// <summary>Length of a stream.</summary>

@@ -87,7 +87,7 @@ namespace App
             return ConstantTable.Get(12716) != 0;
         }
 
-        public void SyncFiles(SyncContext context, FolderInfo folder, SyncOptions result, bool unattended)
+        public void SyncFiles(SyncContext context, FileSync.FolderInfo folder, SyncOptions result, bool unattended)
         {
             // Takes over the source's invalid name characters, only when unsupported characters
             // are to be replaced.
@@ -177,8 +177,7 @@ namespace App
                 {
                     FileName = DecodeName(item.name),
                     SourceFileId = item.uid.ToString(),
-                    Source = item,
-                    Metadata = item.Metadata
+                    Source = item
                 })
                 .ToArray();
         }

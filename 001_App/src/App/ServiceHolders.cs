@@ -13,10 +13,10 @@ namespace App
         internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
-    /// <summary>Location description of an issue.</summary>
+    /// <summary>Assignee type of an issue (sent together with the assignee).</summary>
     internal sealed class ServiceHolder018
     {
-        internal static string Invoke(Issue2 issue) => issue.LocationDescription;
+        internal static string Invoke(Issue2 issue) => issue.AssignedToType;
     }
 
     /// <summary>Size of a control.</summary>

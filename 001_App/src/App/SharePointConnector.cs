@@ -35,7 +35,7 @@ namespace App
 
         public Type ObjectType => typeof(Connection);
 
-        public IntegrationExtensions.Requirements Requirements => IntegrationExtensions.Requirements.NeedsSetFiles | IntegrationExtensions.Requirements.NeedsFoldersCreatedFirst;
+        public IntegrationExtensions.Requirements Requirements => IntegrationExtensions.Requirements.SharePoint;
 
         public override bool SkipsSubfolders => true;
 

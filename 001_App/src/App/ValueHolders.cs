@@ -8,10 +8,10 @@ using WelvaVia.Logging;
 using Talnelia._360Sync.Platform;
 namespace App
 {
-    /// <summary>Created date of an issue.</summary>
+    /// <summary>Due date of an issue (sent and exported as the due date).</summary>
     internal sealed class ValueHolder004
     {
-        internal static string Invoke(Issue2 issue) => issue.CreatedAt;
+        internal static string Invoke(Issue2 issue) => issue.DueDate;
     }
 
     /// <summary>Refresh token of a token record.</summary>

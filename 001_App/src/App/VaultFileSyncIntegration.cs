@@ -15,7 +15,7 @@ namespace App
 	/// Sync source backed by a CAD vault. When a single file id is given on the command line, every
 	/// listing and check narrows to that file and the folders on its path.
 	/// </summary>
-	internal sealed class VaultFileSyncIntegration : PathNormalizerBase, IIntegrationSource
+	internal sealed partial class VaultFileSyncIntegration : PathNormalizerBase, IIntegrationSource
 	{
 		private string vaultName;
 		protected List<Action> pendingActions = new List<Action>();

@@ -137,13 +137,13 @@ namespace App
         {
             // Unlike GetSite, failures here are not caught, so a single failed lookup throws while
             // the sequence is being enumerated.
-            return Query.FindRows(ProjectGuid, ItemFilter.OfType(Talnelia.Viewpoint.Items.ItemType.Site)).Select(Site => EnterpriseUtils.GetSite(Site.Guid, SdkSite.IDType.ID, Token));
+            return Query.FindRows(ProjectGuid, QueryRow.OfType(Talnelia.Viewpoint.Items.ItemType.Site)).Select(Site => EnterpriseUtils.GetSite(Site.Guid, SdkSite.IDType.ExistingSite, Token));
         }
 
         public SdkSite GetSite(Guid ID)
         {
 
-            return RunNullSafe(() => EnterpriseUtils.GetSite(ID, SdkSite.IDType.ID, Token), Site => Site != null);
+            return RunNullSafe(() => EnterpriseUtils.GetSite(ID, SdkSite.IDType.ExistingSite, Token), Site => Site != null);
         }
         /// <summary>
         /// Returns all projects by ID
@@ -152,12 +152,12 @@ namespace App
         /// <returns></returns>
         public IEnumerable<SdkProject> GetProjects(Guid ProjectGuid)
         {
-            return Query.FindRows(ProjectGuid, ItemFilter.OfType(Talnelia.Viewpoint.Items.ItemType.Project)).Select(Proj => EnterpriseUtils.GetProject(Proj.Guid, SdkProject.IDType.ID, Token));
+            return Query.FindRows(ProjectGuid, QueryRow.OfType(Talnelia.Viewpoint.Items.ItemType.Project)).Select(Proj => EnterpriseUtils.GetProject(Proj.Guid, SdkProject.IDType.ExistingProject, Token));
         }
 
         public SdkProject GetProject(Guid ID)
         {
-            return RunNullSafe(() => EnterpriseUtils.GetProject(ID, SdkProject.IDType.ID, Token), Project => Project != null);
+            return RunNullSafe(() => EnterpriseUtils.GetProject(ID, SdkProject.IDType.ExistingProject, Token), Project => Project != null);
         }
 
         public IEnumerable<SdkDocumentContainer> GetDocumentContainers(Guid ProjectGuid, bool IncludeContainerAssociatedWithProject = false)
@@ -169,7 +169,7 @@ namespace App
 
         public SdkDocumentContainer GetDocumentContainer(Guid DocumentContainerGuid)
         {
-            return RunNullSafe(() => EnterpriseUtils.GetDocumentContainer(DocumentContainerGuid, SdkDocumentContainer.IDType.ID, Token), DC => DC != null);
+            return RunNullSafe(() => EnterpriseUtils.GetDocumentContainer(DocumentContainerGuid, SdkDocumentContainer.IDType.ExistingDocContainer, Token), DC => DC != null);
         }
 
 
@@ -193,13 +193,13 @@ namespace App
             switch (folderType)
             {
                 case Talnelia.Viewpoint.Items.ItemType.PartnerCommunication:
-                    thisDocParentType = RalnoTo.DocumentContainerService.DocumentContainerParentType.PartnerCommunication;
+                    thisDocParentType = RalnoTo.DocumentContainerService.DocumentContainerParentType.PROJECT;
                     break;
                 case Talnelia.Viewpoint.Items.ItemType.EnterpriseCompanyControl:
-                    thisDocParentType = RalnoTo.DocumentContainerService.DocumentContainerParentType.EnterpriseCompanyControl;
+                    thisDocParentType = RalnoTo.DocumentContainerService.DocumentContainerParentType.ENTERPRISE;
                     break;
                 case Talnelia.Viewpoint.Items.ItemType.PostingBoardControl:
-                    thisDocParentType = RalnoTo.DocumentContainerService.DocumentContainerParentType.PostingBoardControl;
+                    thisDocParentType = RalnoTo.DocumentContainerService.DocumentContainerParentType.SITE;
                     break;
                 default:
                     throw new ArgumentException("Failed to locate folder using type");
@@ -222,11 +222,11 @@ namespace App
             {
                 RalnoTo.SdkDocumentContainer newContainer = new RalnoTo.SdkDocumentContainer(Token);
                 newContainer.Name = Filename;
-                newContainer.ParentId = ParentGuid;
+                newContainer.ParentID = ParentGuid;
                 newContainer.ParentType = ParentType;
-                return SaveAndReturnResult(newContainer).Id;
+                return SaveAndReturnResult(newContainer).ObjectID;
             }
-            return existingContainer.Guid;
+            return existingContainer.ID;
         }
 
         RalnoTo.SdkDocumentContainer GetDocContainerThatCanHaveIsHidden(Guid DocumentGuid, string TestFilename, bool? Hidden, bool IncludeContainerAssociatedWithProject = false)
@@ -241,7 +241,7 @@ namespace App
             {
                 try
                 {
-                    RalnoTo.SdkDocumentContainer thisDocContainer = Query.FindRows(DocumentGuid, ItemFilter.OfType(Talnelia.Viewpoint.Items.ItemType.ProjectFolder))?.Select(c => GetDocumentContainer(c.Guid)).FirstOrDefault(c => c != null && c.Name?.Equals(TestFilename, StringComparison.CurrentCultureIgnoreCase) == true);
+                    RalnoTo.SdkDocumentContainer thisDocContainer = Query.FindRows(DocumentGuid, QueryRow.OfType(Talnelia.Viewpoint.Items.ItemType.ProjectFolder))?.Select(c => GetDocumentContainer(c.Guid)).FirstOrDefault(c => c != null && c.Name?.Equals(TestFilename, StringComparison.CurrentCultureIgnoreCase) == true);
                     return thisDocContainer;
                 }
                 catch
@@ -259,13 +259,13 @@ namespace App
             // Without the flag the result is always empty, even for a valid project.
             if (!IncludeContainerAssociatedWithProject)
                 return Array.Empty<RalnoTo.SdkDocumentContainer>();
-            return Query.FindRows(ProjectGuid, ItemFilter.OfType(Talnelia.Viewpoint.Items.ItemType.ProjectFolder))?.Select(c => GetDocumentContainer(c.Guid)) ?? Array.Empty<RalnoTo.SdkDocumentContainer>();
+            return Query.FindRows(ProjectGuid, QueryRow.OfType(Talnelia.Viewpoint.Items.ItemType.ProjectFolder))?.Select(c => GetDocumentContainer(c.Guid)) ?? Array.Empty<RalnoTo.SdkDocumentContainer>();
         }
 
 
         private static RalnoTo.SdkResult SaveAndReturnResult(RalnoTo.SdkDocumentContainer thisDocContainer)
         {
-            return Common.TryWithErrors(thisDocContainer.Save, "Failed to save changes to document container, DocumentContainerName: " + thisDocContainer.Name + string.Format(", ParentId: {0}", (object)thisDocContainer.ParentId));
+            return Common.TryWithErrors(thisDocContainer.Save, "Failed to save changes to document container, DocumentContainerName: " + thisDocContainer.Name + string.Format(", ParentId: {0}", (object)thisDocContainer.ParentID));
         }
 
         private QueryRow GetProjectFolderAssociation(Guid DocumentGuid, bool IncludeContainerAssociatedWithProject = false)
@@ -278,7 +278,7 @@ namespace App
                 RalnoTo.SdkProject thisProject = GetProject(DocumentGuid);
                 if (thisProject == null)
                     return null;
-                IEnumerable<QueryRow> ProjectFolderAssociation = Query.FindRows(thisProject.Guid, ItemFilter.OfType(Talnelia.Viewpoint.Items.ItemType.ProjectFolder));
+                IEnumerable<QueryRow> ProjectFolderAssociation = Query.FindRows(thisProject.ID, QueryRow.OfType(Talnelia.Viewpoint.Items.ItemType.ProjectFolder));
                 if (ProjectFolderAssociation == null)
                     return null;
                 return ProjectFolderAssociation.FirstOrDefault(c => c.Guid.Equals(DocumentGuid));
@@ -287,8 +287,8 @@ namespace App
             RalnoTo.SdkDocumentContainer thisParentDocContainer = GetDocumentContainer(DocumentGuid);
             if (thisParentDocContainer == null)
                 return null;
-            Guid ParentDocGuid = thisParentDocContainer.ParentId;
-            IEnumerable<QueryRow> docContainerAssociation = Query.FindRows(ParentDocGuid, ItemFilter.OfType(Talnelia.Viewpoint.Items.ItemType.DocumentContainer));
+            Guid ParentDocGuid = thisParentDocContainer.ParentID;
+            IEnumerable<QueryRow> docContainerAssociation = Query.FindRows(ParentDocGuid, QueryRow.OfType(Talnelia.Viewpoint.Items.ItemType.DocumentContainer));
             if (docContainerAssociation == null)
                 return null;
             return docContainerAssociation.FirstOrDefault(c => c.Guid.Equals(DocumentGuid));
@@ -297,10 +297,10 @@ namespace App
         {
             // GetDocumentContainer returns null on failure, so a missing container throws a
             // NullReferenceException here instead of returning false.
-            return Common.TryWithErrors(GetDocumentContainer(DocumentContainerGuid).Delete, string.Format("Failed to delete document container {0}", (object)DocumentContainerGuid)).Succeeded;
+            return Common.TryWithErrors(GetDocumentContainer(DocumentContainerGuid).Delete, string.Format("Failed to delete document container {0}", (object)DocumentContainerGuid)).Success;
         }
 
-        public IEnumerable<Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo> GetDocuments(Guid ParentDocumentGuid)
+        public IEnumerable<RalnoTo.DocumentService.DocumentInfo> GetDocuments(Guid ParentDocumentGuid)
         {
             return Query.GetRowIds(ParentDocumentGuid).Select(c => DocumentRetriever.GetDocumentInfo(Token, c));
         }
@@ -337,13 +337,13 @@ namespace App
             return new Guid(documentId);
         }
 
-        public Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo UploadDocument(Guid DocumentGuid, string Filename, string CommentText, string TransmittalNumber = null)
+        public RalnoTo.DocumentService.DocumentInfo UploadDocument(Guid DocumentGuid, string Filename, string CommentText, string TransmittalNumber = null)
         {
             // With no transmittal number the file name with its path removed takes its place, so
             // "C:\in\A-101.pdf" searches as "A-101.pdf".
             TransmittalNumber = string.IsNullOrEmpty(TransmittalNumber) ? Path.GetFileName(Filename) : TransmittalNumber;
             string FilenameWithoutExtension = Path.GetFileNameWithoutExtension(TransmittalNumber);
-            Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo documentInfo = null;
+            RalnoTo.DocumentService.DocumentInfo documentInfo = null;
 
             // The stem is tried first and the full name after it, so a document stored as "A-101"
             // or as "A-101.pdf" is found either way. Guid.Empty means neither matched.
@@ -355,26 +355,26 @@ namespace App
             if (ExistingDoc)
             {
                 documentInfo = GetDocument(DesiredDocumentUUID);
-                Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo NewRev;
+                RalnoTo.RevisionService.RevisionInfo NewRev;
                 // The new revision has to exist before the upload below, because the file is
                 // attached to RevisionGuid.
                 NewRev = GetNewReturnedRevision(documentInfo, TransmittalNumber, CommentText);
-                RevisionGuid = NewRev.Id;
+                RevisionGuid = NewRev.ID;
             }
             else
             {
-                documentInfo = new Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo();
-                documentInfo.FileName = FilenameWithoutExtension;
-                documentInfo.ParentId = DocumentGuid;
-                documentInfo.TransmittalNumber = CommentText;
+                documentInfo = new RalnoTo.DocumentService.DocumentInfo();
+                documentInfo.Name = FilenameWithoutExtension;
+                documentInfo.ParentID = DocumentGuid;
+                documentInfo.Number = CommentText;
                 // Failures here are passed to TryWithErrors and are not rethrown, so when the
                 // create fails LatestRevisionId keeps its value from the constructor and the
                 // upload below is sent to that revision.
-                RalnoTo.SdkResult AttemptToCreateResults = Common.TryWithErrors(() => RunDocumentOperations(new List<Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo> { documentInfo }, Token, DocumentGuid)[0], string.Format("Attempted to update a document but failed: {0} ({1})", TransmittalNumber, (object)DocumentGuid));
+                RalnoTo.SdkResult AttemptToCreateResults = Common.TryWithErrors(() => RunDocumentOperations(new List<RalnoTo.DocumentService.DocumentInfo> { documentInfo }, Token, DocumentGuid)[0], string.Format("Attempted to update a document but failed: {0} ({1})", TransmittalNumber, (object)DocumentGuid));
                 // RunDocumentOperations writes the new ids back into documentInfo on success,
                 // which is why this line reads the revision id from documentInfo and not from the
                 // result.
-                RevisionGuid = documentInfo.LatestRevisionId;
+                RevisionGuid = documentInfo.CurrentRevisionID;
 
             }
 
@@ -385,53 +385,53 @@ namespace App
         }
 
 
-        RalnoTo.SdkResult AttemptToUpdateDocument(Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo thisDoc, Guid RevisionGuid, string Filename, bool NewDoc)
+        RalnoTo.SdkResult AttemptToUpdateDocument(RalnoTo.DocumentService.DocumentInfo thisDoc, Guid RevisionGuid, string Filename, bool NewDoc)
         {
             RalnoTo.SdkResult returnedResults = new RalnoTo.SdkResult();
 
             var UpdateResults = RevisionUtils.UploadDocument(Token, thisDoc, RevisionGuid, Filename, NewDoc);
 
             // Only the first result is read. An empty result throws an IndexOutOfRangeException.
-            returnedResults.Id = UpdateResults[0].RelatedItemId;
-            returnedResults.RevisionId = UpdateResults[0].RevisionId;
-            returnedResults.Succeeded = UpdateResults[0].Succeeded;
+            returnedResults.ObjectID = UpdateResults[0].RelatedItemId;
+            returnedResults.ObjectChildID = UpdateResults[0].RevisionId;
+            returnedResults.Success = UpdateResults[0].Succeeded;
             returnedResults.Message = UpdateResults[0].Message;
-            returnedResults.Version = UpdateResults[0].Version;
+            returnedResults.Reference = UpdateResults[0].Version;
 
             return returnedResults;
         }
 
-        public List<RalnoTo.SdkResult> RunDocumentOperations(List<Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo> AllDocuments, string SessionToken, Guid ParentGuid)
+        public List<RalnoTo.SdkResult> RunDocumentOperations(List<RalnoTo.DocumentService.DocumentInfo> AllDocuments, string SessionToken, Guid ParentGuid)
         {
             List<RalnoTo.SdkResult> ResultOfOperation = new List<RalnoTo.SdkResult>();
             foreach (var result in DocumentRetriever.UploadDocuments(SessionToken, AllDocuments.ToArray(), ParentGuid))
             {
                 RalnoTo.SdkResult returnedResults = new RalnoTo.SdkResult();
-                returnedResults.Id = result.RelatedItemId;
-                returnedResults.ErrorCode = result.ErrorCode;
-                returnedResults.RevisionId = result.RevisionId;
-                returnedResults.Index = result.Index;
-                returnedResults.Succeeded = result.Succeeded;
+                returnedResults.ObjectID = result.RelatedItemId;
+                returnedResults.ID = result.ErrorCode;
+                returnedResults.ObjectChildID = result.RevisionId;
+                returnedResults.IndexInBatch = result.Index;
+                returnedResults.Success = result.Succeeded;
                 returnedResults.Message = result.Message;
-                returnedResults.Version = result.Version;
-                if (returnedResults.Succeeded)
+                returnedResults.Reference = result.Version;
+                if (returnedResults.Success)
                 {
                     // Index is the position in the list that was sent, so AllDocuments must stay
                     // in the same order as the array passed to UploadDocuments.
-                    var DI = AllDocuments[returnedResults.Index];
-                    DI.Id = returnedResults.Id;
-                    DI.LatestRevisionId = returnedResults.RevisionId;
+                    var DI = AllDocuments[returnedResults.IndexInBatch];
+                    DI.ID = returnedResults.ObjectID;
+                    DI.CurrentRevisionID = returnedResults.ObjectChildID;
                     // Only the first revision is updated. A document sent with an empty, non-null
                     // Revisions array would throw here.
                     if (DI.Revisions != null)
                     {
-                        DI.Revisions[0].Id = returnedResults.RevisionId;
-                        DI.Revisions[0].DocumentId = returnedResults.Id;
-                        DI.Revisions[0].Version = returnedResults.Version;
+                        DI.Revisions[0].ID = returnedResults.ObjectChildID;
+                        DI.Revisions[0].ParentID = returnedResults.ObjectID;
+                        DI.Revisions[0].Reference = returnedResults.Reference;
                     }
                     // Tag is set only on success, so a caller can use a non-null Tag to find the
                     // documents that now have server ids.
-                    returnedResults.Tag = DI;
+                    returnedResults.ResultObject = DI;
                 }
 
                 ResultOfOperation.Add(returnedResults);
@@ -444,14 +444,14 @@ namespace App
             return DocumentNameMatches(DocumentGuid, Filename);
         }
 
-        public Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo GetDocument(Guid DocumentGuid)
+        public RalnoTo.DocumentService.DocumentInfo GetDocument(Guid DocumentGuid)
         {
             return DocumentRetriever.GetDocumentInfo(Token, DocumentGuid);
         }
 
         public bool DocumentNameMatches(Guid DocumentGuid, string Filename)
         {
-            Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo thisDoc = DocumentRetriever.GetDocumentInfo(Token, DocumentGuid);
+            RalnoTo.DocumentService.DocumentInfo thisDoc = DocumentRetriever.GetDocumentInfo(Token, DocumentGuid);
             return DocumentNameMatches(thisDoc, Filename);
         }
 
@@ -460,69 +460,69 @@ namespace App
             return RevisionUtils.HasDocumentRevision(Token, DocumentGuid, RevisionGuid, ItemGuid, Filename);
         }
 
-        public bool DocumentNameMatches(Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo thisDoc, string Filename)
+        public bool DocumentNameMatches(RalnoTo.DocumentService.DocumentInfo thisDoc, string Filename)
         {
             // Compares the name against the revision chosen by GetLatestRevisionId, not against
             // the document's own file name.
-            return RevisionUtils.DocumentNameMatches(Token, thisDoc.Id, GetLatestRevisionId(thisDoc, Filename), Filename);
+            return RevisionUtils.DocumentNameMatches(Token, thisDoc.ID, GetLatestRevisionId(thisDoc, Filename), Filename);
         }
 
-        private Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo GetNewReturnedRevision(Talnelia.Viewpoint.Soap.DocumentService.DocumentInfo thisDoc, string Filename, string CommentText)
+        private RalnoTo.RevisionService.RevisionInfo GetNewReturnedRevision(RalnoTo.DocumentService.DocumentInfo thisDoc, string Filename, string CommentText)
         {
-            Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo[] ExistingRevisions = RevisionUtils.GetRevisions(Token, thisDoc.Id);
+            RalnoTo.RevisionService.RevisionInfo[] ExistingRevisions = RevisionUtils.GetRevisions(Token, thisDoc.ID);
             // The new revision copies its name and description from the first revision the server
             // returns. A document with no revisions throws an IndexOutOfRangeException here.
-            Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo NewRev = new Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo
+            RalnoTo.RevisionService.RevisionInfo NewRev = new RalnoTo.RevisionService.RevisionInfo
             {
-                DocumentId = thisDoc.Id,
+                ParentID = thisDoc.ID,
                 Name = ExistingRevisions[0].Name,
                 Description = ExistingRevisions[0].Description
             };
             // CreateRevision throws when the first result fails, so the check below only protects
             // against the case where that result is missing.
-            List<RalnoTo.SdkResult> CreateResults = CreateRevision(NewRev, thisDoc.Id);
-            if (CreateResults[0].Succeeded)
-                thisDoc.LatestRevisionId = CreateResults[0].RevisionId;
+            List<RalnoTo.SdkResult> CreateResults = CreateRevision(NewRev, thisDoc.ID);
+            if (CreateResults[0].Success)
+                thisDoc.CurrentRevisionID = CreateResults[0].ObjectChildID;
             return NewRev;
         }
 
-        private List<RalnoTo.SdkResult> CreateRevision(Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo NewRev, Guid DocumentGuid)
+        private List<RalnoTo.SdkResult> CreateRevision(RalnoTo.RevisionService.RevisionInfo NewRev, Guid DocumentGuid)
         {
-            NewRev.DocumentId = DocumentGuid;
-            List<Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo> Revisions = new List<Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo> { NewRev };
+            NewRev.ParentID = DocumentGuid;
+            List<RalnoTo.RevisionService.RevisionInfo> Revisions = new List<RalnoTo.RevisionService.RevisionInfo> { NewRev };
             List<RalnoTo.SdkResult> Results = SaveRevisions(Revisions, Token, DocumentGuid);
             // An empty result list passes without an exception, and the caller's [0] access would
             // then throw.
             if (Results.Count > 0)
             {
-                if (!Results[0].Succeeded)
+                if (!Results[0].Success)
                     throw new Exception(string.Format("Failed to create a new revision for document {0}: {1}", (object)DocumentGuid, Results[0].Message));
             }
             return Results;
         }
 
-        private List<RalnoTo.SdkResult> SaveRevisions(List<Talnelia.Viewpoint.Soap.RevisionService.RevisionInfo> Revisions, string SessionToken, Guid DocumentGuid)
+        private List<RalnoTo.SdkResult> SaveRevisions(List<RalnoTo.RevisionService.RevisionInfo> Revisions, string SessionToken, Guid DocumentGuid)
         {
             List<RalnoTo.SdkResult> ResultOfOperation = new List<RalnoTo.SdkResult>();
             foreach (var result in RevisionUtils.SaveRevisions(Token, Revisions, DocumentGuid))
             {
                 RalnoTo.SdkResult returnedResults = new RalnoTo.SdkResult();
-                returnedResults.Id = result.RelatedItemId;
-                returnedResults.RevisionId = result.RevisionId;
-                returnedResults.Index = result.Index;
-                returnedResults.ErrorCode = result.ErrorCode;
-                returnedResults.Succeeded = result.Succeeded;
+                returnedResults.ObjectID = result.RelatedItemId;
+                returnedResults.ObjectChildID = result.RevisionId;
+                returnedResults.IndexInBatch = result.Index;
+                returnedResults.ID = result.ErrorCode;
+                returnedResults.Success = result.Succeeded;
                 returnedResults.Message = result.Message;
-                returnedResults.Version = result.Version;
-                if (returnedResults.Succeeded)
+                returnedResults.Reference = result.Version;
+                if (returnedResults.Success)
                 {
                     // As in RunDocumentOperations, Index points back into the list that was sent,
                     // and only successful entries are updated and tagged.
-                    var Rev = Revisions[returnedResults.Index];
-                    Rev.Id = returnedResults.RevisionId;
-                    Rev.DocumentId = returnedResults.Id;
-                    Rev.Version = returnedResults.Version;
-                    returnedResults.Tag = Rev;
+                    var Rev = Revisions[returnedResults.IndexInBatch];
+                    Rev.ID = returnedResults.ObjectChildID;
+                    Rev.ParentID = returnedResults.ObjectID;
+                    Rev.Reference = returnedResults.Reference;
+                    returnedResults.ResultObject = Rev;
                 }
 
                 ResultOfOperation.Add(returnedResults);

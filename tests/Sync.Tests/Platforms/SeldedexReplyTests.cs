@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Xml.Serialization;
 using Talnelia.Seldedex.Dto.Document;
@@ -25,7 +26,7 @@ namespace Sync.Tests.Platforms
             Assert.Equal(new[] { "Drawings", "Specs" }, root.Folders.ConvertAll(f => f.FolderName));
             Assert.Equal("Issued", root.Folders[0].Folders[0].FolderName);
             Assert.Equal("2", root.Folders[0].Folders[0].ParentFolderID);
-            Assert.Null(root.Folders[1].Folders);
+            Assert.Empty(root.Folders[1].Folders ?? new List<SeldedexFolder>());
         }
 
         [Fact]

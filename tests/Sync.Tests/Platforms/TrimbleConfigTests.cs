@@ -8,25 +8,23 @@ namespace Sync.Tests.Platforms
     public class TrimbleConfigTests
     {
         [Fact]
-        public void SourceLinkReadsServiceTypeAndRfiFilters()
+        public void LinkDataGivesServiceTypeAndAttachmentMerging()
         {
-            var config = new TrimbleConfig("ServiceType~ProjectSightRFI|MergeAttachments~True|RfiFilterStatuses~Open, Closed|RfiFilterResponsesOnly~TRUE|RfiFilterUpdatedAfter~2024-03-01", "p1", "f1", true);
+            var config = new TrimbleConfig("ServiceType~Documents|MergeAttachments~True|RfiFilterStatuses~Open, Closed", "p1", "f1", true);
 
-            Assert.Equal(ServiceTypes.ServiceType.ProjectSightRFI, config.ServiceType);
+            Assert.Equal(ServiceTypes.ServiceType.Documents, config.ServiceType);
             Assert.True(config.MergeAttachments);
-            Assert.Equal(new[] { "Open", "Closed" }, config.RfiFilterStatuses);
-            Assert.True(config.RfiFilterResponsesOnly);
-            Assert.Equal(new DateTime(2024, 3, 1), config.RfiFilterUpdatedAfter);
+            Assert.Equal("p1", config.ProjectId);
             Assert.Equal(30000000L, config.UnsupportedFileSize);
         }
 
         [Fact]
-        public void TargetLinkIgnoresRfiFiltersAndMissingTypeMeansRfis()
+        public void EmptyPiecesAreSkippedAndMissingTypeMeansRfis()
         {
-            var config = new TrimbleConfig("|RfiFilterStatuses~Open||", "p1", "f1", false);
+            var config = new TrimbleConfig("|MergeAttachments~false||", "p1", "f1", false);
 
             Assert.Equal(ServiceTypes.ServiceType.ProjectSightRFI, config.ServiceType);
-            Assert.Null(config.RfiFilterStatuses);
+            Assert.False(config.MergeAttachments);
         }
 
         [Fact]

@@ -1,5 +1,6 @@
 using System;
 using App;
+using Newtonsoft.Json;
 using Xunit;
 
 namespace Sync.Tests.Storage
@@ -19,6 +20,13 @@ namespace Sync.Tests.Storage
         {
             Assert.False(new BluebeamConnection.TokenResponse { expires_in = 3600 }.IsExpired());
             Assert.True(new BluebeamConnection.TokenResponse { expires_in = 3600, created_at = DateTimeOffset.UtcNow.AddHours(-2).ToUnixTimeSeconds() }.IsExpired());
+        }
+
+        [Fact]
+        public void ShareFileEntry_KindComesFromItsODataType()
+        {
+            Assert.Equal(ItemType.Folder, JsonConvert.DeserializeObject<FileEntry>("{\"odata.type\":\"ShareFile.Api.Models.Folder\",\"Id\":\"fo1\"}").GetItemType());
+            Assert.Throws<NotSupportedException>(() => new FileEntry { OdataType = "ShareFile.Api.Models.Note" }.GetItemType());
         }
     }
 }

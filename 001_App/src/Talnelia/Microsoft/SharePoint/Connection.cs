@@ -149,19 +149,8 @@ namespace Talnelia.Microsoft.SharePoint
         /// <summary>Loads a folder, and its subfolders and files when asked; false when it cannot be loaded.</summary>
         public bool LoadFolder(Folder folder, Expression<Func<Folder, object>>[] retrievals, bool withFolders, bool withFiles)
         {
-            try
-            {
-                Context.Load(folder, retrievals);
-                if (withFolders) Context.Load(folder.Folders);
-                if (withFiles) Context.Load(folder.Files);
-                Context.ExecuteQuery();
-                return folder.Exists;
-            }
-            catch (Exception ex)
-            {
-                logger?.Warn("SharePoint folder not loaded", ex);
-                return false;
-            }
+            Context.Load(folder, retrievals);
+            return LoadContents(folder, Context, withFolders, withFiles);
         }
 
         public bool TestAndLoadFolder(Folder folder, ClientRuntimeContext context) => LoadContents(folder, context, false, false);

@@ -26,6 +26,10 @@ namespace Talnelia._360Sync.Platform
         public MailSettings Mail { get; set; } = new MailSettings();
         public UserDetails UserDetails { get; set; } = new UserDetails();
         public string VaultName { get; set; }
+        /// <summary>
+        /// Whether a BIM 360 browser (three-legged) connection is attempted next to an existing one.
+        /// </summary>
+        public bool AttemptThreeLeggedConnection { get; set; } = true;
         public List<string> SharePointRestIntegrations { get; set; } = new List<string>();
         public List<List<ConnectorSettings>> Connectors { get; set; } = new List<List<ConnectorSettings>>();
 

@@ -1,6 +1,7 @@
 using App;
 using Talnelia.Bim360.Field;
 using Newtonsoft.Json;
+using Talnelia._360Sync.Platform.Extension;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -20,37 +21,21 @@ namespace Talnelia._360Sync.Platform
         public UpsertConnectionResult UpsertConnection(Bim360ConnectionSettings settings)
         {
             BimDataSource client = new BimDataSource(settings);
-            string tokenError;
-            // A token that fails the check returns at once without touching connectionMap.
-            // Reauthenticate is set only when the service answered 401.
-            if (!client.TestToken(client.AccessToken, null, out tokenError))
-            {
-                UpsertConnectionResult expResult = new UpsertConnectionResult();
-                expResult.Reauthenticate = ((client.ErrorCode == 401));
-                expResult.Error = tokenError;
-                return expResult;
-            }
-            else
-            {
-                return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.CacheKey, BridgeUtil.TestConnection<BimFieldClient>(client, settings.ForceConnection), client.LoginRequired);
-            }
+            // The connection is made first, so LoginRequired (read next) reflects this attempt: a
+            // failed or mismatched login marks the user invalid.
+            IIntegrationConnection connection = client.InitializeIntegrationConnection();
+            return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.ConnectionId, connection, client.LoginRequired);
         }
 
         public UpsertConnectionResult ResetConnection(Bim360ConnectionSettings settings)
         {
             BimDataSource client = new BimDataSource(settings);
-            string tokenError;
-            if (!client.TestToken(client.AccessToken, null, out tokenError))
-            {
-                UpsertConnectionResult expResult = new UpsertConnectionResult();
-                expResult.Reauthenticate = ((client.ErrorCode == 401));
-                expResult.Error = tokenError;
-                return expResult;
-            }
-            // Clears the stored login before testing again, so the new connection does not reuse
-            // it.
+            // Clears the stored login and the kept client before connecting again, so the new
+            // connection does not reuse either.
             client.ForgetConnection();
-            return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.CacheKey, BridgeUtil.TestConnection<BimFieldClient>(client, settings.ForceConnection), client.LoginRequired);
+            connectionMap.Remove(settings.ConnectionId);
+            IIntegrationConnection connection = client.InitializeIntegrationConnection();
+            return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.ConnectionId, connection, client.LoginRequired);
         }
 
         public object GetProjects(Bim360ConnectionSettings settings)

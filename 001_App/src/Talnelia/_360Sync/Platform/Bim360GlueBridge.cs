@@ -19,22 +19,14 @@ namespace Talnelia._360Sync.Platform
         public UpsertConnectionResult UpsertConnection(Bim360ConnectionSettings settings)
         {
             var led = new Bim360LoginSource(settings);
-            // The login result decides the response: on failure, no handler is stored and the
-            // caller gets Success false together with the error message.
-            if (!LedAccount.Login(led, Task.CompletedTask, out var loginErrorMessage))
+            // The login decides the response: on failure no handler is stored and the caller
+            // gets Success false with the reason.
+            var result = BridgeUtil.UpsertConnection(_SyncHandlers, settings.ConnectionId, led.InitializeIntegrationConnection(), false);
+            if (!result.Success)
             {
-                // Login failed, return the error message.
-                var result = new UpsertConnectionResult();
-                result.AddValue(Bim360GlueResultKey.Success.ToStr(), false);
-                result.AddValue(Bim360GlueResultKey.ErrorMessage.ToStr(), loginErrorMessage);
-                return result;
+                result.DoNotAttemptReason = "The BIM 360 Glue login failed.";
             }
-            else
-            {
-                // The handler key is built from empty arguments, so one connection is kept for
-                // each settings key in _SyncHandlers.
-                return BridgeUtil.UpsertConnection(_SyncHandlers, settings.GetHandlerKey("",""), led, false);
-            }
+            return result;
         }
 
         public object GetProjects(Bim360ConnectionSettings settings)
@@ -68,7 +60,7 @@ namespace Talnelia._360Sync.Platform
         {
             return WithConnection(input.Settings, sh => {
                 // The value returned by Logout is reported back as authenticatePassed.
-                var authenticatePassed = sh.Logout(input.Settings.GetAccessToken());
+                var authenticatePassed = sh.Logout(input.ProjectId);
                 var task = sh.GetBim360ProjectById(input.ProjectId);
                 var folders = task.Result.Folders;
 
@@ -79,21 +71,21 @@ namespace Talnelia._360Sync.Platform
                     // With no selected folder, this lists the top-level folders except the one
                     // whose storage id is "root". It also fills targetFolderId with the path to
                     // ParentFolderId, so the caller can expand the tree down to that folder.
-                    subFolders = folders.Where(f => f.IsFolder && f.StorageServiceFolderId != "root");
+                    subFolders = folders.Where(f => IsFolder(f) && f.Id != "root");
                     MapNameToFolderId(folders, targetFolderId, input.ParentFolderId);
                 }
                 else
                 {
                     // Subfolder that can not be found gives an empty list.
-                    subFolders = GetFolder(folders, input.SelectedFolderId)?.Children?.Where(f => f.IsFolder)
+                    subFolders = GetFolder(folders, input.SelectedFolderId)?.Children?.Where(IsFolder)
                         ?? Enumerable.Empty<FolderNode>();
                 }
                 return new {
                     authenticatePassed = authenticatePassed,
                     folders = subFolders.Select(f => new {
-                        value = f.StorageServiceFolderId,
-                        text = f.Name,
-                        hasSubFolder = f.HasSubFolder
+                        value = f.Id,
+                        text = f.name,
+                        hasSubFolder = f.Children != null && f.Children.Any(IsFolder)
                     }).ToList(),
                     targetFolderId = targetFolderId
                 };
@@ -109,7 +101,7 @@ namespace Talnelia._360Sync.Platform
         public object GetItemName(GetItemNameInput input)
         {
             return WithConnection(input.Settings, sh => {
-                var authenticatePassed = sh.Logout(input.Settings.GetAccessToken());
+                var authenticatePassed = sh.Logout(input.ProjectId);
                 var task = sh.GetBim360ProjectById(input.ProjectId);
                 var projects = task.Result; // For similar connection error handling
                 // Only the name is used; the second value from ResolveFolder is discarded.
@@ -132,14 +124,14 @@ namespace Talnelia._360Sync.Platform
         public object CreateFolder(CreateFolderInput input)
         {
             return WithConnection(input.Settings, sh => {
-                var authenticatePassed = sh.Logout(input.Settings.GetAccessToken());
+                var authenticatePassed = sh.Logout(input.ProjectId);
                 var folders = sh.GetBim360ProjectById(input.ProjectId).Result.Folders;
                 var parentFolder = GetFolder(folders, input.ParentFolderId);
 
                 // A folder with the same name may already exist under the parent folder
                 var existingFolder = parentFolder?.Children?
-                    .Where(f => f.IsFolder)
-                    .FirstOrDefault(f => f.Name == input.Name);
+                    .Where(IsFolder)
+                    .FirstOrDefault(f => f.name == input.Name);
                 // The short-circuit means CreateFolder is only called when no folder of that name
                 // exists, so asking twice leaves one folder and does not fail. If the parent
                 // cannot be found, existingFolder is null and creation is still attempted.
@@ -158,7 +150,7 @@ namespace Talnelia._360Sync.Platform
         /// </summary>
         private FolderNode GetFolder(List<FolderNode> f, string folderId) {
             foreach (var i in f) {
-                if (i.StorageServiceFolderId.EqualsIgnoreCase(folderId)) {
+                if (i.Id.EqualsIgnoreCase(folderId)) {
                     return i;
                 }
             }
@@ -179,7 +171,7 @@ namespace Talnelia._360Sync.Platform
         private bool MapNameToFolderId(List<FolderNode> folders, List<string> itemNames, string targetFolderId) {
             // First pass to match the id in current folders
             foreach (var folder in folders) {
-                if (folder.StorageServiceFolderId.EqualsIgnoreCase(targetFolderId)) {
+                if (folder.Id.EqualsIgnoreCase(targetFolderId)) {
                     itemNames.Add(targetFolderId);
                     return true;
                 }
@@ -189,12 +181,17 @@ namespace Talnelia._360Sync.Platform
             foreach (var folder in folders) {
                 var folderChildren = folder.Children ?? new List<FolderNode>();
                 if (MapNameToFolderId(folderChildren, itemNames, targetFolderId)) {
-                    itemNames.Add(folder.StorageServiceFolderId);
+                    itemNames.Add(folder.Id);
                     return true;
                 }
             }
             return false;
         }
+
+        /// <summary>
+        /// Whether a tree node is a folder (and not a model), by its type.
+        /// </summary>
+        private static bool IsFolder(FolderNode node) => Bim360Integration.IsFolderNameValid(node.type);
 
         private object WithConnection(
             Bim360ConnectionSettings settings,

@@ -110,15 +110,15 @@ namespace Talnelia._360Sync.Platform
         #region Connections
 
         /// <summary>
-        /// Returns the cached client for settings.ClientId, creating it on first use. The key is
-        /// the ClientId alone, so other fields in settings are ignored once an entry exists.
+        /// Returns the cached client for settings.ConnectionId, creating it on first use. The key is
+        /// the ConnectionId alone, so other fields in settings are ignored once an entry exists.
         /// Returns null only when UpsertConnection returns null.
         /// </summary>
         private DocumentClient3 GetOrCreateConnection(Bim360ConnectionSettings settings, bool isTeam) {
-            // Team and non-team clients live in separate caches. The same ClientId can therefore
+            // Team and non-team clients live in separate caches. The same ConnectionId can therefore
             // hold one connection in each.
             var connections = isTeam ? accountConnectionCache : integrationConnectionCache;
-            var connectionId = settings.ClientId;
+            var connectionId = settings.ConnectionId;
             if (!connections.ContainsKey(connectionId)) {
                 var connectInput = new UpsertConnectionInput();
                 connectInput.Settings = settings;

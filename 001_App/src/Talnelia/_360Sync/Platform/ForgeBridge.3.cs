@@ -4,15 +4,12 @@ using System.Security.Cryptography;
 using System.Web.UI.WebControls;
 using System.Security.Policy;
 
-using Talnelia._360Sync.Bim360;
 using Talnelia.Bim360.Forge;
-using Talnelia._360Sync.Utility;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 
 using RalnoTo;
-using RalnoTo.Models;
 
 
 namespace Talnelia._360Sync.Platform

@@ -218,7 +218,7 @@ namespace Talnelia._360Sync.Platform
                 // CollectPagedValues and the folder branch reads its project id for the flag
                 // check.
                 context.RetryResult = global::Talnelia._360Sync.Platform.ForgeBridge.RetryIf<global::App.ForgeProject>(
-                        new global::System.Func<global::App.ForgeProject>(context.FetchProject),
+                        new global::System.Func<global::App.ForgeProject>(context.LoadProject),
                         ForgeBridge.DelegateCache.IsRetryableException ?? (ForgeBridge.DelegateCache.IsRetryableException = new global::System.Func<global::System.Exception, bool>(global::Talnelia._360Sync.Platform.ForgeBridge.DelegateCache.Instance.IsRetryableError)),
                         global::App.FeatureFlags.Get(79568),
                         global::App.FeatureFlags.Get(79572)
@@ -236,7 +236,7 @@ namespace Talnelia._360Sync.Platform
                     // the project fetch, so a failure that one treats as retryable may not be
                     // retried by the other.
                     folders = global::Talnelia._360Sync.Platform.ForgeBridge.RetryIf<global::System.Collections.Generic.List<global::App.ForgeFolder2>>(
-                        new global::System.Func<global::System.Collections.Generic.List<global::App.ForgeFolder2>>(context.FetchFolders),
+                        new global::System.Func<global::System.Collections.Generic.List<global::App.ForgeFolder2>>(context.LoadChildren),
                         ForgeBridge.DelegateCache.IsTransientException ?? (ForgeBridge.DelegateCache.IsTransientException = new global::System.Func<global::System.Exception, bool>(global::Talnelia._360Sync.Platform.ForgeBridge.DelegateCache.Instance.IsTransientError)),
                         global::App.FeatureFlags.Get(79576),
                         global::App.FeatureFlags.Get(79580)

@@ -79,19 +79,19 @@ namespace Talnelia._360Sync.Platform
                 {
                     // Each entry carries a display label, a key, an initial flag and its choice
                     // list. Only the label source and the flag values differ between the branches.
-                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(StringTable.Text07, StringTable2.Get(57559), FeatureFlags.Get(79676) != 0, mUIDm));
-                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(StringTable.Text04, StringTable2.Get(315411), FeatureFlags.Get(79680) != 0, mUIAm));
-                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(StringTable.Text09, StringTable2.Get(272196), FeatureFlags.Get(79684) != 0, mUIM));
-                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(StringTable.Text08, StringTable2.Get(272138), FeatureFlags.Get(79688) != 0, mUI));
+                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(App.StringTable.Text07, StringTable2.Get(57559), FeatureFlags.Get(79676) != 0, mUIDm));
+                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(App.StringTable.Text04, StringTable2.Get(315411), FeatureFlags.Get(79680) != 0, mUIAm));
+                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(App.StringTable.Text09, StringTable2.Get(272196), FeatureFlags.Get(79684) != 0, mUIM));
+                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(App.StringTable.Text08, StringTable2.Get(272138), FeatureFlags.Get(79688) != 0, mUI));
                     // The combined creators and assignees entry keeps the deferred sequence
                     // instead of a list, so its contents are produced only when a consumer
                     // enumerates it.
-                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, IEnumerable<Pair<string, string>>>(StringTable.Text06, StringTable2.Get(272217), FeatureFlags.Get(79692) != 0, mUIAll));
-                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(StringTable.Text03, StringTable2.Get(272261), FeatureFlags.Get(79696) != 0, mUID));
-                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(StringTable.Text05, StringTable2.Get(93572), FeatureFlags.Get(79700) != 0, mUID));
+                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, IEnumerable<Pair<string, string>>>(App.StringTable.Text06, StringTable2.Get(272217), FeatureFlags.Get(79692) != 0, mUIAll));
+                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(App.StringTable.Text03, StringTable2.Get(272261), FeatureFlags.Get(79696) != 0, mUID));
+                    ListAdder.Invoke(mp, new FilterEntry<string, string, bool, List<Pair<string, string>>>(App.StringTable.Text05, StringTable2.Get(93572), FeatureFlags.Get(79700) != 0, mUID));
                     // Flag-only entries have no choice list; they add a plain on/off filter.
-                    ListAdder.Invoke(mp, new FilterFlag<string, string, bool>(StringTable.Text01, StringTable2.Get(57593), FeatureFlags.Get(79704) != 0));
-                    ListAdder.Invoke(mp, new FilterFlag<string, string, bool>(StringTable.Text02, StringTable2.Get(272240), FeatureFlags.Get(79708) != 0));
+                    ListAdder.Invoke(mp, new FilterFlag<string, string, bool>(App.StringTable.Text01, StringTable2.Get(57593), FeatureFlags.Get(79704) != 0));
+                    ListAdder.Invoke(mp, new FilterFlag<string, string, bool>(App.StringTable.Text02, StringTable2.Get(272240), FeatureFlags.Get(79708) != 0));
                 }
                 else
                 {

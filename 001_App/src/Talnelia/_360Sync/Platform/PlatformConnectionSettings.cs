@@ -28,6 +28,8 @@ namespace Talnelia._360Sync.Platform
 
     public class SeldedexConnectionSettings : PlatformConnectionSettings
     {
+        /// <summary>Stored encoded; decoded with Program.BuildConnectionUrl before use.</summary>
+        public string Password { get; set; }
     }
 
     public class BluebeamConnectionSettings : PlatformConnectionSettings
@@ -43,6 +45,8 @@ namespace Talnelia._360Sync.Platform
 
     public class CitrixSharefileConnectionSettings : PlatformConnectionSettings
     {
+        /// <summary>The account: its subdomain, or the full URL of the service.</summary>
+        public string Subdomain { get; set; }
     }
 
     public class NewFormaConnectionSettings : PlatformConnectionSettings

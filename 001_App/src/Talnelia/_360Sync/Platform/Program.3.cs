@@ -113,7 +113,7 @@ namespace Talnelia._360Sync.Platform
             }
 
             AppLogger.Trace("Step 1 Completed: License validated");
-            // Initialize and SetLicense run before GetIntegrationConfig, so the integration is set
+            // Initialize and SetLicenseData run before SetConfiguration, so the integration is set
             // up and licensed before it reads the config.
             context.Integration.Initialize(AppLogger, CreateEmailSettings(), args);
             context.Integration.SetLicenseData(LicenseManager.GetCachedLicenseKey(),
@@ -135,7 +135,7 @@ namespace Talnelia._360Sync.Platform
             AppLogger.Trace("Step 2 Completed: Connected to Vault and ERP");
             AppLogger.Info("Step 3: Attempting Sync");
 
-            // DoMain replaces consoleOutput, so only its output reaches the caller on this path.
+            // DoIntegration replaces consoleOutput, so only its output reaches the caller on this path.
             bool success = context.Integration.DoIntegration(out consoleOutput, fileSystemSync, is360Sync);
 
             AppLogger.Info("Step 4 Completed: Sync Done");

@@ -215,8 +215,8 @@ namespace Talnelia._360Sync.Platform
                         AppLogger.LogError(errMessage);
                     }
                     // This check runs for every connection, including ones that loaded without
-                    // error; an empty message still stops the run when StopOnConnectionError is
-                    // set.
+                    // error; an empty message still stops the run when
+                    // RequiredConnectionsMustBeConnected is set.
                     if (integration.RequiredConnectionsMustBeConnected)
                     {
                         throw new ServiceException(string.Format("Job run {0}: {1}", DataSourceManager.LatestJobRunId, errMessage));

@@ -229,7 +229,7 @@ namespace Talnelia._360Sync.Platform
             }
 
             Settings.UserDetails.IsValid = status;
-            // ErrorStatus is cleared on success so an earlier failure does not stay in the
+            // ErrorType is cleared on success so an earlier failure does not stay in the
             // settings.
             Settings.UserDetails.ErrorType = !status && error != ErrorType.None ? error.ToString() : string.Empty;
             // The status report is stored on every path past the early return, including after an
@@ -269,7 +269,7 @@ namespace Talnelia._360Sync.Platform
             }
 
             // The as cast gives null when the matched type does not implement IIntegration, and
-            // Initialize below then throws NullReferenceException.
+            // setting FullPath below then throws NullReferenceException.
             var integrationService = Activator.CreateInstance(integrationTypes.First()) as IIntegration;
 
             integrationService.FullPath = pluginPath;

@@ -16,47 +16,47 @@ namespace Talnelia._360Sync.WindowsSync
 
         /// <summary>
         /// Status strings are matched exactly and are case-sensitive. Any other value, including
-        /// null, is recorded as an upload failure and counted in FailedCount.
+        /// null, is recorded as an upload failure and counted in Failed.
         /// </summary>
         private void RecordFileOutcome(FileSyncFileLogWriter subLog, string status, ref ContractSyncCounts result)
         {
             switch (status)
             {
                 case "Success":
-                    subLog.TerminalStatus = FileSyncFileTerminalStatus.SuccessfulSyncAndUpload;
+                    subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
                     var curS = result;
-                    int s = curS.UploadedCount;
-                    curS.UploadedCount = s + 1;
+                    int s = curS.Successful;
+                    curS.Successful = s + 1;
                     return;
 
                 case "Failed":
-                    subLog.TerminalStatus = FileSyncFileTerminalStatus.FailureToLocateOnVault;
+                    subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.NotProcessed);
                     var curF = result;
-                    int f = curF.UploadedCount;
-                    curF.UploadedCount = f + 1;
+                    int f = curF.Successful;
+                    curF.Successful = f + 1;
                     return;
 
                 case "Skipped":
-                    subLog.TerminalStatus = FileSyncFileTerminalStatus.SkippedFileUnchangedSinceLastProcessed;
+                    subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.NoSyncRequired);
                     var curK = result;
-                    int k = curK.SkippedCount;
-                    curK.SkippedCount = k + 1;
+                    int k = curK.Skipped;
+                    curK.Skipped = k + 1;
                     return;
 
                 // NotProcessed shares the skipped counter, so the totals cannot tell it apart from
                 // an unchanged file.
                 case "NotProcessed":
-                    subLog.TerminalStatus = FileSyncFileTerminalStatus.NotProcessed;
+                    subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.NotProcessed);
                     var curNP = result;
-                    int np = curNP.SkippedCount;
-                    curNP.SkippedCount = np + 1;
+                    int np = curNP.Skipped;
+                    curNP.Skipped = np + 1;
                     return;
 
                 default:
-                    subLog.TerminalStatus = FileSyncFileTerminalStatus.FailureToUpload;
+                    subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
                     var curD = result;
-                    int d = curD.FailedCount;
-                    curD.FailedCount = d + 1;
+                    int d = curD.Failed;
+                    curD.Failed = d + 1;
                     return;
             }
         }
@@ -68,34 +68,34 @@ namespace Talnelia._360Sync.WindowsSync
         /// upload checks. For example, 3 uploaded, 0 failed and 0 skipped returns
         /// SyncPerformedButNoContractFilesUploaded.
         /// </summary>
-        private FileSyncFolderTerminalStatus DetermineContractStatus(ContractSyncCounts result)
+        internal FileSyncFolderTerminalStatus DetermineContractStatus(ContractSyncCounts result)
         {
-            if (result.ContractCount == 0)
+            if (result.Total == 0)
             {
-                return FileSyncFolderTerminalStatus.SyncNotPerformedNoContractsToProcess;
+                return FileSyncFolderTerminalStatus.Completed;
             }
 
-            if (result.FailedCount == 0)
+            if (result.Failed == 0)
             {
-                if (result.SkippedCount == 0)
+                if (result.Skipped == 0)
                 {
-                    return FileSyncFolderTerminalStatus.SyncPerformedButNoContractFilesUploaded;
+                    return FileSyncFolderTerminalStatus.Failed;
                 }
             }
 
-            if (result.FailedCount > 0 && result.UploadedCount > 0)
+            if (result.Failed > 0 && result.Successful > 0)
             {
-                return FileSyncFolderTerminalStatus.SyncPerformedNotAllContractsUploaded;
+                return FileSyncFolderTerminalStatus.PartialSuccess;
             }
 
-            if (result.UploadedCount > 0 && result.FailedCount == 0)
+            if (result.Successful > 0 && result.Failed == 0)
             {
-                return FileSyncFolderTerminalStatus.SyncPerformedAllContractsUploaded;
+                return FileSyncFolderTerminalStatus.Success;
             }
 
             // Reached when nothing was uploaded, or when there are skips and no failures and no
             // uploads.
-            return FileSyncFolderTerminalStatus.SyncPerformedButNoContractFilesUploaded;
+            return FileSyncFolderTerminalStatus.Failed;
         }
 
         /// <summary>
@@ -103,19 +103,19 @@ namespace Talnelia._360Sync.WindowsSync
         /// successful. Partial success needs at least one failure: 2 successful, 0 failed and 5
         /// total falls through to the last branch.
         /// </summary>
-        private FileSyncFolderTerminalStatus DetermineOverallStatus(int successful, int failed, int total)
+        internal FileSyncFolderTerminalStatus DetermineOverallStatus(int successful, int failed, int total)
         {
             if (successful == total)
             {
-                return FileSyncFolderTerminalStatus.SyncPerformedAllSuccessful;
+                return FileSyncFolderTerminalStatus.Success;
             }
             else if (successful > 0 && failed > 0)
             {
-                return FileSyncFolderTerminalStatus.SyncPerformedNotAllSuccessful;
+                return FileSyncFolderTerminalStatus.PartialSuccess;
             }
             else
             {
-                return FileSyncFolderTerminalStatus.SyncPerformedNoVaultFilesAndMetadataLocated;
+                return FileSyncFolderTerminalStatus.NotFound;
             }
         }
     }

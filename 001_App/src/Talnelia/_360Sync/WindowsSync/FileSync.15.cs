@@ -111,7 +111,7 @@ namespace Talnelia._360Sync.WindowsSync
             mappingContext.Owner = this;
             mappingContext.Mapping = mapping;
 
-            logger.Log(LogType.Info, string.Format("Executing MigrateContracts on mapping {0}", mapping));
+            logger.Info(string.Format("Executing MigrateContracts on mapping {0}", mapping));
 
             var operationCount = 0;
 
@@ -123,7 +123,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Get contracts from the source project.
                 var contracts = GetChildObjects(sourceEndpoint, mappingContext.Mapping);
-                logger.Log(LogType.Info, string.Format("Sending contracts to the Migrator: {0}", contracts.Count));
+                logger.Info(string.Format("Sending contracts to the Migrator: {0}", contracts.Count));
                 #endregion
 
                 #region Loop Over Contracts
@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // Each contract gets its own log entry under the mapping's folder log, named
                     // after the contract.
-                    var log = folderWriter.CreateFileWriterForExternalFile(itemContext.Options.Name);
+                    var log = folderWriter.LogFolder(itemContext.Options.Name);
                     try
                     {
                         #region Determine Destination Path
@@ -148,7 +148,7 @@ namespace Talnelia._360Sync.WindowsSync
                         // with retries; a ProcoreSyncConnection computes it directly. Any other
                         // endpoint type keeps the empty string and is not skipped by the null
                         // check below.
-                        itemContext.Item = destEndpoint as ProjectAdmin;
+                        itemContext.Item = destEndpoint as AttachmentHandlerBase;
                         if (itemContext.Item != null)
                         {
                             destinationPath = ExecuteWithRetry<string>(new Func<string>(itemContext.ResolvePath),
@@ -166,8 +166,8 @@ namespace Talnelia._360Sync.WindowsSync
                         // and counted, and the finally block still disposes its log.
                         if (destinationPath == null)
                         {
-                            logger.Log(LogType.Warning, "Could not determine the destination path for contract " + itemContext.Options.Name + ".");
-                            log.SetStatus(FileSyncFolderTerminalStatus.Skipped);
+                            logger.Warn("Could not determine the destination path for contract " + itemContext.Options.Name + ".");
+                            log.MarkTerminalStatus(FileSyncFolderTerminalStatus.Completed);
                             ++skipCount;
 
                             continue;
@@ -177,41 +177,41 @@ namespace Talnelia._360Sync.WindowsSync
                         #region Handle Upload On Contract
                         var folderCounts = SyncFolderFiles(sourceEndpoint, destEndpoint, itemContext.Context.Mapping,
                             itemContext.Options.Id, destinationPath, log, itemContext.Options.Name);
-                        logger.Log(LogType.Info, string.Format("Folders of contract {0}: {1} updated, {2} processed.",
-                            itemContext.Options.Name, folderCounts.Updated, folderCounts.Processed));
+                        logger.Info(string.Format("Folders of contract {0}: {1} updated, {2} processed.",
+                            itemContext.Options.Name, folderCounts.Successful, folderCounts.Total));
                         // The file writer is opened only when files are pending, so contracts
                         // without files get no "Files" entry in the log.
                         if (HasPendingFiles(sourceEndpoint, itemContext.Context.Mapping, itemContext.Options.Id, itemContext.Options))
                         {
-                            using (var fileLog = log.CreateFileWriterForExternalFile("Files"))
+                            using (var fileLog = log.LogFolder("Files"))
                             {
-                                var fileCounts = SyncMappedFiles(sourceEndpoint, destEndpoint, itemContext.Context.Mapping,
-                                    itemContext.Options.Id, destinationPath, fileLog, itemContext.Options.Name, itemContext.Options);
-                                logger.Log(LogType.Info, string.Format("Files of contract {0}: {1} updated, {2} processed.",
-                                    itemContext.Options.Name, fileCounts.Updated, fileCounts.Processed));
+                                var fileCounts = SyncFolderFiles(sourceEndpoint, destEndpoint, itemContext.Context.Mapping,
+                                    itemContext.Options.Id, destinationPath, fileLog, itemContext.Options.Name);
+                                logger.Info(string.Format("Files of contract {0}: {1} updated, {2} processed.",
+                                    itemContext.Options.Name, fileCounts.Successful, fileCounts.Total));
                                 // A contract with no processed files reports NoChanges; any error
                                 // with at least one update is PartiallySucceeded; errors with zero
                                 // updates is Failed.
-                                var fileStatus = fileCounts.Processed == 0 ? FileSyncFolderTerminalStatus.NoChanges
-                                    : fileCounts.Errors == 0 ? FileSyncFolderTerminalStatus.Succeeded
-                                    : fileCounts.Updated > 0 ? FileSyncFolderTerminalStatus.PartiallySucceeded
+                                var fileStatus = fileCounts.Total == 0 ? FileSyncFolderTerminalStatus.Completed
+                                    : fileCounts.Failed == 0 ? FileSyncFolderTerminalStatus.Success
+                                    : fileCounts.Successful > 0 ? FileSyncFolderTerminalStatus.PartialSuccess
                                     : FileSyncFolderTerminalStatus.Failed;
-                                fileLog.SetStatus(fileStatus);
+                                fileLog.MarkTerminalStatus(fileStatus);
                                 // File counts are folded into the folder counts so the contract
                                 // status below reflects folders and files together.
-                                folderCounts.Processed = folderCounts.Processed + fileCounts.Processed;
-                                folderCounts.Updated = folderCounts.Updated + fileCounts.Updated;
-                                folderCounts.Errors = folderCounts.Errors + fileCounts.Errors;
+                                folderCounts.Total = folderCounts.Total + fileCounts.Total;
+                                folderCounts.Successful = folderCounts.Successful + fileCounts.Successful;
+                                folderCounts.Failed = folderCounts.Failed + fileCounts.Failed;
                             }
                         }
                         #endregion
 
                         #region Clean Up
-                        var contractStatus = DetermineFolderStatus(folderCounts);
-                        log.SetStatus(contractStatus);
+                        var contractStatus = DetermineContractStatus(folderCounts);
+                        log.MarkTerminalStatus(contractStatus);
                         // Only a fully Succeeded contract counts as updated and only Failed as an
                         // error; NoChanges and PartiallySucceeded both fall into the skip count.
-                        if (contractStatus == FileSyncFolderTerminalStatus.Succeeded)
+                        if (contractStatus == FileSyncFolderTerminalStatus.Success)
                         {
                             ++updateCount;
                         }
@@ -230,11 +230,11 @@ namespace Talnelia._360Sync.WindowsSync
                         // A contract that throws is logged and marked Failed but counted as a
                         // skip, so one failing contract does not stop the loop or force the whole
                         // mapping to Failed.
-                        logger.Log(LogType.Error, string.Format("Failed to migrate contract {0}.\n{1}", 
+                        logger.Error(string.Format("Failed to migrate contract {0}.\n{1}", 
                             itemContext.Options.Name,
                             exc.ToString()
                         ));
-                        log.SetStatus(FileSyncFolderTerminalStatus.Failed);
+                        log.MarkTerminalStatus(FileSyncFolderTerminalStatus.Failed);
                         ++skipCount;
                     }
                     finally
@@ -257,16 +257,16 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else
                 {
-                    status = CalculateFinalTerminalStatus(updateCount, skipCount, operationCount);
+                    status = DetermineOverallStatus(updateCount, skipCount, operationCount);
                 }
-                folderWriter.SetStatus(status);
+                folderWriter.MarkTerminalStatus(status);
 
                 return status;
                 #endregion
             }
             catch (Exception exc)
             {
-                logger.Log(LogType.Error, "MigrateContracts failed: " + exc.ToString());
+                logger.Error("MigrateContracts failed: " + exc.ToString());
                 // Rethrown after logging so the caller sees failures that happen outside the
                 // per-contract handling, such as reading the contract list.
                 throw;

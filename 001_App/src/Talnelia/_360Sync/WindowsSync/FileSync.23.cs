@@ -123,7 +123,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// Pairs one budget item from each platform under a shared name, code and id. Nothing
         /// checks that the two sides match.
         /// </summary>
-        private sealed class BudgetSyncEntry
+        internal sealed class BudgetSyncEntry
         {
             private string itemName;
             private string itemCode;
@@ -164,13 +164,58 @@ namespace Talnelia._360Sync.WindowsSync
                 get { return procoreBudgetRow; }
                 set { procoreBudgetRow = value; }
             }
+
+            // The names below are the ones the budget readers and writers use for the same two
+            // sides: Item and Budget are the platform budget, LineItem the Procore row.
+            public BudgetItem Item
+            {
+                get { return forgeBudget; }
+                set { forgeBudget = value; }
+            }
+
+            public BudgetItem Budget
+            {
+                get { return forgeBudget; }
+                set { forgeBudget = value; }
+            }
+
+            public BudgetLineItem LineItem
+            {
+                get { return procoreBudgetRow; }
+                set { procoreBudgetRow = value; }
+            }
+
+            public string Description { get; set; }
+
+            /// <summary>The amount as text, as read from either side.</summary>
+            public string Amount { get; set; }
+
+            /// <summary>Folder the entry belongs to; blank matches any folder.</summary>
+            public string Directory { get; set; }
+
+            /// <summary>Price read from the budget last changed on the platform; wins over ApaBudget.</summary>
+            public BudgetPriceInfo LastModifiedApaBudget { get; set; }
+
+            /// <summary>Price read from the project budget, with its currency rate.</summary>
+            public BudgetPriceInfo ApaBudget { get; set; }
+        }
+
+        /// <summary>
+        /// The price fields of one budget as text, with the rate that converts FolderPrice.
+        /// </summary>
+        internal sealed class BudgetPriceInfo
+        {
+            public string FolderPriceValue { get; set; }
+            public string FolderPrice { get; set; }
+            public decimal? CurrencyRate { get; set; }
+            public string BudgetTotalAmount { get; set; }
         }
 
         /// <summary>
         /// The counters are independent setters. Total is not derived from the other three and is
         /// never checked against them.
         /// </summary>
-        private sealed class BudgetResult
+        internal sealed class BudgetResult
         {
             private int totalCount;
             private int successfulCount;
@@ -248,7 +293,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// <summary>
         /// Same counter layout as BudgetResult, with no consistency rule between fields.
         /// </summary>
-        private sealed class ContractSyncCounts
+        internal sealed class ContractSyncCounts
         {
             private int totalCount;
             private int successfulCount;

@@ -4,7 +4,7 @@ namespace Talnelia._360Sync.WindowsSync
 {
     public partial class FileSync : IIntegration
     {
-        private string FormatAmount(BudgetSyncEntry budgetInfo)
+        internal string FormatAmount(BudgetSyncEntry budgetInfo)
         {
             // A last-modified budget takes precedence over the project budget, and its price is
             // returned without conversion.
@@ -46,7 +46,7 @@ namespace Talnelia._360Sync.WindowsSync
             return null;
         }
 
-        private decimal? ParseNullableDecimal(string targetValueToUpdate)
+        internal decimal? ParseNullableDecimal(string targetValueToUpdate)
         {
             decimal? targetFolderPrice = null;
             if (string.IsNullOrWhiteSpace(targetValueToUpdate))
@@ -62,7 +62,7 @@ namespace Talnelia._360Sync.WindowsSync
             return localFolderPrice;
         }
 
-        private bool CompareAmounts(string vaultBudgetValue, string apaBudgetValue)
+        internal bool CompareAmounts(string vaultBudgetValue, string apaBudgetValue)
         {
             bool vaultHasValue = decimal.TryParse(vaultBudgetValue, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal vaultBudgetNumeric);
             bool apaHasValue = decimal.TryParse(apaBudgetValue, System.Globalization.NumberStyles.Number, System.Globalization.CultureInfo.InvariantCulture, out decimal apaBudgetNumeric);
@@ -80,31 +80,31 @@ namespace Talnelia._360Sync.WindowsSync
             return false;
         }
 
-        private FileSyncFolderTerminalStatus DetermineBudgetStatus(BudgetResult result)
+        internal FileSyncFolderTerminalStatus DetermineBudgetStatus(BudgetResult result)
         {
-            if (result.OutcomeCount == 0)
+            if (result.Total == 0)
             {
-                return FileSyncFolderTerminalStatus.BudgetUpdateNodata;
+                return FileSyncFolderTerminalStatus.Completed;
             }
 
-            if (result.UpdatedCount == 0 && result.NotUpdatedCount == 0)
+            if (result.Successful == 0 && result.Failed == 0)
             {
-                return FileSyncFolderTerminalStatus.BudgetMatch;
+                return FileSyncFolderTerminalStatus.Completed;
             }
 
             // Order matters: no outcomes, then no updates at all, then full success, then partial
             // success.
-            if (result.UpdatedCount >= 1 && result.ChangeDetectedCount >= 1)
+            if (result.Successful >= 1 && result.Successful >= 1)
             {
-                return FileSyncFolderTerminalStatus.BudgetUpdateSuccess;
+                return FileSyncFolderTerminalStatus.Success;
             }
 
-            if (result.ChangeDetectedCount >= 1)
+            if (result.Successful >= 1)
             {
-                return FileSyncFolderTerminalStatus.BudgetUpdateSuccessPartial;
+                return FileSyncFolderTerminalStatus.PartialSuccess;
             }
 
-            return FileSyncFolderTerminalStatus.BudgetUpdateNoChangesDetected;
+            return FileSyncFolderTerminalStatus.Completed;
         }
     }
 }

@@ -19,7 +19,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         private FileSyncFolderTerminalStatus MigrateBudgets(object sourceEndpoint, object destEndpoint, ConfigFileSyncMapping mapping, FileSyncFolderLogWriter folderWriter)
         {
-            logger.Info(string.Format(Resources.MigratingBudgetsForFolderMessage, mapping.SourcePath));
+            logger.Info(string.Format(Resources.MigratingBudgetsForFolderMessage, mapping.Source.FolderId));
 
             var folderSummaries = new BudgetResult();
 
@@ -33,9 +33,9 @@ namespace Talnelia._360Sync.WindowsSync
                 
                 if (vaultBudgets != null)
                 {
-                    var sourceFolderPath = StripHtml(mapping.SourcePath);
+                    var sourceFolderPath = StripHtml(mapping.Source.FolderId);
                     
-                    var allBudgets = vaultBudgets.Budgets.ListEx(sourceFolderPath);
+                    var allBudgets = new DocumentApiClient(ClientAccessor.GetClient(vaultBudgets.Connection)).GetHistory(sourceFolderPath);
                     
                     // This replaces the empty dictionary with a case-insensitive one. If the
                     // source is not an AttachmentHandlerBase, an empty dictionary is passed on to
@@ -44,22 +44,22 @@ namespace Talnelia._360Sync.WindowsSync
                     
                     foreach (var budget in allBudgets)
                     {
-                        // Budgets with no name or no DataBase can't be matched, so they are left
+                        // Budget codes with no code or no description can't be matched, so they are left
                         // out of the count.
-                        if (string.IsNullOrEmpty(budget.Name) || string.IsNullOrEmpty(budget.DataBase))
+                        if (string.IsNullOrEmpty(budget.Code) || string.IsNullOrEmpty(budget.Description))
                         {
                             continue;
                         }
 
                         char[] pathSeparators = new char[] { '\\', '/' };
                         // Trailing slashes and backslashes are trimmed, so "Site A/" and "Site a"
-                        // map to one key. The first budget seen keeps its DataBase value and later
+                        // map to one key. The first budget seen keeps its description and later
                         // ones are dropped.
-                        var budgetDataBaseName = budget.Name.TrimEnd(pathSeparators);
+                        var budgetDataBaseName = budget.Code.TrimEnd(pathSeparators);
                         
                         if (!sourceBudgetIdsByLowerCaseName.ContainsKey(budgetDataBaseName))
                         {
-                            sourceBudgetIdsByLowerCaseName.Add(budgetDataBaseName, budget.DataBase);
+                            sourceBudgetIdsByLowerCaseName.Add(budgetDataBaseName, budget.Description);
                         }
                         
                     }
@@ -72,7 +72,7 @@ namespace Talnelia._360Sync.WindowsSync
                 var budgetsEndpoint = destEndpoint as AttachmentHandlerBase;
                 if (budgetsEndpoint != null)
                 {
-                    destinationBudgetItems = budgetsEndpoint.Budgets.GetBudgetItems(StripHtml(mapping.DestinationPath));
+                    destinationBudgetItems = new DocumentApiClient(ClientAccessor.GetClient(budgetsEndpoint.Connection)).ListEntries2(StripHtml(mapping.Destination.FolderId));
                 }
                 else
                 {
@@ -82,13 +82,13 @@ namespace Talnelia._360Sync.WindowsSync
                         // long.Parse throws if the stripped destination path is not numeric. The
                         // outer catch then logs the error and rethrows it, so no item gets
                         // migrated.
-                        var longValue = long.Parse(StripHtml(mapping.DestinationPath));
-                        var projects = vaultEndpoint.Services.DocumentService.FindFilesByFolderId(longValue).ToList();
+                        var longValue = long.Parse(StripHtml(mapping.Destination.FolderId));
+                        var projects = vaultEndpoint.Connection.Organisations.ListLabels(longValue).ToList();
                         // Line items are read only for the first file in the folder. With no
                         // files, destinationBudgets stays null and is passed on as null.
                         if (projects.Any())
                         {
-                            destinationBudgets = vaultEndpoint.Services.DocumentService.FindBudgetLineItems(longValue, projects.First().Id).ToList();
+                            destinationBudgets = vaultEndpoint.Connection.Organisations.ListMembers(longValue, projects.First().Id).ToList();
                         }
                     }
                 }
@@ -102,7 +102,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // The writer is created before the try so the finally block can always dispose
                     // it. A throw in CreateFileLogWriter itself reaches the outer catch.
-                    FileSyncFileLogWriter fileWriter = folderWriter.CreateFileLogWriter(folder.ToString(), (int)FileSyncFileActionStep.MigrateBudget, string.Empty);
+                    FileSyncFileLogWriter fileWriter = folderWriter.LogFile(folder.ToString(), 0, string.Empty);
 
                     try
                     {
@@ -126,20 +126,20 @@ namespace Talnelia._360Sync.WindowsSync
                         // it is counted as a failure.
                         if (string.Equals(destinationfile, "Success", StringComparison.Ordinal))
                         {
-                            fileWriter.Finish(FileSyncFileTerminalStatus.Success);
-                            folderSummaries.Success++;
+                            fileWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
+                            folderSummaries.Successful++;
                         }
                         else
                          if (string.Equals(destinationfile, "Skipped", StringComparison.Ordinal))
                         {
-                            fileWriter.Finish(FileSyncFileTerminalStatus.Skipped);
+                            fileWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.NoSyncRequired);
                             folderSummaries.Skipped++;
                         }
                         else
                         {
                             logger.Error(string.Format(Resources.FailureSyncingBudgetMessage, folder, Resources.CouldNotMigrateBudgetsMessage));
-                            fileWriter.Finish(FileSyncFileTerminalStatus.Failure);
-                            folderSummaries.Failure++;
+                            fileWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
+                            folderSummaries.Failed++;
                         }
                     }
                     catch (Exception e)
@@ -163,9 +163,9 @@ namespace Talnelia._360Sync.WindowsSync
                         
                         if (!string.IsNullOrEmpty(destinationMessage) && destinationMessage.IndexOf("already exists", StringComparison.OrdinalIgnoreCase) >= 0)
                         {
-                            logger.Warning(Resources.SkippingBudgetMessage);
+                            logger.Warn(Resources.SkippingBudgetMessage);
 
-                            fileWriter.Finish(FileSyncFileTerminalStatus.Skipped);
+                            fileWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.NoSyncRequired);
                             folderSummaries.Skipped++;
                             // The continue jumps past the failure counting below, but the finally
                             // block still disposes the writer.
@@ -176,8 +176,8 @@ namespace Talnelia._360Sync.WindowsSync
                             logger.Error(string.Format(Resources.FailureSyncingBudgetMessage, folder, e));
                         }
 
-                        fileWriter.Finish(FileSyncFileTerminalStatus.Failure);
-                        folderSummaries.Failure++;
+                        fileWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
+                        folderSummaries.Failed++;
                     }
                     finally
                     {
@@ -190,18 +190,18 @@ namespace Talnelia._360Sync.WindowsSync
                 }
 
                 logger.Info(string.Format(Resources.MigratedBudgetsSummaryMessage,
-                    folderSummaries.Failure, folderSummaries.Skipped, folderSummaries.Success, folderSummaries.Total));
+                    folderSummaries.Failed, folderSummaries.Skipped, folderSummaries.Successful, folderSummaries.Total));
 
                 // The folder's result comes only from the counts, and the folder log is finished
                 // before the result is returned.
-                var result = GetMostSevereStatus(folderSummaries);
-                folderWriter.Finish(result);
+                var result = DetermineBudgetStatus(folderSummaries);
+                folderWriter.MarkTerminalStatus(result);
 
                 return result;
             }
             catch (Exception e)
             {
-                logger.Error(string.Format(Resources.FailureSyncingBudgetMessage, mapping.SourcePath, e));
+                logger.Error(string.Format(Resources.FailureSyncingBudgetMessage, mapping.Source.FolderId, e));
                 throw;
             }
         }
@@ -238,8 +238,8 @@ namespace Talnelia._360Sync.WindowsSync
             var budgetsEndpoint = endpoint as AttachmentHandlerBase;
             if (budgetsEndpoint != null)
             {
-                var safeFileName = StripHtml(mapping.SourcePath);
-                folder.AddRange(budgetsEndpoint.Budgets.GetFolders(safeFileName, false).Cast<object>());
+                var safeFileName = StripHtml(mapping.Source.FolderId);
+                folder.AddRange(new DocumentApiClient(ClientAccessor.GetClient(budgetsEndpoint.Connection)).ListFolders(safeFileName, false).Cast<object>());
             }else
             {
                 var vaultEndpoint = endpoint as ProcoreSyncConnection;
@@ -247,7 +247,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     // The source path must hold a numeric folder id after stripping, or long.Parse
                     // throws.
-                    folder.AddRange(vaultEndpoint.Services.DocumentService.FindFoldersByParentId(long.Parse(StripHtml(mapping.SourcePath))).Cast<object>());
+                    folder.AddRange(vaultEndpoint.Connection.Organisations.ListDocuments(long.Parse(StripHtml(mapping.Source.FolderId))).Cast<object>());
                 }
             }
 
@@ -261,20 +261,20 @@ namespace Talnelia._360Sync.WindowsSync
             var payment = item as PaymentApplication;
             if (payment != null)
             {
-                entry.PaymentApplication = payment;
-                // The fallback applies only when Title is null, so an empty title is kept as it
+                entry.ForgeContract = payment;
+                // The fallback applies only when Name is null, so an empty name is kept as it
                 // is.
-                entry.Name = payment.Title ?? payment.Number;
-                entry.Identifier = payment.Number;
+                entry.Name = payment.Name ?? payment.Code;
+                entry.Id = payment.Code;
             }
             else
             {
                 var contract = item as Contract;
                 if (contract != null)
                 {
-                    entry.Contract = contract;
+                    entry.ProcoreContract = contract;
                     entry.Name = contract.Title ?? contract.Id.ToString();
-                    entry.Identifier = contract.Id.ToString();
+                    entry.Id = contract.Id.ToString();
                 }
             }
 

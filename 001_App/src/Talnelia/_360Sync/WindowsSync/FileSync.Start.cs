@@ -186,6 +186,10 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         internal sealed class SyncOptions
         {
+            /// <summary>
+            /// Number of files the folder holds.
+            /// </summary>
+            public int FileCount { get; set; }
         }
     }
 }

@@ -15,11 +15,11 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         internal SyncIndexFile GetOrAddFile(string fileName, out bool found)
         {
-            var filesFound = Files.Where(x => x.Name == fileName);
+            var filesFound = Files.Where(x => x.Key == fileName);
             found = true;
             if (!filesFound.Any())
             {
-                Files.Add(new IndexLookup<SyncIndexFile> { Name = fileName });
+                Files.Add(new IndexLookup<SyncIndexFile> { Key = fileName });
                 found = false;
             }
             return filesFound.Select(x => x.Value).First();
@@ -31,7 +31,7 @@ namespace Talnelia._360Sync.WindowsSync
         internal void RemoveFile(string fileName)
         {
             // Only the first entry with this name is removed; any duplicates stay.
-            int index = Files.Select((en, i) => new { Index = i, Name = en.Name })
+            int index = Files.Select((en, i) => new { Index = i, Name = en.Key })
                                 .Where(x => x.Name == fileName)
                                 .Select(x => x.Index)
                                 .DefaultIfEmpty(-1)
@@ -53,9 +53,9 @@ namespace Talnelia._360Sync.WindowsSync
         {
             // Only the first entry with the old key is renamed. Nothing stops the new name from
             // matching another entry.
-            IndexLookup<SyncIndexFile> file = Files.FirstOrDefault(x => x.Name == fileKey);
+            IndexLookup<SyncIndexFile> file = Files.FirstOrDefault(x => x.Key == fileKey);
             if (file != null)
-                file.Name = NewName;
+                file.Key = NewName;
         }
 
         public List<SyncIndexFolderMapping> FolderMappings;

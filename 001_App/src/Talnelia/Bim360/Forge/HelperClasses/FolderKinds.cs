@@ -33,9 +33,16 @@ namespace Talnelia.Bim360.Forge.HelperClasses
     }
 
     /// <summary>
-    /// How a sync node reaches the service; the values come from the constant table.
+    /// What a BIM 360 sync node works on: the document folders (the only kind that copies
+    /// files), RFIs, submittals, the photo gallery or the sheets. Callers compare it with values
+    /// from the constant table.
     /// </summary>
     public enum ForgeConnectionType
     {
+        Documents = 0,
+        RFIs = 1,
+        Submittals = 2,
+        Photos = 3,
+        Sheets = 4
     }
 }

@@ -1,3 +1,4 @@
+using RalnoTo.PersonalFileService;
 namespace Talnelia.Viewpoint.Soap.FileContentService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="FileType", Namespace="http://api.4projects.com/2009/03")]

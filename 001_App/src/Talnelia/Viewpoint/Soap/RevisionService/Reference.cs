@@ -1,3 +1,4 @@
+using RalnoTo.RevisionService;
 #pragma warning disable 1591
 
 namespace Talnelia.Viewpoint.Soap.RevisionService {

@@ -1,3 +1,4 @@
+using RalnoTo.RevisionService;
 namespace Talnelia.Viewpoint.Soap.RevisionService {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Runtime.Serialization", "4.0.0.0")]
     [System.Runtime.Serialization.DataContractAttribute(Name="FileType", Namespace="http://api.4projects.com/2009/03")]

@@ -39,10 +39,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         private SecureString ClientSecret { get; set; }
         private string CallbackUrl { get; set; }
 
-        public IntegrationExtensions.Requirements DataSource => IntegrationExtensions.Requirements.Up1Supported |
-                                                         IntegrationExtensions.Requirements.Down1Supported |
-                                                         IntegrationExtensions.Requirements.Assoc1Supported |
-                                                         IntegrationExtensions.Requirements.Meta1Supported;
+        public IntegrationExtensions.Requirements DataSource => IntegrationExtensions.Requirements.Bluebeam;
 
         public int Priority
         {
@@ -67,7 +64,7 @@ namespace Talnelia._360Sync.Platform.DataSources
             // must have run first; otherwise ClientId is null and no stored refresh token for this
             // user can be found or saved under it.
             var oauthClient = new BluebeamConnection(ClientId, ClientSecret, 
-                (BluebeamConnection.PermissionScopes)IntegrationExtensions.Requirements.Up1Supported,
+                BluebeamConnection.PermissionScopes.full_prime | BluebeamConnection.PermissionScopes.offline_access,
                 CallbackUrl, () => userConnectionData.GetRefreshToken(UserName, ClientId),
                 (userName, refreshToken) =>
                 {
@@ -118,7 +115,7 @@ namespace Talnelia._360Sync.Platform.DataSources
                 // With no default credentials an empty three-slot array is used, so ClientId,
                 // ClientSecret and CallbackUrl all become null, yet the method still returns true
                 // without a reason.
-                object[] credentials = integration.GetDefaultCredentials(ConnectionName, true) ?? new object[3];
+                object[] credentials = integration.GetLoginAuthorizationComponents(DataSource, true) ?? new object[3];
                 ClientId = (string)credentials[0];
                 ClientSecret = (SecureString)credentials[1];
                 CallbackUrl = (string)credentials[2];

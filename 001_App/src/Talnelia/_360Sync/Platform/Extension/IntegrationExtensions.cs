@@ -203,7 +203,7 @@ namespace Talnelia._360Sync.Platform.Extension
         {
             // Returns false without changes for a null connection, any auth type other than
             // two-legged, or an empty userId.
-            if (connection == default || connection.AuthType != Talnelia.Forge.AuthType.TwoLegged || string.IsNullOrEmpty(userId))
+            if (connection == default || connection.AuthType != Talnelia.Bim360.Forge.Dto.Credentials.AuthenticationType.TwoLegged || string.IsNullOrEmpty(userId))
                 return false;
 
             // No email syntax, assume we can set impersonation 
@@ -223,7 +223,7 @@ namespace Talnelia._360Sync.Platform.Extension
                 catch (Exception) { }
                 if (user != null)
                 {
-                    connection.ProjectRootPath = user.uid;
+                    connection.ProjectRootPath = user.Uid;
                     return true;
                 }
                 return false;

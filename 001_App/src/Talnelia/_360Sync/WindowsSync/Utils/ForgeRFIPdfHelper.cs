@@ -43,19 +43,19 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             {
                 if (rfisDetails == null)
                 {
-                    _log.Log("Failed to generate RFI PDF, RFIs details not found.");
+                    _log.Error("Failed to generate RFI PDF, RFIs details not found.");
                     throw new Exception("RFIs details not found.");
                 }
 
                 if (users == null)
                 {
-                    _log.Log("Failed to generate RFI PDF, Users object cannot be null.");
+                    _log.Error("Failed to generate RFI PDF, Users object cannot be null.");
                     throw new Exception("Users object cannot be null.");
                 }
 
                 if (string.IsNullOrEmpty(filePath))
                 {
-                    _log.Log("Failed to generate RFI PDF, Output file path cannot be empty or null.");
+                    _log.Error("Failed to generate RFI PDF, Output file path cannot be empty or null.");
                     throw new ArgumentException("Output file path cannot be empty or null.", "filePath");
                 }
 
@@ -63,7 +63,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 // is then blank.
                 if (string.IsNullOrEmpty(projectName))
                 {
-                    _log.Log("Project name cannot be empty or null.");
+                    _log.Warn("Project name cannot be empty or null.");
                 }
 
                 // Save the additional values
@@ -73,27 +73,28 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 // If the creator id has no match, a placeholder user with Name and Email "Unknown"
                 // stands in. CreatedBy is therefore never null, and the footer and the Created row
                 // can read its members directly.
-                CreatedBy = GetUserOfId(rfisDetails.CreatedBy, Users) ?? new User2 { Name = "Unknown", Email = "Unknown" };
+                CreatedBy = GetUserOfId(rfisDetails.CreatedBy, Users) ?? new User2 { name = "Unknown", email = "Unknown" };
                 CreatedDate = rfisDetails.CreatedAt.ToString("MMM dd, yyyy hh:mm:ss tt");
-                AssignedTo = GetUserOfId(rfisDetails.AssignedTo, Users) ?? new User2 { Name = "Unknown", Email = "Unknown" };
+                AssignedTo = GetUserOfId(rfisDetails.AssignedTo, Users) ?? new User2 { name = "Unknown", email = "Unknown" };
 
-                // Only references with Active status are listed. A null LinkedDocuments list gives
-                // an empty section rather than an exception.
-                List<CachedItem> activeReferences = (rfisDetails.LinkedDocuments ?? new List<CachedItem>()).Where(item => item.Status == ItemStatus.Active).ToList();
+                // Every attachment of the RFI is listed (attachments carry no status). A null list
+                // gives an empty section rather than an exception.
+                List<CachedItem> activeReferences = (rfisDetails.Attachments ?? new List<CachedItem>()).ToList();
 
                 RFIData rfiData = new RFIData();
                 Sections sections = new Sections();
 
                 RfiDetails details = new RfiDetails();
                 details.Status = rfisDetails.Status ?? "N/A";
-                details.Created = string.Concat(rfisDetails.CreatedAt.ToString("MMM dd, yyyy hh:mm:ss tt"), " by ", CreatedBy.Name, " (", CreatedBy.Email, ")");
+                details.CreatedOn = string.Concat(rfisDetails.CreatedAt.ToString("MMM dd, yyyy hh:mm:ss tt"), " by ", CreatedBy.name, " (", CreatedBy.email, ")");
+                details.UpdatedOn = rfisDetails.UpdatedAt.HasValue ? rfisDetails.UpdatedAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt") : "N/A";
                 details.Answered = rfisDetails.AnsweredAt.HasValue
-                    ? string.Concat(rfisDetails.AnsweredAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt"), " by ", GetUserOfId(rfisDetails.AnsweredBy, Users)?.Name ?? "Unknown")
+                    ? string.Concat(rfisDetails.AnsweredAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt"), " by ", GetUserOfId(rfisDetails.AnsweredBy, Users)?.name ?? "Unknown")
                     : "N/A";
-                details.AssignedTo = new List<string> { AssignedTo.Name };
+                details.BallInCourt = new List<string> { AssignedTo.name };
                 details.DueDate = (rfisDetails.DueDate.HasValue ? rfisDetails.DueDate.Value.ToString("MMM dd, yyyy hh:mm:ss tt") : null) ?? "N/A";
-                details.Closed = rfisDetails.ClosedAt.HasValue
-                    ? string.Concat(rfisDetails.ClosedAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt"), " by ", GetUserOfId(rfisDetails.ClosedBy, Users)?.Name ?? "Unknown")
+                details.ClosedOn = rfisDetails.ClosedAt.HasValue
+                    ? string.Concat(rfisDetails.ClosedAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt"), " by ", GetUserOfId(rfisDetails.ClosedBy, Users)?.name ?? "Unknown")
                     : "N/A";
                 sections.RfiDetails = details;
 
@@ -107,15 +108,15 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 {
                     officialResponse = new OfficialResponse();
                     officialResponse.Response = rfisDetails.OfficialResponse;
-                    officialResponse.RespondedOn = rfisDetails.RespondedAt.HasValue ? rfisDetails.RespondedAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt") : "N/A";
+                    officialResponse.RespondedAt = rfisDetails.RespondedAt.HasValue ? rfisDetails.RespondedAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt") : "N/A";
                     // The responder line is built from CreatedBy, the RFI creator, and not from
                     // any separate responder value.
-                    officialResponse.RespondedBy = string.Concat("By ", CreatedBy.Name, " (", CreatedBy.Email, ")");
+                    officialResponse.Responder = string.Concat("By ", CreatedBy.name, " (", CreatedBy.email, ")");
                 }
                 sections.OfficialResponse = officialResponse;
-                // Url is always null here, so every reference takes the plain gray-text branch
+                // FileUrl is always null here, so every reference takes the plain gray-text branch
                 // further down and no link annotation is created.
-                sections.References = activeReferences.Select(item => new Reference { Name = item.Name, Url = null }).ToList();
+                sections.References = activeReferences.Select(item => new Reference { FileName = item.DisplayName, FileUrl = null }).ToList();
 
                 Impact impact = new Impact();
                 impact.CostImpact = rfisDetails.CostImpact ?? "N/A";
@@ -127,7 +128,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 otherCategory.Discipline = rfisDetails.Discipline != null ? string.Join(", ", rfisDetails.Discipline) : "N/A";
                 otherCategory.Category = rfisDetails.Category != null ? string.Join(", ", rfisDetails.Category) : "N/A";
                 otherCategory.Location = rfisDetails.Location != null ? rfisDetails.Location.ToString() : "N/A";
-                otherCategory.CoReviewers = rfisDetails.CoReviewers != null ? string.Join(", ", rfisDetails.CoReviewers) : "N/A";
+                otherCategory.CoReviewers = rfisDetails.CoReviewers != null ? rfisDetails.CoReviewers.ToArray() : new[] { "N/A" };
                 otherCategory.Reference = rfisDetails.Reference ?? "N/A";
                 // Each distribution id is resolved separately. An unknown id is logged as a
                 // warning and shown as "Unknown", so one missing user does not stop the report.
@@ -139,7 +140,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                         _log.WarnFormat($"User with id '{userId}' not found while generating RFI PDF.");
                         return "Unknown";
                     }
-                    return user.Name;
+                    return user.name;
                 }).ToArray();
                 sections.OtherCategory = otherCategory;
                 rfiData.Sections = sections;
@@ -236,16 +237,16 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 Heading(document, "Referencing Components");
                 foreach (Reference reference in rfiData.Sections.References)
                 {
-                    if (!string.IsNullOrEmpty(reference.Url))
+                    if (!string.IsNullOrEmpty(reference.FileUrl))
                     {
-                        Link link = new Link(reference.Name, PdfAction.CreateURI(reference.Url));
+                        Link link = new Link(reference.FileName, PdfAction.CreateURI(reference.FileUrl));
                         link.GetLinkAnnotation().SetBorder(new PdfAnnotationBorder(0, 0, 0));
                         link.SetFontSize(10).SetFontColor(ColorConstants.BLUE).SetUnderline();
                         document.Add(new Paragraph().Add(link));
                     }
                     else
                     {
-                        document.Add(new Paragraph(reference.Name).SetFontSize(10).SetFontColor(ColorConstants.LIGHT_GRAY));
+                        document.Add(new Paragraph(reference.FileName).SetFontSize(10).SetFontColor(ColorConstants.LIGHT_GRAY));
                     }
                 }
 
@@ -301,14 +302,14 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             }
             catch (Exception ex)
             {
-                _log.Log($"Error in GenerateRFIPdf. Message: {ex.Message}");
+                _log.Error($"Error in GenerateRFIPdf. Message: {ex.Message}");
                 // For a NullReferenceException, the stack trace and the identifying RFI fields are
                 // logged as well. The null-conditional access keeps this logging from throwing
                 // when rfisDetails itself was null.
                 if (ex is NullReferenceException)
                 {
-                    _log.Log($"Error in GenerateRFIPdf. Stack Trace: {ex.StackTrace}");
-                    _log.Log($"Error in GenerateRFIPdf. Value of rfisDetails.Id: {rfisDetails?.Id}, Title: {rfisDetails?.Title}, CustomIdentifier: {rfisDetails?.CustomIdentifier}");
+                    _log.Error($"Error in GenerateRFIPdf. Stack Trace: {ex.StackTrace}");
+                    _log.Error($"Error in GenerateRFIPdf. Value of rfisDetails.Id: {rfisDetails?.Id}, Title: {rfisDetails?.Title}, CustomIdentifier: {rfisDetails?.CustomIdentifier}");
                 }
                 // The exception is rethrown with its original stack, so callers still see the
                 // failure after it has been logged.
@@ -326,7 +327,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             {
                 return null;
             }
-            return users.Where(user => user.Id == userId).FirstOrDefault();
+            return users.Where(user => user.id == userId).FirstOrDefault();
         }
 
         private static void AddHR(Document document)
@@ -412,7 +413,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 headerDate.ShowTextAligned(leftHeader, 40, pageSize.GetTop() - 35, TextAlignment.LEFT);
                 headerDate.ShowTextAligned(rightHeader, pageSize.GetWidth() - 40, pageSize.GetTop() - 35, TextAlignment.RIGHT);
 
-                string footerText = string.Concat("Created by ", ForgeRFIPdfHelper.CreatedBy.Name, " on ", ForgeRFIPdfHelper.CreatedDate);
+                string footerText = string.Concat("Created by ", ForgeRFIPdfHelper.CreatedBy.name, " on ", ForgeRFIPdfHelper.CreatedDate);
                 // GetNumberOfPages is read at the moment this page ends, so it reports the number
                 // of pages that exist at that time.
                 string footerTextToDisplay = string.Format("Page {0} of {1}", pageNumber, pdfDoc.GetNumberOfPages());

@@ -44,6 +44,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         public List<string> BallInCourt { get; set; }
         public string DueDate { get; set; }
         public string ClosedOn { get; set; }
+        public string Answered { get; set; }
     }
 
     public class Reference
@@ -90,6 +91,9 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         /// place.
         /// </summary>
         public string[] CoReviewers { get; set; }
+        public string Reference { get; set; }
+        /// <summary>Names of the users the RFI is distributed to.</summary>
+        public string[] DistributionList { get; set; }
     }
     public class Questions
     {

@@ -66,6 +66,20 @@ namespace Talnelia.Bim360.Glue.Dto.Response.V1
         public string ParentId => parent_folder_id;
         [ScriptIgnore]
         public List<FolderNode> Children => folder_contents;
+
+        /// <summary>Size in bytes of a model node, as the service sends it (text).</summary>
+        public string file_size { get; set; }
+
+        /// <summary>
+        /// modified_date read as a date; DateTime.MinValue when absent or not a date.
+        /// </summary>
+        [ScriptIgnore]
+        public DateTime LastModified =>
+            DateTime.TryParse(modified_date, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AdjustToUniversal, out DateTime value) ? value : DateTime.MinValue;
+
+        /// <summary>file_size as a number; null when absent or not a number.</summary>
+        [ScriptIgnore]
+        public long? FileSize => long.TryParse(file_size, out long size) ? size : (long?)null;
     }
 
 }
