@@ -34,6 +34,13 @@ namespace Microsoft.Web.WebView2.Core
         public int HttpStatusCode { get; }
     }
 
+    /// <summary>
+    /// Options of a browser part; the stand-in has none to set.
+    /// </summary>
+    public class CoreWebView2ControllerOptions
+    {
+    }
+
     public class CoreWebView2Environment
     {
         /// <summary>
@@ -167,7 +174,7 @@ namespace Microsoft.Web.WebView2.WinForms
         /// <summary>
         /// Creates the browser part once and reports it ready.
         /// </summary>
-        public Task EnsureCoreWebView2Async(CoreWebView2Environment environment = null)
+        public Task EnsureCoreWebView2Async(CoreWebView2Environment environment = null, CoreWebView2ControllerOptions controllerOptions = null)
         {
             if (CoreWebView2 == null)
             {

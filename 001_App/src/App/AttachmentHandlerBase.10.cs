@@ -8,19 +8,19 @@ namespace App
     internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
     {
         /// <summary>
-        /// Follows the matching files of a record while its name keeps the given
-        /// suffix, applying the values of each match and stopping on a name that
+        /// Moves a submittal through its workflow while its state keeps the given
+        /// suffix, applying the fields of each transition and stopping on a state that
         /// was already seen.
         /// </summary>
         private Submittal2 LoadRecord(Submittal2 file, string suffix)
         {
             HashSet<string> seenNames = new HashSet<string>();
-            seenNames.Add(file.FileName);
+            seenNames.Add(file.StateId);
             int attemptsLeft = ConstantTable.Get(14340);
 
             // The loop only continues while both the current name and the suffix keep the expected
             // ending; once a merge renames the file to something else the loop ends.
-            while (file.FileName.EndsWith(suffix) && suffix.EndsWith(StringTable.Get(9834)))
+            while ((file.StateId ?? "").EndsWith(suffix) && suffix.EndsWith(StringTable.Get(9834)))
             {
                 int remaining = attemptsLeft;
                 // The check uses the count before this loop's decrement, so the loop runs while
@@ -30,30 +30,30 @@ namespace App
                 if (remaining <= ConstantTable.Get(14368))
                     break;
 
-                StateTransition2 match = FindMatchingFile(file.RelatedFiles, file.FileName, suffix);
-                string nextName = Path.GetFileName(match.Path);
+                StateTransition2 match = FindMatchingFile(file.PermittedActions ?? new List<WorkflowAction>(), file.StateId, suffix);
+                string nextName = match?.StateTo?.Id;
                 // A blank match or a name already visited ends the walk, which keeps cycles among
                 // related files from looping forever.
                 if (string.IsNullOrWhiteSpace(nextName) || seenNames.Contains(nextName))
                     break;
 
-                if (nextName == StringTable.Get(41408) && file.FileName.EndsWith(StringTable.Get(41408)))
+                if (nextName == StringTable.Get(41408) && (file.StateId ?? "").EndsWith(StringTable.Get(41408)))
                 {
                     // The file is added to the shared list at most once per full path, so reaching
                     // this terminal name again does not duplicate the entry or the log line.
-                    if (!deviceFiles.Any(existing => existing.FullPath == file.FullPath))
+                    if (!deviceFiles.Any(existing => existing.Id == file.Id))
                     {
                         deviceFiles.Add(file);
-                        Log.Info(string.Concat(StringTable.Get(77350), file.FullPath, StringTable.Get(77371)));
+                        Log.Info(string.Concat(StringTable.Get(77350), file.Id, StringTable.Get(77371)));
                     }
                     return file;
                 }
 
                 string validationMessage;
-                if (nextName == StringTable.Get(76347) && !TryValidateEntry(file, Schema, out validationMessage))
+                if (nextName == StringTable.Get(76347) && !TryValidateEntry(file, ForgeCurrentUserSubmittalInfo, out validationMessage))
                     Log.Warn(validationMessage);
 
-                string previousName = file.FileName;
+                string previousName = file.StateId;
                 try
                 {
                     Dictionary<string, object> values;
@@ -70,16 +70,16 @@ namespace App
                     }
                     // The name is changed before merging so the merge sees the new name; the catch
                     // puts back the old name if building or merging throws.
-                    file.FileName = nextName;
-                    file.Kind = nextName == StringTable.Get(41408) ? StringTable.Get(71799) : StringTable.Get(77455);
+                    file.StateId = nextName;
+                    file.StatusId = nextName == StringTable.Get(41408) ? StringTable.Get(71799) : StringTable.Get(77455);
                     file = MergePropertiesWithValues(file, file, values);
                     // Recording the new name here lets the check above stop at any later repeat of
                     // it.
-                    seenNames.Add(file.FileName);
+                    seenNames.Add(file.StateId);
                 }
                 catch (Exception ex)
                 {
-                    file.FileName = previousName;
+                    file.StateId = previousName;
                     Log.Error(StringTable.Get(77458), file.Id, previousName, nextName, ex.Message);
                     break;
                 }
@@ -89,7 +89,7 @@ namespace App
 
         /// <summary>
         /// Builds the column values of one row: the source, every column the match
-        /// asks for, the vault code and finally any extra values given by the caller.
+        /// asks for, the package id and finally any extra values given by the caller.
         /// </summary>
         private Dictionary<string, object> BuildRowValues(Submittal2 doc, StateTransition2 fileRef, string sourceFile, Dictionary<string, object> concurrencyOpts = null)
         {
@@ -97,9 +97,9 @@ namespace App
             data[StringTable.Get(77440)] = sourceFile;
             if (fileRef != null)
             {
-                if (fileRef.Name != null)
+                if (fileRef.TransitionFields != null)
                 {
-                    foreach (string key in fileRef.Name)
+                    foreach (string key in fileRef.TransitionFields)
                     {
                         // Columns are filled only once; the source key set above is never
                         // overwritten by a column read.
@@ -126,9 +126,9 @@ namespace App
                     data[StringTable.Get(77588)] = description;
             }
 
-            // The vault code is added only when no column supplied it and it is not blank.
-            if (!data.ContainsKey(StringTable.Get(77619)) && !string.IsNullOrWhiteSpace(doc?.VaultCode))
-                data[StringTable.Get(77619)] = doc.VaultCode;
+            // The package id is added only when no column supplied it and it is not blank.
+            if (!data.ContainsKey(StringTable.Get(77619)) && !string.IsNullOrWhiteSpace(doc?.PackageId))
+                data[StringTable.Get(77619)] = doc.PackageId;
 
             // Caller values go in last and overwrite anything of the same key, including the
             // source.
@@ -157,7 +157,7 @@ namespace App
                 string dateText = null;
                 if (file != null)
                 {
-                    DateTime? date = file.Date;
+                    DateTime? date = file.DueDate;
                     if (date.HasValue)
                         dateText = date.Value.ToString(StringTable.Get(15532));
                 }
@@ -169,42 +169,42 @@ namespace App
             }
 
             if (column == StringTable.Get(77567))
-                return file?.Label ?? FindFallbackLabel();
+                return file?.ResponseId ?? FindFallbackLabel();
 
             if (column == StringTable.Get(77588))
                 return file?.Description;
 
             if (column == StringTable.Get(77702))
-                return file?.Author ?? CurrentUser.ToString();
+                return file?.Manager ?? CurrentUser?.UserId;
 
             if (column == StringTable.Get(77717))
-                return file?.Category ?? StringTable.Get(12713);
+                return file?.Priority ?? StringTable.Get(12713);
 
             if (column == StringTable.Get(77740))
-                return file?.Reviewer ?? CurrentUser.ToString();
+                return file?.RespondedBy ?? CurrentUser?.UserId;
 
             if (column == StringTable.Get(77767))
-                return file?.Notes ?? StringTable.Get(12713);
+                return file?.ResponseComment ?? StringTable.Get(12713);
 
             if (column == StringTable.Get(77619))
-                return file?.VaultCode;
+                return file?.PackageId;
 
             return null;
         }
 
         /// <summary>
-        /// Takes the label of the header token, or else of the first token.
+        /// Takes the id of the approval response option, or else of the first option.
         /// </summary>
         private string FindFallbackLabel()
         {
             // Cached tokens are preferred; the store is queried only when the cache is empty.
-            List<AttributeOption> tokens = Tokens.Any() ? Tokens : Store.GetTokens(ProjectId);
-            AttributeOption header = tokens.FirstOrDefault(IsHeaderMatch);
-            string label = header?.Label;
+            List<AttributeOption> tokens = SubmittalResponsesCache != null && SubmittalResponsesCache.Any() ? SubmittalResponsesCache : Connection.LoadItemGroups(Project) ?? new List<AttributeOption>();
+            AttributeOption header = tokens.FirstOrDefault(option => option.IsApproval);
+            string label = header?.Id;
             // When no token matches as header, or the header has no label, the first token's label
             // is used; an empty list gives null.
             if (label == null)
-                label = tokens.FirstOrDefault()?.Label;
+                label = tokens.FirstOrDefault()?.Id;
             return label;
         }
 

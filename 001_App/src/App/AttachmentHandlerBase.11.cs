@@ -8,27 +8,24 @@ namespace App
 {
     internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
     {
-        private StateTransition2 FindMatchingFile(List<WorkflowAction> actions, string fileName, string folderPath)
+        /// <summary>
+        /// The transition, among the permitted actions, that leaves the current state for a
+        /// state ending with the wanted suffix; the first transition from the current state when
+        /// none ends so; null when the submittal has no such transition.
+        /// </summary>
+        private StateTransition2 FindMatchingFile(List<WorkflowAction> actions, string stateId, string suffix)
         {
-            // Actions outside the library folder are searched first, and there both the name and
-            // the folder path must match. Only the first such action is checked.
-            var action = actions.FirstOrDefault(candidate => candidate.Folder.Path.IndexOf("$/360 Vault/Library", StringComparison.InvariantCultureIgnoreCase) < 0);
-            var file = action?.Files.FirstOrDefault(candidate => candidate.File.Name.Equals(fileName, StringComparison.InvariantCultureIgnoreCase) && candidate.FolderPath.Equals(folderPath, StringComparison.InvariantCultureIgnoreCase));
-
-            if (file != null)
-            {
-                return file;
-            }
-
-            //if above is null, check to see if its in the library folder?
-            var libraryAction = actions.FirstOrDefault(candidate => candidate.Folder.Path.IndexOf("$/360 Vault/Library", StringComparison.InvariantCultureIgnoreCase) >= 0);
-            return libraryAction?.Files.FirstOrDefault(candidate => candidate.File.Name.Equals(fileName, StringComparison.InvariantCultureIgnoreCase));
+            var transitions = actions.Where(action => action.Transitions != null)
+                .SelectMany(action => action.Transitions)
+                .Where(transition => transition.StateFrom == null || string.Equals(transition.StateFrom.Id, stateId, StringComparison.InvariantCultureIgnoreCase))
+                .ToList();
+            return transitions.FirstOrDefault(transition => transition.StateTo?.Id != null && transition.StateTo.Id.EndsWith(suffix ?? "", StringComparison.InvariantCultureIgnoreCase))
+                ?? transitions.FirstOrDefault();
         }
 
         /// <summary>
-        /// Pending changes, and project files that are not local, count as references and keep the
-        /// given path. Cached items and local project files return their own normalized name
-        /// instead.
+        /// RFIs, and Procore files that carry an RFI, count as references and keep the given
+        /// path. Cached items and plain Procore files return their own normalized name instead.
         /// </summary>
         internal string ResolveSourcePath(FileEntry4 entry, string path, out bool isReference)
         {
@@ -42,19 +39,20 @@ namespace App
             var cachedItem = entry.Source as CachedItem;
             if (cachedItem != null)
             {
-                return DocumentClient3.NormalizeName(cachedItem.Name);
+                return DocumentClient3.NormalizeName(cachedItem.DisplayName);
             }
 
             var projectFile = entry.Source as ProjectFile;
             if (projectFile != null)
             {
-                isReference = !projectFile.IsLocal;
-                if (!projectFile.IsLocal)
+                bool isLocal = !(projectFile.source_data is Rfi);
+                isReference = !isLocal;
+                if (!isLocal)
                 {
                     return path;
                 }
 
-                return DocumentClient3.NormalizeName(projectFile.Name);
+                return DocumentClient3.NormalizeName(projectFile.name);
             }
 
             //not sure if this can be hit, but throwing just in case
@@ -62,13 +60,13 @@ namespace App
         }
 
         /// <summary>
-        /// For a project file this returns the normalized name of its parent, whether or not the
-        /// file is local. Only the reference flag depends on IsLocal.
+        /// For a Procore file this returns the normalized name of the submittal it belongs to,
+        /// whether or not it carries one. Only the reference flag depends on that.
         /// </summary>
         internal string ResolveTargetPath(FileEntry4 entry, string path, out bool isReference)
         {
             isReference = false;
-            if (entry.Source is LoadResult)
+            if (entry.Source is Submittal2)
             {
                 isReference = true;
                 return path;
@@ -77,14 +75,14 @@ namespace App
             var submittal = entry.Source as SubmittalItem;
             if (submittal != null)
             {
-                return DocumentClient3.NormalizeName(submittal.Name);
+                return DocumentClient3.NormalizeName(submittal.DisplayName);
             }
 
             var projectFile = entry.Source as ProjectFile;
             if (projectFile != null)
             {
-                isReference = !projectFile.IsLocal;
-                return DocumentClient3.NormalizeName(projectFile.Parent.Name);
+                isReference = projectFile.source_data is Submittal;
+                return DocumentClient3.NormalizeName(projectFile.submittal_title ?? projectFile.name);
             }
 
             //not sure if this can be hit, but throwing just in case
@@ -92,153 +90,135 @@ namespace App
         }
 
         /// <summary>
-        /// Loads the pending-change cache from the client only while it is empty, so an empty
-        /// result from LoadItems means the next call loads again. With an entry, matching goes by
-        /// type name first, then by key, then by the index file's full name.
+        /// Loads the RFI cache from the client only while it is empty, so an empty result from
+        /// LoadItems means the next call loads again. With an entry, matching goes by RFI number
+        /// first, then by file name, then by the sync index's remote id.
         /// </summary>
         private Issue5 GetOrAddIndexEntry(string key, FileSync.FileSyncInfo syncInfo, FileEntry4 entry = null)
         {
-            if (this.PendingChanges.Count == 0)
+            if (this.RFICache.Count == 0)
             {
-                this.PendingChanges = this.Client.LoadItems(this.Project, this.IncludeArchived, null);
+                this.RFICache = this.Connection.LoadItems(this.Project, LoadOptionHolder.Invoke(this), null) ?? new List<Issue5>();
             }
 
             if (entry != null)
             {
-                var typeName = "";
+                var number = "";
                 var change = entry.Source as Issue5;
                 if (change != null)
                 {
-                    typeName = change.TypeName;
+                    number = change.CustomIdentifier;
                 }
                 else
                 {
                     var projectFile = entry.Source as ProjectFile;
                     if (projectFile != null)
                     {
-                        var rfi = projectFile.Source as Rfi;
-                        typeName = rfi.TypeName;
+                        var rfi = projectFile.source_data as Rfi;
+                        number = rfi?.Name;
                     }
                 }
 
-                // A non-empty type name decides the match on its own, so the key is not compared
-                // when a type name exists and nothing matches it.
-                Issue5 cachedChange = !string.IsNullOrEmpty(typeName)
-                    ? this.PendingChanges.FirstOrDefault(candidate => string.Equals(candidate.TypeName, typeName, StringComparison.InvariantCultureIgnoreCase))
-                    : this.PendingChanges.FirstOrDefault(candidate => candidate.Key == key);
+                // A non-empty number decides the match on its own, so the file name is not
+                // compared when a number exists and nothing matches it.
+                Issue5 cachedChange = !string.IsNullOrEmpty(number)
+                    ? this.RFICache.FirstOrDefault(candidate => string.Equals(candidate.CustomIdentifier, number, StringComparison.InvariantCultureIgnoreCase))
+                    : this.RFICache.FirstOrDefault(candidate => candidate.RFIFileName == key);
 
-                if (cachedChange == null)
+                if (cachedChange == null && syncInfo.SyncIndex != null)
                 {
-                    string fullName = null;
-                    // The index path is cut at the first separator character, and the text before
-                    // it is taken as the full name. Without a separator the whole path is used,
-                    // and with an empty path the full name stays null.
-                    SyncIndexFile indexFile = FileSync.GetIndexFile(FileSync.GetRelativePath(entry), syncInfo);
-                    if (!string.IsNullOrEmpty(indexFile.Path))
+                    // The index entry of the source file records the RFI id it was synced to.
+                    string remoteId = syncInfo.SyncIndex.GetOrAddProject(syncInfo.IndexFileName).GetOrAddFile(syncInfo.SourceFileName ?? key, out bool found).DestinationFileId;
+                    if (!string.IsNullOrEmpty(remoteId))
                     {
-                        int separatorIndex = indexFile.Path.IndexOf((char)ConstantTable.Get(14412));
-                        if (separatorIndex >= 0)
-                        {
-                            fullName = indexFile.Path.Substring(0, separatorIndex);
-                        }
-                        else
-                        {
-                            fullName = indexFile.Path;
-                        }
+                        cachedChange = this.RFICache.FirstOrDefault(candidate => string.Equals(candidate.Id, remoteId, StringComparison.InvariantCultureIgnoreCase));
                     }
-
-                    cachedChange = this.PendingChanges.FirstOrDefault(candidate => string.Equals(candidate.FullName, fullName, StringComparison.InvariantCultureIgnoreCase));
                 }
 
                 return cachedChange;
             }
 
-            return this.PendingChanges.FirstOrDefault(candidate => candidate.Key == key);
+            return this.RFICache.FirstOrDefault(candidate => candidate.RFIFileName == key);
         }
 
         /// <summary>
-        /// Reviewer entries are loaded the first time they are needed, and the name is compared
-        /// ignoring case.
+        /// Spec sections are loaded the first time they are needed, and the identifier is
+        /// compared ignoring case.
         /// </summary>
         private EntryState FindEntryByPath(string path)
         {
-            if (this.Entries.Count == 0)
+            if (this.SubmittalSpecsCache.Count == 0)
             {
-                this.Entries = this.Client.LoadReviewers(this.Project);
+                this.SubmittalSpecsCache = this.Connection.LoadSubmittalSpecs(this.Project) ?? new List<EntryState>();
             }
 
-            return this.Entries.FirstOrDefault(entry => entry.Name.Equals(path, StringComparison.InvariantCultureIgnoreCase));
+            return this.SubmittalSpecsCache.FirstOrDefault(entry => string.Equals(entry.Identifier, path, StringComparison.InvariantCultureIgnoreCase));
 
         }
 
         /// <summary>
-        /// An entry whose name starts with "1." is preferred. Otherwise a new one is built from the
-        /// text of the most recently created entry, and it is added to the cached list so later
-        /// calls find it.
+        /// A section whose identifier starts with "1." is preferred. Otherwise a new one is built
+        /// from the title of the most recently created section, and it is added to the cached
+        /// list so later calls find it.
         /// </summary>
         private EntryState GetLatestEntry()
         {
-            if (this.Entries.Count == 0)
+            if (this.SubmittalSpecsCache.Count == 0)
             {
-                this.Entries = this.Client.LoadReviewers(this.Project);
+                this.SubmittalSpecsCache = this.Connection.LoadSubmittalSpecs(this.Project) ?? new List<EntryState>();
             }
-            var latestEntry = this.Entries.FirstOrDefault(entry => entry.Name.StartsWith("1.", StringComparison.InvariantCultureIgnoreCase));
+            var latestEntry = this.SubmittalSpecsCache.FirstOrDefault(entry => entry.Identifier != null && entry.Identifier.StartsWith("1.", StringComparison.InvariantCultureIgnoreCase));
             if (latestEntry == null)
             {
-                var entryText = this.Entries.Any() ? this.ReadEntryText(this.Entries.OrderBy(entry => entry.Created).LastOrDefault()) : StringTable.Get(12713);
+                var entryText = this.SubmittalSpecsCache.Any() ? this.ReadEntryText(this.SubmittalSpecsCache.OrderBy(entry => entry.CreatedAt).LastOrDefault()) : StringTable.Get(12713);
                 latestEntry = this.GetOrCreateValue(StringTable.Get(77991), entryText);
-                this.Entries.Add(latestEntry);
+                this.SubmittalSpecsCache.Add(latestEntry);
             }
 
             return latestEntry;
         }
 
         /// <summary>
-        /// Failures are tracked and logged with the file name and path, then thrown again to the
-        /// caller.
+        /// The title of a spec section; a failure is logged with the section and thrown again.
         /// </summary>
         private string ReadEntryText(EntryState entry)
         {
             try
             {
-                return System.IO.Path.Combine(this.Client.GetPermission(this.Project, entry.FileName));
+                return entry.Title;
             }
             catch (Exception exception)
             {
-                GlobalValues.TrackException(this.LogSource, new Dictionary<string, string>() { { "Filename", entry.FileName }, { "Path", entry.Path } });
-                Logger.LogError(this.LogSource, DebugInformation.Create("CalculateFilePath", exception));
+                Log?.Error(string.Concat("Reading the spec section ", entry?.Identifier, " failed."), exception);
                 throw;
             }
         }
 
         /// <summary>
-        /// Gives an empty array when the configuration has no permissions.
+        /// The statuses the user may create RFIs with; empty when the permissions are unknown.
         /// </summary>
         private string[] GetFileNames()
         {
-            return this.Configuration.Permissions?.Workflow.Rules.Select(rule => rule.Name).ToArray() ?? new string[0];
-        }
-
-        private string[] GetAllNames()
-        {
-            return this.Lookup.Pairs.Select(pair => pair.Name).ToArray() ?? new string[0];
+            return this.ForgeCurrentUserRFIInfo?.PermittedActions?.CreateRfi?.PermittedStatuses?.Select(rule => rule.Status).ToArray() ?? new string[0];
         }
 
         /// <summary>
-        /// Returns the first alias that the root folder's full path starts with, using a
-        /// case-sensitive comparison. If none matches it falls back to the first alias, and it
-        /// returns null when there are no aliases.
+        /// The roles of the project's RFI workflow; empty when the workflow is unknown.
+        /// </summary>
+        private string[] GetAllNames()
+        {
+            return this.ForgeCurrentUserRFIInfo?.Workflow?.Roles ?? new string[0];
+        }
+
+        /// <summary>
+        /// Returns the first workflow role the RFI folder's name starts with, using a
+        /// case-sensitive comparison. If none matches it falls back to the first role, and it
+        /// returns null when there are no roles.
         /// </summary>
         private string GetPreferredName()
         {
-            var prefix = this.RootFolder.FullPath;
-            var names = new List<string>();
-
-            var rules = this.Configuration.Permissions?.Workflow.Rules;
-            foreach (var rule in rules ?? Enumerable.Empty<StatusRule>())
-            {
-                names.AddRange(rule.Aliases);
-            }
+            var prefix = this.CurrentForgeRFIFolder?.Name;
+            var names = new List<string>(GetAllNames());
 
             return names.FirstOrDefault(name => prefix != null && prefix.StartsWith(name)) ?? names.FirstOrDefault();
         }

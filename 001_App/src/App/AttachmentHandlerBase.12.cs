@@ -57,7 +57,7 @@ namespace App
             SingletonHolder036.Invoke(record, ChangeReader2.Invoke(source));
             AddressBook.Invoke(record, SyncFlag29.Invoke(source));
             ChangeWriter1.Invoke(record, ChangeReader3.Invoke(source));
-            SummaryWriter.Invoke(record, SingletonHolder0297.Invoke(source));
+            SummaryWriter.Invoke(record, ChangeLocationReader.Invoke(source));
             return record;
         }
 
@@ -172,7 +172,7 @@ namespace App
             UplandHolder.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
             FileWriter2.Invoke(file, InstanceHolder1154.Invoke(scope.Name4));
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
-            ValueHolder1092.Invoke(file, TimestampColumnReaderB.Invoke(scope.Name4));
+            ValueHolder1092.Invoke(file, Probe028.Invoke(scope.Name4));
             SingletonHolder0744.Invoke(file, InstanceHolder07.Invoke(scope.Name4));
             FileWriter4.Invoke(file, DriftSlot.Invoke(scope.Name4));
             SingletonHolder0208.Invoke(file, IdColumnReader.Invoke(scope.Name4));

@@ -44,7 +44,7 @@ namespace App
                     {
                         // The cached option list is searched when it has entries; otherwise
                         // options are fetched fresh, so an empty cache always triggers a fetch.
-                        AttributeOption option = (Sentinel031.Call(this).Any() ? Sentinel031.Call(this) : IssueQueryBuilder.Call(this).GetOptions(StaticInstanceHolder043.Call(this))).FirstOrDefault(new Func<AttributeOption, bool>(scope.MatchesContact));
+                        AttributeOption option = (Sentinel031.Call(this).Any() ? Sentinel031.Call(this) : IssueQueryBuilder.Call(this).LoadItemGroups(StaticInstanceHolder043.Call(this))).FirstOrDefault(new Func<AttributeOption, bool>(scope.MatchesContact));
                         if (option == null)
                         {
                             // An option is created only when the response has a non-empty name; a
@@ -58,7 +58,7 @@ namespace App
                                     // so a failure in either is logged with the response name and
                                     // record building continues.
                                     string text = ToBooleanText(InstanceHolder1173.Invoke(InstanceHolder0528.Invoke(scope.Contact)));
-                                    option = IssueQueryBuilder.Call(this).CreateOption(StaticInstanceHolder043.Call(this), Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact)), text);
+                                    option = IssueQueryBuilder.Call(this).FindItemGroup(StaticInstanceHolder043.Call(this), Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact)), text);
                                     if (option != null)
                                     {
                                         // A newly created option is added to the cached list so

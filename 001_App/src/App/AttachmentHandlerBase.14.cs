@@ -8,7 +8,7 @@ namespace App
     {
         /// <summary>
         /// Lookup order is an exact key label first, then a pattern match, then the first header.
-        /// The last fallback returns the header's Name rather than its Value, and null when there
+        /// The last fallback returns the type's Id rather than its Value, and null when there
         /// are no headers.
         /// </summary>
         private string FindLocalizedValue(string text)
@@ -17,7 +17,7 @@ namespace App
             lookupState.Suffix = StripMarkup(text);
 
             if (KeyLabels.TryGetValue(lookupState.Suffix, out lookupState.Prefix)) {
-                SubmittalType matchingHeader = Headers.
+                SubmittalType matchingHeader = SubmittalTypesCache.
                     FirstOrDefault(lookupState.MatchesPrefix);
 
                 if (matchingHeader != null) {
@@ -25,20 +25,20 @@ namespace App
                 }
             }
 
-            SubmittalType patternHeader = Headers.
+            SubmittalType patternHeader = SubmittalTypesCache.
                 FirstOrDefault(lookupState.MatchesPattern);
 
             if (patternHeader != null) {
                 return patternHeader.Value;
             }
 
-            SubmittalType defaultHeader = Headers.FirstOrDefault();
+            SubmittalType defaultHeader = SubmittalTypesCache.FirstOrDefault();
 
             if (defaultHeader == null) {
                 return null;
             }
 
-            return defaultHeader.Name;
+            return defaultHeader.Id;
         }
 
         public string GetTranslatedText(string fileType)
@@ -77,17 +77,17 @@ namespace App
         public bool ContainsValue(Submittal2 file, Submittal submittal)
         {
             // For missing input, the answer comes from a feature flag rather than from matching.
-            if (file == null || file.Path == null || submittal == null) {
+            if (file == null || file.SubmittalFileName == null || submittal == null) {
                 return FeatureFlags.Get(14728) != 0;
             }
 
-            SpecificationSection section = submittal.Section;
+            SpecificationSection section = submittal.SpecificationSection;
 
             string sectionName;
             if (section == null) {
                 sectionName = null;
             } else {
-                sectionName = section.Name;
+                sectionName = section.Number;
             }
 
             // Treating a missing section as empty keeps the concatenations and the format calls
@@ -122,9 +122,9 @@ namespace App
                 }
             }
 
-            // Matching is exact on the whole FullName, ignoring case ordinally. A file name that
+            // Matching is exact on the whole file name, ignoring case ordinally. A file name that
             // contains a candidate but also has other text will not match.
-            return candidateNames.Contains(file.FullName, System.StringComparer.OrdinalIgnoreCase);
+            return candidateNames.Contains(file.SubmittalFileName, System.StringComparer.OrdinalIgnoreCase);
         }
 
         private string GetFallbackText(string fileType)
@@ -165,33 +165,33 @@ namespace App
             Issue5 target1 = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Issue5>(target, source);
             target1.Id = source.Id;
 
-            // This check runs before useDefaultPath can overwrite CompanyId, so it always sees the
-            // company id left after trimming.
-            if (target1.CompanyId != Convert.ToString(CompanyId)) {
+            // This check runs before useDefaultPath can overwrite the assignee, so it always sees
+            // the assignee left after trimming.
+            if (target1.AssignedTo != Convert.ToString(CurrentUser?.UserId)) {
 
-                if (!string.IsNullOrWhiteSpace(source.CompanyId)) {
-                    if (source.CompanyId == Convert.ToString(CompanyId)) {
-                        target1.ParentId = DefaultPath.Value;
+                if (!string.IsNullOrWhiteSpace(source.AssignedTo)) {
+                    if (source.AssignedTo == Convert.ToString(CurrentUser?.UserId)) {
+                        target1.AssignedToType = DefaultPath.Value;
                     }
                 }
             }
 
             if (useDefaultPath) {
-                target1.CompanyId = DefaultPath.Value;
+                target1.AssignedTo = DefaultPath.Value;
             }
 
             // When the trimmed change reduces to a primitive value, the store is skipped and the
             // source is returned unchanged, with only a log entry.
             if (IsPrimitiveValue(target1)) {
-                Logger.Info(StringTable2.Get(79854) + target.Name + StringTable2.Get(79935));
+                Log?.Info(StringTable2.Get(79854) + target.Title + StringTable2.Get(79935));
                 return source;
             }
 
-            return Store.MergeSyncItem(ProjectId, target1);
+            return Connection.GetOrAddItem(Project, target1);
         }
 
         private Issue5 MergeWithBase(Issue5 target) {
-            return Store.MergeWithBase(ProjectId, target);
+            return Connection.FindOrCreateItem(Project, target);
         }
 
         private EntryState GetOrCreateValue(string key, string category) {
@@ -210,9 +210,9 @@ namespace App
             queryScope.Owner = this;
             queryScope.Filter = item;
 
-            // The filter's Name is embedded in the retry message, so the item passed here must not
+            // The filter's Title is embedded in the retry message, so the item passed here must not
             // be null.
-            return ExecuteWithRetry<Submittal2>(queryScope.QueryFilter, StringTable2.Get(80113) + queryScope.Filter.Name + StringTable2.Get(10441));
+            return ExecuteWithRetry<Submittal2>(queryScope.QueryFilter, StringTable2.Get(80113) + queryScope.Filter.Title + StringTable2.Get(10441));
         }
     }
 }

@@ -16,7 +16,7 @@ namespace App
         /// </summary>
         private Submittal2 MergeProperties(Submittal2 existing, Submittal2 incoming)
         {
-            // The scope object holds Owner and FileMetadata4 so that scope.QueryItem can run later as a
+            // The scope object holds Owner and Item so that scope.QueryItem can run later as a
             // parameterless delegate.
             AttachmentHandlerBase.ItemQueryScope scope = new AttachmentHandlerBase.ItemQueryScope();
             scope.Owner = this;
@@ -225,7 +225,7 @@ namespace App
 
         private ErrorResponse FindProperty(string itemId, string propertyName)
         {
-            return IssueQueryBuilder.Call(this).FindProperty(StaticInstanceHolder043.Call(this), itemId, propertyName);
+            return IssueQueryBuilder.Call(this).GetStorageLocation(StaticInstanceHolder043.Call(this), itemId, propertyName);
         }
 
         /// <summary>

@@ -105,7 +105,7 @@ namespace App
 			filterContext.Term = profile;
 			#endregion
 			idPath = string.Empty;
-			List<UserIdentity> users = IssueQueryBuilder.GetStore(this).GetUsers(StaticInstanceHolder043.GetQuery(this));
+			List<UserIdentity> users = IssueQueryBuilder.GetStore(this).ListProjects(StaticInstanceHolder043.GetQuery(this));
 			if (users != null)
 			{
 				UserIdentity match = users.FirstOrDefault(filterContext.MatchesTerm);

@@ -31,7 +31,7 @@ namespace App
             FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetFileInfo(folder, filePath, DefaultPath.Value);
             // The share list is fetched for the file's link id but its result is not used by the
             // rest of this method.
-            List<ShareRecord> shares = IssueQueryBuilder.Call(this).GetShares(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(OfflineQueue.Access(fileInfo)));
+            List<ShareRecord> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(OfflineQueue.Access(fileInfo)));
             FileMetadata2 result = new FileMetadata2();
             FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
             ResourceLink link = OfflineQueue.Access(fileInfo);
@@ -93,7 +93,7 @@ namespace App
                 {
                     projectId = record != null ? InstanceHolder0952.Call(record) : DefaultPath.Value;
                 }
-                Attachment3 created = IssueQueryBuilder.Call(this).CreateAttachment(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
+                Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
                 if (created == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82442), fileName));
@@ -101,12 +101,12 @@ namespace App
                 // When the upload fails, the upload is still completed with a different flag than
                 // the success path before throwing, so the created storage is finished off rather
                 // than left open.
-                if (!IssueQueryBuilder.Call(this).UploadFile(filePath, ValueHolder069.Access(created)))
+                if (!IssueQueryBuilder.Call(this).RunGuarded(filePath, ValueHolder069.Access(created)))
                 {
-                    Attachment3 discarded = IssueQueryBuilder.Call(this).CompleteUpload(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
+                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
                     throw SingletonHolder0942.Call(SingletonHolder0238.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
                 }
-                Attachment3 uploaded = IssueQueryBuilder.Call(this).CompleteUpload(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
+                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
                 if (uploaded == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82589), fileName));

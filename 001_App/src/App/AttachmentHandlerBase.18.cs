@@ -15,7 +15,7 @@ namespace App
         private ForgeFolder2 ResolveEntry(Issue5 issue)
         {
             AttachmentHandlerBase.LabelMatchScope labelScope = new AttachmentHandlerBase.LabelMatchScope();
-            System.Collections.Generic.List<ForgeFolder2> folders = IssueQueryBuilder.Call(this).GetFolders(ProjectIdAccessor.Call(this), StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)));
+            System.Collections.Generic.List<ForgeFolder2> folders = IssueQueryBuilder.Call(this).FindChildren(ProjectIdAccessor.Call(this), StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)));
             // Prefers the folder matched by IsSynced and falls back to the first folder returned;
             // the result is null only when the list is empty.
             ForgeFolder2 syncedFolder = System.Linq.Enumerable.FirstOrDefault(folders, Selectors.Instance.IsSynced);
@@ -26,7 +26,7 @@ namespace App
             ForgeFolder2 rootFolder = syncedFolder;
             // LoadContents is called before the null check, so an empty folder list passes null to
             // it before the exception below can be thrown.
-            IssueQueryBuilder.Call(this).LoadContents(rootFolder, DefaultValueProvider.Default);
+            IssueQueryBuilder.Call(this).RefreshEntry(rootFolder, DefaultValueProvider.Default);
             if (rootFolder == null)
             {
                 throw ExceptionFactory.Call(StringTable2.Get(83068));
@@ -50,7 +50,7 @@ namespace App
             string targetFolderId = folderId;
             // The intermediate folder is re-read by id so the code below works on one object
             // whether it was found or just created.
-            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).GetFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), targetFolderId);
+            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).GetOrCreateBucket(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), targetFolderId);
             // labelScope and scope refer to the same instance, so the trimmed label set here is
             // what NormalizeName reads on the next line.
             AttachmentHandlerBase.LabelMatchScope scope = labelScope;
@@ -66,12 +66,12 @@ namespace App
             labelScope.Label = NormalizeName(labelScope.Label);
             // Contents must be loaded before the children are searched, or an existing issue
             // folder could be missed and created again.
-            IssueQueryBuilder.Call(this).LoadContents(parentFolder, DefaultValueProvider.Default);
+            IssueQueryBuilder.Call(this).RefreshEntry(parentFolder, DefaultValueProvider.Default);
             ForgeFolder2 issueFolder = System.Linq.Enumerable.FirstOrDefault(Sentinel019.Invoke(parentFolder), new System.Func<ForgeFolder2, bool>(labelScope.MatchesLabel));
             if (issueFolder == null)
             {
                 string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), FjordHaven.Invoke(parentFolder), labelScope.Label);
-                issueFolder = IssueQueryBuilder.Call(this).GetFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
+                issueFolder = IssueQueryBuilder.Call(this).GetOrCreateBucket(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
             }
             return issueFolder;
         }
@@ -186,7 +186,7 @@ namespace App
                         Issue5 issue = FolderNodeSafeCaster.TryCast(FileIdReader.Invoke(entry));
                         // The results of UpdateIssue and UploadFile are not used; only completing
                         // without an exception matters here.
-                        Issue5 updatedIssue = IssueQueryBuilder.Call(this).UpdateIssue(StaticInstanceHolder043.Call(this), issue);
+                        Issue5 updatedIssue = IssueQueryBuilder.Call(this).GetOrAddItem(StaticInstanceHolder043.Call(this), issue);
                     }
                     else
                     {
@@ -194,7 +194,7 @@ namespace App
                         {
                             throw InvalidOperationFactory.Call(StringTable2.Get(83460));
                         }
-                        FileMetadata2 metadata = IssueQueryBuilder.Call(this).UploadFile(SingletonHolder069.Call(this), SingletonHolder892.Invoke(entry));
+                        FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), SingletonHolder892.Invoke(entry));
                     }
                 }
                 else
@@ -203,7 +203,7 @@ namespace App
                     {
                         throw InvalidOperationFactory.Call(StringTable2.Get(83460));
                     }
-                    FileMetadata2 metadata = IssueQueryBuilder.Call(this).UploadFile(SingletonHolder069.Call(this), SingletonHolder892.Invoke(entry));
+                    FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), SingletonHolder892.Invoke(entry));
                 }
             }
             catch (Exception ex)

@@ -1,4 +1,4 @@
-using Talnelia._360Sync.WindowsSync.FileSync;
+using static Talnelia._360Sync.WindowsSync.FileSync;
 using Talnelia.Bim360.Forge.HelperClasses;
 using System;
 using System.Collections.Generic;
@@ -10,9 +10,9 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 {
 	internal sealed partial class Selectors
 	{
-		internal DirectoryEntry CreateCopy(ForgeProject project)
+		internal ChildItem CreateCopy(ForgeProject project)
 		{
-			DirectoryEntry entry = new DirectoryEntry();
+			ChildItem entry = new ChildItem();
 			// Project details are copied into a new entry, so the caller gets a fresh object each
 			// time.
 			SingletonHolder152.Invoke(entry, StaticInstanceHolder044.Invoke(project));
@@ -183,12 +183,12 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			return StringComparer.Invoke2(UploadHashSentinel.Invoke(action), StringTable.Get(311170));
 		}
 
-		internal bool IsSynced(ApiResponse2 response)
+		internal bool IsSynced(ForgeFolder2 response)
 		{
 			return StringComparer.Invoke2(InstanceHolder1166.Invoke(response), StringTable.Get(311207));
 		}
 
-		internal bool IsPendingSync(ApiResponse2 response)
+		internal bool IsPendingSync(ForgeFolder2 response)
 		{
 			return StringComparer.Invoke2(InstanceHolder1166.Invoke(response), StringTable.Get(83206));
 		}
@@ -313,13 +313,13 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		{
 		}
 
-		internal bool MatchesPrefix(ApiResponse2 response)
+		internal bool MatchesPrefix(ForgeFolder2 response)
 		{
 			// Both matchers compare against Prefix. Only the configured flag differs between them.
 			return PathComparer.Invoke2(InstanceHolder1166.Invoke(response), Prefix, ConstantTable.Get(78248) != 0);
 		}
 
-		internal bool MatchesSuffix(ApiResponse2 response)
+		internal bool MatchesSuffix(ForgeFolder2 response)
 		{
 			return PathComparer.Invoke2(InstanceHolder1166.Invoke(response), Prefix, ConstantTable.Get(78252) != 0);
 		}

@@ -117,7 +117,7 @@ namespace App
       {
         // The new entry's name is normalised right after creation so later name matching sees the
         // same form as other entries.
-        ConflictPolicy child = IssueQueryBuilder.Invoke(this.Rules).CreateChangeEntry(change, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
+        ConflictPolicy child = IssueQueryBuilder.Invoke(this.Rules).CreateFolderTree(change, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
         InstanceHolder402.Call(child, this.Rules.NormalizeName(PolicyNameReader.Call(child)));
         return child;
       }
@@ -149,7 +149,7 @@ namespace App
         List<string> stringList = EmptyListProvider.Value;
         if (SingletonHolder1077.Invoke(this.Rules) != null && InstanceHolder1288.Call(SingletonHolder1077.Invoke(this.Rules)) > FeatureFlags.Get(78352))
         {
-          Dictionary<string, string> filePropertyDictionary = this.Rules.GetFileProperties(FolderPathReader.Call(StaticInstanceHolder043.Invoke(this.Rules)));
+          Dictionary<string, string> filePropertyDictionary = this.Rules.TryGetFileMetadata(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Invoke(this.Rules)));
           stringList = ValueHolder031.Invoke();
           List<string>.Enumerator enumerator = EnumeratorProvider.Call(SingletonHolder1077.Invoke(this.Rules));
           try
@@ -170,7 +170,7 @@ namespace App
             enumerator.Dispose();
           }
         }
-        FileListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadFiles(StaticInstanceHolder043.Invoke(this.Rules), stringList));
+        FileListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittals(StaticInstanceHolder043.Invoke(this.Rules), stringList));
       }
 
       internal void ApplyDirectoryRule()
@@ -179,21 +179,21 @@ namespace App
         // reload or replace data.
         if (InstanceHolder1279.Call(SharedHolder021.Invoke(this.Rules)) != 0)
           return;
-        DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadDirectories(StaticInstanceHolder043.Invoke(this.Rules)));
+        DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalSpecs(StaticInstanceHolder043.Invoke(this.Rules)));
       }
 
       internal void ApplySubdirectoryRule()
       {
         if (SingletonHolder1182.Call(MarigoldSlot.Invoke(this.Rules)) != 0)
           return;
-        SubdirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubdirectories(StaticInstanceHolder043.Invoke(this.Rules)));
+        SubdirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalTypes(StaticInstanceHolder043.Invoke(this.Rules)));
       }
 
       internal void ApplyFileRule()
       {
         if (SlotHolder075.Call(Sentinel031.Invoke(this.Rules)) != 0)
           return;
-        FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadFileRules(StaticInstanceHolder043.Invoke(this.Rules)));
+        FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadItemGroups(StaticInstanceHolder043.Invoke(this.Rules)));
       }
 
       internal bool HasMatchingFile(AttributeOption mapping)
@@ -220,7 +220,7 @@ namespace App
       internal int GetMappingOrder(Submittal2 file)
       {
         AttachmentHandlerBase owner = this.Rules;
-        string str = SingletonHolder13310.Call(file);
+        string str = SingletonHolder13310.Invoke(file);
         if (str == null)
         {
           // When the first value is null, the root path stands in for it, and an empty string is
@@ -233,7 +233,7 @@ namespace App
       internal ProjectFolder CreateFileRule(
         Submittal2 file)
       {
-        ProjectFolder child = IssueQueryBuilder.Invoke(this.Rules).CreateFileEntry(file, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
+        ProjectFolder child = IssueQueryBuilder.Invoke(this.Rules).BuildSubmittalFolder(file, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
         OptionSet81.Call(child, this.Rules.NormalizeName(PageNameReader.Call(child)));
         return child;
       }
@@ -276,7 +276,7 @@ namespace App
 
       internal bool MatchesFileName(SubmittalType header)
       {
-        return FlagChecker.Invoke(InstanceHolder0053.Call(header), SingletonHolder1337.Call(this.File));
+        return FlagChecker.Invoke(header.Id, SingletonHolder1337.Call(this.File));
       }
     }
 

@@ -166,7 +166,7 @@ namespace App {
             /// StaticInstanceHolder043 value.
             /// </summary>
             internal EntryState LoadResults() {
-                return IssueQueryBuilder.Call(Owner).GetOrCreateValue(StaticInstanceHolder043.Call(Owner), Key, Category);
+                return IssueQueryBuilder.Call(Owner).FetchBinding(StaticInstanceHolder043.Call(Owner), Key, Category);
             }
         }
 
@@ -198,11 +198,11 @@ namespace App {
             }
 
             /// <summary>
-            /// Owner and FileMetadata4 must be set before this runs; the merge uses Owner's
+            /// Owner and Item must be set before this runs; the merge uses Owner's
             /// IssueQueryBuilder.
             /// </summary>
             internal Submittal2 QueryItem() {
-                return IssueQueryBuilder.Call(Owner).MergeProperties(StaticInstanceHolder043.Call(Owner), FileMetadata4);
+                return IssueQueryBuilder.Call(Owner).MergeProperties(StaticInstanceHolder043.Call(Owner), Item);
             }
         }
 
@@ -218,11 +218,11 @@ namespace App {
             }
 
             /// <summary>
-            /// Parameters is handed on as is; Owner, FileMetadata4 and Parameters must be set before this
+            /// Parameters is handed on as is; Owner, Item and Parameters must be set before this
             /// runs.
             /// </summary>
             internal Submittal2 QueryWithParameters() {
-                return IssueQueryBuilder.Call(Owner).MergePropertiesWithValues(StaticInstanceHolder043.Call(Owner), Item, Parameters);
+                return IssueQueryBuilder.Call(Owner).CreateWithProperties(StaticInstanceHolder043.Call(Owner), Item, Parameters);
             }
         }
 
@@ -384,7 +384,7 @@ namespace App {
                     if (!StringContains.Call(OptionSet06.Invoke(change), Value, (System.StringComparison)FeatureFlags.Get(78560))) {
                         // GetFieldValue takes a nullable bool built from a FeatureFlags value, so
                         // it always receives true or false here, never null.
-                        return StringContains.Call(IssueQueryBuilder.Call(Owner).GetFieldValue(change, new System.Nullable<bool>(FeatureFlags.Get(78564) != 0)), Value, (System.StringComparison)FeatureFlags.Get(78568));
+                        return StringContains.Call(IssueQueryBuilder.Call(Owner).BuildFileName(change, new System.Nullable<bool>(FeatureFlags.Get(78564) != 0)), Value, (System.StringComparison)FeatureFlags.Get(78568));
                     }
                     return FeatureFlags.Get(78572) != 0;
                 }

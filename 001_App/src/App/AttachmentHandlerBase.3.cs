@@ -41,11 +41,11 @@ namespace App
                         // the file key passed through.
                         if (InstanceHolder0527.Invoke(fileKey))
                         {
-                            update.Target = IssueQueryBuilder.Invoke(this).CreateChange(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
+                            update.Target = IssueQueryBuilder.Invoke(this).FindItemByName(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
                         }
                         else
                         {
-                            update.Target = IssueQueryBuilder.Invoke(this).CreateChangeWithKey(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
+                            update.Target = IssueQueryBuilder.Invoke(this).GetItemByName(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
                         }
 
                         if (update.Target != null)
@@ -96,7 +96,7 @@ namespace App
                     foreach (Issue5 change in InstanceHolder0126.Invoke(this))
                     {
                         var pathContext = new PathContext();
-                        pathContext.Path = IssueQueryBuilder.Invoke(this).GetPath(change, new bool?(DirSyncFlag.Invoke(this)));
+                        pathContext.Path = IssueQueryBuilder.Invoke(this).BuildFileName(change, new bool?(DirSyncFlag.Invoke(this)));
                         Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(pathContext.MatchesPath);
                         if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref mapping)))
                         {
@@ -178,7 +178,7 @@ namespace App
                     // This copy is needed because the loop below writes into the same list by
                     // index, and a List<T> enumerator throws once its list has been changed.
                     List<Submittal2> localFiles = InstanceHolder0652.Invoke(this).ToList();
-                    List<Submittal2> remoteFiles = IssueQueryBuilder.Invoke(this).LoadRemoteFiles(StaticInstanceHolder043.Invoke(this), EmptyListProvider.Value);
+                    List<Submittal2> remoteFiles = IssueQueryBuilder.Invoke(this).LoadSubmittals(StaticInstanceHolder043.Invoke(this), EmptyListProvider.Value);
                     foreach (Submittal2 file in localFiles)
                     {
                         var pairContext = new IdPairContext();
@@ -196,7 +196,7 @@ namespace App
 
                             // The mapping is looked up by the remote file name, so a missing
                             // mapping is registered only for files that exist in the vault.
-                            nameContext.Extension = IssueQueryBuilder.Invoke(this).GetFileName(remote, new bool?(DirSyncFlag.Invoke(this)));
+                            nameContext.Extension = IssueQueryBuilder.Invoke(this).GetDisplayName(remote, new bool?(DirSyncFlag.Invoke(this)));
                             Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(nameContext.IsNamedFile);
                             if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref mapping)))
                             {

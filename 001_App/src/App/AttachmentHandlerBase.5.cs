@@ -16,14 +16,14 @@ namespace App
         private FolderNode2 BuildPage(string folderPath, bool forceRefresh = false)
         {
             // Ensure we have file data
-            if (this.FileMappings.Count == ConstantTable.Get(13804) || forceRefresh)
+            if (this.PhotoCache.Count == ConstantTable.Get(13804) || forceRefresh)
             {
-                this.FileMappings = this.fileDatabase.GetFileData(this.Project, this.Settings, ConstantTable.Get(13808) != 0);
+                this.PhotoCache = this.Connection.ListMediaTypes(this.Project, this.MediaTypes, ConstantTable.Get(13808) != 0);
                 // Names are sanitized before grouping, so two names that differ only in characters
                 // removed here still count as duplicates.
-                this.FileMappings = this.FileMappings.Select(SanitizeName).ToList();
+                this.PhotoCache = this.PhotoCache.Select(SanitizeName).ToList();
                 // Grouping ignores case, so "Plan.pdf" and "plan.pdf" collide as well.
-                var duplicateGroups = this.FileMappings
+                var duplicateGroups = this.PhotoCache
                     .GroupBy(Selectors.Instance.GetLabel, StringComparer.OrdinalIgnoreCase)
                     .Where(Selectors.Instance.HasMultipleVersions);
                 foreach (var fileGroup in duplicateGroups)
@@ -35,7 +35,7 @@ namespace App
                         // The suffix comes from the Id's string form, so names differ only as far
                         // as that slice of the Ids differs.
                         string suffix = fileMapping.Id.ToString().Substring(ConstantTable.Get(13812), ConstantTable.Get(13816));
-                        fileMapping.Name = string.Concat(fileMapping.Name, StringTable.Get(73535), suffix, StringTable.Get(32697));
+                        fileMapping.Title = string.Concat(fileMapping.Title, StringTable.Get(73535), suffix, StringTable.Get(32697));
                     }
                 }
             }
@@ -44,10 +44,9 @@ namespace App
             // node as well.
             var ret = new FolderNode2
             {
-                FolderPath = folderPath,
-                Timestamp = DateTime.Now,
-                Source = StringTable.Get(73479),
-                Files = this.FileMappings,
+                Name = folderPath,
+                ProjectId = this.Project?.ContainerId,
+                ChildItems = this.PhotoCache,
             };
 
             return ret;
@@ -75,33 +74,33 @@ namespace App
             Task.WhenAll(tasks).Wait();
 
             // Exclusion filtering runs only when at least one exclusion is configured.
-            if (this.Exclusions != null && this.Exclusions.Count > ConstantTable.Get(13840))
+            if (this.SubmittalFilterResponses != null && this.SubmittalFilterResponses.Count > ConstantTable.Get(13840))
             {
                 var excludedFilter = new ExcludedNameFilter();
-                excludedFilter.ExcludedNames = this.AttributeOptions
+                excludedFilter.ExcludedNames = this.SubmittalResponsesCache
                     .Where(context.HasMatchingFile)
                     .Select(Selectors.Instance.GetDescriptionText)
                     .ToHashSet();
-                this.Submittals = this.Submittals.Where(excludedFilter.IsNotExcluded).ToList();
+                this.deviceFiles = this.deviceFiles.Where(excludedFilter.IsNotExcluded).ToList();
             }
 
-            foreach (var submittal in this.Submittals)
+            foreach (var submittal in this.deviceFiles)
             {
                 var fileFilter = new FileMappingFilter { File = submittal };
-                SubmittalType submittalType = this.SubmittalTypes.FirstOrDefault(fileFilter.MatchesFileName);
+                SubmittalType submittalType = this.SubmittalTypesCache.FirstOrDefault(fileFilter.MatchesFileName);
                 // A submittal with no matching type gets an empty name rather than null.
-                submittal.TypeName = submittalType?.Name ?? "";
+                submittal.Type = submittalType?.Value ?? "";
             }
 
-            DateTime? cutoff = this.DateTimeBeforeGettingFolder;
+            DateTime? cutoff = this.SubmittalFilterUpdatedAfter;
             if (cutoff.HasValue)
             {
-                this.Submittals = this.Submittals.Where(context.IsOlderThanCutoff).ToList();
+                this.deviceFiles = this.deviceFiles.Where(context.IsOlderThanCutoff).ToList();
             }
 
             // Sorted by mapping order, then by title ignoring case, before folders are built, so
             // the folder order follows that ordering.
-            List<ProjectFolder> folders = this.Submittals
+            List<ProjectFolder> folders = this.deviceFiles
                 .OrderBy(context.GetMappingOrder)
                 .ThenBy(Selectors.Instance.ResolveTitle, StringComparer.OrdinalIgnoreCase)
                 .ToList()
@@ -114,9 +113,8 @@ namespace App
                 var root = new ProjectFolder
                 {
                     Name = folderPath,
-                    Children = folders,
-                    Source = StringTable.Get(73501),
-                    Timestamp = DateTime.Now,
+                    ProjectId = this.Project.ContainerId,
+                    ChildFolders = folders,
                 };
                 return root;
             }
@@ -136,16 +134,16 @@ namespace App
         private Folder3 BuildReport(string folderPath)
         {
             // Documents and badges are fetched once and then reused until the lists are cleared.
-            if (this.Documents.Count == 0)
+            if (this.SheetsCache.Count == 0)
             {
-                this.Documents = this.fileDatabase.GetDocuments(this.Project, folderPath, ConstantTable.Get(13844) != 0);
+                this.SheetsCache = this.Connection.SearchEntries(this.Project, folderPath, ConstantTable.Get(13844) != 0);
             }
-            if (!this.Badges.Any())
+            if (!this.VersionSets.Any())
             {
-                this.Badges = this.fileDatabase.GetBadges(this.Project.Name);
+                this.VersionSets = this.Connection.ListEntries(this.Project.ContainerId);
             }
 
-            List<Document2> documents = this.Documents
+            List<Document2> documents = this.SheetsCache
                 .Select(NormalizeEntry)
                 .OrderBy(Selectors.Instance.ResolveFileName, StringComparer.OrdinalIgnoreCase)
                 .ToList();
@@ -164,12 +162,12 @@ namespace App
 
         private List<Document2> FilterDocuments(string folderPath)
         {
-            List<Document2> documents = this.fileDatabase.GetProjectDocuments(this.Project)
+            List<Document2> documents = this.Connection.ListEntries(this.Project)
                 .Where(Selectors.Instance.IsHiddenItem)
                 .ToList();
             // Source folder documents come first, with the hidden items appended after them and no
             // removal of duplicates.
-            return this.SourceFolder.Documents.Concat(documents).ToList();
+            return (this.CurrentForgeSheets?.Documents ?? new List<Document2>()).Concat(documents).ToList();
         }
 
         #endregion

@@ -8,43 +8,48 @@ namespace App
     {
         public List<CompanyInfo> GetItemsByKey(string containerId)
         {
-            return SyncStore.GetItemsByKey(containerId);
+            return SyncStore.ListVersions(containerId);
         }
 
         public List<CompanyInfo> GetItemsByRange(string containerId, string key)
         {
-            return SyncStore.GetItemsByRange(containerId, key);
+            return SyncStore.ListVersionsByKey(containerId, key);
         }
 
         public List<Contact> GetHandles(string key)
         {
-            return SyncStore.GetHandles(key);
+            return SyncStore.ListItems(key);
         }
 
         public CompanyInfo GetItem(object id)
         {
-            return SyncStore.GetItem(id);
+            return SyncStore.ParseObject(id);
         }
 
         public MemberInfo2 WrapResult(string key, Contact contact)
         {
-            return (MemberInfo2)SyncStore.WrapResult(key, contact);
+            return (MemberInfo2)SyncStore.GetValue(key, contact);
         }
 
         public void StoreHandle(string containerId, Contact contact)
         {
-            SyncStore.StoreHandle(containerId, contact);
+            SyncStore.SaveItems(containerId, contact);
         }
 
         public bool CheckEntry(string key, string first, string second)
         {
-            return SyncStore.CheckEntry(key, first, second);
+            return SyncStore.TryUpdate(key, first, second);
         }
 
-        public List<FolderRecord> GetInfos(string containerId)
+        public List<HubUserInfo> GetInfos(string containerId)
         {
-            return SyncStore.GetInfos(containerId);
+            return SyncStore.ListTags(containerId);
         }
+
+        /// <summary>
+        /// The BIM 360 client the pass-through members above call.
+        /// </summary>
+        private DocumentClient3 SyncStore => Connection;
 
         #region private methods
 
@@ -68,7 +73,7 @@ namespace App
                 return messageVal;
             }
 
-            var Logger = WelvaVia.Logging.LoggerExtensions.Logger(this);
+            var Logger = Log;
             if (Logger != null)
             {
                 Logger.Warn(string.Format(StringTable.Get(73540), messageLength, messageVal.Substring(ConstantTable.Get(13852), Math.Min(messageLength, ConstantTable.Get(13856)))));
@@ -89,7 +94,7 @@ namespace App
             var eventMessage = string.Concat(baseName.Substring(ConstantTable.Get(13880), Math.Min(keepLength, baseName.Length)), StringTable.Get(9379), hashText, extension);
 
             // The logger is fetched again rather than reused from the warning step.
-            Logger = WelvaVia.Logging.LoggerExtensions.Logger(this);
+            Logger = Log;
             if (Logger != null)
             {
                 Logger.Info(string.Format(StringTable.Get(73660), messageLength, eventMessage.Length, eventMessage));
@@ -101,34 +106,34 @@ namespace App
         /// <summary>
         ///     Build a file entry from a cached item.
         /// </summary>
-        private static FileEntry BuildRecord(object owner, CachedItem item)
+        private static FileEntry4 BuildRecord(object owner, CachedItem item)
         {
             // The entry uses the modified time if there is one, else the creation time. Size is a
             // fixed table value, not the item's real size.
-            return new FileEntry
+            return new FileEntry4
             {
-                FileName = TruncateText(item.Name),
+                FileName = TruncateText(item.DisplayName),
                 Source = owner,
-                Modified = item.Modified ?? item.Created,
-                Url = item.Url,
-                Size = ConstantTable.Get(13940)
+                LastModified = item.LastModifiedTime ?? item.CreateTime,
+                SourceFileId = item.Id,
+                FileSize = ConstantTable.Get(13940)
             };
         }
 
         /// <summary>
         ///     Build a file entry from a submittal item.
         /// </summary>
-        private static FileEntry BuildNullableRecord(object owner, SubmittalItem item)
+        private static FileEntry4 BuildNullableRecord(object owner, SubmittalItem item)
         {
-            // A null Modified falls back to Created, the same rule as for cached items.
-            var modified = item.Modified;
-            return new FileEntry
+            // A null LastModifiedTime falls back to CreateTime, the same rule as for cached items.
+            var modified = item.LastModifiedTime;
+            return new FileEntry4
             {
-                FileName = TruncateText(item.Name),
+                FileName = TruncateText(item.DisplayName),
                 Source = owner,
-                Modified = modified.HasValue ? modified.GetValueOrDefault() : item.Created,
-                Url = item.Url,
-                Size = ConstantTable.Get(13944)
+                LastModified = modified.HasValue ? modified.GetValueOrDefault() : item.CreateTime,
+                SourceFileId = item.Id,
+                FileSize = ConstantTable.Get(13944)
             };
         }
 

@@ -181,7 +181,7 @@ namespace App
 
         public ChildItem[] GetChildrenOf(string key)
         {
-            return IssueQueryBuilder.Invoke(this).GetFolders(IdAccessor.Invoke(this), key).Select(Selectors.CreateFromId ?? (Selectors.CreateFromId = Selectors.Instance.CreateFromIdentifier)).ToArray();
+            return IssueQueryBuilder.Invoke(this).FindChildren(IdAccessor.Invoke(this), key).Select(Selectors.CreateFromId ?? (Selectors.CreateFromId = Selectors.Instance.CreateFromIdentifier)).ToArray();
         }
         
         public ChildItem[] LoadChildNodes(string parentName = null)
@@ -206,14 +206,14 @@ namespace App
                 return SharedHolder3.Call(StaticInstanceHolder043.Invoke(this));
             }
             
-            var project = IssueQueryBuilder.Invoke(this).FindProject(IdAccessor.Invoke(this), key);
+            var project = IssueQueryBuilder.Invoke(this).GetFile(IdAccessor.Invoke(this), key);
             // A key with no project yields null instead of an exception.
             return project == null ? null : SharedHolder3.Invoke(project);
         }
         
         public void UpdateItem(string key)
         {
-            ProjectAssigner.Invoke(this, IssueQueryBuilder.Invoke(this).FindProject(IdAccessor.Invoke(this), key));
+            ProjectAssigner.Invoke(this, IssueQueryBuilder.Invoke(this).GetFile(IdAccessor.Invoke(this), key));
         }
     
         public void SynchronizeFiles()

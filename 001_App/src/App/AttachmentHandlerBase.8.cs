@@ -16,7 +16,7 @@ namespace App
                 SingletonHolder1307.Invoke(result, ResponseItemReader.Invoke(metadata));
                 SharedHolder016.Invoke(result, SlotHolder006.Invoke(metadata));
                 SingletonHolder13412.Invoke(result, metadata);
-                result.Details = MetadataReader.Invoke(metadata);
+                result.Metadata = MetadataReader.Invoke(metadata);
                 return result;
             }
             FileMetadata2 folderMetadata;
@@ -43,7 +43,7 @@ namespace App
             }
             SharedHolder077.Invoke(target, linkValue);
             SingletonHolder13412.Invoke(folderResult, folderMetadata);
-            folderResult.Details = MetadataReader.Invoke(folderMetadata);
+            folderResult.Metadata = MetadataReader.Invoke(folderMetadata);
             return folderResult;
         }
 

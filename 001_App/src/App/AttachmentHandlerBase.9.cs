@@ -34,40 +34,40 @@ namespace App
                     // A record whose path is not yet tracked gets a new entry. If its name or
                     // source path is empty, it falls back to the latest entry instead, so no entry
                     // is built from blank values.
-                    EntryState state = FindEntryByPath(record.SourcePath);
+                    EntryState state = FindEntryByPath(record.SpecIdentifier);
                     if (state == null)
                     {
-                        if (string.IsNullOrEmpty(record.Name) || string.IsNullOrEmpty(record.SourcePath))
+                        if (string.IsNullOrEmpty(record.SpecTitle) || string.IsNullOrEmpty(record.SpecIdentifier))
                         {
                             state = GetLatestEntry();
                         }
                         else
                         {
-                            state = GetOrCreateValue(record.Name, record.SourcePath);
-                            Entries.Add(state);
+                            state = GetOrCreateValue(record.SpecTitle, record.SpecIdentifier);
+                            SubmittalSpecsCache.Add(state);
                         }
                     }
-                    record.EntryId = state.Id;
-                    record.EntryName = state.Name;
+                    record.SpecId = state.Id;
+                    record.SpecTitle = state.Title;
                     string error;
                     // Only files with this one extension are validated. A failed validation is
                     // logged but does not stop the sync.
-                    if (string.Equals(record.Extension, StringTable2.Get(76347)))
+                    if (string.Equals(record.StateId, StringTable2.Get(76347)))
                     {
-                        if (!TryValidateEntry(record, ValidationSettings, out error))
+                        if (!TryValidateEntry(record, ForgeCurrentUserSubmittalInfo, out error))
                         {
                             Log.Error(error);
                         }
                     }
                     if (existing != null)
                     {
-                        // Folder, Title and Revision are taken from the new record after merging,
+                        // The folder path, Title and Revision are taken from the new record after merging,
                         // so the merge cannot keep stale values for them.
                         draft.ExpectedMember = MergeProperties(existing, record);
-                        draft.ExpectedMember.Folder = record.Folder;
+                        draft.ExpectedMember.SubmittalFolderPath = record.SubmittalFolderPath;
                         draft.ExpectedMember.Title = record.Title;
                         draft.ExpectedMember.Revision = record.Revision;
-                        string key = string.Concat(existing.LocalPath, StringTable2.Get(76358));
+                        string key = string.Concat(existing.SubmittalFileName, StringTable2.Get(76358));
                         string mappedName;
                         string localName;
                         // A mapping stored under the local path plus a suffix takes precedence
@@ -77,15 +77,15 @@ namespace App
                         {
                             // LoadRecord can overwrite Folder and Title, so both are saved here
                             // and restored after the load.
-                            string folder = draft.ExpectedMember.Folder;
+                            string folder = draft.ExpectedMember.SubmittalFolderPath;
                             string title = draft.ExpectedMember.Title;
                             draft.ExpectedMember = LoadRecord(draft.ExpectedMember, mappedName);
                             fileNames2.Remove(key);
-                            draft.ExpectedMember.Folder = folder;
+                            draft.ExpectedMember.SubmittalFolderPath = folder;
                             draft.ExpectedMember.Title = title;
-                            if (string.Equals(draft.ExpectedMember.Extension, StringTable2.Get(76383)))
+                            if (string.Equals(draft.ExpectedMember.StateId, StringTable2.Get(76383)))
                             {
-                                if (!string.IsNullOrEmpty(draft.ExpectedMember.Folder))
+                                if (!string.IsNullOrEmpty(draft.ExpectedMember.SubmittalFolderPath))
                                 {
                                     // Only added when no equal member is already listed, which
                                     // keeps deviceFiles free of duplicates.
@@ -96,14 +96,14 @@ namespace App
                                 }
                             }
                         }
-                        else if (fileNames2.TryGetValue(existing.LocalPath, out localName))
+                        else if (fileNames2.TryGetValue(existing.SubmittalFileName, out localName))
                         {
                             // The mapped name is applied only when its extension matches.
                             // Otherwise the mapping is left in place.
-                            if (localName.EndsWith(draft.ExpectedMember.Extension))
+                            if (localName.EndsWith(draft.ExpectedMember.StateId))
                             {
                                 draft.ExpectedMember = LoadRecord(draft.ExpectedMember, localName);
-                                fileNames2.Remove(existing.LocalPath);
+                                fileNames2.Remove(existing.SubmittalFileName);
                             }
                         }
                     }
@@ -112,29 +112,29 @@ namespace App
                         string valueText = ResolveValueText(entry);
                         string reportId;
                         // With no existing record, a report must be sent first. Failing to send
-                        // aborts this entry by throwing, so nothing is added to SyncedFiles.
-                        if (!TrySendReport(record.SourcePath, record.Description, record.TargetPath, valueText, out reportId, out error))
+                        // aborts this entry by throwing, so nothing is added to SubmittalCache.
+                        if (!TrySendReport(record.SpecIdentifier, record.Description, record.SubmittalFolderPath, valueText, out reportId, out error))
                         {
                             Log.Error(error);
                             if (string.Equals(error, StringTable2.Get(76394)))
                             {
-                                Log.Error(string.Concat(StringTable2.Get(76489), record.TargetPath, StringTable2.Get(76548)));
+                                Log.Error(string.Concat(StringTable2.Get(76489), record.SubmittalFolderPath, StringTable2.Get(76548)));
                                 Log.Error(StringTable2.Get(76675));
                             }
-                            throw new Exception(string.Concat(StringTable2.Get(76489), record.TargetPath, StringTable2.Get(76821)));
+                            throw new Exception(string.Concat(StringTable2.Get(76489), record.SubmittalFolderPath, StringTable2.Get(76821)));
                         }
-                        record.ReportId = reportId;
+                        record.PackageId = reportId;
                         Log.Info(string.Concat(StringTable2.Get(77097), reportId, StringTable2.Get(10441)));
                         // The returned report id is stored on the record before it is resolved, so
                         // the resolved member carries that link.
                         draft.ExpectedMember = ResolveWithFallback(record);
-                        draft.ExpectedMember.Folder = record.Folder;
+                        draft.ExpectedMember.SubmittalFolderPath = record.SubmittalFolderPath;
                         draft.ExpectedMember.Title = record.Title;
                         draft.ExpectedMember.Revision = record.Revision;
                         string resolvedName;
                         if (fileNames2.TryGetValue(valueText, out resolvedName))
                         {
-                            if (resolvedName.EndsWith(draft.ExpectedMember.Extension))
+                            if (resolvedName.EndsWith(draft.ExpectedMember.StateId))
                             {
                                 draft.ExpectedMember = LoadRecord(draft.ExpectedMember, resolvedName);
                                 fileNames2.Remove(valueText);
@@ -142,25 +142,25 @@ namespace App
                         }
                     }
                     // Items is never left null, so later code can read it without a null check.
-                    draft.ExpectedMember.Items = draft.ExpectedMember.Items ?? new List<SubmittalItem>();
+                    draft.ExpectedMember.Attachments = draft.ExpectedMember.Attachments ?? new List<SubmittalItem>();
                     if (existing == null)
                     {
-                        SyncedFiles.Add(draft.ExpectedMember);
+                        SubmittalCache.Add(draft.ExpectedMember);
                     }
                     else
                     {
                         // The index is compared against a flag value that serves as the not-found
                         // marker. On a match, the existing Items are carried over so the
                         // replacement does not lose them.
-                        int index = SyncedFiles.FindIndex(draft.IsMemberOfExpected);
+                        int index = SubmittalCache.FindIndex(draft.IsMemberOfExpected);
                         if (index != FeatureFlags.Get(14328))
                         {
-                            List<SubmittalItem> items = SyncedFiles[index].Items;
-                            draft.ExpectedMember.Items = items;
-                            SyncedFiles[index] = draft.ExpectedMember;
+                            List<SubmittalItem> items = SubmittalCache[index].Attachments;
+                            draft.ExpectedMember.Attachments = items;
+                            SubmittalCache[index] = draft.ExpectedMember;
                         }
                     }
-                    result = BuildDateEntryFromValue(draft.ExpectedMember, entry.Value);
+                    result = BuildDateEntryFromValue(draft.ExpectedMember, entry.VersionIdentifier);
                 }
                 else if (CanExecute(entry))
                 {
@@ -169,10 +169,10 @@ namespace App
                         result = SaveAttachment(entry, existing, path);
                         // The flag key falls back from LocalPath to TargetPath, then to
                         // DefaultPath. It is skipped when the result is empty.
-                        string savedPath = existing != null ? existing.LocalPath : null;
+                        string savedPath = existing != null ? existing.SubmittalFileName : null;
                         if (savedPath == null)
                         {
-                            savedPath = existing != null ? existing.TargetPath : DefaultPath.Value;
+                            savedPath = existing != null ? existing.SubmittalFolderPath : DefaultPath.Value;
                         }
                         if (!string.IsNullOrEmpty(savedPath))
                         {
@@ -183,10 +183,10 @@ namespace App
                     }
                     catch (Exception ex)
                     {
-                        string failedPath = existing != null ? existing.LocalPath : null;
+                        string failedPath = existing != null ? existing.SubmittalFileName : null;
                         if (failedPath == null)
                         {
-                            failedPath = existing != null ? existing.TargetPath : DefaultPath.Value;
+                            failedPath = existing != null ? existing.SubmittalFolderPath : DefaultPath.Value;
                         }
                         if (!string.IsNullOrEmpty(failedPath))
                         {

@@ -1,6 +1,6 @@
 using System;
 using System.ServiceModel;
-using Talnelia.Viewpoint.Soap.DocumentService;
+using RalnoTo.DocumentService;
 
 namespace App {
     internal sealed partial class DocumentRetriever {

@@ -104,6 +104,12 @@ namespace App
 
         [JsonProperty("attachments")]
         public List<Attachment2> Attachments { get; set; }
+
+        [JsonProperty("created_at")]
+        public DateTime CreatedAt { get; set; }
+
+        [JsonProperty("created_by")]
+        public LoginCredential CreatedBy { get; set; }
     }
 
     public sealed class RfiAnswer
@@ -122,6 +128,12 @@ namespace App
 
         [JsonProperty("attachments")]
         public List<Attachment2> Attachments { get; set; }
+
+        [JsonProperty("created_at")]
+        public DateTime CreatedAt { get; set; }
+
+        [JsonProperty("created_by")]
+        public LoginCredential CreatedBy { get; set; }
     }
 
     /// <summary>

@@ -34,7 +34,7 @@ namespace App
             {
                 // The remote folder is looked up first; when it comes back null the method ends
                 // quietly, with no upload and no log message.
-                ForgeFolder2 folder = IssueQueryBuilder.Invoke(this).GetFolder(
+                ForgeFolder2 folder = IssueQueryBuilder.Invoke(this).GetOrCreateBucket(
                     StaticInstanceHolder043.Invoke(this), StringTable.Get(72140), ConstantTable.Get(13564) != 0);
 
                 if (folder != null)
@@ -42,7 +42,7 @@ namespace App
                     // The child path is resolved through ResolveDefault against the folder just
                     // found, so the upload target always sits under that folder.
                     string childPath = ResolveDefault(folder, FjordHaven.Call(folder), StringTable.Get(72169), ConstantTable.Get(13568) != 0);
-                    ForgeFolder2 item = IssueQueryBuilder.Invoke(this).GetItemInfo(
+                    ForgeFolder2 item = IssueQueryBuilder.Invoke(this).FindNode(
                         StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this)), childPath);
 
                     InstanceHolder0866.Call(SyncFlag80.Invoke(this), StringTable.Get(72210));
@@ -278,7 +278,7 @@ namespace App
             return ResolveDefault(SingletonHolder069.Invoke(this), defaultValue, name, skipLookup);
         }
 
-        public void Preload(string path, bool force = false)
+        public void RefreshFolder(string path, bool force = false)
         {
             SingletonHolder1109.Call(SyncFlag80.Invoke(this), StringTable.Get(72644), DisplayName,
                 GetString(path, ConstantTable.Get(13688) != 0, ConstantTable.Get(13692) != 0));
@@ -306,7 +306,7 @@ namespace App
                 // failure logs both show it.
                 string text = GetString(path, ConstantTable.Get(13696) != 0, ConstantTable.Get(13700) != 0);
 
-                if (IssueQueryBuilder.Invoke(this).CopyFile(StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this)), path, name))
+                if (IssueQueryBuilder.Invoke(this).IsPageValid(StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this)), path, name))
                 {
                     DebugLog.Call(SyncFlag80.Invoke(this), StringTable.Get(72930), text, name);
                     return path;

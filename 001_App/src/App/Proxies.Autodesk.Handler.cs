@@ -64,5 +64,11 @@ namespace App
             internal static System.Collections.Generic.List<SubmittalType> Invoke(AttachmentHandlerBase handler) => handler.SubmittalTypesCache;
             internal static System.Collections.Generic.List<SubmittalType> Call(AttachmentHandlerBase handler) => handler.SubmittalTypesCache;
         }
+    
+        /// <summary>Whether RFIs are loaded with their attachments.</summary>
+        internal sealed class LoadOptionHolder
+        {
+            internal static bool Invoke(AttachmentHandlerBase handler) => handler.MergeAttachments;
+        }
     }
 }

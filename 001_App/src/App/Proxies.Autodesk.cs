@@ -205,10 +205,11 @@ namespace App
         internal static string Read(Submittal2 submittal) => submittal.Manager;
     }
 
-    /// <summary>Subcontractor of a submittal item.</summary>
+    /// <summary>Spec id of a submittal.</summary>
     internal sealed class SingletonHolder13512
     {
-        internal static string Read(Submittal2 submittal) => submittal.Subcontractor;
+        internal static string Read(Submittal2 submittal) => submittal.SpecId;
+        internal static string Invoke(Submittal2 submittal) => submittal.SpecId;
     }
 
     /// <summary>Package id of a submittal item.</summary>

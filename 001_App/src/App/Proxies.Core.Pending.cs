@@ -56,39 +56,10 @@ namespace App
         internal static void Invoke(JsonApiDocument document, ResourceData data) => document.data = data;
     }
 
-    internal sealed class InstanceHolder993
-    {
-        /// <summary>Name of the header.</summary>
-        internal static string Invoke(SubmittalType header) => header.Name;
-    }
-
-    internal sealed class InstanceHolder0053
-    {
-        /// <summary>Name of the header.</summary>
-        internal static string Call(SubmittalType header) => header.Name;
-        internal static string Invoke(SubmittalType header) => Call(header);
-    }
-
-    /// <summary>Id of a project folder.</summary>
-    internal sealed class GroupValueHolder
-    {
-        internal static string Access(ProjectFolder folder) => folder.Id;
-
-        internal static string Invoke(ProjectFolder group) => group.Id;
-    }
-
     /// <summary>Platform of a project, through the client's cache.</summary>
     internal sealed class ProjectPlatformResolver
     {
         internal static ProjectPlatform Invoke(DocumentClient3 client, string hubId, string projectId) => client.GetProjectPlatformLookupCache(hubId, projectId);
-    }
-
-    /// <summary>Subcontractor type of a submittal.</summary>
-    internal sealed class ReferenceReader
-    {
-        internal static string Invoke(Submittal2 item) => item.SubcontractorType;
-
-        internal static string Invoke(Submittal2 item) => item.SubcontractorType;
     }
 
     /// <summary>Name of a folder.</summary>
@@ -101,44 +72,6 @@ namespace App
     internal sealed class ReportValueHolder
     {
         internal static string Access(Folder3 folder) => folder.Id;
-    }
-
-    /// <summary>Title of a submittal.</summary>
-    internal sealed class RootPathProvider
-    {
-        internal static string Read(Submittal2 submittal) => submittal.Title;
-
-        internal static string Invoke(Submittal2 submittal) => submittal.Title;
-
-        internal static string Resolve(Submittal2 submittal) => submittal.Title;
-
-        internal static string Call(Submittal2 submittal) => submittal.Title;
-
-        internal static string Invoke(Submittal2 file) => file.Title;
-
-        internal static string Call(Submittal2 file) => file.Title;
-
-        internal static string Access(Submittal2 file) => file.Title;
-    }
-
-    /// <summary>Value of an option.</summary>
-    internal sealed class VersionKeyReader
-    {
-        internal static string Invoke(AttributeOption option) => option.Value;
-
-        internal static string Call(AttributeOption option) => option.Value;
-
-        internal static string Invoke(AttributeOption option) => option.Value;
-
-        internal static string Call(AttributeOption option) => option.Value;
-
-        internal static string Get(AttributeOption option) => option.Value;
-    }
-
-    /// <summary>Sets the subcontractor type of a submittal.</summary>
-    internal sealed class ReferenceWriter
-    {
-        internal static void Invoke(Submittal2 item, string value) => item.SubcontractorType = value;
     }
 
     /// <summary>Links the relationships of a resource.</summary>

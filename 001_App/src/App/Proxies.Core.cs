@@ -368,3 +368,72 @@ namespace App
         internal static string Delimit(string first, string separator, string second) => string.Concat(first, separator, second);
     }
 }
+
+namespace App
+{
+    /// <summary>Options of the sign-in browser: the defaults.</summary>
+    internal sealed class WebView2ControllerOptionsHolder
+    {
+        internal static Microsoft.Web.WebView2.Core.CoreWebView2ControllerOptions Options => null;
+    }
+}
+
+namespace App
+{
+    internal sealed class InstanceHolder993
+    {
+        /// <summary>Name (value) of a submittal type.</summary>
+        internal static string Invoke(SubmittalType header) => header.Value;
+    }
+
+    internal sealed class InstanceHolder0053
+    {
+        /// <summary>Name (value) of a submittal type.</summary>
+        internal static string Call(SubmittalType header) => header.Value;
+        internal static string Invoke(SubmittalType header) => Call(header);
+    }
+
+    /// <summary>Id of a project folder.</summary>
+    internal sealed class GroupValueHolder
+    {
+        internal static string Access(ProjectFolder folder) => folder.Id;
+
+        internal static string Invoke(ProjectFolder group) => group.Id;
+    }
+
+    /// <summary>Subcontractor type of a submittal.</summary>
+    internal sealed class ReferenceReader
+    {
+        internal static string Invoke(Submittal2 item) => item.SubcontractorType;
+    }
+
+    /// <summary>Title of a submittal.</summary>
+    internal sealed class RootPathProvider
+    {
+        internal static string Read(Submittal2 submittal) => submittal.Title;
+
+        internal static string Invoke(Submittal2 submittal) => submittal.Title;
+
+        internal static string Resolve(Submittal2 submittal) => submittal.Title;
+
+        internal static string Call(Submittal2 submittal) => submittal.Title;
+
+        internal static string Access(Submittal2 file) => file.Title;
+    }
+
+    /// <summary>Value of an option.</summary>
+    internal sealed class VersionKeyReader
+    {
+        internal static string Invoke(AttributeOption option) => option.Value;
+
+        internal static string Call(AttributeOption option) => option.Value;
+
+        internal static string Get(AttributeOption option) => option.Value;
+    }
+
+    /// <summary>Sets the subcontractor type of a submittal.</summary>
+    internal sealed class ReferenceWriter
+    {
+        internal static void Invoke(Submittal2 item, string value) => item.SubcontractorType = value;
+    }
+}

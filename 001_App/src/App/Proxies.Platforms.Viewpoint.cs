@@ -51,4 +51,16 @@ namespace App
     {
         internal static SdkResult Invoke(Guid listId, string token) => SdkQueryList.RetrieveTree(listId, token);
     }
+
+    /// <summary>The Viewpoint server location the settings name.</summary>
+    internal sealed class SingletonHolder0753
+    {
+        internal static string Apply(Talnelia._360Sync.Platform.ApplicationSettings settings) => settings.ViewpointSettings.ServerLocation;
+    }
+
+    /// <summary>A document service client on the binding and address.</summary>
+    internal sealed class DocumentClientFactory
+    {
+        internal static RalnoTo.DocumentService.DocumentClient Invoke(System.ServiceModel.BasicHttpBinding binding, System.ServiceModel.EndpointAddress address) => new RalnoTo.DocumentService.DocumentClient(binding, address);
+    }
 }

@@ -591,10 +591,11 @@ namespace App
         internal static string Combine(params string[] parts) => Path.Combine(parts);
         internal static string Join(string[] parts) => Path.Combine(parts);
         internal static string Concat(string[] parts) => string.Concat(parts);
-        internal static string Invoke(string[] parts) => string.Concat(parts);
+        internal static string Invoke(params string[] parts) => string.Concat(parts);
         internal static string GetDirectoryName(string path) => Path.GetDirectoryName(path);
         internal static string GetFileName(string path) => Path.GetFileName(path);
         internal static string GetFullPath(string path) => Path.GetFullPath(path);
+        internal static string Transform(string path) => Path.GetFullPath(path);
         internal static string Decode(string text) => Uri.UnescapeDataString(text);
         internal static string Normalize(string text) => text.Normalize();
     }
@@ -765,6 +766,7 @@ namespace App
         internal static bool IsSatisfied(string a, string b) => a == b;
         internal static bool Check(string a, string b) => a == b;
         internal static bool Check(Enum value, Enum flag) => value.HasFlag(flag);
+        internal static bool Check(IntegrationExtensions.Requirements value, string flag) => value.HasFlag((IntegrationExtensions.Requirements)Enum.Parse(typeof(IntegrationExtensions.Requirements), flag));
     }
 
     /// <summary>Logs a debug message with two format arguments.</summary>
@@ -828,6 +830,7 @@ namespace App
         internal static bool IsValidPath(string path) => !string.IsNullOrEmpty(path) && path.IndexOfAny(Path.GetInvalidPathChars()) < 0;
         internal static bool Check(string path) => File.Exists(path);
         internal static bool IsFile(string path) => File.Exists(path);
+        internal static void Remove(string path, bool notify) => File.Delete(path);
         internal static void Delete(string path) => File.Delete(path);
         internal static void Move(string source, string target) => File.Move(source, target);
         internal static FileStream Open(string path, FileMode mode) => File.Open(path, mode);

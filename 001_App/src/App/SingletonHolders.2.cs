@@ -398,10 +398,10 @@ namespace App
         internal static string Call(Submittal2 submittal) => Read(submittal);
     }
 
-    /// <summary>Sets the terminal status of a folder log.</summary>
+    /// <summary>Sets the end time of a folder log.</summary>
     internal sealed class SingletonHolder1207
     {
-        internal static void Invoke(Talnelia._360Sync.WindowsSync.FileSyncFolderLog log, Talnelia._360Sync.WindowsSync.FileSyncFolderTerminalStatus? status) => log.TerminalStatus = status;
+        internal static void Invoke(Talnelia._360Sync.WindowsSync.FileSyncFolderLog log, System.DateTime finished) => log.EndTime = finished;
     }
 
     /// <summary>Sets the issue types of the import data.</summary>

@@ -1,10 +1,8 @@
 namespace App {
     using WelvaVia.Logging;
-    using WelvaVia.Logging.Enum;
     using WelvaVia;
     using Talnelia;
     using Talnelia._360Sync;
-    using Talnelia._360Sync.Services;
     using Newtonsoft.Json;
     using System.Collections.Generic;
     using System.Linq;
@@ -16,12 +14,7 @@ namespace App {
     using System.Net.Http;
     using System.Threading.Tasks;
     using System.Transactions;
-    using Talnelia._360Sync.Drive;
-    using Talnelia._360Sync.WindowsSync.APIs._360Vault;
-    using Talnelia._360Sync.WindowsSync.APIs._SharePoint_;
-    using Talnelia._360Sync.WindowsSync.FileSync;
-    using Talnelia._360Sync.WindowsSync.FilesBrowsersForms;
-    using Talnelia._360Sync.WindowsSync.Reports;
+    using static Talnelia._360Sync.WindowsSync.FileSync;
     using Microsoft.Win32;
     using Newtonsoft.Json.Linq;
 

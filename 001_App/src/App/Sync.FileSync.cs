@@ -9,21 +9,13 @@ namespace App
     using HtmlAgilityPack;
 
     using Talnelia;
-    using Talnelia._360Sync.Object;
-    using Talnelia._360Sync.Services;
-    using Talnelia._360Sync.WindowsSync.FilesBrowsersForms;
-    using Talnelia._360Sync.WindowsSync.APIs._SharePoint_;
-    using Talnelia._360Sync.WindowsSync.Reports;
-    using Talnelia._360Sync.WindowsSync.APIs._360Vault;
-    using Talnelia._360Sync.Drive;
     using WelvaVia.Logging;
     using Talnelia._360Sync;
-    using Talnelia._360Sync.WindowsSync.FileSync;
+    using static Talnelia._360Sync.WindowsSync.FileSync;
     using Microsoft.Win32;
     using System.Transactions;
     using System.Windows.Forms;
     using System.Runtime.ExceptionServices;
-    using WelvaVia.Logging.Enum;
     using WelvaVia;
 
     internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource

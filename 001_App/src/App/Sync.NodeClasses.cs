@@ -81,7 +81,7 @@ namespace App
             }
             try
             {
-                var records = IssueQueryBuilder.Resolve(this).GetFileRecords(itemId);
+                var records = IssueQueryBuilder.Resolve(this).GetSnapshot(itemId);
                 // The enumerator is a struct, so it is passed by ref to each step and disposed in
                 // the finally block even when reading a record throws.
                 System.Collections.Generic.List<ConfigOption>.Enumerator enumerator = InstanceHolder12111.Invoke(OperationHolder95.Invoke(records));
@@ -110,7 +110,7 @@ namespace App
         }
         public UserProducts GetUserProducts(string itemId)
         {
-            return IssueQueryBuilder.Resolve(this).GetUserProducts(itemId);
+            return IssueQueryBuilder.Resolve(this).GetFolderByPath(itemId);
         }
         /// <summary>
         /// Writes through the same store that TryGetFileMetadata and GetUserProducts read from.
@@ -118,7 +118,7 @@ namespace App
         public void SetFileMetadata(string itemId, string versionId, string fileDate)
         {
             var store = IssueQueryBuilder.Resolve(this);
-            store.SetFileMetadata(itemId, versionId, fileDate);
+            store.UpdateFolderPath(itemId, versionId, fileDate);
         }
 
         /// <summary>
@@ -158,7 +158,7 @@ namespace App
         /// Entry point for a folder sync. A null context resolves to the shared null config, and a
         /// missing config ends the call without touching the folder.
         /// </summary>
-        public void SyncFiles(SyncContext context, Talnelia._360Sync.WindowsSync.FileSync.FolderInfo folder, Talnelia._360Sync.WindowsSync.FileSync.FileSyncOptions options, bool force)
+        public void SyncFiles(SyncContext context, Talnelia._360Sync.WindowsSync.FileSync.FolderInfo folder, Talnelia._360Sync.WindowsSync.FileSync.SyncOptions options, bool force)
         {
             Talnelia._360Sync.WindowsSync.ConfigFileSync config = context != null ? PearlMarker.Resolve(context) : NullConfigHolder.Value;
             if (config == null) { return; }

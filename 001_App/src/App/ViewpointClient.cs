@@ -392,11 +392,11 @@ namespace App
             var UpdateResults = RevisionUtils.UploadDocument(Token, thisDoc, RevisionGuid, Filename, NewDoc);
 
             // Only the first result is read. An empty result throws an IndexOutOfRangeException.
-            returnedResults.ObjectID = UpdateResults[0].RelatedItemId;
-            returnedResults.ObjectChildID = UpdateResults[0].RevisionId;
-            returnedResults.Success = UpdateResults[0].Succeeded;
+            returnedResults.ObjectID = UpdateResults[0].ObjectID;
+            returnedResults.ObjectChildID = UpdateResults[0].ObjectChildID;
+            returnedResults.Success = UpdateResults[0].Success;
             returnedResults.Message = UpdateResults[0].Message;
-            returnedResults.Reference = UpdateResults[0].Version;
+            returnedResults.Reference = UpdateResults[0].Reference;
 
             return returnedResults;
         }
@@ -407,13 +407,13 @@ namespace App
             foreach (var result in DocumentRetriever.UploadDocuments(SessionToken, AllDocuments.ToArray(), ParentGuid))
             {
                 RalnoTo.SdkResult returnedResults = new RalnoTo.SdkResult();
-                returnedResults.ObjectID = result.RelatedItemId;
-                returnedResults.ID = result.ErrorCode;
-                returnedResults.ObjectChildID = result.RevisionId;
-                returnedResults.IndexInBatch = result.Index;
-                returnedResults.Success = result.Succeeded;
+                returnedResults.ObjectID = result.ObjectID;
+                returnedResults.ID = result.ID;
+                returnedResults.ObjectChildID = result.ObjectChildID;
+                returnedResults.IndexInBatch = result.IndexInBatch;
+                returnedResults.Success = result.Success;
                 returnedResults.Message = result.Message;
-                returnedResults.Reference = result.Version;
+                returnedResults.Reference = result.Reference;
                 if (returnedResults.Success)
                 {
                     // Index is the position in the list that was sent, so AllDocuments must stay
@@ -462,21 +462,21 @@ namespace App
 
         public bool DocumentNameMatches(RalnoTo.DocumentService.DocumentInfo thisDoc, string Filename)
         {
-            // Compares the name against the revision chosen by GetLatestRevisionId, not against
-            // the document's own file name.
+            // Fetches the file of the revision chosen by GetLatestRevisionId into Filename; the
+            // document's own file name plays no part.
             return RevisionUtils.DocumentNameMatches(Token, thisDoc.ID, GetLatestRevisionId(thisDoc, Filename), Filename);
         }
 
         private RalnoTo.RevisionService.RevisionInfo GetNewReturnedRevision(RalnoTo.DocumentService.DocumentInfo thisDoc, string Filename, string CommentText)
         {
             RalnoTo.RevisionService.RevisionInfo[] ExistingRevisions = RevisionUtils.GetRevisions(Token, thisDoc.ID);
-            // The new revision copies its name and description from the first revision the server
-            // returns. A document with no revisions throws an IndexOutOfRangeException here.
+            // The new revision copies its custom fields from the first revision the server
+            // returns (the SDK's revisions carry no name or description). A document with no
+            // revisions throws an IndexOutOfRangeException here.
             RalnoTo.RevisionService.RevisionInfo NewRev = new RalnoTo.RevisionService.RevisionInfo
             {
                 ParentID = thisDoc.ID,
-                Name = ExistingRevisions[0].Name,
-                Description = ExistingRevisions[0].Description
+                CustomFields = ExistingRevisions[0].CustomFields
             };
             // CreateRevision throws when the first result fails, so the check below only protects
             // against the case where that result is missing.
@@ -507,13 +507,13 @@ namespace App
             foreach (var result in RevisionUtils.SaveRevisions(Token, Revisions, DocumentGuid))
             {
                 RalnoTo.SdkResult returnedResults = new RalnoTo.SdkResult();
-                returnedResults.ObjectID = result.RelatedItemId;
-                returnedResults.ObjectChildID = result.RevisionId;
-                returnedResults.IndexInBatch = result.Index;
-                returnedResults.ID = result.ErrorCode;
-                returnedResults.Success = result.Succeeded;
+                returnedResults.ObjectID = result.ObjectID;
+                returnedResults.ObjectChildID = result.ObjectChildID;
+                returnedResults.IndexInBatch = result.IndexInBatch;
+                returnedResults.ID = result.ID;
+                returnedResults.Success = result.Success;
                 returnedResults.Message = result.Message;
-                returnedResults.Reference = result.Version;
+                returnedResults.Reference = result.Reference;
                 if (returnedResults.Success)
                 {
                     // As in RunDocumentOperations, Index points back into the list that was sent,

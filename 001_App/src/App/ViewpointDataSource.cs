@@ -14,7 +14,7 @@ namespace App
     /// Supplies the connection for the Viewpoint vault and keeps the user's refresh token keyed by
     /// data source name and user name.
     /// </summary>
-    internal sealed class ViewpointDataSource : DataSourceBase, IIntegrationProvider
+    internal sealed partial class ViewpointDataSource : DataSourceBase, IIntegrationProvider
     {
         #region Fields
 
@@ -37,7 +37,7 @@ namespace App
 
         ViewpointClient.ServerLocation ServerLocation { get; set; }
 
-        public Requirements DataSource { get { return Requirements.ViewpointVault; } }
+        public Requirements DataSource { get { return Requirements.Viewpoint; } }
         public int Priority { get { return 0; } }
         public string UserName { get { return this._viewpointConnectionSettings.UserName; } }
 
@@ -51,14 +51,14 @@ namespace App
 
             // The callback persists any new credential the client issues, so the next call to
             // GetRefreshToken returns the latest token.
-            var viewpointClient = new ViewpointClient(DataSource.ToString(), this.EndPointType.ToString(), UserName, AppId, token, (credential) =>
+            var viewpointClient = new ViewpointClient(UserName, Password, AppId, ServerLocation, token, (credential) =>
             {
                 connectionData.SaveRefreshToken(DataSource.ToString(), UserName, credential);
             });
 
             // GetUserInfo runs while the connection is built, so a failed lookup stops creation
             // here.
-            return IntegrationConnection.Create(viewpointClient, viewpointClient.GetUserInfo().InstanceId.ToString(), _viewpointConnectionSettings.Server, "");
+            return new IntegrationConnection(viewpointClient, viewpointClient.GetUserInfo().ID.ToString(), _viewpointConnectionSettings.ConnectionId, "");
         }
 
         /// <summary>
@@ -79,9 +79,9 @@ namespace App
             doNotAttemptReason = null;
             // Configuration, credentials and server location are set before the checks below, and
             // are set even when the attempt is refused.
-            AppConfigurations(Program.BuildConnectionUrl(_viewpointConnectionSettings.Server, false, false));
+            AppConfigurations(Program.BuildConnectionUrl(_viewpointConnectionSettings.AppId, false, false));
             SetCredentials(_viewpointConnectionSettings.UserName);
-            SelectServerLocation(VaultConfigurationSettings.SelectServerLocation(_viewpointConnectionSettings.Server));
+            SelectServerLocation(VaultConfigurationSettings.SelectServerLocation(_viewpointConnectionSettings.ServerLocation));
 
             // More than two recorded timeouts for this data source stop the attempt, so the third
             // timeout is the first that blocks.

@@ -12,7 +12,7 @@ using Talnelia.Viewpoint.Soap.Util;
 using Talnelia._360Sync.ConfigurationForm;
 using Talnelia._360Sync.ConfigurationForm.Utility;
 using Talnelia._360Sync.WindowsSync;
-using WelvaVia.Data;
+using DocumentService = RalnoTo.DocumentService;
 
 namespace App
 {
@@ -63,7 +63,7 @@ namespace App
 			return Execute<string>(() => _Connection.getFourViewer_URL(ComUtil.convertFromIdent(project_or_client_id), item_id, ConstantTable.Get(78728) != 0).ToString());
 		}
 
-		public void MarkForDeletion(FileEntry file_entry, bool normalize = false)
+		public void MarkForDeletion(FileEntry4 file_entry, bool normalize = false)
 		{
 			throw new NotSupportedException();
 		}
@@ -73,27 +73,27 @@ namespace App
 			DeleteFile2(obj_id, ConstantTable.Get(16952) != 0);
 		}
 
-		public string UploadFile2(FileEntry file_entry, string folder_path, string project_path = null, bool normalize = false)
+		public string UploadFile2(FileEntry4 file_entry, string folder_path, string project_path = null, bool normalize = false)
 		{
 			// Document entries and revision file entries carry different Tag types. Each needs its
 			// own call. In both cases the target path is remembered for Cleanup.
-			if (file_entry.Tag is DocumentService.DocumentInfo)
+			if (file_entry.Source is DocumentService.DocumentInfo)
 			{
-				DocumentService.DocumentInfo document = (DocumentService.DocumentInfo)file_entry.Tag;
+				DocumentService.DocumentInfo document = (DocumentService.DocumentInfo)file_entry.Source;
 				// The path is set before Execute runs. Cleanup can then remove a partial file even
 				// if the call throws.
-				DownloadFile_ToCleanup = Path.Combine(folder_path, file_entry.Name);
+				DownloadFile_ToCleanup = Path.Combine(folder_path, file_entry.FileName);
 				return Execute<string>(() =>
 				{
-					_Connection.DocumentNameExists(document.Id, DownloadFile_ToCleanup);
+					_Connection.DocumentNameExists(document.ID, DownloadFile_ToCleanup);
 					return DownloadFile_ToCleanup;
 				});
 			}
-			DocumentService.FileInfo file = (DocumentService.FileInfo)file_entry.Tag;
-			DownloadFile_ToCleanup = Path.Combine(folder_path, file_entry.Name);
+			RalnoTo.RevisionService.FileInfo file = (RalnoTo.RevisionService.FileInfo)file_entry.Source;
+			DownloadFile_ToCleanup = Path.Combine(folder_path, file_entry.FileName);
 			return Execute<string>(() =>
 			{
-				_Connection.HasDocumentRevision(Guid.Parse(file_entry.ParentId), file.RevisionId, file.Id, DownloadFile_ToCleanup);
+				_Connection.HasDocumentRevision(Guid.Parse(file_entry.SourceFileId), file.ParentID, file.ID, DownloadFile_ToCleanup);
 				return DownloadFile_ToCleanup;
 			});
 		}
@@ -105,7 +105,7 @@ namespace App
 		public void Cleanup()
 		{
 			FileSync.RemoveFile(DownloadFile_ToCleanup, ConstantTable.Get(16956) != 0);
-			DownloadFile_ToCleanup = ApiConstants.DefaultPath;
+			DownloadFile_ToCleanup = DefaultPath.Value;
 		}
 
 		public bool HasChanges()
@@ -118,7 +118,7 @@ namespace App
 		/// over the integration-name check. A null or disabled mapping always falls through to the
 		/// default listing.
 		/// </summary>
-		public FileEntry[] GetFileItems(string full_file_path, ConfigFileSyncMapping provider_config, bool download_folder_path = false, bool normalize = false)
+		public FileEntry4[] GetFileItems(string full_file_path, ConfigFileSyncMapping provider_config, bool download_folder_path = false, bool normalize = false)
 		{
 			FileListContext context = new FileListContext();
 			context.Mapping = provider_config;
@@ -128,10 +128,10 @@ namespace App
 			{
 				if (provider_config.Enabled)
 				{
-					if (Path.GetFileName(provider_config.TargetFolder).SatisfiesRequirements((IntegrationExtensions.Requirements)ConstantTable.Get(16964))
-						|| Path.GetFileName(provider_config.TargetFolder).SatisfiesRequirements((IntegrationExtensions.Requirements)ConstantTable.Get(16968)))
+					if (Path.GetFileName(provider_config.Destination.Name).SatisfiesRequirements((IntegrationExtensions.Requirements)ConstantTable.Get(16964))
+						|| Path.GetFileName(provider_config.Destination.Name).SatisfiesRequirements((IntegrationExtensions.Requirements)ConstantTable.Get(16968)))
 					{
-						return Execute<FileEntry[]>(context.GetAllDocumentFiles);
+						return Execute<FileEntry4[]>(context.GetAllDocumentFiles);
 					}
 				}
 			}
@@ -139,14 +139,14 @@ namespace App
 			{
 				if (provider_config.Enabled)
 				{
-					if (InstalledIntegrationsInfo.sourceOrTargetMatches(Path.GetFileName(provider_config.TargetFolder), InstalledIntegrationsInfo.GetIntegrationName((IntegrationExtensions.Requirements)ConstantTable.Get(16972)))
-						|| InstalledIntegrationsInfo.sourceOrTargetMatches(Path.GetFileName(provider_config.TargetFolder), InstalledIntegrationsInfo.GetIntegrationName((IntegrationExtensions.Requirements)ConstantTable.Get(16976))))
+					if (InstalledIntegrationsInfo.sourceOrTargetMatches(Path.GetFileName(provider_config.Destination.Name), InstalledIntegrationsInfo.GetIntegrationName((IntegrationExtensions.Requirements)ConstantTable.Get(16972)))
+						|| InstalledIntegrationsInfo.sourceOrTargetMatches(Path.GetFileName(provider_config.Destination.Name), InstalledIntegrationsInfo.GetIntegrationName((IntegrationExtensions.Requirements)ConstantTable.Get(16976))))
 					{
-						return Execute<FileEntry[]>(context.GetSecondaryFiles);
+						return Execute<FileEntry4[]>(context.GetSecondaryFiles);
 					}
 				}
 			}
-			return Execute<FileEntry[]>(context.GetDefaultFiles);
+			return Execute<FileEntry4[]>(context.GetDefaultFiles);
 		}
 
 		public string ReadFileText(string item_id, bool for_download = false, bool normalize = false)
@@ -178,15 +178,15 @@ namespace App
 
 		public string[] ListFileNames(string full_file_path, string project_path = null, bool for_download = false, bool normalize = false)
 		{
-			return Execute<string[]>(() => _Connection.GetDocumentContainers(ComUtil.convertFromIdent(full_file_path), for_download).Select(container => container.Id.ToString()).ToArray());
+			return Execute<string[]>(() => _Connection.GetDocumentContainers(ComUtil.convertFromIdent(full_file_path), for_download).Select(container => container.ID.ToString()).ToArray());
 		}
 
-		public DirectoryEntry[] GetEntries(string containing_folder)
+		public ChildItem[] GetEntries(string containing_folder)
 		{
 			return (null);
 		}
 
-		public DirectoryEntry[] GetAllEntries(string project_path = null)
+		public ChildItem[] GetAllEntries(string project_path = null)
 		{
 			return (null);
 		}
@@ -200,7 +200,7 @@ namespace App
 		{
 		}
 
-		public bool IsFolderItem(FileEntry file_entry)
+		public bool IsFolderItem(FileEntry4 file_entry)
 		{
 			return ConstantTable.Get(16980) != 0;
 		}
@@ -217,7 +217,7 @@ namespace App
 			_Connection = IntegrationExtensions.GetConnection<ViewpointClient>(use_integration_connections, sync_tgt_obj_id, null);
 			if (this._Connection == null)
 			{
-				Log.Fatal_Error(StringTable.Get(63524), IntegrationName);
+				Log.FatalFormat(StringTable.Get(63524), IntegrationName);
 				return ConstantTable.Get(16988) != 0;
 			}
 			return ConstantTable.Get(16992) != 0;
@@ -232,7 +232,7 @@ namespace App
 			return (path_withrel);
 		}
 
-		public bool ShouldSkipItem(bool for_download, FileEntry item_info, FileEntry file_info)
+		public bool ShouldSkipItem(bool for_download, FileEntry4 item_info, FileEntry4 file_info)
 		{
 			return ConstantTable.Get(16996) != 0;
 		}
@@ -242,7 +242,7 @@ namespace App
 			return ConstantTable.Get(17000) != 0;
 		}
 
-		public string BuildDestinationPath(string project_id, string source_file_path, FileSync.FileSyncInfo file_info_set, FileEntry source_file_info, bool for_preview = false)
+		public string BuildDestinationPath(string project_id, string source_file_path, FileSync.FileSyncInfo file_info_set, FileEntry4 source_file_info, bool for_preview = false)
 		{
 			string file_name = Path.GetFileName(source_file_path);
 			if (String.IsNullOrEmpty(file_name))
@@ -259,7 +259,7 @@ namespace App
 				{
 					// The returned identifier is the current revision id of the new document, not
 					// the document id.
-					return ComUtil.convertToIdent(_Connection.UploadDocument(ComUtil.convertFromIdent(project_id), source_file_path, StringTable.Get(311907), document_name).CurrentRevisionId, "");
+					return ComUtil.convertToIdent(_Connection.UploadDocument(ComUtil.convertFromIdent(project_id), source_file_path, StringTable.Get(311907), document_name).CurrentRevisionID, "");
 				}
 				catch (Exception ex)
 				{
@@ -339,7 +339,7 @@ namespace App
 				container = _Connection.GetDocumentContainer(id);
 
 				// Update the dictionary
-				_documentDictionary[container.Id] = container;
+				_documentDictionary[container.ID] = container;
 			}
 			return (container);
 		}
@@ -355,7 +355,7 @@ namespace App
 				project = _Connection.GetProject(proj_id);
 
 				// Update the dictionary
-				_projectDictionary[project.Id] = project;
+				_projectDictionary[project.ID] = project;
 			}
 			return (project);
 		}
@@ -366,13 +366,13 @@ namespace App
 		/// </summary>
 		internal static string GetDocumentFileName(DocumentService.DocumentInfo document)
 		{
-			var rv = document.Revisions?.FirstOrDefault(x => document.CurrentRevisionId == x.Id);
-			var file = rv?.Files?.FirstOrDefault(z => z.Type == DocumentService.FileType.PublishedFile);
+			var rv = document.Revisions?.FirstOrDefault(x => document.CurrentRevisionID == x.ID);
+			var file = rv?.Files?.FirstOrDefault(z => z.PrimaryFile);
 			if (file == null)
 			{
 				return null;
 			}
-			return file.FileName;
+			return file.Name;
 		}
 
 		/// <summary>
@@ -381,13 +381,13 @@ namespace App
 		/// </summary>
 		internal static long? GetDocumentFileSize(DocumentService.DocumentInfo document)
 		{
-			var rev = document.Revisions?.FirstOrDefault(x => document.CurrentRevisionId == x.Id);
+			var rev = document.Revisions?.FirstOrDefault(x => document.CurrentRevisionID == x.ID);
 			if (rev == null)
 			{
 				return null;
 			}
-			var file = rev.Files?.FirstOrDefault(z => z.Type == DocumentService.FileType.PublishedFile);
-			return (file == null ? (long?)null : (long)file.FileSize);
+			var file = rev.Files?.FirstOrDefault(z => z.PrimaryFile);
+			return (file == null ? (long?)null : file.SizeInBytes);
 		}
 		#endregion
 
@@ -409,13 +409,13 @@ namespace App
 				{
 					return result;
 				}
-				if (InstalledIntegrationsInfo.sourceOrTargetMatches(Mapping.SecondaryFiles, ((IntegrationExtensions.SecondaryFilesSettings)ConstantTable.Get(78732)).ToString()))
+				if (InstalledIntegrationsInfo.sourceOrTargetMatches(Mapping.SecondaryFilesSetting, ((IntegrationExtensions.SecondaryFilesSettings)ConstantTable.Get(78732)).ToString()))
 				{
 					result = GetSubFolderName(file_name);
 				}
 				else
 				{
-					if (InstalledIntegrationsInfo.sourceOrTargetMatches(Mapping?.SecondaryFiles, ((IntegrationExtensions.SecondaryFilesSettings)ConstantTable.Get(78736)).ToString()) && !for_download)
+					if (InstalledIntegrationsInfo.sourceOrTargetMatches(Mapping?.SecondaryFilesSetting, ((IntegrationExtensions.SecondaryFilesSettings)ConstantTable.Get(78736)).ToString()) && !for_download)
 					{
 						result = StringTable.Get(311576);
 					}
@@ -427,32 +427,32 @@ namespace App
 			/// Produces one entry list across all documents in the project. SelectMany flattens the
 			/// files that each document yields.
 			/// </summary>
-			internal FileEntry[] GetAllDocumentFiles()
+			internal FileEntry4[] GetAllDocumentFiles()
 			{
 				return Owner._Connection.GetDocuments(ComUtil.convertFromIdent(ProjectId)).SelectMany(GetRevisionFiles).ToArray();
 			}
 
-			internal IEnumerable<FileEntry> GetRevisionFiles(DocumentService.DocumentInfo document)
+			internal IEnumerable<FileEntry4> GetRevisionFiles(DocumentService.DocumentInfo document)
 			{
 				return BuildRevisionFiles(document);
 			}
 
-			internal FileEntry[] GetSecondaryFiles()
+			internal FileEntry4[] GetSecondaryFiles()
 			{
 				return Owner._Connection.GetDocuments(ComUtil.convertFromIdent(ProjectId)).SelectMany(SelectAllFiles).ToArray();
 			}
 
-			internal IEnumerable<FileEntry> SelectAllFiles(DocumentService.DocumentInfo document)
+			internal IEnumerable<FileEntry4> SelectAllFiles(DocumentService.DocumentInfo document)
 			{
 				return BuildAllFiles(document);
 			}
 
-			internal FileEntry[] GetDefaultFiles()
+			internal FileEntry4[] GetDefaultFiles()
 			{
 				return Owner._Connection.GetDocuments(ComUtil.convertFromIdent(ProjectId)).SelectMany(SelectDefaultFiles).ToArray();
 			}
 
-			internal IEnumerable<FileEntry> SelectDefaultFiles(DocumentService.DocumentInfo document)
+			internal IEnumerable<FileEntry4> SelectDefaultFiles(DocumentService.DocumentInfo document)
 			{
 				return BuildDefaultFiles(document);
 			}

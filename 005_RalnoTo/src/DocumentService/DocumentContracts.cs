@@ -1,5 +1,5 @@
 // The DocumentService contracts the SDK files call that the generated proxies beside them lack, with
-// the members those files use.
+// the members those files and the program's Viewpoint code (a revision's Files) use.
 namespace RalnoTo.DocumentService {
     [System.Runtime.Serialization.DataContractAttribute(Name="InfoBase", Namespace="http://api.4projects.com/2009/03")]
     public partial class InfoBase : RalnoTo.Contracts.InfoBase {
@@ -47,6 +47,9 @@ namespace RalnoTo.DocumentService {
 
     [System.Runtime.Serialization.DataContractAttribute(Name="RevisionInfo", Namespace="http://api.4projects.com/2009/03")]
     public partial class RevisionInfo : InfoBase {
+        
+        [System.Runtime.Serialization.DataMemberAttribute()]
+        public RalnoTo.RevisionService.FileInfo[] Files { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public System.Guid ParentID { get; set; }

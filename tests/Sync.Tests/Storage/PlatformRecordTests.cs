@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Sync.Tests.Storage
 {
-    /// <summary>Mapping the storage platforms' replies into the program's records.</summary>
+    /// <summary>The storage platforms' replies mapped into the program's records, and their name rules.</summary>
     public class PlatformRecordTests
     {
         [Fact]
@@ -27,6 +27,16 @@ namespace Sync.Tests.Storage
         {
             Assert.Equal(ItemType.Folder, JsonConvert.DeserializeObject<FileEntry>("{\"odata.type\":\"ShareFile.Api.Models.Folder\",\"Id\":\"fo1\"}").GetItemType());
             Assert.Throws<NotSupportedException>(() => new FileEntry { OdataType = "ShareFile.Api.Models.Note" }.GetItemType());
+        }
+
+        [Fact]
+        public void AzureBlobConnector_ReplacesInvalidCharactersInNamesOnlyWhenSet()
+        {
+            var connector = new AzureBlobConnector();
+            Assert.Equal("a#b", connector.EncodeName("a#b"));
+
+            connector.InvalidNameCharacters = new[] { '#' };
+            Assert.Equal("a_b", connector.EncodeName("a#b"));
         }
     }
 }

@@ -247,6 +247,12 @@ namespace Talnelia._360Sync.Platform
 
         public System.Nullable<bool> IsConnectionValid { get; set; }
 
+        // Sent by the settings page: whether the password was refused as expired, and whether the
+        // page lists projects only (1) rather than sites.
+        public bool IsPasswordExpired { get; set; }
+
+        public int ProjectsOnly { get; set; }
+
         public ViewpointConnectionSettings()
         {
             ConnectionId = "";

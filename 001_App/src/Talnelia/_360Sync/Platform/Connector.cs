@@ -49,21 +49,21 @@ namespace Talnelia._360Sync.Platform
             {
                 //Verify all connections listed based on the connectorListToVerify (if connectors to verify is not specified verify all configured connections)
                 errorMessage = null;
-                var dsType = connection.Type;
+                var dsType = connection.DataSource;
                 var connectionName = dsType.ToString();
                 // Connections that use the SharePoint REST integration are never verified here.
                 // They always count as failed.
-                if (appSettings.IsSharePointRestIntegration(connection.Type))
+                if (appSettings.IsSharePointRestIntegration(connection.DataSource))
                 {
                     errorMessage = $"{connectionName} Integrations is in beta and does not support verification.";
                 }
-                else if (string.IsNullOrEmpty(connection.ConnectorName))
+                else if (string.IsNullOrEmpty(connection.ConnectionName))
                 {
                     errorMessage = "Please configure the Connector Name in appsettings.json file";
                 }
                 else
                 {
-                    IntegrationConnection.InvokeVerifyConnection(connection, integration,
+                    connection.ShouldAttemptConnection(integration,
                         connectionListWithUrl, out errorMessage);
                 }
 
@@ -74,7 +74,7 @@ namespace Talnelia._360Sync.Platform
                     {
                         // A connection only counts as verified once an actual connection object
                         // can be built. Passing InvokeVerifyConnection alone is not enough.
-                        outconnectionObject = connection.GetConnection(true);
+                        outconnectionObject = connection.CreateConnection(true);
                     }
                     catch (Exception ex)
                     {
@@ -101,7 +101,7 @@ namespace Talnelia._360Sync.Platform
                     if (outconnectionObject != null)
                     {
                         outconnectionObject.ConnectionVerified = true;
-                        connection.Connection = outconnectionObject;
+                        connection.AddConnectedSettings(outconnectionObject);
                         // Only connections added to this list count as passed in the result below.
                         connectionListWithUrl.Add(outconnectionObject);
                         log.Trace("Connection verification successful");

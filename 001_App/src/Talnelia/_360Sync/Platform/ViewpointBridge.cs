@@ -32,11 +32,11 @@ namespace Talnelia._360Sync.Platform
 				var failedResult = new UpsertConnectionResult();
 				// An error that only reports missing settings is not a failed login, so
 				// LoginFailed stays false for it and true for every other token error.
-				failedResult.LoginFailed = (errorMessage != "No connection settings have been provided.");
-				failedResult.Message = errorMessage;
+				failedResult.WithExtraInformation("isUserInvalid", errorMessage != "No connection settings have been provided.");
+				failedResult.DoNotAttemptReason = errorMessage;
 				return failedResult;
 			}
-			var result = BridgeUtil.UpsertConnection(this._connections, ViewpointConnectionSettings.GetKey(settings), new ViewpointClient(settings.Url, settings.Database, ProtocolType.Http, ts.Token), settings.IsPasswordExpired);
+			var result = BridgeUtil.UpsertConnection(this._connections, BridgeUtil.GetConnectionKey(settings), ts.Connection, settings.IsPasswordExpired);
 			return result;
 		}
 
@@ -48,14 +48,14 @@ namespace Talnelia._360Sync.Platform
 			if (!TokenGenerator.TryGenerateToken(ts, true, null, out errorMessage))
 			{
 				var failedResult = new UpsertConnectionResult();
-				failedResult.LoginFailed = (errorMessage != "No connection settings have been provided.");
-				failedResult.Message = errorMessage;
+				failedResult.WithExtraInformation("isUserInvalid", errorMessage != "No connection settings have been provided.");
+				failedResult.DoNotAttemptReason = errorMessage;
 				return failedResult;
 			}
 			// The old user connection data is dropped only after a new token has been issued, so a
 			// failed reset keeps what was stored.
 			ts.RemoveUserConnectionData();
-			var result = BridgeUtil.UpsertConnection(this._connections, ViewpointConnectionSettings.GetKey(settings), new ViewpointClient(settings.Url, settings.Database, ProtocolType.Http, ts.Token), settings.IsPasswordExpired);
+			var result = BridgeUtil.UpsertConnection(this._connections, BridgeUtil.GetConnectionKey(settings), ts.Connection, settings.IsPasswordExpired);
 			return result;
 		}
 
@@ -65,7 +65,7 @@ namespace Talnelia._360Sync.Platform
 			return this.WithConnection(settings, prm =>
 			{
 				var projectsOnly = settings.ProjectsOnly == 1;
-				var sites = prm.GetSites(settings.ProjectsOnly == 1);
+				var sites = prm.GetSites(settings.EnterpriseId);
 				return new
 				{
 					ProjectsOnly = projectsOnly,
@@ -104,15 +104,15 @@ namespace Talnelia._360Sync.Platform
 					folderName = folder.Name;
 					// Walks up through parent folders, putting each name in front, so the path
 					// reads from the top folder down to the requested one.
-					while (folder.ParentDocumentSetID != null)
+					while (folder.ParentDocumentSetID() != null)
 					{
-						folder = prm.GetDocumentContainer(folder.ParentDocumentSetID.Value);
+						folder = prm.GetDocumentContainer(folder.ParentDocumentSetID().Value);
 						folderName = folder.Name + Path.DirectorySeparatorChar + folderName;
 					}
 
 					// The top folder belongs to a project, so the project walk below starts there.
 					// If the id names no folder, it is treated as a project id.
-					inspectionFolderId = folder.ParentProjectID;
+					inspectionFolderId = folder.ParentID;
 				}
 
 				var sdkProject = prm.GetProject(inspectionFolderId);
@@ -121,9 +121,9 @@ namespace Talnelia._360Sync.Platform
 					// When the id was a project itself, the path starts with that project's name
 					// and has no trailing separator.
 					folderName = folderName == "" ? sdkProject.Name : sdkProject.Name + Path.DirectorySeparatorChar + folderName;
-					while (sdkProject.ParentProjectID != null)
+					while (sdkProject.ParentProjectID() != null)
 					{
-						sdkProject = prm.GetProject(sdkProject.ParentProjectID.Value);
+						sdkProject = prm.GetProject(sdkProject.ParentProjectID().Value);
 						folderName = sdkProject.Name + Path.DirectorySeparatorChar + folderName;
 					}
 				}
@@ -150,28 +150,27 @@ namespace Talnelia._360Sync.Platform
 				var folder = prm.GetDocumentContainer(inspectionFolderId);
 				if (folder != null)
 				{
-					while (folder.ParentDocumentSetID != null)
+					while (folder.ParentDocumentSetID() != null)
 					{
-						folder = prm.GetDocumentContainer(folder.ParentDocumentSetID.Value);
+						folder = prm.GetDocumentContainer(folder.ParentDocumentSetID().Value);
 					}
 
 					// If the id names no project, the owning project of the top folder is returned
 					// as the site id. If neither lookup finds anything, the result is Guid.Empty.
-					siteId = folder.ParentProjectID;
-					inspectionFolderId = folder.ParentProjectID;
+					siteId = folder.ParentID;
+					inspectionFolderId = folder.ParentID;
 				}
 
 				var sdkProject = prm.GetProject(inspectionFolderId);
 				if (sdkProject != null)
 				{
-					// Climbs to the highest project in the chain. Its ParentProjectID is read
-					// after the loop, where the loop condition has just made it null.
-					while (sdkProject.ParentProjectID != null)
+					// Climbs to the highest project in the chain, whose parent is the site.
+					while (sdkProject.ParentProjectID() != null)
 					{
-						sdkProject = prm.GetProject(sdkProject.ParentProjectID.Value);
+						sdkProject = prm.GetProject(sdkProject.ParentProjectID().Value);
                     }
 
-					siteId = sdkProject.ParentProjectID.Value;
+					siteId = sdkProject.ParentID;
 				}
 
 				return new { IsProject = true, Id = siteId };
@@ -204,28 +203,28 @@ namespace Talnelia._360Sync.Platform
 				if (!isProject)
 				{
 					var currentFolder = prm.GetDocumentContainer(Guid.Parse(id));
-					while (currentFolder.ParentDocumentSetID != null)
+					while (currentFolder.ParentDocumentSetID() != null)
 					{
-						currentFolder = prm.GetDocumentContainer(currentFolder.ParentDocumentSetID.Value);
+						currentFolder = prm.GetDocumentContainer(currentFolder.ParentDocumentSetID().Value);
 						subFolders.Add(currentFolder.ID + "");
 					}
 
 					// For a folder id, the owning project of the top folder is always included,
 					// then every project above it.
-					var currentProject = prm.GetProject(currentFolder.ParentProjectID);
+					var currentProject = prm.GetProject(currentFolder.ParentID);
 					subFolders.Add(currentProject.ID + "");
-					while (currentProject.ParentProjectID != null)
+					while (currentProject.ParentProjectID() != null)
 					{
-						currentProject = prm.GetProject(currentProject.ParentProjectID.Value);
+						currentProject = prm.GetProject(currentProject.ParentProjectID().Value);
 						subFolders.Add(currentProject.ID + "");
 					}
 				}
 				else
 				{
 					var currentProject = prm.GetProject(Guid.Parse(id));
-					while (currentProject.ParentProjectID != null)
+					while (currentProject.ParentProjectID() != null)
 					{
-						currentProject = prm.GetProject(currentProject.ParentProjectID.Value);
+						currentProject = prm.GetProject(currentProject.ParentProjectID().Value);
 						subFolders.Add(currentProject.ID + "");
 					}
 				}
@@ -251,7 +250,7 @@ namespace Talnelia._360Sync.Platform
 
 				var siteId = Guid.Parse(siteIdString);
 				// Projects with an empty id are left out of the listing.
-				var subProjects = prm.GetProjects().Where(item => item.ParentProjectID == siteId).ToList().Where(item => item.ID != Guid.Empty);
+				var subProjects = prm.GetProjects(siteId).Where(item => item.ParentID == siteId).ToList().Where(item => item.ID != Guid.Empty);
 				var subFolders = new List<string>();
 				if (input.SiteId == null)
 				{
@@ -266,7 +265,7 @@ namespace Talnelia._360Sync.Platform
 						Id = projectItem.ID,
 						Name = projectItem.Name,
 						IsProject = true,
-						HasSubFolders = prm.GetProjects().Any(item => item.ParentProjectID == projectItem.ID) || prm.GetDocumentContainers().Any(item => item.ParentProjectID == projectItem.ID && item.ParentDocumentSetID == null)
+						HasSubFolders = prm.GetProjects(projectItem.ID).Any(item => item.ParentID == projectItem.ID) || prm.GetDocumentContainers(projectItem.ID, true).Any(item => item.ParentID == projectItem.ID && item.ParentDocumentSetID() == null)
 					})
 					.ToList(),
 					Parents = subFolders

@@ -138,7 +138,7 @@ namespace Talnelia._360Sync.WindowsSync
             // local file changed since the last sync.
             if (!StringContains.Matches(Lattice.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
             {
-                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).DisplayName));
+                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8044) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8048) != 0;
                 return;
@@ -170,7 +170,7 @@ namespace Talnelia._360Sync.WindowsSync
             // when the flag is set.
             if (!StringContains.Matches(text6, text7, (StringComparison)FeatureFlags.GetValue(8084)) && !flag)
             {
-                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).DisplayName));
+                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8088) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8092) != 0;
                 return;

@@ -165,8 +165,8 @@ namespace Talnelia._360Sync.WindowsSync
 
 									// Every exported row counts as processed, so Processed and
 									// Total are equal.
-									issueSummary.Processed = catalog.Rows.Count;
-									issueSummary.Total = catalog.Rows.Count;
+									issueSummary.SuccessfulIssues = catalog.Rows.Count;
+									issueSummary.TotalIssues = catalog.Rows.Count;
 									processedFiles.Add(new FileInfo(Path.GetFullPath(exportPath)));
 
 									return foundDiffs;
@@ -218,7 +218,7 @@ namespace Talnelia._360Sync.WindowsSync
 							logger.Info(StringTable2.Get(8284), mapping.Source.ConnectionName);
 							// Set after the retry result is taken, so Total is always the number
 							// of sheet rows, whatever the returned summary held.
-							issueSummary.Total = rows.Count;
+							issueSummary.TotalIssues = rows.Count;
 							processedFiles.Add(new FileInfo(Path.GetFullPath(importPath)));
 
 							return foundDiffs;

@@ -124,7 +124,7 @@ namespace Talnelia._360Sync.WindowsSync
             // The path is ordered against the context's RootPath using StringCompare. An empty
             // path skips this and takes the default.
             if (!InstanceHolder0527.IsEmpty(path))
-                return (StringCompare.Compare(path, Sentinel52.Invoke(Context).RootPath) < FeatureFlags.GetValue(8872) ? 1 : 0)
+                return (StringCompare.Compare(path, Sentinel52.Invoke(Context).GetFolderPath()) < FeatureFlags.GetValue(8872) ? 1 : 0)
                        == FeatureFlags.GetValue(8876);
 
             return FeatureFlags.GetValue(8880) != 0;
@@ -177,14 +177,14 @@ namespace Talnelia._360Sync.WindowsSync
                 }
             }
 
-            limit = Sentinel52.Invoke(Context).MaxFileSize;
+            limit = Sentinel52.Invoke(Context).UnsupportedFileSize;
             if (NullableChecker.HasValue(ref limit))
             {
                 limit = SizeReader.GetSize(entry);
                 if (NullableChecker.HasValue(ref limit))
                 {
                     limit = SizeReader.GetSize(entry);
-                    size = Sentinel52.Invoke(Context).MaxFileSize;
+                    size = Sentinel52.Invoke(Context).UnsupportedFileSize;
                     // Size and limit are each re-read just before the comparison, and the result
                     // counts only when both are present; if either value is missing, this check is
                     // skipped.

@@ -1,11 +1,9 @@
-using Talnelia._360Sync.Api;
 using Talnelia._360Sync.Platform.Extension;
 using RalnoTo;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Talnelia._360Sync.WindowsSync.Backup;
 using App;
 
 namespace Talnelia._360Sync.WindowsSync
@@ -16,7 +14,7 @@ namespace Talnelia._360Sync.WindowsSync
         {
             internal string ResolvePath(string folder)
             {
-                return ItemRef2.Invoke(Owner.Context).GetCurrentVaultPath(folder, Label, ForceCopy, FeatureFlags.GetValue(77068) != 0);
+                return ItemRef2.Invoke(Owner.Context).DownloadFile2(folder, Label, ForceCopy, FeatureFlags.GetValue(77068) != 0);
             }
 
             /// <summary>
@@ -26,15 +24,15 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool ShouldProcess(string folder)
             {
-                if (ItemRef2.Invoke(Owner.Context).IsMapped(folder))
+                if (ItemRef2.Invoke(Owner.Context).IsSupportedPath(folder))
                 {
-                    if (!Owner.IsPathWithinLimit(ItemRef2.Invoke(Owner.Context).GetCurrentVaultPath(folder, null, FeatureFlags.GetValue(77072) != 0, ForceCopy)))
+                    if (!Owner.IsPathWithinLimit(ItemRef2.Invoke(Owner.Context).DownloadFile2(folder, null, FeatureFlags.GetValue(77072) != 0, ForceCopy)))
                     {
                         if (!Owner.HasVolume())
                         {
                             // Converts the existence check to 0 or 1 so it can be compared with
                             // the configured value rather than tested directly.
-                            return (Sentinel52.Invoke(Owner.Context).PathExists(ItemRef2.Invoke(Owner.Context).GetCurrentVaultPath(folder, null, FeatureFlags.GetValue(77076) != 0, ForceCopy)) ? 1 : 0) == FeatureFlags.GetValue(77080);
+                            return (Sentinel52.Invoke(Owner.Context).FileExists(ItemRef2.Invoke(Owner.Context).DownloadFile2(folder, null, FeatureFlags.GetValue(77076) != 0, ForceCopy)) ? 1 : 0) == FeatureFlags.GetValue(77080);
                         }
                         return FeatureFlags.GetValue(77084) != 0;
                     }
@@ -49,13 +47,13 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal void ProcessFile(string folder)
             {
-                string vaultPath = ItemRef2.Invoke(Owner.Context).GetCurrentVaultPath(folder, null, FeatureFlags.GetValue(77092) != 0, ForceCopy);
+                string vaultPath = ItemRef2.Invoke(Owner.Context).DownloadFile2(folder, null, FeatureFlags.GetValue(77092) != 0, ForceCopy);
                 if (Owner.IsPathWithinLimit(vaultPath))
                 {
                     // Collects the characters of the vault path that also appear in the invalid
                     // path characters so the warning can list them.
-                    IEnumerable<char> invalidChars = CharSequenceHelper.Invoke(vaultPath).Intersect(Sentinel52.Invoke(Owner.Context).InvalidPathChars);
-                    InstanceHolder0747.Invoke(logger, StringTable2.Get(307342), Sentinel52.Invoke(Owner.Context).ProjectName, vaultPath, string.Join(StringTable2.Get(6883), invalidChars));
+                    IEnumerable<char> invalidChars = CharSequenceHelper.Invoke(vaultPath).Intersect(Sentinel52.Invoke(Owner.Context).InvalidNameCharacters);
+                    InstanceHolder0747.Invoke(logger, StringTable2.Get(307342), Sentinel52.Invoke(Owner.Context).IntegrationName, vaultPath, string.Join(StringTable2.Get(6883), invalidChars));
                     // The writer is disposed at the end of the block, so the status and code are
                     // written while the log is still open.
                     using (FileSyncFolderLogWriter log = InstanceHolder0679.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77096) != 0, ForceCopy)))
@@ -64,7 +62,7 @@ namespace Talnelia._360Sync.WindowsSync
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77104));
                     }
                 }
-                else if (!Owner.HasVolume() && !Sentinel52.Invoke(Owner.Context).PathExists(vaultPath))
+                else if (!Owner.HasVolume() && !Sentinel52.Invoke(Owner.Context).FileExists(vaultPath))
                 {
                     ErrorReporter.Invoke(logger, StringTable2.Get(307618), vaultPath);
                     using (FileSyncFolderLogWriter log = InstanceHolder0679.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77108) != 0, ForceCopy)))
@@ -75,7 +73,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else
                 {
-                    InfoLog.Invoke(logger, StringTable2.Get(307824), StringTable2.Get(6810), ItemRef2.Invoke(Owner.Context).ProjectName, vaultPath);
+                    InfoLog.Invoke(logger, StringTable2.Get(307824), StringTable2.Get(6810), ItemRef2.Invoke(Owner.Context).IntegrationName, vaultPath);
                     using (FileSyncFolderLogWriter log = InstanceHolder0679.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77120) != 0, ForceCopy)))
                     {
                         InstanceHolder11114.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77124));

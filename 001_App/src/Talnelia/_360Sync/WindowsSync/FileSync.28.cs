@@ -18,7 +18,7 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal void Run(bool force)
             {
-                string sourcePath = ItemRef2.Invoke(Context.Owner.Context).GetPath(Name7, null, FeatureFlags.Get(77176) != 0, force);
+                string sourcePath = ItemRef2.Invoke(Context.Owner.Context).DownloadFile2(Name7, null, FeatureFlags.Get(77176) != 0, force);
                 string targetPath = TextReplacer.Invoke(Context.Pattern, sourcePath, StringTable2.Get(10358));
                 if (Context.Owner.HasVolume())
                 {
@@ -33,7 +33,7 @@ namespace Talnelia._360Sync.WindowsSync
                 DebugLog.Invoke(FileSync.logger, StringTable2.Get(307877), StringTable2.Get(6810), targetPath);
                 if (LogLevelCheck.Invoke(FileSync.logger))
                 {
-                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(307926), ItemRef2.Invoke(Context.Owner.Context).Describe(Name7, force, FeatureFlags.Get(77192) != 0));
+                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(307926), ItemRef2.Invoke(Context.Owner.Context).ReadFileText(Name7, force, FeatureFlags.Get(77192) != 0));
                 }
 
                 string destinationPath = DefaultPath.Value;
@@ -76,7 +76,7 @@ namespace Talnelia._360Sync.WindowsSync
                                 string candidatePath = JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                     ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(candidate))
                                     : FolderMappingReader2.Invoke(candidate);
-                                if (Sentinel52.Invoke(Context.Owner.Context).PathExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
+                                if (Sentinel52.Invoke(Context.Owner.Context).FileExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
                                 {
                                     DebugLog.Invoke(FileSync.logger, StringTable2.Get(307963), FolderMappingReader1.Invoke(candidate), Name7);
                                     mapping = candidate;
@@ -97,7 +97,7 @@ namespace Talnelia._360Sync.WindowsSync
                         // A mapping whose destination does not exist is not used. The destination
                         // falls back to the default value, but the mapping itself is kept for the
                         // update step.
-                        if (Sentinel52.Invoke(Context.Owner.Context).PathExists(destinationPath, FeatureFlags.Get(77208) != 0, force))
+                        if (Sentinel52.Invoke(Context.Owner.Context).FileExists(destinationPath, FeatureFlags.Get(77208) != 0, force))
                         {
                             // A mapping that points at the root folder itself is dropped and both
                             // values are reset to their defaults, so the item is never placed
@@ -131,7 +131,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     // only the update flag is set.
                                     if (!PathComparer.Call(targetPath, mappedTarget, FeatureFlags.Get(77244) != 0))
                                     {
-                                        string destinationSource = Sentinel52.Invoke(Context.Owner.Context).GetPath(destinationPath, null, FeatureFlags.Get(77248) != 0, force);
+                                        string destinationSource = Sentinel52.Invoke(Context.Owner.Context).DownloadFile2(destinationPath, null, FeatureFlags.Get(77248) != 0, force);
                                         // A null source is replaced by an empty string before
                                         // replacement, so the comparison below still runs.
                                         string destinationTarget = TextReplacer.Invoke(Context.Pattern, destinationSource ?? "", StringTable2.Get(10358));
@@ -146,7 +146,7 @@ namespace Talnelia._360Sync.WindowsSync
                                             // This searches under the mapped destination for the
                                             // current target. If nothing is found, destinationPath
                                             // is left as the mapping's path.
-                                            string foundPath = Sentinel52.Invoke(Context.Owner.Context).FindPath(destinationPath, targetPath, force);
+                                            string foundPath = Sentinel52.Invoke(Context.Owner.Context).ResolvePath(destinationPath, targetPath, force);
                                             if (!InstanceHolder0527.Call(foundPath))
                                             {
                                                 SingletonHolder1338.Invoke(FileSync.logger, StringTable2.Get(308790), targetPath);
@@ -184,7 +184,7 @@ namespace Talnelia._360Sync.WindowsSync
                             string namedPath = JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                 ? Context.Owner.ToLocalPath(namedDestination)
                                 : namedDestination;
-                            if (Sentinel52.Invoke(Context.Owner.Context).PathExists(namedPath, FeatureFlags.Get(77268) != 0, force))
+                            if (Sentinel52.Invoke(Context.Owner.Context).FileExists(namedPath, FeatureFlags.Get(77268) != 0, force))
                             {
                                 destinationPath = namedPath;
                                 SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309169), Name7, destinationPath);
@@ -226,7 +226,7 @@ namespace Talnelia._360Sync.WindowsSync
                                             : FolderMappingReader1.Invoke(indexedMapping);
                                         // An indexed path that no longer exists is only logged. It
                                         // is not used.
-                                        if (Sentinel52.Invoke(Context.Owner.Context).PathExists(indexedPath, FeatureFlags.Get(77280) != 0, force))
+                                        if (Sentinel52.Invoke(Context.Owner.Context).FileExists(indexedPath, FeatureFlags.Get(77280) != 0, force))
                                         {
                                             destinationPath = indexedPath;
                                             DebugLog.Invoke(FileSync.logger, StringTable2.Get(309250), Name7, destinationPath);
@@ -251,7 +251,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // update.
                 if (InstanceHolder0527.Call(destinationPath))
                 {
-                    destinationPath = Sentinel52.Invoke(Context.Owner.Context).BuildPath(Context.RootFolder, targetPath, FeatureFlags.Get(77284) != 0);
+                    destinationPath = Sentinel52.Invoke(Context.Owner.Context).ResolvePath(Context.RootFolder, targetPath, FeatureFlags.Get(77284) != 0);
                     shouldUpdate = FeatureFlags.Get(77288) != 0;
                 }
 
@@ -320,7 +320,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 if (LogLevelCheck.Invoke(FileSync.logger))
                 {
-                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(310163), Sentinel52.Invoke(Context.Owner.Context).Describe(destinationPath, force, FeatureFlags.Get(77328) != 0));
+                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(310163), Sentinel52.Invoke(Context.Owner.Context).ReadFileText(destinationPath, force, FeatureFlags.Get(77328) != 0));
                 }
                 // A null destination is stored as an empty string, so Name7 always gets an entry.
                 DictionaryWriter2.Invoke(Context.Mappings, Name7, destinationPath ?? "");

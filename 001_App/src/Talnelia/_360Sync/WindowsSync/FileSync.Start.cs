@@ -94,41 +94,58 @@ namespace Talnelia._360Sync.WindowsSync
         }
 
         /// <summary>
-        /// Copies, for each enabled mapping, the files the source endpoint lists in the source
-        /// folder into the destination folder, and records every mapping, folder and file in the
-        /// run log. A mapping that fails is marked Failed and the run goes on; emailText lists the
-        /// failures. True when no mapping failed.
+        /// Hands each enabled mapping to the flow its endpoints take: issue-management mappings
+        /// to SyncMapping; a mapping from an attachment handler or a Procore connection to
+        /// SyncFolder (the source folder's files) or, when its source names a project, to
+        /// SyncFolder2 (the project's items); a mapping between folder endpoints to the folder
+        /// sync. Each mapping is recorded in the run log; one that fails is marked Failed and the
+        /// run goes on. emailText lists the errors met. True when no mapping failed.
         /// </summary>
         public bool DoIntegration(out string emailText, bool isModelPublish = false, bool isIssueManagement = false)
         {
             bool success = true;
             using (FileSyncLogWriter logWriter = new FileSyncLogWriter(ConfigFile, isModelPublish, isIssueManagement, logger))
             {
-                foreach (ConfigFileSyncMapping mapping in device.Configuration.Mappings.Where(m => m.Enabled))
+                foreach (ConfigIssueManagementMapping mapping in isIssueManagement ? device.IssueManagement.Where(m => m.Enabled) : Enumerable.Empty<ConfigIssueManagementMapping>())
                 {
-                    Mapping = mapping;
                     using (FileSyncMappingLogWriter mappingLog = logWriter.LogMapping(mapping.MappingId, mapping.Name))
-                    using (FileSyncFolderLogWriter folderLog = mappingLog.LogFolder(mapping.Source.FolderId))
                     {
-                        try
+                        success &= RunMapping(mapping.Name, mappingLog, () =>
                         {
-                            Context = new FolderInfo { Source = OpenEndPoint(mapping.Source), Destination = OpenEndPoint(mapping.Destination), SyncId = mapping.MappingId };
-                            FileEntry4[] items = Context.Source.GetFileItems(mapping.Source.FolderId, mapping);
-                            folderLog.UpdateFolder(folder => { folder.FolderPath = mapping.Source.FolderId; folder.NumFiles = items.Length; });
-                            foreach (FileEntry4 item in items)
+                            Context = new FolderInfo { Source = OpenEndPoint(mapping.SourceConnectionId), Destination = OpenEndPoint(mapping.DestinationConnectionId), SyncId = mapping.MappingId };
+                            SyncMapping(mapping, mapping.Source.FilterCriteria, mappingLog, out IssueSummary summary);
+                            mappingLog.IssueManagementCount(summary.TotalIssues);
+                            return true;
+                        });
+                    }
+                }
+                foreach (ConfigFileSyncMapping mapping in (device.FileManagement ?? new List<ConfigFileSyncMapping>()).Where(m => m.Enabled))
+                {
+                    using (FileSyncMappingLogWriter mappingLog = logWriter.LogMapping(mapping.MappingId, mapping.Name))
+                    {
+                        success &= RunMapping(mapping.Name, mappingLog, () =>
+                        {
+                            Mapping = mapping;
+                            Context = new FolderInfo { Source = OpenEndPoint(mapping.SourceConnectionId), Destination = OpenEndPoint(mapping.DestinationConnectionId), SyncId = mapping.MappingId };
+                            Context.Stats = new SyncStatistics { Name = mapping.Name, ExecutionStart = DateTime.Now };
+                            object source = Context.Source;
+                            if (!(source is AttachmentHandlerBase) && !(source is ProcoreSyncConnection))
                             {
-                                CopyFile(item, mapping, folderLog);
+                                return SyncFolderMapping(mapping, mappingLog) != (int)Talnelia._360Sync.Platform.FourProjectsHelper.MappingStatus.Failed;
                             }
-                        }
-                        catch (Exception ex)
-                        {
-                            success = false;
-                            string message = string.Format("Mapping {0}: {1}", mapping.Name, ex.GetBaseException().Message);
-                            logger.Error(message, ex);
-                            ErrorMessages.Add(message);
-                            folderLog.MarkTerminalStatus(FileSyncFolderTerminalStatus.Failed);
-                            mappingLog.MarkTerminalStatus(FileSyncMappingTerminalStatus.Failed);
-                        }
+                            using (FileSyncFolderLogWriter folderLog = mappingLog.LogFolder(mapping.Source.FolderId))
+                            {
+                                if (string.IsNullOrEmpty(mapping.Source.ProjectId))
+                                {
+                                    SyncFolder(source, Context.Destination, mapping, folderLog);
+                                }
+                                else
+                                {
+                                    SyncFolder2(source, Context.Destination, mapping, folderLog);
+                                }
+                            }
+                            return true;
+                        });
                     }
                 }
             }
@@ -136,39 +153,45 @@ namespace Talnelia._360Sync.WindowsSync
             return success;
         }
 
-        private void CopyFile(FileEntry4 item, ConfigFileSyncMapping mapping, FileSyncFolderLogWriter folderLog)
+        /// <summary>
+        /// Runs one mapping's flow; an exception is recorded as an error of the mapping, and the
+        /// mapping is marked Failed when the flow throws or reports failure.
+        /// </summary>
+        private bool RunMapping(string name, FileSyncMappingLogWriter mappingLog, Func<bool> flow)
         {
-            using (FileSyncFileLogWriter fileLog = folderLog.LogFile(item.FileName, item.FileSize ?? 0))
+            bool succeeded;
+            try
             {
-                try
-                {
-                    Context.Destination.CopyItemToFolder(mapping.Destination.FolderId, item.SourceFileId, new FileSyncInfo { SyncId = mapping.MappingId, SourceFileName = item.FileName }, null, false);
-                    fileLog.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
-                }
-                catch (Exception ex)
-                {
-                    logger.Error(string.Format("File {0}: {1}", item.FileName, ex.Message), ex);
-                    fileLog.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
-                }
+                succeeded = flow();
             }
+            catch (Exception ex)
+            {
+                ErrorEncountered(string.Format("Mapping {0}: {1}", name, ex.GetBaseException().Message), ex);
+                succeeded = false;
+            }
+            if (!succeeded)
+            {
+                mappingLog.MarkTerminalStatus(FileSyncMappingTerminalStatus.Failed);
+            }
+            return succeeded;
         }
 
         /// <summary>
         /// An endpoint without a connection is a Windows folder; any other is the endpoint of the
         /// connection the start loaded under its id.
         /// </summary>
-        private IIntegrationSource OpenEndPoint(ConfigFileSyncMappingEndPoint endPoint)
+        private IIntegrationSource OpenEndPoint(string connectionId)
         {
             IIntegrationSource source;
-            if (string.IsNullOrEmpty(endPoint.ConnectionId))
+            if (string.IsNullOrEmpty(connectionId))
             {
                 source = new WindowsSyncIntegration();
             }
             else
             {
-                IIntegrationConnection connection = (device.Connections ?? new IIntegrationConnection[0]).FirstOrDefault(c => c.ConnectionId == endPoint.ConnectionId);
+                IIntegrationConnection connection = (device.Connections ?? new IIntegrationConnection[0]).FirstOrDefault(c => c.ConnectionId == connectionId);
                 source = connection?.Connection as IIntegrationSource
-                    ?? throw new InvalidOperationException("No connection is loaded for " + endPoint.ConnectionId);
+                    ?? throw new InvalidOperationException("No connection is loaded for " + connectionId);
             }
             source.Log = logger;
             return source;

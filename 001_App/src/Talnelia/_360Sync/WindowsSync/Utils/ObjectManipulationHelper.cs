@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Talnelia._360Sync.WindowsSync.Utils
 {
-    public class ObjectManipulationHelper
+    public partial class ObjectManipulationHelper
     {
         //Get the GUID split to mark the properties
 

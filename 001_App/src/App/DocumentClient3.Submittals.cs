@@ -1,0 +1,24 @@
+using System;
+using System.Collections.Generic;
+
+namespace App
+{
+    public sealed partial class DocumentClient3
+    {
+        /// <summary>
+        /// The project's submittal item types.
+        /// </summary>
+        public List<SubmittalType> LoadSubmittalTypes(ForgeProject project)
+        {
+            return SafeInvoke<List<SubmittalType>>(() => new WebApiClient(ForgeConnectionData).GetFolders(project.ContainerId));
+        }
+
+        /// <summary>
+        /// The project's submittal spec sections.
+        /// </summary>
+        public List<EntryState> LoadSubmittalSpecs(ForgeProject project)
+        {
+            return SafeInvoke<List<EntryState>>(() => new WebApiClient(ForgeConnectionData).GetGroups(project.ContainerId));
+        }
+    }
+}

@@ -1,6 +1,0 @@
-namespace App
-{
-    internal sealed class LoadResult
-    {
-    }
-}
