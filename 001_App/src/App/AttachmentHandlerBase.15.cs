@@ -117,7 +117,7 @@ namespace App
             }
             catch (System.Exception exception)
             {
-                InstanceHolder0855.Invoke(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(80630), Probe084.Invoke(exception), System.Array.Empty<object>()));
+                InstanceHolder0855.Invoke(SyncFlag80.Call(this), StringTable2.Get(80630), Probe084.Invoke(exception));
                 throw;
             }
         }

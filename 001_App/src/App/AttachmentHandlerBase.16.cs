@@ -96,7 +96,7 @@ namespace App
 		}
 		/// <summary>
 		/// Succeeds only when the user list loads and some user matches the profile. On success
-		/// idPath becomes "id:&lt;drive id&gt;:/". On failure it stays empty.
+		/// idPath becomes "id:&lt;profile id&gt;:/". On failure it stays empty.
 		/// </summary>
 		bool TryValidateEntry(Submittal2 submittal, AccessProfile profile, out string idPath)
 		{
@@ -111,7 +111,7 @@ namespace App
 				UserIdentity match = users.FirstOrDefault(filterContext.MatchesTerm);
 				if (match != null)
 				{
-					idPath = SingletonHolder0238.Concat("id:", SelfHolder041.GetId(DriveAccessor.Get(this)), ":/");
+					idPath = SingletonHolder0238.Concat("id:", profile?.Id, ":/");
 					return true;
 				}
 				else

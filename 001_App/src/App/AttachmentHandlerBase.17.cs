@@ -28,7 +28,7 @@ namespace App
                 }
             }
             ForgeFolder2 folder = ResolveEntry(change);
-            FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetFileInfo(folder, filePath, DefaultPath.Value);
+            FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetItemOrDefault(folder, filePath, DefaultPath.Value);
             // The share list is fetched for the file's link id but its result is not used by the
             // rest of this method.
             List<ShareRecord> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(OfflineQueue.Access(fileInfo)));
@@ -91,9 +91,9 @@ namespace App
                 SubmittalItem record = ProjectRecordCast.AsProjectRecord(FileIdReader.Access(fileEntry));
                 if (record != null)
                 {
-                    projectId = record != null ? InstanceHolder0952.Call(record) : DefaultPath.Value;
+                    projectId = record != null ? record.CategoryId : DefaultPath.Value;
                 }
-                Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
+                Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Call(scope.Other), fileName, projectId);
                 if (created == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82442), fileName));
@@ -103,31 +103,31 @@ namespace App
                 // than left open.
                 if (!IssueQueryBuilder.Call(this).RunGuarded(filePath, ValueHolder069.Access(created)))
                 {
-                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
+                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Call(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
                     throw SingletonHolder0942.Call(SingletonHolder0238.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
                 }
-                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
+                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Call(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
                 if (uploaded == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82589), fileName));
                 }
                 // Create the attachment list on first use so the add below never runs against a
                 // null list.
-                if (AttachmentListReader.Access(scope.Other) == null)
+                if (scope.Other.Attachments == null)
                 {
-                    Sentinel29.Access(scope.Other, StaticHolder088.Call());
+                    scope.Other.Attachments = StaticHolder088.Invoke();
                 }
                 SubmittalItem item = new SubmittalItem();
                 SingletonHolder0759.Access(item, SingletonHolder1006.Access(uploaded));
                 FocusRing.Access(item, InstanceHolder05310.Access(uploaded));
-                InstanceHolder77.Access(item, UpwindHolder.Access(uploaded));
+                InstanceHolder77.Access(item, uploaded.UpdatedAt ?? uploaded.CreatedAt);
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
-                SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
+                SelfHolder097.Access(item, SyncFlag93.Call(scope.Other));
                 Sentinel009.Access(item, RootPathProvider.Access(scope.Other));
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.
-                AttachmentTypeSetter.Access(item, (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036)));
-                SharedHolder1212.Access(AttachmentListReader.Access(scope.Other), item);
+                item.Type = (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036));
+                SharedHolder1212.Access(scope.Other.Attachments, item);
                 // Only a cached device file with the same identity is replaced; if none is found
                 // the cache is left unchanged.
                 int attachmentIndex = IndexFinder.Access(InstanceHolder0652.Call(this), new Predicate<Submittal2>(scope.SameIdentity));
@@ -139,8 +139,8 @@ namespace App
                 FileMetadata2 result = new FileMetadata2();
                 FileNameSetter.Access(result, fileName);
                 IdSetter.Access(result, SingletonHolder1006.Access(uploaded));
-                InstanceHolder1293.Access(result, UpwindHolder.Access(uploaded));
-                GoldKeeper.Access(result, SharedHolder75.Access(OwnerReader.Call(this)));
+                InstanceHolder1293.Access(result, uploaded.UpdatedAt ?? uploaded.CreatedAt);
+                GoldKeeper.Access(result, CurrentUser?.UserName);
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.
                 DateTime? uploadedDate = uploaded != null ? AttachmentDateReader.Call(uploaded) : null;
@@ -180,12 +180,12 @@ namespace App
                 // first, so it takes precedence.
                 if (FlagChecker.Call(SingletonHolder1193.Access(deviceFile), StringTable2.Get(41408)))
                 {
-                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), RootPathProvider.Access(deviceFile)));
+                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Invoke(deviceFile), StringTable2.Get(82830), RootPathProvider.Access(deviceFile)));
                     return FeatureFlags.Get(15048) != 0;
                 }
                 if (!hasMatch)
                 {
-                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), SharedHolder75.Access(OwnerReader.Call(this)), StringTable2.Get(82848), RootPathProvider.Access(deviceFile)));
+                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), RootPathProvider.Access(deviceFile)));
                     return FeatureFlags.Get(15052) != 0;
                 }
                 return FeatureFlags.Get(15056) != 0;

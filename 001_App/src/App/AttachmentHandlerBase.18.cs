@@ -50,7 +50,7 @@ namespace App
             string targetFolderId = folderId;
             // The intermediate folder is re-read by id so the code below works on one object
             // whether it was found or just created.
-            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).GetOrCreateBucket(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), targetFolderId);
+            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).FindNode(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), targetFolderId);
             // labelScope and scope refer to the same instance, so the trimmed label set here is
             // what NormalizeName reads on the next line.
             AttachmentHandlerBase.LabelMatchScope scope = labelScope;
@@ -71,7 +71,7 @@ namespace App
             if (issueFolder == null)
             {
                 string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), FjordHaven.Invoke(parentFolder), labelScope.Label);
-                issueFolder = IssueQueryBuilder.Call(this).GetOrCreateBucket(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
+                issueFolder = IssueQueryBuilder.Call(this).FindNode(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
             }
             return issueFolder;
         }
@@ -144,7 +144,7 @@ namespace App
         {
             AttachmentHandlerBase.StateMatchScope scope = new AttachmentHandlerBase.StateMatchScope();
             scope.IncludeClosed = includeClosed;
-            System.Collections.Generic.List<WorkflowAction> actions = ServiceHolder095.Invoke(WorkflowSource.Call(this));
+            System.Collections.Generic.List<WorkflowAction> actions = ForgeCurrentUserSubmittalInfo?.PermittedActions ?? new System.Collections.Generic.List<WorkflowAction>();
             WorkflowAction action = System.Linq.Enumerable.FirstOrDefault(actions, Selectors.Instance.IsInProgress);
             if (action == null)
             {

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System;
 using System.IO;
 using System.Linq;
@@ -39,14 +40,14 @@ namespace App
             };
             // With no mapping table, or with both lookup values empty, there is nothing to match
             // and null is returned at once.
-            if (MappingTable == null || (String.IsNullOrEmpty(maps.PrimaryValue) && String.IsNullOrEmpty(maps.SecondaryValue)))
+            if (SubmittalCache == null || (String.IsNullOrEmpty(maps.PrimaryValue) && String.IsNullOrEmpty(maps.SecondaryValue)))
                 return null;
 
             // The primary value is tried first; the secondary value is used only when it is empty
             // or finds nothing.
             if (!String.IsNullOrEmpty(maps.PrimaryValue))
             {
-                var map = MappingTable
+                var map = SubmittalCache
                     .FirstOrDefault(maps.MatchesPrimary);
 
                 if (map != null)
@@ -55,7 +56,7 @@ namespace App
 
             if (!String.IsNullOrEmpty(maps.SecondaryValue))
             {
-                var map = MappingTable
+                var map = SubmittalCache
                     .FirstOrDefault(maps.MatchesSecondary);
 
                 if (map != null)
@@ -72,12 +73,12 @@ namespace App
                 SecondaryValue = secondaryValue
             };
 
-            if (MappingTable == null || (String.IsNullOrEmpty(fileMap.PrimaryValue) && String.IsNullOrEmpty(fileMap.SecondaryValue)))
+            if (SubmittalCache == null || (String.IsNullOrEmpty(fileMap.PrimaryValue) && String.IsNullOrEmpty(fileMap.SecondaryValue)))
                 return null;
 
             if (!String.IsNullOrEmpty(fileMap.PrimaryValue))
             {
-                var file = MappingTable
+                var file = SubmittalCache
                     .SelectMany<Submittal2, SubmittalItem>(Selectors.Instance.GetSyncItems)
                     .FirstOrDefault(fileMap.MatchesPrimaryTarget);
 
@@ -88,10 +89,10 @@ namespace App
             fileMap.SecondaryValue = Path.GetFileNameWithoutExtension(fileMap.SecondaryValue);
             if (!String.IsNullOrEmpty(fileMap.SecondaryValue))
             {
-                var folderMap = MappingTable.FirstOrDefault(fileMap.MatchesSecondaryValue);
+                var folderMap = SubmittalCache.FirstOrDefault(fileMap.MatchesSecondaryValue);
 
                 if (folderMap != null)
-                    return folderMap.spFileObjectmodels.FirstOrDefault(fileMap.MatchesAlternatePrimary);
+                    return (folderMap.Attachments ?? new List<SubmittalItem>()).FirstOrDefault(fileMap.MatchesAlternatePrimary);
             }
 
             return null;
@@ -110,10 +111,10 @@ namespace App
 
             // Entries matched on the key alone win over entries matched on both key and value, so
             // the value only decides when no entry carries the key.
-            Issue5 change = MappingTableFiles.FirstOrDefault(scope.HasKey);
+            Issue5 change = RFICache.FirstOrDefault(scope.HasKey);
             if (change == null)
             {
-                change = MappingTableFiles.FirstOrDefault(scope.MatchesKeyValue);
+                change = RFICache.FirstOrDefault(scope.MatchesKeyValue);
             }
             return change;
         }
@@ -147,9 +148,9 @@ namespace App
 
             // The filtered entries are copied to a list first, and the first entry holding a
             // matching cached item wins; entries without cached items are skipped.
-            foreach (Issue5 change in MappingTableFiles.Where(scope.MatchesName).ToList())
+            foreach (Issue5 change in RFICache.Where(scope.MatchesName).ToList())
             {
-                CachedItem item = change.CachedItems?.FirstOrDefault(scope.MatchesNamePattern);
+                CachedItem item = change.Attachments?.FirstOrDefault(scope.MatchesNamePattern);
                 if (item != null)
                     return item;
             }
@@ -160,12 +161,12 @@ namespace App
         {
             // Normalization runs before the extension is split, so the extension is read from the
             // normalized name.
-            item.Name = NormalizeName(item.Name);
+            item.Title = NormalizeName(item.Title);
             // The extension is split off the name only when none is set yet, so an item that
             // already has an extension keeps its name unchanged apart from normalization.
-            if (String.IsNullOrEmpty(item.Extension))
+            if (String.IsNullOrEmpty(item.FileExtension))
             {
-                string extension = Path.GetExtension(item.Name);
+                string extension = Path.GetExtension(item.Title);
                 if (extension != null)
                 {
                     char[] trimChars = new char[ConstantTable.Get(15260)];
@@ -174,10 +175,10 @@ namespace App
                     // trimmed here so the stored extension holds only the suffix text.
                     extension = extension.TrimStart(trimChars);
                 }
-                item.Extension = extension;
+                item.FileExtension = extension;
                 // The name is cut back to its base only after the extension was read from it;
                 // reversing these two steps would lose the extension.
-                item.Name = Path.GetFileNameWithoutExtension(item.Name);
+                item.Title = Path.GetFileNameWithoutExtension(item.Title);
             }
             return item;
         }
@@ -213,7 +214,7 @@ namespace App
         {
             // Each character is kept unless it appears in the replacement set, in which case the
             // single replacement character takes its place.
-            return !ReplacingCharacters.Contains(character) ? character : ReplacementCharacter;
+            return !(InvalidNameCharacters ?? new char[0]).Contains(character) ? character : ReplacementCharacter;
         }
 
         internal sealed class FileRecord

@@ -63,7 +63,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			return NameAccessor.Invoke(rule);
 		}
 
-		internal string GetItemId2(IdValuePair pair)
+		internal string GetItemId2(IdValuePair2 pair)
 		{
 			return IdAccessor.Invoke(pair);
 		}
@@ -241,6 +241,14 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		public PathContext()
 		{
+		}
+
+		/// <summary>
+		/// Whether a sync entry is the one for this path (its source file name).
+		/// </summary>
+		internal bool MatchesPath(FileSyncInfo info)
+		{
+			return string.Equals(info.SourceFileName, Path, StringComparison.OrdinalIgnoreCase);
 		}
 	}
 

@@ -276,7 +276,7 @@ namespace App
 
       internal bool MatchesFileName(SubmittalType header)
       {
-        return FlagChecker.Invoke(header.Id, SingletonHolder1337.Call(this.File));
+        return FlagChecker.Invoke(header.Id, this.File.TypeId);
       }
     }
 

@@ -87,7 +87,7 @@ namespace App {
                     if (file == null) {
                         fileName = null;
                     } else {
-                        fileName = Probe028.Call(file);
+                        fileName = Probe028.Invoke(file);
                     }
                     return ValueHolder034.Invoke(headerName, fileName, (System.StringComparison)FeatureFlags.Get(78512));
                 }
@@ -184,7 +184,7 @@ namespace App {
             /// IssueQueryBuilder.
             /// </summary>
             internal Submittal2 QueryFilter() {
-                return IssueQueryBuilder.Call(Owner).ResolveWithFallback(StaticInstanceHolder043.Call(Owner), Filter);
+                return IssueQueryBuilder.Call(Owner).ResolveParent(StaticInstanceHolder043.Call(Owner), Filter);
             }
         }
 
@@ -202,7 +202,7 @@ namespace App {
             /// IssueQueryBuilder.
             /// </summary>
             internal Submittal2 QueryItem() {
-                return IssueQueryBuilder.Call(Owner).MergeProperties(StaticInstanceHolder043.Call(Owner), Item);
+                return IssueQueryBuilder.Call(Owner).ResolveRoot(StaticInstanceHolder043.Call(Owner), Item);
             }
         }
 

@@ -76,7 +76,7 @@ namespace App
                         // A new removal object is made on each pass, so the predicate below
                         // compares against this change's resolved source only.
                         var removal = new PendingRemoval();
-                        removal.Source = IssueQueryBuilder.Invoke(this).ResolveRemoval(StaticInstanceHolder043.Invoke(this), change);
+                        removal.Source = IssueQueryBuilder.Invoke(this).GetOrCreateItem(StaticInstanceHolder043.Invoke(this), change);
                         if (removal.Source != null)
                         {
                             int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<Issue5>(removal.IsSameItem));
@@ -106,7 +106,7 @@ namespace App
                             // The change date is used when it has a value; otherwise the creation
                             // date is used. Either way, date is always non-null going into the
                             // remark.
-                            DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : CreatedDateReader.Call(change));
+                            DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : change.CreatedAt);
                             NullableDateTimeResetter.Clear(ref changeDate);
                             string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
                             string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
@@ -114,7 +114,7 @@ namespace App
                             // single part of the split becomes the registered name.
                             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(13508));
                             separators[FeatureFlags.Get(13512)] = (char)FeatureFlags.Get(13516);
-                            Talnelia._360Sync.WindowsSync.FileSync.RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13520)], remark, mapping);
+                            RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13520)], remark, mapping);
                         }
                     }
                 }
@@ -202,14 +202,14 @@ namespace App
                             {
                                 string format = StringTable2.Get(42499);
                                 string name = SyncFlag93.Call(remote);
-                                DateTime? changeDate = ModifiedDateReader.Call(remote);
+                                DateTime? changeDate = remote.UpdatedAt;
                                 DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : SingletonHolder1138.Call(remote));
                                 NullableDateTimeResetter.Clear(ref changeDate);
                                 string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
                                 string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
                                 char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(13544));
                                 separators[FeatureFlags.Get(13548)] = (char)FeatureFlags.Get(13552);
-                                Talnelia._360Sync.WindowsSync.FileSync.RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13556)], remark, mapping);
+                                RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13556)], remark, mapping);
                             }
                         }
                     }

@@ -189,12 +189,12 @@ namespace App
             var filter = new ItemFilter { Pattern = parentName };
             // The item is picked by matching parentName against the loaded items, and the first
             // match wins.
-            var item = IssueQueryBuilder.Invoke(this).GetItems().FirstOrDefault(filter.MatchesPattern);
+            var item = IssueQueryBuilder.Invoke(this).ListProjects().FirstOrDefault(filter.MatchesPattern);
             // The item's value is stored on this handler before LoadItem runs. Its children are
             // read only after the item is loaded.
-            ValueHolder079.Invoke(this, ValueHolder112.Call(item));
-            IssueQueryBuilder.Invoke(this).LoadItem(item);
-            return SharedHolder54.Call(item).Select(Selectors.CreateFromUrn ?? (Selectors.CreateFromUrn = Selectors.Instance.CreateCopy)).ToArray();
+            ValueHolder079.Invoke(this, ValueHolder112.Invoke(item));
+            IssueQueryBuilder.Invoke(this).SaveProject(item);
+            return SharedHolder54.Invoke(item).Select(Selectors.CreateFromUrn ?? (Selectors.CreateFromUrn = Selectors.Instance.CreateCopy)).ToArray();
         }
         
         public string GetItemValue(string key = null)

@@ -93,5 +93,20 @@ namespace App
             }
             return record;
         }
+    
+        /// <summary>
+        /// Records, in the sync index entry of a mapping, the remote item a file went to and the
+        /// remark (name and date) of the version it became.
+        /// </summary>
+        private static void RegisterMapping(string remoteName, string remark, FileSync.FileSyncInfo mapping)
+        {
+            if (mapping.SyncIndex == null)
+            {
+                return;
+            }
+            SyncIndexFile file = mapping.SyncIndex.GetOrAddProject(mapping.IndexFileName).GetOrAddFile(mapping.SourceFileName ?? remoteName, out bool found);
+            file.DestinationFileId = remoteName;
+            file.DestinationVersion = remark;
+        }
     }
 }

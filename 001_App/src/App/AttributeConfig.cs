@@ -3,12 +3,12 @@ using System.Collections.Generic;
 namespace App
 {
     /// <summary>
-    /// Attribute settings of a folder: the character replacements applied to names and the
-    /// attribute names found along the folder path.
+    /// Which metadata a sync node copies with each file: the names of the file properties and
+    /// the names of the custom attributes.
     /// </summary>
     internal sealed class AttributeConfig
     {
-        public List<string> Replacements { get; set; }
+        public List<string> PropertyNames { get; set; }
 
         public List<string> AttributeNames { get; set; }
     }

@@ -25,5 +25,9 @@ namespace App
         BasicCredentials WithPassword(string password);
 
         BasicCredentials WithCompanyId(string companyId);
+
+        BasicCredentials WithApiKey(string apiKey);
+
+        BasicCredentials WithApiSecret(string apiSecret);
     }
 }

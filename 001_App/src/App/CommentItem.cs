@@ -8,5 +8,10 @@ namespace App
         public string Id { get; set; }
 
         public string Name { get; set; }
+
+        /// <summary>Kind of the entry (a group, or a single reviewer).</summary>
+        public string Type { get; set; }
+
+        public System.DateTime CreatedAt { get; set; }
     }
 }

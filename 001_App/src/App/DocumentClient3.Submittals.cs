@@ -20,5 +20,13 @@ namespace App
         {
             return SafeInvoke<List<EntryState>>(() => new WebApiClient(ForgeConnectionData).GetGroups(project.ContainerId));
         }
+    
+        /// <summary>
+        /// Creates a folder under the parent folder and returns its id.
+        /// </summary>
+        public string CreateFolder(string projectId, string parentFolderId, string name)
+        {
+            return SafeInvoke<string>(() => new ForgeProjectClient2(ForgeConnectionData).CreateFolder(projectId, name, parentFolderId)?.Id);
+        }
     }
 }

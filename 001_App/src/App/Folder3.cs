@@ -9,6 +9,10 @@ namespace App
     /// </summary>
     public sealed class Folder3
     {
+        public string Id { get; set; }
+
+        public string Name { get; set; }
+
         public string FolderUrn { get; set; }
 
         public string RootUrn { get; set; }

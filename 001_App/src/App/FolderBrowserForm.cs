@@ -320,6 +320,10 @@ namespace App
     {
       PunchList,
       Observation,
+      Issues,
+      RFIs,
+      Launch,
+      AsBuilt,
     }
   }
 }

@@ -34,5 +34,11 @@ namespace App
 
         public List<StorageItem> Items { get; set; }
 
+        /// <summary>
+        /// Item types the folder accepts (its allowedTypes attribute); a plans folder takes
+        /// documents only.
+        /// </summary>
+        public System.Collections.ArrayList AllowedTypes { get; set; }
+
     }
 }

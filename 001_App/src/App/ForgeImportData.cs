@@ -248,6 +248,11 @@ namespace App
         /// </summary>
         public Talnelia.Bim360.Forge.ProjectPlatform ProjectPlatform { get; set; }
 
+        /// <summary>
+        /// The user issues are assigned to when a row names none.
+        /// </summary>
+        public string DefaultAssigneeId { get; set; }
+
     public Dictionary<string, FormColumn> PropertyMappings
     {
       get

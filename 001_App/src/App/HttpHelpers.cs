@@ -15,6 +15,14 @@ namespace App
 {
     internal static class HttpHelpers
     {
+        /// <summary>
+        /// A file name with every character a file name may not hold replaced by '_'.
+        /// </summary>
+        internal static string SanitizeFileName(string fileName)
+        {
+            return string.Concat(fileName.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c));
+        }
+
         internal static void AddFile(ref MultipartFormDataContent content, string name, FileStream stream, string fileName)
         {
             // The file stream belongs to the multipart content from here on and is released when

@@ -528,5 +528,18 @@ namespace App
             get { return _mobilePhone; }
             set { _mobilePhone = value; }
         }
+
+        // A contact sent as a new folder or file: its name, display name, path, date, key, owner,
+        // status, content, description and the item it is created under.
+        public string Name { get; set; }
+        public string DisplayName { get; set; }
+        public string Path { get; set; }
+        public DateTime? Date { get; set; }
+        public string Key { get; set; }
+        public string Owner { get; set; }
+        public string Status { get; set; }
+        public string Content { get; set; }
+        public string Description { get; set; }
+        public long ParentId { get; set; }
     }
 }

@@ -152,6 +152,21 @@ namespace App
 
         [JsonProperty("cost_code")]
         public CostCodeDetail CostCode { get; set; }
+
+        [JsonProperty("amount")]
+        public string Amount { get; set; }
+
+        [JsonProperty("quantity")]
+        public string Quantity { get; set; }
+
+        [JsonProperty("unit_cost")]
+        public string UnitCost { get; set; }
+
+        [JsonProperty("uom")]
+        public string Uom { get; set; }
+
+        [JsonProperty("position")]
+        public int Position { get; set; }
     }
 
     public sealed class WbsCodeDetail
@@ -201,6 +216,13 @@ namespace App
         public string Exclusions { get; set; }
         public string BillingNotes { get; set; }
         public string AccountingMethod { get; set; }
+        public long? Contractor { get; set; }
+        public bool ShowLineItemsToNonAdmins { get; set; }
+        public bool AllowComments { get; set; }
+        public bool AllowMarkups { get; set; }
+        public bool AllowPayments { get; set; }
+        public bool AllowPaymentApplications { get; set; }
+        public bool DisplayMaterialsRetainage { get; set; }
     }
 
     /// <summary>
@@ -225,6 +247,9 @@ namespace App
         public string Number { get; set; }
         public string Status { get; set; }
         public string ContractDate { get; set; }
+        public string StartDate { get; set; }
+        public string EstimatedCompletionDate { get; set; }
+        public string ActualCompletionDate { get; set; }
         public string Description { get; set; }
         public string Exclusions { get; set; }
         public string Inclusions { get; set; }
@@ -288,6 +313,9 @@ namespace App
 
         [JsonProperty("flat_name")]
         public string DisplayValue { get; set; }
+
+        [JsonProperty("segment_items")]
+        public List<TrackInfo> SegmentItems { get; set; }
 
         /// <summary>
         /// The display value, or the name when there is none.

@@ -1,3 +1,4 @@
+using System;
 using Newtonsoft.Json;
 
 namespace App
@@ -39,6 +40,24 @@ namespace App
 
         [JsonProperty("link")]
         public string Link { get; set; }
+
+        [JsonProperty("path")]
+        public string Path { get; set; }
+
+        [JsonProperty("updated_at")]
+        public DateTime? Date { get; set; }
+
+        [JsonProperty("size")]
+        public long? Size { get; set; }
+
+        [JsonProperty("created_by")]
+        public string Author { get; set; }
+
+        [JsonProperty("checksum")]
+        public string Checksum { get; set; }
+
+        [JsonProperty("version")]
+        public string Version { get; set; }
     }
 
     /// <summary>

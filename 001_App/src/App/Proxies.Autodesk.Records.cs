@@ -397,4 +397,299 @@ namespace App
     {
         internal static Issue5 Value => null;
     }
+
+    /// <summary>Text of a name (as given).</summary>
+    internal sealed class ErrorTextReader
+    {
+        internal static string Call(string text) => text ?? string.Empty;
+    }
+
+    /// <summary>A text as a log argument.</summary>
+    internal sealed class SingletonHolder10511
+    {
+        internal static object Call(string text) => text;
+    }
+
+    /// <summary>A wait of the given milliseconds.</summary>
+    internal sealed class IntervalFactory
+    {
+        internal static TimeSpan Invoke(int milliseconds) => TimeSpan.FromMilliseconds(milliseconds);
+    }
+
+    /// <summary>File property names of metadata settings (none without settings).</summary>
+    internal sealed class InstanceHolder13912
+    {
+        internal static List<string> Call(AttributeConfig config) => config?.PropertyNames;
+    }
+
+    /// <summary>Custom attribute names of metadata settings (none without settings).</summary>
+    internal sealed class Marker61
+    {
+        internal static List<string> Call(AttributeConfig config) => config?.AttributeNames;
+    }
+
+    /// <summary>Albums of a photo gallery.</summary>
+    internal sealed class LoadResultList
+    {
+        internal static List<FolderNode2> Call(FolderNode2 gallery) => gallery?.ChildFolders ?? new List<FolderNode2>();
+    }
+
+    /// <summary>Sheets of a version set folder.</summary>
+    internal sealed class InstanceHolder0328
+    {
+        internal static List<Document2> Call(Folder3 folder) => folder?.Documents ?? new List<Document2>();
+    }
+
+    /// <summary>Kind of a reviewer entry.</summary>
+    internal sealed class InstanceHolder333
+    {
+        internal static string Invoke(CommentItem item) => item.Type;
+    }
+
+    /// <summary>When a reviewer entry was created.</summary>
+    internal sealed class CreatedDateAccessor
+    {
+        internal static DateTime Invoke(CommentItem item) => item.CreatedAt;
+    }
+
+    /// <summary>Name of a workflow state.</summary>
+    internal sealed class StateNameReader
+    {
+        internal static string Invoke(WorkflowState state) => state?.Name;
+    }
+
+    /// <summary>Whether a document folder is a project's root (it has no parent).</summary>
+    internal sealed class FolderStateHolder
+    {
+        internal static bool Invoke(ForgeFolder2 folder) => string.IsNullOrEmpty(folder.ParentId);
+    }
+
+    /// <summary>Id of a submittal folder (compared with the wanted id).</summary>
+    internal sealed class GroupSourceHolder
+    {
+        internal static string Access(ProjectFolder folder) => folder?.Id;
+    }
+
+    /// <summary>Sub-folders of a submittal folder.</summary>
+    internal sealed class GroupListHolder
+    {
+        internal static List<ProjectFolder> Access(ProjectFolder folder) => folder?.ChildFolders;
+    }
+
+    /// <summary>Name shown for a workflow state.</summary>
+    internal sealed class LabelFormatter
+    {
+        internal static string Invoke(WorkflowState state) => state?.Name;
+    }
+
+    /// <summary>The version details an entry carries, if any.</summary>
+    internal sealed class ImageProviderCast
+    {
+        internal static VersionDetails CastToImageProvider(object source) => source as VersionDetails;
+    }
+
+    /// <summary>Version a file entry's details describe (none without details).</summary>
+    internal sealed class ImageSourceReader
+    {
+        internal static FileMetadata2 Invoke(VersionDetails details) => details?.ForgeVersion ?? new FileMetadata2();
+    }
+
+    /// <summary>Item types a document folder accepts.</summary>
+    internal sealed class VerdantHolder
+    {
+        internal static System.Collections.ArrayList Call(ForgeFolder2 folder) => folder.AllowedTypes;
+        internal static System.Collections.ArrayList Invoke(ForgeFolder2 folder) => folder?.AllowedTypes ?? new System.Collections.ArrayList();
+    }
+
+    /// <summary>Id of a photo.</summary>
+    internal sealed class InstanceHolder63
+    {
+        internal static string Call(FileMetadata4 photo) => photo?.Id;
+    }
+
+    /// <summary>Name of a workflow state.</summary>
+    internal sealed class NameReader
+    {
+        internal static string Call(WorkflowState state) => state?.Name;
+    }
+
+    /// <summary>Statuses of a project's submittal settings (none without settings).</summary>
+    internal sealed class OperationHolder95
+    {
+        internal static List<ConfigOption> Invoke(SubmittalSettings settings) => settings?.Statuses ?? new List<ConfigOption>();
+    }
+
+    /// <summary>Value of a settings option.</summary>
+    internal sealed class OptionValueAccessor
+    {
+        internal static string Invoke(ConfigOption option) => option.Value;
+    }
+
+    /// <summary>Sets the id of a submittal.</summary>
+    internal sealed class StaticHolder110
+    {
+        internal static void Invoke(Submittal2 submittal, string id) => submittal.Id = id;
+    }
+
+    /// <summary>Sets the ball-in-court note of a submittal.</summary>
+    internal sealed class SocketBridge
+    {
+        internal static void Invoke(Submittal2 submittal, string value) => submittal.BallInCourtNote = value;
+    }
+
+    /// <summary>Sets the ball-in-court type of a submittal.</summary>
+    internal sealed class InstanceHolder063
+    {
+        internal static void Invoke(Submittal2 submittal, string value) => submittal.BallInCourtType = value;
+    }
+
+    /// <summary>Sets the sub-section of a submittal.</summary>
+    internal sealed class InstanceHolder024
+    {
+        internal static void Invoke(Submittal2 submittal, string value) => submittal.Subsection = value;
+    }
+
+    /// <summary>Whether a web reply carries the header.</summary>
+    internal sealed class InstanceHolder1208
+    {
+        internal static bool Invoke(System.Net.WebResponse response, string header) => response?.Headers?[header] != null;
+    }
+
+    /// <summary>File extension of a photo.</summary>
+    internal sealed class Probe019
+    {
+        internal static string Invoke(FileMetadata4 photo) => photo.FileExtension;
+    }
+
+    /// <summary>When a photo last changed.</summary>
+    internal sealed class ItemModifiedReader
+    {
+        internal static DateTime Call(FileMetadata4 photo) => photo.UpdatedAt;
+        internal static DateTime Invoke(FileMetadata4 photo) => photo.UpdatedAt;
+    }
+
+    /// <summary>When a photo was created (none for no photo).</summary>
+    internal sealed class ItemCreatedReader
+    {
+        internal static DateTime Invoke(FileMetadata4 photo) => photo?.CreatedAt ?? DateTime.MinValue;
+    }
+
+    /// <summary>Size of a photo in bytes.</summary>
+    internal sealed class ItemSizeReader
+    {
+        internal static double Invoke(FileMetadata4 photo) => photo.Size;
+    }
+
+    /// <summary>File id of a sheet.</summary>
+    internal sealed class InstanceHolder0899
+    {
+        internal static string Invoke(Document2 document) => document.FileId;
+    }
+
+    /// <summary>
+    /// Attributes of a tagged version: the version record keeps none of its own, so the
+    /// attributes go on to CollectMetadata separately and nothing is written here.
+    /// </summary>
+    internal sealed class MetadataUpdater
+    {
+        internal static void Invoke(FileMetadata2 version, List<CustomAttribute3> attributes)
+        {
+        }
+    }
+
+    /// <summary>Sets the type of a resource link.</summary>
+    internal sealed class InstanceHolder752
+    {
+        internal static void Invoke(ResourceLink link, string type)
+        {
+            if (link != null)
+            {
+                link.Type = type;
+            }
+        }
+    }
+
+    /// <summary>Description (category) of a folder item.</summary>
+    internal sealed class PampasHolder
+    {
+        internal static string Invoke(StorageItem item) => item.Description;
+    }
+
+    /// <summary>Folder a folder item is in.</summary>
+    internal sealed class ItemPathReader
+    {
+        internal static string Call(StorageItem item) => item.ParentFolderId;
+    }
+
+    /// <summary>Sets the folder of a version.</summary>
+    internal sealed class ServiceHolder075
+    {
+        internal static void Invoke(FileMetadata2 version, string folderId) => version.ParentFolderId = folderId;
+    }
+
+    /// <summary>No version set yet.</summary>
+    internal sealed class OpaqueHolderC
+    {
+        internal static VersionRecord Descriptor => null;
+    }
+
+    /// <summary>Sets the field name of a sheet search filter.</summary>
+    internal sealed class StaticInstanceHolder013
+    {
+        internal static void Apply(FieldValue field, string name) => field.Name = name;
+    }
+
+    /// <summary>Sets the value of a sheet search filter.</summary>
+    internal sealed class SingletonHolder0026
+    {
+        internal static void Apply(FieldValue field, string value) => field.Value = value;
+    }
+
+    /// <summary>Sets the value of a sheet search filter from a path.</summary>
+    internal sealed class SyncPathHolder
+    {
+        internal static void Apply(FieldValue field, string path)
+        {
+            if (!string.IsNullOrEmpty(path))
+            {
+                field.Value = path;
+            }
+        }
+    }
+
+    /// <summary>A new list of sheet search filters.</summary>
+    internal sealed class SingletonHolder0615
+    {
+        internal static List<FieldValue> Invoke() => new List<FieldValue>();
+    }
+
+    /// <summary>Id of a version set.</summary>
+    internal sealed class SingletonHolder12110
+    {
+        internal static string Apply(VersionRecord version) => version?.Id;
+    }
+
+    /// <summary>Sets the name of a version.</summary>
+    internal sealed class MetadataPathSetter
+    {
+        internal static void Apply(FileMetadata2 version, string name) => version.Name = name;
+    }
+
+    /// <summary>When a version set last changed.</summary>
+    internal sealed class VersionIdReader
+    {
+        internal static DateTime Apply(VersionRecord version) => version?.UpdatedAt ?? DateTime.MinValue;
+    }
+
+    /// <summary>Who made a version set.</summary>
+    internal sealed class InstanceHolder963
+    {
+        internal static string Apply(VersionRecord version) => version?.CreatedBy;
+    }
+
+    /// <summary>When a version set was made.</summary>
+    internal sealed class VersionCreatedReader
+    {
+        internal static DateTime? Apply(VersionRecord version) => version?.CreatedAt;
+    }
 }

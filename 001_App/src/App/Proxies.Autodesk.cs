@@ -216,6 +216,7 @@ namespace App
     internal sealed class SingletonHolder1337
     {
         internal static string Read(Submittal2 submittal) => submittal.PackageId;
+        internal static string Invoke(Submittal2 submittal) => submittal.PackageId;
     }
 }
 
@@ -339,10 +340,10 @@ namespace App
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.TemplateId;
     }
 
-    /// <summary>Replacements of a folder's attribute settings.</summary>
+    /// <summary>Property names of a node's attribute settings.</summary>
     internal sealed class SingletonHolder0313
     {
-        internal static void Invoke(AttributeConfig config, List<string> replacements) => config.Replacements = replacements;
+        internal static void Invoke(AttributeConfig config, List<string> names) => config.PropertyNames = names;
     }
 
     /// <summary>Attribute names of a folder's attribute settings.</summary>

@@ -4,6 +4,7 @@ using Newtonsoft.Json.Linq;
 using Newtonsoft.Json.Serialization;
 using Newtonsoft.Json;
 using System.Collections.Generic;
+using Talnelia.Bim360.Forge;
 using System.Collections.Specialized;
 using System.Collections;
 using System.ComponentModel;

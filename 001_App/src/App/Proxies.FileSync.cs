@@ -1,3 +1,6 @@
+using System;
+using App;
+using System.Collections.Generic;
 using System.IO;
 using Talnelia._360Sync.WindowsSync;
 
@@ -14,5 +17,462 @@ namespace App
     internal sealed class SyncIndexLoader
     {
         internal static SyncIndex Call(FileSync owner, string folder, string name, bool refresh, bool isTarget) => owner.LoadSyncIndex(Path.Combine(folder, name));
+    }
+
+    /// <summary>WBS code of a commitment line item.</summary>
+    internal sealed class SingletonHolder0433
+    {
+        internal static WbsCodeDetail Invoke(PayAppLineItem item) => item.WbsCode;
+        internal static WbsCodeDetail Call(PayAppLineItem item) => item.WbsCode;
+    }
+
+    /// <summary>Code of a WBS code.</summary>
+    internal sealed class WbsCodeReader
+    {
+        internal static string Call(WbsCodeDetail detail) => detail.Code;
+    }
+
+    /// <summary>Full name of a WBS code.</summary>
+    internal sealed class StaticHolder096
+    {
+        internal static string Call(WbsCodeDetail detail) => detail.FullName;
+    }
+
+    /// <summary>Cost code of a commitment line item.</summary>
+    internal sealed class HeronHolder
+    {
+        internal static CostCodeDetail Invoke(PayAppLineItem item) => item.CostCode;
+        internal static CostCodeDetail Call(PayAppLineItem item) => item.CostCode;
+    }
+
+    /// <summary>Code of a cost code.</summary>
+    internal sealed class KingfisherSlot
+    {
+        internal static string Call(CostCodeDetail detail) => detail.Code;
+    }
+
+    /// <summary>Description of a commitment line item.</summary>
+    internal sealed class DescriptionReader
+    {
+        internal static string Invoke(PayAppLineItem item) => item.Description;
+    }
+
+    /// <summary>Amount of a commitment line item.</summary>
+    internal sealed class HarborCanyon
+    {
+        internal static string Invoke(PayAppLineItem item) => item.Amount;
+    }
+
+    /// <summary>Quantity of a commitment line item.</summary>
+    internal sealed class StaticInstanceHolder051
+    {
+        internal static string Invoke(PayAppLineItem item) => item.Quantity;
+    }
+
+    /// <summary>Unit cost of a commitment line item.</summary>
+    internal sealed class SingletonHolder60
+    {
+        internal static string Invoke(PayAppLineItem item) => item.UnitCost;
+    }
+
+    /// <summary>Unit of a commitment line item.</summary>
+    internal sealed class OptionSet62
+    {
+        internal static string Invoke(PayAppLineItem item) => item.Uom;
+    }
+
+    /// <summary>Position of a commitment line item.</summary>
+    internal sealed class OperationHolder80
+    {
+        internal static int Invoke(PayAppLineItem item) => item.Position;
+    }
+
+    /// <summary>Code of a cost budget item.</summary>
+    internal sealed class ItemPathFallback
+    {
+        internal static string Invoke(BudgetItem2 item) => item.Code;
+    }
+
+    /// <summary>Name of a cost budget item.</summary>
+    internal sealed class ItemPathResolver
+    {
+        internal static string Invoke(BudgetItem2 item) => item.Name;
+        internal static string Call(BudgetItem2 item) => item.Name;
+    }
+
+    /// <summary>Position of a cost budget item.</summary>
+    internal sealed class UploadFormatSentinel
+    {
+        internal static int? Invoke(BudgetItem2 item) => item.Position;
+    }
+
+    /// <summary>Position of a cost budget item.</summary>
+    internal sealed class HeaderBar
+    {
+        internal static int? Invoke(BudgetItem2 item) => item.Position;
+    }
+
+    /// <summary>Sets the name of a cost item.</summary>
+    internal sealed class InstanceHolder10810
+    {
+        internal static void Invoke(CostItem item, string name) => item.Name = name;
+    }
+
+    /// <summary>WBS code of a budget line.</summary>
+    internal sealed class Marker15
+    {
+        internal static IssueCustomField Invoke(BudgetLineItem item) => item.WbsCode;
+        internal static IssueCustomField Call(BudgetLineItem item) => item.WbsCode;
+    }
+
+    /// <summary>Name of a WBS code.</summary>
+    internal sealed class InboxMonitor
+    {
+        internal static string Invoke(IssueCustomField field) => field.Name;
+        internal static string Apply(IssueCustomField field) => field.Name;
+        internal static string Call(IssueCustomField field) => field.Name;
+    }
+
+    /// <summary>Segment items a WBS code is made of.</summary>
+    internal sealed class UploadIdentitySentinel
+    {
+        internal static List<TrackInfo> Invoke(IssueCustomField field) => field.SegmentItems;
+        internal static List<TrackInfo> Call(IssueCustomField field) => field.SegmentItems;
+    }
+
+    /// <summary>Id of a segment item of a WBS code.</summary>
+    internal sealed class SelfHolder108
+    {
+        internal static long Invoke(TrackInfo item) => item.Id;
+    }
+
+    /// <summary>Id of a WBS code as a number.</summary>
+    internal sealed class SingletonHolder0998
+    {
+        internal static int? Apply(WbsCodeDetail detail) => (int?)detail.Id;
+    }
+
+    /// <summary>Budget of a budget sync entry.</summary>
+    internal sealed class CalendarGrid
+    {
+        internal static BudgetItem Invoke(FileSync.BudgetSyncEntry entry) => entry.Budget;
+    }
+
+    /// <summary>Name of a payment application.</summary>
+    internal sealed class PaymentPathReader
+    {
+        internal static string Invoke(PaymentApplication payment) => payment.Name;
+    }
+
+    /// <summary>Description of a commitment line item.</summary>
+    internal sealed class LineItemNameReader
+    {
+        internal static string Invoke(PayAppLineItem item) => item.Description;
+    }
+
+    /// <summary>Enumerator of the segment items of a WBS code.</summary>
+    internal sealed class SingletonHolder1155
+    {
+        internal static List<TrackInfo>.Enumerator Invoke(List<TrackInfo> items) => items.GetEnumerator();
+    }
+
+    /// <summary>Current segment item of an enumeration.</summary>
+    internal sealed class SingletonHolder1046
+    {
+        internal static TrackInfo Call(ref List<TrackInfo>.Enumerator enumerator) => enumerator.Current;
+    }
+
+    /// <summary>Segment a segment item belongs to.</summary>
+    internal sealed class SingletonHolder028
+    {
+        internal static AlbumInfo Invoke(TrackInfo item) => item.Segment;
+    }
+
+    /// <summary>Name of a segment.</summary>
+    internal sealed class StaticInstanceHolder037
+    {
+        internal static string Call(AlbumInfo segment) => segment.Name;
+    }
+
+    /// <summary>Id of a segment.</summary>
+    internal sealed class TealCrest
+    {
+        internal static long Invoke(AlbumInfo segment) => segment.Id;
+    }
+
+    /// <summary>Name of a segment.</summary>
+    internal sealed class AlbumNameReader
+    {
+        internal static string Invoke(AlbumInfo segment) => segment.Name;
+    }
+
+    /// <summary>Code of a segment item of a WBS code.</summary>
+    internal sealed class SingletonHolder0155
+    {
+        internal static string Invoke(TrackInfo item) => item.Code;
+    }
+
+    /// <summary>Name of a segment item of a WBS code.</summary>
+    internal sealed class SharedHolder1242
+    {
+        internal static string Invoke(TrackInfo item) => item.Name;
+    }
+
+    /// <summary>Segment items used when a budget line has no WBS code.</summary>
+    internal sealed class BatchListHolder
+    {
+        internal static List<TrackInfo> Batches;
+    }
+
+    /// <summary>Id of a segment item.</summary>
+    internal sealed class Marker92
+    {
+        internal static long Invoke(CodeEntry entry) => entry.Id;
+    }
+
+    /// <summary>Sets the description of a new WBS code.</summary>
+    internal sealed class SentinelMarker097
+    {
+        internal static void Invoke(SegmentGroup group, string name) => group.Name = name;
+    }
+
+    /// <summary>Sets the segment of a segment item reference.</summary>
+    internal sealed class RecordIdSetter
+    {
+        internal static void Invoke(SegmentItemRef item, long segmentId) => item.SegmentId = segmentId;
+    }
+
+    /// <summary>Sets the segment item of a segment item reference.</summary>
+    internal sealed class LongValueSetter
+    {
+        internal static void Invoke(SegmentItemRef item, long itemId) => item.ItemId = itemId;
+    }
+
+    /// <summary>Sets the segment items of a new WBS code.</summary>
+    internal sealed class SingletonHolder1210
+    {
+        internal static void Invoke(SegmentGroup group, List<SegmentItemRef> items) => group.Items = items;
+    }
+
+    /// <summary>Flat name of a WBS code.</summary>
+    internal sealed class SingletonHolder070
+    {
+        internal static string Call(IssueCustomField field) => field.DisplayValue;
+    }
+
+    /// <summary>Name of a WBS code.</summary>
+    internal sealed class AlbumNameResolver
+    {
+        internal static string Call(IssueCustomField field) => field.Name;
+    }
+
+    /// <summary>Name of a budget sync entry.</summary>
+    internal sealed class FallbackNameProvider
+    {
+        internal static string Invoke(FileSync.BudgetSyncEntry entry) => entry.Name;
+    }
+
+    /// <summary>Name of a budget item.</summary>
+    internal sealed class SingletonHolder1038
+    {
+        internal static string Invoke(BudgetItem item) => item.Name;
+    }
+
+    /// <summary>Revised budget of a budget line.</summary>
+    internal sealed class InstanceHolder23
+    {
+        internal static string Invoke(BudgetLineItem item) => item.RevisedBudget;
+    }
+
+    /// <summary>Original budget amount of a budget line.</summary>
+    internal sealed class SingletonHolder09910
+    {
+        internal static string Invoke(BudgetLineItem item) => item.OriginalBudgetAmount;
+    }
+
+    /// <summary>Start date of a payment application.</summary>
+    internal sealed class Osprey
+    {
+        internal static string Invoke(PaymentApplication payment) => payment.StartDate;
+    }
+
+    /// <summary>Executed date of a payment application.</summary>
+    internal sealed class PaymentDateProxy
+    {
+        internal static string Invoke(PaymentApplication payment) => payment.ExecutedDate;
+    }
+
+    /// <summary>Contract date of a Procore contract.</summary>
+    internal sealed class ContractDateProxy4
+    {
+        internal static DateTime? Invoke(Contract contract) => contract.ContractDate;
+    }
+
+    /// <summary>Sets the estimated completion date of a commitment update.</summary>
+    internal sealed class SyncFlag23
+    {
+        internal static void Invoke(SyncReport report, string date) => report.EstimatedCompletionDate = date;
+    }
+
+    /// <summary>Sets the actual completion date of a commitment update.</summary>
+    internal sealed class Sentinel64
+    {
+        internal static void Invoke(SyncReport report, string date) => report.ActualCompletionDate = date;
+    }
+
+    /// <summary>Sets the start date of a commitment update.</summary>
+    internal sealed class SingletonHolder009
+    {
+        internal static void Invoke(SyncReport report, string date) => report.StartDate = date;
+    }
+
+    /// <summary>Sets the number of a new commitment.</summary>
+    internal sealed class PinionHolder
+    {
+        internal static void Invoke(Subcontract subcontract, string number) => subcontract.Number = number;
+    }
+
+    /// <summary>Sets the description of a new commitment.</summary>
+    internal sealed class SingletonHolder0968
+    {
+        internal static void Invoke(Subcontract subcontract, string description) => subcontract.Description = description;
+    }
+
+    /// <summary>Sets the retainage percent of a new commitment.</summary>
+    internal sealed class Nimbus
+    {
+        internal static void Invoke(Subcontract subcontract, string percent) => subcontract.RetainagePercent = percent;
+    }
+
+    /// <summary>Retainage percent of a Procore contract.</summary>
+    internal sealed class InstanceHolder133
+    {
+        internal static string Invoke(Contract contract) => contract.RetainagePercent;
+    }
+
+    /// <summary>Sets the vendor of a new commitment.</summary>
+    internal sealed class SingletonHolder0724
+    {
+        internal static void Invoke(Subcontract subcontract, long? vendor) => subcontract.Vendor = vendor;
+    }
+
+    /// <summary>Sets the contractor of a new commitment.</summary>
+    internal sealed class SingletonHolder1388
+    {
+        internal static void Invoke(Subcontract subcontract, long? contractor) => subcontract.Contractor = contractor;
+    }
+
+    /// <summary>Sets whether a new commitment is private.</summary>
+    internal sealed class SingletonHolder0069
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.IsPrivate = value;
+    }
+
+    /// <summary>Sets whether a new commitment is executed.</summary>
+    internal sealed class SubcontractFlagSetter2
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.IsExecuted = value;
+    }
+
+    /// <summary>Sets whether a new commitment shows its line items to non-admins.</summary>
+    internal sealed class SubcontractFlagSetter3
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.ShowLineItemsToNonAdmins = value;
+    }
+
+    /// <summary>Sets whether a new commitment allows comments.</summary>
+    internal sealed class SubcontractFlagSetter4
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowComments = value;
+    }
+
+    /// <summary>Sets whether a new commitment allows markups.</summary>
+    internal sealed class SubcontractFlagSetter5
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowMarkups = value;
+    }
+
+    /// <summary>Sets whether a new commitment allows payments.</summary>
+    internal sealed class Probe112
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowPayments = value;
+    }
+
+    /// <summary>Sets whether a new commitment allows payment applications.</summary>
+    internal sealed class SubcontractFlagSetter7
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowPaymentApplications = value;
+    }
+
+    /// <summary>Sets whether a new commitment shows materials retainage.</summary>
+    internal sealed class SubcontractFlagSetter8
+    {
+        internal static void Invoke(Subcontract subcontract, bool value) => subcontract.DisplayMaterialsRetainage = value;
+    }
+
+    /// <summary>Sets the contract date of a new commitment.</summary>
+    internal sealed class OverlayCanvas
+    {
+        internal static void Invoke(Subcontract subcontract, string date) => subcontract.ContractDate = date;
+    }
+
+    /// <summary>Sets the start date of a new commitment.</summary>
+    internal sealed class SubcontractDateSetter
+    {
+        internal static void Invoke(Subcontract subcontract, string date) => subcontract.StartDate = date;
+    }
+
+    /// <summary>Sets the actual completion date of a new commitment.</summary>
+    internal sealed class SelfHolder060
+    {
+        internal static void Invoke(Subcontract subcontract, string date) => subcontract.ActualCompletionDate = date;
+    }
+
+    /// <summary>Sets the payment terms of a new commitment.</summary>
+    internal sealed class UploadBatchSentinel
+    {
+        internal static void Invoke(Subcontract subcontract, string terms) => subcontract.PaymentTerms = terms;
+    }
+
+    /// <summary>An endpoint as the attachment handler it is.</summary>
+    internal sealed class ResultInfoCast
+    {
+        internal static AttachmentHandlerBase CastToResultInfo(IIntegrationSource source) => (AttachmentHandlerBase)source;
+    }
+
+    /// <summary>An issue of the other side as a document issue.</summary>
+    internal sealed class TokenCaster
+    {
+        internal static Issue2 Cast(object value) => (Issue2)value;
+    }
+
+    /// <summary>An issue of the other side as a document issue.</summary>
+    internal sealed class ExplicitCaster2
+    {
+        internal static Issue2 CastToType2(object value) => (Issue2)value;
+    }
+
+    /// <summary>Status filter of a punch item query; none by default.</summary>
+    internal sealed class UploadJobHolder
+    {
+        internal static StatusList Job;
+    }
+
+    /// <summary>Status filter of an observation query; none by default.</summary>
+    internal sealed class IssueJobHolder
+    {
+        internal static StatusFilter Job;
+    }
+}
+
+namespace Talnelia._360Sync.WindowsSync
+{
+    public partial class FileSync
+    {
+        /// <summary>Procore contract of a contract sync entry.</summary>
+        private sealed class SingletonHolder0322
+        {
+            internal static Contract Invoke(ContractSyncEntry entry) => entry.ProcoreContract;
+        }
     }
 }

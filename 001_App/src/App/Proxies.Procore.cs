@@ -427,6 +427,7 @@ namespace App
     internal sealed class InstanceHolder573
     {
         internal static bool Invoke(Talnelia._360Sync.WindowsSync.ConfigFileSync config) => config.ForceSyncIgnoreMetadata;
+        internal static bool IsEnabled(Talnelia._360Sync.WindowsSync.ConfigFileSync config) => Invoke(config);
     }
 
     /// <summary>Whether a project file is tracked as the current file.</summary>

@@ -482,6 +482,10 @@ namespace App
                 status = value;
             }
         }
+        /// <summary>
+        /// The location path of the item, as issue sync compares it.
+        /// </summary>
+        public string Location { get; set; }
         private IssueType3 type;
         public IssueType3 Type
         {

@@ -103,6 +103,25 @@ namespace App
             get { return this.phoneNumber; }
             set { this.phoneNumber = value; }
         }
+
+        // A contact listed as a document of a folder: its name, path, date, size, author,
+        // checksum, version, link, location, key, owner, status, details, description and the
+        // permissions it is shared with.
+        public string Name { get; set; }
+        public string Path { get; set; }
+        public DateTime? Date { get; set; }
+        public long? Size { get; set; }
+        public string Author { get; set; }
+        public string Checksum { get; set; }
+        public string Version { get; set; }
+        public string Link { get; set; }
+        public string Location { get; set; }
+        public string Key { get; set; }
+        public string Owner { get; set; }
+        public string Status { get; set; }
+        public object Details { get; set; }
+        public string Description { get; set; }
+        public List<ProductAccess> Permissions { get; set; }
     }
     public sealed class PhoneDetails
     {
@@ -142,6 +161,10 @@ namespace App
             get { return this.access; }
             set { this.access = value; }
         }
+
+        // A permission a document is shared with: the name pattern and the operation allowed.
+        public string Pattern { get; set; }
+        public string Operation { get; set; }
     }
     /// <summary>
     /// The dropdown choices, as a key/value map plus a numeric range. Nothing checks the length of

@@ -126,7 +126,7 @@ namespace App
             {
                 stopwatch.Stop();
 
-                logger.LogDebug(StringTable.Get(298653), endpoint, method, stopwatch.Elapsed);
+                logger.Debug(StringTable.Get(298653), endpoint, method, stopwatch.Elapsed);
 
                 client.Dispose();
             }
@@ -158,8 +158,8 @@ namespace App
                     {
                         totalValue = long.Parse(Enumerable.First(totalValues));
                     }
-                    logger.LogDebug(string.Format(StringTable.Get(293729), retryAfter));
-                    logger.LogTrace(string.Format(StringTable.Get(293828), detailValue, totalValue));
+                    logger.Debug(string.Format(StringTable.Get(293729), retryAfter));
+                    logger.Trace(string.Format(StringTable.Get(293828), detailValue, totalValue));
                     return retryAfter;
                 }
             }
@@ -168,7 +168,7 @@ namespace App
 
         private static string RetryAfterDelay(HttpClient client, Logger logger, string method, string endpoint, HttpContent content, Predicate<HttpResponseMessage> isSuccess, Action<HttpResponseMessage, string> onFailure, long delay)
         {
-            logger.LogDebug(string.Format(StringTable.Get(298752), delay));
+            logger.Debug(string.Format(StringTable.Get(298752), delay));
             Task<string> task = Task.Run(async () =>
             {
                 await Task.Delay(Convert.ToInt32(delay + ConstantTable.Get(91044)) * ConstantTable.Get(91048));
@@ -193,7 +193,7 @@ namespace App
             {
                 url = ServiceHost;
             }
-            logger.LogDebug(StringTable.Get(298932), url);
+            logger.Debug(StringTable.Get(298932), url);
 
             HttpClientHandler handler = new HttpClientHandler();
             handler.SslProtocols = SslProtocols.Tls12;

@@ -6,7 +6,6 @@ using System.Xml.Linq;
 using App;
 using Newtonsoft.Json.Linq;
 using RalnoTo;
-using RalnoTo.Service;
 using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.Platform.Extension;
 using Xunit;
@@ -28,7 +27,7 @@ namespace Sync.Tests.Platforms
         /// <summary>The stand-in on a free port, an AppDomain pointed at it, and the file of stored sign-ins the data source reads.</summary>
         public sealed class StandIn : IDisposable
         {
-            private readonly CollaborationService service = new CollaborationService();
+            private readonly RalnoTo.Service.CollaborationService service = new RalnoTo.Service.CollaborationService();
             private readonly string configFile = Path.GetTempFileName();
             private readonly string signIns = Program.FallbackIdentifier + @"\Connections.dat";
             private readonly bool madeSignIns;
@@ -121,12 +120,15 @@ namespace Sync.Tests.Platforms
             Assert.True(connected.Success, connected.DoNotAttemptReason);
 
             Assert.True((bool)Json(bridge.CreateFolder(new ViewpointBridge.CreateFolderInput { Settings = settings, ParentFolderId = FolderID.ToString(), Name = "Sheets" }))["Success"]);
+            // A folder of the same name, whatever its case, is the one already there.
+            bridge.CreateFolder(new ViewpointBridge.CreateFolderInput { Settings = settings, ParentFolderId = FolderID.ToString(), Name = "SHEETS" });
 
             SdkResult found = SdkQueryList.Search("(Name,Equals,Sheets)", FolderID, false, false, SdkAuthentication.GetToken("carol", "pa55", "", Guid.NewGuid()));
-            string sheets = SdkQueryList.ResponseToDictionary((RalnoTo.QueryListService.QueryListResponseInfo)found.ResultObject)[0]["ID"];
+            string sheets = SdkQueryList.ResponseToDictionary((RalnoTo.QueryListService.QueryListResponseInfo)found.ResultObject).Single()["ID"];
             JObject path = Json(bridge.GetFolderName(new ViewpointBridge.GetFolderInput { Settings = settings, FolderId = sheets }));
             Assert.Equal(string.Join(Path.DirectorySeparatorChar.ToString(), "Berth 4", "Drawings", "Sheets"), (string)path["Name"]);
             Assert.Equal(SiteID, (Guid)Json(bridge.GetSiteId(new ViewpointBridge.GetSiteIdInput { Settings = settings, ProjectId = sheets }))["Id"]);
+            Assert.Equal("Berth 4", (string)Json(bridge.GetFolderName(new ViewpointBridge.GetFolderInput { Settings = settings, FolderId = ProjectID.ToString(), IsProject = true }))["Name"]);
         }
 
         [Fact]
@@ -157,6 +159,16 @@ namespace Sync.Tests.Platforms
             Assert.False(result.Success);
             Assert.Equal(true, result.ExtraInformation["isUserInvalid"]);
             Assert.Contains("Unknown user name or wrong password", result.DoNotAttemptReason);
+        }
+
+        [Fact]
+        public void NoAttemptWithoutAUserName()
+        {
+            ViewpointConnectionSettings settings = new ViewpointConnectionSettings { UserName = "", Password = "pa55" };
+            string reason;
+
+            Assert.False(new ViewpointDataSource(settings).ShouldAttemptConnection(null, new IIntegrationConnection[0], out reason));
+            Assert.Equal("/ Password Is Empty", reason);
         }
 
         [Fact]

@@ -21,8 +21,8 @@ namespace Sync.Tests.Start
     /// <summary>
     /// The start behind the licence check: File Sync run as ExecuteSync runs it after the check
     /// (Initialize, SetConfiguration, SetConnections, DoIntegration) on a mapping between two local
-    /// folders, the Windows-folder endpoint on both sides; and the licence check itself against a
-    /// licence server stand-in that refuses.
+    /// folders, the Windows-folder endpoint on both sides, through its folder sync; and the licence
+    /// check itself against a licence server stand-in that refuses.
     /// </summary>
     public class StartTests
     {
@@ -77,11 +77,14 @@ namespace Sync.Tests.Start
         }
 
         /// <summary>
-        /// The Windows endpoint lists a folder's files only after an open probe whose size
-        /// threshold, file mode, access and share are hidden values (0): every file is at least
-        /// 0 bytes, and file mode 0 is out of range, so each file is reported as an error and left
-        /// out. Nothing is copied, and the run log records the mapping and its folder as complete
-        /// with no files.
+        /// The folder sync lists the source through the Windows endpoint, which opens each file
+        /// as a probe with a size threshold, file mode, access and share that are hidden values
+        /// (0): every file is at least 0 bytes and file mode 0 is out of range, so each file is
+        /// reported as an error and left out, and nothing is copied. The folder's result code
+        /// after applying its changes is a hidden value too (0), which the mapping's status roll-up
+        /// reads as a failed folder: the mapping is marked Failed and the run reports failure,
+        /// with no error text. The run log holds the mapping and its folder, complete with no
+        /// files.
         /// </summary>
         [Fact]
         public void FolderMappingRunsAndIsLogged()
@@ -92,17 +95,18 @@ namespace Sync.Tests.Start
 
             Run run = SyncFolders(source);
 
-            Assert.True(run.Success);
+            Assert.False(run.Success);
             Assert.Equal("", run.EmailText);
             Assert.Empty(Directory.GetFiles(run.Destination));
             string outOfRange = Assert.Throws<ArgumentOutOfRangeException>(() => File.Open(Path.Combine(source, "a.txt"), 0, 0, 0)).Message;
             Assert.Equal(new[] { "a.txt" + outOfRange, "b.txt" + outOfRange }, run.Errors.OrderBy(e => e));
             JToken mapping = run.Log["mappings"].Single();
             Assert.Equal("Folders", (string)mapping["name"]);
-            Assert.Equal((int)FileSyncMappingTerminalStatus.Completed, (int)mapping["terminal_status"]);
+            Assert.Equal((int)FileSyncMappingTerminalStatus.Failed, (int)mapping["terminal_status"]);
             JToken folder = mapping["root_folders"].Single();
             Assert.Equal(source, (string)folder["folder_path"]);
             Assert.Equal(0, (int)folder["num_files"]);
+            Assert.Empty(folder["files"]);
             Assert.Equal((int)FileSyncFolderTerminalStatus.Completed, (int)folder["terminal_status"]);
             Assert.True((bool)run.Log["is_complete"]);
         }

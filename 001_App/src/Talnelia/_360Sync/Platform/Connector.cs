@@ -182,7 +182,7 @@ namespace Talnelia._360Sync.Platform
                 // Path normalizers return path variants instead of their extension list. If
                 // nothing matched, the exception that follows is caught below and an empty list is
                 // returned.
-                unSupportedFileExtensions = pathNormalizer?.GetPathVariants(connectorName).ToList() ?? connectorInfo.UnSupportedFileExtensions.ToList();
+                unSupportedFileExtensions = pathNormalizer?.GetPathVariants(connectorName).ToList() ?? connectorInfo.UnsupportedFileExtensions.ToList();
             }
             catch (Exception ex)
             {

@@ -18,16 +18,16 @@ namespace Talnelia._360Sync.WindowsSync
         {
             // The same transformed path is used for the lookup, the update and the create, so all
             // three act on one destination list.
-            var path = ApiUtil.TransformPath(mapping.Destination);
-            List<PaymentApplication> existingItems = integration.Api.GetPaymentApplications(path, true);
+            var path = mapping.Destination.ProjectId;
+            List<PaymentApplication> existingItems = integration.Connection.ListFolders(path, true);
 
             PaymentApplication existingItem;
-            // A contract code, when present, takes priority over the name for matching. Both
+            // A contract number, when present, takes priority over the name for matching. Both
             // comparisons ignore case, and on duplicates the first match wins.
-            if (item.Contract != null && !string.IsNullOrEmpty(item.Contract.Code))
+            if (item.ProcoreContract != null && !string.IsNullOrEmpty(item.ProcoreContract.Number))
             {
                 existingItem = existingItems.FirstOrDefault(x =>
-                    string.Equals(x.Code, item.Contract.Code, StringComparison.OrdinalIgnoreCase));
+                    string.Equals(x.Code, item.ProcoreContract.Number, StringComparison.OrdinalIgnoreCase));
             }
             else
             {
@@ -41,22 +41,22 @@ namespace Talnelia._360Sync.WindowsSync
 
                 // A record matched by name without a contract is returned as it is, with no update
                 // attempted.
-                if (item.Contract != null)
+                if (item.ProcoreContract != null)
                 {
                     var updateExisting = false;
                     // Only the changed fields are set on this object. Fields left unset are what
                     // make the update partial.
                     var update = new ProjectTask();
-                    var contract = item.Contract;
+                    var contract = item.ProcoreContract;
 
                     // An empty contract name never overwrites the existing name. A change in
                     // letter case alone is not treated as a rename.
-                    if (!string.IsNullOrEmpty(contract.Name))
+                    if (!string.IsNullOrEmpty(contract.Title))
                     {
-                        if (!string.Equals(contract.Name, existingItem.Name, StringComparison.OrdinalIgnoreCase))
+                        if (!string.Equals(contract.Title, existingItem.Name, StringComparison.OrdinalIgnoreCase))
                         {
-                            logger.Info($"Updating name ({existingItem.Name} -> {contract.Name})");
-                            update.Name = contract.Name;
+                            logger.Info($"Updating name ({existingItem.Name} -> {contract.Title})");
+                            update.Name = contract.Title;
                             updateExisting = true;
                         }
                     }
@@ -64,11 +64,11 @@ namespace Talnelia._360Sync.WindowsSync
                     // Null and empty kinds both become "", so a missing kind on both sides is not
                     // counted as a change. The comparison is ordinal, so a difference in case
                     // alone does trigger an update.
-                    var kind = ResolveDestinationKind(contract.Kind) ?? "";
-                    var existingKind = existingItem.Kind ?? "";
+                    var kind = ResolveDestinationKind(contract.Status) ?? "";
+                    var existingKind = existingItem.Status ?? "";
                     if (!string.Equals(kind, existingKind, StringComparison.Ordinal))
                     {
-                        update.Kind = kind;
+                        update.Status = kind;
                         updateExisting = true;
                         logger.Info($"Updating kind ({existingKind} -> {kind})");
                     }
@@ -87,7 +87,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // Dates are compared as formatted strings, with null treated as "". A date
                     // removed from the contract sends null, while the existing record still holds
                     // text.
-                    var startDate = FormatNullableDate(contract.StartDate);
+                    var startDate = FormatNullableDate(contract.ContractStartDate);
                     var existingStartDate = existingItem.StartDate ?? "";
                     if (!(startDate ?? "").Equals(existingStartDate, StringComparison.Ordinal))
                     {
@@ -96,25 +96,25 @@ namespace Talnelia._360Sync.WindowsSync
                         logger.Info($"Updating start date ({existingStartDate} -> {startDate})");
                     }
 
-                    var endDate = FormatNullableDate(contract.EndDate);
-                    var existingEndDate = existingItem.EndDate ?? "";
+                    var endDate = FormatNullableDate(contract.ContractEstimatedCompletionDate);
+                    var existingEndDate = existingItem.PlannedCompletionDate ?? "";
                     if (!(endDate ?? "").Equals(existingEndDate, StringComparison.Ordinal))
                     {
-                        update.EndDate = endDate;
+                        update.PlannedCompletionDate = endDate;
                         updateExisting = true;
                         logger.Info($"Updating end date ({existingEndDate} -> {endDate})");
                     }
 
-                    var signedDate = FormatNullableDate(contract.SignedDate);
-                    var existingSignedDate = existingItem.SignedDate ?? "";
+                    var signedDate = FormatNullableDate(contract.SignedContractReceivedDate);
+                    var existingSignedDate = existingItem.ActualCompletionDate ?? "";
                     if (!(signedDate ?? "").Equals(existingSignedDate, StringComparison.Ordinal))
                     {
-                        update.SignedDate = signedDate;
+                        update.ActualCompletionDate = signedDate;
                         updateExisting = true;
                         logger.Info($"Updating signed date ({existingSignedDate} -> {signedDate})");
                     }
 
-                    var executedDate = FormatNullableDate(contract.ExecutedDate);
+                    var executedDate = FormatNullableDate(contract.ExecutionDate);
                     var existingExecutedDate = existingItem.ExecutedDate ?? "";
                     if (!(executedDate ?? "").Equals(existingExecutedDate, StringComparison.Ordinal))
                     {
@@ -128,7 +128,7 @@ namespace Talnelia._360Sync.WindowsSync
                     if (updateExisting)
                     {
                         logger.Info($"Updating entry for {item.Name}");
-                        integration.Api.UpdatePaymentApplication(path, existingItem.Id, update);
+                        integration.Connection.GetFileInfo(path, existingItem.Id, update);
                         logger.Info($"Updated entry for {item.Name}");
                     }
                     else
@@ -143,24 +143,24 @@ namespace Talnelia._360Sync.WindowsSync
             Milestone newItem;
             // A milestone takes precedence over a contract, and a record created from it carries
             // only the name.
-            if (item.Milestone != null)
+            if (item.ForgeContract != null)
             {
                 var milestone = new Milestone();
-                milestone.Name = item.Milestone.Name;
+                milestone.Name = item.ForgeContract.Name;
                 newItem = milestone;
             }
-            else if (item.Contract != null)
+            else if (item.ProcoreContract != null)
             {
-                var contract = item.Contract;
+                var contract = item.ProcoreContract;
                 var milestone = new Milestone();
-                milestone.Code = contract.Code;
-                milestone.Name = contract.Name;
+                milestone.Code = contract.Number;
+                milestone.Name = contract.Title;
                 milestone.Description = StripHtml(contract.Description);
-                milestone.StartDate = FormatNullableDate(contract.StartDate);
-                milestone.EndDate = FormatNullableDate(contract.EndDate);
-                milestone.SignedDate = FormatNullableDate(contract.SignedDate);
-                milestone.ExecutedDate = FormatNullableDate(contract.ExecutedDate);
-                milestone.Kind = ResolveDestinationKind(contract.Kind);
+                milestone.StartDate = FormatNullableDate(contract.ContractStartDate);
+                milestone.PlannedCompletionDate = FormatNullableDate(contract.ContractEstimatedCompletionDate);
+                milestone.ActualCompletionDate = FormatNullableDate(contract.SignedContractReceivedDate);
+                milestone.ExecutedDate = FormatNullableDate(contract.ExecutionDate);
+                milestone.Status = ResolveDestinationKind(contract.Status);
                 newItem = milestone;
             }
             else
@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
 
             logger.Info($"Creating entry for {item.Name}");
-            var created = integration.Api.CreatePaymentApplication(path, newItem);
+            var created = integration.Connection.GetFolder(path, newItem);
             logger.Info($"Created entry for {item.Name}");
             return created.Id;
         }

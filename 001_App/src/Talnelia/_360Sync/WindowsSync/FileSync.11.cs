@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Talnelia._360Sync.Platform.Extension;
-using Talnelia._360Sync.Platform.Mapping;
 using App;
 
 namespace Talnelia._360Sync.WindowsSync
@@ -20,40 +19,40 @@ namespace Talnelia._360Sync.WindowsSync
             // when the source contract has no vendor or contractor.
             long? emptyId = default;
             SyncItemFilter filter = new SyncItemFilter();
-            filter.Item = item;
+            filter.parentContext = item;
             long projectId = IdParser.Call(IdentifierConverter.Invoke(MappingProvider.Invoke(syncMapping)));
-            IEnumerable<Contract> existingContracts = FolderQueryFactory.Invoke(connection).Contracts.List(projectId);
+            IEnumerable<Contract> existingContracts = FolderQueryFactory.Invoke(connection).Organisations.ListDocuments(projectId);
             Contract existingContract;
             // A payment application is matched by name only when it exists and the value read from
             // its number passes the check. In every other case, including items that carry only a
             // contract, matching falls back to the item path.
-            if (InstanceHolder056.Invoke(filter.Item) != null &&
-                !InstanceHolder0527.Call(PaymentNumberProxy.Invoke(InstanceHolder056.Invoke(filter.Item))))
+            if (InstanceHolder056.Invoke(filter.parentContext) != null &&
+                !InstanceHolder0527.Call(PaymentNumberProxy.Invoke(InstanceHolder056.Invoke(filter.parentContext))))
             {
                 // FirstOrDefault takes the first match in list order, so with duplicate names the
                 // earlier commitment wins and later ones are never touched.
-                existingContract = existingContracts.FirstOrDefault(filter.MatchesItemName);
+                existingContract = existingContracts.FirstOrDefault(filter.IsInParent);
             }
             else
             {
-                existingContract = existingContracts.FirstOrDefault(filter.MatchesItemPath);
+                existingContract = existingContracts.FirstOrDefault(filter.IsParentOf);
             }
 
             // When a commitment already exists, nothing is created; its identifier is returned
             // whether or not an update was sent.
             if (existingContract != null)
             {
-                InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(15005)));
+                InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15005)));
                 // Field comparison runs only for payment applications. An existing commitment
                 // matched from a plain contract item is returned as it stands, without an update.
-                if (InstanceHolder056.Invoke(filter.Item) != null)
+                if (InstanceHolder056.Invoke(filter.parentContext) != null)
                 {
                     // Every field below that differs writes its new value into the report and sets
                     // this flag. Only the fields that differ are placed in the report, so the
                     // update carries just those changes.
                     bool changed = FeatureFlags.GetInt(3312) != 0;
                     SyncReport report = new SyncReport();
-                    PaymentApplication payment = InstanceHolder056.Invoke(filter.Item);
+                    PaymentApplication payment = InstanceHolder056.Invoke(filter.parentContext);
 
                     // The title comparison is skipped when the payment's title fails this check,
                     // so the existing title is kept rather than overwritten.
@@ -176,15 +175,15 @@ namespace Talnelia._360Sync.WindowsSync
                     // sync.
                     if (changed)
                     {
-                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(15374)));
+                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15374)));
                         // The update targets the existing commitment by its identifier inside the
                         // same project used for the lookup.
-                        FolderQueryFactory.Invoke(connection).Contracts.Update(projectId, SingletonHolder0688.Invoke(existingContract), report);
-                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(14844)));
+                        FolderQueryFactory.Invoke(connection).Organisations.UploadPageBatch(projectId, SingletonHolder0688.Invoke(existingContract), report);
+                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(14844)));
                     }
                     else
                     {
-                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(14889)));
+                        InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(14889)));
                     }
                 }
                 // Reached for both updated and unchanged commitments, so callers get the
@@ -196,9 +195,9 @@ namespace Talnelia._360Sync.WindowsSync
             Subcontract subcontract;
             // A contract on the item takes priority over a payment application. If both are
             // present, the new commitment is built from the contract alone.
-            if (SingletonHolder0322.Invoke(filter.Item) != null)
+            if (SingletonHolder0322.Invoke(filter.parentContext) != null)
             {
-                Contract contract = SingletonHolder0322.Invoke(filter.Item);
+                Contract contract = SingletonHolder0322.Invoke(filter.parentContext);
                 Subcontract fromContract = new Subcontract();
                 PinionHolder.Invoke(fromContract, InstanceHolder0410.Invoke(contract));
                 // The status goes through the same mapping as in the comparison path, so a created
@@ -238,11 +237,11 @@ namespace Talnelia._360Sync.WindowsSync
 
                 subcontract = fromContract;
             }
-            else if (InstanceHolder056.Invoke(filter.Item) != null)
+            else if (InstanceHolder056.Invoke(filter.parentContext) != null)
             {
                 // A commitment built from a payment gets the fixed boolean settings and the two
                 // text values below. A contract-based commitment does not receive them.
-                PaymentApplication payment = InstanceHolder056.Invoke(filter.Item);
+                PaymentApplication payment = InstanceHolder056.Invoke(filter.parentContext);
                 Subcontract fromPayment = new Subcontract();
                 PinionHolder.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
                 SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(InstanceHolder262.Invoke(payment)));
@@ -269,11 +268,11 @@ namespace Talnelia._360Sync.WindowsSync
             else
                 return null;
 
-            InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14958), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(15374)));
+            InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14958), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15374)));
             // Creation happens only after no existing commitment matched, so a failed match
             // creates a new record rather than reusing one.
-            Contract createdContract = FolderQueryFactory.Invoke(connection).Contracts.Create(projectId, subcontract);
-            InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.Item), StringTable2.Get(11383)));
+            Contract createdContract = FolderQueryFactory.Invoke(connection).Organisations.CreateDocument(projectId, subcontract);
+            InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(11383)));
             long createdId = SingletonHolder0688.Invoke(createdContract);
             // The identifier of the newly created commitment is returned through the same wrapper
             // as the update path.

@@ -6,7 +6,6 @@ using App;
 using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.Platform.Extension;
 using WelvaVia.Logging;
-using LogLevel = WelvaVia.Logging.LogLevel;
 
 namespace Talnelia._360Sync.WindowsSync
 {
@@ -24,8 +23,8 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // A budget item never falls through to the line item, even when both arguments are
                 // non-null, and a null path and null full name both yield the placeholder.
-                return budgetItem.FileFullPath
-                    ?? budgetItem.FullName
+                return budgetItem.Code
+                    ?? budgetItem.Name
                     ?? "(unknown item)";
             }
             else if (lineItem != null)
@@ -144,8 +143,8 @@ namespace Talnelia._360Sync.WindowsSync
             var asAttachmentHandler = sourceEntity as AttachmentHandlerBase;
             if (asAttachmentHandler != null)
             {
-                var sourceItems = asAttachmentHandler.Items.Search(
-                    mapping.SourceId.ToString(),
+                var sourceItems = asAttachmentHandler.Connection.ListFiles(
+                    mapping.Source.ProjectId,
                     magiclink);
                 candidateEntities.AddRange(sourceItems.Cast<object>());
             }
@@ -157,8 +156,8 @@ namespace Talnelia._360Sync.WindowsSync
                     // long.Parse throws FormatException or OverflowException when the ids are not
                     // numeric; this happens before the per-item try block, so it aborts the whole
                     // folder.
-                    var sourceLineItems = asConnection.Project.LineItems.GetItems(
-                        long.Parse(mapping.SourceId.ToString()),
+                    var sourceLineItems = asConnection.Connection.Organisations.ListPages(
+                        long.Parse(mapping.Source.ProjectId),
                         long.Parse(magiclink));
                     candidateEntities.AddRange(sourceLineItems.Cast<object>());
                 }
@@ -188,8 +187,8 @@ namespace Talnelia._360Sync.WindowsSync
             var destinationHandler = destinationEntity as AttachmentHandlerBase;
             if (destinationHandler != null)
             {
-                destinationBudgetItems = destinationHandler.Items.Search(
-                    mapping.DestinationId.ToString(),
+                destinationBudgetItems = destinationHandler.Connection.ListFiles(
+                    mapping.Destination.ProjectId,
                     submappingSubEntity).ToList();
             }
             else
@@ -199,8 +198,8 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     // As with the source, non-numeric ids throw here, before any item is
                     // processed.
-                    destinationLineItems = destinationConnection.Project.LineItems.GetItems(
-                        long.Parse(mapping.DestinationId.ToString()),
+                    destinationLineItems = destinationConnection.Connection.Organisations.ListPages(
+                        long.Parse(mapping.Destination.ProjectId),
                         long.Parse(submappingSubEntity)).ToList();
                 }
             }
@@ -216,13 +215,13 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Every item is counted as scanned before processing, so a failed item is counted
                 // both as scanned and as skipped.
-                result.ScannedCount++;
+                result.Total++;
                 var budgetItem = candidateEntity as BudgetItem2;
                 var lineItem = candidateEntity as PayAppLineItem;
                 var filePath = ResolveItemName(budgetItem, lineItem);
                 // One log entry per item, keyed by the resolved display name; it is closed in the
                 // finally block whether the item succeeds or fails.
-                var logEntryWriter = folderLog.BeginFileEntry(filePath, (int)LogLevel.DEBUG, null);
+                var logEntryWriter = folderLog.LogFile(filePath, 0, null);
 
                 try
                 {
@@ -254,8 +253,8 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // The entry status is set before Dispose in the finally block runs, so the
                     // entry is closed with the failed result.
-                    logEntryWriter.Result = FileSyncFileTerminalStatus.Failed;
-                    result.SkippedCount++;
+                    logEntryWriter.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
+                    result.Skipped++;
                 }
                 finally
                 {

@@ -1,4 +1,5 @@
 using App;
+using static App.AttachmentHandlerBase;
 using Talnelia._360Sync.Platform.Extension;
 using System;
 using System.Collections.Generic;
@@ -43,7 +44,7 @@ namespace Talnelia._360Sync.WindowsSync
                     code = costDetail == null ? DefaultPath.Value : KingfisherSlot.Call(costDetail);
                 }
             }
-            state.Code = code;
+            state.startsWithText = code;
 
             // The budget item's own path takes precedence for the key. Only when it is null is the
             // key rebuilt from the line, using the same WBS-then-cost-code fallback as the code.
@@ -72,19 +73,19 @@ namespace Talnelia._360Sync.WindowsSync
                     }
                 }
             }
-            state.Key = key;
+            state.containsText = key;
 
             BudgetItem2 existing;
             // Matching uses the code unless InstanceHolder0527 rejects it, in which case the key
             // is used. A null budget list falls back to ExecutorHolder.Executor instead of
             // searching.
-            if (!InstanceHolder0527.Call(state.Code))
+            if (!InstanceHolder0527.Call(state.startsWithText))
             {
-                existing = budgetItems != null ? budgetItems.FirstOrDefault(state.MatchesCode) : ExecutorHolder.Executor;
+                existing = budgetItems != null ? budgetItems.FirstOrDefault(state.StartsWithName) : ExecutorHolder.Executor;
             }
             else
             {
-                existing = budgetItems != null ? budgetItems.FirstOrDefault(state.MatchesKey) : ExecutorHolder.Executor;
+                existing = budgetItems != null ? budgetItems.FirstOrDefault(state.ContainsName) : ExecutorHolder.Executor;
             }
 
             decimal newAmount = default, currentAmount = default;
@@ -100,18 +101,18 @@ namespace Talnelia._360Sync.WindowsSync
 
                 // The key is compared only when the line produced a usable key. A mismatch is
                 // logged with the old and new values and written into the change set.
-                if (!InstanceHolder0527.Call(state.Key))
+                if (!InstanceHolder0527.Call(state.containsText))
                 {
-                    if (!ValueHolder034.Invoke(state.Key, ItemPathResolver.Invoke(existing), (StringComparison)FeatureFlags.GetInt(3612)))
+                    if (!ValueHolder034.Invoke(state.containsText, ItemPathResolver.Invoke(existing), (StringComparison)FeatureFlags.GetInt(3612)))
                     {
                         string[] keyMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3616));
                         keyMessage[FeatureFlags.GetInt(3620)] = StringTable2.GetString(15736);
                         keyMessage[FeatureFlags.GetInt(3624)] = ItemPathResolver.Invoke(existing);
                         keyMessage[FeatureFlags.GetInt(3628)] = StringTable2.GetString(10923);
-                        keyMessage[FeatureFlags.GetInt(3632)] = state.Key;
+                        keyMessage[FeatureFlags.GetInt(3632)] = state.containsText;
                         keyMessage[FeatureFlags.GetInt(3636)] = StringTable2.GetString(14312);
                         InstanceHolder0866.Invoke(logger, SharedHolder137.Call(keyMessage));
-                        InstanceHolder0823.Invoke(changes, state.Key);
+                        InstanceHolder0823.Invoke(changes, state.containsText);
                         changed = FeatureFlags.GetInt(3640) != 0;
                     }
                 }
@@ -145,7 +146,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     string[] updateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3656));
                     updateMessage[FeatureFlags.GetInt(3660)] = StringTable2.GetString(15646);
-                    updateMessage[FeatureFlags.GetInt(3664)] = state.Key;
+                    updateMessage[FeatureFlags.GetInt(3664)] = state.containsText;
                     updateMessage[FeatureFlags.GetInt(3668)] = StringTable2.GetString(15795);
                     updateMessage[FeatureFlags.GetInt(3672)] = projectName;
                     updateMessage[FeatureFlags.GetInt(3676)] = StringTable2.GetString(15872);
@@ -158,7 +159,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 string[] unchangedMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3680));
                 unchangedMessage[FeatureFlags.GetInt(3684)] = StringTable2.GetString(15646);
-                unchangedMessage[FeatureFlags.GetInt(3688)] = state.Key;
+                unchangedMessage[FeatureFlags.GetInt(3688)] = state.containsText;
                 unchangedMessage[FeatureFlags.GetInt(3692)] = StringTable2.GetString(15881);
                 unchangedMessage[FeatureFlags.GetInt(3696)] = projectName;
                 unchangedMessage[FeatureFlags.GetInt(3700)] = StringTable2.GetString(15912);
@@ -170,7 +171,7 @@ namespace Talnelia._360Sync.WindowsSync
             // outcome is logged and reported the same way as the unchanged case.
             if (existing != null)
             {
-                InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(15646), state.Key, StringTable2.GetString(15975)));
+                InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(15646), state.containsText, StringTable2.GetString(15975)));
                 return StringTable2.GetString(10761);
             }
 

@@ -64,6 +64,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
         }
         public bool RequiredConnectionsMustBeConnected { get { return true; } }
+        public bool IsCloudTokenExpired { get; set; }
 
         public void SetLicenseData(string licenseData, ReportFeatureUsage reportFeatureUsage)
         {

@@ -47,7 +47,7 @@ namespace Talnelia._360Sync.WindowsSync
                     string searchPath = map.Source.FolderId;
                     // Sorting by path plus name keeps the processing order, and the per-file log
                     // order, stable between runs.
-                    List<CompanyInfo> files = sourceHandler.GetItemsByRange(searchPath, map.Source.ProjectId).OrderBy(x => x.DirMetadata + "/" + x.Name).ToList();
+                    List<CompanyInfo> files = sourceHandler.GetItemsByRange(searchPath, map.Source.ProjectId).OrderBy(x => x.Address + "/" + x.Name).ToList();
                     folderFiles.AddRange(files.Cast<object>());
                 }
                 else
@@ -116,7 +116,7 @@ namespace Talnelia._360Sync.WindowsSync
                                 if (fileEntry != null)
                                 {
                                     name = fileEntry.Name;
-                                    id = fileEntry.Id;
+                                    id = fileEntry.Id.ToString();
                                     description = fileEntry.Description;
                                     category = fileEntry.Category;
                                     reference = fileEntry.Reference;
@@ -135,7 +135,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     bool exists = keyItems.Any(x => x.Name == name);
                                     if (exists)
                                     {
-                                        itemKey = keyItems.FirstOrDefault(x => x.Name == name).Key;
+                                        itemKey = keyItems.FirstOrDefault(x => x.Name == name).Id;
                                     }
 
                                     Tuple<string, string, string, string, string, string> newItem;
@@ -144,11 +144,11 @@ namespace Talnelia._360Sync.WindowsSync
                                         // An empty or whitespace source id is sent as "unknown" so
                                         // the created item always carries an id.
                                         newItem = new Tuple<string, string, string, string, string, string>(name, string.IsNullOrWhiteSpace(id) ? "unknown" : id, description, category, reference, targetFolderId);
-                                        itemKey = targetHandler.GetItem(newItem).Key;
+                                        itemKey = targetHandler.GetItem(newItem).Id;
                                     }
 
                                     UserProducts products = targetHandler.GetUserProducts(map.Destination.ProjectId);
-                                    targetHandler.AssignItem(map.Destination.ProjectId, products.Id, itemKey);
+                                    targetHandler.SetFileMetadata(map.Destination.ProjectId, products.UserId, itemKey);
 
                                     logger.Info(nameof(SyncFolder2) + ": item '" + name + "' created.");
                                     flw.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
@@ -205,8 +205,8 @@ namespace Talnelia._360Sync.WindowsSync
                                             Name = name,
                                             ParentId = long.Parse(map.Destination.FolderId),
                                             Description = copyItem.Description,
-                                            Category = copyItem.Category,
-                                            Reference = copyItem.Reference,
+                                            Category = copyItem.Trade,
+                                            Reference = copyItem.HubId,
                                             ExternalId = copyItem.Id
                                         };
                                     }

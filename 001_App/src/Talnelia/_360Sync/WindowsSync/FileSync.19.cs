@@ -1,5 +1,6 @@
 using System;
 using App;
+using static App.AttachmentHandlerBase;
 using Talnelia._360Sync.Platform.Extension;
 
 namespace Talnelia._360Sync.WindowsSync
@@ -64,7 +65,7 @@ namespace Talnelia._360Sync.WindowsSync
                         if (child != null)
                         {
                             FileEntry4 fileInfo = new FileEntry4();
-                            SingletonHolder1307.SetPath(fileInfo, IssueQueryBuilder.GetBuilder(handler).BuildPath(child, new bool?(FeatureFlags.GetValue(8016) != 0)));
+                            SingletonHolder1307.SetPath(fileInfo, IssueQueryBuilder.GetBuilder(handler).BuildFileName(child, new bool?(FeatureFlags.GetValue(8016) != 0)));
                             string format = StringTable2.GetString(42499);
                             string eTag = InstanceHolder1378.GetETag(child);
                             DateTime? lastModified = IssueModifiedReader.GetModified(child);
@@ -76,7 +77,7 @@ namespace Talnelia._360Sync.WindowsSync
                             SharedHolder016.SetHash(fileInfo, InstanceHolder1332.Format(format, eTag, NullableCoalescer.Coalesce(modifiedOrCreated, lastModified)));
                             // lastModified is read again because the Clear call above reset it.
                             lastModified = IssueModifiedReader.GetModified(child);
-                            fileInfo.LastWriteTime = SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
+                            fileInfo.LastModified = SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
                             SingletonHolder13412.SetItem(fileInfo, child);
                             destFile = fileInfo;
                         }
@@ -103,7 +104,7 @@ namespace Talnelia._360Sync.WindowsSync
                             SingletonHolder1307.SetPath(fileInfo2, CachedItemPathReader.GetPath(descendant));
                             SharedHolder016.SetHash(fileInfo2, VervainSlot.GetHash(descendant));
                             DateTime? lastModified2 = ValueHolder126.GetModified(descendant);
-                            fileInfo2.LastWriteTime = SyncFlag98.HasValue(ref lastModified2) ? DateValue.GetValue(ref lastModified2) : Sentinel41.GetCreated(descendant);
+                            fileInfo2.LastModified = SyncFlag98.HasValue(ref lastModified2) ? DateValue.GetValue(ref lastModified2) : Sentinel41.GetCreated(descendant);
                             SingletonHolder13412.SetItem(fileInfo2, descendant);
                             destFile = fileInfo2;
                         }

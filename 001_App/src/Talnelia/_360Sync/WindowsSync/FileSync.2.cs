@@ -46,10 +46,10 @@ namespace Talnelia._360Sync.WindowsSync
         {
             if (issueType == FolderBrowserForm.ProcoreIssues.Issues)
             {
-                return api.Accounts.GetIssues(projectId, UploadJobHolder.Job);
+                return api.Accounts.QueryRootCauses(projectId, UploadJobHolder.Job);
             }
 
-            return api.Accounts.GetRfis(projectId, IssueJobHolder.Job);
+            return api.Accounts.QueryObservations(projectId, IssueJobHolder.Job);
         }
 
         private object ReadIssueValue(
@@ -141,7 +141,7 @@ namespace Talnelia._360Sync.WindowsSync
                 PunchItem punchItem = ValueCaster.ToValue(item);
                 issue.Title = punchItem.Name;
                 issue.Description = StripHtml(punchItem.Description);
-                issue.LocationDetails = ResolveFileSyncPath(punchItem.Location, issueType, data.Platform);
+                issue.LocationDetails = ResolveFileSyncPath(punchItem.Location?.Name, issueType, data.ProjectPlatform);
 
                 if (punchItem.DueDate.HasValue)
                 {
@@ -153,9 +153,9 @@ namespace Talnelia._360Sync.WindowsSync
             else if (issueType == FolderBrowserForm.ProcoreIssues.RFIs)
             {
                 Issue4 rfi = SyncResultItemCaster.Cast(item);
-                issue.Title = rfi.Subject;
-                issue.Description = StripHtml(rfi.Question);
-                issue.LocationDetails = ResolveFileSyncPath(rfi.Location, issueType, data.Platform);
+                issue.Title = rfi.Name;
+                issue.Description = StripHtml(rfi.Description);
+                issue.LocationDetails = ResolveFileSyncPath(rfi.Location, issueType, data.ProjectPlatform);
 
                 if (rfi.DueDate.HasValue)
                 {
@@ -164,10 +164,10 @@ namespace Talnelia._360Sync.WindowsSync
 
                 // The owner is set only when a user id is found; otherwise OwnerId keeps its
                 // default.
-                string ownerId = api.Accounts.FindUserId(rfi.ReceivedFrom, data.UserMap);
+                string ownerId = api.Accounts.FindUserId(rfi.CreatedBy, data.Assignees);
                 if (!string.IsNullOrEmpty(ownerId))
                 {
-                    issue.OwnerId = ownerId;
+                    issue.Owner = ownerId;
                 }
             }
             else
@@ -212,10 +212,10 @@ namespace Talnelia._360Sync.WindowsSync
             var record = new IssueRecord();
             // Only Id is null-guarded here; the Title access below still dereferences the issue,
             // so a null issue throws there.
-            record.ExternalId = lookup.KeyName?.Id ?? string.Empty;
-            record.SourceIssue = lookup.KeyName;
-            record.Subject = lookup.KeyName.Title;
-            record.Question = lookup.KeyName.Description;
+            record.SourceIssueId = lookup.KeyName?.Id ?? string.Empty;
+            record.SourceIssueData = lookup.KeyName;
+            record.Name = lookup.KeyName.Title;
+            record.Description = lookup.KeyName.Description;
             record.Status = ResolveIssueMessage(lookup.KeyName.Status, FolderBrowserForm.ProcoreIssues.RFIs);
 
             DateTime dueDate = default;
@@ -231,7 +231,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             // If no user map entry matches, the default pair has a null value, and that null is
             // passed to GetUserId.
-            KeyValuePair<string, string> assignee = data.UserMap.FirstOrDefault(lookup.MatchesKey);
+            KeyValuePair<string, string> assignee = data.Assignees.FirstOrDefault(lookup.MatchesKey);
             record.AssigneeId = api.Accounts.GetUserId(assignee.Value);
 
             return record;
@@ -246,8 +246,8 @@ namespace Talnelia._360Sync.WindowsSync
             var changeEvent = new ChangeEvent();
             // Only Id is null-guarded; the Title access below still dereferences the issue, so a
             // null issue throws there.
-            changeEvent.ExternalId = issue?.Id ?? string.Empty;
-            changeEvent.Title = issue.Title;
+            changeEvent.SourceIssueId = issue?.Id ?? string.Empty;
+            changeEvent.Name = issue.Title;
             changeEvent.Description = issue.Description;
 
             DateTime dueDate = default;
@@ -257,17 +257,17 @@ namespace Talnelia._360Sync.WindowsSync
                 // an offset is read as UTC before conversion.
                 if (DateTime.TryParse(issue.DueDate, null, DateTimeStyles.AssumeUniversal, out dueDate))
                 {
-                    changeEvent.DueDate = dueDate.ToUniversalTime();
+                    changeEvent.Due = dueDate.ToUniversalTime();
                 }
             }
 
             // State keeps the matching status text only on a case-insensitive match; every other
             // status, including null, maps to the second state value.
-            changeEvent.State = string.Equals(issue.Status, StringTable2.Get(6682), StringComparison.OrdinalIgnoreCase)
+            changeEvent.WorkflowStatus = string.Equals(issue.Status, StringTable2.Get(6682), StringComparison.OrdinalIgnoreCase)
                 ? StringTable2.Get(6682)
                 : StringTable2.Get(9230);
             changeEvent.Status = ResolveIssueMessage(issue.Status, FolderBrowserForm.ProcoreIssues.Issues);
-            changeEvent.SourceIssue = issue;
+            changeEvent.SourceIssueData = issue;
 
             return changeEvent;
         }

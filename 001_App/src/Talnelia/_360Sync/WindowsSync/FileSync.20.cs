@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using App;
+using static App.AttachmentHandlerBase;
 using Talnelia._360Sync.Platform.Extension;
 
 namespace Talnelia._360Sync.WindowsSync
@@ -25,7 +26,7 @@ namespace Talnelia._360Sync.WindowsSync
                 if (FolderQueryFactory.Invoke(connection) == null || SentinelMarker003.Invoke(FolderQueryFactory.Invoke(connection)) == null)
                     return ValueHolder.Value;
 
-                ProcoreDocumentClient client = FolderQueryFactory.Invoke(connection).Documents;
+                ProcoreDocumentClient client = FolderQueryFactory.Invoke(connection).Items;
                 long projectId = SingletonHolder08810.Invoke(SentinelMarker003.Invoke(FolderQueryFactory.Invoke(connection)));
                 var filter = new RfiFilter();
                 SingletonHolder1359.Invoke(filter, EmptyListProvider.Value);
@@ -154,7 +155,7 @@ namespace Talnelia._360Sync.WindowsSync
                 if (FolderQueryFactory.Invoke(connection) == null || SentinelMarker003.Invoke(FolderQueryFactory.Invoke(connection)) == null)
                     return ValueHolder.Value;
 
-                List<Submittal> submittals = FolderQueryFactory.Invoke(connection).Submittals.GetSubmittals(
+                List<Submittal> submittals = FolderQueryFactory.Invoke(connection).Invoices.FetchRecordDetails(
                     SingletonHolder08810.Invoke(SentinelMarker003.Invoke(FolderQueryFactory.Invoke(connection))),
                     FeatureFlags.GetValue(8328) != 0,
                     FeatureFlags.GetValue(8332) != 0,

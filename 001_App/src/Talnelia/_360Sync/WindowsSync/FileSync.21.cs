@@ -32,24 +32,24 @@ namespace Talnelia._360Sync.WindowsSync
 				// The export direction is checked first. If the source is issue management but the
 				// target is not file storage, control falls through to the import check and then
 				// to the warning.
-				if (mapping.Source.ConnectionName.SatisfiesRequirements(IntegrationExtensions.Requirements.ISSUE_MANAGEMENT))
+				if (mapping.Source.Name.SatisfiesRequirements(IntegrationExtensions.Requirements.ISSUE_MANAGEMENT))
 				{
-					if (FlagChecker.IsSatisfied(mapping.Target.ConnectionName, RequirementConverter.Convert(IntegrationExtensions.Requirements.FILE_STORAGE)))
+					if (FlagChecker.IsSatisfied(mapping.Destination.Name, RequirementConverter.Convert(IntegrationExtensions.Requirements.FILE_STORAGE)))
 					{
 						string[] exportPathParts = new string[]
 						{
-							mapping.Target.FolderPath,
-							mapping.Target.FileName
+							mapping.Destination.FolderId,
+							mapping.Destination.FileId
 						};
 
 						string exportPath = Path.Combine(exportPathParts);
 						logger.Info(StringTable2.Get(46171), exportPath);
 
-						DocumentClient3 sourceClient = ResultInfoCast.CastToResultInfo(Context.SourceIntegration).DocumentClient;
+						DocumentClient3 sourceClient = ResultInfoCast.CastToResultInfo(Context.Source).Connection;
 						string projectId = mapping.Source.ProjectId;
-						string containerId = mapping.Source.ContainerId;
-						logger.Debug(StringTable2.Get(7364), mapping.Source.ConnectionName, mapping.Source.ProjectId);
-						logger.Debug(StringTable2.Get(7393), mapping.Source.ConnectionName, mapping.Source.ContainerId);
+						string containerId = mapping.Source.HubId;
+						logger.Debug(StringTable2.Get(7364), mapping.Source.Name, mapping.Source.ProjectId);
+						logger.Debug(StringTable2.Get(7393), mapping.Source.Name, mapping.Source.HubId);
 
 
 						Dictionary<string, string> destinationExtensionMappings = new Dictionary<string, string>();
@@ -81,18 +81,18 @@ namespace Talnelia._360Sync.WindowsSync
 
 						// A null or empty issue list skips the file write, leaves the counts at
 						// zero and ends at the message after this block.
-						if (importData.Issues != null)
+						if (importData.IssuesListForDownload != null)
 						{
-							if (importData.Issues.Count > 0)
+							if (importData.IssuesListForDownload.Count > 0)
 							{
 								CompleteMappingLog();
 
 								// The workbook is written only when IsFileAccessible returns
-								// false. Otherwise the mapping ends with DESTINATION_FILE_LOCKED.
+								// false. Otherwise the mapping ends with LockFailed.
 								if (!WindowsSyncIntegration.IsFileAccessible(exportPath))
 								{
 									IssueCatalog catalog = new IssueCatalog();
-									catalog.Columns = new Dictionary<string, PropertyDefinition>();
+									catalog.IssuesPropertyDefinitions = new Dictionary<string, PropertyDefinition>();
 
 									// Letters are handed out only to columns that have options, in
 									// enumeration order. For example, if the first and third
@@ -100,13 +100,13 @@ namespace Talnelia._360Sync.WindowsSync
 									// column gets "".
 									int listColumn = 'A';
 
-									foreach (KeyValuePair<string, FormColumn> column in importData.Columns)
+									foreach (KeyValuePair<string, FormColumn> column in importData.PropertyMappings)
 									{
 										string listColumnName = "";
 
-										if (column.Value.Options != null)
+										if (column.Value.DropdownList != null)
 										{
-											if (column.Value.Options.Count > 0)
+											if (column.Value.DropdownList.Count > 0)
 											{
 												char listColumnLetter = (char)listColumn;
 												listColumnName = listColumnLetter.ToString();
@@ -114,108 +114,108 @@ namespace Talnelia._360Sync.WindowsSync
 											}
 										}
 
-										Dictionary<string, PropertyDefinition> columns = catalog.Columns;
+										Dictionary<string, PropertyDefinition> columns = catalog.IssuesPropertyDefinitions;
 										string key = column.Key;
 										PropertyDefinition definition = new PropertyDefinition();
-										definition.Name = column.Value.Name;
+										definition.Title = column.Value.Title;
 										definition.Key = column.Key;
-										definition.Type = column.Value.Type;
-										definition.Required = column.Value.Required;
-										definition.Options = column.Value.Options;
-										definition.Format = column.Value.Format;
-										definition.Group = column.Value.Group;
-										definition.ListColumn = listColumnName;
+										definition.Position = column.Value.Position;
+										definition.IsRequired = column.Value.IsRequired;
+										definition.DropdownsList = column.Value.DropdownList;
+										definition.IsEditable = column.Value.IsEditable;
+										definition.IsDropdownRecordSpecific = column.Value.IsDropdownRecordSpecific;
+										definition.DropdownsColumnIndex = listColumnName;
 										// A repeated column key would throw here, but keys come
 										// from a dictionary, so each appears once.
 										columns.Add(key, definition);
 									}
 
-									catalog.Rows = new List<IssueMap>();
+									catalog.IssuesList = new List<IssueMap>();
 
-									foreach (Dictionary<string, FieldOption2> issue in importData.Issues)
+									foreach (Dictionary<string, FieldOption2> issue in importData.IssuesListForDownload)
 									{
 										IssueMap row = new IssueMap();
-										row.Fields = new Dictionary<string, DropdownValue>();
+										row.Issue = new Dictionary<string, DropdownValue>();
 
 										foreach (KeyValuePair<string, FieldOption2> field in issue)
 										{
-											Dictionary<string, DropdownValue> fields = row.Fields;
+											Dictionary<string, DropdownValue> fields = row.Issue;
 											string fieldKey = field.Key;
 											DropdownValue value = new DropdownValue();
 											value.Value = field.Value.Value;
-											value.DisplayValue = field.Value.DisplayValue;
-											value.Id = field.Value.Id;
+											value.DropdownList = field.Value.DropdownList;
+											value.DropdownRange = field.Value.DropdownRange;
 											fields.Add(fieldKey, value);
 										}
 
-										catalog.Rows.Add(row);
+										catalog.IssuesList.Add(row);
 									}
 
-									logger.Debug(StringTable2.Get(46327), mapping.Source.ConnectionName, importData.ProjectName);
-									logger.Debug(StringTable2.Get(46380), mapping.Source.ConnectionName, (object)importData.IssueTypes.Count);
-									logger.Debug(StringTable2.Get(46455), mapping.Source.ConnectionName, (object)importData.Users.Count);
-									logger.Debug(StringTable2.Get(46528), mapping.Source.ConnectionName, (object)importData.Companies.Count);
-									logger.Debug(StringTable2.Get(46599), mapping.Source.ConnectionName, (object)importData.Locations.Count);
-									logger.Debug(StringTable2.Get(46674), mapping.Source.ConnectionName, (object)importData.Columns.Count);
-									logger.Debug(StringTable2.Get(46761), mapping.Source.ConnectionName, (object)importData.RootCauses.Count);
-									logger.Debug(StringTable2.Get(46897), mapping.Source.ConnectionName, exportPath);
+									logger.Debug(StringTable2.Get(46327), mapping.Source.Name, importData.ContainerId?.IssueContainerId);
+									logger.Debug(StringTable2.Get(46380), mapping.Source.Name, (object)importData.IssueTypes.Count);
+									logger.Debug(StringTable2.Get(46455), mapping.Source.Name, (object)importData.ProjectUsers.Count);
+									logger.Debug(StringTable2.Get(46528), mapping.Source.Name, (object)importData.Categories.Count);
+									logger.Debug(StringTable2.Get(46599), mapping.Source.Name, (object)importData.Locations.Count);
+									logger.Debug(StringTable2.Get(46674), mapping.Source.Name, (object)importData.PropertyMappings.Count);
+									logger.Debug(StringTable2.Get(46761), mapping.Source.Name, (object)importData.RootCauses.Count);
+									logger.Debug(StringTable2.Get(46897), mapping.Source.Name, exportPath);
 
 									WindowsSyncIntegration.WriteWorksheet(exportPath, catalog);
-									logger.Info(StringTable2.Get(8325), mapping.Source.ConnectionName);
+									logger.Info(StringTable2.Get(8325), mapping.Source.Name);
 
 									// Every exported row counts as processed, so Processed and
 									// Total are equal.
-									issueSummary.SuccessfulIssues = catalog.Rows.Count;
-									issueSummary.TotalIssues = catalog.Rows.Count;
+									issueSummary.SuccessfulIssues = catalog.IssuesList.Count;
+									issueSummary.TotalIssues = catalog.IssuesList.Count;
 									processedFiles.Add(new FileInfo(Path.GetFullPath(exportPath)));
 
 									return foundDiffs;
 								}
 
 								logger.Error(StringTable2.Get(46956), exportPath);
-								mappingLogWriter.SetStatus(FileSyncMappingTerminalStatus.DESTINATION_FILE_LOCKED);
+								mappingLogWriter.MarkTerminalStatus(FileSyncMappingTerminalStatus.LockFailed);
 								return false;
 							}
 						}
 
-						logger.Info(StringTable2.Get(47126), mapping.Source.ConnectionName);
+						logger.Info(StringTable2.Get(47126), mapping.Source.Name);
 						return foundDiffs;
 					}
 				}
 
-				if (FlagChecker.IsSatisfied(mapping.Source.ConnectionName, RequirementConverter.Convert(IntegrationExtensions.Requirements.FILE_STORAGE)))
+				if (FlagChecker.IsSatisfied(mapping.Source.Name, RequirementConverter.Convert(IntegrationExtensions.Requirements.FILE_STORAGE)))
 				{
-					if (mapping.Target.ConnectionName.SatisfiesRequirements(IntegrationExtensions.Requirements.ISSUE_MANAGEMENT))
+					if (mapping.Destination.Name.SatisfiesRequirements(IntegrationExtensions.Requirements.ISSUE_MANAGEMENT))
 					{
 						string[] importPathParts = new string[]
 						{
-							mapping.Source.FolderPath,
-							mapping.Source.FileName
+							mapping.Source.FolderId,
+							mapping.Source.FileId
 						};
 
 						string importPath = Path.Combine(importPathParts);
 
 						// As on export, the import proceeds only when IsFileAccessible returns
-						// false. Otherwise the mapping ends with SOURCE_FILE_LOCKED.
+						// false. Otherwise the mapping ends with LockFailed.
 						if (!WindowsSyncIntegration.IsFileAccessible(importPath))
 						{
 							logger.Info(StringTable2.Get(47276), importPath);
 
-							DocumentClient3 targetClient = ResultInfoCast.CastToResultInfo(Context.TargetIntegration).DocumentClient;
-							string projectId = mapping.Target.ProjectId;
-							string containerId = mapping.Target.ContainerId;
-							logger.Debug(StringTable2.Get(7364), mapping.Target.ConnectionName, mapping.Target.ProjectId);
-							logger.Debug(StringTable2.Get(7393), mapping.Target.ConnectionName, mapping.Target.ContainerId);
+							DocumentClient3 targetClient = ResultInfoCast.CastToResultInfo(Context.Destination).Connection;
+							string projectId = mapping.Destination.ProjectId;
+							string containerId = mapping.Destination.HubId;
+							logger.Debug(StringTable2.Get(7364), mapping.Destination.Name, mapping.Destination.ProjectId);
+							logger.Debug(StringTable2.Get(7393), mapping.Destination.Name, mapping.Destination.HubId);
 
 							List<Dictionary<string, string>> rows = WindowsSyncIntegration.ReadWorksheetRows(importPath);
-							logger.Info(StringTable2.Get(47351), (object)rows.Count);
-							logger.Debug(StringTable2.Get(47430), mapping.Source.ConnectionName, mapping.Target.ConnectionName);
+							logger.Info(StringTable2.Get(47351), rows.Count.ToString());
+							logger.Debug(StringTable2.Get(47430), mapping.Source.Name, mapping.Destination.Name);
 
 							(bool, IssueSummary) result = targetClient.RunWithRetry(projectId, containerId, rows, new Action(CompleteMappingLog));
 							foundDiffs = result.Item1;
 							issueSummary = result.Item2;
 
-							logger.Info(StringTable2.Get(8284), mapping.Source.ConnectionName);
+							logger.Info(StringTable2.Get(8284), mapping.Source.Name);
 							// Set after the retry result is taken, so Total is always the number
 							// of sheet rows, whatever the returned summary held.
 							issueSummary.TotalIssues = rows.Count;
@@ -225,7 +225,7 @@ namespace Talnelia._360Sync.WindowsSync
 						}
 
 						logger.Error(StringTable2.Get(46956), importPath);
-						mappingLogWriter.SetStatus(FileSyncMappingTerminalStatus.SOURCE_FILE_LOCKED);
+						mappingLogWriter.MarkTerminalStatus(FileSyncMappingTerminalStatus.LockFailed);
 						return false;
 					}
 				}
@@ -241,7 +241,7 @@ namespace Talnelia._360Sync.WindowsSync
 			{
 				// The status is recorded before rethrowing, so the mapping log shows the
 				// cancellation even though the caller handles the exception.
-				mappingLogWriter.SetStatus(FileSyncMappingTerminalStatus.FRAMEWORK_EXCEPTION);
+				mappingLogWriter.MarkTerminalStatus(FileSyncMappingTerminalStatus.Cancelled);
 				logger.Warn(StringTable2.Get(47517));
 				throw er;
 			}

@@ -18,9 +18,9 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool IsMappingIncluded(SyncIndexFolderMapping mapping)
             {
-                if (!string.Equals(mapping.Folder.Path, Name7, StringComparison.InvariantCultureIgnoreCase))
+                if (!string.Equals(mapping.SourceFolderId, Name7, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    if (string.Equals(Context.Owner.ResolveFolderPath(mapping.Folder.Path), Name7, StringComparison.InvariantCultureIgnoreCase))
+                    if (string.Equals(Context.Owner.ResolveFolderPath(mapping.SourceFolderId), Name7, StringComparison.InvariantCultureIgnoreCase))
                     {
                         return true;
                     }
@@ -46,9 +46,9 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool IsFolderIncluded(SyncIndexFolderMapping mapping)
             {
-                if (!string.IsNullOrWhiteSpace(mapping.FolderId))
+                if (!string.IsNullOrWhiteSpace(mapping.SourceFolderId))
                 {
-                    return string.Equals(parentFilter.Context.Owner.ResolveFolderPath(mapping.FolderId), relativePath, StringComparison.InvariantCultureIgnoreCase);
+                    return string.Equals(parentFilter.Context.Owner.ResolveFolderPath(mapping.SourceFolderId), relativePath, StringComparison.InvariantCultureIgnoreCase);
                 }
                 return false;
             }
@@ -150,8 +150,8 @@ namespace Talnelia._360Sync.WindowsSync
                 ProjectFile projectFile = entry.Metadata as ProjectFile;
                 if (projectFile != null)
                 {
-                    Rfi rfi = projectFile.Parent as Rfi;
-                    if (rfi != null && !projectFile.Deleted)
+                    Rfi rfi = projectFile.source_data as Rfi;
+                    if (rfi != null && !projectFile.is_deleted)
                     {
                         return rfi.DiskId == referenceItem.DiskId;
                     }
@@ -195,12 +195,12 @@ namespace Talnelia._360Sync.WindowsSync
                 ProjectFile projectFile = entry.Metadata as ProjectFile;
                 if (projectFile != null)
                 {
-                    Submittal submittal = projectFile.Parent as Submittal;
+                    Submittal submittal = projectFile.source_data as Submittal;
                     if (submittal != null)
                     {
-                        if (!projectFile.Deleted)
+                        if (!projectFile.is_deleted)
                         {
-                            return submittal.DiskId == referenceValue.DiskId;
+                            return submittal.Id == referenceValue.Id;
                         }
                     }
                 }
@@ -218,7 +218,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool MatchesIdValue(Submittal submittal)
             {
-                return submittal.DiskId == expectedIdValue;
+                return submittal.Id == expectedIdValue;
             }
         }
 
@@ -233,15 +233,15 @@ namespace Talnelia._360Sync.WindowsSync
             }
 
             /// <summary>
-            /// All of path, ProjectId, type id and section size must agree with referenceKey; the
+            /// All of path, number, type id and spec section must agree with referenceKey; the
             /// first mismatch returns false.
             /// </summary>
             internal bool IsReferenceLookupMatch(Submittal submittal)
             {
                 long parsedSize = default(long);
-                if (string.Equals(submittal.Path.TrimStart('/'), lookupValue))
+                if (string.Equals(submittal.SubmittalFolderPath.TrimStart('/'), lookupValue))
                 {
-                    if (string.Equals(submittal.ProjectId, referenceClosure.referenceKey.ProjectId))
+                    if (string.Equals(submittal.Number, referenceClosure.referenceKey.CustomIdentifier))
                     {
                         SubmittalType2 submittalType = submittal.Type;
                         string typeId;
@@ -257,27 +257,27 @@ namespace Talnelia._360Sync.WindowsSync
                         }
                         if (string.Equals(typeId, referenceClosure.referenceKey.TypeId))
                         {
-                            // A blank or unparseable Size on the key counts as zero, so it matches
-                            // only a section whose Size is 0, for example "" or "abc" against Size
-                            // 0.
-                            if (string.IsNullOrWhiteSpace(referenceClosure.referenceKey.Size) || !long.TryParse(referenceClosure.referenceKey.Size, out parsedSize))
+                            // A blank or unparseable SpecId on the key counts as zero, so it
+                            // matches only a section whose Id is 0, for example "" or "abc"
+                            // against Id 0.
+                            if (string.IsNullOrWhiteSpace(referenceClosure.referenceKey.SpecId) || !long.TryParse(referenceClosure.referenceKey.SpecId, out parsedSize))
                             {
-                                SpecificationSection section = submittal.Section;
+                                SpecificationSection section = submittal.SpecificationSection;
                                 // A submittal with no Section never matches, even when the
                                 // expected size is zero.
                                 if (section == null)
                                 {
                                     return false;
                                 }
-                                long sectionSize = section.Size;
+                                long sectionSize = section.Id;
                                 return sectionSize == 0;
                             }
-                            SpecificationSection matchedSection = submittal.Section;
+                            SpecificationSection matchedSection = submittal.SpecificationSection;
                             if (matchedSection == null)
                             {
                                 return false;
                             }
-                            return matchedSection.Size == parsedSize;
+                            return matchedSection.Id == parsedSize;
                         }
                     }
                 }
@@ -297,7 +297,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Compares the lookup's Item with the label FormatLabel builds for the entry,
                 // ordinally.
-                return string.Equals(issueLookup.Item, FileSync.FormatLabel(entry));
+                return string.Equals(issueLookup.Key, FileSync.FormatLabel(entry));
             }
         }
 
@@ -311,7 +311,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool HasIssueIdMatch(IssueRecord2<TFirst, TSecond> record)
             {
-                return string.Equals(issueIndex.Item, record.IssueId);
+                return string.Equals(issueIndex.Key, record.IssueId);
             }
         }
 
@@ -355,9 +355,9 @@ namespace Talnelia._360Sync.WindowsSync
                 ProjectFile projectFile = entry.Metadata as ProjectFile;
                 if (projectFile != null)
                 {
-                    if (projectFile.Id == expectedLocale.Id)
+                    if (projectFile.id == expectedLocale.id)
                     {
-                        Submittal submittal = projectFile.Parent as Submittal;
+                        Submittal submittal = projectFile.source_data as Submittal;
                         if (submittal != null)
                         {
                             SubmittalStatus status = submittal.Status;
@@ -412,9 +412,9 @@ namespace Talnelia._360Sync.WindowsSync
                     // equal ignoring case, so two blank directories do not count as a match.
                     if (!string.IsNullOrWhiteSpace(pathContext.Directory))
                     {
-                        if (!string.IsNullOrWhiteSpace(item.Directory))
+                        if (!string.IsNullOrWhiteSpace(item.Category))
                         {
-                            return string.Equals(pathContext.Directory, item.Directory,
+                            return string.Equals(pathContext.Directory, item.Category,
                                 StringComparison.InvariantCultureIgnoreCase);
                         }
                     }

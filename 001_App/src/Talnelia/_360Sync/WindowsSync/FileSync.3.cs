@@ -1,5 +1,4 @@
 using App;
-using Talnelia._360Sync.Module.Data;
 using Talnelia._360Sync.Platform.Extension;
 using WelvaVia.Logging;
 using System;
@@ -45,15 +44,15 @@ namespace Talnelia._360Sync.WindowsSync
                 return;
 
             List<FileAttachment> attachments;
-            if (issueType == ProcoreIssues.PunchItems)
+            if (issueType == ProcoreIssues.PunchList)
             {
                 // The item is fetched again by id so the attachment list reflects the current
                 // state, not the copy passed in.
                 int punchItemId = ValueCaster.ToValue(procoreItem).Id;
-                PunchItem punchItem = procoreClient.Accounts.GetPunchItem(procoreProjectId, punchItemId);
+                PunchItem punchItem = procoreClient.Accounts.GetRootCause(procoreProjectId, punchItemId);
                 List<FileAttachment> itemAttachments = punchItem?.Attachments ?? new List<FileAttachment>();
                 List<FileAttachment> responseAttachments =
-                    (procoreClient.Accounts.GetPunchItemResponses(procoreProjectId, punchItemId) ?? new List<AttachmentsResponse>())
+                    (procoreClient.Accounts.GetRootCauseDetails(procoreProjectId, punchItemId) ?? new List<AttachmentsResponse>())
                     .Where(response => response.Attachments != null)
                     .SelectMany(response => response.Attachments)
                     .ToList();
@@ -64,10 +63,10 @@ namespace Talnelia._360Sync.WindowsSync
             else if (issueType == ProcoreIssues.RFIs)
             {
                 Issue4 rfi = SyncResultItemCaster.Cast(procoreItem);
-                Issue4 currentRfi = procoreClient.Accounts.GetRfi(procoreProjectId, rfi.Id);
+                Issue4 currentRfi = procoreClient.Accounts.GetObservation(procoreProjectId, rfi.Id);
                 List<FileAttachment> rfiAttachments = currentRfi?.Attachments ?? new List<FileAttachment>();
                 List<FileAttachment> replyAttachments =
-                    (procoreClient.Accounts.GetRfiReplies(procoreProjectId, rfi.Id) ?? new List<AttachmentSet>())
+                    (procoreClient.Accounts.GetObservationCounts(procoreProjectId, rfi.Id) ?? new List<AttachmentSet>())
                     .Where(reply => reply.Attachments != null)
                     .SelectMany(reply => reply.Attachments)
                     .ToList();
@@ -159,7 +158,7 @@ namespace Talnelia._360Sync.WindowsSync
                 return;
 
             long procoreItemId;
-            if (issueType == ProcoreIssues.PunchItems)
+            if (issueType == ProcoreIssues.PunchList)
             {
                 procoreItemId = ValueCaster.ToValue(procoreItem).Id;
             }
@@ -181,15 +180,15 @@ namespace Talnelia._360Sync.WindowsSync
                 // The version id is preferred as the sync key so a new version of the same item
                 // counts as unsynced; without one the item id is used, and an empty key results
                 // when both are missing.
-                string syncKey = string.IsNullOrEmpty(relatedFile.VersionId)
-                    ? (relatedFile.ItemId ?? string.Empty)
-                    : relatedFile.VersionId;
+                string syncKey = string.IsNullOrEmpty(relatedFile.Urn)
+                    ? (relatedFile.Id ?? string.Empty)
+                    : relatedFile.Urn;
 
                 if (sif.SyncedAttachmentIds.Contains(syncKey))
                     continue;
                 // Files without an item id cannot be fetched, so they are skipped after the key
                 // check and never recorded.
-                if (string.IsNullOrEmpty(relatedFile.ItemId))
+                if (string.IsNullOrEmpty(relatedFile.Id))
                     continue;
 
                 string fileName = string.IsNullOrEmpty(relatedFile.Name) ? StringTable2.Get(9358) : relatedFile.Name;
@@ -203,15 +202,15 @@ namespace Talnelia._360Sync.WindowsSync
 
                 try
                 {
-                    documentClient.DeleteItem(relatedFile.ItemId, localFilePath);
+                    documentClient.DeleteItem(relatedFile.Id, localFilePath);
                     string uploadId = procoreClient.UploadAttachment(procoreProjectId, localFilePath);
-                    if (issueType == ProcoreIssues.PunchItems)
+                    if (issueType == ProcoreIssues.PunchList)
                     {
-                        procoreClient.Accounts.AttachToPunchItem(procoreProjectId, procoreItemId, uploadId);
+                        procoreClient.Accounts.AddTagToItem(procoreProjectId, procoreItemId, uploadId);
                     }
                     else if (issueType == ProcoreIssues.RFIs)
                     {
-                        procoreClient.Accounts.AttachToRfi(procoreProjectId, procoreItemId, uploadId);
+                        procoreClient.Accounts.AddTagToObservation(procoreProjectId, procoreItemId, uploadId);
                     }
                     // Recorded only once the attach call returns, so a failure at any earlier step
                     // leaves the file eligible for another attempt.

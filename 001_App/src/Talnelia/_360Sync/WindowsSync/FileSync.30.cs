@@ -49,7 +49,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
         }
 
-        private sealed class FileTarget
+        private sealed partial class FileTarget
         {
             public string prefix;
             public string suffix;
@@ -79,7 +79,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// Holds the names a field is tested against. Each method returns a FeatureFlags value on
         /// its null or empty path instead of a fixed result.
         /// </summary>
-        private sealed class SyncContext
+        private sealed partial class SyncContext
         {
             public string startName;
             public string endName;
@@ -106,7 +106,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
         }
 
-        private sealed class PathInfo
+        private sealed partial class PathInfo
         {
             public string extension;
         }

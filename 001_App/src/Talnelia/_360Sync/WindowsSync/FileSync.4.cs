@@ -150,16 +150,16 @@ namespace Talnelia._360Sync.WindowsSync
             AttachmentHandlerBase handler = query as AttachmentHandlerBase;
             if (handler != null)
             {
-                string projectId = syncConfigMapping.projectId.ToString();
-                foreach (BudgetItem budgetItem in handler.Budget.GetItems(projectId))
+                string projectId = syncConfigMapping.Source.ProjectId;
+                foreach (BudgetItem budgetItem in handler.Connection.ListEntries2(projectId))
                 {
                     BudgetSyncEntry syncEntry = new BudgetSyncEntry();
                     syncEntry.Item = budgetItem;
-                    // The code falls back to the description, then to the literal "Unknown", so it
-                    // is never null.
-                    syncEntry.Code = budgetItem.Code ?? budgetItem.Description ?? "Unknown";
-                    syncEntry.Description = budgetItem.Description;
-                    syncEntry.Amount = budgetItem.Amount;
+                    // The code falls back to the name, then to the literal "Unknown", so it is
+                    // never null.
+                    syncEntry.Code = budgetItem.Code ?? budgetItem.Name ?? "Unknown";
+                    syncEntry.Description = budgetItem.Name;
+                    syncEntry.Amount = FormatBudgetAmount(budgetItem);
                     syncItems.Add(syncEntry);
                 }
             }
@@ -169,8 +169,8 @@ namespace Talnelia._360Sync.WindowsSync
                 if (procoreConnection != null)
                 {
                     // Parse throws if the configured project id is not numeric.
-                    long projectId = long.Parse(syncConfigMapping.projectId.ToString());
-                    List<ProjectSummary> budgetViews = procoreConnection.Client.Budgets.GetViews(projectId).ToList();
+                    long projectId = long.Parse(syncConfigMapping.Source.ProjectId);
+                    List<ProjectSummary> budgetViews = procoreConnection.Connection.Organisations.ListLabels(projectId).ToList();
                     if (!budgetViews.Any())
                     {
                         logger.Warn("No budget views were found for the project.");
@@ -182,16 +182,16 @@ namespace Talnelia._360Sync.WindowsSync
                     long budgetViewId = budgetViews.First().Id;
                     logger.Info(string.Format("Using budget view {0} ({1})", budgetViews.First().Name, (object)budgetViewId));
 
-                    foreach (BudgetLineItem lineItem in procoreConnection.Client.Budgets.GetLineItems(projectId, budgetViewId).ToList())
+                    foreach (BudgetLineItem lineItem in procoreConnection.Connection.Organisations.ListMembers(projectId, budgetViewId).ToList())
                     {
                         BudgetSyncEntry syncEntry = new BudgetSyncEntry();
                         syncEntry.LineItem = lineItem;
-                        // The code comes from the custom field first, then from the cost code id,
-                        // then "Unknown". The description is empty when the line item has no
-                        // custom field.
-                        syncEntry.Code = ReadCustomFieldValue(lineItem.CustomField) ?? lineItem.CostCodeId?.ToString() ?? "Unknown";
-                        syncEntry.Description = lineItem.CustomField != null ? lineItem.CustomField.Label : string.Empty;
-                        syncEntry.Amount = lineItem.Amount.ToString();
+                        // The code comes from the WBS code field first, then from the WBS code id,
+                        // then "Unknown". The description is empty when the line item has no WBS
+                        // code field.
+                        syncEntry.Code = ReadCustomFieldValue(lineItem.WbsCode) ?? lineItem.WbsCodeId?.ToString() ?? "Unknown";
+                        syncEntry.Description = lineItem.WbsCode != null ? lineItem.WbsCode.Name : string.Empty;
+                        syncEntry.Amount = lineItem.OriginalBudgetAmount;
                         syncItems.Add(syncEntry);
                     }
                 }

@@ -17,7 +17,7 @@ namespace Talnelia._360Sync.WindowsSync
         {
             var pathMatch = new PathMatchClosure();
             pathMatch.pathContext = entry;
-            string containerId = mapping.Destination.Id;
+            string containerId = mapping.Destination.ProjectId;
             // Line-item entries are matched on the normalized code, because new line items are
             // created with a normalized code; budget entries are matched on the raw code.
             pathMatch.pathFilter = entry.LineItem != null ? NormalizeValue(entry.Code) : entry.Code;
@@ -45,7 +45,7 @@ namespace Talnelia._360Sync.WindowsSync
                     string name = entry.Name;
                     if (!CompareAmounts(amount, existing.Amount))
                     {
-                        update.Amount = amount;
+                        update.Amount = ParseNullableDecimal(amount);
                         // A line item is always stored with quantity 1, so its amount carries the
                         // whole total.
                         update.Quantity = 1m;
@@ -70,7 +70,7 @@ namespace Talnelia._360Sync.WindowsSync
                 if (toStore)
                 {
                     logger.Info(StringTable2.Get(10535) + entry.Name + StringTable2.Get(10570));
-                    handler.Client.UpdateBudgetItem(containerId, existing.Id, update);
+                    handler.Connection.FindEntryByKey(containerId, existing.Id, update);
                     logger.Info(StringTable2.Get(10587) + entry.Name + StringTable2.Get(10604));
                     return StringTable2.Get(10663);
                 }
@@ -96,7 +96,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 BudgetLineItem lineItem = entry.LineItem;
                 newItem = new ContractLineItem();
-                IssueCustomField costCode = lineItem.CostCode;
+                IssueCustomField costCode = lineItem.WbsCode;
                 string code;
                 if (costCode == null)
                 {
@@ -108,11 +108,11 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 newItem.Code = NormalizeValue(code);
                 newItem.Name = entry.Name;
-                newItem.Value = ResolveName(lineItem);
-                newItem.Unit = lineItem.Unit;
-                // The quantity falls back to 1 only when UnitQuantity is empty; otherwise Quantity
-                // is parsed.
-                newItem.Quantity = string.IsNullOrEmpty(lineItem.UnitQuantity) ? 1m : ParseNullableDecimal(lineItem.Quantity);
+                newItem.Value = ParseNullableDecimal(ResolveName(lineItem));
+                newItem.Unit = lineItem.Uom;
+                // The quantity falls back to 1 only when Quantity is empty; otherwise it is
+                // parsed.
+                newItem.Quantity = string.IsNullOrEmpty(lineItem.Quantity) ? 1m : ParseNullableDecimal(lineItem.Quantity);
             }
             else
             {
@@ -126,7 +126,7 @@ namespace Talnelia._360Sync.WindowsSync
                 return null;
             }
 
-            BudgetItem created = handler.Client.CreateBudgetItem(containerId, newItem);
+            BudgetItem created = handler.Connection.FindEntry(containerId, newItem);
             // This message is logged before the result is checked, so it also appears when
             // creation returned null.
             logger.Info(StringTable2.Get(10587) + entry.Name + StringTable2.Get(10821));

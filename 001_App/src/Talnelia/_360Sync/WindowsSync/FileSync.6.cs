@@ -16,7 +16,7 @@ namespace Talnelia._360Sync.WindowsSync {
             var target = new FileTarget();
             BudgetLineItem lineItem = PayloadReader.Invoke(entry);
             IssueCustomField field = lineItem == null ? null : Marker15.Call(lineItem);
-            target.FileName = field == null ? DefaultPath.Value : InboxMonitor.Call(field);
+            target.prefix = field == null ? DefaultPath.Value : InboxMonitor.Call(field);
 
             string groupName = field == null ? null : SingletonHolder070.Call(field);
             if (groupName == null) {
@@ -26,12 +26,12 @@ namespace Talnelia._360Sync.WindowsSync {
                 }
             }
 
-            if (InstanceHolder0527.Call(target.FileName)) {
+            if (InstanceHolder0527.Call(target.prefix)) {
                 return FeatureFlags.GetValue(2764);
             }
 
-            var folders = FolderQueryFactory.Invoke(connection).Documents.ListFolders(projectId).ToList();
-            IssueCustomField existing = folders.FirstOrDefault(target.MatchesEntry);
+            var folders = FolderQueryFactory.Invoke(connection).Organisations.ListFolders(projectId).ToList();
+            IssueCustomField existing = folders.FirstOrDefault(target.HasPrefix);
             if (existing != null) {
                 return InstanceHolder10010.Invoke(existing);
             }
@@ -57,7 +57,7 @@ namespace Talnelia._360Sync.WindowsSync {
                 while (Quarter.Call(ref enumerator)) {
                     TrackInfo track = SingletonHolder1046.Call(ref enumerator);
 
-                    MetadataTag tag = SingletonHolder028.Invoke(track);
+                    AlbumInfo tag = SingletonHolder028.Invoke(track);
                     string tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11537)) && !NullableChecker.Call(ref titleFieldId)) {
                         titleFieldId = TealCrest.Invoke(SingletonHolder028.Invoke(track));
@@ -86,19 +86,19 @@ namespace Talnelia._360Sync.WindowsSync {
             // With no field, the shared batch list is used in place of the field's own tracks.
             List<TrackInfo> fieldTracks = field == null ? BatchListHolder.Batches : UploadIdentitySentinel.Call(field);
             if (fieldTracks == null || !fieldTracks.Any()) {
-                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.FileName, StringTable2.GetString(11743)));
+                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11743)));
                 return FeatureFlags.GetValue(2776);
             }
 
-            var comments = FolderQueryFactory.Invoke(connection).Documents.ListComments(projectId).ToList();
+            var comments = FolderQueryFactory.Invoke(connection).Organisations.ListComments(projectId).ToList();
             TrackInfo titleTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedTitle);
             TrackInfo artistTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedArtist);
             if (titleTrack == null || artistTrack == null) {
-                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.FileName, StringTable2.GetString(11788)));
+                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11788)));
                 return FeatureFlags.GetValue(2780);
             }
 
-            target.Title = SingletonHolder0155.Invoke(titleTrack);
+            target.suffix = SingletonHolder0155.Invoke(titleTrack);
             // An existing matching comment is reused, so repeated syncs do not add duplicates.
             // Otherwise a new top-level one is added with an empty parent, and the description
             // falls back to the title.
@@ -109,20 +109,20 @@ namespace Talnelia._360Sync.WindowsSync {
                 commentId = Marker92.Invoke(comment);
             }
             else {
-                DocumentClient2 documents = FolderQueryFactory.Invoke(connection).Documents;
-                string title = target.Title;
-                string description = SharedHolder1242.Invoke(titleTrack) ?? target.Title;
+                DocumentClient2 documents = FolderQueryFactory.Invoke(connection).Organisations;
+                string title = target.suffix;
+                string description = SharedHolder1242.Invoke(titleTrack) ?? target.suffix;
                 NullableLongResetter.ResetNullableLong(ref parentId);
                 commentId = Marker92.Invoke(documents.AddComment(projectId, title, description, parentId));
             }
 
-            var tags = FolderQueryFactory.Invoke(connection).Documents.ListTags(projectId).ToList();
-            target.Artist = SingletonHolder0155.Invoke(artistTrack);
+            var tags = FolderQueryFactory.Invoke(connection).Organisations.ListTags(projectId).ToList();
+            target.separator = SingletonHolder0155.Invoke(artistTrack);
             // Tags are only looked up, never created; a missing album is logged and ends the add,
             // though a comment made above is kept.
-            AlbumInfo album = tags.FirstOrDefault(target.MatchesAlbum);
+            AlbumInfo album = tags.FirstOrDefault(target.HasSuffix);
             if (album == null) {
-                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11879), target.Artist, StringTable2.GetString(10441)));
+                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11879), target.separator, StringTable2.GetString(10441)));
                 return FeatureFlags.GetValue(2784);
             }
 
@@ -143,7 +143,7 @@ namespace Talnelia._360Sync.WindowsSync {
             SharedHolder76.Invoke(itemRefs, artistRef);
 
             SingletonHolder1210.Invoke(group, itemRefs);
-            return InstanceHolder10010.Invoke(FolderQueryFactory.Invoke(connection).Documents.GetFolder(projectId, group));
+            return InstanceHolder10010.Invoke(FolderQueryFactory.Invoke(connection).Organisations.GetFolder(projectId, group));
         }
     }
 }

@@ -21,25 +21,25 @@ namespace Talnelia._360Sync.WindowsSync
     {
       SyncContext context = new SyncContext();
       BudgetItem budgetItem = CalendarGrid.Invoke(entry);
-      context.FilePath = budgetItem == null ? DefaultPath.Value : RatingScale.Call(budgetItem);
+      context.startName = budgetItem == null ? DefaultPath.Value : RatingScale.Call(budgetItem);
       string parentName = budgetItem != null ? SingletonHolder1038.Invoke(budgetItem) : DefaultPath.Value;
       // A file path that passes this check ends the sync before any remote call is made.
-      if (InstanceHolder0527.Call(context.FilePath))
+      if (InstanceHolder0527.Call(context.startName))
         return FeatureFlags.GetInt(2788);
 
       // The folder list is taken once and searched in memory, so matching uses that snapshot.
-      List<IssueCustomField> folders = FolderQueryFactory.Invoke(connection).Documents.ListFolders(containerId).ToList();
-      context.FileName = RaspberrySlot.Invoke(context.FilePath, (char) FeatureFlags.GetInt(2792), (char) FeatureFlags.GetInt(2796));
+      List<IssueCustomField> folders = FolderQueryFactory.Invoke(connection).Organisations.ListFolders(containerId).ToList();
+      context.endName = RaspberrySlot.Invoke(context.startName, (char) FeatureFlags.GetInt(2792), (char) FeatureFlags.GetInt(2796));
       // An existing folder is logged and its id returned directly, so no group is registered for
       // it.
-      IssueCustomField existing = folders.FirstOrDefault(new Func<IssueCustomField, bool>(context.MatchesFolder));
+      IssueCustomField existing = folders.FirstOrDefault(new Func<IssueCustomField, bool>(context.IsInRange));
       if (existing != null)
       {
         string[] message = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(2800));
         message[FeatureFlags.GetInt(2804)] = StringTable2.Get(11966);
         message[FeatureFlags.GetInt(2808)] = InboxMonitor.Invoke(existing);
         message[FeatureFlags.GetInt(2812)] = StringTable2.Get(12017);
-        message[FeatureFlags.GetInt(2816)] = context.FilePath;
+        message[FeatureFlags.GetInt(2816)] = context.startName;
         message[FeatureFlags.GetInt(2820)] = StringTable2.Get(10441);
         InstanceHolder0866.Invoke(logger, SharedHolder137.Call(message));
         return InstanceHolder10010.Invoke(existing);
@@ -64,7 +64,7 @@ namespace Talnelia._360Sync.WindowsSync
         while (Quarter.Call(ref tracks))
         {
           TrackInfo track = SingletonHolder1046.Call(ref tracks);
-          MetadataTag tag = SingletonHolder028.Invoke(track);
+          AlbumInfo tag = SingletonHolder028.Invoke(track);
           string kind = tag == null ? null : StaticInstanceHolder037.Call(tag);
           // Only the first track of each kind is kept; the continue stops a track that filled
           // firstId from also being tested for secondId.
@@ -73,7 +73,7 @@ namespace Talnelia._360Sync.WindowsSync
             firstId = new long?(TealCrest.Invoke(SingletonHolder028.Invoke(track)));
             continue;
           }
-          MetadataTag otherTag = SingletonHolder028.Invoke(track);
+          AlbumInfo otherTag = SingletonHolder028.Invoke(track);
           string otherKind = otherTag == null ? null : StaticInstanceHolder037.Call(otherTag);
           if (FlagChecker.Call(otherKind, StringTable2.Get(11556)) && !NullableChecker.Call(ref secondId))
             secondId = new long?(TealCrest.Invoke(SingletonHolder028.Invoke(track)));
@@ -93,18 +93,18 @@ namespace Talnelia._360Sync.WindowsSync
         return FeatureFlags.GetInt(2828);
       }
 
-      List<AlbumInfo> tags = FolderQueryFactory.Invoke(connection).Documents.ListTags(containerId).ToList();
-      context.DisplayName = context.FileName;
+      List<AlbumInfo> tags = FolderQueryFactory.Invoke(connection).Organisations.ListTags(containerId).ToList();
+      context.rangeName = context.endName;
       // If no tag matches, the first tag is used instead, so album is null only when the tag list
       // is empty.
       AlbumInfo album = tags.FirstOrDefault(DelegateCache.ConnectionFilterPredicate ?? (DelegateCache.ConnectionFilterPredicate = new Func<AlbumInfo, bool>(DelegateCache.Instance.HasMatchingConnectionName))) ?? tags.FirstOrDefault();
       if (album == null)
       {
-        SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(12119), context.FilePath, StringTable2.Get(10441)));
+        SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(12119), context.startName, StringTable2.Get(10441)));
         return FeatureFlags.GetInt(2832);
       }
 
-      List<CodeEntry> comments = FolderQueryFactory.Invoke(connection).Documents.ListComments(containerId).ToList();
+      List<CodeEntry> comments = FolderQueryFactory.Invoke(connection).Organisations.ListComments(containerId).ToList();
       // A matching entry is reused as is; nothing is created and no name mapping is applied.
       CodeEntry match = comments.FirstOrDefault(new Func<CodeEntry, bool>(context.MatchesEntry));
       long folderId;
@@ -114,27 +114,27 @@ namespace Talnelia._360Sync.WindowsSync
       }
       else
       {
-        int separatorIndex = StringSearcher.Invoke(context.FileName, (char) FeatureFlags.GetInt(2836));
+        int separatorIndex = StringSearcher.Invoke(context.endName, (char) FeatureFlags.GetInt(2836));
         long? parentId = default;
         NullableLongResetter.ResetNullableLong(ref parentId);
-        string leafName = context.FileName;
+        string leafName = context.endName;
         // The name is split only when the separator index is above the threshold; otherwise the
         // whole name becomes the leaf and parentId stays unset.
         if (separatorIndex > FeatureFlags.GetInt(2840))
         {
           PathInfo pathInfo = new PathInfo();
-          pathInfo.FullName = InstanceHolder0688.Invoke(context.FileName, FeatureFlags.GetInt(2844), separatorIndex);
-          leafName = ConfigReader.Invoke(context.FileName, separatorIndex + FeatureFlags.GetInt(2848));
-          string mappedName = pathInfo.FullName;
+          pathInfo.extension = InstanceHolder0688.Invoke(context.endName, FeatureFlags.GetInt(2844), separatorIndex);
+          leafName = ConfigReader.Invoke(context.endName, separatorIndex + FeatureFlags.GetInt(2848));
+          string mappedName = pathInfo.extension;
           string lookedUpName = null;
           // A nameMap hit replaces only the name passed to AddComment; the lookup and the FullName
           // argument still use the unmapped path.
-          if (nameMap != null && StaticHolder001.Invoke(nameMap, pathInfo.FullName, ref lookedUpName))
+          if (nameMap != null && StaticHolder001.Invoke(nameMap, pathInfo.extension, ref lookedUpName))
           {
             mappedName = lookedUpName;
             string[] message = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(2852));
             message[FeatureFlags.GetInt(2856)] = StringTable2.Get(12275);
-            message[FeatureFlags.GetInt(2860)] = pathInfo.FullName;
+            message[FeatureFlags.GetInt(2860)] = pathInfo.extension;
             message[FeatureFlags.GetInt(2864)] = StringTable2.Get(10428);
             message[FeatureFlags.GetInt(2868)] = mappedName;
             message[FeatureFlags.GetInt(2872)] = StringTable2.Get(10441);
@@ -145,34 +145,34 @@ namespace Talnelia._360Sync.WindowsSync
           if (parent != null)
           {
             GreenMarker.Call(ref parentId, Marker92.Invoke(parent));
-            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12328), pathInfo.FullName, (object) parentId));
+            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12328), pathInfo.extension, (object) parentId));
           }
           else
           {
             string[] message = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(2876));
             message[FeatureFlags.GetInt(2880)] = StringTable2.Get(12423);
-            message[FeatureFlags.GetInt(2884)] = pathInfo.FullName;
+            message[FeatureFlags.GetInt(2884)] = pathInfo.extension;
             message[FeatureFlags.GetInt(2888)] = StringTable2.Get(12478);
             message[FeatureFlags.GetInt(2892)] = mappedName;
             message[FeatureFlags.GetInt(2896)] = StringTable2.Get(12499);
             UploadPolicySentinel.Invoke(logger, SharedHolder137.Call(message));
 
-            DocumentClient2 documents = FolderQueryFactory.Invoke(connection).Documents;
+            DocumentClient2 documents = FolderQueryFactory.Invoke(connection).Organisations;
             long? noParent = default;
             NullableLongResetter.ResetNullableLong(ref noParent);
             // The parent folder is created without a parent of its own, so only one level of path
             // is built above the leaf.
-            CodeEntry created = documents.AddComment(containerId, pathInfo.FullName, mappedName, noParent);
+            CodeEntry created = documents.AddComment(containerId, pathInfo.extension, mappedName, noParent);
             GreenMarker.Call(ref parentId, Marker92.Invoke(created));
             // Adding the new entry to the cached list keeps later lookups in this call from
             // creating the same parent twice.
             ListAppender.Invoke(comments, created);
-            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12504), pathInfo.FullName, (object) parentId));
+            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12504), pathInfo.extension, (object) parentId));
           }
         }
-        UploadPolicySentinel.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.FileName, (object) parentId));
+        UploadPolicySentinel.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.endName, (object) parentId));
         // When parentName is null the leaf name is used for both name arguments.
-        folderId = Marker92.Invoke(FolderQueryFactory.Invoke(connection).Documents.AddComment(containerId, leafName, parentName ?? leafName, parentId));
+        folderId = Marker92.Invoke(FolderQueryFactory.Invoke(connection).Organisations.AddComment(containerId, leafName, parentName ?? leafName, parentId));
       }
 
       SegmentGroup group = new SegmentGroup();
@@ -180,7 +180,7 @@ namespace Talnelia._360Sync.WindowsSync
       // With no parentName the group name is built from the display name and the album name,
       // joined by a table string.
       if (parentName == null)
-        groupName = SingletonHolder0238.Call(context.DisplayName, StringTable2.Get(12706), AlbumNameReader.Invoke(album));
+        groupName = SingletonHolder0238.Call(context.rangeName, StringTable2.Get(12706), AlbumNameReader.Invoke(album));
       SentinelMarker097.Invoke(group, groupName);
 
       List<SegmentItemRef> items = ItemListFactory.Call();
@@ -196,7 +196,7 @@ namespace Talnelia._360Sync.WindowsSync
       SharedHolder76.Invoke(items, secondItem);
       SingletonHolder1210.Invoke(group, items);
 
-      return InstanceHolder10010.Invoke(FolderQueryFactory.Invoke(connection).Documents.GetFolder(containerId, group));
+      return InstanceHolder10010.Invoke(FolderQueryFactory.Invoke(connection).Organisations.GetFolder(containerId, group));
     }
 
     /// <summary>

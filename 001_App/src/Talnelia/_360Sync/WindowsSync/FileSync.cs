@@ -23,7 +23,7 @@ namespace Talnelia._360Sync.WindowsSync
                 issueSyncAction = IssueSyncAction.Skip;
                 return;
             }
-            if (indexFile == null || string.IsNullOrEmpty(indexFile.Path))
+            if (indexFile == null || string.IsNullOrEmpty(indexFile.DestinationFileId))
             {
                 LogWarning("Unable to read index file.");
                 issueSyncAction = IssueSyncAction.Skip;
@@ -42,32 +42,32 @@ namespace Talnelia._360Sync.WindowsSync
             if (localRecord != null)
             {
                 Issue2 procoreIssue = (Issue2)procoreItem;
-                if (issueType == FolderBrowserForm.ProcoreIssues.PunchItems)
+                if (issueType == FolderBrowserForm.ProcoreIssues.PunchList)
                 {
-                    PunchItem punchItem = (PunchItem)localRecord.Key;
-                    string number = punchItem.Number;
+                    PunchItem punchItem = (PunchItem)localRecord.SourceIssue;
+                    string number = punchItem.Reference;
                     // A number longer than the configured limit is cut to a configured start and
                     // length before comparing. That start plus length must fit within the number,
                     // or Substring throws ArgumentOutOfRangeException.
                     bool truncateNumber = number != null && number.Length > FeatureFlags.GetValue(2208);
                     string localNumber = truncateNumber ? number.Substring(FeatureFlags.GetValue(2212), FeatureFlags.GetValue(2216)) : number;
-                    if (!string.Equals(localNumber, procoreIssue.Number, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(localNumber, procoreIssue.DisplayId, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add("Wrong Revision");
                     }
-                    string name = ForgeConstants.TruncateNameParts(punchItem.Number, StripHtml(punchItem.Title)).Item2;
+                    string name = ForgeConstants.TruncateNameParts(punchItem.Reference, StripHtml(punchItem.Name)).Item2;
                     // Null and empty names count as equal, so a blank title on one side and a
                     // missing one on the other is not a difference.
-                    if (!string.Equals(name ?? "", procoreIssue.Name ?? "", StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(name ?? "", procoreIssue.Title ?? "", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (!string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(procoreIssue.Name))
+                        if (!string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(procoreIssue.Title))
                         {
                             differences.Add("Wrong Name");
                         }
                     }
                     // The local location is resolved into a sync path first, because the
                     // counterpart stores a path rather than a raw location.
-                    if (!string.Equals(ResolveFileSyncPath(punchItem.Location, issueType, platform), procoreIssue.Path, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(ResolveFileSyncPath(punchItem.Location?.Name, issueType, platform), procoreIssue.LocationDetails, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add("Wrong path");
                     }
@@ -92,25 +92,25 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else if (issueType == FolderBrowserForm.ProcoreIssues.Issues)
                 {
-                    Issue4 issue = (Issue4)localRecord.Key;
+                    Issue4 issue = (Issue4)localRecord.SourceIssue;
                     string number = issue.Number;
                     bool truncateNumber = number != null && number.Length > FeatureFlags.GetValue(2236);
                     // Issues use their own configured limit, start and length, separate from the
                     // values used for punch items.
                     string localNumber = truncateNumber ? number.Substring(FeatureFlags.GetValue(2240), FeatureFlags.GetValue(2244)) : number;
-                    if (!string.Equals(localNumber, procoreIssue.Number, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(localNumber, procoreIssue.DisplayId, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add("Wrong Revision");
                     }
-                    string name = ForgeConstants.TruncateNameParts(issue.Number, StripHtml(issue.Title)).Item2;
-                    if (!string.Equals(name ?? "", procoreIssue.Name ?? "", StringComparison.OrdinalIgnoreCase))
+                    string name = ForgeConstants.TruncateNameParts(issue.Number, StripHtml(issue.Name)).Item2;
+                    if (!string.Equals(name ?? "", procoreIssue.Title ?? "", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (!string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(procoreIssue.Name))
+                        if (!string.IsNullOrEmpty(name) || !string.IsNullOrEmpty(procoreIssue.Title))
                         {
                             differences.Add("Wrong Name");
                         }
                     }
-                    if (!string.Equals(ResolveFileSyncPath(issue.Location, issueType, platform), procoreIssue.Path, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(ResolveFileSyncPath(issue.Location, issueType, platform), procoreIssue.LocationDetails, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add("Wrong path");
                     }
@@ -127,7 +127,7 @@ namespace Talnelia._360Sync.WindowsSync
                     {
                         differences.Add("Wrong revision date");
                     }
-                    else if (indexFile.LastModified != issue.UpdatedAt)
+                    else if (indexFile.SourceLastUpdated != issue.UpdatedAt)
                     {
                         differences.Add(StringTable2.GetString(6538));
                     }
@@ -142,38 +142,38 @@ namespace Talnelia._360Sync.WindowsSync
             else
             {
                 IssueRecord2<Issue2, object> remoteRecord = sourceItem as IssueRecord2<Issue2, object>;
-                if (issueType == FolderBrowserForm.ProcoreIssues.PunchItems)
+                if (issueType == FolderBrowserForm.ProcoreIssues.PunchList)
                 {
-                    ChangeEvent sourceEvent = (ChangeEvent)remoteRecord.Value;
+                    ChangeEvent sourceEvent = (ChangeEvent)remoteRecord.MappedDestIssue;
                     PunchItem punchItem = (PunchItem)procoreItem;
                     // The remote comparison is direct. The number is not truncated and the name is
                     // not stripped of HTML, unlike the local branch.
-                    if (!string.Equals(sourceEvent.Number, punchItem.Number, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(sourceEvent.Reference, punchItem.Reference, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add(StringTable2.GetString(6642));
                     }
-                    if (!string.Equals(sourceEvent.Name ?? "", punchItem.Title ?? "", StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(sourceEvent.Name ?? "", punchItem.Name ?? "", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (!string.IsNullOrEmpty(sourceEvent.Name) || !string.IsNullOrEmpty(punchItem.Title))
+                        if (!string.IsNullOrEmpty(sourceEvent.Name) || !string.IsNullOrEmpty(punchItem.Name))
                         {
                             differences.Add("Wrong Name");
                         }
                     }
-                    if (!string.Equals(sourceEvent.Path, punchItem.Path, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(sourceEvent.MtLocation?.LastOrDefault(), punchItem.Location?.Name, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add("Wrong path");
                     }
                     // Punch items compare path and location separately. Issues compare the source
                     // path against the location.
-                    if (!string.Equals(sourceEvent.Location, punchItem.Location, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(sourceEvent.MtLocation?.FirstOrDefault(), punchItem.Location?.Code, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add(StringTable2.GetString(6651));
                     }
                     // A default DateTime on the source event means it has no due date.
-                    if (sourceEvent.DueDate != default(DateTime))
+                    if (sourceEvent.Due != default(DateTime))
                     {
                         DateTime? procoreDueDate = punchItem.DueDate;
-                        if (!procoreDueDate.HasValue || sourceEvent.DueDate.Date != procoreDueDate.Value.Date)
+                        if (!procoreDueDate.HasValue || sourceEvent.Due.Date != procoreDueDate.Value.Date)
                         {
                             differences.Add("Wrong revision date");
                         }
@@ -185,7 +185,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // When both paths equal this one configured value, every difference found so
                     // far is dropped and the item is skipped. This check must stay after all other
                     // comparisons so that it clears them all.
-                    if (differences.Any() && string.Equals(punchItem.Path, StringTable2.GetString(6682), StringComparison.OrdinalIgnoreCase) && string.Equals(sourceEvent.Path, StringTable2.GetString(6682), StringComparison.OrdinalIgnoreCase))
+                    if (differences.Any() && string.Equals(punchItem.Location?.Name, StringTable2.GetString(6682), StringComparison.OrdinalIgnoreCase) && string.Equals(sourceEvent.MtLocation?.LastOrDefault(), StringTable2.GetString(6682), StringComparison.OrdinalIgnoreCase))
                     {
                         logger.Info(StringTable2.GetString(6695), StringTable2.GetString(6810));
                         differences.Clear();
@@ -193,26 +193,26 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else if (issueType == FolderBrowserForm.ProcoreIssues.Issues)
                 {
-                    IssueRecord sourceIssue = (IssueRecord)remoteRecord.Value;
+                    IssueRecord sourceIssue = (IssueRecord)remoteRecord.MappedDestIssue;
                     Issue4 issue = (Issue4)procoreItem;
-                    if (!string.Equals(sourceIssue.Number, issue.Number, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(sourceIssue.Number.ToString(), issue.Number, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add("Wrong Revision");
                     }
-                    if (!string.Equals(sourceIssue.Name ?? "", issue.Title ?? "", StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(sourceIssue.Name ?? "", issue.Name ?? "", StringComparison.OrdinalIgnoreCase))
                     {
-                        if (!string.IsNullOrEmpty(sourceIssue.Name) || !string.IsNullOrEmpty(issue.Title))
+                        if (!string.IsNullOrEmpty(sourceIssue.Name) || !string.IsNullOrEmpty(issue.Name))
                         {
                             differences.Add("Wrong Name");
                         }
                     }
-                    if (!string.Equals(sourceIssue.Path, issue.Location, StringComparison.OrdinalIgnoreCase))
+                    if (!string.Equals(sourceIssue.MtLocation?.LastOrDefault(), issue.Location, StringComparison.OrdinalIgnoreCase))
                     {
                         differences.Add("Wrong path");
                     }
                     // issue.Status is dereferenced without a null check, so the counterpart is
                     // expected to always carry a status.
-                    if (!object.Equals(sourceIssue.StatusId, issue.Status.Id))
+                    if (!object.Equals(sourceIssue.Status, issue.Status))
                     {
                         differences.Add(StringTable2.GetString(6815));
                     }
@@ -228,7 +228,7 @@ namespace Talnelia._360Sync.WindowsSync
                     {
                         differences.Add("Wrong revision date");
                     }
-                    if (sourceIssue.StatusId != issue.Status.Id)
+                    if (sourceIssue.Status != issue.Status)
                     {
                         differences.Add(StringTable2.GetString(6815));
                     }

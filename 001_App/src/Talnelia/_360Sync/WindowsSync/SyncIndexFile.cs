@@ -28,6 +28,13 @@ namespace Talnelia._360Sync.WindowsSync
 
         public SyncIndexFile() { }
 
+        /// <summary>
+        /// The index entry shared by syncs that are given none.
+        /// </summary>
+        private static readonly SyncIndexFile instance = new SyncIndexFile();
+
+        internal static SyncIndexFile GetInstance() => instance;
+
         public DateTime SourceLastUpdated { get => _sourceLastUpdated; set => _sourceLastUpdated = value; }
         public DateTime DestinationLastUpdated { get => _destinationLastUpdated; set => _destinationLastUpdated = value; }
         public string SourceVersion { get => _sourceVersion; set => _sourceVersion = value; }

@@ -8,6 +8,7 @@ namespace Talnelia._360Sync.Platform.Extension {
         string Name { get; }
         List<string> RequiredConnectionIds { get; }
         bool RequiredConnectionsMustBeConnected { get; }
+        bool IsCloudTokenExpired { get; }
         /// <summary>
         /// The returned array is untyped, so callers must know the component types for each
         /// connection type.

@@ -36,7 +36,11 @@ namespace Talnelia._360Sync.Platform.Extension
 			AmazonS3Bucket = 1L << 16,
 			// Not platforms: marks of connections whose sign-in runs in a web page.
 			Requires360WebUI = 1L << 17,
-			RequiresWebUI = 1L << 18
+			RequiresWebUI = 1L << 18,
+			// Kinds of connection an issue-management mapping joins: an issue tracker and a file
+			// store.
+			ISSUE_MANAGEMENT = 1L << 19,
+			FILE_STORAGE = 1L << 20
 		}
 
 		/// <summary>

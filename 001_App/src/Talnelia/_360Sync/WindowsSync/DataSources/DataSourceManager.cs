@@ -39,6 +39,11 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
         internal static string LatestJobRunId => Program.ExecutionId;
 
         /// <summary>
+        /// Namespace that holds the program's connector (endpoint) classes.
+        /// </summary>
+        internal static string Instance(FeatureLockRegistry featureLocks) => typeof(IIntegrationSource).Namespace;
+
+        /// <summary>
         /// Will find and return the data source that matches the given source, or null if it cannot be found
         /// </summary>
         /// <returns></returns>

@@ -1,0 +1,121 @@
+using System.Collections.Generic;
+using System.Linq;
+using App;
+using Newtonsoft.Json;
+using Talnelia._360Sync.Platform;
+using Talnelia.Bim360.Glue.Dto.Response.V1;
+using Xunit;
+
+namespace Sync.Tests.Autodesk
+{
+    /// <summary>
+    /// How the replies of the BIM 360 services become the program's records: pages with their
+    /// totals, Glue projects and folder trees, RFI permissions, tool access and the submittal
+    /// dates shown in a report.
+    /// </summary>
+    public class ReplyTests
+    {
+        [Fact]
+        public void ForgePageGivesItsResultsAndTheTotalThatDecidesTheNextPage()
+        {
+            var page = JsonConvert.DeserializeObject<PagedResult<EntryState>>(
+                "{\"results\":[{\"id\":\"1\",\"title\":\"Doors\",\"identifier\":\"08 11 00\"},{\"id\":\"2\",\"title\":\"Frames\"}]," +
+                "\"pagination\":{\"limit\":50,\"offset\":0,\"totalResults\":120}}");
+
+            Assert.Equal(new[] { "Doors", "Frames" }, page.Results.Select(spec => spec.Title));
+            Assert.Equal("08 11 00", page.Results[0].Identifier);
+            Assert.Equal(120, page.Pagination.TotalResults);
+            Assert.True(page.Pagination.TotalResults > page.Pagination.Offset + page.Pagination.Limit);
+        }
+
+        [Fact]
+        public void GlueProjectPageMapsProjectsAndPaging()
+        {
+            var page = JsonConvert.DeserializeObject<ProjectListResponseDto_V1>(
+                "{\"page\":2,\"page_size\":10,\"total_result_size\":11,\"project_list\":[{\"project_id\":\"p-9\",\"project_name\":\"Caf\u00e2 block\",\"company_id\":\"c-1\"}]}");
+
+            Assert.Equal(2, page.page);
+            Assert.Equal(11, page.total_result_size);
+            GlueProjectListResponseDto_V1 project = page.project_list.Single();
+            Assert.Equal("p-9", project.project_id);
+            Assert.Equal("Cafa block", project.ProjectName);
+        }
+
+        [Fact]
+        public void GlueFolderTreeMapsIdsChildrenDatesAndSizes()
+        {
+            var root = JsonConvert.DeserializeObject<FolderNode>(
+                "{\"object_id\":\"f-1\",\"name\":\"Models\",\"type\":\"folder\",\"folder_contents\":[" +
+                "{\"object_id\":\"m-1\",\"parent_folder_id\":\"f-1\",\"name\":\"Tower.nwd\",\"type\":\"model\",\"modified_date\":\"2024-03-12T10:15:00Z\",\"file_size\":\"2048\"}]}");
+
+            Assert.Equal("f-1", root.Id);
+            FolderNode model = root.Children.Single();
+            Assert.Equal("f-1", model.ParentId);
+            Assert.Equal(2048L, model.FileSize);
+            Assert.Equal(new System.DateTime(2024, 3, 12, 10, 15, 0), model.LastModified);
+            Assert.Null(root.FileSize);
+            Assert.Equal(System.DateTime.MinValue, root.LastModified);
+        }
+
+        [Fact]
+        public void RfiPermissionsGiveTheStatusesAndRolesOfTheUser()
+        {
+            var access = JsonConvert.DeserializeObject<RfiAccessInfo>(
+                "{\"user\":{\"id\":\"u1\",\"name\":\"Ana\"}," +
+                "\"permittedActions\":{\"createRfi\":{\"permittedStatuses\":[{\"status\":\"draft\"},{\"status\":\"submitted\",\"requiredAttributes\":[{\"name\":\"assignedTo\",\"values\":[{\"type\":\"user\",\"value\":\"u2\"}]}]}]}}," +
+                "\"workflow\":{\"roles\":[\"creator\",\"manager\"]}}");
+
+            Assert.Equal("u1", access.User.Id);
+            Assert.Equal(new[] { "draft", "submitted" }, access.PermittedActions.CreateRfi.PermittedStatuses.Select(rule => rule.Status));
+            Assert.Equal("u2", access.PermittedActions.CreateRfi.PermittedStatuses[1].RequiredAttributes.Single().Values.Single().Value);
+            Assert.Equal(new[] { "creator", "manager" }, access.Workflow.Roles);
+        }
+
+        [Fact]
+        public void ToolAccessFollowsTheUsersProductAccess()
+        {
+            var access = new UserProducts
+            {
+                Products = new List<ProductAccess>
+                {
+                    new ProductAccess { Key = "docs", Access = "member" },
+                    new ProductAccess { Key = "build", Access = "none" },
+                },
+            };
+
+            ForgeBridge.ToolAccess documents = ForgeBridge.FindToolAccess(access, "docs");
+            Assert.True(documents.HasAccess);
+            Assert.Equal("member", documents.Level);
+            Assert.False(ForgeBridge.FindToolAccess(access, "build").HasAccess);
+            Assert.True(ForgeBridge.FindToolAccess(access, "build", "docs").HasAccess);
+            Assert.False(ForgeBridge.FindToolAccess(null, "docs").HasAccess);
+        }
+
+        [Fact]
+        public void FieldFolderListingKeepsTheNamesBelowThePath()
+        {
+            // The path separator is a hidden text (empty in this build), so every name that
+            // continues the path counts as below it.
+            string[] names = { "Plans", "Plans/Level 1", "Specs", "" };
+
+            Assert.Equal(new[] { "Plans", "Plans/Level 1", "Specs" }, Bim360Connector.FilterNames("", names, false));
+            Assert.Equal(new[] { "Plans/Level 1" }, Bim360Connector.FilterNames("Plans", names, false));
+            Assert.Equal(new[] { "Plans/Level 1" }, Bim360Connector.FilterNames("plans", names, true));
+            Assert.Empty(Bim360Connector.FilterNames("plans", names, false));
+        }
+
+        [Fact]
+        public void SubmittalReportDateJoinsDueDateLeadTimeAndResponse()
+        {
+            var submittal = new Submittal2
+            {
+                DueDate = new System.DateTime(2024, 3, 12),
+                LeadTime = 15,
+                RespondedAt = new System.DateTime(2024, 3, 20),
+            };
+
+            Assert.Equal("12 Mar 2024 (lead time 15) 20 Mar 2024", Talnelia._360Sync.WindowsSync.Utils.ForgeSubmittalPdfHelper.HandleDate(submittal));
+            Assert.Equal("None", Talnelia._360Sync.WindowsSync.Utils.ForgeSubmittalPdfHelper.HandleDate(new Submittal2()));
+        }
+    }
+}
