@@ -5,6 +5,9 @@ using System.Reflection;
 using Talnelia._360Sync.Platform;
 using Xunit;
 
+// Tests here change the process's current folder and shared settings: they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Sync.Tests.Core
 {
     /// <summary>
