@@ -163,8 +163,8 @@ namespace Talnelia._360Sync.WindowsSync
 									WindowsSyncIntegration.WriteWorksheet(exportPath, catalog);
 									logger.Info(StringTable2.Get(8325), mapping.Source.Name);
 
-									// Every exported row counts as processed, so Processed and
-									// Total are equal.
+									// Every exported row counts as processed, so
+									// SuccessfulIssues and TotalIssues are equal.
 									issueSummary.SuccessfulIssues = catalog.IssuesList.Count;
 									issueSummary.TotalIssues = catalog.IssuesList.Count;
 									processedFiles.Add(new FileInfo(Path.GetFullPath(exportPath)));
@@ -216,7 +216,7 @@ namespace Talnelia._360Sync.WindowsSync
 							issueSummary = result.Item2;
 
 							logger.Info(StringTable2.Get(8284), mapping.Source.Name);
-							// Set after the retry result is taken, so Total is always the number
+							// Set after the retry result is taken, so TotalIssues is always the number
 							// of sheet rows, whatever the returned summary held.
 							issueSummary.TotalIssues = rows.Count;
 							processedFiles.Add(new FileInfo(Path.GetFullPath(importPath)));

@@ -41,7 +41,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
 
             /// <summary>
-            /// A mapping with a null, empty or whitespace FolderId never matches, so
+            /// A mapping with a null, empty or whitespace SourceFolderId never matches, so
             /// ResolveFolderPath is only asked to resolve real ids.
             /// </summary>
             internal bool IsFolderIncluded(SyncIndexFolderMapping mapping)

@@ -210,8 +210,8 @@ namespace Talnelia._360Sync.WindowsSync
                     {
                         differences.Add("Wrong path");
                     }
-                    // issue.Status is dereferenced without a null check, so the counterpart is
-                    // expected to always carry a status.
+                    // The statuses are compared as they stand, so a missing status on one side
+                    // counts as a difference.
                     if (!object.Equals(sourceIssue.Status, issue.Status))
                     {
                         differences.Add(StringTable2.GetString(6815));
