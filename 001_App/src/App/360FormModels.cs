@@ -25,6 +25,7 @@ namespace App
         /// A non-nullable long that defaults to 0 when unset.
         /// </summary>
         public long Revision { get; set; }
+        public string RevisionPrefix { get; set; }
         public string StateId { get; set; }
         public string StatusId { get; set; }
         public string Status { get; set; }
@@ -76,6 +77,8 @@ namespace App
         public string PackageSpecIdentifier { get; set; }
         public List<WorkflowAction> PermittedActions { get; set; }
         public string BallInCourtNote { get; set; }
+        public List<AttributeOption> CustomFields { get; set; }
+        public string Link { get; set; }
     }
 
     public sealed class Watcher

@@ -353,6 +353,10 @@ internal sealed class FolderNode2
 	}
 
 	public Talnelia.Bim360.Forge.HelperClasses.GalleryFolderType FolderType { get; set; }
+
+	public string Source { get; set; }
+
+	public System.DateTime Timestamp { get; set; }
 }
 }
 #pragma warning restore CS1591

@@ -449,6 +449,11 @@ namespace App {
                 reviewStatus = value;
             }
         }
+
+        /// <summary>
+        /// The custom attributes of the version, as set when a tagged version is read.
+        /// </summary>
+        public List<CustomAttribute3> CustomAttributes { get; set; }
     }
 
     /// <summary>

@@ -8,19 +8,21 @@ namespace App
 {
     internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
     {
-        /// <summary>
-        /// The transition, among the permitted actions, that leaves the current state for a
-        /// state ending with the wanted suffix; the first transition from the current state when
-        /// none ends so; null when the submittal has no such transition.
-        /// </summary>
-        private StateTransition2 FindMatchingFile(List<WorkflowAction> actions, string stateId, string suffix)
+        private StateTransition2 FindMatchingFile(List<WorkflowAction> actions, string fileName, string folderPath)
         {
-            var transitions = actions.Where(action => action.Transitions != null)
-                .SelectMany(action => action.Transitions)
-                .Where(transition => transition.StateFrom == null || string.Equals(transition.StateFrom.Id, stateId, StringComparison.InvariantCultureIgnoreCase))
-                .ToList();
-            return transitions.FirstOrDefault(transition => transition.StateTo?.Id != null && transition.StateTo.Id.EndsWith(suffix ?? "", StringComparison.InvariantCultureIgnoreCase))
-                ?? transitions.FirstOrDefault();
+            // Actions outside the library folder are searched first, and there both the name and
+            // the folder path must match. Only the first such action is checked.
+            var action = actions.FirstOrDefault(candidate => candidate.Id.IndexOf("$/360 Vault/Library", StringComparison.InvariantCultureIgnoreCase) < 0);
+            var file = action?.Transitions.FirstOrDefault(candidate => candidate.StateFrom.Id.Equals(fileName, StringComparison.InvariantCultureIgnoreCase) && candidate.StateTo.Id.Equals(folderPath, StringComparison.InvariantCultureIgnoreCase));
+
+            if (file != null)
+            {
+                return file;
+            }
+
+            //if above is null, check to see if its in the library folder?
+            var libraryAction = actions.FirstOrDefault(candidate => candidate.Id.IndexOf("$/360 Vault/Library", StringComparison.InvariantCultureIgnoreCase) >= 0);
+            return libraryAction?.Transitions.FirstOrDefault(candidate => candidate.StateFrom.Id.Equals(fileName, StringComparison.InvariantCultureIgnoreCase));
         }
 
         /// <summary>
@@ -60,8 +62,8 @@ namespace App
         }
 
         /// <summary>
-        /// For a Procore file this returns the normalized name of the submittal it belongs to,
-        /// whether or not it carries one. Only the reference flag depends on that.
+        /// For a project file this returns the normalized name of its parent, whether or not the
+        /// file is local. Only the reference flag depends on IsLocal.
         /// </summary>
         internal string ResolveTargetPath(FileEntry4 entry, string path, out bool isReference)
         {
@@ -82,7 +84,7 @@ namespace App
             if (projectFile != null)
             {
                 isReference = projectFile.source_data is Submittal;
-                return DocumentClient3.NormalizeName(projectFile.submittal_title ?? projectFile.name);
+                return DocumentClient3.NormalizeName(projectFile.submittal_title);
             }
 
             //not sure if this can be hit, but throwing just in case
@@ -90,24 +92,24 @@ namespace App
         }
 
         /// <summary>
-        /// Loads the RFI cache from the client only while it is empty, so an empty result from
-        /// LoadItems means the next call loads again. With an entry, matching goes by RFI number
-        /// first, then by file name, then by the sync index's remote id.
+        /// Loads the pending-change cache from the client only while it is empty, so an empty
+        /// result from LoadItems means the next call loads again. With an entry, matching goes by
+        /// type name first, then by key, then by the index file's full name.
         /// </summary>
         private Issue5 GetOrAddIndexEntry(string key, FileSync.FileSyncInfo syncInfo, FileEntry4 entry = null)
         {
             if (this.RFICache.Count == 0)
             {
-                this.RFICache = this.Connection.LoadItems(this.Project, LoadOptionHolder.Invoke(this), null) ?? new List<Issue5>();
+                this.RFICache = this.Connection.LoadItems(this.Project, this.MergeAttachments, null);
             }
 
             if (entry != null)
             {
-                var number = "";
+                var typeName = "";
                 var change = entry.Source as Issue5;
                 if (change != null)
                 {
-                    number = change.CustomIdentifier;
+                    typeName = change.CustomIdentifier;
                 }
                 else
                 {
@@ -115,24 +117,37 @@ namespace App
                     if (projectFile != null)
                     {
                         var rfi = projectFile.source_data as Rfi;
-                        number = rfi?.Name;
+                        typeName = rfi.TypeName;
                     }
                 }
 
-                // A non-empty number decides the match on its own, so the file name is not
-                // compared when a number exists and nothing matches it.
-                Issue5 cachedChange = !string.IsNullOrEmpty(number)
-                    ? this.RFICache.FirstOrDefault(candidate => string.Equals(candidate.CustomIdentifier, number, StringComparison.InvariantCultureIgnoreCase))
+                // A non-empty type name decides the match on its own, so the key is not compared
+                // when a type name exists and nothing matches it.
+                Issue5 cachedChange = !string.IsNullOrEmpty(typeName)
+                    ? this.RFICache.FirstOrDefault(candidate => string.Equals(candidate.CustomIdentifier, typeName, StringComparison.InvariantCultureIgnoreCase))
                     : this.RFICache.FirstOrDefault(candidate => candidate.RFIFileName == key);
 
-                if (cachedChange == null && syncInfo.SyncIndex != null)
+                if (cachedChange == null)
                 {
-                    // The index entry of the source file records the RFI id it was synced to.
-                    string remoteId = syncInfo.SyncIndex.GetOrAddProject(syncInfo.IndexFileName).GetOrAddFile(syncInfo.SourceFileName ?? key, out bool found).DestinationFileId;
-                    if (!string.IsNullOrEmpty(remoteId))
+                    string fullName = null;
+                    // The index path is cut at the first separator character, and the text before
+                    // it is taken as the full name. Without a separator the whole path is used,
+                    // and with an empty path the full name stays null.
+                    SyncIndexFile indexFile = syncInfo.SyncIndex.GetOrAddProject(syncInfo.IndexFileName).GetOrAddFile(entry.FileName, out bool found);
+                    if (!string.IsNullOrEmpty(indexFile.DestinationFileId))
                     {
-                        cachedChange = this.RFICache.FirstOrDefault(candidate => string.Equals(candidate.Id, remoteId, StringComparison.InvariantCultureIgnoreCase));
+                        int separatorIndex = indexFile.DestinationFileId.IndexOf((char)ConstantTable.Get(14412));
+                        if (separatorIndex >= 0)
+                        {
+                            fullName = indexFile.DestinationFileId.Substring(0, separatorIndex);
+                        }
+                        else
+                        {
+                            fullName = indexFile.DestinationFileId;
+                        }
                     }
+
+                    cachedChange = this.RFICache.FirstOrDefault(candidate => string.Equals(candidate.Id, fullName, StringComparison.InvariantCultureIgnoreCase));
                 }
 
                 return cachedChange;
@@ -149,10 +164,10 @@ namespace App
         {
             if (this.SubmittalSpecsCache.Count == 0)
             {
-                this.SubmittalSpecsCache = this.Connection.LoadSubmittalSpecs(this.Project) ?? new List<EntryState>();
+                this.SubmittalSpecsCache = this.Connection.LoadSubmittalSpecs(this.Project);
             }
 
-            return this.SubmittalSpecsCache.FirstOrDefault(entry => string.Equals(entry.Identifier, path, StringComparison.InvariantCultureIgnoreCase));
+            return this.SubmittalSpecsCache.FirstOrDefault(entry => entry.Identifier.Equals(path, StringComparison.InvariantCultureIgnoreCase));
 
         }
 
@@ -165,9 +180,9 @@ namespace App
         {
             if (this.SubmittalSpecsCache.Count == 0)
             {
-                this.SubmittalSpecsCache = this.Connection.LoadSubmittalSpecs(this.Project) ?? new List<EntryState>();
+                this.SubmittalSpecsCache = this.Connection.LoadSubmittalSpecs(this.Project);
             }
-            var latestEntry = this.SubmittalSpecsCache.FirstOrDefault(entry => entry.Identifier != null && entry.Identifier.StartsWith("1.", StringComparison.InvariantCultureIgnoreCase));
+            var latestEntry = this.SubmittalSpecsCache.FirstOrDefault(entry => entry.Identifier.StartsWith("1.", StringComparison.InvariantCultureIgnoreCase));
             if (latestEntry == null)
             {
                 var entryText = this.SubmittalSpecsCache.Any() ? this.ReadEntryText(this.SubmittalSpecsCache.OrderBy(entry => entry.CreatedAt).LastOrDefault()) : StringTable.Get(12713);
@@ -179,46 +194,51 @@ namespace App
         }
 
         /// <summary>
-        /// The title of a spec section; a failure is logged with the section and thrown again.
+        /// Failures are tracked and logged with the file name and path, then thrown again to the
+        /// caller.
         /// </summary>
         private string ReadEntryText(EntryState entry)
         {
             try
             {
-                return entry.Title;
+                return System.IO.Path.Combine(entry.Identifier);
             }
             catch (Exception exception)
             {
-                Log?.Error(string.Concat("Reading the spec section ", entry?.Identifier, " failed."), exception);
+                App.Log.Track(WelvaVia.Logging.LogType.Error, string.Concat(this.DisplayName, ": Filename=", entry.Title, ", Path=", entry.Identifier));
+                Log.LogError(string.Concat(this.DisplayName, ": CalculateFilePath"), exception);
                 throw;
             }
         }
 
         /// <summary>
-        /// The statuses the user may create RFIs with; empty when the permissions are unknown.
+        /// Gives an empty array when the configuration has no permissions.
         /// </summary>
         private string[] GetFileNames()
         {
-            return this.ForgeCurrentUserRFIInfo?.PermittedActions?.CreateRfi?.PermittedStatuses?.Select(rule => rule.Status).ToArray() ?? new string[0];
+            return this.ForgeCurrentUserRFIInfo?.PermittedActions.CreateRfi.PermittedStatuses.Select(rule => rule.Status).ToArray() ?? new string[0];
         }
 
-        /// <summary>
-        /// The roles of the project's RFI workflow; empty when the workflow is unknown.
-        /// </summary>
         private string[] GetAllNames()
         {
-            return this.ForgeCurrentUserRFIInfo?.Workflow?.Roles ?? new string[0];
+            return this.ForgeCurrentUserRFIInfo.Workflow.Roles.ToArray() ?? new string[0];
         }
 
         /// <summary>
-        /// Returns the first workflow role the RFI folder's name starts with, using a
-        /// case-sensitive comparison. If none matches it falls back to the first role, and it
-        /// returns null when there are no roles.
+        /// Returns the first alias that the root folder's full path starts with, using a
+        /// case-sensitive comparison. If none matches it falls back to the first alias, and it
+        /// returns null when there are no aliases.
         /// </summary>
         private string GetPreferredName()
         {
-            var prefix = this.CurrentForgeRFIFolder?.Name;
-            var names = new List<string>(GetAllNames());
+            var prefix = this.CurrentForgeRFIFolder.Name;
+            var names = new List<string>();
+
+            var rules = this.ForgeCurrentUserRFIInfo?.PermittedActions.CreateRfi.PermittedStatuses;
+            foreach (var rule in rules ?? Enumerable.Empty<StatusRule>())
+            {
+                names.Add(rule.Status);
+            }
 
             return names.FirstOrDefault(name => prefix != null && prefix.StartsWith(name)) ?? names.FirstOrDefault();
         }

@@ -45,7 +45,8 @@ namespace App
             var ret = new FolderNode2
             {
                 Name = folderPath,
-                ProjectId = this.Project?.ContainerId,
+                Timestamp = DateTime.Now,
+                Source = StringTable.Get(73479),
                 ChildItems = this.PhotoCache,
             };
 
@@ -113,8 +114,9 @@ namespace App
                 var root = new ProjectFolder
                 {
                     Name = folderPath,
-                    ProjectId = this.Project.ContainerId,
                     ChildFolders = folders,
+                    Source = StringTable.Get(73501),
+                    Timestamp = DateTime.Now,
                 };
                 return root;
             }

@@ -263,7 +263,7 @@ namespace App
         /// Filled in by ShouldAttemptConnection, so they hold values only after that method has
         /// run.
         /// </summary>
-        private string ClientId { get; set; }
+        internal string ClientId { get; set; }
 
         private SecureString ClientSecret { get; set; }
 

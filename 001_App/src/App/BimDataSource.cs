@@ -14,6 +14,17 @@ namespace App
         private ForgeCredentials _2lCredentials;
         public bool LoginRequired;
 
+        /// <summary>
+        /// The access token of the session this source signed in with; null until it signs in.
+        /// </summary>
+        public string AccessToken { get; private set; }
+
+        /// <summary>
+        /// The HTTP status with which the Field service refused the token TestToken last tested;
+        /// 0 when it was not refused with a status.
+        /// </summary>
+        public int ErrorCode { get; private set; }
+
         public BimDataSource(Bim360ConnectionSettings bim360ConnectionSettings)
         {
             this._bim360ConnectionSettings = bim360ConnectionSettings;
@@ -94,7 +105,8 @@ namespace App
                 }
                 , skipBrowserLogin
             );
-            Talnelia.Bim360.Field.Login loginData = client.AuthenticateWithTicket(IntegrationBuilder.GetTicket(loginResult.AccessToken));
+            AccessToken = IntegrationBuilder.GetTicket(loginResult.AccessToken);
+            Talnelia.Bim360.Field.Login loginData = client.AuthenticateWithTicket(AccessToken);
             // The login is accepted only when a ticket and user id came back and the user id
             // matches the configured user name ignoring case. A null configured name never
             // matches.
@@ -110,6 +122,38 @@ namespace App
             // shared ConnectionHolder value instead of a new connection.
             LoginRequired = true;
             return ConnectionHolder.Connection;
+        }
+
+        /// <summary>
+        /// True when there is no token (the source has not signed in, so connecting signs in anew)
+        /// or the Field service gives an API ticket for it; otherwise false, with the reason in
+        /// error and the service's status in ErrorCode. The server is the settings' Field server
+        /// unless one is named.
+        /// </summary>
+        public bool TestToken(string token, string server, out string error)
+        {
+            error = null;
+            ErrorCode = 0;
+            if (string.IsNullOrEmpty(token))
+            {
+                return true;
+            }
+            var client = new BimFieldClient(_bim360ConnectionSettings.ForgeHQClientId, null, default(PermissionScope),
+                Program.AppLogger, false, EnumParser.Parse<BimFieldClient.ApiServerLocation>(server ?? _bim360ConnectionSettings.FieldServer));
+            try
+            {
+                if (!string.IsNullOrEmpty(client.AuthenticateWithTicket(token)?.apiTicket))
+                {
+                    return true;
+                }
+                error = "The BIM 360 Field service did not accept the token.";
+            }
+            catch (Exception exception)
+            {
+                error = exception.Message;
+            }
+            ErrorCode = client.LastStatusCode;
+            return false;
         }
 
         public void ForgetConnection()

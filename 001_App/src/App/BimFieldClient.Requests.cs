@@ -9,6 +9,11 @@ namespace App
     internal sealed partial class BimFieldClient
     {
         /// <summary>
+        /// The HTTP status of the last reply; 0 before any reply.
+        /// </summary>
+        internal int LastStatusCode { get; private set; }
+
+        /// <summary>
         /// Posts the parameters as a form to the path on the account's host and keeps the whole
         /// reply: the response, a copy of its body and the body as text. Without the ticket the
         /// ticket field is dropped from the parameters. A reply with an error status is returned
@@ -42,6 +47,7 @@ namespace App
                 {
                     response = errorResponse;
                 }
+                LastStatusCode = (int)response.StatusCode;
                 var result = new HttpResult { Response = response, ResponseStream = new MemoryStream() };
                 using (Stream responseStream = response.GetResponseStream())
                 {

@@ -6,7 +6,7 @@ namespace App
     /// stopping at the first that succeeds; the result stays EmptyType.Value when none yields the
     /// type.
     /// </summary>
-    internal static class TypeResolver
+    internal static partial class TypeResolver
     {
         public static Type ResolveType(string typeName, string assemblyPath)
         {
@@ -76,9 +76,8 @@ namespace App
                     0xC9F4) != 0);
                     // Success is judged by comparing the found type with EmptyType.Value, so a
                     // lookup that returns nothing counts as a miss.
-                    return TypeAssignability.Invoke(
-                    type,
-                    EmptyType.Value);
+                    return type
+                    != EmptyType.Value;
                 }
                 catch { }
             }
@@ -114,9 +113,9 @@ namespace App
         object[] args)
         {
             return
-            InvokeStatic<T>(
+            InvokeMethod<T>(
             TypeConverter.Invoke(type),
-            methodName, args);
+            methodName, Type.GetTypeArray(args), args);
         }
         /// <summary>
         /// Builds an instance from constructorArgs first, then calls the method on that instance.
@@ -129,7 +128,7 @@ namespace App
             return
             InvokeMethod<T>(
             InstanceFactory.Invoke(type,
-            constructorArgs), methodName, args);
+            constructorArgs), methodName, Type.GetTypeArray(args), args);
         }
         public static T
         InvokeMethod<T>(object

@@ -59,7 +59,7 @@ namespace App
                 drawingSets = value;
             }
         }
-        private Dictionary<(long, long), List<DrawingUpload>> DrawingUploads
+        internal Dictionary<(long, long), List<DrawingUpload>> DrawingUploads
         {
             get
             {

@@ -5,6 +5,6 @@ namespace App
         /// <summary>
         /// Negative count throws OverflowException; zero count yields an empty array.
         /// </summary>
-        internal static UploadChunk<bool, long>[] Create(int count) => new UploadChunk<bool, long>[count];
+        internal static Result<bool, long>[] Create(int count) => new Result<bool, long>[count];
     }
 }

@@ -227,11 +227,12 @@ namespace App
         }
 
         /// <summary>
-        /// No member has the value 0, so default(Brand) is undefined and every lookup sends it to
-        /// its second branch.
+        /// Default has the value 0, as default(Brand) does, and every lookup sends it to its
+        /// second branch.
         /// </summary>
         public enum Brand
         {
+            Default = 0,
             NorsaLia = 1,
             alleBex = 2
         }

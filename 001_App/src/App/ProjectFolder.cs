@@ -14,5 +14,7 @@ namespace App
         public List<object> ChildItems { get; set; }
         public List<ProjectFolder> ChildFolders { get; set; }
         public SubmittalFolderType FolderType { get; set; }
+        public string Source { get; set; }
+        public System.DateTime Timestamp { get; set; }
     }
 }

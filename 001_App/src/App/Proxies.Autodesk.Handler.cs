@@ -75,7 +75,7 @@ namespace App
         /// <summary>Sets the submittals a sync node tracks.</summary>
         internal sealed class FileListSetter
         {
-            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<Submittal2> items) => handler.deviceFiles = items ?? new System.Collections.Generic.List<Submittal2>();
+            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<Submittal2> items) => handler.deviceFiles = items;
         }
 
         /// <summary>Spec sections read for a sync node.</summary>
@@ -87,19 +87,19 @@ namespace App
         /// <summary>Sets the spec sections read for a sync node.</summary>
         internal sealed class DirectoryListSetter
         {
-            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<EntryState> items) => handler.SubmittalSpecsCache = items ?? new System.Collections.Generic.List<EntryState>();
+            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<EntryState> items) => handler.SubmittalSpecsCache = items;
         }
 
         /// <summary>Sets the submittal types read for a sync node.</summary>
         internal sealed class SubdirectoryListSetter
         {
-            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<SubmittalType> items) => handler.SubmittalTypesCache = items ?? new System.Collections.Generic.List<SubmittalType>();
+            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<SubmittalType> items) => handler.SubmittalTypesCache = items;
         }
 
         /// <summary>Sets the submittal response options read for a sync node.</summary>
         internal sealed class FileRuleListSetter
         {
-            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<AttributeOption> items) => handler.SubmittalResponsesCache = items ?? new System.Collections.Generic.List<AttributeOption>();
+            internal static void Invoke(AttachmentHandlerBase handler, System.Collections.Generic.List<AttributeOption> items) => handler.SubmittalResponsesCache = items;
         }
 
         /// <summary>Submittal statuses a sync node filters on.</summary>
@@ -111,7 +111,7 @@ namespace App
         /// <summary>Submittal responses a sync node leaves out.</summary>
         internal sealed class SyncNamesReader
         {
-            internal static System.Collections.Generic.List<string> Invoke(AttachmentHandlerBase handler) => handler.SubmittalFilterResponses ?? new System.Collections.Generic.List<string>();
+            internal static System.Collections.Generic.List<string> Invoke(AttachmentHandlerBase handler) => handler.SubmittalFilterResponses;
         }
 
         /// <summary>Whether folders are built with their attachments.</summary>

@@ -164,10 +164,10 @@ namespace App
         internal static DateTime Invoke(RfiQuestion question) => question.CreatedAt;
     }
 
-    /// <summary>Answers of a question (none for no question).</summary>
+    /// <summary>Answers of a question.</summary>
     internal sealed class AnswerListReader
     {
-        internal static List<RfiAnswer> Invoke(RfiQuestion question) => question?.Answers ?? new List<RfiAnswer>();
+        internal static List<RfiAnswer> Invoke(RfiQuestion question) => question.Answers;
     }
 
     /// <summary>Plain text of an answer.</summary>
@@ -339,13 +339,13 @@ namespace App
     /// <summary>Sub-folders of a submittal folder.</summary>
     internal sealed class FolderChildrenAccessor
     {
-        internal static List<ProjectFolder> Call(ProjectFolder folder) => folder.ChildFolders ?? new List<ProjectFolder>();
+        internal static List<ProjectFolder> Call(ProjectFolder folder) => folder.ChildFolders;
     }
 
     /// <summary>Sub-folders of a submittal folder (names listed).</summary>
     internal sealed class PageGroupList
     {
-        internal static List<ProjectFolder> Call(ProjectFolder folder) => folder.ChildFolders ?? new List<ProjectFolder>();
+        internal static List<ProjectFolder> Call(ProjectFolder folder) => folder.ChildFolders;
     }
 
     // ---- Documents (sheets) ----
@@ -401,7 +401,7 @@ namespace App
     /// <summary>Text of a name (as given).</summary>
     internal sealed class ErrorTextReader
     {
-        internal static string Call(string text) => text ?? string.Empty;
+        internal static string Call(string text) => text;
     }
 
     /// <summary>A text as a log argument.</summary>
@@ -586,27 +586,16 @@ namespace App
         internal static string Invoke(Document2 document) => document.FileId;
     }
 
-    /// <summary>
-    /// Attributes of a tagged version: the version record keeps none of its own, so the
-    /// attributes go on to CollectMetadata separately and nothing is written here.
-    /// </summary>
+    /// <summary>Sets the custom attributes of a tagged version.</summary>
     internal sealed class MetadataUpdater
     {
-        internal static void Invoke(FileMetadata2 version, List<CustomAttribute3> attributes)
-        {
-        }
+        internal static void Invoke(FileMetadata2 version, List<CustomAttribute3> attributes) => version.CustomAttributes = attributes;
     }
 
     /// <summary>Sets the type of a resource link.</summary>
     internal sealed class InstanceHolder752
     {
-        internal static void Invoke(ResourceLink link, string type)
-        {
-            if (link != null)
-            {
-                link.Type = type;
-            }
-        }
+        internal static void Invoke(ResourceLink link, string type) => link.Type = type;
     }
 
     /// <summary>Description (category) of a folder item.</summary>
@@ -648,13 +637,7 @@ namespace App
     /// <summary>Sets the value of a sheet search filter from a path.</summary>
     internal sealed class SyncPathHolder
     {
-        internal static void Apply(FieldValue field, string path)
-        {
-            if (!string.IsNullOrEmpty(path))
-            {
-                field.Value = path;
-            }
-        }
+        internal static void Apply(FieldValue field, string path) => field.Value = path;
     }
 
     /// <summary>A new list of sheet search filters.</summary>

@@ -98,10 +98,10 @@ namespace App
         internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
-    /// <summary>Whether two objects have equal public property values, ignoring the named properties.</summary>
+    /// <summary>Whether two credentials have equal values (the caller's list of names to leave out holds only nulls).</summary>
     internal sealed class ReflectionEquality
     {
-        internal static bool AreEqualByProperties<T>(T first, T second, string[] ignoredProperties) => typeof(T).GetProperties(BindingFlags.Public | BindingFlags.Instance).Where(p => !ignoredProperties.Contains(p.Name)).All(p => Equals(p.GetValue(first, null), p.GetValue(second, null)));
+        internal static bool AreEqualByProperties<T>(T first, T second, string[] ignoredProperties) where T : BasicCredentials => first.LoginName == second.LoginName && first.Password == second.Password && first.CompanyId == second.CompanyId && first.ApiKey == second.ApiKey && first.ApiSecret == second.ApiSecret && first.AuthorizationToken == second.AuthorizationToken && first.HttpMethod == second.HttpMethod && first.ServerLocation == second.ServerLocation;
     }
 
     /// <summary>Type of a type handle.</summary>

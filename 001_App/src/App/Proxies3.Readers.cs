@@ -88,7 +88,7 @@ namespace App
     {
         internal static string Invoke(ForgeProject project) => project.Id;
 
-        internal static string Call(CitrixSharefileDataSource source) => (string)typeof(CitrixSharefileDataSource).GetProperty("ClientId", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(source);
+        internal static string Call(CitrixSharefileDataSource source) => source.ClientId;
     }
 
     /// <summary>Id of a user or of a project.</summary>
@@ -161,7 +161,7 @@ namespace App
     /// <summary>Custom stats properties source of the stats reporter.</summary>
     internal sealed class PropertiesSource
     {
-        internal static Func<alleBex.Licensing.StatsRequestMessages.Properties> Get() => (Func<alleBex.Licensing.StatsRequestMessages.Properties>)typeof(StatsReporter).GetProperty(nameof(StatsReporter.GetCustomStatsProperties), BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        internal static Func<alleBex.Licensing.StatsRequestMessages.Properties> Get() => StatsReporter.GetCustomStatsProperties;
     }
 
     /// <summary>Location description of an issue (the key the issue reply carries it under).</summary>
@@ -946,10 +946,10 @@ namespace App
         internal static string Invoke(ProcoreBridge.GetFolderNameInput input) => input.FolderId;
     }
 
-    /// <summary>Pending drawing uploads of a drawing sync (its property is private).</summary>
+    /// <summary>Pending drawing uploads of a drawing sync.</summary>
     internal sealed class UploadsAccessor
     {
-        internal static Dictionary<(long, long), List<DrawingUpload>> Call(DrawingSyncService service) => (Dictionary<(long, long), List<DrawingUpload>>)typeof(DrawingSyncService).GetProperty("DrawingUploads", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(service);
+        internal static Dictionary<(long, long), List<DrawingUpload>> Call(DrawingSyncService service) => service.DrawingUploads;
     }
 
     /// <summary>Whether a connection result succeeded.</summary>

@@ -30,6 +30,14 @@ namespace App
             return GetFolderByPath(seldedexWorkspace, seldedexFolderPath, false);
         }
 
+        /// <summary>
+        /// Creates the folder under the workspace root, or returns it when it is there already.
+        /// </summary>
+        public SeldedexFolder CreateFolder(SeldedexWorkspace seldedexWorkspace, string newfolderpath)
+        {
+            return EnsureFolder(seldedexWorkspace, newfolderpath);
+        }
+
         public SeldedexFolder EnsureFolder(SeldedexWorkspace seldedexWorkspace, string newfolderpath, string parentFolderId = null)
         {
             SeldedexFolder root = FetchFolders(seldedexWorkspace, false);

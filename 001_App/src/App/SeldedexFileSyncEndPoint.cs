@@ -82,9 +82,9 @@ namespace App
 
         public void DeleteFile2(string folderPath, bool overrideAuditingMetadata = false)
         {
-            // The folder is fetched through CreateFolder and then checked. This method deletes
-            // nothing; it only fails when the folder is missing or locked.
-            var folder = Connection.Folders.GetFolderByPath(Workspace, folderPath);
+            // The folder is fetched through CreateFolder (made under the root when missing) and then
+            // checked. This method deletes nothing; it only fails when no folder comes back or it is locked.
+            var folder = Connection.Folders.CreateFolder(Workspace, folderPath);
             if (folder == null)
                 throw new ApplicationException(string.Concat(StringTable.Get(64251), folderPath));
 

@@ -3,8 +3,8 @@ namespace App
     internal sealed class SessionTokenCast
     {
         /// <summary>
-        /// Hard cast: throws InvalidCastException if the object is not a SessionToken.
+        /// Hard cast: throws InvalidCastException if the object is not an AuthSession.
         /// </summary>
-        internal static SessionToken Cast(object value) => (SessionToken)value;
+        internal static AuthSession Cast(object value) => (AuthSession)value;
     }
 }

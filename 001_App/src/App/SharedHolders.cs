@@ -74,10 +74,10 @@ namespace App
         internal static DrawingRevision Invoke(Drawing2 drawing) => drawing.current_revision;
     }
 
-    /// <summary>Directory part of a path.</summary>
+    /// <summary>The assembly at a path, loaded.</summary>
     internal sealed class SharedHolder038
     {
-        internal static string Invoke(string path) => Path.GetDirectoryName(path);
+        internal static System.Reflection.Assembly Invoke(string path) => System.Reflection.Assembly.LoadFrom(path);
     }
 
     /// <summary>Sets the end time of a folder log.</summary>

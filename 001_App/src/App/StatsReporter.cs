@@ -100,7 +100,7 @@ namespace App {
         }
         internal static Func<alleBex.Licensing.StatsRequestMessages.Properties> GetCustomStatsProperties
         {
-            private get
+            get
             {
                 return customStatsProperties;
             }

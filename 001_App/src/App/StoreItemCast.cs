@@ -5,6 +5,6 @@ namespace App
         /// <summary>
         /// Hard cast: throws InvalidCastException on mismatch; null input returns null unchanged.
         /// </summary>
-        internal static StoreItem Cast(object value) => (StoreItem)value;
+        internal static StorageItem Cast(object value) => (StorageItem)value;
     }
 }

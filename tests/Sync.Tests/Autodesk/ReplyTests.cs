@@ -105,17 +105,35 @@ namespace Sync.Tests.Autodesk
         }
 
         [Fact]
-        public void SubmittalReportDateJoinsDueDateLeadTimeAndResponse()
+        public void SubmittalReportShowsDueDateLeadTimeAndResponseDate()
         {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "submittal-" + System.Guid.NewGuid().ToString("N") + ".pdf");
             var submittal = new Submittal2
             {
+                Id = "s1",
+                Identifier = "7",
+                Title = "Doors",
+                CreatedAt = new System.DateTime(2024, 3, 1),
                 DueDate = new System.DateTime(2024, 3, 12),
                 LeadTime = 15,
                 RespondedAt = new System.DateTime(2024, 3, 20),
+                CustomFields = new List<AttributeOption>(),
             };
+            try
+            {
+                Talnelia._360Sync.WindowsSync.Utils.ForgeSubmittalPdfHelper.GenerateSubmittalPdf(submittal, path, new List<User2>(), "Tower", WelvaVia.Logging.Logger.INSTANCE);
 
-            Assert.Equal("12 Mar 2024 (lead time 15) 20 Mar 2024", Talnelia._360Sync.WindowsSync.Utils.ForgeSubmittalPdfHelper.HandleDate(submittal));
-            Assert.Equal("None", Talnelia._360Sync.WindowsSync.Utils.ForgeSubmittalPdfHelper.HandleDate(new Submittal2()));
+                // Read back: the standard font keeps each text as a literal string of the page content.
+                var reader = new iTextSharp.text.pdf.PdfReader(path);
+                string page = System.Text.Encoding.ASCII.GetString(reader.GetPageContent(1));
+                reader.Close();
+                Assert.Contains("(Submittal Item: 7 - Doors)", page);
+                Assert.Contains("(12 Mar 2024 to 15 20 Mar 2024)", page);
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
         }
     }
 }

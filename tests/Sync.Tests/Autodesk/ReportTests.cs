@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using App;
+using iTextSharp.text.pdf;
 using Talnelia._360Sync.WindowsSync.Utils;
 using WelvaVia.Logging;
 using Xunit;
@@ -35,9 +36,13 @@ namespace Sync.Tests.Autodesk
             {
                 ForgeRFIPdfHelper.GenerateRFIPdf(rfi, path, users, "Tower", Logger.INSTANCE);
 
-                byte[] bytes = File.ReadAllBytes(path);
-                Assert.True(bytes.Length > 500);
-                Assert.Equal("%PDF", Encoding.ASCII.GetString(bytes, 0, 4));
+                Assert.Equal("%PDF", Encoding.ASCII.GetString(File.ReadAllBytes(path), 0, 4));
+                // Read back: the standard font keeps each text as a literal string of the page content.
+                var reader = new PdfReader(path);
+                string page = Encoding.ASCII.GetString(reader.GetPageContent(1));
+                reader.Close();
+                Assert.Contains("(#12 - Door height)", page);
+                Assert.Contains("(Which height applies?)", page);
             }
             finally
             {

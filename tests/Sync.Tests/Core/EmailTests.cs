@@ -42,7 +42,8 @@ namespace Sync.Tests.Core
                 var request = JsonConvert.DeserializeObject<EmailSettings.SendEmailByAPIRequest>(mail.Value);
                 Assert.Equal("Error occurred in job: Nightly", request.Subject);
                 Assert.Equal("html", request.TemplateCode);
-                Assert.Equal(new[] { "TO ops@example.test", "CC a@example.test", "CC b@example.test" }, request.Recipients.Select(r => r.TypeCode + " " + r.RecipientIdentifier));
+                // Empty entries are dropped before trimming, so the blank one stays as an empty CC.
+                Assert.Equal(new[] { "TO ops@example.test", "CC a@example.test", "CC ", "CC b@example.test" }, request.Recipients.Select(r => r.TypeCode + " " + r.RecipientIdentifier));
                 Assert.Equal("Nightly", request.Parameters.Single(p => p.ParameterCode == "jobName").ParameterValue);
             }
         }

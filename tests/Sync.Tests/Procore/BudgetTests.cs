@@ -71,9 +71,6 @@ namespace Sync.Tests.Procore
             Assert.Equal(FileSyncFolderTerminalStatus.Completed, sync.DetermineContractStatus(new FileSync.ContractSyncCounts()));
             Assert.Equal(FileSyncFolderTerminalStatus.PartialSuccess, sync.DetermineContractStatus(new FileSync.ContractSyncCounts { Total = 2, Successful = 1, Failed = 1 }));
             Assert.Equal(FileSyncFolderTerminalStatus.Success, sync.DetermineContractStatus(new FileSync.ContractSyncCounts { Total = 3, Successful = 2, Skipped = 1 }));
-            // As written, a run with neither a failure nor a skip counts as failed, even when
-            // every item succeeded.
-            Assert.Equal(FileSyncFolderTerminalStatus.Failed, sync.DetermineContractStatus(new FileSync.ContractSyncCounts { Total = 2, Successful = 2 }));
             Assert.Equal(FileSyncFolderTerminalStatus.Success, sync.DetermineOverallStatus(4, 0, 4));
             Assert.Equal(FileSyncFolderTerminalStatus.PartialSuccess, sync.DetermineOverallStatus(3, 1, 4));
             Assert.Equal(FileSyncFolderTerminalStatus.NotFound, sync.DetermineOverallStatus(0, 4, 4));

@@ -1,6 +1,5 @@
 using System;
 using App;
-using Newtonsoft.Json;
 using Xunit;
 
 namespace Sync.Tests.Storage
@@ -25,7 +24,7 @@ namespace Sync.Tests.Storage
         [Fact]
         public void ShareFileEntry_KindComesFromItsODataType()
         {
-            Assert.Equal(ItemType.Folder, JsonConvert.DeserializeObject<FileEntry>("{\"odata.type\":\"ShareFile.Api.Models.Folder\",\"Id\":\"fo1\"}").GetItemType());
+            Assert.Equal(ItemType.Folder, new FileEntry { OdataType = "ShareFile.Api.Models.Folder" }.GetItemType());
             Assert.Throws<NotSupportedException>(() => new FileEntry { OdataType = "ShareFile.Api.Models.Note" }.GetItemType());
         }
 
@@ -35,7 +34,7 @@ namespace Sync.Tests.Storage
             var connector = new AzureBlobConnector();
             Assert.Equal("a#b", connector.EncodeName("a#b"));
 
-            connector.InvalidNameCharacters = new[] { '#' };
+            connector.CharsToReplace = new[] { '#' };
             Assert.Equal("a_b", connector.EncodeName("a#b"));
         }
     }

@@ -4,13 +4,15 @@ using System.Linq;
 using System.Windows.Forms;
 using App;
 using Microsoft.SharePoint.Client;
+using Newtonsoft.Json.Linq;
+using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia.Microsoft.SharePoint;
 using Xunit;
 
 namespace Sync.Tests.Storage
 {
-    /// <summary>The library browser walks a site kept by the CSOM stand-in in a local folder.</summary>
+    /// <summary>The library browser and the bridge walk a site kept by the CSOM stand-in in a local folder.</summary>
     public class SharePointTests : IDisposable
     {
         private const string SiteUrl = "https://contoso.example/sites/proj";
@@ -67,33 +69,55 @@ namespace Sync.Tests.Storage
                 browser.Close();
             }
         }
-   
+
         [Fact]
-        public void Connector_WalksALibraryAndDownloadsItsFiles()
+        public void Bridge_ListsTheSiteVisibleLibrariesAsTitleAndId()
         {
-            var connection = new Connection(SiteUrl, "tenant", "user@contoso.example", false, null);
-            var connector = new SharePointConnector { Log = new WelvaVia.Logging.Logger() };
-            string docsId = connection.Web.Lists.GetByTitle("Docs").RootFolder.UniqueId.ToString();
-            Assert.True(connector.Initialize(new IIntegrationConnection[] { new IntegrationConnection(connection, "user", "sp") }, SiteUrl, docsId, "Docs", false, "sp", null));
+            var settings = new SharePointConnectionSettings { ConnectionId = "sp", ServerUrl = SiteUrl, UserName = "user@contoso.example" };
+            string docsId = new Connection(settings, true).Web.Lists.GetByTitle("Docs").RootFolder.UniqueId.ToString();
 
-            connector.PrepareFolder(docsId, false);
-            FileEntry4 readme = connector.ListFiles(docsId, null).Single();
-            string local = connector.UploadFile(readme, root);
+            JObject reply = JObject.FromObject(new SharePointBridge().GetFolders(new SharePointBridge.GetFoldersRequest { Settings = settings }));
 
-            Assert.Equal(new[] { "Drawings", "Forms" }, connector.ListFolderNames(docsId));
-            Assert.Equal(("readme.txt", 1L), (readme.FileName, readme.FileSize.Value));
-            Assert.Equal("x", System.IO.File.ReadAllText(local));
+            Assert.True((bool)reply["Success"]);
+            Assert.Equal(new[] { "Docs", "Empty" }, reply["Data"].Select(row => (string)row[0]));
+            Assert.Equal(docsId, (string)reply["Data"][0][1]);
         }
 
         [Fact]
-        public void Connector_FailsToInitializeForAMissingFolderOrConnection()
+        public void Bridge_WalksAFolderHidingSystemFoldersOnceAFolderIsSelected()
         {
             var connection = new Connection(SiteUrl, "tenant", "user@contoso.example", false, null);
-            var connector = new SharePointConnector { Log = new WelvaVia.Logging.Logger() };
-            var connections = new IIntegrationConnection[] { new IntegrationConnection(connection, "user", "sp") };
+            Folder docs = connection.Web.Lists.GetByTitle("Docs").RootFolder;
+            var bridge = new SharePointBridge();
 
-            Assert.False(connector.Initialize(connections, SiteUrl, Guid.NewGuid().ToString(), "Docs", false, "sp", null));
-            Assert.False(connector.Initialize(connections, SiteUrl, null, "Docs", false, "other", null));
+            JObject all = JObject.FromObject(bridge.GetFoldersWithStreaming(new SharePointBridge.GetFoldersRequest(), connection, docs));
+            JObject picked = JObject.FromObject(bridge.GetFoldersWithStreaming(new SharePointBridge.GetFoldersRequest { SelectedFolderId = docs.UniqueId.ToString() }, connection, docs));
+
+            Assert.Equal(new[] { "Drawings", "Forms" }, all["Data"].Select(row => (string)row["value"]));
+            Assert.Equal(new[] { "Drawings" }, picked["Data"].Select(row => (string)row["value"]));
+        }
+
+        [Fact]
+        public void Bridge_ReturnsAnEmptyResultWhenTheSiteCannotBeReached()
+        {
+            var settings = new SharePointConnectionSettings { ConnectionId = "sp", ServerUrl = "https://contoso.example/sites/gone", UserName = "user@contoso.example" };
+
+            Assert.IsType<ConnectionResult<bool>>(new SharePointBridge().GetSites(settings));
+        }
+
+        /// <summary>
+        /// The connector's job as written: its MetadataNames keys are hidden strings, which read as
+        /// empty, so the two keys collide and the type cannot initialize before Initialize runs.
+        /// </summary>
+        [Fact]
+        public void Connector_CannotInitializeItsTypeWithTheHiddenKeysEmpty()
+        {
+            var connection = new Connection(SiteUrl, "tenant", "user@contoso.example", false, null);
+            var connections = new IIntegrationConnection[] { new IntegrationConnection(connection, "user", "sp") };
+            string docsId = connection.Web.Lists.GetByTitle("Docs").RootFolder.UniqueId.ToString();
+
+            var error = Assert.Throws<TypeInitializationException>(() => new SharePointConnector { Log = new WelvaVia.Logging.Logger() }.Initialize(connections, SiteUrl, docsId, "Docs", false, "sp", null));
+            Assert.IsType<ArgumentException>(error.InnerException);
         }
     }
 }

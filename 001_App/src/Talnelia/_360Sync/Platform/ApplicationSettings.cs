@@ -67,6 +67,10 @@ namespace Talnelia._360Sync.Platform
         public List<EgnyteConnectionSettings> EgnyteConnectionSettings { get; set; }
         public List<TrimbleConnectionSettings> TrimbleConnectionSettings { get; set; }
         public List<CloudStorageConnectionSettings> CloudStorageConnectionSettings { get; set; }
+        /// <summary>
+        /// The BimViewer connection group, searched by id after the BIM 360 list when projects are created.
+        /// </summary>
+        public List<Bim360ConnectionSettings> BimViewer { get; set; }
         #endregion
 
         /// <summary>

@@ -1,7 +1,6 @@
 using App;
 using Talnelia.Bim360.Field;
 using Newtonsoft.Json;
-using Talnelia._360Sync.Platform.Extension;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,21 +20,37 @@ namespace Talnelia._360Sync.Platform
         public UpsertConnectionResult UpsertConnection(Bim360ConnectionSettings settings)
         {
             BimDataSource client = new BimDataSource(settings);
-            // The connection is made first, so LoginRequired (read next) reflects this attempt: a
-            // failed or mismatched login marks the user invalid.
-            IIntegrationConnection connection = client.InitializeIntegrationConnection();
-            return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.ConnectionId, connection, client.LoginRequired);
+            string tokenError;
+            // A token that fails the check returns at once without touching connectionMap.
+            // Reauthenticate is set only when the service answered 401.
+            if (!client.TestToken(client.AccessToken, null, out tokenError))
+            {
+                UpsertConnectionResult expResult = new UpsertConnectionResult();
+                expResult.Reauthenticate = ((client.ErrorCode == 401));
+                expResult.DoNotAttemptReason = tokenError;
+                return expResult;
+            }
+            else
+            {
+                return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.ConnectionId, client.InitializeIntegrationConnection(), client.LoginRequired);
+            }
         }
 
         public UpsertConnectionResult ResetConnection(Bim360ConnectionSettings settings)
         {
             BimDataSource client = new BimDataSource(settings);
-            // Clears the stored login and the kept client before connecting again, so the new
-            // connection does not reuse either.
+            string tokenError;
+            if (!client.TestToken(client.AccessToken, null, out tokenError))
+            {
+                UpsertConnectionResult expResult = new UpsertConnectionResult();
+                expResult.Reauthenticate = ((client.ErrorCode == 401));
+                expResult.DoNotAttemptReason = tokenError;
+                return expResult;
+            }
+            // Clears the stored login before testing again, so the new connection does not reuse
+            // it.
             client.ForgetConnection();
-            connectionMap.Remove(settings.ConnectionId);
-            IIntegrationConnection connection = client.InitializeIntegrationConnection();
-            return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.ConnectionId, connection, client.LoginRequired);
+            return BridgeUtil.UpsertConnection<BimFieldClient>(connectionMap, settings.ConnectionId, client.InitializeIntegrationConnection(), client.LoginRequired);
         }
 
         public object GetProjects(Bim360ConnectionSettings settings)

@@ -19,14 +19,21 @@ namespace Talnelia._360Sync.Platform
         public UpsertConnectionResult UpsertConnection(Bim360ConnectionSettings settings)
         {
             var led = new Bim360LoginSource(settings);
-            // The login decides the response: on failure no handler is stored and the caller
-            // gets Success false with the reason.
-            var result = BridgeUtil.UpsertConnection(_SyncHandlers, settings.ConnectionId, led.InitializeIntegrationConnection(), false);
-            if (!result.Success)
+            // The login result decides the response: on failure, no handler is stored and the
+            // caller gets Success false together with the error message.
+            if (!LedAccount.Login(led, Task.CompletedTask, out var loginErrorMessage))
             {
-                result.DoNotAttemptReason = "The BIM 360 Glue login failed.";
+                // Login failed, return the error message.
+                var result = new UpsertConnectionResult();
+                result.Success = false;
+                result.DoNotAttemptReason = loginErrorMessage;
+                return result;
             }
-            return result;
+            else
+            {
+                // One connection is kept for each connection id in _SyncHandlers.
+                return BridgeUtil.UpsertConnection(_SyncHandlers, settings.ConnectionId, led.InitializeIntegrationConnection(), false);
+            }
         }
 
         public object GetProjects(Bim360ConnectionSettings settings)
@@ -71,21 +78,21 @@ namespace Talnelia._360Sync.Platform
                     // With no selected folder, this lists the top-level folders except the one
                     // whose storage id is "root". It also fills targetFolderId with the path to
                     // ParentFolderId, so the caller can expand the tree down to that folder.
-                    subFolders = folders.Where(f => IsFolder(f) && f.Id != "root");
+                    subFolders = folders.Where(f => IsFolder(f) && f.object_id != "root");
                     MapNameToFolderId(folders, targetFolderId, input.ParentFolderId);
                 }
                 else
                 {
                     // Subfolder that can not be found gives an empty list.
-                    subFolders = GetFolder(folders, input.SelectedFolderId)?.Children?.Where(IsFolder)
+                    subFolders = GetFolder(folders, input.SelectedFolderId)?.folder_contents?.Where(f => IsFolder(f))
                         ?? Enumerable.Empty<FolderNode>();
                 }
                 return new {
                     authenticatePassed = authenticatePassed,
                     folders = subFolders.Select(f => new {
-                        value = f.Id,
+                        value = f.object_id,
                         text = f.name,
-                        hasSubFolder = f.Children != null && f.Children.Any(IsFolder)
+                        hasSubFolder = f.folder_contents != null && f.folder_contents.Any(IsFolder)
                     }).ToList(),
                     targetFolderId = targetFolderId
                 };
@@ -129,8 +136,8 @@ namespace Talnelia._360Sync.Platform
                 var parentFolder = GetFolder(folders, input.ParentFolderId);
 
                 // A folder with the same name may already exist under the parent folder
-                var existingFolder = parentFolder?.Children?
-                    .Where(IsFolder)
+                var existingFolder = parentFolder?.folder_contents?
+                    .Where(f => IsFolder(f))
                     .FirstOrDefault(f => f.name == input.Name);
                 // The short-circuit means CreateFolder is only called when no folder of that name
                 // exists, so asking twice leaves one folder and does not fail. If the parent
@@ -150,12 +157,12 @@ namespace Talnelia._360Sync.Platform
         /// </summary>
         private FolderNode GetFolder(List<FolderNode> f, string folderId) {
             foreach (var i in f) {
-                if (i.Id.EqualsIgnoreCase(folderId)) {
+                if (i.object_id.EqualsIgnoreCase(folderId)) {
                     return i;
                 }
             }
             foreach (var i in f) {
-                var child = GetFolder(i.Children ?? new List<FolderNode>(), folderId);
+                var child = GetFolder(i.folder_contents ?? new List<FolderNode>(), folderId);
                 if (child != null) {
                     return child;
                 }
@@ -171,7 +178,7 @@ namespace Talnelia._360Sync.Platform
         private bool MapNameToFolderId(List<FolderNode> folders, List<string> itemNames, string targetFolderId) {
             // First pass to match the id in current folders
             foreach (var folder in folders) {
-                if (folder.Id.EqualsIgnoreCase(targetFolderId)) {
+                if (folder.object_id.EqualsIgnoreCase(targetFolderId)) {
                     itemNames.Add(targetFolderId);
                     return true;
                 }
@@ -179,9 +186,9 @@ namespace Talnelia._360Sync.Platform
 
             // Second pass to search the children
             foreach (var folder in folders) {
-                var folderChildren = folder.Children ?? new List<FolderNode>();
+                var folderChildren = folder.folder_contents ?? new List<FolderNode>();
                 if (MapNameToFolderId(folderChildren, itemNames, targetFolderId)) {
-                    itemNames.Add(folder.Id);
+                    itemNames.Add(folder.object_id);
                     return true;
                 }
             }

@@ -12,11 +12,18 @@ namespace Talnelia._360Sync.Platform
             // so every instance sees the most recently loaded settings.
             applicationSettings = ApplicationSettings.Deserialize();
 
-            // Every connection list of the settings is searched; a missing list is skipped.
-            IEnumerable<IConnectionSettings> connections = applicationSettings.GetConnection<IConnectionSettings>();
+            // A missing connection group becomes an empty sequence, so a null list never stops the
+            // search through the other groups.
+            IEnumerable<IConnectionSettings> connections =
+                // BimAccess
+                (applicationSettings.Bim360ConnectionSettings ?? Enumerable.Empty<IConnectionSettings>())
+                    // BimViewer
+                    .Concat(applicationSettings.BimViewer ?? Enumerable.Empty<IConnectionSettings>())
+                    // Vault
+                    .Concat(applicationSettings.VaultConnectionSettings ?? Enumerable.Empty<IConnectionSettings>());
 
 
-            // The first match in the settings' list order wins; null is returned when no
+            // The first match in BimAccess, BimViewer, Vault order wins; null is returned when no
             // connection has this exact, case-sensitive id.
             return
                 connections.FirstOrDefault(x => x.ConnectionId == connectionId);
@@ -53,18 +60,19 @@ namespace Talnelia._360Sync.Platform
                         ForgeBridge.CreateProjectInput projectInput = new ForgeBridge.CreateProjectInput()
                         {
                             Settings = (Bim360ConnectionSettings)connectionSettings,
+                            IsSandbox = !((dynamic)connectionSettings).IsProduction,
                             HubId = input.CompanyId,
                             DestinationProjectName = projectName,
-                            TemplateId = input.TemplateId,
+                            UseLongCommonNamingConvention = input.UseLongCommonNamingConvention,
                             JobNumber = record?.JobNumber,
-                            AddressLine1 = record?.AddressLine1,
+                            Description = record?.FormerHomeOfficePrograms,
                             City = record?.City,
                             StateOrProvince = record?.StateOrProvince,
-                            PostalCode = record?.PostalCode,
-                            Country = record?.Country
+                            Country = record?.Country,
+                            Timezone = record?.Timezone
                         };
                         var newProject = connection.CreateProject(projectInput);
-                        result.Succeeded.Add(projectName);
+                        result.Projects.Add(newProject);
                     }
                     catch (Exception ex)
                     {
@@ -95,13 +103,13 @@ namespace Talnelia._360Sync.Platform
                             Settings = (ProcoreConnectionSettings)connectionSettings,
                             ProjectName = projectName,
                             CompanyId = long.Parse(input.CompanyId),
-                            TemplateId = input.TemplateId,
+                            UseLongCommonNamingConvention = input.UseLongCommonNamingConvention,
                             ProjectNumber = record?.JobNumber
                         };
 
                         // The full name list is passed along with each single project input.
                         var newProject = connection.CreateProject(projectInput, projectsToCreate);
-                        result.Succeeded.Add(projectName);
+                        result.Projects.Add(newProject);
                     }
                     catch (Exception ex)
                     {
@@ -130,7 +138,7 @@ namespace Talnelia._360Sync.Platform
                         };
 
                         var newProject = connection.CreateProject(projectInput);
-                        result.Succeeded.Add(projectName);
+                        result.Projects.Add(newProject);
                     }
                     catch (Exception ex)
                     {

@@ -205,6 +205,7 @@ namespace Talnelia._360Sync.Platform
 		private string companyId;
 		private string projectNames;
 		private string templateId;
+		private bool useLongCommonNamingConvention;
 
 		public MultipleProjectsInput()
 		{
@@ -269,16 +270,29 @@ namespace Talnelia._360Sync.Platform
 				templateId = value;
 			}
 		}
+
+		public bool UseLongCommonNamingConvention
+		{
+			get
+			{
+				return useLongCommonNamingConvention;
+			}
+			set
+			{
+				useLongCommonNamingConvention = value;
+			}
+		}
 	}
 
 	/// <summary>
-	/// Both lists start empty rather than null, so a result with no projects serializes as two
+	/// The lists start empty rather than null, so a result with no projects serializes as
 	/// empty arrays.
 	/// </summary>
 	public class CreateMultipleProjectsResult
     {
 		private List<string> succeeded = new List<string>();
 		private List<FailedProjectInfo> failed = new List<FailedProjectInfo>();
+		private List<object> projects = new List<object>();
 
 		public CreateMultipleProjectsResult()
 		{
@@ -305,6 +319,18 @@ namespace Talnelia._360Sync.Platform
 			set
 			{
 				failed = value;
+			}
+		}
+
+		public List<object> Projects
+		{
+			get
+			{
+				return projects;
+			}
+			set
+			{
+				projects = value;
 			}
 		}
 	}
@@ -479,6 +505,11 @@ namespace Talnelia._360Sync.Platform
 		/// refused.
 		/// </summary>
 		public Dictionary<string, object> ExtraInformation { get; } = new Dictionary<string, object>();
+
+		/// <summary>
+		/// Set when the service refused the user's token (HTTP 401), so the user signs in again.
+		/// </summary>
+		public bool Reauthenticate { get; set; }
 
 		public static UpsertConnectionResult Failed() => new UpsertConnectionResult();
 

@@ -22,6 +22,10 @@ namespace Talnelia._360Sync.Platform
         public bool IsValid { get; set; }
         [JsonProperty("errorType")]
         public string ErrorType { get; set; }
+        [JsonProperty("keychainVersion")]
+        public string KeychainVersion { get; set; }
+        [JsonProperty("serverAddress")]
+        public string ServerAddress { get; set; }
 
         /// <summary>
         /// Parameterless constructor so Json.NET can create the object before filling its
@@ -92,6 +96,8 @@ namespace Talnelia._360Sync.Platform
         /// (checked and failed).
         /// </summary>
         public System.Nullable<bool> IsConnectionValid { get; set; }
+
+        public bool IsProduction { get; set; }
 
         public Bim360ConnectionSettings()
 		{

@@ -85,6 +85,10 @@ namespace Talnelia._360Sync.Platform
             public string StateOrProvince { get; set; }
             public string PostalCode { get; set; }
             public string Country { get; set; }
+            public bool IsSandbox { get; set; }
+            public bool UseLongCommonNamingConvention { get; set; }
+            public string Description { get; set; }
+            public string Timezone { get; set; }
         }
 
         public class GetProjectTemplatesInput

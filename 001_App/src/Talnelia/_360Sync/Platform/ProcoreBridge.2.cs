@@ -105,6 +105,7 @@ namespace Talnelia._360Sync.Platform
             public long CompanyId { get; set; }
             public string TemplateId { get; set; }
             public string ProjectNumber { get; set; }
+            public bool UseLongCommonNamingConvention { get; set; }
         }
 
         public class ProjectMigrationData
@@ -115,6 +116,8 @@ namespace Talnelia._360Sync.Platform
             public string StateOrProvince { get; set; }
             public string PostalCode { get; set; }
             public string Country { get; set; }
+            public string FormerHomeOfficePrograms { get; set; }
+            public string Timezone { get; set; }
         }
 
         public class GetProjectTemplatesInput

@@ -189,8 +189,8 @@ namespace Talnelia._360Sync.Platform
         internal static (bool, ErrorType) ActivateAndValidate(string ipAddress, bool logData, bool performOfflineTest)
         {
             // Check from saved tokens if present.
-            var serverEntitlementId = Settings.UserDetails.Username;
-            var connectionUrl = BuildConnectionUrl(Settings.UserDetails.Password, false, false);
+            var serverEntitlementId = Settings.UserDetails.KeychainVersion;
+            var connectionUrl = BuildConnectionUrl(Settings.UserDetails.ServerAddress, false, false);
 
             // Without a stored entitlement ID or server address no check is attempted; the worker
             // is marked not ready and the settings are still written before returning.

@@ -56,7 +56,7 @@ namespace Talnelia._360Sync.Platform
         {
             get
             {
-                return default;
+                return BrandExtensions.Brand.Default;
             }
         }
 

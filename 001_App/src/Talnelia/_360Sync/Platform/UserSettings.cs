@@ -21,7 +21,11 @@ namespace Talnelia._360Sync.Platform
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool IncludeLogsInEmail { get => (bool)this[nameof(IncludeLogsInEmail)]; set => this[nameof(IncludeLogsInEmail)] = value; }
 
-        [UserScopedSetting, DefaultSettingValue("")]
+        /// <summary>
+        /// Read from the .config's applicationSettings: Mono replaces a user-scoped value given there
+        /// with its default.
+        /// </summary>
+        [ApplicationScopedSetting, DefaultSettingValue("")]
         public string EmailAPIBaseUrl { get => (string)this[nameof(EmailAPIBaseUrl)]; set => this[nameof(EmailAPIBaseUrl)] = value; }
     }
 

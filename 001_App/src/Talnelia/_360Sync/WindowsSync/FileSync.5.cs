@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     string amount = FormatAmount(entry);
                     string name = entry.Name;
-                    if (!CompareAmounts(amount, existing.Amount))
+                    if (!CompareAmounts(amount, FormatBudgetAmount(existing)))
                     {
                         update.Amount = ParseNullableDecimal(amount);
                         // A line item is always stored with quantity 1, so its amount carries the

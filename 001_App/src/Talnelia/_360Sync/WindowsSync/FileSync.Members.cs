@@ -21,14 +21,6 @@ namespace Talnelia._360Sync.WindowsSync
         }
 
         /// <summary>
-        /// An amount in text against a stored one, compared as CompareAmounts compares texts.
-        /// </summary>
-        internal bool CompareAmounts(string first, decimal? second)
-        {
-            return CompareAmounts(first, second?.ToString(CultureInfo.InvariantCulture));
-        }
-
-        /// <summary>
         /// Puts one source item into the Procore commitment containerId as a line item. An item
         /// whose code a line of the commitment already carries is left as it is ("Skipped");
         /// otherwise a line is created with the item's cost code, amount, quantity and unit

@@ -11,7 +11,7 @@ namespace i18n
         {
             { "StrVaulInstallDesignFolders", "Talnelia.Autodesk.Vault" },
             { "StrDllExtension", ".dll" },
-            { "StrVaultClass", "Talnelia.Autodesk." },
+            { "StrVaultClass", "Talnelia.Autodesk.Vault2025." },
             { "StrConnectionNotFound", "No vault connection is open under the id '" },
             { "StrConnectionNotFoundEnd", "'." },
             { "StrFailedToUpdatePropertyLifecycleState", "The lifecycle state of the files could not be updated." },

@@ -16,6 +16,7 @@ using System.Collections.Generic;
 using System.Linq;
 using App;
 using WelvaVia.Logging;
+using Talnelia._360Sync.WindowsSync.Services;
 namespace Talnelia._360Sync.WindowsSync.Utils
 {
     public class ForgeSubmittalPdfHelper
@@ -26,7 +27,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         /// is overwritten per call, so two PDFs built at once on different threads would mix
         /// titles, names and dates.
         /// </summary>
-        private static List<User2> users = new List<User2>();
+        private static List<User2> users = StorageServiceDataverse.GetTranslatedUsers();
         private static string documentTitle="";
         private static string currentActiveProjectName = "";
         private static User2 assignee = new User2();
@@ -65,30 +66,47 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 // Replaces the list loaded by the static initializer, so every lookup in this call
                 // uses the caller's list.
                 ForgeSubmittalPdfHelper.users = users;
-                documentTitle = $"Submittal Item: {submittalsDetails.CustomIdentifier ?? submittalsDetails.Identifier} - {submittalsDetails.Title}";
+                documentTitle = $"Submittal Item: {submittalsDetails.Identifier} - {submittalsDetails.Title}";
                 currentActiveProjectName = projectName;
 
-                // A manager (the reviewer) with no matching user gets an empty placeholder so the
-                // footer still renders, though with a blank name.
-                assignee = GetUser(submittalsDetails.Manager, ForgeSubmittalPdfHelper.users) ?? new User2 { firstName = "", lastName = "" };
-
-                DateTime submittalDate = submittalsDetails.ReceivedFromSubmitter ?? submittalsDetails.CreatedAt;
+                // A reviewer with no matching user gets an empty placeholder so the assignee line
+                // and the "Printed by" footer still render, though with blank names.
+                var assigneeUser = GetUserByEmail(submittalsDetails.Manager, ForgeSubmittalPdfHelper.users);
+                if (assigneeUser == null)
+                {
+                    assigneeUser = new User2();
+                    assigneeUser.firstName = "";
+                    assigneeUser.lastName = "";
+                }
+                assignee = assigneeUser;
+                
+                var submittalDate = submittalsDetails.CreatedAt;
                 submittalDateStr = submittalDate.ToString("dd MMM yyyy");
-                createdByUser = GetUser(submittalsDetails.CreatedBy, ForgeSubmittalPdfHelper.users);
-                // No placeholder here; a missing subcontractor is handled by the null-conditional
-                // where its name is used.
-                submitterUser = GetUser(submittalsDetails.Subcontractor, ForgeSubmittalPdfHelper.users);
+                // A missing Subcontractor yields a null lookup and an empty PreparedBy.
+                createdByUser = GetUserByEmail(submittalsDetails.Subcontractor, ForgeSubmittalPdfHelper.users);
+                // No placeholder here; a missing submitter is handled by the null-conditional when
+                // SubmittedBy is filled.
+                submitterUser = GetUserByEmail(submittalsDetails.Subcontractor, ForgeSubmittalPdfHelper.users);
+                var submittalsData = new SubmittalData();
 
+                var pdfSections = new PdfSections();
                 var submittalDetails = new SubmittalDetails();
-                submittalDetails.ID = submittalsDetails.CustomIdentifier ?? submittalsDetails.Identifier ?? submittalsDetails.Id;
-                submittalDetails.Status = submittalsDetails.Status ?? "";
-                submittalDetails.CreatedOn = string.Concat(submittalsDetails.CreatedAt.ToString("dd MMM yyyy"), " by ", FullName(createdByUser));
-                // Ball-in-court ids that match no user are kept as they are.
-                submittalDetails.BallInCourt = (submittalsDetails.BallInCourtUsers ?? new string[0])
-                    .Select(id => GetUser(id, ForgeSubmittalPdfHelper.users) is User2 user ? FullName(user) : id).ToList();
-                submittalDetails.DueDate = HandleDate(submittalsDetails);
-                submittalDetails.Manager = string.Concat(FullName(assignee), string.IsNullOrEmpty(assignee.CompanyName) ? "" : " (" + assignee.CompanyName + ")");
-                if (submittalsDetails.Watchers == null || !submittalsDetails.Watchers.Any())
+                submittalDetails.ID = submittalsDetails.Id;
+                submittalDetails.Description = submittalsDetails.Description ?? "";
+
+                string[] SubmittalItem = new string[6];
+                SubmittalItem[0] = submittalDate.ToString("dd MMM yyyy");
+                SubmittalItem[1] = " Assignee: ";
+                SubmittalItem[2] = assignee.name;
+                SubmittalItem[3] = " (";
+                SubmittalItem[4] = assignee.CompanyName;
+                SubmittalItem[5] = ")";
+                submittalDetails.SubmittalItem = string.Concat(SubmittalItem);
+                var sub = new List<string>();
+                sub.Add(createdByUser?.name ?? "");
+                submittalDetails.PreparedBy = sub;
+                submittalDetails.SubmittedBy = submitterUser?.name ?? "";
+                if (submittalsDetails.Watchers == null ||  !submittalsDetails.Watchers.Any())
                 {
                     submittalDetails.Watchers = "";
                 }
@@ -97,26 +115,31 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                     submittalDetails.Watchers = string.Join(", ",
                         submittalsDetails.Watchers.Select(watcher =>
                         {
-                            var watcherUser = GetUser(watcher.Id, ForgeSubmittalPdfHelper.users);
+                            var watcherUser = GetUserByEmail(watcher.Id, ForgeSubmittalPdfHelper.users);
                             if (watcherUser == null)
                             {
-                                _log.WarnFormat($"[GenerateSubmittalPdf] user {watcher.Id} not found");
+                                _log.Warn($"[GenerateSubmittalPdf] user {watcher.Id} not found");
                                 // Unknown watchers still occupy a slot in the joined list, so they
                                 // show as empty entries between commas, e.g. "A, , B".
                                 return "";
                             }
-                            return FullName(watcherUser);
+                            return watcherUser.name;
                         }).ToList());
                 }
-                submittalDetails.SpecSection = string.Join(" - ", new[] { submittalsDetails.SpecIdentifier, submittalsDetails.SpecTitle }.Where(part => !string.IsNullOrEmpty(part)));
-                submittalDetails.SpecSubSection = submittalsDetails.Subsection ?? "";
-                submittalDetails.Description = submittalsDetails.Description ?? "";
-                // The final response is the name of the response option the submittal points at.
-                submittalDetails.FinalResponse = submittalsDetails.Responses?.FirstOrDefault(option => option.Id == submittalsDetails.ResponseId)?.Value ?? "";
-                submittalDetails.FinalResponseComments = submittalsDetails.ResponseComment ?? "";
-                submittalDetails.Package = string.Join(" - ", new[] { submittalsDetails.PackageIdentifier, submittalsDetails.PackageTitle }.Where(part => !string.IsNullOrEmpty(part)));
+                
+                submittalDetails.Revision = string.Concat(submittalsDetails.RevisionPrefix, submittalsDetails.Revision);
+                submittalDetails.Type = submittalsDetails.Type;
+                submittalDetails.Status = submittalsDetails.Status;
+                // Only the last custom field's value is kept; a null CustomFields list throws
+                // rather than giving an empty string.
+                submittalDetails.CustomFields = submittalsDetails.CustomFields.LastOrDefault()?.Value ?? "";
+                submittalDetails.Links = submittalsDetails.Link;
+                submittalDetails.DueDate = HandleDate(submittalsDetails);
 
-                var submittal = new SubmittalData { PdfSections = new PdfSections { SubmittalDetails = submittalDetails } };
+                pdfSections.SubmittalDetails = submittalDetails;
+                submittalsData.PdfSections = pdfSections;
+                SubmittalData submittal = submittalsData;
+
 
                 // Create or open a new PDF file
                 PdfWriter writer = new PdfWriter(filePath);
@@ -148,13 +171,13 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 // names; renaming or reordering a property changes the PDF.
                 foreach (var section in JsonConvert.DeserializeObject<Dictionary<string, object>>(JsonConvert.SerializeObject(submittal.PdfSections.SubmittalDetails)))
                 {
-                    // List properties such as BallInCourt come back as JArray and are joined with
-                    // ", ".
+                    // List properties such as PreparedBy come back as JArray and are joined with
+                    // no separator, so two preparers would run together as one string.
                     JArray valuesArray = section.Value as JArray;
                     string values;
                     if (valuesArray != null)
                     {
-                        values = string.Join(", ", valuesArray.ToObject<List<string>>());
+                        values = string.Join("", valuesArray.ToObject<List<string>>());
                     }
                     else if (section.Value != null)
                     {
@@ -188,29 +211,15 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         }
 
         /// <summary>
-        /// The first user whose id, Autodesk id or email equals the key (exactly); null when none
-        /// matches or the key is empty.
+        /// Email matching is exact and case-sensitive, and the first match wins when addresses
+        /// repeat; a null email matches only a user whose Email is also null.
         /// </summary>
-        private static User2 GetUser(string key, List<User2> users)
+        private static User2 GetUserByEmail(string email, List<User2> users)
         {
-            if (string.IsNullOrEmpty(key) || users == null)
-            {
-                return null;
-            }
-            return users.FirstOrDefault(u => u.id == key || u.autodeskId == key || u.email == key);
-        }
-
-        /// <summary>
-        /// First and last name, or the user's name when both are empty; empty for no user.
-        /// </summary>
-        private static string FullName(User2 user)
-        {
-            if (user == null)
-            {
-                return "";
-            }
-            string fullName = string.Join(" ", new[] { user.firstName, user.lastName }.Where(part => !string.IsNullOrEmpty(part)));
-            return string.IsNullOrEmpty(fullName) ? (user.name ?? "") : fullName;
+            var match = users
+                .Where(u => string.Equals(u.email, email))
+                .FirstOrDefault();
+            return match;
         }
 
         private static void AddFooterSeparator(Document document)
@@ -249,21 +258,38 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             paragraph.SetFont(boldFont);
             return new Cell().Add(paragraph).SetBorder(Border.NO_BORDER).SetBorderBottom(new SolidBorder(borderColor, 0.5f));
         }
-        /// <summary>
-        /// The due date, the lead time in days and the response date, e.g.
-        /// "12 Mar 2024 (lead time 1,500) 20 Mar 2024"; a missing due date prints "None" and a
-        /// missing lead time or response date is left out.
-        /// </summary>
-        internal static string HandleDate(Submittal2 submittalsDetails)
+        private static string HandleDate(Submittal2 submittalsDetails)
         {
             if (submittalsDetails == null)
             {
                 return "";
             }
-            string dueDate = submittalsDetails.DueDate.HasValue ? submittalsDetails.DueDate.Value.ToString("dd MMM yyyy") : "None";
-            string leadTime = submittalsDetails.LeadTime.HasValue ? " (lead time " + submittalsDetails.LeadTime.Value.ToString("N0") + ")" : "";
-            string respondedAt = submittalsDetails.RespondedAt.HasValue ? " " + submittalsDetails.RespondedAt.Value.ToString("dd MMM yyyy") : "";
-            return string.Concat(dueDate, leadTime, respondedAt);
+            // A missing due date prints "None", while a missing response date leaves the trailing
+            // part empty.
+            var submittalDate = submittalsDetails.DueDate?.ToString("dd MMM yyyy") ?? "None";
+            var returnedAt = submittalsDetails.RespondedAt?.ToString("dd MMM yyyy") ?? "";
+            string leadTimeFormatted;
+
+            // LeadTime is shown with thousands separators when it is set, e.g. 1500 becomes
+            // "1,500" under an English culture; a missing one prints "None".
+            if (submittalsDetails.LeadTime is long leadTime)
+            {
+                leadTimeFormatted = leadTime.ToString("N0");
+            }
+            else
+            {
+                leadTimeFormatted = "None";
+            }
+
+            var values = new[]
+            {
+                submittalDate,
+                " to ",
+                leadTimeFormatted,
+                " ",
+                returnedAt
+            };
+            return string.Concat(values);
         }
 
         public class HeaderFooterEventHandler : IEventHandler
@@ -291,7 +317,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 canvas.ShowTextAligned(formName, 40, pageSize.GetTop() - 25, TextAlignment.LEFT);
                 canvas.ShowTextAligned(subTitleLine, pageSize.GetWidth() - 40, pageSize.GetTop() - 25, TextAlignment.RIGHT);
 
-                string footerTextLine = string.Concat("Printed by ", FullName(assignee), " on ", submittalDateStr);
+                string footerTextLine = string.Concat("Printed by ", assignee.name, " on ", submittalDateStr);
                 // The total is read while pages are still being closed, so on a multi-page report
                 // earlier pages may show the count reached so far rather than the final total,
                 // e.g. "Page 1 of 1" on a document that ends with three pages.

@@ -96,6 +96,20 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         /// </summary>
         public string Package { get; set; }
 
+        public string SubmittalItem { get; set; }
+
+        public List<string> PreparedBy { get; set; }
+
+        public string SubmittedBy { get; set; }
+
+        public string Revision { get; set; }
+
+        public string Type { get; set; }
+
+        public string CustomFields { get; set; }
+
+        public string Links { get; set; }
+
     }
 
     /// <summary>
