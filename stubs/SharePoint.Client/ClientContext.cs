@@ -8,11 +8,11 @@ using System.Net;
 
 namespace Microsoft.SharePoint.Client
 {
-    public enum BaseType { GenericList = 0, DocumentLibrary = 1 }
+    public enum BaseType { DocumentLibrary = 1 }
 
-    public enum AddFieldOptions { DefaultValue = 0, AddFieldInternalNameHint = 8 }
+    public enum AddFieldOptions { AddFieldInternalNameHint = 8 }
 
-    public enum CheckOutType { Online = 0, Offline = 1, None = 2 }
+    public enum CheckOutType { None = 2 }
 
     public class ClientObject
     {

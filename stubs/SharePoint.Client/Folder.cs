@@ -113,14 +113,8 @@ namespace Microsoft.SharePoint.Client
         internal static string VersionLabel(ClientRuntimeContext context, string url)
             => (LocalStore.ValuesOf(LocalStore.IdOf(context, url)).TryGetValue("_version", out object v) ? (int)v : 1) + ".0";
 
-        public CheckOutType CheckOutType => LocalStore.CheckedOut.Contains(UniqueId) ? CheckOutType.Online : CheckOutType.None;
-
-        public ListItem ListItemAllFields => new ListItem(Context, ServerRelativeUrl, null);
-
-        public void CheckOut()
-        {
-            lock (LocalStore.CheckedOut) LocalStore.CheckedOut.Add(UniqueId);
-        }
+        /// <summary>Nothing checks a file out here.</summary>
+        public CheckOutType CheckOutType => CheckOutType.None;
 
         public ClientResult<Stream> OpenBinaryStream() => new ClientResult<Stream>(new MemoryStream(System.IO.File.ReadAllBytes(LocalPath)));
 

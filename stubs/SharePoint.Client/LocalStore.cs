@@ -1,5 +1,5 @@
 // Stand-in for SharePoint CSOM: what the server keeps beside the files (unique ids that survive a move,
-// list item field values, added list fields, check-outs), held for the life of the process.
+// list item field values, added list fields), held for the life of the process.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,7 +13,6 @@ namespace Microsoft.SharePoint.Client
         private static readonly Dictionary<string, Guid> MovedIds = new Dictionary<string, Guid>(StringComparer.OrdinalIgnoreCase);
         internal static readonly Dictionary<Guid, Dictionary<string, object>> Values = new Dictionary<Guid, Dictionary<string, object>>();
         internal static readonly Dictionary<string, List<Field>> Fields = new Dictionary<string, List<Field>>(StringComparer.OrdinalIgnoreCase);
-        internal static readonly HashSet<Guid> CheckedOut = new HashSet<Guid>();
 
         private static string Key(ClientRuntimeContext context, string serverRelativeUrl) => context.Host + "|" + serverRelativeUrl.TrimEnd('/');
 

@@ -20,11 +20,7 @@ namespace Microsoft.SharePoint.Client
 
         public string Title => Path.GetFileName(Context.SiteRelativeUrl.TrimEnd('/')) is string name && name.Length > 0 ? name : Context.Host;
 
-        public string ServerRelativeUrl => Context.SiteRelativeUrl;
-
         public ListCollection Lists => new ListCollection(Context);
-
-        public Folder RootFolder => new Folder(Context, Context.SiteRelativeUrl);
 
         public Folder GetFolderById(Guid uniqueId)
         {

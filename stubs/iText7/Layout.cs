@@ -21,9 +21,9 @@ using SharpPdf = iTextSharp.text.pdf;
 
 namespace iText.Layout.Properties
 {
-    public enum HorizontalAlignment { LEFT, CENTER, RIGHT }
+    public enum HorizontalAlignment { CENTER }
 
-    public enum TextAlignment { LEFT, CENTER, RIGHT, JUSTIFIED }
+    public enum TextAlignment { LEFT, RIGHT }
 
     public class UnitValue
     {
@@ -145,8 +145,7 @@ namespace iText.Layout
 
         public Canvas ShowTextAligned(string text, float x, float y, TextAlignment? textAlign)
         {
-            int align = textAlign == TextAlignment.RIGHT ? Sharp.Element.ALIGN_RIGHT
-                : textAlign == TextAlignment.CENTER ? Sharp.Element.ALIGN_CENTER : Sharp.Element.ALIGN_LEFT;
+            int align = textAlign == TextAlignment.RIGHT ? Sharp.Element.ALIGN_RIGHT : Sharp.Element.ALIGN_LEFT;
             SharpPdf.ColumnText.ShowTextAligned(canvas.Content, align, new Sharp.Phrase(text, style.ToFont()), x, y, 0);
             return this;
         }

@@ -46,11 +46,6 @@ namespace App
             return request;
         }
 
-        internal static HttpWebRequest CreateRequest(string method, string url, bool allowAutoRedirect)
-        {
-            return CreateRequest(method, url, null, null, null, null, allowAutoRedirect);
-        }
-
         /// <summary>
         /// Writes the body (when there is one), sends the request and returns the reply text. A
         /// reply with an error status throws, its status code and body in the message, so callers

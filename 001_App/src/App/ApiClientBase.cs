@@ -7,29 +7,23 @@ using WelvaVia.Logging;
 namespace App
 {
     /// <summary>
-    /// Common part of the OAuth service clients: the logger and client settings, a logged run of
-    /// one call and the exchange of one form request for its reply text.
+    /// Common part of the OAuth service clients: the logger, a logged run of one call and the
+    /// exchange of one form request for its reply text. The client settings a client is made with
+    /// are not kept here; nothing reads them from the base.
     /// </summary>
     internal abstract class ApiClientBase
     {
         private Logger logger;
-        private readonly ClientConfig config;
 
         protected ApiClientBase(Logger logger, ClientConfig config)
         {
             this.logger = logger;
-            this.config = config;
         }
 
         internal Logger Logger
         {
             get { return logger; }
             set { logger = value; }
-        }
-
-        internal ClientConfig Config
-        {
-            get { return config; }
         }
 
         /// <summary>

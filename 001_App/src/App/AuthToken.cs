@@ -9,11 +9,5 @@ namespace App
         public string UserId { get; set; }
 
         public string UserName { get; set; }
-
-        public string EmailId { get; set; }
-
-        public string FirstName { get; set; }
-
-        public string LastName { get; set; }
     }
 }

@@ -8,7 +8,5 @@ namespace App
     public sealed class BadgeCollection
     {
         public Guid Id { get; set; }
-
-        public string Name { get; set; }
     }
 }

@@ -7,7 +7,6 @@ namespace App
     internal sealed class AuthResult
     {
         public string Email { get; set; }
-        public string UserName { get; set; }
         /// <summary>When the access token the user was read with ends.</summary>
         public DateTimeOffset ExpiresAt { get; set; }
     }
@@ -44,7 +43,6 @@ namespace App
         public long id { get; set; }
         public string name { get; set; }
         public long size { get; set; }
-        public long parentFolderId { get; set; }
         public bool checkedOut { get; set; }
         public bool locked { get; set; }
         public string downloadUrl { get; set; }
@@ -65,10 +63,8 @@ namespace App
         public List<FolderEntry> files { get; set; } = new List<FolderEntry>();
     }
 
-    /// <summary>Reply of a check-out: where the new content of the file is to be put.</summary>
+    /// <summary>Reply of a check-out; nothing of it is read.</summary>
     internal sealed class BluebeamCheckout
     {
-        public string uploadUrl { get; set; }
-        public string uploadContentType { get; set; }
     }
 }

@@ -88,9 +88,6 @@ namespace App
     /// </summary>
     public sealed class CostCode
     {
-        [JsonProperty("id")]
-        public string Id { get; set; }
-
         [JsonProperty("code")]
         public string Code { get; set; }
 

@@ -10,10 +10,6 @@ namespace App
         public long Id { get; set; }
         [JsonProperty("username")]
         public string UserName { get; set; }
-        [JsonProperty("first_name")]
-        public string FirstName { get; set; }
-        [JsonProperty("last_name")]
-        public string LastName { get; set; }
     }
 
     /// <summary>A user's permission on one folder path.</summary>
@@ -34,12 +30,6 @@ namespace App
     /// <summary>A file or folder looked up by id; only its presence is used.</summary>
     internal sealed class ItemInfo
     {
-        [JsonProperty("name")]
-        public string Name { get; set; }
-        [JsonProperty("path")]
-        public string Path { get; set; }
-        [JsonProperty("is_folder")]
-        public bool IsFolder { get; set; }
     }
 
     /// <summary>Body of a file system action request, e.g. {"action":"add_folder"}.</summary>

@@ -1,16 +1,9 @@
-using Newtonsoft.Json;
-
 namespace App
 {
     /// <summary>
-    /// Response headers the storage service asks the download of a signed URL to use.
+    /// Response headers the storage service asks the download of a signed URL to use; none is read.
     /// </summary>
     internal sealed class FileHeaders
     {
-        [JsonProperty("content-type")]
-        public string ContentType { get; set; }
-
-        [JsonProperty("content-disposition")]
-        public string ContentDisposition { get; set; }
     }
 }

@@ -248,7 +248,6 @@ namespace App
     {
         /// <summary>New media type header value.</summary>
         internal static MediaTypeHeaderValue Call(string mediaType) => new MediaTypeHeaderValue(mediaType);
-        internal static MediaTypeHeaderValue Invoke(string mediaType) => new MediaTypeHeaderValue(mediaType);
     }
 
     internal sealed class InstanceHolder1087

@@ -390,7 +390,6 @@ namespace App
     {
         /// <summary>Headers of the content.</summary>
         internal static HttpContentHeaders Invoke(HttpContent content) => content.Headers;
-        internal static HttpContentHeaders Call(HttpContent content) => content.Headers;
     }
 
     internal sealed class InstanceHolder0257
@@ -592,7 +591,6 @@ namespace App
     {
         /// <summary>New stream content over the stream.</summary>
         internal static StreamContent Call(Stream stream) => new StreamContent(stream);
-        internal static StreamContent Invoke(Stream stream) => Call(stream);
     }
 
     internal sealed class InstanceHolder0406

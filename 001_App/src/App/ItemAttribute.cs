@@ -12,7 +12,5 @@ namespace App
         public string DisplayName { get; set; }
 
         public string Value { get; set; }
-
-        public string Type { get; set; }
     }
 }

@@ -42,9 +42,6 @@ namespace App
     /// </summary>
     internal sealed class RfiCompany
     {
-        [JsonProperty("name")]
-        public string Name { get; set; }
-
         [JsonProperty("users")]
         public List<RfiCompanyUser> Users { get; set; }
     }

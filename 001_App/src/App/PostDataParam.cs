@@ -1,12 +1,9 @@
 namespace App
 {
     /// <summary>
-    /// One form field of a multipart post: its name and text value.
+    /// One form field of a multipart post; nothing makes one.
     /// </summary>
     internal sealed class PostDataParam
     {
-        public string Name { get; set; }
-
-        public string Value { get; set; }
     }
 }

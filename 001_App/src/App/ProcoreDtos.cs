@@ -87,9 +87,6 @@ namespace App
 
     public sealed class RfiQuestion
     {
-        [JsonProperty("id")]
-        public long Id { get; set; }
-
         [JsonProperty("title")]
         public string Title { get; set; }
 
@@ -114,9 +111,6 @@ namespace App
 
     public sealed class RfiAnswer
     {
-        [JsonProperty("id")]
-        public long Id { get; set; }
-
         [JsonProperty("body")]
         public string Body { get; set; }
 
@@ -141,9 +135,6 @@ namespace App
     /// </summary>
     public sealed class PayAppLineItem
     {
-        [JsonProperty("id")]
-        public long Id { get; set; }
-
         [JsonProperty("description")]
         public string Description { get; set; }
 
@@ -188,9 +179,6 @@ namespace App
 
         [JsonProperty("code")]
         public string Code { get; set; }
-
-        [JsonProperty("full_name")]
-        public string FullName { get; set; }
     }
 
     /// <summary>
@@ -277,12 +265,6 @@ namespace App
 
         [JsonProperty("code")]
         public string Code { get; set; }
-
-        [JsonProperty("name")]
-        public string Name { get; set; }
-
-        [JsonProperty("parent_id")]
-        public long? ParentId { get; set; }
     }
 
     /// <summary>
@@ -358,26 +340,10 @@ namespace App
 
     public sealed class LinkedFile
     {
-        [JsonProperty("id")]
-        public long Id { get; set; }
-
-        [JsonProperty("name")]
-        public string Name { get; set; }
-
-        [JsonProperty("url")]
-        public string Url { get; set; }
     }
 
     public sealed class UserInfo3
     {
-        [JsonProperty("id")]
-        public long Id { get; set; }
-
-        [JsonProperty("login")]
-        public string Login { get; set; }
-
-        [JsonProperty("name")]
-        public string Name { get; set; }
     }
 
     public sealed class Pagination2 : Pagination { public int Limit { get; set; } public int Offset { get; set; } public int TotalResults { get; set; } }

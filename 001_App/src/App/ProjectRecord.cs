@@ -5,8 +5,6 @@ namespace App
     /// </summary>
     internal sealed class ProjectRecord
     {
-        public string Id { get; set; }
-
         public string Name { get; set; }
 
         public string Type { get; set; }

@@ -765,7 +765,6 @@ namespace App
         internal static bool Run(string a, string b) => a == b;
         internal static bool IsSatisfied(string a, string b) => a == b;
         internal static bool Check(string a, string b) => a == b;
-        internal static bool Check(Enum value, Enum flag) => value.HasFlag(flag);
         internal static bool Check(IntegrationExtensions.Requirements value, string flag) => value.HasFlag((IntegrationExtensions.Requirements)Enum.Parse(typeof(IntegrationExtensions.Requirements), flag));
     }
 
@@ -818,7 +817,6 @@ namespace App
         internal static void Delete(string path) => File.Delete(path);
         internal static bool Exists(string path) => File.Exists(path);
         internal static void Move(string source, string target) => File.Move(source, target);
-        internal static FileStream Open(string path) => File.OpenRead(path);
         internal static FileStream Open(string path, FileMode mode, FileAccess access) => File.Open(path, mode, access);
         internal static FileStream Open(string path, FileMode mode, FileAccess access, FileShare share) => File.Open(path, mode, access, share);
     }

@@ -290,12 +290,6 @@ namespace App
         internal static ConnectionSummary Invoke(ProjectSightClient client) => client.CurrentProject;
     }
 
-    /// <summary>Current project of a ProjectSight client.</summary>
-    internal sealed class ContextReader
-    {
-        internal static ConnectionSummary Call(ProjectSightClient client) => client.CurrentProject;
-    }
-
     /// <summary>Estimated completion date of a contract.</summary>
     internal sealed class ContractDateProxy1
     {

@@ -6,10 +6,9 @@ using System.Reflection;
 using Autodesk.Vault.Abstractions;
 namespace App
 {
-    /// <summary>Appends an item to a list.</summary>
+    /// <summary>Appends items to a list.</summary>
     internal sealed class FolderListAppender
     {
-        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
         internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 

@@ -54,12 +54,10 @@ namespace App
         internal static string Invoke(AttachmentHandlerBase handler) => handler.hubId;
     }
 
-    /// <summary>Result items of a file list response, or items of a folder listing.</summary>
+    /// <summary>Result items of a file list response.</summary>
     internal sealed class ItemListReader
     {
         internal static System.Collections.Generic.List<ItemAttribute> Get(FileListResponse response) => response.Results;
-
-        internal static System.Collections.Generic.List<StorageItem> Invoke(FolderListing2 listing) => listing.Items;
     }
 
     /// <summary>New empty list of segment item references.</summary>

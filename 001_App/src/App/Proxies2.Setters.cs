@@ -179,8 +179,6 @@ namespace App
     internal sealed class KeyRing
     {
         internal static void Invoke(HttpContentHeaders headers, MediaTypeHeaderValue type) => headers.ContentType = type;
-
-        internal static void Call(HttpContentHeaders headers, MediaTypeHeaderValue type) => Invoke(headers, type);
     }
 
     /// <summary>Sets the title (key) of a custom field definition.</summary>

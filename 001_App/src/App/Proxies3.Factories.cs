@@ -94,10 +94,4 @@ namespace App
     {
         internal static string[] CreateStringArray(int length) => new string[length];
     }
-
-    /// <summary>New empty text list.</summary>
-    internal sealed class StringListFactory
-    {
-        internal static List<string> Create() => new List<string>();
-    }
 }

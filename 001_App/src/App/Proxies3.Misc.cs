@@ -132,12 +132,6 @@ namespace App
         internal static Issue2 CastToRequestKey(object value) => (Issue2)value;
     }
 
-    /// <summary>Sends content to an address with PUT.</summary>
-    internal sealed class RequestSender
-    {
-        internal static System.Threading.Tasks.Task<HttpResponseMessage> Call(HttpClient client, string uri, HttpContent content) => client.PutAsync(uri, content);
-    }
-
     /// <summary>Resource set of a base name in an assembly.</summary>
     internal sealed class ResourceLoader
     {
@@ -590,10 +584,9 @@ namespace App
         internal static PunchItem ToValue(object value) => (PunchItem)value;
     }
 
-    /// <summary>Whether two texts are equal.</summary>
+    /// <summary>Whether a list holds a text.</summary>
     internal sealed class ValueComparer
     {
-        internal static bool Matches(string first, string second) => string.Equals(first, second);
         internal static bool Matches(System.Collections.Generic.List<string> values, string value) => values != null && values.Contains(value);
     }
 

@@ -252,8 +252,6 @@ namespace App
         internal static ProjectInfo2 Invoke(ProjectSightClient client) => client.CurrentPortfolio;
 
         internal static ProjectInfo2 GetCurrentPortfolio(ProjectSightClient client) => client.CurrentPortfolio;
-
-        internal static ProjectInfo2 Call(ProjectSightClient client) => client.CurrentPortfolio;
     }
 
     /// <summary>Name of a budget item.</summary>
@@ -656,8 +654,6 @@ namespace App
     /// <summary>Size of a file entry or project file.</summary>
     internal sealed class SizeReader
     {
-        internal static long? GetFileSize(FileEntry entry) => entry.FileSizeBytes;
-
         internal static long? GetFileSize(FileEntry4 entry) => entry.FileSize;
 
         internal static long Invoke(FileEntry entry) => entry.FileSizeBytes;

@@ -1,13 +1,11 @@
 namespace App
 {
     /// <summary>
-    /// One JSON:API resource: its type, its attributes and its relationships. Property names are
+    /// One JSON:API resource: its attributes and its relationships. Property names are
     /// the wire names.
     /// </summary>
     internal sealed class ResourceData
     {
-        public string type { get; set; }
-
         public ExtensionHolder attributes { get; set; }
 
         public ResourceHolder relationships { get; set; }

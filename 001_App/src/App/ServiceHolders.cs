@@ -69,12 +69,6 @@ namespace App
         internal static string Invoke(Issue2 issue) => issue.UpdatedAt;
     }
 
-    /// <summary>Permitted workflow actions of a submittal record.</summary>
-    internal sealed class ServiceHolder095
-    {
-        internal static List<WorkflowAction> Invoke(Submittal2 submittal) => submittal.PermittedActions;
-    }
-
     /// <summary>User name of S3 settings.</summary>
     internal sealed class ServiceHolder097
     {

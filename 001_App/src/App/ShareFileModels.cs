@@ -19,9 +19,6 @@ namespace App
     {
         public string Id { get; set; }
         public string Name { get; set; }
-        public string FileName { get; set; }
-        public string Description { get; set; }
-        public DateTime CreationDate { get; set; }
         public FolderReference Parent { get; set; }
         public FolderAccessInfo Info { get; set; }
         public int StatusCode { get; set; }
@@ -30,8 +27,6 @@ namespace App
         internal sealed class FolderReference
         {
             public string Id { get; set; }
-            [JsonProperty("url")]
-            public string Url { get; set; }
         }
     }
 
@@ -39,7 +34,6 @@ namespace App
     internal sealed class FolderAccessInfo
     {
         public bool CanAddFolder { get; set; }
-        public bool CanUpload { get; set; }
     }
 
     /// <summary>
@@ -52,10 +46,6 @@ namespace App
         public string Token { get; set; }
         [JsonProperty("refresh_token")]
         public string RefreshToken { get; set; }
-        [JsonProperty("token_type")]
-        public string TokenType { get; set; }
-        [JsonProperty("appcp")]
-        public string AppEndpoint { get; set; }
         [JsonProperty("apicp")]
         public string ApiEndpoint { get; set; }
         [JsonProperty("subdomain")]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 
 namespace App
@@ -8,12 +7,6 @@ namespace App
     /// </summary>
     public sealed class ShareRecord
     {
-        public string Id { get; set; }
-
-        public DateTime? CreatedOn { get; set; }
-
-        public bool IsDeleted { get; set; }
-
         public List<EntityRef> Entities { get; set; }
     }
 }

@@ -34,13 +34,11 @@ namespace App
         internal static StringBuilder Begin(StringBuilder builder, string text) => builder.Append(text);
     }
 
-    /// <summary>Sets the version identifier of a file entry, or the path of a file-share entry.</summary>
+    /// <summary>Sets the version identifier of a file entry.</summary>
     internal sealed class SharedHolder016
     {
         internal static void Invoke(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
         internal static void SetHash(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
-        internal static void Invoke(FileEntry entry, string path) => entry.Path = path;
-        internal static void SetPath(FileEntry entry, string path) => entry.Path = path;
     }
 
     /// <summary>New empty string map.</summary>

@@ -378,7 +378,6 @@ namespace App
     /// <summary>Whether a file exists.</summary>
     internal sealed class SingletonHolder1186
     {
-        internal static bool Exists(System.IO.FileInfo info) => info.Exists;
         internal static bool Exists(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Exists;
     }
 
@@ -510,8 +509,6 @@ namespace App
         internal static void Invoke(FileEntry4 entry, string value) => entry.FileName = value;
         internal static void SetPath(FileEntry4 entry, string value) => Invoke(entry, value);
         internal static void SetFileName(FileEntry4 entry, string value) => Invoke(entry, value);
-        internal static void Invoke(FileEntry entry, string value) => entry.FileName = value;
-        internal static void SetFileName(FileEntry entry, string value) => Invoke(entry, value);
     }
 
     /// <summary>Connection type of a Procore configuration.</summary>
@@ -790,8 +787,6 @@ namespace App
         internal static string Apply(FileEntry4 entry) => Invoke(entry);
         internal static string Access(FileEntry4 entry) => Invoke(entry);
         internal static string GetFileName(FileEntry4 entry) => Invoke(entry);
-        internal static string Invoke(FileEntry entry) => entry.FileName;
-        internal static string GetFileName(FileEntry entry) => Invoke(entry);
     }
 
     /// <summary>Value of an attribute value.</summary>

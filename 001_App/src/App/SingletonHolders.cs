@@ -129,8 +129,6 @@ namespace App
     /// <summary>Size of a file in bytes.</summary>
     internal sealed class SingletonHolder0186
     {
-        internal static long Call(FileInfo info) => info.Length;
-        internal static long Length(FileInfo info) => Call(info);
         internal static long Call(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Length;
         internal static long Length(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Length;
     }
@@ -243,7 +241,6 @@ namespace App
     internal sealed class SingletonHolder0297
     {
         internal static string Get(Issue5 issue) => issue.ConstructionManagerId;
-        internal static string Invoke(Issue5 issue) => Get(issue);
     }
 
     /// <summary>Issue types of a response page.</summary>
@@ -273,8 +270,6 @@ namespace App
     /// <summary>Id of a folder.</summary>
     internal sealed class SingletonHolder0310
     {
-        internal static string GetId(DocumentFolder folder) => folder.Id;
-
         internal static string GetId(FolderItem5 folder) => folder.Id;
     }
 

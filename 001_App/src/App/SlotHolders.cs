@@ -31,7 +31,6 @@ namespace App
     {
         internal static string Invoke(ConnectionSummary project) => project.Id;
         internal static string GetId(ConnectionSummary project) => project.Id;
-        internal static string Call(ConnectionSummary project) => project.Name;
         internal static string GetName(ConnectionSummary project) => project.Name;
     }
 

@@ -5,8 +5,6 @@ namespace App
     /// </summary>
     public sealed class Summary
     {
-        public string Id { get; set; }
-
         public string Name { get; set; }
 
         public override string ToString() => Name ?? string.Empty;

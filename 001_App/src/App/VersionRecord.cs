@@ -10,8 +10,6 @@ namespace App
     {
         public string Id { get; set; }
 
-        public string Name { get; set; }
-
         public string CreatedBy { get; set; }
 
         public DateTime? CreatedAt { get; set; }

@@ -25,16 +25,7 @@ namespace RalnoTo.DiscussionContainerService {
     public partial class ContainerInfoBase : InfoWithCustFieldsBase {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool CreateDefaultSecurityGroups { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
         public string Description { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string ExternalUrl { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public GeoTag GeoTag { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string Name { get; set; }

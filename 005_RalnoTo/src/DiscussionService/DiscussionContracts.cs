@@ -28,10 +28,6 @@ namespace RalnoTo.DiscussionService {
     public partial class UserItem : RalnoTo.Contracts.UserItem {
     }
 
-    [System.Runtime.Serialization.DataContractAttribute(Name="Attachment", Namespace="http://api.4projects.com/2009/03")]
-    public partial class Attachment : InfoBase {
-    }
-
     [System.Runtime.Serialization.DataContractAttribute(Name="LinkedContainer", Namespace="http://api.4projects.com/2009/03")]
     public partial class LinkedContainer : InfoBase {
     }
@@ -59,33 +55,6 @@ namespace RalnoTo.DiscussionService {
 
     [System.Runtime.Serialization.DataContractAttribute(Name="DiscussionPostInfo", Namespace="http://api.4projects.com/2009/03")]
     public partial class DiscussionPostInfo : InfoBase {
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public Attachment[] Attachments { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Content { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.DateTime DatePosted { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public LinkedContainer[] LinkedContainers { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Guid ParentID { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public UserItem PostedBy { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Reference { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.DateTime TimeStamp { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public Url[] Urls { get; set; }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="DiscussionInfo", Namespace="http://api.4projects.com/2009/03")]

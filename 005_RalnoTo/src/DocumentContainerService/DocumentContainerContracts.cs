@@ -28,16 +28,7 @@ namespace RalnoTo.DocumentContainerService {
     public partial class ContainerInfoBase : InfoWithCustFieldsBase {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool CreateDefaultSecurityGroups { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
         public string Description { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string ExternalUrl { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public GeoTag GeoTag { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public string Name { get; set; }
@@ -54,10 +45,6 @@ namespace RalnoTo.DocumentContainerService {
 
     [System.Runtime.Serialization.DataContractAttribute(Name="Url", Namespace="http://api.4projects.com/2009/03")]
     public partial class Url : InfoBase {
-    }
-
-    [System.Runtime.Serialization.DataContractAttribute(Name="GeoTag", Namespace="http://api.4projects.com/2009/03")]
-    public partial class GeoTag : RalnoTo.Contracts.GeoTag {
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="StatusItem", Namespace="http://api.4projects.com/2009/03")]

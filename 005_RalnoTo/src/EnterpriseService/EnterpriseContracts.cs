@@ -28,9 +28,6 @@ namespace RalnoTo.EnterpriseService {
     public partial class ContainerInfoBase : InfoWithCustFieldsBase {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool CreateDefaultSecurityGroups { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
         public string Description { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
@@ -47,13 +44,6 @@ namespace RalnoTo.EnterpriseService {
         
         [System.Runtime.Serialization.DataMemberAttribute()]
         public System.DateTime TimeStamp { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public Url[] Urls { get; set; }
-    }
-
-    [System.Runtime.Serialization.DataContractAttribute(Name="Url", Namespace="http://api.4projects.com/2009/03")]
-    public partial class Url : InfoBase {
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="GeoTag", Namespace="http://api.4projects.com/2009/03")]

@@ -17,10 +17,6 @@ namespace RalnoTo.NotificationService {
     public partial class CustomFieldDetail : RalnoTo.Contracts.CustomFieldDetail {
     }
 
-    [System.Runtime.Serialization.DataContractAttribute(Name="UserItem", Namespace="http://api.4projects.com/2009/03")]
-    public partial class UserItem : RalnoTo.Contracts.UserItem {
-    }
-
     [System.Runtime.Serialization.DataContractAttribute(Name="KeywordItem", Namespace="http://api.4projects.com/2009/03")]
     public partial class KeywordItem : RalnoTo.Contracts.KeywordItem {
     }
@@ -35,24 +31,6 @@ namespace RalnoTo.NotificationService {
 
     [System.Runtime.Serialization.DataContractAttribute(Name="VirtualContainerInfoBase", Namespace="http://api.4projects.com/2009/03")]
     public partial class VirtualContainerInfoBase : InfoWithCFsStatusesAndKeywordsBase {
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public Attachment[] Attachments { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Description { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Name { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public UserItem Owner { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.Guid ParentID { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public System.DateTime TimeStamp { get; set; }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="MessagedRecipient", Namespace="http://api.4projects.com/2009/03")]

@@ -26,9 +26,6 @@ namespace RalnoTo.PersonalContainerService {
         public System.Guid ParentID { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool PrimaryFile { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
         public long SizeInBytes { get; set; }
     }
 
@@ -38,9 +35,6 @@ namespace RalnoTo.PersonalContainerService {
 
     [System.Runtime.Serialization.DataContractAttribute(Name="Container", Namespace="http://api.4projects.com/2009/03")]
     public partial class Container : InfoBase {
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Name { get; set; }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="PersonalContainerInfo", Namespace="http://api.4projects.com/2009/03")]

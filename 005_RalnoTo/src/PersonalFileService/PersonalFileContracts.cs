@@ -26,9 +26,6 @@ namespace RalnoTo.PersonalFileService {
         public System.Guid ParentID { get; set; }
         
         [System.Runtime.Serialization.DataMemberAttribute()]
-        public bool PrimaryFile { get; set; }
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
         public long SizeInBytes { get; set; }
     }
 }

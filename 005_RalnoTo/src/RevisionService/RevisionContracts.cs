@@ -129,24 +129,8 @@ namespace RalnoTo.RevisionService {
             return base.Channel.Update(request);
         }
         
-        public OperationResult[] Update(string Token, DocumentInfo[] DocumentInfos) {
-            DocumentMessageRequest inValue = new DocumentMessageRequest();
-            inValue.Token = Token;
-            inValue.DocumentInfos = DocumentInfos;
-            MessageResponse retVal = ((IRevision)(this)).Update(inValue);
-            return retVal.OperationResults;
-        }
-        
         MessageResponse IRevision.Delete(DeletionMessageRequestMultiple request) {
             return base.Channel.Delete(request);
-        }
-        
-        public OperationResult[] Delete(string Token, DeletionMessageRequestSingle[] IDs) {
-            DeletionMessageRequestMultiple inValue = new DeletionMessageRequestMultiple();
-            inValue.Token = Token;
-            inValue.IDs = IDs;
-            MessageResponse retVal = ((IRevision)(this)).Delete(inValue);
-            return retVal.OperationResults;
         }
         
         RevisionMessageResponse IRevision.RetrieveDefaultInfo(IDMessageRequest request) {

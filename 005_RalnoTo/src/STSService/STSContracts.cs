@@ -9,10 +9,6 @@ namespace RalnoTo.STSService {
     public partial class FaultInfo : RalnoTo.Contracts.FaultInfo {
     }
 
-    [System.Runtime.Serialization.DataContractAttribute(Name="OperationResult", Namespace="http://api.4projects.com/2009/03")]
-    public partial class OperationResult : RalnoTo.Contracts.OperationResult {
-    }
-
     [System.Runtime.Serialization.DataContractAttribute(Name="UserInfo", Namespace="http://api.4projects.com/2009/03")]
     public partial class UserInfo : InfoBase {
     }

@@ -1,30 +1,16 @@
 // The SimpleDocumentService contracts the SDK files call that the generated proxies beside them lack, with
 // the members those files use.
 namespace RalnoTo.SimpleDocumentService {
-    [System.Runtime.Serialization.DataContractAttribute(Name="InfoBase", Namespace="http://api.4projects.com/2009/03")]
-    public partial class InfoBase : RalnoTo.Contracts.InfoBase {
-    }
-
     [System.Runtime.Serialization.DataContractAttribute(Name="FaultInfo", Namespace="http://api.4projects.com/2009/03")]
     public partial class FaultInfo : RalnoTo.Contracts.FaultInfo {
     }
 
-    [System.Runtime.Serialization.DataContractAttribute(Name="OperationResult", Namespace="http://api.4projects.com/2009/03")]
-    public partial class OperationResult : RalnoTo.Contracts.OperationResult {
-    }
-
     [System.ServiceModel.MessageContractAttribute(WrapperName="SimpleDocumentMessageRequest", WrapperNamespace="http://api.4projects.com/2010/07", IsWrapped=true)]
     public partial class SimpleDocumentMessageRequest {
-        
-        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://api.4projects.com/2010/07")]
-        public string Token;
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="SimpleDocumentMessageResponse", WrapperNamespace="http://api.4projects.com/2010/07", IsWrapped=true)]
     public partial class SimpleDocumentMessageResponse {
-        
-        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://api.4projects.com/2009/03")]
-        public OperationResult[] OperationResults;
     }
 
     [System.Diagnostics.DebuggerStepThroughAttribute()]

@@ -57,9 +57,6 @@ namespace RalnoTo.StaticVirtualContainerService {
 
     [System.Runtime.Serialization.DataContractAttribute(Name="RevisionBasicInfo", Namespace="http://api.4projects.com/2009/03")]
     public partial class RevisionBasicInfo : InfoWithCFsStatusesAndKeywordsBase {
-        
-        [System.Runtime.Serialization.DataMemberAttribute()]
-        public string Reference { get; set; }
     }
 
     [System.Runtime.Serialization.DataContractAttribute(Name="StaticVirtualContainerInfo", Namespace="http://api.4projects.com/2009/03")]

@@ -96,24 +96,8 @@ namespace RalnoTo.TaskPostService {
         public System.Guid[] IDs;
     }
 
-    [System.Runtime.Serialization.DataContractAttribute(Name="DeletionMessageRequestSingle", Namespace="http://schemas.datacontract.org/2004/07/")]
-    public partial class DeletionMessageRequestSingle : RalnoTo.Contracts.DeletionMessageRequestSingle {
-    }
-
     [System.ServiceModel.MessageContractAttribute(WrapperName="DeletionMessageRequestMultiple", WrapperNamespace="http://api.4projects.com/2009/03", IsWrapped=true)]
     public partial class DeletionMessageRequestMultiple {
-        
-        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://api.4projects.com/2009/03")]
-        public string ContextID;
-        
-        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://api.4projects.com/2009/03")]
-        public string ContextType;
-        
-        [System.ServiceModel.MessageHeaderAttribute(Namespace="http://api.4projects.com/2009/03")]
-        public string Token;
-        
-        [System.ServiceModel.MessageBodyMemberAttribute(Namespace="http://api.4projects.com/2009/03", Order=0)]
-        public DeletionMessageRequestSingle[] IDs;
     }
 
     [System.ServiceModel.MessageContractAttribute(WrapperName="MessageResponse", WrapperNamespace="http://api.4projects.com/2009/03", IsWrapped=true)]
@@ -236,16 +220,6 @@ namespace RalnoTo.TaskPostService {
         
         MessageResponse ITaskPost.Delete(DeletionMessageRequestMultiple request) {
             return base.Channel.Delete(request);
-        }
-        
-        public OperationResult[] Delete(string ContextID, string ContextType, string Token, DeletionMessageRequestSingle[] IDs) {
-            DeletionMessageRequestMultiple inValue = new DeletionMessageRequestMultiple();
-            inValue.ContextID = ContextID;
-            inValue.ContextType = ContextType;
-            inValue.Token = Token;
-            inValue.IDs = IDs;
-            MessageResponse retVal = ((ITaskPost)(this)).Delete(inValue);
-            return retVal.OperationResults;
         }
     }
 }

@@ -3,12 +3,10 @@ using System;
 namespace WelvaVia.Logging
 {
     /// <summary>
-    /// Makes the logger of a class (by its type or its name).
+    /// Makes the logger of a class.
     /// </summary>
     public static class LogFactory
     {
         public static Logger GetLogger(Type type) => new Logger(type);
-
-        public static Logger GetLogger(string name) => new Logger(name);
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using log4net;
 using log4net.Config;
 
@@ -22,11 +21,6 @@ namespace WelvaVia.Logging
 		public Logger(Type type)
 		{
 			Log = LogManager.GetLogger(type);
-		}
-
-		public Logger(string name)
-		{
-			Log = LogManager.GetLogger(Assembly.GetCallingAssembly(), name);
 		}
 
 		/// <summary>

@@ -9,6 +9,5 @@ namespace Talnelia.Bim360.Field
     internal sealed class Folder
     {
         public string id { get; set; }
-        public string name { get; set; }
     }
 }

@@ -40,8 +40,6 @@ namespace Talnelia._360Sync.Platform
 
         public object GetProjects(GetProjectsInput input) => RunWithConnection(input.Settings, input.IsTeam, new GetProjectsScope { Input = input }.ListProjects);
 
-        public object GetProjectById(GetProjectsByIdInput input) => RunWithConnection(input.Settings, input.IsTeam, new GetProjectByIdScope { Input = input }.GetProject);
-
         public object GetSubItems(GetSubItemsInput input) => RunWithConnection(input.Settings, input.IsTeam, new GetSubItemsScope { Input = input, Bridge = this }.Execute);
 
         public object GetSheetCollections(GetSheetCollectionsInput input) => RunWithConnection(input.Settings, input.IsTeam, new GetSheetCollectionsScope { Input = input }.Execute);
@@ -62,16 +60,6 @@ namespace Talnelia._360Sync.Platform
         }
 
         public object CreateProject(CreateProjectInput input) => RunWithConnection(input.Settings, input.IsTeam, new CreateProjectScope { Input = input }.Execute);
-
-        /// <summary>
-        /// Job numbers of the account's projects, keyed by project; empty when none were read.
-        /// </summary>
-        public Dictionary<string, string> GetProjectJobNumbers(Bim360ConnectionSettings settings, bool isTeam)
-        {
-            var scope = new GetProjectJobNumbersScope();
-            RunWithConnection(settings, isTeam, scope.Execute);
-            return scope.JobNumbers ?? new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-        }
 
         public object GetProjectTemplates(GetProjectTemplatesInput input) => RunWithConnection(input.Settings, input.IsTeam, new GetProjectTemplatesScope { Input = input }.Execute);
 

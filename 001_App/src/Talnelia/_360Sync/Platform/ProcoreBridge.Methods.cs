@@ -11,18 +11,11 @@ namespace Talnelia._360Sync.Platform
     /// </summary>
     public partial class ProcoreBridge
     {
-        private static ProcoreBridge instance;
-
         /// <summary>
         /// Connections kept per connection id, and the companies read for each connection.
         /// </summary>
         private readonly Dictionary<string, ApiClient2> connections = new Dictionary<string, ApiClient2>();
         private readonly Dictionary<string, List<AppGroup>> companies = new Dictionary<string, List<AppGroup>>();
-
-        internal static ProcoreBridge GetInstance()
-        {
-            return instance ?? (instance = new ProcoreBridge());
-        }
 
         /// <summary>
         /// Signs in with the settings and keeps the connection under their connection id.
@@ -224,26 +217,6 @@ namespace Talnelia._360Sync.Platform
         {
             SubmittalHistoryContext closure = new SubmittalHistoryContext { Bridge = this, Input = input };
             return ExecuteRequest(input.Settings, closure.FetchSubmittalHistory);
-        }
-
-        /// <summary>
-        /// Project name to project number, over every project the connection can see.
-        /// </summary>
-        public Dictionary<string, string> GetProjectNumbers(ProcoreConnectionSettings settings)
-        {
-            FieldValueContext closure = new FieldValueContext { Bridge = this, Settings2 = settings, FieldValues = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase) };
-            ExecuteRequest(settings, closure.CollectFieldValues);
-            return closure.FieldValues;
-        }
-
-        /// <summary>
-        /// Project name to the project details kept when projects are moved to another platform.
-        /// </summary>
-        public Dictionary<string, ProjectMigrationData> GetProjectMetadata(ProcoreConnectionSettings settings)
-        {
-            MigrationDataContext closure = new MigrationDataContext { Bridge = this, Settings3 = settings, Migrations = new Dictionary<string, ProjectMigrationData>(StringComparer.OrdinalIgnoreCase) };
-            ExecuteRequest(settings, closure.CollectMigrationData);
-            return closure.Migrations;
         }
 
         /// <summary>

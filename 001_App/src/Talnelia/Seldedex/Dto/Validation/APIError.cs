@@ -11,8 +11,5 @@ namespace Talnelia.Seldedex.Dto.Validation
     [XmlRoot("error")]
     public class APIError
     {
-        public string errorCode { get; set; }
-
-        public string errorMessage { get; set; }
     }
 }

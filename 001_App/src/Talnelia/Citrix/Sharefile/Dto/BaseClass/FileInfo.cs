@@ -1,12 +1,9 @@
 namespace Talnelia.Citrix.Sharefile.Dto.BaseClass
 {
     /// <summary>
-    /// A file of the file-sharing service as its API describes it.
+    /// A file of the file-sharing service (named by FileShareApi's using alias).
     /// </summary>
     public class FileInfo
     {
-        public string Id { get; set; }
-        public string Name { get; set; }
-        public long FileSizeBytes { get; set; }
     }
 }

@@ -4,7 +4,7 @@ using System.Web.Script.Serialization;
 namespace Talnelia.Bim360.Glue.Dto.Response.V1
 {
     /// <summary>
-    /// Reply to a folder creation: the new folder's id and name.
+    /// Reply to a folder creation: the new folder's id.
     /// </summary>
     [Serializable]
     internal sealed class CreateFolderResponseDto_V1
@@ -14,7 +14,6 @@ namespace Talnelia.Bim360.Glue.Dto.Response.V1
         }
 
         public string folder_id { get; set; }
-        public string folder_name { get; set; }
 
         [ScriptIgnore]
         public string Id => folder_id;

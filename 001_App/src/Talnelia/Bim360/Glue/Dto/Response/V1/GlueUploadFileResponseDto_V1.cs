@@ -3,7 +3,7 @@ using System;
 namespace Talnelia.Bim360.Glue.Dto.Response.V1
 {
     /// <summary>
-    /// Reply to a model upload: the ids the service gave the uploaded model.
+    /// Reply to a model upload: the id the service gave the uploaded model.
     /// </summary>
     [Serializable]
     internal sealed class GlueUploadFileResponseDto_V1
@@ -13,8 +13,6 @@ namespace Talnelia.Bim360.Glue.Dto.Response.V1
         }
 
         public string model_id { get; set; }
-        public string model_version_id { get; set; }
-        public string action_id { get; set; }
 
         /// <summary>
         /// The upload counts as done when the service named the model it created.
