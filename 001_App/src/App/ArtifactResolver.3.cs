@@ -72,7 +72,7 @@ namespace App {
                 UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 FileWatcher.Invoke(log, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(log, SingletonHolder13310.Read(record));
+                LongParameterBinder.Invoke(log, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);
@@ -213,7 +213,7 @@ namespace App {
                 UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 FileWatcher.Invoke(updated, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(updated, SingletonHolder13310.Read(record));
+                LongParameterBinder.Invoke(updated, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);

@@ -63,7 +63,7 @@ namespace App
                 var finalStatusId = client.Invoices.FetchFirstItemId(StringTable2.Get(17865));
 
                 var entry = new SubmittalLog();
-                LongParameterBinder.Invoke(entry, SingletonHolder13310.Read(submittal));
+                LongParameterBinder.Invoke(entry, SingletonHolder13310.Invoke(submittal));
                 InstanceHolder314.Invoke(entry, RootPathProvider.Invoke(submittal));
                 InstanceHolder0986.Invoke(entry, Probe028.Invoke(submittal));
                 var number = IdColumnReader.Invoke(submittal);

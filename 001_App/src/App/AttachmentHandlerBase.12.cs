@@ -57,7 +57,7 @@ namespace App
             SingletonHolder036.Invoke(record, ChangeReader2.Invoke(source));
             AddressBook.Invoke(record, SyncFlag29.Invoke(source));
             ChangeWriter1.Invoke(record, ChangeReader3.Invoke(source));
-            SummaryWriter.Invoke(record, ChangeLocationReader.Invoke(source));
+            SummaryWriter.Invoke(record, SingletonHolder0297.Invoke(source));
             return record;
         }
 

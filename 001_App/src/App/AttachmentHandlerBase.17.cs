@@ -31,7 +31,7 @@ namespace App
             FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetItemOrDefault(folder, filePath, DefaultPath.Value);
             // The share list is fetched for the file's link id but its result is not used by the
             // rest of this method.
-            List<ShareRecord> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(OfflineQueue.Access(fileInfo)));
+            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(OfflineQueue.Access(fileInfo)));
             FileMetadata2 result = new FileMetadata2();
             FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
             ResourceLink link = OfflineQueue.Access(fileInfo);
@@ -93,7 +93,7 @@ namespace App
                 {
                     projectId = record != null ? record.CategoryId : DefaultPath.Value;
                 }
-                Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Call(scope.Other), fileName, projectId);
+                Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
                 if (created == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82442), fileName));
@@ -103,31 +103,31 @@ namespace App
                 // than left open.
                 if (!IssueQueryBuilder.Call(this).RunGuarded(filePath, ValueHolder069.Access(created)))
                 {
-                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Call(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
+                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
                     throw SingletonHolder0942.Call(SingletonHolder0238.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
                 }
-                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Call(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
+                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
                 if (uploaded == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82589), fileName));
                 }
                 // Create the attachment list on first use so the add below never runs against a
                 // null list.
-                if (scope.Other.Attachments == null)
+                if (AttachmentListReader.Access(scope.Other) == null)
                 {
-                    scope.Other.Attachments = StaticHolder088.Invoke();
+                    Sentinel29.Access(scope.Other, StaticHolder088.Call());
                 }
                 SubmittalItem item = new SubmittalItem();
                 SingletonHolder0759.Access(item, SingletonHolder1006.Access(uploaded));
                 FocusRing.Access(item, InstanceHolder05310.Access(uploaded));
                 InstanceHolder77.Access(item, uploaded.UpdatedAt ?? uploaded.CreatedAt);
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
-                SelfHolder097.Access(item, SyncFlag93.Call(scope.Other));
+                SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
                 Sentinel009.Access(item, RootPathProvider.Access(scope.Other));
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.
-                item.Type = (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036));
-                SharedHolder1212.Access(scope.Other.Attachments, item);
+                AttachmentTypeSetter.Access(item, (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036)));
+                SharedHolder1212.Access(AttachmentListReader.Access(scope.Other), item);
                 // Only a cached device file with the same identity is replaced; if none is found
                 // the cache is left unchanged.
                 int attachmentIndex = IndexFinder.Access(InstanceHolder0652.Call(this), new Predicate<Submittal2>(scope.SameIdentity));
@@ -180,7 +180,7 @@ namespace App
                 // first, so it takes precedence.
                 if (FlagChecker.Call(SingletonHolder1193.Access(deviceFile), StringTable2.Get(41408)))
                 {
-                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Invoke(deviceFile), StringTable2.Get(82830), RootPathProvider.Access(deviceFile)));
+                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), RootPathProvider.Access(deviceFile)));
                     return FeatureFlags.Get(15048) != 0;
                 }
                 if (!hasMatch)

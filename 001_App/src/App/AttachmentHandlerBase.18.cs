@@ -144,7 +144,7 @@ namespace App
         {
             AttachmentHandlerBase.StateMatchScope scope = new AttachmentHandlerBase.StateMatchScope();
             scope.IncludeClosed = includeClosed;
-            System.Collections.Generic.List<WorkflowAction> actions = ForgeCurrentUserSubmittalInfo?.PermittedActions ?? new System.Collections.Generic.List<WorkflowAction>();
+            System.Collections.Generic.List<WorkflowAction> actions = ServiceHolder095.Invoke(WorkflowSource.Call(this));
             WorkflowAction action = System.Linq.Enumerable.FirstOrDefault(actions, Selectors.Instance.IsInProgress);
             if (action == null)
             {

@@ -149,7 +149,7 @@ namespace App
         List<string> stringList = EmptyListProvider.Value;
         if (SingletonHolder1077.Invoke(this.Rules) != null && InstanceHolder1288.Call(SingletonHolder1077.Invoke(this.Rules)) > FeatureFlags.Get(78352))
         {
-          Dictionary<string, string> filePropertyDictionary = this.Rules.TryGetFileMetadata(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Invoke(this.Rules)));
+          Dictionary<string, string> filePropertyDictionary = this.Rules.TryGetFileMetadata(FolderPathReader.Call(StaticInstanceHolder043.Invoke(this.Rules)));
           stringList = ValueHolder031.Invoke();
           List<string>.Enumerator enumerator = EnumeratorProvider.Call(SingletonHolder1077.Invoke(this.Rules));
           try
@@ -220,7 +220,7 @@ namespace App
       internal int GetMappingOrder(Submittal2 file)
       {
         AttachmentHandlerBase owner = this.Rules;
-        string str = SingletonHolder13310.Invoke(file);
+        string str = SingletonHolder13310.Call(file);
         if (str == null)
         {
           // When the first value is null, the root path stands in for it, and an empty string is
@@ -276,7 +276,7 @@ namespace App
 
       internal bool MatchesFileName(SubmittalType header)
       {
-        return FlagChecker.Invoke(header.Id, this.File.TypeId);
+        return FlagChecker.Invoke(header.Id, SingletonHolder1337.Call(this.File));
       }
     }
 

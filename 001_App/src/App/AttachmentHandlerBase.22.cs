@@ -149,7 +149,7 @@ namespace App
                 if (item != null)
                 {
                     FileEntry4 entry = new FileEntry4();
-                    SingletonHolder1307.Invoke(entry, this.Owner.ExtractSegment(SingletonHolder0238.Call(item.Title, StringTable2.Get(10361), Probe019.Invoke(item))));
+                    SingletonHolder1307.Invoke(entry, this.Owner.ExtractSegment(SingletonHolder0238.Call(SharedHolder091.Invoke(item), StringTable2.Get(10361), Probe019.Invoke(item))));
                     SingletonHolder13412.Invoke(entry, item);
                     // item is already known to be non-null inside this block, so this always reads
                     // the modified date.
@@ -228,7 +228,7 @@ namespace App
             {
                 AttachmentHandlerBase.KeyFilter filter = new AttachmentHandlerBase.KeyFilter();
                 filter.Key = key;
-                System.Collections.Generic.List<StorageItem> items = SingletonHolder069.Call(this.Owner)?.Items ?? new System.Collections.Generic.List<StorageItem>();
+                System.Collections.Generic.List<StorageItem> items = ItemListReader.Invoke(SingletonHolder069.Call(this.Owner));
                 System.Func<StorageItem, bool> isPublic = AttachmentHandlerBase.Selectors.IsPublic;
                 // The selector delegate is created once and cached in a static field; later calls
                 // reuse it.

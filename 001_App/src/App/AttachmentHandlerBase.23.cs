@@ -87,7 +87,7 @@ namespace App {
                     if (file == null) {
                         fileName = null;
                     } else {
-                        fileName = Probe028.Invoke(file);
+                        fileName = Probe028.Call(file);
                     }
                     return ValueHolder034.Invoke(headerName, fileName, (System.StringComparison)FeatureFlags.Get(78512));
                 }

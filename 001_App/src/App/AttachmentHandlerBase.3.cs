@@ -106,7 +106,7 @@ namespace App
                             // The change date is used when it has a value; otherwise the creation
                             // date is used. Either way, date is always non-null going into the
                             // remark.
-                            DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : change.CreatedAt);
+                            DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : CreatedDateReader.Call(change));
                             NullableDateTimeResetter.Clear(ref changeDate);
                             string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
                             string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
@@ -202,7 +202,7 @@ namespace App
                             {
                                 string format = StringTable2.Get(42499);
                                 string name = SyncFlag93.Call(remote);
-                                DateTime? changeDate = remote.UpdatedAt;
+                                DateTime? changeDate = ModifiedDateReader.Call(remote);
                                 DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : SingletonHolder1138.Call(remote));
                                 NullableDateTimeResetter.Clear(ref changeDate);
                                 string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));

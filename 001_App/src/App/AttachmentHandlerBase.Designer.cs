@@ -336,15 +336,15 @@ namespace App
                 if (!InstanceHolder0527.Invoke(this.Candidate1))
                 {
                     if (!FlagChecker.Invoke(
-                        SingletonHolder13310.Invoke(file),
+                        SingletonHolder13310.Call(file),
                         this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
-                            SingletonHolder13310.Invoke(file),
+                            SingletonHolder13310.Call(file),
                             this.Candidate2))
                         {
                             return FlagChecker.Invoke(
-                                SingletonHolder13310.Invoke(file),
+                                SingletonHolder13310.Call(file),
                                 this.Candidate3);
                         }
                     }
@@ -365,15 +365,15 @@ namespace App
                     if (!InstanceHolder0527.Invoke(this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
-                            SingletonHolder13310.Invoke(file),
+                            SingletonHolder13310.Call(file),
                             this.Candidate1))
                         {
                             if (!FlagChecker.Invoke(
-                                SingletonHolder13310.Invoke(file),
+                                SingletonHolder13310.Call(file),
                                 this.Candidate2))
                             {
                                 return FlagChecker.Invoke(
-                                    SingletonHolder13310.Invoke(file),
+                                    SingletonHolder13310.Call(file),
                                     this.Candidate3);
                             }
                         }
@@ -427,22 +427,22 @@ namespace App
                     if (!InstanceHolder0527.Invoke(this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
-                            SingletonHolder13310.Invoke(file),
+                            SingletonHolder13310.Call(file),
                             this.Candidate1))
                         {
                             if (!FlagChecker.Invoke(
-                                SingletonHolder13310.Invoke(file),
+                                SingletonHolder13310.Call(file),
                                 this.Candidate2))
                             {
                                 if (!InstanceHolder0485.Call(
-                                    SingletonHolder13310.Invoke(
+                                    SingletonHolder13310.Call(
                                         file),
                                     SingletonHolder0849.Invoke(
                                         StringTable2.Get(10358),
                                         this.Candidate1)))
                                 {
                                     if (!InstanceHolder0485.Call(
-                                        SingletonHolder13310.Invoke(
+                                        SingletonHolder13310.Call(
                                             file),
                                         SingletonHolder0849.Invoke(
                                             StringTable2.Get(10358),
@@ -452,7 +452,7 @@ namespace App
                                         {
                                             return
                                                 InstanceHolder0485.Call(
-                                                    SingletonHolder13310.Invoke(
+                                                    SingletonHolder13310.Call(
                                                         file),
                                                     SingletonHolder0849.Invoke(
                                                         StringTable2.Get(10358),

@@ -76,8 +76,9 @@ namespace App
                     0xC9F4) != 0);
                     // Success is judged by comparing the found type with EmptyType.Value, so a
                     // lookup that returns nothing counts as a miss.
-                    return type
-                    != EmptyType.Value;
+                    return TypeAssignability.Invoke(
+                    type,
+                    EmptyType.Value);
                 }
                 catch { }
             }

@@ -58,7 +58,7 @@ namespace App
             public static Func<string, string> TextNormalizer;
             public static Func<Issue5, bool> SupportedFileFilter;
             public static Func<ItemAttribute, string> NameSelector;
-            public static Func<ShareRecord, IEnumerable<EntityRef>> NodeExpander;
+            public static Func<Relationship, IEnumerable<EntityRef>> NodeExpander;
             public static Func<EntityRef, bool> LinkNodeFilter;
             public static Func<EntityRef, string> LabelSelector;
             public static Func<Attachment4, bool> KeyedValueFilter;
@@ -220,7 +220,7 @@ namespace App
                 return NameTextReader.Invoke(attribute);
             }
 
-            internal IEnumerable<EntityRef> ExpandNodes(ShareRecord record)
+            internal IEnumerable<EntityRef> ExpandNodes(Relationship record)
             {
                 return SlotHolder019.Invoke(record);
             }

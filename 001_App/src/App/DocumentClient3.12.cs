@@ -13,7 +13,7 @@ namespace App
 		/// </summary>
 		private sealed class AttachmentListContext
 		{
-			internal List<ShareRecord> GetAttachmentItems()
+			internal List<Relationship> GetAttachmentItems()
 			{
 				// A new ForgeRfiClient is created for each call from the owning client, so these
 				// helpers keep no connection state of their own.
@@ -284,7 +284,7 @@ namespace App
 
 		private sealed class ListItemsState
 		{
-			internal List<ShareRecord> FetchRelatedItems()
+			internal List<Relationship> FetchRelatedItems()
 			{
 				return new ForgeRfiClient(ClientAccessor.Call(this.Owner))
 				.UploadItemsBatch(ProjectIdAccessor.Invoke(this.Project), this.RfiId, this.Payload);

@@ -186,14 +186,14 @@ namespace App
             requester.ObjectUrn = itemType;
             return this.SafeInvoke<Attachment4>(new Func<Attachment4>(requester.RequestItemCreation));
         }
-        public List<ShareRecord> ListItems(ForgeProject project, string containerId, string filter)
+        internal List<Relationship> ListItems(ForgeProject project, string containerId, string filter)
         {
             DocumentClient3.ListItemsState state = new DocumentClient3.ListItemsState();
             state.Owner = this;
             state.Project = project;
             state.RfiId = containerId;
             state.Payload = filter;
-            return this.SafeInvoke<List<ShareRecord>>(new Func<List<ShareRecord>>(state.FetchRelatedItems));
+            return this.SafeInvoke<List<Relationship>>(new Func<List<Relationship>>(state.FetchRelatedItems));
         }
         public RfiAccessInfo GetProject(ForgeProject project)
         {

@@ -304,7 +304,7 @@ namespace App
         {
             // The entry's source must be the remote file object set by GetFileItems or
             // CopyItemToFolder, since its id is what the service deletes.
-            var fi = ExplicitCaster1.CastToType1(FileIdReader.Get(entry));
+            var fi = ExplicitCaster1.CastToType1(FileIdReader.GetSource(entry));
             // A failed deletion is only logged and never thrown, so the sync carries on with the
             // remaining files.
             if(!service.ItemExists( UploadLabelSentinel.GetId(fi)))
@@ -351,11 +351,11 @@ namespace App
                 // A null file gets DateTime.MinValue, which makes it look older than any real file
                 // when timestamps are compared.
                 entry.LastModified = file != null ? FileTimestampReader.GetLastWriteTimeUtc(file) : DateTime.MinValue;
-                SharedHolder016.Invoke(entry, SingletonHolder612.GetPath(file));
+                SharedHolder016.SetPath(entry, SingletonHolder612.GetPath(file));
                 // The remote file object is kept as the source so later deletes and downloads can
                 // reach it without another lookup.
                 SingletonHolder13412.SetSource(entry, file);
-                MailRouter.Invoke(entry, SharedHolder039.GetSize(file));
+                MailRouter.SetFileSize(entry, SharedHolder039.GetSize(file));
                 return entry;
             }).ToArray();
         }
@@ -486,14 +486,14 @@ namespace App
                 version = service.UploadFile(destinationPath, folderPath, entry, syncInfo);
                 var result = new FileEntry4();
                 SingletonHolder1307.SetFileName(result, VersionNameReader.GetName(version));
-                SharedHolder016.Invoke(result, InstanceHolder1238.GetPath(version));
+                SharedHolder016.SetPath(result, InstanceHolder1238.GetPath(version));
                 SingletonHolder13412.SetSource(result, version);
                 // The time is set to the moment of the copy rather than read from the version, so
                 // the new entry counts as just written.
                 result.LastModified = Clock.UtcNow();
                 // The size comes from the version returned by the service, not from the source
                 // entry.
-                MailRouter.Invoke(result, VersionSizeReader.GetSize(version));
+                MailRouter.SetFileSize(result, VersionSizeReader.GetSize(version));
                 return result;
             }
             build();
@@ -585,7 +585,7 @@ namespace App
                 {
                     // The entry's source must be the remote file object, as set by GetFileItems or
                     // CopyItemToFolder.
-                    var fileInfo             = ExplicitCaster1.CastToType1(FileIdReader.Get(entry));
+                    var fileInfo             = ExplicitCaster1.CastToType1(FileIdReader.GetSource(entry));
                     ChunkedUploader conn             = Connection.Portfolios;
                     ProjectInfo2 portfolio = QuillHolder.GetCurrentPortfolio(Connection);
                     string portfolioId = portfolio != null ? InstanceHolder1122.GetId(portfolio) : null;

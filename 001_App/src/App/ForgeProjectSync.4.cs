@@ -91,7 +91,7 @@ namespace App
                             var matchLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                             if (matchLogger != null)
                             {
-                                DebugLog.Invoke(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), (object)SharedHolder52.Invoke(state.Target));
+                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), SharedHolder52.Invoke(state.Target));
                             }
                             // Only eligible files are sent as a new version; prepareFirst decides
                             // whether a preparatory request goes to the same endpoint first. An

@@ -33,7 +33,7 @@ namespace App
         .ToList();
     }
 
-    public List<ShareRecord> ListAllItems(string containerId, string resourceId)
+    public List<Relationship> ListAllItems(string containerId, string resourceId)
     {
       var baseUrl = StringTable2.Get(263768);
       var apiPath = StringTable2.Get(265166);
@@ -56,7 +56,7 @@ namespace App
               containerId), pageUrl, null, null, null, FeatureFlags.Get(69888) != 0);
         HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69892) != 0);
         var page =
-          Newtonsoft.Json.JsonConvert.DeserializeObject<PageRelationships>(
+          Newtonsoft.Json.JsonConvert.DeserializeObject<RelationshipPage>(
             ReadResponse(request,
               DefaultPath.Value
             ));
@@ -320,7 +320,7 @@ namespace App
         JsonHelper.ToStringOrEmpty(body)));
     }
 
-    public List<ShareRecord> UploadItemsBatch(string containerId, string resourceId,
+    public List<Relationship> UploadItemsBatch(string containerId, string resourceId,
       string attributes)
     {
       var url = InstanceHolder1199.Format(StringTable2.Get(265670),
@@ -343,7 +343,7 @@ namespace App
         url, null, null, StringTable2.Get(113697), json, FeatureFlags.Get(70000) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request,
         InstanceHolder04410.Wrap(this), FeatureFlags.Get(70004) != 0);
-      return JsonHelper.Deserialize<List<ShareRecord>>(ReadResponse(request,
+      return JsonHelper.Deserialize<List<Relationship>>(ReadResponse(request,
         JsonHelper.ToStringOrEmpty(body)));
     }
 

@@ -1103,8 +1103,8 @@ namespace App
     internal sealed class InstanceHolder723
     {
         /// <summary>Results of the page.</summary>
-        internal static List<ShareRecord> GetResults(PageRelationships page) => page.Results;
-        internal static List<ShareRecord> ReadResults(PageRelationships page) => page.Results;
+        internal static List<Relationship> GetResults(RelationshipPage page) => page.Relationships;
+        internal static List<Relationship> ReadResults(RelationshipPage page) => page.Relationships;
     }
 
     internal sealed class InstanceHolder732

@@ -48,6 +48,7 @@ namespace App
     internal sealed class Probe028
     {
         internal static string Invoke(Submittal2 submittal) => submittal.Description;
+        internal static string Call(Submittal2 submittal) => submittal.Description;
     }
 
     /// <summary>Sets the back color of a control.</summary>

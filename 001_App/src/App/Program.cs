@@ -242,7 +242,7 @@ namespace App
                         // configured count, so an ambiguous suffix leaves defaultValue in place.
                         if (FolderListCounter.Call(candidates) == ConstantTable.Get(13672))
                         {
-                            match = GroupValueHolder.Invoke(FolderListIndexer.Call(candidates, ConstantTable.Get(13676)));
+                            match = FolderIdAccessor.Call(FolderListIndexer.Call(candidates, ConstantTable.Get(13676)));
                         }
                     }
                 }

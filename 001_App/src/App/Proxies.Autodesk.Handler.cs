@@ -174,6 +174,12 @@ namespace App
         {
             internal static string Call(AttachmentHandlerBase handler) => handler.ForgeCurrentUserSubmittalInfo?.Id;
         }
+
+        /// <summary>Submittal permissions of the user a sync node works for.</summary>
+        internal sealed class WorkflowSource
+        {
+            internal static AccessProfile Call(AttachmentHandlerBase handler) => handler.ForgeCurrentUserSubmittalInfo;
+        }
     
         /// <summary>Sets whether a sync node updates items even when their metadata did not change.</summary>
         internal sealed class ResultSet

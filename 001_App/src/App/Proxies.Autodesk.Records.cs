@@ -72,12 +72,6 @@ namespace App
         internal static void Invoke(Issue5 issue, Summary location) => issue.Location = location;
     }
 
-    /// <summary>Location of an RFI (read side).</summary>
-    internal sealed class ChangeLocationReader
-    {
-        internal static Summary Invoke(Issue5 issue) => issue.Location;
-    }
-
     /// <summary>Sets the name of a location.</summary>
     internal sealed class StaticHolder030
     {
@@ -668,11 +662,5 @@ namespace App
     internal sealed class InstanceHolder963
     {
         internal static string Apply(VersionRecord version) => version?.CreatedBy;
-    }
-
-    /// <summary>When a version set was made.</summary>
-    internal sealed class VersionCreatedReader
-    {
-        internal static DateTime? Apply(VersionRecord version) => version?.CreatedAt;
     }
 }

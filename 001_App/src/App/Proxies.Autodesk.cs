@@ -170,6 +170,8 @@ namespace App
         internal static string Read(Submittal2 submittal) => submittal.TypeId;
         internal static string Invoke(Submittal2 submittal) => submittal.TypeId;
         internal static string Resolve(Submittal2 submittal) => submittal.TypeId;
+        internal static string Access(Submittal2 submittal) => submittal.TypeId;
+        internal static string Call(Submittal2 submittal) => submittal.TypeId;
     }
 
     /// <summary>Spec id of a submittal item.</summary>
@@ -212,11 +214,12 @@ namespace App
         internal static string Invoke(Submittal2 submittal) => submittal.SpecId;
     }
 
-    /// <summary>Package id of a submittal item.</summary>
+    /// <summary>Package id of a submittal item; Call reads its type id.</summary>
     internal sealed class SingletonHolder1337
     {
         internal static string Read(Submittal2 submittal) => submittal.PackageId;
         internal static string Invoke(Submittal2 submittal) => submittal.PackageId;
+        internal static string Call(Submittal2 submittal) => submittal.TypeId;
     }
 }
 
@@ -237,7 +240,7 @@ namespace App
     /// <summary>Cursor of a relationship page.</summary>
     internal sealed class CursorAccessor
     {
-        internal static SyncCursor Get(PageRelationships page) => page.Page;
+        internal static SyncCursor Get(RelationshipPage page) => page.Page;
     }
 
     /// <summary>Manager of an RFI.</summary>
@@ -256,7 +259,7 @@ namespace App
     /// <summary>A new relationship list.</summary>
     internal sealed class ValueHolder41
     {
-        internal static System.Collections.Generic.List<ShareRecord> Create() => new System.Collections.Generic.List<ShareRecord>();
+        internal static System.Collections.Generic.List<Relationship> Create() => new System.Collections.Generic.List<Relationship>();
     }
 
     /// <summary>A new array of resource batches.</summary>
@@ -363,6 +366,7 @@ namespace App
     internal sealed class ValueHolder112
     {
         internal static string Invoke(ForgeItem item) => item.Id;
+        internal static string Call(ForgeItem item) => item.Id;
     }
 
     /// <summary>Kind of a hub.</summary>
@@ -382,6 +386,7 @@ namespace App
     internal sealed class SharedHolder54
     {
         internal static List<ForgeProject> Invoke(ForgeItem item) => item.Details;
+        internal static List<ForgeProject> Call(ForgeItem item) => item.Details;
     }
 
     /// <summary>A new hub map.</summary>
@@ -521,7 +526,7 @@ namespace App
     /// <summary>Entities of a relationship.</summary>
     internal sealed class SlotHolder019
     {
-        internal static List<EntityRef> Invoke(ShareRecord record) => record.Entities;
+        internal static List<EntityRef> Invoke(Relationship record) => record.Entities;
     }
 
     /// <summary>Sets the RFI title of an attachment.</summary>
@@ -564,6 +569,7 @@ namespace App
     internal sealed class OptionSet45
     {
         internal static string Get(UrnReference reference) => reference?.Urn;
+        internal static string Apply(UrnReference reference) => reference?.Urn;
     }
 
     /// <summary>Sets the address of a link.</summary>
@@ -576,6 +582,7 @@ namespace App
     internal sealed class StaticHolder088
     {
         internal static List<SubmittalItem> Invoke() => new List<SubmittalItem>();
+        internal static List<SubmittalItem> Call() => Invoke();
     }
 
     /// <summary>Address a file was uploaded to.</summary>
@@ -631,11 +638,12 @@ namespace App
         internal static string Get(Folder3 folder) => folder.RootUrn;
     }
 
-    /// <summary>Parent of a folder; path of the sheet folder.</summary>
+    /// <summary>Parent of a folder; path of the sheet folder; container id of a project.</summary>
     internal sealed partial class FolderPathReader
     {
         internal static string Get(ForgeFolder2 folder) => folder.ParentId;
         internal static string Apply(Folder3 folder) => folder.FolderPath;
+        internal static string Call(ForgeProject project) => project.ContainerId;
     }
 
     /// <summary>Sets the file name of an RFI.</summary>

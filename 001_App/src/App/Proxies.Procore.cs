@@ -376,6 +376,7 @@ namespace App
     internal sealed partial class ZealHolder
     {
         internal static string Invoke(ProjectFile file) => file.drawing_title;
+        internal static string Apply(ProjectFile file) => file.drawing_title;
     }
 
     /// <summary>Splits a path into its first segment and the rest.</summary>

@@ -136,6 +136,7 @@ namespace App
     {
         /// <summary>Writes a formatted debug line.</summary>
         internal static void Invoke(WelvaVia.Logging.Logger logger, string format, object[] args) => logger.DebugFormat(format, args);
+        internal static void Call(WelvaVia.Logging.Logger logger, string format, object arg0, object arg1) => logger.DebugFormat(format, arg0, arg1);
     }
 
     /// <summary>Token of the file-sharing connection data.</summary>

@@ -115,6 +115,7 @@ namespace App
     internal sealed class AttachmentListReader
     {
         internal static List<Attachment2> Get(Submittal submittal) => submittal.Attachments;
+        internal static List<SubmittalItem> Access(Submittal2 submittal) => submittal.Attachments;
     }
 
     /// <summary>Last update time of an attachment.</summary>
@@ -334,10 +335,12 @@ namespace App
         internal static System.DateTime Invoke2(Approver2 approver) => approver.SentDate;
     }
 
-    /// <summary>Creation time of file metadata.</summary>
+    /// <summary>Creation time of file metadata, of a change or of a version.</summary>
     internal sealed class CreatedDateReader
     {
         internal static System.DateTime Invoke(FileMetadata2 metadata) => metadata.CreateTime;
+        internal static System.DateTime Call(Issue5 change) => change.CreatedAt;
+        internal static System.DateTime? Apply(VersionRecord version) => version?.CreatedAt;
     }
 
     /// <summary>Value of a nullable date.</summary>
@@ -402,10 +405,11 @@ namespace App
         internal static string Invoke(Submittal2 submittal) => submittal.Title;
     }
 
-    /// <summary>Creation time of a token response.</summary>
+    /// <summary>Creation time of a token response; ToUnixTime gives ticks between two times.</summary>
     internal sealed class DateConverter
     {
         internal static int? Apply(TokenResponse4 response) => response.CreatedAt;
+        internal static long ToUnixTime(System.DateTime? time, System.DateTime? since) => TimestampConverter.Invoke(time, since);
     }
 
     /// <summary>Current item of a list enumerator.</summary>
@@ -658,6 +662,7 @@ namespace App
         internal static object Access(FileEntry4 entry) => entry.Source;
         internal static object GetData(FileEntry4 entry) => entry.Source;
         internal static object Apply(FileEntry4 entry) => entry.Source;
+        internal static object GetSource(FileEntry4 entry) => entry.Source;
     }
 
     /// <summary>Files of a folder item.</summary>
@@ -715,10 +720,11 @@ namespace App
         internal static ProjectFile[] Invoke(FolderItem folder) => folder.files;
     }
 
-    /// <summary>Id of a Trimble folder.</summary>
+    /// <summary>Id of a Trimble folder or of a project folder.</summary>
     internal sealed class FolderIdAccessor
     {
         internal static string GetId(DocumentFolder folder) => folder.Id;
+        internal static string Call(ProjectFolder folder) => folder.Id;
     }
 
     /// <summary>Refresh token of a token response.</summary>

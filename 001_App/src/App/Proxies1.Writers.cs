@@ -17,6 +17,7 @@ namespace App
     {
         internal static void Invoke(Attachment2 attachment, ProcoreEnums.ProcoreAttachmentType type) => attachment.type = type;
         internal static void Invoke(CachedItem item, AttachmentType type) => item.Type = type;
+        internal static void Access(SubmittalItem item, AttachmentType type) => item.Type = type;
     }
 
     /// <summary>Sets the API key of a request.</summary>

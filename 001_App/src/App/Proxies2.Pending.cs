@@ -54,10 +54,11 @@ namespace App
         internal static string Invoke(AttachmentHandlerBase handler) => handler.hubId;
     }
 
-    /// <summary>Result items of a file list response.</summary>
+    /// <summary>Result items of a file list response, or the items of a folder (empty when none).</summary>
     internal sealed class ItemListReader
     {
         internal static System.Collections.Generic.List<ItemAttribute> Get(FileListResponse response) => response.Results;
+        internal static System.Collections.Generic.List<StorageItem> Invoke(ForgeFolder2 folder) => folder?.Items ?? new System.Collections.Generic.List<StorageItem>();
     }
 
     /// <summary>New empty list of segment item references.</summary>

@@ -549,12 +549,13 @@ namespace App
         internal static string Invoke(FileTransferRequest request) => request.ModelId;
     }
 
-    /// <summary>Last modified time of file metadata.</summary>
+    /// <summary>Last modified time of file metadata or of a submittal.</summary>
     internal sealed class ModifiedDateReader
     {
         internal static DateTime Invoke(FileMetadata2 metadata) => metadata.LastModifiedTime;
 
         internal static DateTime Access(FileMetadata2 metadata) => Invoke(metadata);
+        internal static DateTime? Call(Submittal2 submittal) => submittal.UpdatedAt;
     }
 
     /// <summary>Status of a status rule.</summary>

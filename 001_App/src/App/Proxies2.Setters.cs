@@ -237,6 +237,7 @@ namespace App
     internal sealed class MailRouter
     {
         internal static void Invoke(FileEntry4 entry, long? size) => entry.FileSize = size;
+        internal static void SetFileSize(FileEntry4 entry, long? size) => entry.FileSize = size;
     }
 
     /// <summary>Sets the margin of a control.</summary>

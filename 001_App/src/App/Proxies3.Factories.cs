@@ -94,4 +94,10 @@ namespace App
     {
         internal static string[] CreateStringArray(int length) => new string[length];
     }
+
+    /// <summary>New empty folder item list.</summary>
+    internal sealed class StringListFactory
+    {
+        internal static List<StorageItem> Create() => new List<StorageItem>();
+    }
 }

@@ -348,11 +348,11 @@ namespace App
                         if (rfi.UpdatedAt == default(DateTime))
                         {
                             DateTime? fallback = rfi.CreatedAt != default(DateTime) ? rfi.CreatedAt : DateTime.UtcNow;
-                            timestamp = TimestampConverter.Invoke(fallback, null);
+                            timestamp = DateConverter.ToUnixTime(fallback, null);
                         }
                         else
                         {
-                            timestamp = TimestampConverter.Invoke(rfi.UpdatedAt, null);
+                            timestamp = DateConverter.ToUnixTime(rfi.UpdatedAt, null);
                         }
                         string metadata = string.Format(StringTable.Get(42499), rfi.Id, timestamp);
                         FileSync.UpdateEntry(localPath, metadata, syncInfo);

@@ -161,6 +161,12 @@ namespace App
         internal static Dictionary<TypedName, string> Call() => new Dictionary<TypedName, string>();
     }
 
+    /// <summary>Sets the attachments of a submittal.</summary>
+    internal sealed class Sentinel29
+    {
+        internal static void Access(Submittal2 submittal, List<SubmittalItem> attachments) => submittal.Attachments = attachments;
+    }
+
     /// <summary>Sets the issue type id of an issue (the status has its own key).</summary>
     internal sealed class Sentinel34
     {

@@ -69,6 +69,12 @@ namespace App
         internal static string Invoke(Issue2 issue) => issue.UpdatedAt;
     }
 
+    /// <summary>Permitted workflow actions of an access profile (empty when there is none).</summary>
+    internal sealed class ServiceHolder095
+    {
+        internal static List<WorkflowAction> Invoke(AccessProfile profile) => profile?.PermittedActions ?? new List<WorkflowAction>();
+    }
+
     /// <summary>User name of S3 settings.</summary>
     internal sealed class ServiceHolder097
     {

@@ -39,6 +39,7 @@ namespace App
     {
         internal static void Invoke(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
         internal static void SetHash(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
+        internal static void SetPath(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
     }
 
     /// <summary>New empty string map.</summary>
@@ -126,10 +127,11 @@ namespace App
         internal static bool Call(HttpHeaders headers, string name, ref IEnumerable<string> values) => headers.TryGetValues(name, out values);
     }
 
-    /// <summary>Urls of a photo.</summary>
+    /// <summary>Urls of a photo; Invoke reads its title.</summary>
     internal sealed class SharedHolder091
     {
         internal static FileUrlSet Execute(FileMetadata4 photo) => photo.Urls;
+        internal static string Invoke(FileMetadata4 photo) => photo.Title;
     }
 
     /// <summary>Results of a field query.</summary>

@@ -237,10 +237,11 @@ namespace App
         internal static void Invoke(FormColumn column, string value) => column.Title = value;
     }
 
-    /// <summary>Construction manager of an RFI.</summary>
+    /// <summary>Construction manager of an RFI; Invoke reads its location.</summary>
     internal sealed class SingletonHolder0297
     {
         internal static string Get(Issue5 issue) => issue.ConstructionManagerId;
+        internal static Summary Invoke(Issue5 issue) => issue.Location;
     }
 
     /// <summary>Issue types of a response page.</summary>

@@ -46,7 +46,7 @@ namespace App {
                     var fileSync = new FieldValue();
 
                     StaticInstanceHolder013.Apply(fileSync, StringTable2.Get(75774));
-                    SingletonHolder0026.Apply(fileSync, OptionSet45.Get(file));
+                    SingletonHolder0026.Apply(fileSync, OptionSet45.Apply(file));
                     SyncPathHolder.Apply(fileSync, SingletonHolder892.Apply(entry));
 
                     var client = IssueQueryBuilder.Invoke(this);
@@ -78,7 +78,7 @@ namespace App {
                 InstanceHolder1293.Apply(datas, VersionIdReader.Apply(version));
                 GoldKeeper.Apply(datas, InstanceHolder963.Apply(version));
 
-                var created = VersionCreatedReader.Apply(version);
+                var created = CreatedDateReader.Apply(version);
                 ValueHolder1272.Apply(datas, SharedHolder1162.Invoke(ref created));
 
                 return datas;
@@ -237,9 +237,9 @@ namespace App {
 
             if (driveTree != null)
             {
-                if (!InstanceHolder0527.Invoke(ZealHolder.Invoke(driveTree)))
+                if (!InstanceHolder0527.Invoke(ZealHolder.Apply(driveTree)))
                 {
-                    path = ZealHolder.Invoke(driveTree);
+                    path = ZealHolder.Apply(driveTree);
                     parentId = SingletonHolder1283.Apply(driveTree);
                     target = InstanceHolder0811.Apply(driveTree);
                 }

@@ -98,6 +98,7 @@ namespace App
         internal static string Call(Submittal2 submittal) => Invoke(submittal);
         internal static string Read(Submittal2 submittal) => Invoke(submittal);
         internal static string GetName(Submittal2 submittal) => Invoke(submittal);
+        internal static string Access(Submittal2 submittal) => Invoke(submittal);
     }
 
     /// <summary>Whether a nullable value has a value.</summary>
