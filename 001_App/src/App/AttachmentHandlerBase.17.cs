@@ -91,7 +91,7 @@ namespace App
                 SubmittalItem record = ProjectRecordCast.AsProjectRecord(FileIdReader.Access(fileEntry));
                 if (record != null)
                 {
-                    projectId = record != null ? record.CategoryId : DefaultPath.Value;
+                    projectId = record != null ? InstanceHolder0952.Call(record) : DefaultPath.Value;
                 }
                 Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
                 if (created == null)
@@ -120,7 +120,7 @@ namespace App
                 SubmittalItem item = new SubmittalItem();
                 SingletonHolder0759.Access(item, SingletonHolder1006.Access(uploaded));
                 FocusRing.Access(item, InstanceHolder05310.Access(uploaded));
-                InstanceHolder77.Access(item, uploaded.UpdatedAt ?? uploaded.CreatedAt);
+                InstanceHolder77.Access(item, UpwindHolder.Access(uploaded));
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
                 SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
                 Sentinel009.Access(item, RootPathProvider.Access(scope.Other));
@@ -139,7 +139,7 @@ namespace App
                 FileMetadata2 result = new FileMetadata2();
                 FileNameSetter.Access(result, fileName);
                 IdSetter.Access(result, SingletonHolder1006.Access(uploaded));
-                InstanceHolder1293.Access(result, uploaded.UpdatedAt ?? uploaded.CreatedAt);
+                InstanceHolder1293.Access(result, UpwindHolder.Access(uploaded));
                 GoldKeeper.Access(result, CurrentUser?.UserName);
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.

@@ -57,6 +57,12 @@ namespace App
         internal static string Invoke(CustomAttribute2 attribute) => attribute.Value;
     }
 
+    internal sealed class InstanceHolder0952
+    {
+        /// <summary>The category the record belongs to.</summary>
+        internal static string Call(SubmittalItem record) => record.CategoryId;
+    }
+
     internal sealed class InstanceHolder0948
     {
         /// <summary>Enumerator over the dictionary.</summary>

@@ -169,6 +169,12 @@ namespace App
         internal static void AddRange<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
+    /// <summary>Builds the Procore settings of a connection.</summary>
+    internal sealed class Probe128
+    {
+        internal static Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig Call(string options, long projectOrCompanyId, string folderId, bool isSource) => Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig.Create(options, projectOrCompanyId, folderId, isSource);
+    }
+
     /// <summary>Looks a key up in a dictionary.</summary>
     internal sealed class Probe130
     {

@@ -3,6 +3,12 @@ using System.Collections.Generic;
 
 namespace App
 {
+    internal sealed class UpwindHolder
+    {
+        /// <summary>When the attachment last changed: its update time, else its creation time.</summary>
+        internal static DateTime Access(Attachment3 attachment) => attachment.UpdatedAt ?? attachment.CreatedAt;
+    }
+
     // ---- RFI (Issue5) records ----
 
     /// <summary>Cost impact of an RFI.</summary>

@@ -146,7 +146,7 @@ namespace App
             DeltaInlet.Call(this, apiClient);
 
             long procoreCompanyId = InstanceHolder0527.Call(companyId) ? FeatureFlags.Get(15700) : IdParser.Call(companyId);
-            ProcoreConfig newConf = ProcoreConfig.Create(clientId, procoreCompanyId, clientSecret, chromeEndpoint);
+            ProcoreConfig newConf = Probe128.Call(clientId, procoreCompanyId, clientSecret, chromeEndpoint);
             // Config2 must be assigned before the connection type is read from it and before the
             // wrapper is created from the same configuration.
             Config2 = newConf;
