@@ -2,7 +2,8 @@
 // service (STS/STS.svc) and its Enterprise, Site, Project, DocumentContainer and QueryList services
 // (API/<Service>.svc), as SOAP 1.1 over HTTP on loopback, in the message shapes of the SDK's own
 // contracts. Users, enterprises, sites, projects, document folders and documents are kept in
-// memory, loaded from a seed document. Operations the program does not use answer with a fault.
+// memory, loaded from a seed document. Operations of these services it does not offer answer with
+// a fault (NotOffered); the SDK's other services, and any other address or action, get a plain 404.
 // The SOAP layer is an HttpListener that reads and writes the messages with the contracts' own
 // WCF descriptions: Mono's ServiceHost leaves requests unanswered once several .svc endpoints
 // share a port.
@@ -342,7 +343,7 @@ namespace RalnoTo.Service
             return Each(request.Token, request.DocumentContainerInfos, (info, i) =>
             {
                 if (Find(info.ParentID, info.ParentType.ToString()) == null)
-                    return Result<D.OperationResult>(i, info.ParentID, NotFound, "No " + info.ParentType + " " + info.ParentID + ".");
+                    return Result<D.OperationResult>(i, Guid.Empty, NotFound, "No " + info.ParentType + " " + info.ParentID + ".");
                 Node node = new Node { ID = Guid.NewGuid(), ParentID = info.ParentID, Kind = "DOCUMENTFOLDER", Name = info.Name, Description = info.Description, TimeStamp = DateTime.UtcNow };
                 _nodes[node.ID] = node;
                 return Result<D.OperationResult>(i, node.ID, Ok);

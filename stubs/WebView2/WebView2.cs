@@ -160,6 +160,16 @@ namespace Microsoft.Web.WebView2.WinForms
             Controls.Add(page);
         }
 
+        /// <summary>
+        /// Mono's text box takes back a one-line height once its window is made;
+        /// laying it out again lets the page fill the control.
+        /// </summary>
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            PerformLayout();
+        }
+
         public CoreWebView2 CoreWebView2 { get; private set; }
 
         public event EventHandler<CoreWebView2InitializationCompletedEventArgs> CoreWebView2InitializationCompleted;

@@ -627,10 +627,10 @@ namespace App
         internal static string Invoke(CitrixSharefileConnectionSettings settings) => settings.GetConnectionId();
     }
 
-    /// <summary>Connection id of vault settings.</summary>
+    /// <summary>Runner key of vault settings.</summary>
     internal sealed class SettingsKeyReader
     {
-        internal static string Invoke(VaultConnectionSettings settings) => settings.ConnectionId;
+        internal static string Invoke(VaultConnectionSettings settings) => settings.DomainRunnerKey;
     }
 
     /// <summary>User name of file share settings.</summary>

@@ -492,8 +492,8 @@ namespace App
             // 
             // panelSettings
             // 
-            this.panelSettings.Controls.Add(this.panelStart);
             this.panelSettings.Controls.Add(this.panelUser);
+            this.panelSettings.Controls.Add(this.panelStart);
             this.panelSettings.Dock = System.Windows.Forms.DockStyle.Fill;
             this.panelSettings.Location = new System.Drawing.Point(3, 93);
             this.panelSettings.Name = "panelSettings";

@@ -206,6 +206,10 @@ namespace Talnelia._360Sync.Platform
 
         public string VaultName { get; set; }
 
+        /// <summary>The key a runner keeps this vault's connection under: the vault name.</summary>
+        [JsonIgnore]
+        public string DomainRunnerKey => VaultName;
+
         #region Autodesk Vault Credentials
         public string UserName { get; set; }
 

@@ -65,7 +65,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         /// </summary>
         public void SetVaultConnection(object connection, VaultConnectionSettings settings)
         {
-            var key = settings.ConnectionId;
+            var key = settings.DomainRunnerKey;
             // Creating here relies on EnsureVaultApi having already run, since this method never
             // calls it itself.
             if (connection == null)
@@ -113,7 +113,7 @@ namespace Talnelia._360Sync.Platform.DataSources
         public VaultConnectionHandle GetVaultConnection(VaultConnectionSettings settings)
         {
             EnsureVaultApi(settings.Version);
-            var key = settings.ConnectionId;
+            var key = settings.DomainRunnerKey;
             if (!_vaultConnections.ContainsKey(key))
             {
                 _vaultConnections[key] = _vaultApi.GetVaultConnection(
@@ -158,15 +158,15 @@ namespace Talnelia._360Sync.Platform.DataSources
 
         /// <summary>
         /// The connectionHandle argument is not used; the cached connection is found by
-        /// settings.ConnectionId alone.
+        /// settings.DomainRunnerKey alone.
         /// </summary>
         public List<VaultLifecycleState> GetLifecycleStates(object connectionHandle, VaultConnectionSettings settings)
         {
-            if (_vaultConnections.TryGetValue(settings.ConnectionId, out var connection))
+            if (_vaultConnections.TryGetValue(settings.DomainRunnerKey, out var connection))
             {
                 return _vaultApi.GetLifecycleStates(connection);
             }
-            throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{settings.ConnectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
+            throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{settings.DomainRunnerKey}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
         internal List<VaultLifecycleState> GetLifecycleStatesById(string connectionId)
@@ -317,7 +317,7 @@ namespace Talnelia._360Sync.Platform.DataSources
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
-        internal VaultFileDto CreateFile(string connectionId, string sourceFilePath, string destFolderPath, string newFileName)
+        internal VaultFileDto CreateFile(string connectionId, string destFolderPath, string newFileName, string sourceFilePath)
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
