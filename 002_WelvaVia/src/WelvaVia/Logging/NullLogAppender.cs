@@ -5,9 +5,10 @@ using System;
 namespace WelvaVia.Logging
 {
 	/// <summary>
-	/// A log that drops every message and reports every level as disabled.
+	/// A log that drops every message and reports every level as disabled; the Loggers of this
+	/// library and of the program use it when they have no log.
 	/// </summary>
-	sealed class NullLogAppender : ILog
+	public sealed class NullLogAppender : ILog
 	{
 		public bool IsDebugEnabled => false;
 		public bool IsInfoEnabled => false;
