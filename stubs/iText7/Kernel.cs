@@ -332,14 +332,7 @@ namespace iText.Licensing.Base.Info
 {
     public class LicenseInfo
     {
-        private readonly DateTime expireDate;
-
-        internal LicenseInfo(DateTime expireDate)
-        {
-            this.expireDate = expireDate;
-        }
-
-        public DateTime GetExpireDate() => expireDate;
+        public DateTime GetExpireDate() => default;
     }
 }
 

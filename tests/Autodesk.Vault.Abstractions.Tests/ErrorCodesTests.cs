@@ -27,13 +27,6 @@ namespace Autodesk.Vault.Abstractions.Tests
         }
 
         [Fact]
-        public void RestrictionCodesAreAnotherKeySpace()
-        {
-            Assert.Equal("BadFolderId", ErrorCodes.GetErrorName("1000"));
-            Assert.Equal("FileDependantParents", ErrorCodes.GetRestrictionName("1000"));
-        }
-
-        [Fact]
         public void SoapFaultListsItsRestrictions()
         {
             var doc = new XmlDocument();

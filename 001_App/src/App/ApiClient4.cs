@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 
 namespace App
@@ -108,38 +107,10 @@ namespace App
         }
 
         /// <summary>
-        /// Seals (encrypt) or opens a token value with a key shared with the relay: AES with the
-        /// SHA-256 of the key, the IV in front of the cipher text, all base64. A null value stays
-        /// null. urlSafe swaps the base64 characters that do not travel in a query string.
+        /// Seals (encrypt) or opens (decrypt) a token value with a key shared with the relay, as
+        /// IntegrationBuilder.TransformUrl does; with neither flag the value is returned as it is. A null
+        /// value (no refresh token, no code) stays null.
         /// </summary>
-        internal static string Transform(string value, string key, bool encrypt, bool urlSafe)
-        {
-            if (value == null)
-            {
-                return null;
-            }
-            using (Aes aes = Aes.Create())
-            using (SHA256 sha = SHA256.Create())
-            {
-                aes.Key = sha.ComputeHash(Encoding.UTF8.GetBytes(key ?? ""));
-                if (encrypt)
-                {
-                    aes.GenerateIV();
-                    byte[] plain = Encoding.UTF8.GetBytes(value);
-                    byte[] cipher = aes.CreateEncryptor().TransformFinalBlock(plain, 0, plain.Length);
-                    byte[] all = new byte[aes.IV.Length + cipher.Length];
-                    aes.IV.CopyTo(all, 0);
-                    cipher.CopyTo(all, aes.IV.Length);
-                    string text = Convert.ToBase64String(all);
-                    return urlSafe ? text.Replace('+', '-').Replace('/', '_') : text;
-                }
-                byte[] data = Convert.FromBase64String(urlSafe ? value.Replace('-', '+').Replace('_', '/') : value);
-                byte[] iv = new byte[aes.BlockSize / 8];
-                Array.Copy(data, iv, iv.Length);
-                aes.IV = iv;
-                byte[] opened = aes.CreateDecryptor().TransformFinalBlock(data, iv.Length, data.Length - iv.Length);
-                return Encoding.UTF8.GetString(opened);
-            }
-        }
+        internal static string Transform(string value, string key, bool encrypt, bool decrypt) => value == null ? null : IntegrationBuilder.TransformUrl(value, key, encrypt, decrypt);
     }
 }

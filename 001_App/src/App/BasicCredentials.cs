@@ -20,8 +20,6 @@ namespace App
 
         string HttpMethod { get; set; }
 
-        BasicCredentials WithLoginName(string loginName);
-
         BasicCredentials WithPassword(string password);
 
         BasicCredentials WithCompanyId(string companyId);

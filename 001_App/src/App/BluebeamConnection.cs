@@ -148,7 +148,7 @@ namespace App
                 {
                     try
                     {
-                        using (var dialog = new AuthDialog(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87008) }, timeoutSeconds: ConstantTable.Get(87012)))
+                        using (var dialog = new CallbackServer(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87008) }, ConstantTable.Get(87012)))
                         {
                             dialog.ShowDialog();
                         }
@@ -212,7 +212,7 @@ namespace App
                 {
                     try
                     {
-                        using (var dialog = new AuthDialog(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87024) }, timeoutSeconds: ConstantTable.Get(87028)))
+                        using (var dialog = new CallbackServer(authorizeUrl, HandleLoginCallback, new int[] { ConstantTable.Get(87024) }, ConstantTable.Get(87028)))
                         {
                             dialog.ShowDialog();
                         }

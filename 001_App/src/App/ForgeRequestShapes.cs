@@ -97,7 +97,6 @@ namespace App
     /// <summary>One resource reference: its type, kind and id.</summary>
     internal sealed class ResourceKey<T1, T2, T3>
     {
-        public ResourceKey() { }
         public ResourceKey(T1 type, T2 kind, T3 id) { this.type = type; this.kind = kind; this.id = id; }
         public T1 type { get; }
         public T2 kind { get; }

@@ -19,8 +19,6 @@ namespace App
 
         public string FullUrl { get => Signed.FullUrl; set => Signed.FullUrl = value; }
 
-        public string PostBody { get => Signed.PostBody; set => Signed.PostBody = value; }
-
         public string AuthorizationToken { get => Signed.AuthorizationToken; set => Signed.AuthorizationToken = value; }
 
         /// <summary>

@@ -66,8 +66,6 @@ internal sealed class StringComparer
 
     internal static bool Execute(string first, string second) => Call(first, second);
 
-    /// <summary>This name hides System.StringComparer in the program's files; these hand its comparers on.</summary>
-    internal static System.StringComparer Ordinal => System.StringComparer.Ordinal;
-
+    /// <summary>This name hides System.StringComparer in the program's files; this hands its comparer on.</summary>
     internal static System.StringComparer OrdinalIgnoreCase => System.StringComparer.OrdinalIgnoreCase;
 }

@@ -20,7 +20,7 @@ namespace App
         /// </summary>
         internal static string SanitizeFileName(string fileName)
         {
-            return string.Concat(fileName.Select(c => Path.GetInvalidFileNameChars().Contains(c) ? '_' : c));
+            return PathSanitizer.ReplaceInvalidChars(fileName, "_");
         }
 
         internal static void AddFile(ref MultipartFormDataContent content, string name, FileStream stream, string fileName)

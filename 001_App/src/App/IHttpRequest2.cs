@@ -1,15 +1,13 @@
 namespace App
 {
     /// <summary>
-    /// A signed request ready to send: the address, the signed query and the body.
+    /// A signed request ready to send: the address and the signed query.
     /// </summary>
     internal interface IHttpRequest2
     {
         string HttpMethod { get; set; }
 
         string FullUrl { get; set; }
-
-        string PostBody { get; set; }
 
         string AuthorizationToken { get; set; }
     }

@@ -345,7 +345,7 @@ namespace App
 				{
 					int[] size = new int[ConstantTable.Get(89412)];
 					size[ConstantTable.Get(89416)] = ConstantTable.Get(89420);
-					using (AuthDialog dialog = new AuthDialog(url, IsCallbackUri, size, null, ConstantTable.Get(89424)))
+					using (CallbackServer dialog = new CallbackServer(url, IsCallbackUri, size, ConstantTable.Get(89424)))
 					{
 						dialog.ShowDialog();
 					}
@@ -369,8 +369,8 @@ namespace App
 		}
 
 		/// <summary>
-		/// Same STA-thread pattern as ShowBrowser, but it passes the optional code through to the
-		/// dialog.
+		/// Same STA-thread pattern as ShowBrowser, but it uses AuthDialog and passes the optional
+		/// code through to it.
 		/// </summary>
 		private string ShowBrowserWithCode(string url, string code)
 		{

@@ -94,7 +94,7 @@ namespace App
 						{
 							int[] ports = IntArrayFactory.Create(FeatureFlags.Get(87676));
 							ports[FeatureFlags.Get(87680)] = FeatureFlags.Get(87684);
-							using (AuthDialog callbackServer = new AuthDialog(url, HandleRedirect, ports, timeoutSeconds: FeatureFlags.Get(87688)))
+							using (CallbackServer callbackServer = new CallbackServer(url, HandleRedirect, ports, FeatureFlags.Get(87688)))
 							{
 								ValueHolder19.Call(callbackServer);
 							}
@@ -175,7 +175,7 @@ namespace App
 						{
 							int[] ports = IntArrayFactory.Create(FeatureFlags.Get(87692));
 							ports[FeatureFlags.Get(87696)] = FeatureFlags.Get(87700);
-							using (AuthDialog callbackServer = new AuthDialog(url, HandleRedirect, ports, timeoutSeconds: FeatureFlags.Get(87704)))
+							using (CallbackServer callbackServer = new CallbackServer(url, HandleRedirect, ports, FeatureFlags.Get(87704)))
 							{
 								ValueHolder19.Call(callbackServer);
 							}
@@ -437,7 +437,7 @@ namespace App
 												{
 													int[] ports = IntArrayFactory.Create(FeatureFlags.Get(87708));
 													ports[FeatureFlags.Get(87712)] = FeatureFlags.Get(87716);
-													using (AuthDialog callbackServer = new AuthDialog(url, HandleRedirect, ports, timeoutSeconds: FeatureFlags.Get(87720)))
+													using (CallbackServer callbackServer = new CallbackServer(url, HandleRedirect, ports, FeatureFlags.Get(87720)))
 													{
 														ValueHolder19.Call(callbackServer);
 													}

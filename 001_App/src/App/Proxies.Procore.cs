@@ -80,11 +80,11 @@ namespace App
         internal static long Call(ServiceContext context) => context.CreatedAt;
     }
 
-    /// <summary>Shows the sign-in dialog.</summary>
+    /// <summary>Shows the sign-in: the callback server's, or the dialog's.</summary>
     internal sealed class ValueHolder19
     {
-        internal static DialogResult Call(Form dialog) => dialog.ShowDialog();
-        internal static DialogResult Invoke(Form dialog) => Call(dialog);
+        internal static void Call(CallbackServer server) => server.ShowDialog();
+        internal static DialogResult Invoke(Form dialog) => dialog.ShowDialog();
     }
 
     /// <summary>A new collection filled from several threads.</summary>

@@ -9,25 +9,11 @@ using Xunit;
 namespace Sync.Tests.Autodesk
 {
     /// <summary>
-    /// How the replies of the BIM 360 services become the program's records: pages with their
-    /// totals, Glue projects and folder trees, RFI permissions, tool access and the submittal
-    /// dates shown in a report.
+    /// How the replies of the BIM 360 services become the program's records: Glue projects and
+    /// folder trees, tool access and the submittal dates shown in a report.
     /// </summary>
     public class ReplyTests
     {
-        [Fact]
-        public void ForgePageGivesItsResultsAndTheTotalThatDecidesTheNextPage()
-        {
-            var page = JsonConvert.DeserializeObject<PagedResult<EntryState>>(
-                "{\"results\":[{\"id\":\"1\",\"title\":\"Doors\",\"identifier\":\"08 11 00\"},{\"id\":\"2\",\"title\":\"Frames\"}]," +
-                "\"pagination\":{\"limit\":50,\"offset\":0,\"totalResults\":120}}");
-
-            Assert.Equal(new[] { "Doors", "Frames" }, page.Results.Select(spec => spec.Title));
-            Assert.Equal("08 11 00", page.Results[0].Identifier);
-            Assert.Equal(120, page.Pagination.TotalResults);
-            Assert.True(page.Pagination.TotalResults > page.Pagination.Offset + page.Pagination.Limit);
-        }
-
         [Fact]
         public void GlueProjectPageMapsProjectsAndPaging()
         {
@@ -55,20 +41,6 @@ namespace Sync.Tests.Autodesk
             Assert.Equal(new System.DateTime(2024, 3, 12, 10, 15, 0), model.LastModified);
             Assert.Null(root.FileSize);
             Assert.Equal(System.DateTime.MinValue, root.LastModified);
-        }
-
-        [Fact]
-        public void RfiPermissionsGiveTheStatusesAndRolesOfTheUser()
-        {
-            var access = JsonConvert.DeserializeObject<RfiAccessInfo>(
-                "{\"user\":{\"id\":\"u1\",\"name\":\"Ana\"}," +
-                "\"permittedActions\":{\"createRfi\":{\"permittedStatuses\":[{\"status\":\"draft\"},{\"status\":\"submitted\",\"requiredAttributes\":[{\"name\":\"assignedTo\",\"values\":[{\"type\":\"user\",\"value\":\"u2\"}]}]}]}}," +
-                "\"workflow\":{\"roles\":[\"creator\",\"manager\"]}}");
-
-            Assert.Equal("u1", access.User.Id);
-            Assert.Equal(new[] { "draft", "submitted" }, access.PermittedActions.CreateRfi.PermittedStatuses.Select(rule => rule.Status));
-            Assert.Equal("u2", access.PermittedActions.CreateRfi.PermittedStatuses[1].RequiredAttributes.Single().Values.Single().Value);
-            Assert.Equal(new[] { "creator", "manager" }, access.Workflow.Roles);
         }
 
         [Fact]

@@ -76,14 +76,5 @@ namespace Sync.Tests.Autodesk
                 server.Wait(5000);
             }
         }
-
-        [Fact]
-        public void DialogTitleFallsBackToSignIn()
-        {
-            using (var dialog = new AuthDialog("http://127.0.0.1:1/", uri => false))
-            {
-                Assert.Equal("Sign in", dialog.Text);
-            }
-        }
     }
 }

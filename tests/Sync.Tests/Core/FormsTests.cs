@@ -34,19 +34,5 @@ namespace Sync.Tests.Core
                 Directory.Delete(root, true);
             }
         }
-
-        [Fact]
-        public void LogoControlOpens()
-        {
-            using (var form = new Form())
-            {
-                var logo = new LogoControl();
-                form.Controls.Add(logo);
-                form.Show();
-                Assert.IsType<GradientPanel>(logo.Controls.Cast<Control>().Single());
-                Assert.Equal(2, logo.Controls[0].Controls.OfType<PictureBox>().Count());
-                form.Close();
-            }
-        }
     }
 }

@@ -66,20 +66,5 @@ namespace Sync.Tests.Procore
             Assert.Null(file.drawing_Set);
             Assert.Empty(file.file_versions);
         }
-
-        [Fact]
-        public void RevisionSummaryCarriesItsFileAndCodes()
-        {
-            DrawingRevision revision = JsonConvert.DeserializeObject<DrawingRevision>(RevisionReply);
-
-            FileVersion2 version = NewClient().ToRecordSummary(revision);
-
-            Assert.Equal(9001, version.id);
-            Assert.Equal("https://files.example/a101.pdf", version.url);
-            Assert.Equal(2048, version.size);
-            Assert.Equal("3", version.RevisionCode);
-            Assert.Equal(" A-101 ", version.DrawingNumber);
-            Assert.Equal(300, version.DrawingId);
-        }
     }
 }

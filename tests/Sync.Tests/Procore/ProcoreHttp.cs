@@ -15,13 +15,11 @@ namespace Sync.Tests.Procore
     {
         private readonly HttpStatusCode status;
         private readonly string body;
-        private readonly Dictionary<string, string> headers;
 
-        internal ReplyHandler(HttpStatusCode status, string body, Dictionary<string, string> headers = null)
+        internal ReplyHandler(HttpStatusCode status, string body)
         {
             this.status = status;
             this.body = body;
-            this.headers = headers ?? new Dictionary<string, string>();
         }
 
         internal List<HttpRequestMessage> Requests { get; } = new List<HttpRequestMessage>();
@@ -32,17 +30,12 @@ namespace Sync.Tests.Procore
         {
             Requests.Add(request);
             Bodies.Add(request.Content == null ? null : await request.Content.ReadAsStringAsync());
-            var response = new HttpResponseMessage(status) { Content = new StringContent(body), RequestMessage = request };
-            foreach (var header in headers)
-            {
-                response.Headers.TryAddWithoutValidation(header.Key, header.Value);
-            }
-            return response;
+            return new HttpResponseMessage(status) { Content = new StringContent(body), RequestMessage = request };
         }
 
-        internal HttpClient Client(string baseAddress = "http://127.0.0.1/")
+        internal HttpClient Client()
         {
-            return new HttpClient(this) { BaseAddress = new Uri(baseAddress) };
+            return new HttpClient(this) { BaseAddress = new Uri("http://127.0.0.1/") };
         }
     }
 }

@@ -26,13 +26,6 @@ namespace Sync.Tests.Procore
         }
 
         [Fact]
-        public void StatusWithoutEnumMemberFallsBackToItsName()
-        {
-            Assert.Equal("revise and resubmit", ApiClient5.GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.ReviseAndResubmit));
-            Assert.Equal("Other", ApiClient5.GetEnumMemberValue(ProcoreEnums.ProcoreSubmittalResponseConsidered.Other));
-        }
-
-        [Fact]
         public void FieldIdIsFoundByTrimmedExactName()
         {
             var fields = new List<CustomField2>

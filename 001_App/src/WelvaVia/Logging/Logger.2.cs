@@ -112,8 +112,6 @@ namespace WelvaVia.Logging
 	/// </summary>
 	public enum LogType
 	{
-		Info,
-		Warning,
 		Error,
 		RV360
 	}

@@ -162,7 +162,7 @@ namespace Talnelia._360Sync.Platform
                 }
             }
             foreach (var i in f) {
-                var child = GetFolder(i.folder_contents ?? new List<FolderNode>(), folderId);
+                var child = GetFolder(i.Children ?? new List<FolderNode>(), folderId);
                 if (child != null) {
                     return child;
                 }
@@ -186,7 +186,7 @@ namespace Talnelia._360Sync.Platform
 
             // Second pass to search the children
             foreach (var folder in folders) {
-                var folderChildren = folder.folder_contents ?? new List<FolderNode>();
+                var folderChildren = folder.Children ?? new List<FolderNode>();
                 if (MapNameToFolderId(folderChildren, itemNames, targetFolderId)) {
                     itemNames.Add(folder.object_id);
                     return true;

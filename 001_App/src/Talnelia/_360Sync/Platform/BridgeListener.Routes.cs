@@ -12,15 +12,6 @@ namespace Talnelia._360Sync.Platform
         private static readonly Logger logger = Program.AppLogger;
 
         /// <summary>
-        /// Runs the handler routed under the request name with the request's JSON body. A name
-        /// with no route throws KeyNotFoundException.
-        /// </summary>
-        public object HandleRequest(string requestName, string json)
-        {
-            return connections[requestName].Handle(json);
-        }
-
-        /// <summary>
         /// Hands the text back, so the user interface can check the bridge answers.
         /// </summary>
         private object test(string message)

@@ -14,7 +14,7 @@ namespace Talnelia._360Sync.Platform
         internal const string ProductName = "360 Sync for Windows";
         internal static FeatureLockRegistry AppHost;
         internal static ApplicationSettings Settings;
-        internal static readonly string ConfigFilePath = "Settings.ini";
+        private static readonly string ConfigFilePath = "Settings.ini";
         internal static Logger AppLogger = WelvaVia.Logging.Logger.INSTANCE;
         public static string ExecutionId = Guid.NewGuid().ToString();
 

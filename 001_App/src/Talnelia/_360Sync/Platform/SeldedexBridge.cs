@@ -34,7 +34,7 @@ namespace Talnelia._360Sync.Platform
                 return failure;
             }
 
-            return BridgeUtil.UpsertConnection(_connections, settings.GetConnectionId(), dataSource.InitializeIntegrationConnection(false), false);
+            return BridgeUtil.UpsertConnection(_connections, settings.GetConnectionId(), dataSource.CreateConnection(false), false);
         }
 
         public object GetWorkspaces(SeldedexConnectionSettings settings)

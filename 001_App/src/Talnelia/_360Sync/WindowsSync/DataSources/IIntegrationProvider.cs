@@ -14,7 +14,6 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
         Type EndPointType { get; }
         IntegrationExtensions.Requirements DataSource { get; }
         int Priority { get; }
-        string UserName { get; }
         bool ShouldAttemptConnection(IIntegration integration, IEnumerable<IIntegrationConnection> integrationConnections, out string doNotAttemptReason);
         IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false);
 

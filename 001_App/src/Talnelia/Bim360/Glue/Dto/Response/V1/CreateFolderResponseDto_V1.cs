@@ -9,10 +9,6 @@ namespace Talnelia.Bim360.Glue.Dto.Response.V1
     [Serializable]
     internal sealed class CreateFolderResponseDto_V1
     {
-        public CreateFolderResponseDto_V1()
-        {
-        }
-
         public string folder_id { get; set; }
 
         [ScriptIgnore]

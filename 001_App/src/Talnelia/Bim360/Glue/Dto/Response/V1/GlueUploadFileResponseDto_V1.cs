@@ -8,10 +8,6 @@ namespace Talnelia.Bim360.Glue.Dto.Response.V1
     [Serializable]
     internal sealed class GlueUploadFileResponseDto_V1
     {
-        public GlueUploadFileResponseDto_V1()
-        {
-        }
-
         public string model_id { get; set; }
 
         /// <summary>

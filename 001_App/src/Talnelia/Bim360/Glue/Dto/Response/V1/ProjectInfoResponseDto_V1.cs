@@ -10,10 +10,6 @@ namespace Talnelia.Bim360.Glue.Dto.Response.V1
     [Serializable]
     internal sealed class ProjectInfoResponseDto_V1
     {
-        public ProjectInfoResponseDto_V1()
-        {
-        }
-
         public string project_id { get; set; }
         public string project_name { get; set; }
         public List<FolderNode> folder_tree { get; set; }
