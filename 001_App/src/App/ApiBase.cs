@@ -23,7 +23,7 @@ namespace App
 
         protected static int GetUnixTimestamp()
         {
-            var span = DateTime.Now - new DateTime(1970, 1, 1, 0, 0, 0);
+            var span = DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
             return (int)span.TotalSeconds;
         }
 
