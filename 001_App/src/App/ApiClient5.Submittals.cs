@@ -125,8 +125,12 @@ namespace App {
             var url = string.Format(ApiConstants.FilterEndpoints.FilterPathUrl, (object)Endpoints.id);
             var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65556) != 0, null);
             var statuses = serializer.SendRequest<List<SubmittalStatus>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
-            // When no status matches, FirstOrDefault yields null and reading Id throws.
-            var status = statuses.FirstOrDefault(item => item.Name == trimmedName);
+            // When no status matches, an InvalidOperationException names the missing status.
+            var status = statuses?.FirstOrDefault(item => item.Name == trimmedName);
+            if (status == null)
+            {
+                throw new InvalidOperationException("No submittal status named '" + trimmedName + "' was found.");
+            }
 
             return status.Id;
         }
