@@ -44,7 +44,10 @@ namespace App
                         // value, and that lands in the catch below.
                         if (Convert.ToInt32(record[StringTable.Get(259846)]) == 0 || !passedComparison)
                         {
-                            c360.CheckAccess(label, record[StringTable.Get(111219)]?.ToString() ?? string.Empty);
+                            if (!c360.CheckAccess(label, record[StringTable.Get(111219)]?.ToString() ?? string.Empty))
+                            {
+                                throw new Exception(StringTable.Get(260410) + external_Id + StringTable.Get(93868));
+                            }
                         }
 
                         var existingId = record[StringTable.Get(6508)]?.ToString();
