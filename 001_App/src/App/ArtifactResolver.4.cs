@@ -324,6 +324,7 @@ namespace App
                 } catch (Exception ex3) {
                     ValueHolder094.Invoke(logger, InstanceHolder1199.Call(
                         StringTable2.Get(100506), (object)recordId), ex3);
+                    throw;
                 }
                 // The log entry is sent again with the final status after the form data step.
                 LastSeenBinder.Invoke(entry, finalStatusId);
