@@ -117,7 +117,7 @@ namespace App
                     if (projectFile != null)
                     {
                         var rfi = projectFile.source_data as Rfi;
-                        typeName = rfi.TypeName;
+                        typeName = rfi?.TypeName ?? "";
                     }
                 }
 
