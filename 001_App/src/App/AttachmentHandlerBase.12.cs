@@ -105,8 +105,8 @@ namespace App
             }
 
             // Answers are ordered by the deletion flag and then by newest modified date, and the
-            // first is kept. AnswerListReader is called on the question even when it is null.
-            RfiAnswer answer = AnswerListReader.Invoke(question)
+            // first is kept. There is no answer when there is no question.
+            RfiAnswer answer = question == null ? null : AnswerListReader.Invoke(question)
                 .OrderByDescending(Selectors.Instance.IsDeletedItem)
                 .ThenByDescending(Selectors.Instance.GetModifiedDate)
                 .FirstOrDefault();
