@@ -176,9 +176,9 @@ namespace App
                         }
                         if (!string.IsNullOrEmpty(savedPath))
                         {
-                            // Dictionary-style Add throws if the path is already present. That
-                            // exception is caught below and rethrown.
-                            fileFlags.Add(savedPath, FeatureFlags.Get(14332) != 0);
+                            // The flag is set through the indexer, so a path that is already
+                            // present is overwritten.
+                            fileFlags[savedPath] = FeatureFlags.Get(14332) != 0;
                         }
                     }
                     catch (Exception ex)
@@ -192,7 +192,7 @@ namespace App
                         {
                             // The failure flag is recorded before rethrowing, so the folder state
                             // still reflects the failed path.
-                            fileFlags.Add(failedPath, FeatureFlags.Get(14336) != 0);
+                            fileFlags[failedPath] = FeatureFlags.Get(14336) != 0;
                             Log.Error(string.Concat(StringTable2.Get(77176), failedPath, StringTable2.Get(18526), ex.Message));
                         }
                         throw;
