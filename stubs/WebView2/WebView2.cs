@@ -34,6 +34,22 @@ namespace Microsoft.Web.WebView2.Core
         public int HttpStatusCode { get; }
     }
 
+    public class CoreWebView2WebMessageReceivedEventArgs : EventArgs
+    {
+        public CoreWebView2WebMessageReceivedEventArgs(string source, string webMessageAsJson)
+        {
+            Source = source;
+            WebMessageAsJson = webMessageAsJson;
+        }
+
+        /// <summary>
+        /// Address of the page that posted the message.
+        /// </summary>
+        public string Source { get; }
+
+        public string WebMessageAsJson { get; }
+    }
+
     /// <summary>
     /// Options of a browser part; the stand-in has none to set.
     /// </summary>
@@ -70,6 +86,26 @@ namespace Microsoft.Web.WebView2.Core
         public string Source { get; private set; }
 
         internal string Content { get; private set; }
+
+        /// <summary>
+        /// Scripts to run in each new page, by id. The stand-in shows page text and runs no
+        /// script, so no page of it posts a web message.
+        /// </summary>
+        internal System.Collections.Generic.Dictionary<string, string> DocumentCreatedScripts { get; } = new System.Collections.Generic.Dictionary<string, string>();
+
+#pragma warning disable 67
+        public event EventHandler<CoreWebView2WebMessageReceivedEventArgs> WebMessageReceived;
+#pragma warning restore 67
+
+        /// <summary>
+        /// Keeps the script for every page loaded from now on and returns its id.
+        /// </summary>
+        public Task<string> AddScriptToExecuteOnDocumentCreatedAsync(string javaScript)
+        {
+            string id = (DocumentCreatedScripts.Count + 1).ToString();
+            DocumentCreatedScripts.Add(id, javaScript);
+            return Task.FromResult(id);
+        }
 
         internal event EventHandler<CoreWebView2NavigationCompletedEventArgs> Completed;
 

@@ -130,10 +130,15 @@ namespace App
 			m_timeoutTimer.Start();
 		}
 
-		private void OnInitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
+		private async void OnInitializationCompleted(object sender, CoreWebView2InitializationCompletedEventArgs e)
 		{
 			if (e.IsSuccess)
 			{
+				// Page content does not raise control input events, so the page reports
+				// key and mouse activity back through a web message.
+				m_webView.CoreWebView2.WebMessageReceived += OnUserActivity;
+				await m_webView.CoreWebView2.AddScriptToExecuteOnDocumentCreatedAsync(
+					"['keydown','mousedown'].forEach(function(t){window.addEventListener(t,function(){window.chrome.webview.postMessage('');},true);});");
 				m_webView.CoreWebView2.Navigate(m_startUrl);
 				return;
 			}
