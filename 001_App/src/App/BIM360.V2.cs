@@ -276,9 +276,9 @@ namespace App {
         protected static int GetUnixTimeSeconds() {
             return RunSafely<int>(() => 
             {
-                // DateTime.Now is local time, so the result shifts with the machine's time zone.
+                // DateTime.UtcNow is used, so the result does not depend on the machine's time zone.
                 // The cast to int truncates fractional seconds.
-                return ((int)((DateTime.Now 
+                return ((int)((DateTime.UtcNow 
                             - new System.DateTime(ConstantTable.Get(89472), ConstantTable.Get(89476), ConstantTable.Get(89480))).TotalSeconds));
             });
         }
