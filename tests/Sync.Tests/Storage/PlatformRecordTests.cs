@@ -37,5 +37,12 @@ namespace Sync.Tests.Storage
             connector.CharsToReplace = new[] { '#' };
             Assert.Equal("a_b", connector.EncodeName("a#b"));
         }
+
+        [Fact]
+        public void AzureBlobDataSource_WithoutCredentialsGivesTheFallbackConnection()
+        {
+            var source = new AzureBlobDataSource(new Talnelia._360Sync.Platform.CloudStorageConnectionSettings());
+            Assert.Same(ConnectionHolder.Connection, source.InitializeIntegrationConnection());
+        }
     }
 }
