@@ -193,7 +193,7 @@ namespace App
             return folders
                 .Where(node => PathComparer.AreEqual(node.Id, path, ConstantTable.Get(78644) != 0))
                 .Where(node => IsFolderNameValid(node.type))
-                .SelectMany(node => (IEnumerable<FolderNode>)node.Children)
+                .SelectMany(node => (IEnumerable<FolderNode>)node.Children ?? Enumerable.Empty<FolderNode>())
                 .Where(node => (node.type ?? "").ToLower() == StringTable.Get(281665))
                 .Select(node =>
                 {
