@@ -566,7 +566,7 @@ namespace App
             {
                 if (Token.IsExpired())
                 {
-                    Token = RefreshAccessToken(null);
+                    Token = RefreshAccessToken(GetCurrentRefreshToken == null ? (Token.refresh_token ?? string.Empty) : null);
                 }
             }
             string result = HttpHelper.SendRequest(CreateHttpClient(), httpMethod, relativePath, formUrlDictionary, content, ValidateResultAction);
