@@ -71,15 +71,14 @@ namespace App
 
             if (CacheValueGetter.Invoke(owner).IsExpired())
             {
-                // Renewal is attempted only when a saved token exists; with no saved JSON the
-                // expired token is returned unchanged.
+                // A saved token is checked first; without a usable saved token the expired token
+                // is renewed.
                 string cachedJson = CacheReader.Invoke(EditorPane.Invoke(owner));
-                if (cachedJson != null)
                 {
-                    AccessToken cachedToken = JsonConvert.DeserializeObject<AccessToken>(cachedJson);
+                    AccessToken cachedToken = cachedJson != null ? JsonConvert.DeserializeObject<AccessToken>(cachedJson) : null;
 
-                    // A saved token for the same target can be used as it is.
-                    if (SuffixMatcher.Call(UriFactory.Invoke(cachedToken), UriFactory.Invoke(CacheValueGetter.Invoke(owner))))
+                    // A saved, unexpired token for the same target can be used as it is.
+                    if (cachedToken != null && !cachedToken.IsExpired() && SuffixMatcher.Call(UriFactory.Invoke(cachedToken), UriFactory.Invoke(CacheValueGetter.Invoke(owner))))
                     {
                         // The saved token is returned without being stored on the owner, so the
                         // next call reads and checks the saved JSON again.
