@@ -25,6 +25,9 @@ namespace App
         private readonly Dictionary<string, DocumentFolder> recordCache =
             new Dictionary<string, DocumentFolder>();
 
+        // Ids whose cache entry FetchRecord filled with its child folders.
+        private readonly HashSet<string> fetchedRecords = new HashSet<string>();
+
         public ChunkedUploader(ProjectSightClient storageContext) : base(storageContext)
         {
             // The layout is fixed when the object is built. Every builder except
@@ -140,7 +143,7 @@ namespace App
             {
                 // The cache is read only when useCache is true, but line 146 always stores the
                 // result, so a call with useCache false still refreshes the entry.
-                if (useCache && recordCache.TryGetValue(folderId, out cached))
+                if (useCache && fetchedRecords.Contains(folderId) && recordCache.TryGetValue(folderId, out cached))
                 {
                     return cached;
                 }
@@ -160,6 +163,7 @@ namespace App
                 // portfolio returns this entry. Nothing shown removes entries, so the cache grows
                 // for the whole run.
                 recordCache[folderId] = folder;
+                fetchedRecords.Add(folderId);
                 return folder;
             }
             catch (Exception ex)
@@ -175,7 +179,7 @@ namespace App
         {
             DocumentFolder cached;
             // This read ignores any useCache switch. An entry stored here has no Children or
-            // Summaries, and a later FetchRecord with useCache true returns it as stored.
+            // Summaries, and a later FetchRecord with useCache true fetches again instead of returning it.
             if (recordCache.TryGetValue(folderId, out cached)) return cached;
 
             string url = BuildResourceUrl(projectId, portfolioId, folderId);
