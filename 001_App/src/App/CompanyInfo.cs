@@ -202,8 +202,8 @@ namespace App
             Phone = HttpRequestExtensions.GetValueOrDefault<string>(json, "phone");
             Website = HttpRequestExtensions.GetValueOrDefault<string>(json, "website");
             Trade = HttpRequestExtensions.GetValueOrDefault<string>(json, "trade");
-            // City has no matching key here, so it is never set by this method and stays at
-            // whatever it held before.
+            // City is read from its own key, like the fields above.
+            City = HttpRequestExtensions.GetValueOrDefault<string>(json, "city");
             HubId = HttpRequestExtensions.GetValueOrDefault<string>(json, "hubId");
         }
     }

@@ -77,6 +77,15 @@ namespace Sync.Tests.Autodesk
         }
 
         [Fact]
+        public void CompanyReplyFillsTheCity()
+        {
+            var company = new CompanyInfo();
+            company.PopulateFromJson("{\"id\":\"c-1\",\"name\":\"Acme\",\"city\":\"Leeds\"}");
+
+            Assert.Equal("Leeds", company.City);
+        }
+
+        [Fact]
         public void SubmittalReportShowsDueDateLeadTimeAndResponseDate()
         {
             string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "submittal-" + System.Guid.NewGuid().ToString("N") + ".pdf");
