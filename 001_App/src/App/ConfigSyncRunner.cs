@@ -21,6 +21,8 @@ namespace App
 
         // Private fields
         private static int currentProcessId = GetCurrentProcessId();
+        [ThreadStatic]
+        private static bool uploadFailed;
         /// <summary>
         /// Computed once per process from the same special folder and name segment that
         /// BuildTempPath uses.
@@ -92,9 +94,13 @@ namespace App
 
             }
             UploadPolicySentinel.Invoke(Log, StringTable2.Get(51945));
-            // UploadFile catches and logs its own exceptions, so this method still returns the
-            // FeatureFlags.Get(9480) result after a failed upload.
+            // UploadFile catches and logs its own exceptions and marks the failure, so this
+            // method returns false after a failed upload.
             UploadFile(vaultPath, destinationFolder);
+            if (uploadFailed)
+            {
+                return false;
+            }
             UploadPolicySentinel.Invoke(Log, StringTable2.Get(52026));
             UploadPolicySentinel.Invoke(Log, StringTable2.Get(52105));
             return FeatureFlags.Get(9480) != 0;
@@ -157,9 +163,13 @@ namespace App
                 return FeatureFlags.Get(9520) != 0;
             }
             UploadPolicySentinel.Invoke(Log, StringTable2.Get(51945));
-            // UploadFile catches and logs its own exceptions, so this method still returns the
-            // FeatureFlags.Get(9524) result after a failed upload.
+            // UploadFile catches and logs its own exceptions and marks the failure, so this
+            // method returns false after a failed upload.
             UploadFile(vaultPath, destinationFolder);
+            if (uploadFailed)
+            {
+                return false;
+            }
             UploadPolicySentinel.Invoke(Log, StringTable2.Get(52026));
             UploadPolicySentinel.Invoke(Log, StringTable2.Get(52105));
             return FeatureFlags.Get(9524) != 0;
@@ -258,6 +268,7 @@ namespace App
         {
 
             string path2 = string.Empty;
+            uploadFailed = false;
 
             try
             {
@@ -297,8 +308,9 @@ namespace App
             }
             catch (Exception ex)
             {
-                // An upload failure is logged but never rethrown, so callers get no signal that it
-                // failed.
+                // An upload failure is logged but never rethrown; callers see it through
+                // uploadFailed.
+                uploadFailed = true;
                 HashIndex.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(54087), path2), ex);
             }
         }
