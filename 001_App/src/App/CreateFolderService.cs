@@ -58,8 +58,8 @@ var response =
 ServiceBase.SendRequest(CreateFolderCallDto, ConstantTable.Get(72788),
 ConstantTable.Get(72792));
 
-// Only a matching status code replaces the stored response; otherwise the result of an earlier
-// call is returned again.
+// Only a matching status code stores a response; otherwise the stored response is cleared and
+// null is returned.
 if ((int)InstanceHolder913.Call(response) == ConstantTable.Get(72796))
 {
     var serializer =
@@ -67,6 +67,10 @@ if ((int)InstanceHolder913.Call(response) == ConstantTable.Get(72796))
 CreateFolderResponseDto =
     serializer.Deserialize<CreateFolderResponseDto_V1>(WatermarkStamp
                .Call(response));
+}
+else
+{
+CreateFolderResponseDto = null;
 }
 
 return CreateFolderResponseDto;
