@@ -132,11 +132,11 @@ namespace App
             public struct FileEndpoints
             {
                 /// <summary>
-                /// These builders put the table piece 33653 before baseUrl as well as between
-                /// baseUrl and portfolioId. Keep that order if callers rely on the exact text.
+                /// These builders put the table piece 33653 between baseUrl and portfolioId.
+                /// Keep that order if callers rely on the exact text.
                 /// </summary>
                 public static string FilesUrl(string baseUrl, string portfolioId)
-                    => $"{StringTable.Get(33653)}{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342721)}";
+                    => $"{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342721)}";
 
                 /// <summary>
                 /// Same argument order as FolderPageUrl: base address, portfolio, then page.
@@ -145,16 +145,16 @@ namespace App
                     => string.Format(StringTable.Get(342742), baseUrl, portfolioId, page);
 
                 public static string FileUrl(string baseUrl, string portfolioId)
-                    => $"{StringTable.Get(33653)}{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342777)}";
+                    => $"{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342777)}";
 
                 /// <summary>
                 /// Builds exactly the same string as FilesUrl.
                 /// </summary>
                 public static string FileListUrl(string baseUrl, string portfolioId)
-                    => $"{StringTable.Get(33653)}{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342721)}";
+                    => $"{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342721)}";
 
                 public static string FileDataUrl(string baseUrl, string portfolioId)
-                    => $"{StringTable.Get(33653)}{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342818)}";
+                    => $"{baseUrl}{StringTable.Get(33653)}{portfolioId}{StringTable.Get(342818)}";
 
                 /// <summary>
                 /// itemId fills the third format slot, where the sibling paged builders put a page
