@@ -117,11 +117,12 @@ namespace App
         {
             this.Log.InfoFormat(StringTable.Get(86651), this.pendingFiles.Count);
 
-            foreach (PendingFile pending in this.pendingFiles)
+            foreach (PendingFile pending in this.pendingFiles.ToList())
             {
                 Talnelia.Bim360.Field.File web_file = (Talnelia.Bim360.Field.File)this.Field.DownloadFile(pending.Identifier, ConstantTable.Get(16000), StringTable.Get(86714), string.Empty);
                 if (!web_file.IsProcessing)
                 {
+                    this.pendingFiles.Remove(pending);
                     // FileName holds the fingerprint from FileNameSelector, not a real file name.
                     // Both sides are built the same way so they can be compared.
                     if (Talnelia.StringExtensions.AreEqual(pending.FileName, PendingFile.FileNameSelector(web_file), ConstantTable.Get(16004) != 0))
