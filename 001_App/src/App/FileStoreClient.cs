@@ -970,6 +970,7 @@ namespace App
         /// </summary>
         private FileVersion2 UploadVersion(long projectId, long fileId, bool toProject, long? scopeId = null, string sourceUrl = null, string localPath = null, string fileName = null, string checksum = null)
         {
+            FileStream stream = null;
             try
             {
                 var target = GetUploadTarget(projectId, fileId, toProject, scopeId);
@@ -984,13 +985,10 @@ namespace App
                 {
                     string uploadName = fileName ?? Encodings.GetFileName(localPath);
                     FormPartAdder.Add(form, Sentinel064.Create(uploadName), StringTable2.Get(240707));
-                    // The stream is disposed when this using block ends, before the send further
-                    // down. That send therefore depends on AddFile having already taken the
-                    // content.
-                    using (FileStream stream = FileOperations.Open(localPath, (FileMode)FeatureFlags.Get(64476)))
-                    {
-                        HttpHelpers.AddFile(ref form, StringTable2.Get(240744), stream, uploadName);
-                    }
+                    // The stream stays open until the send further down returns, because the form
+                    // reads the file content from it.
+                    stream = FileOperations.Open(localPath, (FileMode)FeatureFlags.Get(64476));
+                    HttpHelpers.AddFile(ref form, StringTable2.Get(240744), stream, uploadName);
                     if (!InstanceHolder0527.IsEmpty(checksum))
                     {
                         FormPartAdder.Add(form, Sentinel064.Create(checksum), StringTable2.Get(240781));
@@ -1015,6 +1013,10 @@ namespace App
             {
                 UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240915), JsonSerializer3.Serialize(ex)));
                 throw;
+            }
+            finally
+            {
+                stream?.Dispose();
             }
         }
 
