@@ -532,7 +532,7 @@ namespace App
         {
             // When the name matches the current project, its location is read directly instead of
             // searching the client.
-            var isCurrent = StringComparer.AreEqual(name, SlotHolder021.GetName(ProjectAccessor.GetCurrentProject(Connection)));
+            var isCurrent = ProjectAccessor.GetCurrentProject(Connection) != null && StringComparer.AreEqual(name, SlotHolder021.GetName(ProjectAccessor.GetCurrentProject(Connection)));
             if (isCurrent)
             {
                 return InstanceHolder12213.GetLocation( ProjectAccessor.GetCurrentProject(Connection));
