@@ -265,11 +265,12 @@ namespace App
 			// both uploaded and returned.
 			CleanupPathWriter.Call(this, InstanceHolder07811.Call(localPath,
 				SingletonHolder892.Invoke(fileEntry)));
-			// A failed update is only logged; the method still returns the path.
+			// A failed update is logged and the method returns null instead of the path.
 			if (!ValueHolder47.Call(this).UpdateItem(DeltaAnchor.Invoke(entry),
 				SharedHolder080.Call(this), ActionHolder2.Callback))
 			{
 				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FolderNameReaderAlt.Invoke(entry));
+				return null;
 			}
 
 			return SharedHolder080.Call(this);
