@@ -113,7 +113,7 @@ namespace App
 
         protected string NormalizeValue(string language)
         {
-            return language.IfNotNullThenWrapInCondition("?acept-language=", "");
+            return language.IfNotNullThenWrapInCondition("?accept-language=", "");
         }
 
         public List<T> GetAllPages<T>(string url, string language = "", bool sortByCreateTimeAsc = false)
@@ -130,7 +130,7 @@ namespace App
                 // The language part is added only for a non-empty language.
                 string query = language.IsNullOrEmpty()
                     ? ""
-                    : $"&{this.NormalizeValue(language)}";
+                    : $"&{this.NormalizeValue(language).Substring(1)}";
                 var fullUrl = $"{url}{fullQuery}{query}";
                 // The same flag controls both auto-redirect and the request options applied below.
                 HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(url: fullUrl, accept: "application/json", allowAutoRedirect: sortByCreateTimeAsc);
