@@ -23,8 +23,8 @@ namespace App
 		private static readonly Dictionary<long, List<VendorItem>> RecordsCache = new Dictionary<long, List<VendorItem>>();
 		/// <summary>
 		/// Static cache of active items keyed by (Endpoints.id, container id), shared by every
-		/// instance. A missing key on update throws KeyNotFoundException, so GetCachedItems must
-		/// have filled the entry first.
+		/// instance. A missing key on update is skipped, so the item is cached only after
+		/// GetCachedItems has filled the entry.
 		/// </summary>
 		private static readonly Dictionary<(long, long), List<IssueType3>> ItemsCache = new Dictionary<(long, long), List<IssueType3>>();
 
@@ -502,7 +502,7 @@ namespace App
 
 		/// <summary>
 		/// After the request, the caller's item is added to the cache, not the server's response.
-		/// The cache entry must already exist for this project and container.
+		/// The item is added only when a cache entry exists for this project and container.
 		/// </summary>
 		public IssueType3 UpdateItem(long containerId, IssueType3 item)
 		{
@@ -529,7 +529,10 @@ namespace App
 				var projectId = Endpoints.id;
 				// Appends without checking, so updating the same item twice leaves duplicates in
 				// the cached list.
-				ItemsCache[(projectId, containerId)].Add(item);
+				if (ItemsCache.TryGetValue((projectId, containerId), out var cachedItems))
+				{
+					cachedItems.Add(item);
+				}
 
 				return updated;
 			}
@@ -579,10 +582,10 @@ namespace App
 
 			// FirstOrDefault on a dictionary returns a default pair with a null Key when nothing
 			// matches, which is why the check below tests Key. A null observationKey or rootCause
-			// makes IndexOf throw ArgumentNullException.
+			// is skipped and does not match.
 			var match = rootCauses.FirstOrDefault(x =>
-				x.Value.IndexOf(observationKey, (StringComparison)ConstantTable.Get(87648)) >= ConstantTable.Get(87652)
-				|| x.Value.IndexOf(rootCause, (StringComparison)ConstantTable.Get(87656)) >= ConstantTable.Get(87660));
+				(observationKey != null && x.Value.IndexOf(observationKey, (StringComparison)ConstantTable.Get(87648)) >= ConstantTable.Get(87652))
+				|| (rootCause != null && x.Value.IndexOf(rootCause, (StringComparison)ConstantTable.Get(87656)) >= ConstantTable.Get(87660)));
 
 			if (!string.IsNullOrEmpty(match.Key))
 			{
