@@ -39,11 +39,13 @@ namespace App
                 if (root == null)
                     break;
                 var enumerator = EnumeratorFactory.Call(JsonHelper.Deserialize<List<Dictionary<string, object>>>(JsonHelper.ToStringOrEmpty(root)));
+                var pageCount = 0;
                 try
                 {
                     while (EnumeratorAdvancer.Invoke(ref enumerator))
                     {
                         var entry = InstanceHolder0894.Invoke(ref enumerator);
+                        pageCount++;
                         var links = KeyChecker.Call(entry, StringTable2.Get(267928)) ? JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(Dictionaries.Call(entry, StringTable2.Get(267928)))) : DictionaryHolder.Values;
                         // Entries are kept only when a links object is present or the shared
                         // default stands in for it; a null result skips the entry without stopping
@@ -84,10 +86,10 @@ namespace App
                 // returned, so a short page can still leave the loop running until the item count
                 // meets the total.
                 offset += FeatureFlags.Get(71276);
-                // Paging ends once the count of collected items reaches the reported total; if the
-                // response carries no pagination total, the loop ends on the starting value of
-                // total.
-                hasMore = InstanceHolder1158.Call(items) < (long) total;
+                // Paging ends once a page returns no entries or the count of collected items
+                // reaches the reported total; if the response carries no pagination total, the
+                // loop ends on the starting value of total.
+                hasMore = pageCount > 0 && InstanceHolder1158.Call(items) < (long) total;
             }
             return items;
         }
