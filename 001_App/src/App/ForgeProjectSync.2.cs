@@ -154,9 +154,9 @@ namespace App
                 bool lf = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(268593), ref o);
                 bool lj = StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(o)), StringTable2.Get(268614), ref r);
                 b += FeatureFlags.Get(70428);
-                // The stop test runs after the increment. Note that TextLength measures r as a
-                // string, and r comes from the paging block.
-                c = b < TextLength.Invoke(r);
+                // The stop test runs after the increment and compares b with the numeric value of
+                // r, which comes from the paging block.
+                c = b < Convert.ToInt32(r);
                 bool lm = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(121212), ref o);
                 // A page missing its data block abandons every page already collected and returns
                 // null.
@@ -198,9 +198,9 @@ namespace App
                 bool lf = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(268593), ref o);
                 bool lj = StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(o)), StringTable2.Get(268614), ref r);
                 b += FeatureFlags.Get(70452);
-                // The same offset-versus-length rule as in GetProjectFiles: fetching stops once b
-                // is no longer below the length value.
-                c = b < TextLength.Invoke(r);
+                // The same offset-versus-total rule as in GetProjectFiles: fetching stops once b
+                // is no longer below the total.
+                c = b < Convert.ToInt32(r);
                 bool lm = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(121212), ref o);
                 if (o == null)
                 {

@@ -60,10 +60,10 @@ KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<st
 // pages moves the stop point.
 bool hasTotal = StaticHolder001.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
 offset += FeatureFlags.Get(70304);
-// The offset is advanced before this test, so the loop ends once the next offset reaches the value
-// TextLength returns for the total. This differs from ListProjects, where the test runs before the
+// The offset is advanced before this test, so the loop ends once the next offset reaches the
+// numeric value of the total. This differs from ListProjects, where the test runs before the
 // advance.
-hasMore = offset < TextLength.Invoke(total);
+hasMore = offset < Convert.ToInt32(total);
 bool hasResults = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(121212), ref value);
 // A page with no results entry returns null, and any users already gathered from earlier pages are
 // discarded. Callers must treat null as a failure, not as an empty account.
@@ -123,7 +123,7 @@ bool hasPagination = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.
 bool hasTotal = StaticHolder001.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
 // The test uses the offset of the page just requested, before the increment below. Paging
 // continues while the comparison result equals the configured flag value.
-hasMore = (offset > TextLength.Invoke(total) ? 1 : 0) == FeatureFlags.Get(70328);
+hasMore = (offset > Convert.ToInt32(total) ? 1 : 0) == FeatureFlags.Get(70328);
 offset += FeatureFlags.Get(70332);
 bool hasResults = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(121212), ref value);
 // A null results entry on any page drops the pages already gathered and returns null.
@@ -175,7 +175,7 @@ HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(th
 response = ReadResponse(request, DefaultPath.Value);
 bool hasPagination = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
 bool hasTotal = StaticHolder001.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
-hasMore = (offset > TextLength.Invoke(total) ? 1 : 0) == FeatureFlags.Get(70360);
+hasMore = (offset > Convert.ToInt32(total) ? 1 : 0) == FeatureFlags.Get(70360);
 offset += FeatureFlags.Get(70364);
 bool hasResults = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(121212), ref value);
 // As in the other paged readers, a missing results entry on any page returns null, not the partial
