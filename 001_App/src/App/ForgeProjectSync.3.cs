@@ -40,7 +40,7 @@ namespace App
                 JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(paging)).TryGetValue(StringTable.Get(268614), out string total);
                 // The next-page decision is made before the results check, so it comes from the
                 // paging block even when this page is then rejected.
-                hasMore = (start > total.Length ? 1 : 0) == ConstantTable.Get(70472);
+                hasMore = (start > (int.TryParse(total, out int totalCount) ? totalCount : 0) ? 1 : 0) == ConstantTable.Get(70472);
                 start += ConstantTable.Get(70476);
                 // A page without a results entry discards every page already gathered and returns
                 // null rather than a partial list, so callers must handle null as well as an empty
@@ -83,7 +83,7 @@ namespace App
 
                 JsonHelper.Deserialize<Dictionary<string, object>>(resp).TryGetValue(StringTable.Get(268593), out object paging);
                 JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(paging)).TryGetValue(StringTable.Get(268614), out string total);
-                hasMore = (start > total.Length ? 1 : 0) == ConstantTable.Get(70500);
+                hasMore = (start > (int.TryParse(total, out int totalCount) ? totalCount : 0) ? 1 : 0) == ConstantTable.Get(70500);
                 start += ConstantTable.Get(70504);
                 // This reuses the paging variable for the results lookup; paging must already be
                 // consumed above, since it is overwritten here.
