@@ -112,10 +112,9 @@ namespace App {
             // rather than sent as blank.
             var dueDate = default(System.DateTime);
             if (!InstanceHolder0527.Call(ValueHolder004.Invoke(issue))) {
-                // The parse result is ignored here, so an unparsable due date still writes a date,
-                // formatted from the default DateTime value.
-                SingletonHolder932.Call(ParseDateValue(ValueHolder004.Invoke(issue)), ref dueDate);
-                SharedHolder025.Invoke(updates, StringTable2.Get(258492), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
+                // A due date that fails to parse is left out of the update body.
+                if (SingletonHolder932.Call(ParseDateValue(ValueHolder004.Invoke(issue)), ref dueDate))
+                    SharedHolder025.Invoke(updates, StringTable2.Get(258492), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
             }
             // These two fields are written together and only when the first is filled in; the
             // second is then sent even if it is empty.
