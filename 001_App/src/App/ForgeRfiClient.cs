@@ -296,7 +296,7 @@ namespace App
     public Issue5 CloseRfi(string containerId, string rfiId,
       string comment)
     {
-      return this.SetRfiStatus(containerId, rfiId, ForgeRFIStatuses.Answered, comment);
+      return this.SetRfiStatus(containerId, rfiId, ForgeRFIStatuses.Closed, comment);
     }
 
     public Attachment4 RegisterAttachment(string containerId, string rfiId,
