@@ -50,7 +50,7 @@ namespace App
         {
             string str = value;
 
-            string pattern = "[" + System.Text.RegularExpressions.Regex.Escape(@"^$&+:;=?@#|'<>.-*()%!") + "]+?";
+            string pattern = "[" + System.Text.RegularExpressions.Regex.Escape(@"^$&+:;=?@#|'<>.*()%!") + @"\-]+?";
 
             var a = System.Text.RegularExpressions.Regex.Replace(str, pattern, match =>
             {

@@ -67,5 +67,11 @@ namespace Sync.Tests.Procore
             Assert.Equal(0, folder.id);
             Assert.Null(folder.name);
         }
+
+        [Fact]
+        public void NameTextLosesTheCharactersAUrlCannotCarry()
+        {
+            Assert.Equal("Door hardware rev 2", HttpHelpers.UrlEncode("Door hardware (rev. 2)"));
+        }
     }
 }
