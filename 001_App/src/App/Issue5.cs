@@ -66,12 +66,8 @@ namespace App
         [JsonProperty("location")]
         public Summary Location { get; set; }
         
-        /// <summary>
-        /// Typed as a nullable DateTime, so the linkedDocument value is parsed as a date; a value
-        /// that cannot be read as a date makes deserialization throw rather than leaving this null.
-        /// </summary>
         [JsonProperty("linkedDocument")]
-        public DateTime? LinkedDocument { get; set; }
+        public string LinkedDocument { get; set; }
         
         [JsonProperty("linkedDocumentVersion")]
         public string LinkedDocumentVersion { get; set; }

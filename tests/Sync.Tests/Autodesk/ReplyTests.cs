@@ -116,5 +116,14 @@ namespace Sync.Tests.Autodesk
                 System.IO.File.Delete(path);
             }
         }
+
+        [Fact]
+        public void RfiKeepsItsLinkedDocumentId()
+        {
+            var rfi = JsonConvert.DeserializeObject<Issue5>("{\"id\":\"r-1\",\"linkedDocument\":\"urn:adsk.wipprod:dm.lineage:abc\"}");
+
+            Assert.Equal("r-1", rfi.Id);
+            Assert.Equal<object>("urn:adsk.wipprod:dm.lineage:abc", rfi.LinkedDocument);
+        }
     }
 }
