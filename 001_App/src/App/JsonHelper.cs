@@ -19,9 +19,8 @@ namespace App
             try
             {
                 JavaScriptSerializer _jss = new JavaScriptSerializer();
-                // Caps the accepted JSON at 65535 characters; longer input makes Deserialize
-                // throw, which surfaces as a parse failure.
-                _jss.MaxJsonLength = UInt16.MaxValue;
+                // Raises the accepted JSON length to the largest value the serializer allows.
+                _jss.MaxJsonLength = Int32.MaxValue;
                 o = _jss.Deserialize<T>(objString);
                 return true;
             }
