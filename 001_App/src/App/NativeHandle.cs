@@ -71,7 +71,7 @@ namespace App
             }
             // Length bytes are copied into a new array starting at startIndex within it, not at an
             // offset into the block.
-            byte[] buffer = ByteArrayFactory.CreateByteArray(length);
+            byte[] buffer = ByteArrayFactory.CreateByteArray(startIndex + length);
             InstanceHolder1248.Invoke(handle, buffer, startIndex, length);
             return buffer;
         }
