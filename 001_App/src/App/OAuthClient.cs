@@ -456,6 +456,10 @@ namespace App
 											}
 											result = (authenticatingWithSecretCode ? ExchangeToken(AuthenticationCode, DefaultPath.Value) : RefreshAccessToken(AuthenticationCode));
 										}
+										else
+										{
+											throw;
+										}
 									}
 									finally
 									{
@@ -464,6 +468,10 @@ namespace App
 											EnumeratorDisposer.Call(httpClient);
 										}
 									}
+								}
+								else
+								{
+									throw;
 								}
 							}
 							finally
@@ -489,8 +497,7 @@ namespace App
                         // without storing anything.
                         throw;
                     }
-                    // Only reached when no exception escaped, including after a timeout or a
-                    // swallowed failure.
+                    // Only reached when no exception escaped, including after a timeout.
                     StoreToken(result);
                     return result;
                 }
