@@ -48,7 +48,7 @@ namespace App
         {
             // Treats the token as expired 60 seconds early, so a 3600-second token counts as
             // expired after 3540 seconds.
-            if (DateTimeOffset.UtcNow >= ExpirationTime.Add(TimeSpan.FromSeconds(-60)))
+            if (DateTimeOffset.UtcNow.Add(TimeSpan.FromSeconds(60)) >= ExpirationTime)
                 return true;
 
             return false;

@@ -39,5 +39,11 @@ namespace Sync.Tests.Platforms
             Assert.Throws<ArgumentException>(() => new TrimbleConfig("ServiceType~Drawings", "p1", "f1", true));
             Assert.Throws<IndexOutOfRangeException>(() => new TrimbleConfig("MergeAttachments", "p1", "f1", true));
         }
+
+        [Fact]
+        public void TokenWithoutALifetimeCountsAsExpired()
+        {
+            Assert.True(Newtonsoft.Json.JsonConvert.DeserializeObject<OAuthToken>("{\"access_token\":\"a\",\"token_type\":\"Bearer\"}").IsExpired());
+        }
     }
 }
