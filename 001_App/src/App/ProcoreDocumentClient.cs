@@ -973,7 +973,7 @@ namespace App
 
 		public void SaveFileContent(Rfi rfi, long companyId, string filePath)
 		{
-			context.SubmitRequest(InstanceHolder1199.Call(rfi.DisplayName, companyId), filePath);
+			context.SubmitRequest(InstanceHolder1332.Format(ApiConstants.FileEndpoints.FileContentsUrl, companyId, RfiId.Invoke(rfi)), filePath);
 		}
 
 		private string BuildItemPath(Rfi rfi, bool? includeDetails = false)
