@@ -185,10 +185,9 @@ namespace App
                             {
                                 if (SingletonHolder932.Call(fieldValue, ref customDate))
                                 {
-                                    // The reformatted date is assigned to valueToken, but the
-                                    // stored value comes from fieldValue, so the custom map keeps
-                                    // the value as it was read.
-                                    valueToken = InstanceHolder0918.Call(DateFormatter.Call(ref customDate, StringTable2.Get(73772), CultureInfoProvider.Call()));
+                                    // The reformatted date replaces fieldValue, so the custom map
+                                    // stores the formatted text.
+                                    fieldValue = DateFormatter.Call(ref customDate, StringTable2.Get(73772), CultureInfoProvider.Call());
                                 }
                             }
                         }
