@@ -217,9 +217,12 @@ namespace App
                         // A missing matching record gives null here, and the status then falls
                         // back to DefaultPath.Value.
                         DocumentRecord2 locationInfo = InstanceHolder0675.GetRecords(result).FirstOrDefault(pending.IsPendingMatch);
-                        StaticInstanceHolder056.Set(pending.Entry, RecordAttributes.Get(locationInfo));
-                        // Only the first attribute whose name matches is used.
-                        EntryValueSetter.Set(pending.Entry, RecordAttributes.Get(locationInfo).Where(ProjectDataClient.DelegateCache.IsAttributeFunc ??= ProjectDataClient.DelegateCache.Instance.IsAttributeMatch).Select(ProjectDataClient.DelegateCache.GetAttributeValueFunc ??= ProjectDataClient.DelegateCache.Instance.GetAttributeText).FirstOrDefault());
+                        if (locationInfo != null)
+                        {
+                            StaticInstanceHolder056.Set(pending.Entry, RecordAttributes.Get(locationInfo));
+                            // Only the first attribute whose name matches is used.
+                            EntryValueSetter.Set(pending.Entry, RecordAttributes.Get(locationInfo).Where(ProjectDataClient.DelegateCache.IsAttributeFunc ??= ProjectDataClient.DelegateCache.Instance.IsAttributeMatch).Select(ProjectDataClient.DelegateCache.GetAttributeValueFunc ??= ProjectDataClient.DelegateCache.Instance.GetAttributeText).FirstOrDefault());
+                        }
                         StorageItem target = pending.Entry;
                         string statusText;
                         // Both a missing record and a record without a status produce the same
