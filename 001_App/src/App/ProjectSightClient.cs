@@ -38,7 +38,7 @@ namespace App
                 // Unprotect throw and the constructor fails.
                 encryptedHost = global::System.Text.Encoding.UTF8.GetString(global::System.Security.Cryptography.ProtectedData.Unprotect(e, global::System.Text.Encoding.UTF8.GetBytes(f), global::System.Security.Cryptography.DataProtectionScope.CurrentUser));
                 SyncApi.Initialize(encryptedHost);
-                IsProjectSightConnection = false;
+                IsProjectSightConnection = true;
                 a = OAuthGrantType.ClientCredentials;
             }
             else
@@ -59,8 +59,8 @@ namespace App
                 serviceProvider = new ServiceProvider(this);
             }
             // Only non-ProjectSight connections look up the active regional address. The flag is
-            // never set true in this constructor, so a fresh client always runs RefreshConnection
-            // here.
+            // set true only when an encrypted host is given, so a default client runs
+            // RefreshConnection here.
             if (!IsProjectSightConnection)
             {
                 // Runs after ApiClient is built because the lookup sends a request; it may replace
