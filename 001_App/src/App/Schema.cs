@@ -24,8 +24,8 @@ namespace App
            if (sidOrAccountName == null || string.Equals(AnonymousIdentity.Name, sidOrAccountName, StringComparison.InvariantCultureIgnoreCase) ||
             string.Equals(GetQualifiedName(AnonymousIdentity.Name), sidOrAccountName, StringComparison.OrdinalIgnoreCase))
             {
-                // This shares the static anonymous identity, so Dispose on this instance disposes
-                // the object every other anonymous instance also uses.
+                // This shares the static anonymous identity, so Dispose on this instance leaves
+                // that object intact for every other anonymous instance.
                 Identity = AnonymousIdentity;
                 _sid = Identity.User;
             }
@@ -173,7 +173,7 @@ namespace App
 
         public void Dispose()
         {
-            if (Identity == null)
+            if (Identity == null || ReferenceEquals(Identity, AnonymousIdentity))
             {
                return;
             }
