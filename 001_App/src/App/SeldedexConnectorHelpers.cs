@@ -53,9 +53,8 @@ namespace App
                 parentFolder = GetSubFolder(root, parentFolderId);
             }
 
-            // A parent with no subfolders is rejected as well as a missing one, so a folder cannot
-            // be created under a leaf this way.
-            if (parentFolder == null || !parentFolder.HasSubFolders)
+            // A missing parent is rejected; a parent with no subfolders may receive its first child.
+            if (parentFolder == null)
             {
                 throw new SeldedexException($"Could not find folder Details for parentFolderId {parentFolderId}");
             }
