@@ -202,6 +202,7 @@ namespace App
             else if (!connection.IsValid())
             {
                 Log.Error(string.Concat(StringTable.Get(64454), IntegrationName, StringTable.Get(64493)));
+                return ConstantTable.Get(12100) != 0;
             }
 
             Connection = connection;
