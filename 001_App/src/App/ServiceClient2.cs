@@ -267,8 +267,11 @@ namespace App
                 path,
                 x => FlagChecker.Call(DeltaAnchor.Invoke(x), name)
             );
-            // When no entry matches, item is null and DeltaAnchor receives null; what happens then
-            // depends on DeltaAnchor.
+            // When no entry matches, item is null and null is returned.
+            if (item == null)
+            {
+                return null;
+            }
             return this.ItemManager.GetItem(DeltaAnchor.Invoke(item));
         }
 
