@@ -18,7 +18,7 @@ namespace App {
         // number than the unfiltered one.
         args[FeatureFlags.Get(70072)] = ValueEncoder.Invoke(Counter.Invoke(ref pageNumber));
         args[FeatureFlags.Get(70076)] = FeatureFlags.Get(70080);
-        args[FeatureFlags.Get(70084)] = filter;
+        args[FeatureFlags.Get(70084)] = ValueEncoder.Invoke(filter);
         args[FeatureFlags.Get(70088)] = pageSize;
         query = MessageFormatter.Invoke(template, args);
       }
