@@ -96,9 +96,6 @@ namespace App
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
 					UploadPolicySentinel.Invoke(logger, FolderPathBuilder.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));
-					// The response stream is read after this call. Anything done here must leave
-					// the content readable.
-					ResponseDisposer.Invoke(response);
 					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(InstanceHolder10114.Invoke(response)));
 					Stream stream = StreamAccessor.Get(ref streamAwaiter);
 					using (stream) {

@@ -101,11 +101,12 @@ namespace App
                 var postAwaiter = SingletonHolder1062.Call(
                     SingletonHolder02610.Call(client, StringTable2.Get(251530), content));
                 var response = ResponseAccessor.Invoke(ref postAwaiter);
-                // The response is handed to ResponseDisposer before its content is read.
-                ResponseDisposer.Call(response);
+                // The response is handed to ResponseDisposer after its content is read.
                 var contentAwaiter = Probe119.Call(ReadContentProxy.Call(
                     InstanceHolder10114.Call(response)));
-                return ServiceHolder050.Invoke(ref contentAwaiter);
+                var result = ServiceHolder050.Invoke(ref contentAwaiter);
+                ResponseDisposer.Call(response);
+                return result;
             }
         }
 
