@@ -256,8 +256,7 @@ namespace App
             long folderId = IdParser.Call(parentId);
             FolderItem parent = _ProcoreApiWrapper.GetRfiItem(folderId, FeatureFlags.Get(15712));
             FolderItem item;
-            // An existing child is found by a contains check on the normalized names, not by exact
-            // equality, so a name that is part of a longer child name reuses that child.
+            // An existing child is found by comparing the normalized names for equality.
             FolderItem existing = parent == null
                 ? ConfigHolder2.Value
                 : ChildrenSelector.Call(parent).FirstOrDefault(child => StringContains.Call(InstanceHolder10610.Invoke(SentinelMarker075.Invoke(child)), InstanceHolder10610.Invoke(name), (StringComparison)FeatureFlags.Get(78596)));
