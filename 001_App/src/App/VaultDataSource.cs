@@ -54,6 +54,7 @@ namespace App
 
         public static void ReleaseDomainRunner(string integrationName)
         {
+            integrationName = smallKeyToSearch(integrationName);
             // The runner entry is dropped before the domain unloads. Once the domain is unloaded,
             // the runner object can no longer be used.
             if (dataSources.ContainsKey(integrationName))
