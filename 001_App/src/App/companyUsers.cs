@@ -240,9 +240,8 @@ namespace App
             Email = HttpRequestExtensions.GetValueOrDefault<string>(json, "email");
             CompanyId = HttpRequestExtensions.GetValueOrDefault<string>(json, "companyId");
             Role = HttpRequestExtensions.GetValueOrDefault<string>(json, "role");
-            // Status is filled from the "industry_role" key, not a "status" key, so it holds
-            // whatever that key carries.
-            Status = HttpRequestExtensions.GetValueOrDefault<string>(json, "industry_role");
+            // Status is filled from the "status" key.
+            Status = HttpRequestExtensions.GetValueOrDefault<string>(json, "status");
         }
     }
 }
