@@ -78,9 +78,9 @@ namespace Microsoft.SharePoint.Client
                         {
                             backoffInterval = SecondsDefaultDelay;
                         }
-                        // The wait is (value + 50) * 15 milliseconds, so Retry-After "10" gives
-                        // (10 + 50) * 15 = 900 ms and a default of 0 gives 750 ms.
-                        Thread.Sleep((backoffInterval + 50) * 15);
+                        // The wait is value * 1000 milliseconds, as Retry-After is given in
+                        // seconds, so Retry-After "10" gives 10000 ms.
+                        Thread.Sleep(backoffInterval * 1000);
                         continue;
                     }
                     // Any other status, or a failure with no HTTP response, is rethrown unchanged
@@ -142,7 +142,7 @@ namespace Microsoft.SharePoint.Client
                     retry= SecondsDefaultDelay;
                 }
                 // Same wait formula as the query retry loop.
-                Thread.Sleep((retry + 50) * 15);
+                Thread.Sleep(retry * 1000);
                 return true;
             }
             return false;
