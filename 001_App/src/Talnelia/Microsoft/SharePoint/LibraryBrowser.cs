@@ -143,7 +143,7 @@ namespace Talnelia.Microsoft.SharePoint
                 string idTrimmed = selectedValue.Trim();
                 // Find searches every level, but only nodes already loaded can match; folders
                 // under unexpanded nodes are not yet in the tree.
-                var hasMatch = tvSharePointDocLibrary.Nodes.Find(idTrimmed, true).FirstOrDefault();
+                var hasMatch = idTrimmed.Length == 0 ? null : tvSharePointDocLibrary.Nodes.Find(idTrimmed, true).FirstOrDefault();
                 if (hasMatch != null)
                 {
                     tvSharePointDocLibrary.SelectedNode = hasMatch;
