@@ -96,7 +96,7 @@ namespace Talnelia._360Sync.Platform
             }
             if (excludedNames != null)
             {
-                return names.Any(candidate => excludedNames.Contains(candidate));
+                return names.Contains(name) && excludedNames.Contains(name);
             }
             // Matching is exact, using the set's own comparer.
             return names.Contains(name);
