@@ -70,7 +70,7 @@ namespace Talnelia._360Sync.Platform
 			}
 
 			// If Autodesk Build is selected, process the request
-			if (selectedConnection.GetType() == typeof(Bim360ConnectionSettings))
+			if (selectedConnection?.GetType() == typeof(Bim360ConnectionSettings))
 			{
 				foreach (var project in projectIds)
 				{
@@ -130,7 +130,7 @@ namespace Talnelia._360Sync.Platform
 			}
 
 			// If Procore is selected, process the request
-			if (selectedConnection.GetType() == typeof(ProcoreConnectionSettings))
+			if (selectedConnection?.GetType() == typeof(ProcoreConnectionSettings))
 			{
 				// Procore ids are not trimmed before parsing, but the result key is; " 42" parses
 				// as 42 and is stored under "42".
