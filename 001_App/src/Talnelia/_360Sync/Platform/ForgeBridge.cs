@@ -278,7 +278,7 @@ namespace Talnelia._360Sync.Platform
                     allData.Merge(resp.data);
                     // Paging keeps going while a next URL is present; the next request passes that
                     // URL as the additional path and sends no project id.
-                    while (resp.pagination != null && resp.pagination.nextUrl != string.Empty)
+                    while (resp.pagination != null && resp.pagination.nextUrl != null && resp.pagination.nextUrl != string.Empty)
                     {
                         resp = connection.SendFusion360Request(
                             Fusion360RequestType.SheetCollections,
