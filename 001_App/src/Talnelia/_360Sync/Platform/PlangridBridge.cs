@@ -153,6 +153,7 @@ namespace Talnelia._360Sync.Platform
                 List<FolderRef2> folders = null;
                 List<string> parentIds = null;
                 List<FolderRef2> subFolders = new List<FolderRef2>();
+                List<FolderRef2> allFolders = null;
                 try
                 {
                     folderCache.TryGetValue(input.ProjectId, out folders);
@@ -163,6 +164,7 @@ namespace Talnelia._360Sync.Platform
                     if (folders != null && (folderCacheOrder == null || !folderCacheOrder.Contains(input.ParentFolderId)))
                     {
                         subFolders = folders;
+                        allFolders = folders;
                         if (input.ParentFolderId != null)
                         {
                             subFolders = subFolders
@@ -175,15 +177,15 @@ namespace Talnelia._360Sync.Platform
                     {
                         FolderPage folderInfo = _.GetFolderInfo(input.ProjectId);
                         subFolders = GetProjectsList(input.ProjectId, folderInfo);
+                        allFolders = subFolders;
                         // A fresh fetch clears the request history, so the next call for any
                         // parent is answered from the cache again.
                         folderCacheOrder.Clear();
                     }
 
-                    // Ancestors are looked up only within subFolders, so when the list was already
-                    // filtered to one parent, ancestors outside that list are not found and the
-                    // chain stops early.
-                    parentIds = GetWordFamily(subFolders, input.SelectedFolderId);
+                    // Ancestors are looked up within the project's full folder list, before any
+                    // filtering to one parent.
+                    parentIds = GetWordFamily(allFolders, input.SelectedFolderId);
                 }
                 catch (Exception ex)
                 {
