@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 namespace Talnelia._360Sync.Platform
@@ -505,7 +506,7 @@ namespace Talnelia._360Sync.Platform
             {
                 var rfis = api.GetRFIs(
                     Util.ToInt(input.ProjectId), 
-                    updated_at: DateTimeOffset.Parse(input.FilterByUpdated_At).AddMinutes(-1).ToString()).ToList();
+                    updated_at: input.FilterByUpdated_At == null ? null : DateTimeOffset.Parse(input.FilterByUpdated_At, CultureInfo.InvariantCulture).AddMinutes(-1).ToString(CultureInfo.InvariantCulture)).ToList();
                 return rfis;
             });
         }
