@@ -37,7 +37,7 @@ namespace Talnelia._360Sync.Platform
             string emails = jobConfiguration[isError ? "JobErrorNotificationsToEmail" : "JobWarningNotificationsToEmail"];
             // Splits on commas and trims each entry, so "a, b,," gives two recipients. A missing
             // configuration key leaves emails null.
-            context.Values = emails.Split(new[] { ',' }).Select(s => s.Trim()).Where(s => !string.IsNullOrEmpty(s)).ToArray();
+            context.Values = (emails ?? "").Split(new[] { ',' }).Select(s => s.Trim()).Where(s => !string.IsNullOrEmpty(s)).ToArray();
             context.Names = new List<string>();
             bool appended = SingletonHolder66.InvokeStub(context.WriteLog, context.ShouldAppend);
             // Archiving happens before the notify setting is checked, so names are archived even
