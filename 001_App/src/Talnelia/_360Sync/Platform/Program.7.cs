@@ -20,6 +20,8 @@ namespace Talnelia._360Sync.Platform
             await Task.Delay(TimeSpan.FromSeconds(30));
             while (true)
             {
+                try
+                {
                 #region "Refresh Windows Sync Area"
                 LogMessage("Verifying connectors.");
                 // Settings are reloaded on every pass, so configuration edits take effect on the
@@ -39,6 +41,11 @@ namespace Talnelia._360Sync.Platform
                 }
                 LogMessage(string.Format("Connector verification finished with {0} error(s).", errorMessageList.Count));
                 #endregion
+                }
+                catch (Exception ex)
+                {
+                    LogMessage(string.Format("Connector verification failed: {0}", ex));
+                }
                 await Task.Delay(TimeSpan.FromMinutes(5));
             }
         }
