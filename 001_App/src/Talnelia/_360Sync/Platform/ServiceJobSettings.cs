@@ -48,7 +48,7 @@ namespace Talnelia._360Sync.Platform
         /// <returns></returns> 
         public static object TryForceUNCPathIfNetworkDrive(string path)
         {
-            if (path.Contains(@"\"))
+            if (path.StartsWith(@"\\"))
             {
                 return path;
             }
