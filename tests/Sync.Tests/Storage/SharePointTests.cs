@@ -84,6 +84,17 @@ namespace Sync.Tests.Storage
         }
 
         [Fact]
+        public void Bridge_ListsTheOtherLibrariesWhenOneIsSelected()
+        {
+            var settings = new SharePointConnectionSettings { ConnectionId = "sp", ServerUrl = SiteUrl, UserName = "user@contoso.example" };
+            string docsId = new Connection(settings, true).Web.Lists.GetByTitle("Docs").RootFolder.UniqueId.ToString();
+
+            JObject reply = JObject.FromObject(new SharePointBridge().GetFolders(new SharePointBridge.GetFoldersRequest { Settings = settings, SelectedFolderId = docsId }));
+
+            Assert.Equal(new[] { "Empty" }, reply["Data"].Select(row => (string)row[0]));
+        }
+
+        [Fact]
         public void Bridge_WalksAFolderHidingSystemFoldersOnceAFolderIsSelected()
         {
             var connection = new Connection(SiteUrl, "tenant", "user@contoso.example", false, null);

@@ -168,7 +168,7 @@ namespace Talnelia._360Sync.Platform
                 var ancestorIds = new List<string>();
                 var rows = connection.GetLists()
                     .TestAndLoadTitle(connection.Context)
-                    .Where(row => input.SelectedFolderId == null || row.ID == input.SelectedFolderId)
+                    .Where(row => input.SelectedFolderId == null || row.ID != input.SelectedFolderId)
                     .OrderBy(row => row.Title)
                     .ToList();
 
