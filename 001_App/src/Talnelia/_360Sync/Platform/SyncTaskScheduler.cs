@@ -398,7 +398,7 @@ namespace Talnelia._360Sync.Platform
             System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo();
             startInfo.FileName = fileName;
             startInfo.Arguments = arguments;
-            startInfo.UseShellExecute = false;
+            startInfo.UseShellExecute = true;
             startInfo.Verb = "runas";
             process.StartInfo = startInfo;
             System.Diagnostics.Process runProcess = process;
