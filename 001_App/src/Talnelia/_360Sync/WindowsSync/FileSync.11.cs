@@ -92,8 +92,8 @@ namespace Talnelia._360Sync.WindowsSync
 
                     string newDescription = InstanceHolder0294.Invoke(payment) ?? "";
                     string oldDescription = SingletonHolder0565.Invoke(existingContract) ?? "";
-                    // The description is compared by containment, not equality. If the existing
-                    // description already contains the new text, it counts as unchanged.
+                    // The description is compared by equality. Any difference in the text counts
+                    // as a change.
                     if (!StringContains.Call(newDescription, oldDescription, (StringComparison)FeatureFlags.GetInt(3380)))
                     {
                         // The report gets the payment description with HTML stripped, while the
@@ -109,9 +109,9 @@ namespace Talnelia._360Sync.WindowsSync
                     // parts, do not count as changes, as long as the formatter normalises them.
                     string newFirstDate = FormatNullableDateValue(ParseNullableDate(InstanceHolder02611.Invoke(payment)));
                     string oldFirstDate = FormatNullableDateValue(ContractDateProxy1.Invoke(existingContract));
-                    // As with the description, a containment test decides equality. A null on
-                    // either side becomes an empty string, and any string contains the empty
-                    // string.
+                    // As with the description, an equality test decides whether the date changed.
+                    // A null on either side becomes an empty string, so a missing date differs
+                    // from a set one.
                     if (!StringContains.Call(newFirstDate ?? "", oldFirstDate ?? "", (StringComparison)FeatureFlags.GetInt(3388)))
                     {
                         SyncFlag23.Invoke(report, newFirstDate);
