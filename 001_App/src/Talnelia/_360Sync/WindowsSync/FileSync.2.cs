@@ -180,13 +180,13 @@ namespace Talnelia._360Sync.WindowsSync
             var nameParts = ForgeConstants.TruncateNameParts(issue.Title, issue.Description);
             issue.Title = nameParts.Item1;
             issue.Description = nameParts.Item2;
-            issue.IssueTypeId = lookup.Extension.Id;
+            issue.IssueTypeId = lookup.Extension?.Id;
 
             // Falls back to the first subtype when none matches, and to an empty id when the
-            // matched type has no subtypes; this assumes the matched type is non-null, since
-            // FindMatchingIssue can return a null type.
-            issue.IssueSubtypeId = lookup.Extension.Subtypes.FirstOrDefault(lookup.MatchesExtension)?.Id
-                                   ?? lookup.Extension.Subtypes.FirstOrDefault()?.Id
+            // matched type has no subtypes or is null, since FindMatchingIssue can return a null
+            // type.
+            issue.IssueSubtypeId = lookup.Extension?.Subtypes.FirstOrDefault(lookup.MatchesExtension)?.Id
+                                   ?? lookup.Extension?.Subtypes.FirstOrDefault()?.Id
                                    ?? string.Empty;
 
             // The assignee is written only when the given id equals the default assignee id; any
