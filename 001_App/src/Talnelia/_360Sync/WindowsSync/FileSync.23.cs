@@ -71,15 +71,15 @@ namespace Talnelia._360Sync.WindowsSync
             if ((int)t1.Kind != FeatureFlags.GetInt(9336))
             {
                 // The round trip goes through ToString() and Parse with the current culture. The
-                // default format has no fractional seconds, so a rebuilt value loses its
-                // sub-second ticks while a value already of the configured kind keeps them.
-                date = DateTime.Parse(t1.ToString(), null, (DateTimeStyles)FeatureFlags.GetInt(9340));
+                // default format has no fractional seconds, so the sub-second ticks are added back
+                // after parsing.
+                date = DateTime.Parse(t1.ToString(), null, (DateTimeStyles)FeatureFlags.GetInt(9340)).AddTicks(t1.Ticks % TimeSpan.TicksPerSecond);
                 t1 = InstanceHolder613.Invoke(ref date);
             }
 
             if ((int)t2.Kind != FeatureFlags.GetInt(9344))
             {
-                date = DateTime.Parse(t2.ToString(), null, (DateTimeStyles)FeatureFlags.GetInt(9348));
+                date = DateTime.Parse(t2.ToString(), null, (DateTimeStyles)FeatureFlags.GetInt(9348)).AddTicks(t2.Ticks % TimeSpan.TicksPerSecond);
                 t2 = InstanceHolder613.Invoke(ref date);
             }
 
