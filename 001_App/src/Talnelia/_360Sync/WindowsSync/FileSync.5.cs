@@ -29,14 +29,14 @@ namespace Talnelia._360Sync.WindowsSync
                 EstimateItem update = new EstimateItem();
                 if (entry.Budget != null)
                 {
-                    if (!CompareAmounts(entry.Budget.Amount, existing.Amount))
+                    if (!CompareAmounts(entry.Budget.Value ?? entry.Budget.Amount, existing.Amount))
                     {
-                        // Value takes precedence over Amount when it is set, yet the comparison
-                        // and the log use Amount.
+                        // Value takes precedence over Amount when it is set, in the comparison,
+                        // the update and the log.
                         update.Amount = entry.Budget.Value ?? entry.Budget.Amount;
                         update.Quantity = entry.Budget.Quantity;
                         toStore = true;
-                        logger.Info(StringTable2.Get(10364) + entry.Name + StringTable2.Get(10419) + existing.Amount + StringTable2.Get(10428) + entry.Budget.Amount + StringTable2.Get(10441));
+                        logger.Info(StringTable2.Get(10364) + entry.Name + StringTable2.Get(10419) + existing.Amount + StringTable2.Get(10428) + (entry.Budget.Value ?? entry.Budget.Amount) + StringTable2.Get(10441));
                     }
                 }
                 else if (entry.LineItem != null)
