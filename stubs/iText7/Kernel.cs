@@ -328,6 +328,26 @@ namespace iText.Kernel.Pdf.Canvas
     }
 }
 
+namespace iText.Kernel.Pdf.Xobject
+{
+    using iText.Kernel.Geom;
+
+    /// <summary>A form XObject: content drawn once and shown on any page, an iTextSharp template made on first use.</summary>
+    public class PdfFormXObject
+    {
+        private readonly Rectangle bBox;
+        private SharpPdf.PdfTemplate template;
+
+        public PdfFormXObject(Rectangle bBox)
+        {
+            this.bBox = bBox;
+        }
+
+        internal SharpPdf.PdfTemplate GetTemplate(SharpPdf.PdfContentByte content) =>
+            template ?? (template = content.CreateTemplate(bBox.GetWidth(), bBox.GetHeight()));
+    }
+}
+
 namespace iText.Licensing.Base.Info
 {
     public class LicenseInfo

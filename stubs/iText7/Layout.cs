@@ -13,6 +13,7 @@ using iText.Kernel.Pdf.Action;
 using iText.Kernel.Pdf.Annot;
 using iText.Kernel.Pdf.Canvas;
 using iText.Kernel.Pdf.Canvas.Draw;
+using iText.Kernel.Pdf.Xobject;
 using iText.Layout.Borders;
 using iText.Layout.Element;
 using iText.Layout.Properties;
@@ -120,15 +121,30 @@ namespace iText.Layout
         public void Dispose() => Close();
     }
 
-    /// <summary>Writes text at a fixed place of a page.</summary>
+    /// <summary>Writes text and images at a fixed place of a page or of a form XObject.</summary>
     public class Canvas
     {
-        private readonly PdfCanvas canvas;
+        private readonly SharpPdf.PdfContentByte content;
         private readonly Style style = new Style();
 
         public Canvas(PdfCanvas pdfCanvas, Rectangle rootArea)
         {
-            canvas = pdfCanvas;
+            content = pdfCanvas.Content;
+        }
+
+        public Canvas(PdfFormXObject formXObject, PdfDocument pdfDocument)
+        {
+            content = formXObject.GetTemplate(pdfDocument.SharpWriter.DirectContent);
+        }
+
+        public Canvas Add(Image image)
+        {
+            image.Draw(content);
+            return this;
+        }
+
+        public void Close()
+        {
         }
 
         public Canvas SetFontColor(Color color)
@@ -146,7 +162,7 @@ namespace iText.Layout
         public Canvas ShowTextAligned(string text, float x, float y, TextAlignment? textAlign)
         {
             int align = textAlign == TextAlignment.RIGHT ? Sharp.Element.ALIGN_RIGHT : Sharp.Element.ALIGN_LEFT;
-            SharpPdf.ColumnText.ShowTextAligned(canvas.Content, align, new Sharp.Phrase(text, style.ToFont()), x, y, 0);
+            SharpPdf.ColumnText.ShowTextAligned(content, align, new Sharp.Phrase(text, style.ToFont()), x, y, 0);
             return this;
         }
     }
@@ -372,10 +388,36 @@ namespace iText.Layout.Element
     public class Image : AbstractElement<Image>, IElement
     {
         private readonly Sharp.Image image;
+        private readonly PdfFormXObject formXObject;
+        private float left, bottom;
 
         public Image(ImageData data)
         {
             image = data.Image;
+        }
+
+        public Image(PdfFormXObject xObject)
+        {
+            formXObject = xObject;
+        }
+
+        public Image SetFixedPosition(float left, float bottom)
+        {
+            this.left = left;
+            this.bottom = bottom;
+            return this;
+        }
+
+        /// <summary>Draws the image at its fixed position on a canvas.</summary>
+        internal void Draw(SharpPdf.PdfContentByte content)
+        {
+            if (formXObject != null)
+            {
+                content.AddTemplate(formXObject.GetTemplate(content), left, bottom);
+                return;
+            }
+            image.SetAbsolutePosition(left, bottom);
+            content.AddImage(image);
         }
 
         public Image ScaleToFit(float fitWidth, float fitHeight)
@@ -386,6 +428,8 @@ namespace iText.Layout.Element
 
         internal override Sharp.IElement Build(Style inherited)
         {
+            if (formXObject != null)
+                throw new System.NotSupportedException("A form XObject image is drawn on a Canvas only.");
             if (horizontalAlignment == HorizontalAlignment.CENTER)
                 image.Alignment = Sharp.Image.ALIGN_CENTER;
             return image;

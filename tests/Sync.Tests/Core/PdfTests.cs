@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using App;
 using System.Text;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
@@ -39,6 +42,35 @@ namespace Sync.Tests.Core
                     Assert.Contains("(RFI #12 - Door)", content);
                     Assert.Contains("(Created by Ann Lee)", content);
                     Assert.Contains("(Page " + page + " of )", content);
+                }
+                reader.Close();
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
+        public void RfiReportFooterShowsTheFinalPageCountOnEveryPage()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "rfi-report-" + Guid.NewGuid().ToString("N") + ".pdf");
+            try
+            {
+                var rfi = new Issue5 { CustomIdentifier = "7", Title = "Door", CreatedAt = new DateTime(2024, 5, 2),
+                    Attachments = Enumerable.Range(1, 80).Select(i => new CachedItem { DisplayName = "sheet-" + i + ".pdf" }).ToList() };
+                ForgeRFIPdfHelper.GenerateRFIPdf(rfi, path, new List<User2>(), "Tower A", new WelvaVia.Logging.Logger());
+
+                var reader = new PdfReader(path);
+                int pages = reader.NumberOfPages;
+                Assert.True(pages > 1);
+                for (int page = 1; page <= pages; page++)
+                {
+                    string content = Encoding.GetEncoding(1252).GetString(reader.GetPageContent(page));
+                    Assert.Contains("(Page " + page + " of)", content);
+                    PdfDictionary xObjects = reader.GetPageN(page).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Xobject);
+                    var total = (PrStream)PdfReader.GetPdfObject(xObjects.Get(xObjects.Keys.Cast<PdfName>().Single()));
+                    Assert.Contains("(" + pages + ")", Encoding.GetEncoding(1252).GetString(PdfReader.GetStreamBytes(total)));
                 }
                 reader.Close();
             }

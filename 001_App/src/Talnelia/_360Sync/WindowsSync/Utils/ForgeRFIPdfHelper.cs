@@ -10,6 +10,7 @@ using iText.Kernel.Pdf.Action;
 using iText.Kernel.Pdf.Annot;
 using iText.Kernel.Pdf.Canvas;
 using iText.Kernel.Pdf.Canvas.Draw;
+using iText.Kernel.Pdf.Xobject;
 using iText.Layout;
 using iText.Layout.Borders;
 using iText.Layout.Element;
@@ -36,6 +37,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         private static User2 CreatedBy = new User2();
         private static string CreatedDate = "";
         private static User2 AssignedTo = new User2();
+        private static PdfFormXObject TotalPagesPlaceholder;
 
         public static void GenerateRFIPdf(Issue5 rfisDetails, string filePath, List<User2> users, string projectName, Logger _log)
         {
@@ -150,6 +152,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 PdfWriter writer = new PdfWriter(filePath);
                 PdfDocument pdf = new PdfDocument(writer);
                 PdfFont font = PdfFontFactory.CreateFont(StandardFonts.HELVETICA);
+                TotalPagesPlaceholder = new PdfFormXObject(new Rectangle(0, 0, 20, 20));
                 // The footer handler reads ProjectName, RfiTitle, CreatedBy and CreatedDate from
                 // the static fields, so those fields must be assigned above before any page is
                 // finished.
@@ -294,6 +297,10 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 }
                 document.Add(othersTable);
 
+                Canvas totalPagesCanvas = new Canvas(TotalPagesPlaceholder, pdf).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
+                totalPagesCanvas.ShowTextAligned(pdf.GetNumberOfPages().ToString(), 2, 0, TextAlignment.LEFT);
+                totalPagesCanvas.Close();
+
                 // Closing the Document closes the PdfDocument, which flushes the pages and fires
                 // END_PAGE for the last page.
                 document.Close();
@@ -414,9 +421,9 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 headerDate.ShowTextAligned(rightHeader, pageSize.GetWidth() - 40, pageSize.GetTop() - 35, TextAlignment.RIGHT);
 
                 string footerText = string.Concat("Created by ", ForgeRFIPdfHelper.CreatedBy.name, " on ", ForgeRFIPdfHelper.CreatedDate);
-                // GetNumberOfPages is read at the moment this page ends, so it reports the number
-                // of pages that exist at that time.
-                string footerTextToDisplay = string.Format("Page {0} of {1}", pageNumber, pdfDoc.GetNumberOfPages());
+                // The total page count is drawn into a shared placeholder that is filled once all
+                // content has been added, so every page shows the final total.
+                string footerTextToDisplay = string.Format("Page {0} of", pageNumber);
 
                 // The footer rule is 20pt above the bottom edge, and the footer text baseline is
                 // 10pt above the bottom edge.
@@ -426,7 +433,8 @@ namespace Talnelia._360Sync.WindowsSync.Utils
 
                 Canvas footerDate = new Canvas(canvas, pageSize).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
                 footerDate.ShowTextAligned(footerText, 40, pageSize.GetBottom() + 10, TextAlignment.LEFT);
-                footerDate.ShowTextAligned(footerTextToDisplay, pageSize.GetWidth() - 40, pageSize.GetBottom() + 10, TextAlignment.RIGHT);
+                footerDate.ShowTextAligned(footerTextToDisplay, pageSize.GetWidth() - 60, pageSize.GetBottom() + 10, TextAlignment.RIGHT);
+                footerDate.Add(new Image(ForgeRFIPdfHelper.TotalPagesPlaceholder).SetFixedPosition(pageSize.GetWidth() - 60, pageSize.GetBottom() + 10));
 
                 // Release frees the canvas after the header and footer have been drawn on this
                 // page.

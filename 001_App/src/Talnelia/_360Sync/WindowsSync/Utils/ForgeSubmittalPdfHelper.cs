@@ -5,6 +5,7 @@ using iText.Kernel.Geom;
 using iText.Kernel.Pdf;
 using iText.Kernel.Pdf.Canvas;
 using iText.Kernel.Pdf.Canvas.Draw;
+using iText.Kernel.Pdf.Xobject;
 using iText.Layout;
 using iText.Layout.Borders;
 using iText.Layout.Element;
@@ -34,6 +35,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
         private static string submittalDateStr = "";
         private static User2 createdByUser = new User2();
         private static User2 submitterUser = new User2();
+        private static PdfFormXObject totalPagesPlaceholder;
         #endregion
 
         public static void GenerateSubmittalPdf(Submittal2 submittalsDetails, string filePath, List<User2> users, string projectName, Logger _log)
@@ -146,6 +148,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
 
                 PdfDocument pdfDoc = new PdfDocument(writer);
                 PdfFont boldFont = PdfFontFactory.CreateFont("Helvetica-Bold");
+                totalPagesPlaceholder = new PdfFormXObject(new Rectangle(0, 0, 20, 20));
                 // The handler fires on END_PAGE and reads the static fields set above, so those
                 // must be assigned before any content is added to the document.
                 pdfDoc.AddEventHandler(PdfDocumentEvent.END_PAGE, new HeaderFooterEventHandler());
@@ -191,6 +194,10 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                     table.AddCell(CreateCell(values, false, ColorConstants.LIGHT_GRAY, 10));
                 }
                 document.Add(table);
+
+                Canvas totalPagesCanvas = new Canvas(totalPagesPlaceholder, pdfDoc).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
+                totalPagesCanvas.ShowTextAligned(pdfDoc.GetNumberOfPages().ToString(), 2, 0, TextAlignment.LEFT);
+                totalPagesCanvas.Close();
                 
                 document.Close();
                 pdfDoc.Close();
@@ -318,10 +325,9 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 canvas.ShowTextAligned(subTitleLine, pageSize.GetWidth() - 40, pageSize.GetTop() - 25, TextAlignment.RIGHT);
 
                 string footerTextLine = string.Concat("Printed by ", assignee.name, " on ", submittalDateStr);
-                // The total is read while pages are still being closed, so on a multi-page report
-                // earlier pages may show the count reached so far rather than the final total,
-                // e.g. "Page 1 of 1" on a document that ends with three pages.
-                string footerPageStr = string.Format("Page {0} of {1}", pageNum, pdfDoc.GetNumberOfPages());
+                // The total page count is drawn into a shared placeholder that is filled once all
+                // content has been added, so every page shows the final total.
+                string footerPageStr = string.Format("Page {0} of", pageNum);
 
                 // The footer mirrors the header: the rule sits 30 points above the bottom and the
                 // text 10 points below that rule.
@@ -331,7 +337,8 @@ namespace Talnelia._360Sync.WindowsSync.Utils
 
                 Canvas canvas2 = new Canvas(footerCanvas, pageSize).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
                 canvas2.ShowTextAligned(footerTextLine, 40, pageSize.GetBottom() + 20, TextAlignment.LEFT);
-                canvas2.ShowTextAligned(footerPageStr, pageSize.GetWidth() - 40, pageSize.GetBottom() + 20, TextAlignment.RIGHT);
+                canvas2.ShowTextAligned(footerPageStr, pageSize.GetWidth() - 60, pageSize.GetBottom() + 20, TextAlignment.RIGHT);
+                canvas2.Add(new Image(totalPagesPlaceholder).SetFixedPosition(pageSize.GetWidth() - 60, pageSize.GetBottom() + 20));
                 // Releases the page canvas after both header and footer are drawn on it.
                 footerCanvas.Release();
             }
