@@ -27,10 +27,10 @@ namespace Talnelia._360Sync.WindowsSync.Utils
             {
                 string GUID = input.Trim();
                 string Firstconcat = "";
-                if (GUID.Substring(GUID.Length - 1).ToLower().IndexOf("}") != 0)
+                if (GUID.EndsWith("}"))
                     GUID = GUID.Substring(0, GUID.Length - 1);
-                if (GUID.Substring(GUID.Length - 1).ToLower().IndexOf("{") != 0)
-                    GUID = GUID.Substring(GUID.Length - 1, 1);
+                if (GUID.StartsWith("{"))
+                    GUID = GUID.Substring(1);
                 return (Firstconcat.Trim(), GUID);
             }
 
