@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using Talnelia.Autodesk.Vault2025.Util;
 using Talnelia.Autodesk.Vault2025.ObjectEditor;
@@ -26,6 +27,8 @@ public static class CustomObjectEditorFormMethods
     /// it returns null for a control not yet placed on a form.
     /// </summary>
     private static Func<Control, ICustomObjectEditorForm> getEditorForm = (Func<Control, ICustomObjectEditorForm>)(control => (ICustomObjectEditorForm)control.FindForm());
+
+    private static readonly ConditionalWeakTable<ComboBox, CustomObjectEditor.AfterLifeCycleStateChangeHandler> stateChangeHandlers = new ConditionalWeakTable<ComboBox, CustomObjectEditor.AfterLifeCycleStateChangeHandler>();
 
     public static T CreateCustomObjectEditorForm<T>(
       Connection connection,
@@ -179,21 +182,26 @@ public static class CustomObjectEditorFormMethods
       lifeCycleStateComboBox.Enabled = !editor.IsNew;
       CustomObjectEditor.AfterLifeCycleStateChangeHandler stateChangeHandler = (CustomObjectEditor.AfterLifeCycleStateChangeHandler) (editor1 => CustomObjectEditorFormMethods.BindLifeCycleStateComboBox(lifeCycleStateComboBox, lifeCycleDefinitions, allowedStateTransitions));
       // Both handlers are removed before they are added again, so repeated calls never stack them.
-      // Removing the lambda has no effect, because each call creates a new delegate instance.
+      // The previous lambda is kept per combo box, so that exact delegate instance can be removed.
       lifeCycleStateComboBox.SelectedIndexChanged -= new EventHandler(CustomObjectEditorFormMethods.LifeCycleStateComboBox_SelectedIndexChanged);
-      editor.AfterLifeCycleStateChange -= stateChangeHandler;
+      if (CustomObjectEditorFormMethods.stateChangeHandlers.TryGetValue(lifeCycleStateComboBox, out CustomObjectEditor.AfterLifeCycleStateChangeHandler previousHandler))
+      {
+        editor.AfterLifeCycleStateChange -= previousHandler;
+        CustomObjectEditorFormMethods.stateChangeHandlers.Remove(lifeCycleStateComboBox);
+      }
       // New objects and objects without a lifecycle get a list with no items and no handlers
       // attached.
       if (editor.IsNew || editor.CustomObject.LfCyc == null)
         return;
       Forms.BindAvailableStateChanges(editor.CustomObject.LfCyc.LfCycStateId, lifeCycleDefinitions, allowedStateTransitions, lifeCycleStateComboBox);
       lifeCycleStateComboBox.SelectedIndexChanged += new EventHandler(CustomObjectEditorFormMethods.LifeCycleStateComboBox_SelectedIndexChanged);
+      CustomObjectEditorFormMethods.stateChangeHandlers.Add(lifeCycleStateComboBox, stateChangeHandler);
       editor.AfterLifeCycleStateChange += stateChangeHandler;
     }
 
     /// <summary>
-    /// Lists the highlighted fields, with the name control first, and focuses the first one. It
-    /// returns true in every case.
+    /// Lists the highlighted fields, with the name control first, and reports and focuses the first
+    /// empty one. It returns true only when none is empty.
     /// </summary>
     public static bool ValidateRequiredFields(ICustomObjectEditorForm form)
     {
@@ -202,8 +210,13 @@ public static class CustomObjectEditorFormMethods
       List<Tuple<Control, string>> list = form.Editor.PropertyBinder.GetBoundPropertyDefs().Where<PropDef>((Func<PropDef, bool>) (x => form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName).BackColor == form.RequiredFieldColor)).Select<PropDef, Tuple<Control, string>>((Func<PropDef, Tuple<Control, string>>) (x => new Tuple<Control, string>(form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName), (form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName, false) ?? new Control()).Text))).ToList<Tuple<Control, string>>();
       if (form.NameControl != null && !list.Any<Tuple<Control, string>>((Func<Tuple<Control, string>, bool>) (x => x.Item1 == form.NameControl)))
         list.Insert(0, Tuple.Create<Control, string>(form.NameControl, "<Name>"));
+      list = list.Where<Tuple<Control, string>>((Func<Tuple<Control, string>, bool>) (x => string.IsNullOrWhiteSpace(x.Item1.Text))).ToList<Tuple<Control, string>>();
       if (list.Count > 0)
+      {
+        Dialogs.Warning("The following required fields are empty:\n" + string.Join("\n", list.Select<Tuple<Control, string>, string>((Func<Tuple<Control, string>, string>) (x => x.Item2))));
         list.First<Tuple<Control, string>>().Item1.Focus();
+        return false;
+      }
       return true;
     }
 
