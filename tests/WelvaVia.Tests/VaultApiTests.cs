@@ -64,6 +64,14 @@ namespace WelvaVia.Tests
         }
 
         [Fact]
+        public void Lists_the_files_of_the_folder_itself_with_its_subfolders()
+        {
+            var added = AddProjectFile();
+
+            Assert.Equal(added.Id, api.GetAllFilesInPath(connection, "$/Projects")["$/Projects/a.txt"].Id);
+        }
+
+        [Fact]
         public void Updating_a_file_adds_a_version_and_acquiring_it_downloads_its_bytes()
         {
             var first = AddProjectFile();

@@ -230,9 +230,9 @@ namespace Talnelia.Autodesk.Vault2025.Util
       Folder[] folders;
       if (includeSubfolders)
       {
-        // int.MaxValue depth walks the whole subtree; the starting folder itself is not in the
-        // list.
-        folders = GetSubfolders(service, folderId, int.MaxValue);
+        // int.MaxValue depth walks the whole subtree; the starting folder is added ahead of it.
+        folders = new[] { service.DocumentService.GetFolderById(folderId) }
+                  .Concat(GetSubfolders(service, folderId, int.MaxValue)).ToArray();
       }
       else
       {
@@ -592,9 +592,9 @@ namespace Talnelia.Autodesk.Vault2025.Util
         FolderArray[] subfoldersOfEachFolder = service.DocumentService.GetFoldersByParentIds(folderIds, false);
         for (int i = 0; i < folderIds.Length; i++)
         {
-          Folder[] foldersInCurrentFolder = subfoldersOfEachFolder[i].Folders;
           if (subfoldersOfEachFolder != null)
           {
+            Folder[] foldersInCurrentFolder = subfoldersOfEachFolder[i].Folders;
             folders.AddRange(GetSubfolders(service, folderIds[i], depth - 1, foldersInCurrentFolder));
           }
         }
