@@ -32,7 +32,7 @@ namespace Autodesk.DataManagement.Client.Framework.Currency
 namespace Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections
 {
     [Flags]
-    public enum AuthenticationFlags { WindowsAuthentication = 1, ReadOnly = 2 }
+    public enum AuthenticationFlags { Standard = 0, WindowsAuthentication = 1, ReadOnly = 2 }
 
     public class Connection
     {
@@ -121,7 +121,7 @@ namespace Autodesk.DataManagement.Client.Framework.Vault.Library
             var result = new LogInResult();
             try
             {
-                result.Connection = new Connection(VaultSession.Open(server, vaultName, userName, password, flags.HasFlag(AuthenticationFlags.WindowsAuthentication)));
+                result.Connection = new Connection(VaultSession.Open(server, vaultName, userName, password, flags.HasFlag(AuthenticationFlags.WindowsAuthentication), flags.HasFlag(AuthenticationFlags.ReadOnly)));
                 result.Success = true;
             }
             catch (Exception ex)

@@ -26,13 +26,14 @@ namespace Autodesk.Connectivity.WebServices
     {
         internal readonly string Dir, Vault;
         internal readonly long UserId;
+        readonly bool readOnly;
 
-        VaultSession(string dir, string vault, long userId) { Dir = dir; Vault = vault; UserId = userId; }
+        VaultSession(string dir, string vault, long userId, bool readOnly) { Dir = dir; Vault = vault; UserId = userId; this.readOnly = readOnly; }
 
         internal static string Setting(string key) => ConfigurationManager.AppSettings[key] ?? Environment.GetEnvironmentVariable(key);
 
-        /// <summary>Only this machine serves vaults; the user must be one of the vault's, with its password unless signed in by Windows.</summary>
-        internal static VaultSession Open(string server, string vault, string user, string password, bool windows)
+        /// <summary>Only this machine serves vaults; the user must be one of the vault's, with its password unless signed in by Windows. A read-only session changes nothing.</summary>
+        internal static VaultSession Open(string server, string vault, string user, string password, bool windows, bool readOnly)
         {
             if (!new[] { "localhost", "127.0.0.1", "::1", Environment.MachineName }.Contains(server, StringComparer.OrdinalIgnoreCase))
                 throw new InvalidOperationException("No Vault server answers at " + server + ".");
@@ -41,13 +42,14 @@ namespace Autodesk.Connectivity.WebServices
             if (root == null || string.IsNullOrEmpty(vault) || !System.IO.File.Exists(VaultStore.Meta(dir))) throw VaultStore.Fault("133");
             var account = VaultStore.Load(dir, 0).Users.FirstOrDefault(u => string.Equals(u.Name, windows ? Environment.UserName : user, StringComparison.OrdinalIgnoreCase));
             if (account == null || !windows && account.Password != password) throw VaultStore.Fault("301");
-            return new VaultSession(dir, vault, account.Id);
+            return new VaultSession(dir, vault, account.Id, readOnly);
         }
 
         internal T Read<T>(Func<VaultStore, T> work) => work(VaultStore.Load(Dir, UserId));
 
         internal T Edit<T>(Func<VaultStore, T> work)
         {
+            if (readOnly) throw VaultStore.Fault("ReadOnlyLogin");
             var store = VaultStore.Load(Dir, UserId);
             var result = work(store);
             store.Save();

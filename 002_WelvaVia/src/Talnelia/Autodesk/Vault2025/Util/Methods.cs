@@ -27,13 +27,13 @@ namespace Talnelia.Autodesk.Vault2025.Util
         public static Connection GetVaultConnection(string server, string vaultName, bool useWindowsAuth, string username = null, string password = null)
         {
             // Null credentials become empty strings. Without Windows authentication the login is
-            // requested with the ReadOnly flag, so the connection is read-only.
+            // requested with the Standard flag, using the given username and password.
             LogInResult logInResult = ConnectionManager.LogIn(
                 server,
                 vaultName,
                 username ?? "",
                 password ?? "",
-                useWindowsAuth ? AuthenticationFlags.WindowsAuthentication : AuthenticationFlags.ReadOnly);
+                useWindowsAuth ? AuthenticationFlags.WindowsAuthentication : AuthenticationFlags.Standard);
 
             if (!logInResult.Success)
             {
