@@ -6,15 +6,22 @@ namespace WelvaVia
 
     internal static class Console
     {
+        private static readonly AutoResetEvent getInput = new AutoResetEvent(false);
+        private static readonly AutoResetEvent receivedInput = new AutoResetEvent(false);
+        private static readonly object inputLock = new object();
+        private static string inputValue = "";
+        private static Thread inputGrabber;
+        private static bool inputRequested;
+
         public static string TimedInput(int secondsToWait)
         {
-            var getInput = new AutoResetEvent(false);
-            var receivedInput = new AutoResetEvent(false);
-            var inputValue = "";
-
-            // Each call starts a new reader thread that loops forever, so after a timeout that
-            // thread is still blocked on ReadLine.
-            var inputGrabber = new Thread(() =>
+            // One shared reader thread, started on the first call, loops forever, so after a
+            // timeout that thread is still blocked on ReadLine and serves the next call.
+            lock (inputLock)
+            {
+                if (inputGrabber == null)
+                {
+            inputGrabber = new Thread(() =>
             {
                 while (true)
                 {
@@ -30,13 +37,24 @@ namespace WelvaVia
             };
 
             inputGrabber.Start();
+                }
 
-            getInput.Set();
+                if (!inputRequested)
+                {
+                    inputRequested = true;
+                    getInput.Set();
+                }
+            }
             // Seconds become milliseconds here, so 5 waits 5000 ms.
             var result = receivedInput.WaitOne(secondsToWait * 1000);
 
             if (result)
             {
+                lock (inputLock)
+                {
+                    inputRequested = false;
+                }
+
                 return inputValue;
             }
 
