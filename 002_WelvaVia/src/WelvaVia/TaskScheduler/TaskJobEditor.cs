@@ -148,7 +148,16 @@ namespace WelvaVia.TaskScheduler
             // Unchecking the schedule turns Save into a delete.
             if (!RunOnScheduleCheckBox.Checked)
             {
-                TaskDelete();
+                try
+                {
+                    TaskDelete();
+                }
+                catch (Exception ex)
+                {
+                    Dialogs.Error(ex.Message, "Error");
+                    return;
+                }
+
                 Dialogs.Notice("Task was successfully deleted.", "Notice");
             }
             else
