@@ -35,10 +35,10 @@ namespace RalnoTo
 		/// </summary>
 		private static DiscussionClient _proxy = SdkUtilities.GetDiscussionProxy();
         /// <summary>
-        /// Static field: each constructor overwrites it, so Save, Delete and GetNewPost on any
-        /// instance use the token from the most recently constructed SdkDiscussion.
+        /// Session token for this instance, set by the constructor and used by Save, Delete and
+        /// GetNewPost.
         /// </summary>
-        private static string _token = string.Empty;
+        private string _token = string.Empty;
         private DiscussionInfo _discussionInfo = null;
         private OperationResult _lastOperationResult = null;
        
@@ -51,7 +51,7 @@ namespace RalnoTo
         /// <param name="token">Session for the currently logged in user</param>
         public SdkDiscussion(string token)
         {
-            // Replaces the token for all SdkDiscussion instances, because _token is static.
+            // Stores the session token for this instance.
             _token = token;
             _discussionInfo = new DiscussionInfo();
         }
@@ -344,7 +344,7 @@ namespace RalnoTo
         {
             // Asks the post service for a skeleton post whose parent is this discussion. The
             // discussion must already have an ID, because an unsaved one has Guid.Empty. This call
-            // uses the shared static token.
+            // uses this instance's token.
             List<SdkResult> res = SdkDiscussionPost.RetrieveDefaultInfo(_token, new List<Guid> { this.ID });
             // res[0] is cast without checking Success, so a failed request gives a post wrapped
             // around a null or placeholder object, or throws on the cast.
