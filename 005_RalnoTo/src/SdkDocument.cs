@@ -21,6 +21,7 @@ namespace RalnoTo
         public SdkDocument(string token)
         {
             _token = token;
+            _userToken = token;
             _documentInfo = new DocumentInfo();
             // A new document starts with one empty revision so that AddDocuments and
             // UpdateDocuments have a slot at index 0 for the new revision ID, parent ID and
@@ -41,10 +42,11 @@ namespace RalnoTo
             DocumentInfo[] documents = new DocumentInfo[1];
             OperationResult[] opResults = new OperationResult[1];
             _token = token;
+            _userToken = token;
             _documentInfo = new DocumentInfo();
 
-            // This call uses the token passed in, while the static _token field has already been
-            // replaced above and is what later instance calls will use.
+            // This call uses the token passed in, which this instance also keeps for its later
+            // calls.
             opResults = _proxyDocument.RetrieveDocumentInfo(token, reqInfo, out documents);
             // The request holds one ID, so the first returned document is the one asked for.
             _documentInfo = documents[0];
@@ -57,11 +59,15 @@ namespace RalnoTo
         private static DocumentClient _proxyDocument = SdkUtilities.GetDocumentProxy();
         private static RalnoTo.RevisionService.RevisionClient _proxyRevision = SdkUtilities.GetRevisionProxy();
         /// <summary>
-        /// This token is static, so every instance and static method that reads it uses whichever
-        /// value was stored last by a constructor or by GetRevision, not the token given to a
-        /// particular instance.
+        /// This token is static, so every static method that reads it uses whichever value was
+        /// stored last by a constructor or by GetRevision.
         /// </summary>
         private static string _token;        
+
+        /// <summary>
+        /// The token given to this particular instance, used by its instance methods.
+        /// </summary>
+        private string _userToken;
 
         #endregion SdkDocument properties
 
@@ -106,7 +112,7 @@ namespace RalnoTo
                 {
                     // A document built from a stored result gets its single placeholder revision
                     // replaced when _documentInfo is assigned on the next line.
-                    SdkDocument doc = new SdkDocument(_token);
+                    SdkDocument doc = new SdkDocument(token);
                     // Results are matched to the returned documents by IndexInBatch rather than by
                     // loop position, because the service reports each result with its index in the
                     // request batch.
@@ -195,11 +201,11 @@ namespace RalnoTo
             {
                 // Wrapping this instance in a one-item list means its result is always at index 0,
                 // and AddDocuments writes the new IDs back onto this same object.
-                results = AddDocuments(new List<SdkDocument>() { this }, _token);
+                results = AddDocuments(new List<SdkDocument>() { this }, _userToken);
             }
             else
             {
-                results = UpdateDocuments(new List<SdkDocument>() { this }, _token);
+                results = UpdateDocuments(new List<SdkDocument>() { this }, _userToken);
             }
 
             // Reference and ResultObject are not copied into this result, so callers of Save get
@@ -230,7 +236,7 @@ namespace RalnoTo
         {
             // The static call returns a list. A single document produces one result, which is
             // copied without Reference.
-            List<SdkResult> opRes = CheckoutDocument(daysToCheckoutFor, notes, ID, _token);
+            List<SdkResult> opRes = CheckoutDocument(daysToCheckoutFor, notes, ID, _userToken);
 
             SdkResult thisResult = new SdkResult()
             {
@@ -252,7 +258,7 @@ namespace RalnoTo
         /// <returns></returns>
         public SdkResult CancelCheckout(string notes)
         {
-            List<SdkResult> opRes = CancelCheckoutDocument(notes, ID, _token);
+            List<SdkResult> opRes = CancelCheckoutDocument(notes, ID, _userToken);
             SdkResult thisResult = new SdkResult()
             {
                 ID = opRes[0].ID,
@@ -272,7 +278,7 @@ namespace RalnoTo
         /// <returns></returns>
         public SdkResult Checkin()
         {
-            List<SdkResult> opRes = CheckinDocument(ID, _token);
+            List<SdkResult> opRes = CheckinDocument(ID, _userToken);
 
             SdkResult thisResult = new SdkResult()
             {
@@ -431,9 +437,8 @@ namespace RalnoTo
         /// <returns>An SdkResult Object</returns>
         public SdkResult Delete(string reason, Guid revisionIDToMakeCurrent)
         {           
-            // The static overload sends the request with the shared static token, not a token
-            // passed in by the caller.
-            SdkResult result = Delete(_documentInfo.ID, revisionIDToMakeCurrent, reason);
+            // The static overload sends the request with this document's own token.
+            SdkResult result = Delete(_documentInfo.ID, revisionIDToMakeCurrent, reason, _userToken);
             // Local state changes only when a replacement current revision was named. Passing
             // Guid.Empty leaves CurrentRevisionID and the revision list as they were.
             if (result.Success && revisionIDToMakeCurrent != Guid.Empty)
@@ -479,6 +484,11 @@ namespace RalnoTo
         /// <returns>An SdkResult Object</returns>
         public static SdkResult Delete(Guid documentID, Guid revisionIDToMakeCurrent, string reason)
         {
+            return Delete(documentID, revisionIDToMakeCurrent, reason, _token);
+        }
+
+        private static SdkResult Delete(Guid documentID, Guid revisionIDToMakeCurrent, string reason, string token)
+        {
             DeletionMessageRequestSingle[] deletionRequest = new DeletionMessageRequestSingle[1];
             deletionRequest[0] = new DeletionMessageRequestSingle();
             deletionRequest[0].ID = documentID;
@@ -487,7 +497,7 @@ namespace RalnoTo
             // revision.
             deletionRequest[0].IDToUseAsCurrent = revisionIDToMakeCurrent;
 
-            OperationResult[] results = _proxyDocument.Delete(_token, deletionRequest);
+            OperationResult[] results = _proxyDocument.Delete(token, deletionRequest);
 
             SdkResult delResult = new SdkResult();
             // Only one request is sent, so the first result is the only one read.
@@ -512,7 +522,7 @@ namespace RalnoTo
             // The revision is tied to this document before sending, so the caller does not need to
             // set ParentID.
             revisionInfo.ParentID = _documentInfo.ID;
-            List<SdkResult> results = ReviseRevisions(new List<RalnoTo.RevisionService.RevisionInfo>() { revisionInfo }, _token);
+            List<SdkResult> results = ReviseRevisions(new List<RalnoTo.RevisionService.RevisionInfo>() { revisionInfo }, _userToken);
             if (results[0].Success)
             {
                 // On success the new revision becomes this document's current revision locally.
@@ -590,9 +600,9 @@ namespace RalnoTo
             SdkResult results = new SdkResult();
 
             Stream fileStream;
-            // The download uses the static token and the ID of the given document, so document
+            // The download uses the token and the ID of the given document, so document
             // must not be null even when revisionID alone names the revision.
-            RalnoTo.RevisionService.OperationResult[] fileRetrievalResult = _proxyRevision.RetrieveRevisionFile(revisionID, fileID, document._documentInfo.ID, _token, out fileStream);
+            RalnoTo.RevisionService.OperationResult[] fileRetrievalResult = _proxyRevision.RetrieveRevisionFile(revisionID, fileID, document._documentInfo.ID, document._userToken, out fileStream);
             results.ID = fileRetrievalResult[0].ID;
             results.ObjectID = fileRetrievalResult[0].ObjectID;
             results.Message = fileRetrievalResult[0].Message;
@@ -654,7 +664,7 @@ namespace RalnoTo
         /// <returns>An SdkResult object containing the transaction results.</returns>
         public SdkResult AddFile(Guid revisionID, string filePath, bool setAsPrimaryFile)
         {
-            return AddFile(_documentInfo.ID, revisionID, filePath, setAsPrimaryFile, _token);
+            return AddFile(_documentInfo.ID, revisionID, filePath, setAsPrimaryFile, _userToken);
         }
 
         /// <summary>
@@ -680,7 +690,7 @@ namespace RalnoTo
                 fileItem.ParentID = revisionID;
                 fileItem.PrimaryFile = setAsPrimaryFile;
                 Stream fileStream;
-                fileStream = new FileStream(filePath, FileMode.Open);
+                fileStream = new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 // The size is taken from the open stream before upload, so it matches the bytes
                 // the service will read.
                 fileItem.SizeInBytes = fileStream.Length;
@@ -719,8 +729,7 @@ namespace RalnoTo
 		/// <returns>A Collection Of RevisionInfo Objects For Specified Revision ID</returns>
 		public static SdkResult GetRevision(Guid documentID, Guid revisionID, bool getDetailInfo, string token)
         {
-            // This replaces the static token for every instance and for every later call that uses
-            // it.
+            // This replaces the static token for every later static call that uses it.
             _token = token;
 
             SdkResult results = new SdkResult();
@@ -738,7 +747,7 @@ namespace RalnoTo
             // Detail info adds the files and labels; basic info leaves them out.
             revisionDetailsRequest[0].RetrievalType = getDetailInfo == true ? RalnoTo.RevisionService.RetrievalType.RetrieveBasicAndDetailInfo : RalnoTo.RevisionService.RetrievalType.RetrieveBasicInfoOnly;
 
-            RalnoTo.RevisionService.OperationResult[] operationResults = _proxyRevision.RetrieveRevisionInfo(_token, revisionDetailsRequest, out revousionInfo);
+            RalnoTo.RevisionService.OperationResult[] operationResults = _proxyRevision.RetrieveRevisionInfo(token, revisionDetailsRequest, out revousionInfo);
             results.ID = operationResults[0].ID;
             results.ObjectID = operationResults[0].ObjectID;
             results.ObjectChildID = operationResults[0].ObjectChildID;
@@ -759,15 +768,20 @@ namespace RalnoTo
         /// <returns>An SdkResult object containing the transaction results.</returns>
         public static SdkResult GetRevisionDefaults(Guid documentID)
         {
+            return GetRevisionDefaults(documentID, _token);
+        }
+
+        private static SdkResult GetRevisionDefaults(Guid documentID, string token)
+        {
             SdkResult results = new SdkResult();
 
             Guid[] documentIDs = new Guid[] { documentID };
 
              RalnoTo.RevisionService.RevisionInfo[] revisionInfos = new RalnoTo.RevisionService.RevisionInfo[1];
 
-            // The shared static token is used. One document ID is sent, so one default revision is
+            // The given token is used. One document ID is sent, so one default revision is
             // expected back.
-            RalnoTo.RevisionService.OperationResult[] operationResults = _proxyRevision.RetrieveDefaultInfo(_token, documentIDs, out revisionInfos);
+            RalnoTo.RevisionService.OperationResult[] operationResults = _proxyRevision.RetrieveDefaultInfo(token, documentIDs, out revisionInfos);
             results.ID = operationResults[0].ID;
             results.ObjectID = operationResults[0].ObjectID;
             results.Message = operationResults[0].Message;
@@ -784,7 +798,7 @@ namespace RalnoTo
         /// <returns>An SdkResult object containing the transaction results.</returns>
         public SdkResult GetRevisionDefaults()
         {
-            return GetRevisionDefaults(this._documentInfo.ID);
+            return GetRevisionDefaults(this._documentInfo.ID, _userToken);
         }
 
         #endregion RevisionMethods
