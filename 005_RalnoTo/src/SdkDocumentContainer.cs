@@ -14,7 +14,7 @@ namespace RalnoTo
         #endregion
 
         #region Members
-        private static string _token;
+        private string _token;
         private DocumentContainerInfo _docContainerInfo = null;
         private OperationResult _lastOperationResult = null;
         #endregion

@@ -143,5 +143,20 @@ namespace RalnoTo.Tests
                 Assert.False(SdkDocumentContainer.Retrieve(token, new List<Guid> { folder.ID })[0].Success);
             });
         }
+
+        [Fact]
+        public void FolderKeepsItsOwnSessionWhenAnotherEnds()
+        {
+            _standIn.Sdk.Run(() =>
+            {
+                SdkDocumentContainer folder = new SdkDocumentContainer(SignIn()) { Name = "Markups", ParentID = ProjectID };
+                string other = SignIn();
+                new SdkDocumentContainer(other);
+                SdkAuthentication.CancelToken(other);
+
+                Assert.True(folder.Save().Success);
+                Assert.True(folder.Delete().Success);
+            });
+        }
     }
 }
