@@ -12,7 +12,7 @@ namespace RalnoTo
         #endregion
 
         #region Members
-        private static string _token;
+        private string _token;
         private DynamicVirtualContainerInfo _dynamicVirtualContainerInfo = null;
         private OperationResult _lastOperationResult = null;
         #endregion
