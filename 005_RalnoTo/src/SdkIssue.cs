@@ -33,10 +33,10 @@ namespace RalnoTo
 		/// </summary>
 		private static IssueClient _proxy = SdkUtilities.GetIssueProxy();
 		/// <summary>
-		/// Static field: each constructor overwrites it, so the instance methods of every SdkIssue
-		/// use the token passed to the most recently constructed instance.
+		/// Instance field: each SdkIssue keeps the token passed to its own constructor,
+		/// and its instance methods use that token.
 		/// </summary>
-		private static string _token = string.Empty;
+		private string _token = string.Empty;
 		private IssueInfo _issueInfo = null;
 		private OperationResult _lastOperationResult = null;
 		#endregion
@@ -48,7 +48,7 @@ namespace RalnoTo
 		/// <param name="token">Session for the currently logged in user</param>
 		public SdkIssue(string token)
 		{
-			// Replaces the token for all SdkIssue instances, because _token is static.
+			// Stores the token for this SdkIssue instance only.
 			_token = token;
 			_issueInfo = new IssueInfo();
 		}
