@@ -12,18 +12,16 @@ namespace RalnoTo
 {
     /// <summary>
     /// Wraps one PersonalContainerInfo and forwards reads and writes to it, so edits through the
-    /// properties change the same object that is later sent to the service. The proxy and token are
-    /// static and shared by every instance in the process.
+    /// properties change the same object that is later sent to the service. The proxy is static and
+    /// shared by every instance in the process; each instance keeps its own token.
     /// </summary>
     public class SdkPersonalContainer
     {
         private static PersonalContainerClient _proxy = SdkUtilities.GetPersonalContainerProxy();
         /// <summary>
-        /// Static, so each constructor call overwrites the token for all instances; instance and
-        /// static calls that read _token use whichever token was set last, not the one given to
-        /// this object.
+        /// The token given to this object; calls made for this container use it.
         /// </summary>
-        private static string _token;
+        private string _token;
         private PersonalContainerInfo _personalContainerInfo;
         /// <summary>
         /// Lazily filled by the SubContainers getter and never reset, so it keeps the first list
@@ -152,10 +150,8 @@ namespace RalnoTo
 
                 if (r.Success)
                 {
-                    // Built with the static _token rather than the token argument; because this
-                    // constructor assigns _token, it also sets the shared token to its current
-                    // value.
-                    SdkPersonalContainer result = new SdkPersonalContainer(_token);
+                    // Built with the token argument, so later calls on the result use that token.
+                    SdkPersonalContainer result = new SdkPersonalContainer(token);
                     result._personalContainerInfo = personalContainerInfos[sdkResult.IndexInBatch];
                     sdkResult.ResultObject = result;
                 }
@@ -286,9 +282,8 @@ namespace RalnoTo
                 fileInfo.ParentID = personalContainer.ID;
                 fileInfoList.Add(fileInfo);
             }
-            // Uses the static _token, so these calls run under the last token any instance was
-            // built with.
-            PersonalFileService.OperationResult[] opResults = pfProxy.Delete(_token, fileInfoList.ToArray());
+            // Uses the token of the given container.
+            PersonalFileService.OperationResult[] opResults = pfProxy.Delete(personalContainer._token, fileInfoList.ToArray());
             foreach (PersonalFileService.OperationResult r in opResults)
             {
                 SdkResult sdkResult = new SdkResult();
@@ -334,7 +329,7 @@ namespace RalnoTo
             fileInfo.FileType = PersonalFileService.FileType.PersonalFile;           
             Stream st;
             // Single-item call; only the first result is read.
-            PersonalFileService.OperationResult[] opResults = pfProxy.RetrieveFile(fileInfo, _token, out st);
+            PersonalFileService.OperationResult[] opResults = pfProxy.RetrieveFile(fileInfo, personalContainer._token, out st);
             sdkResult.ID = opResults[0].ID;
             sdkResult.ObjectID = opResults[0].ObjectID;
             sdkResult.Message = opResults[0].Message;
@@ -381,7 +376,7 @@ namespace RalnoTo
 
             filesInfo[0] = pfInfo;     
             fInfo.Name = pfInfo.Name;
-            PersonalFileService.OperationResult[] opResults = pfProxy.UpdateFileInfo(_token, filesInfo);
+            PersonalFileService.OperationResult[] opResults = pfProxy.UpdateFileInfo(personalContainer._token, filesInfo);
             SdkResult sdkResult = new SdkResult();
             sdkResult.ID = opResults[0].ID;
             sdkResult.ObjectID = opResults[0].ObjectID;
