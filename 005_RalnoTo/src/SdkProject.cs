@@ -8,8 +8,8 @@ using System.ServiceModel.Channels;
 namespace RalnoTo
 {
     /// <summary>
-    /// Wraps a ProjectInfo. As in SdkPersonalContainer, the proxy and _token are static and shared,
-    /// so constructing any SdkProject replaces the token used by every instance method.
+    /// Wraps a ProjectInfo. As in SdkPersonalContainer, the proxy is static and shared,
+    /// while each SdkProject keeps the token it was constructed with.
     /// </summary>
     public class SdkProject
     {
@@ -20,7 +20,7 @@ namespace RalnoTo
         public enum IDType { ExistingProject = 0, NewProjectParentIsSite = 3, NewProjectParentIsProject = 4 }
 
         private static ProjectClient _proxy = SdkUtilities.GetProjectProxy();
-        private static string _token;
+        private string _token;
         private ProjectInfo _projectInfo = null;
         private OperationResult _lastOperationResult = null;
         /// <summary>
