@@ -610,8 +610,8 @@ namespace RalnoTo
             results.ResultObject = fileStream;
 
             // The file is written only when the target folder already exists and retrieval
-            // succeeded. Otherwise the result is returned and nothing is written to disk.
-            if (Directory.Exists(Path.GetDirectoryName(targetFilePath)) && results.Success)
+            // succeeded. A missing folder turns the result into a failure.
+            if (Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(targetFilePath))) && results.Success)
             {
                 SdkFileTransfer.SaveStreamToFile(fileStream, targetFilePath);
                 // A save that finishes without creating the file is raised as an exception rather
@@ -620,6 +620,11 @@ namespace RalnoTo
                 {
                     throw new FileNotFoundException("The file was retrieved but was not created in the target path. Check that the path and permissions are valid.");
                 }
+            }
+            else if (results.Success)
+            {
+                results.Success = false;
+                results.Message = "The target directory does not exist.";
             }
 
             // The stream is closed whether or not it was saved, so callers should not read from

@@ -314,8 +314,7 @@ namespace RalnoTo
 
         /// <summary>
         /// Downloads one file. The stream is saved to disk only when the target directory already
-        /// exists and the call succeeded; otherwise the result still reports the service outcome
-        /// and nothing is written.
+        /// exists and the call succeeded; a missing directory turns the result into a failure.
         /// </summary>
         public static SdkResult GetFile(Guid fileID, string targetFilePath, SdkPersonalContainer personalContainer)
         {
@@ -339,7 +338,7 @@ namespace RalnoTo
 
             // if the target path is valid and the retrieve was successful, save the stream as a file
             // in the target path.
-            if (Directory.Exists(Path.GetDirectoryName(targetFilePath)) && sdkResult.Success)
+            if (Directory.Exists(Path.GetDirectoryName(Path.GetFullPath(targetFilePath))) && sdkResult.Success)
             {
                 SdkFileTransfer.SaveStreamToFile(st, targetFilePath);
                 if (!File.Exists(targetFilePath))
@@ -348,6 +347,11 @@ namespace RalnoTo
                     // succeeded and only the local write did not.
                     throw new System.IO.FileNotFoundException("The file was retrieved but was not created in the target path. Check that the path and permissions are valid.");
                 }
+            }
+            else if (sdkResult.Success)
+            {
+                sdkResult.Success = false;
+                sdkResult.Message = "The target directory does not exist.";
             }
 
             st.Close();

@@ -178,7 +178,13 @@ namespace RalnoTo
             //
             // once we have the stream, save it to the given file path
             //
-            if (Directory.Exists(Path.GetDirectoryName(targetFilePath)) && res.Success)
+            string targetDirectory = Path.GetDirectoryName(targetFilePath);
+            if (string.IsNullOrEmpty(targetDirectory))
+            {
+                targetDirectory = Directory.GetCurrentDirectory();
+            }
+
+            if (Directory.Exists(targetDirectory) && res.Success)
             {
                 // The file is written only when the target directory exists and the service
                 // reported success. Otherwise nothing is written and no exception is raised, so
@@ -194,6 +200,11 @@ namespace RalnoTo
                     // the target path.
                     throw new FileNotFoundException(@"The file was retrieved but was not created in the target path. Check that the path and permissions are valid.");
                 }
+            }
+            else if (res.Success)
+            {
+                res.Success = false;
+                res.Message = "The target directory does not exist.";
             }
 
             // The stream is closed here even though ResultObject still points to it, so callers
