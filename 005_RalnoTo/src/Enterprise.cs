@@ -15,9 +15,19 @@ namespace RalnoTo
   public class SdkEnterprise
   {
     /// <summary>
-    /// One proxy is created when the type is first used and shared by every call and instance.
+    /// One proxy is shared by every call and instance; Proxy() replaces it if its channel faults.
     /// </summary>
     private static EnterpriseClient _proxy = SdkUtilities.GetEnterpriseProxy();
+
+    private static EnterpriseClient Proxy()
+    {
+      if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+      {
+        _proxy.Abort();
+        _proxy = SdkUtilities.GetEnterpriseProxy();
+      }
+      return _proxy;
+    }
 
     public SdkEnterprise(string Token, Guid EnterpriseID)
     {
@@ -79,7 +89,7 @@ namespace RalnoTo
       EnterpriseInfo[] info;
       // The service returns one OperationResult per item, and IndexInBatch points into the
       // parallel info array.
-      OperationResult[] presults = _proxy.Retrieve(token, IDs.ToArray(), out info);
+      OperationResult[] presults = Proxy().Retrieve(token, IDs.ToArray(), out info);
       foreach (OperationResult op in presults)
       {
         // The info entry is attached even when Success is false, so callers must check Success

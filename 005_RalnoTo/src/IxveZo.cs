@@ -10,28 +10,37 @@ namespace RalnoTo
     {
         #region Singletons
         private static STScontractClient _proxy = SdkUtilities.GetSTSProxy();
+        private static STScontractClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetSTSProxy();
+            }
+            return _proxy;
+        }
         #endregion
 
         public static string GetToken(string UserName, string Password, string SecretKey, Guid ApplicationID)
         {
-            string Token = _proxy.Issue(UserName, Password, GetSignature(SecretKey, UserName, Password), ApplicationID);
+            string Token = Proxy().Issue(UserName, Password, GetSignature(SecretKey, UserName, Password), ApplicationID);
             return Token;
         }
 
         public static bool ValidateToken(string Token)
         {
-            bool Valid = _proxy.Validate(Token);
+            bool Valid = Proxy().Validate(Token);
             return Valid;
         }
 
         public static void RenewToken(string Token)
         {
-            _proxy.Renew(Token);
+            Proxy().Renew(Token);
         }
 
         public static void CancelToken(string Token)
         {
-            _proxy.Cancel(Token);
+            Proxy().Cancel(Token);
         }
 
         public static string GetSignature(string SecretKey, string UserName, string Password)
@@ -48,7 +57,7 @@ namespace RalnoTo
 
         public static UserInfo RetrieveLoggedInProfileInformation(string Token)
         {
-            UserInfo ui = _proxy.RetrieveUserProfileInfo(Token);
+            UserInfo ui = Proxy().RetrieveUserProfileInfo(Token);
             return ui;
         }
     }//class SdkAuthentication

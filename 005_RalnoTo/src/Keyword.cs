@@ -13,9 +13,19 @@ namespace RalnoTo
   public class SdkKeyword
   {
     /// <summary>
-    /// One proxy is shared by all calls and created on first use of the type.
+    /// One proxy is shared by all calls, created on first use of the type and renewed after a fault.
     /// </summary>
     private static KeywordClient _proxy = SdkUtilities.GetKeywordProxy();
+
+    private static KeywordClient Proxy()
+    {
+      if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+      {
+        _proxy.Abort();
+        _proxy = SdkUtilities.GetKeywordProxy();
+      }
+      return _proxy;
+    }
 
     /// <summary>
     /// Retrieves all Keywords associated with the given context
@@ -26,7 +36,7 @@ namespace RalnoTo
 
       KeywordItem[] info;
       // The service reports one outcome for the whole context, so only presults[0] is read.
-      OperationResult[] presults = _proxy.RetrieveInContext(token, context, out info);
+      OperationResult[] presults = Proxy().RetrieveInContext(token, context, out info);
       // An empty presults array throws here.
       if (!presults[0].Success)
         results.Add(new SdkResult {

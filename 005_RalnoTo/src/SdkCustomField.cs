@@ -11,6 +11,15 @@ namespace RalnoTo
     {
         #region Singletons
         private static CustomFieldClient _proxy = SdkUtilities.GetCustomFieldProxy();
+        private static CustomFieldClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetCustomFieldProxy();
+            }
+            return _proxy;
+        }
         #endregion
 
 
@@ -24,7 +33,7 @@ namespace RalnoTo
                 ObjectType = type
             };
             CustomFieldInfo defs;
-            OperationResult[] retrieveResults =  _proxy.RetrieveInContext(token, inf, out defs);
+            OperationResult[] retrieveResults =  Proxy().RetrieveInContext(token, inf, out defs);
 
             //single call so we know it's the first op result with an index of 0
             results.Add(new SdkResult()

@@ -34,6 +34,15 @@ namespace RalnoTo
 		/// and the static methods.
 		/// </summary>
 		private static DiscussionClient _proxy = SdkUtilities.GetDiscussionProxy();
+		private static DiscussionClient Proxy()
+		{
+			if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+			{
+				_proxy.Abort();
+				_proxy = SdkUtilities.GetDiscussionProxy();
+			}
+			return _proxy;
+		}
         /// <summary>
         /// Session token for this instance, set by the constructor and used by Save, Delete and
         /// GetNewPost.
@@ -80,11 +89,11 @@ namespace RalnoTo
                         new IDMessageRequestParentChildMultiple(){ID = id, RetrievalType = retrievalType, ChildIDs = postIDs}																					
 					};
 					// Unlike SdkIssue, empty strings are passed as the first two arguments here.
-					ors = _proxy.Retrieve(string.Empty, string.Empty, token, idsToRetrieve, out results);
+					ors = Proxy().Retrieve(string.Empty, string.Empty, token, idsToRetrieve, out results);
                     break;
                 case (IDType.NewDiscussionParent):
                     Guid[] ids = new Guid[] { id };
-                    ors = _proxy.RetrieveDefaultInfo(string.Empty, string.Empty, token, ids, out results);
+                    ors = Proxy().RetrieveDefaultInfo(string.Empty, string.Empty, token, ids, out results);
                     break;
 
             }
@@ -104,7 +113,7 @@ namespace RalnoTo
             DiscussionInfo[] retreiveDiscussions = null;
             // Each result is mapped to its discussion through IndexInBatch, so the service may
             // return results in any order. The discussion is read even for failed items.
-            OperationResult[] ors = _proxy.Retrieve(string.Empty, string.Empty, token, IDs.ToArray(), out retreiveDiscussions);
+            OperationResult[] ors = Proxy().Retrieve(string.Empty, string.Empty, token, IDs.ToArray(), out retreiveDiscussions);
 
             foreach (OperationResult o in ors)
             {
@@ -129,7 +138,7 @@ namespace RalnoTo
             DiscussionInfo[] retreiveDiscussions = null;
             // Each ID is a parent ID; every result holds a skeleton DiscussionInfo for a new
             // discussion under that parent.
-            OperationResult[] ors = _proxy.RetrieveDefaultInfo(string.Empty, string.Empty, token, IDs.ToArray(), out retreiveDiscussions);
+            OperationResult[] ors = Proxy().RetrieveDefaultInfo(string.Empty, string.Empty, token, IDs.ToArray(), out retreiveDiscussions);
 
             foreach (OperationResult o in ors)
             {
@@ -153,7 +162,7 @@ namespace RalnoTo
 
             // No discussion object is returned; a new discussion's ID is in ObjectID of the
             // matching result.
-            OperationResult[] ors = _proxy.Create(string.Empty, string.Empty, token, Discussions.ToArray());
+            OperationResult[] ors = Proxy().Create(string.Empty, string.Empty, token, Discussions.ToArray());
 
             foreach (OperationResult o in ors)
             {
@@ -174,7 +183,7 @@ namespace RalnoTo
         {
             List<SdkResult> results = new List<SdkResult>();
 
-            OperationResult[] ors = _proxy.Update(string.Empty, string.Empty, token, Discussions.ToArray());
+            OperationResult[] ors = Proxy().Update(string.Empty, string.Empty, token, Discussions.ToArray());
 
             foreach (OperationResult o in ors)
             {
@@ -205,7 +214,7 @@ namespace RalnoTo
                     IDToUseAsCurrent = Guid.Empty
                 };
             
-            OperationResult[] ors = _proxy.Delete(string.Empty, string.Empty, token, new DeletionMessageRequestSingle[] { dr });
+            OperationResult[] ors = Proxy().Delete(string.Empty, string.Empty, token, new DeletionMessageRequestSingle[] { dr });
 
             foreach (OperationResult o in ors)
             {
@@ -271,7 +280,7 @@ namespace RalnoTo
             if (_discussionInfo.ID != System.Guid.Empty)
             {
                 DiscussionInfo[] Discussions = new DiscussionInfo[] { _discussionInfo };
-                OperationResult[] ors = _proxy.Update(string.Empty, string.Empty, _token, Discussions);
+                OperationResult[] ors = Proxy().Update(string.Empty, string.Empty, _token, Discussions);
                 SdkResult result = new SdkResult()
                 {
                     ID = ors[0].ID,
@@ -286,7 +295,7 @@ namespace RalnoTo
             else
             {
                 DiscussionInfo[] Discussions = new DiscussionInfo[] { _discussionInfo };
-                OperationResult[] ors = _proxy.Create(string.Empty, string.Empty, _token, Discussions);
+                OperationResult[] ors = Proxy().Create(string.Empty, string.Empty, _token, Discussions);
                 SdkResult result = new SdkResult()
                 {
                     ID = ors[0].ID,
@@ -320,7 +329,7 @@ namespace RalnoTo
                     IDToUseAsCurrent = Guid.Empty
                 }
             };
-            OperationResult[] ors = _proxy.Delete(string.Empty, string.Empty, _token, dr);
+            OperationResult[] ors = Proxy().Delete(string.Empty, string.Empty, _token, dr);
             SdkResult result = new SdkResult()
                 {
                     ID = ors[0].ID,

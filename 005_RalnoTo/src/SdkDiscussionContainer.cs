@@ -17,6 +17,15 @@ namespace RalnoTo
         /// client; the token, not the client, carries the user.
         /// </summary>
         private static DiscussionContainerClient _proxy = SdkUtilities.GetDiscussionContainerProxy();
+        private static DiscussionContainerClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetDiscussionContainerProxy();
+            }
+            return _proxy;
+        }
         private OperationResult _lastOperationResult = null;
 
         #endregion
@@ -65,7 +74,7 @@ namespace RalnoTo
             switch (type)
             {
                 case IDType.ExistingDiscussionContainer:
-                    operationResults = _proxy.Retrieve(token, ids, out discussionContainerInfos);
+                    operationResults = Proxy().Retrieve(token, ids, out discussionContainerInfos);
                     break;
                 // The enum value 4 is cast straight to DiscussionContainerParentType below, so
                 // this member's number has to stay equal to the matching parent type value.
@@ -74,7 +83,7 @@ namespace RalnoTo
                         new KeyValuePair<Guid, DiscussionContainerParentType>[] 
                         { new KeyValuePair<Guid, DiscussionContainerParentType>(discussionContainerID, 
                             (DiscussionContainerParentType)type) };
-                    operationResults = _proxy.RetrieveDefaultInfo(token, kvpvp, out discussionContainerInfos);
+                    operationResults = Proxy().RetrieveDefaultInfo(token, kvpvp, out discussionContainerInfos);
                     break;
             }
             // On failure the info is null, so every property getter and instance method will throw
@@ -99,7 +108,7 @@ namespace RalnoTo
             DiscussionContainerInfo[] discussionContainerInfo;
             // Results are matched to returned infos by IndexInBatch, so the returned array must be
             // indexed by the position of each request in the batch.
-            OperationResult[] operationResult = _proxy.RetrieveDefaultInfo(token, IDs.ToArray(), out discussionContainerInfo);
+            OperationResult[] operationResult = Proxy().RetrieveDefaultInfo(token, IDs.ToArray(), out discussionContainerInfo);
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -126,7 +135,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             DiscussionContainerInfo[] discussionContainerInfo;
             // An empty list still makes one service call and simply yields an empty result list.
-            OperationResult[] operationResult = _proxy.Retrieve(token, IDs.ToArray(), out discussionContainerInfo);
+            OperationResult[] operationResult = Proxy().Retrieve(token, IDs.ToArray(), out discussionContainerInfo);
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -153,7 +162,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             // Each result reports its own success, so one failed ID does not stop the others from
             // being reported.
-            OperationResult[] operationResult = _proxy.Delete(token, IDs.ToArray());
+            OperationResult[] operationResult = Proxy().Delete(token, IDs.ToArray());
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -179,7 +188,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             // The supplied infos are not given their new IDs here; read ObjectID from each result,
             // matched by IndexInBatch.
-            OperationResult[] operationResult = _proxy.Create(token, DiscussionContainers.ToArray());
+            OperationResult[] operationResult = Proxy().Create(token, DiscussionContainers.ToArray());
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -203,7 +212,7 @@ namespace RalnoTo
         public static List<SdkResult> Update(string token, List<DiscussionContainerInfo> DiscussionContainers)
         {
             List<SdkResult> results = new List<SdkResult>();
-            OperationResult[] operationResult = _proxy.Update(token, DiscussionContainers.ToArray());
+            OperationResult[] operationResult = Proxy().Update(token, DiscussionContainers.ToArray());
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -231,7 +240,7 @@ namespace RalnoTo
             // Throws if the last load failed and left the info null.
             Guid[] ids = new Guid[] { _discussionContainerInfo.ID };
             DiscussionContainerInfo[] discussionContainerInfos = new DiscussionContainerInfo[1];
-            OperationResult[] operationResults = _proxy.Retrieve(_token, ids, out discussionContainerInfos);
+            OperationResult[] operationResults = Proxy().Retrieve(_token, ids, out discussionContainerInfos);
             SdkResult result = new SdkResult()
             {
                 ID = operationResults[0].ID,
@@ -254,7 +263,7 @@ namespace RalnoTo
         public SdkResult Create()
         {
             DiscussionContainerInfo[] discussionContainerInfo = new DiscussionContainerInfo[] { _discussionContainerInfo };
-            OperationResult[] operationResult = _proxy.Create(_token, discussionContainerInfo);
+            OperationResult[] operationResult = Proxy().Create(_token, discussionContainerInfo);
             SdkResult result = new SdkResult()
             {
                 ID = operationResult[0].ID,
@@ -281,8 +290,8 @@ namespace RalnoTo
             if (_discussionContainerInfo.ID == Guid.Empty)
             { isCreate = true; }
             OperationResult[] operationResult;
-            if (isCreate) { operationResult = _proxy.Create(_token, discussionContainerInfo); }
-            else { operationResult = _proxy.Update(_token, discussionContainerInfo); }
+            if (isCreate) { operationResult = Proxy().Create(_token, discussionContainerInfo); }
+            else { operationResult = Proxy().Update(_token, discussionContainerInfo); }
             SdkResult result = new SdkResult()
             {
                 ID = operationResult[0].ID,
@@ -304,7 +313,7 @@ namespace RalnoTo
         public SdkResult Delete()
         {
             Guid[] ids = new Guid[] { _discussionContainerInfo.ID };
-            OperationResult[] operationResult = _proxy.Delete(_token, ids);
+            OperationResult[] operationResult = Proxy().Delete(_token, ids);
             SdkResult result = new SdkResult()
             {
                 ID = operationResult[0].ID,

@@ -15,6 +15,15 @@ namespace RalnoTo
         /// Shared by all instances and static calls, like the container proxy.
         /// </summary>
         private static DiscussionPostClient _proxy = SdkUtilities.GetDiscussionPostProxy();
+        private static DiscussionPostClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetDiscussionPostProxy();
+            }
+            return _proxy;
+        }
         /// <summary>
         /// Readonly fixes which info object this instance wraps; its fields can still change, so
         /// Save and Delete update the ID in place.
@@ -60,7 +69,7 @@ namespace RalnoTo
                                       RetrievalType = RetrievalType.RetrieveParentAndAllChildrenInfo
                                   }
                           };
-            operationResults = _proxy.Retrieve(token, req, out discussionPostInfoObjects);
+            operationResults = Proxy().Retrieve(token, req, out discussionPostInfoObjects);
             // On failure the info stays null for the life of this object, since the field is
             // readonly, so every property and instance method will throw; build a new instance
             // instead.
@@ -103,7 +112,7 @@ namespace RalnoTo
                                       RetrievalType = RetrievalType.RetrieveParentAndAllChildrenInfoForSuppliedChildIDs
                                   }
                           };
-            OperationResult[] operationResult = _proxy.Retrieve(token, req, out discussionPostInfo);
+            OperationResult[] operationResult = Proxy().Retrieve(token, req, out discussionPostInfo);
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -129,7 +138,7 @@ namespace RalnoTo
         {
             List<SdkResult> results = new List<SdkResult>();
             DiscussionPostInfo[] discussionPostInfo;
-            OperationResult[] operationResult = _proxy.RetrieveDefaultInfo(token, IDs.ToArray(), out discussionPostInfo);
+            OperationResult[] operationResult = Proxy().RetrieveDefaultInfo(token, IDs.ToArray(), out discussionPostInfo);
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -156,7 +165,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             // New IDs come back in each result's ObjectID, matched by IndexInBatch; the supplied
             // infos are not changed.
-            OperationResult[] operationResult = _proxy.Create(token, DiscussionPosts.ToArray());
+            OperationResult[] operationResult = Proxy().Create(token, DiscussionPosts.ToArray());
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -180,7 +189,7 @@ namespace RalnoTo
         public static List<SdkResult> Update(string token, List<DiscussionPostInfo> DiscussionPosts)
         {
             List<SdkResult> results = new List<SdkResult>();
-            OperationResult[] operationResult = _proxy.Update(token, DiscussionPosts.ToArray());
+            OperationResult[] operationResult = Proxy().Update(token, DiscussionPosts.ToArray());
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -204,7 +213,7 @@ namespace RalnoTo
         public static List<SdkResult> Delete(string token, List<Guid> IDs)
         {
             List<SdkResult> results = new List<SdkResult>();
-            OperationResult[] operationResult = _proxy.Delete(token, IDs.ToArray());
+            OperationResult[] operationResult = Proxy().Delete(token, IDs.ToArray());
             foreach (OperationResult result in operationResult)
             {
                 results.Add(new SdkResult()
@@ -233,7 +242,7 @@ namespace RalnoTo
             if (_discussionPostInfo.ID != Guid.Empty)
             {
                 DiscussionPostInfo[] discussionPostInfo = new DiscussionPostInfo[] { _discussionPostInfo };
-                OperationResult[] operationResult = _proxy.Update(_token, discussionPostInfo);
+                OperationResult[] operationResult = Proxy().Update(_token, discussionPostInfo);
                 SdkResult result = new SdkResult()
                 {
                     ID = operationResult[0].ID,
@@ -247,7 +256,7 @@ namespace RalnoTo
             else
             {
                 DiscussionPostInfo[] discussionPostInfo = new DiscussionPostInfo[] { _discussionPostInfo };
-                OperationResult[] operationResult = _proxy.Create(_token, discussionPostInfo);
+                OperationResult[] operationResult = Proxy().Create(_token, discussionPostInfo);
                 SdkResult result = new SdkResult()
                 {
                     ID = operationResult[0].ID,
@@ -270,7 +279,7 @@ namespace RalnoTo
         {
             // Deleting an unsaved post sends Guid.Empty to the service.
             Guid[] ids = new Guid[] { _discussionPostInfo.ID };
-            OperationResult[] operationResult = _proxy.Delete(_token, ids);
+            OperationResult[] operationResult = Proxy().Delete(_token, ids);
             SdkResult result = new SdkResult()
             {
                 ID = operationResult[0].ID,

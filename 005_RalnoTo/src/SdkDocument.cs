@@ -47,7 +47,7 @@ namespace RalnoTo
 
             // This call uses the token passed in, which this instance also keeps for its later
             // calls.
-            opResults = _proxyDocument.RetrieveDocumentInfo(token, reqInfo, out documents);
+            opResults = ProxyDocument().RetrieveDocumentInfo(token, reqInfo, out documents);
             // The request holds one ID, so the first returned document is the one asked for.
             _documentInfo = documents[0];
         }
@@ -57,7 +57,25 @@ namespace RalnoTo
         #region SdkDocument properties
 
         private static DocumentClient _proxyDocument = SdkUtilities.GetDocumentProxy();
+        private static DocumentClient ProxyDocument()
+        {
+            if (_proxyDocument.State == CommunicationState.Faulted)
+            {
+                _proxyDocument.Abort();
+                _proxyDocument = SdkUtilities.GetDocumentProxy();
+            }
+            return _proxyDocument;
+        }
         private static RalnoTo.RevisionService.RevisionClient _proxyRevision = SdkUtilities.GetRevisionProxy();
+        private static RalnoTo.RevisionService.RevisionClient ProxyRevision()
+        {
+            if (_proxyRevision.State == CommunicationState.Faulted)
+            {
+                _proxyRevision.Abort();
+                _proxyRevision = SdkUtilities.GetRevisionProxy();
+            }
+            return _proxyRevision;
+        }
         /// <summary>
         /// This token is static, so every static method that reads it uses whichever value was
         /// stored last by a constructor or by GetRevision.
@@ -99,7 +117,7 @@ namespace RalnoTo
 
             // One request is sent for the whole list. Results come back per item, so some can
             // succeed while others fail, and each needs its own Success check.
-            operationResults = _proxyDocument.RetrieveDocumentInfo(token, docInfoRetrRequests.ToArray(), out documents);
+            operationResults = ProxyDocument().RetrieveDocumentInfo(token, docInfoRetrRequests.ToArray(), out documents);
             foreach (OperationResult op in operationResults)
             {
                 SdkResult docResult = new SdkResult();
@@ -151,7 +169,7 @@ namespace RalnoTo
                 wsInfos.Add(wsInfo);
             }
 
-            operationResults = _proxyDocument.Create(token, wsInfos.ToArray());
+            operationResults = ProxyDocument().Create(token, wsInfos.ToArray());
             foreach (DocumentService.OperationResult op in operationResults)
             {
                 SdkResult docResult = new SdkResult();
@@ -306,7 +324,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             // Guid.Empty is passed as the revision ID, so the checkout is requested for the
             // document as a whole.
-            OperationResult[] operationResults = _proxyDocument.Checkout(token, daysToCheckoutFor, DocumentID, Guid.Empty, checkoutNotes);
+            OperationResult[] operationResults = ProxyDocument().Checkout(token, daysToCheckoutFor, DocumentID, Guid.Empty, checkoutNotes);
 
             foreach (OperationResult op in operationResults)
             {
@@ -335,7 +353,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             // The day count of 0, the empty revision ID and the empty notes are fixed here; only
             // the document ID and token come from the caller.
-            OperationResult[] operationResults = _proxyDocument.Checkin(token, 0, DocumentID, Guid.Empty, "");
+            OperationResult[] operationResults = ProxyDocument().Checkin(token, 0, DocumentID, Guid.Empty, "");
             foreach (OperationResult op in operationResults)
             {
                 SdkResult result = new SdkResult();
@@ -364,7 +382,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             // The day count of 0 and the empty revision ID are fixed here, as they are for
             // checkin.
-            OperationResult[] operationResults = _proxyDocument.CancelCheckout(token, 0, DocumentID, Guid.Empty, cancelCheckoutNotes);
+            OperationResult[] operationResults = ProxyDocument().CancelCheckout(token, 0, DocumentID, Guid.Empty, cancelCheckoutNotes);
 
             foreach (OperationResult op in operationResults)
             {
@@ -401,7 +419,7 @@ namespace RalnoTo
                 wsInfos.Add(wsInfo);
             }
 
-            operationResults = _proxyDocument.Update(token, wsInfos.ToArray());
+            operationResults = ProxyDocument().Update(token, wsInfos.ToArray());
             foreach (DocumentService.OperationResult op in operationResults)
             {
                 SdkResult docResult = new SdkResult();
@@ -497,7 +515,7 @@ namespace RalnoTo
             // revision.
             deletionRequest[0].IDToUseAsCurrent = revisionIDToMakeCurrent;
 
-            OperationResult[] results = _proxyDocument.Delete(token, deletionRequest);
+            OperationResult[] results = ProxyDocument().Delete(token, deletionRequest);
 
             SdkResult delResult = new SdkResult();
             // Only one request is sent, so the first result is the only one read.
@@ -545,7 +563,7 @@ namespace RalnoTo
             // This list is never filled. Results are written back into the caller's revisionInfos
             // instead.
             List<RalnoTo.RevisionService.RevisionInfo> revInfos = new List<RalnoTo.RevisionService.RevisionInfo>();
-            RalnoTo.RevisionService.OperationResult[] operationResults = _proxyRevision.Create(token, revisionInfos.ToArray());
+            RalnoTo.RevisionService.OperationResult[] operationResults = ProxyRevision().Create(token, revisionInfos.ToArray());
             foreach (RalnoTo.RevisionService.OperationResult op in operationResults)
             {
                 SdkResult docResult = new SdkResult();
@@ -602,7 +620,7 @@ namespace RalnoTo
             Stream fileStream;
             // The download uses the token and the ID of the given document, so document
             // must not be null even when revisionID alone names the revision.
-            RalnoTo.RevisionService.OperationResult[] fileRetrievalResult = _proxyRevision.RetrieveRevisionFile(revisionID, fileID, document._documentInfo.ID, document._userToken, out fileStream);
+            RalnoTo.RevisionService.OperationResult[] fileRetrievalResult = ProxyRevision().RetrieveRevisionFile(revisionID, fileID, document._documentInfo.ID, document._userToken, out fileStream);
             results.ID = fileRetrievalResult[0].ID;
             results.ObjectID = fileRetrievalResult[0].ObjectID;
             results.Message = fileRetrievalResult[0].Message;
@@ -699,7 +717,7 @@ namespace RalnoTo
                 // The size is taken from the open stream before upload, so it matches the bytes
                 // the service will read.
                 fileItem.SizeInBytes = fileStream.Length;
-                RalnoTo.RevisionService.OperationResult[] fileUploadResult = _proxyRevision.UploadFile(documentID, fileItem, revisionID, token, fileStream);
+                RalnoTo.RevisionService.OperationResult[] fileUploadResult = ProxyRevision().UploadFile(documentID, fileItem, revisionID, token, fileStream);
                 // The stream is closed as soon as the upload call returns, so ResultObject holds a
                 // stream that can no longer be read.
                 fileStream.Close();
@@ -752,7 +770,7 @@ namespace RalnoTo
             // Detail info adds the files and labels; basic info leaves them out.
             revisionDetailsRequest[0].RetrievalType = getDetailInfo == true ? RalnoTo.RevisionService.RetrievalType.RetrieveBasicAndDetailInfo : RalnoTo.RevisionService.RetrievalType.RetrieveBasicInfoOnly;
 
-            RalnoTo.RevisionService.OperationResult[] operationResults = _proxyRevision.RetrieveRevisionInfo(token, revisionDetailsRequest, out revousionInfo);
+            RalnoTo.RevisionService.OperationResult[] operationResults = ProxyRevision().RetrieveRevisionInfo(token, revisionDetailsRequest, out revousionInfo);
             results.ID = operationResults[0].ID;
             results.ObjectID = operationResults[0].ObjectID;
             results.ObjectChildID = operationResults[0].ObjectChildID;
@@ -786,7 +804,7 @@ namespace RalnoTo
 
             // The given token is used. One document ID is sent, so one default revision is
             // expected back.
-            RalnoTo.RevisionService.OperationResult[] operationResults = _proxyRevision.RetrieveDefaultInfo(token, documentIDs, out revisionInfos);
+            RalnoTo.RevisionService.OperationResult[] operationResults = ProxyRevision().RetrieveDefaultInfo(token, documentIDs, out revisionInfos);
             results.ID = operationResults[0].ID;
             results.ObjectID = operationResults[0].ObjectID;
             results.Message = operationResults[0].Message;

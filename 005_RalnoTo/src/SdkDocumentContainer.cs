@@ -11,6 +11,15 @@ namespace RalnoTo
     {
         #region Singletons
         private static DocumentContainerClient _proxy = SdkUtilities.GetDocumentContainerProxy();
+        private static DocumentContainerClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetDocumentContainerProxy();
+            }
+            return _proxy;
+        }
         #endregion
 
         #region Members
@@ -43,7 +52,7 @@ namespace RalnoTo
             switch (type)
             {
                 case IDType.ExistingDocContainer:
-                    opResult = _proxy.Retrieve("", "", token, ids, out dcs);
+                    opResult = Proxy().Retrieve("", "", token, ids, out dcs);
                     break;
                 case IDType.NewDocContainerParentIsEnterprise:
                 case IDType.NewDocContainerParentIsSite:
@@ -51,7 +60,7 @@ namespace RalnoTo
                 case IDType.NewDocContainerParentIsDocContainer:
                     KeyValuePair<Guid, DocumentContainerParentType>[] parentIds =
                         { new KeyValuePair<Guid, DocumentContainerParentType>(documentContainerID, (DocumentContainerParentType)type) };
-                    opResult = _proxy.RetrieveDefaultInfo("", "", token, parentIds, out dcs);
+                    opResult = Proxy().RetrieveDefaultInfo("", "", token, parentIds, out dcs);
                     break;
             }
 
@@ -73,7 +82,7 @@ namespace RalnoTo
             DocumentContainerInfo[] RetrievedContainers;
 
             OperationResult[] RetrieveResults =
-                _proxy.RetrieveDefaultInfo("", "", token, IDs.ToArray(), out RetrievedContainers);
+                Proxy().RetrieveDefaultInfo("", "", token, IDs.ToArray(), out RetrievedContainers);
 
             foreach (OperationResult op in RetrieveResults)
             {
@@ -100,7 +109,7 @@ namespace RalnoTo
             DocumentContainerInfo[] RetrievedContainers;
 
             OperationResult[] RetrieveResults =
-                _proxy.Retrieve("", "", token, IDs.ToArray(), out RetrievedContainers);
+                Proxy().Retrieve("", "", token, IDs.ToArray(), out RetrievedContainers);
 
             foreach (OperationResult op in RetrieveResults)
             {
@@ -124,7 +133,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
 
             OperationResult[] DeleteResults =
-                _proxy.Delete("", "", token, IDs.ToArray());
+                Proxy().Delete("", "", token, IDs.ToArray());
 
             foreach (OperationResult op in DeleteResults)
             {
@@ -148,7 +157,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
 
             OperationResult[] createResults =
-                _proxy.Create("", "", token, DocumentContainers.ToArray());
+                Proxy().Create("", "", token, DocumentContainers.ToArray());
 
             foreach (OperationResult opRes in createResults)
             {
@@ -170,7 +179,7 @@ namespace RalnoTo
 
 
             OperationResult[] updateResults =
-                _proxy.Update("", "", token, DocumentContainer.ToArray());
+                Proxy().Update("", "", token, DocumentContainer.ToArray());
 
             foreach (OperationResult opRes in updateResults)
             {
@@ -193,7 +202,7 @@ namespace RalnoTo
             Guid[] ids = { _docContainerInfo.ID };
             DocumentContainerInfo[] dcs = new DocumentContainerInfo[1];
             OperationResult[] opResult = 
-                _proxy.Retrieve("", "", _token, ids, out dcs);
+                Proxy().Retrieve("", "", _token, ids, out dcs);
 
             SdkResult result = new SdkResult()
             {
@@ -216,7 +225,7 @@ namespace RalnoTo
             DocumentContainerInfo[] createParms = { _docContainerInfo };
 
             OperationResult[] createResults =
-                _proxy.Create("", "", _token, createParms);
+                Proxy().Create("", "", _token, createParms);
 
             SdkResult result = new SdkResult()
             {
@@ -250,11 +259,11 @@ namespace RalnoTo
             OperationResult[] saveResults;
             if (NewDC)
             {//create a new one
-                saveResults = _proxy.Create("", "", _token, saveParms);
+                saveResults = Proxy().Create("", "", _token, saveParms);
             }//create a new one
             else
             {//update existing
-                saveResults = _proxy.Update("", "", _token, saveParms);
+                saveResults = Proxy().Update("", "", _token, saveParms);
             }//update existing
 
             SdkResult result = new SdkResult()
@@ -281,7 +290,7 @@ namespace RalnoTo
             Guid[] deleteParms = { _docContainerInfo.ID };
 
             OperationResult[] deleteResult =
-                _proxy.Delete("", "", _token, deleteParms);
+                Proxy().Delete("", "", _token, deleteParms);
 
             SdkResult result = new SdkResult()
             {

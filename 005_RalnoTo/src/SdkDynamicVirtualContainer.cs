@@ -9,6 +9,15 @@ namespace RalnoTo
     {
         #region Singletons
         private static DynamicVirtualContainerClient _proxy = SdkUtilities.GetDynamicVirtualContainerProxy();
+        private static DynamicVirtualContainerClient Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetDynamicVirtualContainerProxy();
+            }
+            return _proxy;
+        }
         #endregion
 
         #region Members
@@ -47,7 +56,7 @@ namespace RalnoTo
             switch (type)
             {
                 case IDType.ExistingDynamicVirtualContainer:
-                    opResult = _proxy.Retrieve(token, ids, out dcs);
+                    opResult = Proxy().Retrieve(token, ids, out dcs);
                     break;
                 case IDType.NewDynamicVirtualContainerProjectIsParent:
                 case IDType.NewDynamicVirtualContainerFromDocumentContainer:
@@ -57,7 +66,7 @@ namespace RalnoTo
                 case IDType.NewDynamicVirtualContainerFromStaticVirtualContainer:
                     KeyValuePair<Guid, DynamicVirtualContainerParentType>[] parentIds =
                         { new KeyValuePair<Guid, DynamicVirtualContainerParentType>(ID, (DynamicVirtualContainerParentType)type) };
-                    opResult = _proxy.RetrieveDefaultInfo(token, parentIds, out dcs);
+                    opResult = Proxy().RetrieveDefaultInfo(token, parentIds, out dcs);
                     break;
                 default:
                     throw new Exception(type.ToString() + " IDType is not supported, check that the service client proxy is up to date.");
@@ -79,7 +88,7 @@ namespace RalnoTo
             DynamicVirtualContainerInfo[] RetrievedContainers;
 
             OperationResult[] RetrieveResults =
-                _proxy.RetrieveDefaultInfo(token, dvcIDs.ToArray(), out RetrievedContainers);
+                Proxy().RetrieveDefaultInfo(token, dvcIDs.ToArray(), out RetrievedContainers);
 
             foreach (OperationResult op in RetrieveResults)
             {
@@ -106,7 +115,7 @@ namespace RalnoTo
             DynamicVirtualContainerInfo[] RetrievedContainers;
 
             OperationResult[] RetrieveResults =
-                _proxy.Retrieve(token, dvcIDs.ToArray(), out RetrievedContainers);
+                Proxy().Retrieve(token, dvcIDs.ToArray(), out RetrievedContainers);
 
             foreach (OperationResult op in RetrieveResults)
             {
@@ -132,7 +141,7 @@ namespace RalnoTo
             Guid[] id = { _dynamicVirtualContainerInfo.ID };
             DynamicVirtualContainerInfo[] dcs = new DynamicVirtualContainerInfo[1];
             OperationResult[] opResult =
-                _proxy.Retrieve(_token, id, out dcs);
+                Proxy().Retrieve(_token, id, out dcs);
 
             SdkResult result = new SdkResult()
             {

@@ -29,9 +29,18 @@ namespace RalnoTo
 		#region Fields
 		/// <summary>
 		/// The proxy is static, so every SdkIssue instance and the static methods share one
-		/// IssueClient created when the class is first used.
+		/// IssueClient created when the class is first used and recreated after its channel faults.
 		/// </summary>
 		private static IssueClient _proxy = SdkUtilities.GetIssueProxy();
+		private static IssueClient Proxy()
+		{
+			if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+			{
+				_proxy.Abort();
+				_proxy = SdkUtilities.GetIssueProxy();
+			}
+			return _proxy;
+		}
 		/// <summary>
 		/// Instance field: each SdkIssue keeps the token passed to its own constructor,
 		/// and its instance methods use that token.
@@ -75,11 +84,11 @@ namespace RalnoTo
 					};
 					// The ID and ID type are also sent as the first two arguments, while the
 					// static methods send empty strings there.
-					ors = _proxy.Retrieve(id.ToString(), type.ToString(), token, idsRetrieval, out results);
+					ors = Proxy().Retrieve(id.ToString(), type.ToString(), token, idsRetrieval, out results);
 					break;
 				case (IDType.NEW_ISSUE_PARENT):
 					Guid[] ids = new Guid[] { id };
-					ors = _proxy.RetrieveDefaultInfo(id.ToString(), type.ToString(), token, ids, out results);
+					ors = Proxy().RetrieveDefaultInfo(id.ToString(), type.ToString(), token, ids, out results);
 					break;
 
 			}
@@ -100,7 +109,7 @@ namespace RalnoTo
 			IssueInfo[] retrievedIssues = null;
 			// Each result is matched to its issue through IndexInBatch, not by position in ors, so
 			// results may come back in any order.
-			OperationResult[] ors = _proxy.Retrieve(string.Empty, string.Empty, token, idsWithRetrievalType, out retrievedIssues);
+			OperationResult[] ors = Proxy().Retrieve(string.Empty, string.Empty, token, idsWithRetrievalType, out retrievedIssues);
 
 			foreach (OperationResult o in ors)
 			{
@@ -123,7 +132,7 @@ namespace RalnoTo
 			List<SdkResult> results = new List<SdkResult>();
 
 			IssueInfo[] retrievedIssues = null;
-			OperationResult[] ors = _proxy.RetrieveDefaultInfo(string.Empty, string.Empty, token, ids.ToArray(), out retrievedIssues);
+			OperationResult[] ors = Proxy().RetrieveDefaultInfo(string.Empty, string.Empty, token, ids.ToArray(), out retrievedIssues);
 
 			foreach (OperationResult o in ors)
 			{
@@ -147,7 +156,7 @@ namespace RalnoTo
 
 			// The result carries no issue object; a new issue's ID is in ObjectID of the matching
 			// result, and the IssueInfo objects passed in are not updated.
-			OperationResult[] ors = _proxy.Create(string.Empty, string.Empty, token, issues.ToArray());
+			OperationResult[] ors = Proxy().Create(string.Empty, string.Empty, token, issues.ToArray());
 
 			foreach (OperationResult o in ors)
 			{
@@ -168,7 +177,7 @@ namespace RalnoTo
 		{
 			List<SdkResult> results = new List<SdkResult>();
 
-			OperationResult[] ors = _proxy.Update(string.Empty, string.Empty, token, issues.ToArray());
+			OperationResult[] ors = Proxy().Update(string.Empty, string.Empty, token, issues.ToArray());
 
 			foreach (OperationResult o in ors)
 			{
@@ -190,7 +199,7 @@ namespace RalnoTo
 			List<SdkResult> results = new List<SdkResult>();
 
 			// Deletes a single issue; the list holds one result per result the service returns.
-			OperationResult[] ors = _proxy.Delete(string.Empty, string.Empty, token, new Guid[] {iD});
+			OperationResult[] ors = Proxy().Delete(string.Empty, string.Empty, token, new Guid[] {iD});
 
 			foreach (OperationResult o in ors)
 			{
@@ -216,7 +225,7 @@ namespace RalnoTo
 		public SdkResult Revise()
 		{
 			IssueInfo[] issues = new IssueInfo[] { _issueInfo };
-			OperationResult[] ors = _proxy.Revise(string.Empty, string.Empty, _token, issues);
+			OperationResult[] ors = Proxy().Revise(string.Empty, string.Empty, _token, issues);
 			SdkResult result = new SdkResult()
 			{
 				ID = ors[0].ID,
@@ -240,7 +249,7 @@ namespace RalnoTo
 			if (_issueInfo.ID != System.Guid.Empty)
 			{
 				IssueInfo[] issues = new IssueInfo[] { _issueInfo };
-				OperationResult[] ors = _proxy.Update(string.Empty, string.Empty, _token, issues);
+				OperationResult[] ors = Proxy().Update(string.Empty, string.Empty, _token, issues);
 				SdkResult result = new SdkResult()
 				{
 					ID = ors[0].ID,
@@ -255,7 +264,7 @@ namespace RalnoTo
 			else
 			{
 				IssueInfo[] issues = new IssueInfo[] { _issueInfo };
-				OperationResult[] ors = _proxy.Create(string.Empty, string.Empty, _token, issues);
+				OperationResult[] ors = Proxy().Create(string.Empty, string.Empty, _token, issues);
 				SdkResult result = new SdkResult()
 				{
 					ID = ors[0].ID,
@@ -280,7 +289,7 @@ namespace RalnoTo
 		{
 			// Uses the ID property, which reads _issueInfo, so an instance whose retrieve failed
 			// throws here.
-			OperationResult[] ors = _proxy.Delete(string.Empty, string.Empty, _token, new Guid[]{ID});
+			OperationResult[] ors = Proxy().Delete(string.Empty, string.Empty, _token, new Guid[]{ID});
             SdkResult result = new SdkResult()
             {
                 ID = ors[0].ID,

@@ -18,6 +18,15 @@ namespace RalnoTo
     public class SdkPersonalContainer
     {
         private static PersonalContainerClient _proxy = SdkUtilities.GetPersonalContainerProxy();
+        private static PersonalContainerClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetPersonalContainerProxy();
+            }
+            return _proxy;
+        }
         /// <summary>
         /// The token given to this object; calls made for this container use it.
         /// </summary>
@@ -118,7 +127,7 @@ namespace RalnoTo
 
             _personalContainerInfo = new PersonalContainerInfo();
 
-            opResults = _proxy.Retrieve(_token, IDs, out containerInfos);
+            opResults = Proxy().Retrieve(_token, IDs, out containerInfos);
             _personalContainerInfo = containerInfos[0];
             _subContainers = null;
         }
@@ -137,7 +146,7 @@ namespace RalnoTo
             List<SdkResult> sdkResults = new List<SdkResult>();
             Guid[] IDs = personalContainerIDs.ToArray();
             
-            PersonalContainerService.OperationResult[] opResults = _proxy.Retrieve(token, IDs, out  personalContainerInfos);
+            PersonalContainerService.OperationResult[] opResults = Proxy().Retrieve(token, IDs, out  personalContainerInfos);
 
             foreach (PersonalContainerService.OperationResult r in opResults)
             {
@@ -178,7 +187,7 @@ namespace RalnoTo
                 pci = spc._personalContainerInfo;
                 personalContainerInfos.Add(pci);
             }
-            PersonalContainerService.OperationResult[] opResults = _proxy.Create(token, personalContainerInfos.ToArray());
+            PersonalContainerService.OperationResult[] opResults = Proxy().Create(token, personalContainerInfos.ToArray());
             foreach (PersonalContainerService.OperationResult r in opResults)
             {
                 SdkResult sdkResult = new SdkResult();
@@ -211,7 +220,7 @@ namespace RalnoTo
                 pci = spc._personalContainerInfo;
                 personalContainerInfos.Add(pci);
             }
-            PersonalContainerService.OperationResult[] opResults = _proxy.Update(token, personalContainerInfos.ToArray());
+            PersonalContainerService.OperationResult[] opResults = Proxy().Update(token, personalContainerInfos.ToArray());
             foreach (PersonalContainerService.OperationResult r in opResults)
             {
                 SdkResult sdkResult = new SdkResult();
@@ -232,7 +241,7 @@ namespace RalnoTo
         {
             List<SdkResult> sdkResults = new List<SdkResult>();
             Guid[] IDs = personalContainerIDs.ToArray();
-            PersonalContainerService.OperationResult[] opResults = _proxy.Delete(token, IDs);
+            PersonalContainerService.OperationResult[] opResults = Proxy().Delete(token, IDs);
             foreach (PersonalContainerService.OperationResult r in opResults)
             {
                 SdkResult sdkResult = new SdkResult();

@@ -20,6 +20,15 @@ namespace RalnoTo
         public enum IDType { ExistingProject = 0, NewProjectParentIsSite = 3, NewProjectParentIsProject = 4 }
 
         private static ProjectClient _proxy = SdkUtilities.GetProjectProxy();
+        private static ProjectClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetProjectProxy();
+            }
+            return _proxy;
+        }
         private string _token;
         private ProjectInfo _projectInfo = null;
         private OperationResult _lastOperationResult = null;
@@ -51,12 +60,12 @@ namespace RalnoTo
             switch (type)
             {
                 case IDType.ExistingProject:
-                    opResults = _proxy.Retrieve(token, IDs, out  projectInfos);
+                    opResults = Proxy().Retrieve(token, IDs, out  projectInfos);
                     break;
                 case IDType.NewProjectParentIsSite:
                 case IDType.NewProjectParentIsProject:
                     KeyValuePair<Guid, ProjectParentType>[] kvp = new KeyValuePair<Guid,ProjectParentType>[] {new KeyValuePair<Guid,ProjectParentType>(projectID, (ProjectParentType)type)};
-                    opResults = _proxy.RetrieveDefaultInfo(token, kvp, out  projectInfos);
+                    opResults = Proxy().RetrieveDefaultInfo(token, kvp, out  projectInfos);
                     break;
             }
             // On failure the info is left null, and later property access throws.
@@ -76,7 +85,7 @@ namespace RalnoTo
             List<SdkResult> sdkResults = new List<SdkResult>();
             ProjectInfo[] projectInfos;
            
-            OperationResult[] opResults = _proxy.RetrieveDefaultInfo(token, IDs.ToArray(), out  projectInfos);
+            OperationResult[] opResults = Proxy().RetrieveDefaultInfo(token, IDs.ToArray(), out  projectInfos);
 
             foreach(OperationResult r in opResults) 
             {
@@ -102,7 +111,7 @@ namespace RalnoTo
             List<SdkResult> sdkResults = new List<SdkResult>();
             ProjectInfo[] projectInfos;
 
-            OperationResult[] opResults = _proxy.Retrieve(token, IDs.ToArray(), out  projectInfos);
+            OperationResult[] opResults = Proxy().Retrieve(token, IDs.ToArray(), out  projectInfos);
 
             foreach (OperationResult r in opResults)
             {
@@ -122,7 +131,7 @@ namespace RalnoTo
         public static List<SdkResult> Delete(String token, List<Guid> IDs)
         {
             List<SdkResult> sdkResults = new List<SdkResult>();
-            OperationResult[] opResults = _proxy.Delete(token, IDs.ToArray());
+            OperationResult[] opResults = Proxy().Delete(token, IDs.ToArray());
 
             foreach (OperationResult r in opResults)
             {
@@ -145,7 +154,7 @@ namespace RalnoTo
         public static List<SdkResult> Create(String token, List<ProjectInfo> Projects)
         {
             List<SdkResult> sdkResults = new List<SdkResult>();
-            OperationResult[] opResults = _proxy.Create(token, Projects.ToArray());
+            OperationResult[] opResults = Proxy().Create(token, Projects.ToArray());
 
             foreach (OperationResult r in opResults)
             {
@@ -164,7 +173,7 @@ namespace RalnoTo
         public static List<SdkResult> Update(String token, List<ProjectInfo> Projects)
         {
             List<SdkResult> sdkResults = new List<SdkResult>();
-            OperationResult[] opResults = _proxy.Update(token, Projects.ToArray());
+            OperationResult[] opResults = Proxy().Update(token, Projects.ToArray());
 
             foreach (OperationResult r in opResults)
             {
@@ -191,7 +200,7 @@ namespace RalnoTo
         {
             Guid[] IDs = new Guid[] { _projectInfo.ID };
             ProjectInfo[] projectInfos = new ProjectInfo[1];
-            OperationResult[] opResults = _proxy.Retrieve(_token, IDs, out  projectInfos);
+            OperationResult[] opResults = Proxy().Retrieve(_token, IDs, out  projectInfos);
             SdkResult sdkResult = new SdkResult()
             {
                 ID = opResults[0].ID,
@@ -214,7 +223,7 @@ namespace RalnoTo
         {
             this._projectInfo.CreateDefaultSecurityGroups = createDefaultSecurityGroups;
             ProjectInfo[] projectInfos = new ProjectInfo[] {this._projectInfo};
-            OperationResult[] opResults = _proxy.Create(_token, projectInfos);
+            OperationResult[] opResults = Proxy().Create(_token, projectInfos);
             SdkResult sdkResult = new SdkResult()
             {
                 ID = opResults[0].ID,
@@ -249,11 +258,11 @@ namespace RalnoTo
             OperationResult[] opResults;
             if (isNew)
             {
-                opResults = _proxy.Create(_token, projectInfos);
+                opResults = Proxy().Create(_token, projectInfos);
             }
             else
             {
-                opResults = _proxy.Update(_token, projectInfos);
+                opResults = Proxy().Update(_token, projectInfos);
             }
             SdkResult sdkResult = new SdkResult()
             {
@@ -275,7 +284,7 @@ namespace RalnoTo
         public SdkResult Delete()
         {
             Guid[] IDs = new Guid[] {_projectInfo.ID};
-            OperationResult[] opResults = _proxy.Delete(_token, IDs);
+            OperationResult[] opResults = Proxy().Delete(_token, IDs);
             SdkResult sdkResult = new SdkResult()
             {
                 ID = opResults[0].ID,

@@ -32,11 +32,32 @@ namespace RalnoTo
         /// </summary>
         private static RalnoTo.PublishedFileService.PublishedFileClient _proxyPublishedFile = SdkUtilities.GetPublishedFileProxy();
 
+        private static RalnoTo.PublishedFileService.PublishedFileClient ProxyPublishedFile()
+        {
+            if (_proxyPublishedFile.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxyPublishedFile.Abort();
+                _proxyPublishedFile = SdkUtilities.GetPublishedFileProxy();
+            }
+            return _proxyPublishedFile;
+        }
+
         /// <summary>
-        /// One shared batch-print proxy serves every call. It is created once when the class is
+        /// One shared batch-print proxy serves every call. It is first created when the class is
         /// first used, so a failure there surfaces as a type initialization error.
+        /// ProxyBatchPrint() replaces it when its channel has faulted.
         /// </summary>
         private static BatchPrintClient _proxyBatchPrint = SdkUtilities.GetBatchPrintProxy();
+
+        private static BatchPrintClient ProxyBatchPrint()
+        {
+            if (_proxyBatchPrint.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxyBatchPrint.Abort();
+                _proxyBatchPrint = SdkUtilities.GetBatchPrintProxy();
+            }
+            return _proxyBatchPrint;
+        }
 
 
 
@@ -63,7 +84,7 @@ namespace RalnoTo
                 //
                 // call webservice to publish the batch print files for the given list of Batch Print IDs
                 //
-                BatchPrintService.OperationResult[] prResults = _proxyBatchPrint.Publish(token, IDs.ToArray());
+                BatchPrintService.OperationResult[] prResults = ProxyBatchPrint().Publish(token, IDs.ToArray());
 
                 //
                 // iterate through results and copy all info over to SdkResult
@@ -110,7 +131,7 @@ namespace RalnoTo
                 //
                 // call to web service
                 //
-                BatchPrintService.OperationResult[] prResults = _proxyBatchPrint.IsPublished(token, IDs.ToArray());
+                BatchPrintService.OperationResult[] prResults = ProxyBatchPrint().IsPublished(token, IDs.ToArray());
 
                 //
                 // once we have the results, copy all info over to the SdkResult
@@ -156,7 +177,7 @@ namespace RalnoTo
             // Only the first OperationResult is read, since one ID was sent. The stream comes back
             // through the out parameter and is returned in ResultObject as well as written to
             // disk.
-            PublishedFileService.OperationResult[] wsResults = _proxyPublishedFile.RetrievePublishedFile(token, ID, out fileStream);
+            PublishedFileService.OperationResult[] wsResults = ProxyPublishedFile().RetrievePublishedFile(token, ID, out fileStream);
 
             //
             // set SdkResult info from OperationResult

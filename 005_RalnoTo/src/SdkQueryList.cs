@@ -19,9 +19,19 @@ namespace RalnoTo
 
 
         /// <summary>
-        /// One shared query-list proxy is created once for the class and used by every search call.
+        /// One shared query-list proxy serves every search call; Proxy() replaces it if it faults.
         /// </summary>
         private static QueryListService.QueryListClient _proxy = SdkUtilities.GetQueryListProxy();
+
+        private static QueryListService.QueryListClient Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetQueryListProxy();
+            }
+            return _proxy;
+        }
 
 
 
@@ -78,7 +88,7 @@ namespace RalnoTo
             //
             // call the web service with the query
             //
-            OperationResult[] results = _proxy.Retrieve(string.Empty, string.Empty, token, request, out resultsIn);
+            OperationResult[] results = Proxy().Retrieve(string.Empty, string.Empty, token, request, out resultsIn);
 
             //
             // iterate through results and copy all info over to SdkResult
@@ -117,7 +127,7 @@ namespace RalnoTo
             //
             // call the web service with the query
             //
-            OperationResult[] results = _proxy.RetrieveTree(string.Empty, string.Empty, token, new Guid[] { context }, out resultsIn);
+            OperationResult[] results = Proxy().RetrieveTree(string.Empty, string.Empty, token, new Guid[] { context }, out resultsIn);
 
             //
             // iterate through results and copy all info over to SdkResult
@@ -157,7 +167,7 @@ namespace RalnoTo
             };
 
             // Only the first OperationResult is copied into the returned SdkResult.
-            OperationResult[] results = _proxy.RetrieveCalendarItems(string.Empty, string.Empty, token, request, out response);
+            OperationResult[] results = Proxy().RetrieveCalendarItems(string.Empty, string.Empty, token, request, out response);
 
             //
             // iterate through results and copy all info over to SdkResult
@@ -197,7 +207,7 @@ namespace RalnoTo
 
             // Same call as the profile variant. SearchContext limits the items to that container
             // and its children.
-            OperationResult[] results = _proxy.RetrieveCalendarItems(string.Empty, string.Empty, token, request, out response);
+            OperationResult[] results = Proxy().RetrieveCalendarItems(string.Empty, string.Empty, token, request, out response);
 
             //
             // iterate through results and copy all info over to SdkResult

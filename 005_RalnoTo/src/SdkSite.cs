@@ -33,6 +33,16 @@ namespace RalnoTo
         /// </summary>
         private static SiteService.SiteClient _proxy = SdkUtilities.GetSiteProxy();
 
+        private static SiteService.SiteClient Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetSiteProxy();
+            }
+            return _proxy;
+        }
+
 
 
 
@@ -97,12 +107,12 @@ namespace RalnoTo
             {
                 case IDType.ExistingSite:
                     // Loads the site with this ID.
-                    operationResult = _proxy.Retrieve(token, IDs, out sites);
+                    operationResult = Proxy().Retrieve(token, IDs, out sites);
                     break;
                 case IDType.NewSiteParent:
                     // siteID is treated as the parent, and the server returns default info for a
                     // new child site.
-                    operationResult = _proxy.RetrieveDefaultInfo(token, IDs, out sites);
+                    operationResult = Proxy().RetrieveDefaultInfo(token, IDs, out sites);
                     break;
             }
 
@@ -128,7 +138,7 @@ namespace RalnoTo
             SiteInfo[] sites;
             // Results are mapped back to sites by IndexInBatch, so each result's site is the one
             // at that index of the out array.
-            OperationResult[] operationResults = _proxy.Retrieve(token, IDs.ToArray(), out sites);
+            OperationResult[] operationResults = Proxy().Retrieve(token, IDs.ToArray(), out sites);
 
             foreach (OperationResult operationResult in operationResults)
             {
@@ -162,7 +172,7 @@ namespace RalnoTo
             SiteInfo[] sites;
             // Each ID is a parent site. The defaults come back in the same indexed order as the
             // IDs.
-            OperationResult[] operationResults = _proxy.RetrieveDefaultInfo(token, IDs.ToArray(), out sites);
+            OperationResult[] operationResults = Proxy().RetrieveDefaultInfo(token, IDs.ToArray(), out sites);
 
             foreach (OperationResult operationResult in operationResults)
             {
@@ -194,7 +204,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
 
             // Results carry no site object. Each new site's ID arrives in ObjectID.
-            OperationResult[] operationResults = _proxy.Create(token, Sites.ToArray());
+            OperationResult[] operationResults = Proxy().Create(token, Sites.ToArray());
 
             foreach (OperationResult operationResult in operationResults)
             {
@@ -225,7 +235,7 @@ namespace RalnoTo
         {
             List<SdkResult> results = new List<SdkResult>();
 
-            OperationResult[] operationResults = _proxy.Update(token, Sites.ToArray());
+            OperationResult[] operationResults = Proxy().Update(token, Sites.ToArray());
 
             foreach (OperationResult operationResult in operationResults)
             {
@@ -258,7 +268,7 @@ namespace RalnoTo
 
             // A failed delete for one ID shows up as an unsuccessful result in the list, not as an
             // exception.
-            OperationResult[] operationResults = _proxy.Delete(token, IDs.ToArray());
+            OperationResult[] operationResults = Proxy().Delete(token, IDs.ToArray());
 
             foreach (OperationResult operationResult in operationResults)
             {
@@ -429,7 +439,7 @@ namespace RalnoTo
             SiteInfo[] si = new SiteInfo[1];
             // Reloads by the current ID. On failure _siteInfo becomes null, which breaks later
             // property access.
-            OperationResult[] operationResult = _proxy.Retrieve(_token, IDs, out si);
+            OperationResult[] operationResult = Proxy().Retrieve(_token, IDs, out si);
 
             SdkResult result = new SdkResult
             {
@@ -470,7 +480,7 @@ namespace RalnoTo
             //
             // call the service
             //
-            OperationResult[] results = _proxy.Create(_token, input);
+            OperationResult[] results = Proxy().Create(_token, input);
 
             SdkResult result = new SdkResult
             {
@@ -524,11 +534,11 @@ namespace RalnoTo
             OperationResult[] result;
             if (isCreate)
             {
-                result = _proxy.Create(_token, info);
+                result = Proxy().Create(_token, info);
             }
             else
             {
-                result = _proxy.Update(_token, info);
+                result = Proxy().Update(_token, info);
             }
 
             SdkResult r = new SdkResult
@@ -576,7 +586,7 @@ namespace RalnoTo
             //
             // call the service
             //
-            OperationResult[] results = _proxy.Delete(_token, IDs);
+            OperationResult[] results = Proxy().Delete(_token, IDs);
 
             SdkResult result = new SdkResult
             {

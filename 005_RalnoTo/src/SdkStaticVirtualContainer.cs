@@ -57,11 +57,21 @@ namespace RalnoTo
         private static String _token;
 
         /// <summary>
-        /// Created once when the type is first used and shared by all instances and the static
+        /// Created when the type is first used and shared by all instances and the static
         /// methods. If this call throws, the type fails to initialise and every later use of the
-        /// class fails with it.
+        /// class fails with it. Proxy() replaces it once its channel has faulted.
         /// </summary>
         private static StaticVirtualContainerClient _proxy = SdkUtilities.GetStaticVirtualContainerProxy();
+
+        private static StaticVirtualContainerClient Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetStaticVirtualContainerProxy();
+            }
+            return _proxy;
+        }
 
         private StaticVirtualContainerInfo _staticVirtualContainerInfo = null;
         private OperationResult _lastOperationResult = null;
@@ -97,7 +107,7 @@ namespace RalnoTo
                 case IDType.ExistingStaticVirtualContainer:
                     // The out argument replaces the array allocated above with the one the service
                     // returns.
-                    opRes = _proxy.Retrieve(token, svcIDs, out info);
+                    opRes = Proxy().Retrieve(token, svcIDs, out info);
 
                     break;
 
@@ -113,7 +123,7 @@ namespace RalnoTo
                         new KeyValuePair<Guid, StaticVirtualContainerParentType>(ID, (StaticVirtualContainerParentType)type) 
                     };
 
-                    opRes = _proxy.RetrieveDefaultInfo(token, parentIDs, out info);
+                    opRes = Proxy().RetrieveDefaultInfo(token, parentIDs, out info);
 
                     break;
 
@@ -143,7 +153,7 @@ namespace RalnoTo
 
             StaticVirtualContainerInfo[] svcInfo;
             // An empty list sends an empty batch and returns an empty result list.
-            OperationResult[] opRes = _proxy.RetrieveDefaultInfo(token, svcIDs.ToArray(), out svcInfo);
+            OperationResult[] opRes = Proxy().RetrieveDefaultInfo(token, svcIDs.ToArray(), out svcInfo);
 
             foreach (OperationResult op in opRes)
             {
@@ -171,7 +181,7 @@ namespace RalnoTo
 
             StaticVirtualContainerInfo[] svcInfo;
             // An empty list sends an empty batch and returns an empty result list.
-            OperationResult[] opRes = _proxy.Retrieve(token, svcIDs.ToArray(), out svcInfo);
+            OperationResult[] opRes = Proxy().Retrieve(token, svcIDs.ToArray(), out svcInfo);
 
             foreach (OperationResult op in opRes)
             {
@@ -199,7 +209,7 @@ namespace RalnoTo
             // this line throws before any service call is made.
             Guid[] svcIDs = new Guid[1] { this._staticVirtualContainerInfo.ID };
             StaticVirtualContainerInfo[] info = new StaticVirtualContainerInfo[1];
-            OperationResult[] opRes = _proxy.Retrieve(_token, svcIDs, out info);
+            OperationResult[] opRes = Proxy().Retrieve(_token, svcIDs, out info);
 
             SdkResult retVal = new SdkResult()
             {

@@ -14,9 +14,18 @@ namespace RalnoTo
         /// </summary>
         public enum IDType { ExistingTask, NewTaskParent }
         /// <summary>
-        /// The proxy is created when the class is first used and shared by all instances.
+        /// The proxy is created on first use, shared by all instances and recreated after a fault.
         /// </summary>
         private static TaskClient _proxy = SdkUtilities.GetTaskProxy();
+        private static TaskClient Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetTaskProxy();
+            }
+            return _proxy;
+        }
         /// <summary>
         /// The token is static, so building any SdkTask replaces the token used by every other
         /// instance in the process.
@@ -71,7 +80,7 @@ namespace RalnoTo
                         }
                     };
 
-                    opResults = _proxy.Retrieve(
+                    opResults = Proxy().Retrieve(
                         originatingParty, componentCode, token, inputIDRetrieve, out taskInfoArray
                     );
                     break;
@@ -80,7 +89,7 @@ namespace RalnoTo
                     componentCode = "TASKCONTAINER";
 
                     Guid[] inputIDsDefault = new Guid[] { id };
-                    opResults = _proxy.RetrieveDefaultInfo(
+                    opResults = Proxy().RetrieveDefaultInfo(
                         originatingParty, componentCode, token, inputIDsDefault, out taskInfoArray
                     );
 
@@ -108,7 +117,7 @@ namespace RalnoTo
             string componentCode = "TASK";
 
             // retrieve individual task details
-            OperationResult[] opResults = _proxy.Retrieve(
+            OperationResult[] opResults = Proxy().Retrieve(
                 originatingParty, componentCode, token, IDs.ToArray(), out taskDetails);
 
             // Each result is matched to its task through IndexInBatch, which must be a valid index
@@ -143,7 +152,7 @@ namespace RalnoTo
             string componentCode = "TASKCONTAINER";
 
             // retrieve individual task details
-            OperationResult[] opResults = _proxy.RetrieveDefaultInfo(
+            OperationResult[] opResults = Proxy().RetrieveDefaultInfo(
                 originatingParty, componentCode, token, IDs.ToArray(), out taskDetails);
 
             // IndexInBatch is used the same way as in Retrieve and must stay within the bounds of
@@ -177,7 +186,7 @@ namespace RalnoTo
             string componentCode = null;
 
             // A null component code is passed here, unlike Save, which passes TASK.
-            OperationResult[] opResults = _proxy.Create(
+            OperationResult[] opResults = Proxy().Create(
                 originatingParty, componentCode, token, Tasks.ToArray());
 
             foreach (OperationResult op in opResults)
@@ -207,7 +216,7 @@ namespace RalnoTo
             string originatingParty = Guid.Empty.ToString();
             string componentCode = "TASK";
 
-            OperationResult[] opResults = _proxy.Update(
+            OperationResult[] opResults = Proxy().Update(
                 originatingParty, componentCode, token, Tasks.ToArray());
 
             foreach (OperationResult op in opResults)
@@ -248,7 +257,7 @@ namespace RalnoTo
 
             // Only one deletion is sent, so the list usually holds one result. IDToUseAsCurrent is
             // the all-zero Guid.
-            OperationResult[] opResults = _proxy.Delete(
+            OperationResult[] opResults = Proxy().Delete(
                 originatingParty, componentCode, token, new DeletionMessageRequestSingle[] { delMsg });
 
             foreach (OperationResult op in opResults)
@@ -316,7 +325,7 @@ namespace RalnoTo
                 TaskInfo[] var = new TaskInfo[] { _taskInfo };
 
                 // task already exists, update rather than create
-                OperationResult[] opResults = _proxy.Update(Guid.Empty.ToString(), "TASK", _token, var);
+                OperationResult[] opResults = Proxy().Update(Guid.Empty.ToString(), "TASK", _token, var);
 
                 SdkResult results = new SdkResult()
                 {
@@ -334,7 +343,7 @@ namespace RalnoTo
             {
                 TaskInfo[] var = new TaskInfo[] { _taskInfo };
 
-                OperationResult[] opResults = _proxy.Create(Guid.Empty.ToString(), "TASK", _token, var);
+                OperationResult[] opResults = Proxy().Create(Guid.Empty.ToString(), "TASK", _token, var);
 
                 SdkResult results = new SdkResult()
                 {
@@ -369,7 +378,7 @@ namespace RalnoTo
                 IDToUseAsCurrent = Guid.Empty
             }};
 
-            OperationResult[] results = _proxy.Delete(Guid.Empty.ToString(), "TASK", _token, deletionMessage);
+            OperationResult[] results = Proxy().Delete(Guid.Empty.ToString(), "TASK", _token, deletionMessage);
 
             SdkResult sdkResult = new SdkResult()
             {

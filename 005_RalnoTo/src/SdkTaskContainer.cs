@@ -21,9 +21,18 @@ namespace RalnoTo
         private TaskContainerService.OperationResult _lastOperationResult = null;
         /// <summary>
         /// One WCF client is built when the type is first used and shared by all callers and
-        /// instances.
+        /// instances, and rebuilt when its channel has faulted.
         /// </summary>
         private static TaskContainerService.TaskContainerClient _proxy = SdkUtilities.GetTaskContainerProxy();
+        private static TaskContainerService.TaskContainerClient Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetTaskContainerProxy();
+            }
+            return _proxy;
+        }
         /// <summary>
         /// The numeric value of NewTaskContainerParentIsProject is cast directly to
         /// TaskContainerParentType in the constructor, so these values must stay aligned with the
@@ -78,14 +87,14 @@ namespace RalnoTo
             {
                 case IDType.ExistingTaskContainer:
                     ids = new Guid[1] { taskContainerID };
-                    results = _proxy.Retrieve(token, ids, out taskContainers);
+                    results = Proxy().Retrieve(token, ids, out taskContainers);
                     break;
                 case IDType.NewTaskContainerParentIsProject:
                     // The GUID is the parent's ID here, not a container ID, and the enum value
                     // itself supplies the parent type.
                     KeyValuePair<Guid, TaskContainerService.TaskContainerParentType>[] ID = new KeyValuePair<Guid, RalnoTo.TaskContainerService.TaskContainerParentType>[1]{
                         new KeyValuePair<Guid, TaskContainerService.TaskContainerParentType>(taskContainerID, (TaskContainerService.TaskContainerParentType)type)};
-                    results = _proxy.RetrieveDefaultInfo(token, ID, out taskContainers);
+                    results = Proxy().RetrieveDefaultInfo(token, ID, out taskContainers);
                     break;
             }
 
@@ -110,7 +119,7 @@ namespace RalnoTo
 
             // IDs order defines IndexInBatch; e.g. IDs [A, B] gives tasks[0] for A and tasks[1]
             // for B.
-            var r = _proxy.RetrieveDefaultInfo(token, IDs.ToArray(), out tasks);
+            var r = Proxy().RetrieveDefaultInfo(token, IDs.ToArray(), out tasks);
 
             foreach (var result in r)
             {
@@ -138,7 +147,7 @@ namespace RalnoTo
 
             TaskContainerService.TaskContainerInfo[] tasks;
 
-            var r = _proxy.Retrieve(token, IDs.ToArray(), out tasks);
+            var r = Proxy().Retrieve(token, IDs.ToArray(), out tasks);
 
             foreach (var result in r)
             {
@@ -164,7 +173,7 @@ namespace RalnoTo
         public static List<SdkResult> Delete(string token, List<Guid> IDs)
         {
             List<SdkResult> results = new List<SdkResult>();
-            var r = _proxy.Delete(token, IDs.ToArray());
+            var r = Proxy().Delete(token, IDs.ToArray());
             foreach (var result in r)
             {
                 results.Add(new SdkResult
@@ -188,7 +197,7 @@ namespace RalnoTo
         public static List<SdkResult> Create(string token, List<RalnoTo.TaskContainerService.TaskContainerInfo> TaskContainers)
         {
             List<SdkResult> results = new List<SdkResult>();
-            var r = _proxy.Create(token, TaskContainers.ToArray());
+            var r = Proxy().Create(token, TaskContainers.ToArray());
             foreach (var result in r)
             {
                 results.Add(new SdkResult
@@ -212,7 +221,7 @@ namespace RalnoTo
         public static List<SdkResult> Update(string token, List<RalnoTo.TaskContainerService.TaskContainerInfo> TaskContainers)
         {
             List<SdkResult> results = new List<SdkResult>();
-            var r = _proxy.Update(token, TaskContainers.ToArray());
+            var r = Proxy().Update(token, TaskContainers.ToArray());
             foreach (var result in r)
             {
                 results.Add(new SdkResult
@@ -235,7 +244,7 @@ namespace RalnoTo
             // Throws NullReferenceException if an earlier retrieve failed and left the info null.
             var ID = new Guid[] { _taskContainerInfo.ID };
             TaskContainerService.TaskContainerInfo[] tasks = new RalnoTo.TaskContainerService.TaskContainerInfo[1];
-            var r = _proxy.Retrieve(_token, ID, out tasks);
+            var r = Proxy().Retrieve(_token, ID, out tasks);
             SdkResult result = new SdkResult
             {
                 ID = r[0].ID,
@@ -259,7 +268,7 @@ namespace RalnoTo
         {
             // The same object is sent and, on success, gets the server-assigned ID.
             var tasks = new RalnoTo.TaskContainerService.TaskContainerInfo[1] { _taskContainerInfo };
-            var r = _proxy.Create(_token, tasks);
+            var r = Proxy().Create(_token, tasks);
             SdkResult result = new SdkResult
             {
                 ID = r[0].ID,
@@ -290,7 +299,7 @@ namespace RalnoTo
             if (_taskContainerInfo.ID == new Guid())
                 save = true;
 
-            var r = (save) ? _proxy.Create(_token, tasks) : _proxy.Update(_token, tasks);
+            var r = (save) ? Proxy().Create(_token, tasks) : Proxy().Update(_token, tasks);
 
             var result = new SdkResult
             {
@@ -316,7 +325,7 @@ namespace RalnoTo
         public SdkResult Delete()
         {
             var ID = new Guid[] { _taskContainerInfo.ID };
-            var r = _proxy.Delete(_token, ID);
+            var r = Proxy().Delete(_token, ID);
 
             SdkResult result = new SdkResult
             {

@@ -15,7 +15,17 @@ namespace RalnoTo
         /// </summary>
         private static string _token;
         private readonly TaskPostInfo _taskPostInfo;
-        private static readonly TaskPostClient _proxy = SdkUtilities.GetTaskPostProxy();
+        private static TaskPostClient _proxy = SdkUtilities.GetTaskPostProxy();
+
+        private static TaskPostClient Proxy()
+        {
+            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetTaskPostProxy();
+            }
+            return _proxy;
+        }
 
         /// <summary>
         /// Create a new instance of a TaskPost
@@ -51,7 +61,7 @@ namespace RalnoTo
 		    OperationResult[] results;
             // Only the parent task post is requested by ID here; a failed retrieve leaves the info
             // null and every property throws.
-            results = _proxy.Retrieve(Guid.Empty.ToString(), "TASK", token, new IDMessageRequestParentChildMultiple[] { new IDMessageRequestParentChildMultiple { ID = id, RetrievalType = RetrievalType.RetrieveParentAndAllChildrenInfo } }, out taskPosts);
+            results = Proxy().Retrieve(Guid.Empty.ToString(), "TASK", token, new IDMessageRequestParentChildMultiple[] { new IDMessageRequestParentChildMultiple { ID = id, RetrievalType = RetrievalType.RetrieveParentAndAllChildrenInfo } }, out taskPosts);
 		    _taskPostInfo = results[0].Success ? taskPosts[0] : null;
 		}
 
@@ -68,7 +78,7 @@ namespace RalnoTo
             TaskPostInfo[] taskPosts;
             // A single parent-child request, so the returned batch layout is decided by the
             // service rather than by IDs order.
-            var r = _proxy.Retrieve(Guid.Empty.ToString(), "TASK", token, new IDMessageRequestParentChildMultiple[] { new IDMessageRequestParentChildMultiple { ID = TaskID, ChildIDs = IDs.ToArray(), RetrievalType = RetrievalType.RetrieveParentAndAllChildrenInfoForSuppliedChildIDs } }, out taskPosts);
+            var r = Proxy().Retrieve(Guid.Empty.ToString(), "TASK", token, new IDMessageRequestParentChildMultiple[] { new IDMessageRequestParentChildMultiple { ID = TaskID, ChildIDs = IDs.ToArray(), RetrievalType = RetrievalType.RetrieveParentAndAllChildrenInfoForSuppliedChildIDs } }, out taskPosts);
 
             foreach (var result in r)
             {
@@ -96,7 +106,7 @@ namespace RalnoTo
             List<SdkResult> results = new List<SdkResult>();
             TaskPostInfo[] taskPosts;
             // The first two arguments pass an empty-GUID string and null, as in the other calls.
-            var r = _proxy.RetrieveDefaultInfo(Guid.Empty.ToString(), null, token, IDs.ToArray(), out taskPosts);
+            var r = Proxy().RetrieveDefaultInfo(Guid.Empty.ToString(), null, token, IDs.ToArray(), out taskPosts);
 
             foreach (var result in r)
             {
@@ -122,7 +132,7 @@ namespace RalnoTo
 		public static List<SdkResult> Create(string token, List<TaskPostInfo> TaskPosts)
         {
             List<SdkResult> results = new List<SdkResult>();
-            var r = _proxy.Create(Guid.Empty.ToString(), null, token, TaskPosts.ToArray());
+            var r = Proxy().Create(Guid.Empty.ToString(), null, token, TaskPosts.ToArray());
             foreach (var result in r)
             {
                 results.Add(new SdkResult
@@ -146,7 +156,7 @@ namespace RalnoTo
         public static List<SdkResult> Update(string token, List<TaskPostInfo> TaskPosts)
         {
             List<SdkResult> results = new List<SdkResult>();
-            var r = _proxy.Update(Guid.Empty.ToString(), null, token, TaskPosts.ToArray());
+            var r = Proxy().Update(Guid.Empty.ToString(), null, token, TaskPosts.ToArray());
             foreach (var result in r)
             {
                 results.Add(new SdkResult
@@ -171,7 +181,7 @@ namespace RalnoTo
 			if (_taskPostInfo.ID != Guid.Empty)
 			{
 			    var tasks = new TaskPostInfo[1] { _taskPostInfo };
-                var r = _proxy.Update(Guid.Empty.ToString(), null, _token, tasks);
+                var r = Proxy().Update(Guid.Empty.ToString(), null, _token, tasks);
 
 				return new SdkResult
 				{
@@ -181,7 +191,7 @@ namespace RalnoTo
 
             //Save new task post
 		    var singlePost = new TaskPostInfo[1] { _taskPostInfo };
-            var resultsNewPost = _proxy.Create(Guid.Empty.ToString(), null, _token, singlePost);
+            var resultsNewPost = Proxy().Create(Guid.Empty.ToString(), null, _token, singlePost);
 
 			SdkResult saveResult = new SdkResult { ID = resultsNewPost[0].ID, IndexInBatch = resultsNewPost[0].IndexInBatch, Message = resultsNewPost[0].Message, ObjectID = resultsNewPost[0].ObjectID, Success = resultsNewPost[0].Success };
 

@@ -14,6 +14,16 @@ namespace RalnoTo
 
 		private static UserClient _proxy = SdkUtilities.GetUserProxy();
 
+		private static UserClient Proxy()
+		{
+			if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
+			{
+				_proxy.Abort();
+				_proxy = SdkUtilities.GetUserProxy();
+			}
+			return _proxy;
+		}
+
 	    /// <summary>
 		/// Retrieve a generic list of workspace user ids where the user is the owner of the provided context id
 		/// </summary>
@@ -25,7 +35,7 @@ namespace RalnoTo
 			List<SdkResult> results = new List<SdkResult>();
 			UserItem[] users;
 
-			var r = _proxy.RetrieveInContext(token, context, out users);
+			var r = Proxy().RetrieveInContext(token, context, out users);
 
 			// Only the first operation result is examined; it reports the whole call.
 			if(!r[0].Success)

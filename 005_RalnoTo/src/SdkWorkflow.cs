@@ -20,6 +20,16 @@ namespace RalnoTo
         /// </summary>
         private static WorkflowClient _proxy = SdkUtilities.GetWorkflowProxy();
 
+        private static WorkflowClient Proxy()
+        {
+            if (_proxy.State == CommunicationState.Faulted)
+            {
+                _proxy.Abort();
+                _proxy = SdkUtilities.GetWorkflowProxy();
+            }
+            return _proxy;
+        }
+
         /// <summary>
         /// Retrieve workflow in the context of a Project ID or Change ID
         /// </summary>
@@ -38,7 +48,7 @@ namespace RalnoTo
             WorkflowService.WorkflowItem[] workflowItems;
             // Only the first service result is read, whatever objectType is passed; a call
             // returning an empty array throws IndexOutOfRangeException on the next line.
-            var retrieveResult = _proxy.RetrieveInContext("", "", token, context, objectType, out workflowItems);
+            var retrieveResult = Proxy().RetrieveInContext("", "", token, context, objectType, out workflowItems);
             // On failure ResultObject stays null, so consumers must check Success before casting
             // it to List<WorkflowItem>.
             if (!retrieveResult[0].Success)
