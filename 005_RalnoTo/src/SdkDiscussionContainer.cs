@@ -237,7 +237,6 @@ namespace RalnoTo
         /// </summary>
         public SdkResult Retrieve()
         {
-            // Throws if the last load failed and left the info null.
             Guid[] ids = new Guid[] { _discussionContainerInfo.ID };
             DiscussionContainerInfo[] discussionContainerInfos = new DiscussionContainerInfo[1];
             OperationResult[] operationResults = Proxy().Retrieve(_token, ids, out discussionContainerInfos);
@@ -250,9 +249,10 @@ namespace RalnoTo
                 Success = operationResults[0].Success,
                 ResultObject = operationResults[0].Success ? discussionContainerInfos[0] : null
             };
-            // A failed refresh discards the local info, including any unsaved edits made through
-            // the properties.
-            _discussionContainerInfo = operationResults[0].Success ? discussionContainerInfos[0] : null;
+            if (operationResults[0].Success)
+            {
+                _discussionContainerInfo = discussionContainerInfos[0];
+            }
             _lastOperationResult = operationResults[0];
             return result;
         }

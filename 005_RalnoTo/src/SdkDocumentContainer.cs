@@ -214,7 +214,10 @@ namespace RalnoTo
                 Success = opResult[0].Success
             };
 
-            _docContainerInfo = opResult[0].Success ? dcs[0] : null;
+            if (opResult[0].Success)
+            {
+                _docContainerInfo = dcs[0];
+            }
             _lastOperationResult = opResult[0];
 
             return result;

@@ -153,7 +153,10 @@ namespace RalnoTo
                 Success = opResult[0].Success
             };
 
-            _dynamicVirtualContainerInfo = opResult[0].Success ? dcs[0] : null;
+            if (opResult[0].Success)
+            {
+                _dynamicVirtualContainerInfo = dcs[0];
+            }
             _lastOperationResult = opResult[0];
 
             return result;

@@ -18,10 +18,9 @@ namespace RalnoTo
     {
 
         /// <summary>
-        /// This field is static, so every SdkSite shares one token. Constructing any instance
-        /// replaces the token used by all existing instances.
+        /// The session token used by this instance's member functions.
         /// </summary>
-        private static string _token;
+        private string _token;
         private SiteInfo _siteInfo = null;
         private OperationResult _lastOperationResult = null;
 
@@ -70,7 +69,7 @@ namespace RalnoTo
         /// <param name="token"></param>
         public SdkSite(string token)
         {
-            // This overwrites the token shared by every SdkSite instance.
+            // Stores the session token for this instance.
             _token = token;
 
             _siteInfo = new SiteInfo();
@@ -86,7 +85,7 @@ namespace RalnoTo
         /// <param name="token">The session token.</param>
         public SdkSite(Guid siteID, IDType type, string token)
         {
-            // This also replaces the token that all other SdkSite instances use.
+            // Stores the session token for this instance.
             _token = token;
 
             //
@@ -437,8 +436,7 @@ namespace RalnoTo
             // call the service
             //
             SiteInfo[] si = new SiteInfo[1];
-            // Reloads by the current ID. On failure _siteInfo becomes null, which breaks later
-            // property access.
+            // Reloads by the current ID. On failure the existing _siteInfo is kept.
             OperationResult[] operationResult = Proxy().Retrieve(_token, IDs, out si);
 
             SdkResult result = new SdkResult
@@ -451,7 +449,10 @@ namespace RalnoTo
                 ResultObject = operationResult[0].Success ? si[0] : null
             };
 
-            _siteInfo = operationResult[0].Success ? si[0] : null;
+            if (operationResult[0].Success)
+            {
+                _siteInfo = si[0];
+            }
             _lastOperationResult = operationResult[0];
 
             return result;

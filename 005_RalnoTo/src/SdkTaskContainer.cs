@@ -241,7 +241,6 @@ namespace RalnoTo
         /// <returns>SdkResult with the operation result and the actual task container information set</returns>
         public SdkResult Retrieve()
         {
-            // Throws NullReferenceException if an earlier retrieve failed and left the info null.
             var ID = new Guid[] { _taskContainerInfo.ID };
             TaskContainerService.TaskContainerInfo[] tasks = new RalnoTo.TaskContainerService.TaskContainerInfo[1];
             var r = Proxy().Retrieve(_token, ID, out tasks);
@@ -255,7 +254,10 @@ namespace RalnoTo
                 ResultObject = r[0].Success ? tasks[0] : null
             };
 
-            _taskContainerInfo = r[0].Success ? tasks[0] : null;
+            if (r[0].Success)
+            {
+                _taskContainerInfo = tasks[0];
+            }
             _lastOperationResult = r[0];
 
             return result;
