@@ -50,11 +50,9 @@ namespace RalnoTo
             NewStaticVirtualContainerFromDynamicVirtualContainer = 58,
         }
         /// <summary>
-        /// Static, so it is shared by every instance: each constructor call replaces it, and the
-        /// instance Retrieve() sends whichever token was stored last, not necessarily the one this
-        /// object was built with.
+        /// Per instance: the instance Retrieve() sends the token this object was built with.
         /// </summary>
-        private static String _token;
+        private String _token;
 
         /// <summary>
         /// Created when the type is first used and shared by all instances and the static
