@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using RalnoTo.StatusService;
 using System.Runtime.InteropServices;
+using System.ServiceModel;
 using System.Xml.Linq;
 using System.Linq;
 
@@ -15,7 +16,7 @@ namespace RalnoTo
     {
         /// <summary>
         /// One proxy is created when the class is first used and shared by every call and every
-        /// thread.
+        /// thread. It is replaced with a new one when its channel has faulted.
         /// </summary>
         private static StatusClient _proxy = SdkUtilities.GetStatusProxy();
 
@@ -33,7 +34,14 @@ namespace RalnoTo
             // The two leading arguments go to the proxy as empty strings. Only the first
             // OperationResult is read, so this method always returns exactly one SdkResult,
             // whatever the service sends back.
-            OperationResult[] opResults = _proxy.RetrieveInContext("", "", token, context, out statusItems);
+            StatusClient proxy = _proxy;
+            if (proxy.State == CommunicationState.Faulted)
+            {
+                proxy.Abort();
+                proxy = SdkUtilities.GetStatusProxy();
+                _proxy = proxy;
+            }
+            OperationResult[] opResults = proxy.RetrieveInContext("", "", token, context, out statusItems);
 
             // A failed call leaves ResultObject null. Callers must check Success before casting
             // ResultObject to List<StatusItem>.
