@@ -27,10 +27,9 @@ namespace RalnoTo
             return _proxy;
         }
         /// <summary>
-        /// The token is static, so building any SdkTask replaces the token used by every other
-        /// instance in the process.
+        /// The token belongs to this instance, so each SdkTask acts with the token it was built with.
         /// </summary>
-        private static String _token;
+        private String _token;
 
         private TaskInfo _taskInfo;
         private OperationResult _lastOperationResult;
