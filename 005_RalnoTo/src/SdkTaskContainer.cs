@@ -7,16 +7,14 @@ namespace RalnoTo
 {
     /// <summary>
     /// Instance wrapper around one TaskContainerInfo plus static batch helpers. Every instance
-    /// shares the static token and proxy below, so constructing a new instance with another token
-    /// changes the token used by all existing instances.
+    /// shares the static proxy below but keeps its own token.
     /// </summary>
     public class SdkTaskContainer
     {
         /// <summary>
-        /// Static, so the last constructor call wins for every instance's Retrieve, Create, Save
-        /// and Delete.
+        /// Per instance, used by this instance's Retrieve, Create, Save and Delete.
         /// </summary>
-        private static string _token;
+        private string _token;
         private TaskContainerService.TaskContainerInfo _taskContainerInfo = null;
         private TaskContainerService.OperationResult _lastOperationResult = null;
         /// <summary>
@@ -72,7 +70,7 @@ namespace RalnoTo
         /// <param name="token">Authorisation token</param>
         public SdkTaskContainer(Guid taskContainerID, IDType type, string token)
         {
-            // Overwrites the shared static token for all instances, not just this one.
+            // Sets the token for this instance only.
             _token = token;
 
             // Determine default information to present, depending on the IDType value
