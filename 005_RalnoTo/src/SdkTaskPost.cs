@@ -5,15 +5,14 @@ using RalnoTo.TaskPostService;
 namespace RalnoTo
 {
     /// <summary>
-    /// Wrapper around one TaskPostInfo with static batch helpers. The token is static and shared,
-    /// as in SdkTaskContainer.
+    /// Wrapper around one TaskPostInfo with static batch helpers. The token is held per instance.
     /// </summary>
     public class SdkTaskPost
     {
         /// <summary>
-        /// Every constructor overwrites this for all instances.
+        /// Authorisation token supplied to this instance's constructor.
         /// </summary>
-        private static string _token;
+        private readonly string _token;
         private readonly TaskPostInfo _taskPostInfo;
         private static TaskPostClient _proxy = SdkUtilities.GetTaskPostProxy();
 
