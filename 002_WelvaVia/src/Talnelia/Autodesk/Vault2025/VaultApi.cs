@@ -56,18 +56,11 @@ namespace Talnelia.Autodesk.Vault2025
 
         public VaultFileDto AddOrUpdateFile(object connection, string folderPath, string fileName, string newFilePath, VaultFileDto file = null, string comment = "", bool updateIfExists = true, bool throwException = true)
         {
-            Connection connection1 = (Connection)connection;
-            var folderPath1 = folderPath;
-            var fileName1 = fileName;
-            var newFilePath1 = newFilePath;
             // Only the underlying web service file is handed on; a null DTO passes null, which the
             // file manager receives as "no existing file".
             var acceptContributorsResult = (File)file?.SourceFile;
-            var comment1 = comment;
-            var updateIfExists1 = updateIfExists;
-            var throwException1 = throwException;
 
-            File file1 = Util.FileManager.AddOrUpdateFile(connection1, folderPath1, fileName1, newFilePath1, acceptContributorsResult, comment1, updateIfExists1, throwException1);
+            File file1 = Util.FileManager.AddOrUpdateFile((Connection)connection, folderPath, fileName, newFilePath, acceptContributorsResult, comment, updateIfExists, throwException);
             return DtoMapper.ToVaultFileDto(file1);
         }
 
