@@ -58,9 +58,9 @@ namespace Talnelia.Autodesk.Vault2025
         {
             // Only the underlying web service file is handed on; a null DTO passes null, which the
             // file manager receives as "no existing file".
-            var acceptContributorsResult = (File)file?.SourceFile;
+            var existingFile = (File)file?.SourceFile;
 
-            File file1 = Util.FileManager.AddOrUpdateFile((Connection)connection, folderPath, fileName, newFilePath, acceptContributorsResult, comment, updateIfExists, throwException);
+            File file1 = Util.FileManager.AddOrUpdateFile((Connection)connection, folderPath, fileName, newFilePath, existingFile, comment, updateIfExists, throwException);
             return DtoMapper.ToVaultFileDto(file1);
         }
 
@@ -87,8 +87,8 @@ namespace Talnelia.Autodesk.Vault2025
             
             if (string.IsNullOrEmpty(parentFolderId))
             { 
-                global::Autodesk.Connectivity.WebServices.Folder rootFile =documentService.GetFolderRoot();
-                folders.Add(DtoMapper.ToVaultFolderDto(rootFile));
+                global::Autodesk.Connectivity.WebServices.Folder rootFolder =documentService.GetFolderRoot();
+                folders.Add(DtoMapper.ToVaultFolderDto(rootFolder));
             }
             else
             {
@@ -96,8 +96,8 @@ namespace Talnelia.Autodesk.Vault2025
                 // children; otherwise the id must parse as a long, or long.Parse throws
                 // FormatException or OverflowException. The false argument asks for direct
                 // children only.
-                global::Autodesk.Connectivity.WebServices.Folder[] dependencies = documentService.GetFoldersByParentId(long.Parse(parentFolderId),false) ?? new global::Autodesk.Connectivity.WebServices.Folder[0];
-                folders.AddRange(dependencies.Select(f => DtoMapper.ToVaultFolderDto(f)));
+                global::Autodesk.Connectivity.WebServices.Folder[] childFolders = documentService.GetFoldersByParentId(long.Parse(parentFolderId),false) ?? new global::Autodesk.Connectivity.WebServices.Folder[0];
+                folders.AddRange(childFolders.Select(f => DtoMapper.ToVaultFolderDto(f)));
             }
 
             return folders;
@@ -238,15 +238,15 @@ namespace Talnelia.Autodesk.Vault2025
         {
             var documentService = ((Connection)connection).WebServiceManager.DocumentService;
 
-            var folder = documentService.GetFoldersByParentId(parentFolderId, false);
+            var folders = documentService.GetFoldersByParentId(parentFolderId, false);
 
             // A null service result becomes an empty list, so callers never receive null.
-            if (folder == null)
+            if (folders == null)
             {
                 return new List<VaultFolderDto>();
             }
 
-            return folder.Select(f => DtoMapper.ToVaultFolderDto(f)).ToList();
+            return folders.Select(f => DtoMapper.ToVaultFolderDto(f)).ToList();
         }
     }
 }
