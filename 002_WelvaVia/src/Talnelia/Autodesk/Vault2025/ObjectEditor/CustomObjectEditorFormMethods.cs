@@ -72,20 +72,20 @@ public static class CustomObjectEditorFormMethods
       IEnumerable<FormPropertyBindingDefinition> propertyBindings = form.GetPropertyBindings();
       // Binds every definition by display name first. A name with no matching PropDefInfo binds
       // nothing, because BindProperty ignores a null property.
-      form.Editor.PropertyBinder.BindProperties(propertyBindings.Select<FormPropertyBindingDefinition, Tuple<string, Control, Control>>((Func<FormPropertyBindingDefinition, Tuple<string, Control, Control>>) (x => new Tuple<string, Control, Control>(x.PropertyName, x.DataControl, x.LabelControl))).ToArray<Tuple<string, Control, Control>>(), form.Editor.PropertyInfo);
+      form.Editor.PropertyBinder.BindProperties(propertyBindings.Select<FormPropertyBindingDefinition, Tuple<string, Control, Control>>(x => new Tuple<string, Control, Control>(x.PropertyName, x.DataControl, x.LabelControl)).ToArray<Tuple<string, Control, Control>>(), form.Editor.PropertyInfo);
       // Definitions that keep their own label are bound a second time with labelTextIsFixed set.
       // That call removes the earlier binding first, so the control is not left with two entries.
-      foreach (FormPropertyBindingDefinition definition1 in propertyBindings.Where<FormPropertyBindingDefinition>((Func<FormPropertyBindingDefinition, bool>) (x => !x.SyncLabelWithPropertyName)))
+      foreach (FormPropertyBindingDefinition definition1 in propertyBindings.Where<FormPropertyBindingDefinition>(x => !x.SyncLabelWithPropertyName))
       {
         FormPropertyBindingDefinition fixedLabel = definition1;
-        PropDefInfo propertyInfo = ((IEnumerable<PropDefInfo>) form.Editor.PropertyInfo).FirstOrDefault<PropDefInfo>((Func<PropDefInfo, bool>) (x => x.PropDef.DispName == fixedLabel.PropertyName));
+        PropDefInfo propertyInfo = ((IEnumerable<PropDefInfo>) form.Editor.PropertyInfo).FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == fixedLabel.PropertyName);
         if (propertyInfo != null)
           form.Editor.PropertyBinder.BindProperty(propertyInfo, fixedLabel.DataControl, fixedLabel.LabelControl, true, true);
       }
       List<ComboBox> requiredComboBoxes = new List<ComboBox>();
       // The name control is always highlighted, even when its definition is not marked Required.
       // ValidateRequiredFields later finds required fields by this same colour.
-      foreach (FormPropertyBindingDefinition definition2 in propertyBindings.Where<FormPropertyBindingDefinition>((Func<FormPropertyBindingDefinition, bool>) (x => x.Required || x.DataControl == form.NameControl)))
+      foreach (FormPropertyBindingDefinition definition2 in propertyBindings.Where<FormPropertyBindingDefinition>(x => x.Required || x.DataControl == form.NameControl))
       {
         definition2.DataControl.BackColor = form.RequiredFieldColor;
         // The exact-type check skips ComboBox subclasses, which then get no flat style on load.
@@ -94,9 +94,9 @@ public static class CustomObjectEditorFormMethods
       }
       // Throws if the control has no tracked binding, because GetControlPropertyDef then returns
       // null and DispName is read from it.
-      Func<Control, bool> controlPropertyIsNull = (Func<Control, bool>) (control => form.Editor.GetVaultPropertyValue(form.Editor.PropertyBinder.GetControlPropertyDef(control).DispName) == null);
+      Func<Control, bool> controlPropertyIsNull = control => form.Editor.GetVaultPropertyValue(form.Editor.PropertyBinder.GetControlPropertyDef(control).DispName) == null;
       List<FormPropertyBindingDefinition> nullValueProperties = new List<FormPropertyBindingDefinition>();
-      foreach (FormPropertyBindingDefinition dateBinding in propertyBindings.Where<FormPropertyBindingDefinition>((Func<FormPropertyBindingDefinition, bool>) (x => x.DataControl.GetType() == typeof (DateTimePicker))))
+      foreach (FormPropertyBindingDefinition dateBinding in propertyBindings.Where<FormPropertyBindingDefinition>(x => x.DataControl.GetType() == typeof (DateTimePicker)))
       {
         DateTimePicker dateControl = (DateTimePicker) dateBinding.DataControl;
         Control labelControl = dateBinding.LabelControl;
@@ -104,15 +104,15 @@ public static class CustomObjectEditorFormMethods
         string currentDateCustomFormat = dateControl.CustomFormat;
         // Clearing a date replaces the format with a blank custom one. Any later value change
         // restores the format captured here, so picking a date makes it visible again.
-        dateControl.ValueChanged += (EventHandler) ((s, e) =>
+        dateControl.ValueChanged += (s, e) =>
         {
           dateControl.Format = currentDateFormat;
           dateControl.CustomFormat = currentDateCustomFormat;
-        });
+        };
         if (labelControl != null)
           labelControl.ContextMenu = new ContextMenu(new MenuItem[1]
           {
-            new MenuItem("Clear Date Value", (EventHandler) ((s, e) => CustomObjectEditorFormMethods.ClearDateTimePickerValue(form.Editor, dateControl, labelControl.Text)))
+            new MenuItem("Clear Date Value", (s, e) => CustomObjectEditorFormMethods.ClearDateTimePickerValue(form.Editor, dateControl, labelControl.Text))
           });
         if (controlPropertyIsNull((Control) dateControl))
           nullValueProperties.Add(dateBinding);
@@ -120,7 +120,7 @@ public static class CustomObjectEditorFormMethods
         // before the value is normalized. Writing Value raises ValueChanged again, and the
         // inequality check ends that repeat.
         if (dateBinding.NormalizeDate)
-          dateControl.ValueChanged += (EventHandler) ((s, e) =>
+          dateControl.ValueChanged += (s, e) =>
           {
             // An empty stored property is not normalized, so the control keeps its blank look.
             if (controlPropertyIsNull((Control) dateControl))
@@ -128,16 +128,16 @@ public static class CustomObjectEditorFormMethods
             DateTime dateTime = Methods.NormalizeDate(dateControl.Value);
             if (dateTime != dateControl.Value)
               dateControl.Value = dateTime;
-          });
+          };
       }
-      foreach (FormPropertyBindingDefinition numberBinding in propertyBindings.Where<FormPropertyBindingDefinition>((Func<FormPropertyBindingDefinition, bool>) (x => x.DataControl.GetType() == typeof (NumericUpDown))))
+      foreach (FormPropertyBindingDefinition numberBinding in propertyBindings.Where<FormPropertyBindingDefinition>(x => x.DataControl.GetType() == typeof (NumericUpDown)))
       {
         NumericUpDown numberControl = (NumericUpDown) numberBinding.DataControl;
         Control labelControl = numberBinding.LabelControl;
         if (labelControl != null)
           labelControl.ContextMenu = new ContextMenu(new MenuItem[1]
           {
-            new MenuItem("Clear Number Value", (EventHandler) ((s, e) => CustomObjectEditorFormMethods.ClearNumericUpDownValue(form.Editor, numberControl, labelControl.Text)))
+            new MenuItem("Clear Number Value", (s, e) => CustomObjectEditorFormMethods.ClearNumericUpDownValue(form.Editor, numberControl, labelControl.Text))
           });
         if (controlPropertyIsNull((Control) numberControl))
           nullValueProperties.Add(numberBinding);
@@ -146,7 +146,7 @@ public static class CustomObjectEditorFormMethods
       formControl.StartPosition = FormStartPosition.CenterScreen;
       // Empty values are cleared only on Load. A value set earlier would otherwise overwrite the
       // blank display before the form is shown.
-      formControl.Load += (EventHandler) ((s, e) =>
+      formControl.Load += (s, e) =>
       {
         foreach (FormPropertyBindingDefinition propertyBindingDefinition in nullValueProperties)
         {
@@ -163,7 +163,7 @@ public static class CustomObjectEditorFormMethods
             requiredComboBox.FlatStyle = FlatStyle.Flat;
         }
         _ = form.Editor.IsNew;
-      });
+      };
       // The form's own Initialize runs last, after every shared binding is in place.
       form.Initialize();
     }
@@ -207,13 +207,13 @@ public static class CustomObjectEditorFormMethods
     {
       // The label text, or an empty string when there is no label, goes with each required control
       // for display.
-      List<Tuple<Control, string>> list = form.Editor.PropertyBinder.GetBoundPropertyDefs().Where<PropDef>((Func<PropDef, bool>) (x => form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName).BackColor == form.RequiredFieldColor)).Select<PropDef, Tuple<Control, string>>((Func<PropDef, Tuple<Control, string>>) (x => new Tuple<Control, string>(form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName), (form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName, false) ?? new Control()).Text))).ToList<Tuple<Control, string>>();
-      if (form.NameControl != null && !list.Any<Tuple<Control, string>>((Func<Tuple<Control, string>, bool>) (x => x.Item1 == form.NameControl)))
+      List<Tuple<Control, string>> list = form.Editor.PropertyBinder.GetBoundPropertyDefs().Where<PropDef>(x => form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName).BackColor == form.RequiredFieldColor).Select<PropDef, Tuple<Control, string>>(x => new Tuple<Control, string>(form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName), (form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName, false) ?? new Control()).Text)).ToList<Tuple<Control, string>>();
+      if (form.NameControl != null && !list.Any<Tuple<Control, string>>(x => x.Item1 == form.NameControl))
         list.Insert(0, Tuple.Create<Control, string>(form.NameControl, "<Name>"));
-      list = list.Where<Tuple<Control, string>>((Func<Tuple<Control, string>, bool>) (x => string.IsNullOrWhiteSpace(x.Item1.Text))).ToList<Tuple<Control, string>>();
+      list = list.Where<Tuple<Control, string>>(x => string.IsNullOrWhiteSpace(x.Item1.Text)).ToList<Tuple<Control, string>>();
       if (list.Count > 0)
       {
-        Dialogs.Warning("The following required fields are empty:\n" + string.Join("\n", list.Select<Tuple<Control, string>, string>((Func<Tuple<Control, string>, string>) (x => x.Item2))));
+        Dialogs.Warning("The following required fields are empty:\n" + string.Join("\n", list.Select<Tuple<Control, string>, string>(x => x.Item2)));
         list.First<Tuple<Control, string>>().Item1.Focus();
         return false;
       }
@@ -259,7 +259,7 @@ public static class CustomObjectEditorFormMethods
       // The unboxing cast needs SelectedValue to be a boxed long, which holds only when the list's
       // values are long state ids.
       long selectedValue = (long) lifeCycleStateComboBox.SelectedValue;
-      Action selectedStateUndo = (Action) (() => lifeCycleStateComboBox.SelectedValue = (object) editor.CustomObject.LfCyc.LfCycStateId);
+      Action selectedStateUndo = () => lifeCycleStateComboBox.SelectedValue = (object) editor.CustomObject.LfCyc.LfCycStateId;
       if (selectedValue == editor.CustomObject.LfCyc.LfCycStateId)
         return;
       try

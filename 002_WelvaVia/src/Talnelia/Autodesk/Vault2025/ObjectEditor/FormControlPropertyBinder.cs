@@ -38,7 +38,7 @@ public class FormControlPropertyBinder
       foreach (Tuple<string, Control, Control> tuple in bindData)
       {
         Tuple<string, Control, Control> data = tuple;
-        this.BindProperty(((IEnumerable<PropDefInfo>) properties).FirstOrDefault<PropDefInfo>((Func<PropDefInfo, bool>) (x => x.PropDef.DispName == data.Item1)), data.Item2, data.Item3);
+        this.BindProperty(((IEnumerable<PropDefInfo>) properties).FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == data.Item1), data.Item2, data.Item3);
       }
     }
 
@@ -77,7 +77,7 @@ public class FormControlPropertyBinder
               comboBoxControl1.Sorted = true;
               PropConstr propConstr = (PropConstr) null;
               if (property.PropConstrArray != null)
-                propConstr = ((IEnumerable<PropConstr>) property.PropConstrArray).Where<PropConstr>((Func<PropConstr, bool>) (x => x.PropConstrTyp == PropConstrTyp.EnforceListOfValues)).FirstOrDefault<PropConstr>();
+                propConstr = ((IEnumerable<PropConstr>) property.PropConstrArray).Where<PropConstr>(x => x.PropConstrTyp == PropConstrTyp.EnforceListOfValues).FirstOrDefault<PropConstr>();
               // Only the constraint value "true", matched exactly and case-sensitively, limits the
               // box to its list. Any other value still allows free text.
               comboBoxControl1.DropDownStyle = propConstr != null && propConstr.Val == "true" ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
@@ -106,14 +106,14 @@ public class FormControlPropertyBinder
 
     public PropDef[] GetBoundPropertyDefs()
     {
-      return this._valueControls.Select<KeyValuePair<Control, PropDef>, PropDef>((Func<KeyValuePair<Control, PropDef>, PropDef>) (x => x.Value)).ToArray<PropDef>();
+      return this._valueControls.Select<KeyValuePair<Control, PropDef>, PropDef>(x => x.Value).ToArray<PropDef>();
     }
 
     public Control GetControlBoundToProperty(string propertyDisplayName, bool getValueControl = true)
     {
       // When several controls share a display name, the first one in dictionary order is returned.
       // With no match, the result is null.
-      return (getValueControl ? this._valueControls : this._labelControls).Where<KeyValuePair<Control, PropDef>>((Func<KeyValuePair<Control, PropDef>, bool>) (x => x.Value.DispName == propertyDisplayName)).Select<KeyValuePair<Control, PropDef>, Control>((Func<KeyValuePair<Control, PropDef>, Control>) (x => x.Key)).FirstOrDefault<Control>();
+      return (getValueControl ? this._valueControls : this._labelControls).Where<KeyValuePair<Control, PropDef>>(x => x.Value.DispName == propertyDisplayName).Select<KeyValuePair<Control, PropDef>, Control>(x => x.Key).FirstOrDefault<Control>();
     }
 
     public PropDef GetControlPropertyDef(Control valueControl)
@@ -141,9 +141,9 @@ public class FormControlPropertyBinder
       // Removes every other control bound to the same property id, so each property keeps one
       // value control and one label control. The results are copied to an array first, because a
       // dictionary cannot change while it is being read.
-      foreach (KeyValuePair<Control, PropDef> keyValuePair in ((IEnumerable<KeyValuePair<Control, PropDef>>) ((IEnumerable<KeyValuePair<Control, PropDef>>) this._valueControls).Where<KeyValuePair<Control, PropDef>>((Func<KeyValuePair<Control, PropDef>, bool>) (x => x.Value.Id == property.Id)).ToArray<KeyValuePair<Control, PropDef>>()))
+      foreach (KeyValuePair<Control, PropDef> keyValuePair in ((IEnumerable<KeyValuePair<Control, PropDef>>) ((IEnumerable<KeyValuePair<Control, PropDef>>) this._valueControls).Where<KeyValuePair<Control, PropDef>>(x => x.Value.Id == property.Id).ToArray<KeyValuePair<Control, PropDef>>()))
         this._valueControls.Remove(keyValuePair.Key);
-      foreach (KeyValuePair<Control, PropDef> keyValuePair in ((IEnumerable<KeyValuePair<Control, PropDef>>) ((IEnumerable<KeyValuePair<Control, PropDef>>) this._labelControls).Where<KeyValuePair<Control, PropDef>>((Func<KeyValuePair<Control, PropDef>, bool>) (x => x.Value.Id == property.Id)).ToArray<KeyValuePair<Control, PropDef>>()))
+      foreach (KeyValuePair<Control, PropDef> keyValuePair in ((IEnumerable<KeyValuePair<Control, PropDef>>) ((IEnumerable<KeyValuePair<Control, PropDef>>) this._labelControls).Where<KeyValuePair<Control, PropDef>>(x => x.Value.Id == property.Id).ToArray<KeyValuePair<Control, PropDef>>()))
         this._labelControls.Remove(keyValuePair.Key);
     }
 
@@ -151,14 +151,14 @@ public class FormControlPropertyBinder
     {
       // By default the refresh is limited to the ids present in entityProperties. When
       // limitToProperties is given, it replaces that set entirely.
-      long[] limitToPropertyIds = ((IEnumerable<PropInst>) entityProperties).Select<PropInst, long>((Func<PropInst, long>) (x => x.PropDefId)).Distinct<long>().ToArray<long>();
+      long[] limitToPropertyIds = ((IEnumerable<PropInst>) entityProperties).Select<PropInst, long>(x => x.PropDefId).Distinct<long>().ToArray<long>();
       if (limitToProperties != null)
-        limitToPropertyIds = limitToProperties.Select<PropDef, long>((Func<PropDef, long>) (x => x.Id)).Distinct<long>().ToArray<long>();
+        limitToPropertyIds = limitToProperties.Select<PropDef, long>(x => x.Id).Distinct<long>().ToArray<long>();
       foreach (Control key in this._valueControls.Keys)
       {
         // When there is no match, the result is an empty PropInst with EntityId 0, which the next
         // check skips, so the control keeps its current text.
-        PropInst propInst = ((IEnumerable<PropInst>) entityProperties).Where<PropInst>((Func<PropInst, bool>) (x => x.PropDefId == this._valueControls[key].Id && ((IEnumerable<long>) limitToPropertyIds).Contains<long>(x.PropDefId))).DefaultIfEmpty<PropInst>(new PropInst()).FirstOrDefault<PropInst>();
+        PropInst propInst = ((IEnumerable<PropInst>) entityProperties).Where<PropInst>(x => x.PropDefId == this._valueControls[key].Id && ((IEnumerable<long>) limitToPropertyIds).Contains<long>(x.PropDefId)).DefaultIfEmpty<PropInst>(new PropInst()).FirstOrDefault<PropInst>();
         if (propInst.EntityId != 0L)
         {
           object val = propInst.Val;
