@@ -26,7 +26,7 @@ public static class CustomObjectEditorFormMethods
     /// FindForm returns the containing top-level form, so this works from any nested control, but
     /// it returns null for a control not yet placed on a form.
     /// </summary>
-    private static Func<Control, ICustomObjectEditorForm> getEditorForm = (Func<Control, ICustomObjectEditorForm>)(control => (ICustomObjectEditorForm)control.FindForm());
+    private static Func<Control, ICustomObjectEditorForm> getEditorForm = control => (ICustomObjectEditorForm)control.FindForm();
 
     private static readonly ConditionalWeakTable<ComboBox, CustomObjectEditor.AfterLifeCycleStateChangeHandler> stateChangeHandlers = new ConditionalWeakTable<ComboBox, CustomObjectEditor.AfterLifeCycleStateChangeHandler>();
 
@@ -52,8 +52,8 @@ public static class CustomObjectEditorFormMethods
         T form1 = Activator.CreateInstance<T>();
         // Initialize runs before SetForm, so the bindings and event handlers exist before the
         // editor is given the form.
-        CustomObjectEditorFormMethods.Initialize((ICustomObjectEditorForm) form1, editor);
-        editor.SetForm((ICustomObjectEditorForm) form1);
+        CustomObjectEditorFormMethods.Initialize(form1, editor);
+        editor.SetForm(form1);
         return form1;
       }
       catch (Exception ex)
@@ -114,7 +114,7 @@ public static class CustomObjectEditorFormMethods
           {
             new MenuItem("Clear Date Value", (s, e) => CustomObjectEditorFormMethods.ClearDateTimePickerValue(form.Editor, dateControl, labelControl.Text))
           });
-        if (controlPropertyIsNull((Control) dateControl))
+        if (controlPropertyIsNull(dateControl))
           nullValueProperties.Add(dateBinding);
         // This handler is attached after the format-restoring one, so the picker is visible again
         // before the value is normalized. Writing Value raises ValueChanged again, and the
@@ -123,7 +123,7 @@ public static class CustomObjectEditorFormMethods
           dateControl.ValueChanged += (s, e) =>
           {
             // An empty stored property is not normalized, so the control keeps its blank look.
-            if (controlPropertyIsNull((Control) dateControl))
+            if (controlPropertyIsNull(dateControl))
               return;
             DateTime dateTime = Methods.NormalizeDate(dateControl.Value);
             if (dateTime != dateControl.Value)
@@ -139,7 +139,7 @@ public static class CustomObjectEditorFormMethods
           {
             new MenuItem("Clear Number Value", (s, e) => CustomObjectEditorFormMethods.ClearNumericUpDownValue(form.Editor, numberControl, labelControl.Text))
           });
-        if (controlPropertyIsNull((Control) numberControl))
+        if (controlPropertyIsNull(numberControl))
           nullValueProperties.Add(numberBinding);
       }
       Form formControl = (Form) form;
@@ -177,8 +177,8 @@ public static class CustomObjectEditorFormMethods
       LfCycDef[] lifeCycleDefinitions,
       long[] allowedStateTransitions)
     {
-      CustomObjectEditor editor = CustomObjectEditorFormMethods.getEditorForm((Control) lifeCycleStateComboBox).Editor;
-      editor.PropertyBinder.RemovePropertyBinding(editor.PropertyBinder.GetControlPropertyDef((Control) lifeCycleStateComboBox), (Control) null, (Control) null);
+      CustomObjectEditor editor = CustomObjectEditorFormMethods.getEditorForm(lifeCycleStateComboBox).Editor;
+      editor.PropertyBinder.RemovePropertyBinding(editor.PropertyBinder.GetControlPropertyDef(lifeCycleStateComboBox), (Control) null, (Control) null);
       lifeCycleStateComboBox.Enabled = !editor.IsNew;
       CustomObjectEditor.AfterLifeCycleStateChangeHandler stateChangeHandler = (CustomObjectEditor.AfterLifeCycleStateChangeHandler) (editor1 => CustomObjectEditorFormMethods.BindLifeCycleStateComboBox(lifeCycleStateComboBox, lifeCycleDefinitions, allowedStateTransitions));
       // Both handlers are removed before they are added again, so repeated calls never stack them.
@@ -255,11 +255,11 @@ public static class CustomObjectEditorFormMethods
     public static void LifeCycleStateComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
       ComboBox lifeCycleStateComboBox = (ComboBox) sender;
-      CustomObjectEditor editor = CustomObjectEditorFormMethods.getEditorForm((Control) lifeCycleStateComboBox).Editor;
+      CustomObjectEditor editor = CustomObjectEditorFormMethods.getEditorForm(lifeCycleStateComboBox).Editor;
       // The unboxing cast needs SelectedValue to be a boxed long, which holds only when the list's
       // values are long state ids.
       long selectedValue = (long) lifeCycleStateComboBox.SelectedValue;
-      Action selectedStateUndo = () => lifeCycleStateComboBox.SelectedValue = (object) editor.CustomObject.LfCyc.LfCycStateId;
+      Action selectedStateUndo = () => lifeCycleStateComboBox.SelectedValue = editor.CustomObject.LfCyc.LfCycStateId;
       if (selectedValue == editor.CustomObject.LfCyc.LfCycStateId)
         return;
       try

@@ -67,8 +67,8 @@ public class FormControlPropertyBinder
           {
             // A blank item is added first, so a list value can be cleared. The Contains check
             // stops a second blank item when the control is bound again.
-            if (!comboBoxControl1.Items.Contains((object)""))
-              comboBoxControl1.Items.Add((object)"");
+            if (!comboBoxControl1.Items.Contains(""))
+              comboBoxControl1.Items.Add("");
             if (property.ListValArray != null)
             {
               comboBoxControl1.Items.AddRange((object[]) property.ListValArray);
@@ -84,8 +84,8 @@ public class FormControlPropertyBinder
             }
             else if (property.PropDef.Typ == DataType.Bool)
             {
-              comboBoxControl1.Items.Add((object)bool.TrueString);
-              comboBoxControl1.Items.Add((object)bool.FalseString);
+              comboBoxControl1.Items.Add(bool.TrueString);
+              comboBoxControl1.Items.Add(bool.FalseString);
               comboBoxControl1.DropDownStyle = ComboBoxStyle.DropDownList;
             }
           }
@@ -163,7 +163,7 @@ public class FormControlPropertyBinder
         {
           object val = propInst.Val;
           if (!this.SetDataboundValue(key, val))
-            key.Text = (val ?? (object) "").ToString();
+            key.Text = (val ?? "").ToString();
         }
       }
     }
@@ -194,13 +194,13 @@ public class FormControlPropertyBinder
           // Blank text leaves val null, which clears the property in the update.
           if (!this.GetDataboundValue(key, out val) && key.Text.Trim() != "")
           {
-            val = (object)key.Text.Trim();
+            val = key.Text.Trim();
             DateTime result;
             if (this._valueControls[key].Typ == DataType.DateTime && DateTime.TryParse((string) val, out result))
-              val = (object)result.ToUniversalTime();
+              val = result.ToUniversalTime();
           }
           if (val != null && this._valueControls[key].Typ == DataType.String)
-            val = (object)val.ToString().Replace(Environment.NewLine, " ");
+            val = val.ToString().Replace(Environment.NewLine, " ");
           propInstParamList.Add(new PropInstParam()
           {
             PropDefId = this._valueControls[key].Id,
@@ -230,10 +230,10 @@ public class FormControlPropertyBinder
       }
       if (control is CheckBox)
       {
-        value = (object) ((CheckBox) control).Checked;
+        value = ((CheckBox) control).Checked;
         return true;
       }
-      value = (object) null;
+      value = null;
       return false;
     }
 
