@@ -241,11 +241,10 @@ public class FormControlPropertyBinder
     {
       if (control.BindingContext != null && control is ComboBox control1 && control1.DataSource != null)
       {
-        object obj = value;
         // A null value never clears the selection. The comparison is by reference, so a boxed
         // value that is equal still gets assigned again.
-        if (obj != null && control1.SelectedValue != obj)
-          control1.SelectedValue = obj;
+        if (value != null && control1.SelectedValue != value)
+          control1.SelectedValue = value;
         return true;
       }
       if (!(control is CheckBox checkBox))
