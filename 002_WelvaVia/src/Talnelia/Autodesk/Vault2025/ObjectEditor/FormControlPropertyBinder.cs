@@ -63,30 +63,30 @@ public class FormControlPropertyBinder
             this._valueControls.Add(valueControl, property.PropDef);
           if (property.PropDef.Typ == DataType.Numeric)
             valueControl.Validating += new CancelEventHandler(ValueControl_Validating);
-          if (valueControl is ComboBox comboBoxControl1 && comboBoxControl1.DataSource == null)
+          if (valueControl is ComboBox comboBox && comboBox.DataSource == null)
           {
             // A blank item is added first, so a list value can be cleared. The Contains check
             // stops a second blank item when the control is bound again.
-            if (!comboBoxControl1.Items.Contains(""))
-              comboBoxControl1.Items.Add("");
+            if (!comboBox.Items.Contains(""))
+              comboBox.Items.Add("");
             if (property.ListValArray != null)
             {
-              comboBoxControl1.Items.AddRange((object[]) property.ListValArray);
+              comboBox.Items.AddRange((object[]) property.ListValArray);
               // Sorting applies to the whole list, blank item included. In an ordinal sort, an
               // empty string comes before any other text.
-              comboBoxControl1.Sorted = true;
+              comboBox.Sorted = true;
               PropConstr propConstr = (PropConstr) null;
               if (property.PropConstrArray != null)
                 propConstr = ((IEnumerable<PropConstr>) property.PropConstrArray).Where<PropConstr>(x => x.PropConstrTyp == PropConstrTyp.EnforceListOfValues).FirstOrDefault<PropConstr>();
               // Only the constraint value "true", matched exactly and case-sensitively, limits the
               // box to its list. Any other value still allows free text.
-              comboBoxControl1.DropDownStyle = propConstr != null && propConstr.Val == "true" ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
+              comboBox.DropDownStyle = propConstr != null && propConstr.Val == "true" ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
             }
             else if (property.PropDef.Typ == DataType.Bool)
             {
-              comboBoxControl1.Items.Add(bool.TrueString);
-              comboBoxControl1.Items.Add(bool.FalseString);
-              comboBoxControl1.DropDownStyle = ComboBoxStyle.DropDownList;
+              comboBox.Items.Add(bool.TrueString);
+              comboBox.Items.Add(bool.FalseString);
+              comboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             }
           }
         }
@@ -239,12 +239,12 @@ public class FormControlPropertyBinder
 
     private bool SetDataboundValue(Control control, object value)
     {
-      if (control.BindingContext != null && control is ComboBox control1 && control1.DataSource != null)
+      if (control.BindingContext != null && control is ComboBox comboBox && comboBox.DataSource != null)
       {
         // A null value never clears the selection. The comparison is by reference, so a boxed
         // value that is equal still gets assigned again.
-        if (value != null && control1.SelectedValue != value)
-          control1.SelectedValue = value;
+        if (value != null && comboBox.SelectedValue != value)
+          comboBox.SelectedValue = value;
         return true;
       }
       if (!(control is CheckBox checkBox))
