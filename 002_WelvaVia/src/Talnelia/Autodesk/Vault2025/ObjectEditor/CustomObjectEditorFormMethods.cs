@@ -49,12 +49,12 @@ public static class CustomObjectEditorFormMethods
           CategoryId = categoryId,
           LifeCycleDefId = lifeCycleDefId
         }), service);
-        T form1 = Activator.CreateInstance<T>();
+        T form = Activator.CreateInstance<T>();
         // Initialize runs before SetForm, so the bindings and event handlers exist before the
         // editor is given the form.
-        CustomObjectEditorFormMethods.Initialize(form1, editor);
-        editor.SetForm(form1);
-        return form1;
+        CustomObjectEditorFormMethods.Initialize(form, editor);
+        editor.SetForm(form);
+        return form;
       }
       catch (Exception ex)
       {
@@ -85,12 +85,12 @@ public static class CustomObjectEditorFormMethods
       List<ComboBox> requiredComboBoxes = new List<ComboBox>();
       // The name control is always highlighted, even when its definition is not marked Required.
       // ValidateRequiredFields later finds required fields by this same colour.
-      foreach (FormPropertyBindingDefinition definition2 in propertyBindings.Where<FormPropertyBindingDefinition>(x => x.Required || x.DataControl == form.NameControl))
+      foreach (FormPropertyBindingDefinition requiredBinding in propertyBindings.Where<FormPropertyBindingDefinition>(x => x.Required || x.DataControl == form.NameControl))
       {
-        definition2.DataControl.BackColor = form.RequiredFieldColor;
+        requiredBinding.DataControl.BackColor = form.RequiredFieldColor;
         // The exact-type check skips ComboBox subclasses, which then get no flat style on load.
-        if (definition2.DataControl.GetType() == typeof (ComboBox))
-          requiredComboBoxes.Add((ComboBox) definition2.DataControl);
+        if (requiredBinding.DataControl.GetType() == typeof (ComboBox))
+          requiredComboBoxes.Add((ComboBox) requiredBinding.DataControl);
       }
       // Throws if the control has no tracked binding, because GetControlPropertyDef then returns
       // null and DispName is read from it.
