@@ -80,7 +80,7 @@ namespace Talnelia.Autodesk.Vault2025
             {
                 Id = dto.Id,
                 Name = dto.Name,
-                FileSize = (long)dto.FileSize
+                FileSize = dto.FileSize
             };
         }
 

@@ -471,7 +471,7 @@ namespace Talnelia.Autodesk.Vault2025.ObjectEditor
         private Object GetPropertyValue(PropInst[] properties, Int64 propertyId, Object defaultValue = null)
         {
             object value = properties.Where(x => x.PropDefId == propertyId)
-                                     .Select(x => (object)x.Val)
+                                     .Select(x => x.Val)
                                      .DefaultIfEmpty(defaultValue)
                                      .FirstOrDefault();
 
