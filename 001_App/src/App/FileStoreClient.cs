@@ -70,7 +70,7 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                return SendRequest(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectFilesUrl, (object)tenantId, (object)folderId), includeFiles, includeVersions, NoHeaders.Value);
+                return SendRequest(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectFilesUrl, tenantId, folderId), includeFiles, includeVersions, NoHeaders.Value);
             }
             catch (Exception ex)
             {
@@ -83,7 +83,7 @@ namespace App
         {
             try
             {
-                return SendRequest(InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalFilesUrl, (object)folderId), includeFiles, includeVersions,
+                return SendRequest(InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalFilesUrl, folderId), includeFiles, includeVersions,
                     HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value));
             }
             catch (Exception ex)
@@ -156,7 +156,7 @@ namespace App
                 RestrictedFlagSetter.Set(criteria, restricted);
                 ParentIdSetter.Set(criteria, parentId);
 
-                return EnsureFolder(InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectMembersAddUrl, (object)tenantId), criteria, FetchFolder, NoHeaders.Value);
+                return EnsureFolder(InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectMembersAddUrl, tenantId), criteria, FetchFolder, NoHeaders.Value);
             }
             catch (Exception ex)
             {
@@ -216,7 +216,7 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                var url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, (object)fileId);
+                var url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
 
                 var headers = SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
@@ -251,7 +251,7 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, (object)tenantId, (object)fileId);
+                string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, tenantId, fileId);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64332) != 0, timeout);
@@ -272,7 +272,7 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                return Delete(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectFilesUrl, (object)tenantId, (object)folderId), NoHeaders.Value);
+                return Delete(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectFilesUrl, tenantId, folderId), NoHeaders.Value);
             }
             catch (Exception ex)
             {
@@ -309,7 +309,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64340) != 0, timeout);
-                return GetFile(client, InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectItemsUrl, (object)tenantId, (object)fileId), withUrls, NoHeaders.Value);
+                return GetFile(client, InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectItemsUrl, tenantId, fileId), withUrls, NoHeaders.Value);
             }
             catch (Exception ex)
             {
@@ -326,7 +326,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64344) != 0, timeout);
-                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, (object)fileId);
+                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, fileId);
                 return GetFile(client, url, withUrls, HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value));
             }
             catch (Exception ex)
@@ -340,7 +340,7 @@ namespace App
         {
             try
             {
-                string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, (object)projectId, (object)fileId);
+                string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, projectId, fileId);
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238949));
@@ -368,7 +368,7 @@ namespace App
         {
             try
             {
-                string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectArchiveUrl, (object)projectId, (object)folderId);
+                string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectArchiveUrl, projectId, folderId);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64352) != 0, timeout);
@@ -394,7 +394,7 @@ namespace App
         {
             try
             {
-                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalArchiveUrl, (object)folderId);
+                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalArchiveUrl, folderId);
                 var headers = SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
                 TimeSpan? timeout = null;
@@ -425,7 +425,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64360) != 0, timeout);
-                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, (object)fileId);
+                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238949));
@@ -545,7 +545,7 @@ namespace App
 
                 var folder = FetchChildRecords(scopeId, folderId, FeatureFlags.Get(64372) != 0, FeatureFlags.Get(64376) != 0);
 
-                var rootUrl = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalRootUrl, (object)scopeId);
+                var rootUrl = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalRootUrl, scopeId);
 
                 var upload = CreateMultipartUpload(tenantId, ApiConstants.SubmittalEndpoints.SubmittalSpecUrl, HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value), folder, new FileIdSelector(fileId =>
                 {
@@ -589,9 +589,9 @@ namespace App
 
                 var folder = FetchRecord(folderId, FeatureFlags.Get(64384) != 0, FeatureFlags.Get(64388) != 0);
 
-                string rootUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectRootUrl, (object)tenantId);
+                string rootUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectRootUrl, tenantId);
 
-                var upload = CreateMultipartUpload(tenantId, InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectFoldersUrl, (object)tenantId), null, folder, new FileIdSelector(fileId =>
+                var upload = CreateMultipartUpload(tenantId, InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectFoldersUrl, tenantId), null, folder, new FileIdSelector(fileId =>
                 {
                     return UploadToProject(localPath, fileId, DefaultPath.Value);
                 }), file, rootUrl, new long?(folderId));
@@ -648,7 +648,7 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                return Delete(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectItemsUrl, (object)tenantId, (object)fileId), NoHeaders.Value);
+                return Delete(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectItemsUrl, tenantId, fileId), NoHeaders.Value);
             }
             catch (Exception ex)
             {
@@ -661,7 +661,7 @@ namespace App
         {
             try
             {
-                return Delete(InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, (object)fileId),
+                return Delete(InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, fileId),
                     HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value));
             }
             catch (Exception ex)
@@ -778,7 +778,7 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                string tasksUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, (object)tenantId);
+                string tasksUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, tenantId);
                 string url = tasksUrl;
                 var headers = SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(240261), ExpiryWrapper.ToText(ref fileId));
@@ -802,7 +802,7 @@ namespace App
                 return serializer.SendRequest<FileVersion2>(
                     client,
                     StringTable2.Get(218757),
-                    InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalReportsUrl, (object)reportId),
+                    InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalReportsUrl, reportId),
                     HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value),
                     null, null, HttpResponseMessageActionHolder.Value
                 );
@@ -825,7 +825,7 @@ namespace App
                 return serializer.SendRequest<FileVersion2>(
                     client,
                     StringTable2.Get(218757),
-                    InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectReportsUrl, (object)tenantId, (object)reportId),
+                    InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectReportsUrl, tenantId, reportId),
                     null, null, null,
                     HttpResponseMessageActionHolder.Value
                 );
@@ -845,7 +845,7 @@ namespace App
         {
             try
             {
-                string url = InstanceHolder1199.Format(ApiConstants.ReportEndpoints.ReportUrl, (object)Marker108.GetId(Endpoints));
+                string url = InstanceHolder1199.Format(ApiConstants.ReportEndpoints.ReportUrl, Marker108.GetId(Endpoints));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 var client = ApiGateway.CreateClient(Log, Transport, Marker108.GetId(Endpoints), isValidated, FeatureFlags.Get(64432) != 0, timeout);
@@ -927,11 +927,11 @@ namespace App
             string url;
             if (NullableChecker.HasValue(ref scopeId))
             {
-                url = InstanceHolder1332.Format(ApiConstants.SubmittalEndpoints.SubmittalLinksUrl, (object)InstanceHolder0220.GetValue(ref scopeId), uploadId);
+                url = InstanceHolder1332.Format(ApiConstants.SubmittalEndpoints.SubmittalLinksUrl, InstanceHolder0220.GetValue(ref scopeId), uploadId);
             }
             else
             {
-                url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectLinksUrl, (object)projectId, uploadId);
+                url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectLinksUrl, projectId, uploadId);
             }
             serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, body, null, HttpResponseMessageActionHolder.Value);
         }
@@ -950,7 +950,7 @@ namespace App
             Dictionary<string, string> headers;
             if (toProject)
             {
-                string projectUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, (object)projectId);
+                string projectUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, projectId);
                 var fileHeaders = SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(fileHeaders, StringTable2.Get(240261), ExpiryWrapper.ToText(ref fileId));
                 headers = fileHeaders;
