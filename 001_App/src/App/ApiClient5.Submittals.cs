@@ -122,7 +122,7 @@ namespace App {
         public long FetchFirstItemId(string name)
         {
             var trimmedName = name.Trim();
-            var url = string.Format(ApiConstants.FilterEndpoints.FilterPathUrl, (object)Endpoints.id);
+            var url = string.Format(ApiConstants.FilterEndpoints.FilterPathUrl, Endpoints.id);
             var client = ApiGateway.CreateClient(Log, Transport, Endpoints.id, isValidated, FeatureFlags.Get(65556) != 0, null);
             var statuses = serializer.SendRequest<List<SubmittalStatus>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
             // When no status matches, an InvalidOperationException names the missing status.
@@ -196,7 +196,7 @@ namespace App {
 
             internal string FormatIdQuery(long id)
             {
-                return string.Format(StringTable2.Get(334487), (object)id);
+                return string.Format(StringTable2.Get(334487), id);
             }
 
             internal string NormalizeFieldText(MetadataEntry entry)
