@@ -142,7 +142,7 @@ namespace App
                     var innerIndex = FeatureFlags.Get(18868);
                     var values = DictionaryFactory.Call();
                     DictionaryWriter.Invoke(values, StringTable2.Get(99649), StringTable2.Get(99676));
-                    DictionaryWriter.Invoke(values, StringTable2.Get(99693), (object)userId);
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99693), userId);
                     DictionaryWriter.Invoke(values, StringTable2.Get(99734), (object)(FeatureFlags.Get(18872) != 0));
                     DictionaryWriter.Invoke(values, StringTable2.Get(99769), (object)FeatureFlags.Get(18876));
                     // The due date is formatted as text before it goes into the payload.
@@ -198,7 +198,7 @@ namespace App
                 if (revision <= FeatureFlags.Get(18888))
                 {
                     SharedHolder33.Invoke(logger, InstanceHolder1199.Call(
-                        StringTable2.Get(99838), (object)recordId));
+                        StringTable2.Get(99838), recordId));
                     state = FeatureFlags.Get(18892) != 0;
                     return state;
                 }
@@ -267,7 +267,7 @@ namespace App
                 {
                     SharedHolder33.Invoke(logger,
                         FolderPathBuilder.Call(
-                            StringTable2.Get(100185), searchState.ResolvedKey, fileName, (object)recordId));
+                            StringTable2.Get(100185), searchState.ResolvedKey, fileName, recordId));
                     state = FeatureFlags.Get(18904) != 0;
                     return state;
                 }
@@ -323,7 +323,7 @@ namespace App
                         InstanceHolder1087.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
                 } catch (Exception ex3) {
                     ValueHolder094.Invoke(logger, InstanceHolder1199.Call(
-                        StringTable2.Get(100506), (object)recordId), ex3);
+                        StringTable2.Get(100506), recordId), ex3);
                     throw;
                 }
                 // The log entry is sent again with the final status after the form data step.
@@ -335,7 +335,7 @@ namespace App
             {
                 SharedHolder33.Invoke(logger,
                     InstanceHolder1332.Format(
-                        StringTable2.Get(100712), (object)recordId, Probe084.Invoke(
+                        StringTable2.Get(100712), recordId, Probe084.Invoke(
                             ex4)));
                 state = FeatureFlags.Get(18920) != 0;
             }

@@ -91,7 +91,7 @@ namespace App
                     }
                     else if (retryCount <= ConstantTable.Get(74128) && retryCount % ConstantTable.Get(74132) == 0)
                     {
-                        SharedHolder33.Call(logger, InstanceHolder1199.Invoke(StringTable.Get(289083), (object)retryCount));
+                        SharedHolder33.Call(logger, InstanceHolder1199.Invoke(StringTable.Get(289083), retryCount));
                     }
                 }
                 TaskAwaiter<string> contentAwaiter = Probe119.Call(ContentReader.Call(InstanceHolder10114.Call(response)));
@@ -107,7 +107,7 @@ namespace App
             finally
             {
                 StopwatchStopper.Call(stopwatch);
-                Probe110.Call(logger, StringTable.Get(289271), url, method, (object)ElapsedReader.Call(stopwatch));
+                Probe110.Call(logger, StringTable.Get(289271), url, method, ElapsedReader.Call(stopwatch));
                 SelfHolder014.Call(client);
             }
         }
@@ -130,7 +130,7 @@ namespace App
             context.FileName = body;
             context.Mode = credentials;
             context.UseDev = useDev;
-            SharedHolder33.Call(context.Logger, InstanceHolder1199.Invoke(StringTable.Get(289372), (object)context.RetryDelay));
+            SharedHolder33.Call(context.Logger, InstanceHolder1199.Invoke(StringTable.Get(289372), context.RetryDelay));
             Task<string> task = Task.Run<string>(new Func<Task<string>>(context.ExecuteAsync));
             string result = string.Empty;
             try

@@ -297,7 +297,7 @@ namespace App
                 // have filled it; a null list here makes the log line throw before anything is
                 // cached.
                 new ProjectDataClient(Owner.ForgeConnectionData).SyncFolderItems(Page, ConstantTable.Get(88768) != 0, ConstantTable.Get(88772) != 0, Force, null, null, AllowStale, isEnabled);
-                Owner.ForgeConnectionData.Logger.Info(string.Format(StringTable.Get(335189), Page.Name, (object)Page.Items.Count));
+                Owner.ForgeConnectionData.Logger.Info(string.Format(StringTable.Get(335189), Page.Name, Page.Items.Count));
                 // The timestamp is the time taken before the sync, so the entry's age counts from
                 // when the request started, and the list is again stored as a copy.
                 Owner.cachedFiles[cacheKey] = (now, Page.Items != null ? Page.Items.ToList() : new List<StorageItem>());

@@ -143,7 +143,7 @@ namespace App
                     }
                     catch (System.Net.WebException e)
                     {
-                        SharedHolder33.Invoke(SharedHolder126.Invoke(this), InstanceHolder1199.Call(StringTable.Get(133765), (object)ExceptionMessageReader.Invoke(e)));
+                        SharedHolder33.Invoke(SharedHolder126.Invoke(this), InstanceHolder1199.Call(StringTable.Get(133765), ExceptionMessageReader.Invoke(e)));
 
                         System.String responseResult = System.String.Empty;
 

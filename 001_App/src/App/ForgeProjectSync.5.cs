@@ -107,7 +107,7 @@ namespace App
                     {
                         Logger newLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (newLogger != null)
-                            SingletonHolder1338.Invoke(newLogger, StringTable2.Get(270235), (object)SharedHolder52.Run(filter.Target));
+                            SingletonHolder1338.Invoke(newLogger, StringTable2.Get(270235), SharedHolder52.Run(filter.Target));
                         Logger createLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (createLogger != null)
                             InstanceHolder1267.Invoke(createLogger, StringTable2.Get(270272), Array.Empty<object>());
@@ -143,9 +143,9 @@ namespace App
             {
                 string format = StringTable2.Get(270362);
                 object[] arg = ArrayFactory.Create(FeatureFlags.Get(70740));
-                arg[FeatureFlags.Get(70744)] = (object)totalCount;
-                arg[FeatureFlags.Get(70748)] = (object)succeeded;
-                arg[FeatureFlags.Get(70752)] = (object)failed;
+                arg[FeatureFlags.Get(70744)] = totalCount;
+                arg[FeatureFlags.Get(70748)] = succeeded;
+                arg[FeatureFlags.Get(70752)] = failed;
                 // Remaining is totalCount minus succeeded and failed, so skipped items and any gap
                 // between totalCount and the import list end up here. For example, 10 total, 6
                 // succeeded and 1 failed leave 3.
