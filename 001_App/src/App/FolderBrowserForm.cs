@@ -97,7 +97,7 @@ namespace App
       // A null selection or a node without a tag cannot give an id, so OK is refused here and the
       // dialog stays open.
       TreeNode treeNode = this.treeFolders.SelectedNode;
-      object tag = treeNode == null ? (object) null : treeNode.Tag;
+      object tag = treeNode == null ? null : treeNode.Tag;
       if (tag == null)
       {
         if (this.DialogResult == (DialogResult)ConstantTable.Get(62868))
@@ -123,7 +123,7 @@ namespace App
       node.Text = folder.name;
       // The tag holds the folder id; SelectedFolderId unboxes it as a long, so only real folder
       // nodes may carry a long tag.
-      node.Tag = (object) folder.id;
+      node.Tag = folder.id;
 
       // Each new node gets one placeholder child so the tree shows an expand glyph before its
       // subfolders have been fetched.
