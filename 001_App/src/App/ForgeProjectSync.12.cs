@@ -30,7 +30,7 @@ namespace App
             object pagination = null;
             while (hasMore)
             {
-                var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), url, InstanceHolder1332.Format(StringTable2.Get(272973), filter, (object) offset), (string) null, (string) null, (string) null, FeatureFlags.Get(71264) != 0);
+                var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), url, InstanceHolder1332.Format(StringTable2.Get(272973), filter, offset), null, null, null, FeatureFlags.Get(71264) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71268) != 0);
                 var str = ReadResponse(httpWebRequest, DefaultPath.Value);
                 KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(str), StringTable2.Get(128645), ref root);
@@ -121,7 +121,7 @@ namespace App
                 // than one the server could treat as a duplicate.
                 fieldTupleArray[index] = new FieldTuple<string, string, string, string, string>(str2, StringTable2.Get(273168), name, name, description);
                 var body = JsonSerializer3.Invoke(new EntityAttachments<string, FieldTuple<string, string, string, string, string>[]>(cd, fieldTupleArray));
-                var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, (string) null, (string) null, StringTable2.Get(113697), body, FeatureFlags.Get(71292) != 0);
+                var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), body, FeatureFlags.Get(71292) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71296) != 0);
                 var response = ReadResponse(httpWebRequest, body);
                 var str3 = response != null ? StringTrimmer.Invoke(response, Array.Empty<char>()) : DefaultPath.Value;
@@ -141,7 +141,7 @@ namespace App
             var url2 = InstanceHolder1199.Invoke(StringTable2.Get(272847), InstanceHolder0017.Call(link));
             // When category is null a fixed default from the string table is sent in its place.
             var str4 = JsonSerializer3.Invoke(new DataEnvelope<TypedEntry<string, FourFieldEntry<string, string, string, string>>>(new TypedEntry<string, FourFieldEntry<string, string, string, string>>(StringTable2.Get(272796), new FourFieldEntry<string, string, string, string>(name, description, category ?? StringTable2.Get(9382), parentId))));
-            var httpWebRequest1 = ApiClient4.CreateRequest(StringTable2.Get(133338), url2, (string) null, (string) null, StringTable2.Get(266088), str4, FeatureFlags.Get(71300) != 0);
+            var httpWebRequest1 = ApiClient4.CreateRequest(StringTable2.Get(133338), url2, null, null, StringTable2.Get(266088), str4, FeatureFlags.Get(71300) != 0);
             HttpRequestExtensions.ApplyRequestOptions(httpWebRequest1, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71304) != 0);
             return JsonConvert.DeserializeObject<StoredFile2>(ReadResponse(httpWebRequest1, str4));
         }
@@ -156,7 +156,7 @@ namespace App
             string targetId)
         {
             var str = JsonSerializer3.Invoke(new JsonApiPayload<VersionEntry<string>, DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>>(new VersionEntry<string>(StringTable2.Get(12716)), new DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>(StringTable2.Get(273201), new IdEntry<string>(name), new RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>(new DataEnvelope<TypeIdPair<string, string>>(new TypeIdPair<string, string>(StringTable2.Get(267913), targetId))))));
-            var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Invoke(StringTable2.Get(273216), projectId), (string) null, StringTable2.Get(266088), StringTable2.Get(266088), str, FeatureFlags.Get(71308) != 0);
+            var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Invoke(StringTable2.Get(273216), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), str, FeatureFlags.Get(71308) != 0);
             HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71312) != 0);
             var response = ReadResponse(httpWebRequest, str);
             var folder = new ForgeFolder();
@@ -175,7 +175,7 @@ namespace App
             string body,
             bool logRequest = true)
         {
-            var httpWebRequest = ApiClient4.CreateRequest(method, url, (string) null, (string) null, StringTable2.Get(266088), body, FeatureFlags.Get(71316) != 0);
+            var httpWebRequest = ApiClient4.CreateRequest(method, url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71316) != 0);
             HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71320) != 0);
             var result =
                 JsonConvert.DeserializeObject<Issue2>(
@@ -205,10 +205,10 @@ namespace App
             if (!InstanceHolder0527.Invoke(value))
             {
                 if (SingletonHolder932.Invoke(value, ref result))
-                    return InstanceHolder05111.Invoke((object) result, settings);
+                    return InstanceHolder05111.Invoke(result, settings);
             }
 
-            return (string) null;
+            return null;
         }
 
         /// <summary>
@@ -218,7 +218,7 @@ namespace App
         private static string ParseDateValue(string value)
         {
             if (InstanceHolder0527.Invoke(value))
-                return (string) null;
+                return null;
             DateTime result = default;
             if (SingletonHolder932.Invoke(value, ref result))
                 return StaticHolder079.Invoke(ref result, StringTable2.Get(15532));
@@ -235,7 +235,7 @@ namespace App
                 return DefaultPath.Value;
             }
 
-            return (string) null;
+            return null;
         }
 
         /// <summary>
