@@ -32,8 +32,7 @@ namespace App
 			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(SlotHolder120.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
 			AwsDisplayEmptyAssigner.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
 			StaticHolder021.Invoke(newSettings, InstanceHolder192.Invoke(credentials));
-			var result = newSettings;
-			settings = result;
+			settings = newSettings;
 		}
 
 		internal static WelvaVia.Logging.Logger Log = Talnelia._360Sync.Platform.Program.AppLogger;

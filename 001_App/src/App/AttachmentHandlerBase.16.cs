@@ -168,7 +168,6 @@ namespace App
 		{
 			FileMetadata2 newItem = new FileMetadata2();
 			EntryKeySetter.Set(newItem, key);
-			var objItem = newItem;
 
 			string formatDateString = StringTable2.Get(42499);
 			string strDateTimeCreated = InstanceHolder1378.Get(issue);
@@ -187,14 +186,14 @@ namespace App
 			// Clearing the nullable here makes Combine receive no end date. The range text
 			// therefore carries the start date alone.
 			NullableDateTimeResetter.Clear(ref dtLastModified);
-			RangeSetter.Set(objItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
+			RangeSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
 			InstanceHolder1293.Set(newItem, IssueFallbackDate.Get(issue));
 			GoldKeeper.Set(newItem, SentinelMarker011.Get(issue));
 			// Read again because the value was cleared above for the range text.
 			dtLastModified = IssueDateReader.Get(issue);
-			ValueHolder1272.Set(objItem, SyncFlag98.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
+			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
 
-			return objItem;
+			return newItem;
 		}
 		/// <summary>
 		/// Same layout as BuildDateEntry, built from the submittal's own date, name, code and
@@ -204,7 +203,6 @@ namespace App
 		{
 			FileMetadata2 newItem = new FileMetadata2();
 			EntryKeySetter.Set(newItem, key);
-			var objItem = newItem;
 
 			string formatDateString = StringTable2.Get(42499);
 			string strDateTimeCreated = SyncFlag93.GetName(submittal);
@@ -218,13 +216,13 @@ namespace App
 				dtLastModified = DateValue.GetValue(ref dtCreatedDate);
 			DateTime? dt = new DateTime?(dtLastModified);
 			NullableDateTimeResetter.Clear(ref dtCreatedDate);
-			RangeSetter.Set(objItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
+			RangeSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
 			InstanceHolder1293.Set(newItem, SingletonHolder1138.Get(submittal));
 			GoldKeeper.Set(newItem, SubmittalCodeReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);
 			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
 
-			return objItem;
+			return newItem;
 		}
 	}
 }

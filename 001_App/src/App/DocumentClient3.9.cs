@@ -123,9 +123,8 @@ namespace App
             knownHosts[FeatureFlags.Get(69040)] = StringTable2.Get(67837);
             knownHosts[FeatureFlags.Get(69044)] = StringTable2.Get(67826);
             knownHosts[FeatureFlags.Get(69048)] = StringTable2.Get(67846);
-            var trustedHosts = knownHosts;
             // A host is accepted if it matches the table string or appears in the list.
-            if (Sentinel75.Invoke(normalizedHost, StringTable2.Get(57932)) || System.Linq.Enumerable.Contains<string>(trustedHosts, normalizedHost))
+            if (Sentinel75.Invoke(normalizedHost, StringTable2.Get(57932)) || System.Linq.Enumerable.Contains<string>(knownHosts, normalizedHost))
             {
                 // Both outcomes are read from feature flags rather than fixed true or false.
                 return FeatureFlags.Get(69052) != 0;

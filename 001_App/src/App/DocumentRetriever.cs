@@ -30,11 +30,9 @@ namespace App {
     		
     		BindingLimitSetter.Apply(o, FeatureFlags.Get(73720));
     		
-    		var local = o;
-    		
     		// The second size limit is copied from the value just set, so the two limits always
     		// match.
-    		SharedHolder89.Apply(local, BindingLimitGetter.Apply(local));
+    		SharedHolder89.Apply(o, BindingLimitGetter.Apply(o));
     		
     		BindingOptionSetter.Apply(o, InstanceHolder04311.Invoke());
     		

@@ -52,7 +52,6 @@ namespace App
                         // the page.
                         if (links != null)
                         {
-                            var list = items;
                             var bimProject = new StoredFile2();
                             StaticInstanceHolder062.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable2.Get(111219)));
                             OperationHolder113.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(6642)));
@@ -61,7 +60,7 @@ namespace App
                             // The parent id passed in is stamped on every item, so callers can
                             // tell which parent each listed item came from.
                             InstanceHolder0787.Call(bimProject, parentId);
-                            ServiceHolder080.Call(list, bimProject);
+                            ServiceHolder080.Call(items, bimProject);
                         }
                     }
                 }
@@ -112,7 +111,6 @@ namespace App
             if ((int) platform == FeatureFlags.Get(71280))
             {
                 var url = InstanceHolder1199.Invoke(StringTable2.Get(273073), normalizedId);
-                var cd = parentId;
                 var fieldTupleArray = FiveStringTupleArrayFactory.NewArray(FeatureFlags.Get(71284));
                 var index = FeatureFlags.Get(71288);
                 var guid = InstanceHolder1053.Invoke();
@@ -120,7 +118,7 @@ namespace App
                 // Each call builds a new Guid, so repeating the call sends a distinct entry rather
                 // than one the server could treat as a duplicate.
                 fieldTupleArray[index] = new FieldTuple<string, string, string, string, string>(str2, StringTable2.Get(273168), name, name, description);
-                var body = JsonSerializer3.Invoke(new EntityAttachments<string, FieldTuple<string, string, string, string, string>[]>(cd, fieldTupleArray));
+                var body = JsonSerializer3.Invoke(new EntityAttachments<string, FieldTuple<string, string, string, string, string>[]>(parentId, fieldTupleArray));
                 var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), body, FeatureFlags.Get(71292) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71296) != 0);
                 var response = ReadResponse(httpWebRequest, body);

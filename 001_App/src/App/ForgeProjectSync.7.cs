@@ -62,13 +62,12 @@ namespace App {
             var data = DictionaryFactory.Call();
             SharedHolder025.Invoke(data, StringTable2.Get(111219), SingletonHolder04310.Invoke(issue));
             SharedHolder025.Invoke(data, StringTable2.Get(6815), StringTable2.Get(270672));
-            var attributesTarget = data;
             var attributesKey = StringTable2.Get(267928);
             var attributes = DictionaryFactory.Call();
             SharedHolder025.Invoke(attributes, StringTable2.Get(6508), GridStyle.Invoke(issue));
             // The attributes object is attached to the data object before the data object is
             // placed in the payload, giving the nesting payload, data, attributes.
-            SharedHolder025.Invoke(attributesTarget, attributesKey, attributes);
+            SharedHolder025.Invoke(data, attributesKey, attributes);
             SharedHolder025.Invoke(payload, dataKey, data);
             return JsonHelper.ToStringOrEmpty(payload);
         }
