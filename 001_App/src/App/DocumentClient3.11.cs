@@ -310,7 +310,7 @@ namespace App
                 // The new item is created against the session of the same hub and project that the
                 // platform was resolved from.
                 IssueLocationLink session = owner.GetSession(hubId, projectId);
-                return new ForgeProjectSync(ClientAccessor.Get(owner)).GetItemByPlatform(projectId, folderId, fileName, extension, suffix, platform, session);
+                return new ForgeProjectSync(ClientAccessor.Get(owner)).CreateItemByPlatform(projectId, folderId, fileName, extension, suffix, platform, session);
             }
         }
 

@@ -98,7 +98,7 @@ namespace App
         /// attachments-style body with a fresh id, and every other platform goes through a typed
         /// data envelope.
         /// </summary>
-        public StoredFile2 GetItemByPlatform(
+        public StoredFile2 CreateItemByPlatform(
             string projectId,
             string parentId,
             string description,
