@@ -32,8 +32,8 @@ namespace App
             {
                 var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), url, InstanceHolder1332.Format(StringTable2.Get(272973), filter, offset), null, null, null, FeatureFlags.Get(71264) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71268) != 0);
-                var str = ReadResponse(httpWebRequest, DefaultPath.Value);
-                KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(str), StringTable2.Get(128645), ref root);
+                var responseText = ReadResponse(httpWebRequest, DefaultPath.Value);
+                KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(128645), ref root);
                 // A page with no data array ends paging at once and returns whatever was gathered
                 // on earlier pages.
                 if (root == null)
@@ -72,7 +72,7 @@ namespace App
                 }
                 // The response text is parsed a second time here to read the meta block,
                 // separately from the data array read above.
-                var flag = KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(str), StringTable2.Get(273039), ref meta);
+                var flag = KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(273039), ref meta);
                 var total = FeatureFlags.Get(71272);
                 if (meta != null)
                 {
@@ -114,18 +114,18 @@ namespace App
                 var fieldTupleArray = FiveStringTupleArrayFactory.NewArray(FeatureFlags.Get(71284));
                 var index = FeatureFlags.Get(71288);
                 var guid = InstanceHolder1053.Invoke();
-                var str2 = guid.ToString();
+                var entryId = guid.ToString();
                 // Each call builds a new Guid, so repeating the call sends a distinct entry rather
                 // than one the server could treat as a duplicate.
-                fieldTupleArray[index] = new FieldTuple<string, string, string, string, string>(str2, StringTable2.Get(273168), name, name, description);
+                fieldTupleArray[index] = new FieldTuple<string, string, string, string, string>(entryId, StringTable2.Get(273168), name, name, description);
                 var body = JsonSerializer3.Invoke(new EntityAttachments<string, FieldTuple<string, string, string, string, string>[]>(parentId, fieldTupleArray));
                 var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), body, FeatureFlags.Get(71292) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71296) != 0);
                 var response = ReadResponse(httpWebRequest, body);
-                var str3 = response != null ? StringTrimmer.Invoke(response, Array.Empty<char>()) : DefaultPath.Value;
+                var trimmedResponse = response != null ? StringTrimmer.Invoke(response, Array.Empty<char>()) : DefaultPath.Value;
                 // A non-empty response that passes this check is read as a list, and only its
                 // first element is returned; an empty list gives null.
-                if (!InstanceHolder0527.Invoke(str3) && StringChecker.Call(str3, StringTable2.Get(104268)))
+                if (!InstanceHolder0527.Invoke(trimmedResponse) && StringChecker.Call(trimmedResponse, StringTable2.Get(104268)))
                 {
                     var list = JsonConvert.DeserializeObject<List<StoredFile2>>(response);
                     if (list == null)
@@ -138,10 +138,10 @@ namespace App
             }
             var url2 = InstanceHolder1199.Invoke(StringTable2.Get(272847), InstanceHolder0017.Call(link));
             // When category is null a fixed default from the string table is sent in its place.
-            var str4 = JsonSerializer3.Invoke(new DataEnvelope<TypedEntry<string, FourFieldEntry<string, string, string, string>>>(new TypedEntry<string, FourFieldEntry<string, string, string, string>>(StringTable2.Get(272796), new FourFieldEntry<string, string, string, string>(name, description, category ?? StringTable2.Get(9382), parentId))));
-            var httpWebRequest1 = ApiClient4.CreateRequest(StringTable2.Get(133338), url2, null, null, StringTable2.Get(266088), str4, FeatureFlags.Get(71300) != 0);
+            var itemBody = JsonSerializer3.Invoke(new DataEnvelope<TypedEntry<string, FourFieldEntry<string, string, string, string>>>(new TypedEntry<string, FourFieldEntry<string, string, string, string>>(StringTable2.Get(272796), new FourFieldEntry<string, string, string, string>(name, description, category ?? StringTable2.Get(9382), parentId))));
+            var httpWebRequest1 = ApiClient4.CreateRequest(StringTable2.Get(133338), url2, null, null, StringTable2.Get(266088), itemBody, FeatureFlags.Get(71300) != 0);
             HttpRequestExtensions.ApplyRequestOptions(httpWebRequest1, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71304) != 0);
-            return JsonConvert.DeserializeObject<StoredFile2>(ReadResponse(httpWebRequest1, str4));
+            return JsonConvert.DeserializeObject<StoredFile2>(ReadResponse(httpWebRequest1, itemBody));
         }
 
         /// <summary>
@@ -153,10 +153,10 @@ namespace App
             string name,
             string targetId)
         {
-            var str = JsonSerializer3.Invoke(new JsonApiPayload<VersionEntry<string>, DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>>(new VersionEntry<string>(StringTable2.Get(12716)), new DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>(StringTable2.Get(273201), new IdEntry<string>(name), new RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>(new DataEnvelope<TypeIdPair<string, string>>(new TypeIdPair<string, string>(StringTable2.Get(267913), targetId))))));
-            var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Invoke(StringTable2.Get(273216), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), str, FeatureFlags.Get(71308) != 0);
+            var body = JsonSerializer3.Invoke(new JsonApiPayload<VersionEntry<string>, DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>>(new VersionEntry<string>(StringTable2.Get(12716)), new DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>(StringTable2.Get(273201), new IdEntry<string>(name), new RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>(new DataEnvelope<TypeIdPair<string, string>>(new TypeIdPair<string, string>(StringTable2.Get(267913), targetId))))));
+            var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Invoke(StringTable2.Get(273216), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(71308) != 0);
             HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke((object) this), FeatureFlags.Get(71312) != 0);
-            var response = ReadResponse(httpWebRequest, str);
+            var response = ReadResponse(httpWebRequest, body);
             var folder = new ForgeFolder();
             folder.Load(response);
             return FolderValueReader.Call(folder);
