@@ -47,8 +47,7 @@ namespace App
         /// </summary>
         internal void Load(string json)
         {
-            bool flag = string.IsNullOrEmpty(json);
-            if (flag)
+            if (string.IsNullOrEmpty(json))
             {
                 return;
             }

@@ -27,7 +27,7 @@ namespace App
 			context.ParentId = parentId;
 			context.Description = description;
 			// The result is discarded, so a failed update only shows up in the log.
-			bool flag = this.SafeInvoke<bool>( new Func<bool>( context.UpdateFolder ) );
+			this.SafeInvoke<bool>( new Func<bool>( context.UpdateFolder ) );
 		}
 
 		public void DeleteEntry( string projectId, string folderName, string description )

@@ -57,8 +57,7 @@ namespace App
 					{
 						// Throwing only when no entry and no descendant has the name means an
 						// existing but filtered-out file never raises here.
-						bool flag = !FolderItemReader.Invoke(Archive).Any(matcher.HasNamedDescendant);
-						if (flag)
+						if (!FolderItemReader.Invoke(Archive).Any(matcher.HasNamedDescendant))
 						{
 							// Stale entries are removed before the error is thrown, so a failed
 							// lookup does not leave entries behind.

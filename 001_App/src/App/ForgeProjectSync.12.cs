@@ -72,13 +72,13 @@ namespace App
                 }
                 // The response text is parsed a second time here to read the meta block,
                 // separately from the data array read above.
-                var flag = KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(273039), ref meta);
+                KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(273039), ref meta);
                 var total = FeatureFlags.Get(71272);
                 if (meta != null)
                 {
                     if (KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(meta)), StringTable2.Get(273048), ref pagination))
                     {
-                        var flag2 = StaticHolder023.Invoke(pagination != null ? ServiceHolder077.Call(pagination) : null, ref total);
+                        StaticHolder023.Invoke(pagination != null ? ServiceHolder077.Call(pagination) : null, ref total);
                     }
                 }
                 // The offset moves by a fixed step per request rather than by the count actually
