@@ -28,10 +28,7 @@ namespace App
             {
                 List<object> list = SlotHolder070.Run();
                 ListAdder.Invoke(list, issue);
-                // list2 aliases list, so items appended through either name end up in the folder
-                // contents set below.
-                List<object> list2 = list;
-                CollectionAppender.Invoke(list2, Enumerable.Concat<CachedItem>(visibleItems, accessibleItems));
+                CollectionAppender.Invoke(list, Enumerable.Concat<CachedItem>(visibleItems, accessibleItems));
                 ConflictPolicy folder = new ConflictPolicy();
                 FolderIdSetter.Invoke(folder, InstanceHolder1378.Invoke(issue));
                 string text;
@@ -57,7 +54,7 @@ namespace App
                 }
                 InstanceHolder402.Invoke(folder, text);
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
-                SingletonHolder0239.Invoke(folder, list2);
+                SingletonHolder0239.Invoke(folder, list);
                 GraniteDune.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
                 return folder;
             }
