@@ -41,18 +41,18 @@ namespace App
       {
         // A null page name is treated as empty so the empty check below handles both cases the
         // same way.
-        string str1 = PageNameReader.Call(group);
-        if (str1 == null)
-          str1 = string.Empty;
-        if (InstanceHolder0527.Invoke(str1))
+        string pageName = PageNameReader.Call(group);
+        if (pageName == null)
+          pageName = string.Empty;
+        if (InstanceHolder0527.Invoke(pageName))
           return FeatureFlags.Get(78304) != 0;
         // Finds the position of a separator in the name; the result decides whether the suffix is
         // compared against the whole name or against the part after that position.
-        int num = ServiceHolder127.Call(str1, StringTable2.Get(12706), (StringComparison) FeatureFlags.Get(78308));
+        int num = ServiceHolder127.Call(pageName, StringTable2.Get(12706), (StringComparison) FeatureFlags.Get(78308));
         // When the position test fails and the whole name matches the suffix, the result comes
         // from one flag; otherwise, if the position passes the second bound, only the text after
         // the separator is compared, and failing that a third flag decides.
-        return num > FeatureFlags.Get(78312) || !FlagChecker.Invoke(InstanceHolder10610.Call(str1), this.Suffix) ? (num > FeatureFlags.Get(78316) ? FlagChecker.Invoke(InstanceHolder10610.Call(ConfigReader.Call(str1, num + FeatureFlags.Get(78320))), this.Suffix) : FeatureFlags.Get(78324) != 0) : FeatureFlags.Get(78328) != 0;
+        return num > FeatureFlags.Get(78312) || !FlagChecker.Invoke(InstanceHolder10610.Call(pageName), this.Suffix) ? (num > FeatureFlags.Get(78316) ? FlagChecker.Invoke(InstanceHolder10610.Call(ConfigReader.Call(pageName, num + FeatureFlags.Get(78320))), this.Suffix) : FeatureFlags.Get(78324) != 0) : FeatureFlags.Get(78328) != 0;
       }
     }
 
