@@ -86,17 +86,17 @@ namespace Talnelia._360Sync.Platform
             return bridge.GetProjectTemplates(request);
         }
 
-        private static bool IsNameInSet(string name, HashSet<string> names, HashSet<string>? excludedNames = null)
+        private static bool IsNameInSet(string name, HashSet<string> names, HashSet<string>? allowedNames = null)
         {
-            // An empty set means no restriction, so every name passes, even when an exclusion set
+            // An empty set means no restriction, so every name passes, even when an allowed set
             // is given.
             if (names.Count == 0)
             {
                 return true;
             }
-            if (excludedNames != null)
+            if (allowedNames != null)
             {
-                return names.Contains(name) && excludedNames.Contains(name);
+                return names.Contains(name) && allowedNames.Contains(name);
             }
             // Matching is exact, using the set's own comparer.
             return names.Contains(name);
