@@ -17,7 +17,7 @@ namespace Talnelia._360Sync.WindowsSync
             // leaves whichever output it does not assign at this starting value.
             contentChanged = FeatureFlags.GetValue(7988) != 0;
             propertiesChanged = FeatureFlags.GetValue(7992) != 0;
-            bool flag = FeatureFlags.GetValue(7996) != 0;
+            bool skipRemoteHashCheck = FeatureFlags.GetValue(7996) != 0;
             if (destFile == null)
             {
                 // With no destination entry and no stored target hash there is nothing to look up,
@@ -33,17 +33,17 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Falls back to DefaultPath.Value as the lookup key when the index holds no target
                 // hash.
-                string text = DefaultPath.Value;
+                string lookupKey = DefaultPath.Value;
                 if (!InstanceHolder0527.IsEmpty(PathProvider2.GetTargetHash(srcIndexFile)))
                 {
                     // When the separator character is found in the stored target hash, only the
                     // part before it is kept as the lookup key; otherwise the whole hash is used.
-                    int num = StringSearcher.IndexOf(PathProvider2.GetTargetHash(srcIndexFile), (char)FeatureFlags.GetValue(8004));
-                    text = num >= FeatureFlags.GetValue(8008)
-                        ? InstanceHolder0688.Substring(PathProvider2.GetTargetHash(srcIndexFile), FeatureFlags.GetValue(8012), num)
+                    int separatorIndex = StringSearcher.IndexOf(PathProvider2.GetTargetHash(srcIndexFile), (char)FeatureFlags.GetValue(8004));
+                    lookupKey = separatorIndex >= FeatureFlags.GetValue(8008)
+                        ? InstanceHolder0688.Substring(PathProvider2.GetTargetHash(srcIndexFile), FeatureFlags.GetValue(8012), separatorIndex)
                         : PathProvider2.GetTargetHash(srcIndexFile);
                 }
-                if (!InstanceHolder0527.IsEmpty(text))
+                if (!InstanceHolder0527.IsEmpty(lookupKey))
                 {
                     if (handler.CanRead(srcFile))
                     {
@@ -51,17 +51,17 @@ namespace Talnelia._360Sync.WindowsSync
                         // folder node first, then a project file, then the key of the file entry
                         // itself.
                         Issue5 folder = FolderNodeSafeCaster.TryCast(FileIdReader.GetData(srcFile));
-                        string text2;
+                        string childId;
                         if (folder == null)
                         {
                             ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
-                            text2 = projectFile != null ? OperationHolder82.GetId(projectFile) : SingletonHolder892.GetKey(srcFile);
+                            childId = projectFile != null ? OperationHolder82.GetId(projectFile) : SingletonHolder892.GetKey(srcFile);
                         }
                         else
                         {
-                            text2 = OptionSet06.GetId(folder);
+                            childId = OptionSet06.GetId(folder);
                         }
-                        Issue5 child = handler.FindChild(text, text2);
+                        Issue5 child = handler.FindChild(lookupKey, childId);
                         if (child != null)
                         {
                             FileEntry4 fileInfo = new FileEntry4();
@@ -85,19 +85,19 @@ namespace Talnelia._360Sync.WindowsSync
                     else if (handler.CanWrite(srcFile))
                     {
                         CachedItem cachedItem = SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(srcFile));
-                        string text3;
+                        string descendantId;
                         if (cachedItem == null)
                         {
                             ProjectFile projectFile2 = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
                             // An empty identifier is passed when the data is neither a cached item
                             // nor a project file.
-                            text3 = projectFile2 != null ? OperationHolder82.GetId(projectFile2) : "";
+                            descendantId = projectFile2 != null ? OperationHolder82.GetId(projectFile2) : "";
                         }
                         else
                         {
-                            text3 = SingletonHolder0385.GetId(cachedItem);
+                            descendantId = SingletonHolder0385.GetId(cachedItem);
                         }
-                        CachedItem descendant = handler.FindDescendant(text, text3);
+                        CachedItem descendant = handler.FindDescendant(lookupKey, descendantId);
                         if (descendant != null)
                         {
                             FileEntry4 fileInfo2 = new FileEntry4();
@@ -110,7 +110,7 @@ namespace Talnelia._360Sync.WindowsSync
                         }
                         // The flag is reassigned on the writable path whether or not a descendant
                         // was found.
-                        flag = FeatureFlags.GetValue(8020) != 0;
+                        skipRemoteHashCheck = FeatureFlags.GetValue(8020) != 0;
                     }
                 }
                 // The remote search found nothing, so the file is reported and flagged like a file
@@ -124,7 +124,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             else if (handler.CanWrite(srcFile))
             {
-                flag = FeatureFlags.GetValue(8028) != 0;
+                skipRemoteHashCheck = FeatureFlags.GetValue(8028) != 0;
             }
             // A missing index, or an empty stored source or target hash, is treated as never
             // synchronised and sets both outputs.
@@ -144,32 +144,32 @@ namespace Talnelia._360Sync.WindowsSync
                 propertiesChanged = FeatureFlags.GetValue(8048) != 0;
                 return;
             }
-            string text6 = Lattice.GetHash(destFile);
-            string text7 = PathProvider2.GetTargetHash(srcIndexFile);
+            string destHash = Lattice.GetHash(destFile);
+            string storedTargetHash = PathProvider2.GetTargetHash(srcIndexFile);
             // For readable handlers, both hashes are cut at the separator so only their leading
             // parts are compared.
-            if (!flag && handler.CanRead(srcFile) && text6 != null && text7 != null)
+            if (!skipRemoteHashCheck && handler.CanRead(srcFile) && destHash != null && storedTargetHash != null)
             {
-                int num2 = StringSearcher.IndexOf(text6, (char)FeatureFlags.GetValue(8052));
-                int num3 = StringSearcher.IndexOf(text7, (char)FeatureFlags.GetValue(8056));
-                if (num2 >= FeatureFlags.GetValue(8060))
+                int destSeparatorIndex = StringSearcher.IndexOf(destHash, (char)FeatureFlags.GetValue(8052));
+                int storedSeparatorIndex = StringSearcher.IndexOf(storedTargetHash, (char)FeatureFlags.GetValue(8056));
+                if (destSeparatorIndex >= FeatureFlags.GetValue(8060))
                 {
-                    text6 = InstanceHolder0688.Substring(text6, FeatureFlags.GetValue(8064), num2);
+                    destHash = InstanceHolder0688.Substring(destHash, FeatureFlags.GetValue(8064), destSeparatorIndex);
                 }
-                if (num3 >= FeatureFlags.GetValue(8068))
+                if (storedSeparatorIndex >= FeatureFlags.GetValue(8068))
                 {
-                    text7 = InstanceHolder0688.Substring(text7, FeatureFlags.GetValue(8072), num3);
+                    storedTargetHash = InstanceHolder0688.Substring(storedTargetHash, FeatureFlags.GetValue(8072), storedSeparatorIndex);
                 }
                 // If the trimmed hashes differ but the destination hash matches destPath, the
                 // stored hash is overwritten with it, so the check below passes.
-                if (!StringContains.Matches(text6, text7, (StringComparison)FeatureFlags.GetValue(8076)) && StringContains.Matches(text6, destPath, (StringComparison)FeatureFlags.GetValue(8080)))
+                if (!StringContains.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8076)) && StringContains.Matches(destHash, destPath, (StringComparison)FeatureFlags.GetValue(8080)))
                 {
-                    text7 = text6;
+                    storedTargetHash = destHash;
                 }
             }
             // A mismatch here means the remote copy changed since the last sync; it is skipped
             // when the flag is set.
-            if (!StringContains.Matches(text6, text7, (StringComparison)FeatureFlags.GetValue(8084)) && !flag)
+            if (!StringContains.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8084)) && !skipRemoteHashCheck)
             {
                 InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8088) != 0;
