@@ -180,7 +180,7 @@ namespace Talnelia._360Sync.WindowsSync
 
         private sealed partial class FolderMappingFilter
         {
-            public string Name7;
+            public string SourceFolder;
             public MappingContext Context;
             public Func<SyncIndexFolderMapping, bool> Predicate;
         }

@@ -11,14 +11,14 @@ namespace Talnelia._360Sync.WindowsSync
         private sealed partial class FolderMappingFilter
         {
             /// <summary>
-            /// Chooses the destination for Name7 in a fixed order: the project mapping for Name7,
+            /// Chooses the destination for SourceFolder in a fixed order: the project mapping for SourceFolder,
             /// then the first matching candidate mapping whose path exists, then the project's
             /// named destination, then the loaded index, and finally a path built from the root
             /// folder. The result is always written to Context.Mappings.
             /// </summary>
             internal void Run(bool force)
             {
-                string sourcePath = ItemRef2.Invoke(Context.Owner.Context).DownloadFile2(Name7, null, FeatureFlags.Get(77176) != 0, force);
+                string sourcePath = ItemRef2.Invoke(Context.Owner.Context).DownloadFile2(SourceFolder, null, FeatureFlags.Get(77176) != 0, force);
                 string targetPath = TextReplacer.Invoke(Context.Pattern, sourcePath, StringTable2.Get(10358));
                 if (Context.Owner.HasVolume())
                 {
@@ -33,7 +33,7 @@ namespace Talnelia._360Sync.WindowsSync
                 DebugLog.Invoke(FileSync.logger, StringTable2.Get(307877), StringTable2.Get(6810), targetPath);
                 if (LogLevelCheck.Invoke(FileSync.logger))
                 {
-                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(307926), ItemRef2.Invoke(Context.Owner.Context).ReadFileText(Name7, force, FeatureFlags.Get(77192) != 0));
+                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(307926), ItemRef2.Invoke(Context.Owner.Context).ReadFileText(SourceFolder, force, FeatureFlags.Get(77192) != 0));
                 }
 
                 string destinationPath = DefaultPath.Value;
@@ -45,13 +45,13 @@ namespace Talnelia._360Sync.WindowsSync
 
                 if (Marker116.Call(Context.Owner) && Context.Project != null)
                 {
-                    mapping = Context.Project.FindMappingBySource(Name7);
+                    mapping = Context.Project.FindMappingBySource(SourceFolder);
                     if (mapping == null
                         && JadeSignet.Call(SingletonHolder0126.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle())))
                     {
                         FolderFilterClosure folderFilter = new FolderFilterClosure();
                         folderFilter.parentFilter = this;
-                        folderFilter.relativePath = Encodings.Transform(Name7);
+                        folderFilter.relativePath = Encodings.Transform(SourceFolder);
                         List<SyncIndexFolderMapping> projectMappings = Context.Project.FolderMappings;
                         // With no project mapping list, the shared holder list is used unfiltered.
                         // The filter applies only to the project's own list.
@@ -78,7 +78,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     : FolderMappingReader2.Invoke(candidate);
                                 if (Sentinel52.Invoke(Context.Owner.Context).FileExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
                                 {
-                                    DebugLog.Invoke(FileSync.logger, StringTable2.Get(307963), FolderMappingReader1.Invoke(candidate), Name7);
+                                    DebugLog.Invoke(FileSync.logger, StringTable2.Get(307963), FolderMappingReader1.Invoke(candidate), SourceFolder);
                                     mapping = candidate;
                                     shouldUpdate = FeatureFlags.Get(77204) != 0;
                                     // The first candidate whose path exists wins, so list order
@@ -112,7 +112,7 @@ namespace Talnelia._360Sync.WindowsSync
                             {
                                 object[] logArgs = ArrayFactory.CreateArray(FeatureFlags.Get(77220));
                                 logArgs[FeatureFlags.Get(77224)] = StringTable2.Get(6810);
-                                logArgs[FeatureFlags.Get(77228)] = Name7;
+                                logArgs[FeatureFlags.Get(77228)] = SourceFolder;
                                 logArgs[FeatureFlags.Get(77232)] = FolderMappingReader3.Invoke(mapping);
                                 logArgs[FeatureFlags.Get(77236)] = Context.RootFolder;
                                 InstanceHolder1267.Invoke(FileSync.logger, StringTable2.Get(308189), logArgs);
@@ -121,7 +121,7 @@ namespace Talnelia._360Sync.WindowsSync
                             }
                             else
                             {
-                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(308401), Name7, destinationPath);
+                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(308401), SourceFolder, destinationPath);
                                 if (!InstanceHolder0527.Call(SingletonHolder01210.Invoke(mapping))
                                     && !PathComparer.Call(sourcePath, SingletonHolder01210.Invoke(mapping), FeatureFlags.Get(77240) != 0))
                                 {
@@ -178,7 +178,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // all.
                     if (InstanceHolder0527.Call(destinationPath))
                     {
-                        string namedDestination = Context.Project.GetDestinationByName(Name7);
+                        string namedDestination = Context.Project.GetDestinationByName(SourceFolder);
                         if (!InstanceHolder0527.Call(namedDestination))
                         {
                             string namedPath = JadeSignet.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
@@ -187,7 +187,7 @@ namespace Talnelia._360Sync.WindowsSync
                             if (Sentinel52.Invoke(Context.Owner.Context).FileExists(namedPath, FeatureFlags.Get(77268) != 0, force))
                             {
                                 destinationPath = namedPath;
-                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309169), Name7, destinationPath);
+                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309169), SourceFolder, destinationPath);
                             }
                         }
 
@@ -200,7 +200,7 @@ namespace Talnelia._360Sync.WindowsSync
                             // the built default below.
                             try
                             {
-                                SyncIndex index = SyncIndexLoader.Call(Context.Owner, Context.RootFolder, Name7, FeatureFlags.Get(77272) != 0, FeatureFlags.Get(77276) != 0);
+                                SyncIndex index = SyncIndexLoader.Call(Context.Owner, Context.RootFolder, SourceFolder, FeatureFlags.Get(77272) != 0, FeatureFlags.Get(77276) != 0);
                                 SyncIndexProject indexProject = SyncIndexProjectHolder.SyncIndexProject;
                                 // Only the first project in the index is consulted. Without one,
                                 // the shared holder project is used.
@@ -229,7 +229,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         if (Sentinel52.Invoke(Context.Owner.Context).FileExists(indexedPath, FeatureFlags.Get(77280) != 0, force))
                                         {
                                             destinationPath = indexedPath;
-                                            DebugLog.Invoke(FileSync.logger, StringTable2.Get(309250), Name7, destinationPath);
+                                            DebugLog.Invoke(FileSync.logger, StringTable2.Get(309250), SourceFolder, destinationPath);
                                         }
                                         else
                                         {
@@ -277,12 +277,12 @@ namespace Talnelia._360Sync.WindowsSync
                         // A failure here is logged only. The mapping upsert below still runs.
                         try
                         {
-                            SyncIndex staleIndex = SyncIndexLoader.Call(Context.Owner, Name7, destinationPath, FeatureFlags.Get(77312) != 0, FeatureFlags.Get(77316) != 0);
+                            SyncIndex staleIndex = SyncIndexLoader.Call(Context.Owner, SourceFolder, destinationPath, FeatureFlags.Get(77312) != 0, FeatureFlags.Get(77316) != 0);
                             // The index is registered only if its reader value passes both checks.
                             if (!InstanceHolder0527.Call(SyncIndexReader.Invoke(staleIndex))
                                 && FileOperations.Check(SyncIndexReader.Invoke(staleIndex)))
                             {
-                                Probe110.Invoke(FileSync.logger, StringTable2.Get(309589), Name7, (object)destinationChanged, (object)noPreviousDestination);
+                                Probe110.Invoke(FileSync.logger, StringTable2.Get(309589), SourceFolder, (object)destinationChanged, (object)noPreviousDestination);
                                 Context.Owner.RegisterSyncIndex(staleIndex);
                             }
                         }
@@ -294,17 +294,17 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // The mapping record is written with the current source, target and root
                     // folder, whether or not a stale index was registered.
-                    Context.Project.UpsertFolderMapping(Name7, destinationPath, sourcePath, targetPath, Context.RootFolder);
-                    SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309884), Name7, destinationPath);
+                    Context.Project.UpsertFolderMapping(SourceFolder, destinationPath, sourcePath, targetPath, Context.RootFolder);
+                    SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309884), SourceFolder, destinationPath);
 
                     // A source rename is recorded only when a previous source exists and differs
-                    // from Name7.
+                    // from SourceFolder.
                     if (JadeSignet.Call(SingletonHolder0126.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                         && !InstanceHolder0527.Call(previousSource)
-                        && !PathComparer.Call(previousSource, Name7, FeatureFlags.Get(77320) != 0))
+                        && !PathComparer.Call(previousSource, SourceFolder, FeatureFlags.Get(77320) != 0))
                     {
-                        Marker53.Invoke(Context.Owner.PathRenames, previousSource, Name7);
-                        SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309967), previousSource, Name7);
+                        Marker53.Invoke(Context.Owner.PathRenames, previousSource, SourceFolder);
+                        SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309967), previousSource, SourceFolder);
                     }
 
                     // A destination rename is recorded only when a previous destination exists and
@@ -322,8 +322,8 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     Sentinel092.Invoke(FileSync.logger, StringTable2.Get(310163), Sentinel52.Invoke(Context.Owner.Context).ReadFileText(destinationPath, force, FeatureFlags.Get(77328) != 0));
                 }
-                // A null destination is stored as an empty string, so Name7 always gets an entry.
-                DictionaryWriter2.Invoke(Context.Mappings, Name7, destinationPath ?? "");
+                // A null destination is stored as an empty string, so SourceFolder always gets an entry.
+                DictionaryWriter2.Invoke(Context.Mappings, SourceFolder, destinationPath ?? "");
             }
         }
     }

@@ -12,15 +12,15 @@ namespace Talnelia._360Sync.WindowsSync
         private sealed partial class FolderMappingFilter
         {
             /// <summary>
-            /// A mapping is included when its folder path equals Name7 directly or after
+            /// A mapping is included when its folder path equals SourceFolder directly or after
             /// ResolveFolderPath, both compared ignoring case; the direct check comes first so the
             /// resolve call only runs on a mismatch.
             /// </summary>
             internal bool IsMappingIncluded(SyncIndexFolderMapping mapping)
             {
-                if (!string.Equals(mapping.SourceFolderId, Name7, StringComparison.InvariantCultureIgnoreCase))
+                if (!string.Equals(mapping.SourceFolderId, SourceFolder, StringComparison.InvariantCultureIgnoreCase))
                 {
-                    if (string.Equals(Context.Owner.ResolveFolderPath(mapping.SourceFolderId), Name7, StringComparison.InvariantCultureIgnoreCase))
+                    if (string.Equals(Context.Owner.ResolveFolderPath(mapping.SourceFolderId), SourceFolder, StringComparison.InvariantCultureIgnoreCase))
                     {
                         return true;
                     }
