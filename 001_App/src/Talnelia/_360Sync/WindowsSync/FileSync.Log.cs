@@ -23,7 +23,7 @@ namespace Talnelia._360Sync.WindowsSync
             _logger.Write($"Starting FileSyncLog... {configFileName}");
             try
             {
-                var log2 = new FileSyncLog
+                _log = new FileSyncLog
                 {
                     Mappings = new List<FileSyncMappingLog>(),
                     IsComplete = false,
@@ -31,8 +31,6 @@ namespace Talnelia._360Sync.WindowsSync
                     IsIssueManagement = isIssueManagement,
                     StartTime = DateTime.UtcNow,
                 };
-
-                _log = log2;
 
                 // The folder is relative to the working directory. For "site.json" it is
                 // "logs\site".
