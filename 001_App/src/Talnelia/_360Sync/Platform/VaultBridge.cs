@@ -154,7 +154,7 @@ namespace Talnelia._360Sync.Platform
                 // version is logged and a failed result returned without retrying.
                 if (runner == null)
                 {
-                    InstanceHolder443.Invoke(Program.AppLogger, InstanceHolder1199.Create(StringTable2.Get(111302), (object)VaultVersionReader.Invoke(settings)));
+                    InstanceHolder443.Invoke(Program.AppLogger, InstanceHolder1199.Create(StringTable2.Get(111302), VaultVersionReader.Invoke(settings)));
                     return new OperationResult4<bool, string>(FeatureFlags.GetValue(21016) != 0, StringTable2.Get(111403));
                 }
 

@@ -152,12 +152,12 @@ namespace Talnelia._360Sync.WindowsSync
 									}
 
 									logger.Debug(StringTable2.Get(46327), mapping.Source.Name, importData.ContainerId?.IssueContainerId);
-									logger.Debug(StringTable2.Get(46380), mapping.Source.Name, (object)importData.IssueTypes.Count);
-									logger.Debug(StringTable2.Get(46455), mapping.Source.Name, (object)importData.ProjectUsers.Count);
-									logger.Debug(StringTable2.Get(46528), mapping.Source.Name, (object)importData.Categories.Count);
-									logger.Debug(StringTable2.Get(46599), mapping.Source.Name, (object)importData.Locations.Count);
-									logger.Debug(StringTable2.Get(46674), mapping.Source.Name, (object)importData.PropertyMappings.Count);
-									logger.Debug(StringTable2.Get(46761), mapping.Source.Name, (object)importData.RootCauses.Count);
+									logger.Debug(StringTable2.Get(46380), mapping.Source.Name, importData.IssueTypes.Count);
+									logger.Debug(StringTable2.Get(46455), mapping.Source.Name, importData.ProjectUsers.Count);
+									logger.Debug(StringTable2.Get(46528), mapping.Source.Name, importData.Categories.Count);
+									logger.Debug(StringTable2.Get(46599), mapping.Source.Name, importData.Locations.Count);
+									logger.Debug(StringTable2.Get(46674), mapping.Source.Name, importData.PropertyMappings.Count);
+									logger.Debug(StringTable2.Get(46761), mapping.Source.Name, importData.RootCauses.Count);
 									logger.Debug(StringTable2.Get(46897), mapping.Source.Name, exportPath);
 
 									WindowsSyncIntegration.WriteWorksheet(exportPath, catalog);

@@ -282,7 +282,7 @@ namespace Talnelia._360Sync.WindowsSync
                             if (!InstanceHolder0527.Call(SyncIndexReader.Invoke(staleIndex))
                                 && FileOperations.Check(SyncIndexReader.Invoke(staleIndex)))
                             {
-                                Probe110.Invoke(FileSync.logger, StringTable2.Get(309589), SourceFolder, (object)destinationChanged, (object)noPreviousDestination);
+                                Probe110.Invoke(FileSync.logger, StringTable2.Get(309589), SourceFolder, destinationChanged, noPreviousDestination);
                                 Context.Owner.RegisterSyncIndex(staleIndex);
                             }
                         }

@@ -180,7 +180,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // Only the first view the service returns is read. Line items in other views
                     // are not synced.
                     long budgetViewId = budgetViews.First().Id;
-                    logger.Info(string.Format("Using budget view {0} ({1})", budgetViews.First().Name, (object)budgetViewId));
+                    logger.Info(string.Format("Using budget view {0} ({1})", budgetViews.First().Name, budgetViewId));
 
                     foreach (BudgetLineItem lineItem in procoreConnection.Connection.Organisations.ListMembers(projectId, budgetViewId).ToList())
                     {

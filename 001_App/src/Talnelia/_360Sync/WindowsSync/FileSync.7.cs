@@ -145,7 +145,7 @@ namespace Talnelia._360Sync.WindowsSync
           if (parent != null)
           {
             GreenMarker.Call(ref parentId, Marker92.Invoke(parent));
-            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12328), pathInfo.extension, (object) parentId));
+            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12328), pathInfo.extension, parentId));
           }
           else
           {
@@ -167,10 +167,10 @@ namespace Talnelia._360Sync.WindowsSync
             // Adding the new entry to the cached list keeps later lookups in this call from
             // creating the same parent twice.
             ListAppender.Invoke(comments, created);
-            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12504), pathInfo.extension, (object) parentId));
+            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12504), pathInfo.extension, parentId));
           }
         }
-        UploadPolicySentinel.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.endName, (object) parentId));
+        UploadPolicySentinel.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.endName, parentId));
         // When parentName is null the leaf name is used for both name arguments.
         folderId = Marker92.Invoke(FolderQueryFactory.Invoke(connection).Organisations.AddComment(containerId, leafName, parentName ?? leafName, parentId));
       }
