@@ -28,18 +28,18 @@ namespace Talnelia._360Sync.Platform
                 // issue type is written into it. A later subtype with the same key overwrites an
                 // earlier one, so the last issue type listed decides the label.
                 Dictionary<string, string> subtypeLabels = SharedHolder017.Call();
-                List<IssueType2>.Enumerator enumerator = SharedHolder19.Invoke(forgeIssues);
+                List<IssueType2>.Enumerator issueTypeEnumerator = SharedHolder19.Invoke(forgeIssues);
                 try
                 {
-                    while (EnumeratorStepper.Call(ref enumerator))
+                    while (EnumeratorStepper.Call(ref issueTypeEnumerator))
                     {
-                        IssueType2 issueType = SingletonHolder0774.Call(ref enumerator);
-                        List<IssueSubtype>.Enumerator enumerator2 = SubtypeEnumeratorSource.Invoke(Sentinel1112.Invoke(issueType));
+                        IssueType2 issueType = SingletonHolder0774.Call(ref issueTypeEnumerator);
+                        List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorSource.Invoke(Sentinel1112.Invoke(issueType));
                         try
                         {
-                            while (LayerMask.Call(ref enumerator2))
+                            while (LayerMask.Call(ref subtypeEnumerator))
                             {
-                                IssueSubtype subtype = DateFormatter2.Call(ref enumerator2);
+                                IssueSubtype subtype = DateFormatter2.Call(ref subtypeEnumerator);
                                 // The label combines the parent type's text, a separator and the
                                 // subtype's own text. When the issue type's flag is true the
                                 // suffix is an empty string; otherwise a fixed suffix is appended.
@@ -50,13 +50,13 @@ namespace Talnelia._360Sync.Platform
                         {
                             // The inner enumerator is disposed after each issue type, even when
                             // building a label throws.
-                            enumerator2.Dispose();
+                            subtypeEnumerator.Dispose();
                         }
                     }
                 }
                 finally
                 {
-                    enumerator.Dispose();
+                    issueTypeEnumerator.Dispose();
                 }
                 // Assignees are sorted by key, so the order the list shows does not follow the
                 // display names.
