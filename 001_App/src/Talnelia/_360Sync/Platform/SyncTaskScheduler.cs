@@ -328,17 +328,17 @@ namespace Talnelia._360Sync.Platform
         }
 
         /// <summary>
-        /// Steps from t1 in increments of t and returns the first slot before t2 that is not in e.
-        /// With t1 = 9:00, t = 30 minutes and e = {9:00}, the result is 9:30. Returns
-        /// DateTime.MaxValue when every slot is taken. t must be positive, or the loop never
+        /// Steps from start in increments of interval and returns the first slot before end that is not in takenSlots.
+        /// With start = 9:00, interval = 30 minutes and takenSlots = {9:00}, the result is 9:30. Returns
+        /// DateTime.MaxValue when every slot is taken. interval must be positive, or the loop never
         /// advances.
         /// </summary>
-        private static DateTime GetNextRunTime(DateTime t1, DateTime t2, List<DateTime> e, TimeSpan t)
+        private static DateTime GetNextRunTime(DateTime start, DateTime end, List<DateTime> takenSlots, TimeSpan interval)
         {
-            for (DateTime t0 = t1; t0 < t2; t0 = t0.Add(t))
+            for (DateTime slot = start; slot < end; slot = slot.Add(interval))
             {
-                if (!e.Any(e0 => e0.Equals(t0)))
-                    return t0;
+                if (!takenSlots.Any(taken => taken.Equals(slot)))
+                    return slot;
             }
 
             return DateTime.MaxValue;
