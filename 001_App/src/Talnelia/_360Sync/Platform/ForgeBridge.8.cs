@@ -27,12 +27,12 @@ namespace Talnelia._360Sync.Platform
                     .OrderBy(DelegateCache.ItemNameSelector ?? (DelegateCache.ItemNameSelector = DelegateCache.Instance.ItemNameOf))
                     .ToList();
 
-                Func<ForgeItem, string> idSelector = DelegateCache.ItemIdSelector ?? (DelegateCache.ItemIdSelector = DelegateCache.Instance.ItemIdOf);
+                Func<ForgeItem, string> labelSelector = DelegateCache.ItemLabelSelector ?? (DelegateCache.ItemLabelSelector = DelegateCache.Instance.ItemLabelOf);
 
-                // Groups are formed by the id selector, and only groups with more than one item
+                // Groups are formed by the label selector, and only groups with more than one item
                 // contribute their key to the set of names that need a distinguishing label.
                 string[] duplicateNames = items
-                    .GroupBy(idSelector)
+                    .GroupBy(labelSelector)
                     .Where(DelegateCache.GroupHasMultipleItems ?? (DelegateCache.GroupHasMultipleItems = DelegateCache.Instance.HasMultipleItems))
                     .Select(DelegateCache.GroupKeySelector ?? (DelegateCache.GroupKeySelector = DelegateCache.Instance.GroupNameOf))
                     .ToArray();
@@ -124,7 +124,7 @@ namespace Talnelia._360Sync.Platform
                 int success = FeatureFlags.Get(79920);
                 List<ForgeProject> projects = SharedHolder54.Invoke(request);
 
-                Func<ForgeProject, string> sortKey = DelegateCache.ProjectNameSelector ?? (DelegateCache.ProjectNameSelector = DelegateCache.Instance.ProjectIdOf);
+                Func<ForgeProject, string> sortKey = DelegateCache.ProjectNameSelector ?? (DelegateCache.ProjectNameSelector = DelegateCache.Instance.ProjectNameOf);
 
                 // Projects are sorted by the selector before being converted, so callers receive
                 // them in a stable order.

@@ -134,7 +134,7 @@ namespace Talnelia._360Sync.Platform
             public static readonly DelegateCache Instance = new DelegateCache();
 
             public static Func<ForgeItem, string> ItemNameSelector;
-            public static Func<ForgeItem, string> ItemIdSelector;
+            public static Func<ForgeItem, string> ItemLabelSelector;
             public static Func<ForgeItem, string> ItemKeySelector;
             public static Func<IGrouping<string, ForgeItem>, bool> GroupHasMultipleItems;
             public static Func<IGrouping<string, ForgeItem>, string> GroupKeySelector;
@@ -166,7 +166,7 @@ namespace Talnelia._360Sync.Platform
             /// <summary>
             /// Hubs are grouped by their label to find labels more than one hub shares.
             /// </summary>
-            internal string ItemIdOf(ForgeItem item) => GetFolderAttributeText(item);
+            internal string ItemLabelOf(ForgeItem item) => GetFolderAttributeText(item);
 
             internal string ItemKeyOf(ForgeItem item) => item.Id;
 
@@ -176,7 +176,7 @@ namespace Talnelia._360Sync.Platform
 
             internal Pair<string, string> ToStringPair(KeyValuePair<string, ForgeItem> entry) => new Pair<string, string>(entry.Value.Id, entry.Key);
 
-            internal string ProjectIdOf(ForgeProject project) => project.Name;
+            internal string ProjectNameOf(ForgeProject project) => project.Name;
 
             internal PlatformItem<string, string, ProjectPlatform> ToProjectPlatform(ForgeProject project) => new PlatformItem<string, string, ProjectPlatform>(project.Id, project.Name, project.PlatformType);
 
