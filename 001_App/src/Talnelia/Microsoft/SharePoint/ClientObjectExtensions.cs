@@ -21,7 +21,7 @@ namespace Talnelia.Microsoft.SharePoint
 
         public static bool IsHidden(this Folder folder) => folder.IsSystemFolder();
 
-        public static bool IsLoaded(this Folder folder) => folder.Exists;
+        public static bool FolderExists(this Folder folder) => folder.Exists;
 
         public static bool IsCheckedOut(this global::Microsoft.SharePoint.Client.File file) => file.CheckOutType != CheckOutType.None;
 

@@ -240,7 +240,7 @@ namespace Talnelia._360Sync.Platform
             var folders = prejectFolder.OrderBy(
                 row => row.Name
             ).Where(
-                row => (input.SelectedFolderId == null || row.IsLoaded()) && !row.IsHidden()
+                row => (input.SelectedFolderId == null || row.FolderExists()) && !row.IsHidden()
             ).Select(
                 row => new
                 {
