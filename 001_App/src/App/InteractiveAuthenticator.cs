@@ -140,7 +140,7 @@ namespace App
 					locked = TryLock(mutex, timeout, logger);
 					if (!locked)
 					{
-						throw LockExceptionFactory.Invoke(InstanceHolder1199.Invoke(StringTable.Get(280047), (object)SingletonHolder0228.Invoke(ref timeout)));
+						throw LockExceptionFactory.Invoke(InstanceHolder1199.Invoke(StringTable.Get(280047), SingletonHolder0228.Invoke(ref timeout)));
 					}
 					// With no provider, the refresh step is skipped unless DefaultPath.Value
 					// passes the InstanceHolder0527 check.

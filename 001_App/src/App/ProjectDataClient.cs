@@ -66,7 +66,7 @@ namespace App
             object value = null;
             while (hasMore)
             {
-                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), InstanceHolder06310.GetProjectId(folder), FjordHaven.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), (object)page)), null, null, null, FeatureFlags.Get(70164) != 0);
+                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), InstanceHolder06310.GetProjectId(folder), FjordHaven.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70168) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.TryGetValue(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(responseText), StringTable2.Get(267597), ref value);

@@ -102,7 +102,7 @@ namespace App
 			
 			// The query is passed as a delegate, so ExecuteQuery decides when it runs. The second
 			// argument is built from the list id, so that id goes along with the call.
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunAllRowsQuery), InstanceHolder1199.Invoke(StringTable2.Get(285185), (object)local.ListId));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunAllRowsQuery), InstanceHolder1199.Invoke(StringTable2.Get(285185), local.ListId));
 			
 		}
 		
@@ -118,7 +118,7 @@ namespace App
 			
 			local.Owner = this;
 			
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunChildQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), (object)local.Key));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunChildQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), local.Key));
 			
 		}
 		
@@ -136,7 +136,7 @@ namespace App
 			
 			// The second argument here is built from the same string entry as the child-rows call;
 			// only the query kind sent differs.
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunDetailQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), (object)local.Key));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunDetailQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), local.Key));
 			
 		}
 		

@@ -93,7 +93,7 @@ namespace App
             int mag = 0;
             // Accepts any IConvertible numeric type; the invariant culture governs only the
             // conversion, not the output.
-            double adjustedSize = Convert.ToDouble((object)size, CultureInfo.InvariantCulture);
+            double adjustedSize = Convert.ToDouble(size, CultureInfo.InvariantCulture);
 
             // Negative sizes are shown as "0 bytes".
             if (adjustedSize < 0)

@@ -265,7 +265,7 @@ namespace App
 
         private static RalnoTo.SdkResult SaveAndReturnResult(RalnoTo.SdkDocumentContainer thisDocContainer)
         {
-            return Common.TryWithErrors(thisDocContainer.Save, "Failed to save changes to document container, DocumentContainerName: " + thisDocContainer.Name + string.Format(", ParentId: {0}", (object)thisDocContainer.ParentID));
+            return Common.TryWithErrors(thisDocContainer.Save, "Failed to save changes to document container, DocumentContainerName: " + thisDocContainer.Name + string.Format(", ParentId: {0}", thisDocContainer.ParentID));
         }
 
         private QueryRow GetProjectFolderAssociation(Guid DocumentGuid, bool IncludeContainerAssociatedWithProject = false)
@@ -297,7 +297,7 @@ namespace App
         {
             // GetDocumentContainer returns null on failure, so a missing container throws a
             // NullReferenceException here instead of returning false.
-            return Common.TryWithErrors(GetDocumentContainer(DocumentContainerGuid).Delete, string.Format("Failed to delete document container {0}", (object)DocumentContainerGuid)).Success;
+            return Common.TryWithErrors(GetDocumentContainer(DocumentContainerGuid).Delete, string.Format("Failed to delete document container {0}", DocumentContainerGuid)).Success;
         }
 
         public IEnumerable<RalnoTo.DocumentService.DocumentInfo> GetDocuments(Guid ParentDocumentGuid)
@@ -370,7 +370,7 @@ namespace App
                 // Failures here are passed to TryWithErrors and are not rethrown, so when the
                 // create fails LatestRevisionId keeps its value from the constructor and the
                 // upload below is sent to that revision.
-                RalnoTo.SdkResult AttemptToCreateResults = Common.TryWithErrors(() => RunDocumentOperations(new List<RalnoTo.DocumentService.DocumentInfo> { documentInfo }, Token, DocumentGuid)[0], string.Format("Attempted to update a document but failed: {0} ({1})", TransmittalNumber, (object)DocumentGuid));
+                RalnoTo.SdkResult AttemptToCreateResults = Common.TryWithErrors(() => RunDocumentOperations(new List<RalnoTo.DocumentService.DocumentInfo> { documentInfo }, Token, DocumentGuid)[0], string.Format("Attempted to update a document but failed: {0} ({1})", TransmittalNumber, DocumentGuid));
                 // RunDocumentOperations writes the new ids back into documentInfo on success,
                 // which is why this line reads the revision id from documentInfo and not from the
                 // result.
@@ -379,7 +379,7 @@ namespace App
             }
 
             // The last argument is always true, for new and existing documents alike.
-            RalnoTo.SdkResult PrimarySdkDocumentResult = Common.TryWithErrors(() => AttemptToUpdateDocument(documentInfo, RevisionGuid, Filename, true), string.Format("Attempted to update a document but failed: {0} ({1})", TransmittalNumber, (object)DocumentGuid));
+            RalnoTo.SdkResult PrimarySdkDocumentResult = Common.TryWithErrors(() => AttemptToUpdateDocument(documentInfo, RevisionGuid, Filename, true), string.Format("Attempted to update a document but failed: {0} ({1})", TransmittalNumber, DocumentGuid));
 
             return documentInfo;
         }
@@ -496,7 +496,7 @@ namespace App
             if (Results.Count > 0)
             {
                 if (!Results[0].Success)
-                    throw new Exception(string.Format("Failed to create a new revision for document {0}: {1}", (object)DocumentGuid, Results[0].Message));
+                    throw new Exception(string.Format("Failed to create a new revision for document {0}: {1}", DocumentGuid, Results[0].Message));
             }
             return Results;
         }
