@@ -63,9 +63,9 @@ namespace App
             string c = StringTable.Get(5292);
             object[] obj = ArrayFactory.Create(ConstantTable.Get(2068));
             // A null field is passed on as a null format argument.
-            obj[ConstantTable.Get(2072)] = (object)_index != null ? _index.ToString() : null;
-            obj[ConstantTable.Get(2076)] = (object)_key != null ? _key.ToString() : null;
-            return SharedHolder1122.Format((IFormatProvider)null, c, obj);
+            obj[ConstantTable.Get(2072)] = _index != null ? _index.ToString() : null;
+            obj[ConstantTable.Get(2076)] = _key != null ? _key.ToString() : null;
+            return SharedHolder1122.Format(null, c, obj);
         }
     }
 }

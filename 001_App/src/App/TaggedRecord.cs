@@ -92,12 +92,12 @@ namespace App
             string c = StringTable.Get(5090);
             object[] obj = ArrayFactory.Create(ConstantTable.Get(2024));
             // Null fields go into the argument array as null rather than throwing.
-            obj[ConstantTable.Get(2028)] = (object)_version != null ? _version.ToString() : null;
-            obj[ConstantTable.Get(2032)] = (object)_sourceFileName != null ? _sourceFileName.ToString() : null;
-            obj[ConstantTable.Get(2036)] = (object)_description != null ? _description.ToString() : null;
-            obj[ConstantTable.Get(2040)] = (object)_revision != null ? _revision.ToString() : null;
-            obj[ConstantTable.Get(2044)] = (object)_customAttributes != null ? _customAttributes.ToString() : null;
-            return SharedHolder1122.Format((IFormatProvider)null, c, obj);
+            obj[ConstantTable.Get(2028)] = _version != null ? _version.ToString() : null;
+            obj[ConstantTable.Get(2032)] = _sourceFileName != null ? _sourceFileName.ToString() : null;
+            obj[ConstantTable.Get(2036)] = _description != null ? _description.ToString() : null;
+            obj[ConstantTable.Get(2040)] = _revision != null ? _revision.ToString() : null;
+            obj[ConstantTable.Get(2044)] = _customAttributes != null ? _customAttributes.ToString() : null;
+            return SharedHolder1122.Format(null, c, obj);
         }
     }
 }
