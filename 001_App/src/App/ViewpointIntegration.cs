@@ -387,7 +387,7 @@ namespace App
 				return null;
 			}
 			var file = rev.Files?.FirstOrDefault(z => z.PrimaryFile);
-			return (file == null ? (long?)null : file.SizeInBytes);
+			return (file == null ? null : file.SizeInBytes);
 		}
 		#endregion
 

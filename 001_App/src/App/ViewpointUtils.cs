@@ -69,12 +69,12 @@ namespace App
         /// The folder a folder sits in; null for a folder directly under its project, site or
         /// enterprise.
         /// </summary>
-        internal static Guid? ParentDocumentSetID(this SdkDocumentContainer container) => container.ParentType == RalnoTo.DocumentContainerService.DocumentContainerParentType.DOCUMENTFOLDER ? container.ParentID : (Guid?)null;
+        internal static Guid? ParentDocumentSetID(this SdkDocumentContainer container) => container.ParentType == RalnoTo.DocumentContainerService.DocumentContainerParentType.DOCUMENTFOLDER ? container.ParentID : null;
 
         /// <summary>
         /// The project a subproject sits in; null for a project directly under its site.
         /// </summary>
-        internal static Guid? ParentProjectID(this SdkProject project) => project.ParentType == RalnoTo.ProjectService.ProjectParentType.PROJECT ? project.ParentID : (Guid?)null;
+        internal static Guid? ParentProjectID(this SdkProject project) => project.ParentType == RalnoTo.ProjectService.ProjectParentType.PROJECT ? project.ParentID : null;
     }
 
     /// <summary>
