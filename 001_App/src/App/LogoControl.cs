@@ -191,7 +191,7 @@ namespace App
 
         public static Control CreateBrandControl(this Brand brand)
         {
-            Control control = (int)brand != FeatureFlags.Get(44156) && (int)brand == FeatureFlags.Get(44160) ? (Control)new SecondaryLogoControl() : new LogoControl();
+            Control control = (int)brand != FeatureFlags.Get(44156) && (int)brand == FeatureFlags.Get(44160) ? new SecondaryLogoControl() : new LogoControl();
             DockAccessor.Invoke(control, (DockStyle)FeatureFlags.Get(44164));
             return control;
         }
@@ -208,17 +208,17 @@ namespace App
 
         public static Image GetBrandImage(this Brand brand)
         {
-            return (int)brand != FeatureFlags.Get(44176) && (int)brand == FeatureFlags.Get(44180) ? (Image)InstanceHolder03310.Call() : DefaultBrandImageSource.Call();
+            return (int)brand != FeatureFlags.Get(44176) && (int)brand == FeatureFlags.Get(44180) ? InstanceHolder03310.Call() : DefaultBrandImageSource.Call();
         }
 
         public static Icon GetBrandIcon(this Brand brand)
         {
-            return (int)brand != FeatureFlags.Get(44184) && (int)brand == FeatureFlags.Get(44188) ? (Icon)SingletonHolder652.Call() : InstanceHolder1006.Call();
+            return (int)brand != FeatureFlags.Get(44184) && (int)brand == FeatureFlags.Get(44188) ? SingletonHolder652.Call() : InstanceHolder1006.Call();
         }
 
         public static Image GetBrandBanner(this Brand brand)
         {
-            return (int)brand != FeatureFlags.Get(44192) && (int)brand == FeatureFlags.Get(44196) ? (Image)InstanceHolder0639.Call() : DefaultBrandBannerSource.Call();
+            return (int)brand != FeatureFlags.Get(44192) && (int)brand == FeatureFlags.Get(44196) ? InstanceHolder0639.Call() : DefaultBrandBannerSource.Call();
         }
 
         public static Color GetBrandColor(this Brand brand)
