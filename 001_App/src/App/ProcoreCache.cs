@@ -36,7 +36,7 @@ namespace App
         public void Connect()
         {
             // 1048576 bytes per MB, so 3145728 logs as 3.
-            _syncLogger.DebugFormat("Memory Used in MB: {0}", (_procoreConfig.MemoryUsage / (long)1048576));
+            _syncLogger.DebugFormat("Memory Used in MB: {0}", (_procoreConfig.MemoryUsage / 1048576));
         }
 
         public void RenamePaths(Func<string, string> converter)

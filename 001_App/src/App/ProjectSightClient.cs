@@ -202,12 +202,12 @@ namespace App
             {
                 // Items that are not JObject are silently dropped by OfType, so an unexpected
                 // response shape gives an empty result rather than an error.
-                return from token in items.OfType<JObject>().Select((JObject json) => ((JToken)json).ToObject<ProjectInfo>()).AsEnumerable()
+                return from token in items.OfType<JObject>().Select((JObject json) => json.ToObject<ProjectInfo>()).AsEnumerable()
                        select ToConnectionSummary(token);
             }
             // Non-ProjectSight responses are read as ProjectInfo3 and become portfolio-type
             // entries.
-            return from token in items.OfType<JObject>().Select((JObject json) => ((JToken)json).ToObject<ProjectInfo3>()).AsEnumerable()
+            return from token in items.OfType<JObject>().Select((JObject json) => json.ToObject<ProjectInfo3>()).AsEnumerable()
                    select ToConnectionSummary(token);
         }
 

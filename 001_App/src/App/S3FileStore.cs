@@ -83,7 +83,7 @@ namespace App
                 return result;
             }
 
-            var listing = (ListingResult)Connection.ReadCached(path, BucketName);
+            var listing = Connection.ReadCached(path, BucketName);
 
             if (listing != null)
                 folderCache[path] = listing;

@@ -274,7 +274,7 @@ namespace App
             // OR-ing them: Sunday (1) plus Monday (2) gives 3. Every checked item must be a
             // DaysOfTheWeek name, or Enum.Parse throws.
             trigger.DaysOfWeek = (DaysOfTheWeek)(short)this.checkedListBoxDays.CheckedItems.Cast<string>()
-                                                               .Sum(day => (int)(short)(DaysOfTheWeek)Enum.Parse(typeof(DaysOfTheWeek), day));
+                                                               .Sum(day => (short)(DaysOfTheWeek)Enum.Parse(typeof(DaysOfTheWeek), day));
             // Rebuilding the value from short date and short time strings in the current culture
             // drops seconds and milliseconds, so 14:37:22.5 becomes 14:37.
             trigger.StartBoundary = DateTime.Parse(this.StartDate.Date.ToShortDateString() + " " + this.StartDate.ToShortTimeString());
