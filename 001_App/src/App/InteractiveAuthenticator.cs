@@ -176,7 +176,7 @@ namespace App
 					}
 					if (mutex != null)
 					{
-						((IDisposable)mutex).Dispose();
+						mutex.Dispose();
 					}
 				}
 			}
@@ -189,7 +189,7 @@ namespace App
 			{
 				if (mutex != null)
 				{
-					((IDisposable)mutex).Dispose();
+					mutex.Dispose();
 				}
 			}
 		}
