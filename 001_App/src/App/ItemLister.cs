@@ -46,31 +46,31 @@ namespace App {
             settings.NullValueHandling = (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(71480);
             // The null handling comes from a flag, so whether unset fields such as
             // filter.createdBy are sent as nulls or left out depends on that flag.
-            string text = Newtonsoft.Json.JsonConvert.SerializeObject(t, settings);
-            PagedResult<T> page = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(httpWebRequest, text));
+            string requestJson = Newtonsoft.Json.JsonConvert.SerializeObject(t, settings);
+            PagedResult<T> page = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(httpWebRequest, requestJson));
             Pagination pagination = MeadowCanyon.Invoke(page.Pagination);
-            string text2;
+            string nextCursor;
             if (pagination == null) {
-                text2 = null;
+                nextCursor = null;
             } else {
                 CursorInfo links = LinkExtractor.Wrap(pagination);
                 if (links == null) {
-                    text2 = null;
+                    nextCursor = null;
                 } else {
-                    string text3 = SharedHolder1182.Wrap(links);
-                    if (text3 == null) {
-                        text2 = null;
+                    string nextLink = SharedHolder1182.Wrap(links);
+                    if (nextLink == null) {
+                        nextCursor = null;
                     } else {
-                        text2 = ServiceHolder077.Invoke(text3);
+                        nextCursor = ServiceHolder077.Invoke(nextLink);
                     }
                 }
             }
             // A page with no pagination, no links or no next link falls back to DefaultPath.Value,
             // which is also the cursor sent with the first request.
-            if (text2 == null) {
-                text2 = DefaultPath.Value;
+            if (nextCursor == null) {
+                nextCursor = DefaultPath.Value;
             }
-            string cursor = text2;
+            string cursor = nextCursor;
             // Results are appended in page order, so the overall order follows the server's
             // response to the sort keys.
             results.AddRange(page.Results);
@@ -92,31 +92,31 @@ namespace App {
                 t.cursorState = cursor;
                 Newtonsoft.Json.JsonSerializerSettings settings2 = SerializerSettingsFactory.Wrap();
                 settings2.NullValueHandling = (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(71492);
-                string text5 = Newtonsoft.Json.JsonConvert.SerializeObject(t, settings2);
-                PagedResult<T> page2 = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(httpWebRequest2, text5));
+                string nextRequestJson = Newtonsoft.Json.JsonConvert.SerializeObject(t, settings2);
+                PagedResult<T> page2 = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(httpWebRequest2, nextRequestJson));
                 // Same cursor extraction as for the first page; each null step along pagination,
                 // links and next link ends in the same fallback.
                 Pagination pagination2 = MeadowCanyon.Invoke(page2.Pagination);
-                string text6;
+                string followingCursor;
                 if (pagination2 == null) {
-                    text6 = null;
+                    followingCursor = null;
                 } else {
                     CursorInfo links2 = LinkExtractor.Wrap(pagination2);
                     if (links2 == null) {
-                        text6 = null;
+                        followingCursor = null;
                     } else {
-                        string text7 = SharedHolder1182.Wrap(links2);
-                        if (text7 == null) {
-                            text6 = null;
+                        string followingLink = SharedHolder1182.Wrap(links2);
+                        if (followingLink == null) {
+                            followingCursor = null;
                         } else {
-                            text6 = ServiceHolder077.Invoke(text7);
+                            followingCursor = ServiceHolder077.Invoke(followingLink);
                         }
                     }
                 }
-                if (text6 == null) {
-                    text6 = DefaultPath.Value;
+                if (followingCursor == null) {
+                    followingCursor = DefaultPath.Value;
                 }
-                cursor = text6;
+                cursor = followingCursor;
                 results.AddRange(page2.Results);
             }
             return results;
@@ -127,8 +127,8 @@ namespace App {
         /// only the first page when firstPageOnly is set.
         /// </summary>
         public System.Collections.Generic.List<FileMetadata4> FetchItems(string resourceId, System.Collections.Generic.List<global::Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes> mediaTypes = null, bool firstPageOnly = false) {
-            string text = InstanceHolder1199.Wrap(StringTable2.Get(274174), resourceId);
-            return this.FetchPages<FileMetadata4>(text, mediaTypes, firstPageOnly).ToList<FileMetadata4>();
+            string url = InstanceHolder1199.Wrap(StringTable2.Get(274174), resourceId);
+            return this.FetchPages<FileMetadata4>(url, mediaTypes, firstPageOnly).ToList<FileMetadata4>();
         }
 
         /// <summary>
