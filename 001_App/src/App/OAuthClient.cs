@@ -358,50 +358,50 @@ namespace App
                 {
                     try
                     {
-						bool result2 = FeatureFlags.Get(64240) != 0;
+						bool lockTaken = FeatureFlags.Get(64240) != 0;
 						try
 						{
-							// The wait has a timeout. If it expires, result2 is false, nothing is
+							// The wait has a timeout. If it expires, lockTaken is false, nothing is
 							// refreshed, and the token stays at its initial value.
-							result2 = MutexWaiter.Call(mutex, ValueHolder65.Invoke(FeatureFlags.GetValue(64244)));
+							lockTaken = MutexWaiter.Call(mutex, ValueHolder65.Invoke(FeatureFlags.GetValue(64244)));
 						}
 						catch (AbandonedMutexException)
 						{
 							UploadPolicySentinel.Call(_logger, StringTable2.Get(237412));
-							result2 = FeatureFlags.Get(64252) != 0;
+							lockTaken = FeatureFlags.Get(64252) != 0;
 						}
-						if (result2)
+						if (lockTaken)
 						{
 							UploadPolicySentinel.Call(_logger, StringTable2.Get(237461));
 							try
 							{
 								// The refresh token is read inside the lock, so a token rotated by
 								// another process while this one waited is used.
-								string text = GetCurrentRefreshToken();
+								string currentRefreshToken = GetCurrentRefreshToken();
 								if (authenticatingWithSecretCode)
 								{
-									result = ExchangeToken(null, text);
+									result = ExchangeToken(null, currentRefreshToken);
 								}
 								else
 								{
 									// Only "***" or an empty string is logged, never the token
 									// itself.
-									UploadPolicySentinel.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237490), string.IsNullOrEmpty(text) ? string.Empty : "***"));
-									if (InstanceHolder0527.Invoke(text))
+									UploadPolicySentinel.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237490), string.IsNullOrEmpty(currentRefreshToken) ? string.Empty : "***"));
+									if (InstanceHolder0527.Invoke(currentRefreshToken))
 									{
 										throw SingletonHolder0942.Invoke(StringTable2.Get(220710));
 									}
 									if (_clientSecret == null)
 									{
-										// The fallback on the right of ?? is used only when text
+										// The fallback on the right of ?? is used only when currentRefreshToken
 										// is null.
-										result = ExchangeToken(null, text ?? SingletonHolder0088.Call(OxbowHolder.Invoke(this)));
+										result = ExchangeToken(null, currentRefreshToken ?? SingletonHolder0088.Call(OxbowHolder.Invoke(this)));
 									}
 									else
 									{
 										string grantType = StringTable2.Get(136197);
 										Dictionary<string, string> dictionary = SharedHolder017.Invoke();
-										DictionaryWriter2.Call(dictionary, StringTable2.Get(136197), text ?? SingletonHolder0088.Call(OxbowHolder.Invoke(this)));
+										DictionaryWriter2.Call(dictionary, StringTable2.Get(136197), currentRefreshToken ?? SingletonHolder0088.Call(OxbowHolder.Invoke(this)));
 										result = PostTokenRequest(grantType, dictionary);
 									}
 								}
