@@ -24,13 +24,13 @@ namespace App
 			var credentials = Newtonsoft.Json.JsonConvert.DeserializeObject<Talnelia._360Sync.Platform.AWSS3bCredentialsDto>(CredentialsJsonReader.Invoke(cloudSettings));
 			var newSettings = new Talnelia._360Sync.Platform.AWSS3ConnectionSettings();
 			InstanceHolder081.Invoke(newSettings, InstanceHolder0632.Invoke(cloudSettings));
-			AwsEmptyStringAssigner.Invoke(newSettings, InstanceHolder1129.Invoke(cloudSettings));
+			AwsDisplayNameSetter.Invoke(newSettings, InstanceHolder1129.Invoke(cloudSettings));
 			SelfHolder098.Invoke(newSettings, SingletonHolder1137.Invoke(cloudSettings));
-			AwsSecretEmptyAssigner.Invoke(newSettings, SingletonHolder68.Invoke(credentials));
+			AwsAccessKeySetter.Invoke(newSettings, SingletonHolder68.Invoke(credentials));
 			// The connection URL comes from a credential value plus two flag-driven switches, each
 			// on when its flag is nonzero.
 			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(SlotHolder120.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
-			AwsDisplayEmptyAssigner.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
+			AwsRegionSetter.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
 			StaticHolder021.Invoke(newSettings, InstanceHolder192.Invoke(credentials));
 			settings = newSettings;
 		}
@@ -97,9 +97,9 @@ namespace App
 			doNotAttemptReason = null;
 			// These settings values are copied into other fields first, so the checks below read
 			// them after the copy.
-			AwsSecretEmptyAssigner.Invoke(settings, InstanceHolder0226.Invoke(settings));
+			AwsAccessKeySetter.Invoke(settings, InstanceHolder0226.Invoke(settings));
 			Sentinel020.Invoke(settings, SingletonHolder022.Invoke(settings));
-			AwsDisplayEmptyAssigner.Invoke(settings, StaticHolder011.Invoke(settings));
+			AwsRegionSetter.Invoke(settings, StaticHolder011.Invoke(settings));
 
 			if (InstanceHolder0527.Call(InstanceHolder0226.Invoke(settings)))
 			{

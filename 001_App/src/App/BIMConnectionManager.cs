@@ -142,7 +142,7 @@ namespace App
             UploadTimerSentinel.Invoke(blobSettings, InstanceHolder0632.Invoke(settings));
             BlankStringAssigner.Invoke(blobSettings, InstanceHolder1129.Invoke(settings));
             InstanceHolder0668.Invoke(blobSettings, SingletonHolder1137.Invoke(settings));
-            EmptyStringAssigner.Invoke(blobSettings, dto == null ? null :
+            AzureConnectionStringSetter.Invoke(blobSettings, dto == null ? null :
                 Program.BuildConnectionUrl(CredentialsValueAccessor.Invoke(dto),
                     FeatureFlags.Get(19208) != 0, FeatureFlags.Get(19212) != 0));
             // The field is assigned only after every value is copied, so the readonly settings are

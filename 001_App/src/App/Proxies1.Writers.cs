@@ -33,19 +33,19 @@ namespace App
     }
 
     /// <summary>Sets the region of S3 settings.</summary>
-    internal sealed class AwsDisplayEmptyAssigner
+    internal sealed class AwsRegionSetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.AWSS3ConnectionSettings settings, string value) => settings.Region = value;
     }
 
     /// <summary>Sets the display name of S3 settings.</summary>
-    internal sealed class AwsEmptyStringAssigner
+    internal sealed class AwsDisplayNameSetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.AWSS3ConnectionSettings settings, string value) => settings.DisplayName = value;
     }
 
     /// <summary>Sets the access key of S3 settings.</summary>
-    internal sealed class AwsSecretEmptyAssigner
+    internal sealed class AwsAccessKeySetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.AWSS3ConnectionSettings settings, string value) => settings.AccessKey = value;
     }
@@ -360,7 +360,7 @@ namespace App
     }
 
     /// <summary>Sets the connection string of Azure Blob settings.</summary>
-    internal sealed class EmptyStringAssigner
+    internal sealed class AzureConnectionStringSetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.AzureBlobConnectionSettings settings, string value) => settings.ConnectionString = value;
     }
