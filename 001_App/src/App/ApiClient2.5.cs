@@ -25,7 +25,7 @@ namespace App
                 FetchAndSave(InstanceHolder1418.GetUrl(attachment), downloadPath);
                 // The download is written beside the target file under the attachment's own name,
                 // so it only needs relocating when that name differs from the requested path.
-                if (!StringContains.AreEqual(downloadPath, path, (StringComparison)FeatureFlags.Get(63564)))
+                if (!StringEquality.AreEqual(downloadPath, path, (StringComparison)FeatureFlags.Get(63564)))
                 {
                     string directory = Encodings.GetDirectoryName(path);
                     // The directory is created only when the path has one; a bare file name yields

@@ -19,7 +19,7 @@ namespace App
         // A null list falls back to PendingChangeDefault.Value, while a list with no Issue5
         // yields null and takes the flag-controlled result below.
         Issue5 a = b == null ? PendingChangeDefault.Value : b.OfType<Issue5>().FirstOrDefault();
-        return a != null ? StringContains.Invoke(ChangeNameReader.Call(a), this.Pattern, (StringComparison) FeatureFlags.Get(78292)) : FeatureFlags.Get(78296) != 0;
+        return a != null ? StringEquality.Invoke(ChangeNameReader.Call(a), this.Pattern, (StringComparison) FeatureFlags.Get(78292)) : FeatureFlags.Get(78296) != 0;
       }
     }
 
@@ -265,7 +265,7 @@ namespace App
 
       internal bool MatchesSyncName(string name)
       {
-        return StringContains.Invoke(name, VersionKeyReader.Call(this.Mapping), (StringComparison) FeatureFlags.Get(78372));
+        return StringEquality.Invoke(name, VersionKeyReader.Call(this.Mapping), (StringComparison) FeatureFlags.Get(78372));
       }
     }
 

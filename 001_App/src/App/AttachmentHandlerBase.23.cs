@@ -17,7 +17,7 @@ namespace App {
             internal bool MatchesOwner(UserIdentity user) {
                 // Casing and culture rules for the contains test come from a FeatureFlags value
                 // cast to StringComparison, not from this code.
-                return StringContains.Call(UserIdentityReader.Invoke(user), AttributeConverter.Invoke(OwnerProfileReader.Call(Owner)), (System.StringComparison)FeatureFlags.Get(78496));
+                return StringEquality.Call(UserIdentityReader.Invoke(user), AttributeConverter.Invoke(OwnerProfileReader.Call(Owner)), (System.StringComparison)FeatureFlags.Get(78496));
             }
         }
 
@@ -106,7 +106,7 @@ namespace App {
                 // VersionKeyReader is called twice, once for the null test and once for the
                 // comparison; with a null key the answer is a FeatureFlags value.
                 if (VersionKeyReader.Invoke(option) != null) {
-                    return StringContains.Call(VersionKeyReader.Invoke(option), Schemes.Invoke(InstanceHolder0528.Invoke(Contact)), (System.StringComparison)FeatureFlags.Get(78520));
+                    return StringEquality.Call(VersionKeyReader.Invoke(option), Schemes.Invoke(InstanceHolder0528.Invoke(Contact)), (System.StringComparison)FeatureFlags.Get(78520));
                 }
                 return FeatureFlags.Get(78524) != 0;
             }
@@ -120,7 +120,7 @@ namespace App {
             }
 
             internal bool MatchesText(User2 user) {
-                return StringContains.Call(SingletonHolder13610.Invoke(user), Text, (System.StringComparison)FeatureFlags.Get(78528));
+                return StringEquality.Call(SingletonHolder13610.Invoke(user), Text, (System.StringComparison)FeatureFlags.Get(78528));
             }
         }
 
@@ -330,7 +330,7 @@ namespace App {
             internal bool MatchesSecondary(Submittal2 file) {
                 // Tests whether the file's RootPathProvider value contains SecondaryValue, with
                 // the comparison mode taken from FeatureFlags.
-                return StringContains.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78552));
+                return StringEquality.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78552));
             }
         }
 
@@ -347,7 +347,7 @@ namespace App {
             }
 
             internal bool MatchesSecondaryValue(Submittal2 file) {
-                return StringContains.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78556));
+                return StringEquality.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78556));
             }
 
             /// <summary>
@@ -381,10 +381,10 @@ namespace App {
                     // The change's own OptionSet06 text is tried first, and the value held by
                     // Owner's IssueQueryBuilder is asked for only when that text does not contain
                     // Value.
-                    if (!StringContains.Call(OptionSet06.Invoke(change), Value, (System.StringComparison)FeatureFlags.Get(78560))) {
+                    if (!StringEquality.Call(OptionSet06.Invoke(change), Value, (System.StringComparison)FeatureFlags.Get(78560))) {
                         // GetFieldValue takes a nullable bool built from a FeatureFlags value, so
                         // it always receives true or false here, never null.
-                        return StringContains.Call(IssueQueryBuilder.Call(Owner).BuildFileName(change, new System.Nullable<bool>(FeatureFlags.Get(78564) != 0)), Value, (System.StringComparison)FeatureFlags.Get(78568));
+                        return StringEquality.Call(IssueQueryBuilder.Call(Owner).BuildFileName(change, new System.Nullable<bool>(FeatureFlags.Get(78564) != 0)), Value, (System.StringComparison)FeatureFlags.Get(78568));
                     }
                     return FeatureFlags.Get(78572) != 0;
                 }
@@ -403,7 +403,7 @@ namespace App {
             }
 
             internal bool MatchesName(Issue5 change) {
-                return StringContains.Call(OptionSet06.Invoke(change), Name3, (System.StringComparison)FeatureFlags.Get(78580));
+                return StringEquality.Call(OptionSet06.Invoke(change), Name3, (System.StringComparison)FeatureFlags.Get(78580));
             }
 
             internal bool MatchesNamePattern(CachedItem item) {

@@ -513,7 +513,7 @@ namespace App
             internal bool HasParameterType(UserIdentity identity)
             {
                 return
-                    StringContains.Invoke(
+                    StringEquality.Invoke(
                         IdentityNameReader.Call(identity),
                         this.ParameterTypeName,
                         (global::System.StringComparison)FeatureFlags.Get(78492));

@@ -129,7 +129,7 @@ namespace App
 
                         if (change == null
                             || InstanceHolder0527.Invoke(ChangeNameAccessor.Call(change))
-                            || !StringContains.Invoke(ChangeNameAccessor.Call(change), prefix, (StringComparison)ConstantTable.Get(13608)))
+                            || !StringEquality.Invoke(ChangeNameAccessor.Call(change), prefix, (StringComparison)ConstantTable.Get(13608)))
                         {
                             match = DefaultPath.Value;
                         }
@@ -167,7 +167,7 @@ namespace App
 
                             if (change != null)
                             {
-                                if (StringContains.Invoke(ChangeNameAccessor.Call(change), parsed.Pattern, (StringComparison)ConstantTable.Get(13640)))
+                                if (StringEquality.Invoke(ChangeNameAccessor.Call(change), parsed.Pattern, (StringComparison)ConstantTable.Get(13640)))
                                 {
                                     match = InstanceHolder0074.Call(EmberHaven.Call(candidates, ConstantTable.Get(13644)));
                                 }

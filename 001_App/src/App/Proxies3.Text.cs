@@ -53,7 +53,7 @@ namespace App
     }
 
     /// <summary>Whether two texts are equal under a comparison.</summary>
-    internal sealed class StringContains
+    internal sealed class StringEquality
     {
         internal static bool Call(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
 

@@ -259,7 +259,7 @@ namespace App
             // An existing child is found by comparing the normalized names for equality.
             FolderItem existing = parent == null
                 ? ConfigHolder2.Value
-                : ChildrenSelector.Call(parent).FirstOrDefault(child => StringContains.Call(InstanceHolder10610.Invoke(SentinelMarker075.Invoke(child)), InstanceHolder10610.Invoke(name), (StringComparison)FeatureFlags.Get(78596)));
+                : ChildrenSelector.Call(parent).FirstOrDefault(child => StringEquality.Call(InstanceHolder10610.Invoke(SentinelMarker075.Invoke(child)), InstanceHolder10610.Invoke(name), (StringComparison)FeatureFlags.Get(78596)));
 
             if (existing != null)
             {

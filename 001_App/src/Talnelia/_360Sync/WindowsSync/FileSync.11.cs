@@ -94,7 +94,7 @@ namespace Talnelia._360Sync.WindowsSync
                     string oldDescription = SingletonHolder0565.Invoke(existingContract) ?? "";
                     // The description is compared by equality. Any difference in the text counts
                     // as a change.
-                    if (!StringContains.Call(newDescription, oldDescription, (StringComparison)FeatureFlags.GetInt(3380)))
+                    if (!StringEquality.Call(newDescription, oldDescription, (StringComparison)FeatureFlags.GetInt(3380)))
                     {
                         // The report gets the payment description with HTML stripped, while the
                         // comparison above used the raw text. Markup-only differences can
@@ -112,7 +112,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // As with the description, an equality test decides whether the date changed.
                     // A null on either side becomes an empty string, so a missing date differs
                     // from a set one.
-                    if (!StringContains.Call(newFirstDate ?? "", oldFirstDate ?? "", (StringComparison)FeatureFlags.GetInt(3388)))
+                    if (!StringEquality.Call(newFirstDate ?? "", oldFirstDate ?? "", (StringComparison)FeatureFlags.GetInt(3388)))
                     {
                         SyncFlag23.Invoke(report, newFirstDate);
                         changed = FeatureFlags.GetInt(3392) != 0;
@@ -127,7 +127,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     string newSecondDate = FormatNullableDateValue(ParseNullableDate(SentinelMarker030.Invoke(payment)));
                     string oldSecondDate = FormatNullableDateValue(ContractDateProxy2.Invoke(existingContract));
-                    if (!StringContains.Call(newSecondDate ?? "", oldSecondDate ?? "", (StringComparison)FeatureFlags.GetInt(3420)))
+                    if (!StringEquality.Call(newSecondDate ?? "", oldSecondDate ?? "", (StringComparison)FeatureFlags.GetInt(3420)))
                     {
                         Sentinel64.Invoke(report, newSecondDate);
                         changed = FeatureFlags.GetInt(3424) != 0;
@@ -142,7 +142,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     string newThirdDate = FormatNullableDateValue(ParseNullableDate(Osprey.Invoke(payment)));
                     string oldThirdDate = FormatNullableDateValue(ValueHolder1222.Invoke(existingContract));
-                    if (!StringContains.Call(newThirdDate ?? "", oldThirdDate ?? "", (StringComparison)FeatureFlags.GetInt(3452)))
+                    if (!StringEquality.Call(newThirdDate ?? "", oldThirdDate ?? "", (StringComparison)FeatureFlags.GetInt(3452)))
                     {
                         SingletonHolder009.Invoke(report, newThirdDate);
                         changed = FeatureFlags.GetInt(3456) != 0;
@@ -157,7 +157,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     string newFourthDate = FormatNullableDateValue(ParseNullableDate(PaymentDateProxy.Invoke(payment)));
                     string oldFourthDate = FormatNullableDateValue(ContractDateProxy4.Invoke(existingContract));
-                    if (!StringContains.Call(newFourthDate ?? "", oldFourthDate ?? "", (StringComparison)FeatureFlags.GetInt(3484)))
+                    if (!StringEquality.Call(newFourthDate ?? "", oldFourthDate ?? "", (StringComparison)FeatureFlags.GetInt(3484)))
                     {
                         InstanceHolder1216.Invoke(report, newFourthDate);
                         changed = FeatureFlags.GetInt(3488) != 0;

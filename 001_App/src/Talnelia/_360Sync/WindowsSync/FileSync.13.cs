@@ -123,7 +123,7 @@ namespace Talnelia._360Sync.WindowsSync
                 string currentDescription = InstanceHolder1174.Invoke(existing) ?? "";
                 // This is a containment test, not an equality test. A new description that already
                 // contains the current one does not trigger a rewrite.
-                if (!StringContains.Call(newDescription, currentDescription, (StringComparison)FeatureFlags.GetInt(3644)))
+                if (!StringEquality.Call(newDescription, currentDescription, (StringComparison)FeatureFlags.GetInt(3644)))
                 {
                     DescriptionWriter.Invoke(changes, DescriptionReader.Invoke(lineItem));
                     changed = FeatureFlags.GetInt(3648) != 0;

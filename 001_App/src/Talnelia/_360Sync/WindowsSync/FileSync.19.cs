@@ -137,7 +137,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             // A difference between the current local hash and the stored source hash means the
             // local file changed since the last sync.
-            if (!StringContains.Matches(Lattice.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
+            if (!StringEquality.Matches(Lattice.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
             {
                 InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8044) != 0;
@@ -162,14 +162,14 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 // If the trimmed hashes differ but the destination hash matches destPath, the
                 // stored hash is overwritten with it, so the check below passes.
-                if (!StringContains.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8076)) && StringContains.Matches(destHash, destPath, (StringComparison)FeatureFlags.GetValue(8080)))
+                if (!StringEquality.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8076)) && StringEquality.Matches(destHash, destPath, (StringComparison)FeatureFlags.GetValue(8080)))
                 {
                     storedTargetHash = destHash;
                 }
             }
             // A mismatch here means the remote copy changed since the last sync; it is skipped
             // when the flag is set.
-            if (!StringContains.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8084)) && !skipRemoteHashCheck)
+            if (!StringEquality.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8084)) && !skipRemoteHashCheck)
             {
                 InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8088) != 0;
