@@ -30,9 +30,9 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			// When the status is not the first marker, the result depends only on whether it
 			// equals the second marker. When it is the first marker, a fixed configured result is
 			// returned.
-			if (!StringComparer.Invoke2(UploadHashSentinel.Invoke(action), StringTable.Get(311082)))
+			if (!StringComparer.Invoke2(WorkflowActionIdReader.Invoke(action), StringTable.Get(311082)))
 			{
-				return StringComparer.Invoke2(UploadHashSentinel.Invoke(action), StringTable.Get(311131));
+				return StringComparer.Invoke2(WorkflowActionIdReader.Invoke(action), StringTable.Get(311131));
 			}
 			return ConstantTable.Get(78196) != 0;
 		}
@@ -41,9 +41,9 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		{
 			// Uses the same branching as IsRemoved but reads its own configured constant, so the
 			// two may differ for the first marker.
-			if (!StringComparer.Invoke2(UploadHashSentinel.Invoke(action), StringTable.Get(311082)))
+			if (!StringComparer.Invoke2(WorkflowActionIdReader.Invoke(action), StringTable.Get(311082)))
 			{
-				return StringComparer.Invoke2(UploadHashSentinel.Invoke(action), StringTable.Get(311131));
+				return StringComparer.Invoke2(WorkflowActionIdReader.Invoke(action), StringTable.Get(311131));
 			}
 			return ConstantTable.Get(78200) != 0;
 		}
@@ -180,7 +180,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsCancelled(WorkflowAction action)
 		{
-			return StringComparer.Invoke2(UploadHashSentinel.Invoke(action), StringTable.Get(311170));
+			return StringComparer.Invoke2(WorkflowActionIdReader.Invoke(action), StringTable.Get(311170));
 		}
 
 		internal bool IsSynced(ForgeFolder2 response)
@@ -195,7 +195,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsInProgress(WorkflowAction action)
 		{
-			return StringComparer.Invoke2(UploadHashSentinel.Invoke(action), StringTable.Get(311026));
+			return StringComparer.Invoke2(WorkflowActionIdReader.Invoke(action), StringTable.Get(311026));
 		}
 
 		internal IEnumerable<SubmittalItem> GetSyncItems(Submittal2 submittal)

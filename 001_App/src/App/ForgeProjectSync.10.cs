@@ -102,7 +102,7 @@ namespace App
             index += ConstantTable.Get(71068);
             FlagWriter.Invoke(column, ConstantTable.Get(71072) != 0);
             CollapsedWriter.Invoke(column, ConstantTable.Get(71076) != 0);
-            SourceWriter.Invoke(column, HashTransformer.Invoke(importData));
+            SourceWriter.Invoke(column, RootCauseMapReader.Invoke(importData));
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270854), column);
 
             // These two columns exist only for BIM360 projects; on other platforms the index is

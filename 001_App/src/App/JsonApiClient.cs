@@ -180,7 +180,7 @@ namespace App
                 FileEntryName.Get(contact)
             );
 
-            List<ProductAccess> products = FieldListAccessor.Get(contact);
+            List<ProductAccess> products = ProductListReader.Get(contact);
 
             object productList;
             // With no product list, a shared placeholder value is sent instead of an empty list,

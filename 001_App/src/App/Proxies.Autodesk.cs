@@ -296,7 +296,7 @@ namespace App
     using Talnelia._360Sync.Platform;
 
     /// <summary>Hub of a new project.</summary>
-    internal sealed class AccountNameReader
+    internal sealed class HubIdReader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.HubId;
     }

@@ -599,7 +599,7 @@ namespace App
     }
 
     /// <summary>Products of a contact.</summary>
-    internal sealed class FieldListAccessor
+    internal sealed class ProductListReader
     {
         internal static List<ProductAccess> Get(Contact contact) => contact.Products;
     }

@@ -130,7 +130,7 @@ namespace App
     }
 
     /// <summary>Root causes of issue import data.</summary>
-    internal sealed class HashTransformer
+    internal sealed class RootCauseMapReader
     {
         internal static Dictionary<string, string> Invoke(ForgeImportData data) => data.RootCauses;
     }

@@ -895,13 +895,13 @@ namespace App
     }
 
     /// <summary>Error message of an upload reply.</summary>
-    internal sealed class UploadHistorySentinel
+    internal sealed class UploadErrorMessageReader
     {
         internal static string GetStatus(Talnelia.Seldedex.Dto.Document.DocUploadResponseWithCustomAttributes response) => response.ErrorMessage;
     }
 
     /// <summary>Id of a workflow action.</summary>
-    internal sealed class UploadHashSentinel
+    internal sealed class WorkflowActionIdReader
     {
         internal static string Invoke(WorkflowAction action) => action.Id;
     }

@@ -142,9 +142,9 @@ namespace App
             var deserialized = JsonConvert.DeserializeObject<Talnelia.Seldedex.Dto.Document.DocUploadResponseWithCustomAttributes>(results);
             // The same rule applies as in UploadDocument. A rejected upload throws and its
             // response is not returned.
-            if (!InstanceHolder0527.Check(UploadHistorySentinel.GetStatus(deserialized)))
+            if (!InstanceHolder0527.Check(UploadErrorMessageReader.GetStatus(deserialized)))
             {
-                throw SingletonHolder0942.Create(SingletonHolder0238.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, InstanceHolder14112.Get(deserialized)), StringTable.Get(218171), UploadHistorySentinel.GetStatus(deserialized)));
+                throw SingletonHolder0942.Create(SingletonHolder0238.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, InstanceHolder14112.Get(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
             }
             return deserialized;
         }

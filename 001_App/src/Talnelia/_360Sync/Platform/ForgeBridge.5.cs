@@ -97,7 +97,7 @@ namespace Talnelia._360Sync.Platform
             internal object Execute(DocumentClient3 client)
             {
                 string response = client.SendRequest(
-                    AccountNameReader.Invoke(Input),
+                    HubIdReader.Invoke(Input),
                     ProjectNameReader.Invoke(Input),
                     ProjectTypeValueReader.Invoke(LanternHolder.Invoke(Input)),
                     SingletonHolder0524.Invoke(Input),
