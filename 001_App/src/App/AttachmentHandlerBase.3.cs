@@ -152,7 +152,7 @@ namespace App
                             int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<Submittal2>(idContext.IsSameId));
                             if (index != FeatureFlags.Get(13528))
                             {
-                                DeviceFileListWriter.Call(InstanceHolder0652.Invoke(this), index, merged);
+                                ListItemReplacer.Call(InstanceHolder0652.Invoke(this), index, merged);
                             }
                             UploadPolicySentinel.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), RootPathProvider.Call(idContext.Id3)));
                         }
@@ -191,7 +191,7 @@ namespace App
                             int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<Submittal2>(pairContext.IsEquivalentId));
                             if (index != FeatureFlags.Get(13540))
                             {
-                                DeviceFileListWriter.Call(InstanceHolder0652.Invoke(this), index, remote);
+                                ListItemReplacer.Call(InstanceHolder0652.Invoke(this), index, remote);
                             }
 
                             // The mapping is looked up by the remote file name, so a missing

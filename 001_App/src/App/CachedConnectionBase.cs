@@ -20,7 +20,7 @@ namespace App
         {
             // Runs before the connection data is stored, so it must not depend on ConnectionData
             // being set.
-            ManagerRegistry.Call(this, connectionData);
+            ConnectionDataSetter.Call(this, connectionData);
             ValueHolder37.Invoke(this, SharedHolder1142.Invoke(connectionData));
         }
 

@@ -16,7 +16,7 @@ namespace App
             Marker80.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             SingletonHolder1214.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());
-            WarningList.Call(data, SharedHolder017.Invoke());
+            SubTypeMappingSetter.Call(data, SharedHolder017.Invoke());
             List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(SingletonHolder1266.Call(data));
             try
             {

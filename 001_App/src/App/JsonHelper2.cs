@@ -16,7 +16,7 @@ namespace App
             try
             {
                 JavaScriptSerializer serializer = InstanceHolder10410.Invoke();
-                ModuleRegistry.Call(serializer, ConstantTable.Get(74112));
+                MaxJsonLengthSetter.Call(serializer, ConstantTable.Get(74112));
                 JavaScriptSerializer deserializer = serializer;
                 result = deserializer.Deserialize<T>(json);
                 return ConstantTable.Get(74116) != 0;

@@ -25,7 +25,7 @@ namespace App
                 // A fresh serializer per call, configured before use; its setting from
                 // FeatureFlags applies to every call.
                 var serializer = InstanceHolder10410.Create();
-                ModuleRegistry.Configure(serializer, FeatureFlags.Get(63208));
+                MaxJsonLengthSetter.Configure(serializer, FeatureFlags.Get(63208));
                 var configuredSerializer = serializer;
                 // Any exception from configuring or deserializing is swallowed and reported
                 // through the return value instead.

@@ -127,7 +127,7 @@ namespace App
     }
 
     /// <summary>Sets the connection data of a file-sharing manager.</summary>
-    internal sealed class ManagerRegistry
+    internal sealed class ConnectionDataSetter
     {
         internal static void Call(CachedConnectionBase manager, ClientConfig config) => manager.ConnectionData = config;
     }

@@ -304,7 +304,7 @@ namespace App
     }
 
     /// <summary>Replaces the item at an index.</summary>
-    internal sealed class DeviceFileListWriter
+    internal sealed class ListItemReplacer
     {
         internal static void Call<T>(List<T> list, int index, T item) => list[index] = item;
     }

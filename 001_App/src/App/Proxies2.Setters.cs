@@ -279,7 +279,7 @@ namespace App
     }
 
     /// <summary>Sets the maximum JSON length of a serializer.</summary>
-    internal sealed class ModuleRegistry
+    internal sealed class MaxJsonLengthSetter
     {
         internal static void Call(JavaScriptSerializer serializer, int length) => serializer.MaxJsonLength = length;
 

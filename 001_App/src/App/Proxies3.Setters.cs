@@ -401,7 +401,7 @@ namespace App
     }
 
     /// <summary>Sets the subtype-to-type map of import data.</summary>
-    internal sealed class WarningList
+    internal sealed class SubTypeMappingSetter
     {
         internal static void Call(ForgeImportData data, Dictionary<string, string> map) => data.IssueSubTypeToTypeMapping = map;
     }
