@@ -7,6 +7,6 @@ public static class VaultVersionExtensions
     {
         // Formats the enum's underlying integer, so the member name plays no part.
         int value = (int)version;
-        return Counter.Format(ref value);
+        return NumberFormatter.Format(ref value);
     }
 }

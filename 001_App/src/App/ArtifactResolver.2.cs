@@ -151,7 +151,7 @@ namespace App
                                             attachments = InstanceHolder1148.Invoke();
                                         }
 
-                                        System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo>.Enumerator fileEnumerator = HistoryStack.Invoke(files);
+                                        System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo>.Enumerator fileEnumerator = DictionaryEnumeratorSource.Invoke(files);
                                         try
                                         {
                                             while (SingletonHolder0995.Invoke(ref fileEnumerator))

@@ -112,7 +112,7 @@ namespace App
                 FileEntry4 entry = new FileEntry4();
                 SingletonHolder1307.Invoke(entry, this.Builder.Owner.DecodeName(ResponseItemReader.Invoke(metadata)));
                 int score = ScoreCalculator.Invoke(metadata);
-                SharedHolder016.Invoke(entry, Counter.Call(ref score));
+                SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
                 ResourceLink link = OfflineQueue.Invoke(metadata);
                 string linkText;
                 // A missing link is written as DefaultPath.Value, so the entry never receives a
@@ -272,7 +272,7 @@ namespace App
                 FileEntry4 entry = new FileEntry4();
                 SingletonHolder1307.Invoke(entry, ResponseItemReader.Invoke(SingletonHolder592.Invoke(record)));
                 int score = ScoreCalculator.Invoke(SingletonHolder592.Invoke(record));
-                SharedHolder016.Invoke(entry, Counter.Call(ref score));
+                SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
                 ResourceLink link = OfflineQueue.Invoke(SingletonHolder592.Invoke(record));
                 string linkText;
                 if (link == null)

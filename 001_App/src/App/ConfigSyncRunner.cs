@@ -64,7 +64,7 @@ namespace App
             {
                 // Any failure while launching or tracking the vault sync is logged and swallowed,
                 // so RunSync never throws to its caller.
-                HashIndex.Invoke(Log, StringTable2.Get(51292), ex);
+                ErrorLogger.Invoke(Log, StringTable2.Get(51292), ex);
             }
         }
 
@@ -132,7 +132,7 @@ namespace App
             catch (Exception ex)
             {
                 // A failure here is only logged, and WriteConfigFile returns normally either way.
-                HashIndex.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), path5), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), path5), ex);
             }
         }
 
@@ -197,7 +197,7 @@ namespace App
             catch (Exception ex)
             {
                 // A failure here is only logged, and WriteIssueConfig returns normally either way.
-                HashIndex.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), path5), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), path5), ex);
             }
         }
 
@@ -211,7 +211,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                HashIndex.Invoke(Log, StringTable2.Get(52441), ex);
+                ErrorLogger.Invoke(Log, StringTable2.Get(52441), ex);
             }
         }
 
@@ -258,7 +258,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                HashIndex.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53067), path2), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53067), path2), ex);
             }
             UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53172), path2));
             return path2;
@@ -311,7 +311,7 @@ namespace App
                 // An upload failure is logged but never rethrown; callers see it through
                 // uploadFailed.
                 uploadFailed = true;
-                HashIndex.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(54087), path2), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(54087), path2), ex);
             }
         }
 

@@ -282,7 +282,7 @@ namespace App
                         // revision: the parsed value plus a configured step, so revision 3 with a
                         // step of 1 becomes 4.
                         num2 = parsedRevision + FeatureFlags.Get(18036);
-                        text2 = Counter.Call(ref num2);
+                        text2 = NumberFormatter.Call(ref num2);
                     }
                     else
                     {

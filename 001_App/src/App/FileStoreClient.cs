@@ -117,9 +117,9 @@ namespace App
                 var form = InstanceHolder243.Create();
                 FormPartAdder.Add(form, Sentinel064.Create(InstanceHolder0315.GetName(criteria)), StringTable2.Get(238316));
                 int flag = BoolToInt.Convert(InstanceHolder11411.Get(criteria));
-                FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238341));
+                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 flag = BoolToInt.Convert(FennelHolder.Get(criteria));
-                FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238398));
+                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238398));
                 long parentId = ParentIdReader.Get(criteria);
                 FormPartAdder.Add(form, Sentinel064.Create(ExpiryWrapper.ToText(ref parentId)), StringTable2.Get(238435));
                 TimeSpan? timeout = null;
@@ -343,7 +343,7 @@ namespace App
                 string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, projectId, fileId);
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238949));
+                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64348) != 0, timeout);
@@ -374,7 +374,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64352) != 0, timeout);
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238341));
+                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87728))
@@ -402,7 +402,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64356) != 0, timeout);
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238341));
+                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87732))
@@ -428,7 +428,7 @@ namespace App
                 string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
                 var form = InstanceHolder243.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238949));
+                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
 
                 var headers = SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
@@ -496,9 +496,9 @@ namespace App
                     var form = InstanceHolder243.Create();
                     FormPartAdder.Add(form, Sentinel064.Create(file.DisplayPath), StringTable2.Get(238634));
                     int flag = BoolToInt.Convert(InstanceHolder13211.Get(file));
-                    FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(238949));
+                    FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
                     flag = BoolToInt.Convert(ValueHolder115.Get(file));
-                    FormPartAdder.Add(form, Sentinel064.Create(Counter.ToText(ref flag)), StringTable2.Get(239846));
+                    FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(239846));
                     HttpHelpers.AddFile(ref form, StringTable2.Get(239879), stream, file.DisplayPath);
                     if (InstanceHolder0355.Get(file) != null)
                     {

@@ -103,7 +103,7 @@ namespace App
             // The timestamp is built from whole hours since a reference point, so two calls within
             // the same hour give the same timestamp and signature.
             int hours = GetHoursSinceReference();
-            string timestamp = Counter.Invoke(ref hours);
+            string timestamp = NumberFormatter.Invoke(ref hours);
             // The signature uses this same timestamp, which is also sent in the query, so both
             // must come from this one call.
             string signature = TransformText(ApiKeyGetter.Invoke(this), SlotHolder129.Invoke(this), timestamp);

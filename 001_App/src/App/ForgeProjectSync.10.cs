@@ -181,7 +181,7 @@ namespace App
                 {
                     // The counter is passed by reference and the value is advanced again after, so
                     // the next duplicate gets a later suffix.
-                    KeyedValueSetter.Invoke(field, SingletonHolder0849.Call(ItemKeyReader.Invoke(field), Counter.Call(ref num)));
+                    KeyedValueSetter.Invoke(field, SingletonHolder0849.Call(ItemKeyReader.Invoke(field), NumberFormatter.Call(ref num)));
                     num += ConstantTable.Get(71156);
                 }
                 // Records the (possibly renamed) key so later fields with the same name are caught

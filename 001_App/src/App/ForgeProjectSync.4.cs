@@ -78,7 +78,7 @@ namespace App
                                 string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(70540));
                                 parts[ConstantTable.Get(70544)] = StringTable.Get(269986);
                                 int itemNumber = SharedHolder52.Invoke(state.Target);
-                                parts[ConstantTable.Get(70548)] = Counter.Call(ref itemNumber);
+                                parts[ConstantTable.Get(70548)] = NumberFormatter.Call(ref itemNumber);
                                 parts[ConstantTable.Get(70552)] = StringTable.Get(270045);
                                 object attribute = AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                                 parts[ConstantTable.Get(70556)] = attribute == null ? null : ServiceHolder077.Invoke(attribute);
@@ -151,7 +151,7 @@ namespace App
                     {
                         string prefix = StringTable.Get(270299);
                         int itemNumber = SharedHolder52.Invoke(state.Target);
-                        string numberText = Counter.Call(ref itemNumber);
+                        string numberText = NumberFormatter.Call(ref itemNumber);
                         string separator = StringTable.Get(270045);
                         object attribute = AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                         // A missing attribute is logged with the default text, so the message can

@@ -78,7 +78,7 @@ namespace App
                                 string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(70688));
                                 parts[FeatureFlags.Get(70692)] = StringTable2.Get(269986);
                                 itemNumber = SharedHolder52.Run(filter.Target);
-                                parts[FeatureFlags.Get(70696)] = Counter.Invoke(ref itemNumber);
+                                parts[FeatureFlags.Get(70696)] = NumberFormatter.Invoke(ref itemNumber);
                                 parts[FeatureFlags.Get(70700)] = StringTable2.Get(270045);
                                 object title = PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                                 parts[FeatureFlags.Get(70704)] = title == null ? null : ServiceHolder077.Run(title);
@@ -128,7 +128,7 @@ namespace App
                     {
                         string prefix = StringTable2.Get(270299);
                         itemNumber = SharedHolder52.Run(filter.Target);
-                        string numberText = Counter.Invoke(ref itemNumber);
+                        string numberText = NumberFormatter.Invoke(ref itemNumber);
                         string separator = StringTable2.Get(270045);
                         object title = PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                         // A missing title is logged as DefaultPath.Default, whereas the skip

@@ -147,7 +147,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					// counter. That rewrite is not reset between issues.
 					if (ZoneIndex.Invoke(dictionary, ItemKeyReader.Invoke(row.Owner)))
 					{
-						KeyedValueSetter.Invoke(row.Owner, SingletonHolder0849.Call(ItemKeyReader.Invoke(row.Owner), Counter.Call(ref i)));
+						KeyedValueSetter.Invoke(row.Owner, SingletonHolder0849.Call(ItemKeyReader.Invoke(row.Owner), NumberFormatter.Call(ref i)));
 						i += FeatureFlags.Get(70896);
 					}
 					// The key is recorded after any rewrite, so a rewritten key can itself be

@@ -59,7 +59,7 @@ namespace App
             }
             if (includeChildren)
             {
-                InstanceHolder12913.Set(folder, StringListFactory.Create());
+                InstanceHolder12913.Set(folder, StorageItemListFactory.Create());
             }
             int page = FeatureFlags.Get(70156);
             bool hasMore = (byte)FeatureFlags.Get(70160) != 0;

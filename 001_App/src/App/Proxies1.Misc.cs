@@ -366,7 +366,7 @@ namespace App
     }
 
     /// <summary>Text of a number.</summary>
-    internal sealed class Counter
+    internal sealed class NumberFormatter
     {
         internal static string Format(ref int value) => value.ToString();
         internal static string Invoke(ref int value) => value.ToString();

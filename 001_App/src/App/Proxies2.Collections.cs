@@ -75,7 +75,7 @@ namespace App
     }
 
     /// <summary>Enumerator over a dictionary.</summary>
-    internal sealed class HistoryStack
+    internal sealed class DictionaryEnumeratorSource
     {
         internal static Dictionary<TKey, TValue>.Enumerator Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary) => dictionary.GetEnumerator();
     }

@@ -59,7 +59,7 @@ namespace App
     }
 
     /// <summary>Logs an error message with its exception.</summary>
-    internal sealed class HashIndex
+    internal sealed class ErrorLogger
     {
         internal static void Invoke(WelvaVia.Logging.Logger logger, string message, Exception ex) => logger.Error(message, ex);
     }

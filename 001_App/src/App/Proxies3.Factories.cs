@@ -96,7 +96,7 @@ namespace App
     }
 
     /// <summary>New empty folder item list.</summary>
-    internal sealed class StringListFactory
+    internal sealed class StorageItemListFactory
     {
         internal static List<StorageItem> Create() => new List<StorageItem>();
     }

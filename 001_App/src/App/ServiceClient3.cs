@@ -8,15 +8,15 @@ namespace App {
     /// </summary>
     public UploadTicket PostItem(string containerId, string itemId, int pageNumber, string filter, int pageSize)
     {
-      // Counter takes pageNumber by reference, so this call can change it before it is encoded.
-      var query = InstanceHolder1332.Format(StringTable2.Get(266636), ValueEncoder.Invoke(Counter.Invoke(ref pageNumber)), FeatureFlags.Get(70064));
+      // NumberFormatter takes pageNumber by reference, so this call can change it before it is encoded.
+      var query = InstanceHolder1332.Format(StringTable2.Get(266636), ValueEncoder.Invoke(NumberFormatter.Invoke(ref pageNumber)), FeatureFlags.Get(70064));
       if (!InstanceHolder0527.Invoke(filter))
       {
         var template = StringTable2.Get(266723);
         object[] args = ArrayFactory.Create(FeatureFlags.Get(70068));
-        // Counter runs on pageNumber again here, so a filtered query may carry a different page
+        // NumberFormatter runs on pageNumber again here, so a filtered query may carry a different page
         // number than the unfiltered one.
-        args[FeatureFlags.Get(70072)] = ValueEncoder.Invoke(Counter.Invoke(ref pageNumber));
+        args[FeatureFlags.Get(70072)] = ValueEncoder.Invoke(NumberFormatter.Invoke(ref pageNumber));
         args[FeatureFlags.Get(70076)] = FeatureFlags.Get(70080);
         args[FeatureFlags.Get(70084)] = ValueEncoder.Invoke(filter);
         args[FeatureFlags.Get(70088)] = pageSize;

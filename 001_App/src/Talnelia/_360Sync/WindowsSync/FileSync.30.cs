@@ -125,9 +125,9 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 string path = PathProvider2.Invoke(indexFile);
                 int number = SingletonHolder1102.Invoke(item);
-                // The number is passed by ref to Counter.Apply. Any change Apply makes lands in
+                // The number is passed by ref to NumberFormatter.Apply. Any change Apply makes lands in
                 // this local copy, not in the item.
-                return PathComparer.Apply(path, Counter.Apply(ref number), FeatureFlags.GetValue(77580) != 0);
+                return PathComparer.Apply(path, NumberFormatter.Apply(ref number), FeatureFlags.GetValue(77580) != 0);
             }
 
             internal bool MatchesIndexFile(PunchItem item)
@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 string path = PathProvider2.Invoke(indexFile);
                 int number = SingletonHolder0514.Invoke(issue);
-                return PathComparer.Apply(path, Counter.Apply(ref number), FeatureFlags.GetValue(77588) != 0);
+                return PathComparer.Apply(path, NumberFormatter.Apply(ref number), FeatureFlags.GetValue(77588) != 0);
             }
 
             internal bool MatchesIndexFileFrom(Issue4 issue)
