@@ -177,7 +177,7 @@ namespace App
             DictionaryWriter.Set(
                 requestBody,
                 StringTable2.Get(262565),
-                FileEntryName.Get(contact)
+                ContactEmailReader.Get(contact)
             );
 
             List<ProductAccess> products = ProductListReader.Get(contact);
@@ -248,12 +248,12 @@ namespace App
             );
 
             var postData = JsonSerializer3.Serialize(new ContactDetails<string, string, string, string, string, PhoneDetails, string>(
-                FileEntryName.Get(contact),
+                ContactEmailReader.Get(contact),
                 Marker68.Get(contact),
-                EntryGetFlags.Get(contact),
+                ContactLastNameReader.Get(contact),
                 InstanceHolder032.Get(contact),
-                EntryGetOwner.Get(contact),
-                ItemStreamOpener.Get(contact),
+                ContactCountryReader.Get(contact),
+                ContactPhoneReader.Get(contact),
                 InstanceHolder0743.Get(contact)
             ));
 

@@ -284,7 +284,7 @@ namespace App
 namespace App
 {
     /// <summary>Phone of a contact.</summary>
-    internal sealed class ItemStreamOpener
+    internal sealed class ContactPhoneReader
     {
         internal static PhoneDetails Get(Contact contact) => contact.Phone;
     }
@@ -314,13 +314,13 @@ namespace App
     }
 
     /// <summary>City of a new project.</summary>
-    internal sealed class TimezoneReader
+    internal sealed class ProjectCityReader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.City;
     }
 
     /// <summary>State or province of a new project.</summary>
-    internal sealed class CurrencyReader
+    internal sealed class ProjectStateOrProvinceReader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.StateOrProvince;
     }
@@ -332,7 +332,7 @@ namespace App
     }
 
     /// <summary>Country of a new project.</summary>
-    internal sealed class StartDateReader
+    internal sealed class ProjectCountryReader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.Country;
     }

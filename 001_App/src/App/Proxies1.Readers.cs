@@ -535,19 +535,19 @@ namespace App
     }
 
     /// <summary>Last name of a contact.</summary>
-    internal sealed class EntryGetFlags
+    internal sealed class ContactLastNameReader
     {
         internal static string Get(Contact contact) => contact.LastName;
     }
 
     /// <summary>Country of a contact.</summary>
-    internal sealed class EntryGetOwner
+    internal sealed class ContactCountryReader
     {
         internal static string Get(Contact contact) => contact.Country;
     }
 
     /// <summary>E-mail of a contact.</summary>
-    internal sealed class FileEntryName
+    internal sealed class ContactEmailReader
     {
         internal static string Get(Contact contact) => contact.Email;
     }

@@ -101,11 +101,11 @@ namespace Talnelia._360Sync.Platform
                     ProjectNameReader.Invoke(Input),
                     ProjectTypeValueReader.Invoke(LanternHolder.Invoke(Input)),
                     SingletonHolder0524.Invoke(Input),
-                    TimezoneReader.Invoke(Input),
-                    CurrencyReader.Invoke(Input),
+                    ProjectCityReader.Invoke(Input),
+                    ProjectStateOrProvinceReader.Invoke(Input),
                     OperationHolder02.Invoke(Input),
                     SingletonHolder023.Invoke(Input),
-                    StartDateReader.Invoke(Input),
+                    ProjectCountryReader.Invoke(Input),
                     HummockHolder.Invoke(Input));
                 // The success flag comes from configuration, not from the response; the raw
                 // response text is always passed back as the single error entry.
