@@ -142,7 +142,7 @@ namespace App
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
                 App.InstanceHolder1175.Invoke(projectFile, App.GraniteInlet.Invoke(submittal));
                 App.InstanceHolder1055.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
-                App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SecondDateGetter.Invoke(submittal)));
+                App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal)));
                 // The tag array's size and every slot index come from feature flags, so each index
                 // below must stay smaller than the flag-driven length or the assignment throws
                 // IndexOutOfRangeException.
@@ -198,7 +198,7 @@ namespace App
                 App.SingletonHolder40.Invoke(version, App.InstanceHolder712.Invoke(submittal));
                 App.VersionDateSetter.Invoke(
                     version,
-                    new System.DateTime?(App.SecondDateGetter.Invoke(submittal))
+                    new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal))
                 );
                 App.SingletonHolder0905.Invoke(version, App.FeatureFlags.Get(65292));
                 App.SingletonHolder0787.Invoke(

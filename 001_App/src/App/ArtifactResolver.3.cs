@@ -83,7 +83,7 @@ namespace App {
                 CreatedParameterBinder.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(log, RootPathProvider.Invoke(record));
                 InstanceHolder0986.Invoke(log, Probe028.Invoke(record));
-                long recordId = IdColumnReader.Invoke(record);
+                long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
                 // Looks the owner up in the loaded custom fields; unlike the refresh path, this
                 // one does not load them when empty.
@@ -219,7 +219,7 @@ namespace App {
                 date = InstanceHolder07.Invoke(record);
                 Weir.Invoke(updated, date.GetValueOrDefault(now));
                 DeletedParameterBinder.Invoke(updated, projectId);
-                long recordId = IdColumnReader.Invoke(record);
+                long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(updated, ExpiryWrapper.Get(ref recordId));
                 InstanceHolder03411.Invoke(updated, projectId);
                 date = SingletonHolder0823.Invoke(record);

@@ -66,7 +66,7 @@ namespace App
                 LongParameterBinder.Invoke(entry, SingletonHolder13310.Invoke(submittal));
                 InstanceHolder314.Invoke(entry, RootPathProvider.Invoke(submittal));
                 InstanceHolder0986.Invoke(entry, Probe028.Invoke(submittal));
-                var number = IdColumnReader.Invoke(submittal);
+                var number = SubmittalRevisionReader.Invoke(submittal);
                 SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));
                 InstanceHolder09211.Invoke(entry, DefaultPath.Value);
 

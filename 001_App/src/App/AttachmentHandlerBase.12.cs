@@ -175,7 +175,7 @@ namespace App
             ValueHolder1092.Invoke(file, Probe028.Invoke(scope.Name4));
             SingletonHolder0744.Invoke(file, InstanceHolder07.Invoke(scope.Name4));
             FileWriter4.Invoke(file, DriftSlot.Invoke(scope.Name4));
-            SingletonHolder0208.Invoke(file, IdColumnReader.Invoke(scope.Name4));
+            SingletonHolder0208.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
             Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
             ErrorSink.Invoke(file, RootPathProvider.Invoke(scope.Name4));
             SingletonHolder0148.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));

@@ -167,7 +167,7 @@ namespace App
                                                                     // This is reached only when every earlier check has
                                                                     // passed. The result depends on comparing the id
                                                                     // column with a configured value.
-                                                                    return IdColumnReader.Invoke(item) == FeatureFlags.Get(14776);
+                                                                    return SubmittalRevisionReader.Invoke(item) == FeatureFlags.Get(14776);
                                                                 }
                                                             }
                                                         }

@@ -218,7 +218,7 @@ namespace App
 			NullableDateTimeResetter.Clear(ref dtCreatedDate);
 			RangeSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
 			InstanceHolder1293.Set(newItem, SingletonHolder1138.Get(submittal));
-			GoldKeeper.Set(newItem, SubmittalCodeReader.Get(submittal));
+			GoldKeeper.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);
 			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
 

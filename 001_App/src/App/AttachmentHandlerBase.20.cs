@@ -140,17 +140,17 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal DateTime GetLastModified(Approver2 approver)
 		{
-			return LastModifiedAccessor.Invoke(approver);
+			return ApproverReturnedDateReader.Invoke(approver);
 		}
 
 		internal DateTime GetCreatedAt(Approver2 approver)
 		{
-			return CreatedAtAccessor.Invoke(approver);
+			return ApproverSentDateReader.Invoke(approver);
 		}
 
 		internal DateTime GetUpdatedAt(Approver2 approver)
 		{
-			return LastModifiedAccessor.Invoke(approver);
+			return ApproverReturnedDateReader.Invoke(approver);
 		}
 
 		internal DateTime? GetOptionalDate(Approver2 approver)
@@ -163,7 +163,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 				NullableDateTimeResetter.Clear(ref date);
 				return date;
 			}
-			return new DateTime?(CreatedAtAccessor.Invoke2(approver));
+			return new DateTime?(ApproverSentDateReader.Invoke2(approver));
 		}
 
 		internal bool IsFileType(ErrorDetail detail)

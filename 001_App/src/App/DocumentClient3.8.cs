@@ -91,7 +91,7 @@ namespace App
                 // The submittal's own display value is rewritten to prefix, separator and date
                 // before it is added as an entry. Later readers of the submittal see this changed
                 // value.
-                OperationHolder104.Invoke(submittal, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), DateColumnReader.Invoke(submittal)));
+                OperationHolder104.Invoke(submittal, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
                 UrnSlot.Invoke(submittal, StaticHolder006.Invoke(submittal));
                 List<object> list3 = SlotHolder070.Call();
                 ListAdder.Invoke(list3, submittal);
@@ -105,14 +105,14 @@ namespace App
                 {
                     string prefix = SingletonHolder13310.Invoke(submittal);
                     string separator = StringTable.Get(12706);
-                    string date = DateColumnReader.Invoke(submittal);
+                    string date = SubmittalTitleReader.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68960));
                     separators[ConstantTable.Get(68964)] = (char)ConstantTable.Get(68968);
                     title = SingletonHolder0238.Call(prefix, separator, IrisHaven.Invoke(date, separators));
                 }
                 else
                 {
-                    string date = DateColumnReader.Invoke(submittal);
+                    string date = SubmittalTitleReader.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68972));
                     separators[ConstantTable.Get(68976)] = (char)ConstantTable.Get(68980);
                     title = IrisHaven.Invoke(date, separators);
@@ -130,7 +130,7 @@ namespace App
             AppendFolderGroup(list4, list2, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
             ProjectFolder result = new ProjectFolder();
             BasilHolder.Invoke(result, SyncFlag93.Invoke(submittal));
-            OptionSet81.Invoke(result, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), DateColumnReader.Invoke(submittal)));
+            OptionSet81.Invoke(result, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
             GreenSignet.Invoke(result, list4);
             List<object> rootEntries = SlotHolder070.Call();
             ListAdder.Invoke(rootEntries, submittal);

@@ -196,13 +196,13 @@ namespace App
     }
 
     /// <summary>Priority of a submittal item.</summary>
-    internal sealed class ItemFieldReader
+    internal sealed class SubmittalPriorityReader
     {
         internal static string Read(Submittal2 submittal) => submittal.Priority;
     }
 
     /// <summary>Manager of a submittal item.</summary>
-    internal sealed class ItemLinkReader
+    internal sealed class SubmittalManagerReader
     {
         internal static string Read(Submittal2 submittal) => submittal.Manager;
     }

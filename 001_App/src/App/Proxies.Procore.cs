@@ -190,7 +190,7 @@ namespace App
     }
 
     /// <summary>Creation date of a submittal.</summary>
-    internal sealed class SecondDateGetter
+    internal sealed class SubmittalCreatedAtReader
     {
         internal static DateTime Invoke(Submittal submittal) => submittal.CreatedAt;
     }

@@ -329,7 +329,7 @@ namespace App
     }
 
     /// <summary>Sent date of a submittal approver.</summary>
-    internal sealed class CreatedAtAccessor
+    internal sealed class ApproverSentDateReader
     {
         internal static System.DateTime Invoke(Approver2 approver) => approver.SentDate;
         internal static System.DateTime Invoke2(Approver2 approver) => approver.SentDate;
@@ -400,7 +400,7 @@ namespace App
     }
 
     /// <summary>Title of a submittal.</summary>
-    internal sealed class DateColumnReader
+    internal sealed class SubmittalTitleReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.Title;
     }

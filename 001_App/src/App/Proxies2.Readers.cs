@@ -160,7 +160,7 @@ namespace App
     }
 
     /// <summary>Revision number of a submittal record.</summary>
-    internal sealed class IdColumnReader
+    internal sealed class SubmittalRevisionReader
     {
         internal static long Invoke(Submittal2 submittal) => submittal.Revision;
     }
@@ -436,7 +436,7 @@ namespace App
     }
 
     /// <summary>Returned date of a submittal approver.</summary>
-    internal sealed class LastModifiedAccessor
+    internal sealed class ApproverReturnedDateReader
     {
         internal static DateTime Invoke(Approver2 approver) => approver.ReturnedDate;
     }

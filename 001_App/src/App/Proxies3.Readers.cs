@@ -721,7 +721,7 @@ namespace App
     }
 
     /// <summary>Creator of a submittal.</summary>
-    internal sealed class SubmittalCodeReader
+    internal sealed class SubmittalCreatorReader
     {
         internal static string Get(Submittal2 submittal) => submittal.CreatedBy;
     }
