@@ -125,7 +125,7 @@ namespace App
 			// configured user name value; otherwise the method falls through to the failure path.
 			if (null != project)
 			{
-				if (FlagChecker.Invoke(StringConverter.Read(ProjectBaseUrlGetter.Read(project)), StringConverter.Read(StaticHolder036.Read(this.settings))))
+				if (FlagChecker.Invoke(StringConverter.Read(UserLoginReader.Read(project)), StringConverter.Read(StaticHolder036.Read(this.settings))))
 				{
 					// The project's company id is passed by reference to build the connection, so
 					// the connection is tied to the account's company.
@@ -161,7 +161,7 @@ namespace App
 			// hold values even when the later branch replaces them.
 			OperationHolder08.Invoke(
 				this, InstanceHolder0174.Read(settings));
-			ClientSecretSetter.Invoke(this, IntegrationBuilder.Build(Talnelia._360Sync.Platform.Program.BuildConnectionUrl(BaseUrlReader.Read(settings), FeatureFlags.Get(22800) != 0, FeatureFlags.Get(22804) != 0)));
+			ClientSecretSetter.Invoke(this, IntegrationBuilder.Build(Talnelia._360Sync.Platform.Program.BuildConnectionUrl(ClientSecretReader.Read(settings), FeatureFlags.Get(22800) != 0, FeatureFlags.Get(22804) != 0)));
 			InstanceHolder11012.Invoke(this, InstanceHolder532.Read(settings));
 			// When this setting is off, the values come from the integration's support data; if
 			// none is returned, an array of default size is used, and its entries are cast as they

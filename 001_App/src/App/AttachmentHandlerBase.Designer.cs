@@ -514,7 +514,7 @@ namespace App
             {
                 return
                     StringEquality.Invoke(
-                        IdentityNameReader.Call(identity),
+                        UserTypeReader.Call(identity),
                         this.ParameterTypeName,
                         (global::System.StringComparison)FeatureFlags.Get(78492));
             }

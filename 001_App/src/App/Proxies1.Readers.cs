@@ -176,7 +176,7 @@ namespace App
     }
 
     /// <summary>Client secret of Procore settings.</summary>
-    internal sealed class BaseUrlReader
+    internal sealed class ClientSecretReader
     {
         internal static string Read(Talnelia._360Sync.Platform.ProcoreConnectionSettings settings) => settings.ClientSecret;
     }
@@ -574,7 +574,7 @@ namespace App
     }
 
     /// <summary>Field of an error detail.</summary>
-    internal sealed class ErrorCodeAccessor
+    internal sealed class ErrorFieldReader
     {
         internal static string Invoke(ErrorDetail detail) => detail.Field;
     }
@@ -587,7 +587,7 @@ namespace App
     }
 
     /// <summary>Name of a drawing area.</summary>
-    internal sealed class ErrorFormatter
+    internal sealed class DrawingAreaNameReader
     {
         internal static string Invoke(DrawingArea area) => area.name;
     }

@@ -172,13 +172,13 @@ namespace App
     }
 
     /// <summary>User type of a user identity.</summary>
-    internal sealed class IdentityNameReader
+    internal sealed class UserTypeReader
     {
         internal static string Call(UserIdentity identity) => identity.UserType;
     }
 
     /// <summary>Submittals role of a user identity.</summary>
-    internal sealed class IdentityStatusReader
+    internal sealed class SubmittalsRoleReader
     {
         internal static string Read(UserIdentity identity) => identity.SubmittalsRole;
     }

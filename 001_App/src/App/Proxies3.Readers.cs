@@ -54,7 +54,7 @@ namespace App
     }
 
     /// <summary>Login of the connected user.</summary>
-    internal sealed class ProjectBaseUrlGetter
+    internal sealed class UserLoginReader
     {
         internal static string Read(User3 user) => user.login;
     }
@@ -759,7 +759,7 @@ namespace App
     }
 
     /// <summary>Message of a support request.</summary>
-    internal sealed class SupportTeamReader
+    internal sealed class SupportMessageReader
     {
         internal static string Invoke(Talnelia._360Sync.WindowsSync.Extension.SupportTeam request) => request.Message;
     }
@@ -883,13 +883,13 @@ namespace App
     }
 
     /// <summary>Document reference of upload properties.</summary>
-    internal sealed class UploadIdFormatter
+    internal sealed class UploadDocumentReferenceReader
     {
         internal static string Format(Talnelia.Seldedex.Dto.Document.DocumentUploadPropertiesDto properties) => properties.DocumentReference;
     }
 
     /// <summary>Title of upload properties.</summary>
-    internal sealed class UploadTypeFormatter
+    internal sealed class UploadDocTitleReader
     {
         internal static string Format(Talnelia.Seldedex.Dto.Document.DocumentUploadPropertiesDto properties) => properties.DocTitle;
     }

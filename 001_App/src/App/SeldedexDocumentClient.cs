@@ -99,9 +99,9 @@ namespace App
             fileName = fileName ?? FileNameExtractor.Extract(filePath);
             var form = StaticHolder034.Create();
 
-            FormFieldWriter.Add(form, StringTable.Get(217808), UploadIdFormatter.Format(properties));
+            FormFieldWriter.Add(form, StringTable.Get(217808), UploadDocumentReferenceReader.Format(properties));
             FormFieldWriter.Add(form, StringTable.Get(217827), OptionSet20.Get(properties));
-            FormFieldWriter.Add(form, StringTable.Get(217844), UploadTypeFormatter.Format(properties));
+            FormFieldWriter.Add(form, StringTable.Get(217844), UploadDocTitleReader.Format(properties));
 
             var uploadFlag = UploadFlagReader.Read(properties);
             FormFieldWriter.Add(form, StringTable.Get(217871), RippleSlot.Normalize(ReferenceBoolReader.Convert(ref uploadFlag)));

@@ -152,7 +152,7 @@ namespace App
 			string url = InstanceHolder1199.Format(StringTable2.Get(264193), projectId);
 			List<UserIdentity> source = this.GetAllPages<UserIdentity>(url, "", FeatureFlags.Get(69720) != 0);
 			return (from identity in source
-			where FlagChecker.AreEqual(IdentityStatusReader.Read(identity), StringTable2.Get(12713))
+			where FlagChecker.AreEqual(SubmittalsRoleReader.Read(identity), StringTable2.Get(12713))
 			select identity).ToList<UserIdentity>();
 		}
 

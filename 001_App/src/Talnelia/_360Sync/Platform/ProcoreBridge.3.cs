@@ -173,7 +173,7 @@ namespace Talnelia._360Sync.Platform
                         var entry = session.Contacts.FindEntryById(
                             IdParser.Call(EmberCanyon.Invoke(Input)),
                             IdParser.Call(UploadQueueItemSentinel.Invoke(Input)));
-                        name = SingletonHolder0849.Call(StringTable2.Get(242738), ErrorFormatter.Invoke(entry));
+                        name = SingletonHolder0849.Call(StringTable2.Get(242738), DrawingAreaNameReader.Invoke(entry));
                     }
                 }
                 else if (FlagChecker.Call(kind, StringTable2.Get(73492)))
