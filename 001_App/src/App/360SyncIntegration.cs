@@ -296,9 +296,9 @@ namespace App
 				string userName = ValueHolder31.Read(settings);
 				// When the number setting is empty a fixed default portal is used; otherwise the
 				// setting's value is converted and used.
-				int portal = InstanceHolder0527.Invoke(NumberSettingReader.Read(settings))
+				int portal = InstanceHolder0527.Invoke(EnvironmentIdReader.Read(settings))
 					? FeatureFlags.Get(22852)
-					: ValueHolder116.Invoke(NumberSettingReader.Read(settings));
+					: ValueHolder116.Invoke(EnvironmentIdReader.Read(settings));
 				// The credentials are checked before the connection is built, so a failed check
 				// leaves the shared connection in place.
 				if (InstanceHolder622.Invoke(fsUri, aadInstance, appId, appSecret, userName, portal, FeatureFlags.Get(22856) != 0)) {
@@ -307,7 +307,7 @@ namespace App
 						AppIdReader.Read(settings),
 						SingletonHolder090.Read(settings),
 						ValueHolder31.Read(settings),
-						InstanceHolder0527.Invoke(NumberSettingReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(NumberSettingReader.Read(settings)),
+						InstanceHolder0527.Invoke(EnvironmentIdReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(EnvironmentIdReader.Read(settings)),
 						Talnelia._360Sync.Platform.Program.AppLogger);
 					// The same settings value is applied to both kinds of connection before they
 					// are wrapped, keeping the two paths consistent.

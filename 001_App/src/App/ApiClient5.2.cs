@@ -358,7 +358,7 @@ namespace App
             App.SourceSetter.Invoke(projectFile, attachment);
             App.SingletonHolder1176.Invoke(
                 projectFile,
-                App.AttachmentValueGetter.Invoke(attachment));
+                App.AttachmentFileNameReader.Invoke(attachment));
             App.PanelDock.Invoke(projectFile, title);
             App.TextSetter.Invoke(projectFile, description);
             return projectFile;

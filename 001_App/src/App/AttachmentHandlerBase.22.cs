@@ -76,14 +76,14 @@ namespace App
                 FileMetadata2 last = System.Linq.Enumerable.Last<FileMetadata2>((System.Collections.Generic.IEnumerable<FileMetadata2>)InstanceHolder02.Invoke(item));
                 string path;
                 // A null item gets DefaultPath.Value as its path rather than being passed to
-                // ItemPathReader.
+                // ParentFolderIdReader.
                 if (item == null)
                 {
                     path = DefaultPath.Value;
                 }
                 else
                 {
-                    path = ItemPathReader.Call(item);
+                    path = ParentFolderIdReader.Call(item);
                 }
                 ServiceHolder075.Invoke(last, path);
                 // The list is read again after ServiceHolder075 has been called on its last

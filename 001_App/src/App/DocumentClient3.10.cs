@@ -233,7 +233,7 @@ namespace App
             {
                 if (Sentinel75.Invoke(PrintLayout.Invoke(node), StringTable2.Get(265773)))
                 {
-                    return Sentinel75.Invoke(ExtensionPartReader.Invoke(node), StringTable2.Get(265842));
+                    return Sentinel75.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
                 }
                 return FeatureFlags.Get(88456) != 0;
             }
@@ -334,7 +334,7 @@ namespace App
             {
                 if (Sentinel75.Invoke(PrintLayout.Invoke(node), StringTable2.Get(265773)))
                 {
-                    return Sentinel75.Invoke(ExtensionPartReader.Invoke(node), StringTable2.Get(265842));
+                    return Sentinel75.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
                 }
                 return FeatureFlags.Get(88480) != 0;
             }

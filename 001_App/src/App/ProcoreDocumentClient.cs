@@ -124,7 +124,7 @@ namespace App
 											}
 											else
 											{
-												var login = LoginReferenceGetter.Call(current);
+												var login = BallInCourtReader.Call(current);
 												if (login == null)
 												{
 													loginId = DefaultPath.Value;

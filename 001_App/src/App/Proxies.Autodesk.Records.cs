@@ -605,7 +605,7 @@ namespace App
     }
 
     /// <summary>Folder a folder item is in.</summary>
-    internal sealed class ItemPathReader
+    internal sealed class ParentFolderIdReader
     {
         internal static string Call(StorageItem item) => item.ParentFolderId;
     }

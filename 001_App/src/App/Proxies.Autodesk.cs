@@ -518,7 +518,7 @@ namespace App
     }
 
     /// <summary>Type of a related entity.</summary>
-    internal sealed class ExtensionPartReader
+    internal sealed class EntityTypeReader
     {
         internal static string Invoke(EntityRef entity) => entity.Type;
     }

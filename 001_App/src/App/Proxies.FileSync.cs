@@ -88,13 +88,13 @@ namespace App
     }
 
     /// <summary>Code of a cost budget item.</summary>
-    internal sealed class ItemPathFallback
+    internal sealed class BudgetItemCodeReader
     {
         internal static string Invoke(BudgetItem2 item) => item.Code;
     }
 
     /// <summary>Name of a cost budget item.</summary>
-    internal sealed class ItemPathResolver
+    internal sealed class BudgetItemNameReader
     {
         internal static string Invoke(BudgetItem2 item) => item.Name;
         internal static string Call(BudgetItem2 item) => item.Name;
@@ -159,7 +159,7 @@ namespace App
     }
 
     /// <summary>Name of a payment application.</summary>
-    internal sealed class PaymentPathReader
+    internal sealed class PaymentApplicationNameReader
     {
         internal static string Invoke(PaymentApplication payment) => payment.Name;
     }

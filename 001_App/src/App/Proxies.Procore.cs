@@ -238,7 +238,7 @@ namespace App
     }
 
     /// <summary>File name of an attachment.</summary>
-    internal sealed class AttachmentValueGetter
+    internal sealed class AttachmentFileNameReader
     {
         internal static string Invoke(Attachment2 attachment) => attachment.filename;
     }
@@ -262,7 +262,7 @@ namespace App
     }
 
     /// <summary>Ball-in-court user of an RFI.</summary>
-    internal sealed class LoginReferenceGetter
+    internal sealed class BallInCourtReader
     {
         internal static LoginCredential Call(Rfi rfi) => rfi.BallInCourt;
     }

@@ -12,7 +12,7 @@ namespace App
     }
 
     /// <summary>Number of the cloud (Azure environment) of the SharePoint settings.</summary>
-    internal sealed class NumberSettingReader
+    internal sealed class EnvironmentIdReader
     {
         internal static string Read(SharePointConnectionSettings settings) => settings.EnvironmentId;
     }

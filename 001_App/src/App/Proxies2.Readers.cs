@@ -66,7 +66,7 @@ namespace App
     }
 
     /// <summary>API client of a Procore connection.</summary>
-    internal sealed class FolderQueryFactory
+    internal sealed class ProcoreApiClientReader
     {
         internal static ApiClient2 Call(ProcoreSyncConnection connection) => connection.Connection;
 

@@ -375,11 +375,11 @@ namespace App
                                                         .FirstOrDefault(candidate => SingletonHolder0965.Invoke(candidate) != SingletonHolder0965.Invoke(file)
                                                                                      ? FlagChecker.Call(ProjectFileName.Invoke(candidate), ProjectFileName.Invoke(file))
                                                                                      : FeatureFlags.Get(78600) != 0);
-                FolderQueryFactory.Call(this).Executor.PublishLatestVersion(revision ?? file, DownloadPathGetter.Call(this));
+                ProcoreApiClientReader.Call(this).Executor.PublishLatestVersion(revision ?? file, DownloadPathGetter.Call(this));
             }
             else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(15740) && !InstanceHolder0527.Call(ProjectFileUrl.Invoke(file)))
             {
-                FolderQueryFactory.Call(this).FetchAndSave(ProjectFileUrl.Invoke(file), DownloadPathGetter.Call(this));
+                ProcoreApiClientReader.Call(this).FetchAndSave(ProjectFileUrl.Invoke(file), DownloadPathGetter.Call(this));
             }
             else
             {
@@ -539,7 +539,7 @@ namespace App
         public ChildItem[] GetEntries(string id)
         {
             List<ChildItem> entries = ChildItemListFactory.Call();
-            FolderItem folder = FolderQueryFactory.Call(this).FetchStream(IdParser.Call(id), FeatureFlags.Get(15792) != 0, FeatureFlags.Get(15796) != 0);
+            FolderItem folder = ProcoreApiClientReader.Call(this).FetchStream(IdParser.Call(id), FeatureFlags.Get(15792) != 0, FeatureFlags.Get(15796) != 0);
             var entry = new ChildItem();
             long folderId = SelfHolder094.Invoke(folder);
             SingletonHolder152.Invoke(entry, ExpiryWrapper.Call(ref folderId));
@@ -551,7 +551,7 @@ namespace App
 
         public ChildItem[] GetAllEntries(string filter = null)
         {
-            return FolderQueryFactory.Call(this).ListEntries().Select(project =>
+            return ProcoreApiClientReader.Call(this).ListEntries().Select(project =>
             {
                 var entry = new ChildItem();
                 long projectId = SingletonHolder08810.Invoke(project);
@@ -564,7 +564,7 @@ namespace App
         public string GetFolderPath(string id = null)
         {
             long projectId = !InstanceHolder0527.Call(id) ? IdParser.Call(id) : FeatureFlags.Get(15800);
-            Project2 project = FolderQueryFactory.Call(this).ListEntries().FirstOrDefault(item => SingletonHolder08810.Invoke(item) == projectId);
+            Project2 project = ProcoreApiClientReader.Call(this).ListEntries().FirstOrDefault(item => SingletonHolder08810.Invoke(item) == projectId);
 
             // Null when no project in the current company has the id; an empty id falls back to a
             // fixed id.
@@ -646,27 +646,27 @@ namespace App
 
         public IEnumerable<Company2> GetFiles(long id)
         {
-            return FolderQueryFactory.Call(this).ListEntriesForId(id);
+            return ProcoreApiClientReader.Call(this).ListEntriesForId(id);
         }
 
         public IEnumerable<UserAccount3> GetFolders(long id)
         {
-            return FolderQueryFactory.Call(this).ListItemsForId(id);
+            return ProcoreApiClientReader.Call(this).ListItemsForId(id);
         }
 
         public Company2 GetChildEntry(long id, VendorProfile2 vendor)
         {
-            return FolderQueryFactory.Call(this).CreateEntry(id, vendor);
+            return ProcoreApiClientReader.Call(this).CreateEntry(id, vendor);
         }
 
         public UserAccount3 GetItem(long id, ContactInfo contact)
         {
-            return FolderQueryFactory.Call(this).UpdateEntry(id, contact);
+            return ProcoreApiClientReader.Call(this).UpdateEntry(id, contact);
         }
 
         public bool HasChild(long id, long parentId, long childId)
         {
-            return FolderQueryFactory.Call(this).HasEntry(id, parentId, childId);
+            return ProcoreApiClientReader.Call(this).HasEntry(id, parentId, childId);
         }
 
         /// <summary>

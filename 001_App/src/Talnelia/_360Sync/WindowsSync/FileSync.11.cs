@@ -21,7 +21,7 @@ namespace Talnelia._360Sync.WindowsSync
             SyncItemFilter filter = new SyncItemFilter();
             filter.parentContext = item;
             long projectId = IdParser.Call(IdentifierConverter.Invoke(MappingProvider.Invoke(syncMapping)));
-            IEnumerable<Contract> existingContracts = FolderQueryFactory.Invoke(connection).Organisations.ListDocuments(projectId);
+            IEnumerable<Contract> existingContracts = ProcoreApiClientReader.Invoke(connection).Organisations.ListDocuments(projectId);
             Contract existingContract;
             // A payment application is matched by name only when it exists and the value read from
             // its number passes the check. In every other case, including items that carry only a
@@ -178,7 +178,7 @@ namespace Talnelia._360Sync.WindowsSync
                         InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15374)));
                         // The update targets the existing commitment by its identifier inside the
                         // same project used for the lookup.
-                        FolderQueryFactory.Invoke(connection).Organisations.UploadPageBatch(projectId, SingletonHolder0688.Invoke(existingContract), report);
+                        ProcoreApiClientReader.Invoke(connection).Organisations.UploadPageBatch(projectId, SingletonHolder0688.Invoke(existingContract), report);
                         InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(14844)));
                     }
                     else
@@ -271,7 +271,7 @@ namespace Talnelia._360Sync.WindowsSync
             InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14958), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15374)));
             // Creation happens only after no existing commitment matched, so a failed match
             // creates a new record rather than reusing one.
-            Contract createdContract = FolderQueryFactory.Invoke(connection).Organisations.CreateDocument(projectId, subcontract);
+            Contract createdContract = ProcoreApiClientReader.Invoke(connection).Organisations.CreateDocument(projectId, subcontract);
             InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(11383)));
             long createdId = SingletonHolder0688.Invoke(createdContract);
             // The identifier of the newly created commitment is returned through the same wrapper

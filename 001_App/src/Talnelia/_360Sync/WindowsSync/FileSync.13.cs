@@ -48,7 +48,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             // The budget item's own path takes precedence for the key. Only when it is null is the
             // key rebuilt from the line, using the same WBS-then-cost-code fallback as the code.
-            string key = budgetItem != null ? ItemPathResolver.Call(budgetItem) : null;
+            string key = budgetItem != null ? BudgetItemNameReader.Call(budgetItem) : null;
             if (key == null)
             {
                 if (lineItem == null)
@@ -103,11 +103,11 @@ namespace Talnelia._360Sync.WindowsSync
                 // logged with the old and new values and written into the change set.
                 if (!InstanceHolder0527.Call(state.containsText))
                 {
-                    if (!ValueHolder034.Invoke(state.containsText, ItemPathResolver.Invoke(existing), (StringComparison)FeatureFlags.GetInt(3612)))
+                    if (!ValueHolder034.Invoke(state.containsText, BudgetItemNameReader.Invoke(existing), (StringComparison)FeatureFlags.GetInt(3612)))
                     {
                         string[] keyMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3616));
                         keyMessage[FeatureFlags.GetInt(3620)] = StringTable2.GetString(15736);
-                        keyMessage[FeatureFlags.GetInt(3624)] = ItemPathResolver.Invoke(existing);
+                        keyMessage[FeatureFlags.GetInt(3624)] = BudgetItemNameReader.Invoke(existing);
                         keyMessage[FeatureFlags.GetInt(3628)] = StringTable2.GetString(10923);
                         keyMessage[FeatureFlags.GetInt(3632)] = state.containsText;
                         keyMessage[FeatureFlags.GetInt(3636)] = StringTable2.GetString(14312);
@@ -201,8 +201,8 @@ namespace Talnelia._360Sync.WindowsSync
             if (budgetItem != null)
             {
                 var copy = new CostItem();
-                CodeWriter.Invoke(copy, ItemPathFallback.Invoke(budgetItem));
-                InstanceHolder10810.Invoke(copy, ItemPathResolver.Invoke(budgetItem));
+                CodeWriter.Invoke(copy, BudgetItemCodeReader.Invoke(budgetItem));
+                InstanceHolder10810.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
                 NameWriter.Invoke(copy, InstanceHolder1174.Invoke(budgetItem));
                 InstanceHolder0909.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
                 SingletonHolder1057.Invoke(copy, FieldReader01.Invoke(budgetItem));

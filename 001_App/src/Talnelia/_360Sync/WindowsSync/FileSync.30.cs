@@ -182,7 +182,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // The payment path is tried first. The folder context's own link is compared only
                 // when the path is absent or does not match.
-                if (PaymentPathReader.Invoke(payment) == null || !ValueHolder034.Invoke(InstanceHolder1235.Invoke(folderContext), PaymentPathReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
+                if (PaymentApplicationNameReader.Invoke(payment) == null || !ValueHolder034.Invoke(InstanceHolder1235.Invoke(folderContext), PaymentApplicationNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
                 {
                     if (InstanceHolder056.Invoke(folderContext) != null)
                     {
@@ -226,9 +226,9 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Only the item path is tested for emptiness here. startsWithText is passed to the
                 // comparison as it stands.
-                if (!InstanceHolder0527.IsNullOrEmpty(ItemPathFallback.Invoke(item)))
+                if (!InstanceHolder0527.IsNullOrEmpty(BudgetItemCodeReader.Invoke(item)))
                 {
-                    return ValueHolder034.Invoke(startsWithText, ItemPathFallback.Invoke(item), (StringComparison)FeatureFlags.GetValue(77644));
+                    return ValueHolder034.Invoke(startsWithText, BudgetItemCodeReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77644));
                 }
                 return FeatureFlags.GetValue(77648) != 0;
             }
@@ -239,9 +239,9 @@ namespace Talnelia._360Sync.WindowsSync
                 // being empty yields the flag value.
                 if (!InstanceHolder0527.IsNullOrEmpty(containsText))
                 {
-                    if (!InstanceHolder0527.IsNullOrEmpty(ItemPathResolver.Invoke(item)))
+                    if (!InstanceHolder0527.IsNullOrEmpty(BudgetItemNameReader.Invoke(item)))
                     {
-                        return ValueHolder034.Invoke(containsText, ItemPathResolver.Invoke(item), (StringComparison)FeatureFlags.GetValue(77652));
+                        return ValueHolder034.Invoke(containsText, BudgetItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77652));
                     }
                 }
                 return FeatureFlags.GetValue(77656) != 0;

@@ -30,7 +30,7 @@ namespace Talnelia._360Sync.WindowsSync {
                 return FeatureFlags.GetValue(2764);
             }
 
-            var folders = FolderQueryFactory.Invoke(connection).Organisations.ListFolders(projectId).ToList();
+            var folders = ProcoreApiClientReader.Invoke(connection).Organisations.ListFolders(projectId).ToList();
             IssueCustomField existing = folders.FirstOrDefault(target.HasPrefix);
             if (existing != null) {
                 return InstanceHolder10010.Invoke(existing);
@@ -90,7 +90,7 @@ namespace Talnelia._360Sync.WindowsSync {
                 return FeatureFlags.GetValue(2776);
             }
 
-            var comments = FolderQueryFactory.Invoke(connection).Organisations.ListComments(projectId).ToList();
+            var comments = ProcoreApiClientReader.Invoke(connection).Organisations.ListComments(projectId).ToList();
             TrackInfo titleTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedTitle);
             TrackInfo artistTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedArtist);
             if (titleTrack == null || artistTrack == null) {
@@ -109,14 +109,14 @@ namespace Talnelia._360Sync.WindowsSync {
                 commentId = Marker92.Invoke(comment);
             }
             else {
-                DocumentClient2 documents = FolderQueryFactory.Invoke(connection).Organisations;
+                DocumentClient2 documents = ProcoreApiClientReader.Invoke(connection).Organisations;
                 string title = target.suffix;
                 string description = SharedHolder1242.Invoke(titleTrack) ?? target.suffix;
                 NullableLongResetter.ResetNullableLong(ref parentId);
                 commentId = Marker92.Invoke(documents.AddComment(projectId, title, description, parentId));
             }
 
-            var tags = FolderQueryFactory.Invoke(connection).Organisations.ListTags(projectId).ToList();
+            var tags = ProcoreApiClientReader.Invoke(connection).Organisations.ListTags(projectId).ToList();
             target.separator = SingletonHolder0155.Invoke(artistTrack);
             // Tags are only looked up, never created; a missing album is logged and ends the add,
             // though a comment made above is kept.
@@ -143,7 +143,7 @@ namespace Talnelia._360Sync.WindowsSync {
             SharedHolder76.Invoke(itemRefs, artistRef);
 
             SingletonHolder1210.Invoke(group, itemRefs);
-            return InstanceHolder10010.Invoke(FolderQueryFactory.Invoke(connection).Organisations.GetFolder(projectId, group));
+            return InstanceHolder10010.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(projectId, group));
         }
     }
 }

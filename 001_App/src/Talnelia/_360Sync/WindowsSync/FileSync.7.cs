@@ -28,7 +28,7 @@ namespace Talnelia._360Sync.WindowsSync
         return FeatureFlags.GetInt(2788);
 
       // The folder list is taken once and searched in memory, so matching uses that snapshot.
-      List<IssueCustomField> folders = FolderQueryFactory.Invoke(connection).Organisations.ListFolders(containerId).ToList();
+      List<IssueCustomField> folders = ProcoreApiClientReader.Invoke(connection).Organisations.ListFolders(containerId).ToList();
       context.endName = RaspberrySlot.Invoke(context.startName, (char) FeatureFlags.GetInt(2792), (char) FeatureFlags.GetInt(2796));
       // An existing folder is logged and its id returned directly, so no group is registered for
       // it.
@@ -93,7 +93,7 @@ namespace Talnelia._360Sync.WindowsSync
         return FeatureFlags.GetInt(2828);
       }
 
-      List<AlbumInfo> tags = FolderQueryFactory.Invoke(connection).Organisations.ListTags(containerId).ToList();
+      List<AlbumInfo> tags = ProcoreApiClientReader.Invoke(connection).Organisations.ListTags(containerId).ToList();
       context.rangeName = context.endName;
       // If no tag matches, the first tag is used instead, so album is null only when the tag list
       // is empty.
@@ -104,7 +104,7 @@ namespace Talnelia._360Sync.WindowsSync
         return FeatureFlags.GetInt(2832);
       }
 
-      List<CodeEntry> comments = FolderQueryFactory.Invoke(connection).Organisations.ListComments(containerId).ToList();
+      List<CodeEntry> comments = ProcoreApiClientReader.Invoke(connection).Organisations.ListComments(containerId).ToList();
       // A matching entry is reused as is; nothing is created and no name mapping is applied.
       CodeEntry match = comments.FirstOrDefault(new Func<CodeEntry, bool>(context.MatchesEntry));
       long folderId;
@@ -157,7 +157,7 @@ namespace Talnelia._360Sync.WindowsSync
             message[FeatureFlags.GetInt(2896)] = StringTable2.Get(12499);
             UploadPolicySentinel.Invoke(logger, SharedHolder137.Call(message));
 
-            DocumentClient2 documents = FolderQueryFactory.Invoke(connection).Organisations;
+            DocumentClient2 documents = ProcoreApiClientReader.Invoke(connection).Organisations;
             long? noParent = default;
             NullableLongResetter.ResetNullableLong(ref noParent);
             // The parent folder is created without a parent of its own, so only one level of path
@@ -172,7 +172,7 @@ namespace Talnelia._360Sync.WindowsSync
         }
         UploadPolicySentinel.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.endName, parentId));
         // When parentName is null the leaf name is used for both name arguments.
-        folderId = Marker92.Invoke(FolderQueryFactory.Invoke(connection).Organisations.AddComment(containerId, leafName, parentName ?? leafName, parentId));
+        folderId = Marker92.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.AddComment(containerId, leafName, parentName ?? leafName, parentId));
       }
 
       SegmentGroup group = new SegmentGroup();
@@ -196,7 +196,7 @@ namespace Talnelia._360Sync.WindowsSync
       SharedHolder76.Invoke(items, secondItem);
       SingletonHolder1210.Invoke(group, items);
 
-      return InstanceHolder10010.Invoke(FolderQueryFactory.Invoke(connection).Organisations.GetFolder(containerId, group));
+      return InstanceHolder10010.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(containerId, group));
     }
 
     /// <summary>
