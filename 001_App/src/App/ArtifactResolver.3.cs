@@ -42,16 +42,16 @@ namespace App {
                 // date in this record is the same value.
                 UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
                 number = SingletonHolder0689.Invoke(submittal);
-                FileWatcher.Invoke(log, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(log, SelfHolder135.Invoke(submittal));
+                LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
+                FirstCustomTextSetter.Invoke(log, SelfHolder135.Invoke(submittal));
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = GlacierHolder.Invoke(submittal);
                 Weir.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder03411.Invoke(log, projectId);
-                DeletedParameterBinder.Invoke(log, projectId);
+                SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = InputMapper4.Invoke(submittal);
-                CreatedParameterBinder.Invoke(log, date.GetValueOrDefault(now));
+                RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(log, InstanceHolder1377.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
@@ -61,7 +61,7 @@ namespace App {
                 SingletonHolder1185.Invoke(log, SubmittalIdReader.Invoke(submittal));
                 // The owner is resolved to a user id through the service, not copied from the
                 // submittal.
-                LastSeenBinder.Invoke(log, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+                ResponsibleContactSetter.Invoke(log, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
             }
             else
             {
@@ -71,23 +71,23 @@ namespace App {
                 date = DriftSlot.Invoke(record);
                 UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
-                FileWatcher.Invoke(log, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(log, SingletonHolder13310.Invoke(record));
+                LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
+                FirstCustomTextSetter.Invoke(log, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);
                 Weir.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder03411.Invoke(log, projectId);
-                DeletedParameterBinder.Invoke(log, projectId);
+                SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = SingletonHolder0823.Invoke(record);
-                CreatedParameterBinder.Invoke(log, date.GetValueOrDefault(now));
+                RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(log, RootPathProvider.Invoke(record));
                 InstanceHolder0986.Invoke(log, Probe028.Invoke(record));
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
                 // Looks the owner up in the loaded custom fields; unlike the refresh path, this
                 // one does not load them when empty.
-                LastSeenBinder.Invoke(log, client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments));
+                ResponsibleContactSetter.Invoke(log, client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments));
             }
 
             // The entry is created before any response is attached, because each response call
@@ -164,25 +164,25 @@ namespace App {
                 date = SubmittalDateReader.Invoke(submittal);
                 UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
                 number = SingletonHolder0689.Invoke(submittal);
-                FileWatcher.Invoke(updated, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(updated, SelfHolder135.Invoke(submittal));
+                LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
+                FirstCustomTextSetter.Invoke(updated, SelfHolder135.Invoke(submittal));
                 // Only the refresh path sets this field from the submittal; creation leaves it
                 // unset.
-                KindWriter.Invoke(updated, Marker40.Invoke(submittal));
+                SubmittalLogDescriptionSetter.Invoke(updated, Marker40.Invoke(submittal));
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = GlacierHolder.Invoke(submittal);
                 Weir.Invoke(updated, date.GetValueOrDefault(now));
-                DeletedParameterBinder.Invoke(updated, projectId);
+                SubmittalManagerIdSetter.Invoke(updated, projectId);
                 SingletonHolder1185.Invoke(updated, SubmittalIdReader.Invoke(submittal));
                 InstanceHolder03411.Invoke(updated, projectId);
                 date = InputMapper4.Invoke(submittal);
-                CreatedParameterBinder.Invoke(updated, date.GetValueOrDefault(now));
+                RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(updated, InstanceHolder1377.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
                 InstanceHolder0986.Invoke(updated, typeName ?? DefaultPath.Value);
-                LastSeenBinder.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+                ResponsibleContactSetter.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
                 log = updated;
             }
             else
@@ -212,21 +212,21 @@ namespace App {
                 date = DriftSlot.Invoke(record);
                 UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
-                FileWatcher.Invoke(updated, NullableValue.Get(ref number));
-                LongParameterBinder.Invoke(updated, SingletonHolder13310.Invoke(record));
+                LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
+                FirstCustomTextSetter.Invoke(updated, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);
                 Weir.Invoke(updated, date.GetValueOrDefault(now));
-                DeletedParameterBinder.Invoke(updated, projectId);
+                SubmittalManagerIdSetter.Invoke(updated, projectId);
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(updated, ExpiryWrapper.Get(ref recordId));
                 InstanceHolder03411.Invoke(updated, projectId);
                 date = SingletonHolder0823.Invoke(record);
-                CreatedParameterBinder.Invoke(updated, date.GetValueOrDefault(now));
+                RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(updated, RootPathProvider.Invoke(record));
                 InstanceHolder0986.Invoke(updated, Probe028.Invoke(record));
-                LastSeenBinder.Invoke(updated, userId);
+                ResponsibleContactSetter.Invoke(updated, userId);
                 log = updated;
             }
 

@@ -63,7 +63,7 @@ namespace App
                 var finalStatusId = client.Invoices.FetchFirstItemId(StringTable2.Get(17865));
 
                 var entry = new SubmittalLog();
-                LongParameterBinder.Invoke(entry, SingletonHolder13310.Invoke(submittal));
+                FirstCustomTextSetter.Invoke(entry, SingletonHolder13310.Invoke(submittal));
                 InstanceHolder314.Invoke(entry, RootPathProvider.Invoke(submittal));
                 InstanceHolder0986.Invoke(entry, Probe028.Invoke(submittal));
                 var number = SubmittalRevisionReader.Invoke(submittal);
@@ -93,11 +93,11 @@ namespace App
                 date = InstanceHolder07.Invoke(submittal);
                 Weir.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 date = SingletonHolder0823.Invoke(submittal);
-                CreatedParameterBinder.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                RequiredOnSiteDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 revisionId = InstanceHolder1154.Invoke(submittal);
-                FileWatcher.Invoke(entry, NullableValue.Call(ref revisionId));
+                LeadTimeSetter.Invoke(entry, NullableValue.Call(ref revisionId));
                 InstanceHolder03411.Invoke(entry, userId);
-                DeletedParameterBinder.Invoke(entry, userId);
+                SubmittalManagerIdSetter.Invoke(entry, userId);
 
                 long revision;
                 // A revision already exists remotely, so the record is not updated; only the log
@@ -114,7 +114,7 @@ namespace App
                         return state;
                     }
                     revision = latestRevision;
-                    LastSeenBinder.Invoke(entry, initialStatusId);
+                    ResponsibleContactSetter.Invoke(entry, initialStatusId);
                     client.Invoices.FetchItemPair(entry, recordId, projectId);
                 }
                 else
@@ -157,7 +157,7 @@ namespace App
                         FeatureFlags.Get(18884) != 0);
                     // The log entry is sent before the re-read, so it goes out even if the re-read
                     // yields no revision.
-                    LastSeenBinder.Invoke(entry, initialStatusId);
+                    ResponsibleContactSetter.Invoke(entry, initialStatusId);
                     client.Invoices.FetchItemPair(entry, recordId, projectId);
                     // Same null-and-empty handling as the first lookup, applied to the record
                     // after the update.
@@ -327,7 +327,7 @@ namespace App
                     throw;
                 }
                 // The log entry is sent again with the final status after the form data step.
-                LastSeenBinder.Invoke(entry, finalStatusId);
+                ResponsibleContactSetter.Invoke(entry, finalStatusId);
                 client.Invoices.FetchItemPair(entry, recordId, projectId);
                 state = FeatureFlags.Get(18916) != 0;
             }

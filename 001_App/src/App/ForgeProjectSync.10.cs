@@ -45,7 +45,7 @@ namespace App
             index += ConstantTable.Get(70988);
             FlagWriter.Invoke(column, ConstantTable.Get(70992) != 0);
             ValueHolder32.Invoke(column, ConstantTable.Get(70996) != 0);
-            EnabledWriter.Invoke(column, ConstantTable.Get(71000) != 0);
+            RecordSpecificDropdownWriter.Invoke(column, ConstantTable.Get(71000) != 0);
             // The source for this column comes from the platform's field mapping, so it differs
             // between platforms.
             SourceWriter.Invoke(column, GetFieldMapping(platform, ConstantTable.Get(71004) != 0));
@@ -59,7 +59,7 @@ namespace App
             ValueHolder32.Invoke(column, ConstantTable.Get(71016) != 0);
             // Enabled depends on whether the platform matches a configured value, so this column
             // is on for one platform and off for the others.
-            EnabledWriter.Invoke(column, ((int)platform == ConstantTable.Get(71020) ? 1 : 0) == ConstantTable.Get(71024));
+            RecordSpecificDropdownWriter.Invoke(column, ((int)platform == ConstantTable.Get(71020) ? 1 : 0) == ConstantTable.Get(71024));
             // Unlike most columns, this one is registered under a different key than the name
             // given to the column itself.
             SourceWriter.Invoke(column, PathCleaner.Invoke(importData));
@@ -85,7 +85,7 @@ namespace App
             UploadStatusSentinel.Invoke(column, index);
             index += ConstantTable.Get(71048);
             FlagWriter.Invoke(column, ConstantTable.Get(71052) != 0);
-            CollapsedWriter.Invoke(column, ConstantTable.Get(71056) != 0);
+            DropDownValidationWriter.Invoke(column, ConstantTable.Get(71056) != 0);
             SourceWriter.Invoke(column, InstanceHolder703.Invoke(importData));
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270792), column);
 
@@ -101,7 +101,7 @@ namespace App
             UploadStatusSentinel.Invoke(column, index);
             index += ConstantTable.Get(71068);
             FlagWriter.Invoke(column, ConstantTable.Get(71072) != 0);
-            CollapsedWriter.Invoke(column, ConstantTable.Get(71076) != 0);
+            DropDownValidationWriter.Invoke(column, ConstantTable.Get(71076) != 0);
             SourceWriter.Invoke(column, RootCauseMapReader.Invoke(importData));
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270854), column);
 
@@ -123,7 +123,7 @@ namespace App
                 UploadStatusSentinel.Invoke(column, index);
                 index += ConstantTable.Get(71092);
                 FlagWriter.Invoke(column, ConstantTable.Get(71096) != 0);
-                CollapsedWriter.Invoke(column, ConstantTable.Get(71100) != 0);
+                DropDownValidationWriter.Invoke(column, ConstantTable.Get(71100) != 0);
                 SourceWriter.Invoke(column, UploadDigestSentinel.Invoke(importData));
                 DictionaryAdder.Invoke(lstProd, StringTable.Get(93572), column);
             }
@@ -133,7 +133,7 @@ namespace App
             UploadStatusSentinel.Invoke(column, index);
             index += ConstantTable.Get(71104);
             FlagWriter.Invoke(column, ConstantTable.Get(71108) != 0);
-            CollapsedWriter.Invoke(column, ConstantTable.Get(71112) != 0);
+            DropDownValidationWriter.Invoke(column, ConstantTable.Get(71112) != 0);
             SourceWriter.Invoke(column, MantleHolder.Invoke(importData));
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270890), column);
 

@@ -525,19 +525,19 @@ namespace App
     }
 
     /// <summary>Sets the first custom text of a submittal log.</summary>
-    internal sealed class LongParameterBinder
+    internal sealed class FirstCustomTextSetter
     {
         internal static void Invoke(SubmittalLog log, string value) => log.CustomTextfield_1 = value;
     }
 
     /// <summary>Sets the description of a submittal log.</summary>
-    internal sealed class KindWriter
+    internal sealed class SubmittalLogDescriptionSetter
     {
         internal static void Invoke(SubmittalLog log, string value) => log.Description = value;
     }
 
     /// <summary>Sets the responsible contact of a submittal log.</summary>
-    internal sealed class LastSeenBinder
+    internal sealed class ResponsibleContactSetter
     {
         internal static void Invoke(SubmittalLog log, long value) => log.ResponsibleContactId = value;
     }

@@ -166,7 +166,7 @@ namespace App
     }
 
     /// <summary>Sets whether a column has drop-down validation.</summary>
-    internal sealed class CollapsedWriter
+    internal sealed class DropDownValidationWriter
     {
         internal static void Invoke(FormColumn column, bool value) => column.IsDropDownValidation = value;
     }
@@ -226,7 +226,7 @@ namespace App
     }
 
     /// <summary>Sets the required-on-site date of a submittal log.</summary>
-    internal sealed class CreatedParameterBinder
+    internal sealed class RequiredOnSiteDateSetter
     {
         internal static void Invoke(SubmittalLog log, System.DateTime date) => log.RequiredOnSiteDate = date;
     }
@@ -274,7 +274,7 @@ namespace App
     }
 
     /// <summary>Sets the submittal manager of a submittal log.</summary>
-    internal sealed class DeletedParameterBinder
+    internal sealed class SubmittalManagerIdSetter
     {
         internal static void Invoke(SubmittalLog log, long id) => log.SubmittalManagerId = id;
     }
@@ -366,7 +366,7 @@ namespace App
     }
 
     /// <summary>Sets whether a column's drop-down is record specific.</summary>
-    internal sealed class EnabledWriter
+    internal sealed class RecordSpecificDropdownWriter
     {
         internal static void Invoke(FormColumn column, bool value) => column.IsDropdownRecordSpecific = value;
     }
@@ -450,7 +450,7 @@ namespace App
     }
 
     /// <summary>Sets the lead time of a submittal log.</summary>
-    internal sealed class FileWatcher
+    internal sealed class LeadTimeSetter
     {
         internal static void Invoke(SubmittalLog log, long leadTime) => log.LeadTime = leadTime;
     }
