@@ -86,7 +86,7 @@ namespace App
 				}
 			}
 			HttpClient httpClient = SingletonHolder08.Get();
-			HeaderInstaller.Invoke(httpClient, ApiGateway.RequestTimeout);
+			HttpClientTimeoutSetter.Invoke(httpClient, ApiGateway.RequestTimeout);
 			using (httpClient) {
 				ApiGateway.ConfigureClient(OxbowHolder.Invoke(InstanceHolder0942.Get(this)), httpClient);
 				TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(FreesiaSlot.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));

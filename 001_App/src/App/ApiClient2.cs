@@ -103,7 +103,7 @@ namespace App
             logger = Sentinel93.Get();
 
             HttpClient client = SingletonHolder08.Get();
-            HeaderInstaller.Invoke(client, InstanceHolder13810.Get(FeatureFlags.Lookup(63712)));
+            HttpClientTimeoutSetter.Invoke(client, InstanceHolder13810.Get(FeatureFlags.Lookup(63712)));
 
             Client = client;
         }

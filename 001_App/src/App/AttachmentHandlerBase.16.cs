@@ -167,7 +167,7 @@ namespace App
 		FileMetadata2 BuildDateEntry(Issue5 issue, string key)
 		{
 			FileMetadata2 newItem = new FileMetadata2();
-			EntryKeySetter.Set(newItem, key);
+			MetadataNameSetter.Set(newItem, key);
 
 			string formatDateString = StringTable2.Get(42499);
 			string strDateTimeCreated = InstanceHolder1378.Get(issue);
@@ -202,7 +202,7 @@ namespace App
 		FileMetadata2 BuildDateEntryFromValue(Submittal2 submittal, string key)
 		{
 			FileMetadata2 newItem = new FileMetadata2();
-			EntryKeySetter.Set(newItem, key);
+			MetadataNameSetter.Set(newItem, key);
 
 			string formatDateString = StringTable2.Get(42499);
 			string strDateTimeCreated = SyncFlag93.GetName(submittal);

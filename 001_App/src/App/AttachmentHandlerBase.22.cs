@@ -135,7 +135,7 @@ namespace App
                 SingletonHolder13412.Invoke(entry, details);
                 entry.LastModified = timestamp;
                 // Size is always set here, wrapped as a non-null long.
-                MailRouter.Invoke(entry, new System.Nullable<long>(SingletonHolder0303.Invoke(metadata)));
+                FileSizeSetter.Invoke(entry, new System.Nullable<long>(SingletonHolder0303.Invoke(metadata)));
                 return entry;
             }
         }
@@ -167,7 +167,7 @@ namespace App
                     System.Nullable<long> size = new System.Nullable<long>((long)ItemSizeReader.Invoke(item));
                     // The raw size is passed through SharedHolder108 with setting 78376 before it
                     // is stored, so the stored figure is not the byte count as read.
-                    MailRouter.Invoke(entry, new System.Nullable<long>(SharedHolder108.Call(ref size, FeatureFlags.Get(78376))));
+                    FileSizeSetter.Invoke(entry, new System.Nullable<long>(SharedHolder108.Call(ref size, FeatureFlags.Get(78376))));
                     return entry;
                 }
                 return null;
@@ -214,7 +214,7 @@ namespace App
                     SharedHolder016.Invoke(entry, id);
                     // Documents have no size read from them; every one gets the fixed value from
                     // setting 78384.
-                    MailRouter.Invoke(entry, new System.Nullable<long>((long)FeatureFlags.Get(78384)));
+                    FileSizeSetter.Invoke(entry, new System.Nullable<long>((long)FeatureFlags.Get(78384)));
                     return entry;
                 }
                 return null;

@@ -157,7 +157,7 @@ namespace App
             Sentinel092.Call(logger, StringTable.Get(289686), address);
             HttpClient client = SingletonHolder08.Invoke();
             BlueSentry.Call(client, UriFactory.Invoke(address));
-            HeaderInstaller.Call(client, extendedTimeout ? ExtendedTimeout : DefaultTimeout);
+            HttpClientTimeoutSetter.Call(client, extendedTimeout ? ExtendedTimeout : DefaultTimeout);
             return client;
         }
 

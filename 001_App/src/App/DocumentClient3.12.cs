@@ -43,7 +43,7 @@ namespace App
 				InstanceHolder682.Invoke(cachedItem, InstanceHolder1378.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88576));
-				PasswordPolicy.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
+				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
 				// The value is always wrapped in a non-null DateTime?, so the record always
 				// carries a date.
 				DateSetter.Invoke(cachedItem, new DateTime?(SingletonHolder0205.Invoke(storageItem)));
@@ -86,7 +86,7 @@ namespace App
 				InstanceHolder682.Invoke(cachedItem, InstanceHolder1378.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88584));
-				PasswordPolicy.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
+				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
 				DateSetter.Invoke(cachedItem, new DateTime?(SingletonHolder0205.Invoke(storageItem)));
 				return cachedItem;
 			}

@@ -411,7 +411,7 @@ namespace App
 
             SharedHolder016.Invoke(entry, InstanceHolder0344.Invoke(file));
             SingletonHolder13412.Invoke(entry, file);
-            MailRouter.Invoke(entry, new long?(SingletonHolder80.Invoke(file)));
+            FileSizeSetter.Invoke(entry, new long?(SingletonHolder80.Invoke(file)));
 
             return entry;
         }

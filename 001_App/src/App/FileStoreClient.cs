@@ -30,7 +30,7 @@ namespace App
         /// </summary>
         static FileStoreClient()
         {
-            HeaderInstaller.Apply(largeFileClient, InstanceHolder13810.ToTimeSpan(FeatureFlags.Get(64516)));
+            HttpClientTimeoutSetter.Apply(largeFileClient, InstanceHolder13810.ToTimeSpan(FeatureFlags.Get(64516)));
         }
 
         /// <summary>
@@ -515,7 +515,7 @@ namespace App
                     HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64368) != 0, timeout);
                     // The file upload uses the longer request timeout header instead of the
                     // default per-request timeout.
-                    HeaderInstaller.Apply(client, ApiGateway.RequestTimeout);
+                    HttpClientTimeoutSetter.Apply(client, ApiGateway.RequestTimeout);
                     return OperationHolder127.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value)).First();
                 }
             }
@@ -1005,7 +1005,7 @@ namespace App
                 // file body.
                 if (InstanceHolder0527.IsEmpty(sourceUrl))
                 {
-                    HeaderInstaller.Apply(client, ApiGateway.RequestTimeout);
+                    HttpClientTimeoutSetter.Apply(client, ApiGateway.RequestTimeout);
                 }
                 return serializer.SendRequest<FileVersion2>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value);
             }

@@ -355,7 +355,7 @@ namespace App
                 // The remote file object is kept as the source so later deletes and downloads can
                 // reach it without another lookup.
                 SingletonHolder13412.SetSource(entry, file);
-                MailRouter.SetFileSize(entry, SharedHolder039.GetSize(file));
+                FileSizeSetter.SetFileSize(entry, SharedHolder039.GetSize(file));
                 return entry;
             }).ToArray();
         }
@@ -493,7 +493,7 @@ namespace App
                 result.LastModified = Clock.UtcNow();
                 // The size comes from the version returned by the service, not from the source
                 // entry.
-                MailRouter.SetFileSize(result, VersionSizeReader.GetSize(version));
+                FileSizeSetter.SetFileSize(result, VersionSizeReader.GetSize(version));
                 return result;
             }
             build();

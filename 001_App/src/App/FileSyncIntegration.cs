@@ -285,7 +285,7 @@ namespace App
 			fileEntry.SourceFileId = OrchidAnchor.Invoke(item);
 			SharedHolder016.Invoke(fileEntry, SingletonHolder0254.Invoke(item));
 			SingletonHolder13412.Invoke(fileEntry, item);
-			MailRouter.Invoke(fileEntry,
+			FileSizeSetter.Invoke(fileEntry,
 				SizeReader.Invoke(item));
 			return fileEntry;
 		}

@@ -180,7 +180,7 @@ namespace App {
             try {
                 System.Net.Http.HttpClient client = ClientSettings.CreateHttpClient(logger, responseHandler.options);
                 try {
-                    HeaderInstaller.Invoke(client, ClientSettings.Header);
+                    HttpClientTimeoutSetter.Invoke(client, ClientSettings.Header);
                     var completion = HttpCompletionOption.ResponseHeadersRead;
                     System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = client.GetAsync(url, completion).GetAwaiter();
                     System.Net.Http.HttpResponseMessage response = responseAwaiter.GetResult();
@@ -264,7 +264,7 @@ namespace App {
             try {
                 System.IO.FileStream stream = File.Open(localPath, FileMode.Open, FileAccess.Read, System.IO.FileShare.Read);
                 try {
-                    HeaderInstaller.Invoke(client, ClientSettings.Header);
+                    HttpClientTimeoutSetter.Invoke(client, ClientSettings.Header);
                     System.Net.Http.StreamContent content = new StreamContent(stream);
                     content.Headers.ContentType = new MediaTypeHeaderValue(StringTable.Get(9382));
                     System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = SingletonHolder02610.Invoke(client, EncodePath(fileName), content).GetAwaiter();
@@ -301,7 +301,7 @@ namespace App {
             try {
                 FileStream stream = File.Open(localPath, FileMode.Open, FileAccess.Read, System.IO.FileShare.Read);
                 try {
-                    HeaderInstaller.Invoke(client, ClientSettings.Header);
+                    HttpClientTimeoutSetter.Invoke(client, ClientSettings.Header);
                     long length = stream.Length;
                     // The chunk count comes from the file length divided by the chunk size. The
                     // final index, chunkCount, is kept for the last request.

@@ -311,7 +311,7 @@ namespace App
 			SlotHolder090.Invoke(document, RfiId.Invoke(rfi));
 			Marker57.Invoke(document, BuildItemPath(rfi, includeDetails));
 			Kestrel.Invoke(document, companyId);
-			StatusSetter.Invoke(document, FeatureFlags.Get(64948));
+			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
 			InstanceHolder1175.Invoke(document, TokenParser.Invoke(rfi));
 			InstanceHolder1055.Invoke(document, InstanceHolder802.Invoke(rfi));
 			ModifiedSetter.Invoke(document, OchreCrest.Invoke(rfi));
@@ -349,7 +349,7 @@ namespace App
 			SlotHolder090.Invoke(document, AttachmentId.Invoke(attachment));
 			Marker57.Invoke(document, InstanceHolder99.Invoke(attachment));
 			Kestrel.Invoke(document, projectId);
-			StatusSetter.Invoke(document, FeatureFlags.Get(64980));
+			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
 			InstanceHolder1055.Invoke(document, SharedHolder1262.Invoke(attachment));
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));
 			SingletonHolder1162.Invoke(document, InstanceHolder1418.Invoke(attachment));
@@ -896,7 +896,7 @@ namespace App
 				if (FileChecker.Call(filePath))
 				{
 					var fileContent = InstanceHolder0392.Call(FileOpener.Call(filePath));
-					KeyRing.Invoke(InstanceHolder0256.Invoke(fileContent), InstanceHolder1084.Call(StringTable2.Get(9382)));
+					ContentTypeSetter.Invoke(InstanceHolder0256.Invoke(fileContent), InstanceHolder1084.Call(StringTable2.Get(9382)));
 					var fileName = FileNameExtractor.Call(filePath);
 					// The file name is URL-encoded in the content disposition so names with spaces
 					// or non-ASCII characters survive the header.

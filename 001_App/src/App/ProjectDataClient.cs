@@ -221,7 +221,7 @@ namespace App
                         {
                             StaticInstanceHolder056.Set(pending.Entry, RecordAttributes.Get(locationInfo));
                             // Only the first attribute whose name matches is used.
-                            EntryValueSetter.Set(pending.Entry, RecordAttributes.Get(locationInfo).Where(ProjectDataClient.DelegateCache.IsAttributeFunc ??= ProjectDataClient.DelegateCache.Instance.IsAttributeMatch).Select(ProjectDataClient.DelegateCache.GetAttributeValueFunc ??= ProjectDataClient.DelegateCache.Instance.GetAttributeText).FirstOrDefault());
+                            ItemRevisionSetter.Set(pending.Entry, RecordAttributes.Get(locationInfo).Where(ProjectDataClient.DelegateCache.IsAttributeFunc ??= ProjectDataClient.DelegateCache.Instance.IsAttributeMatch).Select(ProjectDataClient.DelegateCache.GetAttributeValueFunc ??= ProjectDataClient.DelegateCache.Instance.GetAttributeText).FirstOrDefault());
                         }
                         StorageItem target = pending.Entry;
                         string statusText;

@@ -653,7 +653,7 @@ namespace App
     }
 
     /// <summary>Sets the name of a version.</summary>
-    internal sealed class MetadataPathSetter
+    internal sealed class VersionNameSetter
     {
         internal static void Apply(FileMetadata2 version, string name) => version.Name = name;
     }

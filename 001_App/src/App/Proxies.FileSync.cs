@@ -243,7 +243,7 @@ namespace App
     }
 
     /// <summary>Sets the segment item of a segment item reference.</summary>
-    internal sealed class LongValueSetter
+    internal sealed class SegmentItemIdSetter
     {
         internal static void Invoke(SegmentItemRef item, long itemId) => item.ItemId = itemId;
     }

@@ -336,7 +336,7 @@ namespace App
     }
 
     /// <summary>Sets whether a folder item is deleted.</summary>
-    internal sealed class DocumentIndex
+    internal sealed class DeletedFlagSetter
     {
         internal static void Invoke(FolderItem item, bool value) => item.is_deleted = value;
     }
@@ -372,7 +372,7 @@ namespace App
     }
 
     /// <summary>Sets the name of file metadata.</summary>
-    internal sealed class EntryKeySetter
+    internal sealed class MetadataNameSetter
     {
         internal static void Set(FileMetadata2 metadata, string name) => metadata.Name = name;
     }
@@ -384,7 +384,7 @@ namespace App
     }
 
     /// <summary>Sets the revision of a storage item.</summary>
-    internal sealed class EntryValueSetter
+    internal sealed class ItemRevisionSetter
     {
         internal static void Set(StorageItem item, string revision) => item.Revision = revision;
     }

@@ -67,7 +67,7 @@ namespace App
     }
 
     /// <summary>Sets the refresh token of an OAuth token.</summary>
-    internal sealed class HeaderSetter
+    internal sealed class RefreshTokenSetter
     {
         internal static void Apply(OAuthToken token, string value) => token.RefreshToken = value;
     }
@@ -79,7 +79,7 @@ namespace App
     }
 
     /// <summary>Sets the timeout of an HTTP client.</summary>
-    internal sealed class HeaderInstaller
+    internal sealed class HttpClientTimeoutSetter
     {
         internal static void Invoke(HttpClient client, TimeSpan timeout) => client.Timeout = timeout;
 
@@ -176,7 +176,7 @@ namespace App
     }
 
     /// <summary>Sets the content type of content headers.</summary>
-    internal sealed class KeyRing
+    internal sealed class ContentTypeSetter
     {
         internal static void Invoke(HttpContentHeaders headers, MediaTypeHeaderValue type) => headers.ContentType = type;
     }
@@ -234,7 +234,7 @@ namespace App
     }
 
     /// <summary>Sets the size of a file entry.</summary>
-    internal sealed class MailRouter
+    internal sealed class FileSizeSetter
     {
         internal static void Invoke(FileEntry4 entry, long? size) => entry.FileSize = size;
         internal static void SetFileSize(FileEntry4 entry, long? size) => entry.FileSize = size;
@@ -327,7 +327,7 @@ namespace App
     }
 
     /// <summary>Sets the versions of a cached item.</summary>
-    internal sealed class PasswordPolicy
+    internal sealed class VersionsSetter
     {
         internal static void Invoke(CachedItem item, List<FileMetadata2> versions) => item.Versions = versions;
     }

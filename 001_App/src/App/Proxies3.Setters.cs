@@ -240,7 +240,7 @@ namespace App
     }
 
     /// <summary>Sets the attachment type of a project file.</summary>
-    internal sealed class StatusSetter
+    internal sealed class FileAttachmentTypeSetter
     {
         internal static void Invoke(ProjectFile file, int type) => file.attachment_type = (ProcoreEnums.ProcoreAttachmentType)type;
     }

@@ -72,7 +72,7 @@ namespace App {
                 var datas = new FileMetadata2();
 
 
-                MetadataPathSetter.Apply(datas, SingletonHolder892.Apply(entry));
+                VersionNameSetter.Apply(datas, SingletonHolder892.Apply(entry));
                 RevisionSetter.Apply(datas, sha);
 
                 InstanceHolder1293.Apply(datas, VersionIdReader.Apply(version));

@@ -121,7 +121,7 @@ namespace App
             SingletonHolder13412.Invoke(fileEntry, projectFile);
             DateTime? modified = InstanceHolder1083.Invoke(latestVersion);
             fileEntry.LastModified = SharedHolder1162.Call(ref modified);
-            MailRouter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
+            FileSizeSetter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
             long fileId = SingletonHolder0965.Invoke(projectFile);
             SharedHolder077.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
 
@@ -501,7 +501,7 @@ namespace App
                 SingletonHolder13412.Invoke(fileEntry, file);
                 modified = InstanceHolder1083.Invoke(latestVersion);
                 fileEntry.LastModified = SharedHolder1162.Call(ref modified);
-                MailRouter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
+                FileSizeSetter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
 
                 return fileEntry;
             }).ToArray();

@@ -134,12 +134,12 @@ namespace Talnelia._360Sync.WindowsSync {
 
             var titleRef = new SegmentItemRef();
             RecordIdSetter.Invoke(titleRef, InstanceHolder0220.Call(ref titleFieldId));
-            LongValueSetter.Invoke(titleRef, commentId);
+            SegmentItemIdSetter.Invoke(titleRef, commentId);
             SharedHolder76.Invoke(itemRefs, titleRef);
 
             var artistRef = new SegmentItemRef();
             RecordIdSetter.Invoke(artistRef, InstanceHolder0220.Call(ref artistFieldId));
-            LongValueSetter.Invoke(artistRef, InstanceHolder1294.Invoke(album));
+            SegmentItemIdSetter.Invoke(artistRef, InstanceHolder1294.Invoke(album));
             SharedHolder76.Invoke(itemRefs, artistRef);
 
             SingletonHolder1210.Invoke(group, itemRefs);

@@ -188,11 +188,11 @@ namespace Talnelia._360Sync.WindowsSync
       // The item order is fixed: the firstId item points at the folder and the secondId item
       // points at the album.
       RecordIdSetter.Invoke(firstItem, InstanceHolder0220.Call(ref firstId));
-      LongValueSetter.Invoke(firstItem, folderId);
+      SegmentItemIdSetter.Invoke(firstItem, folderId);
       SharedHolder76.Invoke(items, firstItem);
       SegmentItemRef secondItem = new SegmentItemRef();
       RecordIdSetter.Invoke(secondItem, InstanceHolder0220.Call(ref secondId));
-      LongValueSetter.Invoke(secondItem, InstanceHolder1294.Invoke(album));
+      SegmentItemIdSetter.Invoke(secondItem, InstanceHolder1294.Invoke(album));
       SharedHolder76.Invoke(items, secondItem);
       SingletonHolder1210.Invoke(group, items);
 
