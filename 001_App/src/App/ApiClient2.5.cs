@@ -182,7 +182,7 @@ namespace App
                 ref state.statusValue);
             // The status check runs only when an approver matches the parsed scheme or the status
             // value equals the fixed wildcard text.
-            if (SessionTimer.GetApprovers(submittal).Any(state.MatchesScheme) || FlagChecker.Matches(state.statusValue, StringTable2.Get(71799)))
+            if (ApproversReader.GetApprovers(submittal).Any(state.MatchesScheme) || FlagChecker.Matches(state.statusValue, StringTable2.Get(71799)))
             {
                 if (ValueHolder034.AreEqual(SyncFlag34.GetName(InstanceHolder513.GetStatus(submittal)), StringTable2.Get(6682), (StringComparison)FeatureFlags.Get(63616)))
                 {

@@ -15,14 +15,14 @@ namespace App
 			System.Net.Http.MultipartFormDataContent form = InstanceHolder243.Call();
 			try
 			{
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(Windlass.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(146520));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(InstanceHolder07110.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(221739));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader1.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(139133));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader2.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(232100));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(OperationHolder17.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(232113));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(AlpineHolder.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(232146));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(SingletonHolder0508.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(232177));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader3.Invoke(PasswordMeter.Invoke(target))), StringTable.Get(232198));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(Windlass.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(InstanceHolder07110.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader1.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader2.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(OperationHolder17.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(AlpineHolder.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232146));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(SingletonHolder0508.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader3.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
 				// The file is opened only after the text fields are set, so a failure while
 				// reading the target leaves no open handle on the file.
 				System.IO.FileStream fileStream = UserDirectory.Call(path, (System.IO.FileMode)ConstantTable.Get(63632), (System.IO.FileAccess)ConstantTable.Get(63636), (System.IO.FileShare)ConstantTable.Get(63640));
@@ -31,7 +31,7 @@ namespace App
 					System.Net.Http.StreamContent streamContent = InstanceHolder0392.Call(fileStream);
 					// The content type of the file part comes from the same target value that
 					// fills the second text field.
-					ContentTypeSetter.Invoke(InstanceHolder0256.Invoke(streamContent), InstanceHolder1084.Call(InstanceHolder07110.Invoke(PasswordMeter.Invoke(target))));
+					ContentTypeSetter.Invoke(InstanceHolder0256.Invoke(streamContent), InstanceHolder1084.Call(InstanceHolder07110.Invoke(UploadFormFieldsReader.Invoke(target))));
 					Probe109.Invoke(form, streamContent, StringTable.Get(157962), fileName);
 					// The cancellation source limits how long the send may wait; it is disposed
 					// once the response has been checked.

@@ -124,12 +124,12 @@ namespace App
                     // A record with no attachment list starts from a new list, so reviewer files
                     // can still be added below.
                     List<Attachment2> attachments = ThumbCache.Invoke(row.Record) ?? InstanceHolder1148.Call();
-                    if (SessionTimer.Invoke(row.Record) != null)
+                    if (ApproversReader.Invoke(row.Record) != null)
                     {
                         // Reviewer files are merged into the same list before deduplication, so a
                         // reviewer file and a submittal file with the same title compete for the
                         // newest slot.
-                        InstanceHolder0645.Invoke(attachments, SessionTimer.Invoke(row.Record).SelectMany(DelegateCache.Instance.GetFiles).Select(DelegateCache.Instance.SetFileType));
+                        InstanceHolder0645.Invoke(attachments, ApproversReader.Invoke(row.Record).SelectMany(DelegateCache.Instance.GetFiles).Select(DelegateCache.Instance.SetFileType));
                     }
 
                     // Attachments are grouped by file title and only the newest of each title is

@@ -132,7 +132,7 @@ namespace App
                                         }
                                         else
                                         {
-                                            System.Collections.Generic.List<Approver2> approvers = SessionTimer.Invoke(remote);
+                                            System.Collections.Generic.List<Approver2> approvers = ApproversReader.Invoke(remote);
                                             if (approvers == null)
                                             {
                                                 attachments = null;

@@ -67,7 +67,7 @@ namespace App {
             {
                 var record = source;
                 // A missing name is sent as an empty string, never null.
-                InstanceHolder09211.Invoke(log, MenuItem.Invoke(record) ?? string.Empty);
+                InstanceHolder09211.Invoke(log, SubmittalTitleAccessor.Invoke(record) ?? string.Empty);
                 date = DriftSlot.Invoke(record);
                 UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
@@ -81,7 +81,7 @@ namespace App {
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(log, RootPathProvider.Invoke(record));
+                InstanceHolder314.Invoke(log, SubmittalTitleSource.Invoke(record));
                 InstanceHolder0986.Invoke(log, Probe028.Invoke(record));
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
@@ -188,7 +188,7 @@ namespace App {
             else
             {
                 var record = source;
-                string name = MenuItem.Invoke(record) ?? string.Empty;
+                string name = SubmittalTitleAccessor.Invoke(record) ?? string.Empty;
                 // Custom fields are loaded once and then reused by later calls while the list is
                 // non-empty.
                 if (pendingSegments == null || pendingSegments.Count == 0)
@@ -224,7 +224,7 @@ namespace App {
                 InstanceHolder03411.Invoke(updated, projectId);
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(updated, RootPathProvider.Invoke(record));
+                InstanceHolder314.Invoke(updated, SubmittalTitleSource.Invoke(record));
                 InstanceHolder0986.Invoke(updated, Probe028.Invoke(record));
                 ResponsibleContactSetter.Invoke(updated, userId);
                 log = updated;
@@ -240,7 +240,7 @@ namespace App {
             Submittal result = client.Invoices.FetchItemPair(log, InstanceHolder712.Invoke(existing), parentId);
             // The existing responses are turned into the same type so the check below can spot
             // duplicates.
-            List<SubmittalResponse> existingResponses = SessionTimer.Invoke(existing)
+            List<SubmittalResponse> existingResponses = ApproversReader.Invoke(existing)
                 .Select(ArtifactResolver.SelectorCache.SummarizeGroup ?? (ArtifactResolver.SelectorCache.SummarizeGroup =
                     new Func<Approver2, SubmittalResponse>(ArtifactResolver.SelectorCache.Instance.ToDetail)))
                 .ToList();

@@ -168,7 +168,7 @@ namespace App
             var scope = new NameMatchScope();
             scope.Name4 = source;
             var file = new Submittal2();
-            FileWriter1.Invoke(file, MenuItem.Invoke(scope.Name4));
+            FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Name4));
             UplandHolder.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
             FileWriter2.Invoke(file, InstanceHolder1154.Invoke(scope.Name4));
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
@@ -177,7 +177,7 @@ namespace App
             FileWriter4.Invoke(file, DriftSlot.Invoke(scope.Name4));
             SingletonHolder0208.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
             Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
-            ErrorSink.Invoke(file, RootPathProvider.Invoke(scope.Name4));
+            ErrorSink.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));
             SingletonHolder0148.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
             KelpHolder.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));

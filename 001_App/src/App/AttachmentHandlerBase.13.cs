@@ -13,24 +13,24 @@ namespace App
             DateTime emptyDate = default;
             // Approver matching only runs when the submittal exists and has an approver
             // collection; otherwise the option value and approval text keep their defaults.
-            if ((submittal != null ? SessionTimer.Call(submittal) : null) != null)
+            if ((submittal != null ? ApproversReader.Call(submittal) : null) != null)
             {
                 // The approver count must exceed a threshold before any approver is chosen, so a
                 // small or empty collection leaves the record without approval data.
-                if (NimbusHaven.Invoke(SessionTimer.Invoke(submittal)) > FeatureFlags.Get(14672))
+                if (NimbusHaven.Invoke(ApproversReader.Invoke(submittal)) > FeatureFlags.Get(14672))
                 {
                     ContactMatchScope scope = new ContactMatchScope();
                     // The newest approver passing the first filter wins, with ties on
                     // last-modified broken by creation time; if none pass, the looser fallback
                     // filter below is tried.
-                    Approver2 contact = SessionTimer.Invoke(submittal)
+                    Approver2 contact = ApproversReader.Invoke(submittal)
                         .Where(Selectors.ApprovedFilter ?? (Selectors.ApprovedFilter = new Func<Approver2, bool>(Selectors.Instance.HasValidVersion)))
                         .OrderByDescending(Selectors.LastModifiedSelector ?? (Selectors.LastModifiedSelector = new Func<Approver2, DateTime>(Selectors.Instance.GetLastModified)))
                         .ThenByDescending(Selectors.CreatedAtSelector ?? (Selectors.CreatedAtSelector = new Func<Approver2, DateTime>(Selectors.Instance.GetCreatedAt)))
                         .FirstOrDefault();
                     if (contact == null)
                     {
-                        contact = SessionTimer.Invoke(submittal)
+                        contact = ApproversReader.Invoke(submittal)
                             .Where(Selectors.FallbackFilter ?? (Selectors.FallbackFilter = new Func<Approver2, bool>(Selectors.Instance.IsFallbackCandidate)))
                             .OrderByDescending(Selectors.UpdatedAtSelector ?? (Selectors.UpdatedAtSelector = new Func<Approver2, DateTime>(Selectors.Instance.GetUpdatedAt)))
                             .ThenByDescending(Selectors.OptionalDateSelector ?? (Selectors.OptionalDateSelector = new Func<Approver2, DateTime?>(Selectors.Instance.GetOptionalDate)))
@@ -84,7 +84,7 @@ namespace App
                         // When the comparison fails, the current time is used instead of the
                         // contact's date, so the title always carries a date.
                         DateTime date = Marker109.Call(approvedAt, emptyDate) ? FieldReader05.Invoke(scope.Contact) : Clock.Call();
-                        UserSummary user = ScreenCapture.Invoke(scope.Contact);
+                        UserSummary user = ApproverUserReader.Invoke(scope.Contact);
                         // A missing user or a null user name falls back to a fixed string so the
                         // approval line never holds a null name.
                         string userName = (user == null ? null : SingletonHolder572.Call(user)) ?? StringTable2.Get(10181);

@@ -68,12 +68,12 @@ namespace App
             // logged and existing is returned unchanged, with no remote call.
             if (IsPrimitiveValue(scope.Item))
             {
-                UploadPolicySentinel.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(80202), RootPathProvider.Invoke(incoming), StringTable2.Get(80295)));
+                UploadPolicySentinel.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(80202), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(80295)));
                 return existing;
             }
             // The context string names the incoming record, so any logged failure can be traced
             // back to it.
-            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryItem), SingletonHolder0238.Call(StringTable2.Get(80336), RootPathProvider.Invoke(incoming), StringTable2.Get(10441)));
+            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryItem), SingletonHolder0238.Call(StringTable2.Get(80336), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(10441)));
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace App
             scope.Parameters = parameters;
             scope.Item = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Submittal2>(incoming, existing);
             StaticHolder110.Invoke(scope.Item, SyncFlag93.Invoke(existing));
-            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryWithParameters), SingletonHolder0238.Call(StringTable2.Get(80425), RootPathProvider.Invoke(incoming), StringTable2.Get(10441)));
+            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryWithParameters), SingletonHolder0238.Call(StringTable2.Get(80425), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(10441)));
         }
 
         /// <summary>
@@ -131,9 +131,9 @@ namespace App
         {
             if (item != null)
             {
-                if (InstanceHolder0527.Call(RootPathProvider.Invoke(item)))
+                if (InstanceHolder0527.Call(SubmittalTitleSource.Invoke(item)))
                 {
-                    if (InstanceHolder0527.Call(MenuItem.Invoke(item)))
+                    if (InstanceHolder0527.Call(SubmittalTitleAccessor.Invoke(item)))
                     {
                         if (InstanceHolder0527.Call(SingletonHolder13310.Invoke(item)))
                         {

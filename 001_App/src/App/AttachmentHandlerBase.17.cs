@@ -60,7 +60,7 @@ namespace App
             InstanceHolder1293.Access(result, SourceValueReader.Access(fileInfo));
             GoldKeeper.Access(result, SecondaryValueReader.Access(fileInfo));
             ValueHolder1272.Access(result, ModifiedDateReader.Access(fileInfo));
-            ErrorReporter2.Access(result, ScoreCalculator.Access(fileInfo));
+            ErrorReporter2.Access(result, VersionNumberReader.Access(fileInfo));
             return result;
         }
 
@@ -123,7 +123,7 @@ namespace App
                 InstanceHolder77.Access(item, UpwindHolder.Access(uploaded));
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
                 SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
-                Sentinel009.Access(item, RootPathProvider.Access(scope.Other));
+                Sentinel009.Access(item, SubmittalTitleSource.Access(scope.Other));
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.
                 AttachmentTypeSetter.Access(item, (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036)));
@@ -180,12 +180,12 @@ namespace App
                 // first, so it takes precedence.
                 if (FlagChecker.Call(SingletonHolder1193.Access(deviceFile), StringTable2.Get(41408)))
                 {
-                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), RootPathProvider.Access(deviceFile)));
+                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15048) != 0;
                 }
                 if (!hasMatch)
                 {
-                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), RootPathProvider.Access(deviceFile)));
+                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15052) != 0;
                 }
                 return FeatureFlags.Get(15056) != 0;

@@ -224,7 +224,7 @@ namespace App
         {
           // When the first value is null, the root path stands in for it, and an empty string is
           // used last so ParseVersion always gets text.
-          str = RootPathProvider.Call(file) ?? string.Empty;
+          str = SubmittalTitleSource.Call(file) ?? string.Empty;
         }
         return owner.ParseVersion(str);
       }

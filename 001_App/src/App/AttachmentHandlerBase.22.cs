@@ -111,7 +111,7 @@ namespace App
                 this.Builder.Owner.CollectMetadata(metadata, this.Name2, this.Tags, out definitions, out values);
                 FileEntry4 entry = new FileEntry4();
                 SingletonHolder1307.Invoke(entry, this.Builder.Owner.DecodeName(ResponseItemReader.Invoke(metadata)));
-                int score = ScoreCalculator.Invoke(metadata);
+                int score = VersionNumberReader.Invoke(metadata);
                 SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
                 ResourceLink link = OfflineQueue.Invoke(metadata);
                 string linkText;
@@ -271,7 +271,7 @@ namespace App
                 this.Owner.CollectMetadata(SingletonHolder592.Invoke(record), null, SingletonHolder11012.Invoke(record), out definitions, out values);
                 FileEntry4 entry = new FileEntry4();
                 SingletonHolder1307.Invoke(entry, ResponseItemReader.Invoke(SingletonHolder592.Invoke(record)));
-                int score = ScoreCalculator.Invoke(SingletonHolder592.Invoke(record));
+                int score = VersionNumberReader.Invoke(SingletonHolder592.Invoke(record));
                 SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
                 ResourceLink link = OfflineQueue.Invoke(SingletonHolder592.Invoke(record));
                 string linkText;

@@ -328,9 +328,9 @@ namespace App {
             }
 
             internal bool MatchesSecondary(Submittal2 file) {
-                // Tests whether the file's RootPathProvider value contains SecondaryValue, with
+                // Tests whether the file's SubmittalTitleSource value contains SecondaryValue, with
                 // the comparison mode taken from FeatureFlags.
-                return StringEquality.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78552));
+                return StringEquality.Call(SubmittalTitleSource.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78552));
             }
         }
 
@@ -347,7 +347,7 @@ namespace App {
             }
 
             internal bool MatchesSecondaryValue(Submittal2 file) {
-                return StringEquality.Call(RootPathProvider.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78556));
+                return StringEquality.Call(SubmittalTitleSource.Invoke(file), SecondaryValue, (System.StringComparison)FeatureFlags.Get(78556));
             }
 
             /// <summary>

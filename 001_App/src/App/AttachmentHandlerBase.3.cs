@@ -133,7 +133,7 @@ namespace App
                         // name are true. No lookup or update is tried for it.
                         if (UploadAnchorSentinel.Call(fileFlags, SyncFlag93.Call(idContext.Id3)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.Id3)))
                         {
-                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), RootPathProvider.Call(idContext.Id3), StringTable2.Get(71730)));
+                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.Id3), StringTable2.Get(71730)));
                             continue;
                         }
 
@@ -154,7 +154,7 @@ namespace App
                             {
                                 ListItemReplacer.Call(InstanceHolder0652.Invoke(this), index, merged);
                             }
-                            UploadPolicySentinel.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), RootPathProvider.Call(idContext.Id3)));
+                            UploadPolicySentinel.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.Id3)));
                         }
                         else
                         {

@@ -312,7 +312,7 @@ namespace App
                 return
                     FlagChecker.Invoke(
                         DocumentClient3.NormalizeName(
-                            RootPathProvider.Call(file)),
+                            SubmittalTitleSource.Call(file)),
                         this.Signature);
             }
         }
@@ -359,7 +359,7 @@ namespace App
             {
                 if (FlagChecker.Invoke(
                     DocumentClient3.NormalizeName(
-                        RootPathProvider.Call(file)),
+                        SubmittalTitleSource.Call(file)),
                     this.SignatureScope.Signature))
                 {
                     if (!InstanceHolder0527.Invoke(this.Candidate1))
@@ -421,7 +421,7 @@ namespace App
             {
                 if (FlagChecker.Invoke(
                     DocumentClient3.NormalizeName(
-                        RootPathProvider.Call(file)),
+                        SubmittalTitleSource.Call(file)),
                     this.SignatureScope.Signature))
                 {
                     if (!InstanceHolder0527.Invoke(this.Candidate1))

@@ -97,7 +97,7 @@ namespace App
 
             internal int ScoreOf(FileMetadata2 file)
             {
-                return ScoreCalculator.Invoke(file);
+                return VersionNumberReader.Invoke(file);
             }
 
             internal string TitleOf(FileMetadata2 file)
@@ -111,7 +111,7 @@ namespace App
             /// </summary>
             internal int LengthOf(FileMetadata2 file)
             {
-                return ScoreCalculator.Invoke(file);
+                return VersionNumberReader.Invoke(file);
             }
 
             internal IEnumerable<FileMetadata2> ItemsOf(StorageItem item)
@@ -121,7 +121,7 @@ namespace App
 
             internal int WeightOf(FileMetadata2 file)
             {
-                return ScoreCalculator.Invoke(file);
+                return VersionNumberReader.Invoke(file);
             }
 
             internal IEnumerable<FileMetadata2> ChildrenOf(StorageItem item)
@@ -131,12 +131,12 @@ namespace App
 
             internal int PriorityOf(FileMetadata2 file)
             {
-                return ScoreCalculator.Invoke(file);
+                return VersionNumberReader.Invoke(file);
             }
 
             internal int DepthOf(FileMetadata2 file)
             {
-                return ScoreCalculator.Invoke(file);
+                return VersionNumberReader.Invoke(file);
             }
 
             /// <summary>
@@ -386,9 +386,9 @@ namespace App
             /// </summary>
             internal bool HasAnyItem(SubmittalItem submittal)
             {
-                if (SeatMap.Invoke(submittal) != null)
+                if (ItemVersionsReader.Invoke(submittal) != null)
                 {
-                    List<FileMetadata2> files = SeatMap.Invoke(submittal);
+                    List<FileMetadata2> files = ItemVersionsReader.Invoke(submittal);
                     Func<FileMetadata2, bool> filter = ItemFilter
                         ?? (ItemFilter = Instance.IsVisible);
                     return files.Any(filter);

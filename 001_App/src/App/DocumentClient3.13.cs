@@ -116,7 +116,7 @@ namespace App
             {
                 // Only the first file of the source is dispatched. When the source has no files,
                 // FirstOrDefault yields null and that null is still passed on to the dispatch.
-                FileMetadata2 file = SeatMap.GetFiles(this.Source).FirstOrDefault<FileMetadata2>();
+                FileMetadata2 file = ItemVersionsReader.GetFiles(this.Source).FirstOrDefault<FileMetadata2>();
                 this.Owner.DispatchAction(file, this.Key);
             }
         }

@@ -148,9 +148,9 @@ namespace App
         {
             if (!SingletonHolder0507.Invoke(ref shortForm))
             {
-                return SingletonHolder0977.Invoke(SingletonHolder13310.Resolve(submittal), StringTable2.Get(12706), RootPathProvider.Resolve(submittal), StringTable2.Get(57932));
+                return SingletonHolder0977.Invoke(SingletonHolder13310.Resolve(submittal), StringTable2.Get(12706), SubmittalTitleSource.Resolve(submittal), StringTable2.Get(57932));
             }
-            return SingletonHolder0849.Invoke(NormalizeName(RootPathProvider.Resolve(submittal)), StringTable2.Get(18714));
+            return SingletonHolder0849.Invoke(NormalizeName(SubmittalTitleSource.Resolve(submittal)), StringTable2.Get(18714));
         }
 
         public static string DescribeStatus(long status)

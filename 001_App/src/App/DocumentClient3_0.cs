@@ -106,7 +106,7 @@ namespace App
 			/// </summary>
 			internal bool MatchesTargetIndex(FileMetadata2 item)
 			{
-				int num = ScoreCalculator.Invoke(item);
+				int num = VersionNumberReader.Invoke(item);
 				int num2;
 				if (MatchMode != ConstantTable.Get(88896))
 				{
@@ -114,7 +114,7 @@ namespace App
 				}
 				else
 				{
-					num2 = ScoreCalculator.Invoke(item);
+					num2 = VersionNumberReader.Invoke(item);
 				}
 				return num == num2;
 			}
@@ -125,7 +125,7 @@ namespace App
 			/// </summary>
 			internal bool MatchesFallbackIndex(FileMetadata2 item)
 			{
-				int num = ScoreCalculator.Invoke(item);
+				int num = VersionNumberReader.Invoke(item);
 				int num2;
 				if (MatchMode != ConstantTable.Get(88900))
 				{
@@ -133,7 +133,7 @@ namespace App
 				}
 				else
 				{
-					num2 = ScoreCalculator.Invoke(item);
+					num2 = VersionNumberReader.Invoke(item);
 				}
 				return num == num2;
 			}

@@ -65,7 +65,7 @@ namespace App
         {
             // An invalid handle yields null rather than an empty array, so callers must check for
             // null.
-            if (HealthMonitor.IsInvalid(this))
+            if (InvalidHandleCheck.IsInvalid(this))
             {
                 return null;
             }

@@ -165,7 +165,7 @@ namespace App
                             // The version list is created only when the entry has none, so
                             // versions already on the entry are kept and new ones are appended.
                             SingletonHolder0506.Set(record.Entry, InstanceHolder02.Get(record.Entry) ?? SingletonHolder0345.Create());
-                            // Versions are sorted ascending by ScoreCalculator's key, so
+                            // Versions are sorted ascending by VersionNumberReader's key, so
                             // LastOrDefault takes the highest key. When no version matches the
                             // entry, the default value is what gets added.
                             var versions = ResponseItems.Get(included).Where(record.IsRecordMatch).OrderBy(ProjectDataClient.DelegateCache.GetSortKeyFunc ??= ProjectDataClient.DelegateCache.Instance.GetSortKey);
@@ -462,7 +462,7 @@ namespace App
                     return ProjectDataClient.IsSystemName(Ember.GetDisplayName(item)); }
 
             internal int GetSortKey(FileMetadata2 item)  {
-                    return ScoreCalculator.Calculate(item); }
+                    return VersionNumberReader.Calculate(item); }
 
             internal string GetEntryName(StorageItem item)  {
                     return ResponseIdReader.GetId(item); }

@@ -408,7 +408,7 @@ namespace App
     }
 
     /// <summary>Title of a submittal.</summary>
-    internal sealed class RootPathProvider
+    internal sealed class SubmittalTitleSource
     {
         internal static string Read(Submittal2 submittal) => submittal.Title;
 

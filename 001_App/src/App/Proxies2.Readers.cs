@@ -124,7 +124,7 @@ namespace App
     }
 
     /// <summary>Whether a native handle is invalid.</summary>
-    internal sealed class HealthMonitor
+    internal sealed class InvalidHandleCheck
     {
         internal static bool IsInvalid(NativeHandle handle) => handle.IsInvalid;
     }
@@ -536,7 +536,7 @@ namespace App
     }
 
     /// <summary>Title of a submittal.</summary>
-    internal sealed class MenuItem
+    internal sealed class SubmittalTitleAccessor
     {
         internal static string Invoke(Submittal2 submittal) => submittal.Title;
 
@@ -671,7 +671,7 @@ namespace App
     }
 
     /// <summary>Upload form fields of an upload target.</summary>
-    internal sealed class PasswordMeter
+    internal sealed class UploadFormFieldsReader
     {
         internal static UploadFormFields Invoke(UploadTarget target) => target.fields;
     }

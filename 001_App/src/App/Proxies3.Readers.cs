@@ -543,7 +543,7 @@ namespace App
     }
 
     /// <summary>Version number of a file entry.</summary>
-    internal sealed class ScoreCalculator
+    internal sealed class VersionNumberReader
     {
         internal static int Calculate(FileMetadata2 item) => item.VersionNumber;
 
@@ -555,13 +555,13 @@ namespace App
     }
 
     /// <summary>User of an approver.</summary>
-    internal sealed class ScreenCapture
+    internal sealed class ApproverUserReader
     {
         internal static UserSummary Invoke(Approver2 approver) => approver.User;
     }
 
     /// <summary>Versions of a submittal attachment.</summary>
-    internal sealed class SeatMap
+    internal sealed class ItemVersionsReader
     {
         internal static List<FileMetadata2> GetFiles(SubmittalItem item) => item.Versions;
 
@@ -600,7 +600,7 @@ namespace App
     }
 
     /// <summary>Approvers of a submittal.</summary>
-    internal sealed class SessionTimer
+    internal sealed class ApproversReader
     {
         internal static List<Approver2> Invoke(Submittal submittal) => submittal.Approvers;
 
@@ -855,7 +855,7 @@ namespace App
     }
 
     /// <summary>Relationships of a relationship page.</summary>
-    internal sealed class TreeNodeView
+    internal sealed class RelationshipsReader
     {
         internal static List<Relationship> GetResults(RelationshipPage page) => page.Relationships;
 

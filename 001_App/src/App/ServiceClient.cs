@@ -38,7 +38,7 @@ internal sealed class ServiceClient : ForgeClientBase
                 => FlagChecker.Matches(InstanceHolder0719.Invoke(OfflineQueue.Invoke(file)), code));
         // Only the file with the highest score among those matching the code is kept; when nothing
         // matches, LastOrDefault yields null and that null is what gets appended.
-        var latest = matches.OrderBy(file => ScoreCalculator.Invoke(file)).LastOrDefault();
+        var latest = matches.OrderBy(file => VersionNumberReader.Invoke(file)).LastOrDefault();
         ItemAppender.Invoke(files, latest);
         return item;
     }

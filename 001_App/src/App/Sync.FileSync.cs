@@ -38,7 +38,7 @@ namespace App
             {
                 // Any unrecognized mode falls through to the default entry builder, so this branch
                 // also catches unexpected values.
-                var score = ScoreCalculator.Apply(BuildDefaultEntry(SingletonHolder069.Invoke(this), destination, itemId, entry));
+                var score = VersionNumberReader.Apply(BuildDefaultEntry(SingletonHolder069.Invoke(this), destination, itemId, entry));
                 return NumberFormatter.Invoke(ref score);
             }
         }

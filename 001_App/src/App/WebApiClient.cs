@@ -108,9 +108,9 @@ namespace App
 				RelationshipPage page = JsonConvert.DeserializeObject<RelationshipPage>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 				// A null page or a page without results adds nothing, but the loop still checks
 				// the cursor. An empty page can therefore still lead on to further pages.
-				if (((page != null) ? TreeNodeView.GetResults(page) : null) != null)
+				if (((page != null) ? RelationshipsReader.GetResults(page) : null) != null)
 				{
-					ListAppender.AppendRange(list, TreeNodeView.ReadResults(page));
+					ListAppender.AppendRange(list, RelationshipsReader.ReadResults(page));
 				}
 				// A null page or a missing cursor object leaves nextCursor null, which ends the
 				// loop at the check below.
@@ -166,7 +166,7 @@ namespace App
 		{
 			string address = InstanceHolder1199.Format(StringTable2.Get(263136), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69724) != 0);
-			string script = MenuItem.Read(item);
+			string script = SubmittalTitleAccessor.Read(item);
 			long? idx = InstanceHolder1154.Read(item);
 			string scriptType = SingletonHolder13310.Read(item);
 			DateTime? lastModified = DriftSlot.Read(item);
@@ -204,7 +204,7 @@ namespace App
 			{
 				insertedAt = null;
 			}
-			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), RootPathProvider.Read(item), SingletonHolder1193.Read(item), SingletonHolder13512.Read(item), SingletonHolder1337.Read(item));
+			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder1193.Read(item), SingletonHolder13512.Read(item), SingletonHolder1337.Read(item));
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69728) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
@@ -224,7 +224,7 @@ namespace App
 		{
 			string address = InstanceHolder1332.Format(StringTable2.Get(264308), projectId, SyncFlag93.Read(item));
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69736) != 0);
-			string script = MenuItem.Read(item);
+			string script = SubmittalTitleAccessor.Read(item);
 			long? idx = InstanceHolder1154.Read(item);
 			string scriptType = SingletonHolder13310.Read(item);
 			DateTime? lastModified = DriftSlot.Read(item);
@@ -260,7 +260,7 @@ namespace App
 			{
 				insertedAt = null;
 			}
-			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), RootPathProvider.Read(item), SingletonHolder13512.Read(item), SingletonHolder1337.Read(item));
+			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder13512.Read(item), SingletonHolder1337.Read(item));
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());

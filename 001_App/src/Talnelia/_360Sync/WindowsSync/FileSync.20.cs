@@ -184,7 +184,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     var lookup = new EntryClosure();
                     lookup.referenceClosure = match;
-                    lookup.lookupValue = HttpHelpers.UrlEncode(RootPathProvider.Invoke(lookup.referenceClosure.referenceKey), FeatureFlags.GetValue(8348) != 0);
+                    lookup.lookupValue = HttpHelpers.UrlEncode(SubmittalTitleSource.Invoke(lookup.referenceClosure.referenceKey), FeatureFlags.GetValue(8348) != 0);
                     lookup.referenceClosure.referenceValue = submittals.FirstOrDefault(lookup.IsReferenceLookupMatch);
                 }
 
