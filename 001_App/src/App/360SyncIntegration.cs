@@ -114,10 +114,10 @@ namespace App
 				new System.Func<System.String>(() => {
 					// The token is keyed by the integration key and the client id; changing the
 					// client id makes any earlier saved token unreachable.
-					return userConnectionData.GetRefreshToken(IntegrationKeyGetter.Invoke(this), Sentinel45.Invoke(this));
+					return userConnectionData.GetRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this));
 				}),
 				new System.Action<System.String>((refreshToken) => {
-					userConnectionData.SaveRefreshToken(IntegrationKeyGetter.Invoke(this), Sentinel45.Invoke(this), refreshToken);
+					userConnectionData.SaveRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this), refreshToken);
 				}), Logger, skipBrowserLogin, (int)InstanceHolder0814.Read(settings) == FeatureFlags.Get(22792));
 			UploadPolicySentinel.Read(Logger, StringTable2.Get(120708));
 			User3 project = procoreConnectionModule.GetProject();
@@ -150,7 +150,7 @@ namespace App
 				/// </summary>
 				public void SaveUserConnectionData()
 		{
-			Talnelia._360Sync.Platform.UserConnectionData.GetCurrent().RemoveRefreshToken(IntegrationKeyGetter.Invoke(this), Sentinel45.Invoke(this));
+			Talnelia._360Sync.Platform.UserConnectionData.GetCurrent().RemoveRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this));
 		}
 
 		

@@ -134,7 +134,7 @@ namespace App
 
             var record = new Issue5();
             InstanceHolder0113.Invoke(record, status);
-            InstanceHolder0514.Invoke(record, TokenParser.Invoke(rfi));
+            InstanceHolder0514.Invoke(record, RfiNameReader.Invoke(rfi));
             InstanceHolder0532.Invoke(record, questionText);
             // The record's date is parsed from the request's own value when present; otherwise it
             // comes from the clamped reference date.

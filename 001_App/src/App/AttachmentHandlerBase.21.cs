@@ -67,7 +67,7 @@ namespace App
 
       internal bool HasFileExtension(ProjectFolder group)
       {
-        return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78336) != 0);
+        return PathComparer.Invoke(SubmittalFolderIdReader.Call(group), this.Extension, FeatureFlags.Get(78336) != 0);
       }
 
       internal bool HasDirectoryExtension(ForgeFolder2 folder)
@@ -102,7 +102,7 @@ namespace App
         // The version text comes first, then the name, then OptionSet06, and an empty string last,
         // so ParseVersion never receives null.
         AttachmentHandlerBase owner = this.Rules;
-        string str = ChangeVersionReader.Call(change);
+        string str = RfiStatusReader.Call(change);
         if (str == null)
         {
           str = ChangeNameReader.Call(change);
@@ -239,12 +239,12 @@ namespace App
 
       internal bool HasTargetFileExtension(ProjectFolder group)
       {
-        return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78360) != 0);
+        return PathComparer.Invoke(SubmittalFolderIdReader.Call(group), this.Extension, FeatureFlags.Get(78360) != 0);
       }
 
       internal bool HasTargetDirectoryExtension(ProjectFolder group)
       {
-        return PathComparer.Invoke(PageExtensionReader.Call(group), this.Extension, FeatureFlags.Get(78364) != 0);
+        return PathComparer.Invoke(SubmittalFolderIdReader.Call(group), this.Extension, FeatureFlags.Get(78364) != 0);
       }
     }
 

@@ -231,7 +231,7 @@ namespace App
             /// </summary>
             internal bool IsLinkNode(EntityRef node)
             {
-                if (Sentinel75.Invoke(PrintLayout.Invoke(node), StringTable2.Get(265773)))
+                if (Sentinel75.Invoke(EntityDomainReader.Invoke(node), StringTable2.Get(265773)))
                 {
                     return Sentinel75.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
                 }
@@ -332,7 +332,7 @@ namespace App
             /// </summary>
             internal bool IsAnchorNode(EntityRef node)
             {
-                if (Sentinel75.Invoke(PrintLayout.Invoke(node), StringTable2.Get(265773)))
+                if (Sentinel75.Invoke(EntityDomainReader.Invoke(node), StringTable2.Get(265773)))
                 {
                     return Sentinel75.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
                 }

@@ -215,7 +215,7 @@ namespace App
 			}
 			if ( result != null )
 			{
-				return ThemeLoader.Invoke( result );
+				return UploadUrlReader.Invoke( result );
 			}
 			return null;
 		}

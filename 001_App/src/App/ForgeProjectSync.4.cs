@@ -208,8 +208,8 @@ namespace App
                     var refVersionUrn = SingletonHolder04310.Invoke(sourceItem);
                     // A replace step before versioning happens only when the source and the new
                     // file share one of two specific suffix kinds.
-                    if (StringComparer.Call(sourceItem != null ? GridStyle.Call(sourceItem) : null, StringTable.Get(6682)) && SuffixMatcher.Call(GridStyle.Invoke(item), StringTable.Get(6682))
-                        || StringComparer.Call(sourceItem != null ? GridStyle.Call(sourceItem) : null, StringTable.Get(9845)) && SuffixMatcher.Call(GridStyle.Invoke(item), StringTable.Get(9845)))
+                    if (StringComparer.Call(sourceItem != null ? IssueStatusReader.Call(sourceItem) : null, StringTable.Get(6682)) && SuffixMatcher.Call(IssueStatusReader.Invoke(item), StringTable.Get(6682))
+                        || StringComparer.Call(sourceItem != null ? IssueStatusReader.Call(sourceItem) : null, StringTable.Get(9845)) && SuffixMatcher.Call(IssueStatusReader.Invoke(item), StringTable.Get(9845)))
                         replaceExisting = ConstantTable.Get(70624) != 0;
                     endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(location), refVersionUrn);
                     refilename = StringTable.Get(227406);
@@ -227,7 +227,7 @@ namespace App
                 }
             }
 
-            var refName = GridStyle.Invoke(item);
+            var refName = IssueStatusReader.Invoke(item);
             // The nested check only changes files whose name carries both suffixes. It sets a
             // replace flag and temporarily renames the item to the outer suffix form before the
             // create request.

@@ -102,9 +102,9 @@ namespace App
             // options taken from data.
             if (FeatureFlags.Get(70812) == (int)platform)
             {
-                return SyncPages(data, accessToken, platform, progressCallback, SelfHolder142.Call(SyncOptionsGetter.Call(data)));
+                return SyncPages(data, accessToken, platform, progressCallback, SelfHolder142.Call(FormattedIssuesReader.Call(data)));
             }
-            return SyncItems(data, accessToken, platform, progressCallback, SelfHolder142.Call(SyncOptionsGetter.Call(data)));
+            return SyncItems(data, accessToken, platform, progressCallback, SelfHolder142.Call(FormattedIssuesReader.Call(data)));
         }
         public ForgeImportData CreateManifest(string projectKey, string accessToken, Dictionary<string, string> filters, Talnelia.Bim360.Forge.ProjectPlatform platform)
         {

@@ -31,7 +31,7 @@ namespace App {
                 : (SingletonHolder932.Call(ParseDateValue(ValueHolder004.Invoke(issue)), ref dueDate) ? StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
             // Create and update bodies both always write this field, even when empty; every
             // optional field after it in this method falls back to the placeholder.
-            SharedHolder025.Invoke(payload, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258589), InstanceHolder0527.Call(TreeView2.Invoke(issue))
                 ? ObjectHolder.Value
                 : TreeView2.Invoke(issue));
@@ -64,7 +64,7 @@ namespace App {
             SharedHolder025.Invoke(data, StringTable2.Get(6815), StringTable2.Get(270672));
             var attributesKey = StringTable2.Get(267928);
             var attributes = DictionaryFactory.Call();
-            SharedHolder025.Invoke(attributes, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            SharedHolder025.Invoke(attributes, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             // The attributes object is attached to the data object before the data object is
             // placed in the payload, giving the nesting payload, data, attributes.
             SharedHolder025.Invoke(data, attributesKey, attributes);
@@ -77,7 +77,7 @@ namespace App {
         /// </summary>
         private static string BuildStatusPayload(Issue2 issue) {
             var payload = DictionaryFactory.Call();
-            SharedHolder025.Invoke(payload, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             return JsonHelper.ToStringOrEmpty(payload);
         }
 
@@ -102,7 +102,7 @@ namespace App {
             SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262182), PropertyReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(6508), GridStyle.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258545), OptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262310), customAttributes);
             var updates = payload;

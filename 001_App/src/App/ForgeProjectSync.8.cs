@@ -44,7 +44,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				// This field also carries a lookup map built from the issue. The map is built with
 				// state passed by ref, so any changes it makes to state carry over to later
 				// issues.
-				InstanceHolder1099.Invoke(value4, GetStringOrEmpty(GridStyle.Invoke(item), state.Entries));
+				InstanceHolder1099.Invoke(value4, GetStringOrEmpty(IssueStatusReader.Invoke(item), state.Entries));
 				SingletonHolder0337.Invoke(value4, BuildLookupMap(item, ref state));
 				InstanceHolder72.Invoke(obj5, id4, value4);
 				// Both branches write the same key. Only the else branch also attaches an int

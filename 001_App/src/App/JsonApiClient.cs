@@ -127,7 +127,7 @@ namespace App
             );
 
             var postData = JsonSerializer3.Serialize(new BusinessAddress<string, string, string, string, string>(
-                SurveyForm.Get(profile),
+                VendorNameReader.Get(profile),
                 OptionSet12.Get(profile),
                 Marker21.Get(profile),
                 InstanceHolder0368.Get(profile),

@@ -186,7 +186,7 @@ namespace App
 										 ErrorCodeComparer.Invoke(Probe084.Invoke(exception), StringTable2.Get(243699)))
 									{
 										SingletonHolder0846.Invoke(item, FeatureFlags.Get(64908) != 0);
-										SingletonHolder03.Invoke(item, FolderPathBuilder.Call(StringTable2.Get(243758), RfiId.Invoke(item), SingletonHolder0705.Invoke(item), TokenParser.Invoke(item)));
+										SingletonHolder03.Invoke(item, FolderPathBuilder.Call(StringTable2.Get(243758), RfiId.Invoke(item), SingletonHolder0705.Invoke(item), RfiNameReader.Invoke(item)));
 									}
 									else
 									{
@@ -197,7 +197,7 @@ namespace App
 										var messageArgs = ArrayFactory.CreateArray(FeatureFlags.Get(64916));
 										messageArgs[FeatureFlags.Get(64920)] = RfiId.Invoke(item);
 										messageArgs[FeatureFlags.Get(64924)] = SingletonHolder0705.Invoke(item);
-										messageArgs[FeatureFlags.Get(64928)] = TokenParser.Invoke(item);
+										messageArgs[FeatureFlags.Get(64928)] = RfiNameReader.Invoke(item);
 										messageArgs[FeatureFlags.Get(64932)] = Probe084.Invoke(exception);
 										SingletonHolder03.Invoke(item, MessageFormatter.Call(StringTable2.Get(244126), messageArgs));
 										throw;
@@ -312,12 +312,12 @@ namespace App
 			Marker57.Invoke(document, BuildItemPath(rfi, includeDetails));
 			Kestrel.Invoke(document, companyId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
-			InstanceHolder1175.Invoke(document, TokenParser.Invoke(rfi));
+			InstanceHolder1175.Invoke(document, RfiNameReader.Invoke(rfi));
 			InstanceHolder1055.Invoke(document, InstanceHolder802.Invoke(rfi));
 			ModifiedSetter.Invoke(document, OchreCrest.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
-			SingletonHolder1162.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), TokenParser.Invoke(rfi)));
+			SingletonHolder1162.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64952) != 0);
 			SingletonHolder0599.Invoke(document, FeatureFlags.Get(64956) != 0);
 			InstanceHolder0929.Invoke(document, FeatureFlags.Get(64960) != 0);
@@ -334,7 +334,7 @@ namespace App
 			versions[versionIndex] = version;
 			SingletonHolder00310.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(64976) != 0);
-			SingletonHolder0526.Invoke(document, TokenParser.Invoke(rfi));
+			SingletonHolder0526.Invoke(document, RfiNameReader.Invoke(rfi));
 			SourceSetter.Invoke(document, rfi);
 			return document;
 		}
@@ -405,7 +405,7 @@ namespace App
 				{
 					if (RfiId.Invoke(FjordGlacier.Invoke(matches, FeatureFlags.Get(65016))) == RfiId.Invoke(parent))
 					{
-						var folderName = SingletonHolder0238.Call(RfiTitle.Invoke(parent), StringTable2.Get(12706), TokenParser.Invoke(parent));
+						var folderName = SingletonHolder0238.Call(RfiTitle.Invoke(parent), StringTable2.Get(12706), RfiNameReader.Invoke(parent));
 						var folderPath = SingletonHolder0849.Call(StringTable2.Get(97699), folderName);
 						var children = matches.Select(match =>
 						{
@@ -477,7 +477,7 @@ namespace App
 											return FeatureFlags.Get(88208) != 0;
 										}
 										return FeatureFlags.Get(88212) != 0;
-									}).Select(attachment => CreateAttachmentDocument(RfiId.Invoke(sameItem), TokenParser.Invoke(sameItem), attachment)));
+									}).Select(attachment => CreateAttachmentDocument(RfiId.Invoke(sameItem), RfiNameReader.Invoke(sameItem), attachment)));
 								}
 							}
 							finally
@@ -561,7 +561,7 @@ namespace App
 						}
 						InstanceHolder0866.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334380), AttachmentId.Invoke(attachment)));
 						return FeatureFlags.Get(88224) != 0;
-					}).Select(attachment => CreateAttachmentDocument(RfiId.Invoke(relatedItem), TokenParser.Invoke(relatedItem), attachment)));
+					}).Select(attachment => CreateAttachmentDocument(RfiId.Invoke(relatedItem), RfiNameReader.Invoke(relatedItem), attachment)));
 				}
 			}
 			finally
@@ -569,7 +569,7 @@ namespace App
 				enumerator.Dispose();
 			}
 
-			var token = TokenParser.Invoke(parent);
+			var token = RfiNameReader.Invoke(parent);
 			string trimmedToken;
 			// A null token becomes an empty string after trimming, so the folder name never
 			// contains null.
@@ -601,7 +601,7 @@ namespace App
 			NameSetter.Invoke(result, resultName);
 			SentinelMarker088.Invoke(result, useLegacyPaths
 				? SingletonHolder0849.Call(StringTable2.Get(97699), resultName)
-				: SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(parent), StringTable2.Get(9379), TokenParser.Invoke(parent)));
+				: SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(parent), StringTable2.Get(9379), RfiNameReader.Invoke(parent)));
 			FolderIdSetter.Invoke(result, vaultFolderId);
 			InstanceHolder0911.Invoke(result, documents.Any() ? ArrayConverter.Invoke(documents) : Array.Empty<ProjectFile>());
 			ChildrenSetter.Invoke(result, Array.Empty<FolderItem>());
@@ -622,7 +622,7 @@ namespace App
 				var suffix = !InstanceHolder06311.Call(pathPrefix) && !FlagChecker.Call(pathPrefix, StringTable2.Get(244431))
 					? SingletonHolder0849.Call(StringTable2.Get(12706), pathPrefix) : "";
 
-				var token = TokenParser.Invoke(rfi);
+				var token = RfiNameReader.Invoke(rfi);
 				string trimmedToken;
 				if (token == null)
 				{
@@ -712,18 +712,18 @@ namespace App
 				}
 			}
 
-			var projectNumber = TokenParser.Invoke(rfi);
+			var projectNumber = RfiNameReader.Invoke(rfi);
 			// When the token contains this string, its text around the first separator character
 			// is rejoined with the standard separator.
-			if (InstanceHolder0485.Invoke(TokenParser.Invoke(rfi), StringTable2.Get(10361)))
+			if (InstanceHolder0485.Invoke(RfiNameReader.Invoke(rfi), StringTable2.Get(10361)))
 			{
-				int separatorIndex = SharedHolder72.Invoke(TokenParser.Invoke(rfi), (char)FeatureFlags.Get(65080));
+				int separatorIndex = SharedHolder72.Invoke(RfiNameReader.Invoke(rfi), (char)FeatureFlags.Get(65080));
 
 				// The rewrite runs only when the separator was found; a not-found index leaves the
 				// token unchanged.
 				if (separatorIndex != FeatureFlags.Get(65084))
 				{
-					projectNumber = SingletonHolder0238.Call(InstanceHolder0688.Invoke(projectNumber, FeatureFlags.Get(65088), separatorIndex), StringTable2.Get(9379), ConfigReader.Invoke(TokenParser.Invoke(rfi), separatorIndex + FeatureFlags.Get(65092)));
+					projectNumber = SingletonHolder0238.Call(InstanceHolder0688.Invoke(projectNumber, FeatureFlags.Get(65088), separatorIndex), StringTable2.Get(9379), ConfigReader.Invoke(RfiNameReader.Invoke(rfi), separatorIndex + FeatureFlags.Get(65092)));
 				}
 			}
 
@@ -987,11 +987,11 @@ namespace App
 				formatArgs[FeatureFlags.Get(65148)] = SingletonHolder812.Invoke(Cache);
 				formatArgs[FeatureFlags.Get(65152)] = HttpHelpers.UrlEncode(ValueHolder007.Invoke(Cache), FeatureFlags.Get(65156) != 0);
 				formatArgs[FeatureFlags.Get(65160)] = SingletonHolder0705.Invoke(rfi);
-				formatArgs[FeatureFlags.Get(65164)] = HttpHelpers.UrlEncode(TokenParser.Invoke(rfi), FeatureFlags.Get(65168) != 0);
+				formatArgs[FeatureFlags.Get(65164)] = HttpHelpers.UrlEncode(RfiNameReader.Invoke(rfi), FeatureFlags.Get(65168) != 0);
 				formatArgs[FeatureFlags.Get(65172)] = OchreCrest.Invoke(rfi);
 				return MessageFormatter.Call(format, formatArgs);
 			}
-			return SingletonHolder0849.Call(HttpHelpers.UrlEncode(TokenParser.Invoke(rfi), FeatureFlags.Get(65176) != 0), StringTable2.Get(18714));
+			return SingletonHolder0849.Call(HttpHelpers.UrlEncode(RfiNameReader.Invoke(rfi), FeatureFlags.Get(65176) != 0), StringTable2.Get(18714));
 		}
 
 		public string BuildQueryParameter(string value, string suffix)

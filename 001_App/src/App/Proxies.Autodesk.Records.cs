@@ -109,7 +109,7 @@ namespace App
     }
 
     /// <summary>Status of an RFI (rule matching).</summary>
-    internal sealed class ChangeVersionReader
+    internal sealed class RfiStatusReader
     {
         internal static string Call(Issue5 issue) => issue.Status;
     }
@@ -331,7 +331,7 @@ namespace App
     }
 
     /// <summary>Id of a submittal folder (compared with the wanted folder id).</summary>
-    internal sealed class PageExtensionReader
+    internal sealed class SubmittalFolderIdReader
     {
         internal static string Call(ProjectFolder folder) => folder.Id;
     }

@@ -275,7 +275,7 @@ namespace App
     }
 
     /// <summary>Permissions of Field credentials.</summary>
-    internal sealed class LocaleSettings
+    internal sealed class ForgePermissionsReader
     {
         internal static Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope Invoke(ForgeCredentials credentials) => credentials.Permissions;
     }
@@ -586,7 +586,7 @@ namespace App
     }
 
     /// <summary>Address a file was uploaded to.</summary>
-    internal sealed class ThemeLoader
+    internal sealed class UploadUrlReader
     {
         internal static string Invoke(UploadResult2 result) => result.Url;
     }
@@ -710,7 +710,7 @@ namespace App
     }
 
     /// <summary>Issues an import sends.</summary>
-    internal sealed class SyncOptionsGetter
+    internal sealed class FormattedIssuesReader
     {
         internal static System.Collections.Generic.List<Issue2> Call(ForgeImportData data) => data.FormattedForgeIssues;
     }

@@ -354,7 +354,7 @@ namespace App
     }
 
     /// <summary>The user the Procore data source keeps its refresh token under.</summary>
-    internal sealed class IntegrationKeyGetter
+    internal sealed class IntegrationUserNameReader
     {
         internal static string Invoke(ProcoreIntegration2 source) => source.UserName;
     }

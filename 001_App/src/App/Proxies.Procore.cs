@@ -310,7 +310,7 @@ namespace App
     }
 
     /// <summary>Number of an RFI.</summary>
-    internal sealed class TokenParser
+    internal sealed class RfiNameReader
     {
         internal static string Invoke(Rfi rfi) => rfi.Name;
     }

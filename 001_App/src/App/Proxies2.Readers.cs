@@ -74,7 +74,7 @@ namespace App
     }
 
     /// <summary>Project id of a project lookup request.</summary>
-    internal sealed class FormValidator
+    internal sealed class ProjectsByIdInputReader
     {
         internal static string Invoke(ForgeBridge.GetProjectsByIdInput input) => input.ProjectId;
     }
@@ -110,7 +110,7 @@ namespace App
     }
 
     /// <summary>Status of an issue (sent under the status key, compared by status suffix).</summary>
-    internal sealed class GridStyle
+    internal sealed class IssueStatusReader
     {
         internal static string Invoke(Issue2 issue) => issue.Status;
 
@@ -408,7 +408,7 @@ namespace App
     }
 
     /// <summary>OAuth token client of a ProjectSight client.</summary>
-    internal sealed class JobScheduler
+    internal sealed class AuthServiceReader
     {
         internal static OAuthTokenClient Call(ProjectSightClient client) => client.AuthService;
     }

@@ -128,7 +128,7 @@ namespace App
     }
 
     /// <summary>Domain of a relationship entity.</summary>
-    internal sealed class PrintLayout
+    internal sealed class EntityDomainReader
     {
         internal static string Invoke(EntityRef node) => node.Domain;
     }
@@ -185,7 +185,7 @@ namespace App
     }
 
     /// <summary>Refresh token of a service reply.</summary>
-    internal sealed class QuadTree
+    internal sealed class ServiceRefreshTokenReader
     {
         internal static string Call(ServiceContext context) => context.RefreshToken;
     }
@@ -765,7 +765,7 @@ namespace App
     }
 
     /// <summary>Name of a vendor profile.</summary>
-    internal sealed class SurveyForm
+    internal sealed class VendorNameReader
     {
         internal static string Get(VendorProfile profile) => profile.Name;
     }

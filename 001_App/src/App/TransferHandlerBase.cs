@@ -19,7 +19,7 @@ namespace App
 
         protected WelvaVia.Logging.Logger Log => ProjectSightClient.logger;
         protected OAuthToken Settings => SyncFlag37.Call(context).Cache;
-        protected OAuthTokenClient Options => JobScheduler.Call(context);
+        protected OAuthTokenClient Options => AuthServiceReader.Call(context);
         protected bool IsEnabled => Marker55.Call(context);
 
         /// <summary>
