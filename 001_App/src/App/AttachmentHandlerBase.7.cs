@@ -72,7 +72,7 @@ namespace App
                                 
                                 var definition = new AttributeDefinition();
                                 NameSetter.Call(definition, propertyName);
-                                StatusBar.Call(definition, ServiceHolder077.Call(PropertyTypeReader.Call(property)));
+                                AttributeTypeSetter.Call(definition, ServiceHolder077.Call(PropertyTypeReader.Call(property)));
                                 InstanceHolder1318.Call(primaryValues, definition, value);
                             }
                         }
@@ -125,7 +125,7 @@ namespace App
                         
                         var definition = new AttributeDefinition();
                         NameSetter.Call(definition, filter.Value);
-                        StatusBar.Call(definition, OperationHolder115.Call(attribute));
+                        AttributeTypeSetter.Call(definition, OperationHolder115.Call(attribute));
                         InstanceHolder1318.Call(attributeValues, definition, attributeValue);
                     }
                 }

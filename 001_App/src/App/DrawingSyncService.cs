@@ -118,7 +118,7 @@ namespace App
             var match = new VersionIdMatch();
             match.VersionId = versionId;
             DrawingRevision a = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(OptionSet44.Invoke(config), null, null, null, null, null, FeatureFlags.Get(17988) != 0), match.MatchesVersionId);
-            DrawingArea value = a != null ? DataGrid.Call(a) : ProgressReporterHolder.Progress;
+            DrawingArea value = a != null ? DrawingAreaReader.Call(a) : ProgressReporterHolder.Progress;
             Drawing2 drawing = apiClient.Contacts.GetLatestEntry(OptionSet44.Invoke(config), value != null ? AreaIdReader.Call(value) : FeatureFlags.Get(17992), a != null ? RecordIdReader.Call(a) : FeatureFlags.Get(17996));
             DrawingFlagSetter.Invoke(drawing, FeatureFlags.Get(18000) != 0);
             apiClient.Contacts.UpdateEntry(value != null ? AreaIdReader.Call(value) : FeatureFlags.Get(18004), a != null ? RecordIdReader.Call(a) : FeatureFlags.Get(18008), drawing);
@@ -472,7 +472,7 @@ namespace App
                 }
                 else
                 {
-                    DrawingArea area = DataGrid.Call(revision);
+                    DrawingArea area = DrawingAreaReader.Call(revision);
                     num = area != null ? AreaIdReader.Call(area) : (long?)null;
                 }
                 // A revision without an area gives a null id here.

@@ -274,10 +274,10 @@ namespace App
 
             // Both sides are normalized before comparing, so an existing folder whose name differs
             // only in form is reused instead of a duplicate being created.
-            DocumentFolder folder = InstanceHolder0602.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringOps.AreEqual(InstanceHolder10610.Normalize(PluginHost.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
+            DocumentFolder folder = InstanceHolder0602.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringOps.AreEqual(InstanceHolder10610.Normalize(DocumentFolderNameReader.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
             if(folder != null)
             {
-                UploadPolicySentinel.Write( Log,  SingletonHolder0238.Concat(StringTable.Get(68035), PluginHost.GetName(folder), StringTable.Get(63854)));
+                UploadPolicySentinel.Write( Log,  SingletonHolder0238.Concat(StringTable.Get(68035), DocumentFolderNameReader.GetName(folder), StringTable.Get(63854)));
                 // An existing folder returns its id without calling the service, so repeated calls
                 // for the same name create at most one folder.
                 return FolderIdAccessor.GetId(folder);
@@ -362,12 +362,12 @@ namespace App
 
         public string ReadFileText(string path, bool refresh = false, bool force = false)
         {
-            return PluginHost.GetName(GetFolder(path, ConstantTable.Get(13032) != 0));
+            return DocumentFolderNameReader.GetName(GetFolder(path, ConstantTable.Get(13032) != 0));
         }
 
         public string DownloadFile2(string path, string name, bool refresh = false, bool force = false)
         {
-            return PluginHost.GetName(GetFolder(path, ConstantTable.Get(13036) != 0));
+            return DocumentFolderNameReader.GetName(GetFolder(path, ConstantTable.Get(13036) != 0));
         }
         /// <summary>
         /// Lists the Ids of the subfolders within the provided directory.

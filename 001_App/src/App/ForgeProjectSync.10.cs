@@ -62,7 +62,7 @@ namespace App
             RecordSpecificDropdownWriter.Invoke(column, ((int)platform == ConstantTable.Get(71020) ? 1 : 0) == ConstantTable.Get(71024));
             // Unlike most columns, this one is registered under a different key than the name
             // given to the column itself.
-            SourceWriter.Invoke(column, PathCleaner.Invoke(importData));
+            SourceWriter.Invoke(column, IssueSubTypesReader.Invoke(importData));
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270763), column);
 
             column = new FormColumn();
@@ -200,7 +200,7 @@ namespace App
                     FlagWriter.Invoke(column, ConstantTable.Get(71164) != 0);
                     // ToDictionary throws on two choices with the same name, so a field with
                     // repeated choice names stops the whole build.
-                    SourceWriter.Invoke(column, SequenceSource.Invoke(SequenceWrapper.Invoke(NodeSelector.Invoke(field))).ToDictionary(DelegateCache.Instance.GetEntryName, DelegateCache.Instance.GetEntryText));
+                    SourceWriter.Invoke(column, SequenceSource.Invoke(SequenceWrapper.Invoke(CustomFieldMetadataReader.Invoke(field))).ToDictionary(DelegateCache.Instance.GetEntryName, DelegateCache.Instance.GetEntryText));
                     // The rename above keeps this add from hitting a key already in the
                     // dictionary.
                     DictionaryAdder.Invoke(lstProd, key, column);

@@ -37,7 +37,7 @@ namespace App
                             // Each subtype's label joins its type's name, a fixed separator and
                             // the subtype's own name. Active types add nothing after that;
                             // inactive types get an extra fixed suffix.
-                            DictionaryWriter2.Call(PathCleaner.Call(data), InstanceHolder11113.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), InstanceHolder11113.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -127,14 +127,14 @@ namespace App
                     // The range holds the subtype map's count before and after this type's
                     // subtypes are added. It marks where that type's entries sit; for example, a
                     // count rising from 4 to 7 spans the three entries just added.
-                    range[FeatureFlags.Get(70820)] = OptionSet60.Call(PathCleaner.Call(data));
+                    range[FeatureFlags.Get(70820)] = OptionSet60.Call(IssueSubTypesReader.Call(data));
                     List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(Sentinel1112.Call(issueType));
                     try
                     {
                         while (LayerMask.Invoke(ref subtypeEnumerator))
                         {
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
-                            DictionaryWriter2.Call(PathCleaner.Call(data), InstanceHolder11113.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), InstanceHolder11113.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -144,7 +144,7 @@ namespace App
                     // This is read only after the subtype loop, so the end bound includes every
                     // subtype of this type. A type with no subtypes gets an end bound below its
                     // start.
-                    range[FeatureFlags.Get(70824)] = OptionSet60.Call(PathCleaner.Call(data)) - FeatureFlags.Get(70828);
+                    range[FeatureFlags.Get(70824)] = OptionSet60.Call(IssueSubTypesReader.Call(data)) - FeatureFlags.Get(70828);
                     RangeMapAdder.Call(InstanceHolder494.Call(data), IssueTypeKey.Call(issueType), range);
                 }
             }

@@ -54,7 +54,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					Dictionary<string, FieldOption2> obj6 = obj;
 					string id5 = StringTable2.Get(270763);
 					FieldOption2 value5 = new FieldOption2();
-					InstanceHolder1099.Invoke(value5, GetStringOrEmpty(FieldReader02.Invoke(item), PathCleaner.Invoke(importData)));
+					InstanceHolder1099.Invoke(value5, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
 					InstanceHolder72.Invoke(obj6, id5, value5);
 				}
 				else
@@ -62,7 +62,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					Dictionary<string, FieldOption2> obj7 = obj;
 					string id6 = StringTable2.Get(270763);
 					FieldOption2 value6 = new FieldOption2();
-					InstanceHolder1099.Invoke(value6, GetStringOrEmpty(FieldReader02.Invoke(item), PathCleaner.Invoke(importData)));
+					InstanceHolder1099.Invoke(value6, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
 					OptionSetter.Invoke(value6, GetIntArrayOrNull(FieldReader03.Invoke(item), InstanceHolder494.Invoke(importData)));
 					InstanceHolder72.Invoke(obj7, id6, value6);
 				}
@@ -164,7 +164,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 						// matches no option gives DefaultPath.Empty.
 						if (FlagChecker.Call(Heron.Invoke(row.Owner), StringTable2.Get(156764)))
 						{
-							FieldOption option = SequenceSource.Invoke(SequenceWrapper.Invoke(NodeSelector.Invoke(row.Owner))).FirstOrDefault<FieldOption>(row.MatchesFilterValue);
+							FieldOption option = SequenceSource.Invoke(SequenceWrapper.Invoke(CustomFieldMetadataReader.Invoke(row.Owner))).FirstOrDefault<FieldOption>(row.MatchesFilterValue);
 							string optionValue;
 							if (option == null)
 							{

@@ -38,7 +38,7 @@ object payload = default;
 // fields are read through GetValueOrDefault with the same fallback string.
 bool found = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(ReadResponse(request, DefaultPath.Value)), StringTable2.Get(128645), ref payload);
 SingletonHolder0386.Invoke(result, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(payload, StringTable2.Get(268375)), StringTable2.Get(111219)));
-KernelTimer.Invoke(result, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(payload, StringTable2.Get(268426)), StringTable2.Get(111219)));
+LocationContainerIdSetter.Invoke(result, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(payload, StringTable2.Get(268426)), StringTable2.Get(111219)));
 return result;
 }
 public System.Collections.Generic.Dictionary<string, string> GetItemMap(string accountId, bool useAlternateKeys = false)

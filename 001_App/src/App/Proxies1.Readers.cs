@@ -394,7 +394,7 @@ namespace App
     }
 
     /// <summary>Drawing area of a drawing revision.</summary>
-    internal sealed class DataGrid
+    internal sealed class DrawingAreaReader
     {
         internal static DrawingArea Call(DrawingRevision revision) => revision.drawing_area;
     }

@@ -480,7 +480,7 @@ namespace App
     }
 
     /// <summary>Sets the display name of a submittal item.</summary>
-    internal sealed class FocusRing
+    internal sealed class SubmittalItemDisplayNameSetter
     {
         internal static void Access(SubmittalItem item, string name) => item.DisplayName = name;
     }

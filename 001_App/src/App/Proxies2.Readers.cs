@@ -589,7 +589,7 @@ namespace App
     }
 
     /// <summary>Metadata of a custom field definition.</summary>
-    internal sealed class NodeSelector
+    internal sealed class CustomFieldMetadataReader
     {
         internal static FieldMetadata Invoke(FieldDefinition field) => field.Metadata;
     }
@@ -677,7 +677,7 @@ namespace App
     }
 
     /// <summary>Issue subtypes of issue import data.</summary>
-    internal sealed class PathCleaner
+    internal sealed class IssueSubTypesReader
     {
         internal static Dictionary<string, string> Invoke(ForgeImportData data) => data.IssueSubTypes;
 
@@ -747,7 +747,7 @@ namespace App
     }
 
     /// <summary>Name of a document folder.</summary>
-    internal sealed class PluginHost
+    internal sealed class DocumentFolderNameReader
     {
         internal static string GetName(DocumentFolder folder) => folder.Name;
     }

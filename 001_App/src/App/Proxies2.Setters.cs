@@ -170,7 +170,7 @@ namespace App
     }
 
     /// <summary>Sets the location container id of an issue/location link.</summary>
-    internal sealed class KernelTimer
+    internal sealed class LocationContainerIdSetter
     {
         internal static void Invoke(IssueLocationLink link, string value) => link.LocationContainerId = value;
     }

@@ -342,7 +342,7 @@ namespace App
     }
 
     /// <summary>Name of a folder log.</summary>
-    internal sealed class RequestLogger
+    internal sealed class FolderLogNameReader
     {
         internal static string Invoke(FileSyncFolderLog log) => log.Name;
     }
@@ -1121,7 +1121,7 @@ namespace App
 
 
     /// <summary>Access token of a token reply.</summary>
-    internal sealed class StringSanitizer
+    internal sealed class TokenReplyAccessTokenReader
     {
         internal static string Apply(TokenResponse4 response) => response.AccessToken;
     }

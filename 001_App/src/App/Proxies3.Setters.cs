@@ -224,7 +224,7 @@ namespace App
     }
 
     /// <summary>Sets the type of an attribute definition.</summary>
-    internal sealed class StatusBar
+    internal sealed class AttributeTypeSetter
     {
         internal static void Call(AttributeDefinition definition, string type) => definition.Type = type;
     }

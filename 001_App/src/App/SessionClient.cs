@@ -72,7 +72,7 @@ namespace App
                 OAuthToken token = new OAuthToken();
                 // Reply fields go through the same transform with the same session key, under
                 // their own flags.
-                PropertySetter.Apply(token, ResolveUrl(StringSanitizer.Apply(response), sessionKey, FeatureFlags.Get(75740) != 0, FeatureFlags.Get(75744) != 0));
+                PropertySetter.Apply(token, ResolveUrl(TokenReplyAccessTokenReader.Apply(response), sessionKey, FeatureFlags.Get(75740) != 0, FeatureFlags.Get(75744) != 0));
                 RefreshTokenSetter.Apply(token, ResolveUrl(ClaimExtractor.Apply(response), sessionKey, FeatureFlags.Get(75748) != 0, FeatureFlags.Get(75752) != 0));
                 token.ExpiresIn = InstanceHolder15.Apply(response);
                 OrchidHaven.Apply(token, DateConverter.Apply(response));

@@ -56,7 +56,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool HasMatchingFolderName(FileSyncFolderLog folderLog)
             {
-                return FlagChecker.Call(RequestLogger.Invoke(folderLog), logFolderName);
+                return FlagChecker.Call(FolderLogNameReader.Invoke(folderLog), logFolderName);
             }
 
             /// <summary>
@@ -64,7 +64,7 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool HasMatchingFolderLog(FileSyncFolderLog folderLog)
             {
-                return FlagChecker.Call(RequestLogger.Invoke(folderLog), logFolderName);
+                return FlagChecker.Call(FolderLogNameReader.Invoke(folderLog), logFolderName);
             }
 
             /// <summary>

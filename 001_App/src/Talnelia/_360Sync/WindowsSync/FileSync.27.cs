@@ -126,7 +126,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool MatchesFolderLog(FileSyncFolderLog folderLog)
             {
-                return FlagChecker.Matches(RequestLogger.Invoke(folderLog), FolderName);
+                return FlagChecker.Matches(FolderLogNameReader.Invoke(folderLog), FolderName);
             }
         }
 
