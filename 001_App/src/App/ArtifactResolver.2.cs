@@ -47,7 +47,7 @@ namespace App
                         Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo localFile = System.Linq.Enumerable.FirstOrDefault(localFiles, lookup.Matches);
                         // A submittal with no usable local path is skipped, so renaming never acts
                         // on a file that was not synced.
-                        if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref localFile)))
+                        if (!InstanceHolder0527.Invoke(SourceFileNameReader.Invoke(ref localFile)))
                         {
                             string localPath = LocalPathReader.Invoke(ref localFile);
                             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(18760));

@@ -193,7 +193,7 @@ namespace App
             {
                 return null;
             }
-            return AvatarPicker.Call(user);
+            return User2IdReader.Call(user);
         }
         private static string StripMarkup(string value)
         {

@@ -98,7 +98,7 @@ namespace App
                         var pathContext = new PathContext();
                         pathContext.Path = IssueQueryBuilder.Invoke(this).BuildFileName(change, new bool?(DirSyncFlag.Invoke(this)));
                         Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(pathContext.MatchesPath);
-                        if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref mapping)))
+                        if (!InstanceHolder0527.Invoke(SourceFileNameReader.Invoke(ref mapping)))
                         {
                             string format = StringTable2.Get(42499);
                             string name = InstanceHolder1378.Call(change);
@@ -198,7 +198,7 @@ namespace App
                             // mapping is registered only for files that exist in the vault.
                             nameContext.Extension = IssueQueryBuilder.Invoke(this).GetDisplayName(remote, new bool?(DirSyncFlag.Invoke(this)));
                             Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(nameContext.IsNamedFile);
-                            if (!InstanceHolder0527.Invoke(DocumentOutline.Invoke(ref mapping)))
+                            if (!InstanceHolder0527.Invoke(SourceFileNameReader.Invoke(ref mapping)))
                             {
                                 string format = StringTable2.Get(42499);
                                 string name = SyncFlag93.Call(remote);

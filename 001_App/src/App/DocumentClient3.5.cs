@@ -142,7 +142,7 @@ namespace App
 						// from the user; any slot left unset or failing the text filter is skipped
 						// by the Where below.
 						string[] keys = StringArrayFactory.CreateStringArray(FeatureFlags.Get(68868));
-						keys[FeatureFlags.Get(68872)] = AvatarPicker.Invoke(user);
+						keys[FeatureFlags.Get(68872)] = User2IdReader.Invoke(user);
 						keys[FeatureFlags.Get(68876)] = AlternateKeyReader.Invoke(user);
 						// The filter delegate is created once and kept in DelegateCache, so
 						// repeated calls reuse the same instance.

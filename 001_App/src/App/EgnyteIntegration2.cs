@@ -223,7 +223,7 @@ namespace App
         {
             FileEntry3 file = FileMapper.Map(FileIdReader.Invoke(entry));
 
-            if (!this.Connection.FileExists(FileEntryWrapper.Invoke(file)))
+            if (!this.Connection.FileExists(EgnyteFilePathReader.Invoke(file)))
             {
                 InstanceHolder0197.Invoke(Log, StringTable.Get(66422), FileNameReader.Invoke(file));
             }

@@ -170,7 +170,7 @@ namespace App
                 StringTable2.Get(274646)
             );
 
-            string role = AudioClipCache.Get(contact);
+            string role = ContactJobTitleReader.Get(contact);
 
             Dictionary<string, object> requestBody = DictionaryFactory.Create();
 
@@ -336,7 +336,7 @@ namespace App
                 var result = JsonConvert.DeserializeObject<List<HubUserInfo>>(responseText) ?? InstanceHolder0026.Create();
                 // An empty page ends paging. A null or empty body is treated as an empty page, so
                 // a failed read stops the loop instead of repeating the same offset forever.
-                if (LinkChecker.GetCount(result) == 0)
+                if (CollectionCountReader.GetCount(result) == 0)
                 {
                     break;
                 }
@@ -344,7 +344,7 @@ namespace App
                 ListAppender.Append(allItems, result);
                 // The offset advances by the number of items actually returned, not by a fixed
                 // page size, so a short page still moves forward by exactly what was received.
-                offset += LinkChecker.GetCount(result);
+                offset += CollectionCountReader.GetCount(result);
             }
 
             return allItems;

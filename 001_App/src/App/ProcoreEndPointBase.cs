@@ -195,7 +195,7 @@ namespace App
                         TypedName nameKey = new TypedName();
                         // When no definition matched, the key's name comes from the blank
                         // CustomField.
-                        InstanceHolder1028.Invoke(nameKey, field is not null ? CheckoutFlow.Call(field) : DefaultPath.Property);
+                        InstanceHolder1028.Invoke(nameKey, field is not null ? CustomFieldLabelReader.Call(field) : DefaultPath.Property);
                         InstanceHolder1302.Invoke(nameKey, fieldType ?? DefaultPath.Property);
                         SharedHolder1272.Invoke(customFields, nameKey, fieldValue ?? DefaultPath.Property);
                     }

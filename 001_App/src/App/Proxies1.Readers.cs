@@ -137,7 +137,7 @@ namespace App
     }
 
     /// <summary>Role (job title) of a contact.</summary>
-    internal sealed class AudioClipCache
+    internal sealed class ContactJobTitleReader
     {
         internal static string Get(Contact contact) => contact.JobTitle;
     }
@@ -149,13 +149,13 @@ namespace App
     }
 
     /// <summary>Item id of an item-name request.</summary>
-    internal sealed class AvatarCache
+    internal sealed class ItemNameInputItemIdReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.ForgeBridge.GetItemNameInput input) => input.ItemId;
     }
 
     /// <summary>Id of a user.</summary>
-    internal sealed class AvatarPicker
+    internal sealed class User2IdReader
     {
         internal static string Call(User2 user) => user.id;
         internal static string Invoke(User2 user) => user.id;
@@ -213,7 +213,7 @@ namespace App
     }
 
     /// <summary>Label of a custom field.</summary>
-    internal sealed class CheckoutFlow
+    internal sealed class CustomFieldLabelReader
     {
         internal static string Call(CustomField field) => field.Label;
     }
@@ -467,7 +467,7 @@ namespace App
     }
 
     /// <summary>Source file name of a sync record.</summary>
-    internal sealed class DocumentOutline
+    internal sealed class SourceFileNameReader
     {
         internal static string Invoke(ref Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo info) => info.SourceFileName;
     }
@@ -568,7 +568,7 @@ namespace App
     }
 
     /// <summary>Connection type of a Procore configuration.</summary>
-    internal sealed class EnumConverter
+    internal sealed class ConnectionTypeReader
     {
         internal static FolderBrowserForm.ConnectionType Call(Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) => config.ConnectionType;
     }
@@ -648,7 +648,7 @@ namespace App
     }
 
     /// <summary>Path of an Egnyte file.</summary>
-    internal sealed class FileEntryWrapper
+    internal sealed class EgnyteFilePathReader
     {
         internal static string Invoke(FileEntry3 file) => file.Path;
     }
@@ -697,7 +697,7 @@ namespace App
     }
 
     /// <summary>Whether Vault data syncs released files only.</summary>
-    internal sealed class FirstFlagReader
+    internal sealed class ReleasedOnlyReader
     {
         internal static bool Invoke(Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData data) => data.ReleasedOnly;
     }

@@ -243,7 +243,7 @@ namespace App
     }
 
     /// <summary>Number of items of a collection.</summary>
-    internal sealed class LinkChecker
+    internal sealed class CollectionCountReader
     {
         internal static int GetCount<T>(ICollection<T> collection) => collection.Count;
     }

@@ -575,7 +575,7 @@ namespace App
     }
 
     /// <summary>Delete-unconditionally flag of vault settings.</summary>
-    internal sealed class SecondFlagReader
+    internal sealed class DeleteUnconditionallyReader
     {
         internal static bool Invoke(Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData data) => data.DeleteUnconditionally;
     }

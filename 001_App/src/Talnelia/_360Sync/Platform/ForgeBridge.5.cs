@@ -166,9 +166,9 @@ namespace Talnelia._360Sync.Platform
                 string name = client.GetSourceName(account, folder);
                 // An item name gets a suffix built from the tagged item only when the input
                 // carries this value; otherwise the plain source name is returned.
-                if (AvatarCache.Invoke(Input) != null)
+                if (ItemNameInputItemIdReader.Invoke(Input) != null)
                 {
-                    StorageItem item = client.FindTag(SingletonHolder0166.Invoke(Input), AvatarCache.Invoke(Input));
+                    StorageItem item = client.FindTag(SingletonHolder0166.Invoke(Input), ItemNameInputItemIdReader.Invoke(Input));
                     return new NamedResult<bool, string>(
                         FeatureFlags.GetValue(79644) != 0,
                         SingletonHolder0238.Call(name, StringTable2.GetString(33653), Marker106.Invoke(item)));

@@ -116,14 +116,14 @@ namespace Talnelia._360Sync.Platform
             // holds only the second flag. Both are joined again, each escaped, so separators
             // inside a part stay within that part when read back.
             string[] firstValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20976));
-            bool flag = FirstFlagReader.Invoke(data);
+            bool flag = ReleasedOnlyReader.Invoke(data);
             firstValues[FeatureFlags.GetValue(20980)] = BoolBox.Create(ref flag);
             firstValues[FeatureFlags.GetValue(20984)] = IntegrationBuilder.Escape(
                 SchemaCache.Create(StringTable2.Get(48177), InstanceHolder1259.Invoke(data)));
             string firstPart = SchemaCache.Create(StringTable2.Get(56519), firstValues);
 
             string[] secondValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20988));
-            flag = SecondFlagReader.Invoke(data);
+            flag = DeleteUnconditionallyReader.Invoke(data);
             secondValues[FeatureFlags.GetValue(20992)] = BoolBox.Create(ref flag);
             string secondPart = SchemaCache.Create(StringTable2.Get(56519), secondValues);
 

@@ -20,7 +20,7 @@ namespace Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config
 		public bool UseDrawingNumberAsFileName { get; set; }
 		public FolderBrowserForm.UploadBehavior UploadBehavior { get; set; }
 		public FolderBrowserForm.DownloadBehavior DownloadBehavior { get; set; }
-		internal bool RequiresConnectionCheck => ((int)EnumConverter.Call(this) == FeatureFlags.Get(18992));
+		internal bool RequiresConnectionCheck => ((int)ConnectionTypeReader.Call(this) == FeatureFlags.Get(18992));
 		internal long[] FilterSetIds { get; set; }
 		internal DocumentRecord DrawingSetConfig { get; set; }
 		internal bool ManualReviewEnabled { get; set; }
