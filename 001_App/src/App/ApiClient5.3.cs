@@ -123,7 +123,7 @@ namespace App
 
                     // A record with no attachment list starts from a new list, so reviewer files
                     // can still be added below.
-                    List<Attachment2> attachments = ThumbCache.Invoke(row.Record) ?? InstanceHolder1148.Call();
+                    List<Attachment2> attachments = SubmittalAttachmentsReader.Invoke(row.Record) ?? InstanceHolder1148.Call();
                     if (ApproversReader.Invoke(row.Record) != null)
                     {
                         // Reviewer files are merged into the same list before deduplication, so a

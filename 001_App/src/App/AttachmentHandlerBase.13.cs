@@ -50,7 +50,7 @@ namespace App
                             // An option is created only when the response has a non-empty name; a
                             // nameless response leaves the option null and the value at its
                             // default.
-                            if (!InstanceHolder0527.Call(Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact))))
+                            if (!InstanceHolder0527.Call(SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact))))
                             {
                                 try
                                 {
@@ -58,7 +58,7 @@ namespace App
                                     // so a failure in either is logged with the response name and
                                     // record building continues.
                                     string text = ToBooleanText(InstanceHolder1173.Invoke(InstanceHolder0528.Invoke(scope.Contact)));
-                                    option = IssueQueryBuilder.Call(this).FindItemGroup(StaticInstanceHolder043.Call(this), Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact)), text);
+                                    option = IssueQueryBuilder.Call(this).FindItemGroup(StaticInstanceHolder043.Call(this), SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact)), text);
                                     if (option != null)
                                     {
                                         // A newly created option is added to the cached list so
@@ -69,14 +69,14 @@ namespace App
                                 }
                                 catch (Exception ex)
                                 {
-                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact)), Probe084.Invoke(ex));
+                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact)), Probe084.Invoke(ex));
                                 }
                             }
                         }
                         optionValue = option != null ? KelpSlot.Call(option) : DefaultPath.Value;
                         // The contact's own field is used as the display name when present,
                         // falling back to the response name.
-                        string name = !InstanceHolder0527.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : Schemes.Invoke(InstanceHolder0528.Invoke(scope.Contact));
+                        string name = !InstanceHolder0527.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact));
                         DateTime approvedAt = FieldReader05.Invoke(scope.Contact);
                         // The comparison date is reset right before use so it is a known value
                         // when compared against the approval date.

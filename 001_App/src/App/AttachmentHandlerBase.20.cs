@@ -133,7 +133,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			// result.
 			if (InstanceHolder0528.Invoke(approver) != null)
 			{
-				return StringComparer.Invoke2(VersionStatusAccessor.Invoke(approver), StringTable.Get(99676));
+				return StringComparer.Invoke2(ApproverTypeReader.Invoke(approver), StringTable.Get(99676));
 			}
 			return ConstantTable.Get(78212) != 0;
 		}

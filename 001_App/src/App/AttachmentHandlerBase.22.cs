@@ -286,8 +286,8 @@ namespace App
                 SharedHolder077.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
                 VersionSourceSetter.Invoke(details, SingletonHolder592.Invoke(record));
-                OperationHolder106.Invoke(details, TaggedNameReader.Invoke(record));
-                SingletonHolder922.Invoke(details, TaggedCategoryReader.Invoke(record));
+                OperationHolder106.Invoke(details, TaggedDescriptionReader.Invoke(record));
+                SingletonHolder922.Invoke(details, TaggedRevisionReader.Invoke(record));
                 UploadAnchorPointSentinel.Invoke(details, definitions);
                 InstanceHolder1062.Invoke(details, values);
                 SingletonHolder13412.Invoke(entry, details);

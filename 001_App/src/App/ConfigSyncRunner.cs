@@ -27,7 +27,7 @@ namespace App
         /// Computed once per process from the same special folder and name segment that
         /// BuildTempPath uses.
         /// </summary>
-        private static string workingFolder = InstanceHolder07811.Call(SpecialFolderResolver.Invoke(ValueHolder099.Call()), StringTable2.Get(42223));
+        private static string workingFolder = InstanceHolder07811.Call(BaseDirectoryReader.Invoke(ValueHolder099.Call()), StringTable2.Get(42223));
 
         internal static void RunSync()
         {
@@ -248,7 +248,7 @@ namespace App
             try
             {
                 string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9624));
-                data[FeatureFlags.Get(9628)] = SpecialFolderResolver.Invoke(ValueHolder099.Call());
+                data[FeatureFlags.Get(9628)] = BaseDirectoryReader.Invoke(ValueHolder099.Call());
                 data[FeatureFlags.Get(9632)] = StringTable2.Get(18586);
                 data[FeatureFlags.Get(9636)] = StringTable2.Get(42223);
                 // A null relativePath is turned into an empty segment, so the result is just the

@@ -182,7 +182,7 @@ namespace App
             // see the new child.
             GetFolderListing(folderPath, ConstantTable.Get(12576) != 0);
 
-            return ResultConverter.Invoke(link);
+            return FolderLinkIdReader.Invoke(link);
         }
 
         public bool HasFolderPermission(FolderListing listing)
@@ -342,7 +342,7 @@ namespace App
             // both messages are logged and the method throws, so no file is sent.
             if (HasFolderPermission(GetFolderListing(folderPath, ConstantTable.Get(12664) != 0)))
             {
-                return ResultWrapper.Invoke(this.Connection.UploadFile(localFilePath, folderPath));
+                return FileRefPathReader.Invoke(this.Connection.UploadFile(localFilePath, folderPath));
             }
 
             SingletonHolder0652.Invoke(logMissingPermission);

@@ -53,7 +53,7 @@ namespace App
                                         // Creates an instance of each matching type so its
                                         // connection type and requirement can be read.
                                         IIntegrationSource source = CacheEntryCastHelper.Cast(TypeConverter.Invoke(endpointType));
-                                        SetAdder.Invoke(SelfReference.Invoke(this), source.ConnectionType2);
+                                        SetAdder.Invoke(LockedDataSourcesReader.Invoke(this), source.ConnectionType2);
                                         SetContains.Invoke(InstanceHolder0123.Invoke(this), InstanceHolder0754.Invoke(source));
                                         SetAdder.Invoke(LockedEndPointsGetter.Invoke(this), endpointType);
                                     }

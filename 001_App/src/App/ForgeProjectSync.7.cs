@@ -22,7 +22,7 @@ namespace App {
             var payload = DictionaryFactory.Call();
             SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262182), PropertyReader.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
             var dueDate = default(System.DateTime);
             // An empty due date, or one that fails to parse, is sent as the shared placeholder
             // value instead of being dropped, so the create body always carries this key.
@@ -101,7 +101,7 @@ namespace App {
             var payload = DictionaryFactory.Call();
             SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262182), PropertyReader.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258545), OptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262310), customAttributes);

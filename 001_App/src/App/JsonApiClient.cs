@@ -131,7 +131,7 @@ namespace App
                 OptionSet12.Get(profile),
                 Marker21.Get(profile),
                 InstanceHolder0368.Get(profile),
-                RecordStampAccessor.Get(profile)
+                VendorPhoneReader.Get(profile)
             ));
 
             HttpWebRequest request = ApiClient4.CreateRequest(

@@ -165,7 +165,7 @@ namespace App
     }
 
     /// <summary>Location description of an issue (the key the issue reply carries it under).</summary>
-    internal sealed class PropertyReader
+    internal sealed class LocationDescriptionReader
     {
         internal static string Invoke(Issue2 issue) => issue.LocationDescription;
     }
@@ -312,7 +312,7 @@ namespace App
     }
 
     /// <summary>Phone of a vendor profile.</summary>
-    internal sealed class RecordStampAccessor
+    internal sealed class VendorPhoneReader
     {
         internal static string Get(VendorProfile profile) => profile.Phone;
     }
@@ -477,13 +477,13 @@ namespace App
     }
 
     /// <summary>Id of a created folder link.</summary>
-    internal sealed class ResultConverter
+    internal sealed class FolderLinkIdReader
     {
         internal static string Invoke(FolderRef link) => link.FolderId;
     }
 
     /// <summary>Path of an uploaded file.</summary>
-    internal sealed class ResultWrapper
+    internal sealed class FileRefPathReader
     {
         internal static string Invoke(FileRef file) => file.Path;
     }
@@ -537,7 +537,7 @@ namespace App
     }
 
     /// <summary>Name of a submittal response.</summary>
-    internal sealed class Schemes
+    internal sealed class SubmittalResponseNameReader
     {
         internal static string Invoke(SubmittalResponse response) => response.Name;
     }
@@ -587,7 +587,7 @@ namespace App
     }
 
     /// <summary>Locked data source types of a registry.</summary>
-    internal sealed class SelfReference
+    internal sealed class LockedDataSourcesReader
     {
         internal static HashSet<Type> Invoke(FeatureLockRegistry registry) => registry.LockedDataSources;
     }
@@ -684,7 +684,7 @@ namespace App
     }
 
     /// <summary>Base directory of an application domain.</summary>
-    internal sealed class SpecialFolderResolver
+    internal sealed class BaseDirectoryReader
     {
         internal static string Invoke(AppDomain domain) => domain.BaseDirectory;
     }
@@ -778,13 +778,13 @@ namespace App
 
 
     /// <summary>Description of a tagged version record.</summary>
-    internal sealed class TaggedNameReader
+    internal sealed class TaggedDescriptionReader
     {
         internal static string Invoke(TaggedRecord<FileMetadata2, string, string, string, List<CustomAttribute3>> record) => record.description;
     }
 
     /// <summary>Revision of a tagged version record.</summary>
-    internal sealed class TaggedCategoryReader
+    internal sealed class TaggedRevisionReader
     {
         internal static string Invoke(TaggedRecord<FileMetadata2, string, string, string, List<CustomAttribute3>> record) => record.revision;
     }
@@ -814,7 +814,7 @@ namespace App
     }
 
     /// <summary>Attachments of a submittal.</summary>
-    internal sealed class ThumbCache
+    internal sealed class SubmittalAttachmentsReader
     {
         internal static List<Attachment2> Invoke(Submittal submittal) => submittal.Attachments;
     }
@@ -1088,7 +1088,7 @@ namespace App
     }
 
     /// <summary>Type of an approver.</summary>
-    internal sealed class VersionStatusAccessor
+    internal sealed class ApproverTypeReader
     {
         internal static string Invoke(Approver2 approver) => approver.ApproverType;
     }
