@@ -186,7 +186,7 @@ namespace App
 			// Clearing the nullable here makes Combine receive no end date. The range text
 			// therefore carries the start date alone.
 			NullableDateTimeResetter.Clear(ref dtLastModified);
-			RangeSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
+			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
 			InstanceHolder1293.Set(newItem, IssueFallbackDate.Get(issue));
 			GoldKeeper.Set(newItem, SentinelMarker011.Get(issue));
 			// Read again because the value was cleared above for the range text.
@@ -216,7 +216,7 @@ namespace App
 				dtLastModified = DateValue.GetValue(ref dtCreatedDate);
 			DateTime? dt = new DateTime?(dtLastModified);
 			NullableDateTimeResetter.Clear(ref dtCreatedDate);
-			RangeSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
+			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
 			InstanceHolder1293.Set(newItem, SingletonHolder1138.Get(submittal));
 			GoldKeeper.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);

@@ -140,7 +140,7 @@ namespace App
 
             AzureBlobConnectionSettings blobSettings = new AzureBlobConnectionSettings();
             UploadTimerSentinel.Invoke(blobSettings, InstanceHolder0632.Invoke(settings));
-            BlankStringAssigner.Invoke(blobSettings, InstanceHolder1129.Invoke(settings));
+            AzureDisplayNameSetter.Invoke(blobSettings, InstanceHolder1129.Invoke(settings));
             InstanceHolder0668.Invoke(blobSettings, SingletonHolder1137.Invoke(settings));
             AzureConnectionStringSetter.Invoke(blobSettings, dto == null ? null :
                 Program.BuildConnectionUrl(CredentialsValueAccessor.Invoke(dto),

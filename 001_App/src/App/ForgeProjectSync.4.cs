@@ -251,7 +251,7 @@ namespace App
                 InstanceHolder0015.Invoke(item, refName);
                 // The identifier of the newly created item is written back to item so that the
                 // replace request targets the created item, not the source.
-                TitleSetter.Invoke(item, SingletonHolder04310.Invoke(result));
+                IssueIdSetter.Invoke(item, SingletonHolder04310.Invoke(result));
                 endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(location),
                     SingletonHolder04310.Invoke(result));
                 refilename = StringTable.Get(227406);

@@ -9,7 +9,7 @@ namespace App
         public (bool, IssueSummary) BuildPackage(string projectKey, string accessToken, List<Dictionary<string, string>> issueRows, Talnelia.Bim360.Forge.ProjectPlatform platform, Action progressCallback)
         {
             ForgeImportData data = new ForgeImportData();
-            MetadataWriter.Call(data, issueRows);
+            IssuesFromExcelSetter.Call(data, issueRows);
             SingletonHolder05210.Call(data, GetAuthToken(projectKey, accessToken));
             // This must run after the auth result is stored on data, because the project id is
             // read back from it. Every later remote call depends on that same step.
@@ -55,14 +55,14 @@ namespace App
             // details. Both results go into the same slot on data.
             if (FeatureFlags.Get(70784) == (int)platform)
             {
-                ThemeSwitcher.Call(data, ListProjectProperties(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             }
             else
             {
-                ThemeSwitcher.Call(data, GetProjectDetails(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             }
 
-            TimestampWriter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ValueHolder026.Call(data))));
+            LocationsSetter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ValueHolder026.Call(data))));
             string keyText = projectKey;
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70788));
             separators[FeatureFlags.Get(70792)] = (char)FeatureFlags.Get(70796);
@@ -152,7 +152,7 @@ namespace App
             {
                 typeEnumerator.Dispose();
             }
-            TimestampWriter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ValueHolder026.Call(data))));
+            LocationsSetter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ValueHolder026.Call(data))));
             string keyText = projectKey;
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70832));
             separators[FeatureFlags.Get(70836)] = (char)FeatureFlags.Get(70840);
@@ -163,12 +163,12 @@ namespace App
             // filtered fetch uses the access token directly.
             if (FeatureFlags.Get(70856) == (int)platform)
             {
-                ThemeSwitcher.Call(data, ListProjectProperties(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
                 EntryWriter.Call(data, FetchFilteredItems(accessToken, filters));
             }
             else
             {
-                ThemeSwitcher.Call(data, GetProjectDetails(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
                 EntryWriter.Call(data, FetchItems(InstanceHolder0017.Call(ValueHolder026.Call(data)), filters));
             }
             SingletonHolder145.Call(data, BuildSettings(data, platform));

@@ -164,7 +164,7 @@ namespace App
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
       StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
-      StatusFeed.Apply(settings, contractResolver);
+      ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
         InstanceHolder05111.Serialize(
@@ -222,7 +222,7 @@ namespace App
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
       StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
-      StatusFeed.Apply(settings, contractResolver);
+      ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
         InstanceHolder05111.Serialize(
@@ -267,7 +267,7 @@ namespace App
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
       StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
-      StatusFeed.Apply(settings, contractResolver);
+      ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
         InstanceHolder05111.Serialize(

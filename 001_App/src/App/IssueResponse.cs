@@ -71,7 +71,7 @@ namespace App
         {
             Issue2 issue = new Issue2();
             InstanceHolder03610.Apply(issue, JsonHelper.ToStringOrEmpty(dictionary));
-            TitleSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
+            IssueIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
             InstanceHolder128.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262125)));
             IssueFieldSetter1.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258507)));
             IssueFieldSetter2.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262144)));

@@ -783,7 +783,7 @@ namespace App
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = ValueHolder71.Call();
 				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
-				StatusFeed.Invoke(settings, resolver);
+				ContractResolverSetter.Invoke(settings, resolver);
 				// Null handling is set from a flag so nulls in the detail are either written or
 				// omitted in the posted JSON.
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65104));
@@ -813,7 +813,7 @@ namespace App
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = ValueHolder71.Call();
 				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
-				StatusFeed.Invoke(settings, resolver);
+				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65112));
 				var serializerSettings = settings;
 
@@ -843,7 +843,7 @@ namespace App
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = ValueHolder71.Call();
 				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
-				StatusFeed.Invoke(settings, resolver);
+				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65120));
 				var serializerSettings = settings;
 
@@ -934,7 +934,7 @@ namespace App
 				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
 				// Unlike the other JSON posts, no null-value handling is set here, so the
 				// serializer default applies.
-				StatusFeed.Invoke(settings, resolver);
+				ContractResolverSetter.Invoke(settings, resolver);
 				var serializerSettings = settings;
 
 				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(payload, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));

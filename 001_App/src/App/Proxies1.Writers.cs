@@ -81,7 +81,7 @@ namespace App
     }
 
     /// <summary>Sets the display name of Azure Blob settings.</summary>
-    internal sealed class BlankStringAssigner
+    internal sealed class AzureDisplayNameSetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.AzureBlobConnectionSettings settings, string value) => settings.DisplayName = value;
     }

@@ -261,7 +261,7 @@ namespace App
     }
 
     /// <summary>Sets the rows read from a spreadsheet of issue import data.</summary>
-    internal sealed class MetadataWriter
+    internal sealed class IssuesFromExcelSetter
     {
         internal static void Call(ForgeImportData data, List<Dictionary<string, string>> rows) => data.IssuesFromExcel = rows;
     }

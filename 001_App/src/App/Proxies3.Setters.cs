@@ -77,7 +77,7 @@ namespace App
     }
 
     /// <summary>Sets the name of a file entry.</summary>
-    internal sealed class RangeSetter
+    internal sealed class ItemNameSetter
     {
         internal static void Set(FileMetadata2 item, string name) => item.Name = name;
     }
@@ -158,7 +158,7 @@ namespace App
 
 
     /// <summary>Sets the login token of a client configuration.</summary>
-    internal sealed class SessionWriter
+    internal sealed class SubDomainSetter
     {
         internal static void Invoke(ClientConfig config, string token) => config.SubDomain = token;
     }
@@ -230,7 +230,7 @@ namespace App
     }
 
     /// <summary>Sets the contract resolver of serializer settings.</summary>
-    internal sealed class StatusFeed
+    internal sealed class ContractResolverSetter
     {
         internal static void Invoke(JsonSerializerSettings settings, IContractResolver resolver) => settings.ContractResolver = resolver;
 
@@ -278,13 +278,13 @@ namespace App
     }
 
     /// <summary>Sets the root causes of import data.</summary>
-    internal sealed class ThemeSwitcher
+    internal sealed class RootCausesSetter
     {
         internal static void Call(ForgeImportData data, Dictionary<string, string> values) => data.RootCauses = values;
     }
 
     /// <summary>Sets the locations of import data.</summary>
-    internal sealed class TimestampWriter
+    internal sealed class LocationsSetter
     {
         internal static void Call(ForgeImportData data, Dictionary<string, string> values) => data.Locations = values;
     }
@@ -303,7 +303,7 @@ namespace App
 
     /// <summary>Sets the id of an issue: read from the same key as a custom attribute's id, or
     /// taken from the issue just created.</summary>
-    internal sealed class TitleSetter
+    internal sealed class IssueIdSetter
     {
         internal static void Apply(Issue2 issue, string id) => issue.Id = id;
 

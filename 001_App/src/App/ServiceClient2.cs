@@ -72,7 +72,7 @@ namespace App
         public void Connect(string loginToken)
         {
             LogInformation(StringTable.Get(129550));
-            SessionWriter.Invoke(this.ConnectionData, loginToken);
+            SubDomainSetter.Invoke(this.ConnectionData, loginToken);
             var cachedLoginDataJson = StringSourceReader.Invoke(EditorPane.Invoke(this.ConnectionData));
             if (cachedLoginDataJson != null)
             {
@@ -300,7 +300,7 @@ namespace App
             ClientIdSetter.Invoke(connectionData, clientId);
             SelfHolder132.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
             SharedHolder078.Invoke(connectionData, appName);
-            SessionWriter.Invoke(connectionData, loginToken);
+            SubDomainSetter.Invoke(connectionData, loginToken);
             CoralKeeper.Invoke(connectionData, SingletonHolder64.Call(Marker99.Invoke(SingletonHolder042.Call())));
             var loginManager = new AuthSession2(connectionData);
             AccessToken result;

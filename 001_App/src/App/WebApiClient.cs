@@ -74,7 +74,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69692));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string requestJson = InstanceHolder05111.Serialize(body, settings);
@@ -209,7 +209,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69732));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string requestJson = InstanceHolder05111.Serialize(body, settings);
@@ -264,7 +264,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69740));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string requestBody = InstanceHolder05111.Serialize(body, settings);
@@ -286,7 +286,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69756));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string requestJson = InstanceHolder05111.Serialize(fields, settings);
@@ -306,7 +306,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69768));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string requestJson = InstanceHolder05111.Serialize(body, settings);
@@ -343,7 +343,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string s = ReadResponse(httpWebRequest, InstanceHolder05111.Serialize(body, settings));
@@ -392,7 +392,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69832));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string requestJson = InstanceHolder05111.Serialize(body, settings);
@@ -419,7 +419,7 @@ namespace App
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
-			StatusFeed.SetContractResolver(jsonSerializerSettings, contractResolver);
+			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69872));
 			JsonSerializerSettings settings = jsonSerializerSettings;
 			string requestJson = InstanceHolder05111.Serialize(body, settings);
