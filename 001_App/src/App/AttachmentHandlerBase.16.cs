@@ -188,7 +188,7 @@ namespace App
 			NullableDateTimeResetter.Clear(ref dtLastModified);
 			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
 			InstanceHolder1293.Set(newItem, IssueFallbackDate.Get(issue));
-			GoldKeeper.Set(newItem, SentinelMarker011.Get(issue));
+			CreateUserNameSetter.Set(newItem, SentinelMarker011.Get(issue));
 			// Read again because the value was cleared above for the range text.
 			dtLastModified = IssueDateReader.Get(issue);
 			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
@@ -218,7 +218,7 @@ namespace App
 			NullableDateTimeResetter.Clear(ref dtCreatedDate);
 			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
 			InstanceHolder1293.Set(newItem, SingletonHolder1138.Get(submittal));
-			GoldKeeper.Set(newItem, SubmittalCreatorReader.Get(submittal));
+			CreateUserNameSetter.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);
 			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
 

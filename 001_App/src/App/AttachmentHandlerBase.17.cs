@@ -58,7 +58,7 @@ namespace App
             }
             IdSetter.Access(result, id);
             InstanceHolder1293.Access(result, SourceValueReader.Access(fileInfo));
-            GoldKeeper.Access(result, SecondaryValueReader.Access(fileInfo));
+            CreateUserNameSetter.Access(result, SecondaryValueReader.Access(fileInfo));
             ValueHolder1272.Access(result, ModifiedDateReader.Access(fileInfo));
             ErrorReporter2.Access(result, VersionNumberReader.Access(fileInfo));
             return result;
@@ -140,7 +140,7 @@ namespace App
                 FileNameSetter.Access(result, fileName);
                 IdSetter.Access(result, SingletonHolder1006.Access(uploaded));
                 InstanceHolder1293.Access(result, UpwindHolder.Access(uploaded));
-                GoldKeeper.Access(result, CurrentUser?.UserName);
+                CreateUserNameSetter.Access(result, CurrentUser?.UserName);
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.
                 DateTime? uploadedDate = uploaded != null ? AttachmentDateReader.Call(uploaded) : null;

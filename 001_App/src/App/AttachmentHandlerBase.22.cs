@@ -130,7 +130,7 @@ namespace App
                 VersionSourceSetter.Invoke(details, metadata);
                 OperationHolder106.Invoke(details, this.Name2);
                 SingletonHolder922.Invoke(details, this.Category);
-                UploadAnchorPointSentinel.Invoke(details, definitions);
+                ItemCustomAttributesSetter.Invoke(details, definitions);
                 InstanceHolder1062.Invoke(details, values);
                 SingletonHolder13412.Invoke(entry, details);
                 entry.LastModified = timestamp;
@@ -288,7 +288,7 @@ namespace App
                 VersionSourceSetter.Invoke(details, SingletonHolder592.Invoke(record));
                 OperationHolder106.Invoke(details, TaggedDescriptionReader.Invoke(record));
                 SingletonHolder922.Invoke(details, TaggedRevisionReader.Invoke(record));
-                UploadAnchorPointSentinel.Invoke(details, definitions);
+                ItemCustomAttributesSetter.Invoke(details, definitions);
                 InstanceHolder1062.Invoke(details, values);
                 SingletonHolder13412.Invoke(entry, details);
                 // This path sets no size, unlike BuildRecord.

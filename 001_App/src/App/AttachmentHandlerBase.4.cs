@@ -143,7 +143,7 @@ namespace App
             if (InstanceHolder0254.Access(InstanceHolder0126.Invoke((this))) == 0)
             {
                 var itemFilter = new App.ItemFilter();
-                UploadSegmentSentinel.Access(itemFilter, FilterSegmentHolder.Invoke((this)));
+                FilterStatusesSetter.Access(itemFilter, FilterSegmentHolder.Invoke((this)));
                 SingletonHolder1289.Access(itemFilter, FilterRangeHolder.Invoke((this)));
                 SingletonHolder0696.Access(itemFilter, FilterScopeHolder.Invoke((this)));
                 InstanceHolder1204.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(StaticInstanceHolder043.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));

@@ -139,7 +139,7 @@ namespace App
                     CredentialsJsonAccessor.Invoke(settings));
 
             AzureBlobConnectionSettings blobSettings = new AzureBlobConnectionSettings();
-            UploadTimerSentinel.Invoke(blobSettings, InstanceHolder0632.Invoke(settings));
+            AzureConnectionIdSetter.Invoke(blobSettings, InstanceHolder0632.Invoke(settings));
             AzureDisplayNameSetter.Invoke(blobSettings, InstanceHolder1129.Invoke(settings));
             InstanceHolder0668.Invoke(blobSettings, SingletonHolder1137.Invoke(settings));
             AzureConnectionStringSetter.Invoke(blobSettings, dto == null ? null :

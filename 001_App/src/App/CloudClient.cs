@@ -156,7 +156,7 @@ namespace App
             string address = useDev ? StringTable.Get(288993) : StringTable.Get(288934);
             Sentinel092.Call(logger, StringTable.Get(289686), address);
             HttpClient client = SingletonHolder08.Invoke();
-            BlueSentry.Call(client, UriFactory.Invoke(address));
+            BaseAddressSetter.Call(client, UriFactory.Invoke(address));
             HttpClientTimeoutSetter.Call(client, extendedTimeout ? ExtendedTimeout : DefaultTimeout);
             return client;
         }

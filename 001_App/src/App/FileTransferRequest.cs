@@ -36,7 +36,7 @@ namespace App
 
         public ITranscriptionRequest WithFileFullPath(string fileFullPath)
         {
-            SilverToken.Invoke(this, fileFullPath);
+            FileFullPathSetter.Invoke(this, fileFullPath);
             return this;
         }
 

@@ -19,21 +19,21 @@ namespace App
 
             var column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272108));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70960);
             FlagWriter.Invoke(column, ConstantTable.Get(70964) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(105681), column);
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272117));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70968);
             FlagWriter.Invoke(column, ConstantTable.Get(70972) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270744), column);
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(183989));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70976);
             FlagWriter.Invoke(column, ConstantTable.Get(70980) != 0);
             ValueHolder32.Invoke(column, ConstantTable.Get(70984) != 0);
@@ -41,7 +41,7 @@ namespace App
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(57559));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70988);
             FlagWriter.Invoke(column, ConstantTable.Get(70992) != 0);
             ValueHolder32.Invoke(column, ConstantTable.Get(70996) != 0);
@@ -53,7 +53,7 @@ namespace App
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(88422));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71008);
             FlagWriter.Invoke(column, ConstantTable.Get(71012) != 0);
             ValueHolder32.Invoke(column, ConstantTable.Get(71016) != 0);
@@ -67,14 +67,14 @@ namespace App
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(73811));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71028);
             FlagWriter.Invoke(column, ConstantTable.Get(71032) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(73811), column);
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(57593));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71036);
             FlagWriter.Invoke(column, ConstantTable.Get(71040) != 0);
             ValueHolder14.Invoke(column, ConstantTable.Get(71044) != 0);
@@ -82,7 +82,7 @@ namespace App
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272138));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71048);
             FlagWriter.Invoke(column, ConstantTable.Get(71052) != 0);
             DropDownValidationWriter.Invoke(column, ConstantTable.Get(71056) != 0);
@@ -91,14 +91,14 @@ namespace App
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272155));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71060);
             FlagWriter.Invoke(column, ConstantTable.Get(71064) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270815), column);
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272196));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71068);
             FlagWriter.Invoke(column, ConstantTable.Get(71072) != 0);
             DropDownValidationWriter.Invoke(column, ConstantTable.Get(71076) != 0);
@@ -111,7 +111,7 @@ namespace App
             {
                 column = new FormColumn();
                 SingletonHolder0292.Invoke(column, StringTable.Get(270877));
-                UploadStatusSentinel.Invoke(column, index);
+                ColumnPositionSetter.Invoke(column, index);
                 index += ConstantTable.Get(71080);
                 // For the only platform that reaches this branch, the comparison gives a fixed
                 // result.
@@ -120,7 +120,7 @@ namespace App
 
                 column = new FormColumn();
                 SingletonHolder0292.Invoke(column, StringTable.Get(93572));
-                UploadStatusSentinel.Invoke(column, index);
+                ColumnPositionSetter.Invoke(column, index);
                 index += ConstantTable.Get(71092);
                 FlagWriter.Invoke(column, ConstantTable.Get(71096) != 0);
                 DropDownValidationWriter.Invoke(column, ConstantTable.Get(71100) != 0);
@@ -130,7 +130,7 @@ namespace App
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272217));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71104);
             FlagWriter.Invoke(column, ConstantTable.Get(71108) != 0);
             DropDownValidationWriter.Invoke(column, ConstantTable.Get(71112) != 0);
@@ -139,28 +139,28 @@ namespace App
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272240));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71116);
             FlagWriter.Invoke(column, ConstantTable.Get(71120) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(93830), column);
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272261));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71124);
             FlagWriter.Invoke(column, ConstantTable.Get(71128) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270911), column);
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272282));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71132);
             FlagWriter.Invoke(column, ConstantTable.Get(71136) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(93849), column);
 
             column = new FormColumn();
             SingletonHolder0292.Invoke(column, StringTable.Get(272303));
-            UploadStatusSentinel.Invoke(column, index);
+            ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71140);
             FlagWriter.Invoke(column, ConstantTable.Get(71144) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270930), column);
@@ -195,7 +195,7 @@ namespace App
                     var key = ItemKeyReader.Invoke(field);
                     column = new FormColumn();
                     SingletonHolder0292.Invoke(column, ItemKeyReader.Invoke(field));
-                    UploadStatusSentinel.Invoke(column, fieldIndex);
+                    ColumnPositionSetter.Invoke(column, fieldIndex);
                     fieldIndex += ConstantTable.Get(71160);
                     FlagWriter.Invoke(column, ConstantTable.Get(71164) != 0);
                     // ToDictionary throws on two choices with the same name, so a field with
@@ -210,7 +210,7 @@ namespace App
                     var key = ItemKeyReader.Invoke(field);
                     column = new FormColumn();
                     SingletonHolder0292.Invoke(column, ItemKeyReader.Invoke(field));
-                    UploadStatusSentinel.Invoke(column, fieldIndex);
+                    ColumnPositionSetter.Invoke(column, fieldIndex);
                     fieldIndex += ConstantTable.Get(71168);
                     FlagWriter.Invoke(column, ConstantTable.Get(71172) != 0);
                     DictionaryAdder.Invoke(lstProd, key, column);

@@ -179,8 +179,8 @@ namespace App
             // callers must check the summary counts.
             int succeeded = ConstantTable.Get(70616);
             var summary = new IssueSummary();
-            UploadWorkerSentinel.Invoke(summary, processedCount);
-            HarborBeacon.Invoke(summary, failedCount);
+            SuccessfulIssuesSetter.Invoke(summary, processedCount);
+            FailedIssuesSetter.Invoke(summary, failedCount);
             OperationHolder34.Invoke(summary, totalCount - (processedCount + failedCount));
             return (succeeded != 0, summary);
         }

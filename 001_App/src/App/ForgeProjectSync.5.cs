@@ -154,8 +154,8 @@ namespace App
             }
             int complete = FeatureFlags.Get(70760);
             var cnt = new IssueSummary();
-            UploadWorkerSentinel.Run(cnt, succeeded);
-            HarborBeacon.Run(cnt, failed);
+            SuccessfulIssuesSetter.Run(cnt, succeeded);
+            FailedIssuesSetter.Run(cnt, failed);
             OperationHolder34.Run(cnt, totalCount - (succeeded + failed));
             // The completion flag comes from FeatureFlags.Get(70760) and does not depend on how
             // many items failed.

@@ -87,7 +87,7 @@ namespace App
     }
 
     /// <summary>Sets the base address of an HTTP client.</summary>
-    internal sealed class BlueSentry
+    internal sealed class BaseAddressSetter
     {
         internal static void Call(System.Net.Http.HttpClient client, System.Uri address) => client.BaseAddress = address;
     }
@@ -456,13 +456,13 @@ namespace App
     }
 
     /// <summary>Sets the size of a control.</summary>
-    internal sealed class FirSlot
+    internal sealed class ControlSizeSetter
     {
         internal static void Invoke(Control control, Size size) => control.Size = size;
     }
 
     /// <summary>Sets the integration state of a cost item.</summary>
-    internal sealed class FjordForge
+    internal sealed class IntegrationStateSetter
     {
         internal static void Invoke(CostItem item, string state) => item.IntegrationState = state;
     }

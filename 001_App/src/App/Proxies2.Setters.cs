@@ -35,7 +35,7 @@ namespace App
     }
 
     /// <summary>Sets the creating user's name of file metadata.</summary>
-    internal sealed class GoldKeeper
+    internal sealed class CreateUserNameSetter
     {
         internal static void Apply(FileMetadata2 metadata, string value) => metadata.CreateUserName = value;
 
@@ -59,7 +59,7 @@ namespace App
     }
 
     /// <summary>Sets the failed count of an issue summary.</summary>
-    internal sealed class HarborBeacon
+    internal sealed class FailedIssuesSetter
     {
         internal static void Invoke(IssueSummary summary, int value) => summary.FailedIssues = value;
 

@@ -200,7 +200,7 @@ namespace App
     }
 
     /// <summary>Sets the file path of a transfer request.</summary>
-    internal sealed class SilverToken
+    internal sealed class FileFullPathSetter
     {
         internal static void Invoke(FileTransferRequest request, string path) => request.FileFullPath = path;
     }
@@ -324,7 +324,7 @@ namespace App
     }
 
     /// <summary>Sets the custom attributes of version details.</summary>
-    internal sealed class UploadAnchorPointSentinel
+    internal sealed class ItemCustomAttributesSetter
     {
         internal static void Invoke(VersionDetails details, Dictionary<AttributeDefinition, string> attributes) => details.ItemCustomAttributes = attributes;
     }
@@ -336,25 +336,25 @@ namespace App
     }
 
     /// <summary>Sets the statuses of an item filter.</summary>
-    internal sealed class UploadSegmentSentinel
+    internal sealed class FilterStatusesSetter
     {
         internal static void Access(ItemFilter filter, List<string> statuses) => filter.Statuses = statuses;
     }
 
     /// <summary>Sets the position of a form column.</summary>
-    internal sealed class UploadStatusSentinel
+    internal sealed class ColumnPositionSetter
     {
         internal static void Invoke(FormColumn column, int position) => column.Position = position;
     }
 
     /// <summary>Sets the connection id of blob storage settings.</summary>
-    internal sealed class UploadTimerSentinel
+    internal sealed class AzureConnectionIdSetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.AzureBlobConnectionSettings settings, string connectionId) => settings.ConnectionId = connectionId;
     }
 
     /// <summary>Sets the successful count of an issue summary.</summary>
-    internal sealed class UploadWorkerSentinel
+    internal sealed class SuccessfulIssuesSetter
     {
         internal static void Run(IssueSummary summary, int count) => summary.SuccessfulIssues = count;
 
@@ -395,7 +395,7 @@ namespace App
     }
 
     /// <summary>Sets the refresh token of a token response.</summary>
-    internal sealed class VioletHolder
+    internal sealed class TokenReplyRefreshTokenSetter
     {
         internal static void Invoke(TokenResponse3 response, string token) => response.RefreshToken = token;
     }

@@ -76,7 +76,7 @@ namespace App {
                 RevisionSetter.Apply(datas, sha);
 
                 InstanceHolder1293.Apply(datas, VersionIdReader.Apply(version));
-                GoldKeeper.Apply(datas, InstanceHolder963.Apply(version));
+                CreateUserNameSetter.Apply(datas, InstanceHolder963.Apply(version));
 
                 var created = CreatedDateReader.Apply(version);
                 ValueHolder1272.Apply(datas, SharedHolder1162.Invoke(ref created));

@@ -63,7 +63,7 @@ namespace App
             // The client is created and its base address set before the using block; it is still
             // disposed when the block exits.
             var client = SingletonHolder08.Invoke();
-            BlueSentry.Call(client,
+            BaseAddressSetter.Call(client,
                 AddressProxy.Invoke(StringTable2.Get(131590)));
             using (client)
             {
@@ -94,7 +94,7 @@ namespace App
             var content = InstanceHolder0162.Invoke(json, InstanceHolder04311.Invoke(),
                 StringTable2.Get(113697));
             var client = SingletonHolder08.Invoke();
-            BlueSentry.Call(client,
+            BaseAddressSetter.Call(client,
                 AddressProxy.Invoke(StringTable2.Get(131590)));
             using (client)
             {

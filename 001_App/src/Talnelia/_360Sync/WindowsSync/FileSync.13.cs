@@ -225,7 +225,7 @@ namespace Talnelia._360Sync.WindowsSync
                 StaticInstanceHolder111.Invoke(copy, OperationHolder64.Invoke(budgetItem));
                 InstanceHolder113.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, InstanceHolder0539.Invoke(budgetItem));
-                FjordForge.Invoke(copy, OptionSet47.Invoke(budgetItem));
+                IntegrationStateSetter.Invoke(copy, OptionSet47.Invoke(budgetItem));
                 newItem = copy;
             }
             else
