@@ -124,7 +124,7 @@ namespace App
 
 			internal long GetSizeInBytes(CustomField2 field)
 			{
-				return SpinnerGlyph.Invoke(field);
+				return CustomFieldKeyReader.Invoke(field);
 			}
 
 			internal string FormatSize(long size)
@@ -134,7 +134,7 @@ namespace App
 
 			internal long GetContentLength(CustomField2 field)
 			{
-				return SpinnerGlyph.Invoke(field);
+				return CustomFieldKeyReader.Invoke(field);
 			}
 
 			internal string GetDisplayName(CustomField2 field)

@@ -117,7 +117,7 @@ namespace App
                             // regardless of that result.
                             if (TrySyncRecord(client, OptionSet44.Invoke(config), id, record, ProjectIdReader.Invoke(client.GetProject()), paths) && SingletonHolder0209.Invoke(filesByIdAndName, id, ref files))
                             {
-                                if (Gravel.Invoke(files) > FeatureFlags.Get(18780))
+                                if (DictionaryCountReader.Invoke(files) > FeatureFlags.Get(18780))
                                 {
                                     try
                                     {

@@ -268,7 +268,7 @@ namespace App
             {
                 // group.First() is safe because a LINQ grouping always contains at least one
                 // element; the section is taken from that first member only.
-                return new SubmittalTriple<Int64, List<Submittal>, SpecificationSection>(LanternGlacier.Get(group), group.ToList(), SingletonHolder89.Get(group.First()));
+                return new SubmittalTriple<Int64, List<Submittal>, SpecificationSection>(GroupKeyReader.Get(group), group.ToList(), SingletonHolder89.Get(group.First()));
             }
 
             internal Boolean IsDirectory(Submittal submittal)

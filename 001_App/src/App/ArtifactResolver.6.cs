@@ -64,7 +64,7 @@ namespace App
             /// </summary>
             internal SubmittalTriple<long, List<Submittal>, SpecificationSection> CreateGroup(IGrouping<long, Submittal> group)
             {
-                return new SubmittalTriple<long, List<Submittal>, SpecificationSection>(LanternGlacier.Invoke(group), group.ToList<Submittal>(), SingletonHolder89.Invoke(group.First<Submittal>()));
+                return new SubmittalTriple<long, List<Submittal>, SpecificationSection>(GroupKeyReader.Invoke(group), group.ToList<Submittal>(), SingletonHolder89.Invoke(group.First<Submittal>()));
             }
 
             internal SubmittalResponse ToDetail(Approver2 approver)

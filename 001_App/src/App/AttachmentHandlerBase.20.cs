@@ -168,7 +168,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsFileType(ErrorDetail detail)
 		{
-			return StringComparer.Invoke2(Transom.Invoke(detail), StringTable.Get(77636));
+			return StringComparer.Invoke2(ErrorDetailFieldReader.Invoke(detail), StringTable.Get(77636));
 		}
 
 		internal string BuildItemKey(ErrorDetail detail)

@@ -187,9 +187,9 @@ namespace App
             sourcePath[FeatureFlags.Get(12364)] = SingletonHolder892.Invoke(entry);
             NimbusAnchor.Call(this, Encodings.Concat(sourcePath));
 
-            this.callbacks.DownloadFile(Terrace.Call(this), EntryIdReader.Invoke(folderEntry));
+            this.callbacks.DownloadFile(CleanupFileReader.Call(this), EntryIdReader.Invoke(folderEntry));
 
-            return Terrace.Call(this);
+            return CleanupFileReader.Call(this);
         }
 
         /// <summary>
@@ -198,7 +198,7 @@ namespace App
         /// </summary>
         public void Cleanup()
         {
-            Talnelia._360Sync.WindowsSync.FileSync.RemoveFile(Terrace.Call(this), FeatureFlags.Get(12368) != 0);
+            Talnelia._360Sync.WindowsSync.FileSync.RemoveFile(CleanupFileReader.Call(this), FeatureFlags.Get(12368) != 0);
             NimbusAnchor.Call(this, DefaultPath.Value);
         }
 

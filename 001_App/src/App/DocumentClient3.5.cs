@@ -134,7 +134,7 @@ namespace App
 					User2 user = EnumeratorCurrent.Call(ref enumerator);
 					// The first non-null of the two user fields is used, falling back to an empty
 					// string so the transform never receives null.
-					string value = InstanceHolder10610.Invoke(SingletonHolder13610.Invoke(user) ?? Isthmus.Invoke(user) ?? "");
+					string value = InstanceHolder10610.Invoke(SingletonHolder13610.Invoke(user) ?? UserEmailReader.Invoke(user) ?? "");
 					// Users whose value fails this check add no entries at all.
 					if (!InstanceHolder0527.Call(value))
 					{

@@ -213,7 +213,7 @@ namespace App
             {
                 var drawingMatch = new DrawingMatch();
                 drawingMatch.Item = RendererCast.AsRenderer(FileIdReader.Invoke(file));
-                if (drawingMatch.Item != null && KestrelGlacier.Invoke(drawingMatch.Item) != null)
+                if (drawingMatch.Item != null && DrawingSetReader.Invoke(drawingMatch.Item) != null)
                 {
                     // An exact match on set name and id is preferred; a name-only match is the
                     // second choice, and only then is the service asked to find or create the set.
@@ -223,7 +223,7 @@ namespace App
                         drawingSet = Enumerable.FirstOrDefault(InstanceHolder06911.Call(this), drawingMatch.MatchesItemByKey);
                         if (drawingSet == null)
                         {
-                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SetNameReader.Invoke(KestrelGlacier.Invoke(drawingMatch.Item)), Clock.Call());
+                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SetNameReader.Invoke(DrawingSetReader.Invoke(drawingMatch.Item)), Clock.Call());
                         }
                     }
                     num = InstanceHolder0229.Invoke(drawingSet);
@@ -671,9 +671,9 @@ namespace App
             public ProjectFile Item;
             internal bool MatchesDrawingItem(DrawingSet drawingSet)
             {
-                if (FlagChecker.Call(SetNameReader.Invoke(drawingSet), SetNameReader.Invoke(KestrelGlacier.Invoke(Item))))
+                if (FlagChecker.Call(SetNameReader.Invoke(drawingSet), SetNameReader.Invoke(DrawingSetReader.Invoke(Item))))
                 {
-                    return InstanceHolder0229.Invoke(drawingSet) == InstanceHolder0229.Invoke(KestrelGlacier.Invoke(Item));
+                    return InstanceHolder0229.Invoke(drawingSet) == InstanceHolder0229.Invoke(DrawingSetReader.Invoke(Item));
                 }
                 // A name match with a different id falls through to a configured result, letting
                 // MatchesItemByKey serve as the name-only fallback.
@@ -681,7 +681,7 @@ namespace App
             }
             internal bool MatchesItemByKey(DrawingSet drawingSet)
             {
-                return FlagChecker.Call(SetNameReader.Invoke(drawingSet), SetNameReader.Invoke(KestrelGlacier.Invoke(Item)));
+                return FlagChecker.Call(SetNameReader.Invoke(drawingSet), SetNameReader.Invoke(DrawingSetReader.Invoke(Item)));
             }
         }
         private sealed class PathMatch

@@ -181,7 +181,7 @@ namespace App
             {
                 string a = StringTable2.Get(337932);
                 string b = SingletonHolder13610.Invoke(item);
-                string c = Isthmus.Invoke(item);
+                string c = UserEmailReader.Invoke(item);
                 string l;
                 // The extra text is appended only when the item's flag value does not match the
                 // fixed reference text; otherwise an empty part is passed.
@@ -202,7 +202,7 @@ namespace App
             /// Applies the same rule as FormatItemLabel for the trailing text, so the two must
             /// change together to stay consistent.
             /// </summary>
-            internal string GetItemSuffix(User2 item) => InstanceHolder1332.Format(StringTable2.Get(111631), Isthmus.Invoke(item), (FlagChecker.Call(InstanceHolder0779.Invoke(item), StringTable2.Get(250910)) ? "" : (StringTable2.Get(270603))));
+            internal string GetItemSuffix(User2 item) => InstanceHolder1332.Format(StringTable2.Get(111631), UserEmailReader.Invoke(item), (FlagChecker.Call(InstanceHolder0779.Invoke(item), StringTable2.Get(250910)) ? "" : (StringTable2.Get(270603))));
 
             internal string GetNodeName(RootCause item) => RootCauseNameReader.Invoke(item);
 

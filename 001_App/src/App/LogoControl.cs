@@ -165,7 +165,7 @@ namespace App
                     // handle on each repaint.
                     try
                     {
-                        RectangleFiller.Invoke(RedSignet.Invoke(e), brush, SingletonHolder51.Call(this));
+                        RectangleFiller.Invoke(PaintGraphicsReader.Invoke(e), brush, SingletonHolder51.Call(this));
                     }
                     finally
                     {

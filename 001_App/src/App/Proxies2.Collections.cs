@@ -51,7 +51,7 @@ namespace App
     }
 
     /// <summary>Number of entries in a dictionary.</summary>
-    internal sealed class Gravel
+    internal sealed class DictionaryCountReader
     {
         internal static int Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary) => dictionary.Count;
     }

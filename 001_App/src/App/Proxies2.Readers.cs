@@ -342,7 +342,7 @@ namespace App
     }
 
     /// <summary>E-mail of a user.</summary>
-    internal sealed class Isthmus
+    internal sealed class UserEmailReader
     {
         internal static string Invoke(User2 user) => user.email;
     }
@@ -394,7 +394,7 @@ namespace App
     }
 
     /// <summary>Credentials of a Forge session.</summary>
-    internal sealed class JasmineSlot
+    internal sealed class SessionCredentialsReader
     {
         internal static ForgeCredentials2 Invoke(ForgeSession session) => session.Credentials;
 
@@ -420,7 +420,7 @@ namespace App
     }
 
     /// <summary>Drawing set of a Procore project file.</summary>
-    internal sealed class KestrelGlacier
+    internal sealed class DrawingSetReader
     {
         internal static DrawingSet Invoke(ProjectFile file) => file.drawing_Set;
 
@@ -428,7 +428,7 @@ namespace App
     }
 
     /// <summary>Key of a grouping.</summary>
-    internal sealed class LanternGlacier
+    internal sealed class GroupKeyReader
     {
         internal static TKey Invoke<TKey, TElement>(IGrouping<TKey, TElement> group) => group.Key;
 
@@ -442,7 +442,7 @@ namespace App
     }
 
     /// <summary>Version identifier (hash) of a file entry.</summary>
-    internal sealed class Lattice
+    internal sealed class VersionIdentifierReader
     {
         internal static string GetHash(FileEntry4 entry) => entry.VersionIdentifier;
     }
@@ -701,7 +701,7 @@ namespace App
     }
 
     /// <summary>Name of a drawing set.</summary>
-    internal sealed class PathSourceReader
+    internal sealed class DrawingSetNameReader
     {
         internal static string Apply(DrawingSet set) => set.name;
     }
@@ -753,7 +753,7 @@ namespace App
     }
 
     /// <summary>File name of a Seldedex document.</summary>
-    internal sealed class LanternForge
+    internal sealed class SeldedexFileNameReader
     {
         internal static string GetFileName(Talnelia.Seldedex.Dto.Document.SeldedexDocument document) => document.FileName;
     }

@@ -330,7 +330,7 @@ namespace App
     }
 
     /// <summary>Graphics of a paint event.</summary>
-    internal sealed class RedSignet
+    internal sealed class PaintGraphicsReader
     {
         internal static Graphics Invoke(PaintEventArgs e) => e.Graphics;
     }
@@ -690,7 +690,7 @@ namespace App
     }
 
     /// <summary>Key of a custom field.</summary>
-    internal sealed class SpinnerGlyph
+    internal sealed class CustomFieldKeyReader
     {
         internal static long Invoke(CustomField2 field) => field.Key;
     }
@@ -802,7 +802,7 @@ namespace App
     }
 
     /// <summary>File to clean up after a download.</summary>
-    internal sealed class Terrace
+    internal sealed class CleanupFileReader
     {
         internal static string Call(CloudFileIntegration integration) => integration.DownloadFile_ToCleanup;
     }
@@ -849,7 +849,7 @@ namespace App
     }
 
     /// <summary>Field of an error detail.</summary>
-    internal sealed class Transom
+    internal sealed class ErrorDetailFieldReader
     {
         internal static string Invoke(ErrorDetail detail) => detail.Field;
     }

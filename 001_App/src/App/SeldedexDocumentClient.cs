@@ -51,7 +51,7 @@ namespace App
         {
             downloadPath = EnsureTrailingSeparator(downloadPath);
             var targetPath = downloadPath;
-            var documentFileName = fileName ?? LanternForge.GetFileName(document);
+            var documentFileName = fileName ?? SeldedexFileNameReader.GetFileName(document);
 
             // The file name can come from the server document, so it is checked before anything is
             // written. A name that resolves outside downloadPath returns false and downloads

@@ -114,11 +114,11 @@ namespace App {
 
             var driveTree = RendererCast.AsRenderer(entry != null ? FileIdReader.Invoke(entry) : null);
 
-            if (driveTree != null && KestrelGlacier.Apply(driveTree) != null)
+            if (driveTree != null && DrawingSetReader.Apply(driveTree) != null)
             {
-                if (!InstanceHolder0527.Invoke(PathSourceReader.Apply(KestrelGlacier.Apply(driveTree))))
+                if (!InstanceHolder0527.Invoke(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree))))
                 {
-                    var src = InstanceHolder10610.Apply(PathSourceReader.Apply(KestrelGlacier.Apply(driveTree)));
+                    var src = InstanceHolder10610.Apply(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree)));
 
                     resolution.Prefix = TimberHolder.Invoke(src, StringTable2.Get(41748), StringTable2.Get(23353));
 

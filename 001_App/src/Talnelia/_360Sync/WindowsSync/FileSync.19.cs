@@ -137,14 +137,14 @@ namespace Talnelia._360Sync.WindowsSync
             }
             // A difference between the current local hash and the stored source hash means the
             // local file changed since the last sync.
-            if (!StringEquality.Matches(Lattice.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
+            if (!StringEquality.Matches(VersionIdentifierReader.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
             {
                 InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8044) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8048) != 0;
                 return;
             }
-            string destHash = Lattice.GetHash(destFile);
+            string destHash = VersionIdentifierReader.GetHash(destFile);
             string storedTargetHash = PathProvider2.GetTargetHash(srcIndexFile);
             // For readable handlers, both hashes are cut at the separator so only their leading
             // parts are compared.
