@@ -149,8 +149,8 @@ namespace App
         /// <summary>
         /// Both tables are created once per process and are shared by every caller.
         /// </summary>
-        private static readonly Hashtable primaryTable = TimelineClock.CreateHashtable();
-        private static readonly Hashtable secondaryTable = TimelineClock.CreateHashtable();
+        private static readonly Hashtable primaryTable = HashtableFactory.CreateHashtable();
+        private static readonly Hashtable secondaryTable = HashtableFactory.CreateHashtable();
 
         /// <summary>
         /// Cuts the name off at the first marker character, keeping only the part before it. A name

@@ -289,7 +289,7 @@ namespace App
                                 var text6 = client.UploadAttachment(projectId, text5);
                                 if (!InstanceHolder0527.Call(text6))
                                 {
-                                    GeoLocator.Invoke(available, text6);
+                                    CollectionAdder.Invoke(available, text6);
                                 }
                             }
                             catch (Exception ex2)

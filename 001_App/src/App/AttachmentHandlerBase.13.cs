@@ -64,7 +64,7 @@ namespace App
                                         // A newly created option is added to the cached list so
                                         // later records with the same response match it instead of
                                         // creating a duplicate.
-                                        SignupForm.Invoke(Sentinel031.Call(this), option);
+                                        ListItemAppender.Invoke(Sentinel031.Call(this), option);
                                     }
                                 }
                                 catch (Exception ex)

@@ -159,7 +159,7 @@ namespace App
               // Property names missing from the file's dictionary are skipped rather than added as
               // empty entries.
               if (ZoneIndex.Call(filePropertyDictionary, property))
-                GeoLocator.Call(stringList, SingletonHolder0418.Call(filePropertyDictionary, property));
+                CollectionAdder.Call(stringList, SingletonHolder0418.Call(filePropertyDictionary, property));
             }
           }
           finally

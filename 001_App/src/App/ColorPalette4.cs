@@ -14,7 +14,7 @@ namespace App
         /// </summary>
         static ColorPalette4()
         {
-            HashSet<string> hashSet = StatusLight.Create(Comparers.Get());
+            HashSet<string> hashSet = StringSetFactory.Create(Comparers.Get());
             SetHelpers.Add(hashSet, StringTable.Get(5523));
             SetHelpers.Add(hashSet, StringTable.Get(5548));
             AllowedColors = hashSet;

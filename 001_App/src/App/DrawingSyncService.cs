@@ -248,7 +248,7 @@ namespace App
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SingletonHolder1364.Invoke(Thicket.Invoke(pathMatch.Path)), Clock.Call());
                             // A set fetched for a path is added to the local set list so later
                             // files with the same path reuse it without another service call.
-                            NavigationMenu.Invoke(InstanceHolder06911.Call(this), drawingSet);
+                            DrawingSetAdder.Invoke(InstanceHolder06911.Call(this), drawingSet);
                         }
                         num = InstanceHolder0229.Invoke(drawingSet);
                         text = Enumerable.FirstOrDefault(SingletonHolder0847.Invoke(pathMatch.Path)) ?? string.Empty;

@@ -110,7 +110,7 @@ namespace App
         {
             if (InstanceHolder0616.Invoke(ObjectHelper.Invoke(this), scope))
             {
-                GeoLocator.Append(builder.Scopes, scopeName);
+                CollectionAdder.Append(builder.Scopes, scopeName);
             }
         }
     }

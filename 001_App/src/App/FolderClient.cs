@@ -305,7 +305,7 @@ namespace App {
                     long length = stream.Length;
                     // The chunk count comes from the file length divided by the chunk size. The
                     // final index, chunkCount, is kept for the last request.
-                    int chunkCount = (int)ScrollAnchor.Invoke(length / ConstantTable.GetNumber(75088));
+                    int chunkCount = (int)CeilingRounder.Invoke(length / ConstantTable.GetNumber(75088));
                     string uploadId = DefaultPath.Value;
                     ConcurrentDictionary<int, string> parts = new ConcurrentDictionary<int, string>();
                     logger.Info(string.Format(StringTable.Get(296000), localPath, length, chunkCount));

@@ -71,7 +71,7 @@ namespace App
         {
             if (InstanceHolder0616.Invoke(ForgePermissionsReader.Invoke(this), scope))
             {
-                GeoLocator.Call(scopes, scopeName);
+                CollectionAdder.Call(scopes, scopeName);
             }
         }
     }

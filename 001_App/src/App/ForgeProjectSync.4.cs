@@ -30,7 +30,7 @@ namespace App
                 // new in the second pass.
                 if (!InstanceHolder0527.Call(SingletonHolder04310.Invoke(current)))
                 {
-                    GeoLocator.Invoke(pendingIds, SingletonHolder04310.Invoke(current));
+                    CollectionAdder.Invoke(pendingIds, SingletonHolder04310.Invoke(current));
                 }
                 // A batch is sent either on the last item when identifiers are still pending, or
                 // as soon as the pending count reaches the batch limit. The && binds tighter than

@@ -29,7 +29,7 @@ namespace App
                 // Only items that carry an id are queued for lookup; items without one are created
                 // later and never fetched.
                 if (!InstanceHolder0527.Invoke(SingletonHolder04310.Run(source)))
-                    GeoLocator.Run(pendingIds, SingletonHolder04310.Run(source));
+                    CollectionAdder.Run(pendingIds, SingletonHolder04310.Run(source));
                 // A lookup is sent when the queue reaches the size in FeatureFlags.Get(70676), or
                 // on the last item when anything is still queued, so a final partial batch is not
                 // dropped.

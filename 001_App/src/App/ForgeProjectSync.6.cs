@@ -28,7 +28,7 @@ namespace App
                     List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(Sentinel1112.Call(issueType));
                     try
                     {
-                        while (LayerMask.Invoke(ref subtypeEnumerator))
+                        while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
                             // This records each subtype's parent type key, so later steps can find
@@ -131,7 +131,7 @@ namespace App
                     List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(Sentinel1112.Call(issueType));
                     try
                     {
-                        while (LayerMask.Invoke(ref subtypeEnumerator))
+                        while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
                             DictionaryWriter2.Call(IssueSubTypesReader.Call(data), InstanceHolder11113.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));

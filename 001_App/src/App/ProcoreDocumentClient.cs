@@ -27,7 +27,7 @@ namespace App
 						// applied client-side after details are fetched.
 						if (InstanceHolder1288.Invoke(IncludeFilter.Invoke(filter)) == FeatureFlags.Get(64880))
 						{
-							GeoLocator.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(232379), UrlEncoder.Call(IncludeFilter.Invoke(filter).FirstOrDefault())));
+							CollectionAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(232379), UrlEncoder.Call(IncludeFilter.Invoke(filter).FirstOrDefault())));
 						}
 					}
 					if (NameFilter.Call(filter) != null)
@@ -36,7 +36,7 @@ namespace App
 						// query string, anything else is left to the per-item check further down.
 						if (InstanceHolder1288.Invoke(NameFilter.Invoke(filter)) == FeatureFlags.Get(64884))
 						{
-							GeoLocator.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(243639), UrlEncoder.Call(NameFilter.Invoke(filter).FirstOrDefault())));
+							CollectionAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(243639), UrlEncoder.Call(NameFilter.Invoke(filter).FirstOrDefault())));
 						}
 					}
 					// The query string is appended only when at least one filter part was added,
@@ -206,7 +206,7 @@ namespace App
 							}
 							if (include)
 							{
-								DiceRoller.Invoke(result, current);
+								CollectionItemAdder.Invoke(result, current);
 							}
 						}
 					}

@@ -157,7 +157,7 @@ namespace App
                                     // sync. It is then simply not added to SeenNames.
                                     if (!existingNames.Contains(PathCombiner2.Replace(ValueHolder92.Normalize(Marker106.GetName(record.Entry)), StringTable2.Get(10361), "")))
                                     {
-                                        GeoLocator.Add(context.SeenNames, ResponseIdReader.GetId(record.Entry));
+                                        CollectionAdder.Add(context.SeenNames, ResponseIdReader.GetId(record.Entry));
                                     }
                                 }
                                 catch { }

@@ -416,7 +416,7 @@ namespace App
     }
 
     /// <summary>Adds a drawing set to a list.</summary>
-    internal sealed class NavigationMenu
+    internal sealed class DrawingSetAdder
     {
         internal static void Invoke(System.Collections.Generic.List<DrawingSet> sets, DrawingSet set) => sets.Add(set);
     }

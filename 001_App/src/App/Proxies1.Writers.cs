@@ -310,7 +310,7 @@ namespace App
     }
 
     /// <summary>Adds an item to a collection.</summary>
-    internal sealed class DiceRoller
+    internal sealed class CollectionItemAdder
     {
         internal static void Invoke<T>(ICollection<T> list, T item) => list.Add(item);
     }

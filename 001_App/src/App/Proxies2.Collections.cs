@@ -37,7 +37,7 @@ namespace App
     }
 
     /// <summary>Adds an item to a collection.</summary>
-    internal sealed class GeoLocator
+    internal sealed class CollectionAdder
     {
         internal static void Invoke<T>(ICollection<T> collection, T item) => collection.Add(item);
 
@@ -215,7 +215,7 @@ namespace App
     }
 
     /// <summary>Moves a list enumerator to its next item.</summary>
-    internal sealed class LayerMask
+    internal sealed class ListEnumeratorStepper
     {
         internal static bool Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
 
@@ -321,7 +321,7 @@ namespace App
     }
 
     /// <summary>Adds a range of items to a list.</summary>
-    internal sealed class NotificationTray
+    internal sealed class ListRangeAppender
     {
         internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }

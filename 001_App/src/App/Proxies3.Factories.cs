@@ -83,7 +83,7 @@ namespace App
 
 
     /// <summary>New text set using the given comparer.</summary>
-    internal sealed class StatusLight
+    internal sealed class StringSetFactory
     {
         internal static HashSet<string> Create(IEqualityComparer<string> comparer) => new HashSet<string>(comparer);
     }

@@ -25,7 +25,7 @@ namespace App
     }
 
     /// <summary>Whether a map holds a key.</summary>
-    internal sealed class ProgressBar
+    internal sealed class KeyPresenceCheck
     {
         internal static bool Invoke<T>(Dictionary<string, T> map, string key) => map.ContainsKey(key);
     }
@@ -200,7 +200,7 @@ namespace App
     }
 
     /// <summary>Smallest whole number not below a value.</summary>
-    internal sealed class ScrollAnchor
+    internal sealed class CeilingRounder
     {
         internal static double Invoke(double value) => Math.Ceiling(value);
     }
@@ -287,7 +287,7 @@ namespace App
     }
 
     /// <summary>Adds an item to a list.</summary>
-    internal sealed class SignupForm
+    internal sealed class ListItemAppender
     {
         internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
     }
@@ -495,7 +495,7 @@ namespace App
     }
 
     /// <summary>New empty hash table.</summary>
-    internal sealed class TimelineClock
+    internal sealed class HashtableFactory
     {
         internal static Hashtable CreateHashtable() => new Hashtable();
     }

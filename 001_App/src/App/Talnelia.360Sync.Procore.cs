@@ -737,7 +737,7 @@ namespace App
                     FileOperations.Delete(originalPath);
                 }
 
-                GeoLocator.Invoke(savedFiles, localPath);
+                CollectionAdder.Invoke(savedFiles, localPath);
             }
 
             // Saved files are handed to the target path and then deleted only when the count

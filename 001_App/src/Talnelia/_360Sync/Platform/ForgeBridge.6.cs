@@ -37,7 +37,7 @@ namespace Talnelia._360Sync.Platform
                         List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorSource.Invoke(Sentinel1112.Invoke(issueType));
                         try
                         {
-                            while (LayerMask.Call(ref subtypeEnumerator))
+                            while (ListEnumeratorStepper.Call(ref subtypeEnumerator))
                             {
                                 IssueSubtype subtype = DateFormatter2.Call(ref subtypeEnumerator);
                                 // The label combines the parent type's text, a separator and the

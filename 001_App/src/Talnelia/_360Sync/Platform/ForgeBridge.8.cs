@@ -61,7 +61,7 @@ namespace Talnelia._360Sync.Platform
                         // Probe each candidate key and bump the numeric suffix until it is unused,
                         // so items whose labels still collide after the duplicate-name step are
                         // kept under distinct keys rather than lost.
-                        while (ProgressBar.Invoke(hubs, key))
+                        while (KeyPresenceCheck.Invoke(hubs, key))
                         {
                             suffix += FeatureFlags.Get(79892);
                             key = InstanceHolder1332.Format(StringTable2.Get(111631), name, suffix);
