@@ -55,7 +55,7 @@ namespace App
             // A missing change date on the source is replaced with the reference date.
             ChangeDateWriter.Invoke(record, NullableDateHelper.Call(ref changeDate, referenceDate));
             SingletonHolder036.Invoke(record, ChangeReader2.Invoke(source));
-            AddressBook.Invoke(record, SyncFlag29.Invoke(source));
+            RfiPrioritySetter.Invoke(record, SyncFlag29.Invoke(source));
             ChangeWriter1.Invoke(record, ChangeReader3.Invoke(source));
             SummaryWriter.Invoke(record, SingletonHolder0297.Invoke(source));
             return record;
@@ -142,7 +142,7 @@ namespace App
                 ? InstanceHolder0036.Call(InstanceHolder1252.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DateClamper.Call(ref referenceDate, ConstantTable.GetValue(14660)));
             SingletonHolder036.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(InstanceHolder962.Invoke(rfi))));
-            AddressBook.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(GraniteForge.Invoke(rfi))));
+            RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(GraniteForge.Invoke(rfi))));
             ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));
 
             Summary summary;
@@ -177,7 +177,7 @@ namespace App
             FileWriter4.Invoke(file, DriftSlot.Invoke(scope.Name4));
             SingletonHolder0208.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
             Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
-            ErrorSink.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));
+            SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));
             SingletonHolder0148.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
             KelpHolder.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));

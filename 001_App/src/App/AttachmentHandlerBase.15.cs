@@ -33,7 +33,7 @@ namespace App
                 {
                     if (SuffixMatcher.Call(SharedHolder51.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
                     {
-                        SocketBridge.Invoke(scope.Item, DefaultPath.Flag);
+                        BallInCourtNoteSetter.Invoke(scope.Item, DefaultPath.Flag);
                     }
                 }
             }

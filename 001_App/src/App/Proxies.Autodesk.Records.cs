@@ -24,7 +24,7 @@ namespace App
     }
 
     /// <summary>Sets the priority of an RFI.</summary>
-    internal sealed class AddressBook
+    internal sealed class RfiPrioritySetter
     {
         internal static void Invoke(Issue5 issue, string value) => issue.Priority = value;
     }
@@ -257,7 +257,7 @@ namespace App
     }
 
     /// <summary>Sets the file name a submittal is stored under.</summary>
-    internal sealed class ErrorSink
+    internal sealed class SubmittalFileNameSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.SubmittalFileName = value;
     }
@@ -532,7 +532,7 @@ namespace App
     }
 
     /// <summary>Sets the ball-in-court note of a submittal.</summary>
-    internal sealed class SocketBridge
+    internal sealed class BallInCourtNoteSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.BallInCourtNote = value;
     }

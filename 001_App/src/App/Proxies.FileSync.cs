@@ -411,7 +411,7 @@ namespace App
     }
 
     /// <summary>Sets the contract date of a new commitment.</summary>
-    internal sealed class OverlayCanvas
+    internal sealed class ContractDateSetter
     {
         internal static void Invoke(Subcontract subcontract, string date) => subcontract.ContractDate = date;
     }

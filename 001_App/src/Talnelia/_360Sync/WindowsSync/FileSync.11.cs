@@ -257,7 +257,7 @@ namespace Talnelia._360Sync.WindowsSync
                 SubcontractFlagSetter8.Invoke(fromPayment, FeatureFlags.GetInt(3544) != 0);
                 // The four dates are passed through unparsed here. The update path instead parses
                 // and formats them before comparing.
-                OverlayCanvas.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
+                ContractDateSetter.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
                 SubcontractDateSetter.Invoke(fromPayment, Osprey.Invoke(payment));
                 InstanceHolder110.Invoke(fromPayment, InstanceHolder02611.Invoke(payment));
                 SelfHolder060.Invoke(fromPayment, SentinelMarker030.Invoke(payment));
