@@ -31,10 +31,10 @@ namespace App
             FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetItemOrDefault(folder, filePath, DefaultPath.Value);
             // The share list is fetched for the file's link id but its result is not used by the
             // rest of this method.
-            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(OfflineQueue.Access(fileInfo)));
+            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(MetadataItemLinkReader.Access(fileInfo)));
             FileMetadata2 result = new FileMetadata2();
             FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
-            ResourceLink link = OfflineQueue.Access(fileInfo);
+            ResourceLink link = MetadataItemLinkReader.Access(fileInfo);
             // Prefer the id from the file's resource link, fall back to the id field on the file
             // info, and only when both are null use the default path value.
             string linkId = link != null ? InstanceHolder0719.Call(link) : null;

@@ -81,7 +81,7 @@ namespace App
         /// </summary>
         internal bool CanRead(FileEntry4 entry)
         {
-            if (FolderNodeSafeCaster.TryCast(FileIdReader.Invoke(entry)) == null)
+            if (Issue5SafeCaster.TryCast(FileIdReader.Invoke(entry)) == null)
             {
                 ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.Invoke(entry));
                 if (projectFile != null)
@@ -183,7 +183,7 @@ namespace App
                 {
                     if (CanRead(entry))
                     {
-                        Issue5 issue = FolderNodeSafeCaster.TryCast(FileIdReader.Invoke(entry));
+                        Issue5 issue = Issue5SafeCaster.TryCast(FileIdReader.Invoke(entry));
                         // The results of UpdateIssue and UploadFile are not used; only completing
                         // without an exception matters here.
                         Issue5 updatedIssue = IssueQueryBuilder.Call(this).GetOrAddItem(StaticInstanceHolder043.Call(this), issue);

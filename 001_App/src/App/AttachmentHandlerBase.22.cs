@@ -113,7 +113,7 @@ namespace App
                 SingletonHolder1307.Invoke(entry, this.Builder.Owner.DecodeName(ResponseItemReader.Invoke(metadata)));
                 int score = VersionNumberReader.Invoke(metadata);
                 SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
-                ResourceLink link = OfflineQueue.Invoke(metadata);
+                ResourceLink link = MetadataItemLinkReader.Invoke(metadata);
                 string linkText;
                 // A missing link is written as DefaultPath.Value, so the entry never receives a
                 // null link text from this method.
@@ -273,7 +273,7 @@ namespace App
                 SingletonHolder1307.Invoke(entry, ResponseItemReader.Invoke(SingletonHolder592.Invoke(record)));
                 int score = VersionNumberReader.Invoke(SingletonHolder592.Invoke(record));
                 SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
-                ResourceLink link = OfflineQueue.Invoke(SingletonHolder592.Invoke(record));
+                ResourceLink link = MetadataItemLinkReader.Invoke(SingletonHolder592.Invoke(record));
                 string linkText;
                 if (link == null)
                 {

@@ -29,7 +29,7 @@ namespace App
             SingletonHolder1307.Invoke(folderResult, ResponseItemReader.Invoke(folderMetadata));
             SharedHolder016.Invoke(folderResult, SlotHolder006.Invoke(folderMetadata));
             FileEntry4 target = folderResult;
-            ResourceLink link = OfflineQueue.Invoke(folderMetadata);
+            ResourceLink link = MetadataItemLinkReader.Invoke(folderMetadata);
             string linkValue;
             if (link == null)
             {

@@ -69,7 +69,7 @@ namespace App
        var serializer =
        RequestHelper.CreateSerializer();
        this.LoginResponse = serializer
-       .Deserialize<LoginResponseDto_V1>(WatermarkStamp
+       .Deserialize<LoginResponseDto_V1>(ResponseContentReader
        .Call(response));
        }
 

@@ -73,7 +73,7 @@ namespace App
             {
                 // A saved token is checked first; without a usable saved token the expired token
                 // is renewed.
-                string cachedJson = CacheReader.Invoke(EditorPane.Invoke(owner));
+                string cachedJson = CacheReader.Invoke(TokenGetterReader.Invoke(owner));
                 {
                     AccessToken cachedToken = cachedJson != null ? JsonConvert.DeserializeObject<AccessToken>(cachedJson) : null;
 

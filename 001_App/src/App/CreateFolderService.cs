@@ -65,7 +65,7 @@ if ((int)InstanceHolder913.Call(response) == ConstantTable.Get(72796))
     var serializer =
     RequestHelper.CreateSerializer();
 CreateFolderResponseDto =
-    serializer.Deserialize<CreateFolderResponseDto_V1>(WatermarkStamp
+    serializer.Deserialize<CreateFolderResponseDto_V1>(ResponseContentReader
                .Call(response));
 }
 else

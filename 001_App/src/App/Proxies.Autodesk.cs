@@ -12,7 +12,7 @@ namespace App
     }
 
     /// <summary>Body text of a Glue reply.</summary>
-    internal sealed class WatermarkStamp
+    internal sealed class ResponseContentReader
     {
         internal static string Call(ApiResponse2 response) => response.Content;
     }

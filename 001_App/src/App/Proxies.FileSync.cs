@@ -107,7 +107,7 @@ namespace App
     }
 
     /// <summary>Position of a cost budget item.</summary>
-    internal sealed class HeaderBar
+    internal sealed class BudgetItemPositionReader
     {
         internal static int? Invoke(BudgetItem2 item) => item.Position;
     }
@@ -126,7 +126,7 @@ namespace App
     }
 
     /// <summary>Name of a WBS code.</summary>
-    internal sealed class InboxMonitor
+    internal sealed class IssueCustomFieldNameReader
     {
         internal static string Invoke(IssueCustomField field) => field.Name;
         internal static string Apply(IssueCustomField field) => field.Name;
@@ -153,7 +153,7 @@ namespace App
     }
 
     /// <summary>Budget of a budget sync entry.</summary>
-    internal sealed class CalendarGrid
+    internal sealed class BudgetEntryBudgetReader
     {
         internal static BudgetItem Invoke(FileSync.BudgetSyncEntry entry) => entry.Budget;
     }
@@ -441,7 +441,7 @@ namespace App
     }
 
     /// <summary>An issue of the other side as a document issue.</summary>
-    internal sealed class TokenCaster
+    internal sealed class Issue2Caster
     {
         internal static Issue2 Cast(object value) => (Issue2)value;
     }

@@ -740,7 +740,7 @@ namespace App
     }
 
     /// <summary>Soft cast to AttachmentHandlerBase; null for anything else.</summary>
-    internal sealed class FileRecordLocator
+    internal sealed class HandlerSafeCaster
     {
         internal static AttachmentHandlerBase AsHandler(object value) => value as AttachmentHandlerBase;
     }

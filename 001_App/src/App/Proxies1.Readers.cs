@@ -510,7 +510,7 @@ namespace App
     }
 
     /// <summary>Saved token getter of the connection data.</summary>
-    internal sealed class EditorPane
+    internal sealed class TokenGetterReader
     {
         internal static System.Func<string> Invoke(ClientConfig config) => config.GetCurrentToken;
     }

@@ -17,7 +17,7 @@ using log4net;
 namespace App
 {
     /// <summary>The value as an RFI, or null when it is none.</summary>
-    internal sealed class FolderNodeSafeCaster
+    internal sealed class Issue5SafeCaster
     {
         internal static Issue5 TryCast(object value) => value as Issue5;
     }

@@ -601,7 +601,7 @@ namespace App
     }
 
     /// <summary>Item link of file metadata.</summary>
-    internal sealed class OfflineQueue
+    internal sealed class MetadataItemLinkReader
     {
         internal static ResourceLink Invoke(FileMetadata2 metadata) => metadata.Item;
 

@@ -421,7 +421,7 @@ namespace App
 
 
     /// <summary>Casts a value to an issue.</summary>
-    internal sealed class SyncResultItemCaster
+    internal sealed class Issue4Caster
     {
         internal static Issue4 Cast(object value) => (Issue4)value;
     }

@@ -73,7 +73,7 @@ namespace App
         {
             LogInformation(StringTable.Get(129550));
             SubDomainSetter.Invoke(this.ConnectionData, loginToken);
-            var cachedLoginDataJson = StringSourceReader.Invoke(EditorPane.Invoke(this.ConnectionData));
+            var cachedLoginDataJson = StringSourceReader.Invoke(TokenGetterReader.Invoke(this.ConnectionData));
             if (cachedLoginDataJson != null)
             {
                 SelfHolder050.Invoke(

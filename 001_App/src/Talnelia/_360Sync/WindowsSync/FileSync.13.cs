@@ -221,7 +221,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 SingletonHolder0939.Invoke(copy, amountText);
                 SingletonHolder052.Invoke(copy, UploadFormatSentinel.Invoke(budgetItem));
-                Probe050.Invoke(copy, HeaderBar.Invoke(budgetItem));
+                Probe050.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
                 StaticInstanceHolder111.Invoke(copy, OperationHolder64.Invoke(budgetItem));
                 InstanceHolder113.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, InstanceHolder0539.Invoke(budgetItem));

@@ -50,7 +50,7 @@ namespace Talnelia._360Sync.WindowsSync
                         // The identifier searched for depends on what the source data casts to: a
                         // folder node first, then a project file, then the key of the file entry
                         // itself.
-                        Issue5 folder = FolderNodeSafeCaster.TryCast(FileIdReader.GetData(srcFile));
+                        Issue5 folder = Issue5SafeCaster.TryCast(FileIdReader.GetData(srcFile));
                         string childId;
                         if (folder == null)
                         {

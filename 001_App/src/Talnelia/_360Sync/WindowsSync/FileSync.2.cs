@@ -62,7 +62,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Issues and RFIs need different casts of the same item, so the type flag must
                 // agree with what the item really is, or the cast will fail.
-                return api.Accounts.GetIssueLink(TokenCaster.Cast(item), projectId);
+                return api.Accounts.GetIssueLink(Issue2Caster.Cast(item), projectId);
             }
 
             if (issueType == FolderBrowserForm.ProcoreIssues.RFIs)
@@ -85,7 +85,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // The value cast must match the issue type: punch-item values for Issues and RFI
                 // values for RFIs.
                 return api.Accounts.SetIssueLink(
-                    TokenCaster.Cast(item),
+                    Issue2Caster.Cast(item),
                     ValueCaster.ToValue(value).Id,
                     projectId);
             }
@@ -94,7 +94,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 return api.Accounts.SetRfiLink(
                     ExplicitCaster2.CastToType2(item),
-                    SyncResultItemCaster.Cast(value).Id,
+                    Issue4Caster.Cast(value).Id,
                     projectId);
             }
 
@@ -152,7 +152,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             else if (issueType == FolderBrowserForm.ProcoreIssues.RFIs)
             {
-                Issue4 rfi = SyncResultItemCaster.Cast(item);
+                Issue4 rfi = Issue4Caster.Cast(item);
                 issue.Title = rfi.Name;
                 issue.Description = StripHtml(rfi.Description);
                 issue.LocationDetails = ResolveFileSyncPath(rfi.Location, issueType, data.ProjectPlatform);

@@ -131,7 +131,7 @@ namespace Talnelia._360Sync.WindowsSync
                     ProcoreSyncConnection connection = CarrierCast.AsCarrier(Sentinel52.Invoke(Context));
                     if (connection != null && (int)SingletonHolder722.Invoke(connection) == FeatureFlags.GetValue(8196))
                     {
-                        AttachmentHandlerBase handler = FileRecordLocator.AsHandler(ItemRef2.Invoke(Context));
+                        AttachmentHandlerBase handler = HandlerSafeCaster.AsHandler(ItemRef2.Invoke(Context));
                         if (handler != null)
                         {
                             return (int)SharedHolder029.Invoke(handler) == FeatureFlags.GetValue(8200);

@@ -62,7 +62,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             else if (issueType == ProcoreIssues.RFIs)
             {
-                Issue4 rfi = SyncResultItemCaster.Cast(procoreItem);
+                Issue4 rfi = Issue4Caster.Cast(procoreItem);
                 Issue4 currentRfi = procoreClient.Accounts.GetObservation(procoreProjectId, rfi.Id);
                 List<FileAttachment> rfiAttachments = currentRfi?.Attachments ?? new List<FileAttachment>();
                 List<FileAttachment> replyAttachments =
@@ -164,7 +164,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             else if (issueType == ProcoreIssues.RFIs)
             {
-                procoreItemId = SyncResultItemCaster.Cast(procoreItem).Id;
+                procoreItemId = Issue4Caster.Cast(procoreItem).Id;
             }
             else
             {

@@ -13,16 +13,16 @@ namespace Talnelia._360Sync.WindowsSync
             internal bool IsMatch(BudgetLineItem lineItem)
             {
                 IssueCustomField field = Marker15.Invoke(lineItem);
-                string fieldName = field == null ? null : InboxMonitor.Apply(field);
+                string fieldName = field == null ? null : IssueCustomFieldNameReader.Apply(field);
                 // A missing field, a missing field name or an empty entry name skips every name
                 // comparison. The result then comes from the flag value alone.
                 if (fieldName == null || InstanceHolder0527.IsNullOrEmpty(EntryNameReader.Invoke(pathContext)))
                 {
                     return FeatureFlags.GetValue(77444) != 0;
                 }
-                if (CalendarGrid.Invoke(pathContext) != null)
+                if (BudgetEntryBudgetReader.Invoke(pathContext) != null)
                 {
-                    string name = InboxMonitor.Invoke(Marker15.Invoke(lineItem));
+                    string name = IssueCustomFieldNameReader.Invoke(Marker15.Invoke(lineItem));
                     string compareName;
                     // The name is rewritten only when it contains the configured character.
                     // Otherwise it is compared as read.
@@ -45,7 +45,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // changing one flag leaves the other path unchanged.
                     return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), compareName, (StringComparison)FeatureFlags.GetValue(77464));
                 }
-                return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), InboxMonitor.Invoke(Marker15.Invoke(lineItem)), (StringComparison)FeatureFlags.GetValue(77468));
+                return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), IssueCustomFieldNameReader.Invoke(Marker15.Invoke(lineItem)), (StringComparison)FeatureFlags.GetValue(77468));
             }
         }
 
@@ -57,9 +57,9 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool HasPrefix(IssueCustomField field)
             {
-                if (InboxMonitor.Invoke(field) != null)
+                if (IssueCustomFieldNameReader.Invoke(field) != null)
                 {
-                    return ValueHolder034.Invoke(prefix, InboxMonitor.Invoke(field), (StringComparison)FeatureFlags.GetValue(77472));
+                    return ValueHolder034.Invoke(prefix, IssueCustomFieldNameReader.Invoke(field), (StringComparison)FeatureFlags.GetValue(77472));
                 }
                 return FeatureFlags.GetValue(77476) != 0;
             }
@@ -87,21 +87,21 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool IsInRange(IssueCustomField field)
             {
-                if (InboxMonitor.Invoke(field) == null)
+                if (IssueCustomFieldNameReader.Invoke(field) == null)
                 {
                     return FeatureFlags.GetValue(77508) != 0;
                 }
                 // An exact hit on startName returns at once, and endName is never consulted.
-                if (ValueHolder034.Invoke(startName, InboxMonitor.Invoke(field), (StringComparison)FeatureFlags.GetValue(77512)))
+                if (ValueHolder034.Invoke(startName, IssueCustomFieldNameReader.Invoke(field), (StringComparison)FeatureFlags.GetValue(77512)))
                 {
                     return FeatureFlags.GetValue(77516) != 0;
                 }
-                int index = SharedHolder72.Invoke(InboxMonitor.Invoke(field), (char)FeatureFlags.GetValue(77520));
+                int index = SharedHolder72.Invoke(IssueCustomFieldNameReader.Invoke(field), (char)FeatureFlags.GetValue(77520));
                 // As in PathContextClosure, the name is trimmed only when the separator index
                 // reaches the configured threshold.
                 string name = index >= FeatureFlags.GetValue(77524)
-                    ? InstanceHolder0688.Invoke(InboxMonitor.Invoke(field), FeatureFlags.GetValue(77528), index)
-                    : InboxMonitor.Invoke(field);
+                    ? InstanceHolder0688.Invoke(IssueCustomFieldNameReader.Invoke(field), FeatureFlags.GetValue(77528), index)
+                    : IssueCustomFieldNameReader.Invoke(field);
                 return ValueHolder034.Invoke(endName, name, (StringComparison)FeatureFlags.GetValue(77532));
             }
         }

@@ -16,7 +16,7 @@ namespace Talnelia._360Sync.WindowsSync {
             var target = new FileTarget();
             BudgetLineItem lineItem = PayloadReader.Invoke(entry);
             IssueCustomField field = lineItem == null ? null : Marker15.Call(lineItem);
-            target.prefix = field == null ? DefaultPath.Value : InboxMonitor.Call(field);
+            target.prefix = field == null ? DefaultPath.Value : IssueCustomFieldNameReader.Call(field);
 
             string groupName = field == null ? null : SingletonHolder070.Call(field);
             if (groupName == null) {

@@ -20,7 +20,7 @@ namespace Talnelia._360Sync.WindowsSync
       Dictionary<string, string> nameMap = null)
     {
       SyncContext context = new SyncContext();
-      BudgetItem budgetItem = CalendarGrid.Invoke(entry);
+      BudgetItem budgetItem = BudgetEntryBudgetReader.Invoke(entry);
       context.startName = budgetItem == null ? DefaultPath.Value : RatingScale.Call(budgetItem);
       string parentName = budgetItem != null ? SingletonHolder1038.Invoke(budgetItem) : DefaultPath.Value;
       // A file path that passes this check ends the sync before any remote call is made.
@@ -37,7 +37,7 @@ namespace Talnelia._360Sync.WindowsSync
       {
         string[] message = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(2800));
         message[FeatureFlags.GetInt(2804)] = StringTable2.Get(11966);
-        message[FeatureFlags.GetInt(2808)] = InboxMonitor.Invoke(existing);
+        message[FeatureFlags.GetInt(2808)] = IssueCustomFieldNameReader.Invoke(existing);
         message[FeatureFlags.GetInt(2812)] = StringTable2.Get(12017);
         message[FeatureFlags.GetInt(2816)] = context.startName;
         message[FeatureFlags.GetInt(2820)] = StringTable2.Get(10441);
