@@ -216,7 +216,7 @@ namespace App
 		{
 			get
 			{
-				return TypeResolver2.Invoke(DesktopTypeHandle.GetTypeHandle());
+				return TypeResolver2.Invoke(SharePointConnectorTypeHandle.GetTypeHandle());
 			}
 		}
 

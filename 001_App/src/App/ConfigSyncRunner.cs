@@ -17,7 +17,7 @@ namespace App
         /// The service name.
         /// </summary>
         private const string ServiceName = "360Sync";
-        internal static Logger Log = SingletonHolder64.Call(TypeResolver2.Call(ValidatorTypeHandle.GetTypeHandle()));
+        internal static Logger Log = SingletonHolder64.Call(TypeResolver2.Call(ConfigSyncRunnerTypeHandle.GetTypeHandle()));
 
         // Private fields
         private static int currentProcessId = GetCurrentProcessId();

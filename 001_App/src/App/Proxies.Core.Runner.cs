@@ -4,7 +4,7 @@ using System.Reflection;
 namespace App
 {
     /// <summary>Handle of the config sync runner type (its logger).</summary>
-    internal sealed class ValidatorTypeHandle
+    internal sealed class ConfigSyncRunnerTypeHandle
     {
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(ConfigSyncRunner).TypeHandle;
     }

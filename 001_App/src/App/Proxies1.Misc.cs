@@ -486,7 +486,7 @@ namespace App
     }
 
     /// <summary>Handle of the SharePoint endpoint type.</summary>
-    internal sealed class DesktopTypeHandle
+    internal sealed class SharePointConnectorTypeHandle
     {
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(SharePointConnector).TypeHandle;
     }

@@ -72,7 +72,7 @@ namespace App
     }
 
     /// <summary>Handle of the project client type.</summary>
-    internal sealed class SyncCheckpointTypeHandle
+    internal sealed class ProjectSightClientTypeHandle
     {
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(ProjectSightClient).TypeHandle;
     }

@@ -83,7 +83,7 @@ internal sealed class TrimbleDataSource : DataSourceBase, IIntegrationProvider
 
 	public int Priority => FeatureFlags.Get(19344);
 
-	public Type EndPointType => Type.GetTypeFromHandle(SyncCheckpointTypeHandle.GetTypeHandle());
+	public Type EndPointType => Type.GetTypeFromHandle(ProjectSightClientTypeHandle.GetTypeHandle());
 
 	public string UserName => connectionSettings.UserName;
 
