@@ -18,16 +18,16 @@ namespace App
                 // target's directory.
                 string fileName = HttpHelpers.NormalizePath(InstanceHolder99.GetName(attachment));
                 string[] pathParts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(63552));
-                pathParts[FeatureFlags.Get(63556)] = Encodings.GetDirectoryName(path);
+                pathParts[FeatureFlags.Get(63556)] = PathPartsCombiner.GetDirectoryName(path);
                 pathParts[FeatureFlags.Get(63560)] = fileName;
-                string downloadPath = Encodings.Combine(pathParts);
+                string downloadPath = PathPartsCombiner.Combine(pathParts);
                 UploadPolicySentinel.Write(logger, SingletonHolder0849.Format(StringTable2.Get(231573), fileName));
                 FetchAndSave(InstanceHolder1418.GetUrl(attachment), downloadPath);
                 // The download is written beside the target file under the attachment's own name,
                 // so it only needs relocating when that name differs from the requested path.
                 if (!StringEquality.AreEqual(downloadPath, path, (StringComparison)FeatureFlags.Get(63564)))
                 {
-                    string directory = Encodings.GetDirectoryName(path);
+                    string directory = PathPartsCombiner.GetDirectoryName(path);
                     // The directory is created only when the path has one; a bare file name yields
                     // an empty directory and is left to the current folder.
                     if (!InstanceHolder0527.IsNullOrEmpty(directory) && !DirectoryHelpers.Exists(directory))
@@ -199,7 +199,7 @@ namespace App
         public string UploadAttachment(long submittalId, string path)
         {
             long companyId = Marker108.ToId(InstanceHolder1020.GetCompany(this));
-            string fileName = Encodings.GetFileName(path);
+            string fileName = PathPartsCombiner.GetFileName(path);
             string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, submittalId);
             Logger log = logger;
             ApiCredentials credentials = OxbowHolder.GetCredentials(InstanceHolder0942.GetSettings(this));

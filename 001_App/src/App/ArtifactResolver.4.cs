@@ -78,7 +78,7 @@ namespace App
                 if (!SyncFlag98.Call(ref date))
                 {
                     now = Clock.Call();
-                    uploadDate = DateClamper.Call(ref now, FeatureFlags.GetNumber(18828));
+                    uploadDate = DaysAdder.Call(ref now, FeatureFlags.GetNumber(18828));
                 }
                 else
                 {
@@ -126,7 +126,7 @@ namespace App
                     if (!SyncFlag98.Call(ref date))
                     {
                         now = Clock.Call();
-                        dueDate = DateClamper.Call(ref now, FeatureFlags.GetNumber(18848));
+                        dueDate = DaysAdder.Call(ref now, FeatureFlags.GetNumber(18848));
                     }
                     else
                     {

@@ -140,7 +140,7 @@ namespace App
             // comes from the clamped reference date.
             ChangeDateWriter.Invoke(record, InstanceHolder1252.Invoke(rfi) != null
                 ? InstanceHolder0036.Call(InstanceHolder1252.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
-                : DateClamper.Call(ref referenceDate, ConstantTable.GetValue(14660)));
+                : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
             SingletonHolder036.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(InstanceHolder962.Invoke(rfi))));
             RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(GraniteForge.Invoke(rfi))));
             ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));

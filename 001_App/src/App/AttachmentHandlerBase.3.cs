@@ -131,7 +131,7 @@ namespace App
                     {
                         // A file is skipped, with a log entry, only when both flag lookups on its
                         // name are true. No lookup or update is tried for it.
-                        if (UploadAnchorSentinel.Call(fileFlags, SyncFlag93.Call(idContext.Id3)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.Id3)))
+                        if (FlagKeyCheck.Call(fileFlags, SyncFlag93.Call(idContext.Id3)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.Id3)))
                         {
                             SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.Id3), StringTable2.Get(71730)));
                             continue;

@@ -185,7 +185,7 @@ namespace App
             var sourcePath = StringArrayFactory.CreateStringArray(FeatureFlags.Get(12356));
             sourcePath[FeatureFlags.Get(12360)] = targetDirectory;
             sourcePath[FeatureFlags.Get(12364)] = SingletonHolder892.Invoke(entry);
-            NimbusAnchor.Call(this, Encodings.Concat(sourcePath));
+            NimbusAnchor.Call(this, PathPartsCombiner.Concat(sourcePath));
 
             this.callbacks.DownloadFile(CleanupFileReader.Call(this), EntryIdReader.Invoke(folderEntry));
 

@@ -122,7 +122,7 @@ namespace App
             // to separate folders instead of sharing one.
             data[FeatureFlags.Get(9492)] = FolderPathBuilder.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
-            var path5 = Encodings.Combine(data);
+            var path5 = PathPartsCombiner.Combine(data);
             try
             {
                 UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
@@ -187,7 +187,7 @@ namespace App
             data[FeatureFlags.Get(9532)] = BuildTempPath(path);
             data[FeatureFlags.Get(9536)] = FolderPathBuilder.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
-            var path5 = Encodings.Combine(data);
+            var path5 = PathPartsCombiner.Combine(data);
             try
             {
                 UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
@@ -254,7 +254,7 @@ namespace App
                 // A null relativePath is turned into an empty segment, so the result is just the
                 // base working folder.
                 data[FeatureFlags.Get(9640)] = relativePath ?? string.Empty;
-                path2 = Encodings.Combine(data);
+                path2 = PathPartsCombiner.Combine(data);
             }
             catch (Exception ex)
             {
@@ -288,7 +288,7 @@ namespace App
 
                 // path2 is assigned before the stream is opened so that the catch block can log
                 // which target failed.
-                path2 = Encodings.Combine(data);
+                path2 = PathPartsCombiner.Combine(data);
 
 
                 UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53895), path2));

@@ -255,7 +255,7 @@ namespace App
             {
                 // The normalized key is the one sent to the service and quoted in the error
                 // message, while the raw key is what RunGuarded checks the result against.
-                string normalizedKey = Encodings.Normalize(key);
+                string normalizedKey = PathPartsCombiner.Normalize(key);
                 var sync = new ForgeProjectSync(ClientAccessor.Get(owner));
                 ForgeProject project = owner.GetFile(hubId, projectId);
                 string location;

@@ -300,7 +300,7 @@ namespace App
                 {
                     return null;
                 }
-                string path = Encodings.Decode(this.RawPath);
+                string path = PathPartsCombiner.Decode(this.RawPath);
                 // Only the first quoted segment is stripped, and it is matched against the raw
                 // input but removed from the decoded text. If decoding changes that segment, the
                 // Replace finds nothing and the path passes through unchanged. The pattern is

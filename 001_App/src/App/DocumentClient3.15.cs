@@ -193,7 +193,7 @@ namespace App {
 				if (!FileOperations.Exists(this.Link)) {
 					return null;
 				}
-				string name = Encodings.GetFileName(this.Link);
+				string name = PathPartsCombiner.GetFileName(this.Link);
 				// A non-empty NewName replaces the file name taken from Link, and that name is
 				// used for both the folder and the later lookup.
 				if (!IntegrationBuilder.IsEmpty(this.NewName)) {

@@ -116,7 +116,7 @@ namespace App
                 return FeatureFlags.Get(69032) != 0;
             }
             // The host is normalized first so that both checks below compare the normalized form.
-            var normalizedHost = StringConverter.Invoke(Encodings.Normalize(host));
+            var normalizedHost = StringConverter.Invoke(PathPartsCombiner.Normalize(host));
             // The array size and the slot indices below all come from feature flags. Each index
             // must fall inside that size, or the assignment throws.
             var knownHosts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(69036));

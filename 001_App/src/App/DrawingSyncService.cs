@@ -409,7 +409,7 @@ namespace App
             // dictionary never holds an empty list.
             if (SharedHolder30.Invoke(UploadsAccessor.Call(this), key))
             {
-                ListAppender.Invoke(FactionRoster.Invoke(UploadsAccessor.Call(this), key), drawingUpload);
+                ListAppender.Invoke(DictionaryIndexer.Invoke(UploadsAccessor.Call(this), key), drawingUpload);
             }
             else
             {

@@ -221,7 +221,7 @@ namespace App
 
         public void MarkForDeletion(FileEntry4 entry, bool isTestRun = false)
         {
-            FileEntry3 file = FileMapper.Map(FileIdReader.Invoke(entry));
+            FileEntry3 file = FileEntry3SafeCaster.Map(FileIdReader.Invoke(entry));
 
             if (!this.Connection.FileExists(EgnyteFilePathReader.Invoke(file)))
             {
@@ -371,7 +371,7 @@ namespace App
 
         public string UploadFile2(FileEntry4 entry, string localFolder, string path = null, bool isTestRun = false)
         {
-            FileEntry3 file = FileMapper.Map(FileIdReader.Invoke(entry));
+            FileEntry3 file = FileEntry3SafeCaster.Map(FileIdReader.Invoke(entry));
 
             string[] pathParts = StringArrayFactory.CreateStringArray(ConstantTable.Get(12668));
             pathParts[ConstantTable.Get(12672)] = localFolder;

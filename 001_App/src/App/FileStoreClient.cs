@@ -746,7 +746,7 @@ namespace App
                     }
                 }
                 long tenantId = Marker108.GetId(Endpoints);
-                var fileName = Encodings.GetFileName(localPath);
+                var fileName = PathPartsCombiner.GetFileName(localPath);
                 return UploadVersion(tenantId, fileId, toProject, scopeId, null, localPath, fileName, checksum);
             }
             catch (Exception ex)
@@ -869,7 +869,7 @@ namespace App
         /// </summary>
         private UploadManifest.MultipartUpload CreateMultipartUpload(long projectId, string url, Dictionary<string, string> headers, FolderItem folder, FileIdSelector loadExisting, FolderInfo file, string targetUrl, long? folderId = null)
         {
-            var fileName = Encodings.GetFileName(LocalPathReader.Get(file));
+            var fileName = PathPartsCombiner.GetFileName(LocalPathReader.Get(file));
             var checksums = ChecksumListFactory.Create();
 
             using (var stream = FileOperations.Open(LocalPathReader.Get(file), (FileMode)FeatureFlags.Get(64436), (FileAccess)FeatureFlags.Get(64440)))
@@ -983,7 +983,7 @@ namespace App
                 }
                 else if (!InstanceHolder0527.IsEmpty(localPath))
                 {
-                    string uploadName = fileName ?? Encodings.GetFileName(localPath);
+                    string uploadName = fileName ?? PathPartsCombiner.GetFileName(localPath);
                     FormPartAdder.Add(form, Sentinel064.Create(uploadName), StringTable2.Get(240707));
                     // The stream stays open until the send further down returns, because the form
                     // reads the file content from it.

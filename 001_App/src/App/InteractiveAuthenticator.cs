@@ -266,7 +266,7 @@ namespace App
 			string separator = ValueEncoder.Invoke(StringTable.Get(23353));
 			string[] scopes = new string[ConstantTable.Get(72112)];
 			scopes[ConstantTable.Get(72116)] = SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this)).BuildScopeString();
-			string url = ApiClient4.BuildUrl(baseUrl, ServiceHolder077.Invoke(SharedHolder009.Append(SharedHolder009.Append(stringBuilder, SingletonHolder0849.Invoke(scopeKey, SchemaCache.Invoke(separator, scopes))), StringTable.Get(251808))));
+			string url = ApiClient4.BuildUrl(baseUrl, ServiceHolder077.Invoke(SharedHolder009.Append(SharedHolder009.Append(stringBuilder, SingletonHolder0849.Invoke(scopeKey, TextJoiner.Invoke(separator, scopes))), StringTable.Get(251808))));
 			// Reset before the dialog so a code from an earlier sign-in can never be exchanged
 			// again. When silent, no window opens, so it stays at this value for the check below.
 			AuthenticationCode = DefaultPath.Value;

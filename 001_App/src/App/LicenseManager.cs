@@ -735,7 +735,7 @@ namespace App
 
         internal static void ReleaseOperationLock()
         {
-            LorbenixClient.Logger(ConstantTable.Get(59804), String.Format(StringTable.Get(214624), StringTable.Get(215350), ApiThrottle.Invoke()));
+            LorbenixClient.Logger(ConstantTable.Get(59804), String.Format(StringTable.Get(214624), StringTable.Get(215350), LocalNowReader.Invoke()));
 
             // This overrides the short retry interval set in CheckLicense, moving the next
             // automatic check out by OfflineGraceDays days.

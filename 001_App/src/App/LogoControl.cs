@@ -84,10 +84,10 @@ namespace App
             gradientPanel = new GradientPanel();
             primaryPictureBox = InstanceHolder12.Call();
             secondaryPictureBox = InstanceHolder12.Call();
-            KestrelForge.Invoke(gradientPanel);
+            LayoutSuspender.Invoke(gradientPanel);
             StaticHolder033.Invoke(primaryPictureBox);
             StaticHolder033.Invoke(secondaryPictureBox);
-            KestrelForge.Call(this);
+            LayoutSuspender.Call(this);
             InstanceHolder384.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), primaryPictureBox);
             InstanceHolder384.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), secondaryPictureBox);
             DockAccessor.Invoke(gradientPanel, (DockStyle)FeatureFlags.Get(43960));

@@ -106,7 +106,7 @@ namespace App
 					});
                     // The apartment state can only be set before a thread starts, so this call has
                     // to come first. Windows Forms UI generally needs a single-threaded apartment.
-                    HttpRelay.Call(thread, (ApartmentState)FeatureFlags.Get(64176));
+                    ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64176));
                     CoralMarker.Call(thread);
                     SingletonHolder1108.Call(thread);
                     // Check the exception only after the thread calls above, so a failure inside
@@ -185,7 +185,7 @@ namespace App
 							exception = ex;
 						}
 					});
-                    HttpRelay.Call(thread, (ApartmentState)FeatureFlags.Get(64184));
+                    ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64184));
                     CoralMarker.Call(thread);
                     SingletonHolder1108.Call(thread);
                     if (exception != null)
@@ -447,7 +447,7 @@ namespace App
 													exception = ex2;
 												}
 											});
-											HttpRelay.Call(thread, (ApartmentState)FeatureFlags.Get(64260));
+											ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64260));
 											CoralMarker.Call(thread);
 											SingletonHolder1108.Call(thread);
 											if (exception != null)

@@ -36,7 +36,7 @@ namespace App
     }
 
     /// <summary>Time of the release.</summary>
-    internal sealed class ApiThrottle
+    internal sealed class LocalNowReader
     {
         internal static DateTime Invoke() => DateTime.Now;
     }
@@ -415,7 +415,7 @@ namespace App
     }
 
     /// <summary>A date moved by a number of days.</summary>
-    internal sealed class DateClamper
+    internal sealed class DaysAdder
     {
         internal static DateTime Invoke(ref DateTime date, double days) => date.AddDays(days);
         internal static DateTime Call(ref DateTime date, double days) => date.AddDays(days);
@@ -586,7 +586,7 @@ namespace App
     }
 
     /// <summary>Path and text helpers.</summary>
-    internal sealed class Encodings
+    internal sealed class PathPartsCombiner
     {
         internal static string Combine(params string[] parts) => Path.Combine(parts);
         internal static string Join(string[] parts) => Path.Combine(parts);
@@ -734,7 +734,7 @@ namespace App
     }
 
     /// <summary>Soft cast to FileEntry3; null for anything else.</summary>
-    internal sealed class FileMapper
+    internal sealed class FileEntry3SafeCaster
     {
         internal static FileEntry3 Map(object value) => value as FileEntry3;
     }

@@ -624,7 +624,7 @@ namespace App
     }
 
     /// <summary>Item at a key.</summary>
-    internal sealed class FactionRoster
+    internal sealed class DictionaryIndexer
     {
         internal static TValue Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => dictionary[key];
     }

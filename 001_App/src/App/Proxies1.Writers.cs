@@ -432,7 +432,7 @@ namespace App
     }
 
     /// <summary>Adds a header to a request.</summary>
-    internal sealed class Fathom
+    internal sealed class RequestHeaderAdder
     {
         internal static void AddHeader(System.Net.Http.Headers.HttpRequestHeaders headers, string name, string value) => headers.Add(name, value);
     }

@@ -89,7 +89,7 @@ namespace App
     }
 
     /// <summary>Sets the apartment state of a thread.</summary>
-    internal sealed class HttpRelay
+    internal sealed class ApartmentStateSetter
     {
         internal static void Call(Thread thread, ApartmentState state) => thread.SetApartmentState(state);
 
@@ -194,7 +194,7 @@ namespace App
     }
 
     /// <summary>Suspends the layout of a control.</summary>
-    internal sealed class KestrelForge
+    internal sealed class LayoutSuspender
     {
         internal static void Invoke(Control control) => control.SuspendLayout();
 

@@ -40,7 +40,7 @@ namespace App
     }
 
     /// <summary>Joins values with a separator.</summary>
-    internal sealed class SchemaCache
+    internal sealed class TextJoiner
     {
         internal static string Create(string separator, string[] values) => string.Join(separator, values);
 

@@ -532,7 +532,7 @@ namespace App
     }
 
     /// <summary>Whether a flag map holds a key.</summary>
-    internal sealed class UploadAnchorSentinel
+    internal sealed class FlagKeyCheck
     {
         internal static bool Call(Dictionary<string, bool> flags, string key) => flags.ContainsKey(key);
     }

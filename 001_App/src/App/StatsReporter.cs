@@ -187,7 +187,7 @@ namespace App {
                         LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(86492), InstanceHolder1332.Format(StringTable.Get(111631), InstanceHolder018.GetMethod(request), RequestUriReader.GetRequestUri(request)));
                         // The visitor header carries the already protected VisitorId, not the raw
                         // value.
-                        Fathom.AddHeader(HeadersReader.GetHeaders(request), StringTable.Get(325875), StatsReporter.VisitorId);
+                        RequestHeaderAdder.AddHeader(HeadersReader.GetHeaders(request), StringTable.Get(325875), StatsReporter.VisitorId);
                         HttpRequestMessage message = request;
                         alleBex.Licensing.StatsRequestMessages.Track track = InstanceHolder0376.CreateTrack();
                         TrackEventSetter.SetEvent(track, eventName);

@@ -364,7 +364,7 @@ namespace App
             string[] pathParts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(15724));
             pathParts[FeatureFlags.Get(15728)] = localFolder;
             pathParts[FeatureFlags.Get(15732)] = TruncateFileName(SingletonHolder892.Invoke(entry));
-            DownloadPathSetter.Call(this, Encodings.Combine(pathParts));
+            DownloadPathSetter.Call(this, PathPartsCombiner.Combine(pathParts));
 
             if (SingletonHolder722.Call(this) == default)
             {

@@ -128,7 +128,7 @@ namespace App
                     exLoginWebRetrieve = exWebLoginDialog;
                 }
             });
-            HttpRelay.Invoke(loginThread, (System.Threading.ApartmentState)FeatureFlags.Get(75260));
+            ApartmentStateSetter.Invoke(loginThread, (System.Threading.ApartmentState)FeatureFlags.Get(75260));
             CoralMarker.Invoke(loginThread);
             SingletonHolder1108.Invoke(loginThread);
             if (null != exLoginWebRetrieve)

@@ -109,7 +109,7 @@ namespace App
 
         public string ResolvePath(string folder, string name, bool create)
         {
-            string path = Encodings.Combine(folder, name);
+            string path = PathPartsCombiner.Combine(folder, name);
             DirectoryHelpers.CreateDirectory(path);
             return path;
         }
@@ -133,8 +133,8 @@ namespace App
                     return null;
                 }
 
-                string parentDirectory = Encodings.GetDirectoryName(source);
-                string target = Encodings.Combine(parentDirectory, newName);
+                string parentDirectory = PathPartsCombiner.GetDirectoryName(source);
+                string target = PathPartsCombiner.Combine(parentDirectory, newName);
                 if (DirectoryHelpers.Exists(target))
                 {
                     Log?.Info(StringTable2.Get(92489), target);
@@ -206,7 +206,7 @@ namespace App
 
         public string DownloadFile2(string path, string name = null, bool recursive = false, bool force = false)
         {
-            return NormalizeName(Encodings.GetFileName(path));
+            return NormalizeName(PathPartsCombiner.GetFileName(path));
         }
 
         public FileEntry4[] GetFileItems(string path, ConfigFileSyncMapping mapping, bool recursive = false, bool force = false)
@@ -224,7 +224,7 @@ namespace App
             {
                 DateTime started = DateTime.Now;
                 string error = string.Empty;
-                string name = DecodeName(Encodings.GetFileName(file));
+                string name = DecodeName(PathPartsCombiner.GetFileName(file));
                 bool isLocked = FeatureFlags.Get(78800) != 0;
                 try
                 {
@@ -326,7 +326,7 @@ namespace App
             if (path.StartsWith(StringTable2.Get(62819)) || PathSanitizer.IsSafePath(path))
             {
                 Log.Info(path.StartsWith(StringTable2.Get(62819)) ? StringTable2.Get(93182) : StringTable2.Get(90003));
-                path = Encodings.Combine(destinationFolder, Encodings.GetFileName(path));
+                path = PathPartsCombiner.Combine(destinationFolder, PathPartsCombiner.GetFileName(path));
                 // Recording the copy before it happens means Cleanup will still target the path if
                 // the copy throws part-way.
                 DownloadFile_ToCleanup = path;
@@ -368,8 +368,8 @@ namespace App
 
         private FileEntry4 CopyToFolder(string destinationFolder, string sourceFile, FileSync.FileSyncInfo syncInfo, out string destinationFile)
         {
-            var sourceFileName = Encodings.GetFileName(sourceFile);
-            destinationFile = Encodings.Combine(destinationFolder, sourceFileName);
+            var sourceFileName = PathPartsCombiner.GetFileName(sourceFile);
+            destinationFile = PathPartsCombiner.Combine(destinationFolder, sourceFileName);
             // Copying is skipped when source and destination resolve to the same full path,
             // ignoring case and trailing separators, so a file is never copied onto itself.
             if (!string.Equals(NormalizeDirectory(sourceFile), NormalizeDirectory(destinationFile), StringComparison.CurrentCultureIgnoreCase))
@@ -685,7 +685,7 @@ namespace App
         {
             // Resolving to a full path first means relative and absolute forms of the same
             // location compare equal once trailing separators are trimmed.
-            var destinationPath = Encodings.GetFullPath(path);
+            var destinationPath = PathPartsCombiner.GetFullPath(path);
 
             var seperators = new[] { Path.DirectorySeparatorChar, Path.AltDirectorySeparatorChar };
 

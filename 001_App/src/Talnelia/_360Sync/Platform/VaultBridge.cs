@@ -119,13 +119,13 @@ namespace Talnelia._360Sync.Platform
             bool flag = ReleasedOnlyReader.Invoke(data);
             firstValues[FeatureFlags.GetValue(20980)] = BoolBox.Create(ref flag);
             firstValues[FeatureFlags.GetValue(20984)] = IntegrationBuilder.Escape(
-                SchemaCache.Create(StringTable2.Get(48177), InstanceHolder1259.Invoke(data)));
-            string firstPart = SchemaCache.Create(StringTable2.Get(56519), firstValues);
+                TextJoiner.Create(StringTable2.Get(48177), InstanceHolder1259.Invoke(data)));
+            string firstPart = TextJoiner.Create(StringTable2.Get(56519), firstValues);
 
             string[] secondValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20988));
             flag = DeleteUnconditionallyReader.Invoke(data);
             secondValues[FeatureFlags.GetValue(20992)] = BoolBox.Create(ref flag);
-            string secondPart = SchemaCache.Create(StringTable2.Get(56519), secondValues);
+            string secondPart = TextJoiner.Create(StringTable2.Get(56519), secondValues);
 
             string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20996));
             parts[FeatureFlags.GetValue(21000)] = firstPart;

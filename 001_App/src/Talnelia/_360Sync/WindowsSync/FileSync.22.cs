@@ -26,7 +26,7 @@ namespace Talnelia._360Sync.WindowsSync
                 path,
                 StringTable2.GetString(10358));
 
-            return PathComparer.Compare(Encodings.Invoke(path), SourceLabel, FeatureFlags.GetValue(8788) != 0);
+            return PathComparer.Compare(PathPartsCombiner.Invoke(path), SourceLabel, FeatureFlags.GetValue(8788) != 0);
         }
 
         internal static void RemoveFile(string path, bool notify = true)
@@ -52,7 +52,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             // The name is kept only if both the joined path and the bare name fit their limits.
             // Failing either check sends it down the shortening path below.
-            if (StringLengthReader.GetLength(Encodings.Join(parts)) <= FeatureFlags.GetValue(8804))
+            if (StringLengthReader.GetLength(PathPartsCombiner.Join(parts)) <= FeatureFlags.GetValue(8804))
                 if (StringLengthReader.GetLength(folderName) <= FeatureFlags.GetValue(8808))
                     return folderName;
 

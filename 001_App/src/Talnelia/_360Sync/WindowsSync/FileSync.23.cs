@@ -116,7 +116,7 @@ namespace Talnelia._360Sync.WindowsSync
             objTmp[FeatureFlags.GetInt(9356)] = value;
             objTmp[FeatureFlags.GetInt(9360)] = SourceLabel;
 
-            return Encodings.Invoke(objTmp);
+            return PathPartsCombiner.Invoke(objTmp);
         }
 
         /// <summary>

@@ -51,7 +51,7 @@ namespace Talnelia._360Sync.WindowsSync
                     {
                         FolderFilterClosure folderFilter = new FolderFilterClosure();
                         folderFilter.parentFilter = this;
-                        folderFilter.relativePath = Encodings.Transform(SourceFolder);
+                        folderFilter.relativePath = PathPartsCombiner.Transform(SourceFolder);
                         List<SyncIndexFolderMapping> projectMappings = Context.Project.FolderMappings;
                         // With no project mapping list, the shared holder list is used unfiltered.
                         // The filter applies only to the project's own list.
