@@ -139,7 +139,7 @@ namespace App
 			{
 				// Each step reads a pair of characters at an even index, and the index halved is
 				// where the byte goes: characters 4 and 5 fill byte 2.
-				bytes[index / ConstantTable.Get(63692)] = TextureAtlas.Call(InstanceHolder0688.Invoke(hex, index, ConstantTable.Get(63696)), ConstantTable.Get(63700));
+				bytes[index / ConstantTable.Get(63692)] = HexByteParser.Call(InstanceHolder0688.Invoke(hex, index, ConstantTable.Get(63696)), ConstantTable.Get(63700));
 			}
 			return bytes;
 		}

@@ -180,7 +180,7 @@ namespace App
                     string normalizedLabel = InstanceHolder10610.Call(label);
                     char[] trimChars = CharArrayFactory.CreateArray(ConstantTable.Get(65356));
                     trimChars[ConstantTable.Get(65360)] = (char)ConstantTable.Get(65364);
-                    trimmedLabel = IrisHaven.Invoke(normalizedLabel, trimChars);
+                    trimmedLabel = CharTrimmer.Invoke(normalizedLabel, trimChars);
                 }
                 // A null label becomes an empty string, so the name is still composed and only the
                 // display suffix is left.

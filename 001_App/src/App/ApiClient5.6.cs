@@ -42,7 +42,7 @@ namespace App
 				// The extension is built only from the name characters that IsSeparatorChar
 				// accepts. That filtered text, not the raw name, is what gets compared against the
 				// allowed list.
-				string extension = ValueHolder92.Execute(CoralRelay.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(InstanceHolder99.Invoke(attachment), DelegateCache.CharPredicate ?? (DelegateCache.CharPredicate = DelegateCache.Instance.IsSeparatorChar)))));
+				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(InstanceHolder99.Invoke(attachment), DelegateCache.CharPredicate ?? (DelegateCache.CharPredicate = DelegateCache.Instance.IsSeparatorChar)))));
 				// The allowed-extension check runs only when UseAllowedExtensions is set.
 				// Otherwise every named attachment gets the same fixed result.
 				if (UseAllowedExtensions)
@@ -83,7 +83,7 @@ namespace App
 					InstanceHolder0866.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
 					return ConstantTable.Get(88300) != 0;
 				}
-				string extension = ValueHolder92.Execute(CoralRelay.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(InstanceHolder99.Invoke(attachment), DelegateCache.CharPredicateAlt ?? (DelegateCache.CharPredicateAlt = DelegateCache.Instance.IsIllegalChar)))));
+				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(InstanceHolder99.Invoke(attachment), DelegateCache.CharPredicateAlt ?? (DelegateCache.CharPredicateAlt = DelegateCache.Instance.IsIllegalChar)))));
 				if (UseAllowedExtensions)
 				{
 					string[] allowedExtensions = StringArrayFactory.CreateStringArray(ConstantTable.Get(88304));

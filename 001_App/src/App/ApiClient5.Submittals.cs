@@ -202,7 +202,7 @@ namespace App {
             internal string NormalizeFieldText(MetadataEntry entry)
             {
                 var text = entry.Value ?? string.Empty;
-                return RippleSlot.Normalize(text);
+                return LowerCaser.Normalize(text);
             }
 
             internal string GetGroupText(IGrouping<string, MetadataEntry> group)

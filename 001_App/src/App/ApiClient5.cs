@@ -185,7 +185,7 @@ namespace App
                     List<string> values;
                     // A field name with no index entry adds nothing to the query and raises no
                     // error.
-                    if (groupIndex.TryGetValue(RippleSlot.Invoke(name), out values))
+                    if (groupIndex.TryGetValue(LowerCaser.Invoke(name), out values))
                     {
                         foreach (string value in values)
                         {

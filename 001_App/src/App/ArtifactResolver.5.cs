@@ -185,7 +185,7 @@ namespace App
             // whole.
             if (index >= FeatureFlags.Get(18984))
             {
-                path = IrisHaven.Get(InstanceHolder0688.Get(path, FeatureFlags.Get(18988), index), Array.Empty<char>());
+                path = CharTrimmer.Get(InstanceHolder0688.Get(path, FeatureFlags.Get(18988), index), Array.Empty<char>());
             }
 
             StringBuilder builder = RuntimeInfo.Invoke();

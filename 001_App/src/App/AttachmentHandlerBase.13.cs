@@ -129,7 +129,7 @@ namespace App
             int num = ServiceHolder127.Invoke(text, StringTable2.Get(79655), (StringComparison)FeatureFlags.Get(14680));
             if (num >= FeatureFlags.Get(14684))
             {
-                text = IrisHaven.Invoke(InstanceHolder0688.Invoke(text, FeatureFlags.Get(14688), num), Array.Empty<char>());
+                text = CharTrimmer.Invoke(InstanceHolder0688.Invoke(text, FeatureFlags.Get(14688), num), Array.Empty<char>());
             }
             // The user name and formatted date are appended only when the user exists and has a
             // non-empty name.
@@ -205,10 +205,10 @@ namespace App
             // The replacements run in this order, with one pattern replaced by a substitute
             // instead of being removed, and the result is then trimmed of the single character set
             // up below.
-            string text = PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(RippleSlot.Invoke(value), StringTable2.Get(23353), ""), StringTable2.Get(10358), ""), StringTable2.Get(79750), StringTable2.Get(79753)), StringTable2.Get(33653), "");
+            string text = PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(LowerCaser.Invoke(value), StringTable2.Get(23353), ""), StringTable2.Get(10358), ""), StringTable2.Get(79750), StringTable2.Get(79753)), StringTable2.Get(33653), "");
             char[] array = CharArrayFactory.CreateArray(FeatureFlags.Get(14716));
             array[FeatureFlags.Get(14720)] = (char)FeatureFlags.Get(14724);
-            return IrisHaven.Invoke(text, array);
+            return CharTrimmer.Invoke(text, array);
         }
     }
 }

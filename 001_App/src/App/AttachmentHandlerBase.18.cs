@@ -59,7 +59,7 @@ namespace App
             // Only the one slot at the configured index is set; any other slots in the array keep
             // the default char value.
             trimChars[FeatureFlags.Get(15068)] = (char)FeatureFlags.Get(15072);
-            scope.Label = IrisHaven.Invoke(rawLabel, trimChars);
+            scope.Label = CharTrimmer.Invoke(rawLabel, trimChars);
             // The label is normalised before matching so the lookup and any folder created below
             // use the same name, and a repeated call finds the folder instead of creating a
             // duplicate.

@@ -71,7 +71,7 @@ namespace App
                 }
 
                 if (FlagChecker.Invoke(
-                    TimberHolder.Invoke(
+                    StringReplacer.Invoke(
                         text,
                         StringTable2.Get(41748),
                         StringTable2.Get(23353)), this.Prefix))

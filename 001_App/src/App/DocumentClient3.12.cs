@@ -349,7 +349,7 @@ namespace App
 			{
 				// The comparison mode is cast from flag 88608 rather than fixed, so case
 				// sensitivity follows that setting.
-				return BirchGlacier.Invoke
+				return PrefixCheck.Invoke
 				(name, this.Pattern, (StringComparison)FeatureFlags.Get(88608));
 			}
 

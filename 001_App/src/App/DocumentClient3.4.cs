@@ -198,7 +198,7 @@ namespace App
 			{
 				string input3 = ResponseTextHolder.Invoke( InstanceHolder0038.Invoke( result ) );
 				string pattern = StringTable2.Get( 259630 );
-				MatchCollection matchCollection = ElmwoodHolder.Call( input3, pattern );
+				MatchCollection matchCollection = RegexMatcher.Call( input3, pattern );
 				string text = "";
 				// Only the first match is read; the loop breaks right after it, so later matches
 				// are ignored.

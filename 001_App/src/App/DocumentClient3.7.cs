@@ -39,18 +39,18 @@ namespace App
                     string key = IssueKeyReader.Invoke(issue);
                     string separator = StringTable2.Get(12706);
                     string title = OptionSet06.Invoke(issue);
-                    // The character array built here is passed with the title to IrisHaven, and
+                    // The character array built here is passed with the title to CharTrimmer, and
                     // the same two-step setup recurs wherever a name is cleaned.
                     char[] array = CharArrayFactory.CreateArray(FeatureFlags.Get(68892));
                     array[FeatureFlags.Get(68896)] = (char)FeatureFlags.Get(68900);
-                    text = SingletonHolder0238.Run(key, separator, IrisHaven.Invoke(title, array));
+                    text = SingletonHolder0238.Run(key, separator, CharTrimmer.Invoke(title, array));
                 }
                 else
                 {
                     string title2 = OptionSet06.Invoke(issue);
                     char[] array2 = CharArrayFactory.CreateArray(FeatureFlags.Get(68904));
                     array2[FeatureFlags.Get(68908)] = (char)FeatureFlags.Get(68912);
-                    text = IrisHaven.Invoke(title2, array2);
+                    text = CharTrimmer.Invoke(title2, array2);
                 }
                 InstanceHolder402.Invoke(folder, text);
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
@@ -244,11 +244,11 @@ namespace App
             {
                 evaluator = (DocumentClient3.DelegateCache.TokenReplacer = new MatchEvaluator(DocumentClient3.DelegateCache.Instance.MapMatchToToken));
             }
-            string cleaned = TimberHolder.Run(Probe051.Run(input, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
+            string cleaned = StringReplacer.Run(Probe051.Run(input, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
             char[] value = CharArrayFactory.CreateArray(FeatureFlags.Get(68936));
             value[FeatureFlags.Get(68940)] = (char)FeatureFlags.Get(68944);
             value[FeatureFlags.Get(68948)] = (char)FeatureFlags.Get(68952);
-            return IrisHaven.Invoke(cleaned, value);
+            return CharTrimmer.Invoke(cleaned, value);
         }
     }
 }

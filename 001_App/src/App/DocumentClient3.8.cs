@@ -108,14 +108,14 @@ namespace App
                     string date = SubmittalTitleReader.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68960));
                     separators[ConstantTable.Get(68964)] = (char)ConstantTable.Get(68968);
-                    title = SingletonHolder0238.Call(prefix, separator, IrisHaven.Invoke(date, separators));
+                    title = SingletonHolder0238.Call(prefix, separator, CharTrimmer.Invoke(date, separators));
                 }
                 else
                 {
                     string date = SubmittalTitleReader.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68972));
                     separators[ConstantTable.Get(68976)] = (char)ConstantTable.Get(68980);
-                    title = IrisHaven.Invoke(date, separators);
+                    title = CharTrimmer.Invoke(date, separators);
                 }
                 OptionSet81.Invoke(folder, title);
                 GreenSignet.Invoke(folder, OperationHolder14.Call());

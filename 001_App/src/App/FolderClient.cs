@@ -412,7 +412,7 @@ namespace App {
             try {
                 // The hex string from BitConverter has its separators stripped before the final
                 // formatting.
-                return RippleSlot.Invoke(BitConverter.ToString(sha.ComputeHash(buffer, ConstantTable.Get(75192), count)).Replace(StringTable.Get(10358), ""));
+                return LowerCaser.Invoke(BitConverter.ToString(sha.ComputeHash(buffer, ConstantTable.Get(75192), count)).Replace(StringTable.Get(10358), ""));
             } finally {
                 if (sha != null) {
                     sha.Dispose();
@@ -431,7 +431,7 @@ namespace App {
                     return string.Concat(left, right);
                 });
                 byte[] bytes = Encoding.UTF8.GetBytes(joined);
-                string hash = RippleSlot.Invoke(BitConverter.ToString(sha.ComputeHash(bytes)).Replace(StringTable.Get(10358), ""));
+                string hash = LowerCaser.Invoke(BitConverter.ToString(sha.ComputeHash(bytes)).Replace(StringTable.Get(10358), ""));
                 return string.Format(StringTable.Get(297079), firstChunk, lastChunk, hash);
             } finally {
                 if (sha != null) {

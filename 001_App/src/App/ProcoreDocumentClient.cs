@@ -584,7 +584,7 @@ namespace App
 				// normalised token.
 				var trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(65028));
 				trimChars[FeatureFlags.Get(65032)] = (char)FeatureFlags.Get(65036);
-				trimmedToken = IrisHaven.Invoke(normalizedToken, trimChars);
+				trimmedToken = CharTrimmer.Invoke(normalizedToken, trimChars);
 			}
 			if (trimmedToken == null)
 			{
@@ -633,7 +633,7 @@ namespace App
 					var normalizedToken = InstanceHolder10610.Call(token);
 					var trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(65040));
 					trimChars[FeatureFlags.Get(65044)] = (char)FeatureFlags.Get(65048);
-					trimmedToken = IrisHaven.Invoke(normalizedToken, trimChars);
+					trimmedToken = CharTrimmer.Invoke(normalizedToken, trimChars);
 				}
 				if (trimmedToken == null)
 				{
@@ -728,7 +728,7 @@ namespace App
 			}
 
 			// The final replacement collapses a doubled separator left by joining name and token.
-			return TimberHolder.Call(SingletonHolder0849.Call(displayName, projectNumber), StringTable2.Get(226499), StringTable2.Get(9379));
+			return StringReplacer.Call(SingletonHolder0849.Call(displayName, projectNumber), StringTable2.Get(226499), StringTable2.Get(9379));
 		}
 
 		public long GetVersionId(long companyId, long expectedId)

@@ -108,7 +108,7 @@ namespace App
     }
 
     /// <summary>Whether a text starts with another.</summary>
-    internal sealed class BirchGlacier
+    internal sealed class PrefixCheck
     {
         internal static bool Invoke(string text, string value, StringComparison comparison) => text.StartsWith(value, comparison);
         internal static bool Get(string text, string value, StringComparison comparison) => text.StartsWith(value, comparison);
@@ -358,7 +358,7 @@ namespace App
     }
 
     /// <summary>Text of a char array.</summary>
-    internal sealed class CoralRelay
+    internal sealed class CharsToString
     {
         internal static string Call(char[] chars) => new string(chars);
         internal static string Get(char[] chars) => new string(chars);
@@ -554,7 +554,7 @@ namespace App
     }
 
     /// <summary>Matches of a pattern in a text.</summary>
-    internal sealed class ElmwoodHolder
+    internal sealed class RegexMatcher
     {
         internal static MatchCollection Call(string input, string pattern) => Regex.Matches(input, pattern);
     }

@@ -119,7 +119,7 @@ namespace App
     }
 
     /// <summary>Trims the given characters (white space when none) from both ends of a text.</summary>
-    internal sealed class IrisHaven
+    internal sealed class CharTrimmer
     {
         internal static string Invoke(string text, char[] trimChars) => text.Trim(trimChars);
 
@@ -171,7 +171,7 @@ namespace App
     }
 
     /// <summary>Regex-escapes a text.</summary>
-    internal sealed class JonquilSlot
+    internal sealed class RegexEscaper
     {
         internal static string Get(string text) => Regex.Escape(text);
 

@@ -180,7 +180,7 @@ namespace App
     }
 
     /// <summary>Lower-case form of a text.</summary>
-    internal sealed class RippleSlot
+    internal sealed class LowerCaser
     {
         internal static string Call(string text) => text.ToLower();
 

@@ -12,7 +12,7 @@ namespace App
     }
 
     /// <summary>Replaces a character in a string.</summary>
-    internal sealed class RaspberrySlot
+    internal sealed class CharReplacer
     {
         internal static string Invoke(string text, char oldChar, char newChar) => text.Replace(oldChar, newChar);
     }
@@ -162,13 +162,13 @@ namespace App
     }
 
     /// <summary>Byte of a hexadecimal pair.</summary>
-    internal sealed class TextureAtlas
+    internal sealed class HexByteParser
     {
         internal static byte Call(string text, int fromBase) => Convert.ToByte(text, fromBase);
     }
 
     /// <summary>Replaces text in a string.</summary>
-    internal sealed class TimberHolder
+    internal sealed class StringReplacer
     {
         internal static string Invoke(string text, string oldValue, string newValue) => text.Replace(oldValue, newValue);
 

@@ -104,7 +104,7 @@ namespace App
             FormFieldWriter.Add(form, StringTable.Get(217844), UploadDocTitleReader.Format(properties));
 
             var uploadFlag = UploadFlagReader.Read(properties);
-            FormFieldWriter.Add(form, StringTable.Get(217871), RippleSlot.Normalize(ReferenceBoolReader.Convert(ref uploadFlag)));
+            FormFieldWriter.Add(form, StringTable.Get(217871), LowerCaser.Normalize(ReferenceBoolReader.Convert(ref uploadFlag)));
 
             FormFieldWriter.Add(form, StringTable.Get(217908), SingletonHolder1336.Get(properties));
 

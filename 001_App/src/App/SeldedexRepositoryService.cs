@@ -20,14 +20,14 @@ namespace App
         protected override Logger ServiceLogger { get => _ServiceLogger; set => _ServiceLogger = value; }
 
         /// <summary>
-        /// The archived flag is sent as the text form of the bool, passed through RippleSlot first.
+        /// The archived flag is sent as the text form of the bool, passed through LowerCaser first.
         /// </summary>
         public string GetWorkspaceSummary(SeldedexWorkspace SelectedWorkspace, bool includeArchived) => LogFullExceptions(() =>
         {
             string url = PathCombiner.Combine(SelectedWorkspace.WorkspaceId, StringTable2.Get(267913));
             var properties = new Dictionary<string, string>
             {
-                { StringTable2.Get(326541), RippleSlot.Apply(includeArchived.ToString()) }
+                { StringTable2.Get(326541), LowerCaser.Apply(includeArchived.ToString()) }
             };
             var httpContent = new FormUrlEncodedContent(properties);
             return PerformPostWithJsonResponse(StringTable2.Get(133338),

@@ -120,7 +120,7 @@ namespace App {
                 {
                     var src = InstanceHolder10610.Apply(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree)));
 
-                    resolution.Prefix = TimberHolder.Invoke(src, StringTable2.Get(41748), StringTable2.Get(23353));
+                    resolution.Prefix = StringReplacer.Invoke(src, StringTable2.Get(41748), StringTable2.Get(23353));
 
                     // A changed prefix that the source still ends with is only logged, with both
                     // lengths and their difference; the resolution continues with the new prefix.

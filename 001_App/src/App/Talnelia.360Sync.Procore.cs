@@ -413,12 +413,12 @@ namespace App
                 // replaced in the name, and non-latest files get an extra marker.
                 if ((int)SingletonHolder722.Call(this) != FeatureFlags.Get(78604))
                 {
-                    var relay = CoralRelay.Call(SingletonHolder11011.Call());
-                    name = TextReplacer.Invoke(InstanceHolder11612.Call(InstanceHolder1199.Call(StringTable2.Get(48344), JonquilSlot.Call(relay))), name, StringTable2.Get(10358));
+                    var relay = CharsToString.Call(SingletonHolder11011.Call());
+                    name = TextReplacer.Invoke(InstanceHolder11612.Call(InstanceHolder1199.Call(StringTable2.Get(48344), RegexEscaper.Call(relay))), name, StringTable2.Get(10358));
 
                     if (!LatestVersionFlag.Invoke(file) && SingletonHolder722.Call(this) != default)
                     {
-                        name = TimberHolder.Call(name ?? "", StringTable2.Get(311282), StringTable2.Get(311317));
+                        name = StringReplacer.Call(name ?? "", StringTable2.Get(311282), StringTable2.Get(311317));
                     }
                 }
 
@@ -628,7 +628,7 @@ namespace App
             {
                 string head = InstanceHolder0688.Invoke(name, FeatureFlags.Get(15856), separator);
                 string tail = ConfigReader.Invoke(name, separator);
-                return SingletonHolder0849.Call(IrisHaven.Invoke(head, Array.Empty<char>()), tail);
+                return SingletonHolder0849.Call(CharTrimmer.Invoke(head, Array.Empty<char>()), tail);
             }
 
             return name;
@@ -714,7 +714,7 @@ namespace App
 
                 string fileName = HttpHelpers.NormalizePath(InstanceHolder99.Invoke(attachment));
                 string extension = ValueHolder92.Call(fileName);
-                string normalized = extension == null ? DefaultPath.Value : RippleSlot.Call(extension);
+                string normalized = extension == null ? DefaultPath.Value : LowerCaser.Call(extension);
 
                 if (!FlagChecker.Call(normalized, StringTable2.Get(57932)) &&
                     !FlagChecker.Call(normalized, StringTable2.Get(67837)) &&

@@ -145,7 +145,7 @@ namespace App
         /// </summary>
         private bool HandleNavigation(System.Uri uri)
         {
-            if (!BirchGlacier.Invoke(ServiceHolder077.Invoke(uri), redirectUri, (StringComparison)FeatureFlags.Get(207140)))
+            if (!PrefixCheck.Invoke(ServiceHolder077.Invoke(uri), redirectUri, (StringComparison)FeatureFlags.Get(207140)))
             {
                 return false;
             }

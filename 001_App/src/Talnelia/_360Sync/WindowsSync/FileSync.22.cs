@@ -20,9 +20,9 @@ namespace Talnelia._360Sync.WindowsSync
         {
             if (InstanceHolder0527.IsEmpty(path)) return FeatureFlags.GetValue(8784) != 0;
 
-            string baseDirectory = CoralRelay.Get(SingletonHolder11011.Get());
+            string baseDirectory = CharsToString.Get(SingletonHolder11011.Get());
             path = TextReplacer.Replace(
-                InstanceHolder11612.Invoke(InstanceHolder1199.Invoke(StringTable2.GetString(48344), JonquilSlot.Get(baseDirectory))),
+                InstanceHolder11612.Invoke(InstanceHolder1199.Invoke(StringTable2.GetString(48344), RegexEscaper.Get(baseDirectory))),
                 path,
                 StringTable2.GetString(10358));
 
@@ -73,7 +73,7 @@ namespace Talnelia._360Sync.WindowsSync
             char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.GetValue(8832));
             trimChars[FeatureFlags.GetValue(8836)] = (char)FeatureFlags.GetValue(8840);
             trimChars[FeatureFlags.GetValue(8844)] = (char)FeatureFlags.GetValue(8848);
-            string trimmed = IrisHaven.Invoke(shortened, trimChars);
+            string trimmed = CharTrimmer.Invoke(shortened, trimChars);
 
             // The suffix comes from a hash of the full original name, not the shortened one, so
             // two long names that share a prefix still end up with different results.

@@ -24,7 +24,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(77180));
                     trimChars[FeatureFlags.Get(77184)] = (char)FeatureFlags.Get(77188);
-                    targetPath = IrisHaven.Invoke(targetPath, trimChars);
+                    targetPath = CharTrimmer.Invoke(targetPath, trimChars);
                 }
                 // The unique name is fixed here, against the root folder, before any lookup. Every
                 // later comparison against targetPath uses this adjusted value, not the raw

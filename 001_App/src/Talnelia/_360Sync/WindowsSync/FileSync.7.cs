@@ -29,7 +29,7 @@ namespace Talnelia._360Sync.WindowsSync
 
       // The folder list is taken once and searched in memory, so matching uses that snapshot.
       List<IssueCustomField> folders = ProcoreApiClientReader.Invoke(connection).Organisations.ListFolders(containerId).ToList();
-      context.endName = RaspberrySlot.Invoke(context.startName, (char) FeatureFlags.GetInt(2792), (char) FeatureFlags.GetInt(2796));
+      context.endName = CharReplacer.Invoke(context.startName, (char) FeatureFlags.GetInt(2792), (char) FeatureFlags.GetInt(2796));
       // An existing folder is logged and its id returned directly, so no group is registered for
       // it.
       IssueCustomField existing = folders.FirstOrDefault(new Func<IssueCustomField, bool>(context.IsInRange));
