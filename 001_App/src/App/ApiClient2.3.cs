@@ -18,7 +18,7 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                ApiCredentials credentials = OxbowHolder.Call(InstanceHolder0942.Invoke(this));
+                ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
                 long? companyId = Marker108.Call(InstanceHolder1020.Invoke(this));
                 bool settingEnabled = InstanceHolder0706.Invoke(this);
                 int flag = FeatureFlags.Get(63468);
@@ -73,7 +73,7 @@ namespace App
             {
                 companyId = Marker108.Call(InstanceHolder1020.Invoke(this));
 
-                ApiCredentials credentials = OxbowHolder.Call(InstanceHolder0942.Invoke(this));
+                ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
                 bool settingEnabled = InstanceHolder0706.Invoke(this);
                 int flag = FeatureFlags.Get(63472);
                 TimeSpanResetter.ResetTimeout(ref timeout);
@@ -157,7 +157,7 @@ namespace App
             filter.AllowedHosts = allowedHosts;
             filter.HostSuffix = hostSuffix;
 
-            ApiCredentials credentials = OxbowHolder.Call(InstanceHolder0942.Invoke(this));
+            ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
             long? clientCompanyId = Marker108.Call(InstanceHolder1020.Invoke(this));
             bool settingEnabled = InstanceHolder0706.Invoke(this);
             int flag = FeatureFlags.Get(63476);

@@ -18,7 +18,7 @@ namespace App
         private void SyncItems(long submittalId) {
 			KeyLookup lookup = new KeyLookup();
 			Logger log = logger;
-			ApiCredentials options = OxbowHolder.Invoke(InstanceHolder0942.Get(this));
+			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Get(this));
 			long? projectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
 			bool enabled = InstanceHolder0706.Get(this);
 			int flagValue = ConstantTable.Get(63488);
@@ -56,7 +56,7 @@ namespace App
 			// list still sends an empty array.
 			StringContent content = InstanceHolder0162.Get(JsonSerializer3.Get(new ToolsWrapper<Triple<int, bool, int>[]>(idList.Select(DelegateCache.Instance.MakeTriple).ToArray())), InstanceHolder04311.Get(), StringTable.Get(113697));
 			Logger secondLog = logger;
-			ApiCredentials secondOptions = OxbowHolder.Invoke(InstanceHolder0942.Get(this));
+			ApiCredentials secondOptions = ClientTokenReader.Invoke(InstanceHolder0942.Get(this));
 			long? secondProjectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
 			bool secondEnabled = InstanceHolder0706.Get(this);
 			int secondFlagValue = ConstantTable.Get(63492);
@@ -88,7 +88,7 @@ namespace App
 			HttpClient httpClient = SingletonHolder08.Get();
 			HttpClientTimeoutSetter.Invoke(httpClient, ApiGateway.RequestTimeout);
 			using (httpClient) {
-				ApiGateway.ConfigureClient(OxbowHolder.Invoke(InstanceHolder0942.Get(this)), httpClient);
+				ApiGateway.ConfigureClient(ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), httpClient);
 				TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(FreesiaSlot.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));
 				HttpResponseMessage response = ResponseAccessor.Get(ref responseAwaiter);
 				using (response) {
@@ -119,13 +119,13 @@ namespace App
 			try {
 				// The refresh step runs only when options exist and report that they need a
 				// refresh. The refreshed result is stored back before the client is built.
-				if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)) != null) {
-					if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
+				if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)) != null) {
+					if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
 						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
 					}
 				}
-				HttpClient httpClient = ApiGateway.CreateClient(logger, OxbowHolder.Invoke(InstanceHolder0942.Get(this)), new long?(Marker108.Invoke(InstanceHolder1020.Get(this))), InstanceHolder0706.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
+				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), new long?(Marker108.Invoke(InstanceHolder1020.Get(this))), InstanceHolder0706.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
 				using (httpClient) {
 					HttpResponseMessage httpResponseMessage = ApiGateway.ExecuteRequest(httpClient, logger, StringTable.Get(218757), url);
 					UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(231278), (int)SingletonHolder10210.Invoke(httpResponseMessage), SingletonHolder10210.Invoke(httpResponseMessage)));
@@ -155,8 +155,8 @@ namespace App
         /// </summary>
         public void FetchAndSave(string url, string filePath) {
 			try {
-				if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)) != null) {
-					if (OxbowHolder.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
+				if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)) != null) {
+					if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
 						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).AcquireToken(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
 					}

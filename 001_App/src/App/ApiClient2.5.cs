@@ -73,7 +73,7 @@ namespace App
             try
             {
                 Logger log = logger;
-                ApiCredentials credentials = OxbowHolder.GetCredentials(InstanceHolder0942.GetSettings(this));
+                ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
                 long? companyId = new long?(Marker108.ToId(InstanceHolder1020.GetCompany(this)));
                 bool useProxy = InstanceHolder0706.GetFlag(this);
                 int retry = FeatureFlags.Get(63596);
@@ -111,7 +111,7 @@ namespace App
             try
             {
                 Logger log = logger;
-                ApiCredentials credentials = OxbowHolder.GetCredentials(InstanceHolder0942.GetSettings(this));
+                ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
                 long? companyId = new long?(projectId);
                 bool useProxy = InstanceHolder0706.GetFlag(this);
                 int retry = FeatureFlags.Get(63600);
@@ -202,7 +202,7 @@ namespace App
             string fileName = PathPartsCombiner.GetFileName(path);
             string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, submittalId);
             Logger log = logger;
-            ApiCredentials credentials = OxbowHolder.GetCredentials(InstanceHolder0942.GetSettings(this));
+            ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
             long? company = new long?(companyId);
             bool useProxy = InstanceHolder0706.GetFlag(this);
             int retry = FeatureFlags.Get(63628);

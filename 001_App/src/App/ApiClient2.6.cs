@@ -15,7 +15,7 @@ namespace App
 			System.Net.Http.MultipartFormDataContent form = InstanceHolder243.Call();
 			try
 			{
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(Windlass.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(InstanceHolder07110.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader1.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader2.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
@@ -119,7 +119,7 @@ namespace App
 			// sizes and hashes first and answers with the multipart upload details.
 			System.Net.Http.StringContent content = InstanceHolder0162.Call(JsonSerializer3.Call(new RequestPayload<string, System.Collections.Generic.List<UploadManifest.FileChecksum>>(uploadName, checksums)), InstanceHolder04311.Call(), StringTable.Get(113697));
 			WelvaVia.Logging.Logger log = logger;
-			ApiCredentials options = OxbowHolder.Invoke(InstanceHolder0942.Call(this));
+			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
 			bool useAuthentication = InstanceHolder0706.Call(this);
 			int retryFlag = ConstantTable.Get(63676);
@@ -157,7 +157,7 @@ namespace App
 			}
 			System.Net.Http.StringContent content = InstanceHolder0162.Call(JsonSerializer3.Call(new ItemsPayload<System.Collections.Generic.List<Wrapper<string>>>(items.ConvertAll<Wrapper<string>>(converter))), InstanceHolder04311.Call(), StringTable.Get(113697));
 			WelvaVia.Logging.Logger log = logger;
-			ApiCredentials options = OxbowHolder.Invoke(InstanceHolder0942.Call(this));
+			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
 			bool useAuthentication = InstanceHolder0706.Call(this);
 			int retryFlag = ConstantTable.Get(63708);

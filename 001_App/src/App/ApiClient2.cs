@@ -163,7 +163,7 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                ApiCredentials credentials = OxbowHolder.Invoke(AuthService);
+                ApiCredentials credentials = ClientTokenReader.Invoke(AuthService);
                 NullableLongResetter.ResetNullableLong(ref maxBufferSize);
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient http = ApiGateway.CreateClient(logger, credentials, maxBufferSize, UseSandbox, true, timeout);
@@ -200,7 +200,7 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                ApiCredentials credentials = OxbowHolder.Invoke(AuthService);
+                ApiCredentials credentials = ClientTokenReader.Invoke(AuthService);
                 NullableLongResetter.ResetNullableLong(ref maxBufferSize);
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient http = ApiGateway.CreateClient(logger, credentials, maxBufferSize, UseSandbox, true, timeout);
@@ -252,7 +252,7 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                ApiCredentials credentials = OxbowHolder.Invoke(AuthService);
+                ApiCredentials credentials = ClientTokenReader.Invoke(AuthService);
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 var http = ApiGateway.CreateClient(logger, credentials, maxLength, UseSandbox, true, timeout);
                 Dictionary<string, string> headers = SharedHolder017.Get();

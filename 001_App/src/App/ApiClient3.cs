@@ -52,7 +52,7 @@ namespace App
             this.logger = logger;
             // The first token is read from the authentication service at construction and may be
             // null.
-            this.Token = OxbowHolder.GetToken(authenticationService);
+            this.Token = ClientTokenReader.GetToken(authenticationService);
             this.UseRetry = useRetry;
             this.RefreshTokenCallback = refreshTokenCallback;
         }

@@ -20,7 +20,7 @@ namespace App
             isValidated = InstanceHolder0706.Invoke(apiClient);
         }
         protected Logger Log => ApiClient2.logger;
-        protected ApiCredentials Transport => OxbowHolder.Invoke(InstanceHolder0942.Invoke(context));
+        protected ApiCredentials Transport => ClientTokenReader.Invoke(InstanceHolder0942.Invoke(context));
         protected AppGroup Endpoints => InstanceHolder1020.Invoke(context);
         protected Project2 Cache => SentinelMarker003.Invoke(context);
         protected OAuthClient Options => InstanceHolder0942.Invoke(context);

@@ -245,7 +245,7 @@ namespace App
                         DrawingSet drawingSet = Enumerable.FirstOrDefault(InstanceHolder06911.Call(this), pathMatch.MatchesPath);
                         if (drawingSet == null)
                         {
-                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SingletonHolder1364.Invoke(Thicket.Invoke(pathMatch.Path)), Clock.Call());
+                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SingletonHolder1364.Invoke(VersionSetIdReader.Invoke(pathMatch.Path)), Clock.Call());
                             // A set fetched for a path is added to the local set list so later
                             // files with the same path reuse it without another service call.
                             DrawingSetAdder.Invoke(InstanceHolder06911.Call(this), drawingSet);
@@ -339,11 +339,11 @@ namespace App
                 Document2 document = CastHelperB.AsCastTypeB(FileIdReader.Invoke(file));
                 if (document != null)
                 {
-                    DateTime dateTime3 = GreenKeeper.Invoke(document);
+                    DateTime dateTime3 = DocumentCreatedAtReader.Invoke(document);
                     DateTimeResetter.ResetValue(ref minDate);
                     if (Marker109.Call(dateTime3, minDate))
                     {
-                        SlotHolder086.Call(ref dateTimeCreated, GreenKeeper.Invoke(document));
+                        SlotHolder086.Call(ref dateTimeCreated, DocumentCreatedAtReader.Invoke(document));
                     }
                 }
             }
@@ -689,7 +689,7 @@ namespace App
             public Document2 Path;
             internal bool MatchesPath(DrawingSet drawingSet)
             {
-                return FlagChecker.Call(SetNameReader.Invoke(drawingSet), SingletonHolder1364.Invoke(Thicket.Invoke(Path)));
+                return FlagChecker.Call(SetNameReader.Invoke(drawingSet), SingletonHolder1364.Invoke(VersionSetIdReader.Invoke(Path)));
             }
         }
         private sealed class VersionLookup

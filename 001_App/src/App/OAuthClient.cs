@@ -304,7 +304,7 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 // OnRequestFailed throws, so a failed response never reaches the deserialize step
                 // below.
-                string content2 = ApiGateway.SendWithRetry(ApiGateway.CreateClient(_logger, OxbowHolder.Invoke(this), requestLimit, _useRetry, FeatureFlags.Get(64232) != 0, timeout), _logger, StringTable2.Get(133338), StringTable2.Get(131460), content, IsSuccessResponse, OnRequestFailed);
+                string content2 = ApiGateway.SendWithRetry(ApiGateway.CreateClient(_logger, ClientTokenReader.Invoke(this), requestLimit, _useRetry, FeatureFlags.Get(64232) != 0, timeout), _logger, StringTable2.Get(133338), StringTable2.Get(131460), content, IsSuccessResponse, OnRequestFailed);
 				result = InstanceHolder10410.Invoke().Deserialize<ApiCredentials>(content2);
                 // As in ExchangeToken, a rotated refresh token is passed to the caller before it
                 // is returned.
@@ -395,13 +395,13 @@ namespace App
 									{
 										// The fallback on the right of ?? is used only when currentRefreshToken
 										// is null.
-										result = ExchangeToken(null, currentRefreshToken ?? SingletonHolder0088.Call(OxbowHolder.Invoke(this)));
+										result = ExchangeToken(null, currentRefreshToken ?? SingletonHolder0088.Call(ClientTokenReader.Invoke(this)));
 									}
 									else
 									{
 										string grantType = StringTable2.Get(136197);
 										Dictionary<string, string> dictionary = SharedHolder017.Invoke();
-										DictionaryWriter2.Call(dictionary, StringTable2.Get(136197), currentRefreshToken ?? SingletonHolder0088.Call(OxbowHolder.Invoke(this)));
+										DictionaryWriter2.Call(dictionary, StringTable2.Get(136197), currentRefreshToken ?? SingletonHolder0088.Call(ClientTokenReader.Invoke(this)));
 										result = PostTokenRequest(grantType, dictionary);
 									}
 								}

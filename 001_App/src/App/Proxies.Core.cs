@@ -142,7 +142,7 @@ namespace App
     }
 
     /// <summary>The program's logger.</summary>
-    internal sealed class TarnHolder
+    internal sealed class AppLoggerReader
     {
         internal static WelvaVia.Logging.Logger GetLogger() => Talnelia._360Sync.Platform.Program.AppLogger;
     }
@@ -268,7 +268,7 @@ namespace App
     }
 
     /// <summary>Token type of a token reply.</summary>
-    internal sealed class IslandSlot
+    internal sealed class TokenTypeReader
     {
         internal static string Invoke(TokenResponse token) => token.TokenType;
     }
@@ -304,7 +304,7 @@ namespace App
     }
 
     /// <summary>Expiry of a token, in Unix seconds.</summary>
-    internal sealed class MeadowInlet
+    internal sealed class ExpiresInReader
     {
         internal static long Invoke(TokenState token) => token.expires_in;
     }
@@ -313,7 +313,7 @@ namespace App
 namespace App
 {
     /// <summary>Hex MD5 hash of a text in an encoding.</summary>
-    internal sealed class KalmiaSlot
+    internal sealed class Md5HexHasher
     {
         internal static string GetHash(System.Text.Encoding encoding, string value) => System.BitConverter.ToString(System.Security.Cryptography.MD5.Create().ComputeHash(encoding.GetBytes(value))).Replace("-", "");
     }

@@ -39,14 +39,14 @@ namespace App
     }
 
     /// <summary>Cost code of a commitment line item.</summary>
-    internal sealed class HeronHolder
+    internal sealed class LineItemCostCodeReader
     {
         internal static CostCodeDetail Invoke(PayAppLineItem item) => item.CostCode;
         internal static CostCodeDetail Call(PayAppLineItem item) => item.CostCode;
     }
 
     /// <summary>Code of a cost code.</summary>
-    internal sealed class KingfisherSlot
+    internal sealed class CostCodeReader
     {
         internal static string Call(CostCodeDetail detail) => detail.Code;
     }
@@ -58,7 +58,7 @@ namespace App
     }
 
     /// <summary>Amount of a commitment line item.</summary>
-    internal sealed class HarborCanyon
+    internal sealed class LineItemAmountReader
     {
         internal static string Invoke(PayAppLineItem item) => item.Amount;
     }
@@ -195,7 +195,7 @@ namespace App
     }
 
     /// <summary>Id of a segment.</summary>
-    internal sealed class TealCrest
+    internal sealed class SegmentIdReader
     {
         internal static long Invoke(AlbumInfo segment) => segment.Id;
     }
@@ -291,7 +291,7 @@ namespace App
     }
 
     /// <summary>Start date of a payment application.</summary>
-    internal sealed class Osprey
+    internal sealed class PaymentStartDateReader
     {
         internal static string Invoke(PaymentApplication payment) => payment.StartDate;
     }

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 namespace App
 {
     /// <summary>Token of the authentication service.</summary>
-    internal sealed class OxbowHolder
+    internal sealed class ClientTokenReader
     {
         internal static ApiCredentials Invoke(OAuthClient client) => client.Token;
         internal static ApiCredentials Call(OAuthClient client) => client.Token;
@@ -138,7 +138,7 @@ namespace App
     }
 
     /// <summary>Form fields of an upload target.</summary>
-    internal sealed class Windlass
+    internal sealed class FormKeyReader
     {
         internal static string Invoke(UploadFormFields fields) => fields.Key;
     }
@@ -392,7 +392,7 @@ namespace App
     }
 
     /// <summary>Version set of a sheet.</summary>
-    internal sealed class Thicket
+    internal sealed class VersionSetIdReader
     {
         internal static string Invoke(Document2 document) => document.VersionSetId;
     }
@@ -410,7 +410,7 @@ namespace App
     }
 
     /// <summary>Creation date of a sheet.</summary>
-    internal sealed class GreenKeeper
+    internal sealed class DocumentCreatedAtReader
     {
         internal static DateTime Invoke(Document2 document) => document.CreatedAt;
     }

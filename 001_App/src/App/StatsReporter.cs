@@ -130,16 +130,16 @@ namespace App {
             {
                 if (Sentinel038.Invoke(EnabledCheck))
                 {
-                    LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(59844), SingletonHolder0849.Format(StringTable.Get(215902), bool.TrueString));
+                    LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(59844), SingletonHolder0849.Format(StringTable.Get(215902), bool.TrueString));
                     return ConstantTable.Get(59848) != 0;
                 }
             }
-            LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(59852), SingletonHolder0849.Format(StringTable.Get(215929), sender.eventName));
+            LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(59852), SingletonHolder0849.Format(StringTable.Get(215929), sender.eventName));
             // VisitorId must have been assigned first. Without it the request would carry no
             // visitor header, so the event is dropped and logged.
             if (Text2.IsNullOrEmpty(VisitorId))
             {
-                LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(59856), StringTable.Get(215956));
+                LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(59856), StringTable.Get(215956));
                 return ConstantTable.Get(59860) != 0;
             }
             bool? result = default(bool?);
@@ -149,7 +149,7 @@ namespace App {
             Task<bool> task = Task.Run<bool>(new Func<bool>(sender.SendStatsAsync));
             if (waitForResult)
             {
-                LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(59864), StringTable.Get(216003));
+                LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(59864), StringTable.Get(216003));
                 // Blocks the calling thread until the send finishes. Calling this from a thread
                 // that the send itself depends on could stall.
                 InstanceHolder182.Assign(ref result, TaskResultReader.GetResult(task));
@@ -184,7 +184,7 @@ namespace App {
                     HttpRequestMessage request = InstanceHolder1355.CreateRequest(SingletonHolder11411.GetMethod(), StringTable.Get(325812));
                     try
                     {
-                        LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(86492), InstanceHolder1332.Format(StringTable.Get(111631), InstanceHolder018.GetMethod(request), RequestUriReader.GetRequestUri(request)));
+                        LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(86492), InstanceHolder1332.Format(StringTable.Get(111631), InstanceHolder018.GetMethod(request), RequestUriReader.GetRequestUri(request)));
                         // The visitor header carries the already protected VisitorId, not the raw
                         // value.
                         RequestHeaderAdder.AddHeader(HeadersReader.GetHeaders(request), StringTable.Get(325875), StatsReporter.VisitorId);
@@ -214,8 +214,8 @@ namespace App {
                 }
                 catch (Exception ex)
                 {
-                    LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(86500), StringTable.Get(325922));
-                    LogWriter.Write(TarnHolder.GetLogger(), ConstantTable.Get(86504), ServiceHolder077.Describe(ex));
+                    LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(86500), StringTable.Get(325922));
+                    LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(86504), ServiceHolder077.Describe(ex));
                     return ConstantTable.Get(86508) != 0;
                 }
             }

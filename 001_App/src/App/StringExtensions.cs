@@ -21,7 +21,7 @@ namespace App
                 return value;
             }
 
-            var hash = KalmiaSlot.GetHash(InstanceHolder04311.GetInstance(), value);
+            var hash = Md5HexHasher.GetHash(InstanceHolder04311.GetInstance(), value);
             // Strings below the threshold derived from maxLength are returned as they are; only
             // longer ones are cut.
             if (StringLengthReader.GetLength(value) < maxLength * FeatureFlags.Get(63196) + FeatureFlags.Get(63200))

@@ -86,7 +86,7 @@ namespace App
         /// </summary>
         public bool IsExpired()
         {
-            long expiry = MeadowInlet.Invoke(this) - ConstantTable.Get(74716);
+            long expiry = ExpiresInReader.Invoke(this) - ConstantTable.Get(74716);
             DateTimeOffset now = SystemClock.Invoke();
             // The comparison is strict, so an expiry equal to now is still valid.
             return expiry < SharedHolder58.Invoke(ref now);

@@ -140,7 +140,7 @@ namespace Talnelia._360Sync.WindowsSync
                         InstanceHolder0866.Invoke(logger, SharedHolder137.Call(secondDateMessage));
                     }
 
-                    string newThirdDate = FormatNullableDateValue(ParseNullableDate(Osprey.Invoke(payment)));
+                    string newThirdDate = FormatNullableDateValue(ParseNullableDate(PaymentStartDateReader.Invoke(payment)));
                     string oldThirdDate = FormatNullableDateValue(ValueHolder1222.Invoke(existingContract));
                     if (!StringEquality.Call(newThirdDate ?? "", oldThirdDate ?? "", (StringComparison)FeatureFlags.GetInt(3452)))
                     {
@@ -258,7 +258,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // The four dates are passed through unparsed here. The update path instead parses
                 // and formats them before comparing.
                 ContractDateSetter.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
-                SubcontractDateSetter.Invoke(fromPayment, Osprey.Invoke(payment));
+                SubcontractDateSetter.Invoke(fromPayment, PaymentStartDateReader.Invoke(payment));
                 InstanceHolder110.Invoke(fromPayment, InstanceHolder02611.Invoke(payment));
                 SelfHolder060.Invoke(fromPayment, SentinelMarker030.Invoke(payment));
                 UploadBatchSentinel.Invoke(fromPayment, StringTable2.Get(15399));

@@ -40,8 +40,8 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else
                 {
-                    CostCodeDetail costDetail = HeronHolder.Call(lineItem);
-                    code = costDetail == null ? DefaultPath.Value : KingfisherSlot.Call(costDetail);
+                    CostCodeDetail costDetail = LineItemCostCodeReader.Call(lineItem);
+                    code = costDetail == null ? DefaultPath.Value : CostCodeReader.Call(costDetail);
                 }
             }
             state.startsWithText = code;
@@ -68,7 +68,7 @@ namespace Talnelia._360Sync.WindowsSync
                     }
                     else
                     {
-                        CostCodeDetail keyCostDetail = HeronHolder.Call(lineItem);
+                        CostCodeDetail keyCostDetail = LineItemCostCodeReader.Call(lineItem);
                         key = keyCostDetail == null ? DefaultPath.Value : InstanceHolder0999.Call(keyCostDetail);
                     }
                 }
@@ -132,11 +132,11 @@ namespace Talnelia._360Sync.WindowsSync
                 // If either amount fails to parse, the amounts are treated as different. The
                 // amount and its two related fields are then rewritten from the line, even when
                 // both sides hold the same unparseable text.
-                if (!DecimalParser.Call(HarborCanyon.Invoke(lineItem), ref newAmount)
+                if (!DecimalParser.Call(LineItemAmountReader.Invoke(lineItem), ref newAmount)
                     || !DecimalParser.Call(AmountReader.Invoke(existing), ref currentAmount)
                     || !StaticHolder080.Call(newAmount, currentAmount))
                 {
-                    SingletonHolder0374.Invoke(changes, HarborCanyon.Invoke(lineItem));
+                    SingletonHolder0374.Invoke(changes, LineItemAmountReader.Invoke(lineItem));
                     InstanceHolder0282.Invoke(changes, StaticInstanceHolder051.Invoke(lineItem));
                     InstanceHolder0406.Invoke(changes, SingletonHolder60.Invoke(lineItem));
                     changed = FeatureFlags.GetInt(3652) != 0;
@@ -240,8 +240,8 @@ namespace Talnelia._360Sync.WindowsSync
                 // Call on the holders and writes the results into the new item.
                 if (newCode == null)
                 {
-                    CostCodeDetail newCostDetail = HeronHolder.Invoke(lineItem);
-                    newCode = newCostDetail == null ? DefaultPath.Value : KingfisherSlot.Call(newCostDetail);
+                    CostCodeDetail newCostDetail = LineItemCostCodeReader.Invoke(lineItem);
+                    newCode = newCostDetail == null ? DefaultPath.Value : CostCodeReader.Call(newCostDetail);
                 }
                 CodeWriter.Invoke(created, newCode);
 
@@ -249,7 +249,7 @@ namespace Talnelia._360Sync.WindowsSync
                 string newPath = pathWbsDetail == null ? null : StaticHolder096.Call(pathWbsDetail);
                 if (newPath == null)
                 {
-                    CostCodeDetail pathCostDetail = HeronHolder.Invoke(lineItem);
+                    CostCodeDetail pathCostDetail = LineItemCostCodeReader.Invoke(lineItem);
                     newPath = pathCostDetail == null ? DefaultPath.Value : InstanceHolder0999.Call(pathCostDetail);
                 }
                 InstanceHolder10810.Invoke(created, newPath);
@@ -269,13 +269,13 @@ namespace Talnelia._360Sync.WindowsSync
             // as an update.
             if (uploaded != null && lineItem != null)
             {
-                if (!InstanceHolder0527.Call(HarborCanyon.Invoke(lineItem)))
+                if (!InstanceHolder0527.Call(LineItemAmountReader.Invoke(lineItem)))
                 {
                     DocumentClient3 client = IssueQueryBuilder.Invoke(handler);
                     string connectionId = IdentifierConverter.Invoke(MappingProvider.Invoke(mapping));
                     string uploadedId = ItemIdReader.Invoke(uploaded);
                     var amountChange = new LineItem();
-                    SingletonHolder0374.Invoke(amountChange, HarborCanyon.Invoke(lineItem));
+                    SingletonHolder0374.Invoke(amountChange, LineItemAmountReader.Invoke(lineItem));
                     client.GetFileItemByVersion(connectionId, containerId, uploadedId, amountChange);
                 }
             }

@@ -60,7 +60,7 @@ namespace Talnelia._360Sync.WindowsSync {
                     AlbumInfo tag = SingletonHolder028.Invoke(track);
                     string tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11537)) && !NullableChecker.Call(ref titleFieldId)) {
-                        titleFieldId = TealCrest.Invoke(SingletonHolder028.Invoke(track));
+                        titleFieldId = SegmentIdReader.Invoke(SingletonHolder028.Invoke(track));
                         // A track that supplied the title id is not also tested as the artist.
                         continue;
                     }
@@ -68,7 +68,7 @@ namespace Talnelia._360Sync.WindowsSync {
                     tag = SingletonHolder028.Invoke(track);
                     tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11556)) && !NullableChecker.Call(ref artistFieldId)) {
-                        artistFieldId = TealCrest.Invoke(SingletonHolder028.Invoke(track));
+                        artistFieldId = SegmentIdReader.Invoke(SingletonHolder028.Invoke(track));
                     }
                 }
             }

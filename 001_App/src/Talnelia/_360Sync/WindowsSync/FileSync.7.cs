@@ -70,13 +70,13 @@ namespace Talnelia._360Sync.WindowsSync
           // firstId from also being tested for secondId.
           if (FlagChecker.Call(kind, StringTable2.Get(11537)) && !NullableChecker.Call(ref firstId))
           {
-            firstId = new long?(TealCrest.Invoke(SingletonHolder028.Invoke(track)));
+            firstId = new long?(SegmentIdReader.Invoke(SingletonHolder028.Invoke(track)));
             continue;
           }
           AlbumInfo otherTag = SingletonHolder028.Invoke(track);
           string otherKind = otherTag == null ? null : StaticInstanceHolder037.Call(otherTag);
           if (FlagChecker.Call(otherKind, StringTable2.Get(11556)) && !NullableChecker.Call(ref secondId))
-            secondId = new long?(TealCrest.Invoke(SingletonHolder028.Invoke(track)));
+            secondId = new long?(SegmentIdReader.Invoke(SingletonHolder028.Invoke(track)));
         }
       }
       finally
