@@ -140,7 +140,7 @@ namespace App
                 App.Marker57.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
                 App.Kestrel.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
-                App.InstanceHolder1175.Invoke(projectFile, App.GraniteInlet.Invoke(submittal));
+                App.InstanceHolder1175.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
                 App.InstanceHolder1055.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
                 App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal)));
                 // The tag array's size and every slot index come from feature flags, so each index

@@ -36,7 +36,7 @@ namespace App {
                                 )
                         )
                     );
-                InstanceHolder09211.Invoke(log, GraniteInlet.Invoke(submittal));
+                InstanceHolder09211.Invoke(log, ProcoreSubmittalTitleReader.Invoke(submittal));
                 date = SubmittalDateReader.Invoke(submittal);
                 // Missing dates fall back to one shared "now" read once above, so every defaulted
                 // date in this record is the same value.
@@ -46,7 +46,7 @@ namespace App {
                 FirstCustomTextSetter.Invoke(log, SelfHolder135.Invoke(submittal));
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
-                date = GlacierHolder.Invoke(submittal);
+                date = SubmittalReceivedDateReader.Invoke(submittal);
                 Weir.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder03411.Invoke(log, projectId);
                 SubmittalManagerIdSetter.Invoke(log, projectId);
@@ -160,7 +160,7 @@ namespace App {
                     );
 
                 var updated = new SubmittalLog();
-                InstanceHolder09211.Invoke(updated, GraniteInlet.Invoke(submittal));
+                InstanceHolder09211.Invoke(updated, ProcoreSubmittalTitleReader.Invoke(submittal));
                 date = SubmittalDateReader.Invoke(submittal);
                 UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
                 number = SingletonHolder0689.Invoke(submittal);
@@ -171,7 +171,7 @@ namespace App {
                 SubmittalLogDescriptionSetter.Invoke(updated, Marker40.Invoke(submittal));
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
-                date = GlacierHolder.Invoke(submittal);
+                date = SubmittalReceivedDateReader.Invoke(submittal);
                 Weir.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
                 SingletonHolder1185.Invoke(updated, SubmittalIdReader.Invoke(submittal));

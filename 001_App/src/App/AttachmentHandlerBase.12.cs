@@ -142,18 +142,18 @@ namespace App
                 ? InstanceHolder0036.Call(InstanceHolder1252.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
             SingletonHolder036.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(InstanceHolder962.Invoke(rfi))));
-            RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(GraniteForge.Invoke(rfi))));
+            RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(RfiScheduleImpactReader.Invoke(rfi))));
             ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));
 
             Summary summary;
             // When the check on the request value passes, the shared default summary is used and
             // no new object is built.
-            if (InstanceHolder0527.Call(HarborInlet.Invoke(rfi)))
+            if (InstanceHolder0527.Call(RfiPathReader.Invoke(rfi)))
                 summary = SummaryDefaults.Value;
             else
             {
                 summary = new Summary();
-                StaticHolder030.Invoke(summary, HarborInlet.Invoke(rfi));
+                StaticHolder030.Invoke(summary, RfiPathReader.Invoke(rfi));
             }
             SummaryWriter.Invoke(record, summary);
             return record;

@@ -17,7 +17,7 @@ namespace App
             {
                 // The approver count must exceed a threshold before any approver is chosen, so a
                 // small or empty collection leaves the record without approval data.
-                if (NimbusHaven.Invoke(ApproversReader.Invoke(submittal)) > FeatureFlags.Get(14672))
+                if (ApproverCountReader.Invoke(ApproversReader.Invoke(submittal)) > FeatureFlags.Get(14672))
                 {
                     ContactMatchScope scope = new ContactMatchScope();
                     // The newest approver passing the first filter wins, with ties on
@@ -100,7 +100,7 @@ namespace App
             FieldSetter02.Invoke(record, SingletonHolder0689.Invoke(submittal));
             FieldSetter03.Invoke(record, SelfHolder135.Invoke(submittal));
             ValueHolder1092.Invoke(record, FieldReader02.Invoke(submittal));
-            SingletonHolder0744.Invoke(record, GlacierHolder.Invoke(submittal));
+            SingletonHolder0744.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));
             FieldSetter04.Invoke(record, FieldReader01.Invoke(submittal));
             long id = default;
             // When the value cannot be parsed into an id, a fixed fallback id is stored instead.
@@ -123,7 +123,7 @@ namespace App
         }
         private string NormalizeUrl(Submittal submittal)
         {
-            string text = GraniteInlet.Invoke(submittal) ?? string.Empty;
+            string text = ProcoreSubmittalTitleReader.Invoke(submittal) ?? string.Empty;
             // A marker is searched for in the text; when found, the text is cut before it and
             // trimmed.
             int num = ServiceHolder127.Invoke(text, StringTable2.Get(79655), (StringComparison)FeatureFlags.Get(14680));

@@ -120,7 +120,7 @@ namespace App
                 SubmittalItem item = new SubmittalItem();
                 SingletonHolder0759.Access(item, SingletonHolder1006.Access(uploaded));
                 SubmittalItemDisplayNameSetter.Access(item, InstanceHolder05310.Access(uploaded));
-                InstanceHolder77.Access(item, UpwindHolder.Access(uploaded));
+                InstanceHolder77.Access(item, AttachmentChangedAtReader.Access(uploaded));
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
                 SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
                 Sentinel009.Access(item, SubmittalTitleSource.Access(scope.Other));
@@ -139,7 +139,7 @@ namespace App
                 FileMetadata2 result = new FileMetadata2();
                 FileNameSetter.Access(result, fileName);
                 IdSetter.Access(result, SingletonHolder1006.Access(uploaded));
-                InstanceHolder1293.Access(result, UpwindHolder.Access(uploaded));
+                InstanceHolder1293.Access(result, AttachmentChangedAtReader.Access(uploaded));
                 CreateUserNameSetter.Access(result, CurrentUser?.UserName);
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.

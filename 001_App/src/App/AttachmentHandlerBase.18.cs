@@ -41,11 +41,11 @@ namespace App
             }
             else
             {
-                folderId = FjordHaven.Call(pendingFolder);
+                folderId = ForgeFolderIdReader.Call(pendingFolder);
             }
             if (folderId == null)
             {
-                folderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), FjordHaven.Invoke(rootFolder), StringTable2.Get(83206));
+                folderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(rootFolder), StringTable2.Get(83206));
             }
             string targetFolderId = folderId;
             // The intermediate folder is re-read by id so the code below works on one object
@@ -70,7 +70,7 @@ namespace App
             ForgeFolder2 issueFolder = System.Linq.Enumerable.FirstOrDefault(Sentinel019.Invoke(parentFolder), new System.Func<ForgeFolder2, bool>(labelScope.MatchesLabel));
             if (issueFolder == null)
             {
-                string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), FjordHaven.Invoke(parentFolder), labelScope.Label);
+                string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(parentFolder), labelScope.Label);
                 issueFolder = IssueQueryBuilder.Call(this).FindNode(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
             }
             return issueFolder;
@@ -281,11 +281,11 @@ namespace App
                 }
                 else
                 {
-                    children = VerdantHolder.Call(parentFolder);
+                    children = AllowedTypesReader.Call(parentFolder);
                 }
                 if (children != null)
                 {
-                    if (InstanceHolder0242.Invoke(VerdantHolder.Invoke(SingletonHolder069.Call(this)), StringTable2.Get(83839)))
+                    if (InstanceHolder0242.Invoke(AllowedTypesReader.Invoke(SingletonHolder069.Call(this)), StringTable2.Get(83839)))
                     {
                         System.IO.FileInfo fileInfo = InstanceHolder39.Call(StringConverter.Invoke(SingletonHolder892.Invoke(scope.Assignee)));
                         // The extension comes from FileInfo built from the assignee's path and is

@@ -72,7 +72,7 @@ namespace App
 
       internal bool HasDirectoryExtension(ForgeFolder2 folder)
       {
-        return PathComparer.Invoke(FjordHaven.Call(folder), this.Extension, FeatureFlags.Get(78340) != 0);
+        return PathComparer.Invoke(ForgeFolderIdReader.Call(folder), this.Extension, FeatureFlags.Get(78340) != 0);
       }
     }
 

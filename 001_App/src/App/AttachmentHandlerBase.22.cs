@@ -69,7 +69,7 @@ namespace App
             internal FileMetadata2 CaptureLast(StorageItem item)
             {
                 this.Name2 = OptionSet97.Invoke(item);
-                this.Category = PampasHolder.Invoke(item);
+                this.Category = ItemDescriptionReader.Invoke(item);
                 this.Tags = TagListReader.Invoke(item);
                 // Enumerable.Last throws on an empty sequence, so the item must carry at least one
                 // FileMetadata2.

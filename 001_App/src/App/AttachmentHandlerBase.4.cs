@@ -23,7 +23,7 @@ namespace App
                         // When the key matches the cached folder's suffix, the node is looked up
                         // again by key, and an empty string is returned if FolderStateHolder
                         // reports true for it.
-                        if (SuffixMatcher.Invoke(folder != null ? FjordHaven.Invoke(folder) : null, key))
+                        if (SuffixMatcher.Invoke(folder != null ? ForgeFolderIdReader.Invoke(folder) : null, key))
                         {
                             folder = IssueQueryBuilder.Invoke((this)).FindNode(StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), key);
                             if ((folder != null && FolderStateHolder.Invoke(folder)))
@@ -121,7 +121,7 @@ namespace App
                     if (SingletonHolder069.Invoke((this)) == null)
                         RefreshFolder(key, FeatureFlags.Get(13796) != 0);
                 }
-                if (PathComparer.Invoke(FjordHaven.Access(SingletonHolder069.Invoke((this))), key, FeatureFlags.Get(13800) != 0))
+                if (PathComparer.Invoke(ForgeFolderIdReader.Access(SingletonHolder069.Invoke((this))), key, FeatureFlags.Get(13800) != 0))
                     return NormalizeName(InstanceHolder1166.Access(SingletonHolder069.Invoke((this))));
                 // If no child folder matches, the node is looked up by key from the source root;
                 // NormalizeName then receives whatever that lookup returns.

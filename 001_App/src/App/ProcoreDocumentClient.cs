@@ -314,7 +314,7 @@ namespace App
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
 			InstanceHolder1175.Invoke(document, RfiNameReader.Invoke(rfi));
 			InstanceHolder1055.Invoke(document, InstanceHolder802.Invoke(rfi));
-			ModifiedSetter.Invoke(document, OchreCrest.Invoke(rfi));
+			ModifiedSetter.Invoke(document, RfiUpdatedAtReader.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
 			SingletonHolder1162.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
@@ -328,7 +328,7 @@ namespace App
 			var versionIndex = FeatureFlags.Get(64968);
 			var version = new FileVersion2();
 			SingletonHolder40.Invoke(version, RfiId.Invoke(rfi));
-			VersionDateSetter.Invoke(version, OchreCrest.Invoke(rfi));
+			VersionDateSetter.Invoke(version, RfiUpdatedAtReader.Invoke(rfi));
 			SingletonHolder0905.Invoke(version, FeatureFlags.Get(64972));
 			SingletonHolder0787.Invoke(version, InstanceHolder802.Invoke(rfi));
 			versions[versionIndex] = version;
@@ -988,7 +988,7 @@ namespace App
 				formatArgs[FeatureFlags.Get(65152)] = HttpHelpers.UrlEncode(ValueHolder007.Invoke(Cache), FeatureFlags.Get(65156) != 0);
 				formatArgs[FeatureFlags.Get(65160)] = SingletonHolder0705.Invoke(rfi);
 				formatArgs[FeatureFlags.Get(65164)] = HttpHelpers.UrlEncode(RfiNameReader.Invoke(rfi), FeatureFlags.Get(65168) != 0);
-				formatArgs[FeatureFlags.Get(65172)] = OchreCrest.Invoke(rfi);
+				formatArgs[FeatureFlags.Get(65172)] = RfiUpdatedAtReader.Invoke(rfi);
 				return MessageFormatter.Call(format, formatArgs);
 			}
 			return SingletonHolder0849.Call(HttpHelpers.UrlEncode(RfiNameReader.Invoke(rfi), FeatureFlags.Get(65176) != 0), StringTable2.Get(18714));

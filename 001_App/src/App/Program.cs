@@ -41,7 +41,7 @@ namespace App
                 {
                     // The child path is resolved through ResolveDefault against the folder just
                     // found, so the upload target always sits under that folder.
-                    string childPath = ResolveDefault(folder, FjordHaven.Call(folder), StringTable.Get(72169), ConstantTable.Get(13568) != 0);
+                    string childPath = ResolveDefault(folder, ForgeFolderIdReader.Call(folder), StringTable.Get(72169), ConstantTable.Get(13568) != 0);
                     ForgeFolder2 item = IssueQueryBuilder.Invoke(this).FindNode(
                         StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this)), childPath);
 
@@ -49,7 +49,7 @@ namespace App
 
                     // A non-null return from UploadFile counts as success and selects the
                     // formatted message; a null return selects the plain one.
-                    string message = UploadFile(item, FjordHaven.Call(item), logFilePath, ValueHolder.Value) != null
+                    string message = UploadFile(item, ForgeFolderIdReader.Call(item), logFilePath, ValueHolder.Value) != null
                         ? SingletonHolder0849.Invoke(StringTable.Get(72334), EmptyValue)
                         : StringTable.Get(72283);
 

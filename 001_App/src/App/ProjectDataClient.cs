@@ -66,7 +66,7 @@ namespace App
             object value = null;
             while (hasMore)
             {
-                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), InstanceHolder06310.GetProjectId(folder), FjordHaven.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
+                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), InstanceHolder06310.GetProjectId(folder), ForgeFolderIdReader.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70168) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.TryGetValue(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(responseText), StringTable2.Get(267597), ref value);
@@ -128,7 +128,7 @@ namespace App
                     context.ItemIds = new FolderListing2();
                     context.ItemIds.PopulateItems(responseText);
                     LinkHeaderParser included = new LinkHeaderParser();
-                    included.PopulateItems(responseText, FjordHaven.GetFolderId(folder));
+                    included.PopulateItems(responseText, ForgeFolderIdReader.GetFolderId(folder));
                     // Entries must be captured before RemoveAll, because IsNewEntry tests each
                     // item against this list. Reversing the two lines would test against an empty
                     // list.

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace App
 {
-    internal sealed class UpwindHolder
+    internal sealed class AttachmentChangedAtReader
     {
         /// <summary>When the attachment last changed: its update time, else its creation time.</summary>
         internal static DateTime Access(Attachment3 attachment) => attachment.UpdatedAt ?? attachment.CreatedAt;
@@ -129,7 +129,7 @@ namespace App
     }
 
     /// <summary>Schedule impact of a Procore RFI.</summary>
-    internal sealed class GraniteForge
+    internal sealed class RfiScheduleImpactReader
     {
         internal static RfiImpact Invoke(Rfi rfi) => rfi.ScheduleImpact;
     }
@@ -147,7 +147,7 @@ namespace App
     }
 
     /// <summary>Location (path) of a Procore RFI.</summary>
-    internal sealed class HarborInlet
+    internal sealed class RfiPathReader
     {
         internal static string Invoke(Rfi rfi) => rfi.Path;
     }
@@ -381,7 +381,7 @@ namespace App
     }
 
     /// <summary>Number of approvers.</summary>
-    internal sealed class NimbusHaven
+    internal sealed class ApproverCountReader
     {
         internal static int Invoke(List<Approver2> approvers) => approvers.Count;
     }
@@ -495,7 +495,7 @@ namespace App
     }
 
     /// <summary>Item types a document folder accepts.</summary>
-    internal sealed class VerdantHolder
+    internal sealed class AllowedTypesReader
     {
         internal static System.Collections.ArrayList Call(ForgeFolder2 folder) => folder.AllowedTypes;
         internal static System.Collections.ArrayList Invoke(ForgeFolder2 folder) => folder?.AllowedTypes ?? new System.Collections.ArrayList();
@@ -599,7 +599,7 @@ namespace App
     }
 
     /// <summary>Description (category) of a folder item.</summary>
-    internal sealed class PampasHolder
+    internal sealed class ItemDescriptionReader
     {
         internal static string Invoke(StorageItem item) => item.Description;
     }

@@ -83,7 +83,7 @@ namespace App
     }
 
     /// <summary>Id of a folder.</summary>
-    internal sealed class FjordHaven
+    internal sealed class ForgeFolderIdReader
     {
         internal static string Get(ForgeFolder2 folder) => folder.Id;
         internal static string Invoke(ForgeFolder2 folder) => folder.Id;
@@ -338,7 +338,7 @@ namespace App
     }
 
     /// <summary>Template of a new project.</summary>
-    internal sealed class HummockHolder
+    internal sealed class ProjectTemplateIdReader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.TemplateId;
     }
@@ -438,7 +438,7 @@ namespace App
     }
 
     /// <summary>Name of a sheet collection.</summary>
-    internal sealed class LaurelHolder
+    internal sealed class AuditedRecordNameReader
     {
         internal static string GetName(AuditedRecord record) => record.Name;
     }

@@ -322,7 +322,7 @@ namespace App
     }
 
     /// <summary>Update time of an RFI.</summary>
-    internal sealed class OchreCrest
+    internal sealed class RfiUpdatedAtReader
     {
         internal static DateTime Invoke(Rfi rfi) => rfi.UpdatedAt;
     }

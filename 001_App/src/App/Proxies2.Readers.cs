@@ -92,13 +92,13 @@ namespace App
     }
 
     /// <summary>Received date of a submittal.</summary>
-    internal sealed class GlacierHolder
+    internal sealed class SubmittalReceivedDateReader
     {
         internal static DateTime? Invoke(Submittal submittal) => submittal.ReceivedDate;
     }
 
     /// <summary>Title of a submittal.</summary>
-    internal sealed class GraniteInlet
+    internal sealed class ProcoreSubmittalTitleReader
     {
         internal static string Invoke(Submittal submittal) => submittal.Title;
     }

@@ -6,7 +6,7 @@ namespace Talnelia._360Sync.Platform
         {
             internal global::App.Pair<global::System.Guid, string> ToGuidPair(global::App.AuditedRecord record) => new global::App.Pair<global::System.Guid, string>(
                     global::App.InstanceHolder0953.GetId(record),
-                    global::App.LaurelHolder.GetName(record)
+                    global::App.AuditedRecordNameReader.GetName(record)
                 );
 
             /// <summary>

@@ -26,11 +26,11 @@ namespace Talnelia._360Sync.Platform
 
             internal FolderItem2<string, string, bool> ToFolderItem(ForgeFolder2 folder)
             {
-                string name = FjordHaven.Invoke(folder);
+                string name = ForgeFolderIdReader.Invoke(folder);
                 string id;
                 // When the folder's name matches the key read from RetryResult, the id comes from
                 // RetryResult itself instead of the folder's own id.
-                if (!FlagChecker.Call(FjordHaven.Invoke(folder), ProjectKeyReader.Invoke(RetryResult)))
+                if (!FlagChecker.Call(ForgeFolderIdReader.Invoke(folder), ProjectKeyReader.Invoke(RetryResult)))
                 {
                     id = InstanceHolder1166.Invoke(folder);
                 }
@@ -106,7 +106,7 @@ namespace Talnelia._360Sync.Platform
                     OperationHolder02.Invoke(Input),
                     SingletonHolder023.Invoke(Input),
                     ProjectCountryReader.Invoke(Input),
-                    HummockHolder.Invoke(Input));
+                    ProjectTemplateIdReader.Invoke(Input));
                 // The success flag comes from configuration, not from the response; the raw
                 // response text is always passed back as the single error entry.
                 int failed = FeatureFlags.GetValue(79632);
