@@ -138,7 +138,7 @@ namespace App
                 projectFile = new App.ProjectFile();
                 App.SlotHolder090.Invoke(projectFile, App.InstanceHolder712.Invoke(submittal));
                 App.Marker57.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
-                App.Kestrel.Invoke(projectFile, projectId);
+                App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
                 App.InstanceHolder1175.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
                 App.InstanceHolder1055.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
@@ -305,7 +305,7 @@ namespace App
             App.Marker57.Invoke(
                 projectFile,
                 App.InstanceHolder99.Invoke(attachment));
-            App.Kestrel.Invoke(projectFile, projectId);
+            App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
             App.TypeCodeSetter.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65300));

@@ -10,7 +10,7 @@ public AuthSession() {}
 internal void ApplyTokenJson(string json) {
 // A malformed reply throws from the deserializer before any field of the session is changed.
 TokenResponse5 response = Newtonsoft.Json.JsonConvert.DeserializeObject<TokenResponse5>(json);
-Hangar.Invoke(this, ResponseReader1.Read(response));
+SessionTokenTypeSetter.Invoke(this, ResponseReader1.Read(response));
 SessionWriter2.Invoke(this, IntegrationBuilder.Protect(ResponseReader2.Read(response)));
 AuthSession session = this;
 // Now is read once so the expiry is computed against a single instant.
@@ -24,7 +24,7 @@ SessionWriter3.Invoke(session, DateTimeCalculator.Invoke(ref now, ResponseReader
 if (!IntegrationBuilder.IsBlank(ResponseReader4.Read(response))) SessionWriter4.Invoke(session, IntegrationBuilder.Protect(ResponseReader4.Read(response)));
 }
 internal void ApplyTokenRecord(TokenRecord record) {
-Hangar.Invoke(this, RecordReader1.Read(record));
+SessionTokenTypeSetter.Invoke(this, RecordReader1.Read(record));
 SessionWriter2.Invoke(this, IntegrationBuilder.Protect(ServiceHolder126.Read(record)));
 AuthSession session = this;
 System.DateTime now = Clock.Invoke();

@@ -261,7 +261,7 @@ namespace App
             FolderFlagSetter.Invoke(item, FeatureFlags.Get(18788) != 0);
             System.DateTime timestamp = Clock.Invoke();
             // The current time is clamped by a configured amount before it is stored on the item.
-            OrchidBeacon.Invoke(item, DaysAdder.Invoke(ref timestamp, FeatureFlags.GetNumber(18792)));
+            FolderUpdatedAtSetter.Invoke(item, DaysAdder.Invoke(ref timestamp, FeatureFlags.GetNumber(18792)));
             SingletonHolder0099.Invoke(item, FeatureFlags.Get(18800) != 0);
             SentinelMarker088.Invoke(item, StringTable2.Get(73501));
             FolderItem[] children;

@@ -47,7 +47,7 @@ namespace App {
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = SubmittalReceivedDateReader.Invoke(submittal);
-                Weir.Invoke(log, date.GetValueOrDefault(now));
+                ReceivedDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder03411.Invoke(log, projectId);
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = InputMapper4.Invoke(submittal);
@@ -76,7 +76,7 @@ namespace App {
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);
-                Weir.Invoke(log, date.GetValueOrDefault(now));
+                ReceivedDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder03411.Invoke(log, projectId);
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = SingletonHolder0823.Invoke(record);
@@ -172,7 +172,7 @@ namespace App {
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = SubmittalReceivedDateReader.Invoke(submittal);
-                Weir.Invoke(updated, date.GetValueOrDefault(now));
+                ReceivedDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
                 SingletonHolder1185.Invoke(updated, SubmittalIdReader.Invoke(submittal));
                 InstanceHolder03411.Invoke(updated, projectId);
@@ -217,7 +217,7 @@ namespace App {
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = InstanceHolder07.Invoke(record);
-                Weir.Invoke(updated, date.GetValueOrDefault(now));
+                ReceivedDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(updated, ExpiryWrapper.Get(ref recordId));

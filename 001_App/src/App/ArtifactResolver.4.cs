@@ -91,7 +91,7 @@ namespace App
                 // value for it.
                 DateParameterBinderC.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 date = InstanceHolder07.Invoke(submittal);
-                Weir.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                ReceivedDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 date = SingletonHolder0823.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 revisionId = InstanceHolder1154.Invoke(submittal);

@@ -169,7 +169,7 @@ namespace App
             scope.Name4 = source;
             var file = new Submittal2();
             FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Name4));
-            UplandHolder.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
+            SubmittalIdentifierSetter.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
             FileWriter2.Invoke(file, InstanceHolder1154.Invoke(scope.Name4));
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
             ValueHolder1092.Invoke(file, Probe028.Invoke(scope.Name4));
@@ -179,7 +179,7 @@ namespace App
             Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
             SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));
             SingletonHolder0148.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
-            KelpHolder.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
+            SpecIdSetter.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));
             InstanceHolder0802.Invoke(file, FileReader2.Invoke(scope.Name4));
             InstanceHolder0828.Invoke(file, FileReader3.Invoke(scope.Name4));

@@ -96,7 +96,7 @@ namespace App
             // The title is built from the normalized link text, which may carry the appended user
             // name and date.
             FieldSetter01.Invoke(record, NormalizeUrl(submittal));
-            UplandHolder.Invoke(record, FieldReader01.Invoke(submittal));
+            SubmittalIdentifierSetter.Invoke(record, FieldReader01.Invoke(submittal));
             FieldSetter02.Invoke(record, SingletonHolder0689.Invoke(submittal));
             FieldSetter03.Invoke(record, SelfHolder135.Invoke(submittal));
             ValueHolder1092.Invoke(record, FieldReader02.Invoke(submittal));
@@ -111,7 +111,7 @@ namespace App
             // Section and type lookups guard against a null submittal and fall back to default
             // text.
             SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);
-            KelpHolder.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(InstanceHolder123.Call(section)));
+            SpecIdSetter.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(InstanceHolder123.Call(section)));
             FieldSetter05.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
             InstanceHolder0802.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder06110.Call(section));
             InstanceHolder0828.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));

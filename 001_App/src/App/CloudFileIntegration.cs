@@ -185,7 +185,7 @@ namespace App
             var sourcePath = StringArrayFactory.CreateStringArray(FeatureFlags.Get(12356));
             sourcePath[FeatureFlags.Get(12360)] = targetDirectory;
             sourcePath[FeatureFlags.Get(12364)] = SingletonHolder892.Invoke(entry);
-            NimbusAnchor.Call(this, PathPartsCombiner.Concat(sourcePath));
+            CleanupFileSetter.Call(this, PathPartsCombiner.Concat(sourcePath));
 
             this.callbacks.DownloadFile(CleanupFileReader.Call(this), EntryIdReader.Invoke(folderEntry));
 
@@ -199,7 +199,7 @@ namespace App
         public void Cleanup()
         {
             Talnelia._360Sync.WindowsSync.FileSync.RemoveFile(CleanupFileReader.Call(this), FeatureFlags.Get(12368) != 0);
-            NimbusAnchor.Call(this, DefaultPath.Value);
+            CleanupFileSetter.Call(this, DefaultPath.Value);
         }
 
         /// <summary>

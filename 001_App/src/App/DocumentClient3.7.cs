@@ -55,7 +55,7 @@ namespace App
                 InstanceHolder402.Invoke(folder, text);
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
                 SingletonHolder0239.Invoke(folder, list);
-                GraniteDune.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
+                FolderTypeSetter.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
                 return folder;
             }
             // Each category folder is added only if it has items, so the subfolder list can end up
@@ -75,7 +75,7 @@ namespace App
             List<object> list4 = SlotHolder070.Run();
             ListAdder.Invoke(list4, issue);
             SingletonHolder0239.Invoke(current, list4);
-            GraniteDune.Invoke(root, (RFIFolderType)FeatureFlags.Get(68928));
+            FolderTypeSetter.Invoke(root, (RFIFolderType)FeatureFlags.Get(68928));
             return root;
         }
         /// <summary>
@@ -98,7 +98,7 @@ namespace App
                 FolderIdSetter.Invoke(folder, VervainSlot.Invoke(Enumerable.First<CachedItem>((IEnumerable<CachedItem>)items)));
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
                 SingletonHolder0239.Invoke(folder, list);
-                GraniteDune.Invoke(folder, folderType);
+                FolderTypeSetter.Invoke(folder, folderType);
                 ListItemAdder.Invoke(target, folder);
             }
         }

@@ -118,7 +118,7 @@ namespace App
                     title = CharTrimmer.Invoke(date, separators);
                 }
                 OptionSet81.Invoke(folder, title);
-                GreenSignet.Invoke(folder, OperationHolder14.Call());
+                ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
                 InstanceHolder12411.Invoke(folder, list3);
                 InstanceHolder0084.Invoke(folder, (SubmittalFolderType)ConstantTable.Get(68984));
                 return folder;
@@ -131,7 +131,7 @@ namespace App
             ProjectFolder result = new ProjectFolder();
             BasilHolder.Invoke(result, SyncFlag93.Invoke(submittal));
             OptionSet81.Invoke(result, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
-            GreenSignet.Invoke(result, list4);
+            ChildFoldersSetter.Invoke(result, list4);
             List<object> rootEntries = SlotHolder070.Call();
             ListAdder.Invoke(rootEntries, submittal);
             InstanceHolder12411.Invoke(result, rootEntries);
@@ -150,7 +150,7 @@ namespace App
                 // The group folder takes its identifier from the first item, so the count check
                 // must run first. First() throws when the list is empty.
                 BasilHolder.Invoke(folder, InstanceHolder0309.Invoke(items.First<SubmittalItem>()));
-                GreenSignet.Invoke(folder, OperationHolder14.Call());
+                ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
                 InstanceHolder12411.Invoke(folder, list);
                 InstanceHolder0084.Invoke(folder, folderType);
                 FolderListAdder.Invoke(folders, folder);

@@ -8,7 +8,7 @@ namespace App
         internal ItemGateway ItemService { get => itemService; set => itemService = value; }
         public ItemApiClient(ClientConfig config) :base(config)
         {
-            OkraSlot
+            ItemServiceSetter
                 .Call(this, new ItemGateway
                                                     (SharedHolder1142.Invoke(config), config));
         }

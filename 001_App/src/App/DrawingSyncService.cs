@@ -401,7 +401,7 @@ namespace App
             }
             ModifiedDateSetter.Invoke(drawingUpload, dateTimeModified2);
             InstanceHolder0654.Invoke(drawingUpload, text2);
-            IrisBeacon.Invoke(drawingUpload, fileId);
+            UploadUuidSetter.Invoke(drawingUpload, fileId);
             // Uploads are grouped by the pair of set id and folder id, so each pair is posted as
             // one batch in FlushUploads.
             AspenSlot.Call(ref key, num, folderId);

@@ -175,7 +175,7 @@ namespace App
             // Properties are extracted after the settings are built, because ExtractProperties
             // reads from the filled data.
             List<Dictionary<string, FieldOption2>> properties = ExtractProperties(data, platform);
-            KopjeHolder.Call(data, properties);
+            IssuesListForDownloadSetter.Call(data, properties);
             return data;
         }
         public List<Issue2> ReadEntries(string projectKey, string accessToken, Dictionary<string, string> filters, Talnelia.Bim360.Forge.ProjectPlatform platform)

@@ -241,7 +241,7 @@ namespace App
 				CredentialWriter.Call(credentials, SingleInstanceGuard.Transform(ServiceRefreshTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64224) != 0, FeatureFlags.Get(64228) != 0));
 				int? optionalValue = SharedHolder36.Call(context);
 				SingletonHolder1303.Call(credentials, SingletonHolder0974.Invoke(ref optionalValue));
-				BlueVessel.Call(credentials, SentinelMarker001.Call(context));
+				CredentialsTokenTypeSetter.Call(credentials, SentinelMarker001.Call(context));
 				CredentialWriter2.Call(credentials, ValueHolder02.Call(context));
 				ApiCredentials result = credentials;
                 // A new refresh token is passed to the caller's callback so the caller can persist

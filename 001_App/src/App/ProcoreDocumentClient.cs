@@ -310,7 +310,7 @@ namespace App
 			var document = new ProjectFile();
 			SlotHolder090.Invoke(document, RfiId.Invoke(rfi));
 			Marker57.Invoke(document, BuildItemPath(rfi, includeDetails));
-			Kestrel.Invoke(document, companyId);
+			ProjectFileParentIdSetter.Invoke(document, companyId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
 			InstanceHolder1175.Invoke(document, RfiNameReader.Invoke(rfi));
 			InstanceHolder1055.Invoke(document, InstanceHolder802.Invoke(rfi));
@@ -348,7 +348,7 @@ namespace App
 			var document = new ProjectFile();
 			SlotHolder090.Invoke(document, AttachmentId.Invoke(attachment));
 			Marker57.Invoke(document, InstanceHolder99.Invoke(attachment));
-			Kestrel.Invoke(document, projectId);
+			ProjectFileParentIdSetter.Invoke(document, projectId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
 			InstanceHolder1055.Invoke(document, SharedHolder1262.Invoke(attachment));
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));

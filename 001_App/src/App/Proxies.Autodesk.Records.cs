@@ -209,7 +209,7 @@ namespace App
     }
 
     /// <summary>Sets the number (identifier) of a submittal.</summary>
-    internal sealed class UplandHolder
+    internal sealed class SubmittalIdentifierSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.Identifier = value;
     }
@@ -269,7 +269,7 @@ namespace App
     }
 
     /// <summary>Sets the spec id of a submittal.</summary>
-    internal sealed class KelpHolder
+    internal sealed class SpecIdSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.SpecId = value;
     }

@@ -327,7 +327,7 @@ namespace App
     }
 
     /// <summary>Sets the number of a new commitment.</summary>
-    internal sealed class PinionHolder
+    internal sealed class SubcontractNumberSetter
     {
         internal static void Invoke(Subcontract subcontract, string number) => subcontract.Number = number;
     }
@@ -339,7 +339,7 @@ namespace App
     }
 
     /// <summary>Sets the retainage percent of a new commitment.</summary>
-    internal sealed class Nimbus
+    internal sealed class RetainagePercentSetter
     {
         internal static void Invoke(Subcontract subcontract, string percent) => subcontract.RetainagePercent = percent;
     }

@@ -57,7 +57,7 @@ namespace App
     }
 
     /// <summary>Sets the token type of the credentials.</summary>
-    internal sealed class BlueVessel
+    internal sealed class CredentialsTokenTypeSetter
     {
         internal static void Call(ApiCredentials credentials, string value) => credentials.TokenType = value;
     }
@@ -172,7 +172,7 @@ namespace App
 namespace App
 {
     /// <summary>Sets the parent (project) id of a project file.</summary>
-    internal sealed class Kestrel
+    internal sealed class ProjectFileParentIdSetter
     {
         internal static void Invoke(ProjectFile file, long value) => file.parent_id = value;
     }
@@ -513,7 +513,7 @@ namespace App
     }
 
     /// <summary>Sets the received date of a submittal log.</summary>
-    internal sealed class Weir
+    internal sealed class ReceivedDateSetter
     {
         internal static void Invoke(SubmittalLog log, DateTime value) => log.ReceivedDate = value;
     }
@@ -593,7 +593,7 @@ namespace App
     }
 
     /// <summary>Sets the city of a project migration record.</summary>
-    internal sealed class Jungle
+    internal sealed class MigrationCitySetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.ProcoreBridge.ProjectMigrationData data, string value) => data.City = value;
     }

@@ -109,7 +109,7 @@ namespace App
     }
 
     /// <summary>Sets the local file to remove after the sync.</summary>
-    internal sealed class NimbusAnchor
+    internal sealed class CleanupFileSetter
     {
         internal static void Call(CloudFileIntegration integration, string path) => integration.DownloadFile_ToCleanup = path;
     }

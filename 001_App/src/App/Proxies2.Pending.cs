@@ -23,13 +23,13 @@ namespace App
     }
 
     /// <summary>Sets the folder type of an RFI folder.</summary>
-    internal sealed class GraniteDune
+    internal sealed class FolderTypeSetter
     {
         internal static void Invoke(ConflictPolicy folder, RFIFolderType type) => folder.FolderType = type;
     }
 
     /// <summary>Sets the token type of an auth session (its field is private).</summary>
-    internal sealed class Hangar
+    internal sealed class SessionTokenTypeSetter
     {
         internal static void Invoke(AuthSession session, string value) => session.tokenType = value;
     }
@@ -68,7 +68,7 @@ namespace App
     }
 
     /// <summary>Sets the item gateway of an item API client (its property is private).</summary>
-    internal sealed class OkraSlot
+    internal sealed class ItemServiceSetter
     {
         internal static void Call(ItemApiClient client, ItemGateway gateway) => client.ItemService = gateway;
     }

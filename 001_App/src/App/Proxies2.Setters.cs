@@ -53,7 +53,7 @@ namespace App
     }
 
     /// <summary>Sets the child folders of a project folder.</summary>
-    internal sealed class GreenSignet
+    internal sealed class ChildFoldersSetter
     {
         internal static void Invoke(ProjectFolder folder, List<ProjectFolder> children) => folder.ChildFolders = children;
     }
@@ -158,7 +158,7 @@ namespace App
     }
 
     /// <summary>Sets the upload id of a drawing upload.</summary>
-    internal sealed class IrisBeacon
+    internal sealed class UploadUuidSetter
     {
         internal static void Invoke(DrawingUpload upload, string value) => upload.UploadUUid = value;
     }
@@ -188,7 +188,7 @@ namespace App
     }
 
     /// <summary>Sets the download rows of issue import data.</summary>
-    internal sealed class KopjeHolder
+    internal sealed class IssuesListForDownloadSetter
     {
         internal static void Call(ForgeImportData data, List<Dictionary<string, FieldOption2>> rows) => data.IssuesListForDownload = rows;
     }
@@ -307,7 +307,7 @@ namespace App
     }
 
     /// <summary>Sets the update time of a Procore folder.</summary>
-    internal sealed class OrchidBeacon
+    internal sealed class FolderUpdatedAtSetter
     {
         internal static void Invoke(FolderItem folder, DateTime value) => folder.updated_at = value;
     }

@@ -199,13 +199,13 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 Contract contract = SingletonHolder0322.Invoke(filter.parentContext);
                 Subcontract fromContract = new Subcontract();
-                PinionHolder.Invoke(fromContract, InstanceHolder0410.Invoke(contract));
+                SubcontractNumberSetter.Invoke(fromContract, InstanceHolder0410.Invoke(contract));
                 // The status goes through the same mapping as in the comparison path, so a created
                 // commitment and a later update agree on status values.
                 SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(InstanceHolder0876.Invoke(contract)));
                 SubcontractTitleSetter.Invoke(fromContract, OperationHolder84.Invoke(contract));
                 SingletonHolder0968.Invoke(fromContract, SingletonHolder0565.Invoke(contract));
-                Nimbus.Invoke(fromContract, InstanceHolder133.Invoke(contract));
+                RetainagePercentSetter.Invoke(fromContract, InstanceHolder133.Invoke(contract));
 
                 VendorRef vendor = SharedHolder9.Invoke(contract);
                 long? vendorId;
@@ -243,7 +243,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // text values below. A contract-based commitment does not receive them.
                 PaymentApplication payment = InstanceHolder056.Invoke(filter.parentContext);
                 Subcontract fromPayment = new Subcontract();
-                PinionHolder.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
+                SubcontractNumberSetter.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
                 SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(InstanceHolder262.Invoke(payment)));
                 SubcontractTitleSetter.Invoke(fromPayment, PaymentTitleProxy.Invoke(payment));
                 SingletonHolder0968.Invoke(fromPayment, InstanceHolder0294.Invoke(payment));
