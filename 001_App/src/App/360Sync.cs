@@ -65,7 +65,7 @@ internal sealed class TokenResponse2
     {
         SharedHolder41.
             Invoke(this,
-                BlueSignet.Resolve(response));
+                TokenResponseTypeReader.Resolve(response));
         AccessTokenWriter.
             Invoke(this,
                 IntegrationBuilder.Create(

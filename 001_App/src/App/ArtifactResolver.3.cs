@@ -68,7 +68,7 @@ namespace App {
                 var record = source;
                 // A missing name is sent as an empty string, never null.
                 InstanceHolder09211.Invoke(log, SubmittalTitleAccessor.Invoke(record) ?? string.Empty);
-                date = DriftSlot.Invoke(record);
+                date = SubmittalDueDateReader.Invoke(record);
                 UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
@@ -209,7 +209,7 @@ namespace App {
                 }
                 var updated = new SubmittalLog();
                 InstanceHolder09211.Invoke(updated, name);
-                date = DriftSlot.Invoke(record);
+                date = SubmittalDueDateReader.Invoke(record);
                 UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));

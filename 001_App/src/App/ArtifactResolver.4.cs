@@ -70,7 +70,7 @@ namespace App
                 SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));
                 InstanceHolder09211.Invoke(entry, DefaultPath.Value);
 
-                var date = DriftSlot.Invoke(submittal);
+                var date = SubmittalDueDateReader.Invoke(submittal);
                 DateTime now;
                 DateTime uploadDate;
                 // With no stored date on the submittal, the upload date is derived from the
@@ -121,7 +121,7 @@ namespace App
                 {
                     // No usable revision yet: the record is updated with a nested field payload,
                     // then re-read so the revision it now has can be used.
-                    date = DriftSlot.Invoke(submittal);
+                    date = SubmittalDueDateReader.Invoke(submittal);
                     DateTime dueDate;
                     if (!SyncFlag98.Call(ref date))
                     {

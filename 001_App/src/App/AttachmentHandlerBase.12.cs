@@ -174,7 +174,7 @@ namespace App
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
             ValueHolder1092.Invoke(file, Probe028.Invoke(scope.Name4));
             SingletonHolder0744.Invoke(file, InstanceHolder07.Invoke(scope.Name4));
-            FileWriter4.Invoke(file, DriftSlot.Invoke(scope.Name4));
+            FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Name4));
             SingletonHolder0208.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
             Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
             SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));

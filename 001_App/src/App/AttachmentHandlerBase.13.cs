@@ -133,7 +133,7 @@ namespace App
             }
             // The user name and formatted date are appended only when the user exists and has a
             // non-empty name.
-            if (CedarDune.Invoke(submittal) != null && !InstanceHolder0527.Call(SingletonHolder572.Invoke(CedarDune.Invoke(submittal))))
+            if (SubmittalCreatedByReader.Invoke(submittal) != null && !InstanceHolder0527.Call(SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal))))
             {
                 DateTime dateTime = FieldReader09.Invoke(submittal);
                 string text2 = DateFormatter.Call(ref dateTime, StringTable2.Get(79684), CultureInfoProvider.Call());
@@ -142,7 +142,7 @@ namespace App
                 string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(14692));
                 parts[FeatureFlags.Get(14696)] = text;
                 parts[FeatureFlags.Get(14700)] = StringTable2.Get(79723);
-                parts[FeatureFlags.Get(14704)] = SingletonHolder572.Invoke(CedarDune.Invoke(submittal));
+                parts[FeatureFlags.Get(14704)] = SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal));
                 parts[FeatureFlags.Get(14708)] = StringTable2.Get(79369);
                 parts[FeatureFlags.Get(14712)] = text2;
                 text = SharedHolder137.Call(parts);

@@ -158,7 +158,7 @@ namespace App
                                                         System.Nullable<System.DateTime> date = InstanceHolder07.Invoke(item);
                                                         if (!SyncFlag98.Call(ref date))
                                                         {
-                                                            date = DriftSlot.Invoke(item);
+                                                            date = SubmittalDueDateReader.Invoke(item);
                                                             if (!SyncFlag98.Call(ref date))
                                                             {
                                                                 date = SingletonHolder0823.Invoke(item);

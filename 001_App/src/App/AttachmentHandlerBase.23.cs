@@ -233,7 +233,7 @@ namespace App {
             }
 
             internal bool MatchesTerm(UserIdentity user) {
-                return ValueHolder034.Invoke(UserIdentityReader.Invoke(user), GrottoHolder.Invoke(Term), (System.StringComparison)FeatureFlags.Get(78536));
+                return ValueHolder034.Invoke(UserIdentityReader.Invoke(user), AccessProfileIdReader.Invoke(Term), (System.StringComparison)FeatureFlags.Get(78536));
             }
         }
 

@@ -296,7 +296,7 @@ namespace App
                 }
             );
             // Connect runs before the connection is wrapped, so its result is not checked here.
-            af.Connect(JadeToken.Invoke(connectionSettings));
+            af.Connect(ShareFileSubdomainReader.Invoke(connectionSettings));
             return Scupper.Call(
                 af,
                 InstanceHolder0176.Call(this),
@@ -335,7 +335,7 @@ namespace App
                     );
             }
 
-            if (InstanceHolder0527.Call(JadeToken.Invoke(connectionSettings)))
+            if (InstanceHolder0527.Call(ShareFileSubdomainReader.Invoke(connectionSettings)))
             {
                 doNotAttemptReason =
                     SingletonHolder0849.Call(doNotAttemptReason,

@@ -182,7 +182,7 @@ namespace App
                 throw SingletonHolder0942.Call(StringTable.Get(136057));
 
             if (existing != null)
-                return FetchItemDetail(DeltaAnchor.Invoke(existing), ConstantTable.Get(40900) != 0);
+                return FetchItemDetail(ShareFileEntryIdReader.Invoke(existing), ConstantTable.Get(40900) != 0);
 
             bool isValid = IsValid(cloudVersion);
             return GetCached<RootFolder>(StringTable.Get(133057),

@@ -276,7 +276,7 @@ namespace App
                 if (SharedHolder027.Invoke(folder) != null)
                 {
                     int num2;
-                    if (StaticHolder023.Call(CoralVessel.Invoke(SharedHolder027.Invoke(folder)), ref parsedRevision))
+                    if (StaticHolder023.Call(RevisionNumberReader.Invoke(SharedHolder027.Invoke(folder)), ref parsedRevision))
                     {
                         // An existing folder entry with a parseable revision gets the next
                         // revision: the parsed value plus a configured step, so revision 3 with a
@@ -550,7 +550,7 @@ namespace App
             }
             internal string GetRecordTitle(DrawingRevision record)
             {
-                return CoralVessel.Invoke(record);
+                return RevisionNumberReader.Invoke(record);
             }
             internal bool IsActiveRecordCheck(DrawingRevision record)
             {
@@ -566,7 +566,7 @@ namespace App
             }
             internal string GetRecordLabel(DrawingRevision record)
             {
-                return CoralVessel.Invoke(record);
+                return RevisionNumberReader.Invoke(record);
             }
             internal object GetVersionObject(FileVersion2 fileVersion)
             {

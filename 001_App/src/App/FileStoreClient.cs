@@ -118,7 +118,7 @@ namespace App
                 FormPartAdder.Add(form, Sentinel064.Create(InstanceHolder0315.GetName(criteria)), StringTable2.Get(238316));
                 int flag = BoolToInt.Convert(InstanceHolder11411.Get(criteria));
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
-                flag = BoolToInt.Convert(FennelHolder.Get(criteria));
+                flag = BoolToInt.Convert(ExplicitPermissionsReader.Get(criteria));
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238398));
                 long parentId = ParentIdReader.Get(criteria);
                 FormPartAdder.Add(form, Sentinel064.Create(ExpiryWrapper.ToText(ref parentId)), StringTable2.Get(238435));

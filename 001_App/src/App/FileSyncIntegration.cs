@@ -113,7 +113,7 @@ namespace App
 			// sees, not the passed object.
 			FileEntry entry = FileEntryResolver.Resolve(FileIdReader.Invoke(fileEntry));
 			// Only a failed authorization is logged; nothing is deleted here.
-			if (!ValueHolder47.Call(this).IsAuthorized(DeltaAnchor.Invoke(entry)))
+			if (!ValueHolder47.Call(this).IsAuthorized(ShareFileEntryIdReader.Invoke(entry)))
 			{
 				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65279), FolderNameReaderAlt.Invoke(entry));
 			}
@@ -172,7 +172,7 @@ namespace App
 		public string[] ListFileNames(string path, string destination, bool recursive = false, bool silent = false)
 		{
 			return (from c in ValueHolder47.Call(this).GetSharedItems(path)
-					select DeltaAnchor.Invoke(c)).ToArray();
+					select ShareFileEntryIdReader.Invoke(c)).ToArray();
 		}
 
 		public bool IsFolderItem(FileEntry4 fileEntry)
@@ -266,7 +266,7 @@ namespace App
 			CleanupPathWriter.Call(this, InstanceHolder07811.Call(localPath,
 				SingletonHolder892.Invoke(fileEntry)));
 			// A failed update is logged and the method returns null instead of the path.
-			if (!ValueHolder47.Call(this).UpdateItem(DeltaAnchor.Invoke(entry),
+			if (!ValueHolder47.Call(this).UpdateItem(ShareFileEntryIdReader.Invoke(entry),
 				SharedHolder080.Call(this), ActionHolder2.Callback))
 			{
 				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FolderNameReaderAlt.Invoke(entry));

@@ -193,7 +193,7 @@ namespace App
             {
                 productList = products.Select(x => new KeyAccessPair<string, string>(
                     PairKeyAccessor.Get(x),
-                    AmberHaven.Get(x)
+                    ProductAccessValueReader.Get(x)
                 )).ToList();
             }
 

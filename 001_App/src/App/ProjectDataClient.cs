@@ -459,7 +459,7 @@ namespace App
                 }
 
             internal bool IsFolderEntry(StorageItem item)  {
-                    return ProjectDataClient.IsSystemName(Ember.GetDisplayName(item)); }
+                    return ProjectDataClient.IsSystemName(ItemDisplayNameReader.GetDisplayName(item)); }
 
             internal int GetSortKey(FileMetadata2 item)  {
                     return VersionNumberReader.Calculate(item); }
@@ -519,7 +519,7 @@ namespace App
             internal bool ShouldInclude(StorageItem item)  
             {
                 if (!Filter.IncludeAll)
-                    return ProjectDataClient.IsSpecialFolderName(Ember.GetDisplayName(item));
+                    return ProjectDataClient.IsSpecialFolderName(ItemDisplayNameReader.GetDisplayName(item));
                 return HasMatchingEntry(Marker106.GetName(item));
             }
 

@@ -224,7 +224,7 @@ namespace App
     }
 
     /// <summary>Account (subdomain) of the file-sharing settings.</summary>
-    internal sealed class JadeToken
+    internal sealed class ShareFileSubdomainReader
     {
         internal static string Invoke(CitrixSharefileConnectionSettings settings) => settings.Subdomain;
     }

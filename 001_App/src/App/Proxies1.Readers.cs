@@ -20,7 +20,7 @@ namespace App
     }
 
     /// <summary>Algorithm field of an upload form.</summary>
-    internal sealed class AlpineHolder
+    internal sealed class AmzAlgorithmReader
     {
         internal static string Invoke(UploadFormFields fields) => fields.x_amz_algorithm;
     }
@@ -32,7 +32,7 @@ namespace App
     }
 
     /// <summary>Access value of a product access pair.</summary>
-    internal sealed class AmberHaven
+    internal sealed class ProductAccessValueReader
     {
         internal static string Get(ProductAccess product) => product.Access;
     }
@@ -188,7 +188,7 @@ namespace App
     }
 
     /// <summary>Token type of a token response.</summary>
-    internal sealed class BlueSignet
+    internal sealed class TokenResponseTypeReader
     {
         internal static string Resolve(TokenResponse3 response) => response.TokenType;
     }
@@ -207,7 +207,7 @@ namespace App
     }
 
     /// <summary>Creator of a submittal.</summary>
-    internal sealed class CedarDune
+    internal sealed class SubmittalCreatedByReader
     {
         internal static UserSummary Invoke(Submittal submittal) => submittal.CreatedBy;
     }
@@ -311,7 +311,7 @@ namespace App
     }
 
     /// <summary>Revision number of a drawing revision.</summary>
-    internal sealed class CoralVessel
+    internal sealed class RevisionNumberReader
     {
         internal static string Invoke(DrawingRevision revision) => revision.revision_number;
     }
@@ -420,7 +420,7 @@ namespace App
     }
 
     /// <summary>Id of a ShareFile entry.</summary>
-    internal sealed class DeltaAnchor
+    internal sealed class ShareFileEntryIdReader
     {
         internal static string Invoke(FileEntry entry) => entry.Id;
     }
@@ -497,14 +497,14 @@ namespace App
     }
 
     /// <summary>Due date of a submittal.</summary>
-    internal sealed class DriftSlot
+    internal sealed class SubmittalDueDateReader
     {
         internal static System.DateTime? Read(Submittal2 submittal) => submittal.DueDate;
         internal static System.DateTime? Invoke(Submittal2 submittal) => submittal.DueDate;
     }
 
     /// <summary>Key of a configuration option.</summary>
-    internal sealed class Eddy
+    internal sealed class ConfigOptionKeyReader
     {
         internal static string Invoke(ConfigOption option) => option.Key;
     }
@@ -516,14 +516,14 @@ namespace App
     }
 
     /// <summary>Display name of a storage item.</summary>
-    internal sealed class Ember
+    internal sealed class ItemDisplayNameReader
     {
         internal static string GetDisplayName(StorageItem item) => item.DisplayName;
         internal static string Invoke(StorageItem item) => item.DisplayName;
     }
 
     /// <summary>Project id of a folder-name request.</summary>
-    internal sealed class EmberCanyon
+    internal sealed class FolderNameInputProjectIdReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.ProcoreBridge.GetFolderNameInput input) => input.ProjectId;
     }
@@ -618,7 +618,7 @@ namespace App
     }
 
     /// <summary>Whether a folder request has explicit permissions.</summary>
-    internal sealed class FennelHolder
+    internal sealed class ExplicitPermissionsReader
     {
         internal static bool Get(FolderRequest request) => request.explicit_permissions;
     }

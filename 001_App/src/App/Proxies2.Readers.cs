@@ -118,7 +118,7 @@ namespace App
     }
 
     /// <summary>Id of an access profile.</summary>
-    internal sealed class GrottoHolder
+    internal sealed class AccessProfileIdReader
     {
         internal static string Invoke(AccessProfile profile) => profile.Id;
     }

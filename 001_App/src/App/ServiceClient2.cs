@@ -265,14 +265,14 @@ namespace App
             LogInformation(SingletonHolder0849.Call(StringTable.Get(130885), name));
             var item = GetSingleByPredicate(
                 path,
-                x => FlagChecker.Call(DeltaAnchor.Invoke(x), name)
+                x => FlagChecker.Call(ShareFileEntryIdReader.Invoke(x), name)
             );
             // When no entry matches, item is null and null is returned.
             if (item == null)
             {
                 return null;
             }
-            return this.ItemManager.GetItem(DeltaAnchor.Invoke(item));
+            return this.ItemManager.GetItem(ShareFileEntryIdReader.Invoke(item));
         }
 
         /// <summary>

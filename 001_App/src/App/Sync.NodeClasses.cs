@@ -92,7 +92,7 @@ namespace App
                         var option = SingletonHolder1254.Resolve(ref enumerator);
                         // Each record adds one key/value pair into folderNames; entries from
                         // earlier calls stay in place.
-                        Marker53.Invoke(folderNames, Eddy.Invoke(option), OptionValueAccessor.Invoke(option));
+                        Marker53.Invoke(folderNames, ConfigOptionKeyReader.Invoke(option), OptionValueAccessor.Invoke(option));
                     }
                 }
                 finally

@@ -169,7 +169,7 @@ namespace App
 			string script = SubmittalTitleAccessor.Read(item);
 			long? idx = InstanceHolder1154.Read(item);
 			string scriptType = SingletonHolder13310.Read(item);
-			DateTime? lastModified = DriftSlot.Read(item);
+			DateTime? lastModified = SubmittalDueDateReader.Read(item);
 			string lastModified2;
 			if (SyncFlag98.HasValue(ref lastModified))
 			{
@@ -227,7 +227,7 @@ namespace App
 			string script = SubmittalTitleAccessor.Read(item);
 			long? idx = InstanceHolder1154.Read(item);
 			string scriptType = SingletonHolder13310.Read(item);
-			DateTime? lastModified = DriftSlot.Read(item);
+			DateTime? lastModified = SubmittalDueDateReader.Read(item);
 			string lastModified2;
 			if (SyncFlag98.HasValue(ref lastModified))
 			{

@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.Platform
                     history = BuildHistory(service, input.SelectedFolderId);
                     return new FolderListResult<bool, IEnumerable<Pair<string, string>>, List<string>>(
                         FeatureFlags.Get(79272) != 0,
-                        folders.Select(f => new Pair<string, string>(DeltaAnchor.Invoke(f), FolderNameReaderAlt.Invoke(f))),
+                        folders.Select(f => new Pair<string, string>(ShareFileEntryIdReader.Invoke(f), FolderNameReaderAlt.Invoke(f))),
                         history
                     );
                 }
