@@ -86,12 +86,12 @@ namespace App
 				// Each pass reads at most chunkSize bytes, so every part but the last is full
 				// size; the loop ends once the position reaches the stream length, and an empty
 				// file adds no parts.
-				while (Acorn.Invoke(stream) < Sentinel37.Invoke(stream))
+				while (StreamPositionReader.Invoke(stream) < Sentinel37.Invoke(stream))
 				{
 					// The cast to int holds because the length is capped at chunkSize; with a
 					// chunk size of 5,000,000 and 12,000,000 bytes left, this part is 5,000,000
 					// bytes and the last one is 2,000,000.
-					int length = (int)StaticInstanceHolder133.Call(chunkSize, Sentinel37.Invoke(stream) - Acorn.Invoke(stream));
+					int length = (int)StaticInstanceHolder133.Call(chunkSize, Sentinel37.Invoke(stream) - StreamPositionReader.Invoke(stream));
 					byte[] buffer = ByteArrayFactory.CreateByteArray(length);
 					// The buffer is sized to the bytes still left, so the whole part is hashed; a
 					// short read would leave zeros at the end and give wrong checksums.

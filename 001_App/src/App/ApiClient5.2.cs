@@ -337,7 +337,7 @@ namespace App
             App.FileVersion2 version = new App.FileVersion2();
             // The version entry reads a different attachment value than the record id, and it uses
             // the dates in the opposite order to the file, as in the submittal path.
-            App.SingletonHolder40.Invoke(version, App.OnyxAnchor.Invoke(attachment));
+            App.SingletonHolder40.Invoke(version, App.ProcoreAttachmentIdReader.Invoke(attachment));
             App.VersionDateSetter.Invoke(
                 version,
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment))

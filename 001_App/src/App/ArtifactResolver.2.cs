@@ -165,10 +165,10 @@ namespace App
                                                 Attachment2 attachment = System.Linq.Enumerable.FirstOrDefault(attachments, match.Matches);
                                                 if (attachment != null)
                                                 {
-                                                    if (OnyxAnchor.Invoke(attachment) > FeatureFlags.Get(18784))
+                                                    if (ProcoreAttachmentIdReader.Invoke(attachment) > FeatureFlags.Get(18784))
                                                     {
                                                         Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo fileInfo = CursorTracker.Invoke(ref match.Entry);
-                                                        long attachmentId = OnyxAnchor.Invoke(attachment);
+                                                        long attachmentId = ProcoreAttachmentIdReader.Invoke(attachment);
                                                         Talnelia._360Sync.WindowsSync.FileSync.AssignId(fileInfo, ExpiryWrapper.Invoke(ref attachmentId));
                                                         // continue skips the not-found log for files that
                                                         // were linked.

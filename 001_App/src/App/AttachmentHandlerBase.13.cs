@@ -73,7 +73,7 @@ namespace App
                                 }
                             }
                         }
-                        optionValue = option != null ? KelpSlot.Call(option) : DefaultPath.Value;
+                        optionValue = option != null ? AttributeOptionValueReader.Call(option) : DefaultPath.Value;
                         // The contact's own field is used as the display name when present,
                         // falling back to the response name.
                         string name = !InstanceHolder0527.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact));

@@ -407,10 +407,10 @@ namespace App {
             }
 
             internal bool MatchesNamePattern(CachedItem item) {
-                // Pattern and the item's VervainSlot text are tried in both argument orders, so
+                // Pattern and the item's CachedItemIdReader text are tried in both argument orders, so
                 // either containing or being found in the other can match.
-                if (!PrefixCheck.Invoke(Pattern, VervainSlot.Invoke(item), (System.StringComparison)FeatureFlags.Get(78584))) {
-                    return PrefixCheck.Invoke(VervainSlot.Invoke(item), Pattern, (System.StringComparison)FeatureFlags.Get(78588));
+                if (!PrefixCheck.Invoke(Pattern, CachedItemIdReader.Invoke(item), (System.StringComparison)FeatureFlags.Get(78584))) {
+                    return PrefixCheck.Invoke(CachedItemIdReader.Invoke(item), Pattern, (System.StringComparison)FeatureFlags.Get(78588));
                 }
                 return FeatureFlags.Get(78592) != 0;
             }

@@ -14,7 +14,7 @@ namespace App
         /// </summary>
         private async Task<FileVersion> FetchDocumentAsync(string Title, string Note, string Url)
         {
-            var pendingPath = QuillHolder.Call(context)?.ResolvedId;
+            var pendingPath = CurrentPortfolioReader.Call(context)?.ResolvedId;
             var pendingName = SlotHolder021.Call(ContextReader.Call(context));
             
             // Both the resolved path and the name are required; an empty or null value for either

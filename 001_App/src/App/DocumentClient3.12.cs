@@ -104,7 +104,7 @@ namespace App
 		{
 			internal bool MatchesAttachment(CachedItem item)
 			{
-				return FlagChecker.Call(VervainSlot.Invoke(item),
+				return FlagChecker.Call(CachedItemIdReader.Invoke(item),
 				ResponseIdReader.Invoke(this.AttachmentId));
 			}
 

@@ -875,11 +875,11 @@ namespace App
             using (var stream = FileOperations.Open(LocalPathReader.Get(file), (FileMode)FeatureFlags.Get(64436), (FileAccess)FeatureFlags.Get(64440)))
             {
                 long chunkSize = FeatureFlags.Get(64444);
-                while (Acorn.GetPosition(stream) < Sentinel37.GetLength(stream))
+                while (StreamPositionReader.GetPosition(stream) < Sentinel37.GetLength(stream))
                 {
                     // The cast to int holds only while the chunk size fits in int, because the
                     // last chunk is the smaller remainder.
-                    int length = (int)StaticInstanceHolder133.Min(chunkSize, Sentinel37.GetLength(stream) - Acorn.GetPosition(stream)); // Limit buffer length to remaining length
+                    int length = (int)StaticInstanceHolder133.Min(chunkSize, Sentinel37.GetLength(stream) - StreamPositionReader.GetPosition(stream)); // Limit buffer length to remaining length
                     byte[] buffer = ByteArrayFactory.CreateByteArray(length);
                     // A single Read call is assumed to fill the buffer. The stream position moves
                     // forward by what was read, and that position ends the loop.

@@ -228,7 +228,7 @@ namespace App
             else
             {
                 ChunkedUploader conn = Connection.Portfolios;
-                ProjectInfo2 portfolio = QuillHolder.GetCurrentPortfolio(Connection);
+                ProjectInfo2 portfolio = CurrentPortfolioReader.GetCurrentPortfolio(Connection);
                 // With no current portfolio or project, the ids passed on are null rather than the
                 // lookup failing here.
                 string portfolioId = portfolio != null ? InstanceHolder1122.GetId(portfolio) : null;
@@ -587,7 +587,7 @@ namespace App
                     // CopyItemToFolder.
                     var fileInfo             = ExplicitCaster1.CastToType1(FileIdReader.GetSource(entry));
                     ChunkedUploader conn             = Connection.Portfolios;
-                    ProjectInfo2 portfolio = QuillHolder.GetCurrentPortfolio(Connection);
+                    ProjectInfo2 portfolio = CurrentPortfolioReader.GetCurrentPortfolio(Connection);
                     string portfolioId = portfolio != null ? InstanceHolder1122.GetId(portfolio) : null;
                     ConnectionSummary project = ProjectAccessor.GetCurrentProject(Connection);
                     string projectId = project != null ? SlotHolder021.GetId(project) : null;

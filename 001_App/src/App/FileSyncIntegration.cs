@@ -94,7 +94,7 @@ namespace App
 		{
 			// Only touches the folder when the context passes both checks; otherwise the call does
 			// nothing.
-			if (Marker69.Invoke(PearlMarker.Invoke(context)))
+			if (Marker69.Invoke(SyncConfigurationReader.Invoke(context)))
 			{
 				SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folder).InvalidNameCharacters);
 			}
@@ -282,7 +282,7 @@ namespace App
 			SingletonHolder1307.Invoke(fileEntry,
 				DecodeName(OptionSet106.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
-			fileEntry.SourceFileId = OrchidAnchor.Invoke(item);
+			fileEntry.SourceFileId = SharedFileEntryIdReader.Invoke(item);
 			SharedHolder016.Invoke(fileEntry, SingletonHolder0254.Invoke(item));
 			SingletonHolder13412.Invoke(fileEntry, item);
 			FileSizeSetter.Invoke(fileEntry,

@@ -134,7 +134,7 @@ namespace App
             index += ConstantTable.Get(71104);
             FlagWriter.Invoke(column, ConstantTable.Get(71108) != 0);
             DropDownValidationWriter.Invoke(column, ConstantTable.Get(71112) != 0);
-            SourceWriter.Invoke(column, MantleHolder.Invoke(importData));
+            SourceWriter.Invoke(column, ProjectUsersReader.Invoke(importData));
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270890), column);
 
             column = new FormColumn();
@@ -189,7 +189,7 @@ namespace App
                 DictionaryWriter2.Invoke(allowedViews, ItemKeyReader.Invoke(field), SentinelMarker083.Invoke(field));
                 // List-type fields get their choices attached as a name-to-text map; the others
                 // get a plain column.
-                if (FlagChecker.Call(Heron.Invoke(field), StringTable.Get(156764)))
+                if (FlagChecker.Call(FieldDataTypeReader.Invoke(field), StringTable.Get(156764)))
                 {
                     // Key is read after any rename above, so it matches the unique name.
                     var key = ItemKeyReader.Invoke(field);

@@ -255,7 +255,7 @@ namespace App
 
             internal string GetEntryName(FieldOption item) => SingletonHolder0975.Invoke(item);
 
-            internal string GetEntryText(FieldOption item) => VectorPath.Invoke(item);
+            internal string GetEntryText(FieldOption item) => FieldOptionValueReader.Invoke(item);
 
             /// <summary>
             /// Items without an id cannot be grouped or looked up, so they are left out.

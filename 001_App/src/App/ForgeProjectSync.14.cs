@@ -65,7 +65,7 @@ namespace App
 
             internal bool MatchesText(FieldOption option)
             {
-                return FlagChecker.AreEqual(VectorPath.Get(option), Text);
+                return FlagChecker.AreEqual(FieldOptionValueReader.Get(option), Text);
             }
 
             internal bool MatchesSelector(CustomAttributeMapping mapping)

@@ -103,13 +103,13 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					Dictionary<string, FieldOption2> obj14 = obj;
 					string id13 = StringTable2.Get(93572);
 					FieldOption2 value13 = new FieldOption2();
-					InstanceHolder1099.Invoke(value13, GetStringOrEmpty(SingletonHolder0964.Invoke(item), MantleHolder.Invoke(importData)));
+					InstanceHolder1099.Invoke(value13, GetStringOrEmpty(SingletonHolder0964.Invoke(item), ProjectUsersReader.Invoke(importData)));
 					InstanceHolder72.Invoke(obj14, id13, value13);
 				}
 				Dictionary<string, FieldOption2> obj15 = obj;
 				string id14 = StringTable2.Get(270890);
 				FieldOption2 value14 = new FieldOption2();
-				InstanceHolder1099.Invoke(value14, GetStringOrEmpty(TreeView2.Invoke(item), MantleHolder.Invoke(importData)));
+				InstanceHolder1099.Invoke(value14, GetStringOrEmpty(TreeView2.Invoke(item), ProjectUsersReader.Invoke(importData)));
 				InstanceHolder72.Invoke(obj15, id14, value14);
 				Dictionary<string, FieldOption2> obj16 = obj;
 				string id15 = StringTable2.Get(93830);
@@ -119,7 +119,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj17 = obj;
 				string id16 = StringTable2.Get(270911);
 				FieldOption2 value16 = new FieldOption2();
-				InstanceHolder1099.Invoke(value16, GetStringOrEmpty(InstanceHolder06.Invoke(item), MantleHolder.Invoke(importData)));
+				InstanceHolder1099.Invoke(value16, GetStringOrEmpty(InstanceHolder06.Invoke(item), ProjectUsersReader.Invoke(importData)));
 				InstanceHolder72.Invoke(obj17, id16, value16);
 				Dictionary<string, FieldOption2> obj18 = obj;
 				string id17 = StringTable2.Get(93849);
@@ -129,7 +129,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj19 = obj;
 				string id18 = StringTable2.Get(270930);
 				FieldOption2 value18 = new FieldOption2();
-				InstanceHolder1099.Invoke(value18, GetStringOrEmpty(FieldReader06.Invoke(item), MantleHolder.Invoke(importData)));
+				InstanceHolder1099.Invoke(value18, GetStringOrEmpty(FieldReader06.Invoke(item), ProjectUsersReader.Invoke(importData)));
 				InstanceHolder72.Invoke(obj19, id18, value18);
 				// The counter i is declared per issue, so suffix numbering restarts for every row.
 				// The dictionary is also rebuilt per issue, so duplicate detection only spans one
@@ -162,7 +162,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 						// stores an option reference. That reference is resolved against the
 						// definition's option list to get the displayed value. A reference that
 						// matches no option gives DefaultPath.Empty.
-						if (FlagChecker.Call(Heron.Invoke(row.Owner), StringTable2.Get(156764)))
+						if (FlagChecker.Call(FieldDataTypeReader.Invoke(row.Owner), StringTable2.Get(156764)))
 						{
 							FieldOption option = SequenceSource.Invoke(SequenceWrapper.Invoke(CustomFieldMetadataReader.Invoke(row.Owner))).FirstOrDefault<FieldOption>(row.MatchesFilterValue);
 							string optionValue;
@@ -172,7 +172,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							}
 							else
 							{
-								optionValue = VectorPath.Call(option);
+								optionValue = FieldOptionValueReader.Call(option);
 							}
 							string selected = optionValue;
 							Dictionary<string, FieldOption2> obj20 = obj;

@@ -261,7 +261,7 @@ namespace App
 			// the code exchange must send the same value.
 			CallbackUrl = GetRedirectUrl();
 			string baseUrl = StringTable.Get(251753);
-			StringBuilder stringBuilder = SharedHolder009.Append(SharedHolder009.Append(SharedHolder009.Begin(RuntimeInfo.Invoke(), StringTable.Get(135011)), SingletonHolder0849.Invoke(StringTable.Get(135048), SorrelSlot.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))))), SingletonHolder0849.Invoke(StringTable.Get(135071), ValueEncoder.Invoke(CallbackUrl)));
+			StringBuilder stringBuilder = SharedHolder009.Append(SharedHolder009.Append(SharedHolder009.Begin(RuntimeInfo.Invoke(), StringTable.Get(135011)), SingletonHolder0849.Invoke(StringTable.Get(135048), ClientIdReader.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))))), SingletonHolder0849.Invoke(StringTable.Get(135071), ValueEncoder.Invoke(CallbackUrl)));
 			string scopeKey = StringTable.Get(222325);
 			string separator = ValueEncoder.Invoke(StringTable.Get(23353));
 			string[] scopes = new string[ConstantTable.Get(72112)];
@@ -310,7 +310,7 @@ namespace App
 
 		private string GetRedirectUrl()
 		{
-			return ApiClient4.BuildRedirectUrl(SorrelSlot.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))));
+			return ApiClient4.BuildRedirectUrl(ClientIdReader.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))));
 		}
 
 		/// <summary>
@@ -321,7 +321,7 @@ namespace App
 		{
 			Guid guid = Guid.NewGuid();
 			string key = guid.ToString();
-			TokenResponse3 response = RequestToken(ApiClient4.Transform(SorrelSlot.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))), key, ConstantTable.Get(72136) != 0, ConstantTable.Get(72140) != 0), ApiClient4.Transform(refreshToken, key, ConstantTable.Get(72144) != 0, ConstantTable.Get(72148) != 0), ApiClient4.Transform(code, key, ConstantTable.Get(72152) != 0, ConstantTable.Get(72156) != 0), ApiClient4.Transform(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this)).BuildScopeString(), key, ConstantTable.Get(72160) != 0, ConstantTable.Get(72164) != 0), key);
+			TokenResponse3 response = RequestToken(ApiClient4.Transform(ClientIdReader.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))), key, ConstantTable.Get(72136) != 0, ConstantTable.Get(72140) != 0), ApiClient4.Transform(refreshToken, key, ConstantTable.Get(72144) != 0, ConstantTable.Get(72148) != 0), ApiClient4.Transform(code, key, ConstantTable.Get(72152) != 0, ConstantTable.Get(72156) != 0), ApiClient4.Transform(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this)).BuildScopeString(), key, ConstantTable.Get(72160) != 0, ConstantTable.Get(72164) != 0), key);
 			ResponseFieldSetter.Invoke(response, ApiClient4.Transform(SingletonHolder50.Invoke(response), key, ConstantTable.Get(72168) != 0, ConstantTable.Get(72172) != 0));
 			TokenReplyRefreshTokenSetter.Invoke(response, ApiClient4.Transform(Sentinel042.Invoke(response), key, ConstantTable.Get(72176) != 0, ConstantTable.Get(72180) != 0));
 			return CreateResponse(response);

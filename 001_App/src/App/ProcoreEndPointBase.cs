@@ -153,7 +153,7 @@ namespace App
 
                         // The field ID is parsed from the entry's key after skipping a prefix as
                         // long as FilterLookups.DefaultLabel; if parsing fails, fieldId stays 0.
-                        LookupValue.Call(ConfigReader.Invoke(HeathHolder.Call(ref entry), StringLengthReader.Invoke(FilterLookups.DefaultLabel)), ref fieldId);
+                        LookupValue.Call(ConfigReader.Invoke(JsonPropertyKeyReader.Call(ref entry), StringLengthReader.Invoke(FilterLookups.DefaultLabel)), ref fieldId);
                         // A field ID with no match in the definitions loaded on connect yields a
                         // blank CustomField, so the entry is still added rather than skipped.
                         CustomField field = cachedItems.FirstOrDefault(cached => Probe023.Invoke(cached) == fieldId) ?? new CustomField();

@@ -13,7 +13,7 @@ namespace App
     }
 
     /// <summary>Current position of a stream.</summary>
-    internal sealed class Acorn
+    internal sealed class StreamPositionReader
     {
         internal static long Invoke(Stream stream) => stream.Position;
         internal static long GetPosition(Stream stream) => stream.Position;

@@ -142,13 +142,13 @@ namespace App
     }
 
     /// <summary>Key of a JSON property entry.</summary>
-    internal sealed class HeathHolder
+    internal sealed class JsonPropertyKeyReader
     {
         internal static string Call(ref KeyValuePair<string, JToken> entry) => entry.Key;
     }
 
     /// <summary>Data type of a custom field definition.</summary>
-    internal sealed class Heron
+    internal sealed class FieldDataTypeReader
     {
         internal static string Invoke(FieldDefinition field) => field.DataType;
     }
@@ -402,7 +402,7 @@ namespace App
     }
 
     /// <summary>Procore folder type of a Procore configuration.</summary>
-    internal sealed class JavelinHolder
+    internal sealed class ProcoreFolderTypeReader
     {
         internal static FolderBrowserForm.ProcoreFolderType Invoke(Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) => config.ProcoreFolderType;
     }
@@ -414,7 +414,7 @@ namespace App
     }
 
     /// <summary>Value of an attribute option.</summary>
-    internal sealed class KelpSlot
+    internal sealed class AttributeOptionValueReader
     {
         internal static string Call(AttributeOption option) => option.Value;
     }
@@ -494,7 +494,7 @@ namespace App
     }
 
     /// <summary>Project users of issue import data.</summary>
-    internal sealed class MantleHolder
+    internal sealed class ProjectUsersReader
     {
         internal static Dictionary<string, string> Invoke(ForgeImportData data) => data.ProjectUsers;
     }
@@ -611,7 +611,7 @@ namespace App
     }
 
     /// <summary>Id of an attachment.</summary>
-    internal sealed class OnyxAnchor
+    internal sealed class ProcoreAttachmentIdReader
     {
         internal static long Invoke(Attachment2 attachment) => attachment.id;
     }
@@ -635,7 +635,7 @@ namespace App
     }
 
     /// <summary>Id of a shared file entry.</summary>
-    internal sealed class OrchidAnchor
+    internal sealed class SharedFileEntryIdReader
     {
         internal static string Invoke(FileEntry entry) => entry.Id;
     }
@@ -725,7 +725,7 @@ namespace App
     }
 
     /// <summary>File sync configuration of a sync context.</summary>
-    internal sealed class PearlMarker
+    internal sealed class SyncConfigurationReader
     {
         internal static ConfigFileSync Invoke(SyncContext context) => context.Configuration;
 

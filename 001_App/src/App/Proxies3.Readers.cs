@@ -247,7 +247,7 @@ namespace App
     }
 
     /// <summary>Current portfolio of a project client.</summary>
-    internal sealed class QuillHolder
+    internal sealed class CurrentPortfolioReader
     {
         internal static ProjectInfo2 Invoke(ProjectSightClient client) => client.CurrentPortfolio;
 
@@ -664,7 +664,7 @@ namespace App
     }
 
     /// <summary>Client id of session credentials.</summary>
-    internal sealed class SorrelSlot
+    internal sealed class ClientIdReader
     {
         internal static string Invoke(ForgeCredentials2 credentials) => credentials.ClientId;
     }
@@ -1012,7 +1012,7 @@ namespace App
     }
 
     /// <summary>Value of a field option.</summary>
-    internal sealed class VectorPath
+    internal sealed class FieldOptionValueReader
     {
         internal static string Get(FieldOption option) => option.Value;
 
@@ -1094,7 +1094,7 @@ namespace App
     }
 
     /// <summary>Id of a cached item.</summary>
-    internal sealed class VervainSlot
+    internal sealed class CachedItemIdReader
     {
         internal static string Invoke(CachedItem item) => item.Id;
 
@@ -1102,7 +1102,7 @@ namespace App
     }
 
     /// <summary>Id of a vault folder.</summary>
-    internal sealed class VioletSlot
+    internal sealed class VaultFolderIdReader
     {
         internal static long Invoke(VaultFolderDto folder) => folder.Id;
     }

@@ -160,7 +160,7 @@ namespace App
         /// </summary>
         public void SyncFiles(SyncContext context, Talnelia._360Sync.WindowsSync.FileSync.FolderInfo folder, Talnelia._360Sync.WindowsSync.FileSync.SyncOptions options, bool force)
         {
-            Talnelia._360Sync.WindowsSync.ConfigFileSync config = context != null ? PearlMarker.Resolve(context) : NullConfigHolder.Value;
+            Talnelia._360Sync.WindowsSync.ConfigFileSync config = context != null ? SyncConfigurationReader.Resolve(context) : NullConfigHolder.Value;
             if (config == null) { return; }
             var checkNames = Marker69.Invoke(config);
             // Invalid-name handling runs only when the config asks for it, and it uses the invalid

@@ -155,7 +155,7 @@ namespace App
             Probe024.Call(this, Probe079.Invoke(Config2));
             // The company is chosen before the project is set, because the project is looked up
             // through the client's current company.
-            ResolveFolder(apiClient, JavelinHolder.Invoke(newConf), procoreCompanyId, companyId, parentName);
+            ResolveFolder(apiClient, ProcoreFolderTypeReader.Invoke(newConf), procoreCompanyId, companyId, parentName);
             SetCurrentFolder(apiClient, procoreCompanyId);
 
             InfoLog.Invoke(LoggerAccessor.Call(this), StringTable2.Get(69929), StringTable2.Get(6810), IntegrationName, ValueHolder007.Invoke(SentinelMarker003.Invoke(apiClient)));
@@ -231,21 +231,21 @@ namespace App
         /// </summary>
         public void SyncFiles(SyncContext context, FileSync.FolderInfo folderInfo, SyncOptions settings, bool force)
         {
-            if (PearlMarker.Invoke(context) != null)
+            if (SyncConfigurationReader.Invoke(context) != null)
             {
-                if (Marker69.Invoke(PearlMarker.Invoke(context)))
+                if (Marker69.Invoke(SyncConfigurationReader.Invoke(context)))
                 {
                     SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
                 }
             }
-            if (PearlMarker.Invoke(context) != null)
+            if (SyncConfigurationReader.Invoke(context) != null)
             {
-                if (InstanceHolder573.Invoke(PearlMarker.Invoke(context)))
+                if (InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(context)))
                 {
                     RfiSyncService rfiService = C1a0dCaster.TryCastToC1a0d(_ProcoreApiWrapper);
                     if (rfiService != null)
                     {
-                        Marker25.Invoke(rfiService, InstanceHolder573.Invoke(PearlMarker.Invoke(context)));
+                        Marker25.Invoke(rfiService, InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(context)));
                     }
                 }
             }

@@ -192,7 +192,7 @@ namespace Talnelia._360Sync.Platform
         {
             FolderNode2 node = new FolderNode2();
             // The numeric id is handed to the frontend as a string inside the node.
-            long id = VioletSlot.Invoke(folder);
+            long id = VaultFolderIdReader.Invoke(folder);
             node.Id = ExpiryWrapper.Create(ref id);
             node.Text = SingletonHolder0676.Invoke(folder);
             node.FullPath = SingletonHolder88.Invoke(folder);

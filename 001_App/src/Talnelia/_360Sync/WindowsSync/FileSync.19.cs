@@ -102,7 +102,7 @@ namespace Talnelia._360Sync.WindowsSync
                         {
                             FileEntry4 fileInfo2 = new FileEntry4();
                             SingletonHolder1307.SetPath(fileInfo2, CachedItemPathReader.GetPath(descendant));
-                            SharedHolder016.SetHash(fileInfo2, VervainSlot.GetHash(descendant));
+                            SharedHolder016.SetHash(fileInfo2, CachedItemIdReader.GetHash(descendant));
                             DateTime? lastModified2 = ValueHolder126.GetModified(descendant);
                             fileInfo2.LastModified = SyncFlag98.HasValue(ref lastModified2) ? DateValue.GetValue(ref lastModified2) : Sentinel41.GetCreated(descendant);
                             SingletonHolder13412.SetItem(fileInfo2, descendant);
@@ -178,7 +178,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             // Only when the device mode is enabled are content and properties decided by whether
             // either side holds a cached item.
-            if (InstanceHolder573.IsEnabled(PearlMarker.GetMode(this.device)))
+            if (InstanceHolder573.IsEnabled(SyncConfigurationReader.GetMode(this.device)))
             {
                 if (srcFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(srcFile)) != null || destFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(destFile)) != null)
                 {

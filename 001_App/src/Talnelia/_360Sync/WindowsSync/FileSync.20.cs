@@ -123,7 +123,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         bool IsSyncSupported()
         {
-            if (InstanceHolder573.Invoke(PearlMarker.Invoke(device)))
+            if (InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(device)))
             {
                 if (FlagChecker.Run(Sentinel52.Invoke(Context).IntegrationName,
                     RequirementConverter.Run((IntegrationExtensions.Requirements)FeatureFlags.GetValue(8192))))

@@ -115,9 +115,9 @@ namespace Talnelia._360Sync.WindowsSync
         internal bool IsPathWithinLimit(string path)
         {
             // A device with a volume result overrides the path comparison completely.
-            if (PearlMarker.Invoke(device) != null)
+            if (SyncConfigurationReader.Invoke(device) != null)
             {
-                if (Marker69.Invoke(PearlMarker.Invoke(device)))
+                if (Marker69.Invoke(SyncConfigurationReader.Invoke(device)))
                     return FeatureFlags.GetValue(8868) != 0;
             }
 
@@ -132,8 +132,8 @@ namespace Talnelia._360Sync.WindowsSync
 
         internal bool HasVolume()
         {
-            if (PearlMarker.Invoke(device) != null)
-                return Marker69.Invoke(PearlMarker.Invoke(device));
+            if (SyncConfigurationReader.Invoke(device) != null)
+                return Marker69.Invoke(SyncConfigurationReader.Invoke(device));
 
             return FeatureFlags.GetValue(8884) != 0;
         }
