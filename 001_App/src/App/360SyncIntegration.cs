@@ -130,7 +130,7 @@ namespace App
 					// The project's company id is passed by reference to build the connection, so
 					// the connection is tied to the account's company.
 					long newId = ProjectCompanyIdGetter.Read(project);
-					return Scupper.Invoke(
+					return IntegrationConnectionFactory.Invoke(
 						procoreConnectionModule,
 						ExpiryWrapper.Invoke(ref newId), FilterFactory.Read(this.settings), ""
 					);
@@ -312,7 +312,7 @@ namespace App
 					// The same settings value is applied to both kinds of connection before they
 					// are wrapped, keeping the two paths consistent.
 					InstanceHolder0124.Read(consolidated, SelfHolder077.Read(settings));
-					toReturn = Scupper.Invoke(
+					toReturn = IntegrationConnectionFactory.Invoke(
 						consolidated, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
 				}
 			}
@@ -325,7 +325,7 @@ namespace App
 					ValueHolder31.Read(settings),
 					FeatureFlags.Get(22868) != 0, Talnelia._360Sync.Platform.Program.AppLogger);
 				InstanceHolder0124.Read(connection, SelfHolder077.Read(settings));
-				toReturn = Scupper.Invoke(
+				toReturn = IntegrationConnectionFactory.Invoke(
 					connection, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
 			}
 			return toReturn;

@@ -208,7 +208,7 @@ namespace App
 
                 // Links is assigned before the parallel loop because AddIfAllowed adds to it; if
                 // the response is empty, this collection is returned unchanged.
-                collector.Links = GreenVessel.Get();
+                collector.Links = AppGroupBagFactory.Get();
 
                 // Eksekver Parallel.ForEach for at læse data konkurrent
                 Parallel.ForEach(response, new Action<AppGroup>(collector.AddIfAllowed));

@@ -54,7 +54,7 @@ namespace App
             // here.
             if (dataSourceConnection.Connect())
             {
-                result = Scupper.Call(dataSourceConnection,
+                result = IntegrationConnectionFactory.Call(dataSourceConnection,
                     OptionSet14.Invoke(OperationHolder35.Invoke(dataSourceConnection)),
                     SettingsAccessor.Invoke(connectionSettings),
                     ""
@@ -200,7 +200,7 @@ namespace App
                     StringTable2.Get(
                         102040));
 
-                return Scupper.Call(
+                return IntegrationConnectionFactory.Call(
                     provider,
                     SharedHolder058.Invoke(connectionSettings),
                     SingletonHolder0889.Invoke(connectionSettings),
@@ -297,7 +297,7 @@ namespace App
             );
             // Connect runs before the connection is wrapped, so its result is not checked here.
             af.Connect(ShareFileSubdomainReader.Invoke(connectionSettings));
-            return Scupper.Call(
+            return IntegrationConnectionFactory.Call(
                 af,
                 InstanceHolder0176.Call(this),
                 SettingsKeyBuilder.Invoke(connectionSettings),

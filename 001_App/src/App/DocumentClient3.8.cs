@@ -97,7 +97,7 @@ namespace App
                 ListAdder.Invoke(list3, submittal);
                 CollectionAppender.Invoke(list3, list.Concat(list2));
                 ProjectFolder folder = new ProjectFolder();
-                BasilHolder.Invoke(folder, SyncFlag93.Invoke(submittal));
+                ProjectFolderIdSetter.Invoke(folder, SyncFlag93.Invoke(submittal));
                 string title;
                 // The folder title uses the trimmed date alone when the prefix test is true, and
                 // prefix, separator and trimmed date otherwise.
@@ -129,7 +129,7 @@ namespace App
             AppendFolderGroup(list4, list, StringTable.Get(259709), (SubmittalFolderType)ConstantTable.Get(68988));
             AppendFolderGroup(list4, list2, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
             ProjectFolder result = new ProjectFolder();
-            BasilHolder.Invoke(result, SyncFlag93.Invoke(submittal));
+            ProjectFolderIdSetter.Invoke(result, SyncFlag93.Invoke(submittal));
             OptionSet81.Invoke(result, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
             ChildFoldersSetter.Invoke(result, list4);
             List<object> rootEntries = SlotHolder070.Call();
@@ -149,7 +149,7 @@ namespace App
                 OptionSet81.Invoke(folder, title);
                 // The group folder takes its identifier from the first item, so the count check
                 // must run first. First() throws when the list is empty.
-                BasilHolder.Invoke(folder, InstanceHolder0309.Invoke(items.First<SubmittalItem>()));
+                ProjectFolderIdSetter.Invoke(folder, InstanceHolder0309.Invoke(items.First<SubmittalItem>()));
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
                 InstanceHolder12411.Invoke(folder, list);
                 InstanceHolder0084.Invoke(folder, folderType);

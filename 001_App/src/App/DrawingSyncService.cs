@@ -229,7 +229,7 @@ namespace App
                     num = InstanceHolder0229.Invoke(drawingSet);
                     if (CallSites.ToStringSite == null)
                     {
-                        CallSites.ToStringSite = CallSiteFactory.Call(CanyonHolder.Call((CSharpBinderFlags)FeatureFlags.Get(18032), TypeResolver2.Call(StringTypeHandle.GetTypeHandle()), TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle())));
+                        CallSites.ToStringSite = CallSiteFactory.Call(ConvertBinderFactory.Call((CSharpBinderFlags)FeatureFlags.Get(18032), TypeResolver2.Call(StringTypeHandle.GetTypeHandle()), TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle())));
                     }
                     // The revision comes from the last version after ordering the project file's
                     // versions by the cached sort key, converted to a string through a dynamic
@@ -302,7 +302,7 @@ namespace App
             }
             if (CallSites.FormatSite == null)
             {
-                CallSites.FormatSite = CallSiteFactory.Call(CanyonHolder.Call((CSharpBinderFlags)FeatureFlags.Get(18040), TypeResolver2.Call(StringTypeHandle.GetTypeHandle()), TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle())));
+                CallSites.FormatSite = CallSiteFactory.Call(ConvertBinderFactory.Call((CSharpBinderFlags)FeatureFlags.Get(18040), TypeResolver2.Call(StringTypeHandle.GetTypeHandle()), TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle())));
             }
             Func<CallSite, object, string> target = CallSites.FormatSite.Target;
             CallSite<Func<CallSite, object, string>> formatSite = CallSites.FormatSite;
@@ -404,7 +404,7 @@ namespace App
             UploadUuidSetter.Invoke(drawingUpload, fileId);
             // Uploads are grouped by the pair of set id and folder id, so each pair is posted as
             // one batch in FlushUploads.
-            AspenSlot.Call(ref key, num, folderId);
+            PairKeySetter.Call(ref key, num, folderId);
             // The list for a key is created on first use and appended to afterwards; the
             // dictionary never holds an empty list.
             if (SharedHolder30.Invoke(UploadsAccessor.Call(this), key))
@@ -413,7 +413,7 @@ namespace App
             }
             else
             {
-                List<DrawingUpload> uploads = PetuniaSlot.Call();
+                List<DrawingUpload> uploads = DrawingUploadListFactory.Call();
                 ListAppender.Invoke(uploads, drawingUpload);
                 InstanceHolder1066.Invoke(UploadsAccessor.Call(this), key, uploads);
             }

@@ -473,7 +473,7 @@ namespace App
                     // version.
                     if (SizeReader.Get(existing) == 0L)
                     {
-                        FileInfo info = OrchidDune.GetInfo(LocalPathReader.Get(file));
+                        FileInfo info = LongPathFileInfoFactory.GetInfo(LocalPathReader.Get(file));
                         if (SingletonHolder1186.Exists(info))
                         {
                             if (SingletonHolder0186.Length(info) == 0L)
@@ -541,7 +541,7 @@ namespace App
                 InstanceHolder1157.Set(file, description);
                 ValueHolder061.Set(file, includeDetails);
                 InstanceHolder08511.Set(file, restricted);
-                BirchSlot.Set(file, localPath);
+                FolderPathSetter.Set(file, localPath);
 
                 var folder = FetchChildRecords(scopeId, folderId, FeatureFlags.Get(64372) != 0, FeatureFlags.Get(64376) != 0);
 
@@ -585,7 +585,7 @@ namespace App
                 InstanceHolder1157.Set(file, description);
                 ValueHolder061.Set(file, includeDetails);
                 InstanceHolder08511.Set(file, restricted);
-                BirchSlot.Set(file, localPath);
+                FolderPathSetter.Set(file, localPath);
 
                 var folder = FetchRecord(folderId, FeatureFlags.Get(64384) != 0, FeatureFlags.Get(64388) != 0);
 

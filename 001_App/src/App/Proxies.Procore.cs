@@ -88,7 +88,7 @@ namespace App
     }
 
     /// <summary>A new collection filled from several threads.</summary>
-    internal sealed class GreenVessel
+    internal sealed class AppGroupBagFactory
     {
         internal static ConcurrentBag<AppGroup> Get() => new ConcurrentBag<AppGroup>();
     }

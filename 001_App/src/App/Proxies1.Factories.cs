@@ -79,7 +79,7 @@ namespace App
     }
 
     /// <summary>Binder of a dynamic conversion.</summary>
-    internal sealed class CanyonHolder
+    internal sealed class ConvertBinderFactory
     {
         internal static CallSiteBinder Call(CSharpBinderFlags flags, Type type, Type context) => Binder.Convert(flags, type, context);
         internal static CallSiteBinder Invoke(CSharpBinderFlags flags, Type type, Type context) => Binder.Convert(flags, type, context);
@@ -152,7 +152,7 @@ namespace App
     }
 
     /// <summary>New selector cache of ApiClient2.</summary>
-    internal sealed class EyotHolder
+    internal sealed class ApiClientDelegateCacheFactory
     {
         internal static ApiClient2.DelegateCache Call() => new ApiClient2.DelegateCache();
     }

@@ -60,7 +60,7 @@ namespace App
     }
 
     /// <summary>Sets a pair key from its two parts.</summary>
-    internal sealed class AspenSlot
+    internal sealed class PairKeySetter
     {
         internal static void Call(ref (long, long) key, long first, long second) => key = (first, second);
     }

@@ -57,7 +57,7 @@ namespace App
     }
 
     /// <summary>Sets the id of a folder.</summary>
-    internal sealed class BasilHolder
+    internal sealed class ProjectFolderIdSetter
     {
         internal static void Invoke(ProjectFolder folder, string id) => folder.Id = id;
     }
@@ -75,7 +75,7 @@ namespace App
     }
 
     /// <summary>Sets the local path of a folder record.</summary>
-    internal sealed class BirchSlot
+    internal sealed class FolderPathSetter
     {
         internal static void Set(FolderInfo folder, string path) => folder.path = path;
     }
@@ -93,7 +93,7 @@ namespace App
     }
 
     /// <summary>Sets the type of a command component.</summary>
-    internal sealed class Bollard
+    internal sealed class ComponentTypeSetter
     {
         internal static void Invoke(ComponentInfo component, string type) => component.type = type;
     }
@@ -208,7 +208,7 @@ namespace App
     }
 
     /// <summary>Sets the logger of the connection data.</summary>
-    internal sealed class CoralKeeper
+    internal sealed class ConfigLoggerSetter
     {
         internal static void Invoke(ClientConfig config, WelvaVia.Logging.Logger logger) => config.Logger = logger;
     }
@@ -280,7 +280,7 @@ namespace App
     }
 
     /// <summary>Sets the Procore client of a Procore endpoint.</summary>
-    internal sealed class DeltaInlet
+    internal sealed class ProcoreConnectionSetter
     {
         internal static void Call(ProcoreSyncConnection connection, ApiClient2 client) => connection.Connection = client;
     }

@@ -365,7 +365,7 @@ namespace App
     }
 
     /// <summary>New empty list of drawing uploads.</summary>
-    internal sealed class PetuniaSlot
+    internal sealed class DrawingUploadListFactory
     {
         internal static List<DrawingUpload> Call() => new List<DrawingUpload>();
     }

@@ -92,7 +92,7 @@ namespace App
     }
 
     /// <summary>File information of a path (long-path aware file system).</summary>
-    internal sealed class OrchidDune
+    internal sealed class LongPathFileInfoFactory
     {
         internal static Alphaleonis.Win32.Filesystem.FileInfo GetInfo(string path) => new Alphaleonis.Win32.Filesystem.FileInfo(path);
 

@@ -48,7 +48,7 @@ namespace App
     }
 
     /// <summary>Wraps a connected client as an integration connection.</summary>
-    internal sealed class Scupper
+    internal sealed class IntegrationConnectionFactory
     {
         internal static IntegrationConnection Call(object connection, string userId, string connectionId, string version) => new IntegrationConnection(connection, userId, connectionId, version);
 

@@ -180,7 +180,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var data = new ResourceData();
         var extension = new ExtensionHolder();
         var component = new ComponentInfo();
-        Bollard.Invoke(component, StringTable2.Get(273768));
+        ComponentTypeSetter.Invoke(component, StringTable2.Get(273768));
         ExtensionSetter.Invoke(extension, component);
         InstanceHolder1187.Invoke(data, extension);
         var relationship = new ResourceHolder();
@@ -206,7 +206,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var data = new ResourceData();
         var extension = new ExtensionHolder();
         var component = new ComponentInfo();
-        Bollard.Invoke(component, StringTable2.Get(273861));
+        ComponentTypeSetter.Invoke(component, StringTable2.Get(273861));
         ExtensionSetter.Invoke(extension, component);
         InstanceHolder1187.Invoke(data, extension);
         var relationship = new ResourceHolder();
@@ -228,7 +228,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var data = new ResourceData();
         var extension = new ExtensionHolder();
         var component = new ComponentInfo();
-        Bollard.Invoke(component, StringTable2.Get(273942));
+        ComponentTypeSetter.Invoke(component, StringTable2.Get(273942));
         ExtensionSetter.Invoke(extension, component);
         InstanceHolder1187.Invoke(data, extension);
         var relationship = new ResourceHolder();

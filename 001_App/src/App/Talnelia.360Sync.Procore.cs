@@ -143,7 +143,7 @@ namespace App
                 return FeatureFlags.Get(15696) != 0;
             }
 
-            DeltaInlet.Call(this, apiClient);
+            ProcoreConnectionSetter.Call(this, apiClient);
 
             long procoreCompanyId = InstanceHolder0527.Call(companyId) ? FeatureFlags.Get(15700) : IdParser.Call(companyId);
             ProcoreConfig newConf = Probe128.Call(clientId, procoreCompanyId, clientSecret, chromeEndpoint);
