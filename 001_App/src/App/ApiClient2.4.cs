@@ -89,7 +89,7 @@ namespace App
 			HttpClientTimeoutSetter.Invoke(httpClient, ApiGateway.RequestTimeout);
 			using (httpClient) {
 				ApiGateway.ConfigureClient(ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), httpClient);
-				TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(FreesiaSlot.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));
+				TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(HttpGetSender.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));
 				HttpResponseMessage response = ResponseAccessor.Get(ref responseAwaiter);
 				using (response) {
 					long? contentLength = LengthConverter.Invoke(InstanceHolder0256.Invoke(InstanceHolder10114.Invoke(response)));

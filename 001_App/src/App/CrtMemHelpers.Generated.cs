@@ -121,7 +121,7 @@ namespace App
             TResult[count];
             // Elements are read at pointer plus i times the native size of TSource; with a size of
             // 8, element 3 starts 24 bytes in.
-            int elementSize = HarborEddy.Invoke(
+            int elementSize = TypeSizeReader.Invoke(
             TypeResolver2.Invoke(typeof(TSource)
             .TypeHandle));
             for (int i = FeatureFlags.Get(
@@ -149,7 +149,7 @@ namespace App
             T[count];
             // count is trusted as given; the block at pointer must hold count elements of this
             // size.
-            int elementSize = HarborEddy.Invoke(
+            int elementSize = TypeSizeReader.Invoke(
             TypeResolver2.Invoke(typeof(T)
             .TypeHandle));
             int i;

@@ -554,7 +554,7 @@ namespace App
 
                 // The async results are waited on synchronously here, so this call blocks its
                 // thread until each step finishes.
-                var namesAwaiter = Arbor.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
+                var namesAwaiter = TaskAwaiterGetter.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
 
                 var paths = ResultReader.GetResult(ref namesAwaiter);
                 SendAccessLog(tenantId, UploadIdReader.Get(upload), paths, scopeId);
@@ -596,7 +596,7 @@ namespace App
                     return UploadToProject(localPath, fileId, DefaultPath.Value);
                 }), file, rootUrl, new long?(folderId));
 
-                var namesAwaiter = Arbor.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
+                var namesAwaiter = TaskAwaiterGetter.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
 
                 var paths = ResultReader.GetResult(ref namesAwaiter);
                 long? scopeId = null;

@@ -162,7 +162,7 @@ namespace App
 
             if (!Text2.IsNullOrEmpty(licenseDirectory))
             {
-                LanternHaven.Invoke(Path.Combine(licenseDirectory, StringTable.Get(213619)), MachineKey);
+                TextFileWriter.Invoke(Path.Combine(licenseDirectory, StringTable.Get(213619)), MachineKey);
 
                 String offlineLicenseFilePath = Path.Combine(licenseDirectory, String.Concat(StringTable.Get(9379), MachineKey, StringTable.Get(67922)));
                 // The offline flag is set from the file's existence alone. It stays set even if

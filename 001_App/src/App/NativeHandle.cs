@@ -83,7 +83,7 @@ namespace App
 
         public void Write(int offset, char value)
         {
-            GoldAnchor.Invoke(handle, offset, value);
+            CharAtWriter.Invoke(handle, offset, value);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace App
 
         public void Write(short value)
         {
-            Tunnel.Invoke(handle, value);
+            ShortAtStartWriter.Invoke(handle, value);
         }
 
         public void WriteInt16At(int offset, short value)
@@ -111,7 +111,7 @@ namespace App
 
         public void WriteInt64At(int offset, long value)
         {
-            DogwoodSlot.Invoke(handle, offset, value);
+            LongAtWriter.Invoke(handle, offset, value);
         }
 
         public void WriteInt64(long value)
@@ -186,7 +186,7 @@ namespace App
 
         public IntPtr ReadIntPtrAt(int offset)
         {
-            return Sconce.Invoke(handle, offset);
+            return PointerAtReader.Invoke(handle, offset);
         }
 
         /// <summary>

@@ -107,7 +107,7 @@ namespace App
                     // The apartment state can only be set before a thread starts, so this call has
                     // to come first. Windows Forms UI generally needs a single-threaded apartment.
                     ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64176));
-                    CoralMarker.Call(thread);
+                    ThreadStarter.Call(thread);
                     SingletonHolder1108.Call(thread);
                     // Check the exception only after the thread calls above, so a failure inside
                     // the dialog is not missed and the token request is skipped.
@@ -186,7 +186,7 @@ namespace App
 						}
 					});
                     ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64184));
-                    CoralMarker.Call(thread);
+                    ThreadStarter.Call(thread);
                     SingletonHolder1108.Call(thread);
                     if (exception != null)
                     {
@@ -448,7 +448,7 @@ namespace App
 												}
 											});
 											ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64260));
-											CoralMarker.Call(thread);
+											ThreadStarter.Call(thread);
 											SingletonHolder1108.Call(thread);
 											if (exception != null)
 											{

@@ -112,8 +112,8 @@ namespace App
 
                             // Both DateTime and nullable DateTime properties count as dates, so
                             // optional dates are formatted the same way.
-                            if (JadeSignet.Call(PropertyTypeReader.Invoke(property), TypeResolver2.Call(DateTimeTypeHandle.GetTypeHandle())) ||
-                                JadeSignet.Call(PropertyTypeReader.Invoke(property), TypeResolver2.Call(NullableDateTimeTypeHandle.GetTypeHandle())))
+                            if (TypeEquality.Call(PropertyTypeReader.Invoke(property), TypeResolver2.Call(DateTimeTypeHandle.GetTypeHandle())) ||
+                                TypeEquality.Call(PropertyTypeReader.Invoke(property), TypeResolver2.Call(NullableDateTimeTypeHandle.GetTypeHandle())))
                             {
                                 // Only a date-typed value that parses is reformatted; anything
                                 // unparsable is kept as its original text.

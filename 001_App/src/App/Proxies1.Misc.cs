@@ -42,7 +42,7 @@ namespace App
     }
 
     /// <summary>Awaiter of a task.</summary>
-    internal sealed class Arbor
+    internal sealed class TaskAwaiterGetter
     {
         internal static TaskAwaiter<T> GetAwaiter<T>(Task<T> task) => task.GetAwaiter();
     }
@@ -351,7 +351,7 @@ namespace App
     }
 
     /// <summary>Starts a thread.</summary>
-    internal sealed class CoralMarker
+    internal sealed class ThreadStarter
     {
         internal static void Call(Thread thread) => thread.Start();
         internal static void Invoke(Thread thread) => thread.Start();

@@ -342,7 +342,7 @@ namespace App
     }
 
     /// <summary>Writes a 64-bit value into native memory.</summary>
-    internal sealed class DogwoodSlot
+    internal sealed class LongAtWriter
     {
         internal static void Invoke(System.IntPtr pointer, int offset, long value) => Marshal.WriteInt64(pointer, offset, value);
     }

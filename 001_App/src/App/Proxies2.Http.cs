@@ -35,7 +35,7 @@ namespace App
     }
 
     /// <summary>Sends a GET request with a completion option.</summary>
-    internal sealed class FreesiaSlot
+    internal sealed class HttpGetSender
     {
         internal static Task<HttpResponseMessage> Invoke(HttpClient client, string url, HttpCompletionOption option) => client.GetAsync(url, option);
     }

@@ -23,7 +23,7 @@ namespace App
     }
 
     /// <summary>Writes a char as 16 bits into unmanaged memory at an offset.</summary>
-    internal sealed class GoldAnchor
+    internal sealed class CharAtWriter
     {
         internal static void Invoke(IntPtr handle, int offset, char value) => Marshal.WriteInt16(handle, offset, value);
     }
@@ -47,7 +47,7 @@ namespace App
     }
 
     /// <summary>Unmanaged size of a type.</summary>
-    internal sealed class HarborEddy
+    internal sealed class TypeSizeReader
     {
         internal static int Invoke(Type type) => Marshal.SizeOf(type);
     }
@@ -165,7 +165,7 @@ namespace App
     }
 
     /// <summary>Whether two types are the same.</summary>
-    internal sealed class JadeSignet
+    internal sealed class TypeEquality
     {
         internal static bool Call(Type first, Type second) => first == second;
     }
@@ -201,7 +201,7 @@ namespace App
     }
 
     /// <summary>Writes a text to a file.</summary>
-    internal sealed class LanternHaven
+    internal sealed class TextFileWriter
     {
         internal static void Invoke(string path, string text) => File.WriteAllText(path, text);
     }

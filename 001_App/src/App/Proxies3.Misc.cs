@@ -194,7 +194,7 @@ namespace App
     }
 
     /// <summary>Reads a pointer at an offset of a native block.</summary>
-    internal sealed class Sconce
+    internal sealed class PointerAtReader
     {
         internal static IntPtr Invoke(IntPtr handle, int offset) => Marshal.ReadIntPtr(handle, offset);
     }

@@ -318,7 +318,7 @@ namespace App
     }
 
     /// <summary>Writes a 16-bit value at the start of a native block.</summary>
-    internal sealed class Tunnel
+    internal sealed class ShortAtStartWriter
     {
         internal static void Invoke(IntPtr handle, short value) => Marshal.WriteInt16(handle, value);
     }

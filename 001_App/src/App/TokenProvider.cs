@@ -129,7 +129,7 @@ namespace App
                 }
             });
             ApartmentStateSetter.Invoke(loginThread, (System.Threading.ApartmentState)FeatureFlags.Get(75260));
-            CoralMarker.Invoke(loginThread);
+            ThreadStarter.Invoke(loginThread);
             SingletonHolder1108.Invoke(loginThread);
             if (null != exLoginWebRetrieve)
             {
