@@ -292,7 +292,7 @@ namespace App
             ArtifactResolver.NodeLookupContext context = new ArtifactResolver.NodeLookupContext();
             context.GroupKey = containerId;
             context.Owner = this;
-            if (Mantle.Invoke(items) == 0)
+            if (ListSizeReader.Invoke(items) == 0)
             {
                 documents = apiClient.Invoices.FetchRecordDetails(projectId, firstOption, secondOption, null, EmptyListProvider.Default);
                 // Filtering happens before projection, so items only mirrors the submittals that
@@ -311,7 +311,7 @@ namespace App
             ArtifactResolver.NodeLookupContext context = new ArtifactResolver.NodeLookupContext();
             context.GroupKey = containerId;
             context.Owner = this;
-            if (Mantle.Invoke(items) == 0)
+            if (ListSizeReader.Invoke(items) == 0)
             {
                 // Unlike the flat load, this passes two config-derived filters to the listing
                 // call.

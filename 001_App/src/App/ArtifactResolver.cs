@@ -91,7 +91,7 @@ namespace App {
             // The remote fetch and filtering run only while the cached item list is empty; once
             // filled, later calls answer from the cache by a tree search, so a fresh pull needs
             // the list emptied first.
-            if (Mantle.Invoke(items) == 0) {
+            if (ListSizeReader.Invoke(items) == 0) {
                 documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), StaticInstanceHolder089.Invoke(config), SingletonHolder0708.Invoke(config));
                 pendingSegments = client.Invoices.GetPendingRecords(OptionSet44.Invoke(config));
                 
@@ -199,7 +199,7 @@ namespace App {
                         match.Parent = lookup;
                         match.Needle = InstanceHolder10610.Invoke(ConfigReader.Invoke(match.Parent.Text, ServiceHolder127.Invoke(match.Parent.Text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(18652)) + FeatureFlags.Get(18656)));
                         var matches = items.Where(match.MatchesPrefix).ToList();
-                        if (Mantle.Invoke(matches) == FeatureFlags.Get(18660)) {
+                        if (ListSizeReader.Invoke(matches) == FeatureFlags.Get(18660)) {
                             result = SingletonHolder46.Invoke(matches, FeatureFlags.Get(18664));
                         }
                     }

@@ -217,7 +217,7 @@ namespace App
 
                 // These three clears run after both loops, so the next pass starts with no device
                 // files, names or flags left over.
-                Obelisk.Call(deviceFiles);
+                ListClearer.Call(deviceFiles);
                 SingletonHolder1134.Call(fileNames2);
                 FlagMapCleaner.Call(fileFlags);
             }

@@ -91,7 +91,7 @@ namespace App
                         ?? SharedHolder1002.Get());
                     if (existing == null)
                     {
-                        GarnetHolder.Invoke(InstanceHolder0126.Get(this), state.ExpectedType);
+                        CollectionItemAppender.Invoke(InstanceHolder0126.Get(this), state.ExpectedType);
                     }
                     else
                     {
@@ -110,7 +110,7 @@ namespace App
                     {
                         // Pending changes are queued after the metadata is built, so a failure
                         // while building never queues them.
-                        GarnetHolder.Invoke(pendingChanges, state.ExpectedType);
+                        CollectionItemAppender.Invoke(pendingChanges, state.ExpectedType);
                     }
                 }
                 else if (CanWrite(entry))

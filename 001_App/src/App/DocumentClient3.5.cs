@@ -28,7 +28,7 @@ namespace App
 		/// </summary>
 		public void ClearProjectPlatformCache()
 		{
-			Pylon.Invoke(platformCache);
+			DictionaryClearer.Invoke(platformCache);
 		}
 
 		public ProjectPlatform GetProjectPlatformLookupCache(string hubId, string projectId)

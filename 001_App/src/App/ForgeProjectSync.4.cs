@@ -23,7 +23,7 @@ namespace App
 
             // First pass: collect the identifiers of items that already have one and look them up
             // in batches rather than one request per item.
-            while (index < OrchardHolder.Invoke(ImportItemsProxy.Invoke(importData)))
+            while (index < ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)))
             {
                 var current = ItemAtProxy.Invoke(ImportItemsProxy.Invoke(importData), index);
                 // Only items with an identifier are queued for lookup; the others are treated as
@@ -35,7 +35,7 @@ namespace App
                 // A batch is sent either on the last item when identifiers are still pending, or
                 // as soon as the pending count reaches the batch limit. The && binds tighter than
                 // ||, so the limit check applies at any index.
-                if (index == OrchardHolder.Invoke(ImportItemsProxy.Invoke(importData)) - ConstantTable.Get(70520) && InstanceHolder1288.Invoke(pendingIds) > ConstantTable.Get(70524) || InstanceHolder1288.Invoke(pendingIds) == ConstantTable.Get(70528))
+                if (index == ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)) - ConstantTable.Get(70520) && InstanceHolder1288.Invoke(pendingIds) > ConstantTable.Get(70524) || InstanceHolder1288.Invoke(pendingIds) == ConstantTable.Get(70528))
                 {
                     var query = SharedHolder017.Call();
                     HeaderWriter.Invoke(query, StringTable.Get(111219), StaticInstanceHolder017.Call(StringTable.Get(56519), pendingIds));
@@ -52,7 +52,7 @@ namespace App
             // Second pass: progress is reported once per item, before any request, so failed items
             // still advance the progress count.
             int position = ConstantTable.Get(70536);
-            while (position < OrchardHolder.Invoke(ImportItemsProxy.Invoke(importData)))
+            while (position < ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)))
             {
                 var state = new ForgeProjectSync.SourceMatchState();
 

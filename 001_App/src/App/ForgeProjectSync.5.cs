@@ -21,7 +21,7 @@ namespace App
             int succeeded = FeatureFlags.Get(70660);
             string normalizedProjectId = NormalizeValue(projectId);
             int index = FeatureFlags.Get(70664);
-            while (index < OrchardHolder.Run(ImportItemsAccessor.Run(importData)))
+            while (index < ListLengthReader.Run(ImportItemsAccessor.Run(importData)))
             {
                 // Items are read by position from the import list, so the lookup pass and the
                 // write pass walk the same items in the same order.
@@ -33,7 +33,7 @@ namespace App
                 // A lookup is sent when the queue reaches the size in FeatureFlags.Get(70676), or
                 // on the last item when anything is still queued, so a final partial batch is not
                 // dropped.
-                if (index == OrchardHolder.Run(ImportItemsAccessor.Run(importData)) - FeatureFlags.Get(70668)
+                if (index == ListLengthReader.Run(ImportItemsAccessor.Run(importData)) - FeatureFlags.Get(70668)
                     && InstanceHolder1288.Run(pendingIds) > FeatureFlags.Get(70672)
                     || InstanceHolder1288.Run(pendingIds) == FeatureFlags.Get(70676))
                 {
@@ -51,7 +51,7 @@ namespace App
             }
             // The second pass starts only after every batch has been fetched, so existingItems
             // holds all matches before any write is decided.
-            for (int i = FeatureFlags.Get(70684); i < OrchardHolder.Run(ImportItemsAccessor.Run(importData)); i += FeatureFlags.Get(70736))
+            for (int i = FeatureFlags.Get(70684); i < ListLengthReader.Run(ImportItemsAccessor.Run(importData)); i += FeatureFlags.Get(70736))
             {
                 var filter = new ItemFilter();
                 // Progress is reported once per item before any work, so skipped, failed and

@@ -10,7 +10,7 @@ namespace App {
                 ? DictionaryArrayFactory.CreateDictionaryArray(CountHelper.Invoke(ItemsAccessor.Invoke(issue))) : System.Array.Empty<System.Collections.Generic.Dictionary<string, object>>();
             if (ItemsAccessor.Invoke(issue) != null)
                 for (var index = FeatureFlags.Get(70864); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70868)) {
-                    var attribute = TealSentry.Invoke(ItemsAccessor.Invoke(issue), index);
+                    var attribute = ListIndexReader.Invoke(ItemsAccessor.Invoke(issue), index);
                     customAttributes[index] = DictionaryFactory.Call();
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(111219), SingletonHolder82.Invoke(attribute));
                     // An attribute with an empty value is given a default before it is read back,
@@ -88,7 +88,7 @@ namespace App {
             // the array and is serialized as null.
             if (ItemsAccessor.Invoke(issue) != null)
                 for (var index = FeatureFlags.Get(70872); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70876)) {
-                    var attribute = TealSentry.Invoke(ItemsAccessor.Invoke(issue), index);
+                    var attribute = ListIndexReader.Invoke(ItemsAccessor.Invoke(issue), index);
                     customAttributes[index] = DictionaryFactory.Call();
                     // The update body names the attribute identifier under a different key than
                     // the create body does, and uses a different key for the attribute array

@@ -403,7 +403,7 @@ namespace App
 				// group's lead builds the folder.
 				if (ListCount.Invoke(matches) > FeatureFlags.Get(65012))
 				{
-					if (RfiId.Invoke(FjordGlacier.Invoke(matches, FeatureFlags.Get(65016))) == RfiId.Invoke(parent))
+					if (RfiId.Invoke(ElementAtReader.Invoke(matches, FeatureFlags.Get(65016))) == RfiId.Invoke(parent))
 					{
 						var folderName = SingletonHolder0238.Call(RfiTitle.Invoke(parent), StringTable2.Get(12706), RfiNameReader.Invoke(parent));
 						var folderPath = SingletonHolder0849.Call(StringTable2.Get(97699), folderName);

@@ -154,7 +154,7 @@ namespace App
                         // if its pending change contains the pattern.
                         if (PathResolver.Call(candidates) == ConstantTable.Get(13632))
                         {
-                            List<object> items = StaticInstanceHolder054.Call(EmberHaven.Call(candidates, ConstantTable.Get(13636)));
+                            List<object> items = StaticInstanceHolder054.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13636)));
                             Issue5 change;
                             if (items == null)
                             {
@@ -169,7 +169,7 @@ namespace App
                             {
                                 if (StringEquality.Invoke(ChangeNameAccessor.Call(change), parsed.Pattern, (StringComparison)ConstantTable.Get(13640)))
                                 {
-                                    match = InstanceHolder0074.Call(EmberHaven.Call(candidates, ConstantTable.Get(13644)));
+                                    match = InstanceHolder0074.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13644)));
                                 }
                             }
                         }

@@ -529,7 +529,7 @@ namespace App
     }
 
     /// <summary>Item at an index of a list.</summary>
-    internal sealed class EmberHaven
+    internal sealed class ListItemAtReader
     {
         internal static T Call<T>(List<T> list, int index) => list[index];
     }
@@ -703,7 +703,7 @@ namespace App
     }
 
     /// <summary>Item at a position of a sequence.</summary>
-    internal sealed class FjordGlacier
+    internal sealed class ElementAtReader
     {
         internal static T Invoke<T>(IEnumerable<T> items, int index) => items.ElementAt(index);
     }

@@ -31,7 +31,7 @@ namespace App
     }
 
     /// <summary>Adds an item to a collection.</summary>
-    internal sealed class GarnetHolder
+    internal sealed class CollectionItemAppender
     {
         internal static void Invoke<T>(ICollection<T> collection, T item) => collection.Add(item);
     }
@@ -173,13 +173,13 @@ namespace App
     }
 
     /// <summary>Sets a dictionary entry.</summary>
-    internal sealed class JuniperHaven
+    internal sealed class DictionaryValueSetter
     {
         internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) => dictionary[key] = value;
     }
 
     /// <summary>Enumerator over a set.</summary>
-    internal sealed class Kelp
+    internal sealed class SetEnumeratorSource
     {
         internal static HashSet<T>.Enumerator Invoke<T>(HashSet<T> set) => set.GetEnumerator();
     }
@@ -303,7 +303,7 @@ namespace App
     }
 
     /// <summary>Number of items of a list.</summary>
-    internal sealed class Mantle
+    internal sealed class ListSizeReader
     {
         internal static int Invoke<T>(List<T> list) => list.Count;
     }
@@ -327,13 +327,13 @@ namespace App
     }
 
     /// <summary>Sets a dictionary entry.</summary>
-    internal sealed class OasisHolder
+    internal sealed class DictionaryEntrySetter
     {
         internal static void Apply<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) => dictionary[key] = value;
     }
 
     /// <summary>Clears a list.</summary>
-    internal sealed class Obelisk
+    internal sealed class ListClearer
     {
         internal static void Call<T>(List<T> list) => list.Clear();
     }
@@ -345,7 +345,7 @@ namespace App
     }
 
     /// <summary>Number of items of a list.</summary>
-    internal sealed class OrchardHolder
+    internal sealed class ListLengthReader
     {
         internal static int Invoke<T>(List<T> list) => list.Count;
 

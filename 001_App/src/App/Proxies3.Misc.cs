@@ -68,7 +68,7 @@ namespace App
     }
 
     /// <summary>Empties a map.</summary>
-    internal sealed class Pylon
+    internal sealed class DictionaryClearer
     {
         internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> map) => map.Clear();
     }
@@ -471,7 +471,7 @@ namespace App
     }
 
     /// <summary>Item of a list at an index.</summary>
-    internal sealed class TealSentry
+    internal sealed class ListIndexReader
     {
         internal static T Invoke<T>(List<T> list, int index) => list[index];
     }

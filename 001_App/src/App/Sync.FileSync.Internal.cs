@@ -211,7 +211,7 @@ namespace App {
                             if (!SharedHolder39.Apply(EntryCacheAccessor.Invoke(this), key, ref allFiles))
                             {
                                 allFiles = IssueQueryBuilder.Invoke(this).LoadEntries(StaticInstanceHolder043.Invoke(this), parentPath, suffix);
-                                OasisHolder.Apply(EntryCacheAccessor.Invoke(this), key, allFiles);
+                                DictionaryEntrySetter.Apply(EntryCacheAccessor.Invoke(this), key, allFiles);
                             }
 
                             // The name is normalized with the same key rule as the store, so the

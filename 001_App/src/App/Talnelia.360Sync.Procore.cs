@@ -685,7 +685,7 @@ namespace App
             if (!Probe130.Invoke(_FolderCache, itemId, ref folder))
             {
                 folder = _ProcoreApiWrapper.GetRfiItem(itemId, InstanceHolder0527.Call(parentId) ? FeatureFlags.Get(15904) : IdParser.Call(parentId));
-                JuniperHaven.Invoke(_FolderCache, SelfHolder094.Invoke(folder), folder);
+                DictionaryValueSetter.Invoke(_FolderCache, SelfHolder094.Invoke(folder), folder);
             }
 
             // A refresh drops the cached entry and fetches again even when the folder was just
@@ -694,7 +694,7 @@ namespace App
             {
                 InstanceHolder0243.Invoke(_FolderCache, itemId);
                 folder = _ProcoreApiWrapper.GetRfiItem(itemId, FeatureFlags.Get(15908));
-                JuniperHaven.Invoke(_FolderCache, SelfHolder094.Invoke(folder), folder);
+                DictionaryValueSetter.Invoke(_FolderCache, SelfHolder094.Invoke(folder), folder);
             }
 
             return folder;

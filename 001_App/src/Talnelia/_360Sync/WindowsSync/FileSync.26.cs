@@ -231,7 +231,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 // Names from DetectChanges are copied into completedNames. Because it is a
                 // HashSet, duplicates from earlier passes collapse.
-                HashSet<string>.Enumerator names = Kelp.Invoke(finishedNames);
+                HashSet<string>.Enumerator names = SetEnumeratorSource.Invoke(finishedNames);
                 try
                 {
                     while (SetEnumeratorMover.Call(ref names))
