@@ -40,7 +40,7 @@ namespace App {
                 date = SubmittalDateReader.Invoke(submittal);
                 // Missing dates fall back to one shared "now" read once above, so every defaulted
                 // date in this record is the same value.
-                UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
+                SubmitByDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 number = SingletonHolder0689.Invoke(submittal);
                 LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(log, SelfHolder135.Invoke(submittal));
@@ -69,7 +69,7 @@ namespace App {
                 // A missing name is sent as an empty string, never null.
                 InstanceHolder09211.Invoke(log, SubmittalTitleAccessor.Invoke(record) ?? string.Empty);
                 date = SubmittalDueDateReader.Invoke(record);
-                UploadHeaderSentinel.Invoke(log, date.GetValueOrDefault(now));
+                SubmitByDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(log, SingletonHolder13310.Invoke(record));
@@ -162,7 +162,7 @@ namespace App {
                 var updated = new SubmittalLog();
                 InstanceHolder09211.Invoke(updated, ProcoreSubmittalTitleReader.Invoke(submittal));
                 date = SubmittalDateReader.Invoke(submittal);
-                UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
+                SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 number = SingletonHolder0689.Invoke(submittal);
                 LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(updated, SelfHolder135.Invoke(submittal));
@@ -210,7 +210,7 @@ namespace App {
                 var updated = new SubmittalLog();
                 InstanceHolder09211.Invoke(updated, name);
                 date = SubmittalDueDateReader.Invoke(record);
-                UploadHeaderSentinel.Invoke(updated, date.GetValueOrDefault(now));
+                SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
                 LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(updated, SingletonHolder13310.Invoke(record));

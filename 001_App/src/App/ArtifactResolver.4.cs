@@ -84,7 +84,7 @@ namespace App
                 {
                     uploadDate = DateValue.Call(ref date);
                 }
-                UploadHeaderSentinel.Invoke(entry, uploadDate);
+                SubmitByDateSetter.Invoke(entry, uploadDate);
 
                 date = TimestampColumnReaderB.Invoke(submittal);
                 // Each of these dates falls back to the current clock when the submittal has no

@@ -383,7 +383,7 @@ namespace App
 
             // The remote file is checked only after DownloadFile_ToCleanup has been set, so the
             // local target path is recorded for cleanup even when this check throws.
-            if (global::StringComparer.Call(UploadAuthSentinel.Invoke(file), StringTable.Get(67059)))
+            if (global::StringComparer.Call(FilePermissionReader.Invoke(file), StringTable.Get(67059)))
             {
                 InstanceHolder443.Invoke(Log, StringTable.Get(67082));
                 throw SingletonHolder140.Call(StringTable.Get(67470));

@@ -307,7 +307,7 @@ namespace App
             var fi = ExplicitCaster1.CastToType1(FileIdReader.GetSource(entry));
             // A failed deletion is only logged and never thrown, so the sync carries on with the
             // remaining files.
-            if(!service.ItemExists( UploadLabelSentinel.GetId(fi)))
+            if(!service.ItemExists( DocumentFileIdReader.GetId(fi)))
             {
                 InstanceHolder0197.Error( Log,  StringTable.Get(68130),  SingletonHolder892.GetFileName(entry));
             }

@@ -124,7 +124,7 @@ namespace App
                 index += ConstantTable.Get(71092);
                 FlagWriter.Invoke(column, ConstantTable.Get(71096) != 0);
                 DropDownValidationWriter.Invoke(column, ConstantTable.Get(71100) != 0);
-                SourceWriter.Invoke(column, UploadDigestSentinel.Invoke(importData));
+                SourceWriter.Invoke(column, ProjectUsersOrEmptyReader.Invoke(importData));
                 DictionaryAdder.Invoke(lstProd, StringTable.Get(93572), column);
             }
 

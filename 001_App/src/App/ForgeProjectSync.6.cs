@@ -73,7 +73,7 @@ namespace App
             // Union removes only pairs whose key and value both match. If the same key appears
             // with two different values, ToDictionary throws an ArgumentException. The selector
             // delegates are created once and cached in static fields.
-            SingletonHolder0925.Call(data, UploadDigestSentinel.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairTextSelector ?? (ForgeProjectSync.DelegateCache.PairTextSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairLabel)), ForgeProjectSync.DelegateCache.PairLabelSelector ?? (ForgeProjectSync.DelegateCache.PairLabelSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairText))));
+            SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairTextSelector ?? (ForgeProjectSync.DelegateCache.PairTextSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairLabel)), ForgeProjectSync.DelegateCache.PairLabelSelector ?? (ForgeProjectSync.DelegateCache.PairLabelSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairText))));
             SingletonHolder145.Call(data, BuildSettings(data, platform));
             InstanceHolder1088.Call(data, GetProjectFolders(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             // Sheets are loaded only after the settings and folders are stored, since LoadSheets
@@ -158,7 +158,7 @@ namespace App
             separators[FeatureFlags.Get(70836)] = (char)FeatureFlags.Get(70840);
             Dictionary<string, string> folders = GetFolders(SingletonHolder0472.Call(keyText, separators)[FeatureFlags.Get(70844)], accessToken, FeatureFlags.Get(70848) != 0);
             InstanceHolder04911.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70852) != 0));
-            SingletonHolder0925.Call(data, UploadDigestSentinel.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairNameSelector ?? (ForgeProjectSync.DelegateCache.PairNameSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairName)), ForgeProjectSync.DelegateCache.PairCaptionSelector ?? (ForgeProjectSync.DelegateCache.PairCaptionSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairCaption))));
+            SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairNameSelector ?? (ForgeProjectSync.DelegateCache.PairNameSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairName)), ForgeProjectSync.DelegateCache.PairCaptionSelector ?? (ForgeProjectSync.DelegateCache.PairCaptionSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairCaption))));
             // The platform decides both the detail call and how issues are fetched. Only the
             // filtered fetch uses the access token directly.
             if (FeatureFlags.Get(70856) == (int)platform)

@@ -672,7 +672,7 @@ namespace App
 
 
     /// <summary>Sets the assignee type of an issue (read right after the assignee).</summary>
-    internal sealed class UploadCatalogSentinel
+    internal sealed class AssignedToTypeSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.AssignedToType = value;
     }
@@ -703,7 +703,7 @@ namespace App
     }
 
     /// <summary>Email to user id map of an import (the users the assignees start from).</summary>
-    internal sealed class UploadDigestSentinel
+    internal sealed class ProjectUsersOrEmptyReader
     {
         internal static System.Collections.Generic.Dictionary<string, string> Call(ForgeImportData data) => data.ProjectUsers ?? new System.Collections.Generic.Dictionary<string, string>();
         internal static System.Collections.Generic.Dictionary<string, string> Invoke(ForgeImportData data) => Call(data);

@@ -101,7 +101,7 @@ namespace App
     }
 
     /// <summary>Position of a cost budget item.</summary>
-    internal sealed class UploadFormatSentinel
+    internal sealed class BudgetPositionReader
     {
         internal static int? Invoke(BudgetItem2 item) => item.Position;
     }
@@ -134,7 +134,7 @@ namespace App
     }
 
     /// <summary>Segment items a WBS code is made of.</summary>
-    internal sealed class UploadIdentitySentinel
+    internal sealed class SegmentItemsReader
     {
         internal static List<TrackInfo> Invoke(IssueCustomField field) => field.SegmentItems;
         internal static List<TrackInfo> Call(IssueCustomField field) => field.SegmentItems;
@@ -429,7 +429,7 @@ namespace App
     }
 
     /// <summary>Sets the payment terms of a new commitment.</summary>
-    internal sealed class UploadBatchSentinel
+    internal sealed class PaymentTermsSetter
     {
         internal static void Invoke(Subcontract subcontract, string terms) => subcontract.PaymentTerms = terms;
     }

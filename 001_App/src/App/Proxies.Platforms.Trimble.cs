@@ -13,7 +13,7 @@ namespace App
     }
 
     /// <summary>Id of a document file.</summary>
-    internal sealed class UploadLabelSentinel
+    internal sealed class DocumentFileIdReader
     {
         internal static string GetId(DocumentFile file) => file.Id;
     }

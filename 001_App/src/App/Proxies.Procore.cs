@@ -507,7 +507,7 @@ namespace App
     }
 
     /// <summary>Sets the submit-by date of a submittal log.</summary>
-    internal sealed class UploadHeaderSentinel
+    internal sealed class SubmitByDateSetter
     {
         internal static void Invoke(SubmittalLog log, DateTime value) => log.SubmitBy = value;
     }

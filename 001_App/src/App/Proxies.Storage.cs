@@ -6,7 +6,7 @@ using Talnelia.Microsoft.SharePoint;
 namespace App
 {
     /// <summary>Permission text of a listed file.</summary>
-    internal sealed class UploadAuthSentinel
+    internal sealed class FilePermissionReader
     {
         internal static string Invoke(FileEntry3 file) => file.Permission;
     }

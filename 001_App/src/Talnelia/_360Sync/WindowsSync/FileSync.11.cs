@@ -261,7 +261,7 @@ namespace Talnelia._360Sync.WindowsSync
                 SubcontractDateSetter.Invoke(fromPayment, PaymentStartDateReader.Invoke(payment));
                 InstanceHolder110.Invoke(fromPayment, InstanceHolder02611.Invoke(payment));
                 SelfHolder060.Invoke(fromPayment, SentinelMarker030.Invoke(payment));
-                UploadBatchSentinel.Invoke(fromPayment, StringTable2.Get(15399));
+                PaymentTermsSetter.Invoke(fromPayment, StringTable2.Get(15399));
                 InstanceHolder0035.Invoke(fromPayment, StringTable2.Get(15406));
                 subcontract = fromPayment;
             }

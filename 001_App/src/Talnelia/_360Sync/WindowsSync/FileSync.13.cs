@@ -220,7 +220,7 @@ namespace Talnelia._360Sync.WindowsSync
                     amountText = InstanceHolder10512.Call(ref amountValue);
                 }
                 SingletonHolder0939.Invoke(copy, amountText);
-                SingletonHolder052.Invoke(copy, UploadFormatSentinel.Invoke(budgetItem));
+                SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
                 Probe050.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
                 StaticInstanceHolder111.Invoke(copy, OperationHolder64.Invoke(budgetItem));
                 InstanceHolder113.Invoke(copy, FieldReader02.Invoke(budgetItem));

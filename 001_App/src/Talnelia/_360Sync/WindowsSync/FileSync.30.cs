@@ -278,9 +278,9 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool HasChildInRange(IssueCustomField field)
             {
-                if (UploadIdentitySentinel.Invoke(field) != null)
+                if (SegmentItemsReader.Invoke(field) != null)
                 {
-                    List<TrackInfo> tracks = UploadIdentitySentinel.Invoke(field);
+                    List<TrackInfo> tracks = SegmentItemsReader.Invoke(field);
                     // Both predicates are created on first use and kept in fields, so later calls
                     // reuse the same delegates. The track list is read again for the second test.
                     if (minPredicate == null)
@@ -291,7 +291,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // minTicks and some track, possibly a different one, exactly at maxTicks.
                     if (tracks.Any(minPredicate))
                     {
-                        return UploadIdentitySentinel.Invoke(field).Any(maxPredicate ?? (maxPredicate = IsAtMaxTicks));
+                        return SegmentItemsReader.Invoke(field).Any(maxPredicate ?? (maxPredicate = IsAtMaxTicks));
                     }
                 }
                 return FeatureFlags.GetValue(77688) != 0;

@@ -37,7 +37,7 @@ namespace Talnelia._360Sync.WindowsSync {
             }
             // Field ids are read from the first folder only, so an empty list or a first folder
             // without this data ends the add before anything is created.
-            if (!folders.Any() || UploadIdentitySentinel.Invoke(folders.First()) == null) {
+            if (!folders.Any() || SegmentItemsReader.Invoke(folders.First()) == null) {
                 SharedHolder33.Invoke(logger, StringTable2.GetString(11450));
                 return FeatureFlags.GetValue(2768);
             }
@@ -50,7 +50,7 @@ namespace Talnelia._360Sync.WindowsSync {
             long? artistFieldId = default(long?);
             NullableLongResetter.ResetNullableLong(ref artistFieldId);
 
-            List<TrackInfo>.Enumerator enumerator = SingletonHolder1155.Invoke(UploadIdentitySentinel.Invoke(folders.First()));
+            List<TrackInfo>.Enumerator enumerator = SingletonHolder1155.Invoke(SegmentItemsReader.Invoke(folders.First()));
             // The enumerator is a struct passed by ref, so the finally disposes the same instance
             // the loop advanced, even if a call inside throws.
             try {
@@ -84,7 +84,7 @@ namespace Talnelia._360Sync.WindowsSync {
             }
 
             // With no field, the shared batch list is used in place of the field's own tracks.
-            List<TrackInfo> fieldTracks = field == null ? BatchListHolder.Batches : UploadIdentitySentinel.Call(field);
+            List<TrackInfo> fieldTracks = field == null ? BatchListHolder.Batches : SegmentItemsReader.Call(field);
             if (fieldTracks == null || !fieldTracks.Any()) {
                 SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11743)));
                 return FeatureFlags.GetValue(2776);

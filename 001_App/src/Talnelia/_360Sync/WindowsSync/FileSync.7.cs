@@ -47,7 +47,7 @@ namespace Talnelia._360Sync.WindowsSync
 
       // The track scan below reads only the first folder, so an empty list or a null value on it
       // ends the sync here.
-      if (!folders.Any() || UploadIdentitySentinel.Invoke(folders.First()) == null)
+      if (!folders.Any() || SegmentItemsReader.Invoke(folders.First()) == null)
       {
         SharedHolder33.Invoke(logger, StringTable2.Get(11450));
         return FeatureFlags.GetInt(2824);
@@ -58,7 +58,7 @@ namespace Talnelia._360Sync.WindowsSync
       long? secondId = default;
       NullableLongResetter.ResetNullableLong(ref secondId);
 
-      List<TrackInfo>.Enumerator tracks = SingletonHolder1155.Invoke(UploadIdentitySentinel.Invoke(folders.First()));
+      List<TrackInfo>.Enumerator tracks = SingletonHolder1155.Invoke(SegmentItemsReader.Invoke(folders.First()));
       try
       {
         while (Quarter.Call(ref tracks))
