@@ -104,7 +104,7 @@ namespace App
 				public global::Talnelia._360Sync.Platform.Extension.IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
 		{
 			Talnelia._360Sync.Platform.UserConnectionData userConnectionData = Talnelia._360Sync.Platform.UserConnectionData.GetCurrent();
-			UploadPolicySentinel.Read(Logger, StringTable2.Get(120647));
+			InfoLogger.Read(Logger, StringTable2.Get(120647));
 			// The refresh token is read and saved through callbacks, so the user's stored token
 			// stays current when the client refreshes it during or after sign-in.
 			ApiClient2 procoreConnectionModule = new ApiClient2(
@@ -119,7 +119,7 @@ namespace App
 				new System.Action<System.String>((refreshToken) => {
 					userConnectionData.SaveRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this), refreshToken);
 				}), Logger, skipBrowserLogin, (int)InstanceHolder0814.Read(settings) == FeatureFlags.Get(22792));
-			UploadPolicySentinel.Read(Logger, StringTable2.Get(120708));
+			InfoLogger.Read(Logger, StringTable2.Get(120708));
 			User3 project = procoreConnectionModule.GetProject();
 			// A connection is returned only when a project is found and its base URL matches the
 			// configured user name value; otherwise the method falls through to the failure path.

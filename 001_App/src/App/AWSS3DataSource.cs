@@ -71,10 +71,10 @@ namespace App
 				var providerName = SingletonHolder0918.Invoke(settings)
 					? StringTable2.Get(101413)
 					: StringTable2.Get(101394);
-				UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101432)));
+				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101432)));
 
 				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, InstanceHolder0226.Invoke(settings), SingletonHolder022.Invoke(settings), StaticHolder011.Invoke(settings), SingletonHolder0918.Invoke(settings));
-				UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
+				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
 				// The storage client is passed in with the user name and one more settings value,
 				// and the last argument is an empty string.
 				connection = IntegrationConnectionFactory.Call(storageClient, ServiceHolder097.Invoke(settings), StaticInstanceHolder075.Invoke(settings), "");

@@ -49,7 +49,7 @@ namespace App
             }
             catch (Exception e)
             {
-                UploadPolicySentinel.Call(
+                InfoLogger.Call(
                     logger,
                     InstanceHolder1332.Format(
                         StringTable2.Get(227142),
@@ -99,7 +99,7 @@ namespace App
             }
             catch (Exception e)
             {
-                UploadPolicySentinel.Call(
+                InfoLogger.Call(
                     logger,
                     InstanceHolder1332.Format(
                         StringTable2.Get(227142),
@@ -131,7 +131,7 @@ namespace App
             }
             catch (Exception e)
             {
-                UploadPolicySentinel.Call(
+                InfoLogger.Call(
                     logger,
                     InstanceHolder1332.Format(
                         StringTable2.Get(227142),

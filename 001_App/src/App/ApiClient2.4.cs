@@ -78,7 +78,7 @@ namespace App
         /// missing. A file open fails if its folder does not exist.
         /// </summary>
         private void DownloadFile(string url, string filePath) {
-			UploadPolicySentinel.Invoke(logger, StringTable.Get(230906));
+			InfoLogger.Invoke(logger, StringTable.Get(230906));
 			string directory = PathNormalizer.GetDirectoryName(filePath);
 			if (!InstanceHolder0527.Get(directory)) {
 				if (!DirectoryHelpers.Exists(directory)) {
@@ -95,7 +95,7 @@ namespace App
 					long? contentLength = LengthConverter.Invoke(InstanceHolder0256.Invoke(InstanceHolder10114.Invoke(response)));
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
-					UploadPolicySentinel.Invoke(logger, FolderPathBuilder.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));
+					InfoLogger.Invoke(logger, FolderPathBuilder.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));
 					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(InstanceHolder10114.Invoke(response)));
 					Stream stream = StreamAccessor.Get(ref streamAwaiter);
 					using (stream) {
@@ -104,7 +104,7 @@ namespace App
 						FileStream fileStream = FileOpener.Open(filePath, (FileMode)ConstantTable.Get(63520), (FileAccess)ConstantTable.Get(63524), (FileShare)ConstantTable.Get(63528));
 						using (fileStream) {
 							InstanceHolder0187.Invoke(stream, fileStream);
-							UploadPolicySentinel.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231078), filePath));
+							InfoLogger.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231078), filePath));
 						}
 					}
 				}
@@ -128,23 +128,23 @@ namespace App
 				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), new long?(Marker108.Invoke(InstanceHolder1020.Get(this))), InstanceHolder0706.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
 				using (httpClient) {
 					HttpResponseMessage httpResponseMessage = ApiGateway.ExecuteRequest(httpClient, logger, StringTable.Get(218757), url);
-					UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(231278), (int)SingletonHolder10210.Invoke(httpResponseMessage), SingletonHolder10210.Invoke(httpResponseMessage)));
+					InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(231278), (int)SingletonHolder10210.Invoke(httpResponseMessage), SingletonHolder10210.Invoke(httpResponseMessage)));
 					string text;
 					// When the response has the expected content type, its body is used as the
 					// download URL. Otherwise a fallback URL is built from the original url, using
 					// one of two templates chosen by the enabled flag.
 					if (OperationHolder100.Get(ValueHolder63.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)), ContentTypeConstants.Value)) {
 						text = ServiceHolder077.Invoke(ValueHolder63.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)));
-						UploadPolicySentinel.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231345), text));
+						InfoLogger.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231345), text));
 					}
 					else {
 						text = SingletonHolder0849.Get(InstanceHolder0706.Get(this) ? StringTable.Get(228148) : StringTable.Get(228099), url);
-						UploadPolicySentinel.Invoke(logger, StringTable.Get(231398));
+						InfoLogger.Invoke(logger, StringTable.Get(231398));
 					}
 					DownloadFile(text, filePath);
 				}
 			} catch (Exception ex) {
-				UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(227142), StringTable.Get(231479), JsonSerializer3.Get(ex)));
+				InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(227142), StringTable.Get(231479), JsonSerializer3.Get(ex)));
 				throw;
 			}
 		}
@@ -163,7 +163,7 @@ namespace App
 				}
 				DownloadFile(url, filePath);
 			} catch (Exception ex) {
-				UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(227142), StringTable.Get(231534), JsonSerializer3.Get(ex)));
+				InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(227142), StringTable.Get(231534), JsonSerializer3.Get(ex)));
 				throw;
 			}
 		}

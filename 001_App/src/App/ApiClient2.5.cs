@@ -21,7 +21,7 @@ namespace App
                 pathParts[FeatureFlags.Get(63556)] = PathPartsCombiner.GetDirectoryName(path);
                 pathParts[FeatureFlags.Get(63560)] = fileName;
                 string downloadPath = PathPartsCombiner.Combine(pathParts);
-                UploadPolicySentinel.Write(logger, SingletonHolder0849.Format(StringTable2.Get(231573), fileName));
+                InfoLogger.Write(logger, SingletonHolder0849.Format(StringTable2.Get(231573), fileName));
                 FetchAndSave(InstanceHolder1418.GetUrl(attachment), downloadPath);
                 // The download is written beside the target file under the attachment's own name,
                 // so it only needs relocating when that name differs from the requested path.
@@ -95,7 +95,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(231733), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(231733), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -129,7 +129,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(231774), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(231774), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }

@@ -171,7 +171,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228771), JsonSerializer3.Get(ex)));
+                InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228771), JsonSerializer3.Get(ex)));
                 throw;
             }
         }
@@ -187,7 +187,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228786), JsonSerializer3.Get(ex)));
+                InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228786), JsonSerializer3.Get(ex)));
                 throw;
             }
         }
@@ -218,7 +218,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228839), JsonSerializer3.Get(ex)));
+                InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228839), JsonSerializer3.Get(ex)));
                 throw;
             }
         }
@@ -234,7 +234,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228864), JsonSerializer3.Get(ex)));
+                InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(228864), JsonSerializer3.Get(ex)));
                 throw;
             }
         }
@@ -271,12 +271,12 @@ namespace App
                 // gets true instead of an exception.
                 if (FlagChecker.Get(Probe084.Invoke(ex), validator.ResourceName))
                 {
-                    UploadPolicySentinel.Invoke(logger, $"Max length reached {maxLength}");
+                    InfoLogger.Invoke(logger, $"Max length reached {maxLength}");
                     return true;
                 }
                 else
                 {
-                    UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(229255), JsonSerializer3.Get(ex)));
+                    InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(229255), JsonSerializer3.Get(ex)));
                     throw;
                 }
             }

@@ -135,7 +135,7 @@ namespace App
                 // By default a failed response throws through ThrowResponseError, which lets the
                 // retry below see it.
                 onError = onError ?? new Action<HttpResponseMessage, string>(ApiClient3.ThrowResponseError<T>);
-                UploadPolicySentinel.Log(this.logger, SingletonHolder0977.Concat(StringTable2.Get(226958), method, StringTable2.Get(18526), relativeUri));
+                InfoLogger.Log(this.logger, SingletonHolder0977.Concat(StringTable2.Get(226958), method, StringTable2.Get(18526), relativeUri));
                 var responseText = string.Empty;
                 // The address is built once so the retry sends exactly the same request.
                 var requestUri = BuildUri(relativeUri, queryParameters);
@@ -173,7 +173,7 @@ namespace App
             {
                 // Every failure is logged with the serialized exception and then rethrown with its
                 // stack trace kept.
-                UploadPolicySentinel.Log(this.logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(227233), JsonSerializer3.Serialize(exception)));
+                InfoLogger.Log(this.logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(227233), JsonSerializer3.Serialize(exception)));
                 throw;
             }
         }

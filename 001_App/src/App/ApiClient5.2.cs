@@ -60,7 +60,7 @@ namespace App
             System.String message,
             System.Exception exception)
         {
-            App.UploadPolicySentinel.Invoke(
+            App.InfoLogger.Invoke(
                 Log,
                 App.SingletonHolder0977.Call(
                     App.StringTable2.Get(228664),
@@ -112,7 +112,7 @@ namespace App
             }
             catch (System.Exception ex)
             {
-                App.UploadPolicySentinel.Invoke(
+                App.InfoLogger.Invoke(
                     Log,
                     App.InstanceHolder1332.Format(
                         App.StringTable2.Get(227142),
@@ -238,7 +238,7 @@ namespace App
             }
             catch (System.Exception ex)
             {
-                App.UploadPolicySentinel.Invoke(
+                App.InfoLogger.Invoke(
                     Log,
                     App.InstanceHolder1332.Format(
                         App.StringTable2.Get(227142),

@@ -60,7 +60,7 @@ namespace App
             {
                 // The exception is serialized into the log text before rethrowing, so the log
                 // keeps its full details even if a caller swallows it.
-                UploadPolicySentinel.Invoke(
+                InfoLogger.Invoke(
                     Log,
                     string.Concat(
                         StringTable2.Get(246288),
@@ -108,7 +108,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(
+                InfoLogger.Invoke(
                     Log,
                     string.Concat(
                         StringTable2.Get(246426),
@@ -183,7 +183,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(
+                InfoLogger.Invoke(
                    Log,
                     string.Concat(
                         StringTable2.Get(246580),
@@ -280,7 +280,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(
+                InfoLogger.Invoke(
                     Log,
                     string.Concat(
                        StringTable2.Get(247091),
@@ -351,7 +351,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(
+                InfoLogger.Invoke(
                     Log,
                     string.Concat(
                         StringTable2.Get(247375),
@@ -404,7 +404,7 @@ namespace App
             {
                 // Failures are logged with the serialized exception and then rethrown unchanged,
                 // so callers still see the original exception and stack trace.
-                UploadPolicySentinel.Invoke(Log, string.Format(StringTable2.Get(227142), StringTable2.Get(247484), JsonConvert.SerializeObject(ex)));
+                InfoLogger.Invoke(Log, string.Format(StringTable2.Get(227142), StringTable2.Get(247484), JsonConvert.SerializeObject(ex)));
                 throw;
             }
         }

@@ -31,7 +31,7 @@ namespace App
             {
                 // The failure is logged with its serialized form before it is rethrown, so callers
                 // still see the original exception.
-                UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(245142), JsonSerializer3.Format(ex)));
+                InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(245142), JsonSerializer3.Format(ex)));
                 throw;
             }
         }
@@ -46,7 +46,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(245213), JsonSerializer3.Format(ex)));
+                InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(245213), JsonSerializer3.Format(ex)));
                 throw;
             }
         }
@@ -61,7 +61,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(245290), JsonSerializer3.Format(ex)));
+                InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(245290), JsonSerializer3.Format(ex)));
                 throw;
             }
         }

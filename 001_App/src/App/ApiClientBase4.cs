@@ -29,7 +29,7 @@ namespace App
         /// </summary>
         protected void LogError(string message, Exception exception)
         {
-            UploadPolicySentinel.Invoke(
+            InfoLogger.Invoke(
                 Log,
                 SingletonHolder0977.Create(
                     StringTable2.Get(228664),

@@ -68,7 +68,7 @@ namespace App
             // logged and existing is returned unchanged, with no remote call.
             if (IsPrimitiveValue(scope.Item))
             {
-                UploadPolicySentinel.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(80202), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(80295)));
+                InfoLogger.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(80202), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(80295)));
                 return existing;
             }
             // The context string names the incoming record, so any logged failure can be traced

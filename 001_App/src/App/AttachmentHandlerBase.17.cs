@@ -20,7 +20,7 @@ namespace App
             // picks the entry, and if that yields nothing the lookup below still runs.
             if (SingletonHolder22.Access(change).Any(context.MatchesTitle))
             {
-                UploadPolicySentinel.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), SingletonHolder892.Access(context.Title)));
+                InfoLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), SingletonHolder892.Access(context.Title)));
                 FileMetadata2 existing = ValueHolder1282.Access(SingletonHolder22.Access(change).FirstOrDefault(context.MatchesTitleExact)).FirstOrDefault();
                 if (existing != null)
                 {
@@ -151,7 +151,7 @@ namespace App
             {
                 // Every failure is logged with its message and then rethrown unchanged, so callers
                 // still see the original exception.
-                UploadPolicySentinel.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82668), Probe084.Access(ex)));
+                InfoLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82668), Probe084.Access(ex)));
                 throw;
             }
         }

@@ -8,7 +8,7 @@ namespace App
     {
         public bool Synchronize()
         {
-            UploadPolicySentinel.Call(SyncFlag80.Invoke(this), StringTable2.Get(71293));
+            InfoLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71293));
 
             // The validation step runs only when not yet initialised and logging is on; otherwise
             // the pass goes straight to the mode check.
@@ -16,7 +16,7 @@ namespace App
             {
                 if (isLoggingEnabled)
                 {
-                    UploadPolicySentinel.Call(SyncFlag80.Invoke(this), StringTable2.Get(71342));
+                    InfoLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71342));
                     ValidateAndApply();
                 }
             }
@@ -154,7 +154,7 @@ namespace App
                             {
                                 ListItemReplacer.Call(InstanceHolder0652.Invoke(this), index, merged);
                             }
-                            UploadPolicySentinel.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.Id3)));
+                            InfoLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.Id3)));
                         }
                         else
                         {

@@ -182,7 +182,7 @@ namespace App
 
                 }
 
-                UploadPolicySentinel.Invoke(
+                InfoLogger.Invoke(
                     Log,
                     StringTable2.Get(
                         101953));
@@ -196,7 +196,7 @@ namespace App
                     FeatureFlags.Get(19204) != 0
                 );
 
-                UploadPolicySentinel.Invoke(Log,
+                InfoLogger.Invoke(Log,
                     StringTable2.Get(
                         102040));
 
@@ -272,14 +272,14 @@ namespace App
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
         {
             UserConnectionData ucd = Talnelia._360Sync.Platform.UserConnectionData.GetCurrent();
-            UploadPolicySentinel.Invoke(Log,
+            InfoLogger.Invoke(Log,
                 StringTable2.Get(102263));
             ServiceClient2 af = new ServiceClient2(
                 ProjectIdAccessor.Call(this),
                 Log,
                 (erd) =>
                 {
-                    UploadPolicySentinel.Invoke(Log,
+                    InfoLogger.Invoke(Log,
                         SingletonHolder0849.Call(StringTable2.Get(312485), InstanceHolder0527.Call(erd) ? erd : "***"));
                     ucd.SaveRefreshToken(InstanceHolder0176.Call(this),
                         ProjectIdAccessor.Call(this),
@@ -290,7 +290,7 @@ namespace App
                 {
                     var accessToken = ucd.GetRefreshToken(InstanceHolder0176.Call(this),
                         ProjectIdAccessor.Call(this));
-                    UploadPolicySentinel.Invoke(Log,
+                    InfoLogger.Invoke(Log,
                         SingletonHolder0849.Call(StringTable2.Get(312333), InstanceHolder0527.Call(accessToken) ? accessToken : "***"));
                     return accessToken;
                 }

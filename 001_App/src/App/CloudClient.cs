@@ -28,7 +28,7 @@ namespace App
             IEnumerable<string> retryHeaderValues = default;
             IEnumerable<string> resetHeaderValues = default;
             var authorizationHeader = new AwsSigV4Signer(credentials, StringTable.Get(289060), useDev);
-            Stopwatch stopwatch = UploadBufferSentinel.Invoke();
+            Stopwatch stopwatch = StopwatchFactory.Invoke();
             StopwatchStarter.Call(stopwatch);
             try
             {

@@ -77,23 +77,23 @@ namespace App
             data[FeatureFlags.Get(9464)] = StringTable2.Get(51749);
             data[FeatureFlags.Get(9468)] = destinationFolder;
             data[FeatureFlags.Get(9472)] = StringTable2.Get(10361);
-            UploadPolicySentinel.Invoke(logger, SharedHolder137.Call(data));
+            InfoLogger.Invoke(logger, SharedHolder137.Call(data));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
-            UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
+            InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
             var relativePath = SingletonHolder1219.Invoke(fileInfo) ?? string.Empty;
             var vaultPath = PathCombiner2.Invoke(sharepointPath, relativePath, string.Empty);
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(51837));
+            InfoLogger.Invoke(Log, StringTable2.Get(51837));
             // When the destination already holds the file, the method returns early and UploadFile
             // is never called.
             if(IsUpToDate(vaultPath, destinationFolder))
             {
-                UploadPolicySentinel.Invoke(Log, StringTable2.Get(51910));
+                InfoLogger.Invoke(Log, StringTable2.Get(51910));
                 return FeatureFlags.Get(9476) != 0;
 
             }
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(51945));
+            InfoLogger.Invoke(Log, StringTable2.Get(51945));
             // UploadFile catches and logs its own exceptions and marks the failure, so this
             // method returns false after a failed upload.
             UploadFile(vaultPath, destinationFolder);
@@ -101,14 +101,14 @@ namespace App
             {
                 return false;
             }
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(52026));
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(52105));
+            InfoLogger.Invoke(Log, StringTable2.Get(52026));
+            InfoLogger.Invoke(Log, StringTable2.Get(52105));
             return FeatureFlags.Get(9480) != 0;
         }
 
         internal static void WriteConfigFile(Talnelia._360Sync.WindowsSync.ConfigFileSync config, string destinationFolder)
         {
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(52174));
+            InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
             var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), SingletonHolder1219.Invoke(fileInfo), string.Empty);
@@ -125,9 +125,9 @@ namespace App
             var path5 = PathPartsCombiner.Combine(data);
             try
             {
-                UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
                 SingletonHolder1335.Call(path5);
-                UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), path5));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), path5));
             }
             catch (Exception ex)
             {
@@ -149,20 +149,20 @@ namespace App
             data[FeatureFlags.Get(9508)] = StringTable2.Get(52420);
             data[FeatureFlags.Get(9512)] = destinationFolder;
             data[FeatureFlags.Get(9516)] = StringTable2.Get(10361);
-            UploadPolicySentinel.Invoke(logger, SharedHolder137.Call(data));
+            InfoLogger.Invoke(logger, SharedHolder137.Call(data));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
-            UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
+            InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
             var relativePath = SingletonHolder1219.Invoke(fileInfo) ?? string.Empty;
             var vaultPath = PathCombiner2.Invoke(sharepointPath, relativePath, string.Empty);
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(51837));
+            InfoLogger.Invoke(Log, StringTable2.Get(51837));
             if(IsUpToDate(vaultPath, destinationFolder))
             {
-                UploadPolicySentinel.Invoke(Log, StringTable2.Get(51910));
+                InfoLogger.Invoke(Log, StringTable2.Get(51910));
                 return FeatureFlags.Get(9520) != 0;
             }
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(51945));
+            InfoLogger.Invoke(Log, StringTable2.Get(51945));
             // UploadFile catches and logs its own exceptions and marks the failure, so this
             // method returns false after a failed upload.
             UploadFile(vaultPath, destinationFolder);
@@ -170,14 +170,14 @@ namespace App
             {
                 return false;
             }
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(52026));
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(52105));
+            InfoLogger.Invoke(Log, StringTable2.Get(52026));
+            InfoLogger.Invoke(Log, StringTable2.Get(52105));
             return FeatureFlags.Get(9524) != 0;
         }
 
         internal static void WriteIssueConfig(Talnelia._360Sync.WindowsSync.ConfigIssueManagement config, string destinationFolder)
         {
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(52174));
+            InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
             var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), SingletonHolder1219.Invoke(fileInfo), string.Empty);
@@ -190,9 +190,9 @@ namespace App
             var path5 = PathPartsCombiner.Combine(data);
             try
             {
-                UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
                 SingletonHolder1335.Call(path5);
-                UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), path5));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), path5));
             }
             catch (Exception ex)
             {
@@ -244,7 +244,7 @@ namespace App
         {
             string path2 = string.Empty;
 
-            UploadPolicySentinel.Invoke(Log, StringTable2.Get(52996));
+            InfoLogger.Invoke(Log, StringTable2.Get(52996));
             try
             {
                 string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9624));
@@ -260,7 +260,7 @@ namespace App
             {
                 ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53067), path2), ex);
             }
-            UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53172), path2));
+            InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53172), path2));
             return path2;
         }
 
@@ -272,14 +272,14 @@ namespace App
 
             try
             {
-                UploadPolicySentinel.Invoke(Log, StringTable2.Get(53707));
-                UploadPolicySentinel.Invoke(Log, StringTable2.Get(53768));
+                InfoLogger.Invoke(Log, StringTable2.Get(53707));
+                InfoLogger.Invoke(Log, StringTable2.Get(53768));
 
                 // BuildTempPath logs and swallows its own errors, so path may be empty here, and
                 // the combined path below then depends only on the destination part.
                 var path = BuildTempPath(sourcePath);
 
-                UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53827), path));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53827), path));
 
 
                 string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9660));
@@ -291,19 +291,19 @@ namespace App
                 path2 = PathPartsCombiner.Combine(data);
 
 
-                UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53895), path2));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53895), path2));
 
 
-                UploadPolicySentinel.Invoke(Log, StringTable2.Get(53928));
+                InfoLogger.Invoke(Log, StringTable2.Get(53928));
 
 
                 // The using block disposes the stream even when FileUploader throws, and that
                 // exception then reaches the catch below.
                 using (var fs = PrinterQueue2.Call(path2))
                 {
-                    UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53971), path2));
+                    InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53971), path2));
                     FileUploader.Invoke(fs);
-                    UploadPolicySentinel.Invoke(Log, StringTable2.Get(54036));
+                    InfoLogger.Invoke(Log, StringTable2.Get(54036));
                 }
             }
             catch (Exception ex)

@@ -213,7 +213,7 @@ namespace App
             }
             catch (Exception e)
             {
-                UploadPolicySentinel.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this)), InstanceHolder1332.Format(StringTable.Get(259543), StringTable.Get(231534), JsonSerializer3.Invoke(e)));
+                InfoLogger.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this)), InstanceHolder1332.Format(StringTable.Get(259543), StringTable.Get(231534), JsonSerializer3.Invoke(e)));
                 throw;
             }
         }
@@ -227,7 +227,7 @@ namespace App
             var uploadFileLocation = SharedHolder091.Execute(request);
             if (uploadFileLocation != null)
             {
-                UploadPolicySentinel.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this)), SingletonHolder0849.Invoke(StringTable.Get(243572), PathNormalizer.GetFileName(objectKey)));
+                InfoLogger.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this)), SingletonHolder0849.Invoke(StringTable.Get(243572), PathNormalizer.GetFileName(objectKey)));
                 var localFilePath = SyncFlag92.Execute(OperationHolder101.Execute(request));
                 WriteCacheFile(localFilePath, objectKey);
             }

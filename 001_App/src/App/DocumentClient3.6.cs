@@ -128,7 +128,7 @@ namespace App
                 .Select(new Func<string, StorageItem>(locals.FindItemByUrn))
                 .ToList();
             locals.Attachments = SharedHolder1002.Call();
-            UploadFlagSentinel.Invoke(locals.Attachments, locals2.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
+            ListItemsAppender.Invoke(locals.Attachments, locals2.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
             var locals3 = this.SafeInvoke(locals.GetFolderItems);
             var locals4 = locals3.Where(DocumentClient3.DelegateCache.KeyedValueFilter ??= DocumentClient3.DelegateCache.Instance.HasKey)
                 .Select(DocumentClient3.DelegateCache.KeyedValueSelector ??= DocumentClient3.DelegateCache.Instance.KeyOf)
@@ -138,7 +138,7 @@ namespace App
             // only for items that pass the attachment check.
             if (locals3.Any())
             {
-                UploadFlagSentinel.Invoke(
+                ListItemsAppender.Invoke(
                     locals.Attachments,
                     locals4.Where(new Func<StorageItem, bool>(locals.HasAttachment))
                         .ToList()

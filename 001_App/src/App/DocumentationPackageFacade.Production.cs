@@ -21,7 +21,7 @@ namespace App
                                                     LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321942), modeText,
                                                                                                         StringTable.Get(322013)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).ListItems(LoadCachedItem(), includeAll);
-                                                    UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(322038));
+                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(322038));
                                                     return SharedHolder064.Invoke(Newtonsoft.Json.JsonConvert.DeserializeObject<FolderSearchResult>(response));
                                                 }
                 );
@@ -40,7 +40,7 @@ namespace App
         public FileItem GetItem(string itemId) 
         {
             string response = FetchRaw(itemId, ConstantTable.Get(40880) != 0);
-            UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(135515));
+            InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(135515));
             RootFolder result = Newtonsoft.Json.JsonConvert.DeserializeObject<RootFolder>(response);
             if (result == null)
                 return null;
@@ -55,7 +55,7 @@ namespace App
         public RootFolder FetchItemDetail(string resourceId, bool includeAll) 
         {
             string response = FetchRaw(resourceId, includeAll);
-            UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(135515));
+            InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(135515));
             RootFolder result = Newtonsoft.Json.JsonConvert.DeserializeObject<RootFolder>(response);
 
             if (result == null)
@@ -78,7 +78,7 @@ namespace App
                                                     LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).LoadItem(LoadCachedItem(), key);
-                                                    UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321267));
+                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321267));
                                                     return Newtonsoft.Json.JsonConvert.DeserializeObject<FileItem>(response);
                                                 }
                 );
@@ -91,7 +91,7 @@ namespace App
                                                     LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), userId,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).GetProfile(LoadCachedItem(), userId, ConstantTable.Get(83764) != 0);
-                                                    UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321267));
+                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321267));
                                                     return Newtonsoft.Json.JsonConvert.DeserializeObject<SubFolder>(response);
                                                 }
                 );
@@ -104,7 +104,7 @@ namespace App
                                                     LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321352), resource,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string sResults = GatewayHolder.Call(this).CheckPermission(LoadCachedItem(), resource, userName, ApiConstants.PermissionScope);
-                                                    UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321425));
+                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321425));
                                                     if (!StringChecker.Invoke(InstanceHolder892.Invoke(sResults), StringTable.Get(212423)))
                                                         return InstanceHolder0527.Call(sResults);
                                                     return ConstantTable.Get(83768) != 0;
@@ -127,11 +127,11 @@ namespace App
                     LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321498), key,
                                                          StringTable.Get(10361)), System.Array.Empty<object>());
                     string response = GatewayHolder.Call(this).GetDownloadInfo(LoadCachedItem(), key);
-                    UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321551));
+                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321551));
                     var result = Newtonsoft.Json.JsonConvert.DeserializeObject<DownloadInfo>(response);
                     if (normalize)
                     {
-                        UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321630));
+                        InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321630));
                         targetPath = SingletonHolder29.Call(targetPath, StringTable.Get(69292));
                     }
                     try
@@ -197,7 +197,7 @@ namespace App
                                                     LogWriter.Invoke(SharedHolder126.Invoke(this), SharedHolder137.Call(messageParts), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).SubmitItem(LoadCachedItem(), resource, itemId, payload,
                                                                                                                             isValid);
-                                                    UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321733));
+                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321733));
                                                     return Newtonsoft.Json.JsonConvert.DeserializeObject<RootFolder>(response);
                                                 }
                 );
@@ -227,7 +227,7 @@ namespace App
                                                     LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321824), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).IsAvailable(LoadCachedItem(), key);
-                                                    UploadPolicySentinel.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321855));
+                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321855));
                                                     return LengthCounter.Invoke(response) == ConstantTable.Get(83796);
                                                 }
                 );

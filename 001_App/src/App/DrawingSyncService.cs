@@ -85,14 +85,14 @@ namespace App
             DateTime? fallback = null;
             // A page request is made only when the queue setting, its area value and a drawing
             // date are all present.
-            if (UploadQueueSentinel.Invoke(config) != null && SingletonHolder0613.Invoke(UploadQueueSentinel.Invoke(config)) != null)
+            if (DrawingSetConfigReader.Invoke(config) != null && SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config)) != null)
             {
-                DateTime? dateTime = DrawingDateSetting.Invoke(UploadQueueSentinel.Invoke(config));
+                DateTime? dateTime = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (SyncFlag98.Call(ref dateTime))
                 {
                     long projectId = OptionSet44.Invoke(config);
-                    long areaId = IdParser.Call(SingletonHolder0613.Invoke(UploadQueueSentinel.Invoke(config)));
-                    DateTime? pageDate = DrawingDateSetting.Invoke(UploadQueueSentinel.Invoke(config));
+                    long areaId = IdParser.Call(SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config)));
+                    DateTime? pageDate = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                     // This inner check repeats the outer one on a fresh read; if it ever fails, a
                     // cleared date is sent.
                     if (!SyncFlag98.Call(ref pageDate))
@@ -189,21 +189,21 @@ namespace App
             // when later steps fall back to defaults.
             UploadTarget upload = apiClient.Contacts.UploadFile(OptionSet44.Invoke(config), filePath);
             DateTime? dateTime2;
-            if (UploadQueueSentinel.Invoke(config) != null)
+            if (DrawingSetConfigReader.Invoke(config) != null)
             {
-                if (!InstanceHolder0527.Call(SingletonHolder0613.Invoke(UploadQueueSentinel.Invoke(config))))
+                if (!InstanceHolder0527.Call(SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config))))
                 {
-                    num = IdParser.Call(SingletonHolder0613.Invoke(UploadQueueSentinel.Invoke(config)));
+                    num = IdParser.Call(SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config)));
                 }
-                dateTime2 = CreatedDateSetting.Invoke(UploadQueueSentinel.Invoke(config));
+                dateTime2 = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (SyncFlag98.Call(ref dateTime2))
                 {
-                    dateTimeCreated = CreatedDateSetting.Invoke(UploadQueueSentinel.Invoke(config));
+                    dateTimeCreated = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 }
-                dateTime2 = SingletonHolder1024.Invoke(UploadQueueSentinel.Invoke(config));
+                dateTime2 = SingletonHolder1024.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (SyncFlag98.Call(ref dateTime2))
                 {
-                    dateTimeModified = SingletonHolder1024.Invoke(UploadQueueSentinel.Invoke(config));
+                    dateTimeModified = SingletonHolder1024.Invoke(DrawingSetConfigReader.Invoke(config));
                 }
             }
             // A zero set id means no queue setting supplied one, so the drawing set is resolved

@@ -158,7 +158,7 @@ namespace App
 
             if (existing != null)
             {
-                UploadPolicySentinel.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65665), InstanceHolder1196.Invoke(existing), StringTable.Get(63854)));
+                InfoLogger.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65665), InstanceHolder1196.Invoke(existing), StringTable.Get(63854)));
                 return SingletonHolder0067.Invoke(existing);
             }
 

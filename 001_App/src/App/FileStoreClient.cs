@@ -60,7 +60,7 @@ namespace App
             {
                 // Every method in this class logs the serialized exception and then rethrows it,
                 // apart from the Try methods and ListDocuments.
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238215), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238215), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -74,7 +74,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238234), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238234), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -88,7 +88,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238275), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238275), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -139,7 +139,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(133057), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(133057), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -160,7 +160,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238470), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238470), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -184,7 +184,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238509), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238509), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -198,7 +198,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238548), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238548), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -230,7 +230,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238655), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238655), JsonSerializer3.Serialize(ex)));
                 // Failures are logged and turned into a flag-set bool and never rethrown, so
                 // callers see false or true, not an exception.
                 return FeatureFlags.Get(64308) != 0;
@@ -262,7 +262,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238729), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238729), JsonSerializer3.Serialize(ex)));
                 return FeatureFlags.Get(64336) != 0;
             }
         }
@@ -276,7 +276,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238764), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238764), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -296,7 +296,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238860), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238860), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -313,7 +313,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238875), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238875), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -331,7 +331,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238912), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(238912), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -359,7 +359,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239002), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239002), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -385,7 +385,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239049), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239049), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -413,7 +413,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239088), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239088), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -443,7 +443,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239127), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239127), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -478,15 +478,15 @@ namespace App
                         {
                             if (SingletonHolder0186.Length(info) == 0L)
                             {
-                                UploadPolicySentinel.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239226)));
-                                UploadPolicySentinel.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239353), file.DisplayPath, StringTable2.Get(239366)));
+                                InfoLogger.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239226)));
+                                InfoLogger.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239353), file.DisplayPath, StringTable2.Get(239366)));
                                 throw SingletonHolder0942.Create(SingletonHolder0238.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239540)));
                             }
                         }
                     }
                     // When a same-name file already exists, a new version is pushed through the
                     // caller's selector and nothing is posted here.
-                    return UploadEndpointSentinel.Invoke(loadExisting, SingletonHolder0965.GetId(existing));
+                    return FileIdSelectorInvoker.Invoke(loadExisting, SingletonHolder0965.GetId(existing));
                 }
 
                 // The stream stays open until the send returns because the form reads the file
@@ -521,7 +521,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(133103), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(133103), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -566,7 +566,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239966), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(239966), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -614,7 +614,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240005), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240005), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -634,7 +634,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240044), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240044), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -652,7 +652,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240081), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240081), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -666,7 +666,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240124), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240124), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -684,7 +684,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(69183), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(69183), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -699,7 +699,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240167), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240167), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -713,7 +713,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240214), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240214), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -751,7 +751,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240360), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240360), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -768,7 +768,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240395), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240395), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -786,7 +786,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240448), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240448), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -809,7 +809,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240501), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240501), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -832,7 +832,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240552), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240552), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -857,7 +857,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240603), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240603), JsonSerializer3.Serialize(ex)));
                 throw;
             }
         }
@@ -1011,7 +1011,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240915), JsonSerializer3.Serialize(ex)));
+                InfoLogger.Write(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(240915), JsonSerializer3.Serialize(ex)));
                 throw;
             }
             finally

@@ -277,7 +277,7 @@ namespace App
             DocumentFolder folder = InstanceHolder0602.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringOps.AreEqual(InstanceHolder10610.Normalize(DocumentFolderNameReader.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
             if(folder != null)
             {
-                UploadPolicySentinel.Write( Log,  SingletonHolder0238.Concat(StringTable.Get(68035), DocumentFolderNameReader.GetName(folder), StringTable.Get(63854)));
+                InfoLogger.Write( Log,  SingletonHolder0238.Concat(StringTable.Get(68035), DocumentFolderNameReader.GetName(folder), StringTable.Get(63854)));
                 // An existing folder returns its id without calling the service, so repeated calls
                 // for the same name create at most one folder.
                 return FolderIdAccessor.GetId(folder);
@@ -612,7 +612,7 @@ namespace App
             {
                 // The exception is written out in serialized form before being rethrown unchanged,
                 // so the caller still sees the original error.
-                UploadPolicySentinel.Write( Log,
+                InfoLogger.Write( Log,
                                 InstanceHolder1332.Format(StringTable.Get(69092),
                                 StringTable.Get(69183),
                                 JsonSerializer3.Serialize(e)));

@@ -206,7 +206,7 @@ namespace App
 			}
 			catch (AbandonedMutexException)
 			{
-				UploadPolicySentinel.Invoke(logger, StringTable.Get(280516));
+				InfoLogger.Invoke(logger, StringTable.Get(280516));
 				return ConstantTable.Get(72108) != 0;
 			}
 		}

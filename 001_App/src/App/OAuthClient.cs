@@ -255,7 +255,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237169), JsonSerializer3.Invoke(ex)));
+                InfoLogger.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237169), JsonSerializer3.Invoke(ex)));
                 // throw; keeps the original stack trace after logging.
                 throw;
             }
@@ -317,7 +317,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237315), JsonSerializer3.Invoke(ex)));
+                InfoLogger.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237315), JsonSerializer3.Invoke(ex)));
                 throw;
             }
         }
@@ -338,7 +338,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                UploadPolicySentinel.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237340), JsonSerializer3.Invoke(ex)));
+                InfoLogger.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237340), JsonSerializer3.Invoke(ex)));
                 throw;
             }
         }
@@ -367,12 +367,12 @@ namespace App
 						}
 						catch (AbandonedMutexException)
 						{
-							UploadPolicySentinel.Call(_logger, StringTable2.Get(237412));
+							InfoLogger.Call(_logger, StringTable2.Get(237412));
 							lockTaken = FeatureFlags.Get(64252) != 0;
 						}
 						if (lockTaken)
 						{
-							UploadPolicySentinel.Call(_logger, StringTable2.Get(237461));
+							InfoLogger.Call(_logger, StringTable2.Get(237461));
 							try
 							{
 								// The refresh token is read inside the lock, so a token rotated by
@@ -386,7 +386,7 @@ namespace App
 								{
 									// Only "***" or an empty string is logged, never the token
 									// itself.
-									UploadPolicySentinel.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237490), string.IsNullOrEmpty(currentRefreshToken) ? string.Empty : "***"));
+									InfoLogger.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237490), string.IsNullOrEmpty(currentRefreshToken) ? string.Empty : "***"));
 									if (InstanceHolder0527.Invoke(currentRefreshToken))
 									{
 										throw SingletonHolder0942.Invoke(StringTable2.Get(220710));
@@ -479,7 +479,7 @@ namespace App
 								// The mutex is released in finally so other processes are not
 								// blocked after a failure. This only runs on paths where the wait
 								// succeeded.
-								UploadPolicySentinel.Call(_logger, StringTable2.Get(237704));
+								InfoLogger.Call(_logger, StringTable2.Get(237704));
 								Probe004.Call(mutex);
 							}
 						}
@@ -487,12 +487,12 @@ namespace App
 						{
 							// The wait timed out. No refresh is done, and StoreToken below still
 							// stores the initial result.
-							UploadPolicySentinel.Call(_logger, StringTable2.Get(237753));
+							InfoLogger.Call(_logger, StringTable2.Get(237753));
 						}
                     }
                     catch (Exception ex3)
                     {
-                        UploadPolicySentinel.Call(_logger, Probe084.Call(ex3));
+                        InfoLogger.Call(_logger, Probe084.Call(ex3));
                         // This is logged once here and again by the outer catch, then rethrown
                         // without storing anything.
                         throw;
@@ -504,7 +504,7 @@ namespace App
             }
             catch (Exception ex4)
             {
-                UploadPolicySentinel.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237854), JsonSerializer3.Invoke(ex4)));
+                InfoLogger.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237854), JsonSerializer3.Invoke(ex4)));
                 throw;
             }
         }
@@ -522,7 +522,7 @@ namespace App
         /// </summary>
         private void OnRequestFailed(HttpResponseMessage response, string body)
         {
-            UploadPolicySentinel.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237906), SingletonHolder10210.Call(response).ToString()));
+            InfoLogger.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237906), SingletonHolder10210.Call(response).ToString()));
             throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(238062), body));
         }
     }

@@ -229,7 +229,7 @@ namespace App
 			{
 				// Every failure is logged with the serialized exception and rethrown, so the
 				// caller still sees the original exception.
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244331), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244331), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -250,7 +250,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244348), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244348), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -275,7 +275,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244361), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244361), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -296,7 +296,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244390), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244390), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -766,7 +766,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(233242), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(233242), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -796,7 +796,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244500), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244500), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -824,7 +824,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244500), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244500), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -854,7 +854,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(244519), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(244519), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -915,7 +915,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244889), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244889), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}
@@ -944,7 +944,7 @@ namespace App
 			}
 			catch (Exception exception)
 			{
-				UploadPolicySentinel.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244889), JsonSerializer3.Call(exception)));
+				InfoLogger.Invoke(Log, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(244889), JsonSerializer3.Call(exception)));
 				throw;
 			}
 		}

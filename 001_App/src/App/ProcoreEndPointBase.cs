@@ -69,7 +69,7 @@ namespace App
             {
                 cachedItems = customFields;
             }
-            UploadPolicySentinel.Invoke(logger, StringTable2.Get(96746));
+            InfoLogger.Invoke(logger, StringTable2.Get(96746));
         }
 
         /// <summary>

@@ -273,7 +273,7 @@ namespace App
                 return ResolveByAttribute(SingletonHolder13312.Invoke(this), defaultValue, name, skipLookup);
             }
 
-            UploadPolicySentinel.Call(SyncFlag80.Invoke(this),
+            InfoLogger.Call(SyncFlag80.Invoke(this),
                 SingletonHolder0238.Invoke(StringTable.Get(72597), name, StringTable.Get(10361)));
             return ResolveDefault(SingletonHolder069.Invoke(this), defaultValue, name, skipLookup);
         }

@@ -143,7 +143,7 @@ namespace App
                     List<StorageItem>.Enumerator entries = ValueHolder27.GetEnumerator(UmberHolder2.GetItems(context.ItemIds).ToList());
                     try
                     {
-                        while (UploadHandleSentinel.MoveNext(ref entries))
+                        while (ListEnumeratorAdvance.MoveNext(ref entries))
                         {
                             ProjectDataClient.ItemRecord record = new ProjectDataClient.ItemRecord();
                             record.Entry = EnumeratorCurrent.Get(ref entries);
@@ -210,7 +210,7 @@ namespace App
                 List<StorageItem>.Enumerator entries = ValueHolder27.GetEnumerator(UmberHolder2.GetItems(itemIds));
                 try
                 {
-                    while (UploadHandleSentinel.MoveNext(ref entries))
+                    while (ListEnumeratorAdvance.MoveNext(ref entries))
                     {
                         ProjectDataClient.PendingItemRecord pending = new ProjectDataClient.PendingItemRecord();
                         pending.Entry = EnumeratorCurrent.Get(ref entries);

@@ -247,7 +247,7 @@ namespace App
 namespace App
 {
     /// <summary>Loads the existing file of an upload.</summary>
-    internal sealed class UploadEndpointSentinel
+    internal sealed class FileIdSelectorInvoker
     {
         internal static FileVersion2 Invoke(FileStoreClient.FileIdSelector loadExisting, long fileId) => loadExisting(fileId);
     }

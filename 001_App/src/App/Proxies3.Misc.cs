@@ -538,19 +538,19 @@ namespace App
     }
 
     /// <summary>New stopwatch.</summary>
-    internal sealed class UploadBufferSentinel
+    internal sealed class StopwatchFactory
     {
         internal static Stopwatch Invoke() => new Stopwatch();
     }
 
     /// <summary>Appends items to a list.</summary>
-    internal sealed class UploadFlagSentinel
+    internal sealed class ListItemsAppender
     {
         internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
     /// <summary>Moves a list enumerator to the next item.</summary>
-    internal sealed class UploadHandleSentinel
+    internal sealed class ListEnumeratorAdvance
     {
         internal static bool MoveNext<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }

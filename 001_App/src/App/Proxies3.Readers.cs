@@ -931,13 +931,13 @@ namespace App
     }
 
     /// <summary>Drawing set settings of a Procore configuration.</summary>
-    internal sealed class UploadQueueSentinel
+    internal sealed class DrawingSetConfigReader
     {
         internal static DocumentRecord Invoke(Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) => config.DrawingSetConfig;
     }
 
     /// <summary>Folder id of a folder name request.</summary>
-    internal sealed class UploadQueueItemSentinel
+    internal sealed class FolderNameInputFolderIdReader
     {
         internal static string Invoke(ProcoreBridge.GetFolderNameInput input) => input.FolderId;
     }

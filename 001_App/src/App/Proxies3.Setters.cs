@@ -362,7 +362,7 @@ namespace App
     }
 
     /// <summary>Writes an information entry to a log.</summary>
-    internal sealed class UploadPolicySentinel
+    internal sealed class InfoLogger
     {
         internal static void Execute(WelvaVia.Logging.Logger logger, object message) => logger.Info(message);
 

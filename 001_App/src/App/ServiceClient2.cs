@@ -62,7 +62,7 @@ namespace App
 
         private void LogInformation(string message)
         {
-            UploadPolicySentinel.Invoke(SharedHolder1142.Invoke(this.ConnectionData), message);
+            InfoLogger.Invoke(SharedHolder1142.Invoke(this.ConnectionData), message);
         }
 
         /// <summary>

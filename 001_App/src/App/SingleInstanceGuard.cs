@@ -85,7 +85,7 @@ namespace App
 
                     try
                     {
-                        UploadPolicySentinel.Invoke(log, StringTable.Get(247851));
+                        InfoLogger.Invoke(log, StringTable.Get(247851));
                         // The flag tells the action whether this attempt is past the threshold, so
                         // it can behave differently on a retry.
                         action(attempt > ConstantTable.Get(65624));
@@ -102,13 +102,13 @@ namespace App
 
                         // Only the final failure is logged, with the exception serialized to JSON,
                         // and then rethrown with its stack intact.
-                        UploadPolicySentinel.Invoke(log, InstanceHolder1332.Format(StringTable.Get(227142), StringTable.Get(247880), JsonConvert.SerializeObject(ex)));
+                        InfoLogger.Invoke(log, InstanceHolder1332.Format(StringTable.Get(227142), StringTable.Get(247880), JsonConvert.SerializeObject(ex)));
                         throw;
                     }
                 }
                 catch (AbandonedMutexException)
                 {
-                    UploadPolicySentinel.Invoke(log, StringTable.Get(247903));
+                    InfoLogger.Invoke(log, StringTable.Get(247903));
                     Probe004.Invoke(mutex);
                 }
             }

@@ -275,7 +275,7 @@ namespace App
             // returned.
             if (Config2.RequiresConnectionCheck)
             {
-                UploadPolicySentinel.Invoke(LoggerAccessor.Call(this), StringTable2.Get(85468));
+                InfoLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(85468));
                 try
                 {
                     item = _ProcoreApiWrapper.GetItemDetails(SelfHolder094.Invoke(item));

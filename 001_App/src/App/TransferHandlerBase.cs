@@ -26,7 +26,7 @@ namespace App
         /// The exception is serialized into the message so its details reach the log as text.
         /// </summary>
         protected void LogError(string message, Exception exception)
-            => UploadPolicySentinel.Call(Log, SingletonHolder0977.Invoke(StringTable.Get(302059), message, StringTable.Get(228713), JsonSerializer3.Invoke(exception)));
+            => InfoLogger.Call(Log, SingletonHolder0977.Invoke(StringTable.Get(302059), message, StringTable.Get(228713), JsonSerializer3.Invoke(exception)));
 
         /// <summary>
         /// This method never returns normally: one status code gets an exception built from the

@@ -152,7 +152,7 @@ namespace Talnelia._360Sync.Platform
                     string prefix = StringTable2.Get(316400);
                     FolderItem folder = session.Executor.FetchChildRecords(
                         IdParser.Call(FolderNameInputProjectIdReader.Invoke(Input)),
-                        IdParser.Call(UploadQueueItemSentinel.Invoke(Input)),
+                        IdParser.Call(FolderNameInputFolderIdReader.Invoke(Input)),
                         FeatureFlags.Read(80156) != 0,
                         FeatureFlags.Read(80160) != 0);
                     // A folder that cannot be found still yields a name, using the default value
@@ -164,7 +164,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // For this kind, when the check on the two ids holds, the fixed kind text is
                     // used and no lookup is made.
-                    if (Sentinel75.Invoke(FolderNameInputProjectIdReader.Invoke(Input), UploadQueueItemSentinel.Invoke(Input)))
+                    if (Sentinel75.Invoke(FolderNameInputProjectIdReader.Invoke(Input), FolderNameInputFolderIdReader.Invoke(Input)))
                     {
                         name = StringTable2.Get(230889);
                     }
@@ -172,7 +172,7 @@ namespace Talnelia._360Sync.Platform
                     {
                         var entry = session.Contacts.FindEntryById(
                             IdParser.Call(FolderNameInputProjectIdReader.Invoke(Input)),
-                            IdParser.Call(UploadQueueItemSentinel.Invoke(Input)));
+                            IdParser.Call(FolderNameInputFolderIdReader.Invoke(Input)));
                         name = SingletonHolder0849.Call(StringTable2.Get(242738), DrawingAreaNameReader.Invoke(entry));
                     }
                 }
@@ -189,7 +189,7 @@ namespace Talnelia._360Sync.Platform
                     string prefix = StringTable2.Get(243476);
                     FolderItem item = session.Payments.FetchAccount(
                         IdParser.Call(FolderNameInputProjectIdReader.Invoke(Input)),
-                        IdParser.Call(UploadQueueItemSentinel.Invoke(Input)));
+                        IdParser.Call(FolderNameInputFolderIdReader.Invoke(Input)));
                     // A missing item falls back to the default value, as in the folder branch.
                     string itemName = item == null ? DefaultPath.Value : SentinelMarker075.Call(item);
                     name = SingletonHolder0849.Call(prefix, itemName);

@@ -138,14 +138,14 @@ namespace Talnelia._360Sync.WindowsSync
             message[FeatureFlags.GetInt(2864)] = StringTable2.Get(10428);
             message[FeatureFlags.GetInt(2868)] = mappedName;
             message[FeatureFlags.GetInt(2872)] = StringTable2.Get(10441);
-            UploadPolicySentinel.Invoke(logger, SharedHolder137.Call(message));
+            InfoLogger.Invoke(logger, SharedHolder137.Call(message));
           }
 
           CodeEntry parent = comments.FirstOrDefault(new Func<CodeEntry, bool>(pathInfo.MatchesEntry));
           if (parent != null)
           {
             GreenMarker.Call(ref parentId, Marker92.Invoke(parent));
-            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12328), pathInfo.extension, parentId));
+            InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12328), pathInfo.extension, parentId));
           }
           else
           {
@@ -155,7 +155,7 @@ namespace Talnelia._360Sync.WindowsSync
             message[FeatureFlags.GetInt(2888)] = StringTable2.Get(12478);
             message[FeatureFlags.GetInt(2892)] = mappedName;
             message[FeatureFlags.GetInt(2896)] = StringTable2.Get(12499);
-            UploadPolicySentinel.Invoke(logger, SharedHolder137.Call(message));
+            InfoLogger.Invoke(logger, SharedHolder137.Call(message));
 
             DocumentClient2 documents = ProcoreApiClientReader.Invoke(connection).Organisations;
             long? noParent = default;
@@ -167,10 +167,10 @@ namespace Talnelia._360Sync.WindowsSync
             // Adding the new entry to the cached list keeps later lookups in this call from
             // creating the same parent twice.
             ListAppender.Invoke(comments, created);
-            UploadPolicySentinel.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12504), pathInfo.extension, parentId));
+            InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12504), pathInfo.extension, parentId));
           }
         }
-        UploadPolicySentinel.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.endName, parentId));
+        InfoLogger.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.endName, parentId));
         // When parentName is null the leaf name is used for both name arguments.
         folderId = Marker92.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.AddComment(containerId, leafName, parentName ?? leafName, parentId));
       }
