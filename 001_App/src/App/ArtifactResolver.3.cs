@@ -82,7 +82,7 @@ namespace App {
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(log, SubmittalTitleSource.Invoke(record));
-                InstanceHolder0986.Invoke(log, Probe028.Invoke(record));
+                InstanceHolder0986.Invoke(log, Submittal2DescriptionReader.Invoke(record));
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
                 // Looks the owner up in the loaded custom fields; unlike the refresh path, this
@@ -225,7 +225,7 @@ namespace App {
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(updated, SubmittalTitleSource.Invoke(record));
-                InstanceHolder0986.Invoke(updated, Probe028.Invoke(record));
+                InstanceHolder0986.Invoke(updated, Submittal2DescriptionReader.Invoke(record));
                 ResponsibleContactSetter.Invoke(updated, userId);
                 log = updated;
             }

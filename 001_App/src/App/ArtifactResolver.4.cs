@@ -65,7 +65,7 @@ namespace App
                 var entry = new SubmittalLog();
                 FirstCustomTextSetter.Invoke(entry, SingletonHolder13310.Invoke(submittal));
                 InstanceHolder314.Invoke(entry, SubmittalTitleSource.Invoke(submittal));
-                InstanceHolder0986.Invoke(entry, Probe028.Invoke(submittal));
+                InstanceHolder0986.Invoke(entry, Submittal2DescriptionReader.Invoke(submittal));
                 var number = SubmittalRevisionReader.Invoke(submittal);
                 SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));
                 InstanceHolder09211.Invoke(entry, DefaultPath.Value);

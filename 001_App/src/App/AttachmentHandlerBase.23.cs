@@ -87,7 +87,7 @@ namespace App {
                     if (file == null) {
                         fileName = null;
                     } else {
-                        fileName = Probe028.Call(file);
+                        fileName = Submittal2DescriptionReader.Call(file);
                     }
                     return ValueHolder034.Invoke(headerName, fileName, (System.StringComparison)FeatureFlags.Get(78512));
                 }

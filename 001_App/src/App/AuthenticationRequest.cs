@@ -39,7 +39,7 @@ namespace App
 
         public BasicCredentials WithPassword(string password)
         {
-            Probe117.Invoke(this, password);
+            AuthenticationRequestPasswordSetter.Invoke(this, password);
             return this;
         }
 

@@ -271,7 +271,7 @@ namespace App
             long value3;
             if (folder != null)
             {
-                value3 = Probe057.Invoke(folder);
+                value3 = Drawing2IdReader.Invoke(folder);
                 fileId = ExpiryWrapper.Call(ref value3);
                 if (SharedHolder027.Invoke(folder) != null)
                 {
@@ -297,7 +297,7 @@ namespace App
                 text = (InstanceHolder0527.Call(text) ? StringTable2.Get(75830) : text);
                 // No matching entry exists, so one is created; an empty set name falls back to the
                 // same fixed name used for the default drawing set.
-                value3 = Probe057.Invoke(apiClient.Contacts.PostEntry(folderId, nameMatch.Name, value, text));
+                value3 = Drawing2IdReader.Invoke(apiClient.Contacts.PostEntry(folderId, nameMatch.Name, value, text));
                 fileId = ExpiryWrapper.Call(ref value3);
             }
             if (CallSites.FormatSite == null)
@@ -588,7 +588,7 @@ namespace App
             public long VersionId;
             internal IEnumerable<DrawingRevision> GetMatchingRecords(Drawing2 folder)
             {
-                List<DrawingRevision> records = Owner.apiClient.Contacts.ListPages(OptionSet44.Invoke(Owner.config), VersionId, Probe057.Invoke(folder), null, null, null, FeatureFlags.Get(78872) != 0);
+                List<DrawingRevision> records = Owner.apiClient.Contacts.ListPages(OptionSet44.Invoke(Owner.config), VersionId, Drawing2IdReader.Invoke(folder), null, null, null, FeatureFlags.Get(78872) != 0);
                 // Only active records are kept from the listing.
                 return Enumerable.Where(records, DelegateCache.IsActiveRecord ?? (DelegateCache.IsActiveRecord = new Func<DrawingRevision, bool>(DelegateCache.Instance.IsActiveRecordCheck)));
             }

@@ -23,7 +23,7 @@ namespace App
             // Resets the issue list first, so a parse that throws partway leaves this value rather
             // than issues from an earlier response.
             IssuesBinder.Invoke(this, InstanceHolder0049.Invoke());
-            Dictionary<string, object> root = JsonHelper.Deserialize<Dictionary<string, object>>(Probe062.Invoke(this));
+            Dictionary<string, object> root = JsonHelper.Deserialize<Dictionary<string, object>>(IssueResponseRawJsonResponseReader.Invoke(this));
             Dictionary<string, object>[] items;
             // The payload under this key arrives either as a JSON array or as a single object; an
             // ArrayList here means the array form.

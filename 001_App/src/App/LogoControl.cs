@@ -97,7 +97,7 @@ namespace App
             InstanceHolder0466.Invoke(gradientPanel, new Padding(FeatureFlags.Get(43976)));
             ValueHolder012.Invoke(gradientPanel, new Size(FeatureFlags.Get(43980), FeatureFlags.Get(43984)));
             SyncFlag77.Invoke(gradientPanel, FeatureFlags.Get(43988));
-            Probe035.Invoke(primaryPictureBox, BackColorSource.Call());
+            ControlBackColorSetter.Invoke(primaryPictureBox, BackColorSource.Call());
             SyncFlag85.Invoke(primaryPictureBox, StaticHolder057.Call());
             DockAccessor.Invoke(primaryPictureBox, (DockStyle)FeatureFlags.Get(43992));
             ImageAccessor.Invoke(primaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(142948))));
@@ -110,7 +110,7 @@ namespace App
             SizeModeAccessor.Invoke(primaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44036));
             SingletonHolder0355.Invoke(primaryPictureBox, FeatureFlags.Get(44040));
             TabStopAccessor.Invoke(primaryPictureBox, FeatureFlags.Get(44044) != 0);
-            Probe035.Invoke(secondaryPictureBox, BackColorSource.Call());
+            ControlBackColorSetter.Invoke(secondaryPictureBox, BackColorSource.Call());
             SyncFlag85.Invoke(secondaryPictureBox, StaticHolder057.Call());
             ImageAccessor.Invoke(secondaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(143034))));
             LocationAccessor.Invoke(secondaryPictureBox, new Point(FeatureFlags.Get(44048), FeatureFlags.Get(44052)));

@@ -27,32 +27,32 @@ namespace App
     }
 
     /// <summary>Budget id of a budget item.</summary>
-    internal sealed class Probe014
+    internal sealed class BudgetItem2BudgetIdReader
     {
         internal static string Invoke(BudgetItem2 item) => item.BudgetId;
     }
 
     /// <summary>Id of a custom field.</summary>
-    internal sealed class Probe023
+    internal sealed class CustomFieldIdReader
     {
         internal static long Invoke(CustomField field) => field.Id;
     }
 
     /// <summary>Sets the connection type of a Procore connection.</summary>
-    internal sealed class Probe024
+    internal sealed class ProcoreSyncConnectionConnectionTypeSetter
     {
         internal static void Call(ProcoreSyncConnection connection, FolderBrowserForm.ConnectionType value) => connection.ConnectionType = value;
     }
 
     /// <summary>Description of a submittal record.</summary>
-    internal sealed class Probe028
+    internal sealed class Submittal2DescriptionReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.Description;
         internal static string Call(Submittal2 submittal) => submittal.Description;
     }
 
     /// <summary>Sets the back color of a control.</summary>
-    internal sealed class Probe035
+    internal sealed class ControlBackColorSetter
     {
         internal static void Invoke(Control control, Color color) => control.BackColor = color;
     }
@@ -66,7 +66,7 @@ namespace App
     }
 
     /// <summary>Sets the position of a cost item.</summary>
-    internal sealed class Probe050
+    internal sealed class CostItemPositionSetter
     {
         internal static void Invoke(CostItem item, int? value) => item.Position = value;
     }
@@ -84,19 +84,19 @@ namespace App
     }
 
     /// <summary>Id of a drawing.</summary>
-    internal sealed class Probe057
+    internal sealed class Drawing2IdReader
     {
         internal static long Invoke(Drawing2 drawing) => drawing.id;
     }
 
     /// <summary>Raw JSON of an issue response.</summary>
-    internal sealed class Probe062
+    internal sealed class IssueResponseRawJsonResponseReader
     {
         internal static string Invoke(IssueResponse response) => response.RawJsonResponse;
     }
 
     /// <summary>Item id of an item-name request.</summary>
-    internal sealed class Probe073
+    internal sealed class GetItemNameInputItemIdReader
     {
         internal static string Invoke(ForgeBridge.GetItemNameInput input) => input.ItemId;
     }
@@ -120,7 +120,7 @@ namespace App
     }
 
     /// <summary>Contractor of a contract.</summary>
-    internal sealed class Probe086
+    internal sealed class ContractContractorReader
     {
         internal static ContractorRef Invoke(Contract contract) => contract.Contractor;
     }
@@ -151,7 +151,7 @@ namespace App
     }
 
     /// <summary>Sets the password of an authentication request.</summary>
-    internal sealed class Probe117
+    internal sealed class AuthenticationRequestPasswordSetter
     {
         internal static void Invoke(AuthenticationRequest request, string password) => request.Password = password;
     }

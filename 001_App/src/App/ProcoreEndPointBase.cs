@@ -156,7 +156,7 @@ namespace App
                         LookupValue.Call(ConfigReader.Invoke(JsonPropertyKeyReader.Call(ref entry), StringLengthReader.Invoke(FilterLookups.DefaultLabel)), ref fieldId);
                         // A field ID with no match in the definitions loaded on connect yields a
                         // blank CustomField, so the entry is still added rather than skipped.
-                        CustomField field = cachedItems.FirstOrDefault(cached => Probe023.Invoke(cached) == fieldId) ?? new CustomField();
+                        CustomField field = cachedItems.FirstOrDefault(cached => CustomFieldIdReader.Invoke(cached) == fieldId) ?? new CustomField();
 
                         string? fieldValue = DefaultPath.Property;
                         JArray? valueArray = JArrayCastHelper.AsJArray(valueToken);

@@ -152,7 +152,7 @@ namespace App
             Config2 = newConf;
             ConnectionTypeAssigner.Call(this, InstanceHolder25.Invoke(Config2));
             _ProcoreApiWrapper = ConnectorFactory.CreateConnector(Probe079.Invoke(newConf), apiClient, LoggerAccessor.Call(this), newConf);
-            Probe024.Call(this, Probe079.Invoke(Config2));
+            ProcoreSyncConnectionConnectionTypeSetter.Call(this, Probe079.Invoke(Config2));
             // The company is chosen before the project is set, because the project is looked up
             // through the client's current company.
             ResolveFolder(apiClient, ProcoreFolderTypeReader.Invoke(newConf), procoreCompanyId, companyId, parentName);

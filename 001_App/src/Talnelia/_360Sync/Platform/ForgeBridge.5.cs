@@ -162,7 +162,7 @@ namespace Talnelia._360Sync.Platform
             internal object Execute(DocumentClient3 client)
             {
                 ForgeProject account = client.GetFile(ItemAccountReader.Invoke(Input), SingletonHolder0166.Invoke(Input));
-                ForgeFolder2 folder = client.FindNode(SingletonHolder0166.Invoke(Input), Probe073.Invoke(Input));
+                ForgeFolder2 folder = client.FindNode(SingletonHolder0166.Invoke(Input), GetItemNameInputItemIdReader.Invoke(Input));
                 string name = client.GetSourceName(account, folder);
                 // An item name gets a suffix built from the tagged item only when the input
                 // carries this value; otherwise the plain source name is returned.

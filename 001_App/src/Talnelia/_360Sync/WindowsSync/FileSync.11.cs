@@ -222,7 +222,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 SingletonHolder0724.Invoke(fromContract, vendorId);
 
-                ContractorRef contractor = Probe086.Invoke(contract);
+                ContractorRef contractor = ContractContractorReader.Invoke(contract);
                 long? contractorId;
                 if (contractor == null)
                 {

@@ -206,7 +206,7 @@ namespace Talnelia._360Sync.WindowsSync
                 NameWriter.Invoke(copy, InstanceHolder1174.Invoke(budgetItem));
                 InstanceHolder0909.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
                 SingletonHolder1057.Invoke(copy, FieldReader01.Invoke(budgetItem));
-                FieldWriter01.Invoke(copy, Probe014.Invoke(budgetItem));
+                FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
                 SingletonHolder1233.Invoke(copy, SingletonHolder1376.Invoke(budgetItem));
                 decimal? amount = SingletonHolder10510.Invoke(budgetItem);
                 string amountText;
@@ -221,7 +221,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 SingletonHolder0939.Invoke(copy, amountText);
                 SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
-                Probe050.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
+                CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
                 StaticInstanceHolder111.Invoke(copy, OperationHolder64.Invoke(budgetItem));
                 InstanceHolder113.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, InstanceHolder0539.Invoke(budgetItem));
