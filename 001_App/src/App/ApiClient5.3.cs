@@ -17,7 +17,7 @@ namespace App
                 // above to guarantee the list is not empty.
                 StaticInstanceHolder112.Invoke(folderItem, SingletonHolder0965.Invoke(files.First()));
                 NameSetter.Invoke(folderItem, prefix);
-                SentinelMarker088.Invoke(folderItem, SingletonHolder0238.Call(parentTitle, StringTable.Get(33653), prefix));
+                FolderItemNameWithPathSetter.Invoke(folderItem, SingletonHolder0238.Call(parentTitle, StringTable.Get(33653), prefix));
                 ParentIdSetter.Invoke(folderItem, new long?(InstanceHolder712.Invoke(submittal)));
                 InstanceHolder0911.Invoke(folderItem, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
                 ChildrenSetter.Invoke(folderItem, Array.Empty<FolderItem>());
@@ -68,7 +68,7 @@ namespace App
                         // record.
                         StaticInstanceHolder112.Invoke(groupItem, -InstanceHolder712.Invoke(folderContext.Filter.Context.ReferenceRecord));
                         NameSetter.Invoke(groupItem, groupName);
-                        SentinelMarker088.Invoke(groupItem, folderContext.Title);
+                        FolderItemNameWithPathSetter.Invoke(groupItem, folderContext.Title);
                         ParentIdSetter.Invoke(groupItem, new long?(parentId));
                         InstanceHolder0911.Invoke(groupItem, Array.Empty<ProjectFile>());
                         // Children that fail the inclusion check are dropped after they are built,
@@ -146,7 +146,7 @@ namespace App
             var result = new FolderItem();
             StaticInstanceHolder112.Invoke(result, InstanceHolder712.Invoke(state.ReferenceRecord));
             NameSetter.Invoke(result, state.Prefix);
-            SentinelMarker088.Invoke(result, title);
+            FolderItemNameWithPathSetter.Invoke(result, title);
             ParentIdSetter.Invoke(result, new long?(parentId));
             InstanceHolder0911.Invoke(result, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
             ChildrenSetter.Invoke(result, Array.Empty<FolderItem>());

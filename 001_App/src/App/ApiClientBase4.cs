@@ -22,7 +22,7 @@ namespace App
         protected Logger Log => ApiClient2.logger;
         protected ApiCredentials Transport => ClientTokenReader.Invoke(InstanceHolder0942.Invoke(context));
         protected AppGroup Endpoints => InstanceHolder1020.Invoke(context);
-        protected Project2 Cache => SentinelMarker003.Invoke(context);
+        protected Project2 Cache => ApiClient2CurrentProjectReader.Invoke(context);
         protected OAuthClient Options => InstanceHolder0942.Invoke(context);
         /// <summary>
         /// The exception is serialised into the log entry after the message.

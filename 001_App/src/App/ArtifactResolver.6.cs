@@ -177,7 +177,7 @@ namespace App
                     FolderItem folder = new FolderItem();
                     StaticInstanceHolder112.Invoke(folder, InstanceHolder008.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     NameSetter.Invoke(folder, scope.Name);
-                    SentinelMarker088.Invoke(folder, SingletonHolder0849.Call(StringTable2.Get(99145), scope.Name));
+                    FolderItemNameWithPathSetter.Invoke(folder, SingletonHolder0849.Call(StringTable2.Get(99145), scope.Name));
                     // The section folder hangs under this context's group key, as the items from
                     // BuildFilter do.
                     ParentIdSetter.Invoke(folder, new long?(GroupKey));

@@ -176,7 +176,7 @@ namespace App {
             var fallback = new FolderItem();
             StaticInstanceHolder112.Invoke(fallback, folderId);
             NameSetter.Invoke(fallback, lookup.Text);
-            SentinelMarker088.Invoke(fallback, SingletonHolder0849.Run(StringTable2.Get(99145), lookup.Text));
+            FolderItemNameWithPathSetter.Invoke(fallback, SingletonHolder0849.Run(StringTable2.Get(99145), lookup.Text));
             InstanceHolder0911.Invoke(fallback, Array.Empty<ProjectFile>());
             ChildrenSetter.Invoke(fallback, Array.Empty<FolderItem>());
             

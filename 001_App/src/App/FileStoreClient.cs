@@ -152,7 +152,7 @@ namespace App
 
                 var criteria = new FolderRequest();
                 OptionSet84.Set(criteria, name);
-                SentinelMarker093.Set(criteria, includeDetails);
+                FolderRequestIsTrackedSetter.Set(criteria, includeDetails);
                 RestrictedFlagSetter.Set(criteria, restricted);
                 ParentIdSetter.Set(criteria, parentId);
 
@@ -173,7 +173,7 @@ namespace App
 
                 var criteria = new FolderRequest();
                 OptionSet84.Set(criteria, name);
-                SentinelMarker093.Set(criteria, includeDetails);
+                FolderRequestIsTrackedSetter.Set(criteria, includeDetails);
                 RestrictedFlagSetter.Set(criteria, restricted);
                 ParentIdSetter.Set(criteria, parentId);
 

@@ -19,7 +19,7 @@ namespace App
             }
             // The raw text must be stored before the next lines, because the root is parsed back
             // from what is stored here, not from the argument.
-            SentinelMarker062.Invoke(this, json);
+            IssueResponseRawJsonResponseSetter.Invoke(this, json);
             // Resets the issue list first, so a parse that throws partway leaves this value rather
             // than issues from an earlier response.
             IssuesBinder.Invoke(this, InstanceHolder0049.Invoke());

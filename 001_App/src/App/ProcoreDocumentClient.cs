@@ -487,7 +487,7 @@ namespace App
 							var node = new FolderItem();
 							StaticInstanceHolder112.Invoke(node, RfiId.Invoke(match));
 							NameSetter.Invoke(node, nodeName);
-							SentinelMarker088.Invoke(node, nodePath);
+							FolderItemNameWithPathSetter.Invoke(node, nodePath);
 							// Child nodes point at the negated parent id, which matches the id
 							// given to the group folder below, linking children to their group.
 							FolderIdSetter.Invoke(node, -RfiId.Invoke(parent));
@@ -499,7 +499,7 @@ namespace App
 						var folder = new FolderItem();
 						StaticInstanceHolder112.Invoke(folder, -RfiId.Invoke(parent));
 						NameSetter.Invoke(folder, folderName);
-						SentinelMarker088.Invoke(folder, folderPath);
+						FolderItemNameWithPathSetter.Invoke(folder, folderPath);
 						FolderIdSetter.Invoke(folder, vaultFolderId);
 						InstanceHolder0911.Invoke(folder, Array.Empty<ProjectFile>());
 						// Children that fail IsNonEmptyNode are dropped, so empty nodes never
@@ -599,7 +599,7 @@ namespace App
 			var result = new FolderItem();
 			StaticInstanceHolder112.Invoke(result, RfiId.Invoke(parent));
 			NameSetter.Invoke(result, resultName);
-			SentinelMarker088.Invoke(result, useLegacyPaths
+			FolderItemNameWithPathSetter.Invoke(result, useLegacyPaths
 				? SingletonHolder0849.Call(StringTable2.Get(97699), resultName)
 				: SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(parent), StringTable2.Get(9379), RfiNameReader.Invoke(parent)));
 			FolderIdSetter.Invoke(result, vaultFolderId);

@@ -4,7 +4,7 @@ using Talnelia._360Sync.WindowsSync;
 namespace App
 {
     /// <summary>Current project of a Procore API client.</summary>
-    internal sealed class SentinelMarker003
+    internal sealed class ApiClient2CurrentProjectReader
     {
         internal static Project2 Invoke(ApiClient2 client) => client.CurrentProject;
     }
@@ -17,25 +17,25 @@ namespace App
     }
 
     /// <summary>City of a project.</summary>
-    internal sealed class SentinelMarker014
+    internal sealed class Project2CityReader
     {
         internal static string Invoke(Project2 project) => project.city;
     }
 
     /// <summary>Sets the team flag of a connection upsert input.</summary>
-    internal sealed class SentinelMarker023
+    internal sealed class UpsertConnectionInputIsTeamSetter
     {
         internal static void Invoke(ForgeBridge.UpsertConnectionInput input, bool value) => input.IsTeam = value;
     }
 
     /// <summary>Actual completion date of a payment application.</summary>
-    internal sealed class SentinelMarker030
+    internal sealed class PaymentApplicationActualCompletionDateReader
     {
         internal static string Invoke(PaymentApplication payment) => payment.ActualCompletionDate;
     }
 
     /// <summary>Sets the raw JSON of an issue response.</summary>
-    internal sealed class SentinelMarker062
+    internal sealed class IssueResponseRawJsonResponseSetter
     {
         internal static void Invoke(IssueResponse response, string json) => response.RawJsonResponse = json;
     }
@@ -49,7 +49,7 @@ namespace App
     }
 
     /// <summary>Name of a file sync log entry.</summary>
-    internal sealed class SentinelMarker082
+    internal sealed class FileSyncFileLogNameReader
     {
         internal static string Invoke(FileSyncFileLog log) => log.Name;
     }
@@ -68,13 +68,13 @@ namespace App
     }
 
     /// <summary>Sets the path of a folder item.</summary>
-    internal sealed class SentinelMarker088
+    internal sealed class FolderItemNameWithPathSetter
     {
         internal static void Invoke(FolderItem item, string path) => item.name_with_path = path;
     }
 
     /// <summary>Sets the tracked flag of a folder request.</summary>
-    internal sealed class SentinelMarker093
+    internal sealed class FolderRequestIsTrackedSetter
     {
         internal static void Set(FolderRequest request, bool value) => request.is_tracked = value;
     }

@@ -158,7 +158,7 @@ namespace App
             ResolveFolder(apiClient, ProcoreFolderTypeReader.Invoke(newConf), procoreCompanyId, companyId, parentName);
             SetCurrentFolder(apiClient, procoreCompanyId);
 
-            InfoLog.Invoke(LoggerAccessor.Call(this), StringTable2.Get(69929), StringTable2.Get(6810), IntegrationName, ValueHolder007.Invoke(SentinelMarker003.Invoke(apiClient)));
+            InfoLog.Invoke(LoggerAccessor.Call(this), StringTable2.Get(69929), StringTable2.Get(6810), IntegrationName, ValueHolder007.Invoke(ApiClient2CurrentProjectReader.Invoke(apiClient)));
 
             // The wrapper connects only after company and project are selected; path renaming then
             // applies NormalizeName to its paths.

@@ -310,7 +310,7 @@ namespace Talnelia._360Sync.Platform
                 SingletonHolder0952.Invoke(input, settings);
                 // The Overwrite flag is applied after the settings are copied onto the input, and
                 // the input is complete before it reaches the upserter.
-                SentinelMarker023.Invoke(input, Overwrite);
+                UpsertConnectionInputIsTeamSetter.Invoke(input, Overwrite);
                 return ConnectionUpserter.Call(bridge, input);
             }
         }

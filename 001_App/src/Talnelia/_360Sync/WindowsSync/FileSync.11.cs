@@ -125,7 +125,7 @@ namespace Talnelia._360Sync.WindowsSync
                         InstanceHolder0866.Invoke(logger, SharedHolder137.Call(firstDateMessage));
                     }
 
-                    string newSecondDate = FormatNullableDateValue(ParseNullableDate(SentinelMarker030.Invoke(payment)));
+                    string newSecondDate = FormatNullableDateValue(ParseNullableDate(PaymentApplicationActualCompletionDateReader.Invoke(payment)));
                     string oldSecondDate = FormatNullableDateValue(ContractDateProxy2.Invoke(existingContract));
                     if (!StringEquality.Call(newSecondDate ?? "", oldSecondDate ?? "", (StringComparison)FeatureFlags.GetInt(3420)))
                     {
@@ -260,7 +260,7 @@ namespace Talnelia._360Sync.WindowsSync
                 ContractDateSetter.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
                 SubcontractDateSetter.Invoke(fromPayment, PaymentStartDateReader.Invoke(payment));
                 InstanceHolder110.Invoke(fromPayment, InstanceHolder02611.Invoke(payment));
-                SelfHolder060.Invoke(fromPayment, SentinelMarker030.Invoke(payment));
+                SelfHolder060.Invoke(fromPayment, PaymentApplicationActualCompletionDateReader.Invoke(payment));
                 PaymentTermsSetter.Invoke(fromPayment, StringTable2.Get(15399));
                 InstanceHolder0035.Invoke(fromPayment, StringTable2.Get(15406));
                 subcontract = fromPayment;

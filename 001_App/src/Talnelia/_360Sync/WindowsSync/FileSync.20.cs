@@ -23,11 +23,11 @@ namespace Talnelia._360Sync.WindowsSync
                 // Both the folder query and its project must exist, since the project id below is
                 // read from them; otherwise the method returns early without calling the remote
                 // API.
-                if (ProcoreApiClientReader.Invoke(connection) == null || SentinelMarker003.Invoke(ProcoreApiClientReader.Invoke(connection)) == null)
+                if (ProcoreApiClientReader.Invoke(connection) == null || ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection)) == null)
                     return ValueHolder.Value;
 
                 ProcoreDocumentClient client = ProcoreApiClientReader.Invoke(connection).Items;
-                long projectId = SingletonHolder08810.Invoke(SentinelMarker003.Invoke(ProcoreApiClientReader.Invoke(connection)));
+                long projectId = SingletonHolder08810.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection)));
                 var filter = new RfiFilter();
                 SingletonHolder1359.Invoke(filter, EmptyListProvider.Value);
                 SingletonHolder0373.Invoke(filter, EmptyListProvider.Value);
@@ -152,11 +152,11 @@ namespace Talnelia._360Sync.WindowsSync
             match.referenceKey = submittal;
             try
             {
-                if (ProcoreApiClientReader.Invoke(connection) == null || SentinelMarker003.Invoke(ProcoreApiClientReader.Invoke(connection)) == null)
+                if (ProcoreApiClientReader.Invoke(connection) == null || ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection)) == null)
                     return ValueHolder.Value;
 
                 List<Submittal> submittals = ProcoreApiClientReader.Invoke(connection).Invoices.FetchRecordDetails(
-                    SingletonHolder08810.Invoke(SentinelMarker003.Invoke(ProcoreApiClientReader.Invoke(connection))),
+                    SingletonHolder08810.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection))),
                     FeatureFlags.GetValue(8328) != 0,
                     FeatureFlags.GetValue(8332) != 0,
                     null,

@@ -116,7 +116,7 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool MatchesFileLog(FileSyncFileLog fileLog)
             {
-                return FlagChecker.Matches(SentinelMarker082.Invoke(fileLog), SingletonHolder892.Invoke(Source2));
+                return FlagChecker.Matches(FileSyncFileLogNameReader.Invoke(fileLog), SingletonHolder892.Invoke(Source2));
             }
         }
 
