@@ -199,13 +199,13 @@ namespace App {
                 // Special-kind records keep the existing entry's owner instead of looking it up in
                 // the custom fields.
                 long userId = IsSpecialKind(record)
-                    ? OperationHolder42.Invoke(InstanceHolder513.Invoke(existing))
+                    ? SubmittalStatusIdReader.Invoke(InstanceHolder513.Invoke(existing))
                     : client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments);
                 // Zero means no owner was found, so the existing owner is kept rather than
                 // clearing it.
                 if (userId == 0)
                 {
-                    userId = OperationHolder42.Invoke(InstanceHolder513.Invoke(existing));
+                    userId = SubmittalStatusIdReader.Invoke(InstanceHolder513.Invoke(existing));
                 }
                 var updated = new SubmittalLog();
                 InstanceHolder09211.Invoke(updated, name);

@@ -86,7 +86,7 @@ namespace App
                 }
                 else
                 {
-                    result = OperationHolder46.Invoke(option);
+                    result = AttributeOptionCreatedAtReader.Invoke(option);
                 }
                 return result;
             }
@@ -104,7 +104,7 @@ namespace App
                 }
                 else
                 {
-                    result = OperationHolder46.Invoke(option);
+                    result = AttributeOptionCreatedAtReader.Invoke(option);
                 }
                 return result;
             }
@@ -135,7 +135,7 @@ namespace App
                 }
                 else
                 {
-                    result = OperationHolder46.Invoke(option);
+                    result = AttributeOptionCreatedAtReader.Invoke(option);
                 }
                 return result;
             }

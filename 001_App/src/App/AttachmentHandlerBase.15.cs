@@ -249,7 +249,7 @@ namespace App
                 }
                 else
                 {
-                    string rawStatus = OperationHolder26.Call(response);
+                    string rawStatus = ErrorResponseTitleReader.Call(response);
                     status = rawStatus == null ? null : StringConverter.Call(rawStatus);
                 }
                 if (FlagChecker.Call(status, StringTable2.Get(10663)))

@@ -132,11 +132,11 @@ namespace App
 		/// </summary>
 		string FormatSourceList(ErrorResponse error)
 		{
-			if (!InstanceHolder0527.IsNullOrEmpty(error != null ? OperationHolder26.GetCode(error) : DefaultPath.Empty))
+			if (!InstanceHolder0527.IsNullOrEmpty(error != null ? ErrorResponseTitleReader.GetCode(error) : DefaultPath.Empty))
 			{
-				if (SuffixMatcher.EndsWith(StringConverter.Convert(OperationHolder26.ReadCode(error)), StringTable2.Get(10663)))
+				if (SuffixMatcher.EndsWith(StringConverter.Convert(ErrorResponseTitleReader.ReadCode(error)), StringTable2.Get(10663)))
 				{
-					string message = OperationHolder26.ReadCode(error);
+					string message = ErrorResponseTitleReader.ReadCode(error);
 					// The message is appended to the code only when one exists, so the result
 					// never ends with a bare separator.
 					if (!InstanceHolder0527.IsNullOrEmpty(Sentinel002.ReadMessage(error))) message = SingletonHolder0238.Concat(message, StringTable2.Get(18526), Sentinel002.ReadMessage(error));

@@ -128,7 +128,7 @@ namespace App
                 SharedHolder077.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
                 VersionSourceSetter.Invoke(details, metadata);
-                OperationHolder106.Invoke(details, this.Name2);
+                VersionDetailsDescriptionSetter.Invoke(details, this.Name2);
                 SingletonHolder922.Invoke(details, this.Category);
                 ItemCustomAttributesSetter.Invoke(details, definitions);
                 InstanceHolder1062.Invoke(details, values);
@@ -286,7 +286,7 @@ namespace App
                 SharedHolder077.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
                 VersionSourceSetter.Invoke(details, SingletonHolder592.Invoke(record));
-                OperationHolder106.Invoke(details, TaggedDescriptionReader.Invoke(record));
+                VersionDetailsDescriptionSetter.Invoke(details, TaggedDescriptionReader.Invoke(record));
                 SingletonHolder922.Invoke(details, TaggedRevisionReader.Invoke(record));
                 ItemCustomAttributesSetter.Invoke(details, definitions);
                 InstanceHolder1062.Invoke(details, values);

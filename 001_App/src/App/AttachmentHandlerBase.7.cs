@@ -125,7 +125,7 @@ namespace App
                         
                         var definition = new AttributeDefinition();
                         NameSetter.Call(definition, filter.Value);
-                        AttributeTypeSetter.Call(definition, OperationHolder115.Call(attribute));
+                        AttributeTypeSetter.Call(definition, CustomAttribute3TypeReader.Call(attribute));
                         InstanceHolder1318.Call(attributeValues, definition, attributeValue);
                     }
                 }

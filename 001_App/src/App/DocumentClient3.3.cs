@@ -228,7 +228,7 @@ namespace App
             if (uploadFileLocation != null)
             {
                 InfoLogger.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this)), SingletonHolder0849.Invoke(StringTable.Get(243572), PathNormalizer.GetFileName(objectKey)));
-                var localFilePath = SyncFlag92.Execute(OperationHolder101.Execute(request));
+                var localFilePath = SyncFlag92.Execute(FileMetadata4SignedUrlsReader.Execute(request));
                 WriteCacheFile(localFilePath, objectKey);
             }
         }

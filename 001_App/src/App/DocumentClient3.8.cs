@@ -91,7 +91,7 @@ namespace App
                 // The submittal's own display value is rewritten to prefix, separator and date
                 // before it is added as an entry. Later readers of the submittal see this changed
                 // value.
-                OperationHolder104.Invoke(submittal, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
+                Submittal2TitleSetter.Invoke(submittal, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
                 UrnSlot.Invoke(submittal, StaticHolder006.Invoke(submittal));
                 List<object> list3 = SlotHolder070.Call();
                 ListAdder.Invoke(list3, submittal);

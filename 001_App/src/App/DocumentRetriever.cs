@@ -36,7 +36,7 @@ namespace App {
     		
     		BindingOptionSetter.Apply(o, InstanceHolder04311.Invoke());
     		
-    		OperationHolder23.Apply(o, (TransferMode)FeatureFlags.Get(73724));
+    		BasicHttpBindingTransferModeSetter.Apply(o, (TransferMode)FeatureFlags.Get(73724));
     		
     		InstanceHolder602.Apply(o, new System.TimeSpan(FeatureFlags.Get(73728), FeatureFlags.Get(73732), FeatureFlags.Get(73736)));
     		

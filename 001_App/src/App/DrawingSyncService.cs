@@ -234,7 +234,7 @@ namespace App
                     // The revision comes from the last version after ordering the project file's
                     // versions by the cached sort key, converted to a string through a dynamic
                     // call site.
-                    text2 = YardLedger.Invoke(CallSites.ToStringSite.Target, CallSites.ToStringSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(OperationHolder127.Invoke(drawingMatch.Item), DelegateCache.VersionSortKey ?? (DelegateCache.VersionSortKey = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObject))))));
+                    text2 = YardLedger.Invoke(CallSites.ToStringSite.Target, CallSites.ToStringSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(drawingMatch.Item), DelegateCache.VersionSortKey ?? (DelegateCache.VersionSortKey = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObject))))));
                 }
                 else
                 {
@@ -325,7 +325,7 @@ namespace App
                         array[FeatureFlags.Get(18052)] = InstanceHolder12012.Call((CSharpArgumentInfoFlags)FeatureFlags.Get(18056), DefaultPath.Value);
                         CallSites.ToObjectSite = OperationHolder86.Call(InstanceHolder194.Call((CSharpBinderFlags)binderFlags, memberName, null, contextType, array));
                     }
-                    obj = SharedHolder1012.Invoke(CallSites.ToObjectSite.Target, CallSites.ToObjectSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(OperationHolder127.Invoke(projectFile), DelegateCache.VersionSortKeyForLookup ?? (DelegateCache.VersionSortKeyForLookup = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObjectAlt))))));
+                    obj = SharedHolder1012.Invoke(CallSites.ToObjectSite.Target, CallSites.ToObjectSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(projectFile), DelegateCache.VersionSortKeyForLookup ?? (DelegateCache.VersionSortKeyForLookup = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObjectAlt))))));
                 }
             }
             // The revision string is always passed through the dynamic FormatSite conversion,

@@ -349,7 +349,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64348) != 0, timeout);
                 // Only the first entry of the returned version list is given back. If that list is
                 // empty, First throws and the exception is logged and rethrown.
-                return OperationHolder127.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
+                return ProjectFileFileVersionsReader.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87724))
                     {
@@ -433,7 +433,7 @@ namespace App
                 var headers = SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
 
-                return OperationHolder127.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
+                return ProjectFileFileVersionsReader.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87736))
                     {
@@ -516,7 +516,7 @@ namespace App
                     // The file upload uses the longer request timeout header instead of the
                     // default per-request timeout.
                     HttpClientTimeoutSetter.Apply(client, ApiGateway.RequestTimeout);
-                    return OperationHolder127.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value)).First();
+                    return ProjectFileFileVersionsReader.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(133338), url, headers, form, null, HttpResponseMessageActionHolder.Value)).First();
                 }
             }
             catch (Exception ex)
@@ -678,7 +678,7 @@ namespace App
                 // Versions are sorted by their key, and the download url of the last one, the
                 // highest key, is saved to the local path. With no versions, Last throws.
                 context.FetchAndSave(
-                    OperationHolder127.GetVersions(file).OrderBy(version => VersionKeyStub.InvokeStubVirtual(version)).Select(version => DownloadUrlReader.Get(version)).Last(),
+                    ProjectFileFileVersionsReader.GetVersions(file).OrderBy(version => VersionKeyStub.InvokeStubVirtual(version)).Select(version => DownloadUrlReader.Get(version)).Last(),
                     localPath
                 );
             }

@@ -54,7 +54,7 @@ namespace App
                         {
                             var bimProject = new StoredFile2();
                             StaticInstanceHolder062.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable2.Get(111219)));
-                            OperationHolder113.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(6642)));
+                            StoredFile2UrnSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(6642)));
                             ValueSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(272840)));
                             ValueHolder83.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(273022)));
                             // The parent id passed in is stamped on every item, so callers can

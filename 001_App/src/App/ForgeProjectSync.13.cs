@@ -206,11 +206,11 @@ namespace App
 
             internal string GetNodeName(RootCause item) => RootCauseNameReader.Invoke(item);
 
-            internal string GetNodeText(RootCause item) => OperationHolder81.Invoke(item);
+            internal string GetNodeText(RootCause item) => RootCauseTitleReader.Invoke(item);
 
             internal string GetNodeLabel(RootCause item) => RootCauseNameReader.Invoke(item);
 
-            internal string GetNodeValue(RootCause item) => OperationHolder81.Invoke(item);
+            internal string GetNodeValue(RootCause item) => RootCauseTitleReader.Invoke(item);
 
             internal string GetPairKey(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
             internal string GetPairValue(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);

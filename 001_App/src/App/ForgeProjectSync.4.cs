@@ -181,7 +181,7 @@ namespace App
             var summary = new IssueSummary();
             SuccessfulIssuesSetter.Invoke(summary, processedCount);
             FailedIssuesSetter.Invoke(summary, failedCount);
-            OperationHolder34.Invoke(summary, totalCount - (processedCount + failedCount));
+            IssueSummarySkippedIssuesSetter.Invoke(summary, totalCount - (processedCount + failedCount));
             return (succeeded != 0, summary);
         }
 

@@ -156,7 +156,7 @@ namespace App
             var cnt = new IssueSummary();
             SuccessfulIssuesSetter.Run(cnt, succeeded);
             FailedIssuesSetter.Run(cnt, failed);
-            OperationHolder34.Run(cnt, totalCount - (succeeded + failed));
+            IssueSummarySkippedIssuesSetter.Run(cnt, totalCount - (succeeded + failed));
             // The completion flag comes from FeatureFlags.Get(70760) and does not depend on how
             // many items failed.
             return (complete != 0, cnt);

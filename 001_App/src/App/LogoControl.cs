@@ -101,7 +101,7 @@ namespace App
             SyncFlag85.Invoke(primaryPictureBox, StaticHolder057.Call());
             DockAccessor.Invoke(primaryPictureBox, (DockStyle)FeatureFlags.Get(43992));
             ImageAccessor.Invoke(primaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(142948))));
-            OperationHolder53.Invoke(primaryPictureBox, ImageHolder.Image);
+            PictureBoxInitialImageSetter.Invoke(primaryPictureBox, ImageHolder.Image);
             LocationAccessor.Invoke(primaryPictureBox, new Point(FeatureFlags.Get(43996), FeatureFlags.Get(44000)));
             MarginAccessor.Invoke(primaryPictureBox, new Padding(FeatureFlags.Get(44004), FeatureFlags.Get(44008), FeatureFlags.Get(44012), FeatureFlags.Get(44016)));
             ControlSizeSetter.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44020), FeatureFlags.Get(44024)));

@@ -8,7 +8,7 @@ using Talnelia._360Sync.Platform;
 namespace App
 {
     /// <summary>Job number of a project creation request.</summary>
-    internal sealed class OperationHolder02
+    internal sealed class CreateProjectInputJobNumberReader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.JobNumber;
     }
@@ -21,56 +21,56 @@ namespace App
     }
 
     /// <summary>Signed urls of a photo.</summary>
-    internal sealed class OperationHolder101
+    internal sealed class FileMetadata4SignedUrlsReader
     {
         internal static SignedUrlSet Execute(FileMetadata4 photo) => photo.SignedUrls;
     }
 
     /// <summary>Sets the title of a submittal record.</summary>
-    internal sealed class OperationHolder104
+    internal sealed class Submittal2TitleSetter
     {
         internal static void Invoke(Submittal2 submittal, string title) => submittal.Title = title;
     }
 
     /// <summary>Sets the description of version details.</summary>
-    internal sealed class OperationHolder106
+    internal sealed class VersionDetailsDescriptionSetter
     {
         internal static void Invoke(VersionDetails details, string description) => details.Description = description;
     }
 
     /// <summary>Sets the urn of a stored file.</summary>
-    internal sealed class OperationHolder113
+    internal sealed class StoredFile2UrnSetter
     {
         internal static void Call(StoredFile2 file, string urn) => file.Urn = urn;
     }
 
     /// <summary>Type of a custom attribute.</summary>
-    internal sealed class OperationHolder115
+    internal sealed class CustomAttribute3TypeReader
     {
         internal static string Call(CustomAttribute3 attribute) => attribute.Type;
     }
 
     /// <summary>Hub id of a project templates request.</summary>
-    internal sealed class OperationHolder119
+    internal sealed class GetProjectTemplatesInputHubIdReader
     {
         internal static string Invoke(ForgeBridge.GetProjectTemplatesInput input) => input.HubId;
     }
 
     /// <summary>Folder id of a folder attributes request.</summary>
-    internal sealed class OperationHolder123
+    internal sealed class GetForgeFolderAttributesInputFolderIdReader
     {
         internal static string Invoke(ForgeBridge.GetForgeFolderAttributesInput input) => input.FolderId;
     }
 
     /// <summary>Versions of a Procore file.</summary>
-    internal sealed class OperationHolder127
+    internal sealed class ProjectFileFileVersionsReader
     {
         internal static FileVersion2[] Invoke(ProjectFile file) => file.file_versions;
         internal static FileVersion2[] GetVersions(ProjectFile file) => file.file_versions;
     }
 
     /// <summary>Id of a payment application.</summary>
-    internal sealed class OperationHolder130
+    internal sealed class PaymentApplicationIdReader
     {
         internal static string Invoke(PaymentApplication payment) => payment.Id;
     }
@@ -94,13 +94,13 @@ namespace App
     }
 
     /// <summary>Sets the transfer mode of a binding.</summary>
-    internal sealed class OperationHolder23
+    internal sealed class BasicHttpBindingTransferModeSetter
     {
         internal static void Apply(BasicHttpBinding binding, TransferMode mode) => binding.TransferMode = mode;
     }
 
     /// <summary>Title of an error response.</summary>
-    internal sealed class OperationHolder26
+    internal sealed class ErrorResponseTitleReader
     {
         internal static string GetCode(ErrorResponse error) => error.Title;
         internal static string ReadCode(ErrorResponse error) => error.Title;
@@ -108,26 +108,26 @@ namespace App
     }
 
     /// <summary>Sets the skipped count of an issue summary.</summary>
-    internal sealed class OperationHolder34
+    internal sealed class IssueSummarySkippedIssuesSetter
     {
         internal static void Invoke(IssueSummary summary, int value) => summary.SkippedIssues = value;
         internal static void Run(IssueSummary summary, int value) => summary.SkippedIssues = value;
     }
 
     /// <summary>Id of a submittal status.</summary>
-    internal sealed class OperationHolder42
+    internal sealed class SubmittalStatusIdReader
     {
         internal static long Invoke(SubmittalStatus status) => status.Id;
     }
 
     /// <summary>Creation time of an attribute option.</summary>
-    internal sealed class OperationHolder46
+    internal sealed class AttributeOptionCreatedAtReader
     {
         internal static DateTime Invoke(AttributeOption option) => option.CreatedAt;
     }
 
     /// <summary>Sets the initial image of a picture box.</summary>
-    internal sealed class OperationHolder53
+    internal sealed class PictureBoxInitialImageSetter
     {
         internal static void Invoke(PictureBox box, Image image) => box.InitialImage = image;
     }
@@ -140,7 +140,7 @@ namespace App
     }
 
     /// <summary>External id of a budget item.</summary>
-    internal sealed class OperationHolder64
+    internal sealed class BudgetItem2ExternalIdReader
     {
         internal static string Invoke(BudgetItem2 item) => item.ExternalId;
     }
@@ -152,7 +152,7 @@ namespace App
     }
 
     /// <summary>Title of a root cause.</summary>
-    internal sealed class OperationHolder81
+    internal sealed class RootCauseTitleReader
     {
         internal static string Invoke(RootCause cause) => cause.Title;
     }
@@ -164,7 +164,7 @@ namespace App
     }
 
     /// <summary>Title of a contract.</summary>
-    internal sealed class OperationHolder84
+    internal sealed class ContractTitleReader
     {
         internal static string Invoke(Contract contract) => contract.Title;
     }

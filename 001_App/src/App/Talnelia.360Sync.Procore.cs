@@ -93,7 +93,7 @@ namespace App
                                                        .First(file => FlagChecker.Call(EncodeName(ProjectFileName.Invoke(file)), EncodeName(SingletonHolder0782.Invoke(VersionFileReader.Invoke(targetVersion)))));
             // Sorting ascending and taking Last picks the highest version key. Last throws when
             // the file has no versions, so every listed file must carry at least one.
-            FileVersion2 latestVersion = OperationHolder127.Invoke(projectFile)
+            FileVersion2 latestVersion = ProjectFileFileVersionsReader.Invoke(projectFile)
                                                            .OrderBy(version => VersionSortKey.InvokeStubVirtual(version))
                                                            .Last();
 
@@ -404,7 +404,7 @@ namespace App
         {
             return FolderFilesReader.Invoke(GetFolderItem(id, null, FeatureFlags.Get(15772) != 0)).Select(file =>
             {
-                FileVersion2 latestVersion = OperationHolder127.Invoke(file)
+                FileVersion2 latestVersion = ProjectFileFileVersionsReader.Invoke(file)
                                                                .OrderBy(version => VersionSortKey.InvokeStubVirtual(version))
                                                                .Last();
                 string name = ProjectFileName.Invoke(file);

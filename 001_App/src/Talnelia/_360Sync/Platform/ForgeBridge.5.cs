@@ -103,7 +103,7 @@ namespace Talnelia._360Sync.Platform
                     SingletonHolder0524.Invoke(Input),
                     ProjectCityReader.Invoke(Input),
                     ProjectStateOrProvinceReader.Invoke(Input),
-                    OperationHolder02.Invoke(Input),
+                    CreateProjectInputJobNumberReader.Invoke(Input),
                     SingletonHolder023.Invoke(Input),
                     ProjectCountryReader.Invoke(Input),
                     ProjectTemplateIdReader.Invoke(Input));
@@ -145,7 +145,7 @@ namespace Talnelia._360Sync.Platform
 
             internal object Execute(DocumentClient3 client)
             {
-                List<Dictionary<string, object>> templates = client.ReadRecords(OperationHolder119.Invoke(Input));
+                List<Dictionary<string, object>> templates = client.ReadRecords(GetProjectTemplatesInputHubIdReader.Invoke(Input));
                 // As with project creation, the flag is read from configuration and does not
                 // reflect whether any templates were found.
                 int failed = FeatureFlags.GetValue(79640);
@@ -184,7 +184,7 @@ namespace Talnelia._360Sync.Platform
             internal object Execute(DocumentClient3 client)
             {
                 AttributeConfig attributes = new AttributeConfig();
-                string path = OperationHolder123.Invoke(Input);
+                string path = GetForgeFolderAttributesInputFolderIdReader.Invoke(Input);
                 // Builds the separator set used to split the path into folder ids; its length, the
                 // slot written and the character stored all come from flag values.
                 char[] separators = CharArrayFactory.CreateArray(FeatureFlags.GetValue(79652));

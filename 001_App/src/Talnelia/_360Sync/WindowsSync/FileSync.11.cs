@@ -58,11 +58,11 @@ namespace Talnelia._360Sync.WindowsSync
                     // so the existing title is kept rather than overwritten.
                     if (!InstanceHolder0527.Call(PaymentTitleProxy.Invoke(payment)))
                     {
-                        if (!ValueHolder034.Invoke(PaymentTitleProxy.Invoke(payment), OperationHolder84.Invoke(existingContract), (StringComparison)FeatureFlags.GetInt(3316)))
+                        if (!ValueHolder034.Invoke(PaymentTitleProxy.Invoke(payment), ContractTitleReader.Invoke(existingContract), (StringComparison)FeatureFlags.GetInt(3316)))
                         {
                             string[] titleMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3320));
                             titleMessage[FeatureFlags.GetInt(3324)] = StringTable2.Get(15088);
-                            titleMessage[FeatureFlags.GetInt(3328)] = OperationHolder84.Invoke(existingContract);
+                            titleMessage[FeatureFlags.GetInt(3328)] = ContractTitleReader.Invoke(existingContract);
                             titleMessage[FeatureFlags.GetInt(3332)] = StringTable2.Get(10923);
                             titleMessage[FeatureFlags.GetInt(3336)] = PaymentTitleProxy.Invoke(payment);
                             titleMessage[FeatureFlags.GetInt(3340)] = StringTable2.Get(15147);
@@ -203,7 +203,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // The status goes through the same mapping as in the comparison path, so a created
                 // commitment and a later update agree on status values.
                 SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(InstanceHolder0876.Invoke(contract)));
-                SubcontractTitleSetter.Invoke(fromContract, OperationHolder84.Invoke(contract));
+                SubcontractTitleSetter.Invoke(fromContract, ContractTitleReader.Invoke(contract));
                 SingletonHolder0968.Invoke(fromContract, SingletonHolder0565.Invoke(contract));
                 RetainagePercentSetter.Invoke(fromContract, InstanceHolder133.Invoke(contract));
 

@@ -222,7 +222,7 @@ namespace Talnelia._360Sync.WindowsSync
                 SingletonHolder0939.Invoke(copy, amountText);
                 SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
                 CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
-                StaticInstanceHolder111.Invoke(copy, OperationHolder64.Invoke(budgetItem));
+                StaticInstanceHolder111.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
                 InstanceHolder113.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, InstanceHolder0539.Invoke(budgetItem));
                 IntegrationStateSetter.Invoke(copy, OptionSet47.Invoke(budgetItem));

@@ -186,7 +186,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     if (InstanceHolder056.Invoke(folderContext) != null)
                     {
-                        return FlagChecker.Apply(OperationHolder130.Invoke(payment), OperationHolder130.Invoke(InstanceHolder056.Invoke(folderContext)));
+                        return FlagChecker.Apply(PaymentApplicationIdReader.Invoke(payment), PaymentApplicationIdReader.Invoke(InstanceHolder056.Invoke(folderContext)));
                     }
                     return FeatureFlags.GetValue(77620) != 0;
                 }
@@ -209,9 +209,9 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool IsParentOf(Contract contract)
             {
-                if (OperationHolder84.Invoke(contract) != null)
+                if (ContractTitleReader.Invoke(contract) != null)
                 {
-                    return ValueHolder034.Invoke(InstanceHolder1235.Invoke(parentContext), OperationHolder84.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77636));
+                    return ValueHolder034.Invoke(InstanceHolder1235.Invoke(parentContext), ContractTitleReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77636));
                 }
                 return FeatureFlags.GetValue(77640) != 0;
             }
