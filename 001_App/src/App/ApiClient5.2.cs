@@ -137,7 +137,7 @@ namespace App
             {
                 projectFile = new App.ProjectFile();
                 App.SlotHolder090.Invoke(projectFile, App.InstanceHolder712.Invoke(submittal));
-                App.Marker57.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
+                App.ProjectFileNameSetter.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
                 App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
                 App.InstanceHolder1175.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
@@ -302,7 +302,7 @@ namespace App
             App.SlotHolder090.Invoke(
                 projectFile,
                 App.AttachmentIdGetter.Invoke(attachment));
-            App.Marker57.Invoke(
+            App.ProjectFileNameSetter.Invoke(
                 projectFile,
                 App.InstanceHolder99.Invoke(attachment));
             App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);

@@ -92,7 +92,7 @@ namespace App
         }
         public IUploadBuilder WithFileName(String fileName)
         {
-            Marker74.Apply(this, fileName);
+            GlueUploadBuilderFileNameSetter.Apply(this, fileName);
             return this;
         }
         public IUploadBuilder WithApiKey(String apiKey)

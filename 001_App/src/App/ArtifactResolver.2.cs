@@ -279,7 +279,7 @@ namespace App
             SingletonHolder0404.Invoke(item, FeatureFlags.Get(18804) != 0);
             DeletedFlagSetter.Invoke(item, FeatureFlags.Get(18808) != 0);
             SecondaryFlagSetter.Invoke(item, FeatureFlags.Get(18812) != 0);
-            Marker6.Invoke(item, System.Linq.Enumerable.Any(items));
+            FolderItemHasChildrenSetter.Invoke(item, System.Linq.Enumerable.Any(items));
             return item;
         }
 

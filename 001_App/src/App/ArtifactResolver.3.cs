@@ -168,7 +168,7 @@ namespace App {
                 FirstCustomTextSetter.Invoke(updated, SelfHolder135.Invoke(submittal));
                 // Only the refresh path sets this field from the submittal; creation leaves it
                 // unset.
-                SubmittalLogDescriptionSetter.Invoke(updated, Marker40.Invoke(submittal));
+                SubmittalLogDescriptionSetter.Invoke(updated, SubmittalDescriptionReader.Invoke(submittal));
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = SubmittalReceivedDateReader.Invoke(submittal);

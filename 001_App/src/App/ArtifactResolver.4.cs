@@ -104,7 +104,7 @@ namespace App
                 // entry is sent.
                 if (latestRevision > FeatureFlags.Get(18836))
                 {
-                    revisionId = Marker48.Invoke(ArchiveIndex.Invoke(request).First());
+                    revisionId = ApproverSubmittalResponseIdReader.Invoke(ArchiveIndex.Invoke(request).First());
                     // The record's first approver entry is read again here; if its value is past
                     // the configured limit, the method returns early without sending the log
                     // entry.

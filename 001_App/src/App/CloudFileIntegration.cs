@@ -139,7 +139,7 @@ namespace App
 
         public void SyncFiles(SyncContext context, Talnelia._360Sync.WindowsSync.FileSync.FolderInfo folderInfo, Talnelia._360Sync.WindowsSync.FileSync.SyncOptions options, bool flag)
         {
-            if (Marker69.Invoke(SyncConfigurationReader.Invoke(context)))
+            if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
             {
                 SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
             }

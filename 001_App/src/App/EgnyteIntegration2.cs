@@ -88,7 +88,7 @@ namespace App
         {
             // Only acts when the context passes the check. It then passes this instance and the
             // folder's invalid name characters on.
-            if (Marker69.Invoke(SyncConfigurationReader.Invoke(context)))
+            if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
             {
                 SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
             }

@@ -94,7 +94,7 @@ namespace App
 		{
 			// Only touches the folder when the context passes both checks; otherwise the call does
 			// nothing.
-			if (Marker69.Invoke(SyncConfigurationReader.Invoke(context)))
+			if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
 			{
 				SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folder).InvalidNameCharacters);
 			}

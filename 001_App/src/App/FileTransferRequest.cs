@@ -78,7 +78,7 @@ namespace App
 
         public ITranscriptionRequest WithModelId(string modelId)
         {
-            Marker101.Invoke(this, modelId);
+            FileTransferRequestModelIdSetter.Invoke(this, modelId);
             return this;
         }
 

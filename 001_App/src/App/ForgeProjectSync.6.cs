@@ -13,7 +13,7 @@ namespace App
             SingletonHolder05210.Call(data, GetAuthToken(projectKey, accessToken));
             // This must run after the auth result is stored on data, because the project id is
             // read back from it. Every later remote call depends on that same step.
-            Marker80.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             SingletonHolder1214.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());
             SubTypeMappingSetter.Call(data, SharedHolder017.Invoke());
@@ -113,7 +113,7 @@ namespace App
             // The platform is stored on the manifest so later consumers can tell which source it
             // came from.
             InstanceHolder12513.Call(data, platform);
-            Marker80.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             SingletonHolder1214.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());
             SubtypeRangeSetter.Call(data, InstanceHolder141.Invoke());

@@ -129,7 +129,7 @@ namespace App
             var postData = JsonSerializer3.Serialize(new BusinessAddress<string, string, string, string, string>(
                 VendorNameReader.Get(profile),
                 OptionSet12.Get(profile),
-                Marker21.Get(profile),
+                VendorProfileAddressReader.Get(profile),
                 InstanceHolder0368.Get(profile),
                 VendorPhoneReader.Get(profile)
             ));
@@ -249,7 +249,7 @@ namespace App
 
             var postData = JsonSerializer3.Serialize(new ContactDetails<string, string, string, string, string, PhoneDetails, string>(
                 ContactEmailReader.Get(contact),
-                Marker68.Get(contact),
+                ContactFirstNameReader.Get(contact),
                 ContactLastNameReader.Get(contact),
                 InstanceHolder032.Get(contact),
                 ContactCountryReader.Get(contact),

@@ -10,7 +10,7 @@ using Talnelia._360Sync.WindowsSync.Extension;
 namespace App
 {
     /// <summary>Sets the model id of a file transfer request.</summary>
-    internal sealed class Marker101
+    internal sealed class FileTransferRequestModelIdSetter
     {
         internal static void Invoke(FileTransferRequest request, string modelId) => request.ModelId = modelId;
     }
@@ -41,13 +41,13 @@ namespace App
     }
 
     /// <summary>Token of a cancellation source.</summary>
-    internal sealed class Marker110
+    internal sealed class CancellationTokenSourceTokenReader
     {
         internal static CancellationToken Invoke(CancellationTokenSource source) => source.Token;
     }
 
     /// <summary>Whether a file sync requires its connections to be connected.</summary>
-    internal sealed class Marker116
+    internal sealed class FileSyncRequiredConnectionsMustBeConnectedReader
     {
         internal static bool Call(FileSync sync) => sync.RequiredConnectionsMustBeConnected;
     }
@@ -65,7 +65,7 @@ namespace App
     }
 
     /// <summary>Address of a vendor profile.</summary>
-    internal sealed class Marker21
+    internal sealed class VendorProfileAddressReader
     {
         internal static string Get(VendorProfile profile) => profile.Address;
     }
@@ -77,25 +77,25 @@ namespace App
     }
 
     /// <summary>Sets the force-update flag of an RFI sync service.</summary>
-    internal sealed class Marker25
+    internal sealed class RfiSyncServiceForceUpdateSetter
     {
         internal static void Invoke(RfiSyncService service, bool value) => service.ForceUpdate = value;
     }
 
     /// <summary>Subject of a support request.</summary>
-    internal sealed class Marker29
+    internal sealed class SupportTeamSubjectReader
     {
         internal static string Invoke(SupportTeam request) => request.Subject;
     }
 
     /// <summary>Description of a submittal.</summary>
-    internal sealed class Marker40
+    internal sealed class SubmittalDescriptionReader
     {
         internal static string Invoke(Submittal submittal) => submittal.Description;
     }
 
     /// <summary>Submittal response id of an approver.</summary>
-    internal sealed class Marker48
+    internal sealed class ApproverSubmittalResponseIdReader
     {
         internal static long? Invoke(Approver approver) => approver.SubmittalResponseId;
     }
@@ -124,13 +124,13 @@ namespace App
     }
 
     /// <summary>Sets the name of a project file.</summary>
-    internal sealed class Marker57
+    internal sealed class ProjectFileNameSetter
     {
         internal static void Invoke(ProjectFile file, string name) => file.name = name;
     }
 
     /// <summary>Sets whether a folder item has children.</summary>
-    internal sealed class Marker6
+    internal sealed class FolderItemHasChildrenSetter
     {
         internal static void Invoke(FolderItem item, bool value) => item.has_children = value;
     }
@@ -143,25 +143,25 @@ namespace App
     }
 
     /// <summary>First name of a contact.</summary>
-    internal sealed class Marker68
+    internal sealed class ContactFirstNameReader
     {
         internal static string Get(Contact contact) => contact.FirstName;
     }
 
     /// <summary>Whether a file sync configuration replaces unsupported characters.</summary>
-    internal sealed class Marker69
+    internal sealed class ConfigFileSyncReplaceUnsupportedCharsReader
     {
         internal static bool Invoke(ConfigFileSync config) => config.ReplaceUnsupportedChars;
     }
 
     /// <summary>Sets the file name of a Glue upload builder.</summary>
-    internal sealed class Marker74
+    internal sealed class GlueUploadBuilderFileNameSetter
     {
         internal static void Apply(GlueUploadBuilder builder, string fileName) => builder.FileName = fileName;
     }
 
     /// <summary>Sets the custom attribute definitions of import data.</summary>
-    internal sealed class Marker80
+    internal sealed class ForgeImportDataForgeCustomAttributeDefinitionsSetter
     {
         internal static void Call(ForgeImportData data, List<FieldDefinition> value) => data.ForgeCustomAttributeDefinitions = value;
     }
@@ -173,7 +173,7 @@ namespace App
     }
 
     /// <summary>Declaring type of a method.</summary>
-    internal sealed class Marker99
+    internal sealed class MethodBaseDeclaringTypeReader
     {
         internal static Type Invoke(MethodBase method) => method.DeclaringType;
     }

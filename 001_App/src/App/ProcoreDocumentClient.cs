@@ -309,7 +309,7 @@ namespace App
 		{
 			var document = new ProjectFile();
 			SlotHolder090.Invoke(document, RfiId.Invoke(rfi));
-			Marker57.Invoke(document, BuildItemPath(rfi, includeDetails));
+			ProjectFileNameSetter.Invoke(document, BuildItemPath(rfi, includeDetails));
 			ProjectFileParentIdSetter.Invoke(document, companyId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
 			InstanceHolder1175.Invoke(document, RfiNameReader.Invoke(rfi));
@@ -347,7 +347,7 @@ namespace App
 		{
 			var document = new ProjectFile();
 			SlotHolder090.Invoke(document, AttachmentId.Invoke(attachment));
-			Marker57.Invoke(document, InstanceHolder99.Invoke(attachment));
+			ProjectFileNameSetter.Invoke(document, InstanceHolder99.Invoke(attachment));
 			ProjectFileParentIdSetter.Invoke(document, projectId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
 			InstanceHolder1055.Invoke(document, SharedHolder1262.Invoke(attachment));

@@ -23,7 +23,7 @@ namespace App
             var connectionData = new ClientConfig();
             // A null logger is replaced with a fresh one, so Logger and LogInformation never
             // receive a null from this constructor.
-            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(Marker99.Invoke(SingletonHolder042.Call())));
+            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
             ClientIdSetter.Invoke(connectionData, clientId);
             SelfHolder132.Invoke(connectionData, clientSecret);
             SharedHolder078.Invoke(connectionData, appName);
@@ -40,7 +40,7 @@ namespace App
         )
         {
             var connectionData = new ClientConfig();
-            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(Marker99.Invoke(SingletonHolder042.Call())));
+            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
             ClientIdSetter.Invoke(connectionData, clientId);
             // Token-callback mode: the secret is set to an empty SecureString and the loader may
             // be null, in which case Connect skips the cached-token restore.
@@ -301,7 +301,7 @@ namespace App
             SelfHolder132.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
             SharedHolder078.Invoke(connectionData, appName);
             SubDomainSetter.Invoke(connectionData, loginToken);
-            ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(Marker99.Invoke(SingletonHolder042.Call())));
+            ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
             var loginManager = new AuthSession2(connectionData);
             AccessToken result;
             if (InstanceHolder0527.Call(code))

@@ -162,7 +162,7 @@ namespace App
         {
             Talnelia._360Sync.WindowsSync.ConfigFileSync config = context != null ? SyncConfigurationReader.Resolve(context) : NullConfigHolder.Value;
             if (config == null) { return; }
-            var checkNames = Marker69.Invoke(config);
+            var checkNames = ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(config);
             // Invalid-name handling runs only when the config asks for it, and it uses the invalid
             // characters reported by the folder's source.
             if (checkNames) {

@@ -233,7 +233,7 @@ namespace App
         {
             if (SyncConfigurationReader.Invoke(context) != null)
             {
-                if (Marker69.Invoke(SyncConfigurationReader.Invoke(context)))
+                if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
                 {
                     SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
                 }
@@ -245,7 +245,7 @@ namespace App
                     RfiSyncService rfiService = C1a0dCaster.TryCastToC1a0d(_ProcoreApiWrapper);
                     if (rfiService != null)
                     {
-                        Marker25.Invoke(rfiService, InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(context)));
+                        RfiSyncServiceForceUpdateSetter.Invoke(rfiService, InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(context)));
                     }
                 }
             }

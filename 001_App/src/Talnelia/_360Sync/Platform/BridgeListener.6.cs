@@ -19,7 +19,7 @@ namespace Talnelia._360Sync.Platform
 		{
 			try
 			{
-				SyncService.SendMail(Marker29.Invoke(request), SupportMessageReader.Invoke(request), SingletonHolder0924.Invoke(InstanceHolder184.Invoke(applicationSettings)));
+				SyncService.SendMail(SupportTeamSubjectReader.Invoke(request), SupportMessageReader.Invoke(request), SingletonHolder0924.Invoke(InstanceHolder184.Invoke(applicationSettings)));
 				return new SuccessResult<bool>(FeatureFlags.GetValue(20592) != 0);
 			}
 			catch

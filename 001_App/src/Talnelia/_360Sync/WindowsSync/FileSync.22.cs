@@ -117,7 +117,7 @@ namespace Talnelia._360Sync.WindowsSync
             // A device with a volume result overrides the path comparison completely.
             if (SyncConfigurationReader.Invoke(device) != null)
             {
-                if (Marker69.Invoke(SyncConfigurationReader.Invoke(device)))
+                if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(device)))
                     return FeatureFlags.GetValue(8868) != 0;
             }
 
@@ -133,7 +133,7 @@ namespace Talnelia._360Sync.WindowsSync
         internal bool HasVolume()
         {
             if (SyncConfigurationReader.Invoke(device) != null)
-                return Marker69.Invoke(SyncConfigurationReader.Invoke(device));
+                return ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(device));
 
             return FeatureFlags.GetValue(8884) != 0;
         }

@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // holder.
                 SyncIndexFolderMapping mapping = FolderMappingHolder.FolderMapping;
 
-                if (Marker116.Call(Context.Owner) && Context.Project != null)
+                if (FileSyncRequiredConnectionsMustBeConnectedReader.Call(Context.Owner) && Context.Project != null)
                 {
                     mapping = Context.Project.FindMappingBySource(SourceFolder);
                     if (mapping == null
@@ -257,7 +257,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 // Without the project branch, the result does not depend on destinationPath and
                 // comes from a fixed flag alone.
-                bool hasDestination = !Marker116.Call(Context.Owner) || Context.Project == null
+                bool hasDestination = !FileSyncRequiredConnectionsMustBeConnectedReader.Call(Context.Owner) || Context.Project == null
                     ? FeatureFlags.Get(77296) != 0
                     : (InstanceHolder0527.Call(destinationPath) ? 1 : 0) == FeatureFlags.Get(77292);
                 if (hasDestination && shouldUpdate)
