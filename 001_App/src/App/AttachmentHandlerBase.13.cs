@@ -97,8 +97,8 @@ namespace App
             // name and date.
             FieldSetter01.Invoke(record, NormalizeUrl(submittal));
             SubmittalIdentifierSetter.Invoke(record, FieldReader01.Invoke(submittal));
-            FieldSetter02.Invoke(record, SingletonHolder0689.Invoke(submittal));
-            FieldSetter03.Invoke(record, SelfHolder135.Invoke(submittal));
+            SubmittalLeadTimeSetter.Invoke(record, SingletonHolder0689.Invoke(submittal));
+            SubmittalCustomIdentifierSetter.Invoke(record, SelfHolder135.Invoke(submittal));
             ValueHolder1092.Invoke(record, FieldReader02.Invoke(submittal));
             SingletonHolder0744.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));
             FieldSetter04.Invoke(record, FieldReader01.Invoke(submittal));
@@ -112,13 +112,13 @@ namespace App
             // text.
             SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);
             SpecIdSetter.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(InstanceHolder123.Call(section)));
-            FieldSetter05.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
+            SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
             InstanceHolder0802.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder06110.Call(section));
             InstanceHolder0828.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
             SubmittalType2 submittalType = submittal == null ? null : FieldReader06.Call(submittal);
-            FieldSetter06.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : StaticInstanceHolder139.Call(submittalType)));
+            SubmittalTypeSetter.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : StaticInstanceHolder139.Call(submittalType)));
             SingletonHolder017.Invoke(record, optionValue);
-            FieldSetter07.Invoke(record, approvalText);
+            ResponseCommentSetter.Invoke(record, approvalText);
             return record;
         }
         private string NormalizeUrl(Submittal submittal)
@@ -161,7 +161,7 @@ namespace App
                 // The first assignee's value is preferred; when it is empty, the submittal's user
                 // summary name is used, and null is returned when neither exists.
                 Assignee2 assignee = InstanceHolder0382.Call(submittal)?.FirstOrDefault();
-                text = assignee == null ? DefaultPath.Value : FieldReader07.Call(assignee);
+                text = assignee == null ? DefaultPath.Value : AssigneeNameReader.Call(assignee);
             }
             if (!InstanceHolder0527.Call(text))
             {
@@ -171,7 +171,7 @@ namespace App
             {
                 return null;
             }
-            UserSummary userSummary = FieldReader08.Call(submittal);
+            UserSummary userSummary = SubmittalManagerUserReader.Call(submittal);
             if (userSummary == null)
             {
                 return null;

@@ -46,13 +46,13 @@ namespace App
     }
 
     /// <summary>Name of an assignee.</summary>
-    internal sealed class FieldReader07
+    internal sealed class AssigneeNameReader
     {
         internal static string Call(Assignee2 assignee) => assignee.Name;
     }
 
     /// <summary>Manager of a submittal.</summary>
-    internal sealed class FieldReader08
+    internal sealed class SubmittalManagerUserReader
     {
         internal static UserSummary Call(Submittal submittal) => submittal.SubmittalManager;
     }

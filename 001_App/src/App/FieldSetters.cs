@@ -7,13 +7,13 @@ namespace App
     }
 
     /// <summary>Sets the lead time of a submittal record.</summary>
-    internal sealed class FieldSetter02
+    internal sealed class SubmittalLeadTimeSetter
     {
         internal static void Invoke(Submittal2 record, long? value) => record.LeadTime = value;
     }
 
     /// <summary>Sets the custom identifier of a submittal record.</summary>
-    internal sealed class FieldSetter03
+    internal sealed class SubmittalCustomIdentifierSetter
     {
         internal static void Invoke(Submittal2 record, string value) => record.CustomIdentifier = value;
     }
@@ -25,19 +25,19 @@ namespace App
     }
 
     /// <summary>Sets the spec identifier of a submittal record.</summary>
-    internal sealed class FieldSetter05
+    internal sealed class SpecIdentifierSetter
     {
         internal static void Invoke(Submittal2 record, string value) => record.SpecIdentifier = value;
     }
 
     /// <summary>Sets the type of a submittal record.</summary>
-    internal sealed class FieldSetter06
+    internal sealed class SubmittalTypeSetter
     {
         internal static void Invoke(Submittal2 record, string value) => record.Type = value;
     }
 
     /// <summary>Sets the response comment of a submittal record.</summary>
-    internal sealed class FieldSetter07
+    internal sealed class ResponseCommentSetter
     {
         internal static void Invoke(Submittal2 record, string value) => record.ResponseComment = value;
     }
