@@ -160,7 +160,7 @@ namespace App
 			// The client id, secret and callback URL are first filled from the settings, so they
 			// hold values even when the later branch replaces them.
 			OperationHolder08.Invoke(
-				this, InstanceHolder0174.Read(settings));
+				this, ProcoreConnectionSettingsClientIdReader.Read(settings));
 			ClientSecretSetter.Invoke(this, IntegrationBuilder.Build(Talnelia._360Sync.Platform.Program.BuildConnectionUrl(ClientSecretReader.Read(settings), FeatureFlags.Get(22800) != 0, FeatureFlags.Get(22804) != 0)));
 			InstanceHolder11012.Invoke(this, InstanceHolder532.Read(settings));
 			// When this setting is off, the values come from the integration's support data; if
@@ -311,7 +311,7 @@ namespace App
 						Talnelia._360Sync.Platform.Program.AppLogger);
 					// The same settings value is applied to both kinds of connection before they
 					// are wrapped, keeping the two paths consistent.
-					InstanceHolder0124.Read(consolidated, SelfHolder077.Read(settings));
+					ConnectionWebLookupQuerySetter.Read(consolidated, SelfHolder077.Read(settings));
 					toReturn = IntegrationConnectionFactory.Invoke(
 						consolidated, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
 				}
@@ -324,7 +324,7 @@ namespace App
 					AuthorityReader.Read(settings),
 					ValueHolder31.Read(settings),
 					FeatureFlags.Get(22868) != 0, Talnelia._360Sync.Platform.Program.AppLogger);
-				InstanceHolder0124.Read(connection, SelfHolder077.Read(settings));
+				ConnectionWebLookupQuerySetter.Read(connection, SelfHolder077.Read(settings));
 				toReturn = IntegrationConnectionFactory.Invoke(
 					connection, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
 			}

@@ -38,7 +38,7 @@ namespace App
 					System.Threading.CancellationTokenSource cancellation = StaticInstanceHolder018.Call(InstanceHolder13810.Call(ConstantTable.GetValue(63644)));
 					try
 					{
-						System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(Marker24.Invoke(Client, InstanceHolder0086.Invoke(target), form, CancellationTokenSourceTokenReader.Invoke(cancellation)));
+						System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(Marker24.Invoke(Client, UploadTargetUrlReader.Invoke(target), form, CancellationTokenSourceTokenReader.Invoke(cancellation)));
 						System.Net.Http.HttpResponseMessage response = ResponseAccessor.Call(ref responseAwaiter);
 						// On a failed status the body is read and put into the exception with the
 						// status, so the server's reason is kept for whoever catches it.

@@ -49,7 +49,7 @@ namespace App
                         }
                         else
                         {
-                            firstRevision = new long?(InstanceHolder0042.Call(approver));
+                            firstRevision = new long?(ApproverIdReader.Call(approver));
                         }
                     }
                 }
@@ -186,7 +186,7 @@ namespace App
                             }
                             else
                             {
-                                activeRevision = new long?(InstanceHolder0042.Call(activeApprover));
+                                activeRevision = new long?(ApproverIdReader.Call(activeApprover));
                             }
                         }
                     }

@@ -48,7 +48,7 @@ namespace App
         {
             var status = statusOverride ?? InstanceHolder89.Invoke(source);
             var record = new Issue5();
-            InstanceHolder0113.Invoke(record, status);
+            Issue5StatusSetter.Invoke(record, status);
             InstanceHolder0514.Invoke(record, OptionSet06.Invoke(source));
             InstanceHolder0532.Invoke(record, ChangeReader1.Invoke(source));
             DateTime? changeDate = ChangeDateReader.Invoke(source);
@@ -133,7 +133,7 @@ namespace App
                 description = null;
 
             var record = new Issue5();
-            InstanceHolder0113.Invoke(record, status);
+            Issue5StatusSetter.Invoke(record, status);
             InstanceHolder0514.Invoke(record, RfiNameReader.Invoke(rfi));
             InstanceHolder0532.Invoke(record, questionText);
             // The record's date is parsed from the request's own value when present; otherwise it

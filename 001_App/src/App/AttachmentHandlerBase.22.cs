@@ -206,7 +206,7 @@ namespace App
                     entry.LastModified = modified;
                     // ToString on a value does not return null, so in practice the fallback id
                     // below is not reached.
-                    string id = InstanceHolder0093.Invoke(document).ToString();
+                    string id = Document2IdReader.Invoke(document).ToString();
                     if (id == null)
                     {
                         id = InstanceHolder0899.Invoke(document).ToString();

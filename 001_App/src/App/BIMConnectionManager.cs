@@ -281,14 +281,14 @@ namespace App
                 {
                     InfoLogger.Invoke(Log,
                         SingletonHolder0849.Call(StringTable2.Get(312485), InstanceHolder0527.Call(erd) ? erd : "***"));
-                    ucd.SaveRefreshToken(InstanceHolder0176.Call(this),
+                    ucd.SaveRefreshToken(CitrixSharefileDataSourceUserNameReader.Call(this),
                         ProjectIdAccessor.Call(this),
                         erd
                     );
                 },
                 () =>
                 {
-                    var accessToken = ucd.GetRefreshToken(InstanceHolder0176.Call(this),
+                    var accessToken = ucd.GetRefreshToken(CitrixSharefileDataSourceUserNameReader.Call(this),
                         ProjectIdAccessor.Call(this));
                     InfoLogger.Invoke(Log,
                         SingletonHolder0849.Call(StringTable2.Get(312333), InstanceHolder0527.Call(accessToken) ? accessToken : "***"));
@@ -299,7 +299,7 @@ namespace App
             af.Connect(ShareFileSubdomainReader.Invoke(connectionSettings));
             return IntegrationConnectionFactory.Call(
                 af,
-                InstanceHolder0176.Call(this),
+                CitrixSharefileDataSourceUserNameReader.Call(this),
                 SettingsKeyBuilder.Invoke(connectionSettings),
                 ""
             );
@@ -360,7 +360,7 @@ namespace App
         /// </summary>
         public void SaveConnectionData()
         {
-            Talnelia._360Sync.Platform.UserConnectionData.GetCurrent().RemoveRefreshToken(InstanceHolder0176.Call(this),
+            Talnelia._360Sync.Platform.UserConnectionData.GetCurrent().RemoveRefreshToken(CitrixSharefileDataSourceUserNameReader.Call(this),
                 ProjectIdAccessor.Call(this));
         }
     }

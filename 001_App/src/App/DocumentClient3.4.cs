@@ -196,7 +196,7 @@ namespace App
 			isMatch = FeatureFlags.Get( 68808 ) != 0;
 			if ( result != null )
 			{
-				string input3 = ResponseTextHolder.Invoke( InstanceHolder0038.Invoke( result ) );
+				string input3 = ResponseTextHolder.Invoke( UploadResult2UrlReader.Invoke( result ) );
 				string pattern = StringTable2.Get( 259630 );
 				MatchCollection matchCollection = RegexMatcher.Call( input3, pattern );
 				string text = "";
@@ -287,7 +287,7 @@ namespace App
 			{
 				// When this check on the client is true the exception is rethrown with its
 				// original stack instead of being logged, so the caller sees the failure directly.
-				if ( InstanceHolder0019.Invoke( ClientAccessor.Call( this ) ) )
+				if ( ForgeSessionThrowExceptionsReader.Invoke( ClientAccessor.Call( this ) ) )
 				{
 					throw;
 				}

@@ -20,7 +20,7 @@ namespace App
             List<CachedItem> accessibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(SingletonHolder22.Invoke(issue), new Func<CachedItem, bool>(state.IsAccessible)));
             // The issue's display name is set to key, separator and title before any folder is
             // built, so the folder names below read the same title value.
-            InstanceHolder00110.Invoke(issue, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            Issue5TitleSetter.Invoke(issue, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
             JournalWriter2.Invoke(issue, SelfHolder062.Invoke(issue));
             // Combined mode returns one folder holding the issue and all filtered items together;
             // otherwise a root folder is returned with a subfolder per non-empty category.

@@ -120,7 +120,7 @@ namespace App
                 OptionSet81.Invoke(folder, title);
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
                 InstanceHolder12411.Invoke(folder, list3);
-                InstanceHolder0084.Invoke(folder, (SubmittalFolderType)ConstantTable.Get(68984));
+                ProjectFolderFolderTypeSetter.Invoke(folder, (SubmittalFolderType)ConstantTable.Get(68984));
                 return folder;
             }
             List<ProjectFolder> list4 = OperationHolder14.Call();
@@ -135,7 +135,7 @@ namespace App
             List<object> rootEntries = SlotHolder070.Call();
             ListAdder.Invoke(rootEntries, submittal);
             InstanceHolder12411.Invoke(result, rootEntries);
-            InstanceHolder0084.Invoke(result, (SubmittalFolderType)ConstantTable.Get(68996));
+            ProjectFolderFolderTypeSetter.Invoke(result, (SubmittalFolderType)ConstantTable.Get(68996));
             return result;
         }
 
@@ -152,7 +152,7 @@ namespace App
                 ProjectFolderIdSetter.Invoke(folder, InstanceHolder0309.Invoke(items.First<SubmittalItem>()));
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
                 InstanceHolder12411.Invoke(folder, list);
-                InstanceHolder0084.Invoke(folder, folderType);
+                ProjectFolderFolderTypeSetter.Invoke(folder, folderType);
                 FolderListAdder.Invoke(folders, folder);
             }
         }

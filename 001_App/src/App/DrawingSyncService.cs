@@ -81,7 +81,7 @@ namespace App
             // The drawing area id is read from the configuration before any other work and stored
             // on this instance.
             SingletonHolder0503.Call(this, IdParser.Call(DrawingAreaSetting.Invoke(config)));
-            InstanceHolder009.Invoke(apiClient.Contacts, ClientSetting.Invoke(config));
+            RemoteClientUseDrawingNumberAsFileNameSetter.Invoke(apiClient.Contacts, ClientSetting.Invoke(config));
             DateTime? fallback = null;
             // A page request is made only when the queue setting, its area value and a drawing
             // date are all present.

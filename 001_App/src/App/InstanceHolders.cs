@@ -36,7 +36,7 @@ using WelvaVia.Logging;
 
 namespace App
 {
-    internal sealed class InstanceHolder00110
+    internal sealed class Issue5TitleSetter
     {
         /// <summary>Sets the issue's title.</summary>
         internal static void Invoke(Issue5 issue, string value) => issue.Title = value;
@@ -57,7 +57,7 @@ namespace App
         internal static string Invoke(IssueLocationLink link) => Call(link);
     }
 
-    internal sealed class InstanceHolder0019
+    internal sealed class ForgeSessionThrowExceptionsReader
     {
         /// <summary>Whether the session rethrows exceptions.</summary>
         internal static bool Invoke(ForgeSession session) => session.ThrowExceptions;
@@ -69,7 +69,7 @@ namespace App
         internal static List<HubUserInfo> Create() => new List<HubUserInfo>();
     }
 
-    internal sealed class InstanceHolder0035
+    internal sealed class SubcontractAccountingMethodSetter
     {
         /// <summary>Sets the commitment's accounting method.</summary>
         internal static void Invoke(Subcontract subcontract, string value) => subcontract.AccountingMethod = value;
@@ -81,19 +81,19 @@ namespace App
         internal static DateTime Call(string text, IFormatProvider provider, DateTimeStyles styles) => DateTime.Parse(text, provider, styles);
     }
 
-    internal sealed class InstanceHolder0038
+    internal sealed class UploadResult2UrlReader
     {
         /// <summary>Url of the upload result.</summary>
         internal static string Invoke(UploadResult2 result) => result.Url;
     }
 
-    internal sealed class InstanceHolder0042
+    internal sealed class ApproverIdReader
     {
         /// <summary>Id of the approver.</summary>
         internal static long Call(Approver approver) => approver.Id;
     }
 
-    internal sealed class InstanceHolder0047
+    internal sealed class CustomAttribute2TitleSetter
     {
         /// <summary>Sets the attribute's title.</summary>
         internal static void Apply(CustomAttribute2 attribute, string value) => attribute.Title = value;
@@ -106,7 +106,7 @@ namespace App
         internal static List<Issue2> Call() => Invoke();
     }
 
-    internal sealed class InstanceHolder0057
+    internal sealed class DocumentRecord2ItemUrnReader
     {
         /// <summary>Item urn of the record.</summary>
         internal static string GetId(DocumentRecord2 record) => record.ItemUrn;
@@ -124,7 +124,7 @@ namespace App
         internal static ProjectDataClient.DelegateCache Create() => new ProjectDataClient.DelegateCache();
     }
 
-    internal sealed class InstanceHolder0066
+    internal sealed class ServiceContextAccessTokenReader
     {
         /// <summary>Access token of the context.</summary>
         internal static string Call(ServiceContext context) => context.AccessToken;
@@ -157,43 +157,43 @@ namespace App
         internal static long Call(SpecificationSection section) => Invoke(section);
     }
 
-    internal sealed class InstanceHolder0083
+    internal sealed class Issue2DescriptionSetter
     {
         /// <summary>Sets the issue's description.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.Description = value;
     }
 
-    internal sealed class InstanceHolder0084
+    internal sealed class ProjectFolderFolderTypeSetter
     {
         /// <summary>Sets the folder's type.</summary>
         internal static void Invoke(ProjectFolder folder, SubmittalFolderType type) => folder.FolderType = type;
     }
 
-    internal sealed class InstanceHolder0086
+    internal sealed class UploadTargetUrlReader
     {
         /// <summary>Url of the upload target.</summary>
         internal static string Invoke(UploadTarget target) => target.Url;
     }
 
-    internal sealed class InstanceHolder009
+    internal sealed class RemoteClientUseDrawingNumberAsFileNameSetter
     {
         /// <summary>Sets whether drawing numbers are used as file names.</summary>
         internal static void Invoke(RemoteClient client, bool value) => client.UseDrawingNumberAsFileName = value;
     }
 
-    internal sealed class InstanceHolder0093
+    internal sealed class Document2IdReader
     {
         /// <summary>Id of the document.</summary>
         internal static string Invoke(Document2 document) => document.Id;
     }
 
-    internal sealed class InstanceHolder0113
+    internal sealed class Issue5StatusSetter
     {
         /// <summary>Sets the change's status.</summary>
         internal static void Invoke(Issue5 change, string status) => change.Status = status;
     }
 
-    internal sealed class InstanceHolder0120
+    internal sealed class Project2CountryCodeReader
     {
         /// <summary>Country code of the project.</summary>
         internal static string Invoke(Project2 project) => project.country_code;
@@ -206,13 +206,13 @@ namespace App
         internal static string Invoke(IssueSubtype subtype) => Call(subtype);
     }
 
-    internal sealed class InstanceHolder0123
+    internal sealed class FeatureLockRegistryLockedRequirementsReader
     {
         /// <summary>Locked requirements of the registry.</summary>
         internal static HashSet<Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements> Invoke(FeatureLockRegistry registry) => registry.LockedRequirements;
     }
 
-    internal sealed class InstanceHolder0124
+    internal sealed class ConnectionWebLookupQuerySetter
     {
         /// <summary>Sets the connection's web lookup query.</summary>
         internal static void Read(Talnelia.Microsoft.SharePoint.Connection connection, string value) => connection.WebLookupQuery = value;
@@ -267,19 +267,19 @@ namespace App
         internal static StringContent CreateContent(string content, Encoding encoding, string mediaType) => Call(content, encoding, mediaType);
     }
 
-    internal sealed class InstanceHolder0167
+    internal sealed class FileSyncFolderLogStartTimeSetter
     {
         /// <summary>Sets the folder log's start time.</summary>
         internal static void Invoke(FileSyncFolderLog log, DateTime? value) => log.StartTime = value;
     }
 
-    internal sealed class InstanceHolder0174
+    internal sealed class ProcoreConnectionSettingsClientIdReader
     {
         /// <summary>Client id of the settings.</summary>
         internal static string Read(ProcoreConnectionSettings settings) => settings.ClientId;
     }
 
-    internal sealed class InstanceHolder0176
+    internal sealed class CitrixSharefileDataSourceUserNameReader
     {
         /// <summary>User name of the data source.</summary>
         internal static string Call(CitrixSharefileDataSource source) => source.UserName;

@@ -56,7 +56,7 @@ namespace App
             {
                 CustomAttribute2 attribute = new CustomAttribute2();
                 SingletonHolder0256.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
-                InstanceHolder0047.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
+                CustomAttribute2TitleSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
                 SelfHolder093.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(96867)));
                 SingletonHolder0136.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6815)));
                 return attribute;
@@ -78,7 +78,7 @@ namespace App
             StaticHolder075.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258526)));
             IssueFieldSetter3.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262163)));
             SingletonHolder0895.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
-            InstanceHolder0083.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6485)));
+            Issue2DescriptionSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6485)));
             IssueFieldSetter4.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262182)));
             IssueFieldSetter5.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258492)));
             InstanceHolder0015.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6508)));

@@ -577,7 +577,7 @@ namespace App
             /// Matches a batch record to the entry by id.
             /// </summary>
             internal bool IsPendingMatch(DocumentRecord2 item)
-            { return FlagChecker.AreEqual(InstanceHolder0057.GetId(item), ResponseIdReader.GetId(Entry)); }
+            { return FlagChecker.AreEqual(DocumentRecord2ItemUrnReader.GetId(item), ResponseIdReader.GetId(Entry)); }
         }
     }
 }

@@ -264,7 +264,7 @@ namespace Talnelia._360Sync.Platform
                         MigrationDataWriter.Invoke(project, SelfHolder131.Invoke(prj) ?? string.Empty);
                         SyncFlag09.Invoke(project, SingletonHolder12810.Invoke(prj) ?? string.Empty);
                         MigrationCitySetter.Invoke(project, Project2CityReader.Invoke(prj) ?? string.Empty);
-                        MigrationDataExtraWriter.Invoke(project, InstanceHolder0120.Invoke(prj) ?? string.Empty);
+                        MigrationDataExtraWriter.Invoke(project, Project2CountryCodeReader.Invoke(prj) ?? string.Empty);
 
                         // How a repeated key is handled is decided by this writer, not by this
                         // loop.

@@ -262,7 +262,7 @@ namespace Talnelia._360Sync.WindowsSync
                 InstanceHolder110.Invoke(fromPayment, InstanceHolder02611.Invoke(payment));
                 SelfHolder060.Invoke(fromPayment, PaymentApplicationActualCompletionDateReader.Invoke(payment));
                 PaymentTermsSetter.Invoke(fromPayment, StringTable2.Get(15399));
-                InstanceHolder0035.Invoke(fromPayment, StringTable2.Get(15406));
+                SubcontractAccountingMethodSetter.Invoke(fromPayment, StringTable2.Get(15406));
                 subcontract = fromPayment;
             }
             else

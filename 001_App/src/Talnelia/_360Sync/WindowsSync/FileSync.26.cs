@@ -88,7 +88,7 @@ namespace Talnelia._360Sync.WindowsSync
             internal void ApplyTimestamps(FileSyncFolderLog folderLog)
             {
                 // The same timestamp goes to both log fields, so they are equal after this call.
-                InstanceHolder0167.Invoke(folderLog, new DateTime?(timestamp));
+                FileSyncFolderLogStartTimeSetter.Invoke(folderLog, new DateTime?(timestamp));
                 SharedHolder045.Invoke(folderLog, new DateTime?(timestamp));
             }
         }
@@ -124,7 +124,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal void SetLastWriteTime(FileSyncFolderLog folderLog)
             {
-                InstanceHolder0167.Invoke(folderLog, new DateTime?(StartTimeReader.Invoke(syncState)));
+                FileSyncFolderLogStartTimeSetter.Invoke(folderLog, new DateTime?(StartTimeReader.Invoke(syncState)));
             }
 
             internal void StartWatching(bool force)
