@@ -313,7 +313,7 @@ namespace App
 					// are wrapped, keeping the two paths consistent.
 					ConnectionWebLookupQuerySetter.Read(consolidated, SelfHolder077.Read(settings));
 					toReturn = IntegrationConnectionFactory.Invoke(
-						consolidated, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
+						consolidated, SharePointIntegrationUserNameReader.Invoke(this), SingletonHolder04610.Read(settings), "");
 				}
 			}
 			else if (CredentialValidator.Invoke(SingletonHolder04610.Read(settings),
@@ -326,7 +326,7 @@ namespace App
 					FeatureFlags.Get(22868) != 0, Talnelia._360Sync.Platform.Program.AppLogger);
 				ConnectionWebLookupQuerySetter.Read(connection, SelfHolder077.Read(settings));
 				toReturn = IntegrationConnectionFactory.Invoke(
-					connection, InstanceHolder0268.Invoke(this), SingletonHolder04610.Read(settings), "");
+					connection, SharePointIntegrationUserNameReader.Invoke(this), SingletonHolder04610.Read(settings), "");
 			}
 			return toReturn;
 		}

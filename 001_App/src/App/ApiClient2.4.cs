@@ -92,7 +92,7 @@ namespace App
 				TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(HttpGetSender.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));
 				HttpResponseMessage response = ResponseAccessor.Get(ref responseAwaiter);
 				using (response) {
-					long? contentLength = LengthConverter.Invoke(InstanceHolder0256.Invoke(InstanceHolder10114.Invoke(response)));
+					long? contentLength = LengthConverter.Invoke(HttpContentHeadersReader.Invoke(InstanceHolder10114.Invoke(response)));
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
 					InfoLogger.Invoke(logger, FolderPathBuilder.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));

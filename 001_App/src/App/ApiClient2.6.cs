@@ -31,7 +31,7 @@ namespace App
 					System.Net.Http.StreamContent streamContent = InstanceHolder0392.Call(fileStream);
 					// The content type of the file part comes from the same target value that
 					// fills the second text field.
-					ContentTypeSetter.Invoke(InstanceHolder0256.Invoke(streamContent), InstanceHolder1084.Call(InstanceHolder07110.Invoke(UploadFormFieldsReader.Invoke(target))));
+					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(streamContent), InstanceHolder1084.Call(InstanceHolder07110.Invoke(UploadFormFieldsReader.Invoke(target))));
 					Probe109.Invoke(form, streamContent, StringTable.Get(157962), fileName);
 					// The cancellation source limits how long the send may wait; it is disposed
 					// once the response has been checked.

@@ -147,9 +147,9 @@ namespace App
         /// </summary>
         private String FindLatestPath(Submittal2 submittal)
         {
-            if (!InstanceHolder0527.Invoke(InstanceHolder030.Get(submittal)))
+            if (!InstanceHolder0527.Invoke(Submittal2SubmittalFolderPathReader.Get(submittal)))
             {
-                return InstanceHolder030.Get(submittal);
+                return Submittal2SubmittalFolderPathReader.Get(submittal);
             }
 
             if (StaticInstanceHolder118.Get(submittal) != null)

@@ -82,14 +82,14 @@ namespace App
                 // Takes the first non-null of three question fields, falling back to the default
                 // value when there is no question.
                 questionText = (question != null ? QuestionReader1.Call(question) : null)
-                    ?? (question != null ? InstanceHolder0308.Call(question) : null)
+                    ?? (question != null ? RfiQuestionBodyReader.Call(question) : null)
                     ?? (question != null ? QuestionReader2.Call(question) : DefaultPath.Value);
             }
             else
             {
                 string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(14608));
                 parts[ConstantTable.Get(14612)] = (question != null ? QuestionReader1.Call(question) : null)
-                    ?? (question != null ? InstanceHolder0308.Call(question) : null)
+                    ?? (question != null ? RfiQuestionBodyReader.Call(question) : null)
                     ?? (question != null ? QuestionReader2.Call(question) : null);
                 parts[ConstantTable.Get(14616)] = StringTable.Get(79346);
                 parts[ConstantTable.Get(14620)] = question != null ? Marker133.Call(question) : null;

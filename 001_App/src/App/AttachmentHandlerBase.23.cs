@@ -343,7 +343,7 @@ namespace App {
             }
 
             internal bool MatchesPrimaryTarget(SubmittalItem item) {
-                return FlagChecker.Call(InstanceHolder0309.Invoke(item), PrimaryValue);
+                return FlagChecker.Call(SubmittalItemSubmittalIdReader.Invoke(item), PrimaryValue);
             }
 
             internal bool MatchesSecondaryValue(Submittal2 file) {
@@ -351,11 +351,11 @@ namespace App {
             }
 
             /// <summary>
-            /// Same test as MatchesPrimaryTarget; both compare the item's InstanceHolder0309 value
+            /// Same test as MatchesPrimaryTarget; both compare the item's SubmittalItemSubmittalIdReader value
             /// with PrimaryValue.
             /// </summary>
             internal bool MatchesAlternatePrimary(SubmittalItem item) {
-                return FlagChecker.Call(InstanceHolder0309.Invoke(item), PrimaryValue);
+                return FlagChecker.Call(SubmittalItemSubmittalIdReader.Invoke(item), PrimaryValue);
             }
         }
 

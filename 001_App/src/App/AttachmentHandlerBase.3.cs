@@ -145,7 +145,7 @@ namespace App
                             Dictionary<string, object> values = BuildRowValues(idContext.Id3, transition, StringTable2.Get(41408), DictionaryHolder.Values);
                             // The row values are built before this call and passed to the merge in
                             // the same order.
-                            InstanceHolder0218.Call(idContext.Id3, StringTable2.Get(71799));
+                            Submittal2TypeSetter.Call(idContext.Id3, StringTable2.Get(71799));
                             Submittal2 merged = MergePropertiesWithValues(idContext.Id3, idContext.Id3, values);
                             // The merged file replaces the entry with the same id, and only when
                             // one is found; otherwise it is only logged.

@@ -91,7 +91,7 @@ namespace App
                     // owner before the listener is told.
                     if (OptionSet17.Invoke(owner) == null)
                     {
-                        SelfHolder050.Invoke(owner, SyncApiClient2.RunSync(ValueHolder59.Invoke(owner), InstanceHolder0210.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
+                        SelfHolder050.Invoke(owner, SyncApiClient2.RunSync(ValueHolder59.Invoke(owner), ClientConfigClientIdReader.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
                     }
                     else
                     {

@@ -48,7 +48,7 @@ namespace App
                     var content = InstanceHolder0392.Invoke(fileStream);
                     // The content header is set before sending, so the request carries it on the
                     // first attempt.
-                    ContentTypeSetter.Call(InstanceHolder0256.Call(content), InstanceHolder1084.Invoke(StringTable.Get(9382)));
+                    ContentTypeSetter.Call(HttpContentHeadersReader.Call(content), InstanceHolder1084.Invoke(StringTable.Get(9382)));
                     
                     var response = await RequestSender.Call(httpClient, uri, content);
                     

@@ -149,7 +149,7 @@ namespace App
                 OptionSet81.Invoke(folder, title);
                 // The group folder takes its identifier from the first item, so the count check
                 // must run first. First() throws when the list is empty.
-                ProjectFolderIdSetter.Invoke(folder, InstanceHolder0309.Invoke(items.First<SubmittalItem>()));
+                ProjectFolderIdSetter.Invoke(folder, SubmittalItemSubmittalIdReader.Invoke(items.First<SubmittalItem>()));
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
                 InstanceHolder12411.Invoke(folder, list);
                 ProjectFolderFolderTypeSetter.Invoke(folder, folderType);

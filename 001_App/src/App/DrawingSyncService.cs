@@ -226,7 +226,7 @@ namespace App
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SetNameReader.Invoke(DrawingSetReader.Invoke(drawingMatch.Item)), Clock.Call());
                         }
                     }
-                    num = InstanceHolder0229.Invoke(drawingSet);
+                    num = DrawingSetIdReader.Invoke(drawingSet);
                     if (CallSites.ToStringSite == null)
                     {
                         CallSites.ToStringSite = CallSiteFactory.Call(ConvertBinderFactory.Call((CSharpBinderFlags)FeatureFlags.Get(18032), TypeResolver2.Call(StringTypeHandle.GetTypeHandle()), TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle())));
@@ -250,7 +250,7 @@ namespace App
                             // files with the same path reuse it without another service call.
                             DrawingSetAdder.Invoke(InstanceHolder06911.Call(this), drawingSet);
                         }
-                        num = InstanceHolder0229.Invoke(drawingSet);
+                        num = DrawingSetIdReader.Invoke(drawingSet);
                         text = Enumerable.FirstOrDefault(SingletonHolder0847.Invoke(pathMatch.Path)) ?? string.Empty;
                     }
                     else
@@ -260,7 +260,7 @@ namespace App
                         {
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), StringTable2.Get(75830), Clock.Call());
                         }
-                        num = InstanceHolder0229.Invoke(drawingSet);
+                        num = DrawingSetIdReader.Invoke(drawingSet);
                     }
                 }
             }
@@ -673,7 +673,7 @@ namespace App
             {
                 if (FlagChecker.Call(SetNameReader.Invoke(drawingSet), SetNameReader.Invoke(DrawingSetReader.Invoke(Item))))
                 {
-                    return InstanceHolder0229.Invoke(drawingSet) == InstanceHolder0229.Invoke(DrawingSetReader.Invoke(Item));
+                    return DrawingSetIdReader.Invoke(drawingSet) == DrawingSetIdReader.Invoke(DrawingSetReader.Invoke(Item));
                 }
                 // A name match with a different id falls through to a configured result, letting
                 // MatchesItemByKey serve as the name-only fallback.

@@ -106,7 +106,7 @@ namespace App
 
                 // Only the first match by name is returned. If the parent holds two children with
                 // equal names, the later ones are never reached.
-                FolderItem existing = ChildrenSelector.GetChildren(SingletonHolder018.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => TextEquality.Matches(SentinelMarker075.GetName(child), InstanceHolder0315.GetName(criteria)));
+                FolderItem existing = ChildrenSelector.GetChildren(SingletonHolder018.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => TextEquality.Matches(SentinelMarker075.GetName(child), FolderRequestNameReader.GetName(criteria)));
                 if (existing != null)
                 {
                     return existing;
@@ -115,7 +115,7 @@ namespace App
                 // The form fields are the name, two flags sent as integer text (0 or 1) and the
                 // parent id.
                 var form = InstanceHolder243.Create();
-                FormPartAdder.Add(form, Sentinel064.Create(InstanceHolder0315.GetName(criteria)), StringTable2.Get(238316));
+                FormPartAdder.Add(form, Sentinel064.Create(FolderRequestNameReader.GetName(criteria)), StringTable2.Get(238316));
                 int flag = BoolToInt.Convert(InstanceHolder11411.Get(criteria));
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 flag = BoolToInt.Convert(ExplicitPermissionsReader.Get(criteria));
@@ -132,7 +132,7 @@ namespace App
                     // handling.
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87744))
                     {
-                        throw new ProcoreRequestException(SingletonHolder0238.Concat(StringTable2.Get(333577), InstanceHolder0315.GetName(criteria), StringTable2.Get(10361)));
+                        throw new ProcoreRequestException(SingletonHolder0238.Concat(StringTable2.Get(333577), FolderRequestNameReader.GetName(criteria), StringTable2.Get(10361)));
                     }
                 });
                 return created;

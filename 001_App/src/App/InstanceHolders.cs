@@ -285,7 +285,7 @@ namespace App
         internal static string Call(CitrixSharefileDataSource source) => source.UserName;
     }
 
-    internal sealed class InstanceHolder018
+    internal sealed class HttpRequestMessageMethodReader
     {
         /// <summary>Method of the request.</summary>
         internal static HttpMethod GetMethod(HttpRequestMessage request) => request.Method;
@@ -318,31 +318,31 @@ namespace App
         internal static List<FileMetadata2> Get(StorageItem item) => Invoke(item);
     }
 
-    internal sealed class InstanceHolder020
+    internal sealed class PunchItemNameReader
     {
         /// <summary>Name of the punch item.</summary>
         internal static string Invoke(PunchItem item) => item.Name;
     }
 
-    internal sealed class InstanceHolder0203
+    internal sealed class GetProjectsByIdInputHubIdReader
     {
         /// <summary>Hub id of the input.</summary>
         internal static string Invoke(ForgeBridge.GetProjectsByIdInput input) => input.HubId;
     }
 
-    internal sealed class InstanceHolder0210
+    internal sealed class ClientConfigClientIdReader
     {
         /// <summary>Client id of the configuration.</summary>
         internal static string Invoke(ClientConfig config) => config.ClientId;
     }
 
-    internal sealed class InstanceHolder0218
+    internal sealed class Submittal2TypeSetter
     {
         /// <summary>Sets the submittal's type.</summary>
         internal static void Call(Submittal2 submittal, string value) => submittal.Type = value;
     }
 
-    internal sealed class InstanceHolder0219
+    internal sealed class DocumentClient3AuthTypeReader
     {
         /// <summary>Authentication type of the client.</summary>
         internal static Talnelia.Bim360.Forge.Dto.Credentials.AuthenticationType GetStatus(DocumentClient3 client) => client.AuthType;
@@ -355,13 +355,13 @@ namespace App
         internal static long GetValue(ref long? value) => Call(ref value);
     }
 
-    internal sealed class InstanceHolder0226
+    internal sealed class AWSS3ConnectionSettingsAccessKeyReader
     {
         /// <summary>Access key of the settings.</summary>
         internal static string Invoke(AWSS3ConnectionSettings settings) => settings.AccessKey;
     }
 
-    internal sealed class InstanceHolder0229
+    internal sealed class DrawingSetIdReader
     {
         /// <summary>Id of the drawing set.</summary>
         internal static long Invoke(DrawingSet set) => set.id;
@@ -386,7 +386,7 @@ namespace App
         internal static int Access<T>(List<T> list) => list.Count;
     }
 
-    internal sealed class InstanceHolder0256
+    internal sealed class HttpContentHeadersReader
     {
         /// <summary>Headers of the content.</summary>
         internal static HttpContentHeaders Invoke(HttpContent content) => content.Headers;
@@ -398,13 +398,13 @@ namespace App
         internal static int Invoke(List<SubmittalItem> items) => items.Count;
     }
 
-    internal sealed class InstanceHolder02611
+    internal sealed class PaymentApplicationPlannedCompletionDateReader
     {
         /// <summary>Planned completion date of the payment application.</summary>
         internal static string Invoke(PaymentApplication payment) => payment.PlannedCompletionDate;
     }
 
-    internal sealed class InstanceHolder0268
+    internal sealed class SharePointIntegrationUserNameReader
     {
         /// <summary>User name of the integration.</summary>
         internal static string Invoke(SharePointIntegration integration) => integration.UserName;
@@ -416,7 +416,7 @@ namespace App
         internal static void Invoke(List<int> list, IEnumerable<int> items) => list.AddRange(items);
     }
 
-    internal sealed class InstanceHolder0282
+    internal sealed class LineItemQuantitySetter
     {
         /// <summary>Sets the line item's quantity.</summary>
         internal static void Invoke(LineItem item, string value) => item.Quantity = value;
@@ -428,7 +428,7 @@ namespace App
         internal static void Set(Dictionary<string, DocumentFolder> cache, string path, DocumentFolder folder) => cache[path] = folder;
     }
 
-    internal sealed class InstanceHolder0294
+    internal sealed class PaymentApplicationDescriptionReader
     {
         /// <summary>Description of the payment application.</summary>
         internal static string Invoke(PaymentApplication payment) => payment.Description;
@@ -440,26 +440,26 @@ namespace App
         internal static ForgeProjectSync.DelegateCache Call() => new ForgeProjectSync.DelegateCache();
     }
 
-    internal sealed class InstanceHolder030
+    internal sealed class Submittal2SubmittalFolderPathReader
     {
         /// <summary>Folder path of the submittal.</summary>
         internal static string Get(Submittal2 submittal) => submittal.SubmittalFolderPath;
     }
 
-    internal sealed class InstanceHolder0302
+    internal sealed class ProcoreConfigSkipPdfGenerationReader
     {
         /// <summary>Whether PDF generation is skipped.</summary>
         internal static bool Invoke(ProcoreConfig config) => config.SkipPdfGeneration;
     }
 
-    internal sealed class InstanceHolder0308
+    internal sealed class RfiQuestionBodyReader
     {
         /// <summary>Body of the question.</summary>
         internal static string Invoke(RfiQuestion question) => question.Body;
         internal static string Call(RfiQuestion question) => question.Body;
     }
 
-    internal sealed class InstanceHolder0309
+    internal sealed class SubmittalItemSubmittalIdReader
     {
         /// <summary>Submittal id of the item.</summary>
         internal static string Invoke(SubmittalItem item) => item.SubmittalId;
@@ -471,13 +471,13 @@ namespace App
         internal static JObject Parse(string text) => JObject.Parse(text);
     }
 
-    internal sealed class InstanceHolder0315
+    internal sealed class FolderRequestNameReader
     {
         /// <summary>Name of the folder request.</summary>
         internal static string GetName(FolderRequest request) => request.name;
     }
 
-    internal sealed class InstanceHolder032
+    internal sealed class ContactCityReader
     {
         /// <summary>City of the contact.</summary>
         internal static string Get(Contact contact) => contact.City;
@@ -501,7 +501,7 @@ namespace App
         internal static void Invoke(IntPtr handle, byte value) => Marshal.WriteByte(handle, value);
     }
 
-    internal sealed class InstanceHolder0336
+    internal sealed class ApiCredentialsAccessTokenSetter
     {
         /// <summary>Sets the credentials' access token.</summary>
         internal static void Call(ApiCredentials credentials, string value) => credentials.AccessToken = value;

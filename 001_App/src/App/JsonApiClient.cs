@@ -251,7 +251,7 @@ namespace App
                 ContactEmailReader.Get(contact),
                 ContactFirstNameReader.Get(contact),
                 ContactLastNameReader.Get(contact),
-                InstanceHolder032.Get(contact),
+                ContactCityReader.Get(contact),
                 ContactCountryReader.Get(contact),
                 ContactPhoneReader.Get(contact),
                 InstanceHolder0743.Get(contact)

@@ -237,7 +237,7 @@ namespace App
                     context = SingleInstanceGuard.DeserializeToken(text, refreshToken, null, CodeVerifierString, _useRetry);
                 }
 				ApiCredentials credentials = new ApiCredentials();
-				InstanceHolder0336.Call(credentials, SingleInstanceGuard.Transform(ServiceContextAccessTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64216) != 0, FeatureFlags.Get(64220) != 0));
+				ApiCredentialsAccessTokenSetter.Call(credentials, SingleInstanceGuard.Transform(ServiceContextAccessTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64216) != 0, FeatureFlags.Get(64220) != 0));
 				CredentialWriter.Call(credentials, SingleInstanceGuard.Transform(ServiceRefreshTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64224) != 0, FeatureFlags.Get(64228) != 0));
 				int? optionalValue = SharedHolder36.Call(context);
 				SingletonHolder1303.Call(credentials, SingletonHolder0974.Invoke(ref optionalValue));

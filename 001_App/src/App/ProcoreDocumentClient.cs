@@ -883,7 +883,7 @@ namespace App
 				var question = SingletonHolder0029.Invoke(rfi).FirstOrDefault();
 				var uploadName = QuestionBody.Invoke(question) ??
 				                 QuestionTitle.Invoke(question) ??
-				                 InstanceHolder0308.Invoke(question) ??
+				                 RfiQuestionBodyReader.Invoke(question) ??
 				                 StringTable2.Get(244628);
 
 				var form = InstanceHolder243.Call();
@@ -896,12 +896,12 @@ namespace App
 				if (FileChecker.Call(filePath))
 				{
 					var fileContent = InstanceHolder0392.Call(FileOpener.Call(filePath));
-					ContentTypeSetter.Invoke(InstanceHolder0256.Invoke(fileContent), InstanceHolder1084.Call(StringTable2.Get(9382)));
+					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(fileContent), InstanceHolder1084.Call(StringTable2.Get(9382)));
 					var fileName = FileNameExtractor.Call(filePath);
 					// The file name is URL-encoded in the content disposition so names with spaces
 					// or non-ASCII characters survive the header.
 					var encodedFileName = SingletonHolder0849.Call(StringTable2.Get(244690), UrlEncoder.Call(fileName));
-					SingletonHolder532.Invoke(InstanceHolder0256.Invoke(fileContent), StringTable2.Get(139133), SingletonHolder0849.Call(StringTable2.Get(244705), encodedFileName));
+					SingletonHolder532.Invoke(HttpContentHeadersReader.Invoke(fileContent), StringTable2.Get(139133), SingletonHolder0849.Call(StringTable2.Get(244705), encodedFileName));
 					InstanceHolder0988.Invoke(form, fileContent);
 				}
 				else

@@ -84,7 +84,7 @@ namespace App
                 );
             }
             // Sign-in runs only when the config's value from OptionSet17 is null; ReLogin then
-            // throws unless a source from InstanceHolder0210 is configured.
+            // throws unless a source from ClientConfigClientIdReader is configured.
             if (OptionSet17.Invoke(this.ConnectionData) == null)
             {
                 ReLogin();
@@ -112,12 +112,12 @@ namespace App
         }
 
         /// <summary>
-        /// Needs the value read through InstanceHolder0210; without it the method throws before
+        /// Needs the value read through ClientConfigClientIdReader; without it the method throws before
         /// touching the network.
         /// </summary>
         private void ReLogin()
         {
-            if (InstanceHolder0210.Invoke(this.ConnectionData) == null)
+            if (ClientConfigClientIdReader.Invoke(this.ConnectionData) == null)
             {
                 throw Sentinel9.Call(StringTable.Get(129691));
             }
@@ -130,7 +130,7 @@ namespace App
                 // from the shared config.
                 SharedHolder078.Invoke(this.ConnectionData,
                     SyncApiClient2.GetResponseText(
-                        InstanceHolder0210.Invoke(this.ConnectionData)
+                        ClientConfigClientIdReader.Invoke(this.ConnectionData)
                     )
                 );
                 SelfHolder050.Invoke(this.ConnectionData, this.AuthenticationManager.Connect());

@@ -184,7 +184,7 @@ namespace App {
                     HttpRequestMessage request = InstanceHolder1355.CreateRequest(SingletonHolder11411.GetMethod(), StringTable.Get(325812));
                     try
                     {
-                        LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(86492), InstanceHolder1332.Format(StringTable.Get(111631), InstanceHolder018.GetMethod(request), RequestUriReader.GetRequestUri(request)));
+                        LogWriter.Write(AppLoggerReader.GetLogger(), ConstantTable.Get(86492), InstanceHolder1332.Format(StringTable.Get(111631), HttpRequestMessageMethodReader.GetMethod(request), RequestUriReader.GetRequestUri(request)));
                         // The visitor header carries the already protected VisitorId, not the raw
                         // value.
                         RequestHeaderAdder.AddHeader(HeadersReader.GetHeaders(request), StringTable.Get(325875), StatsReporter.VisitorId);

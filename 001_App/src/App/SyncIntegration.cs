@@ -36,7 +36,7 @@ namespace App
 			// Picks the one DocumentClient3 connection that matches the arguments and whose
 			// status, cast to int, equals the FeatureFlags value 78112; connections with any other
 			// status are passed over.
-			var connection = connections.GetConnection<DocumentClient3>(arguments, client => (int)InstanceHolder0219.GetStatus(client) == FeatureFlags.Get(78112));
+			var connection = connections.GetConnection<DocumentClient3>(arguments, client => (int)DocumentClient3AuthTypeReader.GetStatus(client) == FeatureFlags.Get(78112));
 			
 			ValueHolder067.Execute(this, connection);
 		}

@@ -145,7 +145,7 @@ namespace Talnelia._360Sync.Platform
             {
                 // Fetch one project by the two values taken from the input and wrap it as a
                 // single-item list, matching the shape of the listing result.
-                ForgeProject project = client.GetFile(InstanceHolder0203.Invoke(Input), ProjectsByIdInputReader.Invoke(Input));
+                ForgeProject project = client.GetFile(GetProjectsByIdInputHubIdReader.Invoke(Input), ProjectsByIdInputReader.Invoke(Input));
 
                 int success = FeatureFlags.Get(79924);
                 List<object> projects = SlotHolder070.Create();

@@ -90,7 +90,7 @@ namespace Talnelia._360Sync.WindowsSync
                         InstanceHolder0866.Invoke(logger, SharedHolder137.Call(statusMessage));
                     }
 
-                    string newDescription = InstanceHolder0294.Invoke(payment) ?? "";
+                    string newDescription = PaymentApplicationDescriptionReader.Invoke(payment) ?? "";
                     string oldDescription = SingletonHolder0565.Invoke(existingContract) ?? "";
                     // The description is compared by equality. Any difference in the text counts
                     // as a change.
@@ -99,7 +99,7 @@ namespace Talnelia._360Sync.WindowsSync
                         // The report gets the payment description with HTML stripped, while the
                         // comparison above used the raw text. Markup-only differences can
                         // therefore still trigger an update.
-                        InstanceHolder067.Invoke(report, StripHtml(InstanceHolder0294.Invoke(payment)));
+                        InstanceHolder067.Invoke(report, StripHtml(PaymentApplicationDescriptionReader.Invoke(payment)));
                         changed = FeatureFlags.GetInt(3384) != 0;
                         InstanceHolder0866.Invoke(logger, StringTable2.Get(14416));
                     }
@@ -107,7 +107,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // Both sides of each date are parsed and formatted the same way before
                     // comparing. This way, differences only in source formatting, such as time
                     // parts, do not count as changes, as long as the formatter normalises them.
-                    string newFirstDate = FormatNullableDateValue(ParseNullableDate(InstanceHolder02611.Invoke(payment)));
+                    string newFirstDate = FormatNullableDateValue(ParseNullableDate(PaymentApplicationPlannedCompletionDateReader.Invoke(payment)));
                     string oldFirstDate = FormatNullableDateValue(ContractDateProxy1.Invoke(existingContract));
                     // As with the description, an equality test decides whether the date changed.
                     // A null on either side becomes an empty string, so a missing date differs
@@ -246,7 +246,7 @@ namespace Talnelia._360Sync.WindowsSync
                 SubcontractNumberSetter.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
                 SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(InstanceHolder262.Invoke(payment)));
                 SubcontractTitleSetter.Invoke(fromPayment, PaymentTitleProxy.Invoke(payment));
-                SingletonHolder0968.Invoke(fromPayment, InstanceHolder0294.Invoke(payment));
+                SingletonHolder0968.Invoke(fromPayment, PaymentApplicationDescriptionReader.Invoke(payment));
                 SingletonHolder0069.Invoke(fromPayment, FeatureFlags.GetInt(3516) != 0);
                 SubcontractFlagSetter2.Invoke(fromPayment, FeatureFlags.GetInt(3520) != 0);
                 SubcontractFlagSetter3.Invoke(fromPayment, FeatureFlags.GetInt(3524) != 0);
@@ -259,7 +259,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // and formats them before comparing.
                 ContractDateSetter.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
                 SubcontractDateSetter.Invoke(fromPayment, PaymentStartDateReader.Invoke(payment));
-                InstanceHolder110.Invoke(fromPayment, InstanceHolder02611.Invoke(payment));
+                InstanceHolder110.Invoke(fromPayment, PaymentApplicationPlannedCompletionDateReader.Invoke(payment));
                 SelfHolder060.Invoke(fromPayment, PaymentApplicationActualCompletionDateReader.Invoke(payment));
                 PaymentTermsSetter.Invoke(fromPayment, StringTable2.Get(15399));
                 SubcontractAccountingMethodSetter.Invoke(fromPayment, StringTable2.Get(15406));

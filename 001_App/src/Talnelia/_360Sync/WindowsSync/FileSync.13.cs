@@ -137,7 +137,7 @@ namespace Talnelia._360Sync.WindowsSync
                     || !StaticHolder080.Call(newAmount, currentAmount))
                 {
                     SingletonHolder0374.Invoke(changes, LineItemAmountReader.Invoke(lineItem));
-                    InstanceHolder0282.Invoke(changes, StaticInstanceHolder051.Invoke(lineItem));
+                    LineItemQuantitySetter.Invoke(changes, StaticInstanceHolder051.Invoke(lineItem));
                     InstanceHolder0406.Invoke(changes, SingletonHolder60.Invoke(lineItem));
                     changed = FeatureFlags.GetInt(3652) != 0;
                 }

@@ -132,7 +132,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool MatchesIndexFile(PunchItem item)
             {
-                return PathComparer.Apply(indexName, InstanceHolder020.Invoke(item), FeatureFlags.GetValue(77584) != 0);
+                return PathComparer.Apply(indexName, PunchItemNameReader.Invoke(item), FeatureFlags.GetValue(77584) != 0);
             }
 
             internal bool MatchesIndexNameFrom(Issue4 issue)
