@@ -35,7 +35,7 @@ namespace App
         /// </summary>
         private bool HasPermission(params FolderPermission[] permissions)
         {
-            string permission = InstanceHolder0524.Invoke(this);
+            string permission = Folder2PermissionReader.Invoke(this);
             // A null permission stays null rather than being normalized, so Enum.TryParse fails on
             // it and the method falls through to the fallback result.
             string normalized = (permission != null) ? LowerCaser.Invoke(QueryBuilder.Invoke(permission, StringTable.Get(23353), StringTable.Get(9379))) : null;

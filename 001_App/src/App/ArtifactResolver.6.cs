@@ -69,7 +69,7 @@ namespace App
 
             internal SubmittalResponse ToDetail(Approver2 approver)
             {
-                return InstanceHolder0528.Invoke(approver);
+                return Approver2ResponseReader.Invoke(approver);
             }
 
             /// <summary>

@@ -50,7 +50,7 @@ namespace App
             var record = new Issue5();
             Issue5StatusSetter.Invoke(record, status);
             InstanceHolder0514.Invoke(record, OptionSet06.Invoke(source));
-            InstanceHolder0532.Invoke(record, ChangeReader1.Invoke(source));
+            Issue5QuestionSetter.Invoke(record, ChangeReader1.Invoke(source));
             DateTime? changeDate = ChangeDateReader.Invoke(source);
             // A missing change date on the source is replaced with the reference date.
             ChangeDateWriter.Invoke(record, NullableDateHelper.Call(ref changeDate, referenceDate));
@@ -135,7 +135,7 @@ namespace App
             var record = new Issue5();
             Issue5StatusSetter.Invoke(record, status);
             InstanceHolder0514.Invoke(record, RfiNameReader.Invoke(rfi));
-            InstanceHolder0532.Invoke(record, questionText);
+            Issue5QuestionSetter.Invoke(record, questionText);
             // The record's date is parsed from the request's own value when present; otherwise it
             // comes from the clamped reference date.
             ChangeDateWriter.Invoke(record, InstanceHolder1252.Invoke(rfi) != null

@@ -39,7 +39,7 @@ namespace App
                     scope.Contact = contact;
                     // A contact without a response yields no response, which skips option lookup
                     // and approval text entirely.
-                    SubmittalResponse response = scope.Contact == null ? null : InstanceHolder0528.Call(scope.Contact);
+                    SubmittalResponse response = scope.Contact == null ? null : Approver2ResponseReader.Call(scope.Contact);
                     if (response != null)
                     {
                         // The cached option list is searched when it has entries; otherwise
@@ -50,15 +50,15 @@ namespace App
                             // An option is created only when the response has a non-empty name; a
                             // nameless response leaves the option null and the value at its
                             // default.
-                            if (!InstanceHolder0527.Call(SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact))))
+                            if (!InstanceHolder0527.Call(SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact))))
                             {
                                 try
                                 {
                                     // Both the label text and the create call sit inside the try,
                                     // so a failure in either is logged with the response name and
                                     // record building continues.
-                                    string text = ToBooleanText(InstanceHolder1173.Invoke(InstanceHolder0528.Invoke(scope.Contact)));
-                                    option = IssueQueryBuilder.Call(this).FindItemGroup(StaticInstanceHolder043.Call(this), SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact)), text);
+                                    string text = ToBooleanText(InstanceHolder1173.Invoke(Approver2ResponseReader.Invoke(scope.Contact)));
+                                    option = IssueQueryBuilder.Call(this).FindItemGroup(StaticInstanceHolder043.Call(this), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), text);
                                     if (option != null)
                                     {
                                         // A newly created option is added to the cached list so
@@ -69,14 +69,14 @@ namespace App
                                 }
                                 catch (Exception ex)
                                 {
-                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact)), Probe084.Invoke(ex));
+                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), Probe084.Invoke(ex));
                                 }
                             }
                         }
                         optionValue = option != null ? AttributeOptionValueReader.Call(option) : DefaultPath.Value;
                         // The contact's own field is used as the display name when present,
                         // falling back to the response name.
-                        string name = !InstanceHolder0527.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(scope.Contact));
+                        string name = !InstanceHolder0527.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact));
                         DateTime approvedAt = FieldReader05.Invoke(scope.Contact);
                         // The comparison date is reset right before use so it is a known value
                         // when compared against the approval date.
@@ -160,7 +160,7 @@ namespace App
             {
                 // The first assignee's value is preferred; when it is empty, the submittal's user
                 // summary name is used, and null is returned when neither exists.
-                Assignee2 assignee = InstanceHolder0382.Call(submittal)?.FirstOrDefault();
+                Assignee2 assignee = SubmittalBallInCourtReader.Call(submittal)?.FirstOrDefault();
                 text = assignee == null ? DefaultPath.Value : AssigneeNameReader.Call(assignee);
             }
             if (!InstanceHolder0527.Call(text))

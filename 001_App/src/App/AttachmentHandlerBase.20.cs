@@ -131,7 +131,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		{
 			// An approver with no version object skips the status comparison and gets a fixed
 			// result.
-			if (InstanceHolder0528.Invoke(approver) != null)
+			if (Approver2ResponseReader.Invoke(approver) != null)
 			{
 				return StringComparer.Invoke2(ApproverTypeReader.Invoke(approver), StringTable.Get(99676));
 			}

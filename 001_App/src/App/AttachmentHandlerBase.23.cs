@@ -106,7 +106,7 @@ namespace App {
                 // VersionKeyReader is called twice, once for the null test and once for the
                 // comparison; with a null key the answer is a FeatureFlags value.
                 if (VersionKeyReader.Invoke(option) != null) {
-                    return StringEquality.Call(VersionKeyReader.Invoke(option), SubmittalResponseNameReader.Invoke(InstanceHolder0528.Invoke(Contact)), (System.StringComparison)FeatureFlags.Get(78520));
+                    return StringEquality.Call(VersionKeyReader.Invoke(option), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(Contact)), (System.StringComparison)FeatureFlags.Get(78520));
                 }
                 return FeatureFlags.Get(78524) != 0;
             }

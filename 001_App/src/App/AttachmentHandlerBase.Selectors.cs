@@ -35,7 +35,7 @@ namespace App
             public static Func<AttributeValue, string> GetLinkTarget;
 
             /// <summary>An approver that gave a response at all (the looser pick).</summary>
-            internal bool IsFallbackCandidate(Approver2 approver) => InstanceHolder0528.Invoke(approver) != null;
+            internal bool IsFallbackCandidate(Approver2 approver) => Approver2ResponseReader.Invoke(approver) != null;
 
             /// <summary>Whether a folder item is a file (it has a file type).</summary>
             internal bool IsPublicItem(StorageItem item) => !string.IsNullOrEmpty(item.FileType);

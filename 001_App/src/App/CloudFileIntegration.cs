@@ -152,7 +152,7 @@ namespace App
         /// </summary>
         public string ResolvePath(string parentId, string name, bool createIfMissing)
         {
-            long folderId = InstanceHolder0352.Invoke(this.callbacks.CreateFolder(IdParser.Call(parentId), name));
+            long folderId = BluebeamFolderIdReader.Invoke(this.callbacks.CreateFolder(IdParser.Call(parentId), name));
             return ExpiryWrapper.Call(ref folderId);
         }
 
@@ -255,7 +255,7 @@ namespace App
             var folders = this.callbacks.GetSubFolders(folderId);
             return folders.Select(folder =>
             {
-                long id = InstanceHolder0352.Invoke(folder);
+                long id = BluebeamFolderIdReader.Invoke(folder);
                 return ExpiryWrapper.Call(ref id);
             }).ToArray();
         }
@@ -421,7 +421,7 @@ namespace App
                 // The cache key is the id read back from the returned folder, not the id that was
                 // asked for. If the two ever differ, later lookups for the requested id miss and
                 // fetch again.
-                Sentinel49.Invoke(folderCache, InstanceHolder0352.Invoke(retVal), retVal);
+                Sentinel49.Invoke(folderCache, BluebeamFolderIdReader.Invoke(retVal), retVal);
             }
 
             return retVal;

@@ -500,9 +500,9 @@ namespace App
                     flag = BoolToInt.Convert(ValueHolder115.Get(file));
                     FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(239846));
                     HttpHelpers.AddFile(ref form, StringTable2.Get(239879), stream, file.DisplayPath);
-                    if (InstanceHolder0355.Get(file) != null)
+                    if (FolderInfoDescriptionReader.Get(file) != null)
                     {
-                        FormPartAdder.Add(form, Sentinel064.Create(InstanceHolder0355.Get(file)), StringTable2.Get(239900));
+                        FormPartAdder.Add(form, Sentinel064.Create(FolderInfoDescriptionReader.Get(file)), StringTable2.Get(239900));
                     }
                     // The folder id field is added only when a value is given. Without it the
                     // server picks the target from the url alone.

@@ -72,7 +72,7 @@ namespace App
 
         public ITranscriptionRequest WithProjectId(string projectId)
         {
-            InstanceHolder04110.Invoke(this, projectId);
+            FileTransferRequestProjectIdSetter.Invoke(this, projectId);
             return this;
         }
 

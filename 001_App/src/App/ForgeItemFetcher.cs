@@ -20,7 +20,7 @@ namespace App
             HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(265030), projectId, UrlEncoder.Encode(itemId)), null, null, null, null, FeatureFlags.Get(71760) != 0);
             // Request options must be applied before ReadResponse sends the request; each method
             // reads its own feature flag for them.
-            HttpRequestExtensions.ApplyRequestOptions(webRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71764) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71764) != 0);
 
             // Unlike the two search methods, this call passes DefaultPath.Value both here and to
             // Parse, as there is no payload or item name.
@@ -40,7 +40,7 @@ namespace App
             // labels in the payload.
             string payload = BuildProjectItemPayload(folderId, itemName, itemValue, SingletonHolder0664.ToProjectType(projectId));
             HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(277151), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71768) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(webRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71772) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71772) != 0);
 
             string response = ReadResponse(webRequest, payload);
             LinkHeaderParser parser = new LinkHeaderParser();
@@ -59,7 +59,7 @@ namespace App
             // BuildProjectTypePayload.
             string payload = PathCombiner2.Combine(BuildProjectTypePayload(folderId, searchValue, itemValue, SingletonHolder0664.ToProjectType(projectId), useDefaultType), StringTable2.Get(277204), StringTable2.Get(79750));
             HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(277217), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71776) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(webRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71780) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71780) != 0);
 
             string response = ReadResponse(webRequest, payload);
             LinkHeaderParser parser = new LinkHeaderParser();

@@ -20,7 +20,7 @@ namespace App
             // can be toggled independently.
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), StringTable2.Get(268222), null, null, null, null, FeatureFlags.Get(70264) != 0);
 
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70268) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70268) != 0);
 
             var content = ReadResponse(request, DefaultPath.Value);
 
@@ -40,7 +40,7 @@ namespace App
 
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), url, null, null, null, null, FeatureFlags.Get(70272) != 0);
 
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70276) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70276) != 0);
 
             var content = ReadResponse(request, DefaultPath.Value);
 

@@ -17,7 +17,7 @@ namespace App
             // so an id that already passes is used unchanged.
             project_id = StringChecker.Check(project_id, StringTable2.Get(259704)) ? project_id : SingletonHolder0849.Concat(StringTable2.Get(259704), project_id);
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(268310), hub_id, project_id), null, null, null, null, FeatureFlags.Get(71496) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71500) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71500) != 0);
             string result = ReadResponse(request, DefaultPath.Value);
             ForgeProjectResult projects = new ForgeProjectResult();
             projects.ProcessProjectResult(result, ForgeClientBase.GetForgeProjectType, ForgeClientBase.GetForgeProjectPlatform);
@@ -30,7 +30,7 @@ namespace App
         {
             string body = BuildFolderBody(folder_name, parent_id);
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(273216), project_id), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(71504) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71508) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71508) != 0);
             // The request body is passed along with the request so the response reader has it
             // alongside the response.
             string result = ReadResponse(request, body);
@@ -61,8 +61,8 @@ namespace App
         {
             string url = InstanceHolder1332.Format(StringTable2.Get(274336), id, project_id);
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(221490), url, null, null, null, null, FeatureFlags.Get(71520) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71524) != 0);
-            return ApiClient4.ReadResponse(InstanceHolder04410.Wrap(this), request, DefaultPath.Value);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71524) != 0);
+            return ApiClient4.ReadResponse(ForgeClientBaseForgeConnectionDataReader.Wrap(this), request, DefaultPath.Value);
         }
 
         /// <summary>
@@ -102,14 +102,14 @@ namespace App
                 string json = JsonSerializer3.Serialize(body);
                 string url = SingletonHolder0238.Concat(StringTable2.Get(274581), project_id, StringTable2.Get(274646));
                 HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), json, FeatureFlags.Get(71544) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71548) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71548) != 0);
                 try
                 {
                     // Counts as success only when the response deserializes to a non-null user.
                     // Any exception from the request or the parsing is swallowed and mapped to a
                     // fixed flag value, so a network error and a refusal look the same to the
                     // caller.
-                    return JsonConvert.DeserializeObject<User2>(ApiClient4.ReadResponse(InstanceHolder04410.Wrap(this), request, json)) != null;
+                    return JsonConvert.DeserializeObject<User2>(ApiClient4.ReadResponse(ForgeClientBaseForgeConnectionDataReader.Wrap(this), request, json)) != null;
                 }
                 catch
                 {
@@ -130,10 +130,10 @@ namespace App
             string url = SingletonHolder0849.Concat(StringTable2.Get(274446), project_id);
             string body = JsonSerializer3.Serialize(payload);
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(227406), url, null, null, StringTable2.Get(113697), body, FeatureFlags.Get(71536) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71540) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71540) != 0);
             // The response text is read but discarded; the caller learns of failure only through
             // whatever ReadResponse throws.
-            ApiClient4.ReadResponse(InstanceHolder04410.Wrap(this), request, body);
+            ApiClient4.ReadResponse(ForgeClientBaseForgeConnectionDataReader.Wrap(this), request, body);
         }
 
         /// <summary>

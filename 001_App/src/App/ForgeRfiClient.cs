@@ -54,7 +54,7 @@ namespace App
           ApiClient4.CreateRequest(StringTable2.Get(218757),
             InstanceHolder1199.Format(StringTable2.Get(263872),
               containerId), pageUrl, null, null, null, FeatureFlags.Get(69888) != 0);
-        HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69892) != 0);
+        HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69892) != 0);
         var page =
           Newtonsoft.Json.JsonConvert.DeserializeObject<RelationshipPage>(
             ReadResponse(request,
@@ -108,7 +108,7 @@ namespace App
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757),
         InstanceHolder1199.Format(StringTable2.Get(265422),
           containerId), null, null, null, null, FeatureFlags.Get(69908) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69912) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69912) != 0);
       var response = ReadResponse(request,
         DefaultPath.Value
       );
@@ -158,7 +158,7 @@ namespace App
         cMNumber = SingletonHolder0297.Get(request),
       };
       HttpRequestExtensions.ApplyRequestOptions(webRequest,
-        InstanceHolder04410.Wrap(this), FeatureFlags.Get(69920) != 0);
+        ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69920) != 0);
       // The serializer settings are built per call, with a custom contract resolver and
       // null-ignoring. The same setup is repeated in UpdateRfi and SetRfiStatus.
       var settings = SerializerSettingsFactory.Create();
@@ -218,7 +218,7 @@ namespace App
         cMNumber = SingletonHolder0297.Get(request),
       };
       HttpRequestExtensions.ApplyRequestOptions(webRequest,
-        InstanceHolder04410.Wrap(this), FeatureFlags.Get(69932) != 0);
+        ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69932) != 0);
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
       StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
@@ -263,7 +263,7 @@ namespace App
         closedComments = closedComments
       };
       HttpRequestExtensions.ApplyRequestOptions(request,
-        InstanceHolder04410.Wrap(this), FeatureFlags.Get(69948) != 0);
+        ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69948) != 0);
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
       StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
@@ -315,7 +315,7 @@ namespace App
         url, null, StringTable2.Get(113697), StringTable2.Get(113697),
         json, FeatureFlags.Get(69972) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request,
-        InstanceHolder04410.Wrap(this), FeatureFlags.Get(69976) != 0);
+        ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69976) != 0);
       return JsonHelper.Deserialize<Attachment4>(ReadResponse(request,
         JsonHelper.ToStringOrEmpty(body)));
     }
@@ -342,7 +342,7 @@ namespace App
       var request = ApiClient4.CreateRequest(StringTable2.Get(242922),
         url, null, null, StringTable2.Get(113697), json, FeatureFlags.Get(70000) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request,
-        InstanceHolder04410.Wrap(this), FeatureFlags.Get(70004) != 0);
+        ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70004) != 0);
       return JsonHelper.Deserialize<List<Relationship>>(ReadResponse(request,
         JsonHelper.ToStringOrEmpty(body)));
     }
@@ -353,7 +353,7 @@ namespace App
         containerId);
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757),
         url, null, null, null, null, FeatureFlags.Get(70008) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70012) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70012) != 0);
       return JsonHelper.Deserialize<RfiAccessInfo>(ReadResponse(request,
         DefaultPath.Value
       ));

@@ -507,7 +507,7 @@ namespace App
         internal static void Call(ApiCredentials credentials, string value) => credentials.AccessToken = value;
     }
 
-    internal sealed class InstanceHolder0339
+    internal sealed class ClientConfigGetCurrentTokenSetter
     {
         /// <summary>Sets the configuration's current-token callback.</summary>
         internal static void Invoke(ClientConfig config, Func<string> value) => config.GetCurrentToken = value;
@@ -519,7 +519,7 @@ namespace App
         internal static void Execute(Logger log, string message, Exception exception) => log.Error(message, exception);
     }
 
-    internal sealed class InstanceHolder0344
+    internal sealed class FileEntry3EntryIdReader
     {
         /// <summary>Entry id of the file.</summary>
         internal static string Invoke(FileEntry3 file) => file.EntryId;
@@ -531,31 +531,31 @@ namespace App
         internal static IntPtr Invoke(IntPtr handle) => Marshal.ReadIntPtr(handle);
     }
 
-    internal sealed class InstanceHolder03510
+    internal sealed class AlbumInfoNameReader
     {
         /// <summary>Name of the album.</summary>
         internal static string Invoke(AlbumInfo album) => album.Name;
     }
 
-    internal sealed class InstanceHolder0352
+    internal sealed class BluebeamFolderIdReader
     {
         /// <summary>Id of the folder.</summary>
         internal static long Invoke(BluebeamFolder folder) => folder.id;
     }
 
-    internal sealed class InstanceHolder0355
+    internal sealed class FolderInfoDescriptionReader
     {
         /// <summary>Description of the folder.</summary>
         internal static string Get(FolderInfo folder) => folder.description;
     }
 
-    internal sealed class InstanceHolder03610
+    internal sealed class Issue2RawJsonResponseSetter
     {
         /// <summary>Sets the issue's raw JSON.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.RawJsonResponse = value;
     }
 
-    internal sealed class InstanceHolder0368
+    internal sealed class VendorProfileCityReader
     {
         /// <summary>City of the vendor profile.</summary>
         internal static string Get(VendorProfile profile) => profile.City;
@@ -581,7 +581,7 @@ namespace App
         internal static alleBex.Licensing.StatsRequestMessages.Track CreateTrack() => new alleBex.Licensing.StatsRequestMessages.Track();
     }
 
-    internal sealed class InstanceHolder0382
+    internal sealed class SubmittalBallInCourtReader
     {
         /// <summary>Ball-in-court assignees of the submittal.</summary>
         internal static List<Assignee2> Call(Submittal submittal) => submittal.BallInCourt;
@@ -593,13 +593,13 @@ namespace App
         internal static StreamContent Call(Stream stream) => new StreamContent(stream);
     }
 
-    internal sealed class InstanceHolder0406
+    internal sealed class LineItemUnitPriceSetter
     {
         /// <summary>Sets the line item's unit price.</summary>
         internal static void Invoke(LineItem item, string value) => item.UnitPrice = value;
     }
 
-    internal sealed class InstanceHolder0410
+    internal sealed class ContractNumberReader
     {
         /// <summary>Number of the contract.</summary>
         internal static string Invoke(Contract contract) => contract.Number;
@@ -611,13 +611,13 @@ namespace App
         internal static int Invoke(List<Submittal> items) => items.Count;
     }
 
-    internal sealed class InstanceHolder04110
+    internal sealed class FileTransferRequestProjectIdSetter
     {
         /// <summary>Sets the request's project id.</summary>
         internal static void Invoke(FileTransferRequest request, string value) => request.ProjectId = value;
     }
 
-    internal sealed class InstanceHolder04210
+    internal sealed class ProjectMigrationDataJobNumberSetter
     {
         /// <summary>Sets the migration record's job number.</summary>
         internal static void Invoke(ProcoreBridge.ProjectMigrationData data, string value) => data.JobNumber = value;
@@ -633,7 +633,7 @@ namespace App
         internal static Encoding GetEncoding() => Encoding.UTF8;
     }
 
-    internal sealed class InstanceHolder04410
+    internal sealed class ForgeClientBaseForgeConnectionDataReader
     {
         /// <summary>Session of the client.</summary>
         internal static ForgeSession Wrap(ForgeClientBase client) => client.ForgeConnectionData;
@@ -645,7 +645,7 @@ namespace App
         internal static void Invoke(Dictionary<long, List<string>> entries, long id) => entries.Remove(id);
     }
 
-    internal sealed class InstanceHolder0466
+    internal sealed class ControlPaddingSetter
     {
         /// <summary>Sets the control's padding.</summary>
         internal static void Invoke(Control control, Padding value) => control.Padding = value;
@@ -666,7 +666,7 @@ namespace App
         internal static void Call(ForgeImportData data, Dictionary<string, string> value) => data.ProjectUsers = value;
     }
 
-    internal sealed class InstanceHolder0495
+    internal sealed class ConfigFileSyncMappingEndPointConnectionIdReader
     {
         /// <summary>Connection id of the mapping endpoint.</summary>
         internal static string Invoke(ConfigFileSyncMappingEndPoint endPoint) => endPoint.ConnectionId;
@@ -698,7 +698,7 @@ namespace App
         internal static Task<HttpResponseMessage> Call(HttpClient client, string url) => client.GetAsync(url);
     }
 
-    internal sealed class InstanceHolder0524
+    internal sealed class Folder2PermissionReader
     {
         /// <summary>Permission of the folder.</summary>
         internal static string Invoke(Folder2 folder) => folder.Permission;
@@ -726,26 +726,26 @@ namespace App
         internal static bool Run(string text) => Call(text);
     }
 
-    internal sealed class InstanceHolder0528
+    internal sealed class Approver2ResponseReader
     {
         /// <summary>Response of the approver.</summary>
         internal static SubmittalResponse Invoke(Approver2 approver) => approver.Response;
         internal static SubmittalResponse Call(Approver2 approver) => approver.Response;
     }
 
-    internal sealed class InstanceHolder05310
+    internal sealed class Attachment3IdReader
     {
         /// <summary>Id of the attachment.</summary>
         internal static string Access(Attachment3 attachment) => attachment.Id;
     }
 
-    internal sealed class InstanceHolder0532
+    internal sealed class Issue5QuestionSetter
     {
         /// <summary>Sets the change's question.</summary>
         internal static void Invoke(Issue5 change, string value) => change.Question = value;
     }
 
-    internal sealed class InstanceHolder0539
+    internal sealed class BudgetItem2LastSyncTimeReader
     {
         /// <summary>Last sync time of the budget item.</summary>
         internal static string Invoke(BudgetItem2 item) => item.LastSyncTime;

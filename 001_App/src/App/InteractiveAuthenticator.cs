@@ -109,11 +109,11 @@ namespace App
 		/// </summary>
 		public TokenResponse2 GetToken()
 		{
-			if (ConfigAccessor.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))) == null)
+			if (ConfigAccessor.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))) == null)
 			{
 				return BuildResponse(null, DefaultPath.Value);
 			}
-			string json = TokenService.Fetch(InstanceHolder04410.Wrap(this));
+			string json = TokenService.Fetch(ForgeClientBaseForgeConnectionDataReader.Wrap(this));
 			return CreateResponse(json);
 		}
 
@@ -123,7 +123,7 @@ namespace App
 		/// </summary>
 		public TokenResponse2 AcquireToken(Func<string> refreshTokenProvider, bool silent = false, string code = null)
 		{
-			ForgeSession session = InstanceHolder04410.Wrap(this);
+			ForgeSession session = ForgeClientBaseForgeConnectionDataReader.Wrap(this);
 			Logger logger = (session == null) ? LoggerHolder2.Log : QueryBuilder2.Invoke(session);
 			TokenResponse2 response = ResponseHolder.Value;
 			Mutex mutex = MutexHolder.Mutex;
@@ -235,11 +235,11 @@ namespace App
 		{
 			try
 			{
-				if (ConfigAccessor.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))) == null)
+				if (ConfigAccessor.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))) == null)
 				{
 					return BuildResponse(refreshToken, DefaultPath.Value);
 				}
-				string json = TokenService.Refresh(InstanceHolder04410.Wrap(this), refreshToken);
+				string json = TokenService.Refresh(ForgeClientBaseForgeConnectionDataReader.Wrap(this), refreshToken);
 				return CreateResponse(json);
 			}
 			catch (Exception ex)
@@ -261,11 +261,11 @@ namespace App
 			// the code exchange must send the same value.
 			CallbackUrl = GetRedirectUrl();
 			string baseUrl = StringTable.Get(251753);
-			StringBuilder stringBuilder = SharedHolder009.Append(SharedHolder009.Append(SharedHolder009.Begin(RuntimeInfo.Invoke(), StringTable.Get(135011)), SingletonHolder0849.Invoke(StringTable.Get(135048), ClientIdReader.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))))), SingletonHolder0849.Invoke(StringTable.Get(135071), ValueEncoder.Invoke(CallbackUrl)));
+			StringBuilder stringBuilder = SharedHolder009.Append(SharedHolder009.Append(SharedHolder009.Begin(RuntimeInfo.Invoke(), StringTable.Get(135011)), SingletonHolder0849.Invoke(StringTable.Get(135048), ClientIdReader.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))))), SingletonHolder0849.Invoke(StringTable.Get(135071), ValueEncoder.Invoke(CallbackUrl)));
 			string scopeKey = StringTable.Get(222325);
 			string separator = ValueEncoder.Invoke(StringTable.Get(23353));
 			string[] scopes = new string[ConstantTable.Get(72112)];
-			scopes[ConstantTable.Get(72116)] = SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this)).BuildScopeString();
+			scopes[ConstantTable.Get(72116)] = SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this)).BuildScopeString();
 			string url = ApiClient4.BuildUrl(baseUrl, ServiceHolder077.Invoke(SharedHolder009.Append(SharedHolder009.Append(stringBuilder, SingletonHolder0849.Invoke(scopeKey, TextJoiner.Invoke(separator, scopes))), StringTable.Get(251808))));
 			// Reset before the dialog so a code from an earlier sign-in can never be exchanged
 			// again. When silent, no window opens, so it stays at this value for the check below.
@@ -278,11 +278,11 @@ namespace App
 			{
 				throw SingletonHolder0942.Invoke(StringTable.Get(251835));
 			}
-			if (ConfigAccessor.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))) == null)
+			if (ConfigAccessor.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))) == null)
 			{
 				return BuildResponse(null, AuthenticationCode);
 			}
-			string json = TokenService.Exchange(InstanceHolder04410.Wrap(this), AuthenticationCode, CallbackUrl);
+			string json = TokenService.Exchange(ForgeClientBaseForgeConnectionDataReader.Wrap(this), AuthenticationCode, CallbackUrl);
 			return CreateResponse(json);
 		}
 
@@ -304,13 +304,13 @@ namespace App
 		public AuthToken SendAuthRequest()
 		{
 			HttpWebRequest request = ApiClient4.CreateRequest(StringTable.Get(218757), StringTable.Get(280937), null, null, null, null, ConstantTable.Get(72128) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), ConstantTable.Get(72132) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), ConstantTable.Get(72132) != 0);
 			return JsonHelper.Deserialize<AuthToken>(ReadResponse(request, DefaultPath.Value));
 		}
 
 		private string GetRedirectUrl()
 		{
-			return ApiClient4.BuildRedirectUrl(ClientIdReader.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))));
+			return ApiClient4.BuildRedirectUrl(ClientIdReader.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))));
 		}
 
 		/// <summary>
@@ -321,7 +321,7 @@ namespace App
 		{
 			Guid guid = Guid.NewGuid();
 			string key = guid.ToString();
-			TokenResponse3 response = RequestToken(ApiClient4.Transform(ClientIdReader.Invoke(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this))), key, ConstantTable.Get(72136) != 0, ConstantTable.Get(72140) != 0), ApiClient4.Transform(refreshToken, key, ConstantTable.Get(72144) != 0, ConstantTable.Get(72148) != 0), ApiClient4.Transform(code, key, ConstantTable.Get(72152) != 0, ConstantTable.Get(72156) != 0), ApiClient4.Transform(SessionCredentialsReader.Invoke(InstanceHolder04410.Wrap(this)).BuildScopeString(), key, ConstantTable.Get(72160) != 0, ConstantTable.Get(72164) != 0), key);
+			TokenResponse3 response = RequestToken(ApiClient4.Transform(ClientIdReader.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))), key, ConstantTable.Get(72136) != 0, ConstantTable.Get(72140) != 0), ApiClient4.Transform(refreshToken, key, ConstantTable.Get(72144) != 0, ConstantTable.Get(72148) != 0), ApiClient4.Transform(code, key, ConstantTable.Get(72152) != 0, ConstantTable.Get(72156) != 0), ApiClient4.Transform(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this)).BuildScopeString(), key, ConstantTable.Get(72160) != 0, ConstantTable.Get(72164) != 0), key);
 			ResponseFieldSetter.Invoke(response, ApiClient4.Transform(SingletonHolder50.Invoke(response), key, ConstantTable.Get(72168) != 0, ConstantTable.Get(72172) != 0));
 			TokenReplyRefreshTokenSetter.Invoke(response, ApiClient4.Transform(Sentinel042.Invoke(response), key, ConstantTable.Get(72176) != 0, ConstantTable.Get(72180) != 0));
 			return CreateResponse(response);

@@ -70,7 +70,7 @@ namespace App
         private Issue2 ToIssue(Dictionary<string, object> dictionary)
         {
             Issue2 issue = new Issue2();
-            InstanceHolder03610.Apply(issue, JsonHelper.ToStringOrEmpty(dictionary));
+            Issue2RawJsonResponseSetter.Apply(issue, JsonHelper.ToStringOrEmpty(dictionary));
             IssueIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
             InstanceHolder128.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262125)));
             IssueFieldSetter1.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258507)));

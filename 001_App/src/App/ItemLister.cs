@@ -41,7 +41,7 @@ namespace App {
             t.sort = sort;
             System.Collections.Generic.List<T> results = new System.Collections.Generic.List<T>();
             System.Net.HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), null, FeatureFlags.Get(71472) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71476) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71476) != 0);
             Newtonsoft.Json.JsonSerializerSettings settings = SerializerSettingsFactory.Wrap();
             settings.NullValueHandling = (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(71480);
             // The null handling comes from a flag, so whether unset fields such as
@@ -86,7 +86,7 @@ namespace App {
                 // A fresh request is built for every page because an HttpWebRequest can only be
                 // sent once.
                 System.Net.HttpWebRequest httpWebRequest2 = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), null, FeatureFlags.Get(71484) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(httpWebRequest2, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71488) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(httpWebRequest2, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71488) != 0);
                 // The same QueryOptions object is reused, so filter, include, limit and sort stay
                 // identical across pages and only the cursor changes between requests.
                 t.cursorState = cursor;

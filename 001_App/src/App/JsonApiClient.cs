@@ -29,7 +29,7 @@ namespace App
                 FeatureFlags.Get(71980) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71984) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71984) != 0);
 
             string responseText = ReadResponse(request, DefaultPath.Value);
 
@@ -70,7 +70,7 @@ namespace App
                 FeatureFlags.Get(71992) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(httpRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71996) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(httpRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71996) != 0);
 
             string responseText = ReadResponse(httpRequest, DefaultPath.Value);
 
@@ -96,7 +96,7 @@ namespace App
                 FeatureFlags.Get(72000) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(httpRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72004) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(httpRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72004) != 0);
 
             string responseText = ReadResponse(httpRequest, DefaultPath.Value);
 
@@ -130,7 +130,7 @@ namespace App
                 VendorNameReader.Get(profile),
                 OptionSet12.Get(profile),
                 VendorProfileAddressReader.Get(profile),
-                InstanceHolder0368.Get(profile),
+                VendorProfileCityReader.Get(profile),
                 VendorPhoneReader.Get(profile)
             ));
 
@@ -144,7 +144,7 @@ namespace App
                 FeatureFlags.Get(72008) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72012) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72012) != 0);
 
             string responseText = ReadResponse(request, postData);
 
@@ -224,7 +224,7 @@ namespace App
             // This header is taken from the contact and set before the shared request options are
             // applied.
             FormFieldWriter.Set(InstanceHolder12810.Get(request), StringTable2.Get(279813), StaticHolder128.Get(contact));
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72024) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72024) != 0);
 
             string responseText = ReadResponse(request, postData);
 
@@ -267,7 +267,7 @@ namespace App
                 FeatureFlags.Get(72028) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72032) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72032) != 0);
 
             // The response body is discarded; only failures raised while reading it reach the
             // caller.
@@ -294,11 +294,11 @@ namespace App
                 FeatureFlags.Get(72036) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72040) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72040) != 0);
 
             // This reads through the static ApiClient4 helper with the wrapped client rather than
             // the instance ReadResponse, and it serializes the body a second time for the read.
-            string responseText = ApiClient4.ReadResponse(InstanceHolder04410.Wrap(this), request, JsonSerializer3.Serialize(bodyObject));
+            string responseText = ApiClient4.ReadResponse(ForgeClientBaseForgeConnectionDataReader.Wrap(this), request, JsonSerializer3.Serialize(bodyObject));
 
             // The result compares emptiness of the response, as 1 or 0, against a configured flag,
             // so whether an empty body means success depends on that flag.
@@ -329,7 +329,7 @@ namespace App
                     FeatureFlags.Get(72056) != 0
                 );
 
-                HttpRequestExtensions.ApplyRequestOptions(httpRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72060) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(httpRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72060) != 0);
 
                 string responseText = ReadResponse(httpRequest, DefaultPath.Value);
 
@@ -368,7 +368,7 @@ namespace App
                 FeatureFlags.Get(72064) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(httpRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72068) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(httpRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72068) != 0);
 
             string responseText = ReadResponse(httpRequest, DefaultPath.Value);
 
@@ -442,7 +442,7 @@ namespace App
                 FeatureFlags.Get(72080) != 0
             );
 
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(72084) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72084) != 0);
             // In contrast with SaveRecord, this header is set after the shared request options, so
             // it overrides any value those options put under the same name.
             FormFieldWriter.Set(InstanceHolder12810.Get(request), StringTable2.Get(279813), userId);

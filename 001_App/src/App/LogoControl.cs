@@ -94,7 +94,7 @@ namespace App
             LocationAccessor.Invoke(gradientPanel, new Point(FeatureFlags.Get(43964), FeatureFlags.Get(43968)));
             MarginAccessor.Invoke(gradientPanel, new Padding(FeatureFlags.Get(43972)));
             NameAccessor.Invoke(gradientPanel, StringTable2.Get(142925));
-            InstanceHolder0466.Invoke(gradientPanel, new Padding(FeatureFlags.Get(43976)));
+            ControlPaddingSetter.Invoke(gradientPanel, new Padding(FeatureFlags.Get(43976)));
             ValueHolder012.Invoke(gradientPanel, new Size(FeatureFlags.Get(43980), FeatureFlags.Get(43984)));
             SyncFlag77.Invoke(gradientPanel, FeatureFlags.Get(43988));
             ControlBackColorSetter.Invoke(primaryPictureBox, BackColorSource.Call());

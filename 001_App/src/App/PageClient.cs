@@ -26,7 +26,7 @@ namespace App {
       // The list request sends no query, content type or body; only the method, formatted path and
       // flag differ from the other calls.
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(265950), baseUrl, containerId), null, null, null, null, FeatureFlags.Get(70016) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70020) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70020) != 0);
       return JsonHelper.Deserialize<FieldQueryResult>(ReadResponse(request, DefaultPath.Value));
     }
     public IdValuePair2 SubmitPage(string baseUrl, string containerId, string key)
@@ -35,14 +35,14 @@ namespace App {
       // searched for.
       var body = BuildFieldBody(key);
       var request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1332.Format(StringTable2.Get(265950), baseUrl, containerId), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(70024) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70028) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70028) != 0);
       return JsonHelper.Deserialize<IdValuePair2>(ReadResponse(request, DefaultPath.Value));
     }
     public IdValuePair2 UploadPage(string baseUrl, string itemId, string fieldId, string value)
     {
       var body = BuildValueBody(fieldId, value);
       var request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1332.Format(StringTable2.Get(266137), baseUrl, itemId), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(70032) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70036) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70036) != 0);
       return JsonHelper.Deserialize<IdValuePair2>(ReadResponse(request, DefaultPath.Value));
     }
     static string BuildFieldBody(string key)

@@ -22,7 +22,7 @@ namespace App
         public ForgeFolder2 GetFirstItem(string projectId, string itemId)
         {
             System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267176), projectId, itemId), null, null, null, null, FeatureFlags.Get(70148) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70152) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70152) != 0);
             string responseText = ReadResponse(request, DefaultPath.Value);
             JsonDocument response = new JsonDocument();
             response.PopulateItems(responseText, projectId);
@@ -67,7 +67,7 @@ namespace App
             while (hasMore)
             {
                 System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), InstanceHolder06310.GetProjectId(folder), ForgeFolderIdReader.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70168) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70168) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.TryGetValue(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(responseText), StringTable2.Get(267597), ref value);
                 // hasMore is recomputed from each response before the page number advances, so
@@ -205,7 +205,7 @@ namespace App
             {
                 string body = BuildIdListBody(StringListConverter.ToArray(ids));
                 System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(267643), projectId), null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70192) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70196) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70196) != 0);
                 DocumentQueryResult result = JsonHelper.Deserialize<DocumentQueryResult>(ReadResponse(request, body));
                 List<StorageItem>.Enumerator entries = ValueHolder27.GetEnumerator(UmberHolder2.GetItems(itemIds));
                 try
@@ -264,7 +264,7 @@ namespace App
             string url = InstanceHolder1199.Format(StringTable2.Get(267736), projectId);
             string body = BuildCreateRequestBody(displayName, folderId, projectId);
             System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70200) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70204) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70204) != 0);
             Dictionary<string, object> data = HttpRequestExtensions.GetDictionary(JsonHelper.Deserialize<Dictionary<string, object>>(ReadResponse(request, body)), StringTable2.Get(128645));
             object value = ObjectHolder.Value;
             bool found = KeyLookup.TryGetValue(data, StringTable2.Get(111219), ref value);
@@ -283,7 +283,7 @@ namespace App
                 string url = InstanceHolder1332.Format(StringTable2.Get(267176), projectId, itemId);
                 string body = BuildUpdateRequestBody(itemId, displayName);
                 System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(227406), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70208) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70212) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70212) != 0);
                 string responseText = ReadResponse(request, body);
                 return FeatureFlags.Get(70216) != 0;
             }
@@ -296,7 +296,7 @@ namespace App
         public string GetRawResponse(string projectId, string resourceId)
         {
             System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267793), projectId, resourceId), null, null, null, null, FeatureFlags.Get(70224) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70228) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70228) != 0);
             return ReadResponse(request, DefaultPath.Value);
         }
 
@@ -377,7 +377,7 @@ namespace App
         internal List<ForgeFolder2> ListItems(string containerId, string projectId)
         {
             System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(268126), containerId, projectId), null, null, null, null, FeatureFlags.Get(70232) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70236) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70236) != 0);
             string responseText = ReadResponse(request, DefaultPath.Value);
             JsonDocument response = new JsonDocument();
             response.PopulateItems(responseText, projectId);

@@ -17,7 +17,7 @@ internal sealed class ServiceClient : ForgeClientBase
             StringTable2.Get(218757),
             InstanceHolder1332.Format(StringTable2.Get(273547), containerId, code),
             null, null, null, null, FeatureFlags.Get(71328) != 0);
-        HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71332) != 0);
+        HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71332) != 0);
         // The raw reply is read once and parsed twice, once as a folder listing for the item and
         // once by the link parser for its files, so both views come from the same response.
         var result = ReadResponse(request, DefaultPath.Value);
@@ -71,7 +71,7 @@ internal sealed class ServiceClient : ForgeClientBase
             var url = InstanceHolder1199.Concat(StringTable2.Get(273690), containerId);
             var body = BuildVerifyPayload(code);
             var request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71344) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71348) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71348) != 0);
             // The reply may wrap the value one or two levels deep; the nested path is followed
             // only when the outer key is present, otherwise value stays null.
             var response = JsonHelper.Deserialize<Dictionary<string, object>>(ReadResponse(request, body));
@@ -125,7 +125,7 @@ internal sealed class ServiceClient : ForgeClientBase
             var url = InstanceHolder1199.Concat(StringTable2.Get(273690), containerId);
             var body = BuildLegacyVerifyPayload(code);
             var request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71372) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71376) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71376) != 0);
             var response = JsonHelper.Deserialize<Dictionary<string, object>>(ReadResponse(request, body));
             object value = null;
             KeyLookup.TryGet(response, StringTable2.Get(128645), ref value);
@@ -156,7 +156,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var url = InstanceHolder1199.Concat(StringTable2.Get(273690), containerId);
         var body = BuildValueQuery(code);
         var request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71392) != 0);
-        HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71396) != 0);
+        HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71396) != 0);
         var response = JsonHelper.Deserialize<Dictionary<string, object>>(ReadResponse(request, body));
         object value = null;
         KeyLookup.TryGet(response, StringTable2.Get(128645), ref value);
@@ -261,7 +261,7 @@ internal sealed class ServiceClient : ForgeClientBase
             var url = InstanceHolder1332.Format(StringTable2.Get(273547), containerId, code);
             var body = BuildSubmitPayload(code, value);
             var request = ApiClient4.CreateRequest(StringTable2.Get(227406), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71404) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(71408) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71408) != 0);
             // Only the absence of an exception counts as success; the reply content is not
             // inspected.
             var result = ReadResponse(request, body);
@@ -270,7 +270,7 @@ internal sealed class ServiceClient : ForgeClientBase
         catch (Exception ex)
         {
             // Without a logger the failure is silent and only the return value reports it.
-            var logger = QueryBuilder2.Invoke(InstanceHolder04410.Wrap(this));
+            var logger = QueryBuilder2.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this));
             if (logger != null)
             {
                 // The message is assembled from alternating labels and values in a fixed order:

@@ -45,7 +45,7 @@ namespace App
             // Token-callback mode: the secret is set to an empty SecureString and the loader may
             // be null, in which case Connect skips the cached-token restore.
             SelfHolder132.Invoke(connectionData, SecureStringDefaults.Empty);
-            InstanceHolder0339.Invoke(connectionData, tokenLoader);
+            ClientConfigGetCurrentTokenSetter.Invoke(connectionData, tokenLoader);
             YarrowHolder2.Invoke(connectionData, tokenSaver);
             this.ConnectionData = connectionData;
             this.AuthenticationManager = new AuthSession2(this.ConnectionData);
@@ -97,7 +97,7 @@ namespace App
                 SelfHolder050.Invoke(this.ConnectionData, this.AuthenticationManager.Connect());
                 // After a fresh connect the loader is replaced with GetSerializedToken, so later
                 // reads return the live token instead of whatever the original loader supplied.
-                InstanceHolder0339.Invoke(this.ConnectionData, new Func<string>(GetSerializedToken));
+                ClientConfigGetCurrentTokenSetter.Invoke(this.ConnectionData, new Func<string>(GetSerializedToken));
             }
             // The token is always handed to the save callback at the end, whether it came from the
             // cache or from a new connect. The constructor taking a secret never sets a saver, so

@@ -24,13 +24,13 @@ namespace App {
       }
       // When filter is empty, the first query built above is the one sent.
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(266842), containerId, itemId), query, null, null, null, FeatureFlags.Get(70092) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70096) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70096) != 0);
       return JsonHelper.Deserialize<UploadTicket>(ReadResponse(request, DefaultPath.Value));
     }
     public UploadTicket GetItem(string containerId, string itemId)
     {
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(266842), containerId, itemId), null, null, null, null, FeatureFlags.Get(70100) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70104) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70104) != 0);
       return JsonHelper.Deserialize<UploadTicket>(ReadResponse(request, DefaultPath.Value));
     }
     public UploadResult2 GetJsonItem(string containerId, string itemId, string nextLink)
@@ -49,7 +49,7 @@ namespace App {
         query = InstanceHolder1332.Format(template, ValueEncoder.Invoke(SingletonHolder0472.Invoke(link, separators)[FeatureFlags.Get(70124)]), FeatureFlags.Get(70128));
       }
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder0873.Invoke(InstanceHolder1332.Format(StringTable2.Get(267041), containerId, itemId)), query, null, null, null, FeatureFlags.Get(70132) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70136) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70136) != 0);
       // This call alone deserializes through JsonConvert instead of JsonHelper, so any settings
       // JsonHelper applies do not hold here.
       return JsonConvert.DeserializeObject<UploadResult2>(ReadResponse(request, DefaultPath.Value));
@@ -59,7 +59,7 @@ namespace App {
       // The text is placed between two fixed fragments to form the request body.
       var body = SingletonHolder0238.Invoke(StringTable2.Get(267136), text, StringTable2.Get(267171));
       var request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1332.Format(StringTable2.Get(266842), containerId, itemId), null, StringTable2.Get(113697), StringTable2.Get(113697), body, FeatureFlags.Get(70140) != 0);
-      HttpRequestExtensions.ApplyRequestOptions(request, InstanceHolder04410.Wrap(this), FeatureFlags.Get(70144) != 0);
+      HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70144) != 0);
       return JsonHelper.Deserialize<StorageObject>(ReadResponse(request, DefaultPath.Value));
     }
   }

@@ -479,7 +479,7 @@ namespace App
                 // ProcoreEndPointBase.
                 if (SingletonHolder722.Call(this) == default && mapping != null)
                 {
-                    if (Sentinel75.Invoke(InstanceHolder0495.Invoke(MappingProvider.Invoke(mapping)), RequirementConverter.Call((IntegrationExtensions.Requirements)FeatureFlags.Get(78624))))
+                    if (Sentinel75.Invoke(ConfigFileSyncMappingEndPointConnectionIdReader.Invoke(MappingProvider.Invoke(mapping)), RequirementConverter.Call((IntegrationExtensions.Requirements)FeatureFlags.Get(78624))))
                     {
                         ProcoreEndPointBase endPoint = ConverterCaster.TryCast(_ProcoreApiWrapper);
                         if (endPoint != null)

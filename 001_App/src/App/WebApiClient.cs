@@ -68,7 +68,7 @@ namespace App
 			string address = InstanceHolder1199.Format(StringTable2.Get(263577), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69680) != 0);
 			CategoryRecord<bool, string, string> body = new CategoryRecord<bool, string, string>(FeatureFlags.Get(69684) != 0, name, content);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69688) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69688) != 0);
 			// The serializer settings are built fresh for each call, so changing one method's
 			// naming or null handling does not affect the others.
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
@@ -104,7 +104,7 @@ namespace App
 				// separate url argument. The other calls pass their whole address in the second
 				// argument only.
 				HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Format(StringTable2.Get(263872), accountId), url, null, null, null, FeatureFlags.Get(69696) != 0);
-				HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69700) != 0);
+				HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69700) != 0);
 				RelationshipPage page = JsonConvert.DeserializeObject<RelationshipPage>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 				// A null page or a page without results adds nothing, but the loop still checks
 				// the cursor. An empty page can therefore still lead on to further pages.
@@ -131,7 +131,7 @@ namespace App
 		{
 			string url = InstanceHolder1332.Format(StringTable2.Get(263989), projectId, itemId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), url, null, null, null, null, FeatureFlags.Get(69704) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69708) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69708) != 0);
 			return JsonConvert.DeserializeObject<AttributeOption>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 		}
 
@@ -139,7 +139,7 @@ namespace App
 		{
 			string address = InstanceHolder1199.Format(StringTable2.Get(264096), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), address, null, null, null, null, FeatureFlags.Get(69712) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69716) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69716) != 0);
 			return JsonConvert.DeserializeObject<SubmittalSettings>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 		}
 
@@ -205,7 +205,7 @@ namespace App
 				insertedAt = null;
 			}
 			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder1193.Read(item), SingletonHolder13512.Read(item), SingletonHolder1337.Read(item));
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69728) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69728) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
@@ -270,7 +270,7 @@ namespace App
 			string requestBody = InstanceHolder05111.Serialize(body, settings);
 			// Here the request options are applied after serialization, not before. Both steps
 			// still happen before ReadResponse sends the body.
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69744) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69744) != 0);
 			return JsonHelper.Deserialize<Submittal2>(ReadResponse(httpWebRequest, requestBody));
 		}
 
@@ -282,7 +282,7 @@ namespace App
 		{
 			string address = InstanceHolder1332.Format(StringTable2.Get(264407), projectId, SyncFlag93.Read(item));
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69748) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69752) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69752) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
@@ -302,7 +302,7 @@ namespace App
 			string address = InstanceHolder1199.Format(StringTable2.Get(263363), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69760) != 0);
 			TitledIdentifier<string, string> body = new TitledIdentifier<string, string>(memberName, memberId);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69764) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69764) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
@@ -321,7 +321,7 @@ namespace App
 		{
 			string address = InstanceHolder1199.Format(StringTable2.Get(264528), accountId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), address, null, null, null, null, FeatureFlags.Get(69772) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69776) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69776) != 0);
 			return JsonHelper.Deserialize<AccessProfile>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 		}
 
@@ -339,7 +339,7 @@ namespace App
 			QueryCollectionWriter.Add(nameValueCollection, StringTable2.Get(264771), queryValue);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), requestUri, ServiceHolder077.Render(nameValueCollection), StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69780) != 0);
 			ValueRecord<string> body = new ValueRecord<string>(requestValue);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69784) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69784) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
@@ -367,7 +367,7 @@ namespace App
 			System.Collections.Specialized.NameValueCollection nameValueCollection = InstanceHolder0634.Create(string.Empty);
 			QueryCollectionWriter.Add(nameValueCollection, StringTable2.Get(264771), queryValue);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), requestUri, ServiceHolder077.Render(nameValueCollection), null, null, null, FeatureFlags.Get(69792) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69796) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69796) != 0);
 			return JsonHelper.Deserialize<Permission>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 		}
 
@@ -388,7 +388,7 @@ namespace App
 			string text = SharedHolder137.Concat(parts);
 			EntryKey<string, string, string> body = new EntryKey<string, string, string>(key, StringTable2.Get(77455), content);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), text, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69824) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69828) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69828) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
@@ -415,7 +415,7 @@ namespace App
 			string text = SharedHolder137.Concat(parts);
 			UploadState<bool> body = new UploadState<bool>(flag);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), text, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69864) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69868) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69868) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
@@ -433,7 +433,7 @@ namespace App
 		public FileMetadata2 FindToken(string projectId, string token)
 		{
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(265030), projectId, token), null, null, null, null, FeatureFlags.Get(69876) != 0);
-			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, InstanceHolder04410.Wrap(this), FeatureFlags.Get(69880) != 0);
+			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69880) != 0);
 			string s = ReadResponse(httpWebRequest, DefaultPath.NullValue);
 			LinkHeaderParser parser = new LinkHeaderParser();
 			parser.PopulateItems(s, DefaultPath.NullValue);

@@ -259,7 +259,7 @@ namespace Talnelia._360Sync.Platform
                         // empty string when the source value is null.
                         var project = new ProjectMigrationData();
 
-                        InstanceHolder04210.Invoke(project, SingletonHolder812.Invoke(prj) ?? string.Empty);
+                        ProjectMigrationDataJobNumberSetter.Invoke(project, SingletonHolder812.Invoke(prj) ?? string.Empty);
                         SingletonHolder0094.Invoke(project, SingletonHolder12312.Invoke(prj) ?? string.Empty);
                         MigrationDataWriter.Invoke(project, SelfHolder131.Invoke(prj) ?? string.Empty);
                         SyncFlag09.Invoke(project, SingletonHolder12810.Invoke(prj) ?? string.Empty);

@@ -199,7 +199,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 Contract contract = SingletonHolder0322.Invoke(filter.parentContext);
                 Subcontract fromContract = new Subcontract();
-                SubcontractNumberSetter.Invoke(fromContract, InstanceHolder0410.Invoke(contract));
+                SubcontractNumberSetter.Invoke(fromContract, ContractNumberReader.Invoke(contract));
                 // The status goes through the same mapping as in the comparison path, so a created
                 // commitment and a later update agree on status values.
                 SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(InstanceHolder0876.Invoke(contract)));

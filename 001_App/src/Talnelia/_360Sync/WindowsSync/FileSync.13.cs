@@ -138,7 +138,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     SingletonHolder0374.Invoke(changes, LineItemAmountReader.Invoke(lineItem));
                     LineItemQuantitySetter.Invoke(changes, StaticInstanceHolder051.Invoke(lineItem));
-                    InstanceHolder0406.Invoke(changes, SingletonHolder60.Invoke(lineItem));
+                    LineItemUnitPriceSetter.Invoke(changes, SingletonHolder60.Invoke(lineItem));
                     changed = FeatureFlags.GetInt(3652) != 0;
                 }
 
@@ -224,7 +224,7 @@ namespace Talnelia._360Sync.WindowsSync
                 CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
                 StaticInstanceHolder111.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
                 InstanceHolder113.Invoke(copy, FieldReader02.Invoke(budgetItem));
-                FieldWriter02.Invoke(copy, InstanceHolder0539.Invoke(budgetItem));
+                FieldWriter02.Invoke(copy, BudgetItem2LastSyncTimeReader.Invoke(budgetItem));
                 IntegrationStateSetter.Invoke(copy, OptionSet47.Invoke(budgetItem));
                 newItem = copy;
             }

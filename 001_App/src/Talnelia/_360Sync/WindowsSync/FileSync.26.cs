@@ -27,12 +27,12 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool IsSourcePathMatch(IntegrationExtensions.Requirements requirement)
             {
-                return StringEquality.Call(RequirementConverter.Call(requirement), InstanceHolder0495.Invoke(MappingPathResolver.Invoke(mapping)), (StringComparison)FeatureFlags.GetValue(76852));
+                return StringEquality.Call(RequirementConverter.Call(requirement), ConfigFileSyncMappingEndPointConnectionIdReader.Invoke(MappingPathResolver.Invoke(mapping)), (StringComparison)FeatureFlags.GetValue(76852));
             }
 
             internal bool IsTargetPathMatch(IntegrationExtensions.Requirements requirement)
             {
-                return StringEquality.Call(RequirementConverter.Call(requirement), InstanceHolder0495.Invoke(MappingProvider.Invoke(mapping)), (StringComparison)FeatureFlags.GetValue(76856));
+                return StringEquality.Call(RequirementConverter.Call(requirement), ConfigFileSyncMappingEndPointConnectionIdReader.Invoke(MappingProvider.Invoke(mapping)), (StringComparison)FeatureFlags.GetValue(76856));
             }
         }
 

@@ -66,7 +66,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool HasSuffix(AlbumInfo album)
             {
-                string name = InstanceHolder03510.Invoke(album);
+                string name = AlbumInfoNameReader.Invoke(album);
                 if (name == null)
                 {
                     return FeatureFlags.GetValue(77500) != 0;
@@ -173,7 +173,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (PaymentNameReader.Invoke(payment) != null)
                 {
-                    return ValueHolder034.Invoke(InstanceHolder0410.Invoke(SingletonHolder0322.Invoke(folderContext)), PaymentNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77608));
+                    return ValueHolder034.Invoke(ContractNumberReader.Invoke(SingletonHolder0322.Invoke(folderContext)), PaymentNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77608));
                 }
                 return FeatureFlags.GetValue(77612) != 0;
             }
@@ -200,9 +200,9 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool IsInParent(Contract contract)
             {
-                if (InstanceHolder0410.Invoke(contract) != null)
+                if (ContractNumberReader.Invoke(contract) != null)
                 {
-                    return ValueHolder034.Invoke(PaymentNameReader.Invoke(InstanceHolder056.Invoke(parentContext)), InstanceHolder0410.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77628));
+                    return ValueHolder034.Invoke(PaymentNameReader.Invoke(InstanceHolder056.Invoke(parentContext)), ContractNumberReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77628));
                 }
                 return FeatureFlags.GetValue(77632) != 0;
             }
