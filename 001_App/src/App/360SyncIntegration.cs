@@ -110,7 +110,7 @@ namespace App
 			ApiClient2 procoreConnectionModule = new ApiClient2(
 				Sentinel45.Invoke(this),
 				ClientSecretGetter.Invoke(this),
-				InstanceHolder0657.Invoke(this),
+				ProcoreIntegration2CallbackUrlReader.Invoke(this),
 				new System.Func<System.String>(() => {
 					// The token is keyed by the integration key and the client id; changing the
 					// client id makes any earlier saved token unreachable.
@@ -185,7 +185,7 @@ namespace App
 				{
 					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102756));
 				}
-				if (InstanceHolder0527.Invoke(InstanceHolder0657.Invoke(this)))
+				if (InstanceHolder0527.Invoke(ProcoreIntegration2CallbackUrlReader.Invoke(this)))
 				{
 					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102807));
 				}

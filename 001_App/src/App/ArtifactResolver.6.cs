@@ -32,7 +32,7 @@ namespace App
             {
                 Attachment2 attachment = new Attachment2();
                 SingletonHolder0068.Invoke(attachment, ResourceLinkReader.Invoke(link));
-                InstanceHolder0646.Invoke(attachment, SelfHolder138.Invoke(link));
+                Attachment2FilenameSetter.Invoke(attachment, SelfHolder138.Invoke(link));
                 InstanceHolder13611.Invoke(attachment, SelfHolder138.Invoke(link));
                 return attachment;
             }
@@ -173,7 +173,7 @@ namespace App
                 scope.Group = group;
                 if (GroupSectionReader.Invoke(scope.Group) != null)
                 {
-                    scope.Name = SingletonHolder0238.Call(InstanceHolder123.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), InstanceHolder06110.Invoke(GroupSectionReader.Invoke(scope.Group)));
+                    scope.Name = SingletonHolder0238.Call(InstanceHolder123.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), SpecificationSectionDescriptionReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     FolderItem folder = new FolderItem();
                     StaticInstanceHolder112.Invoke(folder, InstanceHolder008.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     NameSetter.Invoke(folder, scope.Name);

@@ -67,7 +67,7 @@ namespace App {
             var path = DefaultPath.Value;
             var file = RendererCast.AsRenderer(FileIdReader.Invoke(source));
             if (file != null) {
-                path = InstanceHolder064.Invoke(file);
+                path = ProjectFileNameWithPathReader.Invoke(file);
             }
             
             if (syncEnabled &&

@@ -80,7 +80,7 @@ namespace App
                         badge == null
                             ? null
                             : ValueHolder106.Invoke(badge) is BadgeCollection badges
-                                ? InstanceHolder0565.Invoke(badges).ToString()
+                                ? BadgeCollectionIdReader.Invoke(badges).ToString()
                                 : null;
                     return FlagChecker.Invoke(
                         suffixText,

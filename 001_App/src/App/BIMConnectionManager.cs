@@ -139,9 +139,9 @@ namespace App
                     CredentialsJsonAccessor.Invoke(settings));
 
             AzureBlobConnectionSettings blobSettings = new AzureBlobConnectionSettings();
-            AzureConnectionIdSetter.Invoke(blobSettings, InstanceHolder0632.Invoke(settings));
+            AzureConnectionIdSetter.Invoke(blobSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(settings));
             AzureDisplayNameSetter.Invoke(blobSettings, InstanceHolder1129.Invoke(settings));
-            InstanceHolder0668.Invoke(blobSettings, SingletonHolder1137.Invoke(settings));
+            AzureBlobConnectionSettingsCloudStorageProviderTypeSetter.Invoke(blobSettings, SingletonHolder1137.Invoke(settings));
             AzureConnectionStringSetter.Invoke(blobSettings, dto == null ? null :
                 Program.BuildConnectionUrl(CredentialsValueAccessor.Invoke(dto),
                     FeatureFlags.Get(19208) != 0, FeatureFlags.Get(19212) != 0));
@@ -311,7 +311,7 @@ namespace App
             doNotAttemptReason = null;
 
             Object[] citrixSharefile = SingletonHolder0335.Invoke(integration,
-                InstanceHolder05510.Call(this),
+                CitrixSharefileDataSourceDataSourceReader.Call(this),
                 FeatureFlags.Get(19224) != 0
             );
             // A missing settings array is replaced by a new one of the flagged size, so the index

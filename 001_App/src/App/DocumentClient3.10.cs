@@ -240,7 +240,7 @@ namespace App
 
             internal string LabelOf(EntityRef node)
             {
-                return InstanceHolder0673.Invoke(node);
+                return EntityRefIdReader.Invoke(node);
             }
 
             internal string KeyOf(Attachment4 attachment)
@@ -341,7 +341,7 @@ namespace App
 
             internal string TextOf(EntityRef node)
             {
-                return InstanceHolder0673.Invoke(node);
+                return EntityRefIdReader.Invoke(node);
             }
 
             /// <summary>

@@ -9,7 +9,7 @@ namespace App {
 			internal void Save() {
 				// isMatch is computed from the owner's setting for this page and passed through as
 				// the last sync argument.
-				bool isMatch = FlagChecker.Invoke(Owner.GetSetting(InstanceHolder06310.Get(Page), ForgeFolderIdReader.Get(Page)), StringTable2.Get(73761));
+				bool isMatch = FlagChecker.Invoke(Owner.GetSetting(ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page)), StringTable2.Get(73761));
 				// The two boolean options come from feature flags read on each call, not from this
 				// state.
 				new ProjectDataClient(ClientAccessor.Invoke(Owner)).SyncFolderItems(Page, FeatureFlags.Get(88788) != 0, FeatureFlags.Get(88792) != 0, Force, Tags, null, this.AllowStale, isMatch);
@@ -55,11 +55,11 @@ namespace App {
 			internal FileMetadata2 LoadPage() {
 				// The folder is created remotely before the guarded local step runs. A failed step
 				// returns null without fetching anything.
-				ForgeFolder folder = new ForgeProjectClient2(ClientAccessor.Invoke(Owner)).CreateFolder(InstanceHolder06310.Get(Page), FolderName, ForgeFolderIdReader.Get(Page));
+				ForgeFolder folder = new ForgeProjectClient2(ClientAccessor.Invoke(Owner)).CreateFolder(ForgeFolder2ProjectIdReader.Get(Page), FolderName, ForgeFolderIdReader.Get(Page));
 				if (!Owner.RunGuarded(LocalPath, FolderIdReader.Get(folder))) {
 					return null;
 				}
-				return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(FolderName, InstanceHolder06310.Get(Page), ForgeFolderIdReader.Get(Page), Token, FolderIdReader.Get(folder), FeatureFlags.Get(88796) != 0);
+				return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(FolderName, ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page), Token, FolderIdReader.Get(folder), FeatureFlags.Get(88796) != 0);
 			}
 		}
 
@@ -160,7 +160,7 @@ namespace App {
 			public DocumentClient3 Owner;
 			public string Name;
 			internal FileMetadata2 LoadLatestItem() {
-				ProjectType projectType = SingletonHolder0664.Invoke(InstanceHolder06310.Get(Page));
+				ProjectType projectType = SingletonHolder0664.Invoke(ForgeFolder2ProjectIdReader.Get(Page));
 				// Only the zero value of ProjectType continues; every other project type throws,
 				// with its name put into the message.
 				if (projectType != 0) {
@@ -176,7 +176,7 @@ namespace App {
 					// order. An empty list yields null and the method returns null.
 					FileMetadata2 latest = Enumerable.LastOrDefault<FileMetadata2>(Enumerable.OrderBy<FileMetadata2, int>((IEnumerable<FileMetadata2>)InstanceHolder02.Get(item), DelegateCache.LengthSelector ?? (DelegateCache.LengthSelector = new Func<FileMetadata2, int>(DelegateCache.Instance.LengthOf))));
 					if (latest != null) {
-						return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(Name, InstanceHolder06310.Get(Page), ForgeFolderIdReader.Get(Page), ResponseIdReader.Get(item), InstanceHolder0719.Get(StaticInstanceHolder140.Get(latest)), FeatureFlags.Get(88844) != 0);
+						return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(Name, ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page), ResponseIdReader.Get(item), InstanceHolder0719.Get(StaticInstanceHolder140.Get(latest)), FeatureFlags.Get(88844) != 0);
 					}
 				}
 				return null;
@@ -200,7 +200,7 @@ namespace App {
 					name = this.NewName;
 				}
 				ForgeProjectClient2 client = new ForgeProjectClient2(ClientAccessor.Invoke(Owner));
-				ForgeFolder folder = client.CreateFolder(InstanceHolder06310.Get(this.Page), name, ForgeFolderIdReader.Get(this.Page));
+				ForgeFolder folder = client.CreateFolder(ForgeFolder2ProjectIdReader.Get(this.Page), name, ForgeFolderIdReader.Get(this.Page));
 				// If RunGuarded fails, null is returned and nothing is fetched. The folder created
 				// just before is left in place.
 				if (!this.Owner.RunGuarded(this.Link, FolderIdReader.Get(folder))) {
@@ -212,9 +212,9 @@ namespace App {
 				// With no existing tag match the item is fetched by project and folder. Otherwise
 				// the matched item's response id is passed as well.
 				if (item == null) {
-					result = fetcher.FetchFirstItemForProject(name, InstanceHolder06310.Get(this.Page), ForgeFolderIdReader.Get(this.Page), FolderIdReader.Get(folder));
+					result = fetcher.FetchFirstItemForProject(name, ForgeFolder2ProjectIdReader.Get(this.Page), ForgeFolderIdReader.Get(this.Page), FolderIdReader.Get(folder));
 				} else {
-					result = fetcher.FetchFirstItemForProjectType(name, InstanceHolder06310.Get(this.Page), ForgeFolderIdReader.Get(this.Page), ResponseIdReader.Get(item), FolderIdReader.Get(folder), FeatureFlags.Get(88848) != 0);
+					result = fetcher.FetchFirstItemForProjectType(name, ForgeFolder2ProjectIdReader.Get(this.Page), ForgeFolderIdReader.Get(this.Page), ResponseIdReader.Get(item), FolderIdReader.Get(folder), FeatureFlags.Get(88848) != 0);
 				}
 				return result;
 			}

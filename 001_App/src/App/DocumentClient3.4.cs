@@ -227,7 +227,7 @@ namespace App
 		/// </summary>
 		private string ExtractFirstUrl( ForgeFolder2 page, string link )
 		{
-			string s = this.GetSetting( InstanceHolder06310.Invoke( page ), link );
+			string s = this.GetSetting( ForgeFolder2ProjectIdReader.Invoke( page ), link );
 			Dictionary<string, object> dictionary = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( s );
 			Dictionary<string, object>[] array;
 			// The response field may be a single object or an array; an array is filtered, and a
@@ -253,7 +253,7 @@ namespace App
 			// If no entry passes the filter this is null, and the second request is then made with
 			// a null value.
 			string value = array.Select( DocumentClient3.DelegateCache.EntryValueSelector ?? ( DocumentClient3.DelegateCache.EntryValueSelector = new Func<Dictionary<string, object>, string>( DocumentClient3.DelegateCache.Instance.ReadEntryValue ) ) ).FirstOrDefault<string>();
-			string s2 = this.GetSetting( InstanceHolder06310.Invoke( page ), value );
+			string s2 = this.GetSetting( ForgeFolder2ProjectIdReader.Invoke( page ), value );
 			Dictionary<string, object> dictionary3 = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( s2 );
 			Dictionary<string, object>[] array4;
 			if ( ArrayListCast.AsArrayList( Dictionaries.Invoke( dictionary3, StringTable2.Get( 259687 ) ) ) != null )

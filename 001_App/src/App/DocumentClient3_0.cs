@@ -61,7 +61,7 @@ namespace App
 						{
 							// Stale entries are removed before the error is thrown, so a failed
 							// lookup does not leave entries behind.
-							Owner.RemoveStaleEntries(InstanceHolder06310.Invoke(Archive), ForgeFolderIdReader.Invoke(Archive));
+							Owner.RemoveStaleEntries(ForgeFolder2ProjectIdReader.Invoke(Archive), ForgeFolderIdReader.Invoke(Archive));
 							string[] args = StringArrayFactory.CreateStringArray(ConstantTable.Get(88868));
 							args[ConstantTable.Get(88872)] = StringTable.Get(93285);
 							args[ConstantTable.Get(88876)] = matcher.Pattern;
@@ -95,7 +95,7 @@ namespace App
 				{
 					// Any failure during extraction removes stale entries first, then rethrows the
 					// original exception unchanged.
-					Owner.RemoveStaleEntries(InstanceHolder06310.Invoke(Archive), ForgeFolderIdReader.Invoke(Archive));
+					Owner.RemoveStaleEntries(ForgeFolder2ProjectIdReader.Invoke(Archive), ForgeFolderIdReader.Invoke(Archive));
 					throw;
 				}
 			}

@@ -26,7 +26,7 @@ namespace App {
     		
     		MessageEncodingSetter.Apply(o, (WSMessageEncoding)(FeatureFlags.Get(73712)));
     		
-    		InstanceHolder0558.Apply(o, FeatureFlags.Get(73716));
+    		BasicHttpBindingMaxBufferPoolSizeSetter.Apply(o, FeatureFlags.Get(73716));
     		
     		BindingLimitSetter.Apply(o, FeatureFlags.Get(73720));
     		

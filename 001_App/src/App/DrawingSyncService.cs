@@ -400,7 +400,7 @@ namespace App
                 dateTimeModified2 = dateTimeModified;
             }
             ModifiedDateSetter.Invoke(drawingUpload, dateTimeModified2);
-            InstanceHolder0654.Invoke(drawingUpload, text2);
+            DrawingUploadRevisionSetter.Invoke(drawingUpload, text2);
             UploadUuidSetter.Invoke(drawingUpload, fileId);
             // Uploads are grouped by the pair of set id and folder id, so each pair is posted as
             // one batch in FlushUploads.

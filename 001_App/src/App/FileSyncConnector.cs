@@ -274,7 +274,7 @@ namespace App
 
             // Both sides are normalized before comparing, so an existing folder whose name differs
             // only in form is reused instead of a duplicate being created.
-            DocumentFolder folder = InstanceHolder0602.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringOps.AreEqual(InstanceHolder10610.Normalize(DocumentFolderNameReader.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
+            DocumentFolder folder = DocumentFolderFoldersReader.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringOps.AreEqual(InstanceHolder10610.Normalize(DocumentFolderNameReader.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
             if(folder != null)
             {
                 InfoLogger.Write( Log,  SingletonHolder0238.Concat(StringTable.Get(68035), DocumentFolderNameReader.GetName(folder), StringTable.Get(63854)));
@@ -374,7 +374,7 @@ namespace App
         /// </summary>
         public string[] ListFileNames(string path, string name, bool refresh = false, bool force = false)
         {
-            return InstanceHolder0602.GetSubfolders(GetFolder(path, ConstantTable.Get(13040) != 0)).Select(subfolder => FolderIdAccessor.GetId(subfolder)).ToArray()
+            return DocumentFolderFoldersReader.GetSubfolders(GetFolder(path, ConstantTable.Get(13040) != 0)).Select(subfolder => FolderIdAccessor.GetId(subfolder)).ToArray()
                                                                                                                          ?? Array.Empty<string>();
         }
 

@@ -23,7 +23,7 @@ namespace App
             projects.ProcessProjectResult(result, ForgeClientBase.GetForgeProjectType, ForgeClientBase.GetForgeProjectPlatform);
             // Returns null when the response loads no projects, and the first one when it loads
             // several.
-            return InstanceHolder0548.GetAll(projects).FirstOrDefault();
+            return ForgeProjectResultProjectsReader.GetAll(projects).FirstOrDefault();
         }
 
         public ForgeFolder CreateFolder(string project_id, string folder_name, string parent_id)

@@ -751,31 +751,31 @@ namespace App
         internal static string Invoke(BudgetItem2 item) => item.LastSyncTime;
     }
 
-    internal sealed class InstanceHolder0548
+    internal sealed class ForgeProjectResultProjectsReader
     {
         /// <summary>Projects of the result.</summary>
         internal static List<ForgeProject> GetAll(ForgeProjectResult result) => result.Projects;
     }
 
-    internal sealed class InstanceHolder05510
+    internal sealed class CitrixSharefileDataSourceDataSourceReader
     {
         /// <summary>Data source kind of the data source.</summary>
         internal static Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements Call(CitrixSharefileDataSource source) => source.DataSource;
     }
 
-    internal sealed class InstanceHolder0556
+    internal sealed class ContractorRefIdReader
     {
         /// <summary>Id of the contractor.</summary>
         internal static long? Call(ContractorRef contractor) => contractor.Id;
     }
 
-    internal sealed class InstanceHolder0558
+    internal sealed class BasicHttpBindingMaxBufferPoolSizeSetter
     {
         /// <summary>Sets the binding's buffer pool size.</summary>
         internal static void Apply(BasicHttpBinding binding, long value) => binding.MaxBufferPoolSize = value;
     }
 
-    internal sealed class InstanceHolder0565
+    internal sealed class BadgeCollectionIdReader
     {
         /// <summary>Id of the badge collection.</summary>
         internal static Guid Invoke(BadgeCollection collection) => collection.Id;
@@ -806,19 +806,19 @@ namespace App
         internal static void Invoke(ProjectFile file, Dictionary<TypedName, string> value) => file.ItemDefaultAttributes = value;
     }
 
-    internal sealed class InstanceHolder0588
+    internal sealed class HttpClientBaseAddressReader
     {
         /// <summary>Base address of the client.</summary>
         internal static Uri Call(HttpClient client) => client.BaseAddress;
     }
 
-    internal sealed class InstanceHolder0598
+    internal sealed class TrackTimestampSetter
     {
         /// <summary>Sets the track's timestamp.</summary>
         internal static void SetTimestamp(alleBex.Licensing.StatsRequestMessages.Track track, long value) => track.timestamp = value;
     }
 
-    internal sealed class InstanceHolder0602
+    internal sealed class DocumentFolderFoldersReader
     {
         /// <summary>Subfolders of the folder.</summary>
         internal static IEnumerable<DocumentFolder> GetSubfolders(DocumentFolder folder) => folder.Folders;
@@ -830,7 +830,7 @@ namespace App
         internal static StreamReader Call(Stream stream) => new StreamReader(stream);
     }
 
-    internal sealed class InstanceHolder06110
+    internal sealed class SpecificationSectionDescriptionReader
     {
         /// <summary>Description of the section.</summary>
         internal static string Call(SpecificationSection section) => section.Description;
@@ -850,7 +850,7 @@ namespace App
         internal static List<Dictionary<string, object>> CreateEmpty() => Create();
     }
 
-    internal sealed class InstanceHolder06310
+    internal sealed class ForgeFolder2ProjectIdReader
     {
         /// <summary>Project id of the folder.</summary>
         internal static string GetProjectId(ForgeFolder2 folder) => folder.ProjectId;
@@ -868,7 +868,7 @@ namespace App
         internal static bool Run(string text) => Call(text);
     }
 
-    internal sealed class InstanceHolder0632
+    internal sealed class CloudStorageConnectionSettingsConnectionIdReader
     {
         /// <summary>Connection id of the settings.</summary>
         internal static string Invoke(CloudStorageConnectionSettings settings) => settings.ConnectionId;
@@ -882,7 +882,7 @@ namespace App
         internal static NameValueCollection Call(string query) => Create(query);
     }
 
-    internal sealed class InstanceHolder064
+    internal sealed class ProjectFileNameWithPathReader
     {
         /// <summary>Name with path of the file.</summary>
         internal static string Invoke(ProjectFile file) => file.name_with_path;
@@ -894,31 +894,31 @@ namespace App
         internal static void Invoke(List<Attachment2> list, IEnumerable<Attachment2> items) => list.AddRange(items);
     }
 
-    internal sealed class InstanceHolder0646
+    internal sealed class Attachment2FilenameSetter
     {
         /// <summary>Sets the attachment's file name.</summary>
         internal static void Invoke(Attachment2 attachment, string value) => attachment.filename = value;
     }
 
-    internal sealed class InstanceHolder0654
+    internal sealed class DrawingUploadRevisionSetter
     {
         /// <summary>Sets the upload's revision.</summary>
         internal static void Invoke(DrawingUpload upload, string value) => upload.Revision = value;
     }
 
-    internal sealed class InstanceHolder0657
+    internal sealed class ProcoreIntegration2CallbackUrlReader
     {
         /// <summary>Callback url of the data source.</summary>
         internal static string Invoke(ProcoreIntegration2 source) => source.CallbackUrl;
     }
 
-    internal sealed class InstanceHolder0664
+    internal sealed class Issue2CustomAttributesSetter
     {
         /// <summary>Sets the issue's custom attributes.</summary>
         internal static void Apply(Issue2 issue, List<CustomAttribute2> value) => issue.CustomAttributes = value;
     }
 
-    internal sealed class InstanceHolder0668
+    internal sealed class AzureBlobConnectionSettingsCloudStorageProviderTypeSetter
     {
         /// <summary>Sets the settings' storage provider type.</summary>
         internal static void Invoke(AzureBlobConnectionSettings settings, string value) => settings.CloudStorageProviderType = value;
@@ -930,19 +930,19 @@ namespace App
         internal static void Invoke(List<ChildItem> entries, ChildItem entry) => entries.Add(entry);
     }
 
-    internal sealed class InstanceHolder067
+    internal sealed class SyncReportDescriptionSetter
     {
         /// <summary>Sets the report's description.</summary>
         internal static void Invoke(SyncReport report, string value) => report.Description = value;
     }
 
-    internal sealed class InstanceHolder0673
+    internal sealed class EntityRefIdReader
     {
         /// <summary>Id of the entity.</summary>
         internal static string Invoke(EntityRef node) => node.Id;
     }
 
-    internal sealed class InstanceHolder0675
+    internal sealed class DocumentQueryResultResultsReader
     {
         /// <summary>Records of the query result.</summary>
         internal static List<DocumentRecord2> GetRecords(DocumentQueryResult result) => result.Results;

@@ -95,7 +95,7 @@ namespace App
             Sentinel34.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(9195)));
             // The custom attributes are summarized through ToIssueSummaries rather than being
             // stored as the raw list.
-            InstanceHolder0664.Apply(issue, ToIssueSummaries(HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262310))));
+            Issue2CustomAttributesSetter.Apply(issue, ToIssueSummaries(HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262310))));
             return issue;
         }
     }

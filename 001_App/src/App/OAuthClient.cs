@@ -81,7 +81,7 @@ namespace App
                 if (InstanceHolder0527.Invoke(GetCurrentRefreshToken()) && !silent)
                 {
                     var url = FolderPathBuilder.Invoke(
-						StringTable2.Get(237031), InstanceHolder0588.Call(client), _clientId,
+						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
 						ValueEncoder.Invoke(SingletonHolder86.Invoke(this))
 					);
 					Exception exception = ExceptionHolder.Error;
@@ -165,7 +165,7 @@ namespace App
                 if (InstanceHolder0527.Invoke(refreshToken))
                 {
                     var url = FolderPathBuilder.Invoke(
-						StringTable2.Get(237031), InstanceHolder0588.Call(client), _clientId,
+						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
 						ValueEncoder.Invoke(SingletonHolder86.Invoke(this))
 					);
 					Exception exception = ExceptionHolder.Error;
@@ -424,7 +424,7 @@ namespace App
 										if (ErrorCodeComparer.Call(Probe084.Call(ex), StringTable2.Get(237535)) || ErrorCodeComparer.Call(Probe084.Call(ex), StringTable2.Get(237562)))
 										{
 											string url = FolderPathBuilder.Invoke(
-												StringTable2.Get(237031), InstanceHolder0588.Call(httpClient),
+												StringTable2.Get(237031), HttpClientBaseAddressReader.Call(httpClient),
 												_clientId, ValueEncoder.Invoke(SingletonHolder86.Invoke(this))
 											);
 											Exception exception = ExceptionHolder.Error;

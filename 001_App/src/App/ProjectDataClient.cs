@@ -41,7 +41,7 @@ namespace App
             // is set. With both or neither set, every type is requested.
             if (includeParents ^ includeChildren)
             {
-                string typeLabel = ForgeClientBase.GetProjectTypeLabel(SingletonHolder0664.GetProjectType(InstanceHolder06310.GetProjectId(folder)));
+                string typeLabel = ForgeClientBase.GetProjectTypeLabel(SingletonHolder0664.GetProjectType(ForgeFolder2ProjectIdReader.GetProjectId(folder)));
                 if (includeParents)
                 {
                     query = InstanceHolder1199.Format(StringTable2.Get(267241), typeLabel);
@@ -66,7 +66,7 @@ namespace App
             object value = null;
             while (hasMore)
             {
-                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), InstanceHolder06310.GetProjectId(folder), ForgeFolderIdReader.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
+                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), ForgeFolder2ProjectIdReader.GetProjectId(folder), ForgeFolderIdReader.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70168) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.TryGetValue(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(responseText), StringTable2.Get(267597), ref value);
@@ -88,7 +88,7 @@ namespace App
                 IEnumerable<string> types = ObjectSequence.From(ArrayListCast2.Cast(value)).Select(ProjectDataClient.DelegateCache.ToDictionaryFunc ??= ProjectDataClient.DelegateCache.Instance.ToDictionary).Select(ProjectDataClient.DelegateCache.GetNameValueFunc ??= ProjectDataClient.DelegateCache.Instance.GetNameValue).Where(ProjectDataClient.DelegateCache.IsNonEmptyFunc ??= ProjectDataClient.DelegateCache.Instance.IsTrueString).Distinct();
                 if (types.Any(ProjectDataClient.DelegateCache.HasPrefixFunc ??= ProjectDataClient.DelegateCache.Instance.HasNonEmptyName))  {
                     JsonDocument response = new JsonDocument();
-                    response.PopulateItems(responseText, InstanceHolder06310.GetProjectId(folder));
+                    response.PopulateItems(responseText, ForgeFolder2ProjectIdReader.GetProjectId(folder));
                     if (filter.AllowedNames != null)
                     {
                         if (FlagChecker.AreEqual(StringConverter.Convert(filter.AllowedNames[FeatureFlags.Get(70180)]), StringTable2.Get(267626)))
@@ -138,7 +138,7 @@ namespace App
                     // Details are requested only after the removal, so only the entries that are
                     // kept are queried.
                     if (loadDetails)
-                        LoadItemDetails(InstanceHolder06310.GetProjectId(folder), context.ItemIds);
+                        LoadItemDetails(ForgeFolder2ProjectIdReader.GetProjectId(folder), context.ItemIds);
                     context.SeenNames = ValueHolder031.Create();
                     List<StorageItem>.Enumerator entries = ValueHolder27.GetEnumerator(UmberHolder2.GetItems(context.ItemIds).ToList());
                     try
@@ -216,7 +216,7 @@ namespace App
                         pending.Entry = EnumeratorCurrent.Get(ref entries);
                         // A missing matching record gives null here, and the status then falls
                         // back to DefaultPath.Value.
-                        DocumentRecord2 locationInfo = InstanceHolder0675.GetRecords(result).FirstOrDefault(pending.IsPendingMatch);
+                        DocumentRecord2 locationInfo = DocumentQueryResultResultsReader.GetRecords(result).FirstOrDefault(pending.IsPendingMatch);
                         if (locationInfo != null)
                         {
                             StaticInstanceHolder056.Set(pending.Entry, RecordAttributes.Get(locationInfo));

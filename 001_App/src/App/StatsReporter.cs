@@ -195,7 +195,7 @@ namespace App {
                         DateTimeOffset now = ClockReader.Now();
                         // Timestamp is in Unix milliseconds. For example, 1970-01-01T00:00:01Z
                         // gives 1000.
-                        InstanceHolder0598.SetTimestamp(timedTrack, UnixTimeConverter.ToUnixMilliseconds(ref now));
+                        TrackTimestampSetter.SetTimestamp(timedTrack, UnixTimeConverter.ToUnixMilliseconds(ref now));
                         ExportFormat.SetProperties(track, SingletonHolder862.BuildProperties(PropertiesSource.Get()));
                         ContentSetter.SetContent(message, InstanceHolder0162.CreateContent(JsonSerializer3.Serialize(track), InstanceHolder04311.GetEncoding(), StringTable.Get(113697)));
                         // The send blocks on the shared client, and the response is disposed

@@ -187,7 +187,7 @@ namespace Talnelia._360Sync.Platform
                     }
                     else
                     {
-                        collectionId = global::App.InstanceHolder0565.Get(collection);
+                        collectionId = global::App.BadgeCollectionIdReader.Get(collection);
                     }
                 }
                 return new global::App.CollectionEntry<string, string, global::System.Guid?>(badgeId, badgeName, collectionId);

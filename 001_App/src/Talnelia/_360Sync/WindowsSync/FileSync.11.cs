@@ -99,7 +99,7 @@ namespace Talnelia._360Sync.WindowsSync
                         // The report gets the payment description with HTML stripped, while the
                         // comparison above used the raw text. Markup-only differences can
                         // therefore still trigger an update.
-                        InstanceHolder067.Invoke(report, StripHtml(PaymentApplicationDescriptionReader.Invoke(payment)));
+                        SyncReportDescriptionSetter.Invoke(report, StripHtml(PaymentApplicationDescriptionReader.Invoke(payment)));
                         changed = FeatureFlags.GetInt(3384) != 0;
                         InstanceHolder0866.Invoke(logger, StringTable2.Get(14416));
                     }
@@ -231,7 +231,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else
                 {
-                    contractorId = InstanceHolder0556.Call(contractor);
+                    contractorId = ContractorRefIdReader.Call(contractor);
                 }
                 SingletonHolder1388.Invoke(fromContract, contractorId);
 
