@@ -20,7 +20,7 @@ namespace App
             {
                 ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
                 long? companyId = Marker108.Call(InstanceHolder1020.Invoke(this));
-                bool settingEnabled = InstanceHolder0706.Invoke(this);
+                bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
                 int flag = FeatureFlags.Get(63468);
                 // The timeout is reset before the client is created so the client receives the
                 // value set here rather than the default.
@@ -74,7 +74,7 @@ namespace App
                 companyId = Marker108.Call(InstanceHolder1020.Invoke(this));
 
                 ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
-                bool settingEnabled = InstanceHolder0706.Invoke(this);
+                bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
                 int flag = FeatureFlags.Get(63472);
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, settingEnabled, flag != 0, timeout);
@@ -159,7 +159,7 @@ namespace App
 
             ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
             long? clientCompanyId = Marker108.Call(InstanceHolder1020.Invoke(this));
-            bool settingEnabled = InstanceHolder0706.Invoke(this);
+            bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
             int flag = FeatureFlags.Get(63476);
             TimeSpanResetter.ResetTimeout(ref timeout);
             HttpClient client = ApiGateway.CreateClient(logger, credentials, clientCompanyId, settingEnabled, flag != 0, timeout);

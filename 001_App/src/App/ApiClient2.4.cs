@@ -20,7 +20,7 @@ namespace App
 			Logger log = logger;
 			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Get(this));
 			long? projectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
-			bool enabled = InstanceHolder0706.Get(this);
+			bool enabled = ApiClient2UseSandboxReader.Get(this);
 			int flagValue = ConstantTable.Get(63488);
 			TimeSpan? timeout = null;
 			// The timeout is reset before each client is built. The second client calls this
@@ -58,7 +58,7 @@ namespace App
 			Logger secondLog = logger;
 			ApiCredentials secondOptions = ClientTokenReader.Invoke(InstanceHolder0942.Get(this));
 			long? secondProjectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
-			bool secondEnabled = InstanceHolder0706.Get(this);
+			bool secondEnabled = ApiClient2UseSandboxReader.Get(this);
 			int secondFlagValue = ConstantTable.Get(63492);
 			TimeSpanResetter.ResetTimeout(ref timeout);
 			// A new client is built for the second call, with its own flag constant. The first
@@ -125,7 +125,7 @@ namespace App
 						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
 					}
 				}
-				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), new long?(Marker108.Invoke(InstanceHolder1020.Get(this))), InstanceHolder0706.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
+				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), new long?(Marker108.Invoke(InstanceHolder1020.Get(this))), ApiClient2UseSandboxReader.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
 				using (httpClient) {
 					HttpResponseMessage httpResponseMessage = ApiGateway.ExecuteRequest(httpClient, logger, StringTable.Get(218757), url);
 					InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(231278), (int)SingletonHolder10210.Invoke(httpResponseMessage), SingletonHolder10210.Invoke(httpResponseMessage)));
@@ -138,7 +138,7 @@ namespace App
 						InfoLogger.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231345), text));
 					}
 					else {
-						text = SingletonHolder0849.Get(InstanceHolder0706.Get(this) ? StringTable.Get(228148) : StringTable.Get(228099), url);
+						text = SingletonHolder0849.Get(ApiClient2UseSandboxReader.Get(this) ? StringTable.Get(228148) : StringTable.Get(228099), url);
 						InfoLogger.Invoke(logger, StringTable.Get(231398));
 					}
 					DownloadFile(text, filePath);

@@ -75,7 +75,7 @@ namespace App
                 Logger log = logger;
                 ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
                 long? companyId = new long?(Marker108.ToId(InstanceHolder1020.GetCompany(this)));
-                bool useProxy = InstanceHolder0706.GetFlag(this);
+                bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
                 int retry = FeatureFlags.Get(63596);
                 // The timeout starts unset and is reset here before the client is built, so each
                 // call gets a fresh value rather than one carried over.
@@ -113,7 +113,7 @@ namespace App
                 Logger log = logger;
                 ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
                 long? companyId = new long?(projectId);
-                bool useProxy = InstanceHolder0706.GetFlag(this);
+                bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
                 int retry = FeatureFlags.Get(63600);
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(log, credentials, companyId, useProxy, retry != 0, timeout);
@@ -204,7 +204,7 @@ namespace App
             Logger log = logger;
             ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
             long? company = new long?(companyId);
-            bool useProxy = InstanceHolder0706.GetFlag(this);
+            bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
             int retry = FeatureFlags.Get(63628);
             TimeSpan? timeout = default;
             TimeSpanResetter.ResetTimeout(ref timeout);

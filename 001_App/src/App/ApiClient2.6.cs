@@ -16,7 +16,7 @@ namespace App
 			try
 			{
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(InstanceHolder07110.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader1.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader2.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(OperationHolder17.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
@@ -31,7 +31,7 @@ namespace App
 					System.Net.Http.StreamContent streamContent = InstanceHolder0392.Call(fileStream);
 					// The content type of the file part comes from the same target value that
 					// fills the second text field.
-					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(streamContent), InstanceHolder1084.Call(InstanceHolder07110.Invoke(UploadFormFieldsReader.Invoke(target))));
+					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(streamContent), InstanceHolder1084.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))));
 					Probe109.Invoke(form, streamContent, StringTable.Get(157962), fileName);
 					// The cancellation source limits how long the send may wait; it is disposed
 					// once the response has been checked.
@@ -98,7 +98,7 @@ namespace App
 					StreamChunkReader.Invoke(stream, buffer, ConstantTable.Get(63668), length);
 					System.Collections.Generic.List<UploadManifest.FileChecksum> parts = checksums;
 					UploadManifest.FileChecksum checksum = new UploadManifest.FileChecksum();
-					InstanceHolder0720.Invoke(checksum, length);
+					FileChecksumSizeSetter.Invoke(checksum, length);
 					// Each part carries its own SHA-256 and MD5 of exactly the bytes in the
 					// buffer, and the parts are added in file order, so the list order is the part
 					// order.
@@ -121,7 +121,7 @@ namespace App
 			WelvaVia.Logging.Logger log = logger;
 			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
-			bool useAuthentication = InstanceHolder0706.Call(this);
+			bool useAuthentication = ApiClient2UseSandboxReader.Call(this);
 			int retryFlag = ConstantTable.Get(63676);
 			System.Nullable<System.TimeSpan> timeout = default(System.Nullable<System.TimeSpan>);
 			TimeSpanResetter.ResetTimeout(ref timeout);
@@ -159,7 +159,7 @@ namespace App
 			WelvaVia.Logging.Logger log = logger;
 			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
-			bool useAuthentication = InstanceHolder0706.Call(this);
+			bool useAuthentication = ApiClient2UseSandboxReader.Call(this);
 			int retryFlag = ConstantTable.Get(63708);
 			System.Nullable<System.TimeSpan> timeout = default(System.Nullable<System.TimeSpan>);
 			TimeSpanResetter.ResetTimeout(ref timeout);

@@ -17,7 +17,7 @@ namespace App
         {
             context = apiClient;
             serializer = Sentinel071.Invoke(apiClient);
-            isValidated = InstanceHolder0706.Invoke(apiClient);
+            isValidated = ApiClient2UseSandboxReader.Invoke(apiClient);
         }
         protected Logger Log => ApiClient2.logger;
         protected ApiCredentials Transport => ClientTokenReader.Invoke(InstanceHolder0942.Invoke(context));

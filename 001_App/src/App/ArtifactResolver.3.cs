@@ -75,7 +75,7 @@ namespace App {
                 FirstCustomTextSetter.Invoke(log, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
-                date = InstanceHolder07.Invoke(record);
+                date = Submittal2UpdatedAtReader.Invoke(record);
                 ReceivedDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder03411.Invoke(log, projectId);
                 SubmittalManagerIdSetter.Invoke(log, projectId);
@@ -216,7 +216,7 @@ namespace App {
                 FirstCustomTextSetter.Invoke(updated, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
-                date = InstanceHolder07.Invoke(record);
+                date = Submittal2UpdatedAtReader.Invoke(record);
                 ReceivedDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
                 long recordId = SubmittalRevisionReader.Invoke(record);

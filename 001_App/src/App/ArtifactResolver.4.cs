@@ -90,7 +90,7 @@ namespace App
                 // Each of these dates falls back to the current clock when the submittal has no
                 // value for it.
                 DateParameterBinderC.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
-                date = InstanceHolder07.Invoke(submittal);
+                date = Submittal2UpdatedAtReader.Invoke(submittal);
                 ReceivedDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 date = SingletonHolder0823.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());

@@ -173,7 +173,7 @@ namespace App
             FileWriter2.Invoke(file, InstanceHolder1154.Invoke(scope.Name4));
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
             ValueHolder1092.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Name4));
-            SingletonHolder0744.Invoke(file, InstanceHolder07.Invoke(scope.Name4));
+            SingletonHolder0744.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Name4));
             FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Name4));
             SingletonHolder0208.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
             Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
@@ -181,7 +181,7 @@ namespace App
             SingletonHolder0148.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
             SpecIdSetter.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));
-            InstanceHolder0802.Invoke(file, FileReader2.Invoke(scope.Name4));
+            Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Name4));
             InstanceHolder0828.Invoke(file, FileReader3.Invoke(scope.Name4));
 
             SubmittalType header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);

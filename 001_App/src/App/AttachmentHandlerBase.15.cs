@@ -155,7 +155,7 @@ namespace App
                                                     System.Nullable<System.Int64> id = InstanceHolder1154.Invoke(item);
                                                     if (!NullableChecker.Call(ref id))
                                                     {
-                                                        System.Nullable<System.DateTime> date = InstanceHolder07.Invoke(item);
+                                                        System.Nullable<System.DateTime> date = Submittal2UpdatedAtReader.Invoke(item);
                                                         if (!SyncFlag98.Call(ref date))
                                                         {
                                                             date = SubmittalDueDateReader.Invoke(item);

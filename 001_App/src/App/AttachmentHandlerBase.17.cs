@@ -31,13 +31,13 @@ namespace App
             FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetItemOrDefault(folder, filePath, DefaultPath.Value);
             // The share list is fetched for the file's link id but its result is not used by the
             // rest of this method.
-            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), InstanceHolder0719.Access(MetadataItemLinkReader.Access(fileInfo)));
+            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), ResourceLinkIdReader.Access(MetadataItemLinkReader.Access(fileInfo)));
             FileMetadata2 result = new FileMetadata2();
             FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
             ResourceLink link = MetadataItemLinkReader.Access(fileInfo);
             // Prefer the id from the file's resource link, fall back to the id field on the file
             // info, and only when both are null use the default path value.
-            string linkId = link != null ? InstanceHolder0719.Call(link) : null;
+            string linkId = link != null ? ResourceLinkIdReader.Call(link) : null;
             if (linkId == null)
             {
                 linkId = SlotHolder006.Access(fileInfo);

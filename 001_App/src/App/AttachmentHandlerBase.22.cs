@@ -123,7 +123,7 @@ namespace App
                 }
                 else
                 {
-                    linkText = InstanceHolder0719.Call(link);
+                    linkText = ResourceLinkIdReader.Call(link);
                 }
                 SharedHolder077.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
@@ -183,7 +183,7 @@ namespace App
                     if (FlagChecker.Call(DocumentTypeReader.Invoke(document), StringTable2.Get(39238)))
                     {
                         // The parts are joined with a length cap taken from setting 78380.
-                        name = DocumentClient3.JoinWithLimit(DocumentNumberReader.Invoke(document), InstanceHolder0797.Invoke(document), StringTable2.Get(12706), StringTable2.Get(57932), FeatureFlags.Get(78380));
+                        name = DocumentClient3.JoinWithLimit(DocumentNumberReader.Invoke(document), Document2TitleReader.Invoke(document), StringTable2.Get(12706), StringTable2.Get(57932), FeatureFlags.Get(78380));
                     }
                     else
                     {
@@ -281,7 +281,7 @@ namespace App
                 }
                 else
                 {
-                    linkText = InstanceHolder0719.Call(link);
+                    linkText = ResourceLinkIdReader.Call(link);
                 }
                 SharedHolder077.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();

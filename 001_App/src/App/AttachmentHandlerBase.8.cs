@@ -39,7 +39,7 @@ namespace App
             }
             else
             {
-                linkValue = InstanceHolder0719.Get(link);
+                linkValue = ResourceLinkIdReader.Get(link);
             }
             SharedHolder077.Invoke(target, linkValue);
             SingletonHolder13412.Invoke(folderResult, folderMetadata);

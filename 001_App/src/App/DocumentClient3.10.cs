@@ -257,7 +257,7 @@ namespace App
             {
                 if (InstanceHolder872.Invoke(attachment) != null)
                 {
-                    return (int)InstanceHolder0715.Invoke(attachment) == FeatureFlags.Get(88460);
+                    return (int)Attachment4TypeReader.Invoke(attachment) == FeatureFlags.Get(88460);
                 }
                 return FeatureFlags.Get(88464) != 0;
             }

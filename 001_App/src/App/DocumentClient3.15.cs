@@ -176,7 +176,7 @@ namespace App {
 					// order. An empty list yields null and the method returns null.
 					FileMetadata2 latest = Enumerable.LastOrDefault<FileMetadata2>(Enumerable.OrderBy<FileMetadata2, int>((IEnumerable<FileMetadata2>)InstanceHolder02.Get(item), DelegateCache.LengthSelector ?? (DelegateCache.LengthSelector = new Func<FileMetadata2, int>(DelegateCache.Instance.LengthOf))));
 					if (latest != null) {
-						return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(Name, ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page), ResponseIdReader.Get(item), InstanceHolder0719.Get(StaticInstanceHolder140.Get(latest)), FeatureFlags.Get(88844) != 0);
+						return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(Name, ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page), ResponseIdReader.Get(item), ResourceLinkIdReader.Get(StaticInstanceHolder140.Get(latest)), FeatureFlags.Get(88844) != 0);
 					}
 				}
 				return null;

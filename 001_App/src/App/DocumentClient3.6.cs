@@ -16,7 +16,7 @@ namespace App
             var patterns = ValueHolder031.Call();
             // When the project's text value is empty, a path combined from the project's own value
             // is used instead.
-            InstanceHolder0773.Invoke(locals.folder, InstanceHolder0527.Call(ProjectTextReader.Invoke(locals.folder))
+            ForgeProjectContainerIdSetter.Invoke(locals.folder, InstanceHolder0527.Call(ProjectTextReader.Invoke(locals.folder))
                 ? PathCombiner2.Invoke(StaticInstanceHolder044.Invoke(locals.folder), StringTable.Get(259704), "")
                 : ProjectTextReader.Invoke(locals.folder));
             // Include patterns get the prefix wrapper and exclude patterns the suffix wrapper; a

@@ -84,7 +84,7 @@ namespace App
 					bool flag2;
 					// The out flag decides which reader is used: true sends the token to
 					// ReadLongValue, false reads it as a setting under InputName.
-					string text = Owner.ExtractToken(InstanceHolder0719.Invoke(StaticInstanceHolder140.Invoke(match)), SearchPattern, out flag2);
+					string text = Owner.ExtractToken(ResourceLinkIdReader.Invoke(StaticInstanceHolder140.Invoke(match)), SearchPattern, out flag2);
 					if (flag2)
 					{
 						return Owner.ReadLongValue(InputName, SingletonHolder0303.Invoke(match), text, AllowOverwrite);

@@ -107,7 +107,7 @@ namespace App
         public FolderItem GetOrCreateRfiItem(long projectId, string name)
         {
             DrawingArea a = apiClient.Contacts.FindRecordByName(OptionSet44.Invoke(config), name);
-            return apiClient.Contacts.BuildBundle(OptionSet44.Invoke(config), a, InstanceHolder06911.Call(this));
+            return apiClient.Contacts.BuildBundle(OptionSet44.Invoke(config), a, DrawingSyncServiceDrawingSetsReader.Call(this));
         }
         /// <summary>
         /// Looks up the revision by version id, sets a flag on its latest drawing and writes it
@@ -217,10 +217,10 @@ namespace App
                 {
                     // An exact match on set name and id is preferred; a name-only match is the
                     // second choice, and only then is the service asked to find or create the set.
-                    DrawingSet drawingSet = Enumerable.FirstOrDefault(InstanceHolder06911.Call(this), drawingMatch.MatchesDrawingItem);
+                    DrawingSet drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), drawingMatch.MatchesDrawingItem);
                     if (drawingSet == null)
                     {
-                        drawingSet = Enumerable.FirstOrDefault(InstanceHolder06911.Call(this), drawingMatch.MatchesItemByKey);
+                        drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), drawingMatch.MatchesItemByKey);
                         if (drawingSet == null)
                         {
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SetNameReader.Invoke(DrawingSetReader.Invoke(drawingMatch.Item)), Clock.Call());
@@ -242,20 +242,20 @@ namespace App
                     pathMatch.Path = CastHelperB.AsCastTypeB(FileIdReader.Invoke(file));
                     if (pathMatch.Path != null)
                     {
-                        DrawingSet drawingSet = Enumerable.FirstOrDefault(InstanceHolder06911.Call(this), pathMatch.MatchesPath);
+                        DrawingSet drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), pathMatch.MatchesPath);
                         if (drawingSet == null)
                         {
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SingletonHolder1364.Invoke(VersionSetIdReader.Invoke(pathMatch.Path)), Clock.Call());
                             // A set fetched for a path is added to the local set list so later
                             // files with the same path reuse it without another service call.
-                            DrawingSetAdder.Invoke(InstanceHolder06911.Call(this), drawingSet);
+                            DrawingSetAdder.Invoke(DrawingSyncServiceDrawingSetsReader.Call(this), drawingSet);
                         }
                         num = DrawingSetIdReader.Invoke(drawingSet);
                         text = Enumerable.FirstOrDefault(SingletonHolder0847.Invoke(pathMatch.Path)) ?? string.Empty;
                     }
                     else
                     {
-                        DrawingSet drawingSet = Enumerable.FirstOrDefault(InstanceHolder06911.Call(this), DelegateCache.DrawingSetMatch ?? (DelegateCache.DrawingSetMatch = new Func<DrawingSet, bool>(DelegateCache.Instance.MatchesDrawingSet)));
+                        DrawingSet drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), DelegateCache.DrawingSetMatch ?? (DelegateCache.DrawingSetMatch = new Func<DrawingSet, bool>(DelegateCache.Instance.MatchesDrawingSet)));
                         if (drawingSet == null)
                         {
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), StringTable2.Get(75830), Clock.Call());
@@ -601,7 +601,7 @@ namespace App
             {
                 UploadIdMatch match = new UploadIdMatch();
                 match.Record = record;
-                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesUploadId)), InstanceHolder06911.Call(Query.Owner));
+                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesUploadId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
             }
         }
         private sealed class UploadIdMatch
@@ -620,7 +620,7 @@ namespace App
             {
                 RecordIdMatch match = new RecordIdMatch();
                 match.Record = record;
-                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesRecordId)), InstanceHolder06911.Call(Query.Owner));
+                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesRecordId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
             }
         }
         private sealed class RecordIdMatch
@@ -639,7 +639,7 @@ namespace App
             {
                 DrawingIdMatch match = new DrawingIdMatch();
                 match.Record = record;
-                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesDrawingId)), InstanceHolder06911.Call(Query.Owner));
+                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesDrawingId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
             }
         }
         private sealed class DrawingIdMatch

@@ -54,7 +54,7 @@ namespace App
                                         // connection type and requirement can be read.
                                         IIntegrationSource source = CacheEntryCastHelper.Cast(TypeConverter.Invoke(endpointType));
                                         SetAdder.Invoke(LockedDataSourcesReader.Invoke(this), source.ConnectionType2);
-                                        SetContains.Invoke(FeatureLockRegistryLockedRequirementsReader.Invoke(this), InstanceHolder0754.Invoke(source));
+                                        SetContains.Invoke(FeatureLockRegistryLockedRequirementsReader.Invoke(this), IIntegrationSourceRequirementsReader.Invoke(source));
                                         SetAdder.Invoke(LockedEndPointsGetter.Invoke(this), endpointType);
                                     }
                                 }

@@ -886,7 +886,7 @@ namespace App
                     StreamReads.Read(stream, buffer, FeatureFlags.Get(64452), length);
 
                     var checksum = new UploadManifest.FileChecksum();
-                    InstanceHolder0720.Set(checksum, length);
+                    FileChecksumSizeSetter.Set(checksum, length);
                     Sha256Setter.Set(checksum, Sha256Hex(buffer));
                     Md5Setter.Set(checksum, Md5Hex(buffer));
                     ChecksumListAdder.Add(checksums, checksum);

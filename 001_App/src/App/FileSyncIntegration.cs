@@ -160,13 +160,13 @@ namespace App
 		public string ReadFileText(string path, bool recursive = false, bool silent = false)
 		{
 			FileItem item = ValueHolder47.Call(this).GetItem(path, FeatureFlags.Get(12448) != 0);
-			return NormalizeName(InstanceHolder0755.Invoke(item));
+			return NormalizeName(FileItemNameReader.Invoke(item));
 		}
 
 		public string DownloadFile2(string path, string destination, bool recursive = false, bool silent = false)
 		{
 			FileItem item = ValueHolder47.Call(this).GetItem(path, FeatureFlags.Get(12452) != 0);
-			return NormalizeName(InstanceHolder0755.Invoke(item));
+			return NormalizeName(FileItemNameReader.Invoke(item));
 		}
 
 		public string[] ListFileNames(string path, string destination, bool recursive = false, bool silent = false)

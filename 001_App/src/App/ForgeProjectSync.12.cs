@@ -59,7 +59,7 @@ namespace App
                             ValueHolder83.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(273022)));
                             // The parent id passed in is stamped on every item, so callers can
                             // tell which parent each listed item came from.
-                            InstanceHolder0787.Call(bimProject, parentId);
+                            StoredFile2DomainEntityIdSetter.Call(bimProject, parentId);
                             ServiceHolder080.Call(items, bimProject);
                         }
                     }

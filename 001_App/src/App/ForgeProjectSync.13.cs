@@ -185,7 +185,7 @@ namespace App
                 string l;
                 // The extra text is appended only when the item's flag value does not match the
                 // fixed reference text; otherwise an empty part is passed.
-                if (!FlagChecker.Call(InstanceHolder0779.Invoke(item), StringTable2.Get(250910)))
+                if (!FlagChecker.Call(User2StatusReader.Invoke(item), StringTable2.Get(250910)))
                 {
                     l = StringTable2.Get(270603);
                 }
@@ -202,7 +202,7 @@ namespace App
             /// Applies the same rule as FormatItemLabel for the trailing text, so the two must
             /// change together to stay consistent.
             /// </summary>
-            internal string GetItemSuffix(User2 item) => InstanceHolder1332.Format(StringTable2.Get(111631), UserEmailReader.Invoke(item), (FlagChecker.Call(InstanceHolder0779.Invoke(item), StringTable2.Get(250910)) ? "" : (StringTable2.Get(270603))));
+            internal string GetItemSuffix(User2 item) => InstanceHolder1332.Format(StringTable2.Get(111631), UserEmailReader.Invoke(item), (FlagChecker.Call(User2StatusReader.Invoke(item), StringTable2.Get(250910)) ? "" : (StringTable2.Get(270603))));
 
             internal string GetNodeName(RootCause item) => RootCauseNameReader.Invoke(item);
 

@@ -42,9 +42,9 @@ namespace App {
             SharedHolder025.Invoke(payload, StringTable2.Get(258631), InstanceHolder0527.Call(SingletonHolder0266.Invoke(issue))
                 ? ObjectHolder.Value
                 : SingletonHolder0266.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258610), InstanceHolder0527.Call(InstanceHolder0712.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258610), InstanceHolder0527.Call(Issue2LbsLocationReader.Invoke(issue))
                 ? ObjectHolder.Value
-                : InstanceHolder0712.Invoke(issue));
+                : Issue2LbsLocationReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258545), InstanceHolder0527.Call(OptionReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : OptionReader.Invoke(issue));
@@ -123,8 +123,8 @@ namespace App {
             }
             if (!InstanceHolder0527.Call(SingletonHolder0266.Invoke(issue)))
                    SharedHolder025.Invoke(updates, StringTable2.Get(258631), SingletonHolder0266.Invoke(issue));
-            if (!InstanceHolder0527.Call(InstanceHolder0712.Invoke(issue)))
-                   SharedHolder025.Invoke(updates, StringTable2.Get(258610), InstanceHolder0712.Invoke(issue));
+            if (!InstanceHolder0527.Call(Issue2LbsLocationReader.Invoke(issue)))
+                   SharedHolder025.Invoke(updates, StringTable2.Get(258610), Issue2LbsLocationReader.Invoke(issue));
             return JsonHelper.ToStringOrEmpty(updates);
         }
     }

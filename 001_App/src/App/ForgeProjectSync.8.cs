@@ -79,7 +79,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj10 = obj;
 				string id9 = StringTable2.Get(270792);
 				FieldOption2 value9 = new FieldOption2();
-				InstanceHolder1099.Invoke(value9, GetStringOrEmpty(InstanceHolder0712.Invoke(item), InstanceHolder703.Invoke(importData)));
+				InstanceHolder1099.Invoke(value9, GetStringOrEmpty(Issue2LbsLocationReader.Invoke(item), InstanceHolder703.Invoke(importData)));
 				InstanceHolder72.Invoke(obj10, id9, value9);
 				Dictionary<string, FieldOption2> obj11 = obj;
 				string id10 = StringTable2.Get(270815);

@@ -971,13 +971,13 @@ namespace App
         internal static string Convert(ref char value) => value.ToString();
     }
 
-    internal sealed class InstanceHolder06911
+    internal sealed class DrawingSyncServiceDrawingSetsReader
     {
         /// <summary>Drawing sets of the service (read from its private DrawingSets).</summary>
         internal static List<DrawingSet> Call(DrawingSyncService service) => service.DrawingSets;
     }
 
-    internal sealed class InstanceHolder07
+    internal sealed class Submittal2UpdatedAtReader
     {
         /// <summary>Last update time of the submittal.</summary>
         internal static DateTime? Invoke(Submittal2 submittal) => submittal.UpdatedAt;
@@ -990,7 +990,7 @@ namespace App
         internal static byte Invoke(IntPtr handle) => Marshal.ReadByte(handle);
     }
 
-    internal sealed class InstanceHolder0706
+    internal sealed class ApiClient2UseSandboxReader
     {
         /// <summary>Whether the client uses the sandbox.</summary>
         internal static bool Invoke(ApiClient2 client) => client.UseSandbox;
@@ -999,13 +999,13 @@ namespace App
         internal static bool GetFlag(ApiClient2 client) => client.UseSandbox;
     }
 
-    internal sealed class InstanceHolder07110
+    internal sealed class UploadFormFieldsContentTypeReader
     {
         /// <summary>Content type of the upload fields.</summary>
         internal static string Invoke(UploadFormFields fields) => fields.Content_Type;
     }
 
-    internal sealed class InstanceHolder0712
+    internal sealed class Issue2LbsLocationReader
     {
         /// <summary>Location of the issue.</summary>
         internal static string Invoke(Issue2 issue) => issue.LbsLocation;
@@ -1017,19 +1017,19 @@ namespace App
         internal static void Invoke(List<IssueType2> list, IEnumerable<IssueType2> items) => list.AddRange(items);
     }
 
-    internal sealed class InstanceHolder0714
+    internal sealed class ForgeCredentials2AuthTypeReader
     {
         /// <summary>Authentication type of the credentials.</summary>
         internal static Talnelia.Bim360.Forge.Dto.Credentials.AuthenticationType Invoke(ForgeCredentials2 credentials) => credentials.AuthType;
     }
 
-    internal sealed class InstanceHolder0715
+    internal sealed class Attachment4TypeReader
     {
         /// <summary>Type of the attachment.</summary>
         internal static AttachmentType Invoke(Attachment4 attachment) => attachment.Type;
     }
 
-    internal sealed class InstanceHolder0719
+    internal sealed class ResourceLinkIdReader
     {
         /// <summary>Id of the link.</summary>
         internal static string Call(ResourceLink link) => link.Id;
@@ -1039,20 +1039,20 @@ namespace App
         internal static string Invoke(ResourceLink link) => link.Id;
     }
 
-    internal sealed class InstanceHolder0720
+    internal sealed class FileChecksumSizeSetter
     {
         /// <summary>Sets the checksum's size.</summary>
         internal static void Invoke(UploadManifest.FileChecksum checksum, int value) => checksum.size = value;
         internal static void Set(UploadManifest.FileChecksum checksum, int value) => checksum.size = value;
     }
 
-    internal sealed class InstanceHolder07310
+    internal sealed class UpsertConnectionResultSuccessSetter
     {
         /// <summary>Sets whether the upsert succeeded.</summary>
         internal static void Invoke(UpsertConnectionResult result, bool value) => result.Success = value;
     }
 
-    internal sealed class InstanceHolder0734
+    internal sealed class GetSubFoldersInputParentFolderIdReader
     {
         /// <summary>Parent folder id of the input.</summary>
         internal static string Invoke(VaultBridge.GetSubFoldersInput input) => input.ParentFolderId;
@@ -1071,19 +1071,19 @@ namespace App
         internal static void Call(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
     }
 
-    internal sealed class InstanceHolder0754
+    internal sealed class IIntegrationSourceRequirementsReader
     {
         /// <summary>Requirements of the source.</summary>
         internal static Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements Invoke(IIntegrationSource source) => source.Requirements;
     }
 
-    internal sealed class InstanceHolder0755
+    internal sealed class FileItemNameReader
     {
         /// <summary>Name of the item.</summary>
         internal static string Invoke(FileItem item) => item.Name;
     }
 
-    internal sealed class InstanceHolder0767
+    internal sealed class FileRecordIdReader
     {
         /// <summary>Id of the record.</summary>
         internal static string Invoke(AttachmentHandlerBase.FileRecord record) => record.Id;
@@ -1091,13 +1091,13 @@ namespace App
         internal static string Resolve(AttachmentHandlerBase.FileRecord record) => record.Id;
     }
 
-    internal sealed class InstanceHolder0773
+    internal sealed class ForgeProjectContainerIdSetter
     {
         /// <summary>Sets the project's container id.</summary>
         internal static void Invoke(ForgeProject project, string value) => project.ContainerId = value;
     }
 
-    internal sealed class InstanceHolder0779
+    internal sealed class User2StatusReader
     {
         /// <summary>Status of the user.</summary>
         internal static string Invoke(User2 user) => user.status;
@@ -1117,19 +1117,19 @@ namespace App
         internal static string Combine(string path1, string path2) => Path.Combine(path1, path2);
     }
 
-    internal sealed class InstanceHolder0787
+    internal sealed class StoredFile2DomainEntityIdSetter
     {
         /// <summary>Sets the file's domain entity id.</summary>
         internal static void Call(StoredFile2 file, string value) => file.DomainEntityId = value;
     }
 
-    internal sealed class InstanceHolder0792
+    internal sealed class Issue2RootCauseIdSetter
     {
         /// <summary>Sets the issue's root cause id.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.RootCauseId = value;
     }
 
-    internal sealed class InstanceHolder0797
+    internal sealed class Document2TitleReader
     {
         /// <summary>Title of the document.</summary>
         internal static string Invoke(Document2 document) => document.Title;
@@ -1142,7 +1142,7 @@ namespace App
         internal static void Call(Logger log, string format, object arg0, object arg1) => log.ErrorFormat(format, arg0, arg1);
     }
 
-    internal sealed class InstanceHolder0802
+    internal sealed class Submittal2SpecTitleSetter
     {
         /// <summary>Sets the submittal's spec title.</summary>
         internal static void Invoke(Submittal2 submittal, string value) => submittal.SpecTitle = value;

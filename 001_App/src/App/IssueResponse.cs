@@ -88,7 +88,7 @@ namespace App
             // dictionary.
             SingletonHolder1296.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(dictionary, StringTable.Get(262242)), StringTable.Get(98555)));
             InstanceHolder254.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258574)));
-            InstanceHolder0792.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258631)));
+            Issue2RootCauseIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258631)));
             SingletonHolder0592.Apply(issue, HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262275)));
             InstanceHolder0987.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258610)));
             IssueFieldSetter6.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258545)));

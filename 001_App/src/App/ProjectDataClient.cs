@@ -566,7 +566,7 @@ namespace App
             /// id.
             /// </summary>
             internal bool IsRecordMatch(FileMetadata2 item) {
-                return FlagChecker.AreEqual(InstanceHolder0719.GetId(MetadataItemLinkReader.GetTarget(item)), ResponseIdReader.GetId(Entry));
+                return FlagChecker.AreEqual(ResourceLinkIdReader.GetId(MetadataItemLinkReader.GetTarget(item)), ResponseIdReader.GetId(Entry));
             }
         }
 

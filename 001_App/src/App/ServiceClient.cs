@@ -35,7 +35,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var files = InstanceHolder02.Invoke(item);
         var matches = ResponseItems.Invoke(parser)
             .Where(file
-                => FlagChecker.Matches(InstanceHolder0719.Invoke(MetadataItemLinkReader.Invoke(file)), code));
+                => FlagChecker.Matches(ResourceLinkIdReader.Invoke(MetadataItemLinkReader.Invoke(file)), code));
         // Only the file with the highest score among those matching the code is kept; when nothing
         // matches, LastOrDefault yields null and that null is what gets appended.
         var latest = matches.OrderBy(file => VersionNumberReader.Invoke(file)).LastOrDefault();

@@ -167,7 +167,7 @@ namespace App
             var library = this.ItemManager.FetchItemDetail(path, ConstantTable.Get(40744) != 0);
             IEnumerable<FileEntry> libResults = ChildEntriesReader.Invoke(library);
             // Counting enumerates libResults once for the log; callers enumerate it again.
-            LogInformation(InstanceHolder1332.Format(StringTable.Get(130271), InstanceHolder0755.Invoke(library), libResults.Count()));
+            LogInformation(InstanceHolder1332.Format(StringTable.Get(130271), FileItemNameReader.Invoke(library), libResults.Count()));
             return libResults;
         }
 

@@ -98,11 +98,11 @@ namespace App {
 
             var record = FileRecordAccessor.Invoke(this);
 
-            var output = record == null ? null : InstanceHolder0767.Invoke(record);
+            var output = record == null ? null : FileRecordIdReader.Invoke(record);
 
             // A path already held on the file record wins over any lookup; no folder listing or
             // creation happens in that case.
-            if (output != null) return InstanceHolder0767.Apply(FileRecordAccessor.Invoke(this));
+            if (output != null) return FileRecordIdReader.Apply(FileRecordAccessor.Invoke(this));
 
             // The folder list is loaded lazily, only on the first call that finds it empty.
             if (!InstanceHolder0297.Invoke(this).Any())

@@ -146,7 +146,7 @@ namespace App
                 }
                 else
                 {
-                    value = InstanceHolder0767.Resolve(record);
+                    value = FileRecordIdReader.Resolve(record);
                 }
                 // The boolean test result is turned into 0 or 1 and matched against a table
                 // constant, so which outcome counts as true depends on that constant.

@@ -182,7 +182,7 @@ namespace App
 			}
 			// The nullable variable is reused for the second timestamp. It must be reassigned
 			// before the HasValue check, or the previous field's value would be formatted.
-			lastModified = InstanceHolder07.Read(item);
+			lastModified = Submittal2UpdatedAtReader.Read(item);
 			string createdAt;
 			if (SyncFlag98.HasValue(ref lastModified))
 			{
@@ -238,7 +238,7 @@ namespace App
 			{
 				lastModified2 = null;
 			}
-			lastModified = InstanceHolder07.Read(item);
+			lastModified = Submittal2UpdatedAtReader.Read(item);
 			string createdAt;
 			if (SyncFlag98.HasValue(ref lastModified))
 			{

@@ -25,7 +25,7 @@ namespace Talnelia._360Sync.Platform
             if (!ConnectionValidator.Invoke(svc, Knoll.Create(), null, out error))
             {
                 UpsertConnectionResult res = ValueHolder015.Create();
-                InstanceHolder07310.Invoke(res, FeatureFlags.Get(20788) != 0);
+                UpsertConnectionResultSuccessSetter.Invoke(res, FeatureFlags.Get(20788) != 0);
                 ResultMessageSetter.Invoke(res, error);
                 return res;
             }
@@ -44,7 +44,7 @@ namespace Talnelia._360Sync.Platform
             if (!ConnectionValidator.Invoke(svc, Knoll.Create(), null, out error))
             {
                 UpsertConnectionResult res = ValueHolder015.Create();
-                InstanceHolder07310.Invoke(res, FeatureFlags.Get(20800) != 0);
+                UpsertConnectionResultSuccessSetter.Invoke(res, FeatureFlags.Get(20800) != 0);
                 ResultMessageSetter.Invoke(res, error);
                 return res;
             }
@@ -100,7 +100,7 @@ namespace Talnelia._360Sync.Platform
                     FileItem item = service.GetItem(input.FolderId, FeatureFlags.Get(79248) != 0);
                     // The pair holds the two values read from the item. The root and subfolder
                     // listings build their pairs with the same two readers, in the same order.
-                    var pair = new Pair<string, string>(SingletonHolder0936.Invoke(item), InstanceHolder0755.Invoke(item));
+                    var pair = new Pair<string, string>(SingletonHolder0936.Invoke(item), FileItemNameReader.Invoke(item));
                     return new ItemResult<bool, Pair<string, string>>(FeatureFlags.Get(79252) != 0, pair);
                 }
             );
@@ -117,8 +117,8 @@ namespace Talnelia._360Sync.Platform
                     return new Result<bool, List<Pair<string, string>>>(
                         ok != 0,
                         items
-                            .OrderBy(f => InstanceHolder0755.Invoke(f))
-                            .Select(f => new Pair<string, string>(SingletonHolder0936.Invoke(f), InstanceHolder0755.Invoke(f)))
+                            .OrderBy(f => FileItemNameReader.Invoke(f))
+                            .Select(f => new Pair<string, string>(SingletonHolder0936.Invoke(f), FileItemNameReader.Invoke(f)))
                             .ToList()
                     );
                 }
@@ -154,8 +154,8 @@ namespace Talnelia._360Sync.Platform
                     {
                         history = BuildHistory(service, input.SelectedFolderId);
                         IEnumerable<Pair<string, string>> items = service.GetItems(FeatureFlags.Get(79264) != 0)
-                            .OrderBy(f => InstanceHolder0755.Invoke(f))
-                            .Select(f => new Pair<string, string>(SingletonHolder0936.Invoke(f), InstanceHolder0755.Invoke(f)));
+                            .OrderBy(f => FileItemNameReader.Invoke(f))
+                            .Select(f => new Pair<string, string>(SingletonHolder0936.Invoke(f), FileItemNameReader.Invoke(f)));
                         return new FolderListResult<bool, IEnumerable<Pair<string, string>>, List<string>>(
                             FeatureFlags.Get(79268) != 0,
                             items,

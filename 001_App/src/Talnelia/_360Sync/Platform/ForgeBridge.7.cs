@@ -125,7 +125,7 @@ namespace Talnelia._360Sync.Platform
                 try
                 {
                     var project = new ForgeProject();
-                    InstanceHolder0773.Invoke(project, ConfigReader.Invoke(PermissionInputReader.Invoke(Input), FeatureFlags.GetValue(79772)));
+                    ForgeProjectContainerIdSetter.Invoke(project, ConfigReader.Invoke(PermissionInputReader.Invoke(Input), FeatureFlags.GetValue(79772)));
                     client.LoadFolder(project);
                     return new OperationResult4<bool, string>(FeatureFlags.GetValue(79776) != 0, "");
                 }
@@ -153,7 +153,7 @@ namespace Talnelia._360Sync.Platform
                 try
                 {
                     var project = new ForgeProject();
-                    InstanceHolder0773.Invoke(project, ConfigReader.Invoke(PermissionInputReader.Invoke(Input), FeatureFlags.GetValue(79788)));
+                    ForgeProjectContainerIdSetter.Invoke(project, ConfigReader.Invoke(PermissionInputReader.Invoke(Input), FeatureFlags.GetValue(79788)));
                     client.GetProject(project);
                     return new OperationResult4<bool, string>(FeatureFlags.GetValue(79792) != 0, "");
                 }

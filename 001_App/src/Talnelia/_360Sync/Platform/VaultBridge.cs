@@ -32,7 +32,7 @@ namespace Talnelia._360Sync.Platform
             if (!InstanceHolder0577.Invoke(dataSource, Knoll.Create(), null, out error))
             {
                 UpsertConnectionResult result = ValueHolder015.Create();
-                InstanceHolder07310.Invoke(result, FeatureFlags.GetValue(20944) != 0);
+                UpsertConnectionResultSuccessSetter.Invoke(result, FeatureFlags.GetValue(20944) != 0);
                 ResultMessageSetter.Invoke(result, error);
                 return result;
             }
@@ -53,7 +53,7 @@ namespace Talnelia._360Sync.Platform
             if (!InstanceHolder0577.Invoke(dataSource, Knoll.Create(), null, out error))
             {
                 UpsertConnectionResult result = ValueHolder015.Create();
-                InstanceHolder07310.Invoke(result, FeatureFlags.GetValue(20956) != 0);
+                UpsertConnectionResultSuccessSetter.Invoke(result, FeatureFlags.GetValue(20956) != 0);
                 ResultMessageSetter.Invoke(result, error);
                 return result;
             }
@@ -78,7 +78,7 @@ namespace Talnelia._360Sync.Platform
                     List<VaultFolderDto> folders = SubFolderReader.Invoke(
                         runner,
                         SettingsKeyReader.Invoke(SlotHolder010.Invoke(input)),
-                        InstanceHolder0734.Invoke(input));
+                        GetSubFoldersInputParentFolderIdReader.Invoke(input));
                     // A null folder list from the reader is treated as empty, so the result always
                     // carries a list.
                     if (folders == null)
