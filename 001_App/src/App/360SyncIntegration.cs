@@ -118,7 +118,7 @@ namespace App
 				}),
 				new System.Action<System.String>((refreshToken) => {
 					userConnectionData.SaveRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this), refreshToken);
-				}), Logger, skipBrowserLogin, (int)InstanceHolder0814.Read(settings) == FeatureFlags.Get(22792));
+				}), Logger, skipBrowserLogin, (int)ProcoreConnectionSettingsEnvironmentReader.Read(settings) == FeatureFlags.Get(22792));
 			InfoLogger.Read(Logger, StringTable2.Get(120708));
 			User3 project = procoreConnectionModule.GetProject();
 			// A connection is returned only when a project is found and its base URL matches the
@@ -168,7 +168,7 @@ namespace App
 			// stand.
 			if (!SelfHolder071.Read(settings))
 			{
-				object[] supportData = SingletonHolder0335.Read(integration, EndPointGetter.Invoke(this), (int)InstanceHolder0814.Read(settings) == FeatureFlags.Get(22808))
+				object[] supportData = SingletonHolder0335.Read(integration, EndPointGetter.Invoke(this), (int)ProcoreConnectionSettingsEnvironmentReader.Read(settings) == FeatureFlags.Get(22808))
 					?? ArrayFactory.Create(FeatureFlags.Get(22812));
 				OperationHolder08.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22816)]));
 				ClientSecretSetter.Invoke(this, SecureStringCast.Cast(supportData[FeatureFlags.Get(22820)]));

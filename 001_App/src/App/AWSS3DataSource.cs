@@ -23,7 +23,7 @@ namespace App
 		{
 			var credentials = Newtonsoft.Json.JsonConvert.DeserializeObject<Talnelia._360Sync.Platform.AWSS3bCredentialsDto>(CredentialsJsonReader.Invoke(cloudSettings));
 			var newSettings = new Talnelia._360Sync.Platform.AWSS3ConnectionSettings();
-			InstanceHolder081.Invoke(newSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(cloudSettings));
+			AWSS3ConnectionSettingsConnectionIdSetter.Invoke(newSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(cloudSettings));
 			AwsDisplayNameSetter.Invoke(newSettings, InstanceHolder1129.Invoke(cloudSettings));
 			SelfHolder098.Invoke(newSettings, SingletonHolder1137.Invoke(cloudSettings));
 			AwsAccessKeySetter.Invoke(newSettings, SingletonHolder68.Invoke(credentials));

@@ -182,7 +182,7 @@ namespace App
                     projectFile,
                     App.FeatureFlags.Get(65276) != 0
                 );
-                App.InstanceHolder0929.Invoke(
+                App.ProjectFileIsDeletedSetter.Invoke(
                     projectFile,
                     App.FeatureFlags.Get(65280) != 0
                 );
@@ -327,7 +327,7 @@ namespace App
                 projectFile,
                 App.FeatureFlags.Get(65308) != 0
             );
-            App.InstanceHolder0929.Invoke(
+            App.ProjectFileIsDeletedSetter.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65312) != 0
             );

@@ -19,7 +19,7 @@ namespace App
                 NameSetter.Invoke(folderItem, prefix);
                 FolderItemNameWithPathSetter.Invoke(folderItem, SingletonHolder0238.Call(parentTitle, StringTable.Get(33653), prefix));
                 ParentIdSetter.Invoke(folderItem, new long?(InstanceHolder712.Invoke(submittal)));
-                InstanceHolder0911.Invoke(folderItem, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
+                FolderItemFilesSetter.Invoke(folderItem, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
                 ChildrenSetter.Invoke(folderItem, Array.Empty<FolderItem>());
 
                 return folderItem;
@@ -70,7 +70,7 @@ namespace App
                         NameSetter.Invoke(groupItem, groupName);
                         FolderItemNameWithPathSetter.Invoke(groupItem, folderContext.Title);
                         ParentIdSetter.Invoke(groupItem, new long?(parentId));
-                        InstanceHolder0911.Invoke(groupItem, Array.Empty<ProjectFile>());
+                        FolderItemFilesSetter.Invoke(groupItem, Array.Empty<ProjectFile>());
                         // Children that fail the inclusion check are dropped after they are built,
                         // so the group can end up with fewer children than related entries.
                         ChildrenSetter.Invoke(groupItem, children.Where(DelegateCache.Instance.IsEntryIncluded).ToArray());
@@ -148,7 +148,7 @@ namespace App
             NameSetter.Invoke(result, state.Prefix);
             FolderItemNameWithPathSetter.Invoke(result, title);
             ParentIdSetter.Invoke(result, new long?(parentId));
-            InstanceHolder0911.Invoke(result, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
+            FolderItemFilesSetter.Invoke(result, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
             ChildrenSetter.Invoke(result, Array.Empty<FolderItem>());
 
             return result;

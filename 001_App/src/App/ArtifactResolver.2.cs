@@ -275,7 +275,7 @@ namespace App
             }
 
             ChildrenSetter.Invoke(item, children);
-            InstanceHolder0911.Invoke(item, System.Linq.Enumerable.Any(projectFiles) ? ProjectFileArrayConverter.Invoke(projectFiles) : System.Array.Empty<ProjectFile>());
+            FolderItemFilesSetter.Invoke(item, System.Linq.Enumerable.Any(projectFiles) ? ProjectFileArrayConverter.Invoke(projectFiles) : System.Array.Empty<ProjectFile>());
             SingletonHolder0404.Invoke(item, FeatureFlags.Get(18804) != 0);
             DeletedFlagSetter.Invoke(item, FeatureFlags.Get(18808) != 0);
             SecondaryFlagSetter.Invoke(item, FeatureFlags.Get(18812) != 0);

@@ -36,7 +36,7 @@ namespace App {
                                 )
                         )
                     );
-                InstanceHolder09211.Invoke(log, ProcoreSubmittalTitleReader.Invoke(submittal));
+                SubmittalLogTitleSetter.Invoke(log, ProcoreSubmittalTitleReader.Invoke(submittal));
                 date = SubmittalDateReader.Invoke(submittal);
                 // Missing dates fall back to one shared "now" read once above, so every defaulted
                 // date in this record is the same value.
@@ -67,7 +67,7 @@ namespace App {
             {
                 var record = source;
                 // A missing name is sent as an empty string, never null.
-                InstanceHolder09211.Invoke(log, SubmittalTitleAccessor.Invoke(record) ?? string.Empty);
+                SubmittalLogTitleSetter.Invoke(log, SubmittalTitleAccessor.Invoke(record) ?? string.Empty);
                 date = SubmittalDueDateReader.Invoke(record);
                 SubmitByDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);
@@ -160,7 +160,7 @@ namespace App {
                     );
 
                 var updated = new SubmittalLog();
-                InstanceHolder09211.Invoke(updated, ProcoreSubmittalTitleReader.Invoke(submittal));
+                SubmittalLogTitleSetter.Invoke(updated, ProcoreSubmittalTitleReader.Invoke(submittal));
                 date = SubmittalDateReader.Invoke(submittal);
                 SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 number = SingletonHolder0689.Invoke(submittal);
@@ -208,7 +208,7 @@ namespace App {
                     userId = SubmittalStatusIdReader.Invoke(InstanceHolder513.Invoke(existing));
                 }
                 var updated = new SubmittalLog();
-                InstanceHolder09211.Invoke(updated, name);
+                SubmittalLogTitleSetter.Invoke(updated, name);
                 date = SubmittalDueDateReader.Invoke(record);
                 SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 number = InstanceHolder1154.Invoke(record);

@@ -68,7 +68,7 @@ namespace App
                 InstanceHolder0986.Invoke(entry, Submittal2DescriptionReader.Invoke(submittal));
                 var number = SubmittalRevisionReader.Invoke(submittal);
                 SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));
-                InstanceHolder09211.Invoke(entry, DefaultPath.Value);
+                SubmittalLogTitleSetter.Invoke(entry, DefaultPath.Value);
 
                 var date = SubmittalDueDateReader.Invoke(submittal);
                 DateTime now;

@@ -196,7 +196,7 @@ namespace App
                     // group.
                     ChildrenSetter.Invoke(target, source.Where(filter).ToArray<FolderItem>());
                     // A section folder holds only child folders, never files of its own.
-                    InstanceHolder0911.Invoke(folder, Array.Empty<ProjectFile>());
+                    FolderItemFilesSetter.Invoke(folder, Array.Empty<ProjectFile>());
                     return folder;
                 }
                 // The same call as BuildFilter, made for the first submittal of a group that has

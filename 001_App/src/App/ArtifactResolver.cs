@@ -177,7 +177,7 @@ namespace App {
             StaticInstanceHolder112.Invoke(fallback, folderId);
             NameSetter.Invoke(fallback, lookup.Text);
             FolderItemNameWithPathSetter.Invoke(fallback, SingletonHolder0849.Run(StringTable2.Get(99145), lookup.Text));
-            InstanceHolder0911.Invoke(fallback, Array.Empty<ProjectFile>());
+            FolderItemFilesSetter.Invoke(fallback, Array.Empty<ProjectFile>());
             ChildrenSetter.Invoke(fallback, Array.Empty<FolderItem>());
             
             // Only the configured root folder triggers a load and a search of the loaded items;

@@ -182,7 +182,7 @@ namespace App
             SpecIdSetter.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));
             Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Name4));
-            InstanceHolder0828.Invoke(file, FileReader3.Invoke(scope.Name4));
+            Submittal2SpecIdentifierSetter.Invoke(file, FileReader3.Invoke(scope.Name4));
 
             SubmittalType header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
             // When no header matches, the first header's name is used; this call has no null

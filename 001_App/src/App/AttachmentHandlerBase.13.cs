@@ -114,7 +114,7 @@ namespace App
             SpecIdSetter.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(InstanceHolder123.Call(section)));
             SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
             Submittal2SpecTitleSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionDescriptionReader.Call(section));
-            InstanceHolder0828.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
+            Submittal2SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
             SubmittalType2 submittalType = submittal == null ? null : FieldReader06.Call(submittal);
             SubmittalTypeSetter.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : StaticInstanceHolder139.Call(submittalType)));
             SingletonHolder017.Invoke(record, optionValue);

@@ -175,7 +175,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		{
 			// The key combines the error code, a separator and a second composed part. Items with
 			// equal parts therefore share a key.
-			return SingletonHolder0238.Invoke2(ErrorFieldReader.Invoke(detail), StringTable.Get(18526), StaticInstanceHolder017.Invoke2(StringTable.Get(6883), InstanceHolder0867.Invoke(detail)));
+			return SingletonHolder0238.Invoke2(ErrorFieldReader.Invoke(detail), StringTable.Get(18526), StaticInstanceHolder017.Invoke2(StringTable.Get(6883), ErrorDetailDetailReader.Invoke(detail)));
 		}
 
 		internal bool IsCancelled(WorkflowAction action)

@@ -21,20 +21,20 @@ namespace App
                 : ProjectTextReader.Invoke(locals.folder));
             // Include patterns get the prefix wrapper and exclude patterns the suffix wrapper; a
             // null filter or empty list adds nothing.
-            if (filter != null && InstanceHolder0914.Call(filter) != null)
+            if (filter != null && ItemFilterStatusesReader.Call(filter) != null)
             {
-                if (InstanceHolder0914.Invoke(filter).Any())
+                if (ItemFilterStatusesReader.Invoke(filter).Any())
                 {
                     Sentinel123
-                        .Invoke(patterns, InstanceHolder0914.Invoke(filter).Select(DocumentClient3.DelegateCache.TextTransform ??= DocumentClient3.DelegateCache.Instance.WrapWithPrefix));
+                        .Invoke(patterns, ItemFilterStatusesReader.Invoke(filter).Select(DocumentClient3.DelegateCache.TextTransform ??= DocumentClient3.DelegateCache.Instance.WrapWithPrefix));
                 }
             }
-            if (filter != null && InstanceHolder0843.Call(filter) != null)
+            if (filter != null && ItemFilterAssigneesReader.Call(filter) != null)
             {
-                if (InstanceHolder0843.Invoke(filter).Any())
+                if (ItemFilterAssigneesReader.Invoke(filter).Any())
                 {
                     Sentinel123
-                        .Invoke(patterns, InstanceHolder0843.Invoke(filter).Select(DocumentClient3.DelegateCache.TextNormalizer ??= DocumentClient3.DelegateCache.Instance.WrapWithSuffix));
+                        .Invoke(patterns, ItemFilterAssigneesReader.Invoke(filter).Select(DocumentClient3.DelegateCache.TextNormalizer ??= DocumentClient3.DelegateCache.Instance.WrapWithSuffix));
                 }
             }
 

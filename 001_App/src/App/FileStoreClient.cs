@@ -540,7 +540,7 @@ namespace App
                 var file = new FolderInfo();
                 InstanceHolder1157.Set(file, description);
                 ValueHolder061.Set(file, includeDetails);
-                InstanceHolder08511.Set(file, restricted);
+                FolderInfoExplicitPermissionsSetter.Set(file, restricted);
                 FolderPathSetter.Set(file, localPath);
 
                 var folder = FetchChildRecords(scopeId, folderId, FeatureFlags.Get(64372) != 0, FeatureFlags.Get(64376) != 0);
@@ -584,7 +584,7 @@ namespace App
                 var file = new FolderInfo();
                 InstanceHolder1157.Set(file, description);
                 ValueHolder061.Set(file, includeDetails);
-                InstanceHolder08511.Set(file, restricted);
+                FolderInfoExplicitPermissionsSetter.Set(file, restricted);
                 FolderPathSetter.Set(file, localPath);
 
                 var folder = FetchRecord(folderId, FeatureFlags.Get(64384) != 0, FeatureFlags.Get(64388) != 0);

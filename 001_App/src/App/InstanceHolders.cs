@@ -1148,13 +1148,13 @@ namespace App
         internal static void Invoke(Submittal2 submittal, string value) => submittal.SpecTitle = value;
     }
 
-    internal sealed class InstanceHolder081
+    internal sealed class AWSS3ConnectionSettingsConnectionIdSetter
     {
         /// <summary>Sets the settings' connection id.</summary>
         internal static void Invoke(AWSS3ConnectionSettings settings, string value) => settings.ConnectionId = value;
     }
 
-    internal sealed class InstanceHolder0811
+    internal sealed class ProjectFileNameReader
     {
         /// <summary>Name of the file.</summary>
         internal static string Apply(ProjectFile file) => file.name;
@@ -1166,25 +1166,25 @@ namespace App
         internal static void Invoke(ProjectFile file, bool value) => file.@private = value;
     }
 
-    internal sealed class InstanceHolder0814
+    internal sealed class ProcoreConnectionSettingsEnvironmentReader
     {
         /// <summary>Environment of the settings.</summary>
         internal static ProcoreConnectionSettings.ProcoreEnvironment Read(ProcoreConnectionSettings settings) => settings.Environment;
     }
 
-    internal sealed class InstanceHolder0823
+    internal sealed class LineItemNameSetter
     {
         /// <summary>Sets the line item's name.</summary>
         internal static void Invoke(LineItem item, string value) => item.Name = value;
     }
 
-    internal sealed class InstanceHolder0828
+    internal sealed class Submittal2SpecIdentifierSetter
     {
         /// <summary>Sets the submittal's spec identifier.</summary>
         internal static void Invoke(Submittal2 submittal, string value) => submittal.SpecIdentifier = value;
     }
 
-    internal sealed class InstanceHolder0836
+    internal sealed class Issue2AssignedToSetter
     {
         /// <summary>Sets the issue's assignee.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.AssignedTo = value;
@@ -1197,7 +1197,7 @@ namespace App
         internal static bool Exists(string path) => Directory.Exists(path);
     }
 
-    internal sealed class InstanceHolder0843
+    internal sealed class ItemFilterAssigneesReader
     {
         /// <summary>Assignees of the filter.</summary>
         internal static List<string> Call(ItemFilter filter) => filter.Assignees;
@@ -1210,7 +1210,7 @@ namespace App
         internal static void AddRange<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
-    internal sealed class InstanceHolder08511
+    internal sealed class FolderInfoExplicitPermissionsSetter
     {
         /// <summary>Sets whether the folder has explicit permissions.</summary>
         internal static void Set(FolderInfo folder, bool value) => folder.explicit_permissions = value;
@@ -1231,7 +1231,7 @@ namespace App
         internal static void Log(Logger log, string message) => log.Info(message);
     }
 
-    internal sealed class InstanceHolder0867
+    internal sealed class ErrorDetailDetailReader
     {
         /// <summary>Detail lines of the error.</summary>
         internal static List<string> Invoke(ErrorDetail detail) => detail.Detail;
@@ -1243,7 +1243,7 @@ namespace App
         internal static string Invoke(string url) => Uri.EscapeUriString(url);
     }
 
-    internal sealed class InstanceHolder0876
+    internal sealed class ContractStatusReader
     {
         /// <summary>Status of the contract.</summary>
         internal static string Invoke(Contract contract) => contract.Status;
@@ -1274,13 +1274,13 @@ namespace App
         internal static string Invoke(Rfi rfi) => rfi.Status;
     }
 
-    internal sealed class InstanceHolder0909
+    internal sealed class CostItemDescriptionSetter
     {
         /// <summary>Sets the cost item's description.</summary>
         internal static void Invoke(CostItem item, string value) => item.Description = value;
     }
 
-    internal sealed class InstanceHolder0911
+    internal sealed class FolderItemFilesSetter
     {
         /// <summary>Sets the folder's files.</summary>
         internal static void Invoke(FolderItem folder, ProjectFile[] files) => folder.files = files;
@@ -1292,7 +1292,7 @@ namespace App
         internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
     }
 
-    internal sealed class InstanceHolder0914
+    internal sealed class ItemFilterStatusesReader
     {
         /// <summary>Statuses of the filter.</summary>
         internal static List<string> Call(ItemFilter filter) => filter.Statuses;
@@ -1305,13 +1305,13 @@ namespace App
         internal static JToken Call(string text) => new JValue(text);
     }
 
-    internal sealed class InstanceHolder09211
+    internal sealed class SubmittalLogTitleSetter
     {
         /// <summary>Sets the log's title.</summary>
         internal static void Invoke(SubmittalLog log, string value) => log.Title = value;
     }
 
-    internal sealed class InstanceHolder0929
+    internal sealed class ProjectFileIsDeletedSetter
     {
         /// <summary>Sets whether the file is deleted.</summary>
         internal static void Invoke(ProjectFile file, bool value) => file.is_deleted = value;

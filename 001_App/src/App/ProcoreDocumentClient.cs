@@ -320,7 +320,7 @@ namespace App
 			SingletonHolder1162.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64952) != 0);
 			SingletonHolder0599.Invoke(document, FeatureFlags.Get(64956) != 0);
-			InstanceHolder0929.Invoke(document, FeatureFlags.Get(64960) != 0);
+			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64960) != 0);
 			var target = document;
 			// The version array is sized and indexed by flag values; the index must be within the
 			// created length or the assignment throws.
@@ -355,7 +355,7 @@ namespace App
 			SingletonHolder1162.Invoke(document, InstanceHolder1418.Invoke(attachment));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
 			SingletonHolder0599.Invoke(document, FeatureFlags.Get(64988) != 0);
-			InstanceHolder0929.Invoke(document, FeatureFlags.Get(64992) != 0);
+			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64992) != 0);
 			var target = document;
 			var versions = FileVersionArrayFactory.CreateArray(FeatureFlags.Get(64996));
 			var versionIndex = FeatureFlags.Get(65000);
@@ -491,7 +491,7 @@ namespace App
 							// Child nodes point at the negated parent id, which matches the id
 							// given to the group folder below, linking children to their group.
 							FolderIdSetter.Invoke(node, -RfiId.Invoke(parent));
-							InstanceHolder0911.Invoke(node, nodeDocuments.Any() ? ArrayConverter.Invoke(nodeDocuments) : Array.Empty<ProjectFile>());
+							FolderItemFilesSetter.Invoke(node, nodeDocuments.Any() ? ArrayConverter.Invoke(nodeDocuments) : Array.Empty<ProjectFile>());
 							ChildrenSetter.Invoke(node, Array.Empty<FolderItem>());
 							return node;
 						}).ToArray();
@@ -501,7 +501,7 @@ namespace App
 						NameSetter.Invoke(folder, folderName);
 						FolderItemNameWithPathSetter.Invoke(folder, folderPath);
 						FolderIdSetter.Invoke(folder, vaultFolderId);
-						InstanceHolder0911.Invoke(folder, Array.Empty<ProjectFile>());
+						FolderItemFilesSetter.Invoke(folder, Array.Empty<ProjectFile>());
 						// Children that fail IsNonEmptyNode are dropped, so empty nodes never
 						// appear in the group folder.
 						ChildrenSetter.Invoke(folder, children.Where(IsNonEmptyNode).ToArray());
@@ -603,7 +603,7 @@ namespace App
 				? SingletonHolder0849.Call(StringTable2.Get(97699), resultName)
 				: SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(parent), StringTable2.Get(9379), RfiNameReader.Invoke(parent)));
 			FolderIdSetter.Invoke(result, vaultFolderId);
-			InstanceHolder0911.Invoke(result, documents.Any() ? ArrayConverter.Invoke(documents) : Array.Empty<ProjectFile>());
+			FolderItemFilesSetter.Invoke(result, documents.Any() ? ArrayConverter.Invoke(documents) : Array.Empty<ProjectFile>());
 			ChildrenSetter.Invoke(result, Array.Empty<FolderItem>());
 			return result;
 		}

@@ -241,7 +241,7 @@ namespace App {
                 {
                     path = ZealHolder.Apply(driveTree);
                     parentId = SingletonHolder1283.Apply(driveTree);
-                    target = InstanceHolder0811.Apply(driveTree);
+                    target = ProjectFileNameReader.Apply(driveTree);
                 }
             }
 

@@ -76,7 +76,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // an empty one. A mapped status that is null still reaches the report as an
                     // empty string.
                     string newStatus = ResolveFileKind(InstanceHolder262.Invoke(payment)) ?? "";
-                    string oldStatus = InstanceHolder0876.Invoke(existingContract) ?? "";
+                    string oldStatus = ContractStatusReader.Invoke(existingContract) ?? "";
                     if (!ValueHolder034.Invoke(newStatus, oldStatus, (StringComparison)FeatureFlags.GetInt(3348)))
                     {
                         ReportStatusSetterProxy.Invoke(report, newStatus);
@@ -202,7 +202,7 @@ namespace Talnelia._360Sync.WindowsSync
                 SubcontractNumberSetter.Invoke(fromContract, ContractNumberReader.Invoke(contract));
                 // The status goes through the same mapping as in the comparison path, so a created
                 // commitment and a later update agree on status values.
-                SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(InstanceHolder0876.Invoke(contract)));
+                SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(ContractStatusReader.Invoke(contract)));
                 SubcontractTitleSetter.Invoke(fromContract, ContractTitleReader.Invoke(contract));
                 SingletonHolder0968.Invoke(fromContract, SingletonHolder0565.Invoke(contract));
                 RetainagePercentSetter.Invoke(fromContract, InstanceHolder133.Invoke(contract));

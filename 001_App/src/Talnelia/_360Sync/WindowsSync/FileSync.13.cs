@@ -112,7 +112,7 @@ namespace Talnelia._360Sync.WindowsSync
                         keyMessage[FeatureFlags.GetInt(3632)] = state.containsText;
                         keyMessage[FeatureFlags.GetInt(3636)] = StringTable2.GetString(14312);
                         InstanceHolder0866.Invoke(logger, SharedHolder137.Call(keyMessage));
-                        InstanceHolder0823.Invoke(changes, state.containsText);
+                        LineItemNameSetter.Invoke(changes, state.containsText);
                         changed = FeatureFlags.GetInt(3640) != 0;
                     }
                 }
@@ -204,7 +204,7 @@ namespace Talnelia._360Sync.WindowsSync
                 CodeWriter.Invoke(copy, BudgetItemCodeReader.Invoke(budgetItem));
                 InstanceHolder10810.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
                 NameWriter.Invoke(copy, InstanceHolder1174.Invoke(budgetItem));
-                InstanceHolder0909.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
+                CostItemDescriptionSetter.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
                 SingletonHolder1057.Invoke(copy, FieldReader01.Invoke(budgetItem));
                 FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
                 SingletonHolder1233.Invoke(copy, SingletonHolder1376.Invoke(budgetItem));
