@@ -18,8 +18,8 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
-                long? companyId = Marker108.Call(InstanceHolder1020.Invoke(this));
+                ApiCredentials credentials = ClientTokenReader.Call(ApiClient2AuthServiceReader.Invoke(this));
+                long? companyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
                 bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
                 int flag = FeatureFlags.Get(63468);
                 // The timeout is reset before the client is created so the client receives the
@@ -35,7 +35,7 @@ namespace App
                 DictionaryWriter2.Call(headers, StringTable2.Get(229298), StringTable2.Get(101165));
                 // The company id is read again and passed by ref to the header formatter, so any
                 // change it makes does not touch companyId above.
-                long headerValue = Marker108.Call(InstanceHolder1020.Invoke(this));
+                long headerValue = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
                 DictionaryWriter2.Call(headers, StringTable2.Get(229030), ExpiryWrapper.Invoke(ref headerValue));
 
                 return requestClient.SendRequest<Project2[]>(
@@ -71,9 +71,9 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                companyId = Marker108.Call(InstanceHolder1020.Invoke(this));
+                companyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
 
-                ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
+                ApiCredentials credentials = ClientTokenReader.Call(ApiClient2AuthServiceReader.Invoke(this));
                 bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
                 int flag = FeatureFlags.Get(63472);
                 TimeSpanResetter.ResetTimeout(ref timeout);
@@ -157,8 +157,8 @@ namespace App
             filter.AllowedHosts = allowedHosts;
             filter.HostSuffix = hostSuffix;
 
-            ApiCredentials credentials = ClientTokenReader.Call(InstanceHolder0942.Invoke(this));
-            long? clientCompanyId = Marker108.Call(InstanceHolder1020.Invoke(this));
+            ApiCredentials credentials = ClientTokenReader.Call(ApiClient2AuthServiceReader.Invoke(this));
+            long? clientCompanyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
             bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
             int flag = FeatureFlags.Get(63476);
             TimeSpanResetter.ResetTimeout(ref timeout);
@@ -195,13 +195,13 @@ namespace App
                             JsonConvert.DeserializeObject<JObject>(
                                 TaskResultHolder.Call(
                                     ContentReadHolder.Call(
-                                        InstanceHolder10114.Call(
+                                        HttpResponseMessageContentReader.Call(
                                             ResponseResultHolder.Call(
                                                 InstanceHolder05210.Call(
                                                     client,
                                                     InstanceHolder1199.Invoke(
                                                         ApiConstants.ProjectEndpoints.ProjectCountUrl,
-                                                        Marker108.Call(InstanceHolder1020.Invoke(this))))))))),
+                                                        Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this))))))))),
                             StringTable2.Get(128645)),
                         StringTable2.Get(230181)));
 
@@ -220,7 +220,7 @@ namespace App
                 StringContent content = InstanceHolder0162.Invoke(
                     JsonSerializer3.Invoke(new
                     {
-                        timeout_seconds = Marker108.Call(InstanceHolder1020.Invoke(this)),
+                        timeout_seconds = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this)),
                         parameters = new
                         {
                             reason_required = FeatureFlags.Get(63484) != 0
@@ -245,7 +245,7 @@ namespace App
                     return existing;
                 }
 
-                long companyId = Marker108.Call(InstanceHolder1020.Invoke(this));
+                long companyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
 
                 object parameters;
                 // Only non-empty identifiers go into the request parameters; with both given both

@@ -18,8 +18,8 @@ namespace App
         private void SyncItems(long submittalId) {
 			KeyLookup lookup = new KeyLookup();
 			Logger log = logger;
-			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Get(this));
-			long? projectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
+			ApiCredentials options = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this));
+			long? projectId = new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
 			bool enabled = ApiClient2UseSandboxReader.Get(this);
 			int flagValue = ConstantTable.Get(63488);
 			TimeSpan? timeout = null;
@@ -56,8 +56,8 @@ namespace App
 			// list still sends an empty array.
 			StringContent content = InstanceHolder0162.Get(JsonSerializer3.Get(new ToolsWrapper<Triple<int, bool, int>[]>(idList.Select(DelegateCache.Instance.MakeTriple).ToArray())), InstanceHolder04311.Get(), StringTable.Get(113697));
 			Logger secondLog = logger;
-			ApiCredentials secondOptions = ClientTokenReader.Invoke(InstanceHolder0942.Get(this));
-			long? secondProjectId = new long?(Marker108.Invoke(InstanceHolder1020.Get(this)));
+			ApiCredentials secondOptions = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this));
+			long? secondProjectId = new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
 			bool secondEnabled = ApiClient2UseSandboxReader.Get(this);
 			int secondFlagValue = ConstantTable.Get(63492);
 			TimeSpanResetter.ResetTimeout(ref timeout);
@@ -88,15 +88,15 @@ namespace App
 			HttpClient httpClient = SingletonHolder08.Get();
 			HttpClientTimeoutSetter.Invoke(httpClient, ApiGateway.RequestTimeout);
 			using (httpClient) {
-				ApiGateway.ConfigureClient(ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), httpClient);
+				ApiGateway.ConfigureClient(ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)), httpClient);
 				TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(HttpGetSender.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));
 				HttpResponseMessage response = ResponseAccessor.Get(ref responseAwaiter);
 				using (response) {
-					long? contentLength = LengthConverter.Invoke(HttpContentHeadersReader.Invoke(InstanceHolder10114.Invoke(response)));
+					long? contentLength = LengthConverter.Invoke(HttpContentHeadersReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
 					InfoLogger.Invoke(logger, FolderPathBuilder.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));
-					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(InstanceHolder10114.Invoke(response)));
+					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					Stream stream = StreamAccessor.Get(ref streamAwaiter);
 					using (stream) {
 						// The open mode, access and sharing all come from the constant table. An
@@ -119,13 +119,13 @@ namespace App
 			try {
 				// The refresh step runs only when options exist and report that they need a
 				// refresh. The refreshed result is stored back before the client is built.
-				if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)) != null) {
-					if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
+				if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)) != null) {
+					if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
-						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
+						SingletonHolder112.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
 					}
 				}
-				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(InstanceHolder0942.Get(this)), new long?(Marker108.Invoke(InstanceHolder1020.Get(this))), ApiClient2UseSandboxReader.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
+				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)), new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this))), ApiClient2UseSandboxReader.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
 				using (httpClient) {
 					HttpResponseMessage httpResponseMessage = ApiGateway.ExecuteRequest(httpClient, logger, StringTable.Get(218757), url);
 					InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(231278), (int)SingletonHolder10210.Invoke(httpResponseMessage), SingletonHolder10210.Invoke(httpResponseMessage)));
@@ -155,10 +155,10 @@ namespace App
         /// </summary>
         public void FetchAndSave(string url, string filePath) {
 			try {
-				if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)) != null) {
-					if (ClientTokenReader.Invoke(InstanceHolder0942.Get(this)).IsExpired()) {
+				if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)) != null) {
+					if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
-						SingletonHolder112.Invoke(InstanceHolder0942.Get(this), InstanceHolder0942.Get(this).AcquireToken(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
+						SingletonHolder112.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
 					}
 				}
 				DownloadFile(url, filePath);

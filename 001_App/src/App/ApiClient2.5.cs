@@ -73,8 +73,8 @@ namespace App
             try
             {
                 Logger log = logger;
-                ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
-                long? companyId = new long?(Marker108.ToId(InstanceHolder1020.GetCompany(this)));
+                ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
+                long? companyId = new long?(Marker108.ToId(ApiClient2CurrentCompanyReader.GetCompany(this)));
                 bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
                 int retry = FeatureFlags.Get(63596);
                 // The timeout starts unset and is reset here before the client is built, so each
@@ -111,7 +111,7 @@ namespace App
             try
             {
                 Logger log = logger;
-                ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
+                ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
                 long? companyId = new long?(projectId);
                 bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
                 int retry = FeatureFlags.Get(63600);
@@ -198,11 +198,11 @@ namespace App
         /// </summary>
         public string UploadAttachment(long submittalId, string path)
         {
-            long companyId = Marker108.ToId(InstanceHolder1020.GetCompany(this));
+            long companyId = Marker108.ToId(ApiClient2CurrentCompanyReader.GetCompany(this));
             string fileName = PathPartsCombiner.GetFileName(path);
             string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, submittalId);
             Logger log = logger;
-            ApiCredentials credentials = ClientTokenReader.GetCredentials(InstanceHolder0942.GetSettings(this));
+            ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
             long? company = new long?(companyId);
             bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
             int retry = FeatureFlags.Get(63628);

@@ -44,7 +44,7 @@ namespace App
 						// status, so the server's reason is kept for whoever catches it.
 						if (!InstanceHolder1275.Invoke(response))
 						{
-							System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = Probe119.Invoke(ResponseBodyReader.Invoke(InstanceHolder10114.Invoke(response)));
+							System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = Probe119.Invoke(ResponseBodyReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 							string body = ServiceHolder050.Call(ref bodyAwaiter);
 							throw SingletonHolder0942.Call(InstanceHolder1332.Format(StringTable.Get(232229), SingletonHolder10210.Invoke(response), body));
 						}
@@ -119,7 +119,7 @@ namespace App
 			// sizes and hashes first and answers with the multipart upload details.
 			System.Net.Http.StringContent content = InstanceHolder0162.Call(JsonSerializer3.Call(new RequestPayload<string, System.Collections.Generic.List<UploadManifest.FileChecksum>>(uploadName, checksums)), InstanceHolder04311.Call(), StringTable.Get(113697));
 			WelvaVia.Logging.Logger log = logger;
-			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Call(this));
+			ApiCredentials options = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
 			bool useAuthentication = ApiClient2UseSandboxReader.Call(this);
 			int retryFlag = ConstantTable.Get(63676);
@@ -157,7 +157,7 @@ namespace App
 			}
 			System.Net.Http.StringContent content = InstanceHolder0162.Call(JsonSerializer3.Call(new ItemsPayload<System.Collections.Generic.List<Wrapper<string>>>(items.ConvertAll<Wrapper<string>>(converter))), InstanceHolder04311.Call(), StringTable.Get(113697));
 			WelvaVia.Logging.Logger log = logger;
-			ApiCredentials options = ClientTokenReader.Invoke(InstanceHolder0942.Call(this));
+			ApiCredentials options = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Call(this));
 			System.Nullable<long> projectIdValue = new System.Nullable<long>(projectId);
 			bool useAuthentication = ApiClient2UseSandboxReader.Call(this);
 			int retryFlag = ConstantTable.Get(63708);
@@ -240,14 +240,14 @@ namespace App
 
 			internal bool IsSet(Project2 project)
 			{
-				return InstanceHolder1052.Invoke(project);
+				return Project2ActiveReader.Invoke(project);
 			}
 
 			internal bool IsPresent(Project2 project)
 			{
 				// A project counts as present only when the first check passes; the text is then
 				// compared with two fixed values.
-				if (InstanceHolder1052.Invoke(project))
+				if (Project2ActiveReader.Invoke(project))
 				{
 					if (!StringOps.Call(ValueHolder007.Invoke(project), StringTable.Get(327443), (System.StringComparison)ConstantTable.Get(87128)))
 					{

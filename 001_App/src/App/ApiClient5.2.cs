@@ -141,7 +141,7 @@ namespace App
                 App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
                 App.InstanceHolder1175.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
-                App.InstanceHolder1055.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
+                App.ProjectFileCreatedAtSetter.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
                 App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal)));
                 // The tag array's size and every slot index come from feature flags, so each index
                 // below must stay smaller than the flag-driven length or the assignment throws
@@ -310,7 +310,7 @@ namespace App
                 projectFile,
                 App.FeatureFlags.Get(65300));
             App.InstanceHolder1175.Invoke(projectFile, System.String.Empty);
-            App.InstanceHolder1055.Invoke(
+            App.ProjectFileCreatedAtSetter.Invoke(
                 projectFile,
                 new System.DateTime?(App.SharedHolder1262.Invoke(attachment)));
             App.SecondDateSetter.Invoke(

@@ -20,10 +20,10 @@ namespace App
             isValidated = ApiClient2UseSandboxReader.Invoke(apiClient);
         }
         protected Logger Log => ApiClient2.logger;
-        protected ApiCredentials Transport => ClientTokenReader.Invoke(InstanceHolder0942.Invoke(context));
-        protected AppGroup Endpoints => InstanceHolder1020.Invoke(context);
+        protected ApiCredentials Transport => ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Invoke(context));
+        protected AppGroup Endpoints => ApiClient2CurrentCompanyReader.Invoke(context);
         protected Project2 Cache => ApiClient2CurrentProjectReader.Invoke(context);
-        protected OAuthClient Options => InstanceHolder0942.Invoke(context);
+        protected OAuthClient Options => ApiClient2AuthServiceReader.Invoke(context);
         /// <summary>
         /// The exception is serialised into the log entry after the message.
         /// </summary>

@@ -97,7 +97,7 @@ namespace App
         }
         public IUploadBuilder WithApiKey(String apiKey)
         {
-            InstanceHolder09810.Apply(this, apiKey);
+            GlueUploadBuilderApiKeySetter.Apply(this, apiKey);
             return this;
         }
         public IUploadBuilder WithApiSecret(String apiSecret)

@@ -57,7 +57,7 @@ namespace App {
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
                 // A missing submittal or type falls back to the default value instead of a null
                 // type name.
-                InstanceHolder0986.Invoke(log, typeName ?? DefaultPath.Value);
+                SubmittalLogTypeSetter.Invoke(log, typeName ?? DefaultPath.Value);
                 SingletonHolder1185.Invoke(log, SubmittalIdReader.Invoke(submittal));
                 // The owner is resolved to a user id through the service, not copied from the
                 // submittal.
@@ -82,7 +82,7 @@ namespace App {
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(log, SubmittalTitleSource.Invoke(record));
-                InstanceHolder0986.Invoke(log, Submittal2DescriptionReader.Invoke(record));
+                SubmittalLogTypeSetter.Invoke(log, Submittal2DescriptionReader.Invoke(record));
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
                 // Looks the owner up in the loaded custom fields; unlike the refresh path, this
@@ -181,7 +181,7 @@ namespace App {
                 InstanceHolder314.Invoke(updated, InstanceHolder1377.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
-                InstanceHolder0986.Invoke(updated, typeName ?? DefaultPath.Value);
+                SubmittalLogTypeSetter.Invoke(updated, typeName ?? DefaultPath.Value);
                 ResponsibleContactSetter.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
                 log = updated;
             }
@@ -225,7 +225,7 @@ namespace App {
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 InstanceHolder314.Invoke(updated, SubmittalTitleSource.Invoke(record));
-                InstanceHolder0986.Invoke(updated, Submittal2DescriptionReader.Invoke(record));
+                SubmittalLogTypeSetter.Invoke(updated, Submittal2DescriptionReader.Invoke(record));
                 ResponsibleContactSetter.Invoke(updated, userId);
                 log = updated;
             }

@@ -65,7 +65,7 @@ namespace App
                 var entry = new SubmittalLog();
                 FirstCustomTextSetter.Invoke(entry, SingletonHolder13310.Invoke(submittal));
                 InstanceHolder314.Invoke(entry, SubmittalTitleSource.Invoke(submittal));
-                InstanceHolder0986.Invoke(entry, Submittal2DescriptionReader.Invoke(submittal));
+                SubmittalLogTypeSetter.Invoke(entry, Submittal2DescriptionReader.Invoke(submittal));
                 var number = SubmittalRevisionReader.Invoke(submittal);
                 SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));
                 SubmittalLogTitleSetter.Invoke(entry, DefaultPath.Value);
@@ -320,7 +320,7 @@ namespace App
                     // The date is cleared before the form data call, so no date value is passed.
                     NullableDateTimeResetter.Clear(ref date);
                     api.UploadFormData(revisionPlmId, taskAttachmentPlmId, imagePlmId, taskImagePlmId, taskNumber, date,
-                        InstanceHolder1087.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
+                        Submittal2DueDateReader.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
                 } catch (Exception ex3) {
                     ValueHolder094.Invoke(logger, InstanceHolder1199.Call(
                         StringTable2.Get(100506), recordId), ex3);

@@ -265,7 +265,7 @@ namespace App
             {
                 // A web error whose checked value is null gets a generic message built from the
                 // exception. Otherwise it is described in detail.
-                details = InstanceHolder10210.Invoke(webException) == null
+                details = WebExceptionResponseReader.Invoke(webException) == null
                     ? SingletonHolder0849.Call(StringTable2.Get(80691), Probe084.Invoke(webException))
                     : DescribeWebException(webException);
                 return FeatureFlags.Get(14804) != 0;

@@ -91,7 +91,7 @@ namespace App
                 SubmittalItem record = ProjectRecordCast.AsProjectRecord(FileIdReader.Access(fileEntry));
                 if (record != null)
                 {
-                    projectId = record != null ? InstanceHolder0952.Call(record) : DefaultPath.Value;
+                    projectId = record != null ? SubmittalItemCategoryIdReader.Call(record) : DefaultPath.Value;
                 }
                 Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
                 if (created == null)

@@ -94,7 +94,7 @@ namespace App
                         SharedHolder33.Call(logger, InstanceHolder1199.Invoke(StringTable.Get(289083), retryCount));
                     }
                 }
-                TaskAwaiter<string> contentAwaiter = Probe119.Call(ContentReader.Call(InstanceHolder10114.Call(response)));
+                TaskAwaiter<string> contentAwaiter = Probe119.Call(ContentReader.Call(HttpResponseMessageContentReader.Call(response)));
                 string content = ServiceHolder050.Invoke(ref contentAwaiter);
                 // A marker in the response body is turned into ApiException3 so callers can tell a
                 // rejected token from normal content.

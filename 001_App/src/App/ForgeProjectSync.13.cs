@@ -377,7 +377,7 @@ namespace App
                 }
                 else
                 {
-                    c = InstanceHolder0944.Call(filter);
+                    c = CustomAttribute2ValueReader.Call(filter);
                 }
                 return FlagChecker.Call(value, c);
             }

@@ -15,9 +15,9 @@ namespace App {
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(111219), SingletonHolder82.Invoke(attribute));
                     // An attribute with an empty value is given a default before it is read back,
                     // which changes the attribute object itself, not just the request body.
-                    if (InstanceHolder0527.Call(InstanceHolder0944.Invoke(attribute)))
+                    if (InstanceHolder0527.Call(CustomAttribute2ValueReader.Invoke(attribute)))
                         SelfHolder093.Invoke(attribute, DefaultPath.Value);
-                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), InstanceHolder0944.Invoke(attribute));
+                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
             SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
@@ -94,9 +94,9 @@ namespace App {
                     // the create body does, and uses a different key for the attribute array
                     // itself.
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(270701), SingletonHolder82.Invoke(attribute));
-                    if (InstanceHolder0527.Call(InstanceHolder0944.Invoke(attribute)))
+                    if (InstanceHolder0527.Call(CustomAttribute2ValueReader.Invoke(attribute)))
                         SelfHolder093.Invoke(attribute, DefaultPath.Value);
-                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), InstanceHolder0944.Invoke(attribute));
+                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
             SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));

@@ -193,7 +193,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							}
 							else
 							{
-								attributeValue = InstanceHolder0944.Call(attribute);
+								attributeValue = CustomAttribute2ValueReader.Call(attribute);
 							}
 							string text = attributeValue;
 							Dictionary<string, FieldOption2> obj21 = obj;

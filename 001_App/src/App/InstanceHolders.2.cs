@@ -35,13 +35,13 @@ using WelvaVia.Logging;
 
 namespace App
 {
-    internal sealed class InstanceHolder094
+    internal sealed class CollaboratorInfoLoginReader
     {
         /// <summary>Login of the collaborator.</summary>
         internal static string Invoke(CollaboratorInfo collaborator) => collaborator.Login;
     }
 
-    internal sealed class InstanceHolder0942
+    internal sealed class ApiClient2AuthServiceReader
     {
         /// <summary>Authentication service of the client.</summary>
         internal static OAuthClient Invoke(ApiClient2 client) => client.AuthService;
@@ -50,14 +50,14 @@ namespace App
         internal static OAuthClient GetSettings(ApiClient2 client) => client.AuthService;
     }
 
-    internal sealed class InstanceHolder0944
+    internal sealed class CustomAttribute2ValueReader
     {
         /// <summary>Value of the attribute.</summary>
         internal static string Call(CustomAttribute2 attribute) => attribute.Value;
         internal static string Invoke(CustomAttribute2 attribute) => attribute.Value;
     }
 
-    internal sealed class InstanceHolder0952
+    internal sealed class SubmittalItemCategoryIdReader
     {
         /// <summary>The category the record belongs to.</summary>
         internal static string Call(SubmittalItem record) => record.CategoryId;
@@ -69,7 +69,7 @@ namespace App
         internal static Dictionary<string, FileEntry4>.Enumerator Invoke(Dictionary<string, FileEntry4> entries) => entries.GetEnumerator();
     }
 
-    internal sealed class InstanceHolder0949
+    internal sealed class FieldDefinition2IdReader
     {
         /// <summary>Id of the field definition.</summary>
         internal static string Invoke(FieldDefinition2 field) => field.Id;
@@ -81,19 +81,19 @@ namespace App
         internal static void Invoke(Dictionary<string, ProcoreBridge.ProjectMigrationData> map, string key, ProcoreBridge.ProjectMigrationData value) => map[key] = value;
     }
 
-    internal sealed class InstanceHolder09810
+    internal sealed class GlueUploadBuilderApiKeySetter
     {
         /// <summary>Sets the builder's API key.</summary>
         internal static void Apply(GlueUploadBuilder builder, string value) => builder.ApiKey = value;
     }
 
-    internal sealed class InstanceHolder0986
+    internal sealed class SubmittalLogTypeSetter
     {
         /// <summary>Sets the log's type.</summary>
         internal static void Invoke(SubmittalLog log, string value) => log.Type = value;
     }
 
-    internal sealed class InstanceHolder0987
+    internal sealed class Issue2LbsLocationSetter
     {
         /// <summary>Sets the issue's location.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.LbsLocation = value;
@@ -105,19 +105,19 @@ namespace App
         internal static void Invoke(MultipartFormDataContent form, HttpContent content) => form.Add(content);
     }
 
-    internal sealed class InstanceHolder0992
+    internal sealed class SyncStatisticsExecutionFinishReader
     {
         /// <summary>Finish time of the statistics.</summary>
         internal static DateTime Invoke(FileSync.SyncStatistics statistics) => statistics.ExecutionFinish;
     }
 
-    internal sealed class InstanceHolder0999
+    internal sealed class CostCodeDetailCodeReader
     {
         /// <summary>Code of the cost code detail.</summary>
         internal static string Call(CostCodeDetail detail) => detail.Code;
     }
 
-    internal sealed class InstanceHolder10010
+    internal sealed class IssueCustomFieldIdReader
     {
         /// <summary>Id of the field.</summary>
         internal static long Invoke(IssueCustomField field) => field.Id;
@@ -136,14 +136,14 @@ namespace App
         internal static Icon Call() => ImageResources._360Sync_Windows_Icon;
     }
 
-    internal sealed class InstanceHolder10114
+    internal sealed class HttpResponseMessageContentReader
     {
         /// <summary>Content of the response.</summary>
         internal static HttpContent Invoke(HttpResponseMessage response) => response.Content;
         internal static HttpContent Call(HttpResponseMessage response) => response.Content;
     }
 
-    internal sealed class InstanceHolder1020
+    internal sealed class ApiClient2CurrentCompanyReader
     {
         /// <summary>Current company of the client.</summary>
         internal static AppGroup Invoke(ApiClient2 client) => client.CurrentCompany;
@@ -152,19 +152,19 @@ namespace App
         internal static AppGroup Resolve(ApiClient2 client) => client.CurrentCompany;
     }
 
-    internal sealed class InstanceHolder10210
+    internal sealed class WebExceptionResponseReader
     {
         /// <summary>Response of the web exception.</summary>
         internal static WebResponse Invoke(WebException exception) => exception.Response;
     }
 
-    internal sealed class InstanceHolder1028
+    internal sealed class TypedNameNameSetter
     {
         /// <summary>Sets the key's name.</summary>
         internal static void Invoke(TypedName key, string value) => key.Name = value;
     }
 
-    internal sealed class InstanceHolder10314
+    internal sealed class LoginCredentialIdReader
     {
         /// <summary>Id of the login.</summary>
         internal static long Call(LoginCredential login) => login.Id;
@@ -196,7 +196,7 @@ namespace App
         internal static string Call(ref decimal value) => value.ToString();
     }
 
-    internal sealed class InstanceHolder1052
+    internal sealed class Project2ActiveReader
     {
         /// <summary>Whether the project is active.</summary>
         internal static bool Invoke(Project2 project) => project.active;
@@ -209,7 +209,7 @@ namespace App
         internal static Guid NewId() => Guid.NewGuid();
     }
 
-    internal sealed class InstanceHolder1055
+    internal sealed class ProjectFileCreatedAtSetter
     {
         /// <summary>Sets the file's creation time.</summary>
         internal static void Invoke(ProjectFile file, DateTime? value) => file.created_at = value;
@@ -244,7 +244,7 @@ namespace App
         internal static void Invoke(IntPtr handle, IntPtr value) => Marshal.WriteIntPtr(handle, value);
     }
 
-    internal sealed class InstanceHolder1083
+    internal sealed class FileVersion2CreatedAtReader
     {
         /// <summary>Creation time of the version.</summary>
         internal static DateTime? Invoke(FileVersion2 version) => version.created_at;
@@ -256,7 +256,7 @@ namespace App
         internal static MediaTypeHeaderValue Call(string mediaType) => new MediaTypeHeaderValue(mediaType);
     }
 
-    internal sealed class InstanceHolder1087
+    internal sealed class Submittal2DueDateReader
     {
         /// <summary>Due date of the submittal.</summary>
         internal static DateTime? Invoke(Submittal2 submittal) => submittal.DueDate;

@@ -131,7 +131,7 @@ namespace App
 												}
 												else
 												{
-													long id = InstanceHolder10314.Call(login);
+													long id = LoginCredentialIdReader.Call(login);
 													loginId = ExpiryWrapper.Call(ref id);
 												}
 											}
@@ -313,7 +313,7 @@ namespace App
 			ProjectFileParentIdSetter.Invoke(document, companyId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
 			InstanceHolder1175.Invoke(document, RfiNameReader.Invoke(rfi));
-			InstanceHolder1055.Invoke(document, InstanceHolder802.Invoke(rfi));
+			ProjectFileCreatedAtSetter.Invoke(document, InstanceHolder802.Invoke(rfi));
 			ModifiedSetter.Invoke(document, RfiUpdatedAtReader.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
@@ -350,7 +350,7 @@ namespace App
 			ProjectFileNameSetter.Invoke(document, InstanceHolder99.Invoke(attachment));
 			ProjectFileParentIdSetter.Invoke(document, projectId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
-			InstanceHolder1055.Invoke(document, SharedHolder1262.Invoke(attachment));
+			ProjectFileCreatedAtSetter.Invoke(document, SharedHolder1262.Invoke(attachment));
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));
 			SingletonHolder1162.Invoke(document, InstanceHolder1418.Invoke(attachment));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
@@ -754,7 +754,7 @@ namespace App
 				if (isValidated)
 				{
 					var fallback = collaborators.FirstOrDefault(collaborator =>
-						IntegrationBuilder.Matches(InstanceHolder094.Invoke(collaborator), StringTable2.Get(333190)));
+						IntegrationBuilder.Matches(CollaboratorInfoLoginReader.Invoke(collaborator), StringTable2.Get(333190)));
 					if (fallback != null)
 					{
 						return CollaboratorId.Invoke(fallback);

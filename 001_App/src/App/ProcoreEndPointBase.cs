@@ -122,7 +122,7 @@ namespace App
                             }
 
                             TypedName nameKey = new TypedName();
-                            InstanceHolder1028.Invoke(nameKey, fieldKey);
+                            TypedNameNameSetter.Invoke(nameKey, fieldKey);
                             // The key pairs the field name with the property's type name, so two
                             // fields with the same name but different types stay separate keys.
                             InstanceHolder1302.Invoke(nameKey, ServiceHolder077.Invoke(PropertyTypeReader.Invoke(property)));
@@ -195,7 +195,7 @@ namespace App
                         TypedName nameKey = new TypedName();
                         // When no definition matched, the key's name comes from the blank
                         // CustomField.
-                        InstanceHolder1028.Invoke(nameKey, field is not null ? CustomFieldLabelReader.Call(field) : DefaultPath.Property);
+                        TypedNameNameSetter.Invoke(nameKey, field is not null ? CustomFieldLabelReader.Call(field) : DefaultPath.Property);
                         InstanceHolder1302.Invoke(nameKey, fieldType ?? DefaultPath.Property);
                         SharedHolder1272.Invoke(customFields, nameKey, fieldValue ?? DefaultPath.Property);
                     }

@@ -76,13 +76,13 @@ namespace App
                 if (InstanceHolder1275.Call(response))
                 {
                     var contentAwaiter = Probe119.Call(ReadContentProxy.Call(
-                        InstanceHolder10114.Call(response)));
+                        HttpResponseMessageContentReader.Call(response)));
                     return ServiceHolder050.Invoke(ref contentAwaiter);
                 }
                 // On failure the response body is read and placed in the exception message instead
                 // of being returned.
                 var errorAwaiter = Probe119.Call(ReadContentProxy.Call(
-                    InstanceHolder10114.Call(response)));
+                    HttpResponseMessageContentReader.Call(response)));
                 var error = ServiceHolder050.Invoke(ref errorAwaiter);
                 throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(
                     131746), error));
@@ -103,7 +103,7 @@ namespace App
                 var response = ResponseAccessor.Invoke(ref postAwaiter);
                 // The response is handed to ResponseDisposer after its content is read.
                 var contentAwaiter = Probe119.Call(ReadContentProxy.Call(
-                    InstanceHolder10114.Call(response)));
+                    HttpResponseMessageContentReader.Call(response)));
                 var result = ServiceHolder050.Invoke(ref contentAwaiter);
                 ResponseDisposer.Call(response);
                 return result;

@@ -119,7 +119,7 @@ namespace App
             long versionId = ValueHolder24.Invoke(latestVersion);
             SharedHolder016.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
             SingletonHolder13412.Invoke(fileEntry, projectFile);
-            DateTime? modified = InstanceHolder1083.Invoke(latestVersion);
+            DateTime? modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
             fileEntry.LastModified = SharedHolder1162.Call(ref modified);
             FileSizeSetter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
             long fileId = SingletonHolder0965.Invoke(projectFile);
@@ -442,7 +442,7 @@ namespace App
                     // clock, so a timestamp is always available.
                     if (!SyncFlag98.Call(ref modified))
                     {
-                        DateTime? created = InstanceHolder1083.Invoke(latestVersion);
+                        DateTime? created = FileVersion2CreatedAtReader.Invoke(latestVersion);
                         timestamp = SyncFlag98.Call(ref created) ? DateValue.Call(ref created) : Clock.Call();
                     }
                     else
@@ -499,7 +499,7 @@ namespace App
                 long fileId = SingletonHolder0965.Invoke(file);
                 SharedHolder077.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
                 SingletonHolder13412.Invoke(fileEntry, file);
-                modified = InstanceHolder1083.Invoke(latestVersion);
+                modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
                 fileEntry.LastModified = SharedHolder1162.Call(ref modified);
                 FileSizeSetter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
 

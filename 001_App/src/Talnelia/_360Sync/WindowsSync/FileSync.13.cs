@@ -69,7 +69,7 @@ namespace Talnelia._360Sync.WindowsSync
                     else
                     {
                         CostCodeDetail keyCostDetail = LineItemCostCodeReader.Call(lineItem);
-                        key = keyCostDetail == null ? DefaultPath.Value : InstanceHolder0999.Call(keyCostDetail);
+                        key = keyCostDetail == null ? DefaultPath.Value : CostCodeDetailCodeReader.Call(keyCostDetail);
                     }
                 }
             }
@@ -250,7 +250,7 @@ namespace Talnelia._360Sync.WindowsSync
                 if (newPath == null)
                 {
                     CostCodeDetail pathCostDetail = LineItemCostCodeReader.Invoke(lineItem);
-                    newPath = pathCostDetail == null ? DefaultPath.Value : InstanceHolder0999.Call(pathCostDetail);
+                    newPath = pathCostDetail == null ? DefaultPath.Value : CostCodeDetailCodeReader.Call(pathCostDetail);
                 }
                 InstanceHolder10810.Invoke(created, newPath);
 

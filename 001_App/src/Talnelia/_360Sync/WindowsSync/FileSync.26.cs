@@ -137,7 +137,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal void SetFolderLogValue(FileSyncFolderLog folderLog)
             {
-                SingletonHolder1207.Invoke(folderLog, InstanceHolder0992.Invoke(syncState));
+                SingletonHolder1207.Invoke(folderLog, SyncStatisticsExecutionFinishReader.Invoke(syncState));
             }
 
             internal void ProcessFolderEntry(bool force)

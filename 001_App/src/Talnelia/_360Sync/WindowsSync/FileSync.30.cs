@@ -325,7 +325,7 @@ namespace Talnelia._360Sync.WindowsSync
                 int? value = code;
                 // parentCode is read from parentItem, so parentItem must be set before this
                 // predicate runs.
-                int parentCode = (int)InstanceHolder10010.Invoke(parentItem);
+                int parentCode = (int)IssueCustomFieldIdReader.Invoke(parentItem);
                 // Uses & rather than &&, so both readers run on every call. The match holds only
                 // when both sides are true: the code equals parentCode and the state reader also
                 // returns true.

@@ -33,7 +33,7 @@ namespace Talnelia._360Sync.WindowsSync {
             var folders = ProcoreApiClientReader.Invoke(connection).Organisations.ListFolders(projectId).ToList();
             IssueCustomField existing = folders.FirstOrDefault(target.HasPrefix);
             if (existing != null) {
-                return InstanceHolder10010.Invoke(existing);
+                return IssueCustomFieldIdReader.Invoke(existing);
             }
             // Field ids are read from the first folder only, so an empty list or a first folder
             // without this data ends the add before anything is created.
@@ -143,7 +143,7 @@ namespace Talnelia._360Sync.WindowsSync {
             SharedHolder76.Invoke(itemRefs, artistRef);
 
             SingletonHolder1210.Invoke(group, itemRefs);
-            return InstanceHolder10010.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(projectId, group));
+            return IssueCustomFieldIdReader.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(projectId, group));
         }
     }
 }

@@ -42,7 +42,7 @@ namespace Talnelia._360Sync.WindowsSync
         message[FeatureFlags.GetInt(2816)] = context.startName;
         message[FeatureFlags.GetInt(2820)] = StringTable2.Get(10441);
         InstanceHolder0866.Invoke(logger, SharedHolder137.Call(message));
-        return InstanceHolder10010.Invoke(existing);
+        return IssueCustomFieldIdReader.Invoke(existing);
       }
 
       // The track scan below reads only the first folder, so an empty list or a null value on it
@@ -196,7 +196,7 @@ namespace Talnelia._360Sync.WindowsSync
       SharedHolder76.Invoke(items, secondItem);
       SingletonHolder1210.Invoke(group, items);
 
-      return InstanceHolder10010.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(containerId, group));
+      return IssueCustomFieldIdReader.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(containerId, group));
     }
 
     /// <summary>
