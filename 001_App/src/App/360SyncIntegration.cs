@@ -162,7 +162,7 @@ namespace App
 			OperationHolder08.Invoke(
 				this, ProcoreConnectionSettingsClientIdReader.Read(settings));
 			ClientSecretSetter.Invoke(this, IntegrationBuilder.Build(Talnelia._360Sync.Platform.Program.BuildConnectionUrl(ClientSecretReader.Read(settings), FeatureFlags.Get(22800) != 0, FeatureFlags.Get(22804) != 0)));
-			InstanceHolder11012.Invoke(this, InstanceHolder532.Read(settings));
+			ProcoreIntegration2CallbackUrlSetter.Invoke(this, InstanceHolder532.Read(settings));
 			// When this setting is off, the values come from the integration's support data; if
 			// none is returned, an array of default size is used, and its entries are cast as they
 			// stand.
@@ -172,7 +172,7 @@ namespace App
 					?? ArrayFactory.Create(FeatureFlags.Get(22812));
 				OperationHolder08.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22816)]));
 				ClientSecretSetter.Invoke(this, SecureStringCast.Cast(supportData[FeatureFlags.Get(22820)]));
-				InstanceHolder11012.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22824)]));
+				ProcoreIntegration2CallbackUrlSetter.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22824)]));
 				return FeatureFlags.Get(22828) != 0;
 			}
 			else

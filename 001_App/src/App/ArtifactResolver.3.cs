@@ -29,7 +29,7 @@ namespace App {
             {
                 Submittal submittal = ThreadRecordCast
                     .AsThreadRecord(
-                        InstanceHolder1165.Invoke(
+                        ProjectFileSourceDataReader.Invoke(
                             RendererCast
                                 .AsRenderer(
                                     FileIdReader.Invoke(file)
@@ -70,7 +70,7 @@ namespace App {
                 SubmittalLogTitleSetter.Invoke(log, SubmittalTitleAccessor.Invoke(record) ?? string.Empty);
                 date = SubmittalDueDateReader.Invoke(record);
                 SubmitByDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                number = InstanceHolder1154.Invoke(record);
+                number = Submittal2RevisionReader.Invoke(record);
                 LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(log, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
@@ -151,7 +151,7 @@ namespace App {
             {
                 Submittal submittal = ThreadRecordCast
                     .AsThreadRecord(
-                        InstanceHolder1165.Invoke(
+                        ProjectFileSourceDataReader.Invoke(
                             RendererCast
                                 .AsRenderer(
                                     FileIdReader.Invoke(file)
@@ -211,7 +211,7 @@ namespace App {
                 SubmittalLogTitleSetter.Invoke(updated, name);
                 date = SubmittalDueDateReader.Invoke(record);
                 SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
-                number = InstanceHolder1154.Invoke(record);
+                number = Submittal2RevisionReader.Invoke(record);
                 LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(updated, SingletonHolder13310.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);

@@ -94,7 +94,7 @@ namespace App
                 ReceivedDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 date = SingletonHolder0823.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
-                revisionId = InstanceHolder1154.Invoke(submittal);
+                revisionId = Submittal2RevisionReader.Invoke(submittal);
                 LeadTimeSetter.Invoke(entry, NullableValue.Call(ref revisionId));
                 InstanceHolder03411.Invoke(entry, userId);
                 SubmittalManagerIdSetter.Invoke(entry, userId);

@@ -71,9 +71,9 @@ namespace App
                 return FeatureFlags.Get(18932) != 0;
             }
 
-            if (!InstanceHolder0527.Invoke(InstanceHolder11510.Get(submittal)))
+            if (!InstanceHolder0527.Invoke(Submittal2TypeReader.Get(submittal)))
             {
-                if (FlagChecker.Invoke(InstanceHolder11510.Get(submittal), StringTable2.Get(71799)))
+                if (FlagChecker.Invoke(Submittal2TypeReader.Get(submittal), StringTable2.Get(71799)))
                 {
                     return FeatureFlags.Get(18936) != 0;
                 }

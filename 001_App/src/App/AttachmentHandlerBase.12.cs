@@ -67,7 +67,7 @@ namespace App
         /// </summary>
         private Issue5 CreateAttachmentRecord(ProjectFile projectFile, string statusOverride, DateTime referenceDate, out string description)
         {
-            Rfi rfi = OpaqueTryCastE.TryCast(InstanceHolder1165.Invoke(projectFile));
+            Rfi rfi = OpaqueTryCastE.TryCast(ProjectFileSourceDataReader.Invoke(projectFile));
             string resolvedStatus = ResolveFileName(DocumentClient3.TrimFolderName(InstanceHolder0906.Invoke(rfi)));
             // The override replaces the resolved status, but the lookup still runs first.
             string status = statusOverride ?? resolvedStatus;
@@ -170,7 +170,7 @@ namespace App
             var file = new Submittal2();
             FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Name4));
             SubmittalIdentifierSetter.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
-            FileWriter2.Invoke(file, InstanceHolder1154.Invoke(scope.Name4));
+            FileWriter2.Invoke(file, Submittal2RevisionReader.Invoke(scope.Name4));
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
             ValueHolder1092.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Name4));
             SingletonHolder0744.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Name4));

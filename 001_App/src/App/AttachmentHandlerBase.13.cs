@@ -7,7 +7,7 @@ namespace App
     {
         private Submittal2 CreateRecord(ProjectFile file)
         {
-            Submittal submittal = ThreadRecordCast.AsThreadRecord(InstanceHolder1165.Invoke(file));
+            Submittal submittal = ThreadRecordCast.AsThreadRecord(ProjectFileSourceDataReader.Invoke(file));
             string optionValue = DefaultPath.Value;
             string approvalText = DefaultPath.Value;
             DateTime emptyDate = default;
@@ -57,7 +57,7 @@ namespace App
                                     // Both the label text and the create call sit inside the try,
                                     // so a failure in either is logged with the response name and
                                     // record building continues.
-                                    string text = ToBooleanText(InstanceHolder1173.Invoke(Approver2ResponseReader.Invoke(scope.Contact)));
+                                    string text = ToBooleanText(SubmittalResponseConsideredReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)));
                                     option = IssueQueryBuilder.Call(this).FindItemGroup(StaticInstanceHolder043.Call(this), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), text);
                                     if (option != null)
                                     {

@@ -139,7 +139,7 @@ namespace App
                         {
                             if (InstanceHolder0527.Call(SingletonHolder1193.Invoke(item)))
                             {
-                                if (InstanceHolder0527.Call(InstanceHolder11510.Invoke(item)))
+                                if (InstanceHolder0527.Call(Submittal2TypeReader.Invoke(item)))
                                 {
                                     if (InstanceHolder0527.Call(SingletonHolder13512.Invoke(item)))
                                     {
@@ -152,7 +152,7 @@ namespace App
                                                     // The numeric id and then three date fields are
                                                     // checked in order. A single failed check stops the
                                                     // chain.
-                                                    System.Nullable<System.Int64> id = InstanceHolder1154.Invoke(item);
+                                                    System.Nullable<System.Int64> id = Submittal2RevisionReader.Invoke(item);
                                                     if (!NullableChecker.Call(ref id))
                                                     {
                                                         System.Nullable<System.DateTime> date = Submittal2UpdatedAtReader.Invoke(item);

@@ -83,7 +83,7 @@ namespace App
 				ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.Read(entry));
 				if (projectFile != null)
 				{
-					Submittal thread = ThreadRecordCast.AsThreadRecord(InstanceHolder1165.GetParent(projectFile));
+					Submittal thread = ThreadRecordCast.AsThreadRecord(ProjectFileSourceDataReader.GetParent(projectFile));
 					if (thread == null)
 					{
 						return null;

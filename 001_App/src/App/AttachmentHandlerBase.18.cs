@@ -159,7 +159,7 @@ namespace App
                 SharedHolder33.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(83344), scope.IncludeClosed ? StringTable2.Get(9834) : StringTable2.Get(76383), StringTable2.Get(83405)));
                 return StringTable2.Get(76383);
             }
-            return LabelFormatter.Invoke(InstanceHolder1135.Invoke(transition));
+            return LabelFormatter.Invoke(StateTransition2StateToReader.Invoke(transition));
         }
         private string ClassifyState(string state)
         {

@@ -91,7 +91,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal IEnumerable<string> GetFileNames(RequiredAttribute attribute)
 		{
-			List<AttributeValue> values = InstanceHolder11410.Invoke(attribute);
+			List<AttributeValue> values = RequiredAttributeValuesReader.Invoke(attribute);
 			// Cached in the same way as the delegates in GetChildNames.
 			Func<AttributeValue, string> selector = GetLinkTarget;
 			if (selector == null)
@@ -185,12 +185,12 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsSynced(ForgeFolder2 response)
 		{
-			return StringComparer.Invoke2(InstanceHolder1166.Invoke(response), StringTable.Get(311207));
+			return StringComparer.Invoke2(ForgeFolder2NameReader.Invoke(response), StringTable.Get(311207));
 		}
 
 		internal bool IsPendingSync(ForgeFolder2 response)
 		{
-			return StringComparer.Invoke2(InstanceHolder1166.Invoke(response), StringTable.Get(83206));
+			return StringComparer.Invoke2(ForgeFolder2NameReader.Invoke(response), StringTable.Get(83206));
 		}
 
 		internal bool IsInProgress(WorkflowAction action)
@@ -324,12 +324,12 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		internal bool MatchesPrefix(ForgeFolder2 response)
 		{
 			// Both matchers compare against Prefix. Only the configured flag differs between them.
-			return PathComparer.Invoke2(InstanceHolder1166.Invoke(response), Prefix, ConstantTable.Get(78248) != 0);
+			return PathComparer.Invoke2(ForgeFolder2NameReader.Invoke(response), Prefix, ConstantTable.Get(78248) != 0);
 		}
 
 		internal bool MatchesSuffix(ForgeFolder2 response)
 		{
-			return PathComparer.Invoke2(InstanceHolder1166.Invoke(response), Prefix, ConstantTable.Get(78252) != 0);
+			return PathComparer.Invoke2(ForgeFolder2NameReader.Invoke(response), Prefix, ConstantTable.Get(78252) != 0);
 		}
 	}
 

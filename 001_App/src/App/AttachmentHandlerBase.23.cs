@@ -278,7 +278,7 @@ namespace App {
             }
 
             internal bool MatchesLabel(ForgeFolder2 folder) {
-                return FlagChecker.Call(InstanceHolder1166.Invoke(folder), Label);
+                return FlagChecker.Call(ForgeFolder2NameReader.Invoke(folder), Label);
             }
         }
 
@@ -291,12 +291,12 @@ namespace App {
 
             internal bool MatchesState(StateTransition2 transition) {
                 // IncludeClosed changes both the part of the transition that is read
-                // (InstanceHolder97 or InstanceHolder1135) and the StringTable2 entry it must
+                // (InstanceHolder97 or StateTransition2StateToReader) and the StringTable2 entry it must
                 // match.
                 if (!IncludeClosed) {
                     return FlagChecker.Call(StateNameReader.Invoke(InstanceHolder97.Invoke(transition)), StringTable2.Get(311269));
                 }
-                return FlagChecker.Call(StateNameReader.Invoke(InstanceHolder1135.Invoke(transition)), StringTable2.Get(9834));
+                return FlagChecker.Call(StateNameReader.Invoke(StateTransition2StateToReader.Invoke(transition)), StringTable2.Get(9834));
             }
         }
 

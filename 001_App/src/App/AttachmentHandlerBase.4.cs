@@ -122,11 +122,11 @@ namespace App
                         RefreshFolder(key, FeatureFlags.Get(13796) != 0);
                 }
                 if (PathComparer.Invoke(ForgeFolderIdReader.Access(SingletonHolder069.Invoke((this))), key, FeatureFlags.Get(13800) != 0))
-                    return NormalizeName(InstanceHolder1166.Access(SingletonHolder069.Invoke((this))));
+                    return NormalizeName(ForgeFolder2NameReader.Access(SingletonHolder069.Invoke((this))));
                 // If no child folder matches, the node is looked up by key from the source root;
                 // NormalizeName then receives whatever that lookup returns.
                 var folder = (Sentinel019.Access(SingletonHolder069.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), key);
-                return NormalizeName(InstanceHolder1166.Access(folder));
+                return NormalizeName(ForgeFolder2NameReader.Access(folder));
             }
             catch (System.Exception ex)
             {

@@ -206,7 +206,7 @@ namespace App
                         return
                             FlagChecker.Invoke(
                                 NameReader.Call(
-                                    InstanceHolder1135.Call(transition)),
+                                    StateTransition2StateToReader.Call(transition)),
                                 this.AttributeValue);
                     }
 

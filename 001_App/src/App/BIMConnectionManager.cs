@@ -140,7 +140,7 @@ namespace App
 
             AzureBlobConnectionSettings blobSettings = new AzureBlobConnectionSettings();
             AzureConnectionIdSetter.Invoke(blobSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(settings));
-            AzureDisplayNameSetter.Invoke(blobSettings, InstanceHolder1129.Invoke(settings));
+            AzureDisplayNameSetter.Invoke(blobSettings, CloudStorageConnectionSettingsDisplayNameReader.Invoke(settings));
             AzureBlobConnectionSettingsCloudStorageProviderTypeSetter.Invoke(blobSettings, SingletonHolder1137.Invoke(settings));
             AzureConnectionStringSetter.Invoke(blobSettings, dto == null ? null :
                 Program.BuildConnectionUrl(CredentialsValueAccessor.Invoke(dto),

@@ -82,9 +82,9 @@ namespace App {
 					string text = "";
 					try {
 						ForgeFolder2 node = Owner.FindNode(StaticInstanceHolder044.Get(ProjectRef), FolderPathReader.Get(Page));
-						text = SingletonHolder0238.Invoke(Owner.GetSourceName(ProjectRef, node), StringTable2.Get(33653), InstanceHolder1166.Get(Page));
+						text = SingletonHolder0238.Invoke(Owner.GetSourceName(ProjectRef, node), StringTable2.Get(33653), ForgeFolder2NameReader.Get(Page));
 					} catch {
-						text = InstanceHolder1166.Get(Page);
+						text = ForgeFolder2NameReader.Get(Page);
 					}
 					// If the text starts with the root text, that prefix is cut off by its length.
 					// A text equal to the root text becomes empty.
@@ -96,7 +96,7 @@ namespace App {
 				}
 				// Pages outside the project root get a separator joined with their name, and that
 				// result is not cached.
-				return SingletonHolder0849.Invoke(StringTable2.Get(33653), InstanceHolder1166.Get(Page));
+				return SingletonHolder0849.Invoke(StringTable2.Get(33653), ForgeFolder2NameReader.Get(Page));
 			}
 		}
 
@@ -117,7 +117,7 @@ namespace App {
 		private sealed class NameMatcher2 {
 			public string Name;
 			internal bool MatchName(ForgeFolder2 folder) {
-				return ValueHolder034.Get(InstanceHolder1166.Get(folder), this.Name, (StringComparison)FeatureFlags.Get(88836));
+				return ValueHolder034.Get(ForgeFolder2NameReader.Get(folder), this.Name, (StringComparison)FeatureFlags.Get(88836));
 			}
 		}
 

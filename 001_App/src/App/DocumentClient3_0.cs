@@ -66,7 +66,7 @@ namespace App
 							args[ConstantTable.Get(88872)] = StringTable.Get(93285);
 							args[ConstantTable.Get(88876)] = matcher.Pattern;
 							args[ConstantTable.Get(88880)] = StringTable.Get(335352);
-							args[ConstantTable.Get(88884)] = InstanceHolder1166.Invoke(Archive);
+							args[ConstantTable.Get(88884)] = ForgeFolder2NameReader.Invoke(Archive);
 							args[ConstantTable.Get(88888)] = StringTable.Get(335399);
 							throw SingletonHolder0942.Call(SharedHolder137.Call(args));
 						}

@@ -116,7 +116,7 @@ namespace App
                 // parent id.
                 var form = InstanceHolder243.Create();
                 FormPartAdder.Add(form, Sentinel064.Create(FolderRequestNameReader.GetName(criteria)), StringTable2.Get(238316));
-                int flag = BoolToInt.Convert(InstanceHolder11411.Get(criteria));
+                int flag = BoolToInt.Convert(FolderRequestIsTrackedReader.Get(criteria));
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 flag = BoolToInt.Convert(ExplicitPermissionsReader.Get(criteria));
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238398));
@@ -538,7 +538,7 @@ namespace App
                 long tenantId = Marker108.GetId(Endpoints);
 
                 var file = new FolderInfo();
-                InstanceHolder1157.Set(file, description);
+                FolderInfoDescriptionSetter.Set(file, description);
                 ValueHolder061.Set(file, includeDetails);
                 FolderInfoExplicitPermissionsSetter.Set(file, restricted);
                 FolderPathSetter.Set(file, localPath);
@@ -582,7 +582,7 @@ namespace App
                 long tenantId = Marker108.GetId(Endpoints);
 
                 var file = new FolderInfo();
-                InstanceHolder1157.Set(file, description);
+                FolderInfoDescriptionSetter.Set(file, description);
                 ValueHolder061.Set(file, includeDetails);
                 FolderInfoExplicitPermissionsSetter.Set(file, restricted);
                 FolderPathSetter.Set(file, localPath);

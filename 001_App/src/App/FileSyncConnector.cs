@@ -231,7 +231,7 @@ namespace App
                 ProjectInfo2 portfolio = CurrentPortfolioReader.GetCurrentPortfolio(Connection);
                 // With no current portfolio or project, the ids passed on are null rather than the
                 // lookup failing here.
-                string portfolioId = portfolio != null ? InstanceHolder1122.GetId(portfolio) : null;
+                string portfolioId = portfolio != null ? ProjectInfo2PortfolioIDReader.GetId(portfolio) : null;
                 ConnectionSummary project = ProjectAccessor.GetCurrentProject(Connection);
                 string projectId = project != null ? SlotHolder021.GetId(project) : null;
 
@@ -588,7 +588,7 @@ namespace App
                     var fileInfo             = ExplicitCaster1.CastToType1(FileIdReader.GetSource(entry));
                     ChunkedUploader conn             = Connection.Portfolios;
                     ProjectInfo2 portfolio = CurrentPortfolioReader.GetCurrentPortfolio(Connection);
-                    string portfolioId = portfolio != null ? InstanceHolder1122.GetId(portfolio) : null;
+                    string portfolioId = portfolio != null ? ProjectInfo2PortfolioIDReader.GetId(portfolio) : null;
                     ConnectionSummary project = ProjectAccessor.GetCurrentProject(Connection);
                     string projectId = project != null ? SlotHolder021.GetId(project) : null;
 
@@ -635,7 +635,7 @@ namespace App
             var                  portfolios = client.GetPortfolios();
             // If no portfolio name matches, FirstOrDefault yields null and that null is set as the
             // portfolio.
-            PortfolioSetter.SetPortfolio(client, portfolios.FirstOrDefault(portfolio => StringComparer.AreEqual(InstanceHolder1122.GetName(portfolio), portfolioName)));
+            PortfolioSetter.SetPortfolio(client, portfolios.FirstOrDefault(portfolio => StringComparer.AreEqual(ProjectInfo2PortfolioIDReader.GetName(portfolio), portfolioName)));
         }
         private static void SelectProject(ProjectSightClient client, string portfolioName, string projectName)
         {

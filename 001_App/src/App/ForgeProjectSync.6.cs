@@ -33,11 +33,11 @@ namespace App
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
                             // This records each subtype's parent type key, so later steps can find
                             // a subtype's type.
-                            DictionaryWriter2.Call(SubtypeParentMap.Call(data), InstanceHolder11113.Call(subtype), IssueTypeKey.Call(issueType));
+                            DictionaryWriter2.Call(SubtypeParentMap.Call(data), IssueSubtypeIdReader.Call(subtype), IssueTypeKey.Call(issueType));
                             // Each subtype's label joins its type's name, a fixed separator and
                             // the subtype's own name. Active types add nothing after that;
                             // inactive types get an extra fixed suffix.
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), InstanceHolder11113.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -75,7 +75,7 @@ namespace App
             // delegates are created once and cached in static fields.
             SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairTextSelector ?? (ForgeProjectSync.DelegateCache.PairTextSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairLabel)), ForgeProjectSync.DelegateCache.PairLabelSelector ?? (ForgeProjectSync.DelegateCache.PairLabelSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairText))));
             SingletonHolder145.Call(data, BuildSettings(data, platform));
-            InstanceHolder1088.Call(data, GetProjectFolders(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataForgeCustomAttributeMappingsSetter.Call(data, GetProjectFolders(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             // Sheets are loaded only after the settings and folders are stored, since LoadSheets
             // receives the filled data.
             List<Issue2> entries = LoadSheets(data, platform, out List<string> infos, out List<string> warnings);
@@ -134,7 +134,7 @@ namespace App
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), InstanceHolder11113.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally

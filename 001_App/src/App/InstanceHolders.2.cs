@@ -262,25 +262,25 @@ namespace App
         internal static DateTime? Invoke(Submittal2 submittal) => submittal.DueDate;
     }
 
-    internal sealed class InstanceHolder1088
+    internal sealed class ForgeImportDataForgeCustomAttributeMappingsSetter
     {
         /// <summary>Sets the custom attribute mappings of the import data.</summary>
         internal static void Call(ForgeImportData data, List<CustomAttributeMapping> value) => data.ForgeCustomAttributeMappings = value;
     }
 
-    internal sealed class InstanceHolder1099
+    internal sealed class FieldOption2ValueSetter
     {
         /// <summary>Sets the option's value.</summary>
         internal static void Invoke(FieldOption2 option, string value) => option.Value = value;
     }
 
-    internal sealed class InstanceHolder110
+    internal sealed class SubcontractEstimatedCompletionDateSetter
     {
         /// <summary>Sets the commitment's estimated completion date.</summary>
         internal static void Invoke(Subcontract subcontract, string value) => subcontract.EstimatedCompletionDate = value;
     }
 
-    internal sealed class InstanceHolder11012
+    internal sealed class ProcoreIntegration2CallbackUrlSetter
     {
         /// <summary>Sets the data source's callback url.</summary>
         internal static void Invoke(ProcoreIntegration2 source, string value) => source.CallbackUrl = value;
@@ -304,7 +304,7 @@ namespace App
         internal static FileEntry4 Call(ref KeyValuePair<string, FileEntry4> pair) => pair.Value;
     }
 
-    internal sealed class InstanceHolder11113
+    internal sealed class IssueSubtypeIdReader
     {
         /// <summary>Id of the subtype.</summary>
         internal static string Call(IssueSubtype subtype) => subtype.Id;
@@ -317,7 +317,7 @@ namespace App
         internal static void Invoke(FileSyncFolderLogWriter writer, FileSyncFolderTerminalStatus status) => writer.MarkTerminalStatus(status);
     }
 
-    internal sealed class InstanceHolder1122
+    internal sealed class ProjectInfo2PortfolioIDReader
     {
         /// <summary>Portfolio id of the project.</summary>
         internal static string Invoke(ProjectInfo2 project) => project.PortfolioID;
@@ -325,19 +325,19 @@ namespace App
         internal static string GetName(ProjectInfo2 project) => project.PortfolioID;
     }
 
-    internal sealed class InstanceHolder1126
+    internal sealed class UpsertConnectionInputSettingsReader
     {
         /// <summary>Connection settings of the input.</summary>
         internal static Bim360ConnectionSettings Invoke(ForgeBridge.UpsertConnectionInput input) => input.Settings;
     }
 
-    internal sealed class InstanceHolder1129
+    internal sealed class CloudStorageConnectionSettingsDisplayNameReader
     {
         /// <summary>Display name of the settings.</summary>
         internal static string Invoke(CloudStorageConnectionSettings settings) => settings.DisplayName;
     }
 
-    internal sealed class InstanceHolder113
+    internal sealed class CostItemExternalMessageSetter
     {
         /// <summary>Sets the cost item's external message.</summary>
         internal static void Invoke(CostItem item, string value) => item.ExternalMessage = value;
@@ -349,26 +349,26 @@ namespace App
         internal static List<Submittal> Invoke(SubmittalTriple<long, List<Submittal>, SpecificationSection> group) => group.Submittals;
     }
 
-    internal sealed class InstanceHolder1135
+    internal sealed class StateTransition2StateToReader
     {
         /// <summary>Target state of the transition.</summary>
         internal static WorkflowState Invoke(StateTransition2 transition) => transition.StateTo;
         internal static WorkflowState Call(StateTransition2 transition) => transition.StateTo;
     }
 
-    internal sealed class InstanceHolder1138
+    internal sealed class FileSyncFolderLogDataSyncedSetter
     {
         /// <summary>Sets the folder log's synced byte count.</summary>
         internal static void Invoke(FileSyncFolderLog log, long value) => log.DataSynced = value;
     }
 
-    internal sealed class InstanceHolder11410
+    internal sealed class RequiredAttributeValuesReader
     {
         /// <summary>Values of the attribute.</summary>
         internal static List<AttributeValue> Invoke(RequiredAttribute attribute) => attribute.Values;
     }
 
-    internal sealed class InstanceHolder11411
+    internal sealed class FolderRequestIsTrackedReader
     {
         /// <summary>Whether the folder is tracked.</summary>
         internal static bool Get(FolderRequest request) => request.is_tracked;
@@ -387,21 +387,21 @@ namespace App
         internal static List<Attachment2> Invoke() => new List<Attachment2>();
     }
 
-    internal sealed class InstanceHolder11510
+    internal sealed class Submittal2TypeReader
     {
         /// <summary>Type of the submittal.</summary>
         internal static string Get(Submittal2 submittal) => submittal.Type;
         internal static string Invoke(Submittal2 submittal) => submittal.Type;
     }
 
-    internal sealed class InstanceHolder1154
+    internal sealed class Submittal2RevisionReader
     {
         /// <summary>Revision of the submittal.</summary>
         internal static long? Invoke(Submittal2 submittal) => submittal.Revision;
         internal static long? Read(Submittal2 submittal) => submittal.Revision;
     }
 
-    internal sealed class InstanceHolder1157
+    internal sealed class FolderInfoDescriptionSetter
     {
         /// <summary>Sets the folder's description.</summary>
         internal static void Set(FolderInfo folder, string value) => folder.description = value;
@@ -420,14 +420,14 @@ namespace App
         internal static Regex Invoke(string pattern) => new Regex(pattern);
     }
 
-    internal sealed class InstanceHolder1165
+    internal sealed class ProjectFileSourceDataReader
     {
         /// <summary>Source data of the file.</summary>
         internal static object Invoke(ProjectFile file) => file.source_data;
         internal static object GetParent(ProjectFile file) => file.source_data;
     }
 
-    internal sealed class InstanceHolder1166
+    internal sealed class ForgeFolder2NameReader
     {
         /// <summary>Name of the folder.</summary>
         internal static string Invoke(ForgeFolder2 folder) => folder.Name;
@@ -441,13 +441,13 @@ namespace App
         internal static string Call(ref HashSet<string>.Enumerator enumerator) => enumerator.Current;
     }
 
-    internal sealed class InstanceHolder1173
+    internal sealed class SubmittalResponseConsideredReader
     {
         /// <summary>Considered text of the response.</summary>
         internal static string Invoke(SubmittalResponse response) => response.Considered;
     }
 
-    internal sealed class InstanceHolder1174
+    internal sealed class BudgetItem2DescriptionReader
     {
         /// <summary>Description of the budget item.</summary>
         internal static string Invoke(BudgetItem2 item) => item.Description;

@@ -167,7 +167,7 @@ namespace App
 			string address = InstanceHolder1199.Format(StringTable2.Get(263136), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69724) != 0);
 			string script = SubmittalTitleAccessor.Read(item);
-			long? idx = InstanceHolder1154.Read(item);
+			long? idx = Submittal2RevisionReader.Read(item);
 			string scriptType = SingletonHolder13310.Read(item);
 			DateTime? lastModified = SubmittalDueDateReader.Read(item);
 			string lastModified2;
@@ -225,7 +225,7 @@ namespace App
 			string address = InstanceHolder1332.Format(StringTable2.Get(264308), projectId, SyncFlag93.Read(item));
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69736) != 0);
 			string script = SubmittalTitleAccessor.Read(item);
-			long? idx = InstanceHolder1154.Read(item);
+			long? idx = Submittal2RevisionReader.Read(item);
 			string scriptType = SingletonHolder13310.Read(item);
 			DateTime? lastModified = SubmittalDueDateReader.Read(item);
 			string lastModified2;

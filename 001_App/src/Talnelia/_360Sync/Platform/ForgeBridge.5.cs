@@ -32,7 +32,7 @@ namespace Talnelia._360Sync.Platform
                 // RetryResult itself instead of the folder's own id.
                 if (!FlagChecker.Call(ForgeFolderIdReader.Invoke(folder), ProjectKeyReader.Invoke(RetryResult)))
                 {
-                    id = InstanceHolder1166.Invoke(folder);
+                    id = ForgeFolder2NameReader.Invoke(folder);
                 }
                 else
                 {
@@ -86,7 +86,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal bool IsMatch(ForgeFolder2 folder)
             {
-                return FlagChecker.Call(InstanceHolder1166.Invoke(folder), FolderNameReader.Invoke(Input));
+                return FlagChecker.Call(ForgeFolder2NameReader.Invoke(folder), FolderNameReader.Invoke(Input));
             }
         }
 

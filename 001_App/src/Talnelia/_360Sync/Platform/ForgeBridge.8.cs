@@ -12,7 +12,7 @@ namespace Talnelia._360Sync.Platform
         {
             internal DocumentClient3 CreateConnection()
             {
-                return Bridge.GetOrCreateConnection(InstanceHolder1126.Invoke(Input), FeatureFlags.Get(79884) != 0);
+                return Bridge.GetOrCreateConnection(UpsertConnectionInputSettingsReader.Invoke(Input), FeatureFlags.Get(79884) != 0);
             }
         }
 

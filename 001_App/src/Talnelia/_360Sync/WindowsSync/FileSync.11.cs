@@ -259,7 +259,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // and formats them before comparing.
                 ContractDateSetter.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
                 SubcontractDateSetter.Invoke(fromPayment, PaymentStartDateReader.Invoke(payment));
-                InstanceHolder110.Invoke(fromPayment, PaymentApplicationPlannedCompletionDateReader.Invoke(payment));
+                SubcontractEstimatedCompletionDateSetter.Invoke(fromPayment, PaymentApplicationPlannedCompletionDateReader.Invoke(payment));
                 SelfHolder060.Invoke(fromPayment, PaymentApplicationActualCompletionDateReader.Invoke(payment));
                 PaymentTermsSetter.Invoke(fromPayment, StringTable2.Get(15399));
                 SubcontractAccountingMethodSetter.Invoke(fromPayment, StringTable2.Get(15406));

@@ -120,7 +120,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // Null descriptions are treated as empty strings so that the containment check
                 // below is never given a null.
                 string newDescription = DescriptionReader.Invoke(lineItem) ?? "";
-                string currentDescription = InstanceHolder1174.Invoke(existing) ?? "";
+                string currentDescription = BudgetItem2DescriptionReader.Invoke(existing) ?? "";
                 // This is a containment test, not an equality test. A new description that already
                 // contains the current one does not trigger a rewrite.
                 if (!StringEquality.Call(newDescription, currentDescription, (StringComparison)FeatureFlags.GetInt(3644)))
@@ -203,7 +203,7 @@ namespace Talnelia._360Sync.WindowsSync
                 var copy = new CostItem();
                 CodeWriter.Invoke(copy, BudgetItemCodeReader.Invoke(budgetItem));
                 InstanceHolder10810.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
-                NameWriter.Invoke(copy, InstanceHolder1174.Invoke(budgetItem));
+                NameWriter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
                 CostItemDescriptionSetter.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
                 SingletonHolder1057.Invoke(copy, FieldReader01.Invoke(budgetItem));
                 FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
@@ -223,7 +223,7 @@ namespace Talnelia._360Sync.WindowsSync
                 SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
                 CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
                 StaticInstanceHolder111.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
-                InstanceHolder113.Invoke(copy, FieldReader02.Invoke(budgetItem));
+                CostItemExternalMessageSetter.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, BudgetItem2LastSyncTimeReader.Invoke(budgetItem));
                 IntegrationStateSetter.Invoke(copy, OptionSet47.Invoke(budgetItem));
                 newItem = copy;

@@ -265,7 +265,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal void ApplySizeAndDate(FileSyncFolderLog folderLog)
             {
-                InstanceHolder1138.Invoke(folderLog, totalBytes);
+                FileSyncFolderLogDataSyncedSetter.Invoke(folderLog, totalBytes);
                 // The end time is written only in phase 0. In other phases the log keeps its
                 // earlier value, while the byte total is always updated.
                 if (scanState.phase == 0)
