@@ -42,7 +42,7 @@ namespace App
 						System.Net.Http.HttpResponseMessage response = ResponseAccessor.Call(ref responseAwaiter);
 						// On a failed status the body is read and put into the exception with the
 						// status, so the server's reason is kept for whoever catches it.
-						if (!InstanceHolder1275.Invoke(response))
+						if (!HttpResponseMessageIsSuccessStatusCodeReader.Invoke(response))
 						{
 							System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = Probe119.Invoke(ResponseBodyReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 							string body = ServiceHolder050.Call(ref bodyAwaiter);

@@ -129,7 +129,7 @@ namespace App
 
                 if (isSuccess == null)
                 {
-                    isSuccess = (HttpResponseMessage response) => InstanceHolder1275.IsSuccess(response);
+                    isSuccess = (HttpResponseMessage response) => HttpResponseMessageIsSuccessStatusCodeReader.IsSuccess(response);
                 }
 
                 // By default a failed response throws through ThrowResponseError, which lets the

@@ -140,7 +140,7 @@ namespace App
                 App.ProjectFileNameSetter.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
                 App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
-                App.InstanceHolder1175.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
+                App.ProjectFileDescriptionSetter.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
                 App.ProjectFileCreatedAtSetter.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
                 App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal)));
                 // The tag array's size and every slot index come from feature flags, so each index
@@ -309,7 +309,7 @@ namespace App
             App.TypeCodeSetter.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65300));
-            App.InstanceHolder1175.Invoke(projectFile, System.String.Empty);
+            App.ProjectFileDescriptionSetter.Invoke(projectFile, System.String.Empty);
             App.ProjectFileCreatedAtSetter.Invoke(
                 projectFile,
                 new System.DateTime?(App.SharedHolder1262.Invoke(attachment)));

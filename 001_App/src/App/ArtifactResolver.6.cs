@@ -173,7 +173,7 @@ namespace App
                 scope.Group = group;
                 if (GroupSectionReader.Invoke(scope.Group) != null)
                 {
-                    scope.Name = SingletonHolder0238.Call(InstanceHolder123.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), SpecificationSectionDescriptionReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
+                    scope.Name = SingletonHolder0238.Call(SpecificationSectionNumberReader.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), SpecificationSectionDescriptionReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     FolderItem folder = new FolderItem();
                     StaticInstanceHolder112.Invoke(folder, InstanceHolder008.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     NameSetter.Invoke(folder, scope.Name);

@@ -138,8 +138,8 @@ namespace App
             Issue5QuestionSetter.Invoke(record, questionText);
             // The record's date is parsed from the request's own value when present; otherwise it
             // comes from the clamped reference date.
-            ChangeDateWriter.Invoke(record, InstanceHolder1252.Invoke(rfi) != null
-                ? InstanceHolder0036.Call(InstanceHolder1252.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
+            ChangeDateWriter.Invoke(record, RfiDueDateReader.Invoke(rfi) != null
+                ? InstanceHolder0036.Call(RfiDueDateReader.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
             SingletonHolder036.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(InstanceHolder962.Invoke(rfi))));
             RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(RfiScheduleImpactReader.Invoke(rfi))));

@@ -111,10 +111,10 @@ namespace App
             // Section and type lookups guard against a null submittal and fall back to default
             // text.
             SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);
-            SpecIdSetter.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(InstanceHolder123.Call(section)));
-            SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
+            SpecIdSetter.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(SpecificationSectionNumberReader.Call(section)));
+            SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
             Submittal2SpecTitleSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionDescriptionReader.Call(section));
-            Submittal2SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : InstanceHolder123.Call(section));
+            Submittal2SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
             SubmittalType2 submittalType = submittal == null ? null : FieldReader06.Call(submittal);
             SubmittalTypeSetter.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : StaticInstanceHolder139.Call(submittalType)));
             SingletonHolder017.Invoke(record, optionValue);

@@ -187,7 +187,7 @@ namespace App
 			// therefore carries the start date alone.
 			NullableDateTimeResetter.Clear(ref dtLastModified);
 			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
-			InstanceHolder1293.Set(newItem, IssueFallbackDate.Get(issue));
+			FileMetadata2CreateTimeSetter.Set(newItem, IssueFallbackDate.Get(issue));
 			CreateUserNameSetter.Set(newItem, SentinelMarker011.Get(issue));
 			// Read again because the value was cleared above for the range text.
 			dtLastModified = IssueDateReader.Get(issue);
@@ -217,7 +217,7 @@ namespace App
 			DateTime? dt = new DateTime?(dtLastModified);
 			NullableDateTimeResetter.Clear(ref dtCreatedDate);
 			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
-			InstanceHolder1293.Set(newItem, SingletonHolder1138.Get(submittal));
+			FileMetadata2CreateTimeSetter.Set(newItem, SingletonHolder1138.Get(submittal));
 			CreateUserNameSetter.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);
 			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));

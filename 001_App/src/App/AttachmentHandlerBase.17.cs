@@ -57,7 +57,7 @@ namespace App
                 id = SingletonHolder0472.Call(linkId, separators)[FeatureFlags.Get(15024)];
             }
             IdSetter.Access(result, id);
-            InstanceHolder1293.Access(result, SourceValueReader.Access(fileInfo));
+            FileMetadata2CreateTimeSetter.Access(result, SourceValueReader.Access(fileInfo));
             CreateUserNameSetter.Access(result, SecondaryValueReader.Access(fileInfo));
             ValueHolder1272.Access(result, ModifiedDateReader.Access(fileInfo));
             ErrorReporter2.Access(result, VersionNumberReader.Access(fileInfo));
@@ -139,7 +139,7 @@ namespace App
                 FileMetadata2 result = new FileMetadata2();
                 FileNameSetter.Access(result, fileName);
                 IdSetter.Access(result, SingletonHolder1006.Access(uploaded));
-                InstanceHolder1293.Access(result, AttachmentChangedAtReader.Access(uploaded));
+                FileMetadata2CreateTimeSetter.Access(result, AttachmentChangedAtReader.Access(uploaded));
                 CreateUserNameSetter.Access(result, CurrentUser?.UserName);
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.

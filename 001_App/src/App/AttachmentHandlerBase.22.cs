@@ -362,9 +362,9 @@ namespace App
                 // Key.
                 if (FlagChecker.Call(Marker106.Invoke(item), this.Key))
                 {
-                    if (InstanceHolder12911.Invoke(item) != null)
+                    if (StorageItemDisplayNameReader.Invoke(item) != null)
                     {
-                        return SuffixMatcher.Call(InstanceHolder12911.Invoke(item), this.Key);
+                        return SuffixMatcher.Call(StorageItemDisplayNameReader.Invoke(item), this.Key);
                     }
                 }
                 // Every item that does not satisfy both checks falls back to setting 78420, so

@@ -40,7 +40,7 @@ namespace App
             SeldedexConnection dataSourceConnection = new SeldedexConnection();
             SeldedexConnection.LoginInfo connectionInfo =
                 new SeldedexConnection.LoginInfo();
-            InstanceHolder12113.Invoke(connectionInfo,
+            LoginInfoUserNameSetter.Invoke(connectionInfo,
                     SeldedexUserNameAccessor.Invoke(connectionSettings));
             // The URL flags come from FeatureFlags entries 19164 and 19168 here, while
             // ShouldAttemptConnection reads 19172 and 19176, so both places must be kept in step
@@ -95,7 +95,7 @@ namespace App
                 connection = new SeldedexConnection();
                 SeldedexConnection.LoginInfo connectionInfo =
                     new SeldedexConnection.LoginInfo();
-                InstanceHolder12113.Invoke(connectionInfo, editUserName);
+                LoginInfoUserNameSetter.Invoke(connectionInfo, editUserName);
                 SingletonHolder602.Invoke(connectionInfo, editPassword);
                 InstanceHolder0522.Invoke(connection, connectionInfo);
             }

@@ -22,7 +22,7 @@ namespace App
             // Requests that are not HTTP are returned unchanged.
             if (HttpRequestCast.As(request) != null)
             {
-                InstanceHolder1234.Invoke(HttpWebRequestCaster.Cast(request), requestOption);
+                HttpWebRequestTimeoutSetter.Invoke(HttpWebRequestCaster.Cast(request), requestOption);
             }
             return request;
         }

@@ -119,7 +119,7 @@ namespace App
                 }
                 OptionSet81.Invoke(folder, title);
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
-                InstanceHolder12411.Invoke(folder, list3);
+                ProjectFolderChildItemsSetter.Invoke(folder, list3);
                 ProjectFolderFolderTypeSetter.Invoke(folder, (SubmittalFolderType)ConstantTable.Get(68984));
                 return folder;
             }
@@ -134,7 +134,7 @@ namespace App
             ChildFoldersSetter.Invoke(result, list4);
             List<object> rootEntries = SlotHolder070.Call();
             ListAdder.Invoke(rootEntries, submittal);
-            InstanceHolder12411.Invoke(result, rootEntries);
+            ProjectFolderChildItemsSetter.Invoke(result, rootEntries);
             ProjectFolderFolderTypeSetter.Invoke(result, (SubmittalFolderType)ConstantTable.Get(68996));
             return result;
         }
@@ -151,7 +151,7 @@ namespace App
                 // must run first. First() throws when the list is empty.
                 ProjectFolderIdSetter.Invoke(folder, SubmittalItemSubmittalIdReader.Invoke(items.First<SubmittalItem>()));
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
-                InstanceHolder12411.Invoke(folder, list);
+                ProjectFolderChildItemsSetter.Invoke(folder, list);
                 ProjectFolderFolderTypeSetter.Invoke(folder, folderType);
                 FolderListAdder.Invoke(folders, folder);
             }

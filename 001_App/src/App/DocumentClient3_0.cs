@@ -147,7 +147,7 @@ namespace App
 
 			internal bool EntryNameEquals(StorageItem entry)
 			{
-				return ValueHolder034.Invoke(Pattern, InstanceHolder12911.Invoke(entry), (StringComparison)ConstantTable.Get(88904));
+				return ValueHolder034.Invoke(Pattern, StorageItemDisplayNameReader.Invoke(entry), (StringComparison)ConstantTable.Get(88904));
 			}
 
 			internal bool FileNameEquals(FileMetadata2 item)
@@ -162,7 +162,7 @@ namespace App
 			internal bool HasNamedDescendant(StorageItem entry)
 			{
 				bool result;
-				if (!ValueHolder034.Invoke(Pattern, InstanceHolder12911.Invoke(entry), (StringComparison)ConstantTable.Get(88912)))
+				if (!ValueHolder034.Invoke(Pattern, StorageItemDisplayNameReader.Invoke(entry), (StringComparison)ConstantTable.Get(88912)))
 				{
 					// The predicate is created once and kept in ContainsFilter, so later calls
 					// reuse it instead of allocating a new delegate.

@@ -154,11 +154,11 @@ namespace App
             // An existing child with a matching name is returned before any permission check.
             // Reusing a folder never requires write permission; only creating one does.
             Folder2 existing = ChildListAccessor.Invoke(listing)
-                .FirstOrDefault(folder => StringOps.Call(InstanceHolder10610.Invoke(InstanceHolder1196.Invoke(folder)), InstanceHolder10610.Invoke(name), (StringComparison)ConstantTable.Get(78116)));
+                .FirstOrDefault(folder => StringOps.Call(InstanceHolder10610.Invoke(Folder2NameReader.Invoke(folder)), InstanceHolder10610.Invoke(name), (StringComparison)ConstantTable.Get(78116)));
 
             if (existing != null)
             {
-                InfoLogger.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65665), InstanceHolder1196.Invoke(existing), StringTable.Get(63854)));
+                InfoLogger.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65665), Folder2NameReader.Invoke(existing), StringTable.Get(63854)));
                 return SingletonHolder0067.Invoke(existing);
             }
 

@@ -1043,7 +1043,7 @@ namespace App
         /// </summary>
         internal static bool IsNotFound(HttpResponseMessage response)
         {
-            return InstanceHolder1275.IsSuccess(response) ? FeatureFlags.Get(64488) != 0 : (int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64484);
+            return HttpResponseMessageIsSuccessStatusCodeReader.IsSuccess(response) ? FeatureFlags.Get(64488) != 0 : (int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64484);
         }
         internal static void EnsureSuccess2(HttpResponseMessage response, string body)
         {
@@ -1060,7 +1060,7 @@ namespace App
 
         internal static bool IsNotFoundResponse(HttpResponseMessage response)
         {
-            return InstanceHolder1275.IsSuccess(response) ? FeatureFlags.Get(64508) != 0 : (int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64504);
+            return HttpResponseMessageIsSuccessStatusCodeReader.IsSuccess(response) ? FeatureFlags.Get(64508) != 0 : (int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64504);
         }
         private void ThrowOnReportFailure(HttpResponseMessage response, string body)
         {

@@ -461,7 +461,7 @@ namespace App
             // path.
             if (IsContainer(GetFolder(folderPath, ConstantTable.Get(13080) != 0)))
             {
-                return InstanceHolder1238.GetPath( service.UploadFile(destinationPath, folderPath, entry, syncInfo));
+                return FileVersionIdReader.GetPath( service.UploadFile(destinationPath, folderPath, entry, syncInfo));
             }
 
             build();
@@ -486,7 +486,7 @@ namespace App
                 version = service.UploadFile(destinationPath, folderPath, entry, syncInfo);
                 var result = new FileEntry4();
                 SingletonHolder1307.SetFileName(result, VersionNameReader.GetName(version));
-                SharedHolder016.SetPath(result, InstanceHolder1238.GetPath(version));
+                SharedHolder016.SetPath(result, FileVersionIdReader.GetPath(version));
                 SingletonHolder13412.SetSource(result, version);
                 // The time is set to the moment of the copy rather than read from the version, so
                 // the new entry counts as just written.
@@ -519,7 +519,7 @@ namespace App
             {
                 var entry = new ChildItem();
                 SingletonHolder152.SetName(entry, SlotHolder021.GetName(project));
-                OptionSet93.SetLocation(entry, InstanceHolder12213.GetLocation(project));
+                OptionSet93.SetLocation(entry, ConnectionSummaryRootFolderIdReader.GetLocation(project));
                 return entry;
             }).ToArray();
         }
@@ -535,12 +535,12 @@ namespace App
             var isCurrent = ProjectAccessor.GetCurrentProject(Connection) != null && StringComparer.AreEqual(name, SlotHolder021.GetName(ProjectAccessor.GetCurrentProject(Connection)));
             if (isCurrent)
             {
-                return InstanceHolder12213.GetLocation( ProjectAccessor.GetCurrentProject(Connection));
+                return ConnectionSummaryRootFolderIdReader.GetLocation( ProjectAccessor.GetCurrentProject(Connection));
 
             }
             // Any other name is looked up with the default project type, so projects of other
             // types are not found here.
-            return InstanceHolder12213.GetLocation(Connection.FindProject(name, DefaultPath.Value));
+            return ConnectionSummaryRootFolderIdReader.GetLocation(Connection.FindProject(name, DefaultPath.Value));
         }
 
         public void RemoveFile(string name) { }

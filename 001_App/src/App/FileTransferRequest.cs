@@ -48,7 +48,7 @@ namespace App
 
         public ITranscriptionRequest WithApiKey(string apiKey)
         {
-            InstanceHolder1253.Invoke(this, apiKey);
+            FileTransferRequestApiKeySetter.Invoke(this, apiKey);
             return this;
         }
 

@@ -112,7 +112,7 @@ namespace App
             SingletonHolder05210.Call(data, GetAuthToken(projectKey, accessToken));
             // The platform is stored on the manifest so later consumers can tell which source it
             // came from.
-            InstanceHolder12513.Call(data, platform);
+            ForgeImportDataProjectPlatformSetter.Call(data, platform);
             ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             SingletonHolder1214.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());

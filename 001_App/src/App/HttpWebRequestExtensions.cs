@@ -30,7 +30,7 @@ namespace App
             // and not the one checked at the top.
             var value = IntegrationBuilder.Extract(InstanceHolder0479.Call(InstanceHolder0585.Call(ConnectionProxy
                 .Call(connection))));
-            FormFieldWriter.Call(InstanceHolder12810.Call(
+            FormFieldWriter.Call(HttpWebRequestHeadersReader.Call(
                 request), StringTable2.Get(131542), InstanceHolder1199.Invoke(
                 StringTable2.Get(131569), value));
             // The non-short-circuit & evaluates both sides; the token field is added only when the
@@ -43,7 +43,7 @@ namespace App
                 if (!InstanceHolder0527.Invoke(SingletonHolder482.Call(connection)))
                 {
                     FormFieldWriter.Call(
-                        InstanceHolder12810.Call(request),
+                        HttpWebRequestHeadersReader.Call(request),
                         StringTable2.Get(251157),
                         SingletonHolder482.Call(connection));
                 }

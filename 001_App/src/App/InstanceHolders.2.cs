@@ -453,13 +453,13 @@ namespace App
         internal static string Invoke(BudgetItem2 item) => item.Description;
     }
 
-    internal sealed class InstanceHolder1175
+    internal sealed class ProjectFileDescriptionSetter
     {
         /// <summary>Sets the file's description.</summary>
         internal static void Invoke(ProjectFile file, string value) => file.description = value;
     }
 
-    internal sealed class InstanceHolder1196
+    internal sealed class Folder2NameReader
     {
         /// <summary>Name of the folder.</summary>
         internal static string Invoke(Folder2 folder) => folder.Name;
@@ -497,19 +497,19 @@ namespace App
         internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
     }
 
-    internal sealed class InstanceHolder12113
+    internal sealed class LoginInfoUserNameSetter
     {
         /// <summary>Sets the login's user name.</summary>
         internal static void Invoke(SeldedexConnection.LoginInfo info, string value) => info.UserName = value;
     }
 
-    internal sealed class InstanceHolder1216
+    internal sealed class SyncReportContractDateSetter
     {
         /// <summary>Sets the report's contract date.</summary>
         internal static void Invoke(SyncReport report, string value) => report.ContractDate = value;
     }
 
-    internal sealed class InstanceHolder12213
+    internal sealed class ConnectionSummaryRootFolderIdReader
     {
         /// <summary>Root folder id of the connection.</summary>
         internal static string GetLocation(ConnectionSummary summary) => summary.RootFolderId;
@@ -521,21 +521,21 @@ namespace App
         internal static ZipArchive Invoke(string path) => ZipFile.OpenRead(path);
     }
 
-    internal sealed class InstanceHolder123
+    internal sealed class SpecificationSectionNumberReader
     {
         /// <summary>Number of the section.</summary>
         internal static string Call(SpecificationSection section) => section.Number;
         internal static string Invoke(SpecificationSection section) => section.Number;
     }
 
-    internal sealed class InstanceHolder1234
+    internal sealed class HttpWebRequestTimeoutSetter
     {
         /// <summary>Sets the request's timeout.</summary>
         internal static void SetTimeout(HttpWebRequest request, int value) => request.Timeout = value;
         internal static void Invoke(HttpWebRequest request, int value) => request.Timeout = value;
     }
 
-    internal sealed class InstanceHolder1238
+    internal sealed class FileVersionIdReader
     {
         /// <summary>Id of the version.</summary>
         internal static string GetPath(FileVersion version) => version.Id;
@@ -548,7 +548,7 @@ namespace App
         internal static MD5 Create() => MD5.Create();
     }
 
-    internal sealed class InstanceHolder12411
+    internal sealed class ProjectFolderChildItemsSetter
     {
         /// <summary>Sets the folder's child items.</summary>
         internal static void Invoke(ProjectFolder folder, List<object> items) => folder.ChildItems = items;
@@ -566,31 +566,31 @@ namespace App
         internal static void Invoke(IntPtr source, byte[] buffer, int startIndex, int length) => Marshal.Copy(source, buffer, startIndex, length);
     }
 
-    internal sealed class InstanceHolder12513
+    internal sealed class ForgeImportDataProjectPlatformSetter
     {
         /// <summary>Sets the platform of the import data.</summary>
         internal static void Call(ForgeImportData data, Talnelia.Bim360.Forge.ProjectPlatform platform) => data.ProjectPlatform = platform;
     }
 
-    internal sealed class InstanceHolder1252
+    internal sealed class RfiDueDateReader
     {
         /// <summary>Due date text of the RFI.</summary>
         internal static string Invoke(Rfi rfi) => rfi.DueDate;
     }
 
-    internal sealed class InstanceHolder1253
+    internal sealed class FileTransferRequestApiKeySetter
     {
         /// <summary>Sets the request's API key.</summary>
         internal static void Invoke(FileTransferRequest request, string value) => request.ApiKey = value;
     }
 
-    internal sealed class InstanceHolder1256
+    internal sealed class GetForgeFolderAttributesInputProjectIdReader
     {
         /// <summary>Project id of the input.</summary>
         internal static string Invoke(ForgeBridge.GetForgeFolderAttributesInput input) => input.ProjectId;
     }
 
-    internal sealed class InstanceHolder1259
+    internal sealed class VaultAdditionalDataSelectedLifecycleStatesReader
     {
         /// <summary>Selected lifecycle states of the data.</summary>
         internal static string[] Invoke(Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData data) => data.SelectedLifecycleStates;
@@ -615,7 +615,7 @@ namespace App
         internal static void Invoke(int milliseconds) => Thread.Sleep(milliseconds);
     }
 
-    internal sealed class InstanceHolder1275
+    internal sealed class HttpResponseMessageIsSuccessStatusCodeReader
     {
         /// <summary>Whether the response has a success status.</summary>
         internal static bool Call(HttpResponseMessage response) => response.IsSuccessStatusCode;
@@ -629,13 +629,13 @@ namespace App
         internal static int Call<T>(List<T> list) => list.Count;
     }
 
-    internal sealed class InstanceHolder128
+    internal sealed class Issue2DisplayIdSetter
     {
         /// <summary>Sets the issue's display id.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.DisplayId = value;
     }
 
-    internal sealed class InstanceHolder12810
+    internal sealed class HttpWebRequestHeadersReader
     {
         /// <summary>Headers of the request.</summary>
         internal static WebHeaderCollection Invoke(HttpWebRequest request) => request.Headers;
@@ -658,14 +658,14 @@ namespace App
         internal static void Invoke(List<FolderItem> folders, FolderItem folder) => folders.Add(folder);
     }
 
-    internal sealed class InstanceHolder12911
+    internal sealed class StorageItemDisplayNameReader
     {
         /// <summary>Display name of the item.</summary>
         internal static string GetValue(StorageItem item) => item.DisplayName;
         internal static string Invoke(StorageItem item) => item.DisplayName;
     }
 
-    internal sealed class InstanceHolder1293
+    internal sealed class FileMetadata2CreateTimeSetter
     {
         /// <summary>Sets the metadata's creation time.</summary>
         internal static void Apply(FileMetadata2 metadata, DateTime value) => metadata.CreateTime = value;
@@ -673,7 +673,7 @@ namespace App
         internal static void Set(FileMetadata2 metadata, DateTime value) => metadata.CreateTime = value;
     }
 
-    internal sealed class InstanceHolder1294
+    internal sealed class AlbumInfoIdReader
     {
         /// <summary>Id of the album.</summary>
         internal static long Invoke(AlbumInfo album) => album.Id;

@@ -72,7 +72,7 @@ namespace App
             Issue2 issue = new Issue2();
             Issue2RawJsonResponseSetter.Apply(issue, JsonHelper.ToStringOrEmpty(dictionary));
             IssueIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
-            InstanceHolder128.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262125)));
+            Issue2DisplayIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262125)));
             IssueFieldSetter1.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258507)));
             IssueFieldSetter2.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262144)));
             StaticHolder075.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258526)));

@@ -223,7 +223,7 @@ namespace App
 
             // This header is taken from the contact and set before the shared request options are
             // applied.
-            FormFieldWriter.Set(InstanceHolder12810.Get(request), StringTable2.Get(279813), StaticHolder128.Get(contact));
+            FormFieldWriter.Set(HttpWebRequestHeadersReader.Get(request), StringTable2.Get(279813), StaticHolder128.Get(contact));
             HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72024) != 0);
 
             string responseText = ReadResponse(request, postData);
@@ -445,7 +445,7 @@ namespace App
             HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72084) != 0);
             // In contrast with SaveRecord, this header is set after the shared request options, so
             // it overrides any value those options put under the same name.
-            FormFieldWriter.Set(InstanceHolder12810.Get(request), StringTable2.Get(279813), userId);
+            FormFieldWriter.Set(HttpWebRequestHeadersReader.Get(request), StringTable2.Get(279813), userId);
 
             ReadResponse(request, postData);
         }

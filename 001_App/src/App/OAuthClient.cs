@@ -514,7 +514,7 @@ namespace App
         }
         internal static bool IsSuccessResponse(HttpResponseMessage response)
         {
-            return InstanceHolder1275.Call(response);
+            return HttpResponseMessageIsSuccessStatusCodeReader.Call(response);
         }
         /// <summary>
         /// Always throws, putting the response body in the message so the caller sees the server's

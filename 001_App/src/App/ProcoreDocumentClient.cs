@@ -312,7 +312,7 @@ namespace App
 			ProjectFileNameSetter.Invoke(document, BuildItemPath(rfi, includeDetails));
 			ProjectFileParentIdSetter.Invoke(document, companyId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
-			InstanceHolder1175.Invoke(document, RfiNameReader.Invoke(rfi));
+			ProjectFileDescriptionSetter.Invoke(document, RfiNameReader.Invoke(rfi));
 			ProjectFileCreatedAtSetter.Invoke(document, InstanceHolder802.Invoke(rfi));
 			ModifiedSetter.Invoke(document, RfiUpdatedAtReader.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form

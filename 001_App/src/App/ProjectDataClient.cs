@@ -551,8 +551,8 @@ namespace App
             /// </summary>
             internal bool HasKey(StorageItem item)  {
                     if (FlagChecker.AreEqual(Marker106.GetName(item), Key))  {
-                        if (InstanceHolder12911.GetValue(item) != null)  {
-                            return SuffixMatcher.Matches(InstanceHolder12911.GetValue(item), Key); }
+                        if (StorageItemDisplayNameReader.GetValue(item) != null)  {
+                            return SuffixMatcher.Matches(StorageItemDisplayNameReader.GetValue(item), Key); }
                     }
 
                     return FeatureFlags.Get(89360) != 0; }

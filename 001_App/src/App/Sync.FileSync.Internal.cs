@@ -75,7 +75,7 @@ namespace App {
                 VersionNameSetter.Apply(datas, SingletonHolder892.Apply(entry));
                 RevisionSetter.Apply(datas, sha);
 
-                InstanceHolder1293.Apply(datas, VersionIdReader.Apply(version));
+                FileMetadata2CreateTimeSetter.Apply(datas, VersionIdReader.Apply(version));
                 CreateUserNameSetter.Apply(datas, InstanceHolder963.Apply(version));
 
                 var created = CreatedDateReader.Apply(version);

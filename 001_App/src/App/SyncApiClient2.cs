@@ -73,7 +73,7 @@ namespace App
                 // The call blocks on the async request, so this method must not run on a thread
                 // the awaited work needs.
                 var response = ResponseAccessor.Invoke(ref requestAwaiter);
-                if (InstanceHolder1275.Call(response))
+                if (HttpResponseMessageIsSuccessStatusCodeReader.Call(response))
                 {
                     var contentAwaiter = Probe119.Call(ReadContentProxy.Call(
                         HttpResponseMessageContentReader.Call(response)));

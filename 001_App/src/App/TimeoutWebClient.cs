@@ -20,7 +20,7 @@ namespace App
             // returned with its default timeout.
             if (HttpRequestCast.As(webRequest) != null)
             {
-                InstanceHolder1234.SetTimeout(HttpWebRequestCaster.Cast(webRequest), requestTimeout);
+                HttpWebRequestTimeoutSetter.SetTimeout(HttpWebRequestCaster.Cast(webRequest), requestTimeout);
             }
             return webRequest;
         }

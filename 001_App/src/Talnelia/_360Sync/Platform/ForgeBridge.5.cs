@@ -192,7 +192,7 @@ namespace Talnelia._360Sync.Platform
                 // Each segment of the path is treated as one folder id and queried in turn below.
                 List<string> folderIds = SingletonHolder0472.Invoke(path, separators).ToList();
 
-                ProjectPlatform platform = ProjectPlatformResolver.Invoke(client, FolderAccountIdReader.Invoke(Input), InstanceHolder1256.Invoke(Input));
+                ProjectPlatform platform = ProjectPlatformResolver.Invoke(client, FolderAccountIdReader.Invoke(Input), GetForgeFolderAttributesInputProjectIdReader.Invoke(Input));
                 // The platform is compared as a raw integer with a flag value, so this branch can
                 // run together with the BIM360 branch below.
                 if ((int)platform == FeatureFlags.GetValue(79664))
@@ -204,7 +204,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // Uses only the first folder id; an empty path would make First() throw before
                     // any attributes are read.
-                    if (FlagChecker.Call(client.GetSetting(InstanceHolder1256.Invoke(Input), folderIds.First()), StringTable2.GetString(73761)))
+                    if (FlagChecker.Call(client.GetSetting(GetForgeFolderAttributesInputProjectIdReader.Invoke(Input), folderIds.First()), StringTable2.GetString(73761)))
                     {
                         SingletonHolder0313.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsSecondary).ToList());
                     }
@@ -219,7 +219,7 @@ namespace Talnelia._360Sync.Platform
                 // applied to the attributes.
                 foreach (string folderId in folderIds)
                 {
-                    FieldQueryResult result = client.OpenReader(InstanceHolder1256.Invoke(Input), folderId);
+                    FieldQueryResult result = client.OpenReader(GetForgeFolderAttributesInputProjectIdReader.Invoke(Input), folderId);
                     Sentinel123.Invoke(names, SharedHolder096.Invoke(result).Select(DelegateCache.Instance.ReadText).ToList());
                 }
                 ConfigSection.Invoke(attributes, names);

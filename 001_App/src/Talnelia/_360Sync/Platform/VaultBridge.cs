@@ -119,7 +119,7 @@ namespace Talnelia._360Sync.Platform
             bool flag = ReleasedOnlyReader.Invoke(data);
             firstValues[FeatureFlags.GetValue(20980)] = BoolBox.Create(ref flag);
             firstValues[FeatureFlags.GetValue(20984)] = IntegrationBuilder.Escape(
-                TextJoiner.Create(StringTable2.Get(48177), InstanceHolder1259.Invoke(data)));
+                TextJoiner.Create(StringTable2.Get(48177), VaultAdditionalDataSelectedLifecycleStatesReader.Invoke(data)));
             string firstPart = TextJoiner.Create(StringTable2.Get(56519), firstValues);
 
             string[] secondValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20988));

@@ -159,7 +159,7 @@ namespace Talnelia._360Sync.WindowsSync
                     string oldFourthDate = FormatNullableDateValue(ContractDateProxy4.Invoke(existingContract));
                     if (!StringEquality.Call(newFourthDate ?? "", oldFourthDate ?? "", (StringComparison)FeatureFlags.GetInt(3484)))
                     {
-                        InstanceHolder1216.Invoke(report, newFourthDate);
+                        SyncReportContractDateSetter.Invoke(report, newFourthDate);
                         changed = FeatureFlags.GetInt(3488) != 0;
                         string[] fourthDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3492));
                         fourthDateMessage[FeatureFlags.GetInt(3496)] = StringTable2.Get(14712);

@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.WindowsSync {
 
             var artistRef = new SegmentItemRef();
             RecordIdSetter.Invoke(artistRef, InstanceHolder0220.Call(ref artistFieldId));
-            SegmentItemIdSetter.Invoke(artistRef, InstanceHolder1294.Invoke(album));
+            SegmentItemIdSetter.Invoke(artistRef, AlbumInfoIdReader.Invoke(album));
             SharedHolder76.Invoke(itemRefs, artistRef);
 
             SingletonHolder1210.Invoke(group, itemRefs);

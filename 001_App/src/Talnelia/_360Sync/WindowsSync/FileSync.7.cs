@@ -192,7 +192,7 @@ namespace Talnelia._360Sync.WindowsSync
       SharedHolder76.Invoke(items, firstItem);
       SegmentItemRef secondItem = new SegmentItemRef();
       RecordIdSetter.Invoke(secondItem, InstanceHolder0220.Call(ref secondId));
-      SegmentItemIdSetter.Invoke(secondItem, InstanceHolder1294.Invoke(album));
+      SegmentItemIdSetter.Invoke(secondItem, AlbumInfoIdReader.Invoke(album));
       SharedHolder76.Invoke(items, secondItem);
       SingletonHolder1210.Invoke(group, items);
 
