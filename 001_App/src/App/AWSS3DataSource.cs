@@ -31,7 +31,7 @@ namespace App
 			// on when its flag is nonzero.
 			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(SlotHolder120.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
 			AwsRegionSetter.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
-			StaticHolder021.Invoke(newSettings, InstanceHolder192.Invoke(credentials));
+			StaticHolder021.Invoke(newSettings, AWSS3bCredentialsDtoIsWasabiReader.Invoke(credentials));
 			settings = newSettings;
 		}
 

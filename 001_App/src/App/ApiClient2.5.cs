@@ -22,7 +22,7 @@ namespace App
                 pathParts[FeatureFlags.Get(63560)] = fileName;
                 string downloadPath = PathPartsCombiner.Combine(pathParts);
                 InfoLogger.Write(logger, SingletonHolder0849.Format(StringTable2.Get(231573), fileName));
-                FetchAndSave(InstanceHolder1418.GetUrl(attachment), downloadPath);
+                FetchAndSave(Attachment2UrlReader.GetUrl(attachment), downloadPath);
                 // The download is written beside the target file under the attachment's own name,
                 // so it only needs relocating when that name differs from the requested path.
                 if (!StringEquality.AreEqual(downloadPath, path, (StringComparison)FeatureFlags.Get(63564)))

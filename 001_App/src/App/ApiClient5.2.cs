@@ -169,7 +169,7 @@ namespace App
                 // tag text never contains a null element from this slot.
                 parts[revisionIndex] = revisionText;
                 parts[App.FeatureFlags.Get(65264)] = App.StringTable2.Get(9379);
-                parts[App.FeatureFlags.Get(65268)] = App.InstanceHolder1377.Invoke(submittal);
+                parts[App.FeatureFlags.Get(65268)] = App.SubmittalNumberReader.Invoke(submittal);
                 App.SingletonHolder1162.Invoke(
                     projectFile,
                     App.SharedHolder137.Call(parts)
@@ -216,7 +216,7 @@ namespace App
                     skipTitleUpdate,
                     separator
                     ));
-                App.PanelDock.Invoke(projectFile, App.InstanceHolder1377.Invoke(submittal));
+                App.PanelDock.Invoke(projectFile, App.SubmittalNumberReader.Invoke(submittal));
                 // The description repeats the revision rule used for the tag array; if one
                 // condition changes, the other should change with it, or the tags and description
                 // will disagree about the revision.
@@ -270,9 +270,9 @@ namespace App
                                   && !App.SuffixMatcher.Call(
                                       displayName,
                                       App.StringTable2.Get(244431))
-                    ? App.InstanceHolder1377.Invoke(submittal)
+                    ? App.SubmittalNumberReader.Invoke(submittal)
                     : App.SingletonHolder0238.Call(
-                        App.InstanceHolder1377.Invoke(submittal),
+                        App.SubmittalNumberReader.Invoke(submittal),
                         App.StringTable2.Get(12706),
                         displayName);
                 App.DisplayTextSetter.Invoke(submittal, title);
@@ -318,7 +318,7 @@ namespace App
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment)));
             App.SingletonHolder1162.Invoke(
                 projectFile,
-                App.InstanceHolder1418.Invoke(attachment));
+                App.Attachment2UrlReader.Invoke(attachment));
             App.InstanceHolder0813.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65304) != 0

@@ -58,7 +58,7 @@ namespace App
                     {
                         var folderContext = new FolderContext();
                         folderContext.Filter = filter;
-                        string groupName = SingletonHolder0238.Call(SelfHolder135.Invoke(folderContext.Filter.Context.ReferenceRecord), StringTable.Get(12706), InstanceHolder1377.Invoke(folderContext.Filter.Context.ReferenceRecord));
+                        string groupName = SingletonHolder0238.Call(SelfHolder135.Invoke(folderContext.Filter.Context.ReferenceRecord), StringTable.Get(12706), SubmittalNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord));
                         folderContext.Title = SingletonHolder0238.Call(rootTitle, StringTable.Get(33653), groupName);
                         FolderItem[] children = related.Select(folderContext.CreateChild).ToArray();
 
@@ -106,7 +106,7 @@ namespace App
                         InstanceHolder0329.Invoke(files, BuildRecord(row.State.MaxSize, row.Record, row.State.Prefix, ConstantTable.Get(65348) != 0, row.State.Folder, ConstantTable.Get(65352) != 0));
                     }
 
-                    row.Label = InstanceHolder1377.Invoke(row.Record);
+                    row.Label = SubmittalNumberReader.Invoke(row.Record);
                     string recordName = SelfHolder135.Invoke(row.Record);
                     string revisionSuffix;
                     // The revision suffix is left off when the revision is empty or equals the
@@ -169,7 +169,7 @@ namespace App
                     displaySuffix = "";
                 }
 
-                string label = InstanceHolder1377.Invoke(referenceRecord);
+                string label = SubmittalNumberReader.Invoke(referenceRecord);
                 string trimmedLabel;
                 if (label == null)
                 {

@@ -198,7 +198,7 @@ namespace App
         }
         public IApiCredentials WithApiKey(String apiKey)
         {
-            InstanceHolder1412.Apply(this, apiKey);
+            GlueConnectionBuilderApiKeySetter.Apply(this, apiKey);
             return this;
         }
         public IApiCredentials WithApiSecret(String apiSecret)

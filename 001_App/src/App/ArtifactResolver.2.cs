@@ -41,7 +41,7 @@ namespace App
                         ArtifactResolver.ItemLookupClosure lookup = new ArtifactResolver.ItemLookupClosure();
                         // Lookup key is the URL-encoded submittal name plus a fixed suffix, so it
                         // compares against local file names in the same encoded form.
-                        lookup.Key = SingletonHolder0849.Invoke(HttpHelpers.UrlEncode(InstanceHolder1377.Invoke(submittal), FeatureFlags.Get(18756) != 0), StringTable2.Get(18714));
+                        lookup.Key = SingletonHolder0849.Invoke(HttpHelpers.UrlEncode(SubmittalNumberReader.Invoke(submittal), FeatureFlags.Get(18756) != 0), StringTable2.Get(18714));
                         // Only the first local file that matches is renamed; later matches for the
                         // same submittal keep their names.
                         Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo localFile = System.Linq.Enumerable.FirstOrDefault(localFiles, lookup.Matches);

@@ -52,7 +52,7 @@ namespace App {
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = InputMapper4.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(log, InstanceHolder1377.Invoke(submittal));
+                InstanceHolder314.Invoke(log, SubmittalNumberReader.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
                 // A missing submittal or type falls back to the default value instead of a null
@@ -178,7 +178,7 @@ namespace App {
                 InstanceHolder03411.Invoke(updated, projectId);
                 date = InputMapper4.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(updated, InstanceHolder1377.Invoke(submittal));
+                InstanceHolder314.Invoke(updated, SubmittalNumberReader.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
                 SubmittalLogTypeSetter.Invoke(updated, typeName ?? DefaultPath.Value);

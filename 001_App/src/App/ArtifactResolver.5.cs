@@ -249,7 +249,7 @@ namespace App
             {
                 // Falls back from the label to the second name source and then to an empty string,
                 // so callers never receive null.
-                return SubmittalLabelReader.Get(submittal) ?? InstanceHolder1377.Get(submittal) ?? String.Empty;
+                return SubmittalLabelReader.Get(submittal) ?? SubmittalNumberReader.Get(submittal) ?? String.Empty;
             }
 
             internal Int64 ResolveSize(Submittal submittal)
@@ -273,12 +273,12 @@ namespace App
 
             internal Boolean IsDirectory(Submittal submittal)
             {
-                return InstanceHolder06311.Invoke(InstanceHolder1377.Get(submittal));
+                return InstanceHolder06311.Invoke(SubmittalNumberReader.Get(submittal));
             }
 
             internal Boolean IsNotDirectory(Submittal submittal)
             {
-                return (InstanceHolder06311.Invoke(InstanceHolder1377.Get(submittal)) ? 1 : 0) == FeatureFlags.Get(78940);
+                return (InstanceHolder06311.Invoke(SubmittalNumberReader.Get(submittal)) ? 1 : 0) == FeatureFlags.Get(78940);
             }
 
             internal IEnumerable<Attachment2> ListItems(Approver2 approver)

@@ -33,7 +33,7 @@ namespace App
                 Attachment2 attachment = new Attachment2();
                 SingletonHolder0068.Invoke(attachment, ResourceLinkReader.Invoke(link));
                 Attachment2FilenameSetter.Invoke(attachment, SelfHolder138.Invoke(link));
-                InstanceHolder13611.Invoke(attachment, SelfHolder138.Invoke(link));
+                Attachment2NameSetter.Invoke(attachment, SelfHolder138.Invoke(link));
                 return attachment;
             }
 
@@ -78,7 +78,7 @@ namespace App
             /// </summary>
             internal DateTime ReadDate(AttributeOption option)
             {
-                DateTime? dateTime = InstanceHolder1362.Invoke(option);
+                DateTime? dateTime = AttributeOptionUpdatedAtReader.Invoke(option);
                 DateTime result;
                 if (SyncFlag98.Call(ref dateTime))
                 {
@@ -96,7 +96,7 @@ namespace App
             /// </summary>
             internal DateTime ReadDateValue(AttributeOption option)
             {
-                DateTime? dateTime = InstanceHolder1362.Invoke(option);
+                DateTime? dateTime = AttributeOptionUpdatedAtReader.Invoke(option);
                 DateTime result;
                 if (SyncFlag98.Call(ref dateTime))
                 {
@@ -127,7 +127,7 @@ namespace App
             /// </summary>
             internal DateTime ReadTimestamp(AttributeOption option)
             {
-                DateTime? dateTime = InstanceHolder1362.Invoke(option);
+                DateTime? dateTime = AttributeOptionUpdatedAtReader.Invoke(option);
                 DateTime result;
                 if (SyncFlag98.Call(ref dateTime))
                 {
@@ -158,7 +158,7 @@ namespace App
 
             internal FolderItem BuildFilter(Submittal submittal)
             {
-                return this.Owner.client.Invoices.BuildSubmittalReport(submittal, this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ServiceHolder056.Invoke(this.Owner.config), InstanceHolder292.Invoke(this.Owner.config), SharedHolder121.Invoke(this.Owner.config), StringTable2.Get(73501));
+                return this.Owner.client.Invoices.BuildSubmittalReport(submittal, this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ServiceHolder056.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), SharedHolder121.Invoke(this.Owner.config), StringTable2.Get(73501));
             }
 
             /// <summary>
@@ -201,7 +201,7 @@ namespace App
                 }
                 // The same call as BuildFilter, made for the first submittal of a group that has
                 // no section.
-                return this.Owner.client.Invoices.BuildSubmittalReport(InstanceHolder11311.Invoke(scope.Group).First<Submittal>(), this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ServiceHolder056.Invoke(this.Owner.config), InstanceHolder292.Invoke(this.Owner.config), SharedHolder121.Invoke(this.Owner.config), StringTable2.Get(73501));
+                return this.Owner.client.Invoices.BuildSubmittalReport(InstanceHolder11311.Invoke(scope.Group).First<Submittal>(), this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ServiceHolder056.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), SharedHolder121.Invoke(this.Owner.config), StringTable2.Get(73501));
             }
 
             internal ProjectFile FindFirst(Submittal submittal)
@@ -222,7 +222,7 @@ namespace App
             /// </summary>
             internal FolderItem BuildItem(Submittal submittal)
             {
-                return Scope.Owner.client.Invoices.BuildSubmittalReport(submittal, InstanceHolder008.Invoke(GroupSectionReader.Invoke(this.Group)), Scope.Owner.documents, OptionSet44.Invoke(Scope.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(Scope.Owner.config), ServiceHolder056.Invoke(Scope.Owner.config), InstanceHolder292.Invoke(Scope.Owner.config), SharedHolder121.Invoke(Scope.Owner.config), SingletonHolder0849.Call(StringTable2.Get(99145), this.Name));
+                return Scope.Owner.client.Invoices.BuildSubmittalReport(submittal, InstanceHolder008.Invoke(GroupSectionReader.Invoke(this.Group)), Scope.Owner.documents, OptionSet44.Invoke(Scope.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(Scope.Owner.config), ServiceHolder056.Invoke(Scope.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(Scope.Owner.config), SharedHolder121.Invoke(Scope.Owner.config), SingletonHolder0849.Call(StringTable2.Get(99145), this.Name));
             }
 
             public SubmittalTriple<long, List<Submittal>, SpecificationSection> Group;
@@ -312,7 +312,7 @@ namespace App
             /// </summary>
             internal bool MatchesCriteria(Submittal submittal)
             {
-                if (FlagChecker.Call(HttpHelpers.UrlEncode(InstanceHolder1377.Invoke(submittal), FeatureFlags.Get(78976) != 0), this.Category))
+                if (FlagChecker.Call(HttpHelpers.UrlEncode(SubmittalNumberReader.Invoke(submittal), FeatureFlags.Get(78976) != 0), this.Category))
                 {
                     if (FlagChecker.Call(SelfHolder135.Invoke(submittal), this.Status))
                     {

@@ -76,7 +76,7 @@ namespace App {
                 return (FeatureFlags.Get(18632) != 0);
             } else if (syncEnabled) {
                 if (!ServiceHolder056.Invoke(config)) {
-                    var s = InstanceHolder292.Invoke(config);
+                    var s = ProcoreConfigExportAsJsonReader.Invoke(config);
                 }
             }
             

@@ -106,7 +106,7 @@ namespace App
             // When the value cannot be parsed into an id, a fixed fallback id is stored instead.
             SingletonHolder0208.Invoke(record, LookupValue.Call(FieldReader03.Invoke(submittal), ref id) ? id : FeatureFlags.Get(14676));
             Probe104.Invoke(record, InputMapper4.Invoke(submittal));
-            SubmittalFileNameSetter.Invoke(record, InstanceHolder1377.Invoke(submittal));
+            SubmittalFileNameSetter.Invoke(record, SubmittalNumberReader.Invoke(submittal));
             SingletonHolder0148.Invoke(record, GetTranslatedText(SyncFlag34.Invoke(InstanceHolder513.Invoke(submittal))));
             // Section and type lookups guard against a null submittal and fall back to default
             // text.

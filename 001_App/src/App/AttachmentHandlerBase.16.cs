@@ -170,7 +170,7 @@ namespace App
 			MetadataNameSetter.Set(newItem, key);
 
 			string formatDateString = StringTable2.Get(42499);
-			string strDateTimeCreated = InstanceHolder1378.Get(issue);
+			string strDateTimeCreated = Issue5IdReader.Get(issue);
 			DateTime? dtLastModified = IssueDateReader.Get(issue);
 			DateTime dtCreated;
 			// With no stored date, the fallback date stands in for the range start.

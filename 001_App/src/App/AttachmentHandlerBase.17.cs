@@ -31,7 +31,7 @@ namespace App
             FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetItemOrDefault(folder, filePath, DefaultPath.Value);
             // The share list is fetched for the file's link id but its result is not used by the
             // rest of this method.
-            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), InstanceHolder1378.Access(change), ResourceLinkIdReader.Access(MetadataItemLinkReader.Access(fileInfo)));
+            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), Issue5IdReader.Access(change), ResourceLinkIdReader.Access(MetadataItemLinkReader.Access(fileInfo)));
             FileMetadata2 result = new FileMetadata2();
             FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
             ResourceLink link = MetadataItemLinkReader.Access(fileInfo);

@@ -216,7 +216,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		{
 			// Target must be assigned before this is used as a filter. Matching is by the
 			// extracted value, not by reference.
-			return StringComparer.Invoke2(InstanceHolder1378.Invoke(issue), InstanceHolder1378.Invoke(Target));
+			return StringComparer.Invoke2(Issue5IdReader.Invoke(issue), Issue5IdReader.Invoke(Target));
 		}
 	}
 
@@ -231,7 +231,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		internal bool IsSameItem(Issue5 issue)
 		{
 			// Source must be assigned first. Matching works the same way as in PendingUpdate.
-			return StringComparer.Invoke2(InstanceHolder1378.Invoke(issue), InstanceHolder1378.Invoke(Source));
+			return StringComparer.Invoke2(Issue5IdReader.Invoke(issue), Issue5IdReader.Invoke(Source));
 		}
 	}
 

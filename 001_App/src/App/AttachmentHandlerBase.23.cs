@@ -371,13 +371,13 @@ namespace App {
             }
 
             internal bool HasKey(Issue5 change) {
-                return FlagChecker.Call(InstanceHolder1378.Invoke(change), Key);
+                return FlagChecker.Call(Issue5IdReader.Invoke(change), Key);
             }
 
             internal bool MatchesKeyValue(Issue5 change) {
                 // The key must match before any value is looked at; with another key the answer is
                 // a FeatureFlags value.
-                if (FlagChecker.Call(InstanceHolder1378.Invoke(change), Key)) {
+                if (FlagChecker.Call(Issue5IdReader.Invoke(change), Key)) {
                     // The change's own OptionSet06 text is tried first, and the value held by
                     // Owner's IssueQueryBuilder is asked for only when that text does not contain
                     // Value.

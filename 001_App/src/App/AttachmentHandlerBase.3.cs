@@ -101,7 +101,7 @@ namespace App
                         if (!InstanceHolder0527.Invoke(SourceFileNameReader.Invoke(ref mapping)))
                         {
                             string format = StringTable2.Get(42499);
-                            string name = InstanceHolder1378.Call(change);
+                            string name = Issue5IdReader.Call(change);
                             DateTime? changeDate = ChangeDateReader.Call(change);
                             // The change date is used when it has a value; otherwise the creation
                             // date is used. Either way, date is always non-null going into the

@@ -80,7 +80,7 @@ namespace App
                     {
                         Marker53.Invoke(
                             Sentinel1122.Get(this),
-                            ServiceHolder077.Invoke(InstanceHolder1378.Invoke(state.ExpectedType)),
+                            ServiceHolder077.Invoke(Issue5IdReader.Invoke(state.ExpectedType)),
                             message);
                     }
                     // Cached items default to an empty value from SharedHolder1002 when the merged

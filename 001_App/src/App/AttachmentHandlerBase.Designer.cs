@@ -133,8 +133,8 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        InstanceHolder1378.Call(change),
-                        InstanceHolder1378.Call(this.ExpectedType));
+                        Issue5IdReader.Call(change),
+                        Issue5IdReader.Call(this.ExpectedType));
             }
         }
 
@@ -294,7 +294,7 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        InstanceHolder1378.Call(change),
+                        Issue5IdReader.Call(change),
                         this.FullName);
             }
         }

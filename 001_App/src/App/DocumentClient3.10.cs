@@ -318,7 +318,7 @@ namespace App
 
             internal DateTime? ParseDate(AttributeOption option)
             {
-                return InstanceHolder1362.Invoke(option);
+                return AttributeOptionUpdatedAtReader.Invoke(option);
             }
 
             internal IEnumerable<EntityRef> FlattenGroup(Relationship relationship)
@@ -352,7 +352,7 @@ namespace App
             {
                 if (ValueTextReader.Invoke(attachment) == null)
                 {
-                    return InstanceHolder202.Invoke(attachment);
+                    return Attachment3IsFileUploadedReader.Invoke(attachment);
                 }
                 return FeatureFlags.Get(88484) != 0;
             }
@@ -368,7 +368,7 @@ namespace App
             /// </summary>
             internal bool HasAnyValue(Attachment3 attachment)
             {
-                if (ValueTextReader.Invoke(attachment) != null || InstanceHolder202.Invoke(attachment))
+                if (ValueTextReader.Invoke(attachment) != null || Attachment3IsFileUploadedReader.Invoke(attachment))
                 {
                     return (int)ValueTypeKindReader.Invoke(attachment) == FeatureFlags.Get(88488);
                 }

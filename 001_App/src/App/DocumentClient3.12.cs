@@ -18,7 +18,7 @@ namespace App
 				// A new ForgeRfiClient is created for each call from the owning client, so these
 				// helpers keep no connection state of their own.
 				return new ForgeRfiClient(ClientAccessor.Call(this.Service))
-				.ListAllItems(ProjectIdAccessor.Invoke(this.ProjectId), InstanceHolder1378.Invoke(this.FolderId));
+				.ListAllItems(ProjectIdAccessor.Invoke(this.ProjectId), Issue5IdReader.Invoke(this.FolderId));
 			}
 
 			/// <summary>
@@ -33,14 +33,14 @@ namespace App
 
 			/// <summary>
 			/// Builds an attachment record for a stored file, tying it to the folder issue through
-			/// InstanceHolder1378 and OptionSet06, with its type taken from flag 88576.
+			/// Issue5IdReader and OptionSet06, with its type taken from flag 88576.
 			/// </summary>
 			internal CachedItem CreateAttachment(StorageItem storageItem)
 			{
 				CachedItem cachedItem = new CachedItem();
 				Sentinel120.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
 				SharedHolder29.Invoke(cachedItem, Marker106.Invoke(storageItem));
-				InstanceHolder682.Invoke(cachedItem, InstanceHolder1378.Invoke(this.FolderId));
+				InstanceHolder682.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88576));
 				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
@@ -53,7 +53,7 @@ namespace App
 			internal List<Attachment4> GetFolderItems()
 			{
 				return new ForgeRfiClient(ClientAccessor.Call(this.Service))
-				.GetAttachments(ProjectIdAccessor.Invoke(this.ProjectId), InstanceHolder1378.Invoke(this.FolderId), StaticInstanceHolder044.Invoke(this.ProjectId), SingletonHolder0457.Invoke(this.ProjectId));
+				.GetAttachments(ProjectIdAccessor.Invoke(this.ProjectId), Issue5IdReader.Invoke(this.FolderId), StaticInstanceHolder044.Invoke(this.ProjectId), SingletonHolder0457.Invoke(this.ProjectId));
 			}
 
 			internal StorageItem FindFolderItem(string name)
@@ -83,7 +83,7 @@ namespace App
 				CachedItem cachedItem = new CachedItem();
 				Sentinel120.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
 				SharedHolder29.Invoke(cachedItem, OptionSet97.Invoke(storageItem));
-				InstanceHolder682.Invoke(cachedItem, InstanceHolder1378.Invoke(this.FolderId));
+				InstanceHolder682.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88584));
 				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
@@ -115,9 +115,9 @@ namespace App
 		{
 			internal bool IsVisible(CachedItem item)
 			{
-				// A zero from InstanceHolder313 sends the item through IsVisibleItem; any other
+				// A zero from CachedItemTypeReader sends the item through IsVisibleItem; any other
 				// value skips that check and the result comes from flag 88592 alone.
-				if ((int)InstanceHolder313.Invoke(item) == 0)
+				if ((int)CachedItemTypeReader.Invoke(item) == 0)
 				{
 					// Compares the visibility check as 0 or 1 against flag 88588, so that flag
 					// decides whether a visible item passes or is dropped.
@@ -132,7 +132,7 @@ namespace App
 			{
 				// Unlike IsVisible, the value that triggers the IsVisibleItem check comes from
 				// flag 88596 rather than a fixed zero.
-				if ((int)InstanceHolder313.Invoke(item) == FeatureFlags.Get(88596))
+				if ((int)CachedItemTypeReader.Invoke(item) == FeatureFlags.Get(88596))
 				{
 					return (this.Service.IsVisibleItem
 					(item, this.IncludeHidden) ? 1 : 0) ==
@@ -197,10 +197,10 @@ namespace App
 		{
 			internal Issue5 GetVersions()
 			{
-				// Passes only the issue's id from InstanceHolder1378, while the create and update
+				// Passes only the issue's id from Issue5IdReader, while the create and update
 				// calls send the whole Issue5.
 				return new ForgeRfiClient(ClientAccessor.Call(this.Owner))
-				.ClearRfiStatus(ProjectIdAccessor.Invoke(this.Project), InstanceHolder1378.Invoke(this.Issue));
+				.ClearRfiStatus(ProjectIdAccessor.Invoke(this.Project), Issue5IdReader.Invoke(this.Issue));
 			}
 
 			public DocumentClient3 Owner;
@@ -215,7 +215,7 @@ namespace App
 			internal Issue5 GetReferences()
 			{
 				return new ForgeRfiClient(ClientAccessor.Call(this.Owner))
-				.ReopenRfi(ProjectIdAccessor.Invoke(this.Project), InstanceHolder1378.Invoke(this.Issue));
+				.ReopenRfi(ProjectIdAccessor.Invoke(this.Project), Issue5IdReader.Invoke(this.Issue));
 			}
 
 			public DocumentClient3 Owner;

@@ -30,7 +30,7 @@ namespace App
                 ListAdder.Invoke(list, issue);
                 CollectionAppender.Invoke(list, Enumerable.Concat<CachedItem>(visibleItems, accessibleItems));
                 ConflictPolicy folder = new ConflictPolicy();
-                FolderIdSetter.Invoke(folder, InstanceHolder1378.Invoke(issue));
+                FolderIdSetter.Invoke(folder, Issue5IdReader.Invoke(issue));
                 string text;
                 // The key check decides whether the folder name carries the key prefix; the else
                 // branch names the folder from the cleaned title alone.
@@ -64,7 +64,7 @@ namespace App
             AddFolderIfMissing(list3, visibleItems, StringTable2.Get(259709), (RFIFolderType)FeatureFlags.Get(68920));
             AddFolderIfMissing(list3, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
-            FolderIdSetter.Invoke(root, InstanceHolder1378.Invoke(issue));
+            FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
             InstanceHolder402.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
             SubfolderSetter.Invoke(root, list3);
             // current and root refer to the same folder, so contents set through current belong to

@@ -495,7 +495,7 @@ namespace App
                 {
                     var form = InstanceHolder243.Create();
                     FormPartAdder.Add(form, Sentinel064.Create(file.DisplayPath), StringTable2.Get(238634));
-                    int flag = BoolToInt.Convert(InstanceHolder13211.Get(file));
+                    int flag = BoolToInt.Convert(FolderInfoIsTrackedReader.Get(file));
                     FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
                     flag = BoolToInt.Convert(ValueHolder115.Get(file));
                     FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(239846));

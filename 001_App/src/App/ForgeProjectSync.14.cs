@@ -34,7 +34,7 @@ namespace App
                 // distinguished only by the string read here.
                 if (FlagChecker.AreEqual(MappingKindReader.Get(mapping), StringTable2.Get(337995)))
                 {
-                    return FlagChecker.AreEqual(InstanceHolder274.Get(mapping), IssueValueReader.Get(Operand));
+                    return FlagChecker.AreEqual(CustomAttributeMappingMappedItemIdReader.Get(mapping), IssueValueReader.Get(Operand));
                 }
                 // When the mapping kind does not match, the result comes from a feature flag
                 // rather than being false, so mappings of other kinds can still pass this check.
@@ -45,7 +45,7 @@ namespace App
             {
                 if (FlagChecker.AreEqual(MappingKindReader.Get(mapping), StringTable2.Get(338020)))
                 {
-                    return FlagChecker.AreEqual(InstanceHolder274.Get(mapping), IssueReader.Get(Operand));
+                    return FlagChecker.AreEqual(CustomAttributeMappingMappedItemIdReader.Get(mapping), IssueReader.Get(Operand));
                 }
                 // When the kind does not match, a feature flag decides the result, mirroring
                 // MatchesLower, so other kinds are not rejected outright.

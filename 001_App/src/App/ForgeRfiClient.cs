@@ -185,7 +185,7 @@ namespace App
     {
       var url =
         InstanceHolder1332.Format(StringTable2.Get(265588),
-          containerId, InstanceHolder1378.Get(request));
+          containerId, Issue5IdReader.Get(request));
       var webRequest = ApiClient4.CreateRequest(StringTable2.Get(227406),
         url, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69928) != 0);
       var title =

@@ -679,7 +679,7 @@ namespace App
         internal static long Invoke(AlbumInfo album) => album.Id;
     }
 
-    internal sealed class InstanceHolder1302
+    internal sealed class TypedNameTypeSetter
     {
         /// <summary>Sets the key's type.</summary>
         internal static void Invoke(TypedName key, string value) => key.Type = value;
@@ -691,7 +691,7 @@ namespace App
         internal static void Call(Dictionary<AttributeDefinition, string> values, AttributeDefinition definition, string value) => values[definition] = value;
     }
 
-    internal sealed class InstanceHolder13211
+    internal sealed class FolderInfoIsTrackedReader
     {
         /// <summary>Whether the folder is tracked.</summary>
         internal static bool Get(FolderInfo folder) => folder.is_tracked;
@@ -716,7 +716,7 @@ namespace App
         internal static void Call(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
     }
 
-    internal sealed class InstanceHolder13512
+    internal sealed class GetVersionSetsInputProjectIdReader
     {
         /// <summary>Project id of the input.</summary>
         internal static string Invoke(ForgeBridge.GetVersionSetsInput input) => input.ProjectId;
@@ -734,13 +734,13 @@ namespace App
         internal static HttpRequestMessage CreateRequest(HttpMethod method, string url) => new HttpRequestMessage(method, url);
     }
 
-    internal sealed class InstanceHolder13611
+    internal sealed class Attachment2NameSetter
     {
         /// <summary>Sets the attachment's name.</summary>
         internal static void Invoke(Attachment2 attachment, string value) => attachment.name = value;
     }
 
-    internal sealed class InstanceHolder1362
+    internal sealed class AttributeOptionUpdatedAtReader
     {
         /// <summary>Update time of the option.</summary>
         internal static DateTime? Invoke(AttributeOption option) => option.UpdatedAt;
@@ -753,14 +753,14 @@ namespace App
         internal static DateTime Call() => DateTime.Now;
     }
 
-    internal sealed class InstanceHolder1377
+    internal sealed class SubmittalNumberReader
     {
         /// <summary>Number of the submittal.</summary>
         internal static string Invoke(Submittal submittal) => submittal.Number;
         internal static string Get(Submittal submittal) => submittal.Number;
     }
 
-    internal sealed class InstanceHolder1378
+    internal sealed class Issue5IdReader
     {
         /// <summary>Id of the issue.</summary>
         internal static string Invoke(Issue5 issue) => issue.Id;
@@ -797,19 +797,19 @@ namespace App
         internal static Dictionary<string, int[]> Invoke() => new Dictionary<string, int[]>();
     }
 
-    internal sealed class InstanceHolder14112
+    internal sealed class DocUploadResponseWithCustomAttributesErrorMessageReader
     {
         /// <summary>Error message of the upload response.</summary>
         internal static string Get(Talnelia.Seldedex.Dto.Document.DocUploadResponseWithCustomAttributes response) => response.ErrorMessage;
     }
 
-    internal sealed class InstanceHolder1412
+    internal sealed class GlueConnectionBuilderApiKeySetter
     {
         /// <summary>Sets the builder's API key.</summary>
         internal static void Apply(GlueConnectionBuilder builder, string value) => builder.ApiKey = value;
     }
 
-    internal sealed class InstanceHolder1418
+    internal sealed class Attachment2UrlReader
     {
         /// <summary>Url of the attachment.</summary>
         internal static string Invoke(Attachment2 attachment) => attachment.url;
@@ -834,13 +834,13 @@ namespace App
         internal static int Invoke(HashSet<string> set) => set.Count;
     }
 
-    internal sealed class InstanceHolder1436
+    internal sealed class UserControlAutoSizeModeSetter
     {
         /// <summary>Sets the control's auto-size mode.</summary>
         internal static void Call(UserControl control, AutoSizeMode mode) => control.AutoSizeMode = mode;
     }
 
-    internal sealed class InstanceHolder15
+    internal sealed class TokenResponse4ExpiresInReader
     {
         /// <summary>Expiry seconds of the token.</summary>
         internal static int Apply(TokenResponse4 token) => token.ExpiresIn;
@@ -858,7 +858,7 @@ namespace App
         internal static List<CustomField> Call() => new List<CustomField>();
     }
 
-    internal sealed class InstanceHolder192
+    internal sealed class AWSS3bCredentialsDtoIsWasabiReader
     {
         /// <summary>Whether the credentials are for Wasabi.</summary>
         internal static bool Invoke(AWSS3bCredentialsDto credentials) => credentials.IsWasabi;
@@ -870,7 +870,7 @@ namespace App
         internal static CallSiteBinder Call(CSharpBinderFlags flags, string name, IEnumerable<Type> typeArguments, Type context, IEnumerable<CSharpArgumentInfo> argumentInfo) => Microsoft.CSharp.RuntimeBinder.Binder.InvokeMember(flags, name, typeArguments, context, argumentInfo);
     }
 
-    internal sealed class InstanceHolder202
+    internal sealed class Attachment3IsFileUploadedReader
     {
         /// <summary>Whether the attachment's file is uploaded.</summary>
         internal static bool Invoke(Attachment3 attachment) => attachment.isFileUploaded;
@@ -883,31 +883,31 @@ namespace App
         internal static MultipartFormDataContent Create() => new MultipartFormDataContent();
     }
 
-    internal sealed class InstanceHolder25
+    internal sealed class ProcoreConfigConnectionTypeReader
     {
         /// <summary>Connection type of the configuration.</summary>
         internal static FolderBrowserForm.ConnectionType Invoke(ProcoreConfig config) => config.ConnectionType;
     }
 
-    internal sealed class InstanceHolder254
+    internal sealed class Issue2OwnerSetter
     {
         /// <summary>Sets the issue's owner.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.Owner = value;
     }
 
-    internal sealed class InstanceHolder262
+    internal sealed class PaymentApplicationStatusReader
     {
         /// <summary>Status of the payment application.</summary>
         internal static string Invoke(PaymentApplication payment) => payment.Status;
     }
 
-    internal sealed class InstanceHolder274
+    internal sealed class CustomAttributeMappingMappedItemIdReader
     {
         /// <summary>Mapped item id of the mapping.</summary>
         internal static string Get(CustomAttributeMapping mapping) => mapping.MappedItemId;
     }
 
-    internal sealed class InstanceHolder292
+    internal sealed class ProcoreConfigExportAsJsonReader
     {
         /// <summary>Whether the configuration exports records as JSON files too.</summary>
         internal static bool Invoke(ProcoreConfig config) => config.ExportAsJson;
@@ -925,7 +925,7 @@ namespace App
         internal static short Invoke(IntPtr handle) => Marshal.ReadInt16(handle);
     }
 
-    internal sealed class InstanceHolder313
+    internal sealed class CachedItemTypeReader
     {
         /// <summary>Type of the item.</summary>
         internal static AttachmentType Invoke(CachedItem item) => item.Type;

@@ -122,7 +122,7 @@ namespace App
             SingletonHolder0355.Invoke(secondaryPictureBox, FeatureFlags.Get(44080));
             TabStopAccessor.Invoke(secondaryPictureBox, FeatureFlags.Get(44084) != 0);
             InstanceHolder662.Call(this, (AutoScaleMode)FeatureFlags.Get(44088));
-            InstanceHolder1436.Call(this, (AutoSizeMode)FeatureFlags.Get(44092));
+            UserControlAutoSizeModeSetter.Call(this, (AutoSizeMode)FeatureFlags.Get(44092));
             BackgroundImageLayoutAccessor.Invoke(this, (ImageLayout)FeatureFlags.Get(44096));
             InstanceHolder384.Invoke(ControlCollectionAccessor.Call(this), gradientPanel);
             MarginAccessor.Call(this, new Padding(FeatureFlags.Get(44100)));

@@ -352,7 +352,7 @@ namespace App
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
 			ProjectFileCreatedAtSetter.Invoke(document, SharedHolder1262.Invoke(attachment));
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));
-			SingletonHolder1162.Invoke(document, InstanceHolder1418.Invoke(attachment));
+			SingletonHolder1162.Invoke(document, Attachment2UrlReader.Invoke(attachment));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
 			SingletonHolder0599.Invoke(document, FeatureFlags.Get(64988) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64992) != 0);

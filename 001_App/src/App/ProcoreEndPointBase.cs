@@ -125,7 +125,7 @@ namespace App
                             TypedNameNameSetter.Invoke(nameKey, fieldKey);
                             // The key pairs the field name with the property's type name, so two
                             // fields with the same name but different types stay separate keys.
-                            InstanceHolder1302.Invoke(nameKey, ServiceHolder077.Invoke(PropertyTypeReader.Invoke(property)));
+                            TypedNameTypeSetter.Invoke(nameKey, ServiceHolder077.Invoke(PropertyTypeReader.Invoke(property)));
                             SharedHolder1272.Invoke(coreFields, nameKey, value);
                         }
                     }
@@ -196,7 +196,7 @@ namespace App
                         // When no definition matched, the key's name comes from the blank
                         // CustomField.
                         TypedNameNameSetter.Invoke(nameKey, field is not null ? CustomFieldLabelReader.Call(field) : DefaultPath.Property);
-                        InstanceHolder1302.Invoke(nameKey, fieldType ?? DefaultPath.Property);
+                        TypedNameTypeSetter.Invoke(nameKey, fieldType ?? DefaultPath.Property);
                         SharedHolder1272.Invoke(customFields, nameKey, fieldValue ?? DefaultPath.Property);
                     }
                 }

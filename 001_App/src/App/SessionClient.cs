@@ -74,7 +74,7 @@ namespace App
                 // their own flags.
                 PropertySetter.Apply(token, ResolveUrl(TokenReplyAccessTokenReader.Apply(response), sessionKey, FeatureFlags.Get(75740) != 0, FeatureFlags.Get(75744) != 0));
                 RefreshTokenSetter.Apply(token, ResolveUrl(ClaimExtractor.Apply(response), sessionKey, FeatureFlags.Get(75748) != 0, FeatureFlags.Get(75752) != 0));
-                token.ExpiresIn = InstanceHolder15.Apply(response);
+                token.ExpiresIn = TokenResponse4ExpiresInReader.Apply(response);
                 OrchidHaven.Apply(token, DateConverter.Apply(response));
                 return token;
             }

@@ -150,7 +150,7 @@ namespace App
             // Config2 must be assigned before the connection type is read from it and before the
             // wrapper is created from the same configuration.
             Config2 = newConf;
-            ConnectionTypeAssigner.Call(this, InstanceHolder25.Invoke(Config2));
+            ConnectionTypeAssigner.Call(this, ProcoreConfigConnectionTypeReader.Invoke(Config2));
             _ProcoreApiWrapper = ConnectorFactory.CreateConnector(Probe079.Invoke(newConf), apiClient, LoggerAccessor.Call(this), newConf);
             ProcoreSyncConnectionConnectionTypeSetter.Call(this, Probe079.Invoke(Config2));
             // The company is chosen before the project is set, because the project is looked up

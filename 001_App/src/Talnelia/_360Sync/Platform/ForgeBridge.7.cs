@@ -45,7 +45,7 @@ namespace Talnelia._360Sync.Platform
                 var versionSets = SingletonHolder0398.Call();
                 try
                 {
-                    versionSets = client.ListEntries(InstanceHolder13512.Invoke(Input));
+                    versionSets = client.ListEntries(GetVersionSetsInputProjectIdReader.Invoke(Input));
                 }
                 catch (Exception ex)
                 {

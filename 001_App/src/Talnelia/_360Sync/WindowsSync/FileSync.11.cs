@@ -75,7 +75,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // Null statuses are turned into empty strings on both sides, so a null matches
                     // an empty one. A mapped status that is null still reaches the report as an
                     // empty string.
-                    string newStatus = ResolveFileKind(InstanceHolder262.Invoke(payment)) ?? "";
+                    string newStatus = ResolveFileKind(PaymentApplicationStatusReader.Invoke(payment)) ?? "";
                     string oldStatus = ContractStatusReader.Invoke(existingContract) ?? "";
                     if (!ValueHolder034.Invoke(newStatus, oldStatus, (StringComparison)FeatureFlags.GetInt(3348)))
                     {
@@ -244,7 +244,7 @@ namespace Talnelia._360Sync.WindowsSync
                 PaymentApplication payment = InstanceHolder056.Invoke(filter.parentContext);
                 Subcontract fromPayment = new Subcontract();
                 SubcontractNumberSetter.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
-                SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(InstanceHolder262.Invoke(payment)));
+                SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(PaymentApplicationStatusReader.Invoke(payment)));
                 SubcontractTitleSetter.Invoke(fromPayment, PaymentTitleProxy.Invoke(payment));
                 SingletonHolder0968.Invoke(fromPayment, PaymentApplicationDescriptionReader.Invoke(payment));
                 SingletonHolder0069.Invoke(fromPayment, FeatureFlags.GetInt(3516) != 0);

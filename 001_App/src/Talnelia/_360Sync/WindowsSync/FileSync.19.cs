@@ -67,7 +67,7 @@ namespace Talnelia._360Sync.WindowsSync
                             FileEntry4 fileInfo = new FileEntry4();
                             SingletonHolder1307.SetPath(fileInfo, IssueQueryBuilder.GetBuilder(handler).BuildFileName(child, new bool?(FeatureFlags.GetValue(8016) != 0)));
                             string format = StringTable2.GetString(42499);
-                            string eTag = InstanceHolder1378.GetETag(child);
+                            string eTag = Issue5IdReader.GetETag(child);
                             DateTime? lastModified = IssueModifiedReader.GetModified(child);
                             // Uses the last-modified time when present and the created time
                             // otherwise, before lastModified is cleared for the coalesce call on
