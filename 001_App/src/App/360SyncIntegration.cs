@@ -162,7 +162,7 @@ namespace App
 			OperationHolder08.Invoke(
 				this, ProcoreConnectionSettingsClientIdReader.Read(settings));
 			ClientSecretSetter.Invoke(this, IntegrationBuilder.Build(Talnelia._360Sync.Platform.Program.BuildConnectionUrl(ClientSecretReader.Read(settings), FeatureFlags.Get(22800) != 0, FeatureFlags.Get(22804) != 0)));
-			ProcoreIntegration2CallbackUrlSetter.Invoke(this, InstanceHolder532.Read(settings));
+			ProcoreIntegration2CallbackUrlSetter.Invoke(this, ProcoreConnectionSettingsCallbackUrlReader.Read(settings));
 			// When this setting is off, the values come from the integration's support data; if
 			// none is returned, an array of default size is used, and its entries are cast as they
 			// stand.

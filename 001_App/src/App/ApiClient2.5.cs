@@ -184,7 +184,7 @@ namespace App
             // value equals the fixed wildcard text.
             if (ApproversReader.GetApprovers(submittal).Any(state.MatchesScheme) || FlagChecker.Matches(state.statusValue, StringTable2.Get(71799)))
             {
-                if (ValueHolder034.AreEqual(SyncFlag34.GetName(InstanceHolder513.GetStatus(submittal)), StringTable2.Get(6682), (StringComparison)FeatureFlags.Get(63616)))
+                if (ValueHolder034.AreEqual(SyncFlag34.GetName(SubmittalStatusReader.GetStatus(submittal)), StringTable2.Get(6682), (StringComparison)FeatureFlags.Get(63616)))
                 {
                     return FeatureFlags.Get(63620) != 0;
                 }

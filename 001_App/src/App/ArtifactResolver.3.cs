@@ -52,7 +52,7 @@ namespace App {
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = InputMapper4.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(log, SubmittalNumberReader.Invoke(submittal));
+                SubmittalLogNumberSetter.Invoke(log, SubmittalNumberReader.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
                 // A missing submittal or type falls back to the default value instead of a null
@@ -61,7 +61,7 @@ namespace App {
                 SingletonHolder1185.Invoke(log, SubmittalIdReader.Invoke(submittal));
                 // The owner is resolved to a user id through the service, not copied from the
                 // submittal.
-                ResponsibleContactSetter.Invoke(log, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+                ResponsibleContactSetter.Invoke(log, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(SubmittalStatusReader.Invoke(submittal))));
             }
             else
             {
@@ -81,7 +81,7 @@ namespace App {
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(log, SubmittalTitleSource.Invoke(record));
+                SubmittalLogNumberSetter.Invoke(log, SubmittalTitleSource.Invoke(record));
                 SubmittalLogTypeSetter.Invoke(log, Submittal2DescriptionReader.Invoke(record));
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
@@ -178,11 +178,11 @@ namespace App {
                 InstanceHolder03411.Invoke(updated, projectId);
                 date = InputMapper4.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(updated, SubmittalNumberReader.Invoke(submittal));
+                SubmittalLogNumberSetter.Invoke(updated, SubmittalNumberReader.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
                 SubmittalLogTypeSetter.Invoke(updated, typeName ?? DefaultPath.Value);
-                ResponsibleContactSetter.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(InstanceHolder513.Invoke(submittal))));
+                ResponsibleContactSetter.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(SubmittalStatusReader.Invoke(submittal))));
                 log = updated;
             }
             else
@@ -199,13 +199,13 @@ namespace App {
                 // Special-kind records keep the existing entry's owner instead of looking it up in
                 // the custom fields.
                 long userId = IsSpecialKind(record)
-                    ? SubmittalStatusIdReader.Invoke(InstanceHolder513.Invoke(existing))
+                    ? SubmittalStatusIdReader.Invoke(SubmittalStatusReader.Invoke(existing))
                     : client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments);
                 // Zero means no owner was found, so the existing owner is kept rather than
                 // clearing it.
                 if (userId == 0)
                 {
-                    userId = SubmittalStatusIdReader.Invoke(InstanceHolder513.Invoke(existing));
+                    userId = SubmittalStatusIdReader.Invoke(SubmittalStatusReader.Invoke(existing));
                 }
                 var updated = new SubmittalLog();
                 SubmittalLogTitleSetter.Invoke(updated, name);
@@ -224,7 +224,7 @@ namespace App {
                 InstanceHolder03411.Invoke(updated, projectId);
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
-                InstanceHolder314.Invoke(updated, SubmittalTitleSource.Invoke(record));
+                SubmittalLogNumberSetter.Invoke(updated, SubmittalTitleSource.Invoke(record));
                 SubmittalLogTypeSetter.Invoke(updated, Submittal2DescriptionReader.Invoke(record));
                 ResponsibleContactSetter.Invoke(updated, userId);
                 log = updated;

@@ -64,7 +64,7 @@ namespace App
 
                 var entry = new SubmittalLog();
                 FirstCustomTextSetter.Invoke(entry, SingletonHolder13310.Invoke(submittal));
-                InstanceHolder314.Invoke(entry, SubmittalTitleSource.Invoke(submittal));
+                SubmittalLogNumberSetter.Invoke(entry, SubmittalTitleSource.Invoke(submittal));
                 SubmittalLogTypeSetter.Invoke(entry, Submittal2DescriptionReader.Invoke(submittal));
                 var number = SubmittalRevisionReader.Invoke(submittal);
                 SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));

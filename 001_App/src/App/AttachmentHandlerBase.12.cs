@@ -46,7 +46,7 @@ namespace App
         /// </summary>
         private Issue5 CreateIssueRecord(Issue5 source, string statusOverride, DateTime referenceDate)
         {
-            var status = statusOverride ?? InstanceHolder89.Invoke(source);
+            var status = statusOverride ?? Issue5StatusReader.Invoke(source);
             var record = new Issue5();
             Issue5StatusSetter.Invoke(record, status);
             InstanceHolder0514.Invoke(record, OptionSet06.Invoke(source));

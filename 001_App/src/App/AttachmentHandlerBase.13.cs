@@ -107,7 +107,7 @@ namespace App
             SingletonHolder0208.Invoke(record, LookupValue.Call(FieldReader03.Invoke(submittal), ref id) ? id : FeatureFlags.Get(14676));
             Probe104.Invoke(record, InputMapper4.Invoke(submittal));
             SubmittalFileNameSetter.Invoke(record, SubmittalNumberReader.Invoke(submittal));
-            SingletonHolder0148.Invoke(record, GetTranslatedText(SyncFlag34.Invoke(InstanceHolder513.Invoke(submittal))));
+            SingletonHolder0148.Invoke(record, GetTranslatedText(SyncFlag34.Invoke(SubmittalStatusReader.Invoke(submittal))));
             // Section and type lookups guard against a null submittal and fall back to default
             // text.
             SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);

@@ -200,7 +200,7 @@ namespace App
                 {
                     if (InstanceHolder0527.Call(IssueFieldReader1.Invoke(item)))
                     {
-                        if (InstanceHolder0527.Call(InstanceHolder89.Invoke(item)))
+                        if (InstanceHolder0527.Call(Issue5StatusReader.Invoke(item)))
                         {
                             if (InstanceHolder0527.Call(IssueFieldReader2.Invoke(item)))
                             {

@@ -120,7 +120,7 @@ namespace App
                 SubmittalItem item = new SubmittalItem();
                 SingletonHolder0759.Access(item, SingletonHolder1006.Access(uploaded));
                 SubmittalItemDisplayNameSetter.Access(item, Attachment3IdReader.Access(uploaded));
-                InstanceHolder77.Access(item, AttachmentChangedAtReader.Access(uploaded));
+                SubmittalItemCreateTimeSetter.Access(item, AttachmentChangedAtReader.Access(uploaded));
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
                 SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
                 Sentinel009.Access(item, SubmittalTitleSource.Access(scope.Other));

@@ -117,7 +117,7 @@ namespace App
         // The new entry's name is normalised right after creation so later name matching sees the
         // same form as other entries.
         ConflictPolicy child = IssueQueryBuilder.Invoke(this.Rules).CreateFolderTree(change, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
-        InstanceHolder402.Call(child, this.Rules.NormalizeName(PolicyNameReader.Call(child)));
+        ConflictPolicyNameSetter.Call(child, this.Rules.NormalizeName(PolicyNameReader.Call(child)));
         return child;
       }
 

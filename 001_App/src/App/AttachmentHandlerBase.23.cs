@@ -291,10 +291,10 @@ namespace App {
 
             internal bool MatchesState(StateTransition2 transition) {
                 // IncludeClosed changes both the part of the transition that is read
-                // (InstanceHolder97 or StateTransition2StateToReader) and the StringTable2 entry it must
+                // (StateTransition2StateFromReader or StateTransition2StateToReader) and the StringTable2 entry it must
                 // match.
                 if (!IncludeClosed) {
-                    return FlagChecker.Call(StateNameReader.Invoke(InstanceHolder97.Invoke(transition)), StringTable2.Get(311269));
+                    return FlagChecker.Call(StateNameReader.Invoke(StateTransition2StateFromReader.Invoke(transition)), StringTable2.Get(311269));
                 }
                 return FlagChecker.Call(StateNameReader.Invoke(StateTransition2StateToReader.Invoke(transition)), StringTable2.Get(9834));
             }

@@ -163,7 +163,7 @@ namespace App
                 var root = new ConflictPolicy();
                 PolicyNameHolder.Access(root, key);
                 PolicyChildrenHolder.Access(root, entries);
-                InstanceHolder402.Access(root, StringTable2.Get(73492));
+                ConflictPolicyNameSetter.Access(root, StringTable2.Get(73492));
                 SingletonHolder0239.Access(root, SlotHolder070.Invoke());
                 return root;
             }

@@ -198,7 +198,7 @@ namespace App
             {
                 if (FlagChecker.Invoke(
                     NameReader.Call(
-                        InstanceHolder97.Call(transition)),
+                        StateTransition2StateFromReader.Call(transition)),
                     this.AttributeName))
                 {
                     if (this.AttributeValue != null)
@@ -221,7 +221,7 @@ namespace App
                 return
                     FlagChecker.Invoke(
                         NameReader.Call(
-                            InstanceHolder97.Call(transition)),
+                            StateTransition2StateFromReader.Call(transition)),
                         this.AttributeName);
             }
         }

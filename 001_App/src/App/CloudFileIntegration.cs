@@ -441,7 +441,7 @@ namespace App
             retVal.Metadata = EntryMetadataReader.Invoke(entry);
             // The remote size is multiplied by a configured factor before it is stored, so a size
             // of 3 and a factor of 2 give 6.
-            FileSizeSetter.Invoke(retVal, new long?(InstanceHolder552.Invoke(entry) * FeatureFlags.Get(12404)));
+            FileSizeSetter.Invoke(retVal, new long?(FolderEntrySizeReader.Invoke(entry) * FeatureFlags.Get(12404)));
             return retVal;
         }
 

@@ -245,7 +245,7 @@ namespace App
 
             internal string KeyOf(Attachment4 attachment)
             {
-                return InstanceHolder872.Invoke(attachment);
+                return Attachment4UrnReader.Invoke(attachment);
             }
 
             /// <summary>
@@ -255,7 +255,7 @@ namespace App
             /// </summary>
             internal bool HasNumericValue(Attachment4 attachment)
             {
-                if (InstanceHolder872.Invoke(attachment) != null)
+                if (Attachment4UrnReader.Invoke(attachment) != null)
                 {
                     return (int)Attachment4TypeReader.Invoke(attachment) == FeatureFlags.Get(88460);
                 }
@@ -264,7 +264,7 @@ namespace App
 
             internal string ValueOf(Attachment4 attachment)
             {
-                return InstanceHolder872.Invoke(attachment);
+                return Attachment4UrnReader.Invoke(attachment);
             }
 
             /// <summary>

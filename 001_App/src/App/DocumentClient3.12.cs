@@ -40,7 +40,7 @@ namespace App
 				CachedItem cachedItem = new CachedItem();
 				Sentinel120.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
 				SharedHolder29.Invoke(cachedItem, Marker106.Invoke(storageItem));
-				InstanceHolder682.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
+				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88576));
 				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
@@ -83,7 +83,7 @@ namespace App
 				CachedItem cachedItem = new CachedItem();
 				Sentinel120.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
 				SharedHolder29.Invoke(cachedItem, OptionSet97.Invoke(storageItem));
-				InstanceHolder682.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
+				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88584));
 				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));

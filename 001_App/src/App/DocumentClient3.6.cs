@@ -146,7 +146,7 @@ namespace App
                         .ToList());
             }
 
-            if (Sentinel75.Invoke(InstanceHolder89.Invoke(locals.FolderId), ((Talnelia.Bim360.Forge.HelperClasses.ForgeRFIStatuses)ConstantTable.Get(68888)).ToString()))
+            if (Sentinel75.Invoke(Issue5StatusReader.Invoke(locals.FolderId), ((Talnelia.Bim360.Forge.HelperClasses.ForgeRFIStatuses)ConstantTable.Get(68888)).ToString()))
             {
                 locals3.Where(DocumentClient3.DelegateCache.NumericValueFilter ??= DocumentClient3.DelegateCache.Instance.HasNumericValue)
                     .Select(DocumentClient3.DelegateCache.NumericValueSelector ??= DocumentClient3.DelegateCache.Instance.ValueOf)

@@ -52,7 +52,7 @@ namespace App
                     array2[FeatureFlags.Get(68908)] = (char)FeatureFlags.Get(68912);
                     text = CharTrimmer.Invoke(title2, array2);
                 }
-                InstanceHolder402.Invoke(folder, text);
+                ConflictPolicyNameSetter.Invoke(folder, text);
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
                 SingletonHolder0239.Invoke(folder, list);
                 FolderTypeSetter.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
@@ -65,7 +65,7 @@ namespace App
             AddFolderIfMissing(list3, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
             FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
-            InstanceHolder402.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            ConflictPolicyNameSetter.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
             SubfolderSetter.Invoke(root, list3);
             // current and root refer to the same folder, so contents set through current belong to
             // the root.
@@ -92,7 +92,7 @@ namespace App
             {
                 List<ConflictPolicy> target = folders;
                 ConflictPolicy folder = new ConflictPolicy();
-                InstanceHolder402.Invoke(folder, name);
+                ConflictPolicyNameSetter.Invoke(folder, name);
                 // The folder takes its id from the first item, so the check above must keep the
                 // list non-empty or First throws InvalidOperationException.
                 FolderIdSetter.Invoke(folder, CachedItemIdReader.Invoke(Enumerable.First<CachedItem>((IEnumerable<CachedItem>)items)));

@@ -38,11 +38,11 @@ namespace App {
     		
     		BasicHttpBindingTransferModeSetter.Apply(o, (TransferMode)FeatureFlags.Get(73724));
     		
-    		InstanceHolder602.Apply(o, new System.TimeSpan(FeatureFlags.Get(73728), FeatureFlags.Get(73732), FeatureFlags.Get(73736)));
+    		BindingCloseTimeoutSetter.Apply(o, new System.TimeSpan(FeatureFlags.Get(73728), FeatureFlags.Get(73732), FeatureFlags.Get(73736)));
     		
     		StaticHolder126.Apply(o, new System.TimeSpan(FeatureFlags.Get(73740), FeatureFlags.Get(73744), FeatureFlags.Get(73748)));
     		
-    		InstanceHolder642.Apply(o, new System.TimeSpan(FeatureFlags.Get(73752), FeatureFlags.Get(73756), FeatureFlags.Get(73760)));
+    		BindingReceiveTimeoutSetter.Apply(o, new System.TimeSpan(FeatureFlags.Get(73752), FeatureFlags.Get(73756), FeatureFlags.Get(73760)));
     		
     		TimeoutSetter.Apply(o, new System.TimeSpan(FeatureFlags.Get(73764), FeatureFlags.Get(73768), FeatureFlags.Get(73772)));
     		

@@ -29,7 +29,7 @@ namespace App
       // kept.
       var rfis = this.GetAllPages<Issue5>(url, filter, FeatureFlags.Get(69884) != 0);
       return rfis
-        .Where(rfi => SuffixMatcher.Matches(InstanceHolder89.Get(rfi), StringTable2.Get(9834)))
+        .Where(rfi => SuffixMatcher.Matches(Issue5StatusReader.Get(rfi), StringTable2.Get(9834)))
         .ToList();
     }
 
@@ -62,8 +62,8 @@ namespace App
             ));
         // A page that deserializes to null, or that has no results, adds nothing but still reaches
         // the cursor check below.
-        if (page != null && InstanceHolder723.GetResults(page) != null)
-          InstanceHolder0845.AddRange(items, InstanceHolder723.ReadResults(page));
+        if (page != null && RelationshipPageRelationshipsReader.GetResults(page) != null)
+          InstanceHolder0845.AddRange(items, RelationshipPageRelationshipsReader.ReadResults(page));
         // The loop ends when the response has no cursor or the next offset is empty. A null page
         // or a missing cursor therefore stops paging rather than requesting the same URL again.
         offset = page != null && CursorAccessor.Get(page) != null
@@ -126,7 +126,7 @@ namespace App
       var title =
         OptionSet06.Get(request);
       var question = QuestionReader.Get(request);
-      var assignedTo = InstanceHolder89.Get(request);
+      var assignedTo = Issue5StatusReader.Get(request);
       // reviewDate stays null unless the request is non-null and carries a review date value. A
       // null reviewDate is then dropped from the body by NullValueHandling.Ignore.
       string reviewDate = null;
@@ -191,7 +191,7 @@ namespace App
       var title =
         OptionSet06.Get(request);
       var question = QuestionReader.Get(request);
-      var assignedTo = InstanceHolder89.Get(request);
+      var assignedTo = Issue5StatusReader.Get(request);
       string reviewDate = null;
       if (request != null)
       {

@@ -39,13 +39,13 @@ namespace App
         public static void ApplyRequestOptions(this System.Net.HttpWebRequest request, ForgeSession session, bool useRegion)
         {
             // A request with no access token is rejected before any refresh is tried.
-            if (InstanceHolder0527.Call(AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(InstanceHolder422.Invoke(SessionCredentialsReader.Invoke(session))))))
+            if (InstanceHolder0527.Call(AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))))
             {
                 throw SingletonHolder0942.Call(global::StringTable.Get(250954));
             }
             // An expired token is refreshed through the session first. If the refresh reports
             // failure, this throws so that a stale token is never sent.
-            if (InstanceHolder422.Invoke(SessionCredentialsReader.Invoke(session)).HasExpired())
+            if (ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session)).HasExpired())
             {
                 InstanceHolder1267.Invoke(QueryBuilder2.Invoke(session), global::StringTable.Get(251019), new object[0]);
                 if (!Sentinel038.Invoke(SharedHolder93.Invoke(session)))
@@ -53,10 +53,10 @@ namespace App
                     throw SingletonHolder0942.Call(global::StringTable.Get(251084));
                 }
             }
-            string text = AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(InstanceHolder422.Invoke(SessionCredentialsReader.Invoke(session))));
+            string text = AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))));
             // The token is read again here, after any refresh, so the header carries the current
             // token.
-            FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(131542), InstanceHolder1199.Call(global::StringTable.Get(131569), AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(InstanceHolder422.Invoke(SessionCredentialsReader.Invoke(session))))));
+            FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(131542), InstanceHolder1199.Call(global::StringTable.Get(131569), AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))));
             // The region header is added only when the caller asks for it, the session kind
             // matches, and the session has a non-empty region.
             if ((int)ForgeCredentials2AuthTypeReader.Invoke(SessionCredentialsReader.Invoke(session)) == ConstantTable.Get(68536) & useRegion && !InstanceHolder0527.Call(SingletonHolder0544.Invoke(session)))

@@ -931,7 +931,7 @@ namespace App
         internal static AttachmentType Invoke(CachedItem item) => item.Type;
     }
 
-    internal sealed class InstanceHolder314
+    internal sealed class SubmittalLogNumberSetter
     {
         /// <summary>Sets the log's number.</summary>
         internal static void Invoke(SubmittalLog log, string value) => log.Number = value;
@@ -956,14 +956,14 @@ namespace App
         internal static FileInfo Invoke(string path) => new FileInfo(path);
     }
 
-    internal sealed class InstanceHolder40
+    internal sealed class TokenResponse2AccessTokenReader
     {
         /// <summary>Access token of the response.</summary>
         internal static SecureString Invoke(TokenResponse2 response) => response.AccessToken;
         internal static SecureString Get(TokenResponse2 response) => response.AccessToken;
     }
 
-    internal sealed class InstanceHolder402
+    internal sealed class ConflictPolicyNameSetter
     {
         /// <summary>Sets the folder's name.</summary>
         internal static void Invoke(ConflictPolicy folder, string value) => folder.Name = value;
@@ -971,7 +971,7 @@ namespace App
         internal static void Call(ConflictPolicy folder, string value) => folder.Name = value;
     }
 
-    internal sealed class InstanceHolder422
+    internal sealed class ForgeCredentials2TokenReader
     {
         /// <summary>Token of the credentials.</summary>
         internal static TokenResponse2 Invoke(ForgeCredentials2 credentials) => credentials.Token;
@@ -1003,14 +1003,14 @@ namespace App
         internal static Dictionary<string, int[]> Invoke(ForgeImportData data) => data.IssueTypeToSubTypeRangeMapping;
     }
 
-    internal sealed class InstanceHolder513
+    internal sealed class SubmittalStatusReader
     {
         /// <summary>Status of the submittal.</summary>
         internal static SubmittalStatus Invoke(Submittal submittal) => submittal.Status;
         internal static SubmittalStatus GetStatus(Submittal submittal) => submittal.Status;
     }
 
-    internal sealed class InstanceHolder532
+    internal sealed class ProcoreConnectionSettingsCallbackUrlReader
     {
         /// <summary>Callback url of the settings.</summary>
         internal static string Read(ProcoreConnectionSettings settings) => settings.CallbackUrl;
@@ -1022,7 +1022,7 @@ namespace App
         internal static long Invoke(IntPtr handle, int offset) => Marshal.ReadInt64(handle, offset);
     }
 
-    internal sealed class InstanceHolder552
+    internal sealed class FolderEntrySizeReader
     {
         /// <summary>Size of the entry.</summary>
         internal static long Invoke(FolderEntry entry) => entry.size;
@@ -1035,7 +1035,7 @@ namespace App
         internal static SHA256 Create() => SHA256.Create();
     }
 
-    internal sealed class InstanceHolder602
+    internal sealed class BindingCloseTimeoutSetter
     {
         /// <summary>Sets the binding's close timeout.</summary>
         internal static void Apply(System.ServiceModel.Channels.Binding binding, TimeSpan timeout) => binding.CloseTimeout = timeout;
@@ -1047,20 +1047,20 @@ namespace App
         internal static DateTime Invoke(ref DateTime value) => value.ToUniversalTime();
     }
 
-    internal sealed class InstanceHolder642
+    internal sealed class BindingReceiveTimeoutSetter
     {
         /// <summary>Sets the binding's receive timeout.</summary>
         internal static void Apply(System.ServiceModel.Channels.Binding binding, TimeSpan timeout) => binding.ReceiveTimeout = timeout;
     }
 
-    internal sealed class InstanceHolder652
+    internal sealed class ApiClient2CurrentCompanySetter
     {
         /// <summary>Sets the client's current company.</summary>
         internal static void Invoke(ApiClient2 client, AppGroup company) => client.CurrentCompany = company;
         internal static void Set(ApiClient2 client, AppGroup company) => client.CurrentCompany = company;
     }
 
-    internal sealed class InstanceHolder662
+    internal sealed class ContainerControlAutoScaleModeSetter
     {
         /// <summary>Sets the control's auto-scale mode.</summary>
         internal static void Call(ContainerControl control, AutoScaleMode mode) => control.AutoScaleMode = mode;
@@ -1072,7 +1072,7 @@ namespace App
         internal static List<ConflictPolicy> Run() => new List<ConflictPolicy>();
     }
 
-    internal sealed class InstanceHolder682
+    internal sealed class CachedItemRfiIdSetter
     {
         /// <summary>Sets the item's RFI id.</summary>
         internal static void Invoke(CachedItem item, string value) => item.RfiId = value;
@@ -1106,7 +1106,7 @@ namespace App
         internal static void Invoke(Dictionary<string, FieldOption2> row, string key, FieldOption2 value) => row[key] = value;
     }
 
-    internal sealed class InstanceHolder723
+    internal sealed class RelationshipPageRelationshipsReader
     {
         /// <summary>Results of the page.</summary>
         internal static List<Relationship> GetResults(RelationshipPage page) => page.Relationships;
@@ -1119,25 +1119,25 @@ namespace App
         internal static SubmittalSettings Invoke(Task<SubmittalSettings> task) => task.Result;
     }
 
-    internal sealed class InstanceHolder77
+    internal sealed class SubmittalItemCreateTimeSetter
     {
         /// <summary>Sets the item's creation time.</summary>
         internal static void Access(SubmittalItem item, DateTime value) => item.CreateTime = value;
     }
 
-    internal sealed class InstanceHolder802
+    internal sealed class RfiCreatedAtReader
     {
         /// <summary>Creation time of the RFI.</summary>
         internal static DateTime? Invoke(Rfi rfi) => rfi.CreatedAt;
     }
 
-    internal sealed class InstanceHolder81
+    internal sealed class ConnectorFileExtensionsConnectorReader
     {
         /// <summary>Connector of the request.</summary>
         internal static string Invoke(Talnelia._360Sync.WindowsSync.Extension.ConnectorFileExtensions request) => request.Connector;
     }
 
-    internal sealed class InstanceHolder823
+    internal sealed class RfiAnswerAttachmentsReader
     {
         /// <summary>Attachments of the answer.</summary>
         internal static List<Attachment2> Invoke(RfiAnswer answer) => answer.Attachments;
@@ -1150,7 +1150,7 @@ namespace App
         internal static bool Invoke(PropertyInfo left, PropertyInfo right) => left != right;
     }
 
-    internal sealed class InstanceHolder872
+    internal sealed class Attachment4UrnReader
     {
         /// <summary>Urn of the attachment.</summary>
         internal static string Invoke(Attachment4 attachment) => attachment.Urn;
@@ -1168,7 +1168,7 @@ namespace App
         internal static void Invoke(HashSet<long> ids, long id) => ids.Add(id);
     }
 
-    internal sealed class InstanceHolder89
+    internal sealed class Issue5StatusReader
     {
         /// <summary>Status of the issue.</summary>
         internal static string Invoke(Issue5 issue) => issue.Status;
@@ -1183,7 +1183,7 @@ namespace App
         internal static string Call(string text) => text.ToLower();
     }
 
-    internal sealed class InstanceHolder97
+    internal sealed class StateTransition2StateFromReader
     {
         /// <summary>Source state of the transition.</summary>
         internal static WorkflowState Invoke(StateTransition2 transition) => transition.StateFrom;

@@ -121,7 +121,7 @@ namespace App
             SizeModeAccessor.Invoke(secondaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44076));
             SingletonHolder0355.Invoke(secondaryPictureBox, FeatureFlags.Get(44080));
             TabStopAccessor.Invoke(secondaryPictureBox, FeatureFlags.Get(44084) != 0);
-            InstanceHolder662.Call(this, (AutoScaleMode)FeatureFlags.Get(44088));
+            ContainerControlAutoScaleModeSetter.Call(this, (AutoScaleMode)FeatureFlags.Get(44088));
             UserControlAutoSizeModeSetter.Call(this, (AutoSizeMode)FeatureFlags.Get(44092));
             BackgroundImageLayoutAccessor.Invoke(this, (ImageLayout)FeatureFlags.Get(44096));
             InstanceHolder384.Invoke(ControlCollectionAccessor.Call(this), gradientPanel);

@@ -313,7 +313,7 @@ namespace App
 			ProjectFileParentIdSetter.Invoke(document, companyId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
 			ProjectFileDescriptionSetter.Invoke(document, RfiNameReader.Invoke(rfi));
-			ProjectFileCreatedAtSetter.Invoke(document, InstanceHolder802.Invoke(rfi));
+			ProjectFileCreatedAtSetter.Invoke(document, RfiCreatedAtReader.Invoke(rfi));
 			ModifiedSetter.Invoke(document, RfiUpdatedAtReader.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
@@ -330,7 +330,7 @@ namespace App
 			SingletonHolder40.Invoke(version, RfiId.Invoke(rfi));
 			VersionDateSetter.Invoke(version, RfiUpdatedAtReader.Invoke(rfi));
 			SingletonHolder0905.Invoke(version, FeatureFlags.Get(64972));
-			SingletonHolder0787.Invoke(version, InstanceHolder802.Invoke(rfi));
+			SingletonHolder0787.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
 			versions[versionIndex] = version;
 			SingletonHolder00310.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(64976) != 0);
@@ -437,7 +437,7 @@ namespace App
 										});
 									var nestedAttachments = SingletonHolder0029.Invoke(sameItem)
 										?.SelectMany(question => (IEnumerable<RfiAnswer>)QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
-										?.SelectMany(answer => (IEnumerable<Attachment2>)InstanceHolder823.Invoke(answer) ?? InstanceHolder1148.Call())
+										?.SelectMany(answer => (IEnumerable<Attachment2>)RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 										?.Select(attachment =>
 										{
 											AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88188));
@@ -532,7 +532,7 @@ namespace App
 						});
 					var nestedAttachments = SingletonHolder0029.Invoke(relatedItem)
 						?.SelectMany(question => (IEnumerable<RfiAnswer>)QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
-						?.SelectMany(answer => (IEnumerable<Attachment2>)InstanceHolder823.Invoke(answer) ?? InstanceHolder1148.Call())
+						?.SelectMany(answer => (IEnumerable<Attachment2>)RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 						?.Select(attachment =>
 						{
 							AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88196));

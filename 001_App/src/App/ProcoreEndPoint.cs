@@ -17,7 +17,7 @@ namespace App
             // First throws InvalidOperationException when no company matches the configuration, so
             // Connect fails instead of continuing without one. If several match, the first one
             // GetCompanies returns is used.
-            InstanceHolder652.Set(apiClient, apiClient.GetCompanies().First(IsConfiguredCompany));
+            ApiClient2CurrentCompanySetter.Set(apiClient, apiClient.GetCompanies().First(IsConfiguredCompany));
         }
 
         public override FolderItem GetRfiItem(long itemId, long revisionId = 0L)

@@ -178,7 +178,7 @@ namespace App
 
             if (folderType == default)
             {
-                InstanceHolder652.Invoke(client, companies.First(company => Marker108.Invoke(company) == parentId));
+                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(company => Marker108.Invoke(company) == parentId));
                 return;
             }
 
@@ -186,7 +186,7 @@ namespace App
             // be numeric.
             if (companyId == null || parentName != null)
             {
-                InstanceHolder652.Invoke(client, companies.First(company => Marker108.Invoke(company) == IdParser.Call(parentName)));
+                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(company => Marker108.Invoke(company) == IdParser.Call(parentName)));
                 return;
             }
 
@@ -194,7 +194,7 @@ namespace App
             // does, the client is left on whatever company was set last.
             foreach (AppGroup company in companies)
             {
-                InstanceHolder652.Invoke(client, company);
+                ApiClient2CurrentCompanySetter.Invoke(client, company);
 
                 try
                 {
@@ -202,7 +202,7 @@ namespace App
 
                     // A nonzero id with no match in this company moves the client off it before
                     // the next company is tried.
-                    if (parentId != 0L) InstanceHolder652.Invoke(client, SyncItemRecordHolder.SyncItem);
+                    if (parentId != 0L) ApiClient2CurrentCompanySetter.Invoke(client, SyncItemRecordHolder.SyncItem);
                 }
                 catch (Exception e)
                 {

@@ -90,7 +90,7 @@ namespace Talnelia._360Sync.Platform
 
 		private List<string> GetConnectorFileTypes(ConnectorFileExtensions request)
 		{
-			return Connector.GetUnsupportedFileExtensions(InstanceHolder81.Invoke(request), logger);
+			return Connector.GetUnsupportedFileExtensions(ConnectorFileExtensionsConnectorReader.Invoke(request), logger);
 		}
 
 

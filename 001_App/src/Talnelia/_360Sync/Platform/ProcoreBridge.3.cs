@@ -28,7 +28,7 @@ namespace Talnelia._360Sync.Platform
                 }
                 // The matched company is applied to the session before any folder request, so the
                 // calls below run in that company's context.
-                InstanceHolder652.Invoke(session, companies.First(Predicate));
+                ApiClient2CurrentCompanySetter.Invoke(session, companies.First(Predicate));
 
                 // The path stays empty for a subfolder listing; only the root branch fills it.
                 List<string> path = EmptyListProvider.Value;
@@ -107,7 +107,7 @@ namespace Talnelia._360Sync.Platform
             internal object ExecuteCreateFolder(ApiClient2 session)
             {
                 List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(InstanceHolder0153.Invoke(Input)), FeatureFlags.Read(80136) != 0);
-                InstanceHolder652.Invoke(session, companies.First(PredicateCache ?? (PredicateCache = MatchesFolderType)));
+                ApiClient2CurrentCompanySetter.Invoke(session, companies.First(PredicateCache ?? (PredicateCache = MatchesFolderType)));
 
                 var created = session.Executor.FetchRecordInFolder(
                     IdParser.Call(IdValueProvider.Invoke(Input)),
@@ -144,7 +144,7 @@ namespace Talnelia._360Sync.Platform
             {
                 string name = string.Empty;
                 List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(InstanceHolder0153.Invoke(Input)), FeatureFlags.Read(80152) != 0);
-                InstanceHolder652.Invoke(session, companies.First(PredicateCache ?? (PredicateCache = MatchesFolderKind)));
+                ApiClient2CurrentCompanySetter.Invoke(session, companies.First(PredicateCache ?? (PredicateCache = MatchesFolderKind)));
 
                 string kind = NameProvider.Invoke(Input);
                 if (FlagChecker.Call(kind, StringTable2.Get(88220)))

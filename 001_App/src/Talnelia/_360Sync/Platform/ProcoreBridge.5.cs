@@ -87,7 +87,7 @@ namespace Talnelia._360Sync.Platform
 
                 // First throws InvalidOperationException when no company matches. The predicate is
                 // bound once per context instance and then reused.
-                InstanceHolder652.Invoke(client, companies.First(Predicate ?? (Predicate = IsStatusNamed)));
+                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(Predicate ?? (Predicate = IsStatusNamed)));
 
                 var submittalStatuses = new Dictionary<string, string>();
 
@@ -157,7 +157,7 @@ namespace Talnelia._360Sync.Platform
             {
                 var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(SingletonHolder1226.Invoke(Input)), FeatureFlags.Get(80292) != 0);
 
-                InstanceHolder652.Invoke(client, companies.First(Predicate ?? (Predicate = IsSelectedStatus)));
+                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(Predicate ?? (Predicate = IsSelectedStatus)));
 
                 var fields = client.Invoices.GetArchivedRecords(InputProjectReader.Invoke(Input));
 
@@ -220,7 +220,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // The client is switched to each company before listing, so ListEntries
                     // returns that company's projects.
-                    InstanceHolder652.Invoke(client, company);
+                    ApiClient2CurrentCompanySetter.Invoke(client, company);
 
                     foreach (var project in client.ListEntries().Where(DelegateCache.ResourceIsValidPredicate ?? (DelegateCache.ResourceIsValidPredicate = DelegateCache.Instance.IsResourceValid)))
                     {
@@ -250,7 +250,7 @@ namespace Talnelia._360Sync.Platform
 
                 foreach (var company in companies.Where(DelegateCache.EntityIsRootPredicate ?? (DelegateCache.EntityIsRootPredicate = DelegateCache.Instance.IsEntityIdPositive)))
                 {
-                    InstanceHolder652.Invoke(client, company);
+                    ApiClient2CurrentCompanySetter.Invoke(client, company);
 
                     foreach (var prj in client.ListEntries())
                     {
