@@ -12,11 +12,11 @@ namespace App
         {
             // Attachments without a name are skipped entirely, so nothing is downloaded and no
             // file is touched.
-            if (InstanceHolder99.GetName(attachment) != null)
+            if (Attachment2NameReader.GetName(attachment) != null)
             {
                 // The attachment name is made filesystem-safe before it is combined with the
                 // target's directory.
-                string fileName = HttpHelpers.NormalizePath(InstanceHolder99.GetName(attachment));
+                string fileName = HttpHelpers.NormalizePath(Attachment2NameReader.GetName(attachment));
                 string[] pathParts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(63552));
                 pathParts[FeatureFlags.Get(63556)] = PathPartsCombiner.GetDirectoryName(path);
                 pathParts[FeatureFlags.Get(63560)] = fileName;

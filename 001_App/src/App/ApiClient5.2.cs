@@ -304,7 +304,7 @@ namespace App
                 App.AttachmentIdGetter.Invoke(attachment));
             App.ProjectFileNameSetter.Invoke(
                 projectFile,
-                App.InstanceHolder99.Invoke(attachment));
+                App.Attachment2NameReader.Invoke(attachment));
             App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
             App.TypeCodeSetter.Invoke(
                 projectFile,

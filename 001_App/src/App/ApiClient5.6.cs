@@ -34,7 +34,7 @@ namespace App
 			{
 				// An attachment with a blank name is logged with its id and settled at once,
 				// before any extension is worked out from the name.
-				if (InstanceHolder0527.Execute(InstanceHolder99.Invoke(attachment)))
+				if (InstanceHolder0527.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
 					InstanceHolder0866.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
 					return ConstantTable.Get(88264) != 0;
@@ -42,7 +42,7 @@ namespace App
 				// The extension is built only from the name characters that IsSeparatorChar
 				// accepts. That filtered text, not the raw name, is what gets compared against the
 				// allowed list.
-				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(InstanceHolder99.Invoke(attachment), DelegateCache.CharPredicate ?? (DelegateCache.CharPredicate = DelegateCache.Instance.IsSeparatorChar)))));
+				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Attachment2NameReader.Invoke(attachment), DelegateCache.CharPredicate ?? (DelegateCache.CharPredicate = DelegateCache.Instance.IsSeparatorChar)))));
 				// The allowed-extension check runs only when UseAllowedExtensions is set.
 				// Otherwise every named attachment gets the same fixed result.
 				if (UseAllowedExtensions)
@@ -78,12 +78,12 @@ namespace App
 				// Mirrors ShouldSkipAttachment, but filters name characters through IsIllegalChar.
 				// The results for a blank name and for an extension match are set separately, so
 				// keep both methods in step when changing the list.
-				if (InstanceHolder0527.Execute(InstanceHolder99.Invoke(attachment)))
+				if (InstanceHolder0527.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
 					InstanceHolder0866.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
 					return ConstantTable.Get(88300) != 0;
 				}
-				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(InstanceHolder99.Invoke(attachment), DelegateCache.CharPredicateAlt ?? (DelegateCache.CharPredicateAlt = DelegateCache.Instance.IsIllegalChar)))));
+				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Attachment2NameReader.Invoke(attachment), DelegateCache.CharPredicateAlt ?? (DelegateCache.CharPredicateAlt = DelegateCache.Instance.IsIllegalChar)))));
 				if (UseAllowedExtensions)
 				{
 					string[] allowedExtensions = StringArrayFactory.CreateStringArray(ConstantTable.Get(88304));
@@ -198,7 +198,7 @@ namespace App
 
 			internal string GetAttachmentName(Attachment2 attachment)
 			{
-				return InstanceHolder99.Invoke(attachment);
+				return Attachment2NameReader.Invoke(attachment);
 			}
 
 			internal Attachment2 GetLatestCreated(IGrouping<string, Attachment2> group)
@@ -244,7 +244,7 @@ namespace App
 
 			internal string GetFileTitle(Attachment2 attachment)
 			{
-				return InstanceHolder99.Invoke(attachment);
+				return Attachment2NameReader.Invoke(attachment);
 			}
 
 			internal Attachment2 GetLatestModified(IGrouping<string, Attachment2> group)

@@ -160,7 +160,7 @@ namespace App
         public Type EndPointType => TypeResolver2.Call(OpaqueTypeHandleM.GetTypeHandle());
 
         /// <summary>Opens the storage client of these settings, for the bridge to keep.</summary>
-        public BlobStorageService SaveSettingsOnLocalMachine() => (BlobStorageService)StorageClientFactory.Create(CloudStorageProvider.pCloud, InstanceHolder983.Invoke(connectionSettings));
+        public BlobStorageService SaveSettingsOnLocalMachine() => (BlobStorageService)StorageClientFactory.Create(CloudStorageProvider.pCloud, AzureBlobConnectionSettingsConnectionStringReader.Invoke(connectionSettings));
 
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
         {
@@ -168,7 +168,7 @@ namespace App
             // the fallback connection instead of being thrown to the caller.
             try
             {
-                var json = InstanceHolder983.Invoke(connectionSettings);
+                var json = AzureBlobConnectionSettingsConnectionStringReader.Invoke(connectionSettings);
 
                 // Without the value there is nothing to open, so the fallback is returned before
                 // the storage client is created.
@@ -221,7 +221,7 @@ namespace App
             doNotAttemptReason = null;
 
             if (InstanceHolder0527.Call(
-                    InstanceHolder983.Invoke(connectionSettings)))
+                    AzureBlobConnectionSettingsConnectionStringReader.Invoke(connectionSettings)))
             {
                 // The reason starts as null and is joined with the message text, so the check on
                 // the last line sees whether any message was added.

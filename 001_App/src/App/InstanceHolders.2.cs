@@ -1190,13 +1190,13 @@ namespace App
         internal static WorkflowState Call(StateTransition2 transition) => transition.StateFrom;
     }
 
-    internal sealed class InstanceHolder983
+    internal sealed class AzureBlobConnectionSettingsConnectionStringReader
     {
         /// <summary>Connection string of the settings.</summary>
         internal static string Invoke(AzureBlobConnectionSettings settings) => settings.ConnectionString;
     }
 
-    internal sealed class InstanceHolder99
+    internal sealed class Attachment2NameReader
     {
         /// <summary>Name of the attachment.</summary>
         internal static string Invoke(Attachment2 attachment) => attachment.name;

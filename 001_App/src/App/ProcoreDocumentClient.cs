@@ -347,7 +347,7 @@ namespace App
 		{
 			var document = new ProjectFile();
 			SlotHolder090.Invoke(document, AttachmentId.Invoke(attachment));
-			ProjectFileNameSetter.Invoke(document, InstanceHolder99.Invoke(attachment));
+			ProjectFileNameSetter.Invoke(document, Attachment2NameReader.Invoke(attachment));
 			ProjectFileParentIdSetter.Invoke(document, projectId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
 			ProjectFileCreatedAtSetter.Invoke(document, SharedHolder1262.Invoke(attachment));
@@ -448,19 +448,19 @@ namespace App
 									// kept, so older uploads with the same name are dropped.
 									var latestAttachments = (linkedAttachments ?? Enumerable.Empty<Attachment2>())
 										.Concat(nestedAttachments ?? Enumerable.Empty<Attachment2>())
-										.GroupBy(attachment => InstanceHolder99.Invoke(attachment))
+										.GroupBy(attachment => Attachment2NameReader.Invoke(attachment))
 										.Select(group => group.OrderByDescending(attachment => AttachmentId.Invoke(attachment)).First())
 										.ToList();
 									OperationHolder66.Invoke(nodeDocuments, latestAttachments.Where(attachment =>
 									{
 										// Attachments with an empty name are logged and filtered
 										// by the flag value rather than turned into documents.
-										if (InstanceHolder0527.Call(InstanceHolder99.Invoke(attachment)))
+										if (InstanceHolder0527.Call(Attachment2NameReader.Invoke(attachment)))
 										{
 											InstanceHolder0866.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334273), AttachmentId.Invoke(attachment)));
 											return FeatureFlags.Get(88200) != 0;
 										}
-										var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(InstanceHolder99.Invoke(attachment)));
+										var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(Attachment2NameReader.Invoke(attachment)));
 										// With filterByExtension set, the first extension passes
 										// by the outer flag, the next two also do, and the last is
 										// kept or dropped by comparison with a flag; all others
@@ -540,16 +540,16 @@ namespace App
 						}) ?? ContentEnumerableHolder.Contents;
 					var latestAttachments = (linkedAttachments ?? Enumerable.Empty<Attachment2>())
 						.Concat(nestedAttachments ?? Enumerable.Empty<Attachment2>())
-						.GroupBy(attachment => InstanceHolder99.Invoke(attachment))
+						.GroupBy(attachment => Attachment2NameReader.Invoke(attachment))
 						.Select(group => group.OrderByDescending(attachment => AttachmentId.Invoke(attachment)).First())
 						.ToList();
 					// In this branch a null attachment name, not an empty one, is what triggers
 					// the log and the flag result.
 					OperationHolder66.Invoke(documents, latestAttachments.Where(attachment =>
 					{
-						if (InstanceHolder99.Invoke(attachment) != null)
+						if (Attachment2NameReader.Invoke(attachment) != null)
 						{
-							var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(InstanceHolder99.Invoke(attachment)));
+							var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(Attachment2NameReader.Invoke(attachment)));
 							if (filterByExtension && (FlagChecker.Call(extension, StringTable2.Get(57932)) ||
 													   FlagChecker.Call(extension, StringTable2.Get(67837)) ||
 													   FlagChecker.Call(extension, StringTable2.Get(67826)) ||

@@ -710,9 +710,9 @@ namespace App
 
             foreach (Attachment2 attachment in attachments)
             {
-                if (attachment == null || InstanceHolder99.Call(attachment) == null) continue;
+                if (attachment == null || Attachment2NameReader.Call(attachment) == null) continue;
 
-                string fileName = HttpHelpers.NormalizePath(InstanceHolder99.Invoke(attachment));
+                string fileName = HttpHelpers.NormalizePath(Attachment2NameReader.Invoke(attachment));
                 string extension = ValueHolder92.Call(fileName);
                 string normalized = extension == null ? DefaultPath.Value : LowerCaser.Call(extension);
 
