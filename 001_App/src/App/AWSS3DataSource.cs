@@ -55,7 +55,7 @@ namespace App
 			{
 				//make sure that the provider details are entered in settings
 				if (InstanceHolder0527.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)) ||
-					InstanceHolder0527.Call(SingletonHolder022.Invoke(settings)) ||
+					InstanceHolder0527.Call(AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings)) ||
 					InstanceHolder0527.Call(StaticHolder011.Invoke(settings))
 					)
 				{
@@ -73,7 +73,7 @@ namespace App
 					: StringTable2.Get(101394);
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101432)));
 
-				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings), SingletonHolder022.Invoke(settings), StaticHolder011.Invoke(settings), SingletonHolder0918.Invoke(settings));
+				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings), AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings), StaticHolder011.Invoke(settings), SingletonHolder0918.Invoke(settings));
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
 				// The storage client is passed in with the user name and one more settings value,
 				// and the last argument is an empty string.
@@ -98,7 +98,7 @@ namespace App
 			// These settings values are copied into other fields first, so the checks below read
 			// them after the copy.
 			AwsAccessKeySetter.Invoke(settings, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings));
-			Sentinel020.Invoke(settings, SingletonHolder022.Invoke(settings));
+			Sentinel020.Invoke(settings, AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings));
 			AwsRegionSetter.Invoke(settings, StaticHolder011.Invoke(settings));
 
 			if (InstanceHolder0527.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)))
@@ -106,7 +106,7 @@ namespace App
 				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101607));
 			}
 
-			if (InstanceHolder0527.Call(SingletonHolder022.Invoke(settings)))
+			if (InstanceHolder0527.Call(AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings)))
 			{
 				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101652));
 			}

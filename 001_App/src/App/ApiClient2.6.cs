@@ -76,7 +76,7 @@ namespace App
 
 		private UploadManifest.MultipartUpload UploadChunks(long projectId, long folderId, string path, string uploadName, string url)
 		{
-			SingletonHolder0186.Call(LongPathFileInfoFactory.Call(path));
+			FileInfoLengthReader.Call(LongPathFileInfoFactory.Call(path));
 			System.Collections.Generic.List<UploadManifest.FileChecksum> checksums = ChecksumListFactory.Call();
 			System.IO.FileStream stream = FileOpener.Open(path, (System.IO.FileMode)ConstantTable.Get(63652), (System.IO.FileAccess)ConstantTable.Get(63656));
 			try

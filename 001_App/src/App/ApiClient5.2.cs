@@ -206,7 +206,7 @@ namespace App
                     new System.DateTime?(App.SingletonHolder1002.Invoke(submittal))
                 );
                 versions[versionIndex] = version;
-                App.SingletonHolder00310.Invoke(projectFile, versions);
+                App.ProjectFileFileVersionsSetter.Invoke(projectFile, versions);
                 // ApplyFormatting changes the submittal in place and returns the same instance, so
                 // the submittal passed in is changed as well as attached as the source.
                 App.SourceSetter.Invoke(projectFile, ApplyFormatting(
@@ -348,7 +348,7 @@ namespace App
                 new System.DateTime?(App.SharedHolder1262.Invoke(attachment))
             );
             versions[versionIndex] = version;
-            App.SingletonHolder00310.Invoke(projectFile, versions);
+            App.ProjectFileFileVersionsSetter.Invoke(projectFile, versions);
             App.ValueHolder089.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65328) != 0

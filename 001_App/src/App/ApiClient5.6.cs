@@ -114,7 +114,7 @@ namespace App
 
 			internal string GetSourceFileName(MetadataEntry entry)
 			{
-				return ServiceHolder077.Invoke(SingletonHolder0178.Invoke(entry));
+				return ServiceHolder077.Invoke(MetadataEntryValueReader.Invoke(entry));
 			}
 
 			internal bool IsSupportedFile(CustomField2 field)

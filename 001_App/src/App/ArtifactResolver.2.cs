@@ -262,7 +262,7 @@ namespace App
             System.DateTime timestamp = Clock.Invoke();
             // The current time is clamped by a configured amount before it is stored on the item.
             FolderUpdatedAtSetter.Invoke(item, DaysAdder.Invoke(ref timestamp, FeatureFlags.GetNumber(18792)));
-            SingletonHolder0099.Invoke(item, FeatureFlags.Get(18800) != 0);
+            FolderItemIsTrackedSetter.Invoke(item, FeatureFlags.Get(18800) != 0);
             FolderItemNameWithPathSetter.Invoke(item, StringTable2.Get(73501));
             FolderItem[] children;
             if (!System.Linq.Enumerable.Any(items))

@@ -31,7 +31,7 @@ namespace App
             internal Attachment2 BuildSummary(ResourceLink2 link)
             {
                 Attachment2 attachment = new Attachment2();
-                SingletonHolder0068.Invoke(attachment, ResourceLinkReader.Invoke(link));
+                Attachment2UrlSetter.Invoke(attachment, ResourceLinkReader.Invoke(link));
                 Attachment2FilenameSetter.Invoke(attachment, SelfHolder138.Invoke(link));
                 Attachment2NameSetter.Invoke(attachment, SelfHolder138.Invoke(link));
                 return attachment;

@@ -135,7 +135,7 @@ namespace App
                 SingletonHolder13412.Invoke(entry, details);
                 entry.LastModified = timestamp;
                 // Size is always set here, wrapped as a non-null long.
-                FileSizeSetter.Invoke(entry, new System.Nullable<long>(SingletonHolder0303.Invoke(metadata)));
+                FileSizeSetter.Invoke(entry, new System.Nullable<long>(FileMetadata2FileSizeReader.Invoke(metadata)));
                 return entry;
             }
         }

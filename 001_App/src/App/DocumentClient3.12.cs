@@ -46,7 +46,7 @@ namespace App
 				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
 				// The value is always wrapped in a non-null DateTime?, so the record always
 				// carries a date.
-				DateSetter.Invoke(cachedItem, new DateTime?(SingletonHolder0205.Invoke(storageItem)));
+				DateSetter.Invoke(cachedItem, new DateTime?(StorageItemLastModifiedTimeReader.Invoke(storageItem)));
 				return cachedItem;
 			}
 
@@ -87,7 +87,7 @@ namespace App
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88584));
 				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
-				DateSetter.Invoke(cachedItem, new DateTime?(SingletonHolder0205.Invoke(storageItem)));
+				DateSetter.Invoke(cachedItem, new DateTime?(StorageItemLastModifiedTimeReader.Invoke(storageItem)));
 				return cachedItem;
 			}
 

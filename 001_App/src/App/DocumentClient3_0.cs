@@ -87,7 +87,7 @@ namespace App
 					string text = Owner.ExtractToken(ResourceLinkIdReader.Invoke(StaticInstanceHolder140.Invoke(match)), SearchPattern, out flag2);
 					if (flag2)
 					{
-						return Owner.ReadLongValue(InputName, SingletonHolder0303.Invoke(match), text, AllowOverwrite);
+						return Owner.ReadLongValue(InputName, FileMetadata2FileSizeReader.Invoke(match), text, AllowOverwrite);
 					}
 					return Owner.GetSetting2(InputName, text);
 				}

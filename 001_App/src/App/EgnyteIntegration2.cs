@@ -159,7 +159,7 @@ namespace App
             if (existing != null)
             {
                 InfoLogger.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65665), Folder2NameReader.Invoke(existing), StringTable.Get(63854)));
-                return SingletonHolder0067.Invoke(existing);
+                return Folder2PathReader.Invoke(existing);
             }
 
             // Permission is checked only on the create path. A listing the client returned as null
@@ -280,7 +280,7 @@ namespace App
             }
 
             // A null listing yields an empty array rather than null.
-            return folders?.Select(folder => SingletonHolder0067.Invoke(folder)).ToArray() ?? Array.Empty<string>();
+            return folders?.Select(folder => Folder2PathReader.Invoke(folder)).ToArray() ?? Array.Empty<string>();
         }
 
         public bool IsFolderItem(FileEntry4 entry)

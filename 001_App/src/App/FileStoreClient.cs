@@ -476,7 +476,7 @@ namespace App
                         FileInfo info = LongPathFileInfoFactory.GetInfo(LocalPathReader.Get(file));
                         if (SingletonHolder1186.Exists(info))
                         {
-                            if (SingletonHolder0186.Length(info) == 0L)
+                            if (FileInfoLengthReader.Length(info) == 0L)
                             {
                                 InfoLogger.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239226)));
                                 InfoLogger.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239353), file.DisplayPath, StringTable2.Get(239366)));

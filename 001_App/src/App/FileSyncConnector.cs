@@ -291,7 +291,7 @@ namespace App
             // Fetching the parent again stores a fresh entry in folderCache for parentPath, so the
             // next lookup sees the new subfolder.
             var newfolder = GetFolder(parentPath, ConstantTable.Get(12996) != 0);
-            return SingletonHolder0310.GetId(trimbleFolder);
+            return FolderItem5IdReader.GetId(trimbleFolder);
         }
 
         public bool IsContainer(DocumentFolder folder) { return ConstantTable.Get(13000) != 0; }

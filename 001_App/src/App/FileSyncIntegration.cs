@@ -233,7 +233,7 @@ namespace App
 		public string BuildDestinationPath(string sourcePath, string targetPath, FileSync.FileSyncInfo info,
 			FileEntry4 entry, bool silent = false)
 		{
-			return SingletonHolder0254.Invoke(ValueHolder47.Call(this).AddItemIfMissing(targetPath, sourcePath, OnItemAdded));
+			return FileEntryIdReader.Invoke(ValueHolder47.Call(this).AddItemIfMissing(targetPath, sourcePath, OnItemAdded));
 		}
 
 		/// <summary>
@@ -283,7 +283,7 @@ namespace App
 				DecodeName(OptionSet106.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
 			fileEntry.SourceFileId = SharedFileEntryIdReader.Invoke(item);
-			SharedHolder016.Invoke(fileEntry, SingletonHolder0254.Invoke(item));
+			SharedHolder016.Invoke(fileEntry, FileEntryIdReader.Invoke(item));
 			SingletonHolder13412.Invoke(fileEntry, item);
 			FileSizeSetter.Invoke(fileEntry,
 				SizeReader.Invoke(item));

@@ -111,7 +111,7 @@ namespace App
             // Parameters are appended in a fixed order; every value is encoded except the model
             // id, which goes in as it stands.
             string query = "";
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281676), ValueEncoder.Invoke(SingletonHolder0235.Invoke(this)));
+            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281676), ValueEncoder.Invoke(FileTransferRequestFileNameReader.Invoke(this)));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281699), ValueEncoder.Invoke(ApiKeyGetter.Invoke(this)));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281718), ValueEncoder.Invoke(StaticHolder101.Invoke(this)));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281743), ValueEncoder.Invoke(timestamp));

@@ -18,21 +18,21 @@ namespace App
             var lstProd = StaticHolder097.Call();
 
             var column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272108));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272108));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70960);
             FlagWriter.Invoke(column, ConstantTable.Get(70964) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(105681), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272117));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272117));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70968);
             FlagWriter.Invoke(column, ConstantTable.Get(70972) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270744), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(183989));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(183989));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70976);
             FlagWriter.Invoke(column, ConstantTable.Get(70980) != 0);
@@ -40,7 +40,7 @@ namespace App
             DictionaryAdder.Invoke(lstProd, StringTable.Get(183989), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(57559));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(57559));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70988);
             FlagWriter.Invoke(column, ConstantTable.Get(70992) != 0);
@@ -52,7 +52,7 @@ namespace App
             DictionaryAdder.Invoke(lstProd, StringTable.Get(57559), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(88422));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(88422));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71008);
             FlagWriter.Invoke(column, ConstantTable.Get(71012) != 0);
@@ -66,14 +66,14 @@ namespace App
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270763), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(73811));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(73811));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71028);
             FlagWriter.Invoke(column, ConstantTable.Get(71032) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(73811), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(57593));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(57593));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71036);
             FlagWriter.Invoke(column, ConstantTable.Get(71040) != 0);
@@ -81,7 +81,7 @@ namespace App
             DictionaryAdder.Invoke(lstProd, StringTable.Get(93815), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272138));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272138));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71048);
             FlagWriter.Invoke(column, ConstantTable.Get(71052) != 0);
@@ -90,14 +90,14 @@ namespace App
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270792), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272155));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272155));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71060);
             FlagWriter.Invoke(column, ConstantTable.Get(71064) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270815), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272196));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272196));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71068);
             FlagWriter.Invoke(column, ConstantTable.Get(71072) != 0);
@@ -110,7 +110,7 @@ namespace App
             if (platform == ProjectPlatform.BIM360)
             {
                 column = new FormColumn();
-                SingletonHolder0292.Invoke(column, StringTable.Get(270877));
+                FormColumnTitleSetter.Invoke(column, StringTable.Get(270877));
                 ColumnPositionSetter.Invoke(column, index);
                 index += ConstantTable.Get(71080);
                 // For the only platform that reaches this branch, the comparison gives a fixed
@@ -119,7 +119,7 @@ namespace App
                 DictionaryAdder.Invoke(lstProd, StringTable.Get(270877), column);
 
                 column = new FormColumn();
-                SingletonHolder0292.Invoke(column, StringTable.Get(93572));
+                FormColumnTitleSetter.Invoke(column, StringTable.Get(93572));
                 ColumnPositionSetter.Invoke(column, index);
                 index += ConstantTable.Get(71092);
                 FlagWriter.Invoke(column, ConstantTable.Get(71096) != 0);
@@ -129,7 +129,7 @@ namespace App
             }
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272217));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272217));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71104);
             FlagWriter.Invoke(column, ConstantTable.Get(71108) != 0);
@@ -138,28 +138,28 @@ namespace App
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270890), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272240));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272240));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71116);
             FlagWriter.Invoke(column, ConstantTable.Get(71120) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(93830), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272261));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272261));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71124);
             FlagWriter.Invoke(column, ConstantTable.Get(71128) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270911), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272282));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272282));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71132);
             FlagWriter.Invoke(column, ConstantTable.Get(71136) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(93849), column);
 
             column = new FormColumn();
-            SingletonHolder0292.Invoke(column, StringTable.Get(272303));
+            FormColumnTitleSetter.Invoke(column, StringTable.Get(272303));
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71140);
             FlagWriter.Invoke(column, ConstantTable.Get(71144) != 0);
@@ -194,7 +194,7 @@ namespace App
                     // Key is read after any rename above, so it matches the unique name.
                     var key = ItemKeyReader.Invoke(field);
                     column = new FormColumn();
-                    SingletonHolder0292.Invoke(column, ItemKeyReader.Invoke(field));
+                    FormColumnTitleSetter.Invoke(column, ItemKeyReader.Invoke(field));
                     ColumnPositionSetter.Invoke(column, fieldIndex);
                     fieldIndex += ConstantTable.Get(71160);
                     FlagWriter.Invoke(column, ConstantTable.Get(71164) != 0);
@@ -209,7 +209,7 @@ namespace App
                 {
                     var key = ItemKeyReader.Invoke(field);
                     column = new FormColumn();
-                    SingletonHolder0292.Invoke(column, ItemKeyReader.Invoke(field));
+                    FormColumnTitleSetter.Invoke(column, ItemKeyReader.Invoke(field));
                     ColumnPositionSetter.Invoke(column, fieldIndex);
                     fieldIndex += ConstantTable.Get(71168);
                     FlagWriter.Invoke(column, ConstantTable.Get(71172) != 0);

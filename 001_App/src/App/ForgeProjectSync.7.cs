@@ -39,9 +39,9 @@ namespace App {
                 ? ObjectHolder.Value
                 : ServiceHolder018.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(270626), SingletonHolder0964.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258631), InstanceHolder0527.Call(SingletonHolder0266.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258631), InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue))
                 ? ObjectHolder.Value
-                : SingletonHolder0266.Invoke(issue));
+                : Issue2RootCauseIdReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258610), InstanceHolder0527.Call(Issue2LbsLocationReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2LbsLocationReader.Invoke(issue));
@@ -121,8 +121,8 @@ namespace App {
                 SharedHolder025.Invoke(updates, StringTable2.Get(258589), TreeView2.Invoke(issue));
                 SharedHolder025.Invoke(updates, StringTable2.Get(262213), ServiceHolder018.Invoke(issue));
             }
-            if (!InstanceHolder0527.Call(SingletonHolder0266.Invoke(issue)))
-                   SharedHolder025.Invoke(updates, StringTable2.Get(258631), SingletonHolder0266.Invoke(issue));
+            if (!InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue)))
+                   SharedHolder025.Invoke(updates, StringTable2.Get(258631), Issue2RootCauseIdReader.Invoke(issue));
             if (!InstanceHolder0527.Call(Issue2LbsLocationReader.Invoke(issue)))
                    SharedHolder025.Invoke(updates, StringTable2.Get(258610), Issue2LbsLocationReader.Invoke(issue));
             return JsonHelper.ToStringOrEmpty(updates);

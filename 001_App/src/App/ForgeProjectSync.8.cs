@@ -89,7 +89,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj12 = obj;
 				string id11 = StringTable2.Get(270854);
 				FieldOption2 value11 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value11, GetStringOrEmpty(SingletonHolder0266.Invoke(item), RootCauseMapReader.Invoke(importData)));
+				FieldOption2ValueSetter.Invoke(value11, GetStringOrEmpty(Issue2RootCauseIdReader.Invoke(item), RootCauseMapReader.Invoke(importData)));
 				InstanceHolder72.Invoke(obj12, id11, value11);
 				// These two fields are added only when platform has the value zero. On other
 				// platforms the row has no such keys at all, not even empty ones.

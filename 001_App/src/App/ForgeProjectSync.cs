@@ -133,7 +133,7 @@ return null;
 }
 IssueTypeResponse page = new IssueTypeResponse();
 page.PopulateIssueTypes(response);
-InstanceHolder0713.Invoke(issueTypes, SingletonHolder03010.Invoke(page));
+InstanceHolder0713.Invoke(issueTypes, IssueTypeResponseIssueTypesReader.Invoke(page));
 }
 return issueTypes;
 }

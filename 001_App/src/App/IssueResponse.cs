@@ -55,10 +55,10 @@ namespace App
             return dictionaries.Select(dictionary =>
             {
                 CustomAttribute2 attribute = new CustomAttribute2();
-                SingletonHolder0256.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
+                CustomAttribute2IdSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
                 CustomAttribute2TitleSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
                 SelfHolder093.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(96867)));
-                SingletonHolder0136.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6815)));
+                CustomAttribute2ValueSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6815)));
                 return attribute;
             }).ToList();
         }

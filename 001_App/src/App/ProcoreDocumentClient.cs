@@ -271,7 +271,7 @@ namespace App
 
 				// Only entries whose value ends with the same marker string used to skip items in
 				// GetFiles are kept.
-				return entries.Where(entry => SuffixMatcher.Call(StringConverter.Invoke(SingletonHolder0178.Invoke(entry)), StringTable2.Get(9834))).ToList();
+				return entries.Where(entry => SuffixMatcher.Call(StringConverter.Invoke(MetadataEntryValueReader.Invoke(entry)), StringTable2.Get(9834))).ToList();
 			}
 			catch (Exception exception)
 			{
@@ -332,7 +332,7 @@ namespace App
 			SingletonHolder0905.Invoke(version, FeatureFlags.Get(64972));
 			SingletonHolder0787.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
 			versions[versionIndex] = version;
-			SingletonHolder00310.Invoke(target, versions);
+			ProjectFileFileVersionsSetter.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(64976) != 0);
 			SingletonHolder0526.Invoke(document, RfiNameReader.Invoke(rfi));
 			SourceSetter.Invoke(document, rfi);
@@ -365,7 +365,7 @@ namespace App
 			SingletonHolder0905.Invoke(version, FeatureFlags.Get(65004));
 			SingletonHolder0787.Invoke(version, SharedHolder1262.Invoke(attachment));
 			versions[versionIndex] = version;
-			SingletonHolder00310.Invoke(target, versions);
+			ProjectFileFileVersionsSetter.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(65008) != 0);
 			SingletonHolder0526.Invoke(document, token);
 			SourceSetter.Invoke(document, attachment);

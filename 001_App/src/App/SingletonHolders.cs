@@ -23,7 +23,7 @@ namespace App
     }
 
     /// <summary>Stores the version array of a project file.</summary>
-    internal sealed class SingletonHolder00310
+    internal sealed class ProjectFileFileVersionsSetter
     {
         internal static void Invoke(ProjectFile file, FileVersion2[] versions) => file.file_versions = versions;
     }
@@ -35,13 +35,13 @@ namespace App
     }
 
     /// <summary>Path of an Egnyte folder.</summary>
-    internal sealed class SingletonHolder0067
+    internal sealed class Folder2PathReader
     {
         internal static string Invoke(Folder2 folder) => folder.Path;
     }
 
     /// <summary>Sets the url of an attachment.</summary>
-    internal sealed class SingletonHolder0068
+    internal sealed class Attachment2UrlSetter
     {
         internal static void Invoke(Attachment2 attachment, string url) => attachment.url = url;
     }
@@ -53,7 +53,7 @@ namespace App
     }
 
     /// <summary>Sets the address line of a project migration record.</summary>
-    internal sealed class SingletonHolder0094
+    internal sealed class ProjectMigrationDataAddressLine1Setter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.ProcoreBridge.ProjectMigrationData data, string value) => data.AddressLine1 = value;
     }
@@ -65,13 +65,13 @@ namespace App
     }
 
     /// <summary>Sets the tracked flag of a folder item.</summary>
-    internal sealed class SingletonHolder0099
+    internal sealed class FolderItemIsTrackedSetter
     {
         internal static void Invoke(FolderItem item, bool value) => item.is_tracked = value;
     }
 
     /// <summary>Stored source name of a folder mapping.</summary>
-    internal sealed class SingletonHolder01210
+    internal sealed class SyncIndexFolderMappingOriginalSourceNameReader
     {
         internal static string Invoke(Talnelia._360Sync.WindowsSync.SyncIndexFolderMapping mapping) => mapping.OriginalSourceName;
     }
@@ -97,13 +97,13 @@ namespace App
     }
 
     /// <summary>Sets the value of a custom attribute.</summary>
-    internal sealed class SingletonHolder0136
+    internal sealed class CustomAttribute2ValueSetter
     {
         internal static void Apply(CustomAttribute2 attribute, string value) => attribute.Value = value;
     }
 
     /// <summary>Project id of an item-name request.</summary>
-    internal sealed class SingletonHolder0166
+    internal sealed class GetItemNameInputProjectIdReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.ForgeBridge.GetItemNameInput input) => input.ProjectId;
     }
@@ -115,7 +115,7 @@ namespace App
     }
 
     /// <summary>Value of a metadata entry.</summary>
-    internal sealed class SingletonHolder0178
+    internal sealed class MetadataEntryValueReader
     {
         internal static string Invoke(MetadataEntry entry) => entry.Value;
     }
@@ -127,7 +127,7 @@ namespace App
     }
 
     /// <summary>Size of a file in bytes.</summary>
-    internal sealed class SingletonHolder0186
+    internal sealed class FileInfoLengthReader
     {
         internal static long Call(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Length;
         internal static long Length(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Length;
@@ -147,7 +147,7 @@ namespace App
     }
 
     /// <summary>Last modified time of a storage item.</summary>
-    internal sealed class SingletonHolder0205
+    internal sealed class StorageItemLastModifiedTimeReader
     {
         internal static DateTime Invoke(StorageItem item) => item.LastModifiedTime;
     }
@@ -165,7 +165,7 @@ namespace App
     }
 
     /// <summary>Secret key of the S3 settings.</summary>
-    internal sealed class SingletonHolder022
+    internal sealed class AWSS3ConnectionSettingsSecretKeyReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.AWSS3ConnectionSettings settings) => settings.SecretKey;
     }
@@ -177,7 +177,7 @@ namespace App
     }
 
     /// <summary>File name of a transfer request.</summary>
-    internal sealed class SingletonHolder0235
+    internal sealed class FileTransferRequestFileNameReader
     {
         internal static string Invoke(FileTransferRequest request) => request.FileName;
     }
@@ -208,19 +208,19 @@ namespace App
     }
 
     /// <summary>Id of a file entry.</summary>
-    internal sealed class SingletonHolder0254
+    internal sealed class FileEntryIdReader
     {
         internal static string Invoke(FileEntry entry) => entry.Id;
     }
 
     /// <summary>Sets the id of a custom attribute.</summary>
-    internal sealed class SingletonHolder0256
+    internal sealed class CustomAttribute2IdSetter
     {
         internal static void Apply(CustomAttribute2 attribute, string value) => attribute.Id = value;
     }
 
     /// <summary>Root cause of an issue.</summary>
-    internal sealed class SingletonHolder0266
+    internal sealed class Issue2RootCauseIdReader
     {
         internal static string Invoke(Issue2 issue) => issue.RootCauseId;
     }
@@ -232,7 +232,7 @@ namespace App
     }
 
     /// <summary>Sets the title of a form column.</summary>
-    internal sealed class SingletonHolder0292
+    internal sealed class FormColumnTitleSetter
     {
         internal static void Invoke(FormColumn column, string value) => column.Title = value;
     }
@@ -245,13 +245,13 @@ namespace App
     }
 
     /// <summary>Issue types of a response page.</summary>
-    internal sealed class SingletonHolder03010
+    internal sealed class IssueTypeResponseIssueTypesReader
     {
         internal static List<IssueType2> Invoke(IssueTypeResponse page) => page.IssueTypes;
     }
 
     /// <summary>Size of a file version.</summary>
-    internal sealed class SingletonHolder0303
+    internal sealed class FileMetadata2FileSizeReader
     {
         internal static long Invoke(FileMetadata2 metadata) => metadata.FileSize;
     }
@@ -269,7 +269,7 @@ namespace App
     }
 
     /// <summary>Id of a folder.</summary>
-    internal sealed class SingletonHolder0310
+    internal sealed class FolderItem5IdReader
     {
         internal static string GetId(FolderItem5 folder) => folder.Id;
     }

@@ -161,14 +161,14 @@ namespace Talnelia._360Sync.Platform
 
             internal object Execute(DocumentClient3 client)
             {
-                ForgeProject account = client.GetFile(ItemAccountReader.Invoke(Input), SingletonHolder0166.Invoke(Input));
-                ForgeFolder2 folder = client.FindNode(SingletonHolder0166.Invoke(Input), GetItemNameInputItemIdReader.Invoke(Input));
+                ForgeProject account = client.GetFile(ItemAccountReader.Invoke(Input), GetItemNameInputProjectIdReader.Invoke(Input));
+                ForgeFolder2 folder = client.FindNode(GetItemNameInputProjectIdReader.Invoke(Input), GetItemNameInputItemIdReader.Invoke(Input));
                 string name = client.GetSourceName(account, folder);
                 // An item name gets a suffix built from the tagged item only when the input
                 // carries this value; otherwise the plain source name is returned.
                 if (ItemNameInputItemIdReader.Invoke(Input) != null)
                 {
-                    StorageItem item = client.FindTag(SingletonHolder0166.Invoke(Input), ItemNameInputItemIdReader.Invoke(Input));
+                    StorageItem item = client.FindTag(GetItemNameInputProjectIdReader.Invoke(Input), ItemNameInputItemIdReader.Invoke(Input));
                     return new NamedResult<bool, string>(
                         FeatureFlags.GetValue(79644) != 0,
                         SingletonHolder0238.Call(name, StringTable2.GetString(33653), Marker106.Invoke(item)));

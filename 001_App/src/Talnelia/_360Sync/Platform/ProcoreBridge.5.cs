@@ -260,7 +260,7 @@ namespace Talnelia._360Sync.Platform
                         var project = new ProjectMigrationData();
 
                         ProjectMigrationDataJobNumberSetter.Invoke(project, SingletonHolder812.Invoke(prj) ?? string.Empty);
-                        SingletonHolder0094.Invoke(project, SingletonHolder12312.Invoke(prj) ?? string.Empty);
+                        ProjectMigrationDataAddressLine1Setter.Invoke(project, SingletonHolder12312.Invoke(prj) ?? string.Empty);
                         MigrationDataWriter.Invoke(project, SelfHolder131.Invoke(prj) ?? string.Empty);
                         SyncFlag09.Invoke(project, SingletonHolder12810.Invoke(prj) ?? string.Empty);
                         MigrationCitySetter.Invoke(project, Project2CityReader.Invoke(prj) ?? string.Empty);

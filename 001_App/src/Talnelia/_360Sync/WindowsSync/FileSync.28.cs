@@ -122,10 +122,10 @@ namespace Talnelia._360Sync.WindowsSync
                             else
                             {
                                 SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(308401), SourceFolder, destinationPath);
-                                if (!InstanceHolder0527.Call(SingletonHolder01210.Invoke(mapping))
-                                    && !PathComparer.Call(sourcePath, SingletonHolder01210.Invoke(mapping), FeatureFlags.Get(77240) != 0))
+                                if (!InstanceHolder0527.Call(SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping))
+                                    && !PathComparer.Call(sourcePath, SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping), FeatureFlags.Get(77240) != 0))
                                 {
-                                    string mappedTarget = TextReplacer.Invoke(Context.Pattern, SingletonHolder01210.Invoke(mapping), StringTable2.Get(10358));
+                                    string mappedTarget = TextReplacer.Invoke(Context.Pattern, SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping), StringTable2.Get(10358));
                                     // If the target derived from the mapping's stored source
                                     // already equals the current target, no search is done and
                                     // only the update flag is set.
@@ -142,7 +142,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         }
                                         else
                                         {
-                                            DebugLog.Invoke(FileSync.logger, StringTable2.Get(308622), SingletonHolder01210.Invoke(mapping), sourcePath);
+                                            DebugLog.Invoke(FileSync.logger, StringTable2.Get(308622), SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping), sourcePath);
                                             // This searches under the mapped destination for the
                                             // current target. If nothing is found, destinationPath
                                             // is left as the mapping's path.
