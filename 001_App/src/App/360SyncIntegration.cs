@@ -289,7 +289,7 @@ namespace App
 			// otherwise the user sign-in path is tried.
 			if ((InstanceHolder0527.Invoke(AppIdReader.Read(settings)) ? FeatureFlags.Get(22848) : (InstanceHolder0527.Invoke(SingletonHolder090.Read(settings)) ? 1 : 0) == FeatureFlags.Get(22844) ? 1 : 0) != 0)
 			{
-				string fsUri = SingletonHolder04610.Read(settings);
+				string fsUri = SharePointConnectionSettingsServerUrlReader.Read(settings);
 				string aadInstance = AuthorityReader.Read(settings);
 				string appId = AppIdReader.Read(settings);
 				string appSecret = SingletonHolder090.Read(settings);
@@ -303,7 +303,7 @@ namespace App
 				// leaves the shared connection in place.
 				if (InstanceHolder622.Invoke(fsUri, aadInstance, appId, appSecret, userName, portal, FeatureFlags.Get(22856) != 0)) {
 					global::Talnelia.Microsoft.SharePoint.Connection consolidated = Sentinel77.Invoke(
-						SingletonHolder04610.Read(settings), AuthorityReader.Read(settings),
+						SharePointConnectionSettingsServerUrlReader.Read(settings), AuthorityReader.Read(settings),
 						AppIdReader.Read(settings),
 						SingletonHolder090.Read(settings),
 						ValueHolder31.Read(settings),
@@ -313,20 +313,20 @@ namespace App
 					// are wrapped, keeping the two paths consistent.
 					ConnectionWebLookupQuerySetter.Read(consolidated, SelfHolder077.Read(settings));
 					toReturn = IntegrationConnectionFactory.Invoke(
-						consolidated, SharePointIntegrationUserNameReader.Invoke(this), SingletonHolder04610.Read(settings), "");
+						consolidated, SharePointIntegrationUserNameReader.Invoke(this), SharePointConnectionSettingsServerUrlReader.Read(settings), "");
 				}
 			}
-			else if (CredentialValidator.Invoke(SingletonHolder04610.Read(settings),
+			else if (CredentialValidator.Invoke(SharePointConnectionSettingsServerUrlReader.Read(settings),
 				AuthorityReader.Read(settings), ValueHolder31.Read(settings), FeatureFlags.Get(22864) != 0))
 			{
 				global::Talnelia.Microsoft.SharePoint.Connection connection = SessionToken3.Invoke(
-					SingletonHolder04610.Read(settings),
+					SharePointConnectionSettingsServerUrlReader.Read(settings),
 					AuthorityReader.Read(settings),
 					ValueHolder31.Read(settings),
 					FeatureFlags.Get(22868) != 0, Talnelia._360Sync.Platform.Program.AppLogger);
 				ConnectionWebLookupQuerySetter.Read(connection, SelfHolder077.Read(settings));
 				toReturn = IntegrationConnectionFactory.Invoke(
-					connection, SharePointIntegrationUserNameReader.Invoke(this), SingletonHolder04610.Read(settings), "");
+					connection, SharePointIntegrationUserNameReader.Invoke(this), SharePointConnectionSettingsServerUrlReader.Read(settings), "");
 			}
 			return toReturn;
 		}

@@ -178,7 +178,7 @@ namespace App
                     projectFile,
                     App.FeatureFlags.Get(65272) != 0
                 );
-                App.SingletonHolder0599.Invoke(
+                App.ProjectFileIsTrackedSetter.Invoke(
                     projectFile,
                     App.FeatureFlags.Get(65276) != 0
                 );
@@ -323,7 +323,7 @@ namespace App
                 projectFile,
                 App.FeatureFlags.Get(65304) != 0
             );
-            App.SingletonHolder0599.Invoke(
+            App.ProjectFileIsTrackedSetter.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65308) != 0
             );

@@ -276,7 +276,7 @@ namespace App
 
             ChildrenSetter.Invoke(item, children);
             FolderItemFilesSetter.Invoke(item, System.Linq.Enumerable.Any(projectFiles) ? ProjectFileArrayConverter.Invoke(projectFiles) : System.Array.Empty<ProjectFile>());
-            SingletonHolder0404.Invoke(item, FeatureFlags.Get(18804) != 0);
+            FolderItemReadOnlySetter.Invoke(item, FeatureFlags.Get(18804) != 0);
             DeletedFlagSetter.Invoke(item, FeatureFlags.Get(18808) != 0);
             SecondaryFlagSetter.Invoke(item, FeatureFlags.Get(18812) != 0);
             FolderItemHasChildrenSetter.Invoke(item, System.Linq.Enumerable.Any(items));

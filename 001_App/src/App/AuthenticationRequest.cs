@@ -12,7 +12,7 @@ namespace App
         public AuthenticationRequest()
         {
             AuthApiKeyBinder.Invoke(this, StringTable2.Get(281860));
-            SingletonHolder0448.Invoke(this, StringTable2.Get(281925));
+            AuthenticationRequestApiSecretSetter.Invoke(this, StringTable2.Get(281925));
         }
 
         public string LoginName { get; set; }
@@ -65,7 +65,7 @@ namespace App
         [Obsolete("To set API secret is not necessary.")]
         public BasicCredentials WithApiSecret(string apiSecret)
         {
-            SingletonHolder0448.Invoke(this, apiSecret);
+            AuthenticationRequestApiSecretSetter.Invoke(this, apiSecret);
             return this;
         }
 

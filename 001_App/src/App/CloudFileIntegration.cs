@@ -141,7 +141,7 @@ namespace App
         {
             if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
             {
-                SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
+                PathNormalizerBaseCharsToReplaceSetter.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
             }
         }
 

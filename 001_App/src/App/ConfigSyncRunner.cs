@@ -233,7 +233,7 @@ namespace App
 
         private static int GetCurrentProcessId()
         {
-            return SingletonHolder0424.Invoke(CurrentProcessProvider.Call());
+            return ProcessIdReader.Invoke(CurrentProcessProvider.Call());
         }
 
         /// <summary>

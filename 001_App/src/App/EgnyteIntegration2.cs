@@ -90,7 +90,7 @@ namespace App
             // folder's invalid name characters on.
             if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
             {
-                SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
+                PathNormalizerBaseCharsToReplaceSetter.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
             }
         }
 
@@ -187,7 +187,7 @@ namespace App
 
         public bool HasFolderPermission(FolderListing listing)
         {
-            string permission = SingletonHolder0512.Invoke(listing);
+            string permission = FolderListingPermissionReader.Invoke(listing);
 
             string normalized;
             // A null permission stays null. Enum.TryParse fails on null, so that case ends at the

@@ -96,7 +96,7 @@ namespace App
 			// nothing.
 			if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
 			{
-				SingletonHolder0487.Invoke(this, Sentinel52.Invoke(folder).InvalidNameCharacters);
+				PathNormalizerBaseCharsToReplaceSetter.Invoke(this, Sentinel52.Invoke(folder).InvalidNameCharacters);
 			}
 		}
 
@@ -191,7 +191,7 @@ namespace App
 		{
 			// The connection is stored before the null check, so a failed lookup leaves this
 			// instance without a connection.
-			SingletonHolder0609.Call(this, IntegrationExtensions.GetConnection<ServiceClient2>(connections, connectionName, null));
+			FileSyncIntegrationConnectionSetter.Call(this, IntegrationExtensions.GetConnection<ServiceClient2>(connections, connectionName, null));
 			if (ValueHolder47.Call(this) == null)
 			{
 				ErrorReporter.Invoke(LoggerAccessor.Call(this),

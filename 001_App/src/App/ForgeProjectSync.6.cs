@@ -10,7 +10,7 @@ namespace App
         {
             ForgeImportData data = new ForgeImportData();
             IssuesFromExcelSetter.Call(data, issueRows);
-            SingletonHolder05210.Call(data, GetAuthToken(projectKey, accessToken));
+            ForgeImportDataContainerIdSetter.Call(data, GetAuthToken(projectKey, accessToken));
             // This must run after the auth result is stored on data, because the project id is
             // read back from it. Every later remote call depends on that same step.
             ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
@@ -109,7 +109,7 @@ namespace App
         public ForgeImportData CreateManifest(string projectKey, string accessToken, Dictionary<string, string> filters, Talnelia.Bim360.Forge.ProjectPlatform platform)
         {
             ForgeImportData data = new ForgeImportData();
-            SingletonHolder05210.Call(data, GetAuthToken(projectKey, accessToken));
+            ForgeImportDataContainerIdSetter.Call(data, GetAuthToken(projectKey, accessToken));
             // The platform is stored on the manifest so later consumers can tell which source it
             // came from.
             ForgeImportDataProjectPlatformSetter.Call(data, platform);

@@ -37,7 +37,7 @@ object payload = default;
 // The found flag is not checked. If the key is missing, payload stays at its default and both
 // fields are read through GetValueOrDefault with the same fallback string.
 bool found = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(ReadResponse(request, DefaultPath.Value)), StringTable2.Get(128645), ref payload);
-SingletonHolder0386.Invoke(result, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(payload, StringTable2.Get(268375)), StringTable2.Get(111219)));
+IssueLocationLinkIssueContainerIdSetter.Invoke(result, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(payload, StringTable2.Get(268375)), StringTable2.Get(111219)));
 LocationContainerIdSetter.Invoke(result, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(payload, StringTable2.Get(268426)), StringTable2.Get(111219)));
 return result;
 }
@@ -153,7 +153,7 @@ return null;
 }
 RootCauseResponse details = new RootCauseResponse();
 details.Load(response);
-return SingletonHolder0422.Invoke(details).ToDictionary<RootCause, string, string>(DelegateCache.SourceNameSelector ??
+return RootCauseResponseRootCausesReader.Invoke(details).ToDictionary<RootCause, string, string>(DelegateCache.SourceNameSelector ??
 (DelegateCache.SourceNameSelector = DelegateCache.Instance.GetNodeName),
 DelegateCache.SourceTypeSelector ??
 (DelegateCache.SourceTypeSelector = DelegateCache.Instance.GetNodeText));

@@ -59,9 +59,9 @@ namespace App
             FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(131542), InstanceHolder1199.Call(global::StringTable.Get(131569), AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))));
             // The region header is added only when the caller asks for it, the session kind
             // matches, and the session has a non-empty region.
-            if ((int)ForgeCredentials2AuthTypeReader.Invoke(SessionCredentialsReader.Invoke(session)) == ConstantTable.Get(68536) & useRegion && !InstanceHolder0527.Call(SingletonHolder0544.Invoke(session)))
+            if ((int)ForgeCredentials2AuthTypeReader.Invoke(SessionCredentialsReader.Invoke(session)) == ConstantTable.Get(68536) & useRegion && !InstanceHolder0527.Call(ForgeSessionExecuteAsUserIdReader.Invoke(session)))
             {
-                FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(251157), SingletonHolder0544.Invoke(session));
+                FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(251157), ForgeSessionExecuteAsUserIdReader.Invoke(session));
             }
         }
     }

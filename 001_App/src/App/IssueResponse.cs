@@ -89,7 +89,7 @@ namespace App
             SingletonHolder1296.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(dictionary, StringTable.Get(262242)), StringTable.Get(98555)));
             Issue2OwnerSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258574)));
             Issue2RootCauseIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258631)));
-            SingletonHolder0592.Apply(issue, HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262275)));
+            Issue2PermittedStatusesSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262275)));
             Issue2LbsLocationSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258610)));
             IssueFieldSetter6.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258545)));
             Sentinel34.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(9195)));

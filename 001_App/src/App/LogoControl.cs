@@ -108,7 +108,7 @@ namespace App
             NameAccessor.Invoke(primaryPictureBox, StringTable2.Get(142997));
             ValueHolder012.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44028), FeatureFlags.Get(44032)));
             SizeModeAccessor.Invoke(primaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44036));
-            SingletonHolder0355.Invoke(primaryPictureBox, FeatureFlags.Get(44040));
+            PictureBoxTabIndexSetter.Invoke(primaryPictureBox, FeatureFlags.Get(44040));
             TabStopAccessor.Invoke(primaryPictureBox, FeatureFlags.Get(44044) != 0);
             ControlBackColorSetter.Invoke(secondaryPictureBox, BackColorSource.Call());
             SyncFlag85.Invoke(secondaryPictureBox, StaticHolder057.Call());
@@ -119,7 +119,7 @@ namespace App
             NameAccessor.Invoke(secondaryPictureBox, StringTable2.Get(143083));
             ValueHolder012.Invoke(secondaryPictureBox, new Size(FeatureFlags.Get(44068), FeatureFlags.Get(44072)));
             SizeModeAccessor.Invoke(secondaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44076));
-            SingletonHolder0355.Invoke(secondaryPictureBox, FeatureFlags.Get(44080));
+            PictureBoxTabIndexSetter.Invoke(secondaryPictureBox, FeatureFlags.Get(44080));
             TabStopAccessor.Invoke(secondaryPictureBox, FeatureFlags.Get(44084) != 0);
             ContainerControlAutoScaleModeSetter.Call(this, (AutoScaleMode)FeatureFlags.Get(44088));
             UserControlAutoSizeModeSetter.Call(this, (AutoSizeMode)FeatureFlags.Get(44092));

@@ -319,7 +319,7 @@ namespace App
 			// BuildFolder uses for folder paths, so documents and folders line up.
 			SingletonHolder1162.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64952) != 0);
-			SingletonHolder0599.Invoke(document, FeatureFlags.Get(64956) != 0);
+			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64956) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64960) != 0);
 			var target = document;
 			// The version array is sized and indexed by flag values; the index must be within the
@@ -334,7 +334,7 @@ namespace App
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(64976) != 0);
-			SingletonHolder0526.Invoke(document, RfiNameReader.Invoke(rfi));
+			ProjectFileRfiSubjectSetter.Invoke(document, RfiNameReader.Invoke(rfi));
 			SourceSetter.Invoke(document, rfi);
 			return document;
 		}
@@ -354,7 +354,7 @@ namespace App
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));
 			SingletonHolder1162.Invoke(document, Attachment2UrlReader.Invoke(attachment));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
-			SingletonHolder0599.Invoke(document, FeatureFlags.Get(64988) != 0);
+			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64988) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64992) != 0);
 			var target = document;
 			var versions = FileVersionArrayFactory.CreateArray(FeatureFlags.Get(64996));
@@ -367,7 +367,7 @@ namespace App
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(65008) != 0);
-			SingletonHolder0526.Invoke(document, token);
+			ProjectFileRfiSubjectSetter.Invoke(document, token);
 			SourceSetter.Invoke(document, attachment);
 			SingletonHolder1176.Invoke(document, AttachmentUrl.Invoke(attachment));
 			return document;

@@ -117,7 +117,7 @@ namespace App
             // A response that fails the status check is turned into an exception. The message
             // carries the file name, the response id and the status, so callers only ever get back
             // uploads that were accepted.
-            if (!InstanceHolder0527.Check(SingletonHolder0392.GetStatus(deserialized)))
+            if (!InstanceHolder0527.Check(DocumentUploadResponseUploadStatusReader.GetStatus(deserialized)))
             {
                 var messageParts = StringArrayFactory.CreateStringArray(ConstantTable.Get(60568));
                 messageParts[ConstantTable.Get(60572)] = StringTable.Get(217935);
@@ -125,7 +125,7 @@ namespace App
                 messageParts[ConstantTable.Get(60580)] = StringTable.Get(217992);
                 messageParts[ConstantTable.Get(60584)] = ResponseIdReader.GetId(deserialized);
                 messageParts[ConstantTable.Get(60588)] = StringTable.Get(218027);
-                messageParts[ConstantTable.Get(60592)] = SingletonHolder0392.GetStatus(deserialized);
+                messageParts[ConstantTable.Get(60592)] = DocumentUploadResponseUploadStatusReader.GetStatus(deserialized);
 
                 throw SingletonHolder0942.Create(SharedHolder137.Join(messageParts));
             }

@@ -306,19 +306,19 @@ namespace App
     }
 
     /// <summary>Sets the tab index of a picture box.</summary>
-    internal sealed class SingletonHolder0355
+    internal sealed class PictureBoxTabIndexSetter
     {
         internal static void Invoke(System.Windows.Forms.PictureBox box, int value) => box.TabIndex = value;
     }
 
     /// <summary>Sets the ball-in-court ids of an RFI filter.</summary>
-    internal sealed class SingletonHolder0373
+    internal sealed class RfiFilterBallInCourtIdsSetter
     {
         internal static void Invoke(RfiFilter filter, List<string> values) => filter.BallInCourtIds = values;
     }
 
     /// <summary>Sets the amount of a line item.</summary>
-    internal sealed class SingletonHolder0374
+    internal sealed class LineItemAmountSetter
     {
         internal static void Invoke(LineItem item, string value) => item.Amount = value;
     }
@@ -336,13 +336,13 @@ namespace App
     }
 
     /// <summary>Sets the issue container id of a location link.</summary>
-    internal sealed class SingletonHolder0386
+    internal sealed class IssueLocationLinkIssueContainerIdSetter
     {
         internal static void Invoke(IssueLocationLink link, string value) => link.IssueContainerId = value;
     }
 
     /// <summary>Upload status of a document upload response.</summary>
-    internal sealed class SingletonHolder0392
+    internal sealed class DocumentUploadResponseUploadStatusReader
     {
         internal static string GetStatus(Talnelia.Seldedex.Dto.Document.DocumentUploadResponse response) => response.upload_status;
     }
@@ -360,7 +360,7 @@ namespace App
     }
 
     /// <summary>Sets the read-only flag of a folder item.</summary>
-    internal sealed class SingletonHolder0404
+    internal sealed class FolderItemReadOnlySetter
     {
         internal static void Invoke(FolderItem item, bool value) => item.read_only = value;
     }
@@ -380,13 +380,13 @@ namespace App
     }
 
     /// <summary>Root causes of a response.</summary>
-    internal sealed class SingletonHolder0422
+    internal sealed class RootCauseResponseRootCausesReader
     {
         internal static List<RootCause> Invoke(RootCauseResponse response) => response.RootCauses;
     }
 
     /// <summary>Id of a process.</summary>
-    internal sealed class SingletonHolder0424
+    internal sealed class ProcessIdReader
     {
         internal static int Invoke(System.Diagnostics.Process process) => process.Id;
     }
@@ -405,7 +405,7 @@ namespace App
     }
 
     /// <summary>Sets the API secret of an authentication request.</summary>
-    internal sealed class SingletonHolder0448
+    internal sealed class AuthenticationRequestApiSecretSetter
     {
         internal static void Invoke(AuthenticationRequest request, string value) => request.ApiSecret = value;
     }
@@ -417,7 +417,7 @@ namespace App
     }
 
     /// <summary>Server url of the SharePoint settings.</summary>
-    internal sealed class SingletonHolder04610
+    internal sealed class SharePointConnectionSettingsServerUrlReader
     {
         internal static string Read(Talnelia._360Sync.Platform.SharePointConnectionSettings settings) => settings.ServerUrl;
     }
@@ -443,7 +443,7 @@ namespace App
     }
 
     /// <summary>Sets the characters an endpoint replaces in names.</summary>
-    internal sealed class SingletonHolder0487
+    internal sealed class PathNormalizerBaseCharsToReplaceSetter
     {
         internal static void Invoke(PathNormalizerBase normalizer, char[] characters) => normalizer.CharsToReplace = characters;
     }
@@ -476,13 +476,13 @@ namespace App
     }
 
     /// <summary>Permission of a folder listing.</summary>
-    internal sealed class SingletonHolder0512
+    internal sealed class FolderListingPermissionReader
     {
         internal static string Invoke(FolderListing listing) => listing.Permission;
     }
 
     /// <summary>Id of an issue.</summary>
-    internal sealed class SingletonHolder0514
+    internal sealed class Issue4IdReader
     {
         internal static int Invoke(Issue4 issue) => issue.Id;
     }
@@ -494,13 +494,13 @@ namespace App
     }
 
     /// <summary>Sets the container link of the import data.</summary>
-    internal sealed class SingletonHolder05210
+    internal sealed class ForgeImportDataContainerIdSetter
     {
         internal static void Call(ForgeImportData data, IssueLocationLink link) => data.ContainerId = link;
     }
 
     /// <summary>Sets the RFI subject of a project file.</summary>
-    internal sealed class SingletonHolder0526
+    internal sealed class ProjectFileRfiSubjectSetter
     {
         internal static void Invoke(ProjectFile file, string value) => file.rfi_subject = value;
     }
@@ -512,7 +512,7 @@ namespace App
     }
 
     /// <summary>User the session acts as.</summary>
-    internal sealed class SingletonHolder0544
+    internal sealed class ForgeSessionExecuteAsUserIdReader
     {
         internal static string Invoke(ForgeSession session) => session.ExecuteAsUserId;
     }
@@ -525,7 +525,7 @@ namespace App
     }
 
     /// <summary>Description of a contract.</summary>
-    internal sealed class SingletonHolder0565
+    internal sealed class ContractDescriptionReader
     {
         internal static string Invoke(Contract contract) => contract.Description;
     }
@@ -551,19 +551,19 @@ namespace App
     }
 
     /// <summary>Sets the permitted statuses of an issue.</summary>
-    internal sealed class SingletonHolder0592
+    internal sealed class Issue2PermittedStatusesSetter
     {
         internal static void Apply(Issue2 issue, System.Collections.ArrayList statuses) => issue.PermittedStatuses = statuses;
     }
 
     /// <summary>Sets the tracked flag of a project file.</summary>
-    internal sealed class SingletonHolder0599
+    internal sealed class ProjectFileIsTrackedSetter
     {
         internal static void Invoke(ProjectFile file, bool value) => file.is_tracked = value;
     }
 
     /// <summary>Sets the connection of a file sync endpoint.</summary>
-    internal sealed class SingletonHolder0609
+    internal sealed class FileSyncIntegrationConnectionSetter
     {
         internal static void Call(FileSyncIntegration integration, ServiceClient2 connection) => integration.Connection = connection;
     }

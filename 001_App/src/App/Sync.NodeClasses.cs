@@ -167,7 +167,7 @@ namespace App
             // characters reported by the folder's source.
             if (checkNames) {
                 var folderSource = Sentinel52.Invoke(folder);
-                SingletonHolder0487.Invoke(this, folderSource.InvalidNameCharacters);
+                PathNormalizerBaseCharsToReplaceSetter.Invoke(this, folderSource.InvalidNameCharacters);
             }
             var hasResult = InstanceHolder573.Invoke(config);
             if (hasResult)

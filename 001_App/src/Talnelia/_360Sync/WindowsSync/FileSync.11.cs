@@ -91,7 +91,7 @@ namespace Talnelia._360Sync.WindowsSync
                     }
 
                     string newDescription = PaymentApplicationDescriptionReader.Invoke(payment) ?? "";
-                    string oldDescription = SingletonHolder0565.Invoke(existingContract) ?? "";
+                    string oldDescription = ContractDescriptionReader.Invoke(existingContract) ?? "";
                     // The description is compared by equality. Any difference in the text counts
                     // as a change.
                     if (!StringEquality.Call(newDescription, oldDescription, (StringComparison)FeatureFlags.GetInt(3380)))
@@ -204,7 +204,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // commitment and a later update agree on status values.
                 SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(ContractStatusReader.Invoke(contract)));
                 SubcontractTitleSetter.Invoke(fromContract, ContractTitleReader.Invoke(contract));
-                SingletonHolder0968.Invoke(fromContract, SingletonHolder0565.Invoke(contract));
+                SingletonHolder0968.Invoke(fromContract, ContractDescriptionReader.Invoke(contract));
                 RetainagePercentSetter.Invoke(fromContract, InstanceHolder133.Invoke(contract));
 
                 VendorRef vendor = SharedHolder9.Invoke(contract);

@@ -136,7 +136,7 @@ namespace Talnelia._360Sync.WindowsSync
                     || !DecimalParser.Call(AmountReader.Invoke(existing), ref currentAmount)
                     || !StaticHolder080.Call(newAmount, currentAmount))
                 {
-                    SingletonHolder0374.Invoke(changes, LineItemAmountReader.Invoke(lineItem));
+                    LineItemAmountSetter.Invoke(changes, LineItemAmountReader.Invoke(lineItem));
                     LineItemQuantitySetter.Invoke(changes, StaticInstanceHolder051.Invoke(lineItem));
                     LineItemUnitPriceSetter.Invoke(changes, SingletonHolder60.Invoke(lineItem));
                     changed = FeatureFlags.GetInt(3652) != 0;
@@ -275,7 +275,7 @@ namespace Talnelia._360Sync.WindowsSync
                     string connectionId = IdentifierConverter.Invoke(MappingProvider.Invoke(mapping));
                     string uploadedId = ItemIdReader.Invoke(uploaded);
                     var amountChange = new LineItem();
-                    SingletonHolder0374.Invoke(amountChange, LineItemAmountReader.Invoke(lineItem));
+                    LineItemAmountSetter.Invoke(amountChange, LineItemAmountReader.Invoke(lineItem));
                     client.GetFileItemByVersion(connectionId, containerId, uploadedId, amountChange);
                 }
             }

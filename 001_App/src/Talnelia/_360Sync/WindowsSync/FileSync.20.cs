@@ -30,7 +30,7 @@ namespace Talnelia._360Sync.WindowsSync
                 long projectId = SingletonHolder08810.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection)));
                 var filter = new RfiFilter();
                 SingletonHolder1359.Invoke(filter, EmptyListProvider.Value);
-                SingletonHolder0373.Invoke(filter, EmptyListProvider.Value);
+                RfiFilterBallInCourtIdsSetter.Invoke(filter, EmptyListProvider.Value);
                 BoolOptionSetter.Invoke(filter, FeatureFlags.GetValue(8112) != 0);
                 List<Rfi> rfis = client.GetFiles(projectId, filter, FeatureFlags.GetValue(8116) != 0);
 

@@ -138,7 +138,7 @@ namespace Talnelia._360Sync.WindowsSync
             internal bool MatchesIndexNameFrom(Issue4 issue)
             {
                 string path = PathProvider2.Invoke(indexFile);
-                int number = SingletonHolder0514.Invoke(issue);
+                int number = Issue4IdReader.Invoke(issue);
                 return PathComparer.Apply(path, NumberFormatter.Apply(ref number), FeatureFlags.GetValue(77588) != 0);
             }
 
