@@ -78,7 +78,7 @@ internal sealed class TokenResponse2
             Invoke(target,
                 DateTimeCalculator.
                     Invoke(ref now,
-                        SingletonHolder0844.Resolve(response) -
+                        TokenResponse3ExpiresInReader.Resolve(response) -
                         FeatureFlags.Get(69196)));
         // The refresh token is copied only when the check on the response's refresh value fails;
         // otherwise the earlier refresh token is kept.

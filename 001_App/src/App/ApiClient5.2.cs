@@ -201,7 +201,7 @@ namespace App
                     new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal))
                 );
                 App.SingletonHolder0905.Invoke(version, App.FeatureFlags.Get(65292));
-                App.SingletonHolder0787.Invoke(
+                App.FileVersion2UpdatedAtSetter.Invoke(
                     version,
                     new System.DateTime?(App.SingletonHolder1002.Invoke(submittal))
                 );
@@ -343,7 +343,7 @@ namespace App
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment))
             );
             App.SingletonHolder0905.Invoke(version, App.FeatureFlags.Get(65324));
-            App.SingletonHolder0787.Invoke(
+            App.FileVersion2UpdatedAtSetter.Invoke(
                 version,
                 new System.DateTime?(App.SharedHolder1262.Invoke(attachment))
             );

@@ -30,7 +30,7 @@ AuthSession session = this;
 System.DateTime now = Clock.Invoke();
 // The stored-record path takes a different margin key than the JSON reply path, so the two sources
 // can be tuned apart.
-SessionWriter3.Invoke(session, DateTimeCalculator.Invoke(ref now, SingletonHolder0743.Read(record) - FeatureFlags.Get(66756)));
+SessionWriter3.Invoke(session, DateTimeCalculator.Invoke(ref now, TokenRecordExpiresInReader.Read(record) - FeatureFlags.Get(66756)));
 // As with JSON replies, a blank stored refresh token leaves the current one in place.
 if (!InstanceHolder0527.Invoke(ValueHolder005.Read(record))) SessionWriter4.Invoke(this, IntegrationBuilder.Protect(ValueHolder005.Read(record)));
 }

@@ -87,7 +87,7 @@ namespace App
         /// </summary>
         public IUploadBuilder WithFileFullPath(String fileFullPath)
         {
-            SingletonHolder07110.Apply(this, fileFullPath);
+            GlueUploadBuilderFileFullPathSetter.Apply(this, fileFullPath);
             return this;
         }
         public IUploadBuilder WithFileName(String fileName)
@@ -125,7 +125,7 @@ namespace App
         }
         public IUploadBuilder WithFolderGuid(String folderGuid)
         {
-            SingletonHolder0657.Apply(this, folderGuid);
+            GlueUploadBuilderGlueTargetFolderGuidSetter.Apply(this, folderGuid);
             return this;
         }
         public IUploadBuilder WithResponseFormat(String responseFormat)
@@ -212,7 +212,7 @@ namespace App
         /// </summary>
         public IApiCredentials WithAuthorizationToken(String authorizationToken)
         {
-            SingletonHolder0777.Apply(this, authorizationToken);
+            GlueConnectionBuilderAuthorizationTokenSetter.Apply(this, authorizationToken);
             return this;
         }
 

@@ -41,7 +41,7 @@ namespace App {
                 // Missing dates fall back to one shared "now" read once above, so every defaulted
                 // date in this record is the same value.
                 SubmitByDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                number = SingletonHolder0689.Invoke(submittal);
+                number = SubmittalLeadTimeReader.Invoke(submittal);
                 LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(log, SelfHolder135.Invoke(submittal));
                 date = SubmittalDateReaderB.Invoke(submittal);
@@ -163,7 +163,7 @@ namespace App {
                 SubmittalLogTitleSetter.Invoke(updated, ProcoreSubmittalTitleReader.Invoke(submittal));
                 date = SubmittalDateReader.Invoke(submittal);
                 SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
-                number = SingletonHolder0689.Invoke(submittal);
+                number = SubmittalLeadTimeReader.Invoke(submittal);
                 LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
                 FirstCustomTextSetter.Invoke(updated, SelfHolder135.Invoke(submittal));
                 // Only the refresh path sets this field from the submittal; creation leaves it

@@ -97,7 +97,7 @@ namespace App
             // name and date.
             FieldSetter01.Invoke(record, NormalizeUrl(submittal));
             SubmittalIdentifierSetter.Invoke(record, FieldReader01.Invoke(submittal));
-            SubmittalLeadTimeSetter.Invoke(record, SingletonHolder0689.Invoke(submittal));
+            SubmittalLeadTimeSetter.Invoke(record, SubmittalLeadTimeReader.Invoke(submittal));
             SubmittalCustomIdentifierSetter.Invoke(record, SelfHolder135.Invoke(submittal));
             ValueHolder1092.Invoke(record, FieldReader02.Invoke(submittal));
             SingletonHolder0744.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));

@@ -118,7 +118,7 @@ namespace App
                     Sentinel29.Access(scope.Other, StaticHolder088.Call());
                 }
                 SubmittalItem item = new SubmittalItem();
-                SingletonHolder0759.Access(item, SingletonHolder1006.Access(uploaded));
+                SubmittalItemIdSetter.Access(item, SingletonHolder1006.Access(uploaded));
                 SubmittalItemDisplayNameSetter.Access(item, Attachment3IdReader.Access(uploaded));
                 SubmittalItemCreateTimeSetter.Access(item, AttachmentChangedAtReader.Access(uploaded));
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));

@@ -145,7 +145,7 @@ namespace App
                 var itemFilter = new App.ItemFilter();
                 FilterStatusesSetter.Access(itemFilter, FilterSegmentHolder.Invoke((this)));
                 SingletonHolder1289.Access(itemFilter, FilterRangeHolder.Invoke((this)));
-                SingletonHolder0696.Access(itemFilter, FilterScopeHolder.Invoke((this)));
+                ItemFilterResponsesOnlySetter.Access(itemFilter, FilterScopeHolder.Invoke((this)));
                 InstanceHolder1204.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(StaticInstanceHolder043.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));
                 var cutoff = CutoffDateHolder.Invoke((this));
                 // The date filter is applied only when SyncFlag98 accepts the cutoff; otherwise

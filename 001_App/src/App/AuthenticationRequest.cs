@@ -45,7 +45,7 @@ namespace App
 
         public BasicCredentials WithCompanyId(string companyId)
         {
-            SingletonHolder0628.Invoke(this, companyId);
+            AuthenticationRequestCompanyIdSetter.Invoke(this, companyId);
             return this;
         }
 

@@ -344,7 +344,7 @@ namespace App
         /// </summary>
         public FileEntry4[] GetFileItems(string path, ConfigFileSyncMapping mapping, bool refresh = false, bool force = false)
         {
-            return SingletonHolder0839.GetFiles(GetFolder(path, ConstantTable.Get(13028) != 0)).Select(file =>
+            return DocumentFolderFilesReader.GetFiles(GetFolder(path, ConstantTable.Get(13028) != 0)).Select(file =>
             {
                 var entry = new FileEntry4();
                 SingletonHolder1307.SetFileName(entry, InstanceHolder0128.GetName(file));

@@ -38,7 +38,7 @@ namespace App
             {
                 while (EnumeratorMoveNext2.Invoke(b))
                 {
-                    object c = SingletonHolder0654.Invoke(b);
+                    object c = IEnumeratorCurrentReader.Invoke(b);
                     // The key is computed twice from the same element; each element contributes
                     // exactly one entry, and if two elements yield the same key, the map writer's
                     // behaviour decides whether the later one overwrites or throws.

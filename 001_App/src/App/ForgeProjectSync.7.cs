@@ -20,7 +20,7 @@ namespace App {
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
-            SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
             var dueDate = default(System.DateTime);
@@ -99,7 +99,7 @@ namespace App {
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
-            SharedHolder025.Invoke(payload, StringTable2.Get(6474), SingletonHolder080.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));

@@ -36,7 +36,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj4 = obj;
 				string id3 = StringTable2.Get(183989);
 				FieldOption2 value3 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value3, SingletonHolder080.Invoke(item));
+				FieldOption2ValueSetter.Invoke(value3, Issue2TitleReader.Invoke(item));
 				InstanceHolder72.Invoke(obj4, id3, value3);
 				Dictionary<string, FieldOption2> obj5 = obj;
 				string id4 = StringTable2.Get(57559);

@@ -330,7 +330,7 @@ namespace App
 			SingletonHolder40.Invoke(version, RfiId.Invoke(rfi));
 			VersionDateSetter.Invoke(version, RfiUpdatedAtReader.Invoke(rfi));
 			SingletonHolder0905.Invoke(version, FeatureFlags.Get(64972));
-			SingletonHolder0787.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
+			FileVersion2UpdatedAtSetter.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(64976) != 0);
@@ -363,7 +363,7 @@ namespace App
 			SingletonHolder40.Invoke(version, AttachmentId.Invoke(attachment));
 			VersionDateSetter.Invoke(version, AttachmentModified.Invoke(attachment));
 			SingletonHolder0905.Invoke(version, FeatureFlags.Get(65004));
-			SingletonHolder0787.Invoke(version, SharedHolder1262.Invoke(attachment));
+			FileVersion2UpdatedAtSetter.Invoke(version, SharedHolder1262.Invoke(attachment));
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(65008) != 0);

@@ -575,7 +575,7 @@ namespace App
     }
 
     /// <summary>Sets the company id of an authentication request.</summary>
-    internal sealed class SingletonHolder0628
+    internal sealed class AuthenticationRequestCompanyIdSetter
     {
         internal static void Invoke(AuthenticationRequest request, string value) => request.CompanyId = value;
     }
@@ -619,13 +619,13 @@ namespace App
     }
 
     /// <summary>Current item of an enumerator.</summary>
-    internal sealed class SingletonHolder0654
+    internal sealed class IEnumeratorCurrentReader
     {
         internal static object Invoke(System.Collections.IEnumerator enumerator) => enumerator.Current;
     }
 
     /// <summary>Sets the target folder of a Glue upload.</summary>
-    internal sealed class SingletonHolder0657
+    internal sealed class GlueUploadBuilderGlueTargetFolderGuidSetter
     {
         internal static void Apply(GlueUploadBuilder builder, string folderGuid) => builder.GlueTargetFolderGuid = folderGuid;
     }
@@ -638,7 +638,7 @@ namespace App
     }
 
     /// <summary>Name of a vault folder.</summary>
-    internal sealed class SingletonHolder0676
+    internal sealed class VaultFolderDtoNameReader
     {
         internal static string Invoke(Autodesk.Vault.Abstractions.VaultFolderDto folder) => folder.Name;
     }
@@ -650,25 +650,25 @@ namespace App
     }
 
     /// <summary>Id of a contract.</summary>
-    internal sealed class SingletonHolder0688
+    internal sealed class ContractIdReader
     {
         internal static long Invoke(Contract contract) => contract.Id;
     }
 
     /// <summary>Lead time of a submittal.</summary>
-    internal sealed class SingletonHolder0689
+    internal sealed class SubmittalLeadTimeReader
     {
         internal static long? Invoke(Submittal submittal) => submittal.LeadTime;
     }
 
     /// <summary>Sets the responses-only flag of an item filter.</summary>
-    internal sealed class SingletonHolder0696
+    internal sealed class ItemFilterResponsesOnlySetter
     {
         internal static void Access(ItemFilter filter, bool value) => filter.ResponsesOnly = value;
     }
 
     /// <summary>Sets the local file path of a Glue upload.</summary>
-    internal sealed class SingletonHolder07110
+    internal sealed class GlueUploadBuilderFileFullPathSetter
     {
         internal static void Apply(GlueUploadBuilder builder, string fileFullPath) => builder.FileFullPath = fileFullPath;
     }
@@ -686,7 +686,7 @@ namespace App
     }
 
     /// <summary>Lifetime in seconds of a token record.</summary>
-    internal sealed class SingletonHolder0743
+    internal sealed class TokenRecordExpiresInReader
     {
         internal static int Read(TokenRecord record) => record.ExpiresIn;
     }
@@ -705,7 +705,7 @@ namespace App
     }
 
     /// <summary>Sets the id of a submittal item.</summary>
-    internal sealed class SingletonHolder0759
+    internal sealed class SubmittalItemIdSetter
     {
         internal static void Access(SubmittalItem item, string value) => item.Id = value;
     }
@@ -718,13 +718,13 @@ namespace App
     }
 
     /// <summary>Sets the authorization token of a Glue connection.</summary>
-    internal sealed class SingletonHolder0777
+    internal sealed class GlueConnectionBuilderAuthorizationTokenSetter
     {
         internal static void Apply(GlueConnectionBuilder builder, string authorizationToken) => builder.AuthorizationToken = authorizationToken;
     }
 
     /// <summary>Name of a stored file.</summary>
-    internal sealed class SingletonHolder0782
+    internal sealed class StoredFileNameReader
     {
         internal static string Invoke(StoredFile file) => file.name;
     }
@@ -737,7 +737,7 @@ namespace App
     }
 
     /// <summary>Sets the update date of a file version.</summary>
-    internal sealed class SingletonHolder0787
+    internal sealed class FileVersion2UpdatedAtSetter
     {
         internal static void Invoke(FileVersion2 version, DateTime? value) => version.updated_at = value;
     }
@@ -757,7 +757,7 @@ namespace App
     }
 
     /// <summary>Title of an issue.</summary>
-    internal sealed class SingletonHolder080
+    internal sealed class Issue2TitleReader
     {
         internal static string Invoke(Issue2 issue) => issue.Title;
     }
@@ -782,13 +782,13 @@ namespace App
     }
 
     /// <summary>Files of a folder.</summary>
-    internal sealed class SingletonHolder0839
+    internal sealed class DocumentFolderFilesReader
     {
         internal static IEnumerable<DocumentFile> GetFiles(DocumentFolder folder) => folder.Files;
     }
 
     /// <summary>Lifetime in seconds of a token response.</summary>
-    internal sealed class SingletonHolder0844
+    internal sealed class TokenResponse3ExpiresInReader
     {
         internal static int Resolve(TokenResponse3 response) => response.ExpiresIn;
     }

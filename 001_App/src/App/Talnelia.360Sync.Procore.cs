@@ -90,7 +90,7 @@ namespace App
             // First throws if no file in the folder matches the target version's name; both names
             // go through EncodeName so that dot and extension handling is the same on both sides.
             ProjectFile projectFile = FolderFilesReader.Invoke(GetFolderItem(folderId, null, FeatureFlags.Get(15692) != 0))
-                                                       .First(file => FlagChecker.Call(EncodeName(ProjectFileName.Invoke(file)), EncodeName(SingletonHolder0782.Invoke(VersionFileReader.Invoke(targetVersion)))));
+                                                       .First(file => FlagChecker.Call(EncodeName(ProjectFileName.Invoke(file)), EncodeName(StoredFileNameReader.Invoke(VersionFileReader.Invoke(targetVersion)))));
             // Sorting ascending and taking Last picks the highest version key. Last throws when
             // the file has no versions, so every listed file must carry at least one.
             FileVersion2 latestVersion = ProjectFileFileVersionsReader.Invoke(projectFile)

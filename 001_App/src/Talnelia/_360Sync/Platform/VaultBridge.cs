@@ -194,7 +194,7 @@ namespace Talnelia._360Sync.Platform
             // The numeric id is handed to the frontend as a string inside the node.
             long id = VaultFolderIdReader.Invoke(folder);
             node.Id = ExpiryWrapper.Create(ref id);
-            node.Text = SingletonHolder0676.Invoke(folder);
+            node.Text = VaultFolderDtoNameReader.Invoke(folder);
             node.FullPath = SingletonHolder88.Invoke(folder);
             return node;
         }

@@ -178,7 +178,7 @@ namespace Talnelia._360Sync.WindowsSync
                         InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15374)));
                         // The update targets the existing commitment by its identifier inside the
                         // same project used for the lookup.
-                        ProcoreApiClientReader.Invoke(connection).Organisations.UploadPageBatch(projectId, SingletonHolder0688.Invoke(existingContract), report);
+                        ProcoreApiClientReader.Invoke(connection).Organisations.UploadPageBatch(projectId, ContractIdReader.Invoke(existingContract), report);
                         InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(14844)));
                     }
                     else
@@ -188,7 +188,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 // Reached for both updated and unchanged commitments, so callers get the
                 // identifier either way.
-                long existingId = SingletonHolder0688.Invoke(existingContract);
+                long existingId = ContractIdReader.Invoke(existingContract);
                 return ExpiryWrapper.Call(ref existingId);
             }
 
@@ -273,7 +273,7 @@ namespace Talnelia._360Sync.WindowsSync
             // creates a new record rather than reusing one.
             Contract createdContract = ProcoreApiClientReader.Invoke(connection).Organisations.CreateDocument(projectId, subcontract);
             InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(11383)));
-            long createdId = SingletonHolder0688.Invoke(createdContract);
+            long createdId = ContractIdReader.Invoke(createdContract);
             // The identifier of the newly created commitment is returned through the same wrapper
             // as the update path.
             return ExpiryWrapper.Call(ref createdId);

@@ -157,9 +157,9 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // A match on the index name returns the flag value at once. Only a miss falls
                 // through to the nested name comparison.
-                if (!PathComparer.Apply(indexMatcher.indexName, SingletonHolder080.Invoke(issue), FeatureFlags.GetValue(77596) != 0))
+                if (!PathComparer.Apply(indexMatcher.indexName, Issue2TitleReader.Invoke(issue), FeatureFlags.GetValue(77596) != 0))
                 {
-                    return PathComparer.Apply(nestedName, SingletonHolder080.Invoke(issue), FeatureFlags.GetValue(77600) != 0);
+                    return PathComparer.Apply(nestedName, Issue2TitleReader.Invoke(issue), FeatureFlags.GetValue(77600) != 0);
                 }
                 return FeatureFlags.GetValue(77604) != 0;
             }
