@@ -287,12 +287,12 @@ namespace App
 			IIntegrationConnection toReturn = ConnectionHolder.Connection;
 			// Picks the app-credential path based on whether the app id and app secret are set;
 			// otherwise the user sign-in path is tried.
-			if ((InstanceHolder0527.Invoke(AppIdReader.Read(settings)) ? FeatureFlags.Get(22848) : (InstanceHolder0527.Invoke(SingletonHolder090.Read(settings)) ? 1 : 0) == FeatureFlags.Get(22844) ? 1 : 0) != 0)
+			if ((InstanceHolder0527.Invoke(AppIdReader.Read(settings)) ? FeatureFlags.Get(22848) : (InstanceHolder0527.Invoke(SharePointConnectionSettingsPasswordReader.Read(settings)) ? 1 : 0) == FeatureFlags.Get(22844) ? 1 : 0) != 0)
 			{
 				string fsUri = SharePointConnectionSettingsServerUrlReader.Read(settings);
 				string aadInstance = AuthorityReader.Read(settings);
 				string appId = AppIdReader.Read(settings);
-				string appSecret = SingletonHolder090.Read(settings);
+				string appSecret = SharePointConnectionSettingsPasswordReader.Read(settings);
 				string userName = ValueHolder31.Read(settings);
 				// When the number setting is empty a fixed default portal is used; otherwise the
 				// setting's value is converted and used.
@@ -305,7 +305,7 @@ namespace App
 					global::Talnelia.Microsoft.SharePoint.Connection consolidated = Sentinel77.Invoke(
 						SharePointConnectionSettingsServerUrlReader.Read(settings), AuthorityReader.Read(settings),
 						AppIdReader.Read(settings),
-						SingletonHolder090.Read(settings),
+						SharePointConnectionSettingsPasswordReader.Read(settings),
 						ValueHolder31.Read(settings),
 						InstanceHolder0527.Invoke(EnvironmentIdReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(EnvironmentIdReader.Read(settings)),
 						Talnelia._360Sync.Platform.Program.AppLogger);

@@ -68,12 +68,12 @@ namespace App
 
 				// The provider name here is only used in log lines, and is chosen by a settings
 				// flag.
-				var providerName = SingletonHolder0918.Invoke(settings)
+				var providerName = AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings)
 					? StringTable2.Get(101413)
 					: StringTable2.Get(101394);
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101432)));
 
-				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings), AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings), StaticHolder011.Invoke(settings), SingletonHolder0918.Invoke(settings));
+				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings), AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings), StaticHolder011.Invoke(settings), AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings));
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
 				// The storage client is passed in with the user name and one more settings value,
 				// and the last argument is an empty string.
@@ -81,7 +81,7 @@ namespace App
 			}
 			catch (System.Exception ex)
 			{
-				var failedProviderName = SingletonHolder0918.Invoke(settings) ? StringTable2.Get(101413) : StringTable2.Get(101394);
+				var failedProviderName = AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings) ? StringTable2.Get(101413) : StringTable2.Get(101394);
 				InstanceHolder443.Invoke(Log, SingletonHolder0238.Call(failedProviderName, StringTable2.Get(101534), Probe084.Invoke(ex)));
 				connection = ConnectionHolder.Connection;
 			}

@@ -141,7 +141,7 @@ namespace App
                 App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
                 App.ProjectFileDescriptionSetter.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
-                App.ProjectFileCreatedAtSetter.Invoke(projectFile, new System.DateTime?(App.SingletonHolder1002.Invoke(submittal)));
+                App.ProjectFileCreatedAtSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalUpdatedAtReader.Invoke(submittal)));
                 App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal)));
                 // The tag array's size and every slot index come from feature flags, so each index
                 // below must stay smaller than the flag-driven length or the assignment throws
@@ -200,10 +200,10 @@ namespace App
                     version,
                     new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal))
                 );
-                App.SingletonHolder0905.Invoke(version, App.FeatureFlags.Get(65292));
+                App.FileVersion2NumberSetter.Invoke(version, App.FeatureFlags.Get(65292));
                 App.FileVersion2UpdatedAtSetter.Invoke(
                     version,
-                    new System.DateTime?(App.SingletonHolder1002.Invoke(submittal))
+                    new System.DateTime?(App.SubmittalUpdatedAtReader.Invoke(submittal))
                 );
                 versions[versionIndex] = version;
                 App.ProjectFileFileVersionsSetter.Invoke(projectFile, versions);
@@ -342,7 +342,7 @@ namespace App
                 version,
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment))
             );
-            App.SingletonHolder0905.Invoke(version, App.FeatureFlags.Get(65324));
+            App.FileVersion2NumberSetter.Invoke(version, App.FeatureFlags.Get(65324));
             App.FileVersion2UpdatedAtSetter.Invoke(
                 version,
                 new System.DateTime?(App.SharedHolder1262.Invoke(attachment))

@@ -37,7 +37,7 @@ if (!InstanceHolder0527.Invoke(ValueHolder005.Read(record))) SessionWriter4.Invo
 public bool IsExpired() {
 // Compares the stored expiry with the current clock reading on each call, so the answer changes
 // over time without any new token.
-return Probe114.Invoke(SingletonHolder0938.Invoke(this), Clock.Invoke());
+return Probe114.Invoke(AuthSessionExpiresAtReader.Invoke(this), Clock.Invoke());
 }
 public string TokenType { get {
 return tokenType;

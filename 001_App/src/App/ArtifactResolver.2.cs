@@ -55,7 +55,7 @@ namespace App
                             // Only one segment of the split local path is passed on as the rename
                             // base, not the full path.
                             string segment = SingletonHolder0472.Invoke(localPath, separators)[FeatureFlags.Get(18772)];
-                            System.DateTime firstDate = SingletonHolder1002.Invoke(submittal);
+                            System.DateTime firstDate = SubmittalUpdatedAtReader.Invoke(submittal);
                             // emptyDate is reset before every comparison, so no earlier iteration
                             // can change the value the dates are tested against.
                             DateTimeResetter.ResetValue(ref emptyDate);
@@ -73,7 +73,7 @@ namespace App
                             }
                             else
                             {
-                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(SingletonHolder1002.Invoke(submittal));
+                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(SubmittalUpdatedAtReader.Invoke(submittal));
                                 NullableDateTimeResetter.Clear(ref emptyDateValue);
                                 stamp = TimestampConverter.Invoke(date, emptyDateValue);
                             }

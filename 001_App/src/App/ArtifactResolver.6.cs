@@ -149,7 +149,7 @@ namespace App
             /// </summary>
             internal bool IsInRange(Submittal submittal)
             {
-                DateTime value = SingletonHolder1002.Invoke(submittal);
+                DateTime value = SubmittalUpdatedAtReader.Invoke(submittal);
                 DateTime value2 = InstanceHolder0526.Call(ref value);
                 DateTime? dateTime = ConfigDateReader.Invoke(this.Owner.config);
                 value = SharedHolder1162.Call(ref dateTime);

@@ -167,7 +167,7 @@ namespace App
                 bool? anyMatch = null;
                 if (deviceFile != null)
                 {
-                    List<WorkflowAction> actions = SingletonHolder0982.Call(deviceFile);
+                    List<WorkflowAction> actions = Submittal2PermittedActionsReader.Call(deviceFile);
                     if (actions != null)
                     {
                         anyMatch = actions.Any(Selectors.Instance.IsCancelled);

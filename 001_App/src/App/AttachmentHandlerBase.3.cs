@@ -139,7 +139,7 @@ namespace App
 
                         // A null result means no vault match was found. The file is then logged
                         // and left untouched in the list.
-                        StateTransition2 transition = FindMatchingFile(SingletonHolder0982.Call(idContext.Id3), SingletonHolder1193.Call(idContext.Id3), StringTable2.Get(41408));
+                        StateTransition2 transition = FindMatchingFile(Submittal2PermittedActionsReader.Call(idContext.Id3), SingletonHolder1193.Call(idContext.Id3), StringTable2.Get(41408));
                         if (transition != null)
                         {
                             Dictionary<string, object> values = BuildRowValues(idContext.Id3, transition, StringTable2.Get(41408), DictionaryHolder.Values);

@@ -203,7 +203,7 @@ namespace App
                 return IntegrationConnectionFactory.Call(
                     provider,
                     SharedHolder058.Invoke(connectionSettings),
-                    SingletonHolder0889.Invoke(connectionSettings),
+                    AzureBlobConnectionSettingsDisplayNameReader.Invoke(connectionSettings),
                     "");
             }
             catch (Exception ex)

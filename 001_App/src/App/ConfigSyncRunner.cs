@@ -73,7 +73,7 @@ namespace App
             Logger logger = Log;
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9452));
             data[FeatureFlags.Get(9456)] = StringTable2.Get(51678);
-            data[FeatureFlags.Get(9460)] = SingletonHolder0884.Invoke(config);
+            data[FeatureFlags.Get(9460)] = ConfigFileSyncDisplayNameReader.Invoke(config);
             data[FeatureFlags.Get(9464)] = StringTable2.Get(51749);
             data[FeatureFlags.Get(9468)] = destinationFolder;
             data[FeatureFlags.Get(9472)] = StringTable2.Get(10361);
@@ -145,7 +145,7 @@ namespace App
             Logger logger = Log;
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9496));
             data[FeatureFlags.Get(9500)] = StringTable2.Get(51678);
-            data[FeatureFlags.Get(9504)] = SingletonHolder087.Invoke(config);
+            data[FeatureFlags.Get(9504)] = ConfigIssueManagementDisplayNameReader.Invoke(config);
             data[FeatureFlags.Get(9508)] = StringTable2.Get(52420);
             data[FeatureFlags.Get(9512)] = destinationFolder;
             data[FeatureFlags.Get(9516)] = StringTable2.Get(10361);

@@ -137,7 +137,7 @@ namespace App
                     try
                     {
                         using (System.Net.WebClient wcDownloader = SingletonHolder0558.Call())
-                        { ServiceHolder135.Invoke(wcDownloader, SingletonHolder0909.Invoke(result), targetPath); }
+                        { ServiceHolder135.Invoke(wcDownloader, DownloadInfoDownloadUrlReader.Invoke(result), targetPath); }
 
                         return FileChecker.Call(targetPath);
                     }

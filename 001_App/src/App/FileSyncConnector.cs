@@ -180,11 +180,11 @@ namespace App
             // Config2 must be set before ConnectionType is read from it, because GetFolder and
             // UploadFile2 branch on ConnectionType.
             Config2 = config;
-            service = SyncProviderFactory.Create(SingletonHolder0922.GetServiceType(config),
+            service = SyncProviderFactory.Create(TrimbleConfigServiceTypeReader.GetServiceType(config),
                                                           Connection,
                                                           Log,
                                                           config);
-            ConnectionType = SingletonHolder0922.GetServiceType(Config2);
+            ConnectionType = TrimbleConfigServiceTypeReader.GetServiceType(Config2);
             // The portfolio is selected before the project because SelectProject lists projects by
             // the same portfolio name.
             SelectPortfolio(Connection, portfolioName);

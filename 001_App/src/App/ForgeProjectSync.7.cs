@@ -38,7 +38,7 @@ namespace App {
             SharedHolder025.Invoke(payload, StringTable2.Get(262213), InstanceHolder0527.Call(ServiceHolder018.Invoke(issue))
                 ? ObjectHolder.Value
                 : ServiceHolder018.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(270626), SingletonHolder0964.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(270626), Issue2OwnerReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258631), InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2RootCauseIdReader.Invoke(issue));

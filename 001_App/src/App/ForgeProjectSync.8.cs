@@ -103,7 +103,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					Dictionary<string, FieldOption2> obj14 = obj;
 					string id13 = StringTable2.Get(93572);
 					FieldOption2 value13 = new FieldOption2();
-					FieldOption2ValueSetter.Invoke(value13, GetStringOrEmpty(SingletonHolder0964.Invoke(item), ProjectUsersReader.Invoke(importData)));
+					FieldOption2ValueSetter.Invoke(value13, GetStringOrEmpty(Issue2OwnerReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
 					InstanceHolder72.Invoke(obj14, id13, value13);
 				}
 				Dictionary<string, FieldOption2> obj15 = obj;

@@ -329,7 +329,7 @@ namespace App
 			var version = new FileVersion2();
 			SingletonHolder40.Invoke(version, RfiId.Invoke(rfi));
 			VersionDateSetter.Invoke(version, RfiUpdatedAtReader.Invoke(rfi));
-			SingletonHolder0905.Invoke(version, FeatureFlags.Get(64972));
+			FileVersion2NumberSetter.Invoke(version, FeatureFlags.Get(64972));
 			FileVersion2UpdatedAtSetter.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
@@ -362,7 +362,7 @@ namespace App
 			var version = new FileVersion2();
 			SingletonHolder40.Invoke(version, AttachmentId.Invoke(attachment));
 			VersionDateSetter.Invoke(version, AttachmentModified.Invoke(attachment));
-			SingletonHolder0905.Invoke(version, FeatureFlags.Get(65004));
+			FileVersion2NumberSetter.Invoke(version, FeatureFlags.Get(65004));
 			FileVersion2UpdatedAtSetter.Invoke(version, SharedHolder1262.Invoke(attachment));
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);

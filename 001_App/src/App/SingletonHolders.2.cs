@@ -5,13 +5,13 @@ using System.Linq;
 namespace App
 {
     /// <summary>Absolute form of an address.</summary>
-    internal sealed class SingletonHolder08510
+    internal sealed class UriAbsoluteUriReader
     {
         internal static string Call(Uri address) => address.AbsoluteUri;
     }
 
     /// <summary>Display name of an issue configuration.</summary>
-    internal sealed class SingletonHolder087
+    internal sealed class ConfigIssueManagementDisplayNameReader
     {
         internal static string Invoke(Talnelia._360Sync.WindowsSync.ConfigIssueManagement config) => config.DisplayName;
     }
@@ -30,55 +30,55 @@ namespace App
     }
 
     /// <summary>Display name of a file sync configuration.</summary>
-    internal sealed class SingletonHolder0884
+    internal sealed class ConfigFileSyncDisplayNameReader
     {
         internal static string Invoke(Talnelia._360Sync.WindowsSync.ConfigFileSync config) => config.DisplayName;
     }
 
     /// <summary>Display name of the Azure Blob settings.</summary>
-    internal sealed class SingletonHolder0889
+    internal sealed class AzureBlobConnectionSettingsDisplayNameReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.AzureBlobConnectionSettings settings) => settings.DisplayName;
     }
 
     /// <summary>Sets the title of an issue.</summary>
-    internal sealed class SingletonHolder0895
+    internal sealed class Issue2TitleSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.Title = value;
     }
 
     /// <summary>Password (app secret) of the SharePoint settings.</summary>
-    internal sealed class SingletonHolder090
+    internal sealed class SharePointConnectionSettingsPasswordReader
     {
         internal static string Read(Talnelia._360Sync.Platform.SharePointConnectionSettings settings) => settings.Password;
     }
 
     /// <summary>Sets the number of a file version.</summary>
-    internal sealed class SingletonHolder0905
+    internal sealed class FileVersion2NumberSetter
     {
         internal static void Invoke(FileVersion2 version, int value) => version.number = value;
     }
 
     /// <summary>Download address of a download.</summary>
-    internal sealed class SingletonHolder0909
+    internal sealed class DownloadInfoDownloadUrlReader
     {
         internal static string Invoke(DownloadInfo info) => info.DownloadUrl;
     }
 
     /// <summary>Whether the S3 settings point at Wasabi.</summary>
-    internal sealed class SingletonHolder0918
+    internal sealed class AWSS3ConnectionSettingsIsWasabiReader
     {
         internal static bool Invoke(Talnelia._360Sync.Platform.AWSS3ConnectionSettings settings) => settings.IsWasabi;
     }
 
     /// <summary>Project id of an issues request.</summary>
-    internal sealed class SingletonHolder092
+    internal sealed class GetIssuesConfigProjectIdReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.ForgeBridge.GetIssuesConfig config) => config.ProjectId;
     }
 
     /// <summary>Service type of a Trimble configuration.</summary>
-    internal sealed class SingletonHolder0922
+    internal sealed class TrimbleConfigServiceTypeReader
     {
         internal static ServiceTypes.ServiceType GetServiceType(Talnelia._360Sync.WindowsSync.EndPoints.TrimbleIntegration.Config.TrimbleConfig config) => config.ServiceType;
     }
@@ -97,13 +97,13 @@ namespace App
     }
 
     /// <summary>Expiry of a session.</summary>
-    internal sealed class SingletonHolder0938
+    internal sealed class AuthSessionExpiresAtReader
     {
         internal static DateTime Invoke(AuthSession session) => session.ExpiresAt;
     }
 
     /// <summary>Sets the quantity of a cost item.</summary>
-    internal sealed class SingletonHolder0939
+    internal sealed class CostItemQuantitySetter
     {
         internal static void Invoke(CostItem item, string value) => item.Quantity = value;
     }
@@ -124,13 +124,13 @@ namespace App
     }
 
     /// <summary>Sets the settings of a connection upsert request.</summary>
-    internal sealed class SingletonHolder0952
+    internal sealed class UpsertConnectionInputSettingsSetter
     {
         internal static void Invoke(Talnelia._360Sync.Platform.ForgeBridge.UpsertConnectionInput input, Talnelia._360Sync.Platform.Bim360ConnectionSettings settings) => input.Settings = settings;
     }
 
     /// <summary>Owner of an issue.</summary>
-    internal sealed class SingletonHolder0964
+    internal sealed class Issue2OwnerReader
     {
         internal static string Invoke(Issue2 issue) => issue.Owner;
     }
@@ -166,7 +166,7 @@ namespace App
     }
 
     /// <summary>Permitted workflow actions of a submittal.</summary>
-    internal sealed class SingletonHolder0982
+    internal sealed class Submittal2PermittedActionsReader
     {
         internal static List<WorkflowAction> Call(Submittal2 submittal) => submittal.PermittedActions;
     }
@@ -184,7 +184,7 @@ namespace App
     }
 
     /// <summary>Update date of a submittal.</summary>
-    internal sealed class SingletonHolder1002
+    internal sealed class SubmittalUpdatedAtReader
     {
         internal static DateTime Invoke(Submittal submittal) => submittal.UpdatedAt;
     }
@@ -205,7 +205,7 @@ namespace App
     }
 
     /// <summary>Sets the title of an error response.</summary>
-    internal sealed class SingletonHolder1027
+    internal sealed class ErrorResponseTitleSetter
     {
         internal static void Set(ErrorResponse response, string value) => response.Title = value;
     }
@@ -217,13 +217,13 @@ namespace App
     }
 
     /// <summary>Quantity of a budget item.</summary>
-    internal sealed class SingletonHolder10510
+    internal sealed class BudgetItem2QuantityReader
     {
         internal static decimal? Invoke(BudgetItem2 item) => item.Quantity;
     }
 
     /// <summary>Sets the budget id of a cost item.</summary>
-    internal sealed class SingletonHolder1057
+    internal sealed class CostItemBudgetIdSetter
     {
         internal static void Invoke(CostItem item, string value) => item.BudgetId = value;
     }

@@ -10,7 +10,7 @@ namespace App
         /// </summary>
         internal static string BuildUrl(string path, string query = null)
         {
-            return SingletonHolder08510.Call(SingletonHolder0285
+            return UriAbsoluteUriReader.Call(SingletonHolder0285
                 .Call(FormatUrl(StringTable2.Get(218757), path,
                 query, checkForUserConnections: FeatureFlags.Get(66708) != 0)));
         }

@@ -350,7 +350,7 @@ namespace App
 			if (InstanceHolder0527.IsNullOrEmpty(s))
 			{
 				ErrorResponse errorResponse = new ErrorResponse();
-				SingletonHolder1027.Set(errorResponse, StringTable2.Get(10663));
+				ErrorResponseTitleSetter.Set(errorResponse, StringTable2.Get(10663));
 				ErrorMessageWriter.Set(errorResponse, StringTable2.Get(264784));
 				return errorResponse;
 			}

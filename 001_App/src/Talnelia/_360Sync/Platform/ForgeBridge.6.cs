@@ -17,13 +17,13 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object BuildIssuesPayload(DocumentClient3 client)
             {
-                Dictionary<string, string> cdpUserMap = client.GetProjectDictionary(ConfigAccessor.Invoke(IssuesConfig), SingletonHolder092.Invoke(IssuesConfig));
-                List<IssueType2> forgeIssues = client.ListItems(ConfigAccessor.Invoke(IssuesConfig), SingletonHolder092.Invoke(IssuesConfig), DefaultPath.Value);
-                Dictionary<string, string> cdpProjectUserMap = client.GetItemDetails(ConfigAccessor.Invoke(IssuesConfig), SingletonHolder092.Invoke(IssuesConfig), DefaultPath.Value);
-                Dictionary<string, string> forgeUserMap = client.GetItemProperties(ConfigAccessor.Invoke(IssuesConfig), SingletonHolder092.Invoke(IssuesConfig), DefaultPath.Value);
-                Dictionary<string, string> forgeCreators = client.GetFolderTree(ConfigAccessor.Invoke(IssuesConfig), SingletonHolder092.Invoke(IssuesConfig), FeatureFlags.Get(79668) != 0);
-                Dictionary<string, string> forgeAssignees = client.GetHubProjects(SingletonHolder092.Invoke(IssuesConfig), FeatureFlags.Get(79672) != 0);
-                ProjectPlatform platform = PlatformResolver.Invoke(client, ConfigAccessor.Invoke(IssuesConfig), SingletonHolder092.Invoke(IssuesConfig));
+                Dictionary<string, string> cdpUserMap = client.GetProjectDictionary(ConfigAccessor.Invoke(IssuesConfig), GetIssuesConfigProjectIdReader.Invoke(IssuesConfig));
+                List<IssueType2> forgeIssues = client.ListItems(ConfigAccessor.Invoke(IssuesConfig), GetIssuesConfigProjectIdReader.Invoke(IssuesConfig), DefaultPath.Value);
+                Dictionary<string, string> cdpProjectUserMap = client.GetItemDetails(ConfigAccessor.Invoke(IssuesConfig), GetIssuesConfigProjectIdReader.Invoke(IssuesConfig), DefaultPath.Value);
+                Dictionary<string, string> forgeUserMap = client.GetItemProperties(ConfigAccessor.Invoke(IssuesConfig), GetIssuesConfigProjectIdReader.Invoke(IssuesConfig), DefaultPath.Value);
+                Dictionary<string, string> forgeCreators = client.GetFolderTree(ConfigAccessor.Invoke(IssuesConfig), GetIssuesConfigProjectIdReader.Invoke(IssuesConfig), FeatureFlags.Get(79668) != 0);
+                Dictionary<string, string> forgeAssignees = client.GetHubProjects(GetIssuesConfigProjectIdReader.Invoke(IssuesConfig), FeatureFlags.Get(79672) != 0);
+                ProjectPlatform platform = PlatformResolver.Invoke(client, ConfigAccessor.Invoke(IssuesConfig), GetIssuesConfigProjectIdReader.Invoke(IssuesConfig));
                 // Subtype labels start from this shared dictionary, and every subtype of every
                 // issue type is written into it. A later subtype with the same key overwrites an
                 // earlier one, so the last issue type listed decides the label.

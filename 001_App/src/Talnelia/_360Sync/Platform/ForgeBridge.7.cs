@@ -307,7 +307,7 @@ namespace Talnelia._360Sync.Platform
                 // value read at the start of the method.
                 var bridge = Bridge;
                 var input = UpsertInputFactory.Call();
-                SingletonHolder0952.Invoke(input, settings);
+                UpsertConnectionInputSettingsSetter.Invoke(input, settings);
                 // The Overwrite flag is applied after the settings are copied onto the input, and
                 // the input is complete before it reaches the upserter.
                 UpsertConnectionInputIsTeamSetter.Invoke(input, Overwrite);

@@ -205,10 +205,10 @@ namespace Talnelia._360Sync.WindowsSync
                 InstanceHolder10810.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
                 NameWriter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
                 CostItemDescriptionSetter.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
-                SingletonHolder1057.Invoke(copy, FieldReader01.Invoke(budgetItem));
+                CostItemBudgetIdSetter.Invoke(copy, FieldReader01.Invoke(budgetItem));
                 FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
                 SingletonHolder1233.Invoke(copy, SingletonHolder1376.Invoke(budgetItem));
-                decimal? amount = SingletonHolder10510.Invoke(budgetItem);
+                decimal? amount = BudgetItem2QuantityReader.Invoke(budgetItem);
                 string amountText;
                 if (!SingletonHolder0314.Call(ref amount))
                 {
@@ -219,7 +219,7 @@ namespace Talnelia._360Sync.WindowsSync
                     decimal amountValue = NullableValueReader.Call(ref amount);
                     amountText = InstanceHolder10512.Call(ref amountValue);
                 }
-                SingletonHolder0939.Invoke(copy, amountText);
+                CostItemQuantitySetter.Invoke(copy, amountText);
                 SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
                 CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
                 StaticInstanceHolder111.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
@@ -257,7 +257,7 @@ namespace Talnelia._360Sync.WindowsSync
                 NameWriter.Invoke(created, DescriptionReader.Invoke(lineItem));
                 FieldWriter01.Invoke(created, OptionSet62.Invoke(lineItem));
                 SingletonHolder1233.Invoke(created, StaticInstanceHolder051.Invoke(lineItem));
-                SingletonHolder0939.Invoke(created, SingletonHolder60.Invoke(lineItem));
+                CostItemQuantitySetter.Invoke(created, SingletonHolder60.Invoke(lineItem));
                 SingletonHolder052.Invoke(created, new int?(OperationHolder80.Invoke(lineItem)));
                 newItem = created;
             }
