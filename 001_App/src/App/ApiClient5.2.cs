@@ -170,7 +170,7 @@ namespace App
                 parts[revisionIndex] = revisionText;
                 parts[App.FeatureFlags.Get(65264)] = App.StringTable2.Get(9379);
                 parts[App.FeatureFlags.Get(65268)] = App.SubmittalNumberReader.Invoke(submittal);
-                App.SingletonHolder1162.Invoke(
+                App.ProjectFileNameWithPathSetter.Invoke(
                     projectFile,
                     App.SharedHolder137.Call(parts)
                 );
@@ -316,7 +316,7 @@ namespace App
             App.SecondDateSetter.Invoke(
                 projectFile,
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment)));
-            App.SingletonHolder1162.Invoke(
+            App.ProjectFileNameWithPathSetter.Invoke(
                 projectFile,
                 App.Attachment2UrlReader.Invoke(attachment));
             App.InstanceHolder0813.Invoke(
@@ -356,7 +356,7 @@ namespace App
             // The attachment itself is stored as the source, and the title and description come
             // straight from the caller without any formatting.
             App.SourceSetter.Invoke(projectFile, attachment);
-            App.SingletonHolder1176.Invoke(
+            App.ProjectFileSelectedRevisionUrlSetter.Invoke(
                 projectFile,
                 App.AttachmentFileNameReader.Invoke(attachment));
             App.PanelDock.Invoke(projectFile, title);

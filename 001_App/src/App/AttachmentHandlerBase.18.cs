@@ -290,7 +290,7 @@ namespace App
                         System.IO.FileInfo fileInfo = InstanceHolder39.Call(StringConverter.Invoke(SingletonHolder892.Invoke(scope.Assignee)));
                         // The extension comes from FileInfo built from the assignee's path and is
                         // compared against the fixed extension list with exact matching.
-                        if (!System.Linq.Enumerable.Contains(DefaultExtensions, SingletonHolder1219.Invoke(fileInfo)))
+                        if (!System.Linq.Enumerable.Contains(DefaultExtensions, FileInfoNameReader.Invoke(fileInfo)))
                         {
                             ErrorReporter.Invoke(SyncFlag80.Call(this), StringTable2.Get(83900), SingletonHolder892.Invoke(scope.Assignee));
                             return FeatureFlags.Get(15192) != 0;

@@ -144,7 +144,7 @@ namespace App
             {
                 var itemFilter = new App.ItemFilter();
                 FilterStatusesSetter.Access(itemFilter, FilterSegmentHolder.Invoke((this)));
-                SingletonHolder1289.Access(itemFilter, FilterRangeHolder.Invoke((this)));
+                ItemFilterAssigneesSetter.Access(itemFilter, FilterRangeHolder.Invoke((this)));
                 ItemFilterResponsesOnlySetter.Access(itemFilter, FilterScopeHolder.Invoke((this)));
                 InstanceHolder1204.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(StaticInstanceHolder043.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));
                 var cutoff = CutoffDateHolder.Invoke((this));

@@ -141,7 +141,7 @@ namespace App
             AzureBlobConnectionSettings blobSettings = new AzureBlobConnectionSettings();
             AzureConnectionIdSetter.Invoke(blobSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(settings));
             AzureDisplayNameSetter.Invoke(blobSettings, CloudStorageConnectionSettingsDisplayNameReader.Invoke(settings));
-            AzureBlobConnectionSettingsCloudStorageProviderTypeSetter.Invoke(blobSettings, SingletonHolder1137.Invoke(settings));
+            AzureBlobConnectionSettingsCloudStorageProviderTypeSetter.Invoke(blobSettings, CloudStorageConnectionSettingsCloudStorageProviderTypeReader.Invoke(settings));
             AzureConnectionStringSetter.Invoke(blobSettings, dto == null ? null :
                 Program.BuildConnectionUrl(CredentialsValueAccessor.Invoke(dto),
                     FeatureFlags.Get(19208) != 0, FeatureFlags.Get(19212) != 0));

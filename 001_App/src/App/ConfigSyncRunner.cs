@@ -82,7 +82,7 @@ namespace App
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
-            var relativePath = SingletonHolder1219.Invoke(fileInfo) ?? string.Empty;
+            var relativePath = FileInfoNameReader.Invoke(fileInfo) ?? string.Empty;
             var vaultPath = PathCombiner2.Invoke(sharepointPath, relativePath, string.Empty);
             InfoLogger.Invoke(Log, StringTable2.Get(51837));
             // When the destination already holds the file, the method returns early and UploadFile
@@ -111,7 +111,7 @@ namespace App
             InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
-            var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), SingletonHolder1219.Invoke(fileInfo), string.Empty);
+            var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
             
             
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9484));
@@ -154,7 +154,7 @@ namespace App
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
-            var relativePath = SingletonHolder1219.Invoke(fileInfo) ?? string.Empty;
+            var relativePath = FileInfoNameReader.Invoke(fileInfo) ?? string.Empty;
             var vaultPath = PathCombiner2.Invoke(sharepointPath, relativePath, string.Empty);
             InfoLogger.Invoke(Log, StringTable2.Get(51837));
             if(IsUpToDate(vaultPath, destinationFolder))
@@ -180,7 +180,7 @@ namespace App
             InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
-            var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), SingletonHolder1219.Invoke(fileInfo), string.Empty);
+            var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
 
             
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9528));

@@ -474,7 +474,7 @@ namespace App
                     if (SizeReader.Get(existing) == 0L)
                     {
                         FileInfo info = LongPathFileInfoFactory.GetInfo(LocalPathReader.Get(file));
-                        if (SingletonHolder1186.Exists(info))
+                        if (FileInfoExistsReader.Exists(info))
                         {
                             if (FileInfoLengthReader.Length(info) == 0L)
                             {

@@ -14,10 +14,10 @@ namespace App
             // This must run after the auth result is stored on data, because the project id is
             // read back from it. Every later remote call depends on that same step.
             ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
-            SingletonHolder1214.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());
             SubTypeMappingSetter.Call(data, SharedHolder017.Invoke());
-            List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(SingletonHolder1266.Call(data));
+            List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
             try
             {
                 // The typed enumerator is a struct passed by ref, so advancing and reading work on
@@ -114,10 +114,10 @@ namespace App
             // came from.
             ForgeImportDataProjectPlatformSetter.Call(data, platform);
             ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
-            SingletonHolder1214.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());
             SubtypeRangeSetter.Call(data, InstanceHolder141.Invoke());
-            List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(SingletonHolder1266.Call(data));
+            List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
             try
             {
                 while (IssueTypeEnumeratorMover.Invoke(ref typeEnumerator))

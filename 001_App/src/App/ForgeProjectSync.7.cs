@@ -21,7 +21,7 @@ namespace App {
                 }
             var payload = DictionaryFactory.Call();
             SharedHolder025.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6485), Issue2DescriptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
             var dueDate = default(System.DateTime);
             // An empty due date, or one that fails to parse, is sent as the shared placeholder
@@ -100,7 +100,7 @@ namespace App {
                 }
             var payload = DictionaryFactory.Call();
             SharedHolder025.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(6485), SingletonHolder13010.Invoke(issue));
+            SharedHolder025.Invoke(payload, StringTable2.Get(6485), Issue2DescriptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258545), OptionReader.Invoke(issue));

@@ -69,7 +69,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj8 = obj;
 				string id7 = StringTable2.Get(73811);
 				FieldOption2 value7 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value7, SingletonHolder13010.Invoke(item));
+				FieldOption2ValueSetter.Invoke(value7, Issue2DescriptionReader.Invoke(item));
 				InstanceHolder72.Invoke(obj8, id7, value7);
 				Dictionary<string, FieldOption2> obj9 = obj;
 				string id8 = StringTable2.Get(93815);

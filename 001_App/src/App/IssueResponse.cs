@@ -86,7 +86,7 @@ namespace App
             AssignedToTypeSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262213)));
             // This value is read one level down, from a nested object rather than the top-level
             // dictionary.
-            SingletonHolder1296.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(dictionary, StringTable.Get(262242)), StringTable.Get(98555)));
+            Issue2AnswerSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(dictionary, StringTable.Get(262242)), StringTable.Get(98555)));
             Issue2OwnerSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258574)));
             Issue2RootCauseIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258631)));
             Issue2PermittedStatusesSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262275)));

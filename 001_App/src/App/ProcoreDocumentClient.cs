@@ -317,7 +317,7 @@ namespace App
 			ModifiedSetter.Invoke(document, RfiUpdatedAtReader.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
-			SingletonHolder1162.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
+			ProjectFileNameWithPathSetter.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64952) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64956) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64960) != 0);
@@ -352,7 +352,7 @@ namespace App
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
 			ProjectFileCreatedAtSetter.Invoke(document, SharedHolder1262.Invoke(attachment));
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));
-			SingletonHolder1162.Invoke(document, Attachment2UrlReader.Invoke(attachment));
+			ProjectFileNameWithPathSetter.Invoke(document, Attachment2UrlReader.Invoke(attachment));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64988) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64992) != 0);
@@ -369,7 +369,7 @@ namespace App
 			ValueHolder089.Invoke(document, FeatureFlags.Get(65008) != 0);
 			ProjectFileRfiSubjectSetter.Invoke(document, token);
 			SourceSetter.Invoke(document, attachment);
-			SingletonHolder1176.Invoke(document, AttachmentUrl.Invoke(attachment));
+			ProjectFileSelectedRevisionUrlSetter.Invoke(document, AttachmentUrl.Invoke(attachment));
 			return document;
 		}
 

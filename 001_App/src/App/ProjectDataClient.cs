@@ -233,7 +233,7 @@ namespace App
                         }
                         else
                         {
-                            StatusOption status = SingletonHolder11310.GetStatus(locationInfo);
+                            StatusOption status = DocumentRecord2ApprovalStatusReader.GetStatus(locationInfo);
                             if (status == null)
                             {
                                 statusText = DefaultPath.Value;

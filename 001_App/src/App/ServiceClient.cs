@@ -189,7 +189,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var resource = new ResourceItem();
         StaticHolder112.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
-        SingletonHolder1127.Invoke(collection, items);
+        ResourceCollectionDataSetter.Invoke(collection, items);
         StaticHolder121.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
         InstanceHolder1382.Invoke(document, data);
@@ -215,7 +215,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var resource = new ResourceItem();
         StaticHolder112.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
-        SingletonHolder1127.Invoke(collection, items);
+        ResourceCollectionDataSetter.Invoke(collection, items);
         StaticHolder121.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
         InstanceHolder1382.Invoke(document, data);
@@ -237,7 +237,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var resource = new ResourceItem();
         StaticHolder112.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
-        SingletonHolder1127.Invoke(collection, items);
+        ResourceCollectionDataSetter.Invoke(collection, items);
         StaticHolder121.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
         InstanceHolder1382.Invoke(document, data);

@@ -248,13 +248,13 @@ namespace App
     }
 
     /// <summary>Cursor of a relationship page.</summary>
-    internal sealed class SingletonHolder10812
+    internal sealed class RelationshipPagePageReader
     {
         internal static SyncCursor GetCursor(RelationshipPage page) => page.Page;
     }
 
     /// <summary>Project id of an RFI request.</summary>
-    internal sealed class SingletonHolder1085
+    internal sealed class GetRFIsInputProjectIdReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.ForgeBridge.GetRFIsInput input) => input.ProjectId;
     }
@@ -274,7 +274,7 @@ namespace App
     }
 
     /// <summary>Position of a punch item.</summary>
-    internal sealed class SingletonHolder1102
+    internal sealed class PunchItemPositionReader
     {
         internal static int Invoke(PunchItem item) => item.Position;
     }
@@ -294,13 +294,13 @@ namespace App
     }
 
     /// <summary>Sets the items of a resource collection.</summary>
-    internal sealed class SingletonHolder1127
+    internal sealed class ResourceCollectionDataSetter
     {
         internal static void Invoke(ResourceCollection collection, List<ResourceItem> items) => collection.data = items;
     }
 
     /// <summary>Approval status of a document record.</summary>
-    internal sealed class SingletonHolder11310
+    internal sealed class DocumentRecord2ApprovalStatusReader
     {
         internal static StatusOption GetStatus(DocumentRecord2 record) => record.ApprovalStatus;
     }
@@ -312,7 +312,7 @@ namespace App
     }
 
     /// <summary>Provider type of the cloud storage settings.</summary>
-    internal sealed class SingletonHolder1137
+    internal sealed class CloudStorageConnectionSettingsCloudStorageProviderTypeReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.CloudStorageConnectionSettings settings) => settings.CloudStorageProviderType;
     }
@@ -338,7 +338,7 @@ namespace App
     }
 
     /// <summary>Sets the path of a project file.</summary>
-    internal sealed class SingletonHolder1162
+    internal sealed class ProjectFileNameWithPathSetter
     {
         internal static void Invoke(ProjectFile file, string value) => file.name_with_path = value;
     }
@@ -357,7 +357,7 @@ namespace App
     }
 
     /// <summary>Sets the selected revision address of a project file.</summary>
-    internal sealed class SingletonHolder1176
+    internal sealed class ProjectFileSelectedRevisionUrlSetter
     {
         internal static void Invoke(ProjectFile file, string value) => file.selected_revision_url = value;
     }
@@ -376,7 +376,7 @@ namespace App
     }
 
     /// <summary>Whether a file exists.</summary>
-    internal sealed class SingletonHolder1186
+    internal sealed class FileInfoExistsReader
     {
         internal static bool Exists(Alphaleonis.Win32.Filesystem.FileInfo info) => info.Exists;
     }
@@ -404,25 +404,25 @@ namespace App
     }
 
     /// <summary>Sets the issue types of the import data.</summary>
-    internal sealed class SingletonHolder1214
+    internal sealed class ForgeImportDataIssueTypesSetter
     {
         internal static void Call(ForgeImportData data, List<IssueType2> types) => data.IssueTypes = types;
     }
 
     /// <summary>Name of a file.</summary>
-    internal sealed class SingletonHolder1219
+    internal sealed class FileInfoNameReader
     {
         internal static string Invoke(FileInfo info) => info.Name;
     }
 
     /// <summary>Connection settings of a submittal status request.</summary>
-    internal sealed class SingletonHolder1226
+    internal sealed class GetSubmittalStatusesInputSettingsReader
     {
         internal static Talnelia._360Sync.Platform.ProcoreConnectionSettings Invoke(Talnelia._360Sync.Platform.ProcoreBridge.GetSubmittalStatusesInput input) => input.Settings;
     }
 
     /// <summary>Address of a project.</summary>
-    internal sealed class SingletonHolder12312
+    internal sealed class Project2AddressReader
     {
         internal static string Invoke(Project2 project) => project.address;
     }
@@ -434,7 +434,7 @@ namespace App
     }
 
     /// <summary>Sets the unit price of a cost item.</summary>
-    internal sealed class SingletonHolder1233
+    internal sealed class CostItemUnitPriceSetter
     {
         internal static void Invoke(CostItem item, string value) => item.UnitPrice = value;
     }
@@ -452,7 +452,7 @@ namespace App
     }
 
     /// <summary>Issue types of the import data.</summary>
-    internal sealed class SingletonHolder1266
+    internal sealed class ForgeImportDataIssueTypesReader
     {
         internal static List<IssueType2> Call(ForgeImportData data) => data.IssueTypes;
     }
@@ -467,13 +467,13 @@ namespace App
     }
 
     /// <summary>State code of a project.</summary>
-    internal sealed class SingletonHolder12810
+    internal sealed class Project2StateCodeReader
     {
         internal static string Invoke(Project2 project) => project.state_code;
     }
 
     /// <summary>Refresh token of a stored token.</summary>
-    internal sealed class SingletonHolder12811
+    internal sealed class OAuthToken3RefreshTokenReader
     {
         internal static string Invoke(OAuthToken3 token) => token.RefreshToken;
     }
@@ -486,19 +486,19 @@ namespace App
     }
 
     /// <summary>Sets the assignees of an item filter.</summary>
-    internal sealed class SingletonHolder1289
+    internal sealed class ItemFilterAssigneesSetter
     {
         internal static void Access(ItemFilter filter, List<string> values) => filter.Assignees = values;
     }
 
     /// <summary>Sets the answer of an issue.</summary>
-    internal sealed class SingletonHolder1296
+    internal sealed class Issue2AnswerSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.Answer = value;
     }
 
     /// <summary>Description of an issue.</summary>
-    internal sealed class SingletonHolder13010
+    internal sealed class Issue2DescriptionReader
     {
         internal static string Invoke(Issue2 issue) => issue.Description;
     }

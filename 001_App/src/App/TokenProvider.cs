@@ -54,9 +54,9 @@ namespace App
                         {
                             // An expired token with no refresh token also falls through to
                             // sign-in.
-                            if (!InstanceHolder0527.Call(SingletonHolder12811.Invoke(storedToken)))
+                            if (!InstanceHolder0527.Call(OAuthToken3RefreshTokenReader.Invoke(storedToken)))
                             {
-                                var refreshedToken = TokenFactory.CreateToken(baseUrl, clientId, default(System.String), SingletonHolder12811.Invoke(storedToken));
+                                var refreshedToken = TokenFactory.CreateToken(baseUrl, clientId, default(System.String), OAuthToken3RefreshTokenReader.Invoke(storedToken));
                                 if (null != saveToken)
                                 {
                                     InstanceHolder03711.Invoke(saveToken, JsonSerializer3.Call(refreshedToken));

@@ -114,7 +114,7 @@ namespace App
 				}
 				// A null page or a missing cursor object leaves nextCursor null, which ends the
 				// loop at the check below.
-				SyncCursor cursor = (page != null) ? SingletonHolder10812.GetCursor(page) : null;
+				SyncCursor cursor = (page != null) ? RelationshipPagePageReader.GetCursor(page) : null;
 				nextCursor = (cursor != null) ? SingletonHolder1166.GetNext(cursor) : DefaultPath.NullValue;
 				if (InstanceHolder0527.IsNullOrEmpty(nextCursor))
 				{

@@ -120,7 +120,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object BuildRfiResult(DocumentClient3 client)
             {
-                ForgeProject project = client.GetFile(RfiInputAccessor.Invoke(RfiInput), SingletonHolder1085.Invoke(RfiInput));
+                ForgeProject project = client.GetFile(RfiInputAccessor.Invoke(RfiInput), GetRFIsInputProjectIdReader.Invoke(RfiInput));
                 List<Issue5> forgeRfis = client.LoadItems(project, FeatureFlags.Get(79748) != 0, ValueHolderD.Value);
                 // The wrapping keeps the order and the count of the loaded RFIs. An empty load
                 // gives an empty list, not null.

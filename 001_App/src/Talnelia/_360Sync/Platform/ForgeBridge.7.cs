@@ -27,7 +27,7 @@ namespace Talnelia._360Sync.Platform
 
             internal object BuildRfis(DocumentClient3 client)
             {
-                var users = client.ListObjects(SingletonHolder1085.Invoke(Input));
+                var users = client.ListObjects(GetRFIsInputProjectIdReader.Invoke(Input));
                 var success = FeatureFlags.GetValue(79760) != 0;
                 return new Result<bool, List<Pair<string, string>>>(success, users.Select(DelegateCache.Instance.ToDetail).ToList());
             }

@@ -83,7 +83,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object ApplySubmittalStatus(ApiClient2 client)
             {
-                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(SingletonHolder1226.Invoke(Input)), FeatureFlags.Get(80280) != 0);
+                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(GetSubmittalStatusesInputSettingsReader.Invoke(Input)), FeatureFlags.Get(80280) != 0);
 
                 // First throws InvalidOperationException when no company matches. The predicate is
                 // bound once per context instance and then reused.
@@ -155,7 +155,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object FetchSubmittalHistory(ApiClient2 client)
             {
-                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(SingletonHolder1226.Invoke(Input)), FeatureFlags.Get(80292) != 0);
+                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(GetSubmittalStatusesInputSettingsReader.Invoke(Input)), FeatureFlags.Get(80292) != 0);
 
                 ApiClient2CurrentCompanySetter.Invoke(client, companies.First(Predicate ?? (Predicate = IsSelectedStatus)));
 
@@ -260,9 +260,9 @@ namespace Talnelia._360Sync.Platform
                         var project = new ProjectMigrationData();
 
                         ProjectMigrationDataJobNumberSetter.Invoke(project, SingletonHolder812.Invoke(prj) ?? string.Empty);
-                        ProjectMigrationDataAddressLine1Setter.Invoke(project, SingletonHolder12312.Invoke(prj) ?? string.Empty);
+                        ProjectMigrationDataAddressLine1Setter.Invoke(project, Project2AddressReader.Invoke(prj) ?? string.Empty);
                         MigrationDataWriter.Invoke(project, SelfHolder131.Invoke(prj) ?? string.Empty);
-                        SyncFlag09.Invoke(project, SingletonHolder12810.Invoke(prj) ?? string.Empty);
+                        SyncFlag09.Invoke(project, Project2StateCodeReader.Invoke(prj) ?? string.Empty);
                         MigrationCitySetter.Invoke(project, Project2CityReader.Invoke(prj) ?? string.Empty);
                         MigrationDataExtraWriter.Invoke(project, Project2CountryCodeReader.Invoke(prj) ?? string.Empty);
 

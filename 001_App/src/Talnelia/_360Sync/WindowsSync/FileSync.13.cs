@@ -207,7 +207,7 @@ namespace Talnelia._360Sync.WindowsSync
                 CostItemDescriptionSetter.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
                 CostItemBudgetIdSetter.Invoke(copy, FieldReader01.Invoke(budgetItem));
                 FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
-                SingletonHolder1233.Invoke(copy, SingletonHolder1376.Invoke(budgetItem));
+                CostItemUnitPriceSetter.Invoke(copy, SingletonHolder1376.Invoke(budgetItem));
                 decimal? amount = BudgetItem2QuantityReader.Invoke(budgetItem);
                 string amountText;
                 if (!SingletonHolder0314.Call(ref amount))
@@ -256,7 +256,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 NameWriter.Invoke(created, DescriptionReader.Invoke(lineItem));
                 FieldWriter01.Invoke(created, OptionSet62.Invoke(lineItem));
-                SingletonHolder1233.Invoke(created, StaticInstanceHolder051.Invoke(lineItem));
+                CostItemUnitPriceSetter.Invoke(created, StaticInstanceHolder051.Invoke(lineItem));
                 CostItemQuantitySetter.Invoke(created, SingletonHolder60.Invoke(lineItem));
                 SingletonHolder052.Invoke(created, new int?(OperationHolder80.Invoke(lineItem)));
                 newItem = created;

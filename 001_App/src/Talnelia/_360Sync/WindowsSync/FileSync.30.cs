@@ -124,7 +124,7 @@ namespace Talnelia._360Sync.WindowsSync
             internal bool MatchesIndexNameAt(PunchItem item)
             {
                 string path = PathProvider2.Invoke(indexFile);
-                int number = SingletonHolder1102.Invoke(item);
+                int number = PunchItemPositionReader.Invoke(item);
                 // The number is passed by ref to NumberFormatter.Apply. Any change Apply makes lands in
                 // this local copy, not in the item.
                 return PathComparer.Apply(path, NumberFormatter.Apply(ref number), FeatureFlags.GetValue(77580) != 0);
