@@ -26,7 +26,7 @@ namespace App
 			AWSS3ConnectionSettingsConnectionIdSetter.Invoke(newSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(cloudSettings));
 			AwsDisplayNameSetter.Invoke(newSettings, CloudStorageConnectionSettingsDisplayNameReader.Invoke(cloudSettings));
 			SelfHolder098.Invoke(newSettings, CloudStorageConnectionSettingsCloudStorageProviderTypeReader.Invoke(cloudSettings));
-			AwsAccessKeySetter.Invoke(newSettings, SingletonHolder68.Invoke(credentials));
+			AwsAccessKeySetter.Invoke(newSettings, AWSS3bCredentialsDtoSecretKeyReader.Invoke(credentials));
 			// The connection URL comes from a credential value plus two flag-driven switches, each
 			// on when its flag is nonzero.
 			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(SlotHolder120.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));

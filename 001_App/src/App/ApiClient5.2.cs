@@ -195,7 +195,7 @@ namespace App
                 // for one date field and the first submittal date for the other, matching how the
                 // file dates are set above.
                 App.FileVersion2 version = new App.FileVersion2();
-                App.SingletonHolder40.Invoke(version, App.InstanceHolder712.Invoke(submittal));
+                App.FileVersion2IdSetter.Invoke(version, App.InstanceHolder712.Invoke(submittal));
                 App.VersionDateSetter.Invoke(
                     version,
                     new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal))
@@ -337,7 +337,7 @@ namespace App
             App.FileVersion2 version = new App.FileVersion2();
             // The version entry reads a different attachment value than the record id, and it uses
             // the dates in the opposite order to the file, as in the submittal path.
-            App.SingletonHolder40.Invoke(version, App.ProcoreAttachmentIdReader.Invoke(attachment));
+            App.FileVersion2IdSetter.Invoke(version, App.ProcoreAttachmentIdReader.Invoke(attachment));
             App.VersionDateSetter.Invoke(
                 version,
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment))

@@ -104,7 +104,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal string GetDisplayName(AttributeValue value)
 		{
-			return SingletonHolder90.Invoke(value);
+			return AttributeValueValueReader.Invoke(value);
 		}
 
 		internal bool MatchesRfiStatus(string status)

@@ -300,7 +300,7 @@ namespace App
             /// </summary>
             internal string MapMatchToToken(Match match)
             {
-                string value = SingletonHolder36.Invoke(match);
+                string value = CaptureValueReader.Invoke(match);
                 if (FlagChecker.Call(value, StringTable2.Get(79750)))
                 {
                     return StringTable2.Get(327414);

@@ -60,14 +60,14 @@ namespace App
 
                         var renameItems = StringArrayFactory.CreateStringArray(ConstantTable.Get(68680));
                         renameItems[ConstantTable.Get(68684)] = targetDirectory;
-                        renameItems[ConstantTable.Get(68688)] = SingletonHolder292.Execute(zipEntry);
+                        renameItems[ConstantTable.Get(68688)] = ZipArchiveEntryFullNameReader.Execute(zipEntry);
                         var duplicateDestinationFileName = PathNormalizer.Combine(renameItems);
                         // Checked before anything is written, so an entry name with ".." segments
                         // or a rooted path cannot place a file outside targetDirectory. Such an
                         // entry throws, and the outer catch logs it and rethrows.
                         if (!IsInsideDirectory(targetDirectory, duplicateDestinationFileName))
                         {
-                            throw new InvalidDataException("Zip entry resolves outside the target directory: " + SingletonHolder292.Execute(zipEntry));
+                            throw new InvalidDataException("Zip entry resolves outside the target directory: " + ZipArchiveEntryFullNameReader.Execute(zipEntry));
                         }
 
                         // Same temporary-path scheme as for the source: the entry is written to a

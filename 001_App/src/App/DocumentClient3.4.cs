@@ -205,7 +205,7 @@ namespace App
 				foreach ( object obj in matchCollection )
 				{
 					Match match = ( Match ) obj;
-					text = SingletonHolder36.Invoke( SingletonHolder0095.Invoke( MatchGroupsHolder.Invoke( match ), FeatureFlags.Get( 68812 ) ) );
+					text = CaptureValueReader.Invoke( SingletonHolder0095.Invoke( MatchGroupsHolder.Invoke( match ), FeatureFlags.Get( 68812 ) ) );
 					break;
 				}
 				if ( ErrorCodeComparer.Invoke( text, StringTable2.Get( 69292 ) ) )

@@ -420,7 +420,7 @@ namespace App
             FileVersion2 fileVersion = new FileVersion2();
             // The returned version carries only the id of the folder entry, parsed from its string
             // form.
-            SingletonHolder40.Invoke(fileVersion, IdParser.Call(fileId));
+            FileVersion2IdSetter.Invoke(fileVersion, IdParser.Call(fileId));
             return fileVersion;
         }
         /// <summary>

@@ -411,7 +411,7 @@ namespace App
 
             SharedHolder016.Invoke(entry, FileEntry3EntryIdReader.Invoke(file));
             SingletonHolder13412.Invoke(entry, file);
-            FileSizeSetter.Invoke(entry, new long?(SingletonHolder80.Invoke(file)));
+            FileSizeSetter.Invoke(entry, new long?(FileEntry3SizeReader.Invoke(file)));
 
             return entry;
         }

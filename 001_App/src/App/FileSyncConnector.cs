@@ -351,7 +351,7 @@ namespace App
                 // A null file gets DateTime.MinValue, which makes it look older than any real file
                 // when timestamps are compared.
                 entry.LastModified = file != null ? FileTimestampReader.GetLastWriteTimeUtc(file) : DateTime.MinValue;
-                SharedHolder016.SetPath(entry, SingletonHolder612.GetPath(file));
+                SharedHolder016.SetPath(entry, DocumentFilePathReader.GetPath(file));
                 // The remote file object is kept as the source so later deletes and downloads can
                 // reach it without another lookup.
                 SingletonHolder13412.SetSource(entry, file);

@@ -54,7 +54,7 @@ namespace App
 
         public ITranscriptionRequest WithApiSecret(string apiSecret)
         {
-            SingletonHolder133.Invoke(this, apiSecret);
+            FileTransferRequestApiSecretSetter.Invoke(this, apiSecret);
             return this;
         }
 
@@ -116,7 +116,7 @@ namespace App
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281718), ValueEncoder.Invoke(StaticHolder101.Invoke(this)));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281743), ValueEncoder.Invoke(timestamp));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281766), ValueEncoder.Invoke(signature));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281777), ValueEncoder.Invoke(SingletonHolder842.Invoke(this)));
+            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281777), ValueEncoder.Invoke(FileTransferRequestProjectIdReader.Invoke(this)));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281802), ModelIdGetter.Invoke(this));
 
             // If the base address ends with the separator being checked, that separator is removed

@@ -33,7 +33,7 @@ namespace App
             Dictionary<string, string> a = SharedHolder017.Call();
             // The enumerator is walked by hand so it can be disposed in the finally block even if
             // a write throws partway through.
-            System.Collections.IEnumerator b = SingletonHolder1353.Invoke(SingletonHolder752.Invoke(issue));
+            System.Collections.IEnumerator b = SingletonHolder1353.Invoke(Issue2PermittedStatusesReader.Invoke(issue));
             try
             {
                 while (EnumeratorMoveNext2.Invoke(b))

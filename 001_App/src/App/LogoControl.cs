@@ -149,23 +149,23 @@ namespace App
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs e)
         {
-            Rectangle bounds = SingletonHolder51.Call(this);
+            Rectangle bounds = GradientPanelClientRectangleReader.Call(this);
 
             if (RectangleWidthReader.Call(ref bounds) > FeatureFlags.Get(44128))
             {
                 // Bounds are read again before the height test, so the height check sees the
                 // current client area.
-                bounds = SingletonHolder51.Call(this);
+                bounds = GradientPanelClientRectangleReader.Call(this);
 
                 if (RectangleHeightReader.Call(ref bounds) > FeatureFlags.Get(44132))
                 {
-                    System.Drawing.Drawing2D.LinearGradientBrush brush = GradientBrushFactory.Call(SingletonHolder51.Call(this), BrandExtensions.GetBrandColor((BrandExtensions.Brand)FeatureFlags.Get(44136)), InstanceHolder0574.Call(), (System.Drawing.Drawing2D.LinearGradientMode)FeatureFlags.Get(44140));
+                    System.Drawing.Drawing2D.LinearGradientBrush brush = GradientBrushFactory.Call(GradientPanelClientRectangleReader.Call(this), BrandExtensions.GetBrandColor((BrandExtensions.Brand)FeatureFlags.Get(44136)), InstanceHolder0574.Call(), (System.Drawing.Drawing2D.LinearGradientMode)FeatureFlags.Get(44140));
 
                     // The brush is released in finally, so a failing fill does not leak the GDI+
                     // handle on each repaint.
                     try
                     {
-                        RectangleFiller.Invoke(PaintGraphicsReader.Invoke(e), brush, SingletonHolder51.Call(this));
+                        RectangleFiller.Invoke(PaintGraphicsReader.Invoke(e), brush, GradientPanelClientRectangleReader.Call(this));
                     }
                     finally
                     {

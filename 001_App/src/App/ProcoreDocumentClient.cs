@@ -327,7 +327,7 @@ namespace App
 			var versions = FileVersionArrayFactory.CreateArray(FeatureFlags.Get(64964));
 			var versionIndex = FeatureFlags.Get(64968);
 			var version = new FileVersion2();
-			SingletonHolder40.Invoke(version, RfiId.Invoke(rfi));
+			FileVersion2IdSetter.Invoke(version, RfiId.Invoke(rfi));
 			VersionDateSetter.Invoke(version, RfiUpdatedAtReader.Invoke(rfi));
 			FileVersion2NumberSetter.Invoke(version, FeatureFlags.Get(64972));
 			FileVersion2UpdatedAtSetter.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
@@ -360,7 +360,7 @@ namespace App
 			var versions = FileVersionArrayFactory.CreateArray(FeatureFlags.Get(64996));
 			var versionIndex = FeatureFlags.Get(65000);
 			var version = new FileVersion2();
-			SingletonHolder40.Invoke(version, AttachmentId.Invoke(attachment));
+			FileVersion2IdSetter.Invoke(version, AttachmentId.Invoke(attachment));
 			VersionDateSetter.Invoke(version, AttachmentModified.Invoke(attachment));
 			FileVersion2NumberSetter.Invoke(version, FeatureFlags.Get(65004));
 			FileVersion2UpdatedAtSetter.Invoke(version, SharedHolder1262.Invoke(attachment));

@@ -518,7 +518,7 @@ namespace App
     }
 
     /// <summary>Sets the API secret of a transfer request.</summary>
-    internal sealed class SingletonHolder133
+    internal sealed class FileTransferRequestApiSecretSetter
     {
         internal static void Invoke(FileTransferRequest request, string value) => request.ApiSecret = value;
     }
@@ -559,7 +559,7 @@ namespace App
     }
 
     /// <summary>Sets the statuses of an RFI filter.</summary>
-    internal sealed class SingletonHolder1359
+    internal sealed class RfiFilterStatusesSetter
     {
         internal static void Invoke(RfiFilter filter, List<string> values) => filter.Statuses = values;
     }
@@ -584,7 +584,7 @@ namespace App
     }
 
     /// <summary>Unit price of a budget item.</summary>
-    internal sealed class SingletonHolder1376
+    internal sealed class BudgetItem2UnitPriceReader
     {
         internal static string Invoke(BudgetItem2 item) => item.UnitPrice;
     }
@@ -617,7 +617,7 @@ namespace App
     }
 
     /// <summary>Sets the lifetime of a token.</summary>
-    internal sealed class SingletonHolder282
+    internal sealed class OAuthToken3ExpiresInSetter
     {
         internal static void Invoke(OAuthToken3 token, int value) => token.ExpiresIn = value;
     }
@@ -630,19 +630,19 @@ namespace App
     }
 
     /// <summary>Full name of a zip entry.</summary>
-    internal sealed class SingletonHolder292
+    internal sealed class ZipArchiveEntryFullNameReader
     {
         internal static string Execute(System.IO.Compression.ZipArchiveEntry entry) => entry.FullName;
     }
 
     /// <summary>Text of a regular expression capture.</summary>
-    internal sealed class SingletonHolder36
+    internal sealed class CaptureValueReader
     {
         internal static string Invoke(System.Text.RegularExpressions.Capture capture) => capture.Value;
     }
 
     /// <summary>Sets the id of a file version.</summary>
-    internal sealed class SingletonHolder40
+    internal sealed class FileVersion2IdSetter
     {
         internal static void Invoke(FileVersion2 version, long value) => version.id = value;
     }
@@ -667,7 +667,7 @@ namespace App
     }
 
     /// <summary>Client area of a panel.</summary>
-    internal sealed class SingletonHolder51
+    internal sealed class GradientPanelClientRectangleReader
     {
         internal static System.Drawing.Rectangle Call(GradientPanel panel) => panel.ClientRectangle;
     }
@@ -698,19 +698,19 @@ namespace App
     }
 
     /// <summary>Path of a document file.</summary>
-    internal sealed class SingletonHolder612
+    internal sealed class DocumentFilePathReader
     {
         internal static string GetPath(DocumentFile file) => file.Path;
     }
 
     /// <summary>Secret key of the S3 credentials.</summary>
-    internal sealed class SingletonHolder68
+    internal sealed class AWSS3bCredentialsDtoSecretKeyReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.AWSS3bCredentialsDto credentials) => credentials.SecretKey;
     }
 
     /// <summary>Sets the refresh token of a token.</summary>
-    internal sealed class SingletonHolder69
+    internal sealed class OAuthToken3RefreshTokenSetter
     {
         internal static void Invoke(OAuthToken3 token, string value) => token.RefreshToken = value;
     }
@@ -723,13 +723,13 @@ namespace App
     }
 
     /// <summary>Permitted statuses of an issue.</summary>
-    internal sealed class SingletonHolder752
+    internal sealed class Issue2PermittedStatusesReader
     {
         internal static System.Collections.ArrayList Invoke(Issue2 issue) => issue.PermittedStatuses;
     }
 
     /// <summary>Size of an Egnyte file.</summary>
-    internal sealed class SingletonHolder80
+    internal sealed class FileEntry3SizeReader
     {
         internal static long Invoke(FileEntry3 file) => file.Size;
     }
@@ -748,13 +748,13 @@ namespace App
     }
 
     /// <summary>File name of a Seldedex document.</summary>
-    internal sealed class SingletonHolder822
+    internal sealed class SeldedexDocumentFileNameReader
     {
         internal static string GetName(Talnelia.Seldedex.Dto.Document.SeldedexDocument document) => document.FileName;
     }
 
     /// <summary>Project id of a transfer request.</summary>
-    internal sealed class SingletonHolder842
+    internal sealed class FileTransferRequestProjectIdReader
     {
         internal static string Invoke(FileTransferRequest request) => request.ProjectId;
     }
@@ -766,7 +766,7 @@ namespace App
     }
 
     /// <summary>Full path of a vault folder.</summary>
-    internal sealed class SingletonHolder88
+    internal sealed class VaultFolderDtoFullPathReader
     {
         internal static string Invoke(Autodesk.Vault.Abstractions.VaultFolderDto folder) => folder.FullPath;
     }
@@ -790,7 +790,7 @@ namespace App
     }
 
     /// <summary>Value of an attribute value.</summary>
-    internal sealed class SingletonHolder90
+    internal sealed class AttributeValueValueReader
     {
         internal static string Invoke(AttributeValue value) => value.Value;
     }

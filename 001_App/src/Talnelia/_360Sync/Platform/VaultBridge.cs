@@ -195,7 +195,7 @@ namespace Talnelia._360Sync.Platform
             long id = VaultFolderIdReader.Invoke(folder);
             node.Id = ExpiryWrapper.Create(ref id);
             node.Text = VaultFolderDtoNameReader.Invoke(folder);
-            node.FullPath = SingletonHolder88.Invoke(folder);
+            node.FullPath = VaultFolderDtoFullPathReader.Invoke(folder);
             return node;
         }
 

@@ -207,7 +207,7 @@ namespace Talnelia._360Sync.WindowsSync
                 CostItemDescriptionSetter.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
                 CostItemBudgetIdSetter.Invoke(copy, FieldReader01.Invoke(budgetItem));
                 FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
-                CostItemUnitPriceSetter.Invoke(copy, SingletonHolder1376.Invoke(budgetItem));
+                CostItemUnitPriceSetter.Invoke(copy, BudgetItem2UnitPriceReader.Invoke(budgetItem));
                 decimal? amount = BudgetItem2QuantityReader.Invoke(budgetItem);
                 string amountText;
                 if (!SingletonHolder0314.Call(ref amount))

@@ -29,7 +29,7 @@ namespace Talnelia._360Sync.WindowsSync
                 ProcoreDocumentClient client = ProcoreApiClientReader.Invoke(connection).Items;
                 long projectId = SingletonHolder08810.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection)));
                 var filter = new RfiFilter();
-                SingletonHolder1359.Invoke(filter, EmptyListProvider.Value);
+                RfiFilterStatusesSetter.Invoke(filter, EmptyListProvider.Value);
                 RfiFilterBallInCourtIdsSetter.Invoke(filter, EmptyListProvider.Value);
                 BoolOptionSetter.Invoke(filter, FeatureFlags.GetValue(8112) != 0);
                 List<Rfi> rfis = client.GetFiles(projectId, filter, FeatureFlags.GetValue(8116) != 0);
