@@ -53,7 +53,7 @@ namespace App
 			internal List<Attachment4> GetFolderItems()
 			{
 				return new ForgeRfiClient(ClientAccessor.Call(this.Service))
-				.GetAttachments(ProjectIdAccessor.Invoke(this.ProjectId), Issue5IdReader.Invoke(this.FolderId), StaticInstanceHolder044.Invoke(this.ProjectId), SingletonHolder0457.Invoke(this.ProjectId));
+				.GetAttachments(ProjectIdAccessor.Invoke(this.ProjectId), Issue5IdReader.Invoke(this.FolderId), StaticInstanceHolder044.Invoke(this.ProjectId), ForgeProjectPlatformTypeReader.Invoke(this.ProjectId));
 			}
 
 			internal StorageItem FindFolderItem(string name)
@@ -376,9 +376,9 @@ namespace App
 			internal bool IsVersionVisible(SubmittalItem item)
 			{
 				// Mirrors CreateFolderTreeState.IsVisible for submittal items: only a zero from
-				// SingletonHolder0444 reaches MatchesFilter, and other items fall back to flag
+				// SubmittalItemTypeReader reaches MatchesFilter, and other items fall back to flag
 				// 88616.
-				if ((int)SingletonHolder0444.Invoke(item) == 0)
+				if ((int)SubmittalItemTypeReader.Invoke(item) == 0)
 				{
 					return (this.Owner.MatchesFilter
 					(item, this.IncludeHidden) ? 1 : 0) ==
@@ -391,7 +391,7 @@ namespace App
 			{
 				// The value compared here comes from flag 88620, the same pattern as
 				// CreateFolderTreeState.IsAccessible.
-				if ((int)SingletonHolder0444.Invoke(item) == FeatureFlags.Get(88620))
+				if ((int)SubmittalItemTypeReader.Invoke(item) == FeatureFlags.Get(88620))
 				{
 					return (this.Owner.MatchesFilter
 					(item, this.IncludeHidden) ? 1 : 0) ==

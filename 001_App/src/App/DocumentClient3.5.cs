@@ -38,7 +38,7 @@ namespace App
 			if(!(PlatformCacheReader.Invoke(platformCache, projectId, out ProjectPlatform projectPlatform)))
 			{
 				ForgeProjectClient2 client = new ForgeProjectClient2(ClientAccessor.Call(this));
-				projectPlatform = SingletonHolder0457.Invoke(client.GetFirstProject(hubId, projectId));
+				projectPlatform = ForgeProjectPlatformTypeReader.Invoke(client.GetFirstProject(hubId, projectId));
 				SingletonHolder1243.Invoke(platformCache, projectId, projectPlatform);
 			}
 			return projectPlatform;

@@ -7,13 +7,13 @@ using System.Linq;
 namespace App
 {
     /// <summary>Attachment type of a submittal item.</summary>
-    internal sealed class SingletonHolder0444
+    internal sealed class SubmittalItemTypeReader
     {
         internal static AttachmentType Invoke(SubmittalItem item) => item.Type;
     }
 
     /// <summary>Platform of a project.</summary>
-    internal sealed class SingletonHolder0457
+    internal sealed class ForgeProjectPlatformTypeReader
     {
         internal static Talnelia.Bim360.Forge.ProjectPlatform Invoke(ForgeProject project) => project.PlatformType;
     }

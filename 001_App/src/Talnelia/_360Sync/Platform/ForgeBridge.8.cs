@@ -152,7 +152,7 @@ namespace Talnelia._360Sync.Platform
                 ListAdder.Invoke(projects, new PlatformItem<string, string, ProjectPlatform>(
                     StaticInstanceHolder044.Invoke(project),
                     SharedHolder3.Invoke(project),
-                    SingletonHolder0457.Invoke(project)));
+                    ForgeProjectPlatformTypeReader.Invoke(project)));
 
                 return new Result<bool, List<object>>(success != 0, projects);
             }
