@@ -23,7 +23,7 @@ internal sealed class TokenResponse2
         System.Collections.Generic.Dictionary<string, object> values = JsonHelper.
             Deserialize<System.Collections.Generic.Dictionary<string, object>>(
                 json);
-        SharedHolder41.
+        TokenResponse2TokenTypeSetter.
             Invoke(this,
                 HttpRequestExtensions.GetValueOrDefault<string>(values,
                     StringTable2.Get(136224)));
@@ -63,7 +63,7 @@ internal sealed class TokenResponse2
     /// </summary>
     internal void LoadFromResponse(TokenResponse3 response)
     {
-        SharedHolder41.
+        TokenResponse2TokenTypeSetter.
             Invoke(this,
                 TokenResponseTypeReader.Resolve(response));
         AccessTokenWriter.

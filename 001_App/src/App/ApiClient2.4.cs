@@ -69,7 +69,7 @@ namespace App
 
         public Project2 BuildPayload(long submittalId) {
 			Project2 project = new Project2();
-			SharedHolder003.Invoke(project, ConstantTable.Get(63496) != 0);
+			Project2ActiveSetter.Invoke(project, ConstantTable.Get(63496) != 0);
 			return UpdateProject(submittalId, project);
 		}
 

@@ -312,7 +312,7 @@ namespace App
             App.ProjectFileDescriptionSetter.Invoke(projectFile, System.String.Empty);
             App.ProjectFileCreatedAtSetter.Invoke(
                 projectFile,
-                new System.DateTime?(App.SharedHolder1262.Invoke(attachment)));
+                new System.DateTime?(App.Attachment2AttachedAtReader.Invoke(attachment)));
             App.SecondDateSetter.Invoke(
                 projectFile,
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment)));
@@ -345,7 +345,7 @@ namespace App
             App.FileVersion2NumberSetter.Invoke(version, App.FeatureFlags.Get(65324));
             App.FileVersion2UpdatedAtSetter.Invoke(
                 version,
-                new System.DateTime?(App.SharedHolder1262.Invoke(attachment))
+                new System.DateTime?(App.Attachment2AttachedAtReader.Invoke(attachment))
             );
             versions[versionIndex] = version;
             App.ProjectFileFileVersionsSetter.Invoke(projectFile, versions);

@@ -217,7 +217,7 @@ namespace App
 
 			internal DateTime GetCreatedDate(Attachment2 attachment)
 			{
-				return SharedHolder1262.Invoke(attachment);
+				return Attachment2AttachedAtReader.Invoke(attachment);
 			}
 
 			internal bool IsSeparatorChar(char character)
@@ -262,7 +262,7 @@ namespace App
 
 			internal DateTime GetModifiedDate(Attachment2 attachment)
 			{
-				return SharedHolder1262.Invoke(attachment);
+				return Attachment2AttachedAtReader.Invoke(attachment);
 			}
 
 			internal bool IsIllegalChar(char character)

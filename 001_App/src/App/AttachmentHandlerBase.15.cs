@@ -204,7 +204,7 @@ namespace App
                         {
                             if (InstanceHolder0527.Call(IssueFieldReader2.Invoke(item)))
                             {
-                                if (InstanceHolder0527.Call(SharedHolder097.Invoke(item)))
+                                if (InstanceHolder0527.Call(Issue5ReferenceReader.Invoke(item)))
                                 {
                                     if (InstanceHolder0527.Call(IssueFieldReader3.Invoke(item)))
                                     {

@@ -16,7 +16,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			// Project details are copied into a new entry, so the caller gets a fresh object each
 			// time.
 			SingletonHolder152.Invoke(entry, StaticInstanceHolder044.Invoke(project));
-			OptionSet93.Invoke(entry, SharedHolder3.Invoke(project));
+			OptionSet93.Invoke(entry, ForgeProjectNameReader.Invoke(project));
 			return entry;
 		}
 

@@ -112,7 +112,7 @@ namespace App
                 FileEntry4 entry = new FileEntry4();
                 SingletonHolder1307.Invoke(entry, this.Builder.Owner.DecodeName(ResponseItemReader.Invoke(metadata)));
                 int score = VersionNumberReader.Invoke(metadata);
-                SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
+                FileEntry4VersionIdentifierSetter.Invoke(entry, NumberFormatter.Call(ref score));
                 ResourceLink link = MetadataItemLinkReader.Invoke(metadata);
                 string linkText;
                 // A missing link is written as DefaultPath.Value, so the entry never receives a
@@ -125,7 +125,7 @@ namespace App
                 {
                     linkText = ResourceLinkIdReader.Call(link);
                 }
-                SharedHolder077.Invoke(entry, linkText);
+                FileEntry4SourceFileIdSetter.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
                 VersionSourceSetter.Invoke(details, metadata);
                 VersionDetailsDescriptionSetter.Invoke(details, this.Name2);
@@ -163,7 +163,7 @@ namespace App
                         date = ItemCreatedReader.Invoke(item);
                         dateText = DateFormatter.Call(ref date);
                     }
-                    SharedHolder016.Invoke(entry, dateText);
+                    FileEntry4VersionIdentifierSetter.Invoke(entry, dateText);
                     System.Nullable<long> size = new System.Nullable<long>((long)ItemSizeReader.Invoke(item));
                     // The raw size is passed through SharedHolder108 with setting 78376 before it
                     // is stored, so the stored figure is not the byte count as read.
@@ -211,7 +211,7 @@ namespace App
                     {
                         id = InstanceHolder0899.Invoke(document).ToString();
                     }
-                    SharedHolder016.Invoke(entry, id);
+                    FileEntry4VersionIdentifierSetter.Invoke(entry, id);
                     // Documents have no size read from them; every one gets the fixed value from
                     // setting 78384.
                     FileSizeSetter.Invoke(entry, new System.Nullable<long>((long)FeatureFlags.Get(78384)));
@@ -272,7 +272,7 @@ namespace App
                 FileEntry4 entry = new FileEntry4();
                 SingletonHolder1307.Invoke(entry, ResponseItemReader.Invoke(SingletonHolder592.Invoke(record)));
                 int score = VersionNumberReader.Invoke(SingletonHolder592.Invoke(record));
-                SharedHolder016.Invoke(entry, NumberFormatter.Call(ref score));
+                FileEntry4VersionIdentifierSetter.Invoke(entry, NumberFormatter.Call(ref score));
                 ResourceLink link = MetadataItemLinkReader.Invoke(SingletonHolder592.Invoke(record));
                 string linkText;
                 if (link == null)
@@ -283,7 +283,7 @@ namespace App
                 {
                     linkText = ResourceLinkIdReader.Call(link);
                 }
-                SharedHolder077.Invoke(entry, linkText);
+                FileEntry4SourceFileIdSetter.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
                 VersionSourceSetter.Invoke(details, SingletonHolder592.Invoke(record));
                 VersionDetailsDescriptionSetter.Invoke(details, TaggedDescriptionReader.Invoke(record));

@@ -203,12 +203,12 @@ namespace App
             // store.
             if (FlagChecker.Invoke(key, StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this))))
             {
-                return SharedHolder3.Call(StaticInstanceHolder043.Invoke(this));
+                return ForgeProjectNameReader.Call(StaticInstanceHolder043.Invoke(this));
             }
             
             var project = IssueQueryBuilder.Invoke(this).GetFile(IdAccessor.Invoke(this), key);
             // A key with no project yields null instead of an exception.
-            return project == null ? null : SharedHolder3.Invoke(project);
+            return project == null ? null : ForgeProjectNameReader.Invoke(project);
         }
         
         public void UpdateItem(string key)

@@ -155,7 +155,7 @@ namespace App
         public int Priority => FeatureFlags.Get(19196);
 
         public string UserName =>
-            SharedHolder058.Invoke(connectionSettings);
+            AzureBlobConnectionSettingsUsernameReader.Invoke(connectionSettings);
 
         public Type EndPointType => TypeResolver2.Call(OpaqueTypeHandleM.GetTypeHandle());
 
@@ -202,7 +202,7 @@ namespace App
 
                 return IntegrationConnectionFactory.Call(
                     provider,
-                    SharedHolder058.Invoke(connectionSettings),
+                    AzureBlobConnectionSettingsUsernameReader.Invoke(connectionSettings),
                     AzureBlobConnectionSettingsDisplayNameReader.Invoke(connectionSettings),
                     "");
             }

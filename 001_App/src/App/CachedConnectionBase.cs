@@ -21,7 +21,7 @@ namespace App
             // Runs before the connection data is stored, so it must not depend on ConnectionData
             // being set.
             ConnectionDataSetter.Call(this, connectionData);
-            ValueHolder37.Invoke(this, SharedHolder1142.Invoke(connectionData));
+            ValueHolder37.Invoke(this, ClientConfigLoggerReader.Invoke(connectionData));
         }
 
         /// <summary>

@@ -293,7 +293,7 @@ namespace App
             // they held before.
             if (connection == null)
             {
-                ErrorReporter.Invoke(SharedHolder074.Call(this),
+                ErrorReporter.Invoke(CloudFileIntegrationLogReader.Call(this),
                     StringTable2.Get(63524), this.IntegrationName);
                 return FeatureFlags.Get(12388) != 0;
             }
@@ -436,7 +436,7 @@ namespace App
             var retVal = new FileEntry4();
             SingletonHolder1307.Invoke(retVal, DecodeName(SharedHolder105.Invoke(entry)));
             long fileId = ValueHolder86.Invoke(entry);
-            SharedHolder016.Invoke(retVal, ExpiryWrapper.Call(ref fileId));
+            FileEntry4VersionIdentifierSetter.Invoke(retVal, ExpiryWrapper.Call(ref fileId));
             SingletonHolder13412.Invoke(retVal, entry);
             retVal.Metadata = EntryMetadataReader.Invoke(entry);
             // The remote size is multiplied by a configured factor before it is stored, so a size

@@ -160,7 +160,7 @@ namespace App
         public bool MatchesFilter(SubmittalItem source, bool includeHidden = true)
         {
             // With the default includeHidden of true, hidden items are also checked for a match.
-            return IsTrustedHost(SharedHolder019.Invoke(source), includeHidden);
+            return IsTrustedHost(SubmittalItemDisplayNameReader.Invoke(source), includeHidden);
         }
 
         public List<Submittal2> LoadSubmittals(ForgeProject project, List<string> ids = null)

@@ -32,7 +32,7 @@ namespace App {
     		
     		// The second size limit is copied from the value just set, so the two limits always
     		// match.
-    		SharedHolder89.Apply(o, BindingLimitGetter.Apply(o));
+    		BasicHttpBindingMaxReceivedMessageSizeSetter.Apply(o, BindingLimitGetter.Apply(o));
     		
     		BindingOptionSetter.Apply(o, InstanceHolder04311.Invoke());
     		

@@ -10,7 +10,7 @@ namespace App
         {
             ItemServiceSetter
                 .Call(this, new ItemGateway
-                                                    (SharedHolder1142.Invoke(config), config));
+                                                    (ClientConfigLoggerReader.Invoke(config), config));
         }
         public IEnumerable<FileItem> ListItems(bool includeAll = false) 
         {

@@ -273,10 +273,10 @@ namespace App
             {
                 value3 = Drawing2IdReader.Invoke(folder);
                 fileId = ExpiryWrapper.Call(ref value3);
-                if (SharedHolder027.Invoke(folder) != null)
+                if (Drawing2CurrentRevisionReader.Invoke(folder) != null)
                 {
                     int num2;
-                    if (StaticHolder023.Call(RevisionNumberReader.Invoke(SharedHolder027.Invoke(folder)), ref parsedRevision))
+                    if (StaticHolder023.Call(RevisionNumberReader.Invoke(Drawing2CurrentRevisionReader.Invoke(folder)), ref parsedRevision))
                     {
                         // An existing folder entry with a parseable revision gets the next
                         // revision: the parsed value plus a configured step, so revision 3 with a

@@ -409,7 +409,7 @@ namespace App
             // older than any dated entry.
             entry.LastModified = lastModified.HasValue ? lastModified.Value : DateTime.MinValue;
 
-            SharedHolder016.Invoke(entry, FileEntry3EntryIdReader.Invoke(file));
+            FileEntry4VersionIdentifierSetter.Invoke(entry, FileEntry3EntryIdReader.Invoke(file));
             SingletonHolder13412.Invoke(entry, file);
             FileSizeSetter.Invoke(entry, new long?(FileEntry3SizeReader.Invoke(file)));
 

@@ -351,7 +351,7 @@ namespace App
                 // A null file gets DateTime.MinValue, which makes it look older than any real file
                 // when timestamps are compared.
                 entry.LastModified = file != null ? FileTimestampReader.GetLastWriteTimeUtc(file) : DateTime.MinValue;
-                SharedHolder016.SetPath(entry, DocumentFilePathReader.GetPath(file));
+                FileEntry4VersionIdentifierSetter.SetPath(entry, DocumentFilePathReader.GetPath(file));
                 // The remote file object is kept as the source so later deletes and downloads can
                 // reach it without another lookup.
                 SingletonHolder13412.SetSource(entry, file);
@@ -486,7 +486,7 @@ namespace App
                 version = service.UploadFile(destinationPath, folderPath, entry, syncInfo);
                 var result = new FileEntry4();
                 SingletonHolder1307.SetFileName(result, VersionNameReader.GetName(version));
-                SharedHolder016.SetPath(result, FileVersionIdReader.GetPath(version));
+                FileEntry4VersionIdentifierSetter.SetPath(result, FileVersionIdReader.GetPath(version));
                 SingletonHolder13412.SetSource(result, version);
                 // The time is set to the moment of the copy rather than read from the version, so
                 // the new entry counts as just written.

@@ -141,7 +141,7 @@ namespace App
 		{
 			// Removes the downloaded file before the cleanup path is reset, because the reset
 			// would lose the path to remove.
-			FileSync.RemoveFile(SharedHolder080.Call(this), FeatureFlags.Get(12436) != 0);
+			FileSync.RemoveFile(FileSyncIntegrationDownloadFileToCleanupReader.Call(this), FeatureFlags.Get(12436) != 0);
 			CleanupPathWriter.Call(this, DefaultPath.Callback);
 		}
 
@@ -267,13 +267,13 @@ namespace App
 				SingletonHolder892.Invoke(fileEntry)));
 			// A failed update is logged and the method returns null instead of the path.
 			if (!ValueHolder47.Call(this).UpdateItem(ShareFileEntryIdReader.Invoke(entry),
-				SharedHolder080.Call(this), ActionHolder2.Callback))
+				FileSyncIntegrationDownloadFileToCleanupReader.Call(this), ActionHolder2.Callback))
 			{
 				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FolderNameReaderAlt.Invoke(entry));
 				return null;
 			}
 
-			return SharedHolder080.Call(this);
+			return FileSyncIntegrationDownloadFileToCleanupReader.Call(this);
 		}
 
 		private FileEntry4 ToFileEntry(FileEntry item)
@@ -283,7 +283,7 @@ namespace App
 				DecodeName(OptionSet106.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
 			fileEntry.SourceFileId = SharedFileEntryIdReader.Invoke(item);
-			SharedHolder016.Invoke(fileEntry, FileEntryIdReader.Invoke(item));
+			FileEntry4VersionIdentifierSetter.Invoke(fileEntry, FileEntryIdReader.Invoke(item));
 			SingletonHolder13412.Invoke(fileEntry, item);
 			FileSizeSetter.Invoke(fileEntry,
 				SizeReader.Invoke(item));

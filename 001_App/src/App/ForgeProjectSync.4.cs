@@ -77,7 +77,7 @@ namespace App
                             {
                                 string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(70540));
                                 parts[ConstantTable.Get(70544)] = StringTable.Get(269986);
-                                int itemNumber = SharedHolder52.Invoke(state.Target);
+                                int itemNumber = Issue2TempRowIndesReader.Invoke(state.Target);
                                 parts[ConstantTable.Get(70548)] = NumberFormatter.Call(ref itemNumber);
                                 parts[ConstantTable.Get(70552)] = StringTable.Get(270045);
                                 object attribute = AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
@@ -91,7 +91,7 @@ namespace App
                             var matchLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                             if (matchLogger != null)
                             {
-                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), SharedHolder52.Invoke(state.Target));
+                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), Issue2TempRowIndesReader.Invoke(state.Target));
                             }
                             // Only eligible files are sent as a new version; prepareFirst decides
                             // whether a preparatory request goes to the same endpoint first. An
@@ -123,7 +123,7 @@ namespace App
                         var warningLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                         if (warningLogger != null)
                         {
-                            SingletonHolder1338.Call(warningLogger, StringTable.Get(270235), SharedHolder52.Invoke(state.Target));
+                            SingletonHolder1338.Call(warningLogger, StringTable.Get(270235), Issue2TempRowIndesReader.Invoke(state.Target));
                         }
 
                         var logger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
@@ -150,7 +150,7 @@ namespace App
                     if (errorLogger != null)
                     {
                         string prefix = StringTable.Get(270299);
-                        int itemNumber = SharedHolder52.Invoke(state.Target);
+                        int itemNumber = Issue2TempRowIndesReader.Invoke(state.Target);
                         string numberText = NumberFormatter.Call(ref itemNumber);
                         string separator = StringTable.Get(270045);
                         object attribute = AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);

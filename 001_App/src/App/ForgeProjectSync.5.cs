@@ -77,7 +77,7 @@ namespace App
                             {
                                 string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(70688));
                                 parts[FeatureFlags.Get(70692)] = StringTable2.Get(269986);
-                                itemNumber = SharedHolder52.Run(filter.Target);
+                                itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                                 parts[FeatureFlags.Get(70696)] = NumberFormatter.Invoke(ref itemNumber);
                                 parts[FeatureFlags.Get(70700)] = StringTable2.Get(270045);
                                 object title = PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
@@ -91,7 +91,7 @@ namespace App
                         }
                         Logger foundLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (foundLogger != null)
-                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), (object)SharedHolder52.Run(filter.Target));
+                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), (object)Issue2TempRowIndesReader.Run(filter.Target));
                         bool eligibilityFlag;
                         // A matched item is sent only when CheckFileEligibility accepts it, but it
                         // is counted as succeeded either way.
@@ -107,7 +107,7 @@ namespace App
                     {
                         Logger newLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (newLogger != null)
-                            SingletonHolder1338.Invoke(newLogger, StringTable2.Get(270235), SharedHolder52.Run(filter.Target));
+                            SingletonHolder1338.Invoke(newLogger, StringTable2.Get(270235), Issue2TempRowIndesReader.Run(filter.Target));
                         Logger createLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (createLogger != null)
                             InstanceHolder1267.Invoke(createLogger, StringTable2.Get(270272), Array.Empty<object>());
@@ -127,7 +127,7 @@ namespace App
                     if (errorLogger != null)
                     {
                         string prefix = StringTable2.Get(270299);
-                        itemNumber = SharedHolder52.Run(filter.Target);
+                        itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                         string numberText = NumberFormatter.Invoke(ref itemNumber);
                         string separator = StringTable2.Get(270045);
                         object title = PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);

@@ -37,7 +37,7 @@ namespace App
                             // Each subtype's label joins its type's name, a fixed separator and
                             // the subtype's own name. Active types add nothing after that;
                             // inactive types get an extra fixed suffix.
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -134,7 +134,7 @@ namespace App
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(SharedHolder48.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally

@@ -48,7 +48,7 @@ namespace App
             if (ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session)).HasExpired())
             {
                 InstanceHolder1267.Invoke(QueryBuilder2.Invoke(session), global::StringTable.Get(251019), new object[0]);
-                if (!Sentinel038.Invoke(SharedHolder93.Invoke(session)))
+                if (!Sentinel038.Invoke(ForgeSessionRefreshAuthenticationTokenReader.Invoke(session)))
                 {
                     throw SingletonHolder0942.Call(global::StringTable.Get(251084));
                 }

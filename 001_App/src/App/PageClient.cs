@@ -12,7 +12,7 @@ namespace App {
       var normalizedUrl = NormalizeValue(baseUrl);
       // Takes the first listed attribute whose name matches the key; when none matches, the id
       // falls back to DefaultPath.Value.
-      var field = Enumerable.FirstOrDefault(SharedHolder096.Invoke(RequestPage(normalizedUrl, containerId)), candidate => FlagChecker.Invoke(FieldNameAccessor.Invoke(candidate), key));
+      var field = Enumerable.FirstOrDefault(FieldQueryResultResultsReader.Invoke(RequestPage(normalizedUrl, containerId)), candidate => FlagChecker.Invoke(FieldNameAccessor.Invoke(candidate), key));
       var fieldId = field == null ? DefaultPath.Value : FieldDefinition2IdReader.Invoke(field);
       // Creation happens only when the looked-up id tests as empty, so an existing attribute is
       // reused and never duplicated.

@@ -350,7 +350,7 @@ namespace App
 			ProjectFileNameSetter.Invoke(document, Attachment2NameReader.Invoke(attachment));
 			ProjectFileParentIdSetter.Invoke(document, projectId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));
-			ProjectFileCreatedAtSetter.Invoke(document, SharedHolder1262.Invoke(attachment));
+			ProjectFileCreatedAtSetter.Invoke(document, Attachment2AttachedAtReader.Invoke(attachment));
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));
 			ProjectFileNameWithPathSetter.Invoke(document, Attachment2UrlReader.Invoke(attachment));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
@@ -363,7 +363,7 @@ namespace App
 			FileVersion2IdSetter.Invoke(version, AttachmentId.Invoke(attachment));
 			VersionDateSetter.Invoke(version, AttachmentModified.Invoke(attachment));
 			FileVersion2NumberSetter.Invoke(version, FeatureFlags.Get(65004));
-			FileVersion2UpdatedAtSetter.Invoke(version, SharedHolder1262.Invoke(attachment));
+			FileVersion2UpdatedAtSetter.Invoke(version, Attachment2AttachedAtReader.Invoke(attachment));
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
 			ValueHolder089.Invoke(document, FeatureFlags.Get(65008) != 0);

@@ -243,7 +243,7 @@ namespace App
                                 statusText = StaticHolder056.GetText(status);
                             }
                         }
-                        SharedHolder27.Set(target, statusText);
+                        StorageItemReviewStatusSetter.Set(target, statusText);
                     }
                 }
                 finally

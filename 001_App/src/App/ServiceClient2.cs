@@ -26,7 +26,7 @@ namespace App
             ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
             ClientIdSetter.Invoke(connectionData, clientId);
             SelfHolder132.Invoke(connectionData, clientSecret);
-            SharedHolder078.Invoke(connectionData, appName);
+            ClientConfigSubDomainSetter.Invoke(connectionData, appName);
             this.ConnectionData = connectionData;
             this.AuthenticationManager = new AuthSession2(this.ConnectionData);
             this.ItemManager = new ItemApiClient(this.ConnectionData);
@@ -58,11 +58,11 @@ namespace App
 
         internal ClientConfig ConnectionData { get; set; }
 
-        private Logger Logger => SharedHolder1142.Invoke(this.ConnectionData);
+        private Logger Logger => ClientConfigLoggerReader.Invoke(this.ConnectionData);
 
         private void LogInformation(string message)
         {
-            InfoLogger.Invoke(SharedHolder1142.Invoke(this.ConnectionData), message);
+            InfoLogger.Invoke(ClientConfigLoggerReader.Invoke(this.ConnectionData), message);
         }
 
         /// <summary>
@@ -128,7 +128,7 @@ namespace App
                 // The response text from SyncApiClient replaces the value first set from appName,
                 // and it must be stored before AuthenticationManager.Connect runs, which reads it
                 // from the shared config.
-                SharedHolder078.Invoke(this.ConnectionData,
+                ClientConfigSubDomainSetter.Invoke(this.ConnectionData,
                     SyncApiClient2.GetResponseText(
                         ClientConfigClientIdReader.Invoke(this.ConnectionData)
                     )
@@ -299,7 +299,7 @@ namespace App
             var connectionData = new ClientConfig();
             ClientIdSetter.Invoke(connectionData, clientId);
             SelfHolder132.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
-            SharedHolder078.Invoke(connectionData, appName);
+            ClientConfigSubDomainSetter.Invoke(connectionData, appName);
             SubDomainSetter.Invoke(connectionData, loginToken);
             ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
             var loginManager = new AuthSession2(connectionData);

@@ -12,7 +12,7 @@ using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
 namespace App
 {
     /// <summary>Sets whether a Procore project is active.</summary>
-    internal sealed class SharedHolder003
+    internal sealed class Project2ActiveSetter
     {
         internal static void Invoke(Project2 project, bool value) => project.active = value;
     }
@@ -35,7 +35,7 @@ namespace App
     }
 
     /// <summary>Sets the version identifier of a file entry.</summary>
-    internal sealed class SharedHolder016
+    internal sealed class FileEntry4VersionIdentifierSetter
     {
         internal static void Invoke(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
         internal static void SetHash(FileEntry4 entry, string version) => entry.VersionIdentifier = version;
@@ -54,7 +54,7 @@ namespace App
     }
 
     /// <summary>Display name of a submittal item.</summary>
-    internal sealed class SharedHolder019
+    internal sealed class SubmittalItemDisplayNameReader
     {
         internal static string Invoke(SubmittalItem item) => item.DisplayName;
     }
@@ -68,7 +68,7 @@ namespace App
     }
 
     /// <summary>Current revision of a drawing.</summary>
-    internal sealed class SharedHolder027
+    internal sealed class Drawing2CurrentRevisionReader
     {
         internal static DrawingRevision Invoke(Drawing2 drawing) => drawing.current_revision;
     }
@@ -80,13 +80,13 @@ namespace App
     }
 
     /// <summary>Sets the end time of a folder log.</summary>
-    internal sealed class SharedHolder045
+    internal sealed class FileSyncFolderLogEndTimeSetter
     {
         internal static void Invoke(FileSyncFolderLog log, DateTime? value) => log.EndTime = value;
     }
 
     /// <summary>User name of Azure Blob settings.</summary>
-    internal sealed class SharedHolder058
+    internal sealed class AzureBlobConnectionSettingsUsernameReader
     {
         internal static string Invoke(AzureBlobConnectionSettings settings) => settings.Username;
     }
@@ -98,25 +98,25 @@ namespace App
     }
 
     /// <summary>Logger of a cloud file integration.</summary>
-    internal sealed class SharedHolder074
+    internal sealed class CloudFileIntegrationLogReader
     {
         internal static Logger Call(CloudFileIntegration integration) => integration.Log;
     }
 
     /// <summary>Sets the source file id of a file entry.</summary>
-    internal sealed class SharedHolder077
+    internal sealed class FileEntry4SourceFileIdSetter
     {
         internal static void Invoke(FileEntry4 entry, string fileId) => entry.SourceFileId = fileId;
     }
 
     /// <summary>Sets the subdomain of a client configuration.</summary>
-    internal sealed class SharedHolder078
+    internal sealed class ClientConfigSubDomainSetter
     {
         internal static void Invoke(ClientConfig config, string subDomain) => config.SubDomain = subDomain;
     }
 
     /// <summary>Downloaded file to clean up of a file sync integration.</summary>
-    internal sealed class SharedHolder080
+    internal sealed class FileSyncIntegrationDownloadFileToCleanupReader
     {
         internal static string Call(FileSyncIntegration integration) => integration.DownloadFile_ToCleanup;
     }
@@ -135,13 +135,13 @@ namespace App
     }
 
     /// <summary>Results of a field query.</summary>
-    internal sealed class SharedHolder096
+    internal sealed class FieldQueryResultResultsReader
     {
         internal static List<FieldDefinition2> Invoke(FieldQueryResult result) => result.Results;
     }
 
     /// <summary>Reference of an RFI.</summary>
-    internal sealed class SharedHolder097
+    internal sealed class Issue5ReferenceReader
     {
         internal static string Invoke(Issue5 issue) => issue.Reference;
         internal static string Get(Issue5 issue) => issue.Reference;
@@ -180,7 +180,7 @@ namespace App
     }
 
     /// <summary>Logger of a client configuration.</summary>
-    internal sealed class SharedHolder1142
+    internal sealed class ClientConfigLoggerReader
     {
         internal static Logger Invoke(ClientConfig config) => config.Logger;
     }
@@ -193,7 +193,7 @@ namespace App
     }
 
     /// <summary>File name separator of a Procore configuration.</summary>
-    internal sealed class SharedHolder121
+    internal sealed class ProcoreConfigFileNameSeparatorReader
     {
         internal static string Invoke(ProcoreConfig config) => config.FileNameSeparator;
     }
@@ -205,7 +205,7 @@ namespace App
     }
 
     /// <summary>Attach time of a Procore attachment.</summary>
-    internal sealed class SharedHolder1262
+    internal sealed class Attachment2AttachedAtReader
     {
         internal static DateTime Invoke(Attachment2 attachment) => attachment.attached_at;
     }
@@ -245,19 +245,19 @@ namespace App
     }
 
     /// <summary>Sets the review status of a storage item.</summary>
-    internal sealed class SharedHolder27
+    internal sealed class StorageItemReviewStatusSetter
     {
         internal static void Set(StorageItem item, string status) => item.ReviewStatus = status;
     }
 
     /// <summary>Sets the display name of a cached item.</summary>
-    internal sealed class SharedHolder29
+    internal sealed class CachedItemDisplayNameSetter
     {
         internal static void Invoke(CachedItem item, string name) => item.DisplayName = name;
     }
 
     /// <summary>Name of a Forge project.</summary>
-    internal sealed class SharedHolder3
+    internal sealed class ForgeProjectNameReader
     {
         internal static string Invoke(ForgeProject project) => project.Name;
         internal static string Call(ForgeProject project) => project.Name;
@@ -285,20 +285,20 @@ namespace App
     }
 
     /// <summary>Sets the token type of a token response.</summary>
-    internal sealed class SharedHolder41
+    internal sealed class TokenResponse2TokenTypeSetter
     {
         internal static void Invoke(TokenResponse2 token, string tokenType) => token.TokenType = tokenType;
     }
 
     /// <summary>Title of an issue type.</summary>
-    internal sealed class SharedHolder48
+    internal sealed class IssueType2TitleReader
     {
         internal static string Call(IssueType2 type) => type.Title;
         internal static string Invoke(IssueType2 type) => type.Title;
     }
 
     /// <summary>Row index of an issue.</summary>
-    internal sealed class SharedHolder52
+    internal sealed class Issue2TempRowIndesReader
     {
         internal static int Run(Issue2 issue) => issue.TempRowIndes;
         internal static int Invoke(Issue2 issue) => issue.TempRowIndes;
@@ -325,19 +325,19 @@ namespace App
     }
 
     /// <summary>Sets the largest message size of a binding.</summary>
-    internal sealed class SharedHolder89
+    internal sealed class BasicHttpBindingMaxReceivedMessageSizeSetter
     {
         internal static void Apply(System.ServiceModel.BasicHttpBinding binding, long size) => binding.MaxReceivedMessageSize = size;
     }
 
     /// <summary>Vendor of a contract.</summary>
-    internal sealed class SharedHolder9
+    internal sealed class ContractVendorReader
     {
         internal static VendorRef Invoke(Contract contract) => contract.Vendor;
     }
 
     /// <summary>Token refresh callback of a Forge session.</summary>
-    internal sealed class SharedHolder93
+    internal sealed class ForgeSessionRefreshAuthenticationTokenReader
     {
         internal static Func<bool> Invoke(ForgeSession session) => session.RefreshAuthenticationToken;
     }

@@ -117,13 +117,13 @@ namespace App
             var fileEntry = new FileEntry4();
             SingletonHolder1307.Invoke(fileEntry, ProjectFileName.Invoke(projectFile));
             long versionId = ValueHolder24.Invoke(latestVersion);
-            SharedHolder016.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
+            FileEntry4VersionIdentifierSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
             SingletonHolder13412.Invoke(fileEntry, projectFile);
             DateTime? modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
             fileEntry.LastModified = SharedHolder1162.Call(ref modified);
             FileSizeSetter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
             long fileId = SingletonHolder0965.Invoke(projectFile);
-            SharedHolder077.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
+            FileEntry4SourceFileIdSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
 
             return fileEntry;
         }
@@ -495,9 +495,9 @@ namespace App
                 // The name is decoded first, then truncated, so the length limit applies to the
                 // name as it will be written to disk.
                 SingletonHolder1307.Invoke(fileEntry, TruncateFileName(DecodeName(name)));
-                SharedHolder016.Invoke(fileEntry, version);
+                FileEntry4VersionIdentifierSetter.Invoke(fileEntry, version);
                 long fileId = SingletonHolder0965.Invoke(file);
-                SharedHolder077.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
+                FileEntry4SourceFileIdSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
                 SingletonHolder13412.Invoke(fileEntry, file);
                 modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
                 fileEntry.LastModified = SharedHolder1162.Call(ref modified);

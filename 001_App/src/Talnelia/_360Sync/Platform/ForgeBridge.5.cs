@@ -36,7 +36,7 @@ namespace Talnelia._360Sync.Platform
                 }
                 else
                 {
-                    id = SharedHolder3.Invoke(RetryResult);
+                    id = ForgeProjectNameReader.Invoke(RetryResult);
                 }
                 return new FolderItem2<string, string, bool>(name, id, FeatureFlags.GetValue(79608) != 0);
             }
@@ -220,7 +220,7 @@ namespace Talnelia._360Sync.Platform
                 foreach (string folderId in folderIds)
                 {
                     FieldQueryResult result = client.OpenReader(GetForgeFolderAttributesInputProjectIdReader.Invoke(Input), folderId);
-                    Sentinel123.Invoke(names, SharedHolder096.Invoke(result).Select(DelegateCache.Instance.ReadText).ToList());
+                    Sentinel123.Invoke(names, FieldQueryResultResultsReader.Invoke(result).Select(DelegateCache.Instance.ReadText).ToList());
                 }
                 ConfigSection.Invoke(attributes, names);
                 return attributes;

@@ -151,7 +151,7 @@ namespace Talnelia._360Sync.Platform
                 List<object> projects = SlotHolder070.Create();
                 ListAdder.Invoke(projects, new PlatformItem<string, string, ProjectPlatform>(
                     StaticInstanceHolder044.Invoke(project),
-                    SharedHolder3.Invoke(project),
+                    ForgeProjectNameReader.Invoke(project),
                     ForgeProjectPlatformTypeReader.Invoke(project)));
 
                 return new Result<bool, List<object>>(success != 0, projects);

@@ -207,7 +207,7 @@ namespace Talnelia._360Sync.WindowsSync
                 SingletonHolder0968.Invoke(fromContract, ContractDescriptionReader.Invoke(contract));
                 RetainagePercentSetter.Invoke(fromContract, InstanceHolder133.Invoke(contract));
 
-                VendorRef vendor = SharedHolder9.Invoke(contract);
+                VendorRef vendor = ContractVendorReader.Invoke(contract);
                 long? vendorId;
                 // Without a vendor the field is set to null explicitly instead of being left
                 // unset.

@@ -74,7 +74,7 @@ namespace Talnelia._360Sync.WindowsSync
                             // the next line.
                             DateTime? modifiedOrCreated = new DateTime?(SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child));
                             NullableDateTimeResetter.Clear(ref lastModified);
-                            SharedHolder016.SetHash(fileInfo, InstanceHolder1332.Format(format, eTag, NullableCoalescer.Coalesce(modifiedOrCreated, lastModified)));
+                            FileEntry4VersionIdentifierSetter.SetHash(fileInfo, InstanceHolder1332.Format(format, eTag, NullableCoalescer.Coalesce(modifiedOrCreated, lastModified)));
                             // lastModified is read again because the Clear call above reset it.
                             lastModified = IssueModifiedReader.GetModified(child);
                             fileInfo.LastModified = SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
@@ -102,7 +102,7 @@ namespace Talnelia._360Sync.WindowsSync
                         {
                             FileEntry4 fileInfo2 = new FileEntry4();
                             SingletonHolder1307.SetPath(fileInfo2, CachedItemPathReader.GetPath(descendant));
-                            SharedHolder016.SetHash(fileInfo2, CachedItemIdReader.GetHash(descendant));
+                            FileEntry4VersionIdentifierSetter.SetHash(fileInfo2, CachedItemIdReader.GetHash(descendant));
                             DateTime? lastModified2 = ValueHolder126.GetModified(descendant);
                             fileInfo2.LastModified = SyncFlag98.HasValue(ref lastModified2) ? DateValue.GetValue(ref lastModified2) : Sentinel41.GetCreated(descendant);
                             SingletonHolder13412.SetItem(fileInfo2, descendant);

@@ -89,7 +89,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // The same timestamp goes to both log fields, so they are equal after this call.
                 FileSyncFolderLogStartTimeSetter.Invoke(folderLog, new DateTime?(timestamp));
-                SharedHolder045.Invoke(folderLog, new DateTime?(timestamp));
+                FileSyncFolderLogEndTimeSetter.Invoke(folderLog, new DateTime?(timestamp));
             }
         }
 
@@ -270,7 +270,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // earlier value, while the byte total is always updated.
                 if (scanState.phase == 0)
                 {
-                    SharedHolder045.Invoke(folderLog, new DateTime?(EndTimeReader.Invoke(syncState)));
+                    FileSyncFolderLogEndTimeSetter.Invoke(folderLog, new DateTime?(EndTimeReader.Invoke(syncState)));
                 }
             }
         }
