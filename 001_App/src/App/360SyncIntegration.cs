@@ -242,7 +242,7 @@ namespace App
 		{
 			get
 			{
-				return ValueHolder31.Read(this.settings);
+				return SharePointConnectionSettingsUserNameReader.Read(this.settings);
 			}
 		}
 
@@ -293,7 +293,7 @@ namespace App
 				string aadInstance = AuthorityReader.Read(settings);
 				string appId = AppIdReader.Read(settings);
 				string appSecret = SharePointConnectionSettingsPasswordReader.Read(settings);
-				string userName = ValueHolder31.Read(settings);
+				string userName = SharePointConnectionSettingsUserNameReader.Read(settings);
 				// When the number setting is empty a fixed default portal is used; otherwise the
 				// setting's value is converted and used.
 				int portal = InstanceHolder0527.Invoke(EnvironmentIdReader.Read(settings))
@@ -306,7 +306,7 @@ namespace App
 						SharePointConnectionSettingsServerUrlReader.Read(settings), AuthorityReader.Read(settings),
 						AppIdReader.Read(settings),
 						SharePointConnectionSettingsPasswordReader.Read(settings),
-						ValueHolder31.Read(settings),
+						SharePointConnectionSettingsUserNameReader.Read(settings),
 						InstanceHolder0527.Invoke(EnvironmentIdReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(EnvironmentIdReader.Read(settings)),
 						Talnelia._360Sync.Platform.Program.AppLogger);
 					// The same settings value is applied to both kinds of connection before they
@@ -317,12 +317,12 @@ namespace App
 				}
 			}
 			else if (CredentialValidator.Invoke(SharePointConnectionSettingsServerUrlReader.Read(settings),
-				AuthorityReader.Read(settings), ValueHolder31.Read(settings), FeatureFlags.Get(22864) != 0))
+				AuthorityReader.Read(settings), SharePointConnectionSettingsUserNameReader.Read(settings), FeatureFlags.Get(22864) != 0))
 			{
 				global::Talnelia.Microsoft.SharePoint.Connection connection = SessionToken3.Invoke(
 					SharePointConnectionSettingsServerUrlReader.Read(settings),
 					AuthorityReader.Read(settings),
-					ValueHolder31.Read(settings),
+					SharePointConnectionSettingsUserNameReader.Read(settings),
 					FeatureFlags.Get(22868) != 0, Talnelia._360Sync.Platform.Program.AppLogger);
 				ConnectionWebLookupQuerySetter.Read(connection, SelfHolder077.Read(settings));
 				toReturn = IntegrationConnectionFactory.Invoke(

@@ -249,9 +249,9 @@ namespace App
 				// compared with two fixed values.
 				if (Project2ActiveReader.Invoke(project))
 				{
-					if (!StringOps.Call(ValueHolder007.Invoke(project), StringTable.Get(327443), (System.StringComparison)ConstantTable.Get(87128)))
+					if (!StringOps.Call(Project2NameReader.Invoke(project), StringTable.Get(327443), (System.StringComparison)ConstantTable.Get(87128)))
 					{
-						return StringOps.Call(ValueHolder007.Invoke(project), StringTable.Get(327484), (System.StringComparison)ConstantTable.Get(87132));
+						return StringOps.Call(Project2NameReader.Invoke(project), StringTable.Get(327484), (System.StringComparison)ConstantTable.Get(87132));
 					}
 					return ConstantTable.Get(87136) != 0;
 				}
@@ -260,7 +260,7 @@ namespace App
 
 			internal string GetText(Project2 project)
 			{
-				return ValueHolder007.Invoke(project);
+				return Project2NameReader.Invoke(project);
 			}
 
 			internal bool HasCount(System.Collections.Generic.Dictionary<string, object> record)

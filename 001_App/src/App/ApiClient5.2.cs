@@ -349,7 +349,7 @@ namespace App
             );
             versions[versionIndex] = version;
             App.ProjectFileFileVersionsSetter.Invoke(projectFile, versions);
-            App.ValueHolder089.Invoke(
+            App.ProjectFileIsAttachmentSetter.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65328) != 0
             );

@@ -120,7 +120,7 @@ namespace App
         }
         public IUploadBuilder WithProjectId(String projectId)
         {
-            ValueHolder109.Apply(this, projectId);
+            GlueUploadBuilderProjectIdSetter.Apply(this, projectId);
             return this;
         }
         public IUploadBuilder WithFolderGuid(String folderGuid)

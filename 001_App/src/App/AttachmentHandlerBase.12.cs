@@ -172,7 +172,7 @@ namespace App
             SubmittalIdentifierSetter.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
             FileWriter2.Invoke(file, Submittal2RevisionReader.Invoke(scope.Name4));
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
-            ValueHolder1092.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Name4));
+            Submittal2DescriptionSetter.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Name4));
             SingletonHolder0744.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Name4));
             FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Name4));
             SingletonHolder0208.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));

@@ -99,7 +99,7 @@ namespace App
             SubmittalIdentifierSetter.Invoke(record, FieldReader01.Invoke(submittal));
             SubmittalLeadTimeSetter.Invoke(record, SubmittalLeadTimeReader.Invoke(submittal));
             SubmittalCustomIdentifierSetter.Invoke(record, SelfHolder135.Invoke(submittal));
-            ValueHolder1092.Invoke(record, FieldReader02.Invoke(submittal));
+            Submittal2DescriptionSetter.Invoke(record, FieldReader02.Invoke(submittal));
             SingletonHolder0744.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));
             FieldSetter04.Invoke(record, FieldReader01.Invoke(submittal));
             long id = default;

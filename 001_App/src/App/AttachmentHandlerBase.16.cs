@@ -191,7 +191,7 @@ namespace App
 			CreateUserNameSetter.Set(newItem, SentinelMarker011.Get(issue));
 			// Read again because the value was cleared above for the range text.
 			dtLastModified = IssueDateReader.Get(issue);
-			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
+			FileMetadata2LastModifiedTimeSetter.Set(newItem, SyncFlag98.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
 
 			return newItem;
 		}
@@ -220,7 +220,7 @@ namespace App
 			FileMetadata2CreateTimeSetter.Set(newItem, SingletonHolder1138.Get(submittal));
 			CreateUserNameSetter.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);
-			ValueHolder1272.Set(newItem, SyncFlag98.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
+			FileMetadata2LastModifiedTimeSetter.Set(newItem, SyncFlag98.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
 
 			return newItem;
 		}

@@ -21,7 +21,7 @@ namespace App
             if (SingletonHolder22.Access(change).Any(context.MatchesTitle))
             {
                 InfoLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), SingletonHolder892.Access(context.Title)));
-                FileMetadata2 existing = ValueHolder1282.Access(SingletonHolder22.Access(change).FirstOrDefault(context.MatchesTitleExact)).FirstOrDefault();
+                FileMetadata2 existing = CachedItemVersionsReader.Access(SingletonHolder22.Access(change).FirstOrDefault(context.MatchesTitleExact)).FirstOrDefault();
                 if (existing != null)
                 {
                     return existing;
@@ -59,7 +59,7 @@ namespace App
             IdSetter.Access(result, id);
             FileMetadata2CreateTimeSetter.Access(result, SourceValueReader.Access(fileInfo));
             CreateUserNameSetter.Access(result, SecondaryValueReader.Access(fileInfo));
-            ValueHolder1272.Access(result, ModifiedDateReader.Access(fileInfo));
+            FileMetadata2LastModifiedTimeSetter.Access(result, ModifiedDateReader.Access(fileInfo));
             ErrorReporter2.Access(result, VersionNumberReader.Access(fileInfo));
             return result;
         }
@@ -101,7 +101,7 @@ namespace App
                 // When the upload fails, the upload is still completed with a different flag than
                 // the success path before throwing, so the created storage is finished off rather
                 // than left open.
-                if (!IssueQueryBuilder.Call(this).RunGuarded(filePath, ValueHolder069.Access(created)))
+                if (!IssueQueryBuilder.Call(this).RunGuarded(filePath, Attachment3UrlReader.Access(created)))
                 {
                     Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
                     throw SingletonHolder0942.Call(SingletonHolder0238.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
@@ -144,7 +144,7 @@ namespace App
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.
                 DateTime? uploadedDate = uploaded != null ? AttachmentDateReader.Call(uploaded) : null;
-                ValueHolder1272.Access(result, SyncFlag98.Call(ref uploadedDate) ? DateValue.Call(ref uploadedDate) : InstanceHolder1372.Call());
+                FileMetadata2LastModifiedTimeSetter.Access(result, SyncFlag98.Call(ref uploadedDate) ? DateValue.Call(ref uploadedDate) : InstanceHolder1372.Call());
                 return result;
             }
             catch (Exception ex)

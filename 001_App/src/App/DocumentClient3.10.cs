@@ -275,9 +275,9 @@ namespace App
             {
                 if (!InstanceHolder0527.Call(ChildResolver.Invoke(cachedItem)))
                 {
-                    if (ValueHolder1282.Invoke(cachedItem) != null)
+                    if (CachedItemVersionsReader.Invoke(cachedItem) != null)
                     {
-                        return ValueHolder1282.Invoke(cachedItem).Any(
+                        return CachedItemVersionsReader.Invoke(cachedItem).Any(
                             TypedChildFilter ?? (TypedChildFilter = Instance.HasTypedChild));
                     }
                 }

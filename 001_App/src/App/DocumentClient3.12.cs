@@ -152,7 +152,7 @@ namespace App
 			{
 				// FirstOrDefault gives null when the source has no links, and that null is passed
 				// to DispatchAction unchanged.
-				FileMetadata2 metadata = ValueHolder1282.Invoke(this.Source).FirstOrDefault<FileMetadata2>();
+				FileMetadata2 metadata = CachedItemVersionsReader.Invoke(this.Source).FirstOrDefault<FileMetadata2>();
 				this.Owner.DispatchAction(metadata, this.Key);
 			}
 

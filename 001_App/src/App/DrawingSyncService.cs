@@ -392,7 +392,7 @@ namespace App
                 }
                 else
                 {
-                    dateTimeModified2 = ValueHolder042.Invoke(projectFile);
+                    dateTimeModified2 = ProjectFileUpdatedAtReader.Invoke(projectFile);
                 }
             }
             else

@@ -166,7 +166,7 @@ namespace App
             // reaches HasFolderPermission unchanged.
             if (!HasFolderPermission(listing))
             {
-                SharedHolder33.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65760), ValueHolder111.Invoke(listing), StringTable.Get(65881)));
+                SharedHolder33.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65760), FolderListingNameReader.Invoke(listing), StringTable.Get(65881)));
                 throw SingletonHolder0942.Call(StringTable.Get(66013));
             }
 
@@ -255,14 +255,14 @@ namespace App
         {
             FolderListing listing = GetFolderListing(path, ConstantTable.Get(12632) != 0);
 
-            return NormalizeName(ValueHolder111.Invoke(listing));
+            return NormalizeName(FolderListingNameReader.Invoke(listing));
         }
 
         public string DownloadFile2(string path, string localPath, bool includeSubfolders = false, bool isTestRun = false)
         {
             FolderListing listing = GetFolderListing(path, ConstantTable.Get(12636) != 0);
 
-            return NormalizeName(ValueHolder111.Invoke(listing));
+            return NormalizeName(FolderListingNameReader.Invoke(listing));
         }
 
         public string[] ListFileNames(string path, string localPath, bool includeSubfolders = false, bool isTestRun = false)

@@ -497,7 +497,7 @@ namespace App
                     FormPartAdder.Add(form, Sentinel064.Create(file.DisplayPath), StringTable2.Get(238634));
                     int flag = BoolToInt.Convert(FolderInfoIsTrackedReader.Get(file));
                     FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
-                    flag = BoolToInt.Convert(ValueHolder115.Get(file));
+                    flag = BoolToInt.Convert(FolderInfoExplicitPermissionsReader.Get(file));
                     FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(239846));
                     HttpHelpers.AddFile(ref form, StringTable2.Get(239879), stream, file.DisplayPath);
                     if (FolderInfoDescriptionReader.Get(file) != null)
@@ -539,7 +539,7 @@ namespace App
 
                 var file = new FolderInfo();
                 FolderInfoDescriptionSetter.Set(file, description);
-                ValueHolder061.Set(file, includeDetails);
+                FolderInfoIsTrackedSetter.Set(file, includeDetails);
                 FolderInfoExplicitPermissionsSetter.Set(file, restricted);
                 FolderPathSetter.Set(file, localPath);
 
@@ -583,7 +583,7 @@ namespace App
 
                 var file = new FolderInfo();
                 FolderInfoDescriptionSetter.Set(file, description);
-                ValueHolder061.Set(file, includeDetails);
+                FolderInfoIsTrackedSetter.Set(file, includeDetails);
                 FolderInfoExplicitPermissionsSetter.Set(file, restricted);
                 FolderPathSetter.Set(file, localPath);
 

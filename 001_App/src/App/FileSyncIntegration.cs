@@ -103,7 +103,7 @@ namespace App
 		public string ResolvePath(string name, string parent, bool flag)
 		{
 			string category = StringTable2.Get(65228);
-			return SingletonHolder0936.Invoke(ValueHolder47.Call(this).CreateItem(name,
+			return SingletonHolder0936.Invoke(FileSyncIntegrationConnectionReader.Call(this).CreateItem(name,
 				parent, category, FeatureFlags.Get(12432) != 0));
 		}
 
@@ -113,7 +113,7 @@ namespace App
 			// sees, not the passed object.
 			FileEntry entry = FileEntryResolver.Resolve(FileIdReader.Invoke(fileEntry));
 			// Only a failed authorization is logged; nothing is deleted here.
-			if (!ValueHolder47.Call(this).IsAuthorized(ShareFileEntryIdReader.Invoke(entry)))
+			if (!FileSyncIntegrationConnectionReader.Call(this).IsAuthorized(ShareFileEntryIdReader.Invoke(entry)))
 			{
 				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65279), FolderNameReaderAlt.Invoke(entry));
 			}
@@ -122,7 +122,7 @@ namespace App
 		public void DeleteFile2(string path, bool silent = false)
 		{
 			// Logs when the item is missing and does nothing when it exists.
-			if (!ValueHolder47.Call(this).ItemExists(path))
+			if (!FileSyncIntegrationConnectionReader.Call(this).ItemExists(path))
 			{
 				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65366),
 					path);
@@ -134,7 +134,7 @@ namespace App
 		/// </summary>
 		public bool FileExists(string path, bool recursive = false, bool silent = false)
 		{
-			return ValueHolder47.Call(this).ItemExists(path);
+			return FileSyncIntegrationConnectionReader.Call(this).ItemExists(path);
 		}
 
 		public void Cleanup()
@@ -153,25 +153,25 @@ namespace App
 		public FileEntry4[] GetFileItems(string path, ConfigFileSyncMapping mapping,
 			bool recursive = false, bool silent = false)
 		{
-			return (from c in ValueHolder47.Call(this).GetPrivateItems(path)
+			return (from c in FileSyncIntegrationConnectionReader.Call(this).GetPrivateItems(path)
 					select ToFileEntry(c)).ToArray();
 		}
 
 		public string ReadFileText(string path, bool recursive = false, bool silent = false)
 		{
-			FileItem item = ValueHolder47.Call(this).GetItem(path, FeatureFlags.Get(12448) != 0);
+			FileItem item = FileSyncIntegrationConnectionReader.Call(this).GetItem(path, FeatureFlags.Get(12448) != 0);
 			return NormalizeName(FileItemNameReader.Invoke(item));
 		}
 
 		public string DownloadFile2(string path, string destination, bool recursive = false, bool silent = false)
 		{
-			FileItem item = ValueHolder47.Call(this).GetItem(path, FeatureFlags.Get(12452) != 0);
+			FileItem item = FileSyncIntegrationConnectionReader.Call(this).GetItem(path, FeatureFlags.Get(12452) != 0);
 			return NormalizeName(FileItemNameReader.Invoke(item));
 		}
 
 		public string[] ListFileNames(string path, string destination, bool recursive = false, bool silent = false)
 		{
-			return (from c in ValueHolder47.Call(this).GetSharedItems(path)
+			return (from c in FileSyncIntegrationConnectionReader.Call(this).GetSharedItems(path)
 					select ShareFileEntryIdReader.Invoke(c)).ToArray();
 		}
 
@@ -192,7 +192,7 @@ namespace App
 			// The connection is stored before the null check, so a failed lookup leaves this
 			// instance without a connection.
 			FileSyncIntegrationConnectionSetter.Call(this, IntegrationExtensions.GetConnection<ServiceClient2>(connections, connectionName, null));
-			if (ValueHolder47.Call(this) == null)
+			if (FileSyncIntegrationConnectionReader.Call(this) == null)
 			{
 				ErrorReporter.Invoke(LoggerAccessor.Call(this),
 					StringTable2.Get(63524), IntegrationName);
@@ -233,7 +233,7 @@ namespace App
 		public string BuildDestinationPath(string sourcePath, string targetPath, FileSync.FileSyncInfo info,
 			FileEntry4 entry, bool silent = false)
 		{
-			return FileEntryIdReader.Invoke(ValueHolder47.Call(this).AddItemIfMissing(targetPath, sourcePath, OnItemAdded));
+			return FileEntryIdReader.Invoke(FileSyncIntegrationConnectionReader.Call(this).AddItemIfMissing(targetPath, sourcePath, OnItemAdded));
 		}
 
 		/// <summary>
@@ -266,7 +266,7 @@ namespace App
 			CleanupPathWriter.Call(this, InstanceHolder07811.Call(localPath,
 				SingletonHolder892.Invoke(fileEntry)));
 			// A failed update is logged and the method returns null instead of the path.
-			if (!ValueHolder47.Call(this).UpdateItem(ShareFileEntryIdReader.Invoke(entry),
+			if (!FileSyncIntegrationConnectionReader.Call(this).UpdateItem(ShareFileEntryIdReader.Invoke(entry),
 				FileSyncIntegrationDownloadFileToCleanupReader.Call(this), ActionHolder2.Callback))
 			{
 				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FolderNameReaderAlt.Invoke(entry));

@@ -36,7 +36,7 @@ namespace App
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70976);
             FlagWriter.Invoke(column, ConstantTable.Get(70980) != 0);
-            ValueHolder32.Invoke(column, ConstantTable.Get(70984) != 0);
+            FormColumnIsRequiredSetter.Invoke(column, ConstantTable.Get(70984) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(183989), column);
 
             column = new FormColumn();
@@ -44,7 +44,7 @@ namespace App
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(70988);
             FlagWriter.Invoke(column, ConstantTable.Get(70992) != 0);
-            ValueHolder32.Invoke(column, ConstantTable.Get(70996) != 0);
+            FormColumnIsRequiredSetter.Invoke(column, ConstantTable.Get(70996) != 0);
             RecordSpecificDropdownWriter.Invoke(column, ConstantTable.Get(71000) != 0);
             // The source for this column comes from the platform's field mapping, so it differs
             // between platforms.
@@ -56,7 +56,7 @@ namespace App
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71008);
             FlagWriter.Invoke(column, ConstantTable.Get(71012) != 0);
-            ValueHolder32.Invoke(column, ConstantTable.Get(71016) != 0);
+            FormColumnIsRequiredSetter.Invoke(column, ConstantTable.Get(71016) != 0);
             // Enabled depends on whether the platform matches a configured value, so this column
             // is on for one platform and off for the others.
             RecordSpecificDropdownWriter.Invoke(column, ((int)platform == ConstantTable.Get(71020) ? 1 : 0) == ConstantTable.Get(71024));
@@ -77,7 +77,7 @@ namespace App
             ColumnPositionSetter.Invoke(column, index);
             index += ConstantTable.Get(71036);
             FlagWriter.Invoke(column, ConstantTable.Get(71040) != 0);
-            ValueHolder14.Invoke(column, ConstantTable.Get(71044) != 0);
+            FormColumnIsDateFormateRequiredSetter.Invoke(column, ConstantTable.Get(71044) != 0);
             DictionaryAdder.Invoke(lstProd, StringTable.Get(93815), column);
 
             column = new FormColumn();

@@ -39,7 +39,7 @@ namespace App
                 {
                     var query = SharedHolder017.Call();
                     HeaderWriter.Invoke(query, StringTable.Get(111219), StaticInstanceHolder017.Call(StringTable.Get(56519), pendingIds));
-                    var fetchedItems = FetchItems(InstanceHolder0017.Invoke(ValueHolder026.Invoke(importData)), query);
+                    var fetchedItems = FetchItems(InstanceHolder0017.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), query);
                     BramblySlot.Invoke(existingItems, fetchedItems);
                     // The pending list is replaced after each fetch so that no identifier is
                     // queried twice.
@@ -103,7 +103,7 @@ namespace App
                                 , out bool prepareFirst
                                 ))
                             {
-                                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(ValueHolder026.Invoke(importData)), SingletonHolder04310.Invoke(state.Target));
+                                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), SingletonHolder04310.Invoke(state.Target));
                                 requestType = StringTable.Get(227406);
                                 if (prepareFirst)
                                 {
@@ -134,7 +134,7 @@ namespace App
 
                         // New items are posted to the collection endpoint of the import's
                         // location, not to an item-specific endpoint.
-                        endpoint = InstanceHolder1199.Call(StringTable.Get(269838), InstanceHolder0017.Invoke(ValueHolder026.Invoke(importData)));
+                        endpoint = InstanceHolder1199.Call(StringTable.Get(269838), InstanceHolder0017.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)));
                         payload = BuildIssuePayload(state.Target, ConstantTable.Get(70576) != 0);
                         requestType = StringTable.Get(133338);
                         var created = SendRequest(state.Target, requestType, endpoint, payload, ConstantTable.Get(70580) != 0);

@@ -13,8 +13,8 @@ namespace App
             ForgeImportDataContainerIdSetter.Call(data, GetAuthToken(projectKey, accessToken));
             // This must run after the auth result is stored on data, because the project id is
             // read back from it. Every later remote call depends on that same step.
-            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
-            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());
             SubTypeMappingSetter.Call(data, SharedHolder017.Invoke());
             List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
@@ -55,14 +55,14 @@ namespace App
             // details. Both results go into the same slot on data.
             if (FeatureFlags.Get(70784) == (int)platform)
             {
-                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             }
             else
             {
-                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             }
 
-            LocationsSetter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ValueHolder026.Call(data))));
+            LocationsSetter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ForgeImportDataContainerIdReader.Call(data))));
             string keyText = projectKey;
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70788));
             separators[FeatureFlags.Get(70792)] = (char)FeatureFlags.Get(70796);
@@ -75,7 +75,7 @@ namespace App
             // delegates are created once and cached in static fields.
             SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairTextSelector ?? (ForgeProjectSync.DelegateCache.PairTextSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairLabel)), ForgeProjectSync.DelegateCache.PairLabelSelector ?? (ForgeProjectSync.DelegateCache.PairLabelSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairText))));
             SingletonHolder145.Call(data, BuildSettings(data, platform));
-            ForgeImportDataForgeCustomAttributeMappingsSetter.Call(data, GetProjectFolders(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataForgeCustomAttributeMappingsSetter.Call(data, GetProjectFolders(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             // Sheets are loaded only after the settings and folders are stored, since LoadSheets
             // receives the filled data.
             List<Issue2> entries = LoadSheets(data, platform, out List<string> infos, out List<string> warnings);
@@ -113,8 +113,8 @@ namespace App
             // The platform is stored on the manifest so later consumers can tell which source it
             // came from.
             ForgeImportDataProjectPlatformSetter.Call(data, platform);
-            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
-            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             InstanceHolder0182.Call(data, SharedHolder017.Invoke());
             SubtypeRangeSetter.Call(data, InstanceHolder141.Invoke());
             List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
@@ -152,7 +152,7 @@ namespace App
             {
                 typeEnumerator.Dispose();
             }
-            LocationsSetter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ValueHolder026.Call(data))));
+            LocationsSetter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ForgeImportDataContainerIdReader.Call(data))));
             string keyText = projectKey;
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70832));
             separators[FeatureFlags.Get(70836)] = (char)FeatureFlags.Get(70840);
@@ -163,13 +163,13 @@ namespace App
             // filtered fetch uses the access token directly.
             if (FeatureFlags.Get(70856) == (int)platform)
             {
-                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
                 EntryWriter.Call(data, FetchFilteredItems(accessToken, filters));
             }
             else
             {
-                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ValueHolder026.Call(data)), accessToken, platform));
-                EntryWriter.Call(data, FetchItems(InstanceHolder0017.Call(ValueHolder026.Call(data)), filters));
+                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+                EntryWriter.Call(data, FetchItems(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), filters));
             }
             SingletonHolder145.Call(data, BuildSettings(data, platform));
             // Properties are extracted after the settings are built, because ExtractProperties

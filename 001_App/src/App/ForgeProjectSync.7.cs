@@ -26,9 +26,9 @@ namespace App {
             var dueDate = default(System.DateTime);
             // An empty due date, or one that fails to parse, is sent as the shared placeholder
             // value instead of being dropped, so the create body always carries this key.
-            SharedHolder025.Invoke(payload, StringTable2.Get(258492), InstanceHolder0527.Call(ValueHolder004.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258492), InstanceHolder0527.Call(Issue2DueDateReader.Invoke(issue))
                 ? ObjectHolder.Value
-                : (SingletonHolder932.Call(ParseDateValue(ValueHolder004.Invoke(issue)), ref dueDate) ? StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
+                : (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate) ? StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
             // Create and update bodies both always write this field, even when empty; every
             // optional field after it in this method falls back to the placeholder.
             SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
@@ -110,9 +110,9 @@ namespace App {
             // below are added only when their source value is filled in; empty values are left out
             // rather than sent as blank.
             var dueDate = default(System.DateTime);
-            if (!InstanceHolder0527.Call(ValueHolder004.Invoke(issue))) {
+            if (!InstanceHolder0527.Call(Issue2DueDateReader.Invoke(issue))) {
                 // A due date that fails to parse is left out of the update body.
-                if (SingletonHolder932.Call(ParseDateValue(ValueHolder004.Invoke(issue)), ref dueDate))
+                if (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate))
                     SharedHolder025.Invoke(updates, StringTable2.Get(258492), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
             }
             // These two fields are written together and only when the first is filled in; the

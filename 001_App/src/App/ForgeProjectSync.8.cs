@@ -74,7 +74,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj9 = obj;
 				string id8 = StringTable2.Get(93815);
 				FieldOption2 value8 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value8, Identity(ValueHolder004.Invoke(item)));
+				FieldOption2ValueSetter.Invoke(value8, Identity(Issue2DueDateReader.Invoke(item)));
 				InstanceHolder72.Invoke(obj9, id8, value8);
 				Dictionary<string, FieldOption2> obj10 = obj;
 				string id9 = StringTable2.Get(270792);

@@ -73,7 +73,7 @@ return null;
 }
 UsersResponse page = new UsersResponse();
 page.Load(response);
-ListRangeAppender.Invoke(users, ValueHolder014.Invoke(page));
+ListRangeAppender.Invoke(users, UsersResponseUsersReader.Invoke(page));
 }
 // Both branches build maps keyed by a value from each user. ToDictionary throws on a duplicate or
 // null key, so one bad user fails the whole call.

@@ -333,7 +333,7 @@ namespace App
 			FileVersion2UpdatedAtSetter.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
-			ValueHolder089.Invoke(document, FeatureFlags.Get(64976) != 0);
+			ProjectFileIsAttachmentSetter.Invoke(document, FeatureFlags.Get(64976) != 0);
 			ProjectFileRfiSubjectSetter.Invoke(document, RfiNameReader.Invoke(rfi));
 			SourceSetter.Invoke(document, rfi);
 			return document;
@@ -366,7 +366,7 @@ namespace App
 			FileVersion2UpdatedAtSetter.Invoke(version, Attachment2AttachedAtReader.Invoke(attachment));
 			versions[versionIndex] = version;
 			ProjectFileFileVersionsSetter.Invoke(target, versions);
-			ValueHolder089.Invoke(document, FeatureFlags.Get(65008) != 0);
+			ProjectFileIsAttachmentSetter.Invoke(document, FeatureFlags.Get(65008) != 0);
 			ProjectFileRfiSubjectSetter.Invoke(document, token);
 			SourceSetter.Invoke(document, attachment);
 			ProjectFileSelectedRevisionUrlSetter.Invoke(document, AttachmentUrl.Invoke(attachment));
@@ -985,7 +985,7 @@ namespace App
 				var format = StringTable2.Get(244938);
 				var formatArgs = ArrayFactory.CreateArray(FeatureFlags.Get(65144));
 				formatArgs[FeatureFlags.Get(65148)] = SingletonHolder812.Invoke(Cache);
-				formatArgs[FeatureFlags.Get(65152)] = HttpHelpers.UrlEncode(ValueHolder007.Invoke(Cache), FeatureFlags.Get(65156) != 0);
+				formatArgs[FeatureFlags.Get(65152)] = HttpHelpers.UrlEncode(Project2NameReader.Invoke(Cache), FeatureFlags.Get(65156) != 0);
 				formatArgs[FeatureFlags.Get(65160)] = SingletonHolder0705.Invoke(rfi);
 				formatArgs[FeatureFlags.Get(65164)] = HttpHelpers.UrlEncode(RfiNameReader.Invoke(rfi), FeatureFlags.Get(65168) != 0);
 				formatArgs[FeatureFlags.Get(65172)] = RfiUpdatedAtReader.Invoke(rfi);

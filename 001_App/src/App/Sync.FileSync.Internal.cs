@@ -79,7 +79,7 @@ namespace App {
                 CreateUserNameSetter.Apply(datas, InstanceHolder963.Apply(version));
 
                 var created = CreatedDateReader.Apply(version);
-                ValueHolder1272.Apply(datas, SharedHolder1162.Invoke(ref created));
+                FileMetadata2LastModifiedTimeSetter.Apply(datas, SharedHolder1162.Invoke(ref created));
 
                 return datas;
             }

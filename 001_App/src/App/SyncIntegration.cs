@@ -38,7 +38,7 @@ namespace App
 			// status are passed over.
 			var connection = connections.GetConnection<DocumentClient3>(arguments, client => (int)DocumentClient3AuthTypeReader.GetStatus(client) == FeatureFlags.Get(78112));
 			
-			ValueHolder067.Execute(this, connection);
+			SyncIntegrationConnectionSetter.Execute(this, connection);
 		}
 		#endregion Functions
 	}

@@ -116,7 +116,7 @@ namespace App
             // each turned into text, so later calls can read them back from the entry.
             var fileEntry = new FileEntry4();
             SingletonHolder1307.Invoke(fileEntry, ProjectFileName.Invoke(projectFile));
-            long versionId = ValueHolder24.Invoke(latestVersion);
+            long versionId = FileVersion2IdReader.Invoke(latestVersion);
             FileEntry4VersionIdentifierSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
             SingletonHolder13412.Invoke(fileEntry, projectFile);
             DateTime? modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
@@ -158,7 +158,7 @@ namespace App
             ResolveFolder(apiClient, ProcoreFolderTypeReader.Invoke(newConf), procoreCompanyId, companyId, parentName);
             SetCurrentFolder(apiClient, procoreCompanyId);
 
-            InfoLog.Invoke(LoggerAccessor.Call(this), StringTable2.Get(69929), StringTable2.Get(6810), IntegrationName, ValueHolder007.Invoke(ApiClient2CurrentProjectReader.Invoke(apiClient)));
+            InfoLog.Invoke(LoggerAccessor.Call(this), StringTable2.Get(69929), StringTable2.Get(6810), IntegrationName, Project2NameReader.Invoke(ApiClient2CurrentProjectReader.Invoke(apiClient)));
 
             // The wrapper connects only after company and project are selected; path renaming then
             // applies NormalizeName to its paths.
@@ -422,7 +422,7 @@ namespace App
                     }
                 }
 
-                long versionId = ValueHolder24.Invoke(latestVersion);
+                long versionId = FileVersion2IdReader.Invoke(latestVersion);
                 string version = ExpiryWrapper.Call(ref versionId);
                 DateTime? modified;
 
@@ -430,7 +430,7 @@ namespace App
                 // between timestamps, or the file id.
                 if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(78608))
                 {
-                    versionId = ValueHolder24.Invoke(latestVersion);
+                    versionId = FileVersion2IdReader.Invoke(latestVersion);
                     version = ExpiryWrapper.Call(ref versionId);
                 }
                 else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(78612) || (int)SingletonHolder722.Call(this) == FeatureFlags.Get(78616))
@@ -464,7 +464,7 @@ namespace App
                     }
                     else
                     {
-                        versionId = ValueHolder24.Invoke(latestVersion);
+                        versionId = FileVersion2IdReader.Invoke(latestVersion);
                         version = ExpiryWrapper.Call(ref versionId);
                     }
                 }
@@ -556,7 +556,7 @@ namespace App
                 var entry = new ChildItem();
                 long projectId = SingletonHolder08810.Invoke(project);
                 SingletonHolder152.Invoke(entry, ExpiryWrapper.Call(ref projectId));
-                OptionSet93.Invoke(entry, ValueHolder007.Invoke(project));
+                OptionSet93.Invoke(entry, Project2NameReader.Invoke(project));
                 return entry;
             }).ToArray();
         }
@@ -568,7 +568,7 @@ namespace App
 
             // Null when no project in the current company has the id; an empty id falls back to a
             // fixed id.
-            return project == null ? null : ValueHolder007.Call(project);
+            return project == null ? null : Project2NameReader.Call(project);
         }
 
         public void RemoveFile(string id)

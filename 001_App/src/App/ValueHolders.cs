@@ -9,19 +9,19 @@ using Talnelia._360Sync.Platform;
 namespace App
 {
     /// <summary>Due date of an issue (sent and exported as the due date).</summary>
-    internal sealed class ValueHolder004
+    internal sealed class Issue2DueDateReader
     {
         internal static string Invoke(Issue2 issue) => issue.DueDate;
     }
 
     /// <summary>Refresh token of a token record.</summary>
-    internal sealed class ValueHolder005
+    internal sealed class TokenRecordRefreshTokenReader
     {
         internal static string Read(TokenRecord record) => record.RefreshToken;
     }
 
     /// <summary>Name of a Procore project.</summary>
-    internal sealed class ValueHolder007
+    internal sealed class Project2NameReader
     {
         internal static string Invoke(Project2 project) => project.name;
         internal static string Call(Project2 project) => project.name;
@@ -35,7 +35,7 @@ namespace App
     }
 
     /// <summary>Users of a users page.</summary>
-    internal sealed class ValueHolder014
+    internal sealed class UsersResponseUsersReader
     {
         internal static List<User2> Invoke(UsersResponse page) => page.Users;
     }
@@ -47,7 +47,7 @@ namespace App
     }
 
     /// <summary>Issue container of import data.</summary>
-    internal sealed class ValueHolder026
+    internal sealed class ForgeImportDataContainerIdReader
     {
         internal static IssueLocationLink Call(ForgeImportData data) => data.ContainerId;
         internal static IssueLocationLink Invoke(ForgeImportData data) => data.ContainerId;
@@ -74,25 +74,25 @@ namespace App
     }
 
     /// <summary>Last update time of a Procore file.</summary>
-    internal sealed class ValueHolder042
+    internal sealed class ProjectFileUpdatedAtReader
     {
         internal static DateTime? Invoke(ProjectFile file) => file.updated_at;
     }
 
     /// <summary>Sets the tracked flag of a Procore folder.</summary>
-    internal sealed class ValueHolder061
+    internal sealed class FolderInfoIsTrackedSetter
     {
         internal static void Set(FolderInfo folder, bool value) => folder.is_tracked = value;
     }
 
     /// <summary>Sets the connection of a sync integration.</summary>
-    internal sealed class ValueHolder067
+    internal sealed class SyncIntegrationConnectionSetter
     {
         internal static void Execute(SyncIntegration integration, DocumentClient3 connection) => integration.Connection = connection;
     }
 
     /// <summary>Url of an attachment.</summary>
-    internal sealed class ValueHolder069
+    internal sealed class Attachment3UrlReader
     {
         internal static string Access(Attachment3 attachment) => attachment.Url;
     }
@@ -104,7 +104,7 @@ namespace App
     }
 
     /// <summary>Sets whether a Procore file is an attachment.</summary>
-    internal sealed class ValueHolder089
+    internal sealed class ProjectFileIsAttachmentSetter
     {
         internal static void Invoke(ProjectFile file, bool value) => file.is_Attachment = value;
     }
@@ -123,31 +123,31 @@ namespace App
     }
 
     /// <summary>Name of a version set request.</summary>
-    internal sealed class ValueHolder100
+    internal sealed class CreateVersionSetInputNameReader
     {
         internal static string Invoke(ForgeBridge.CreateVersionSetInput input) => input.Name;
     }
 
     /// <summary>Sets the project id of a Glue upload builder.</summary>
-    internal sealed class ValueHolder109
+    internal sealed class GlueUploadBuilderProjectIdSetter
     {
         internal static void Apply(GlueUploadBuilder builder, string projectId) => builder.ProjectId = projectId;
     }
 
     /// <summary>Sets the description of a submittal record.</summary>
-    internal sealed class ValueHolder1092
+    internal sealed class Submittal2DescriptionSetter
     {
         internal static void Invoke(Submittal2 record, string description) => record.Description = description;
     }
 
     /// <summary>Name of an Egnyte folder listing.</summary>
-    internal sealed class ValueHolder111
+    internal sealed class FolderListingNameReader
     {
         internal static string Invoke(FolderListing listing) => listing.Name;
     }
 
     /// <summary>Whether a Procore folder has explicit permissions.</summary>
-    internal sealed class ValueHolder115
+    internal sealed class FolderInfoExplicitPermissionsReader
     {
         internal static bool Get(FolderInfo folder) => folder.explicit_permissions;
     }
@@ -159,19 +159,19 @@ namespace App
     }
 
     /// <summary>Start date of a contract.</summary>
-    internal sealed class ValueHolder1222
+    internal sealed class ContractContractStartDateReader
     {
         internal static DateTime? Invoke(Contract contract) => contract.ContractStartDate;
     }
 
     /// <summary>Last modification time of a cached item.</summary>
-    internal sealed class ValueHolder126
+    internal sealed class CachedItemLastModifiedTimeReader
     {
         internal static DateTime? GetModified(CachedItem item) => item.LastModifiedTime;
     }
 
     /// <summary>Sets the last modification time of a file's metadata.</summary>
-    internal sealed class ValueHolder1272
+    internal sealed class FileMetadata2LastModifiedTimeSetter
     {
         internal static void Apply(FileMetadata2 metadata, DateTime value) => metadata.LastModifiedTime = value;
         internal static void Access(FileMetadata2 metadata, DateTime value) => metadata.LastModifiedTime = value;
@@ -179,26 +179,26 @@ namespace App
     }
 
     /// <summary>Versions of a cached item.</summary>
-    internal sealed class ValueHolder1282
+    internal sealed class CachedItemVersionsReader
     {
         internal static List<FileMetadata2> Invoke(CachedItem item) => item.Versions;
         internal static List<FileMetadata2> Access(CachedItem item) => item.Versions;
     }
 
     /// <summary>Sets whether a form column needs a date format.</summary>
-    internal sealed class ValueHolder14
+    internal sealed class FormColumnIsDateFormateRequiredSetter
     {
         internal static void Invoke(FormColumn column, bool value) => column.IsDateFormateRequired = value;
     }
 
     /// <summary>Smallest file size an integration accepts.</summary>
-    internal sealed class ValueHolder16
+    internal sealed class IIntegrationSourceMinFileSizeReader
     {
         internal static long? Invoke(IIntegrationSource source) => source.MinFileSize;
     }
 
     /// <summary>Id of a Procore file version.</summary>
-    internal sealed class ValueHolder24
+    internal sealed class FileVersion2IdReader
     {
         internal static long Invoke(FileVersion2 version) => version.id;
     }
@@ -210,19 +210,19 @@ namespace App
     }
 
     /// <summary>User name of SharePoint settings.</summary>
-    internal sealed class ValueHolder31
+    internal sealed class SharePointConnectionSettingsUserNameReader
     {
         internal static string Read(SharePointConnectionSettings settings) => settings.UserName;
     }
 
     /// <summary>Sets whether a form column is required.</summary>
-    internal sealed class ValueHolder32
+    internal sealed class FormColumnIsRequiredSetter
     {
         internal static void Invoke(FormColumn column, bool value) => column.IsRequired = value;
     }
 
     /// <summary>Connection of a file sync integration.</summary>
-    internal sealed class ValueHolder47
+    internal sealed class FileSyncIntegrationConnectionReader
     {
         internal static ServiceClient2 Call(FileSyncIntegration integration) => integration.Connection;
     }

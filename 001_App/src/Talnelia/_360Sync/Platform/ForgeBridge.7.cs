@@ -90,7 +90,7 @@ namespace Talnelia._360Sync.Platform
                     // name on the next call.
                     var created = client.GetEntry(
                         VersionSetInputReader.Invoke(Input),
-                        InstanceHolder10610.Invoke(ValueHolder100.Invoke(Input)),
+                        InstanceHolder10610.Invoke(CreateVersionSetInputNameReader.Invoke(Input)),
                         VersionSetKindReader.Invoke(Input));
                     // A null result from creation is turned into an exception, so callers never
                     // get a null version set back.
@@ -108,7 +108,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal bool IsMatchingVersionSet(IssuedBadge versionSet)
             {
-                return FlagChecker.Call(BadgeNameReader.Invoke(versionSet), InstanceHolder10610.Invoke(ValueHolder100.Invoke(Input)));
+                return FlagChecker.Call(BadgeNameReader.Invoke(versionSet), InstanceHolder10610.Invoke(CreateVersionSetInputNameReader.Invoke(Input)));
             }
         }
 

@@ -226,7 +226,7 @@ namespace Talnelia._360Sync.Platform
                     {
                         // A null value is stored as an empty string, so consumers never see null
                         // values from this path.
-                        Marker53.Invoke(FieldValues, ValueHolder007.Invoke(project), SingletonHolder812.Invoke(project) ?? string.Empty);
+                        Marker53.Invoke(FieldValues, Project2NameReader.Invoke(project), SingletonHolder812.Invoke(project) ?? string.Empty);
                     }
                 }
 
@@ -254,7 +254,7 @@ namespace Talnelia._360Sync.Platform
 
                     foreach (var prj in client.ListEntries())
                     {
-                        var key = ValueHolder007.Invoke(prj);
+                        var key = Project2NameReader.Invoke(prj);
                         // A new record is built for each project. Every field falls back to an
                         // empty string when the source value is null.
                         var project = new ProjectMigrationData();

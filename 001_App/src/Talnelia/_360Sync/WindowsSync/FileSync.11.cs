@@ -141,7 +141,7 @@ namespace Talnelia._360Sync.WindowsSync
                     }
 
                     string newThirdDate = FormatNullableDateValue(ParseNullableDate(PaymentStartDateReader.Invoke(payment)));
-                    string oldThirdDate = FormatNullableDateValue(ValueHolder1222.Invoke(existingContract));
+                    string oldThirdDate = FormatNullableDateValue(ContractContractStartDateReader.Invoke(existingContract));
                     if (!StringEquality.Call(newThirdDate ?? "", oldThirdDate ?? "", (StringComparison)FeatureFlags.GetInt(3452)))
                     {
                         SingletonHolder009.Invoke(report, newThirdDate);

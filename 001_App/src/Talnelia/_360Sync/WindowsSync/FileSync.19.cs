@@ -103,7 +103,7 @@ namespace Talnelia._360Sync.WindowsSync
                             FileEntry4 fileInfo2 = new FileEntry4();
                             SingletonHolder1307.SetPath(fileInfo2, CachedItemPathReader.GetPath(descendant));
                             FileEntry4VersionIdentifierSetter.SetHash(fileInfo2, CachedItemIdReader.GetHash(descendant));
-                            DateTime? lastModified2 = ValueHolder126.GetModified(descendant);
+                            DateTime? lastModified2 = CachedItemLastModifiedTimeReader.GetModified(descendant);
                             fileInfo2.LastModified = SyncFlag98.HasValue(ref lastModified2) ? DateValue.GetValue(ref lastModified2) : Sentinel41.GetCreated(descendant);
                             SingletonHolder13412.SetItem(fileInfo2, descendant);
                             destFile = fileInfo2;

@@ -160,7 +160,7 @@ namespace Talnelia._360Sync.WindowsSync
                     return FeatureFlags.GetValue(8896) != 0;
             }
 
-            size = ValueHolder16.Invoke(Sentinel52.Invoke(Context));
+            size = IIntegrationSourceMinFileSizeReader.Invoke(Sentinel52.Invoke(Context));
             long? limit;
             if (NullableChecker.HasValue(ref size))
             {
@@ -168,7 +168,7 @@ namespace Talnelia._360Sync.WindowsSync
                 if (NullableChecker.HasValue(ref size))
                 {
                     size = SizeReader.GetSize(entry);
-                    limit = ValueHolder16.Invoke(Sentinel52.Invoke(Context));
+                    limit = IIntegrationSourceMinFileSizeReader.Invoke(Sentinel52.Invoke(Context));
                     // This comparison counts only when both the entry size and the lower limit
                     // have values. An entry whose size is unknown is never rejected here.
                     if ((NullableValue.GetValueOrDefault(ref size) < NullableValue.GetValueOrDefault(ref limit) ? 1 : 0) == FeatureFlags.GetValue(8900) &
