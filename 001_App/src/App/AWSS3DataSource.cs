@@ -77,7 +77,7 @@ namespace App
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
 				// The storage client is passed in with the user name and one more settings value,
 				// and the last argument is an empty string.
-				connection = IntegrationConnectionFactory.Call(storageClient, ServiceHolder097.Invoke(settings), StaticInstanceHolder075.Invoke(settings), "");
+				connection = IntegrationConnectionFactory.Call(storageClient, ServiceHolder097.Invoke(settings), AWSS3ConnectionSettingsConnectionIdReader.Invoke(settings), "");
 			}
 			catch (System.Exception ex)
 			{

@@ -15,7 +15,7 @@ namespace App
                 var folderItem = new FolderItem();
                 // The folder id is taken from the first file, which relies on the count check
                 // above to guarantee the list is not empty.
-                StaticInstanceHolder112.Invoke(folderItem, SingletonHolder0965.Invoke(files.First()));
+                FolderItemIdSetter.Invoke(folderItem, SingletonHolder0965.Invoke(files.First()));
                 NameSetter.Invoke(folderItem, prefix);
                 FolderItemNameWithPathSetter.Invoke(folderItem, SingletonHolder0238.Call(parentTitle, StringTable.Get(33653), prefix));
                 ParentIdSetter.Invoke(folderItem, new long?(InstanceHolder712.Invoke(submittal)));
@@ -66,7 +66,7 @@ namespace App
                         // The group folder takes the negated record id, so its id cannot collide
                         // with the positive id a single submittal folder gets from the same
                         // record.
-                        StaticInstanceHolder112.Invoke(groupItem, -InstanceHolder712.Invoke(folderContext.Filter.Context.ReferenceRecord));
+                        FolderItemIdSetter.Invoke(groupItem, -InstanceHolder712.Invoke(folderContext.Filter.Context.ReferenceRecord));
                         NameSetter.Invoke(groupItem, groupName);
                         FolderItemNameWithPathSetter.Invoke(groupItem, folderContext.Title);
                         ParentIdSetter.Invoke(groupItem, new long?(parentId));
@@ -144,7 +144,7 @@ namespace App
             }
 
             var result = new FolderItem();
-            StaticInstanceHolder112.Invoke(result, InstanceHolder712.Invoke(state.ReferenceRecord));
+            FolderItemIdSetter.Invoke(result, InstanceHolder712.Invoke(state.ReferenceRecord));
             NameSetter.Invoke(result, state.Prefix);
             FolderItemNameWithPathSetter.Invoke(result, title);
             ParentIdSetter.Invoke(result, new long?(parentId));

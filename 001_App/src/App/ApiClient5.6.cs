@@ -177,7 +177,7 @@ namespace App
 
 			internal IEnumerable<Attachment2> GetAttachments(Approver2 approver)
 			{
-				IEnumerable<Attachment2> enumerable = StaticInstanceHolder084.Invoke(approver);
+				IEnumerable<Attachment2> enumerable = Approver2AssociatedAttachmentsReader.Invoke(approver);
 				IEnumerable<Attachment2> result = enumerable;
 				// A null attachment collection is turned into an empty sequence, so callers can
 				// enumerate the result without a null check.
@@ -227,7 +227,7 @@ namespace App
 
 			internal IEnumerable<Attachment2> GetFiles(Approver2 approver)
 			{
-				IEnumerable<Attachment2> enumerable = StaticInstanceHolder084.Invoke(approver);
+				IEnumerable<Attachment2> enumerable = Approver2AssociatedAttachmentsReader.Invoke(approver);
 				IEnumerable<Attachment2> result = enumerable;
 				if (enumerable == null)
 				{

@@ -54,7 +54,7 @@ namespace App {
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 SubmittalLogNumberSetter.Invoke(log, SubmittalNumberReader.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
-                string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
+                string typeName = submittalType == null ? null : SubmittalType2NameReader.Get(submittalType);
                 // A missing submittal or type falls back to the default value instead of a null
                 // type name.
                 SubmittalLogTypeSetter.Invoke(log, typeName ?? DefaultPath.Value);
@@ -180,7 +180,7 @@ namespace App {
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalLogNumberSetter.Invoke(updated, SubmittalNumberReader.Invoke(submittal));
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
-                string typeName = submittalType == null ? null : StaticInstanceHolder139.Get(submittalType);
+                string typeName = submittalType == null ? null : SubmittalType2NameReader.Get(submittalType);
                 SubmittalLogTypeSetter.Invoke(updated, typeName ?? DefaultPath.Value);
                 ResponsibleContactSetter.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(SubmittalStatusReader.Invoke(submittal))));
                 log = updated;

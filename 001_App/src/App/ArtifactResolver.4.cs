@@ -212,7 +212,7 @@ namespace App
                 }
                 else
                 {
-                    var options = StaticInstanceHolder118.Call(submittal);
+                    var options = Submittal2ResponsesReader.Call(submittal);
                     if (options == null)
                     {
                         str = null;

@@ -16,7 +16,7 @@ namespace App
             }
             else
             {
-                List<AttributeOption> options = StaticInstanceHolder118.Invoke(submittal);
+                List<AttributeOption> options = Submittal2ResponsesReader.Invoke(submittal);
                 latest = options == null
                     ? SessionHolder3.SessionValue
                     : options.OrderByDescending(SelectorCache.RecordWriteTime ?? (SelectorCache.RecordWriteTime = SelectorCache.Instance.ReadDateValue)).FirstOrDefault();
@@ -152,13 +152,13 @@ namespace App
                 return Submittal2SubmittalFolderPathReader.Get(submittal);
             }
 
-            if (StaticInstanceHolder118.Get(submittal) != null)
+            if (Submittal2ResponsesReader.Get(submittal) != null)
             {
                 // Options are read only when their count passes the threshold, so a list at or
                 // under it yields null.
-                if (SlotHolder075.Get(StaticInstanceHolder118.Get(submittal)) > FeatureFlags.Get(18976))
+                if (SlotHolder075.Get(Submittal2ResponsesReader.Get(submittal)) > FeatureFlags.Get(18976))
                 {
-                    AttributeOption latest = StaticInstanceHolder118.Get(submittal)
+                    AttributeOption latest = Submittal2ResponsesReader.Get(submittal)
                         .OrderByDescending(SelectorCache.RecordCreated ?? (SelectorCache.RecordCreated = SelectorCache.Instance.ReadTimestamp))
                         .FirstOrDefault();
                     if (latest == null)
@@ -283,14 +283,14 @@ namespace App
 
             internal IEnumerable<Attachment2> ListItems(Approver2 approver)
             {
-                return StaticInstanceHolder084.Get(approver) ?? InstanceHolder1148.Invoke();
+                return Approver2AssociatedAttachmentsReader.Get(approver) ?? InstanceHolder1148.Invoke();
             }
 
             internal IEnumerable<Attachment2> ListAllItems(Approver2 approver)
             {
                 // Missing item or link lists become empty sequences, so Concat always gets two
                 // non-null inputs.
-                List<Attachment2> items = StaticInstanceHolder084.Get(approver) ?? InstanceHolder1148.Invoke();
+                List<Attachment2> items = Approver2AssociatedAttachmentsReader.Get(approver) ?? InstanceHolder1148.Invoke();
                 IEnumerable<Attachment2> linked = ResourceLinkReader.Get(approver)?.Select(ProjectItem ?? (ProjectItem = Instance.BuildSummary))
                     ?? InstanceHolder1148.Invoke();
                 return items.Concat(linked);

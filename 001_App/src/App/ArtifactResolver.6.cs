@@ -175,7 +175,7 @@ namespace App
                 {
                     scope.Name = SingletonHolder0238.Call(SpecificationSectionNumberReader.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), SpecificationSectionDescriptionReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     FolderItem folder = new FolderItem();
-                    StaticInstanceHolder112.Invoke(folder, InstanceHolder008.Invoke(GroupSectionReader.Invoke(scope.Group)));
+                    FolderItemIdSetter.Invoke(folder, InstanceHolder008.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     NameSetter.Invoke(folder, scope.Name);
                     FolderItemNameWithPathSetter.Invoke(folder, SingletonHolder0849.Call(StringTable2.Get(99145), scope.Name));
                     // The section folder hangs under this context's group key, as the items from
@@ -319,7 +319,7 @@ namespace App
                         SubmittalType2 type = SubmittalTypeReader.Invoke(submittal);
                         // A submittal with no type yields a null code, which is then compared with
                         // Code like any other value.
-                        string text = type == null ? null : StaticInstanceHolder139.Call(type);
+                        string text = type == null ? null : SubmittalType2NameReader.Call(type);
                         if (FlagChecker.Call(text, this.Code))
                         {
                             SpecificationSection section = SingletonHolder89.Invoke(submittal);

@@ -92,7 +92,7 @@ namespace App {
             // filled, later calls answer from the cache by a tree search, so a fresh pull needs
             // the list emptied first.
             if (ListSizeReader.Invoke(items) == 0) {
-                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), StaticInstanceHolder089.Invoke(config), SingletonHolder0708.Invoke(config));
+                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), SingletonHolder0708.Invoke(config));
                 pendingSegments = client.Invoices.GetPendingRecords(OptionSet44.Invoke(config));
                 
                 var lastCompletedExtractTime = ConfigDateReader.Invoke(config);
@@ -174,7 +174,7 @@ namespace App {
             lookup.Owner = this;
             lookup.Text = text;
             var fallback = new FolderItem();
-            StaticInstanceHolder112.Invoke(fallback, folderId);
+            FolderItemIdSetter.Invoke(fallback, folderId);
             NameSetter.Invoke(fallback, lookup.Text);
             FolderItemNameWithPathSetter.Invoke(fallback, SingletonHolder0849.Run(StringTable2.Get(99145), lookup.Text));
             FolderItemFilesSetter.Invoke(fallback, Array.Empty<ProjectFile>());

@@ -116,7 +116,7 @@ namespace App
             Submittal2SpecTitleSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionDescriptionReader.Call(section));
             Submittal2SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
             SubmittalType2 submittalType = submittal == null ? null : FieldReader06.Call(submittal);
-            SubmittalTypeSetter.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : StaticInstanceHolder139.Call(submittalType)));
+            SubmittalTypeSetter.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : SubmittalType2NameReader.Call(submittalType)));
             SingletonHolder017.Invoke(record, optionValue);
             ResponseCommentSetter.Invoke(record, approvalText);
             return record;

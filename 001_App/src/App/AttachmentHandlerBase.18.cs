@@ -15,7 +15,7 @@ namespace App
         private ForgeFolder2 ResolveEntry(Issue5 issue)
         {
             AttachmentHandlerBase.LabelMatchScope labelScope = new AttachmentHandlerBase.LabelMatchScope();
-            System.Collections.Generic.List<ForgeFolder2> folders = IssueQueryBuilder.Call(this).FindChildren(ProjectIdAccessor.Call(this), StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)));
+            System.Collections.Generic.List<ForgeFolder2> folders = IssueQueryBuilder.Call(this).FindChildren(ProjectIdAccessor.Call(this), ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)));
             // Prefers the folder matched by IsSynced and falls back to the first folder returned;
             // the result is null only when the list is empty.
             ForgeFolder2 syncedFolder = System.Linq.Enumerable.FirstOrDefault(folders, Selectors.Instance.IsSynced);
@@ -45,12 +45,12 @@ namespace App
             }
             if (folderId == null)
             {
-                folderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(rootFolder), StringTable2.Get(83206));
+                folderId = IssueQueryBuilder.Call(this).CreateFolder(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(rootFolder), StringTable2.Get(83206));
             }
             string targetFolderId = folderId;
             // The intermediate folder is re-read by id so the code below works on one object
             // whether it was found or just created.
-            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).FindNode(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), targetFolderId);
+            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).FindNode(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), targetFolderId);
             // labelScope and scope refer to the same instance, so the trimmed label set here is
             // what NormalizeName reads on the next line.
             AttachmentHandlerBase.LabelMatchScope scope = labelScope;
@@ -70,8 +70,8 @@ namespace App
             ForgeFolder2 issueFolder = System.Linq.Enumerable.FirstOrDefault(Sentinel019.Invoke(parentFolder), new System.Func<ForgeFolder2, bool>(labelScope.MatchesLabel));
             if (issueFolder == null)
             {
-                string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(parentFolder), labelScope.Label);
-                issueFolder = IssueQueryBuilder.Call(this).FindNode(StaticInstanceHolder044.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
+                string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(parentFolder), labelScope.Label);
+                issueFolder = IssueQueryBuilder.Call(this).FindNode(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
             }
             return issueFolder;
         }
@@ -235,7 +235,7 @@ namespace App
                         {
                             if ((int)SharedHolder029.Call(this) != FeatureFlags.Get(15164))
                             {
-                                return (InstanceHolder0527.Call(SingletonHolder0786.Invoke(StaticInstanceHolder140.Invoke(ImageSourceReader.Invoke(ImageProviderCast.CastToImageProvider(FileIdReader.Invoke(entry)))))) ? 1 : 0) == FeatureFlags.Get(15168);
+                                return (InstanceHolder0527.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(ImageSourceReader.Invoke(ImageProviderCast.CastToImageProvider(FileIdReader.Invoke(entry)))))) ? 1 : 0) == FeatureFlags.Get(15168);
                             }
                         }
                     }

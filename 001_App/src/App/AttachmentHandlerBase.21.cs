@@ -15,7 +15,7 @@ namespace App
       /// </summary>
       internal bool MatchesFirstItem(ConflictPolicy policy)
       {
-        List<object> b = StaticInstanceHolder054.Call(policy);
+        List<object> b = ConflictPolicyChildItemsReader.Call(policy);
         // A null list falls back to PendingChangeDefault.Value, while a list with no Issue5
         // yields null and takes the flag-controlled result below.
         Issue5 a = b == null ? PendingChangeDefault.Value : b.OfType<Issue5>().FirstOrDefault();

@@ -265,7 +265,7 @@ namespace App
                 // so the two paths can be tuned on their own.
                 System.DateTime timestamp = Urn.Call(ref span) < FeatureFlags.GetDouble(78404) ? CreatedDateReader.Invoke(SingletonHolder592.Invoke(record)) : ModifiedDateReader.Invoke(SingletonHolder592.Invoke(record));
                 MetadataUpdater.Invoke(SingletonHolder592.Invoke(record), SingletonHolder047.Invoke(record));
-                InstanceHolder752.Invoke(StaticInstanceHolder140.Invoke(SingletonHolder592.Invoke(record)), StringTable2.Get(73761));
+                InstanceHolder752.Invoke(FileMetadata2StorageReader.Invoke(SingletonHolder592.Invoke(record)), StringTable2.Get(73761));
                 System.Collections.Generic.Dictionary<AttributeDefinition, string> definitions, values;
                 // No name is passed to CollectMetadata for tagged records.
                 this.Owner.CollectMetadata(SingletonHolder592.Invoke(record), null, SingletonHolder11012.Invoke(record), out definitions, out values);

@@ -25,7 +25,7 @@ namespace App
                         // reports true for it.
                         if (SuffixMatcher.Invoke(folder != null ? ForgeFolderIdReader.Invoke(folder) : null, key))
                         {
-                            folder = IssueQueryBuilder.Invoke((this)).FindNode(StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), key);
+                            folder = IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this))), key);
                             if ((folder != null && FolderStateHolder.Invoke(folder)))
                                 return "";
                         }
@@ -43,7 +43,7 @@ namespace App
                 }
                 else
                 {
-                    return ResolveString(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), firstOption, secondOption);
+                    return ResolveString(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this))), firstOption, secondOption);
                 }
             }
 
@@ -61,7 +61,7 @@ namespace App
                 // selects depends on FeatureFlags at run time.
                 if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13744))
                 {
-                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
                         return StringTable2.Get(73479);
                     {
                         // The cache is refreshed only when null; a populated cache for another key
@@ -76,7 +76,7 @@ namespace App
                 }
                 else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13760))
                 {
-                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
                         return StringTable2.Get(73492);
                     {
                         if (SingletonHolder1165.Invoke((this)) == null)
@@ -91,7 +91,7 @@ namespace App
                 }
                 else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13772))
                 {
-                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
                         return StringTable2.Get(73501);
                     {
                         if (SingletonHolder13312.Invoke((this)) == null)
@@ -106,7 +106,7 @@ namespace App
                 }
                 else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13784))
                 {
-                    if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
                         return StringTable2.Get(73522);
                     {
                         if (SingletonHolder08210.Invoke((this)) == null)
@@ -125,7 +125,7 @@ namespace App
                     return NormalizeName(ForgeFolder2NameReader.Access(SingletonHolder069.Invoke((this))));
                 // If no child folder matches, the node is looked up by key from the source root;
                 // NormalizeName then receives whatever that lookup returns.
-                var folder = (Sentinel019.Access(SingletonHolder069.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this))), key);
+                var folder = (Sentinel019.Access(SingletonHolder069.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this))), key);
                 return NormalizeName(ForgeFolder2NameReader.Access(folder));
             }
             catch (System.Exception ex)
@@ -158,7 +158,7 @@ namespace App
             var entries = (InstanceHolder0126.Invoke((this))).OrderBy(evaluator.GetRuleOrder).ThenBy(Selectors.Instance.ResolveDisplayName, (IComparer<string>)SlotHolder025.Invoke()).ToList().Select(evaluator.CreateRuleEntry).ToList();
             // For a key FlagChecker accepts, every entry is wrapped under a new root policy rather
             // than matched individually.
-            if (FlagChecker.Invoke(key, StaticInstanceHolder044.Access(StaticInstanceHolder043.Invoke((this)))))
+            if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
             {
                 var root = new ConflictPolicy();
                 PolicyNameHolder.Access(root, key);

@@ -201,7 +201,7 @@ namespace App
         {
             // When the key matches the current project, its value is returned without querying the
             // store.
-            if (FlagChecker.Invoke(key, StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this))))
+            if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Call(StaticInstanceHolder043.Invoke(this))))
             {
                 return ForgeProjectNameReader.Call(StaticInstanceHolder043.Invoke(this));
             }

@@ -16,7 +16,7 @@ namespace App
                 DocumentClient3 client =
                     IssueQueryBuilder.Invoke(Owner);
                 string key = this.Key
-                           ?? StaticInstanceHolder044.Call(
+                           ?? ForgeProjectContainerIdReader.Call(
                                StaticInstanceHolder043.Invoke(Owner));
                 return client.GetValue(key, this.Expected)?.ToString();
             }

@@ -286,9 +286,9 @@ namespace App
 
             internal bool HasTypedChild(FileMetadata2 file)
             {
-                if (StaticInstanceHolder140.Invoke(file) != null)
+                if (FileMetadata2StorageReader.Invoke(file) != null)
                 {
-                    return (InstanceHolder0527.Call(SingletonHolder0786.Invoke(StaticInstanceHolder140.Invoke(file))) ? 1 : 0) == FeatureFlags.Get(88472);
+                    return (InstanceHolder0527.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(file))) ? 1 : 0) == FeatureFlags.Get(88472);
                 }
                 return FeatureFlags.Get(88476) != 0;
             }

@@ -12,11 +12,11 @@ namespace App
             {
                 // A file with no holder value skips the check and falls back to a fixed configured
                 // answer.
-                if (StaticInstanceHolder140.Get(file) != null)
+                if (FileMetadata2StorageReader.Get(file) != null)
                 {
                     // The check result becomes 0 or 1 and is compared to the configured value, so
                     // that constant decides whether a passing check means visible or hidden.
-                    return (InstanceHolder0527.Check(SingletonHolder0786.Get(StaticInstanceHolder140.Get(file))) ? 1 : 0) == ConstantTable.Get(88500);
+                    return (InstanceHolder0527.Check(SingletonHolder0786.Get(FileMetadata2StorageReader.Get(file))) ? 1 : 0) == ConstantTable.Get(88500);
                 }
                 return ConstantTable.Get(88504) != 0;
             }

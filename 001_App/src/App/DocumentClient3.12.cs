@@ -28,7 +28,7 @@ namespace App
 			internal StorageItem FindItemByUrn(string urn)
 			{
 				return this.Service.FindTag
-				(StaticInstanceHolder044.Invoke(this.ProjectId), urn);
+				(ForgeProjectContainerIdReader.Invoke(this.ProjectId), urn);
 			}
 
 			/// <summary>
@@ -53,13 +53,13 @@ namespace App
 			internal List<Attachment4> GetFolderItems()
 			{
 				return new ForgeRfiClient(ClientAccessor.Call(this.Service))
-				.GetAttachments(ProjectIdAccessor.Invoke(this.ProjectId), Issue5IdReader.Invoke(this.FolderId), StaticInstanceHolder044.Invoke(this.ProjectId), ForgeProjectPlatformTypeReader.Invoke(this.ProjectId));
+				.GetAttachments(ProjectIdAccessor.Invoke(this.ProjectId), Issue5IdReader.Invoke(this.FolderId), ForgeProjectContainerIdReader.Invoke(this.ProjectId), ForgeProjectPlatformTypeReader.Invoke(this.ProjectId));
 			}
 
 			internal StorageItem FindFolderItem(string name)
 			{
 				return this.Service.FindTag
-				(StaticInstanceHolder044.Invoke(this.ProjectId), name);
+				(ForgeProjectContainerIdReader.Invoke(this.ProjectId), name);
 			}
 
 			internal bool HasAttachment(StorageItem storageItem)

@@ -137,7 +137,7 @@ namespace App
             /// </summary>
             internal List<FileMetadata4> ListMediaTypes()
             {
-                return new ItemLister(ClientAccessor.GetClient(this.Owner)).FetchItems(StaticInstanceHolder044.GetId(this.ProjectRef), this.MediaTypes, this.IncludeHidden);
+                return new ItemLister(ClientAccessor.GetClient(this.Owner)).FetchItems(ForgeProjectContainerIdReader.GetId(this.ProjectRef), this.MediaTypes, this.IncludeHidden);
             }
         }
 
@@ -199,7 +199,7 @@ namespace App
             /// </summary>
             internal List<Document2> ListVersions()
             {
-                return new TextCodec(ClientAccessor.GetClient(this.Owner)).SearchEntries(StaticInstanceHolder044.GetId(this.ProjectRef), this.ItemId, this.IncludeDeleted);
+                return new TextCodec(ClientAccessor.GetClient(this.Owner)).SearchEntries(ForgeProjectContainerIdReader.GetId(this.ProjectRef), this.ItemId, this.IncludeDeleted);
             }
         }
 
@@ -252,7 +252,7 @@ namespace App
 
             internal List<Document2> ListItemVersions()
             {
-                return new TextCodec(ClientAccessor.GetClient(this.Owner)).LoadEntries(StaticInstanceHolder044.GetId(this.ProjectRef), this.ItemName, this.FolderId);
+                return new TextCodec(ClientAccessor.GetClient(this.Owner)).LoadEntries(ForgeProjectContainerIdReader.GetId(this.ProjectRef), this.ItemName, this.FolderId);
             }
         }
 
@@ -264,7 +264,7 @@ namespace App
 
             internal List<Document2> ListProjectFolders()
             {
-                return new TextCodec(ClientAccessor.GetClient(this.Owner)).ListFolders(StaticInstanceHolder044.GetId(this.ProjectRef));
+                return new TextCodec(ClientAccessor.GetClient(this.Owner)).ListFolders(ForgeProjectContainerIdReader.GetId(this.ProjectRef));
             }
         }
 
@@ -276,7 +276,7 @@ namespace App
 
             internal List<AuditedRecord> ListTopFolders()
             {
-                return new TextCodec(ClientAccessor.GetClient(this.Owner)).ListGroups(StaticInstanceHolder044.GetId(this.ProjectRef));
+                return new TextCodec(ClientAccessor.GetClient(this.Owner)).ListGroups(ForgeProjectContainerIdReader.GetId(this.ProjectRef));
             }
         }
 

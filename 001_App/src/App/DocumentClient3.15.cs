@@ -68,7 +68,7 @@ namespace App {
 			public ForgeProject ProjectRef;
 			public ForgeFolder2 Page;
 			internal string ResolveText() {
-				Dictionary<string, string> cache = Owner.GetSettingCache(StaticInstanceHolder044.Get(ProjectRef));
+				Dictionary<string, string> cache = Owner.GetSettingCache(ForgeProjectContainerIdReader.Get(ProjectRef));
 				// A cached text for this page wins over every other rule, so later changes to the
 				// page's name are not seen until the cache entry goes.
 				if (ZoneIndex.Get(cache, ForgeFolderIdReader.Get(Page))) {
@@ -81,7 +81,7 @@ namespace App {
 				if (SuffixMatcher.Invoke(ProjectRootReader.Get(ProjectRef), FolderPathReader.Get(Page))) {
 					string text = "";
 					try {
-						ForgeFolder2 node = Owner.FindNode(StaticInstanceHolder044.Get(ProjectRef), FolderPathReader.Get(Page));
+						ForgeFolder2 node = Owner.FindNode(ForgeProjectContainerIdReader.Get(ProjectRef), FolderPathReader.Get(Page));
 						text = SingletonHolder0238.Invoke(Owner.GetSourceName(ProjectRef, node), StringTable2.Get(33653), ForgeFolder2NameReader.Get(Page));
 					} catch {
 						text = ForgeFolder2NameReader.Get(Page);
@@ -176,7 +176,7 @@ namespace App {
 					// order. An empty list yields null and the method returns null.
 					FileMetadata2 latest = Enumerable.LastOrDefault<FileMetadata2>(Enumerable.OrderBy<FileMetadata2, int>((IEnumerable<FileMetadata2>)InstanceHolder02.Get(item), DelegateCache.LengthSelector ?? (DelegateCache.LengthSelector = new Func<FileMetadata2, int>(DelegateCache.Instance.LengthOf))));
 					if (latest != null) {
-						return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(Name, ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page), ResponseIdReader.Get(item), ResourceLinkIdReader.Get(StaticInstanceHolder140.Get(latest)), FeatureFlags.Get(88844) != 0);
+						return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(Name, ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page), ResponseIdReader.Get(item), ResourceLinkIdReader.Get(FileMetadata2StorageReader.Get(latest)), FeatureFlags.Get(88844) != 0);
 					}
 				}
 				return null;

@@ -17,7 +17,7 @@ namespace App
             // When the project's text value is empty, a path combined from the project's own value
             // is used instead.
             ForgeProjectContainerIdSetter.Invoke(locals.folder, InstanceHolder0527.Call(ProjectTextReader.Invoke(locals.folder))
-                ? PathCombiner2.Invoke(StaticInstanceHolder044.Invoke(locals.folder), StringTable.Get(259704), "")
+                ? PathCombiner2.Invoke(ForgeProjectContainerIdReader.Invoke(locals.folder), StringTable.Get(259704), "")
                 : ProjectTextReader.Invoke(locals.folder));
             // Include patterns get the prefix wrapper and exclude patterns the suffix wrapper; a
             // null filter or empty list adds nothing.
@@ -45,7 +45,7 @@ namespace App
                 : string.Empty;
             var locals1 = this.SafeInvoke(locals.LoadFolderItems);
             // Unsupported file types are dropped only when the filter asks for it.
-            if (filter != null && StaticInstanceHolder069.Call(filter))
+            if (filter != null && ItemFilterResponsesOnlyReader.Call(filter))
             {
                 locals1 = locals1.Where(DocumentClient3.DelegateCache.SupportedFileFilter ??= DocumentClient3.DelegateCache.Instance.HasSupportedExtension)
                     .ToList();
@@ -62,7 +62,7 @@ namespace App
             System.Collections.Generic.Dictionary<string, string> locals2 = LookupDefaults.Names;
             try
             {
-                var locals3 = ListObjects(StaticInstanceHolder044.Invoke(locals.folder));
+                var locals3 = ListObjects(ForgeProjectContainerIdReader.Invoke(locals.folder));
                 if (locals3 != null && UserCounter.Invoke(locals3) > ConstantTable.Get(68880))
                 {
                     locals2 = ToLookupDictionary(locals3);

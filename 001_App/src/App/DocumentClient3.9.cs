@@ -21,7 +21,7 @@ namespace App
             searchClosure.IncludeDeleted = includeDeleted;
             // A keyword that matches the value derived from the project is replaced by a fixed
             // table string. Any other keyword, including the default, is passed on unchanged.
-            searchClosure.ItemId = !FlagChecker.Matches(keyword, StaticInstanceHolder044.Invoke(searchClosure.ProjectRef)) ? keyword : StringTable2.Get(18627);
+            searchClosure.ItemId = !FlagChecker.Matches(keyword, ForgeProjectContainerIdReader.Invoke(searchClosure.ProjectRef)) ? keyword : StringTable2.Get(18627);
             return this.SafeInvoke(new System.Func<System.Collections.Generic.List<Document2>>(searchClosure.ListVersions));
         }
 

@@ -79,12 +79,12 @@ namespace App
 					{
 						// Only latest mode re-reads the first URL for the match, since that branch
 						// picks among item versions rather than direct children.
-						SelfHolder043.Invoke(StaticInstanceHolder140.Invoke(match), Owner.ExtractFirstUrl(Archive, SlotHolder006.Invoke(match)));
+						SelfHolder043.Invoke(FileMetadata2StorageReader.Invoke(match), Owner.ExtractFirstUrl(Archive, SlotHolder006.Invoke(match)));
 					}
 					bool flag2;
 					// The out flag decides which reader is used: true sends the token to
 					// ReadLongValue, false reads it as a setting under InputName.
-					string text = Owner.ExtractToken(ResourceLinkIdReader.Invoke(StaticInstanceHolder140.Invoke(match)), SearchPattern, out flag2);
+					string text = Owner.ExtractToken(ResourceLinkIdReader.Invoke(FileMetadata2StorageReader.Invoke(match)), SearchPattern, out flag2);
 					if (flag2)
 					{
 						return Owner.ReadLongValue(InputName, FileMetadata2FileSizeReader.Invoke(match), text, AllowOverwrite);

@@ -367,7 +367,7 @@ namespace App
                 }
                 else
                 {
-                    dateTime4 = StaticInstanceHolder026.Invoke(projectFile);
+                    dateTime4 = ProjectFileCreatedAtReader.Invoke(projectFile);
                 }
                 fallbackDate = dateTime4;
                 // With no created date at all, the project file's date is tried and the current

@@ -53,7 +53,7 @@ namespace App
                         if (links != null)
                         {
                             var bimProject = new StoredFile2();
-                            StaticInstanceHolder062.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable2.Get(111219)));
+                            StoredFile2IdSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable2.Get(111219)));
                             StoredFile2UrnSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(6642)));
                             ValueSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(272840)));
                             ValueHolder83.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(273022)));

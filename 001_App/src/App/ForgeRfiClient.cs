@@ -163,7 +163,7 @@ namespace App
       // null-ignoring. The same setup is repeated in UpdateRfi and SetRfiStatus.
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
-      StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
+      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, SyncFlag62.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
@@ -221,7 +221,7 @@ namespace App
         ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69932) != 0);
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
-      StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
+      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, SyncFlag62.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
@@ -266,7 +266,7 @@ namespace App
         ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69948) != 0);
       var settings = SerializerSettingsFactory.Create();
       var contractResolver = ValueHolder71.Create();
-      StaticInstanceHolder104.Apply(contractResolver, SyncFlag62.Create());
+      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, SyncFlag62.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =

@@ -115,14 +115,14 @@ namespace App
 
             // The profile must carry the identifier used in the URL; without it no request is sent
             // and the call throws instead.
-            if (InstanceHolder0527.IsEmpty(StaticInstanceHolder032.Get(profile)))
+            if (InstanceHolder0527.IsEmpty(VendorProfileAccountIdReader.Get(profile)))
             {
                 throw InvalidOperationFactory.Create(StringTable2.Get(279625));
             }
 
             string url = SingletonHolder0238.Combine(
                 StringTable2.Get(279698),
-                StaticInstanceHolder032.Get(profile),
+                VendorProfileAccountIdReader.Get(profile),
                 StringTable2.Get(279729)
             );
 

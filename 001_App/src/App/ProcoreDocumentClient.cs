@@ -485,7 +485,7 @@ namespace App
 								nodeEnumerator.Dispose();
 							}
 							var node = new FolderItem();
-							StaticInstanceHolder112.Invoke(node, RfiId.Invoke(match));
+							FolderItemIdSetter.Invoke(node, RfiId.Invoke(match));
 							NameSetter.Invoke(node, nodeName);
 							FolderItemNameWithPathSetter.Invoke(node, nodePath);
 							// Child nodes point at the negated parent id, which matches the id
@@ -497,7 +497,7 @@ namespace App
 						}).ToArray();
 
 						var folder = new FolderItem();
-						StaticInstanceHolder112.Invoke(folder, -RfiId.Invoke(parent));
+						FolderItemIdSetter.Invoke(folder, -RfiId.Invoke(parent));
 						NameSetter.Invoke(folder, folderName);
 						FolderItemNameWithPathSetter.Invoke(folder, folderPath);
 						FolderIdSetter.Invoke(folder, vaultFolderId);
@@ -597,7 +597,7 @@ namespace App
 				? (InstanceHolder0527.Call(SingletonHolder0705.Invoke(parent)) ? trimmedToken : SingletonHolder0238.Call(SingletonHolder0705.Invoke(parent), StringTable2.Get(12706), trimmedToken))
 				: InstanceHolder10610.Invoke(BuildDisplayName(parent));
 			var result = new FolderItem();
-			StaticInstanceHolder112.Invoke(result, RfiId.Invoke(parent));
+			FolderItemIdSetter.Invoke(result, RfiId.Invoke(parent));
 			NameSetter.Invoke(result, resultName);
 			FolderItemNameWithPathSetter.Invoke(result, useLegacyPaths
 				? SingletonHolder0849.Call(StringTable2.Get(97699), resultName)
@@ -782,7 +782,7 @@ namespace App
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65100) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = ValueHolder71.Call();
-				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
+				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				// Null handling is set from a flag so nulls in the detail are either written or
 				// omitted in the posted JSON.
@@ -812,7 +812,7 @@ namespace App
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65108) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = ValueHolder71.Call();
-				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
+				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65112));
 				var serializerSettings = settings;
@@ -842,7 +842,7 @@ namespace App
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65116) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = ValueHolder71.Call();
-				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
+				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65120));
 				var serializerSettings = settings;
@@ -931,7 +931,7 @@ namespace App
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65128) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = ValueHolder71.Call();
-				StaticInstanceHolder104.Invoke(resolver, NamingStrategyFactory.Call());
+				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				// Unlike the other JSON posts, no null-value handling is set here, so the
 				// serializer default applies.
 				ContractResolverSetter.Invoke(settings, resolver);

@@ -43,7 +43,7 @@ namespace App
                     // found, so the upload target always sits under that folder.
                     string childPath = ResolveDefault(folder, ForgeFolderIdReader.Call(folder), StringTable.Get(72169), ConstantTable.Get(13568) != 0);
                     ForgeFolder2 item = IssueQueryBuilder.Invoke(this).FindNode(
-                        StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this)), childPath);
+                        ForgeProjectContainerIdReader.Call(StaticInstanceHolder043.Invoke(this)), childPath);
 
                     InstanceHolder0866.Call(SyncFlag80.Invoke(this), StringTable.Get(72210));
 
@@ -116,7 +116,7 @@ namespace App
                         }
                         else
                         {
-                            List<object> items = StaticInstanceHolder054.Invoke(last);
+                            List<object> items = ConflictPolicyChildItemsReader.Invoke(last);
                             if (items == null)
                             {
                                 change = EmptyChangeHolder.Value;
@@ -154,7 +154,7 @@ namespace App
                         // if its pending change contains the pattern.
                         if (PathResolver.Call(candidates) == ConstantTable.Get(13632))
                         {
-                            List<object> items = StaticInstanceHolder054.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13636)));
+                            List<object> items = ConflictPolicyChildItemsReader.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13636)));
                             Issue5 change;
                             if (items == null)
                             {
@@ -306,7 +306,7 @@ namespace App
                 // failure logs both show it.
                 string text = GetString(path, ConstantTable.Get(13696) != 0, ConstantTable.Get(13700) != 0);
 
-                if (IssueQueryBuilder.Invoke(this).IsPageValid(StaticInstanceHolder044.Call(StaticInstanceHolder043.Invoke(this)), path, name))
+                if (IssueQueryBuilder.Invoke(this).IsPageValid(ForgeProjectContainerIdReader.Call(StaticInstanceHolder043.Invoke(this)), path, name))
                 {
                     DebugLog.Call(SyncFlag80.Invoke(this), StringTable.Get(72930), text, name);
                     return path;

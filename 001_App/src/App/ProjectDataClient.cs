@@ -219,7 +219,7 @@ namespace App
                         DocumentRecord2 locationInfo = DocumentQueryResultResultsReader.GetRecords(result).FirstOrDefault(pending.IsPendingMatch);
                         if (locationInfo != null)
                         {
-                            StaticInstanceHolder056.Set(pending.Entry, RecordAttributes.Get(locationInfo));
+                            StorageItemCustomAttributesSetter.Set(pending.Entry, RecordAttributes.Get(locationInfo));
                             // Only the first attribute whose name matches is used.
                             ItemRevisionSetter.Set(pending.Entry, RecordAttributes.Get(locationInfo).Where(ProjectDataClient.DelegateCache.IsAttributeFunc ??= ProjectDataClient.DelegateCache.Instance.IsAttributeMatch).Select(ProjectDataClient.DelegateCache.GetAttributeValueFunc ??= ProjectDataClient.DelegateCache.Instance.GetAttributeText).FirstOrDefault());
                         }

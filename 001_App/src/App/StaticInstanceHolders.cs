@@ -17,7 +17,7 @@ namespace App
     }
 
     /// <summary>Drawing set id of a drawings request.</summary>
-    internal sealed class StaticInstanceHolder008
+    internal sealed class GetDrawingsInputDrawingSetIdReader
     {
         internal static long Invoke(ProcoreBridge.GetDrawingsInput input) => input.DrawingSetId;
     }
@@ -45,19 +45,19 @@ namespace App
     }
 
     /// <summary>Creation time of a Procore file.</summary>
-    internal sealed class StaticInstanceHolder026
+    internal sealed class ProjectFileCreatedAtReader
     {
         internal static DateTime? Invoke(ProjectFile file) => file.created_at;
     }
 
     /// <summary>Account id of a vendor profile.</summary>
-    internal sealed class StaticInstanceHolder032
+    internal sealed class VendorProfileAccountIdReader
     {
         internal static string Get(VendorProfile profile) => profile.AccountId;
     }
 
     /// <summary>Container id of a Forge project.</summary>
-    internal sealed class StaticInstanceHolder044
+    internal sealed class ForgeProjectContainerIdReader
     {
         internal static string Invoke(ForgeProject project) => project.ContainerId;
         internal static string Call(ForgeProject project) => project.ContainerId;
@@ -68,45 +68,45 @@ namespace App
     }
 
     /// <summary>Child items of an RFI folder.</summary>
-    internal sealed class StaticInstanceHolder054
+    internal sealed class ConflictPolicyChildItemsReader
     {
         internal static List<object> Invoke(ConflictPolicy folder) => folder.ChildItems;
         internal static List<object> Call(ConflictPolicy folder) => folder.ChildItems;
     }
 
     /// <summary>Sets the custom attributes of a storage item.</summary>
-    internal sealed class StaticInstanceHolder056
+    internal sealed class StorageItemCustomAttributesSetter
     {
         internal static void Set(StorageItem item, List<CustomAttribute3> attributes) => item.CustomAttributes = attributes;
     }
 
     /// <summary>Sets the id of a stored file.</summary>
-    internal sealed class StaticInstanceHolder062
+    internal sealed class StoredFile2IdSetter
     {
         internal static void Call(StoredFile2 file, string id) => file.Id = id;
     }
 
     /// <summary>Whether an RFI filter keeps only answered RFIs.</summary>
-    internal sealed class StaticInstanceHolder069
+    internal sealed class ItemFilterResponsesOnlyReader
     {
         internal static bool Call(ItemFilter filter) => filter.ResponsesOnly;
     }
 
     /// <summary>Connection id of S3 settings.</summary>
-    internal sealed class StaticInstanceHolder075
+    internal sealed class AWSS3ConnectionSettingsConnectionIdReader
     {
         internal static string Invoke(AWSS3ConnectionSettings settings) => settings.ConnectionId;
     }
 
     /// <summary>Associated attachments of an approver.</summary>
-    internal sealed class StaticInstanceHolder084
+    internal sealed class Approver2AssociatedAttachmentsReader
     {
         internal static List<Attachment2> Invoke(Approver2 approver) => approver.AssociatedAttachments;
         internal static List<Attachment2> Get(Approver2 approver) => approver.AssociatedAttachments;
     }
 
     /// <summary>Submittal status filter of a Procore configuration.</summary>
-    internal sealed class StaticInstanceHolder089
+    internal sealed class ProcoreConfigSubmittalFilterStatusesReader
     {
         internal static List<string> Invoke(ProcoreConfig config) => config.SubmittalFilterStatuses;
     }
@@ -118,7 +118,7 @@ namespace App
     }
 
     /// <summary>Sets the naming strategy of a contract resolver.</summary>
-    internal sealed class StaticInstanceHolder104
+    internal sealed class DefaultContractResolverNamingStrategySetter
     {
         internal static void Invoke(DefaultContractResolver resolver, NamingStrategy strategy) => resolver.NamingStrategy = strategy;
         internal static void Apply(DefaultContractResolver resolver, NamingStrategy strategy) => resolver.NamingStrategy = strategy;
@@ -126,19 +126,19 @@ namespace App
     }
 
     /// <summary>Sets the external id of a cost item.</summary>
-    internal sealed class StaticInstanceHolder111
+    internal sealed class CostItemExternalIdSetter
     {
         internal static void Invoke(CostItem item, string value) => item.ExternalId = value;
     }
 
     /// <summary>Sets the id of a folder item.</summary>
-    internal sealed class StaticInstanceHolder112
+    internal sealed class FolderItemIdSetter
     {
         internal static void Invoke(FolderItem item, long id) => item.id = id;
     }
 
     /// <summary>Responses of a submittal record.</summary>
-    internal sealed class StaticInstanceHolder118
+    internal sealed class Submittal2ResponsesReader
     {
         internal static List<AttributeOption> Invoke(Submittal2 submittal) => submittal.Responses;
         internal static List<AttributeOption> Call(Submittal2 submittal) => submittal.Responses;
@@ -153,20 +153,20 @@ namespace App
     }
 
     /// <summary>Id of a Procore file.</summary>
-    internal sealed class StaticInstanceHolder136
+    internal sealed class ProjectFileIdReader
     {
         internal static long Invoke(ProjectFile file) => file.id;
     }
 
     /// <summary>Name of a submittal type.</summary>
-    internal sealed class StaticInstanceHolder139
+    internal sealed class SubmittalType2NameReader
     {
         internal static string Get(SubmittalType2 type) => type.Name;
         internal static string Call(SubmittalType2 type) => type.Name;
     }
 
     /// <summary>Storage link of a file's metadata.</summary>
-    internal sealed class StaticInstanceHolder140
+    internal sealed class FileMetadata2StorageReader
     {
         internal static ResourceLink Invoke(FileMetadata2 metadata) => metadata.Storage;
         internal static ResourceLink Get(FileMetadata2 metadata) => metadata.Storage;

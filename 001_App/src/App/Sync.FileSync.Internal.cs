@@ -39,7 +39,7 @@ namespace App {
 
                     // Destinations that match either flag check are replaced by the default path,
                     // so the page path is resolved from the default instead.
-                    var target = (!FlagChecker.Invoke(destination, StaticInstanceHolder044.Apply(StaticInstanceHolder043.Invoke(this))) && !FlagChecker.Invoke(destination, StringTable2.Get(75755))) ? destination : DefaultPath.Value;
+                    var target = (!FlagChecker.Invoke(destination, ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this))) && !FlagChecker.Invoke(destination, StringTable2.Get(75755))) ? destination : DefaultPath.Value;
 
                     var filePath = ResolvePagePath(target, entry);
 
@@ -55,7 +55,7 @@ namespace App {
 
                     // CreateRecord runs before StoreEntry because StoreEntry needs the new
                     // version's identifier to update the stored record.
-                    version = client.CreateRecord(filePath, fileSyncs, StaticInstanceHolder044.Apply(StaticInstanceHolder043.Invoke(this)));
+                    version = client.CreateRecord(filePath, fileSyncs, ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)));
 
                     sha = SingletonHolder12110.Apply(version);
 
@@ -107,7 +107,7 @@ namespace App {
             // The folder list is loaded lazily, only on the first call that finds it empty.
             if (!InstanceHolder0297.Invoke(this).Any())
             {
-                Marker42.Invoke(this, IssueQueryBuilder.Invoke(this).ListEntries(StaticInstanceHolder044.Apply(StaticInstanceHolder043.Invoke(this))));
+                Marker42.Invoke(this, IssueQueryBuilder.Invoke(this).ListEntries(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this))));
             }
 
             resolution.Prefix = StringTable2.Get(75830);
@@ -174,7 +174,7 @@ namespace App {
                         // find it.
                         var relative = InstanceHolder1332.Format(StringTable2.Get(76057), resolution.Prefix, InstanceHolder1372.Invoke());
 
-                        var created = IssueQueryBuilder.Invoke(this).GetEntry(StaticInstanceHolder044.Apply(StaticInstanceHolder043.Invoke(this)), relative, resolution.Suffix);
+                        var created = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), relative, resolution.Suffix);
 
                         SingletonHolder1232.Apply(InstanceHolder0297.Invoke(this), created);
                         Marker53.Apply(SingletonHolder11911.Invoke(this), key, BadgePathReader.Apply(created));
@@ -188,7 +188,7 @@ namespace App {
 
             // With no matching folder, one is fetched or created for the prefix and added to the
             // list so it is not requested again.
-            folder = IssueQueryBuilder.Invoke(this).GetEntry(StaticInstanceHolder044.Apply(StaticInstanceHolder043.Invoke(this)), resolution.Prefix, resolution.Suffix);
+            folder = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), resolution.Prefix, resolution.Suffix);
 
             SingletonHolder1232.Apply(InstanceHolder0297.Invoke(this), folder);
 
@@ -262,13 +262,13 @@ namespace App {
                 }
             }
 
-            var file = IssueQueryBuilder.Invoke(this).UpdateRecord(StaticInstanceHolder044.Apply(StaticInstanceHolder043.Invoke(this)), SingletonHolder12110.Apply(version), parentId, path, target);
+            var file = IssueQueryBuilder.Invoke(this).UpdateRecord(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), SingletonHolder12110.Apply(version), parentId, path, target);
 
             // A null result from the update is treated as failure and throws the same error as a
             // missing owner.
             if (file != null)
             {
-                IssueQueryBuilder.Invoke(this).ReadValue(StaticInstanceHolder044.Apply(StaticInstanceHolder043.Invoke(this)), SingletonHolder12110.Apply(version));
+                IssueQueryBuilder.Invoke(this).ReadValue(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), SingletonHolder12110.Apply(version));
             }
             else
             {

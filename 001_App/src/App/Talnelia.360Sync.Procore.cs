@@ -368,7 +368,7 @@ namespace App
 
             if (SingletonHolder722.Call(this) == default)
             {
-                long fileId = StaticInstanceHolder136.Invoke(file);
+                long fileId = ProjectFileIdReader.Invoke(file);
                 // Prefers another file in the same folder with the same name but a different id;
                 // if none exists, the entry's own file is downloaded.
                 ProjectFile revision = FolderFilesReader.Invoke(GetFolderItem(ExpiryWrapper.Call(ref fileId), parentId, FeatureFlags.Get(15736) != 0))
@@ -383,7 +383,7 @@ namespace App
             }
             else
             {
-                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), StaticInstanceHolder136.Invoke(file), SingletonHolder0965.Invoke(file), InstanceHolder0527.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
+                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), ProjectFileIdReader.Invoke(file), SingletonHolder0965.Invoke(file), InstanceHolder0527.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
             }
 
             return DownloadPathGetter.Call(this);

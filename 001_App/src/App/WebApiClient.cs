@@ -73,7 +73,7 @@ namespace App
 			// naming or null handling does not affect the others.
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69692));
 			JsonSerializerSettings settings = jsonSerializerSettings;
@@ -208,7 +208,7 @@ namespace App
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69728) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69732));
 			JsonSerializerSettings settings = jsonSerializerSettings;
@@ -263,7 +263,7 @@ namespace App
 			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder13512.Read(item), SingletonHolder1337.Read(item));
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69740));
 			JsonSerializerSettings settings = jsonSerializerSettings;
@@ -285,7 +285,7 @@ namespace App
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69752) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69756));
 			JsonSerializerSettings settings = jsonSerializerSettings;
@@ -305,7 +305,7 @@ namespace App
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69764) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69768));
 			JsonSerializerSettings settings = jsonSerializerSettings;
@@ -342,7 +342,7 @@ namespace App
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69784) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
 			JsonSerializerSettings settings = jsonSerializerSettings;
@@ -391,7 +391,7 @@ namespace App
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69828) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69832));
 			JsonSerializerSettings settings = jsonSerializerSettings;
@@ -418,7 +418,7 @@ namespace App
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69868) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			StaticInstanceHolder104.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69872));
 			JsonSerializerSettings settings = jsonSerializerSettings;

@@ -21,7 +21,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal List<ForgeFolder2> LoadChildren()
             {
-                return Sink.FindChildren(InputKeyReader.Invoke(Owner.Input), StaticInstanceHolder044.Invoke(RetryResult));
+                return Sink.FindChildren(InputKeyReader.Invoke(Owner.Input), ForgeProjectContainerIdReader.Invoke(RetryResult));
             }
 
             internal FolderItem2<string, string, bool> ToFolderItem(ForgeFolder2 folder)

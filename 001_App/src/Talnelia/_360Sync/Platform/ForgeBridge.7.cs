@@ -204,7 +204,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     var project = new ForgeProject();
                     ProjectIdAssigner.Invoke(project, PermissionInputReader.Invoke(Input));
-                    client.SearchEntries(project, StaticInstanceHolder044.Invoke(project), FeatureFlags.GetValue(79820) != 0);
+                    client.SearchEntries(project, ForgeProjectContainerIdReader.Invoke(project), FeatureFlags.GetValue(79820) != 0);
                     return FeatureFlags.GetValue(79824) != 0;
                 }
                 catch (Exception ex)

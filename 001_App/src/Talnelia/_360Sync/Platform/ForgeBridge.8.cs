@@ -150,7 +150,7 @@ namespace Talnelia._360Sync.Platform
                 int success = FeatureFlags.Get(79924);
                 List<object> projects = SlotHolder070.Create();
                 ListAdder.Invoke(projects, new PlatformItem<string, string, ProjectPlatform>(
-                    StaticInstanceHolder044.Invoke(project),
+                    ForgeProjectContainerIdReader.Invoke(project),
                     ForgeProjectNameReader.Invoke(project),
                     ForgeProjectPlatformTypeReader.Invoke(project)));
 

@@ -222,7 +222,7 @@ namespace Talnelia._360Sync.WindowsSync
                 CostItemQuantitySetter.Invoke(copy, amountText);
                 SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
                 CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
-                StaticInstanceHolder111.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
+                CostItemExternalIdSetter.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
                 CostItemExternalMessageSetter.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, BudgetItem2LastSyncTimeReader.Invoke(budgetItem));
                 IntegrationStateSetter.Invoke(copy, OptionSet47.Invoke(budgetItem));
