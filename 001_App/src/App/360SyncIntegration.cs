@@ -166,7 +166,7 @@ namespace App
 			// When this setting is off, the values come from the integration's support data; if
 			// none is returned, an array of default size is used, and its entries are cast as they
 			// stand.
-			if (!SelfHolder071.Read(settings))
+			if (!ProcoreConnectionSettingsUseCustomApplicationCredentialsReader.Read(settings))
 			{
 				object[] supportData = SingletonHolder0335.Read(integration, EndPointGetter.Invoke(this), (int)ProcoreConnectionSettingsEnvironmentReader.Read(settings) == FeatureFlags.Get(22808))
 					?? ArrayFactory.Create(FeatureFlags.Get(22812));
@@ -311,7 +311,7 @@ namespace App
 						Talnelia._360Sync.Platform.Program.AppLogger);
 					// The same settings value is applied to both kinds of connection before they
 					// are wrapped, keeping the two paths consistent.
-					ConnectionWebLookupQuerySetter.Read(consolidated, SelfHolder077.Read(settings));
+					ConnectionWebLookupQuerySetter.Read(consolidated, SharePointConnectionSettingsWebLookupQueryReader.Read(settings));
 					toReturn = IntegrationConnectionFactory.Invoke(
 						consolidated, SharePointIntegrationUserNameReader.Invoke(this), SharePointConnectionSettingsServerUrlReader.Read(settings), "");
 				}
@@ -324,7 +324,7 @@ namespace App
 					AuthorityReader.Read(settings),
 					SharePointConnectionSettingsUserNameReader.Read(settings),
 					FeatureFlags.Get(22868) != 0, Talnelia._360Sync.Platform.Program.AppLogger);
-				ConnectionWebLookupQuerySetter.Read(connection, SelfHolder077.Read(settings));
+				ConnectionWebLookupQuerySetter.Read(connection, SharePointConnectionSettingsWebLookupQueryReader.Read(settings));
 				toReturn = IntegrationConnectionFactory.Invoke(
 					connection, SharePointIntegrationUserNameReader.Invoke(this), SharePointConnectionSettingsServerUrlReader.Read(settings), "");
 			}

@@ -25,7 +25,7 @@ namespace App
 			var newSettings = new Talnelia._360Sync.Platform.AWSS3ConnectionSettings();
 			AWSS3ConnectionSettingsConnectionIdSetter.Invoke(newSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(cloudSettings));
 			AwsDisplayNameSetter.Invoke(newSettings, CloudStorageConnectionSettingsDisplayNameReader.Invoke(cloudSettings));
-			SelfHolder098.Invoke(newSettings, CloudStorageConnectionSettingsCloudStorageProviderTypeReader.Invoke(cloudSettings));
+			AWSS3ConnectionSettingsCloudStorageProviderTypeSetter.Invoke(newSettings, CloudStorageConnectionSettingsCloudStorageProviderTypeReader.Invoke(cloudSettings));
 			AwsAccessKeySetter.Invoke(newSettings, AWSS3bCredentialsDtoSecretKeyReader.Invoke(credentials));
 			// The connection URL comes from a credential value plus two flag-driven switches, each
 			// on when its flag is nonzero.

@@ -148,7 +148,7 @@ namespace App
                 // IndexOutOfRangeException.
                 System.String[] parts = App.StringArrayFactory.CreateStringArray(App.FeatureFlags.Get(65248));
                 parts[App.FeatureFlags.Get(65252)] = App.StringTable2.Get(99145);
-                parts[App.FeatureFlags.Get(65256)] = App.SelfHolder135.Invoke(submittal);
+                parts[App.FeatureFlags.Get(65256)] = App.SubmittalFormattedNumberReader.Invoke(submittal);
                 System.Int32 revisionIndex = App.FeatureFlags.Get(65260);
                 System.String revisionText;
                 // The revision segment is filled only when the revision check on the submittal
@@ -221,7 +221,7 @@ namespace App
                 // condition changes, the other should change with it, or the tags and description
                 // will disagree about the revision.
                 var description = App.SingletonHolder0849.Call(
-                    App.SelfHolder135.Invoke(submittal),
+                    App.SubmittalFormattedNumberReader.Invoke(submittal),
                     !App.InstanceHolder0527.Call(
                         App.RevisionReader.Invoke(submittal))
                     && !App.FlagChecker.Call(

@@ -39,13 +39,13 @@ namespace App
             state.UseAllowedExtensions = useAllowedExtensions;
             state.ReferenceRecord = referenceRecord;
 
-            if (!InstanceHolder06311.Call(SelfHolder135.Invoke(state.ReferenceRecord)))
+            if (!InstanceHolder06311.Call(SubmittalFormattedNumberReader.Invoke(state.ReferenceRecord)))
             {
                 var filter = new ExtensionFilterContext();
                 filter.Context = state;
                 // The number is used when present, otherwise the name, matching the key that
                 // ComposeFileName chooses.
-                filter.Extension = !InstanceHolder0527.Call(NumberReader.Invoke(filter.Context.ReferenceRecord)) ? NumberReader.Invoke(filter.Context.ReferenceRecord) : SelfHolder135.Invoke(filter.Context.ReferenceRecord);
+                filter.Extension = !InstanceHolder0527.Call(NumberReader.Invoke(filter.Context.ReferenceRecord)) ? NumberReader.Invoke(filter.Context.ReferenceRecord) : SubmittalFormattedNumberReader.Invoke(filter.Context.ReferenceRecord);
                 // Related entries are sorted before grouping, so the first element decides whether
                 // this record heads the group.
                 List<Submittal> related = filter.Context.Entries.Where(filter.MatchesExtension).OrderBy(DelegateCache.Instance.ParseIntValue).ToList();
@@ -58,7 +58,7 @@ namespace App
                     {
                         var folderContext = new FolderContext();
                         folderContext.Filter = filter;
-                        string groupName = SingletonHolder0238.Call(SelfHolder135.Invoke(folderContext.Filter.Context.ReferenceRecord), StringTable.Get(12706), SubmittalNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord));
+                        string groupName = SingletonHolder0238.Call(SubmittalFormattedNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord), StringTable.Get(12706), SubmittalNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord));
                         folderContext.Title = SingletonHolder0238.Call(rootTitle, StringTable.Get(33653), groupName);
                         FolderItem[] children = related.Select(folderContext.CreateChild).ToArray();
 
@@ -107,7 +107,7 @@ namespace App
                     }
 
                     row.Label = SubmittalNumberReader.Invoke(row.Record);
-                    string recordName = SelfHolder135.Invoke(row.Record);
+                    string recordName = SubmittalFormattedNumberReader.Invoke(row.Record);
                     string revisionSuffix;
                     // The revision suffix is left off when the revision is empty or equals the
                     // default value, so unrevised records keep a bare name.
@@ -190,7 +190,7 @@ namespace App
                 }
 
                 string baseName = SingletonHolder0849.Call(trimmedLabel, displaySuffix);
-                string number = !InstanceHolder0527.Call(NumberReader.Invoke(referenceRecord)) ? NumberReader.Invoke(referenceRecord) : SelfHolder135.Invoke(referenceRecord);
+                string number = !InstanceHolder0527.Call(NumberReader.Invoke(referenceRecord)) ? NumberReader.Invoke(referenceRecord) : SubmittalFormattedNumberReader.Invoke(referenceRecord);
                 // With no number and no name, the base name is used alone, with no leading
                 // separator.
                 if (!InstanceHolder0527.Call(number))

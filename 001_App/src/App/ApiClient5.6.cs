@@ -290,8 +290,8 @@ namespace App
 			internal bool MatchesExtension(Submittal record)
 			{
 				// The record file name is used when it is not blank. Otherwise the value from
-				// SelfHolder135 is compared against Extension.
-				return StringComparer.Execute(!InstanceHolder0527.Execute(RecordFileNameAccessor.Invoke(record)) ? RecordFileNameAccessor.Invoke(record) : SelfHolder135.Invoke(record), Extension);
+				// SubmittalFormattedNumberReader is compared against Extension.
+				return StringComparer.Execute(!InstanceHolder0527.Execute(RecordFileNameAccessor.Invoke(record)) ? RecordFileNameAccessor.Invoke(record) : SubmittalFormattedNumberReader.Invoke(record), Extension);
 			}
 		}
 

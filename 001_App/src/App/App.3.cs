@@ -102,7 +102,7 @@ namespace App
         }
         public IUploadBuilder WithApiSecret(String apiSecret)
         {
-            SelfHolder031.Apply(this, apiSecret);
+            GlueUploadBuilderApiSecretSetter.Apply(this, apiSecret);
             return this;
         }
         public IUploadBuilder WithCompanyId(String companyId)

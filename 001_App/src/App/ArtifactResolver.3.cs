@@ -43,7 +43,7 @@ namespace App {
                 SubmitByDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 number = SubmittalLeadTimeReader.Invoke(submittal);
                 LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
-                FirstCustomTextSetter.Invoke(log, SelfHolder135.Invoke(submittal));
+                FirstCustomTextSetter.Invoke(log, SubmittalFormattedNumberReader.Invoke(submittal));
                 date = SubmittalDateReaderB.Invoke(submittal);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = SubmittalReceivedDateReader.Invoke(submittal);
@@ -165,7 +165,7 @@ namespace App {
                 SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 number = SubmittalLeadTimeReader.Invoke(submittal);
                 LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
-                FirstCustomTextSetter.Invoke(updated, SelfHolder135.Invoke(submittal));
+                FirstCustomTextSetter.Invoke(updated, SubmittalFormattedNumberReader.Invoke(submittal));
                 // Only the refresh path sets this field from the submittal; creation leaves it
                 // unset.
                 SubmittalLogDescriptionSetter.Invoke(updated, SubmittalDescriptionReader.Invoke(submittal));

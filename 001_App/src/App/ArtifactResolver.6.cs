@@ -32,8 +32,8 @@ namespace App
             {
                 Attachment2 attachment = new Attachment2();
                 Attachment2UrlSetter.Invoke(attachment, ResourceLinkReader.Invoke(link));
-                Attachment2FilenameSetter.Invoke(attachment, SelfHolder138.Invoke(link));
-                Attachment2NameSetter.Invoke(attachment, SelfHolder138.Invoke(link));
+                Attachment2FilenameSetter.Invoke(attachment, ResourceLink2NameReader.Invoke(link));
+                Attachment2NameSetter.Invoke(attachment, ResourceLink2NameReader.Invoke(link));
                 return attachment;
             }
 
@@ -314,7 +314,7 @@ namespace App
             {
                 if (FlagChecker.Call(HttpHelpers.UrlEncode(SubmittalNumberReader.Invoke(submittal), FeatureFlags.Get(78976) != 0), this.Category))
                 {
-                    if (FlagChecker.Call(SelfHolder135.Invoke(submittal), this.Status))
+                    if (FlagChecker.Call(SubmittalFormattedNumberReader.Invoke(submittal), this.Status))
                     {
                         SubmittalType2 type = SubmittalTypeReader.Invoke(submittal);
                         // A submittal with no type yields a null code, which is then compared with

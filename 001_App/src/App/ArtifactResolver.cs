@@ -136,7 +136,7 @@ namespace App {
             try {
                 while (EnumeratorMoveNext2.Invoke(enumerator)) {
                     var node = SingletonHolder083.Invoke(enumerator);
-                    if (SelfHolder094.Invoke(node) == itemId)
+                    if (FolderItemIdReader.Invoke(node) == itemId)
                         return node;
                     // Children may be null or empty; both are skipped without recursing.
                     if (ChildrenSelector.Invoke(node) != null) {

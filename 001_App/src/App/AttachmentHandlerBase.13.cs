@@ -98,7 +98,7 @@ namespace App
             FieldSetter01.Invoke(record, NormalizeUrl(submittal));
             SubmittalIdentifierSetter.Invoke(record, FieldReader01.Invoke(submittal));
             SubmittalLeadTimeSetter.Invoke(record, SubmittalLeadTimeReader.Invoke(submittal));
-            SubmittalCustomIdentifierSetter.Invoke(record, SelfHolder135.Invoke(submittal));
+            SubmittalCustomIdentifierSetter.Invoke(record, SubmittalFormattedNumberReader.Invoke(submittal));
             Submittal2DescriptionSetter.Invoke(record, FieldReader02.Invoke(submittal));
             SingletonHolder0744.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));
             FieldSetter04.Invoke(record, FieldReader01.Invoke(submittal));

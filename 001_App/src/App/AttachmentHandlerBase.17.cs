@@ -122,7 +122,7 @@ namespace App
                 SubmittalItemDisplayNameSetter.Access(item, Attachment3IdReader.Access(uploaded));
                 SubmittalItemCreateTimeSetter.Access(item, AttachmentChangedAtReader.Access(uploaded));
                 ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
-                SelfHolder097.Access(item, SyncFlag93.Access(scope.Other));
+                SubmittalItemSubmittalIdSetter.Access(item, SyncFlag93.Access(scope.Other));
                 Sentinel009.Access(item, SubmittalTitleSource.Access(scope.Other));
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.

@@ -485,7 +485,7 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        SelfHolder073.Call(entry),
+                        EntryStateIdentifierReader.Call(entry),
                         this.ReturnTypeName);
             }
         }

@@ -21,7 +21,7 @@ namespace App
             // The issue's display name is set to key, separator and title before any folder is
             // built, so the folder names below read the same title value.
             Issue5TitleSetter.Invoke(issue, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
-            JournalWriter2.Invoke(issue, SelfHolder062.Invoke(issue));
+            JournalWriter2.Invoke(issue, Issue5CustomIdentifierReader.Invoke(issue));
             // Combined mode returns one folder holding the issue and all filtered items together;
             // otherwise a root folder is returned with a subfolder per non-empty category.
             if (combined)

@@ -11,7 +11,7 @@ namespace App
     }
 
     /// <summary>Sets the API secret of a Glue upload builder.</summary>
-    internal sealed class SelfHolder031
+    internal sealed class GlueUploadBuilderApiSecretSetter
     {
         internal static void Apply(GlueUploadBuilder builder, string apiSecret) => builder.ApiSecret = apiSecret;
     }
@@ -30,25 +30,25 @@ namespace App
     }
 
     /// <summary>Custom identifier of an RFI.</summary>
-    internal sealed class SelfHolder062
+    internal sealed class Issue5CustomIdentifierReader
     {
         internal static string Invoke(Issue5 issue) => issue.CustomIdentifier;
     }
 
     /// <summary>Whether Procore settings use custom application credentials.</summary>
-    internal sealed class SelfHolder071
+    internal sealed class ProcoreConnectionSettingsUseCustomApplicationCredentialsReader
     {
         internal static bool Read(ProcoreConnectionSettings settings) => settings.UseCustomApplicationCredentials;
     }
 
     /// <summary>Identifier of an entry.</summary>
-    internal sealed class SelfHolder073
+    internal sealed class EntryStateIdentifierReader
     {
         internal static string Call(EntryState entry) => entry.Identifier;
     }
 
     /// <summary>Web lookup query of SharePoint settings.</summary>
-    internal sealed class SelfHolder077
+    internal sealed class SharePointConnectionSettingsWebLookupQueryReader
     {
         internal static string Read(SharePointConnectionSettings settings) => settings.WebLookupQuery;
     }
@@ -67,19 +67,19 @@ namespace App
     }
 
     /// <summary>Id of a folder item.</summary>
-    internal sealed class SelfHolder094
+    internal sealed class FolderItemIdReader
     {
         internal static long Invoke(FolderItem item) => item.id;
     }
 
     /// <summary>Sets the submittal id of a submittal item.</summary>
-    internal sealed class SelfHolder097
+    internal sealed class SubmittalItemSubmittalIdSetter
     {
         internal static void Access(SubmittalItem item, string value) => item.SubmittalId = value;
     }
 
     /// <summary>Sets the storage provider type of S3 settings.</summary>
-    internal sealed class SelfHolder098
+    internal sealed class AWSS3ConnectionSettingsCloudStorageProviderTypeSetter
     {
         internal static void Invoke(AWSS3ConnectionSettings settings, string value) => settings.CloudStorageProviderType = value;
     }
@@ -91,25 +91,25 @@ namespace App
     }
 
     /// <summary>Project number of a project.</summary>
-    internal sealed class SelfHolder131
+    internal sealed class Project2ProjectNumberReader
     {
         internal static string Invoke(Project2 project) => project.project_number;
     }
 
     /// <summary>Sets the client secret of a client configuration.</summary>
-    internal sealed class SelfHolder132
+    internal sealed class ClientConfigClientSecretSetter
     {
         internal static void Invoke(ClientConfig config, SecureString secret) => config.ClientSecret = secret;
     }
 
     /// <summary>Formatted number of a submittal.</summary>
-    internal sealed class SelfHolder135
+    internal sealed class SubmittalFormattedNumberReader
     {
         internal static string Invoke(Submittal submittal) => submittal.FormattedNumber;
     }
 
     /// <summary>Name of a resource link.</summary>
-    internal sealed class SelfHolder138
+    internal sealed class ResourceLink2NameReader
     {
         internal static string Invoke(ResourceLink2 link) => link.Name;
     }

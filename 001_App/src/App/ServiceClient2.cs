@@ -25,7 +25,7 @@ namespace App
             // receive a null from this constructor.
             ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
             ClientIdSetter.Invoke(connectionData, clientId);
-            SelfHolder132.Invoke(connectionData, clientSecret);
+            ClientConfigClientSecretSetter.Invoke(connectionData, clientSecret);
             ClientConfigSubDomainSetter.Invoke(connectionData, appName);
             this.ConnectionData = connectionData;
             this.AuthenticationManager = new AuthSession2(this.ConnectionData);
@@ -44,7 +44,7 @@ namespace App
             ClientIdSetter.Invoke(connectionData, clientId);
             // Token-callback mode: the secret is set to an empty SecureString and the loader may
             // be null, in which case Connect skips the cached-token restore.
-            SelfHolder132.Invoke(connectionData, SecureStringDefaults.Empty);
+            ClientConfigClientSecretSetter.Invoke(connectionData, SecureStringDefaults.Empty);
             ClientConfigGetCurrentTokenSetter.Invoke(connectionData, tokenLoader);
             YarrowHolder2.Invoke(connectionData, tokenSaver);
             this.ConnectionData = connectionData;
@@ -298,7 +298,7 @@ namespace App
             }
             var connectionData = new ClientConfig();
             ClientIdSetter.Invoke(connectionData, clientId);
-            SelfHolder132.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
+            ClientConfigClientSecretSetter.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
             ClientConfigSubDomainSetter.Invoke(connectionData, appName);
             SubDomainSetter.Invoke(connectionData, loginToken);
             ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));

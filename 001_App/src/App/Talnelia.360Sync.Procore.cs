@@ -278,7 +278,7 @@ namespace App
                 InfoLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(85468));
                 try
                 {
-                    item = _ProcoreApiWrapper.GetItemDetails(SelfHolder094.Invoke(item));
+                    item = _ProcoreApiWrapper.GetItemDetails(FolderItemIdReader.Invoke(item));
                 }
                 catch (ProcoreRequestException)
                 {
@@ -286,7 +286,7 @@ namespace App
                 }
             }
 
-            long itemId = SelfHolder094.Invoke(item);
+            long itemId = FolderItemIdReader.Invoke(item);
             return ExpiryWrapper.Call(ref itemId);
         }
 
@@ -527,7 +527,7 @@ namespace App
                                    .OrderBy(item => SentinelMarker075.Invoke(item), SlotHolder025.Call())
                                    .Select(item =>
                                    {
-                                       long itemId = SelfHolder094.Invoke(item);
+                                       long itemId = FolderItemIdReader.Invoke(item);
                                        return ExpiryWrapper.Call(ref itemId);
                                    })
                                    .ToArray();
@@ -541,7 +541,7 @@ namespace App
             List<ChildItem> entries = ChildItemListFactory.Call();
             FolderItem folder = ProcoreApiClientReader.Call(this).FetchStream(IdParser.Call(id), FeatureFlags.Get(15792) != 0, FeatureFlags.Get(15796) != 0);
             var entry = new ChildItem();
-            long folderId = SelfHolder094.Invoke(folder);
+            long folderId = FolderItemIdReader.Invoke(folder);
             SingletonHolder152.Invoke(entry, ExpiryWrapper.Call(ref folderId));
             OptionSet93.Invoke(entry, SentinelMarker075.Invoke(folder));
             InstanceHolder0669.Invoke(entries, entry);
@@ -685,7 +685,7 @@ namespace App
             if (!Probe130.Invoke(_FolderCache, itemId, ref folder))
             {
                 folder = _ProcoreApiWrapper.GetRfiItem(itemId, InstanceHolder0527.Call(parentId) ? FeatureFlags.Get(15904) : IdParser.Call(parentId));
-                DictionaryValueSetter.Invoke(_FolderCache, SelfHolder094.Invoke(folder), folder);
+                DictionaryValueSetter.Invoke(_FolderCache, FolderItemIdReader.Invoke(folder), folder);
             }
 
             // A refresh drops the cached entry and fetches again even when the folder was just
@@ -694,7 +694,7 @@ namespace App
             {
                 InstanceHolder0243.Invoke(_FolderCache, itemId);
                 folder = _ProcoreApiWrapper.GetRfiItem(itemId, FeatureFlags.Get(15908));
-                DictionaryValueSetter.Invoke(_FolderCache, SelfHolder094.Invoke(folder), folder);
+                DictionaryValueSetter.Invoke(_FolderCache, FolderItemIdReader.Invoke(folder), folder);
             }
 
             return folder;

@@ -261,7 +261,7 @@ namespace Talnelia._360Sync.Platform
 
                         ProjectMigrationDataJobNumberSetter.Invoke(project, SingletonHolder812.Invoke(prj) ?? string.Empty);
                         ProjectMigrationDataAddressLine1Setter.Invoke(project, Project2AddressReader.Invoke(prj) ?? string.Empty);
-                        MigrationDataWriter.Invoke(project, SelfHolder131.Invoke(prj) ?? string.Empty);
+                        MigrationDataWriter.Invoke(project, Project2ProjectNumberReader.Invoke(prj) ?? string.Empty);
                         SyncFlag09.Invoke(project, Project2StateCodeReader.Invoke(prj) ?? string.Empty);
                         MigrationCitySetter.Invoke(project, Project2CityReader.Invoke(prj) ?? string.Empty);
                         MigrationDataExtraWriter.Invoke(project, Project2CountryCodeReader.Invoke(prj) ?? string.Empty);
