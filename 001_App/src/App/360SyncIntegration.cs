@@ -96,7 +96,7 @@ namespace App
 		{
 			get
 			{
-				return StaticHolder036.Read(this.settings);
+				return ProcoreConnectionSettingsEmailReader.Read(this.settings);
 			}
 		}
 
@@ -125,7 +125,7 @@ namespace App
 			// configured user name value; otherwise the method falls through to the failure path.
 			if (null != project)
 			{
-				if (FlagChecker.Invoke(StringConverter.Read(UserLoginReader.Read(project)), StringConverter.Read(StaticHolder036.Read(this.settings))))
+				if (FlagChecker.Invoke(StringConverter.Read(UserLoginReader.Read(project)), StringConverter.Read(ProcoreConnectionSettingsEmailReader.Read(this.settings))))
 				{
 					// The project's company id is passed by reference to build the connection, so
 					// the connection is tied to the account's company.

@@ -31,7 +31,7 @@ namespace App
 			// on when its flag is nonzero.
 			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(SlotHolder120.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
 			AwsRegionSetter.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
-			StaticHolder021.Invoke(newSettings, AWSS3bCredentialsDtoIsWasabiReader.Invoke(credentials));
+			AWSS3ConnectionSettingsIsWasabiSetter.Invoke(newSettings, AWSS3bCredentialsDtoIsWasabiReader.Invoke(credentials));
 			settings = newSettings;
 		}
 
@@ -56,7 +56,7 @@ namespace App
 				//make sure that the provider details are entered in settings
 				if (InstanceHolder0527.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)) ||
 					InstanceHolder0527.Call(AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings)) ||
-					InstanceHolder0527.Call(StaticHolder011.Invoke(settings))
+					InstanceHolder0527.Call(AWSS3ConnectionSettingsRegionReader.Invoke(settings))
 					)
 				{
 					// Logs the missing setting and hands back the shared connection from
@@ -73,7 +73,7 @@ namespace App
 					: StringTable2.Get(101394);
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101432)));
 
-				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings), AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings), StaticHolder011.Invoke(settings), AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings));
+				var storageClient = StorageClientFactory.Create(((alleBex.CloudStorage.CloudStorageProvider)(FeatureFlags.Get(19144))), null, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings), AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings), AWSS3ConnectionSettingsRegionReader.Invoke(settings), AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings));
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
 				// The storage client is passed in with the user name and one more settings value,
 				// and the last argument is an empty string.
@@ -99,7 +99,7 @@ namespace App
 			// them after the copy.
 			AwsAccessKeySetter.Invoke(settings, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings));
 			Sentinel020.Invoke(settings, AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings));
-			AwsRegionSetter.Invoke(settings, StaticHolder011.Invoke(settings));
+			AwsRegionSetter.Invoke(settings, AWSS3ConnectionSettingsRegionReader.Invoke(settings));
 
 			if (InstanceHolder0527.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)))
 			{
@@ -111,7 +111,7 @@ namespace App
 				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101652));
 			}
 
-			if (InstanceHolder0527.Call(StaticHolder011.Invoke(settings)))
+			if (InstanceHolder0527.Call(AWSS3ConnectionSettingsRegionReader.Invoke(settings)))
 			{
 				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101697));
 			}

@@ -40,7 +40,7 @@ namespace App {
     		
     		BindingCloseTimeoutSetter.Apply(o, new System.TimeSpan(FeatureFlags.Get(73728), FeatureFlags.Get(73732), FeatureFlags.Get(73736)));
     		
-    		StaticHolder126.Apply(o, new System.TimeSpan(FeatureFlags.Get(73740), FeatureFlags.Get(73744), FeatureFlags.Get(73748)));
+    		BindingOpenTimeoutSetter.Apply(o, new System.TimeSpan(FeatureFlags.Get(73740), FeatureFlags.Get(73744), FeatureFlags.Get(73748)));
     		
     		BindingReceiveTimeoutSetter.Apply(o, new System.TimeSpan(FeatureFlags.Get(73752), FeatureFlags.Get(73756), FeatureFlags.Get(73760)));
     		

@@ -131,7 +131,7 @@ namespace App
             // The finished address is stored through a delegate rather than returned, so it can be
             // read only after Submit has run.
             url = SingletonHolder0238.Invoke(url, StringTable2.Get(281823), query);
-            StaticHolder053.Invoke(this, url);
+            FileTransferRequestFullUrlSetter.Invoke(this, url);
         }
     }
 }

@@ -223,7 +223,7 @@ namespace App
 
             // This header is taken from the contact and set before the shared request options are
             // applied.
-            FormFieldWriter.Set(HttpWebRequestHeadersReader.Get(request), StringTable2.Get(279813), StaticHolder128.Get(contact));
+            FormFieldWriter.Set(HttpWebRequestHeadersReader.Get(request), StringTable2.Get(279813), ContactUserIdReader.Get(contact));
             HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(72024) != 0);
 
             string responseText = ReadResponse(request, postData);

@@ -240,7 +240,7 @@ namespace App
                             }
                             else
                             {
-                                statusText = StaticHolder056.GetText(status);
+                                statusText = StatusOptionLabelReader.GetText(status);
                             }
                         }
                         StorageItemReviewStatusSetter.Set(target, statusText);

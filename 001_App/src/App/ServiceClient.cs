@@ -187,10 +187,10 @@ internal sealed class ServiceClient : ForgeClientBase
         var collection = new ResourceCollection();
         var items = InstanceHolder0125.Create();
         var resource = new ResourceItem();
-        StaticHolder112.Invoke(resource, code);
+        ResourceItemIdSetter.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
         ResourceCollectionDataSetter.Invoke(collection, items);
-        StaticHolder121.Invoke(relationship, collection);
+        ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
         InstanceHolder1382.Invoke(document, data);
         return JsonHelper.ToStringOrEmpty(document);
@@ -213,10 +213,10 @@ internal sealed class ServiceClient : ForgeClientBase
         var collection = new ResourceCollection();
         var items = InstanceHolder0125.Create();
         var resource = new ResourceItem();
-        StaticHolder112.Invoke(resource, code);
+        ResourceItemIdSetter.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
         ResourceCollectionDataSetter.Invoke(collection, items);
-        StaticHolder121.Invoke(relationship, collection);
+        ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
         InstanceHolder1382.Invoke(document, data);
         return JsonHelper.ToStringOrEmpty(document);
@@ -235,10 +235,10 @@ internal sealed class ServiceClient : ForgeClientBase
         var collection = new ResourceCollection();
         var items = InstanceHolder0125.Create();
         var resource = new ResourceItem();
-        StaticHolder112.Invoke(resource, code);
+        ResourceItemIdSetter.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
         ResourceCollectionDataSetter.Invoke(collection, items);
-        StaticHolder121.Invoke(relationship, collection);
+        ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
         InstanceHolder1382.Invoke(document, data);
         return JsonHelper.ToStringOrEmpty(document);

@@ -17,13 +17,13 @@ namespace App
     }
 
     /// <summary>Region of S3 settings.</summary>
-    internal sealed class StaticHolder011
+    internal sealed class AWSS3ConnectionSettingsRegionReader
     {
         internal static string Invoke(AWSS3ConnectionSettings settings) => settings.Region;
     }
 
     /// <summary>Sets whether S3 settings point at Wasabi.</summary>
-    internal sealed class StaticHolder021
+    internal sealed class AWSS3ConnectionSettingsIsWasabiSetter
     {
         internal static void Invoke(AWSS3ConnectionSettings settings, bool value) => settings.IsWasabi = value;
     }
@@ -49,7 +49,7 @@ namespace App
     }
 
     /// <summary>E-mail of Procore settings.</summary>
-    internal sealed class StaticHolder036
+    internal sealed class ProcoreConnectionSettingsEmailReader
     {
         internal static string Read(ProcoreConnectionSettings settings) => settings.Email;
     }
@@ -61,7 +61,7 @@ namespace App
     }
 
     /// <summary>Sets the token type of an OAuth token.</summary>
-    internal sealed class StaticHolder043
+    internal sealed class OAuthToken3TokenTypeSetter
     {
         internal static void Invoke(OAuthToken3 token, string value) => token.TokenType = value;
     }
@@ -73,13 +73,13 @@ namespace App
     }
 
     /// <summary>Sets the full url of a file transfer request.</summary>
-    internal sealed class StaticHolder053
+    internal sealed class FileTransferRequestFullUrlSetter
     {
         internal static void Invoke(FileTransferRequest request, string url) => request.FullUrl = url;
     }
 
     /// <summary>Label of a status option.</summary>
-    internal sealed class StaticHolder056
+    internal sealed class StatusOptionLabelReader
     {
         internal static string GetText(StatusOption status) => status.Label;
     }
@@ -91,7 +91,7 @@ namespace App
     }
 
     /// <summary>Sets the creator of an issue.</summary>
-    internal sealed class StaticHolder075
+    internal sealed class Issue2CreatedBySetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.CreatedBy = value;
     }
@@ -129,13 +129,13 @@ namespace App
     }
 
     /// <summary>Sets the id of a resource item.</summary>
-    internal sealed class StaticHolder112
+    internal sealed class ResourceItemIdSetter
     {
         internal static void Invoke(ResourceItem item, string id) => item.id = id;
     }
 
     /// <summary>Sets the resources of a resource holder.</summary>
-    internal sealed class StaticHolder121
+    internal sealed class ResourceHolderResourcesSetter
     {
         internal static void Invoke(ResourceHolder holder, ResourceCollection resources) => holder.resources = resources;
     }
@@ -147,13 +147,13 @@ namespace App
     }
 
     /// <summary>Sets the open timeout of a binding.</summary>
-    internal sealed class StaticHolder126
+    internal sealed class BindingOpenTimeoutSetter
     {
         internal static void Apply(System.ServiceModel.Channels.Binding binding, TimeSpan timeout) => binding.OpenTimeout = timeout;
     }
 
     /// <summary>User id of a contact.</summary>
-    internal sealed class StaticHolder128
+    internal sealed class ContactUserIdReader
     {
         internal static string Get(Contact contact) => contact.UserId;
     }

@@ -84,7 +84,7 @@ namespace App
             SyncFlag47.Invoke(token, AppendQueryParameter(ValueHolder22.Invoke(idProvderResult), passwordString, FeatureFlags.Get(75244) != 0, FeatureFlags.Get(75248) != 0));
             OAuthToken3RefreshTokenSetter.Invoke(token, AppendQueryParameter(TokenFieldAccessor.Invoke(idProvderResult), passwordString, FeatureFlags.Get(75252) != 0, FeatureFlags.Get(75256) != 0));
             OAuthToken3ExpiresInSetter.Invoke(token, (int)currentTimeStamp);
-            StaticHolder043.Invoke(token, TokenTypeReader.Invoke(idProvderResult));
+            OAuthToken3TokenTypeSetter.Invoke(token, TokenTypeReader.Invoke(idProvderResult));
             SlotHolder024.Invoke(token, DefaultPath.Value);
 
             return token;
