@@ -41,7 +41,7 @@ namespace App
 
 		public Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements DataSource => ((Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements)(ulong)(long)FeatureFlags.Get(19136));
 		public int Priority => FeatureFlags.Get(19140);
-		public string UserName => ServiceHolder097.Invoke(settings);
+		public string UserName => AWSS3ConnectionSettingsUsernameReader.Invoke(settings);
 		public System.Type EndPointType => TypeResolver2.Call(TypeHandleProviderTen.GetTypeHandle());
 
 		/// <summary>
@@ -77,7 +77,7 @@ namespace App
 				InfoLogger.Invoke(Log, SingletonHolder0849.Call(providerName, StringTable2.Get(101483)));
 				// The storage client is passed in with the user name and one more settings value,
 				// and the last argument is an empty string.
-				connection = IntegrationConnectionFactory.Call(storageClient, ServiceHolder097.Invoke(settings), AWSS3ConnectionSettingsConnectionIdReader.Invoke(settings), "");
+				connection = IntegrationConnectionFactory.Call(storageClient, AWSS3ConnectionSettingsUsernameReader.Invoke(settings), AWSS3ConnectionSettingsConnectionIdReader.Invoke(settings), "");
 			}
 			catch (System.Exception ex)
 			{

@@ -25,7 +25,7 @@ if (!IntegrationBuilder.IsBlank(ResponseReader4.Read(response))) SessionWriter4.
 }
 internal void ApplyTokenRecord(TokenRecord record) {
 SessionTokenTypeSetter.Invoke(this, RecordReader1.Read(record));
-SessionWriter2.Invoke(this, IntegrationBuilder.Protect(ServiceHolder126.Read(record)));
+SessionWriter2.Invoke(this, IntegrationBuilder.Protect(TokenRecordAccessTokenReader.Read(record)));
 AuthSession session = this;
 System.DateTime now = Clock.Invoke();
 // The stored-record path takes a different margin key than the JSON reply path, so the two sources

@@ -30,7 +30,7 @@ namespace App
         {
             System.DateTime emptyDate = default;
             System.Nullable<System.DateTime> emptyDateValue = default;
-            if (ServiceHolder056.Invoke(config))
+            if (ProcoreConfigMergeAttachmentsReader.Invoke(config))
             {
                 System.Collections.Generic.List<Submittal>.Enumerator documentEnumerator = InstanceHolder0939.Invoke(documents);
                 try

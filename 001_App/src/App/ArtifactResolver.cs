@@ -75,7 +75,7 @@ namespace App {
                 InstanceHolder0855.Invoke(logger, StringTable2.Get(98969), Array.Empty<object>());
                 return (FeatureFlags.Get(18632) != 0);
             } else if (syncEnabled) {
-                if (!ServiceHolder056.Invoke(config)) {
+                if (!ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
                     var s = ProcoreConfigExportAsJsonReader.Invoke(config);
                 }
             }
@@ -104,7 +104,7 @@ namespace App {
                 // filteredItems never become folder items and documents holds only the rest.
                 FilterSubmittals();
                 documents = documents.OrderBy(SelectorCache.Instance.ResolveLabel, SlotHolder025.Run()).ToList();
-                if (ServiceHolder056.Invoke(config)) {
+                if (ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
                     // One setting builds one item per submittal; otherwise submittals are grouped
                     // first and one item is built per group, so the tree shape depends on this
                     // flag.
@@ -183,7 +183,7 @@ namespace App {
             // Only the configured root folder triggers a load and a search of the loaded items;
             // any other id gets the placeholder straight away.
             if (folderId == OptionSet44.Invoke(config)) {
-                if (ServiceHolder056.Invoke(config)) {
+                if (ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
                     QueueDocumentLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), Probe074.Run(this));
                 } else {
                     QueueGroupedLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), Probe074.Run(this));

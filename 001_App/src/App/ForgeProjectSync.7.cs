@@ -35,9 +35,9 @@ namespace App {
             SharedHolder025.Invoke(payload, StringTable2.Get(258589), InstanceHolder0527.Call(TreeView2.Invoke(issue))
                 ? ObjectHolder.Value
                 : TreeView2.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262213), InstanceHolder0527.Call(ServiceHolder018.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(262213), InstanceHolder0527.Call(Issue2AssignedToTypeReader.Invoke(issue))
                 ? ObjectHolder.Value
-                : ServiceHolder018.Invoke(issue));
+                : Issue2AssignedToTypeReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(270626), Issue2OwnerReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(258631), InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue))
                 ? ObjectHolder.Value
@@ -119,7 +119,7 @@ namespace App {
             // second is then sent even if it is empty.
             if (!InstanceHolder0527.Call(TreeView2.Invoke(issue))) {
                 SharedHolder025.Invoke(updates, StringTable2.Get(258589), TreeView2.Invoke(issue));
-                SharedHolder025.Invoke(updates, StringTable2.Get(262213), ServiceHolder018.Invoke(issue));
+                SharedHolder025.Invoke(updates, StringTable2.Get(262213), Issue2AssignedToTypeReader.Invoke(issue));
             }
             if (!InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue)))
                    SharedHolder025.Invoke(updates, StringTable2.Get(258631), Issue2RootCauseIdReader.Invoke(issue));

@@ -124,7 +124,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj18 = obj;
 				string id17 = StringTable2.Get(93849);
 				FieldOption2 value17 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value17, Identity(ServiceHolder093.Invoke(item)));
+				FieldOption2ValueSetter.Invoke(value17, Identity(Issue2UpdatedAtReader.Invoke(item)));
 				InstanceHolder72.Invoke(obj18, id17, value17);
 				Dictionary<string, FieldOption2> obj19 = obj;
 				string id18 = StringTable2.Get(270930);

@@ -46,7 +46,7 @@ namespace App
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
-            ValueHolder012.Invoke(gradientPanel, ServiceHolder019.Call(this));
+            ValueHolder012.Invoke(gradientPanel, ControlSizeReader.Call(this));
         }
 
         /// <summary>

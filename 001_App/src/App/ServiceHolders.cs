@@ -14,19 +14,19 @@ namespace App
     }
 
     /// <summary>Assignee type of an issue (sent together with the assignee).</summary>
-    internal sealed class ServiceHolder018
+    internal sealed class Issue2AssignedToTypeReader
     {
         internal static string Invoke(Issue2 issue) => issue.AssignedToType;
     }
 
     /// <summary>Size of a control.</summary>
-    internal sealed class ServiceHolder019
+    internal sealed class ControlSizeReader
     {
         internal static Size Call(Control control) => control.Size;
     }
 
     /// <summary>Drawing area id of a drawings request.</summary>
-    internal sealed class ServiceHolder032
+    internal sealed class GetDrawingsInputDrawingAreaIdReader
     {
         internal static long Invoke(ProcoreBridge.GetDrawingsInput input) => input.DrawingAreaId;
     }
@@ -39,7 +39,7 @@ namespace App
     }
 
     /// <summary>Whether a Procore configuration merges attachments.</summary>
-    internal sealed class ServiceHolder056
+    internal sealed class ProcoreConfigMergeAttachmentsReader
     {
         internal static bool Invoke(ProcoreConfig config) => config.MergeAttachments;
     }
@@ -64,7 +64,7 @@ namespace App
     }
 
     /// <summary>Updated date of an issue.</summary>
-    internal sealed class ServiceHolder093
+    internal sealed class Issue2UpdatedAtReader
     {
         internal static string Invoke(Issue2 issue) => issue.UpdatedAt;
     }
@@ -76,7 +76,7 @@ namespace App
     }
 
     /// <summary>User name of S3 settings.</summary>
-    internal sealed class ServiceHolder097
+    internal sealed class AWSS3ConnectionSettingsUsernameReader
     {
         internal static string Invoke(AWSS3ConnectionSettings settings) => settings.Username;
     }
@@ -100,7 +100,7 @@ namespace App
     }
 
     /// <summary>Access token of a token record.</summary>
-    internal sealed class ServiceHolder126
+    internal sealed class TokenRecordAccessTokenReader
     {
         internal static string Read(TokenRecord record) => record.AccessToken;
     }

@@ -223,7 +223,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     RemoteClient contacts = session.Contacts;
                     long projectId = Sentinel140.Invoke(Input);
-                    long? areaId = ServiceHolder032.Invoke(Input);
+                    long? areaId = GetDrawingsInputDrawingAreaIdReader.Invoke(Input);
                     long? drawingSetId = GetDrawingsInputDrawingSetIdReader.Invoke(Input);
                     // Both optional filters are reset to null before use, so only the project, set
                     // and area narrow the listing.
