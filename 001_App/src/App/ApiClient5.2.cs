@@ -136,7 +136,7 @@ namespace App
             try
             {
                 projectFile = new App.ProjectFile();
-                App.SlotHolder090.Invoke(projectFile, App.InstanceHolder712.Invoke(submittal));
+                App.ProjectFileIdSetter.Invoke(projectFile, App.InstanceHolder712.Invoke(submittal));
                 App.ProjectFileNameSetter.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
                 App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
@@ -299,7 +299,7 @@ namespace App
             // An attachment record takes its id, name and dates from the attachment, and its
             // remaining text is set to an empty string instead of a submittal-derived value.
             App.ProjectFile projectFile = new App.ProjectFile();
-            App.SlotHolder090.Invoke(
+            App.ProjectFileIdSetter.Invoke(
                 projectFile,
                 App.AttachmentIdGetter.Invoke(attachment));
             App.ProjectFileNameSetter.Invoke(

@@ -40,7 +40,7 @@ namespace App
             string linkId = link != null ? ResourceLinkIdReader.Call(link) : null;
             if (linkId == null)
             {
-                linkId = SlotHolder006.Access(fileInfo);
+                linkId = FileMetadata2IdReader.Access(fileInfo);
             }
             string id;
             if (linkId == null)

@@ -14,7 +14,7 @@ namespace App
                 metadata = BuildEntry(SingletonHolder08210.Get(this), folderPath, itemName, entry);
                 FileEntry4 result = new FileEntry4();
                 SingletonHolder1307.Invoke(result, ResponseItemReader.Invoke(metadata));
-                FileEntry4VersionIdentifierSetter.Invoke(result, SlotHolder006.Invoke(metadata));
+                FileEntry4VersionIdentifierSetter.Invoke(result, FileMetadata2IdReader.Invoke(metadata));
                 SingletonHolder13412.Invoke(result, metadata);
                 result.Metadata = MetadataReader.Invoke(metadata);
                 return result;
@@ -27,7 +27,7 @@ namespace App
                 ValueHolder.Value);
             FileEntry4 folderResult = new FileEntry4();
             SingletonHolder1307.Invoke(folderResult, ResponseItemReader.Invoke(folderMetadata));
-            FileEntry4VersionIdentifierSetter.Invoke(folderResult, SlotHolder006.Invoke(folderMetadata));
+            FileEntry4VersionIdentifierSetter.Invoke(folderResult, FileMetadata2IdReader.Invoke(folderMetadata));
             FileEntry4 target = folderResult;
             ResourceLink link = MetadataItemLinkReader.Invoke(folderMetadata);
             string linkValue;

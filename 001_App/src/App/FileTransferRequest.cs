@@ -106,7 +106,7 @@ namespace App
             string timestamp = NumberFormatter.Invoke(ref hours);
             // The signature uses this same timestamp, which is also sent in the query, so both
             // must come from this one call.
-            string signature = TransformText(ApiKeyGetter.Invoke(this), SlotHolder129.Invoke(this), timestamp);
+            string signature = TransformText(ApiKeyGetter.Invoke(this), FileTransferRequestApiSecretReader.Invoke(this), timestamp);
 
             // Parameters are appended in a fixed order; every value is encoded except the model
             // id, which goes in as it stands.

@@ -308,7 +308,7 @@ namespace App
 		public ProjectFile CreateDocument(long companyId, Rfi rfi, bool includeDetails = false)
 		{
 			var document = new ProjectFile();
-			SlotHolder090.Invoke(document, RfiId.Invoke(rfi));
+			ProjectFileIdSetter.Invoke(document, RfiId.Invoke(rfi));
 			ProjectFileNameSetter.Invoke(document, BuildItemPath(rfi, includeDetails));
 			ProjectFileParentIdSetter.Invoke(document, companyId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64948));
@@ -346,7 +346,7 @@ namespace App
 		public ProjectFile CreateAttachmentDocument(long projectId, string token, Attachment2 attachment)
 		{
 			var document = new ProjectFile();
-			SlotHolder090.Invoke(document, AttachmentId.Invoke(attachment));
+			ProjectFileIdSetter.Invoke(document, AttachmentId.Invoke(attachment));
 			ProjectFileNameSetter.Invoke(document, Attachment2NameReader.Invoke(attachment));
 			ProjectFileParentIdSetter.Invoke(document, projectId);
 			FileAttachmentTypeSetter.Invoke(document, FeatureFlags.Get(64980));

@@ -7,7 +7,7 @@ using Talnelia._360Sync.Platform;
 namespace App
 {
     /// <summary>Id of a file's metadata.</summary>
-    internal sealed class SlotHolder006
+    internal sealed class FileMetadata2IdReader
     {
         internal static string Invoke(FileMetadata2 metadata) => metadata.Id;
         internal static string Access(FileMetadata2 metadata) => metadata.Id;
@@ -15,7 +15,7 @@ namespace App
     }
 
     /// <summary>Connection settings of a Vault subfolders request.</summary>
-    internal sealed class SlotHolder010
+    internal sealed class GetSubFoldersInputSettingsReader
     {
         internal static VaultConnectionSettings Invoke(VaultBridge.GetSubFoldersInput input) => input.Settings;
     }
@@ -35,7 +35,7 @@ namespace App
     }
 
     /// <summary>Sets the scope of an OAuth token.</summary>
-    internal sealed class SlotHolder024
+    internal sealed class OAuthToken3ScopeSetter
     {
         internal static void Invoke(OAuthToken3 token, string scope) => token.Scope = scope;
     }
@@ -49,7 +49,7 @@ namespace App
     }
 
     /// <summary>Size of a Procore file version.</summary>
-    internal sealed class SlotHolder040
+    internal sealed class FileVersion2SizeReader
     {
         internal static long Invoke(FileVersion2 version) => version.size;
     }
@@ -107,7 +107,7 @@ namespace App
     }
 
     /// <summary>Sets the id of a project file.</summary>
-    internal sealed class SlotHolder090
+    internal sealed class ProjectFileIdSetter
     {
         internal static void Invoke(ProjectFile file, long id) => file.id = id;
     }
@@ -125,7 +125,7 @@ namespace App
     }
 
     /// <summary>API secret of a file transfer request.</summary>
-    internal sealed class SlotHolder129
+    internal sealed class FileTransferRequestApiSecretReader
     {
         internal static string Invoke(FileTransferRequest request) => request.ApiSecret;
     }

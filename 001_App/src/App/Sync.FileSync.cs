@@ -29,11 +29,11 @@ namespace App
 
 
             if (extension == FeatureFlags.Get(14308))
-                return SlotHolder006.Apply(ResolveItem(itemId, syncInfo, entry));
+                return FileMetadata2IdReader.Apply(ResolveItem(itemId, syncInfo, entry));
             else if (extension == FeatureFlags.Get(14312))
-                return SlotHolder006.Apply(ResolveItemWithDefaults(itemId, entry, syncInfo));
+                return FileMetadata2IdReader.Apply(ResolveItemWithDefaults(itemId, entry, syncInfo));
             else if (extension == FeatureFlags.Get(14316))
-                return ServiceHolder077.Apply(SlotHolder006.Apply(BuildEntry(SingletonHolder08210.Invoke(this), destination, itemId, entry)));
+                return ServiceHolder077.Apply(FileMetadata2IdReader.Apply(BuildEntry(SingletonHolder08210.Invoke(this), destination, itemId, entry)));
             else
             {
                 // Any unrecognized mode falls through to the default entry builder, so this branch

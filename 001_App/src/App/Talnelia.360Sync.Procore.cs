@@ -121,7 +121,7 @@ namespace App
             SingletonHolder13412.Invoke(fileEntry, projectFile);
             DateTime? modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
             fileEntry.LastModified = SharedHolder1162.Call(ref modified);
-            FileSizeSetter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
+            FileSizeSetter.Invoke(fileEntry, new long?(FileVersion2SizeReader.Invoke(latestVersion)));
             long fileId = SingletonHolder0965.Invoke(projectFile);
             FileEntry4SourceFileIdSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
 
@@ -501,7 +501,7 @@ namespace App
                 SingletonHolder13412.Invoke(fileEntry, file);
                 modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
                 fileEntry.LastModified = SharedHolder1162.Call(ref modified);
-                FileSizeSetter.Invoke(fileEntry, new long?(SlotHolder040.Invoke(latestVersion)));
+                FileSizeSetter.Invoke(fileEntry, new long?(FileVersion2SizeReader.Invoke(latestVersion)));
 
                 return fileEntry;
             }).ToArray();

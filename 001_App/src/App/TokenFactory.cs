@@ -85,7 +85,7 @@ namespace App
             OAuthToken3RefreshTokenSetter.Invoke(token, AppendQueryParameter(TokenFieldAccessor.Invoke(idProvderResult), passwordString, FeatureFlags.Get(75252) != 0, FeatureFlags.Get(75256) != 0));
             OAuthToken3ExpiresInSetter.Invoke(token, (int)currentTimeStamp);
             OAuthToken3TokenTypeSetter.Invoke(token, TokenTypeReader.Invoke(idProvderResult));
-            SlotHolder024.Invoke(token, DefaultPath.Value);
+            OAuthToken3ScopeSetter.Invoke(token, DefaultPath.Value);
 
             return token;
         }

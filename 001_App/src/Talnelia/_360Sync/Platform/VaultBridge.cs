@@ -72,12 +72,12 @@ namespace Talnelia._360Sync.Platform
         public object GetSubFolders(GetSubFoldersInput input)
         {
             return ExecuteWithRunner(
-                SlotHolder010.Invoke(input),
+                GetSubFoldersInputSettingsReader.Invoke(input),
                 (runner, storageContext) =>
                 {
                     List<VaultFolderDto> folders = SubFolderReader.Invoke(
                         runner,
-                        SettingsKeyReader.Invoke(SlotHolder010.Invoke(input)),
+                        SettingsKeyReader.Invoke(GetSubFoldersInputSettingsReader.Invoke(input)),
                         GetSubFoldersInputParentFolderIdReader.Invoke(input));
                     // A null folder list from the reader is treated as empty, so the result always
                     // carries a list.
