@@ -54,7 +54,7 @@ namespace App
             DateTime? changeDate = ChangeDateReader.Invoke(source);
             // A missing change date on the source is replaced with the reference date.
             ChangeDateWriter.Invoke(record, NullableDateHelper.Call(ref changeDate, referenceDate));
-            SingletonHolder036.Invoke(record, ChangeReader2.Invoke(source));
+            Issue5CostImpactSetter.Invoke(record, ChangeReader2.Invoke(source));
             RfiPrioritySetter.Invoke(record, SyncFlag29.Invoke(source));
             ChangeWriter1.Invoke(record, ChangeReader3.Invoke(source));
             SummaryWriter.Invoke(record, SingletonHolder0297.Invoke(source));
@@ -96,7 +96,7 @@ namespace App
                 parts[ConstantTable.Get(14624)] = StringTable.Get(79369);
                 if (question != null)
                 {
-                    date = SingletonHolder09610.Invoke(question);
+                    date = RfiQuestionCreatedAtReader.Invoke(question);
                     parts[ConstantTable.Get(14628)] = DateFormatter.Call(ref date, StringTable.Get(73772), CultureInfoProvider.Call());
                 }
                 else
@@ -116,13 +116,13 @@ namespace App
             {
                 string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(14636));
                 parts[ConstantTable.Get(14640)] = (answer != null ? AnswerReader1.Call(answer) : null)
-                    ?? (answer != null ? StaticHolder094.Call(answer) : null);
+                    ?? (answer != null ? RfiAnswerBodyReader.Call(answer) : null);
                 parts[ConstantTable.Get(14644)] = StringTable.Get(79378);
                 parts[ConstantTable.Get(14648)] = answer != null ? OperationHolder94.Call(answer) : null;
                 parts[ConstantTable.Get(14652)] = StringTable.Get(79369);
                 if (answer != null)
                 {
-                    date = SingletonHolder0822.Invoke(answer);
+                    date = RfiAnswerCreatedAtReader.Invoke(answer);
                     parts[ConstantTable.Get(14656)] = DateFormatter.Call(ref date, StringTable.Get(73772), CultureInfoProvider.Call());
                 }
                 else
@@ -141,7 +141,7 @@ namespace App
             ChangeDateWriter.Invoke(record, RfiDueDateReader.Invoke(rfi) != null
                 ? InstanceHolder0036.Call(RfiDueDateReader.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
-            SingletonHolder036.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(InstanceHolder962.Invoke(rfi))));
+            Issue5CostImpactSetter.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(RfiCostImpactReader.Invoke(rfi))));
             RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(RfiScheduleImpactReader.Invoke(rfi))));
             ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));
 
@@ -153,7 +153,7 @@ namespace App
             else
             {
                 summary = new Summary();
-                StaticHolder030.Invoke(summary, RfiPathReader.Invoke(rfi));
+                SummaryNameSetter.Invoke(summary, RfiPathReader.Invoke(rfi));
             }
             SummaryWriter.Invoke(record, summary);
             return record;
@@ -169,16 +169,16 @@ namespace App
             scope.Name4 = source;
             var file = new Submittal2();
             FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Name4));
-            SubmittalIdentifierSetter.Invoke(file, SingletonHolder1123.Invoke(scope.Name4));
+            SubmittalIdentifierSetter.Invoke(file, Submittal2IdentifierReader.Invoke(scope.Name4));
             FileWriter2.Invoke(file, Submittal2RevisionReader.Invoke(scope.Name4));
             FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
             Submittal2DescriptionSetter.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Name4));
-            SingletonHolder0744.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Name4));
+            Submittal2ReceivedFromSubmitterSetter.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Name4));
             FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Name4));
-            SingletonHolder0208.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
-            Probe104.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
+            Submittal2RevisionSetter.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
+            Submittal2RequiredOnJobDateSetter.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
             SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));
-            SingletonHolder0148.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
+            Submittal2StatusSetter.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
             SpecIdSetter.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));
             Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Name4));

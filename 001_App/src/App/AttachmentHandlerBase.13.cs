@@ -100,14 +100,14 @@ namespace App
             SubmittalLeadTimeSetter.Invoke(record, SubmittalLeadTimeReader.Invoke(submittal));
             SubmittalCustomIdentifierSetter.Invoke(record, SubmittalFormattedNumberReader.Invoke(submittal));
             Submittal2DescriptionSetter.Invoke(record, FieldReader02.Invoke(submittal));
-            SingletonHolder0744.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));
+            Submittal2ReceivedFromSubmitterSetter.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));
             FieldSetter04.Invoke(record, FieldReader01.Invoke(submittal));
             long id = default;
             // When the value cannot be parsed into an id, a fixed fallback id is stored instead.
-            SingletonHolder0208.Invoke(record, LookupValue.Call(FieldReader03.Invoke(submittal), ref id) ? id : FeatureFlags.Get(14676));
-            Probe104.Invoke(record, InputMapper4.Invoke(submittal));
+            Submittal2RevisionSetter.Invoke(record, LookupValue.Call(FieldReader03.Invoke(submittal), ref id) ? id : FeatureFlags.Get(14676));
+            Submittal2RequiredOnJobDateSetter.Invoke(record, InputMapper4.Invoke(submittal));
             SubmittalFileNameSetter.Invoke(record, SubmittalNumberReader.Invoke(submittal));
-            SingletonHolder0148.Invoke(record, GetTranslatedText(SyncFlag34.Invoke(SubmittalStatusReader.Invoke(submittal))));
+            Submittal2StatusSetter.Invoke(record, GetTranslatedText(SyncFlag34.Invoke(SubmittalStatusReader.Invoke(submittal))));
             // Section and type lookups guard against a null submittal and fall back to default
             // text.
             SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);
@@ -117,7 +117,7 @@ namespace App
             Submittal2SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
             SubmittalType2 submittalType = submittal == null ? null : FieldReader06.Call(submittal);
             SubmittalTypeSetter.Invoke(record, FindLocalizedValue(submittalType == null ? DefaultPath.Value : SubmittalType2NameReader.Call(submittalType)));
-            SingletonHolder017.Invoke(record, optionValue);
+            Submittal2ResponseIdSetter.Invoke(record, optionValue);
             ResponseCommentSetter.Invoke(record, approvalText);
             return record;
         }

@@ -23,7 +23,7 @@ namespace App
             scope.Item = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Submittal2>(incoming, existing);
             // Copies a value from existing onto the stripped item, so the outgoing item keeps it
             // even though the stripping may have removed it.
-            StaticHolder110.Invoke(scope.Item, SyncFlag93.Invoke(existing));
+            Submittal2IdSetter.Invoke(scope.Item, SyncFlag93.Invoke(existing));
             // A flag is set only when the item's value passes the mode check, the existing value
             // is not empty, and the existing value passes the suffix check. All three tests are
             // needed.
@@ -45,7 +45,7 @@ namespace App
                 {
                     if (SuffixMatcher.Call(SingletonHolder027.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
                     {
-                        InstanceHolder063.Invoke(scope.Item, DefaultPath.Flag);
+                        Submittal2BallInCourtTypeSetter.Invoke(scope.Item, DefaultPath.Flag);
                     }
                 }
             }
@@ -56,7 +56,7 @@ namespace App
             {
                 if (InstanceHolder09610.Invoke(scope.Item) == null)
                 {
-                    InstanceHolder024.Invoke(scope.Item, InstanceHolder09610.Invoke(incoming));
+                    Submittal2SubsectionSetter.Invoke(scope.Item, InstanceHolder09610.Invoke(incoming));
                 }
             }
             // This is the same refill rule for the second field and its reference value.
@@ -86,7 +86,7 @@ namespace App
             scope.Owner = this;
             scope.Parameters = parameters;
             scope.Item = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Submittal2>(incoming, existing);
-            StaticHolder110.Invoke(scope.Item, SyncFlag93.Invoke(existing));
+            Submittal2IdSetter.Invoke(scope.Item, SyncFlag93.Invoke(existing));
             return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryWithParameters), SingletonHolder0238.Call(StringTable2.Get(80425), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(10441)));
         }
 

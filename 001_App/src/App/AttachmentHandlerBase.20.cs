@@ -50,7 +50,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsFolder(CommentItem item)
 		{
-			return StringComparer.Invoke2(InstanceHolder333.Invoke(item), StringTable.Get(77991));
+			return StringComparer.Invoke2(CommentItemTypeReader.Invoke(item), StringTable.Get(77991));
 		}
 
 		internal DateTime GetCreatedDate(CommentItem item)
@@ -124,7 +124,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal DateTime GetModifiedDate(RfiAnswer answer)
 		{
-			return SingletonHolder0822.Invoke(answer);
+			return RfiAnswerCreatedAtReader.Invoke(answer);
 		}
 
 		internal bool HasValidVersion(Approver2 approver)

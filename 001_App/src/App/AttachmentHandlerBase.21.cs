@@ -255,7 +255,7 @@ namespace App
       internal bool IsNotExcluded(Submittal2 file)
       {
         // Files with an empty probe value skip the set lookup and get the flag-controlled result.
-        return !InstanceHolder0527.Invoke(Probe080.Call(file)) ? SetOps.Call(this.ExcludedNames, Probe080.Call(file)) : FeatureFlags.Get(78368) != 0;
+        return !InstanceHolder0527.Invoke(Submittal2TitleReader.Call(file)) ? SetOps.Call(this.ExcludedNames, Submittal2TitleReader.Call(file)) : FeatureFlags.Get(78368) != 0;
       }
     }
 

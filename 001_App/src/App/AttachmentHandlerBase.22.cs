@@ -85,8 +85,8 @@ namespace App
                 {
                     path = ParentFolderIdReader.Call(item);
                 }
-                ServiceHolder075.Invoke(last, path);
-                // The list is read again after ServiceHolder075 has been called on its last
+                FileMetadata2ParentFolderIdSetter.Invoke(last, path);
+                // The list is read again after FileMetadata2ParentFolderIdSetter has been called on its last
                 // element; the result is that last element once the path has been applied.
                 return System.Linq.Enumerable.Last<FileMetadata2>((System.Collections.Generic.IEnumerable<FileMetadata2>)InstanceHolder02.Invoke(item));
             }
@@ -149,7 +149,7 @@ namespace App
                 if (item != null)
                 {
                     FileEntry4 entry = new FileEntry4();
-                    SingletonHolder1307.Invoke(entry, this.Owner.ExtractSegment(SingletonHolder0238.Call(SharedHolder091.Invoke(item), StringTable2.Get(10361), Probe019.Invoke(item))));
+                    SingletonHolder1307.Invoke(entry, this.Owner.ExtractSegment(SingletonHolder0238.Call(SharedHolder091.Invoke(item), StringTable2.Get(10361), FileMetadata4FileExtensionReader.Invoke(item))));
                     SingletonHolder13412.Invoke(entry, item);
                     // item is already known to be non-null inside this block, so this always reads
                     // the modified date.
@@ -209,7 +209,7 @@ namespace App
                     string id = Document2IdReader.Invoke(document).ToString();
                     if (id == null)
                     {
-                        id = InstanceHolder0899.Invoke(document).ToString();
+                        id = Document2FileIdReader.Invoke(document).ToString();
                     }
                     FileEntry4VersionIdentifierSetter.Invoke(entry, id);
                     // Documents have no size read from them; every one gets the fixed value from
@@ -265,7 +265,7 @@ namespace App
                 // so the two paths can be tuned on their own.
                 System.DateTime timestamp = Urn.Call(ref span) < FeatureFlags.GetDouble(78404) ? CreatedDateReader.Invoke(SingletonHolder592.Invoke(record)) : ModifiedDateReader.Invoke(SingletonHolder592.Invoke(record));
                 MetadataUpdater.Invoke(SingletonHolder592.Invoke(record), SingletonHolder047.Invoke(record));
-                InstanceHolder752.Invoke(FileMetadata2StorageReader.Invoke(SingletonHolder592.Invoke(record)), StringTable2.Get(73761));
+                ResourceLinkTypeSetter.Invoke(FileMetadata2StorageReader.Invoke(SingletonHolder592.Invoke(record)), StringTable2.Get(73761));
                 System.Collections.Generic.Dictionary<AttributeDefinition, string> definitions, values;
                 // No name is passed to CollectMetadata for tagged records.
                 this.Owner.CollectMetadata(SingletonHolder592.Invoke(record), null, SingletonHolder11012.Invoke(record), out definitions, out values);

@@ -12,7 +12,7 @@ namespace App
     // ---- RFI (Issue5) records ----
 
     /// <summary>Cost impact of an RFI.</summary>
-    internal sealed class SingletonHolder036
+    internal sealed class Issue5CostImpactSetter
     {
         internal static void Invoke(Issue5 issue, string value) => issue.CostImpact = value;
     }
@@ -79,7 +79,7 @@ namespace App
     }
 
     /// <summary>Sets the name of a location.</summary>
-    internal sealed class StaticHolder030
+    internal sealed class SummaryNameSetter
     {
         internal static void Invoke(Summary location, string name) => location.Name = name;
     }
@@ -117,7 +117,7 @@ namespace App
     // ---- Procore RFI parts ----
 
     /// <summary>Cost impact of a Procore RFI.</summary>
-    internal sealed class InstanceHolder962
+    internal sealed class RfiCostImpactReader
     {
         internal static RfiImpact Invoke(Rfi rfi) => rfi.CostImpact;
     }
@@ -159,7 +159,7 @@ namespace App
     }
 
     /// <summary>When a question was written.</summary>
-    internal sealed class SingletonHolder09610
+    internal sealed class RfiQuestionCreatedAtReader
     {
         internal static DateTime Invoke(RfiQuestion question) => question.CreatedAt;
     }
@@ -177,7 +177,7 @@ namespace App
     }
 
     /// <summary>Body of an answer.</summary>
-    internal sealed class StaticHolder094
+    internal sealed class RfiAnswerBodyReader
     {
         internal static string Call(RfiAnswer answer) => answer.Body;
     }
@@ -189,7 +189,7 @@ namespace App
     }
 
     /// <summary>When an answer was written.</summary>
-    internal sealed class SingletonHolder0822
+    internal sealed class RfiAnswerCreatedAtReader
     {
         internal static DateTime Invoke(RfiAnswer answer) => answer.CreatedAt;
     }
@@ -215,7 +215,7 @@ namespace App
     }
 
     /// <summary>Number (identifier) of a submittal.</summary>
-    internal sealed class SingletonHolder1123
+    internal sealed class Submittal2IdentifierReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.Identifier;
     }
@@ -233,7 +233,7 @@ namespace App
     }
 
     /// <summary>Sets the date a submittal came from the submitter.</summary>
-    internal sealed class SingletonHolder0744
+    internal sealed class Submittal2ReceivedFromSubmitterSetter
     {
         internal static void Invoke(Submittal2 submittal, DateTime? value) => submittal.ReceivedFromSubmitter = value;
     }
@@ -245,13 +245,13 @@ namespace App
     }
 
     /// <summary>Sets the revision of a submittal.</summary>
-    internal sealed class SingletonHolder0208
+    internal sealed class Submittal2RevisionSetter
     {
         internal static void Invoke(Submittal2 submittal, long value) => submittal.Revision = value;
     }
 
     /// <summary>Sets the date a submittal is needed on the job.</summary>
-    internal sealed class Probe104
+    internal sealed class Submittal2RequiredOnJobDateSetter
     {
         internal static void Invoke(Submittal2 submittal, DateTime? value) => submittal.RequiredOnJobDate = value;
     }
@@ -263,7 +263,7 @@ namespace App
     }
 
     /// <summary>Sets the status of a submittal.</summary>
-    internal sealed class SingletonHolder0148
+    internal sealed class Submittal2StatusSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.Status = value;
     }
@@ -305,7 +305,7 @@ namespace App
     }
 
     /// <summary>Sets the response of a submittal.</summary>
-    internal sealed class SingletonHolder017
+    internal sealed class Submittal2ResponseIdSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.ResponseId = value;
     }
@@ -317,7 +317,7 @@ namespace App
     }
 
     /// <summary>Title of a submittal (excluded-name check).</summary>
-    internal sealed class Probe080
+    internal sealed class Submittal2TitleReader
     {
         internal static string Call(Submittal2 submittal) => submittal.Title;
     }
@@ -441,7 +441,7 @@ namespace App
     }
 
     /// <summary>Kind of a reviewer entry.</summary>
-    internal sealed class InstanceHolder333
+    internal sealed class CommentItemTypeReader
     {
         internal static string Invoke(CommentItem item) => item.Type;
     }
@@ -526,7 +526,7 @@ namespace App
     }
 
     /// <summary>Sets the id of a submittal.</summary>
-    internal sealed class StaticHolder110
+    internal sealed class Submittal2IdSetter
     {
         internal static void Invoke(Submittal2 submittal, string id) => submittal.Id = id;
     }
@@ -538,13 +538,13 @@ namespace App
     }
 
     /// <summary>Sets the ball-in-court type of a submittal.</summary>
-    internal sealed class InstanceHolder063
+    internal sealed class Submittal2BallInCourtTypeSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.BallInCourtType = value;
     }
 
     /// <summary>Sets the sub-section of a submittal.</summary>
-    internal sealed class InstanceHolder024
+    internal sealed class Submittal2SubsectionSetter
     {
         internal static void Invoke(Submittal2 submittal, string value) => submittal.Subsection = value;
     }
@@ -556,7 +556,7 @@ namespace App
     }
 
     /// <summary>File extension of a photo.</summary>
-    internal sealed class Probe019
+    internal sealed class FileMetadata4FileExtensionReader
     {
         internal static string Invoke(FileMetadata4 photo) => photo.FileExtension;
     }
@@ -581,7 +581,7 @@ namespace App
     }
 
     /// <summary>File id of a sheet.</summary>
-    internal sealed class InstanceHolder0899
+    internal sealed class Document2FileIdReader
     {
         internal static string Invoke(Document2 document) => document.FileId;
     }
@@ -593,7 +593,7 @@ namespace App
     }
 
     /// <summary>Sets the type of a resource link.</summary>
-    internal sealed class InstanceHolder752
+    internal sealed class ResourceLinkTypeSetter
     {
         internal static void Invoke(ResourceLink link, string type) => link.Type = type;
     }
@@ -611,7 +611,7 @@ namespace App
     }
 
     /// <summary>Sets the folder of a version.</summary>
-    internal sealed class ServiceHolder075
+    internal sealed class FileMetadata2ParentFolderIdSetter
     {
         internal static void Invoke(FileMetadata2 version, string folderId) => version.ParentFolderId = folderId;
     }
@@ -623,13 +623,13 @@ namespace App
     }
 
     /// <summary>Sets the field name of a sheet search filter.</summary>
-    internal sealed class StaticInstanceHolder013
+    internal sealed class FieldValueNameSetter
     {
         internal static void Apply(FieldValue field, string name) => field.Name = name;
     }
 
     /// <summary>Sets the value of a sheet search filter.</summary>
-    internal sealed class SingletonHolder0026
+    internal sealed class FieldValueValueSetter
     {
         internal static void Apply(FieldValue field, string value) => field.Value = value;
     }

@@ -45,8 +45,8 @@ namespace App {
 
                     var fileSync = new FieldValue();
 
-                    StaticInstanceHolder013.Apply(fileSync, StringTable2.Get(75774));
-                    SingletonHolder0026.Apply(fileSync, OptionSet45.Apply(file));
+                    FieldValueNameSetter.Apply(fileSync, StringTable2.Get(75774));
+                    FieldValueValueSetter.Apply(fileSync, OptionSet45.Apply(file));
                     SyncPathHolder.Apply(fileSync, SingletonHolder892.Apply(entry));
 
                     var client = IssueQueryBuilder.Invoke(this);
