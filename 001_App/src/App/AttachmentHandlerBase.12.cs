@@ -179,7 +179,7 @@ namespace App
             Submittal2RequiredOnJobDateSetter.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
             SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));
             Submittal2StatusSetter.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
-            SpecIdSetter.Invoke(file, SingletonHolder13512.Invoke(scope.Name4));
+            SpecIdSetter.Invoke(file, Submittal2SpecIdReader.Invoke(scope.Name4));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));
             Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Name4));
             Submittal2SpecIdentifierSetter.Invoke(file, FileReader3.Invoke(scope.Name4));

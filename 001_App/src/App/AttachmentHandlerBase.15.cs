@@ -141,7 +141,7 @@ namespace App
                             {
                                 if (InstanceHolder0527.Call(Submittal2TypeReader.Invoke(item)))
                                 {
-                                    if (InstanceHolder0527.Call(SingletonHolder13512.Invoke(item)))
+                                    if (InstanceHolder0527.Call(Submittal2SpecIdReader.Invoke(item)))
                                     {
                                         if (InstanceHolder0527.Call(SingletonHolder1337.Invoke(item)))
                                         {
@@ -210,7 +210,7 @@ namespace App
                                     {
                                         if (InstanceHolder0527.Call(SyncFlag29.Invoke(item)))
                                         {
-                                            return InstanceHolder0527.Call(InstanceHolder1417.Invoke(item));
+                                            return InstanceHolder0527.Call(Issue5ManagerIdReader.Invoke(item));
                                         }
                                     }
                                 }

@@ -16,7 +16,7 @@ namespace App
 
             internal bool MatchesPattern(ForgeItem item)
             {
-                return FlagChecker.Call(ValueHolder112.Invoke(item), Pattern);
+                return FlagChecker.Call(ForgeItemIdReader.Invoke(item), Pattern);
             }
         }
 

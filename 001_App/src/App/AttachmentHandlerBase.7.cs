@@ -192,9 +192,9 @@ namespace App
             var item = IssueQueryBuilder.Invoke(this).ListProjects().FirstOrDefault(filter.MatchesPattern);
             // The item's value is stored on this handler before LoadItem runs. Its children are
             // read only after the item is loaded.
-            ValueHolder079.Invoke(this, ValueHolder112.Call(item));
+            ValueHolder079.Invoke(this, ForgeItemIdReader.Call(item));
             IssueQueryBuilder.Invoke(this).SaveProject(item);
-            return SharedHolder54.Call(item).Select(Selectors.CreateFromUrn ?? (Selectors.CreateFromUrn = Selectors.Instance.CreateCopy)).ToArray();
+            return ForgeItemDetailsReader.Call(item).Select(Selectors.CreateFromUrn ?? (Selectors.CreateFromUrn = Selectors.Instance.CreateCopy)).ToArray();
         }
         
         public string GetItemValue(string key = null)

@@ -79,7 +79,7 @@ namespace App
                     string suffixText =
                         badge == null
                             ? null
-                            : ValueHolder106.Invoke(badge) is BadgeCollection badges
+                            : IssuedBadgeCollectionReader.Invoke(badge) is BadgeCollection badges
                                 ? BadgeCollectionIdReader.Invoke(badges).ToString()
                                 : null;
                     return FlagChecker.Invoke(

@@ -63,7 +63,7 @@ namespace App
 
        // LoginResponse is replaced only on the expected status; a failed login keeps any earlier
        // login response.
-       if ((int)InstanceHolder913.Call(response) == ConstantTable
+       if ((int)ApiResponse2StatusCodeReader.Call(response) == ConstantTable
        .Get(89552))
        {
        var serializer =
@@ -96,7 +96,7 @@ public ApiResponse2 Logout(IApiCredentials session)
                             .Get(89568));
             // On success the stored login is reset to the holder's value, so a second logout takes
             // the not-logged-in path unless that value is non-null.
-            if ((int)InstanceHolder913.Call(result) == ConstantTable.Get(89572))
+            if ((int)ApiResponse2StatusCodeReader.Call(result) == ConstantTable.Get(89572))
             {
             LoginResponse = LoginResponseHolder.Value;
             return result;

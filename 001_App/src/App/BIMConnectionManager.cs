@@ -46,7 +46,7 @@ namespace App
             // ShouldAttemptConnection reads 19172 and 19176, so both places must be kept in step
             // to build the same URL.
             SingletonHolder602.Invoke(connectionInfo,
-                    Program.BuildConnectionUrl(SingletonHolder093.Invoke(connectionSettings),
+                    Program.BuildConnectionUrl(SeldedexConnectionSettingsPasswordReader.Invoke(connectionSettings),
                         FeatureFlags.Get(19164) != 0, FeatureFlags.Get(19168) != 0));
             InstanceHolder0522.Invoke(dataSourceConnection, connectionInfo);
 
@@ -74,7 +74,7 @@ namespace App
         {
             doNotAttemptReason = null;
             String editUserName = SeldedexUserNameAccessor.Invoke(connectionSettings);
-            String editPassword = Program.BuildConnectionUrl(SingletonHolder093.Invoke(connectionSettings),
+            String editPassword = Program.BuildConnectionUrl(SeldedexConnectionSettingsPasswordReader.Invoke(connectionSettings),
                 FeatureFlags.Get(19172) != 0, FeatureFlags.Get(19176) != 0);
             if (InstanceHolder0527.Call(editUserName)
             || InstanceHolder0527.Call(editPassword))

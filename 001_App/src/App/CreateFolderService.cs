@@ -60,7 +60,7 @@ ConstantTable.Get(72792));
 
 // Only a matching status code stores a response; otherwise the stored response is cleared and
 // null is returned.
-if ((int)InstanceHolder913.Call(response) == ConstantTable.Get(72796))
+if ((int)ApiResponse2StatusCodeReader.Call(response) == ConstantTable.Get(72796))
 {
     var serializer =
     RequestHelper.CreateSerializer();

@@ -212,7 +212,7 @@ namespace App
 
             internal bool HasSupportedExtension(Issue5 issue)
             {
-                return (InstanceHolder0527.Call(InstanceHolder1417.Invoke(issue)) ? 1 : 0) == FeatureFlags.Get(88452);
+                return (InstanceHolder0527.Call(Issue5ManagerIdReader.Invoke(issue)) ? 1 : 0) == FeatureFlags.Get(88452);
             }
 
             internal string NameOf(ItemAttribute attribute)
@@ -222,7 +222,7 @@ namespace App
 
             internal IEnumerable<EntityRef> ExpandNodes(Relationship record)
             {
-                return SlotHolder019.Invoke(record);
+                return RelationshipEntitiesReader.Invoke(record);
             }
 
             /// <summary>

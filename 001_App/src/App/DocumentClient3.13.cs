@@ -310,7 +310,7 @@ namespace App
                 TextCodec codec = new TextCodec(ClientAccessor.GetClient(this.Owner));
                 // The first folder reference from the resolver is preferred. The fallback reader
                 // is consulted only when that first reference is null.
-                UrnReference reference = codec.GetUrnReference(SharedHolder114.Get(this.Resolver) ?? FolderFallbackReader.Get(this.Resolver), path);
+                UrnReference reference = codec.GetUrnReference(Folder3FolderUrnReader.Get(this.Resolver) ?? FolderFallbackReader.Get(this.Resolver), path);
                 // A reference is returned only when the guarded run succeeds for the raw path.
                 // Otherwise the caller gets null, just as for an invalid path.
                 if (!this.Owner.RunGuarded(this.RawPath, OptionSet45.Get(reference)))

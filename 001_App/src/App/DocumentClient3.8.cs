@@ -92,7 +92,7 @@ namespace App
                 // before it is added as an entry. Later readers of the submittal see this changed
                 // value.
                 Submittal2TitleSetter.Invoke(submittal, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
-                UrnSlot.Invoke(submittal, StaticHolder006.Invoke(submittal));
+                UrnSlot.Invoke(submittal, Submittal2CustomIdentifierReader.Invoke(submittal));
                 List<object> list3 = SlotHolder070.Call();
                 ListAdder.Invoke(list3, submittal);
                 CollectionAppender.Invoke(list3, list.Concat(list2));

@@ -79,7 +79,7 @@ namespace App
 					{
 						// Only latest mode re-reads the first URL for the match, since that branch
 						// picks among item versions rather than direct children.
-						SelfHolder043.Invoke(FileMetadata2StorageReader.Invoke(match), Owner.ExtractFirstUrl(Archive, FileMetadata2IdReader.Invoke(match)));
+						ResourceLinkUrlSetter.Invoke(FileMetadata2StorageReader.Invoke(match), Owner.ExtractFirstUrl(Archive, FileMetadata2IdReader.Invoke(match)));
 					}
 					bool flag2;
 					// The out flag decides which reader is used: true sends the token to

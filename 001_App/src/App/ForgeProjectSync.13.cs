@@ -215,7 +215,7 @@ namespace App
             internal string GetPairKey(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
             internal string GetPairValue(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
 
-            internal string GetLeafName(ItemAttribute item) => SingletonHolder10811.Invoke(item);
+            internal string GetLeafName(ItemAttribute item) => ItemAttributeIdReader.Invoke(item);
 
             internal string GetLeafText(ItemAttribute item) => ItemTextReader.Invoke(item);
 
@@ -227,11 +227,11 @@ namespace App
             /// Combines the folder's type text with a fixed text, unlike GetChildType, which
             /// returns the type alone.
             /// </summary>
-            internal string GetChildCaption(FolderRecord item) => (SingletonHolder0849.Call(InstanceHolder992.Invoke(item), StringTable2.Get(337959)));
+            internal string GetChildCaption(FolderRecord item) => (SingletonHolder0849.Call(FolderRecordTypeReader.Invoke(item), StringTable2.Get(337959)));
 
             internal string GetChildKey(FolderRecord item) => Sentinel63.Invoke(item);
 
-            internal string GetChildType(FolderRecord item) => InstanceHolder992.Invoke(item);
+            internal string GetChildType(FolderRecord item) => FolderRecordTypeReader.Invoke(item);
 
             internal string GetTokenName(ProjectRecord item) => ProjectNameReader.Invoke(item);
 
@@ -260,7 +260,7 @@ namespace App
             /// <summary>
             /// Items without an id cannot be grouped or looked up, so they are left out.
             /// </summary>
-            internal bool IsItemIncluded(ItemAttribute item) => item != null && !string.IsNullOrEmpty(SingletonHolder10811.Invoke(item));
+            internal bool IsItemIncluded(ItemAttribute item) => item != null && !string.IsNullOrEmpty(ItemAttributeIdReader.Invoke(item));
 
             /// <summary>
             /// Only items with a display text can become dictionary keys.
@@ -321,7 +321,7 @@ namespace App
             internal bool HasSameKey(ItemAttribute item)
             {
                 string parentId = Key?.Value;
-                return item != null && !string.IsNullOrEmpty(parentId) && string.Equals(SingletonHolder10811.Invoke(item), parentId);
+                return item != null && !string.IsNullOrEmpty(parentId) && string.Equals(ItemAttributeIdReader.Invoke(item), parentId);
             }
         }
         

@@ -114,12 +114,12 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, FieldOption2> obj16 = obj;
 				string id15 = StringTable2.Get(93830);
 				FieldOption2 value15 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value15, Identity(InstanceHolder1239.Invoke(item)));
+				FieldOption2ValueSetter.Invoke(value15, Identity(Issue2AnswerReader.Invoke(item)));
 				InstanceHolder72.Invoke(obj16, id15, value15);
 				Dictionary<string, FieldOption2> obj17 = obj;
 				string id16 = StringTable2.Get(270911);
 				FieldOption2 value16 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value16, GetStringOrEmpty(InstanceHolder06.Invoke(item), ProjectUsersReader.Invoke(importData)));
+				FieldOption2ValueSetter.Invoke(value16, GetStringOrEmpty(Issue2PriorityReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
 				InstanceHolder72.Invoke(obj17, id16, value16);
 				Dictionary<string, FieldOption2> obj18 = obj;
 				string id17 = StringTable2.Get(93849);

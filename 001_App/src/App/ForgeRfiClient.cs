@@ -154,7 +154,7 @@ namespace App
         custom_attributes = Issue5ReferenceReader.Get(request),
         fullPath = FullPathReader.Get(request),
         cMType = SyncFlag29.Get(request),
-        cMStatus = InstanceHolder1417.Get(request),
+        cMStatus = Issue5ManagerIdReader.Get(request),
         cMNumber = SingletonHolder0297.Get(request),
       };
       HttpRequestExtensions.ApplyRequestOptions(webRequest,
@@ -214,7 +214,7 @@ namespace App
         custom_attributes = Issue5ReferenceReader.Get(request),
         fullPath = FullPathReader.Get(request),
         cMType = SyncFlag29.Get(request),
-        cMStatus = InstanceHolder1417.Get(request),
+        cMStatus = Issue5ManagerIdReader.Get(request),
         cMNumber = SingletonHolder0297.Get(request),
       };
       HttpRequestExtensions.ApplyRequestOptions(webRequest,

@@ -57,7 +57,7 @@ namespace App {
                 if (links == null) {
                     nextCursor = null;
                 } else {
-                    string nextLink = SharedHolder1182.Wrap(links);
+                    string nextLink = CursorInfoNextReader.Wrap(links);
                     if (nextLink == null) {
                         nextCursor = null;
                     } else {
@@ -105,7 +105,7 @@ namespace App {
                     if (links2 == null) {
                         followingCursor = null;
                     } else {
-                        string followingLink = SharedHolder1182.Wrap(links2);
+                        string followingLink = CursorInfoNextReader.Wrap(links2);
                         if (followingLink == null) {
                             followingCursor = null;
                         } else {

@@ -55,11 +55,11 @@ namespace App
             // sync does not pile onto earlier results.
             if (includeParents)
             {
-                SingletonHolder0324.Set(folder, Probe132.Create());
+                ForgeFolder2ProjectHierarchySetter.Set(folder, Probe132.Create());
             }
             if (includeChildren)
             {
-                InstanceHolder12913.Set(folder, StorageItemListFactory.Create());
+                ForgeFolder2ItemsSetter.Set(folder, StorageItemListFactory.Create());
             }
             int page = FeatureFlags.Get(70156);
             bool hasMore = (byte)FeatureFlags.Get(70160) != 0;
@@ -104,7 +104,7 @@ namespace App
                                 {
                                     ProjectDataClient.NameFilter nameFilter = new ProjectDataClient.NameFilter();
                                     nameFilter.TargetName = Marker56.GetCurrent(names);
-                                    SlotHolder042.Set(response, DocumentItems.Get(response).Where(nameFilter.MatchesTargetName).ToList());
+                                    JsonDocumentItemsSetter.Set(response, DocumentItems.Get(response).Where(nameFilter.MatchesTargetName).ToList());
                                 }
                             }
                             finally
@@ -116,7 +116,7 @@ namespace App
                             }
                         }
                         else
-                            SlotHolder042.Set(response, DocumentItems.Get(response).Where(filter.NameAllowedPredicate ??= filter.IsAllowedName).ToList());
+                            JsonDocumentItemsSetter.Set(response, DocumentItems.Get(response).Where(filter.NameAllowedPredicate ??= filter.IsAllowedName).ToList());
                     }
                     // The filtered items from every page are merged into the collection set on the
                     // folder before the loop. They do not replace it.

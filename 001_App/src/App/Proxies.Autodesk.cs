@@ -6,7 +6,7 @@ using Talnelia.Bim360.Glue.Enumerations;
 namespace App
 {
     /// <summary>Status code of a Glue reply.</summary>
-    internal sealed class InstanceHolder913
+    internal sealed class ApiResponse2StatusCodeReader
     {
         internal static HttpStatusCode Call(ApiResponse2 response) => response.StatusCode;
     }
@@ -77,7 +77,7 @@ namespace App
     }
 
     /// <summary>Replaces the folders of a folder reply.</summary>
-    internal sealed class SlotHolder042
+    internal sealed class JsonDocumentItemsSetter
     {
         internal static void Set(JsonDocument document, System.Collections.Generic.List<ForgeFolder2> folders) => document.Items = folders;
     }
@@ -99,13 +99,13 @@ namespace App
     }
 
     /// <summary>Replaces the items of a folder.</summary>
-    internal sealed class InstanceHolder12913
+    internal sealed class ForgeFolder2ItemsSetter
     {
         internal static void Set(ForgeFolder2 folder, System.Collections.Generic.List<StorageItem> items) => folder.Items = items;
     }
 
     /// <summary>Replaces the subfolders of a folder.</summary>
-    internal sealed class SingletonHolder0324
+    internal sealed class ForgeFolder2ProjectHierarchySetter
     {
         internal static void Set(ForgeFolder2 folder, System.Collections.Generic.List<ForgeFolder2> folders) => folder.ProjectHierarchy = folders;
     }
@@ -156,7 +156,7 @@ namespace App
     }
 
     /// <summary>Cursor of the following page.</summary>
-    internal sealed class SharedHolder1182
+    internal sealed class CursorInfoNextReader
     {
         internal static string Wrap(CursorInfo links) => links.Next;
     }
@@ -208,7 +208,7 @@ namespace App
     }
 
     /// <summary>Spec id of a submittal.</summary>
-    internal sealed class SingletonHolder13512
+    internal sealed class Submittal2SpecIdReader
     {
         internal static string Read(Submittal2 submittal) => submittal.SpecId;
         internal static string Invoke(Submittal2 submittal) => submittal.SpecId;
@@ -244,7 +244,7 @@ namespace App
     }
 
     /// <summary>Manager of an RFI.</summary>
-    internal sealed class InstanceHolder1417
+    internal sealed class Issue5ManagerIdReader
     {
         internal static string Get(Issue5 issue) => issue.ManagerId;
         internal static string Invoke(Issue5 issue) => issue.ManagerId;
@@ -308,7 +308,7 @@ namespace App
     }
 
     /// <summary>Address line of a new project.</summary>
-    internal sealed class SingletonHolder0524
+    internal sealed class CreateProjectInputAddressLine1Reader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.AddressLine1;
     }
@@ -326,7 +326,7 @@ namespace App
     }
 
     /// <summary>Postal code of a new project.</summary>
-    internal sealed class SingletonHolder023
+    internal sealed class CreateProjectInputPostalCodeReader
     {
         internal static string Invoke(ForgeBridge.CreateProjectInput input) => input.PostalCode;
     }
@@ -344,7 +344,7 @@ namespace App
     }
 
     /// <summary>Property names of a node's attribute settings.</summary>
-    internal sealed class SingletonHolder0313
+    internal sealed class AttributeConfigPropertyNamesSetter
     {
         internal static void Invoke(AttributeConfig config, List<string> names) => config.PropertyNames = names;
     }
@@ -363,14 +363,14 @@ namespace App
     }
 
     /// <summary>Id of a hub.</summary>
-    internal sealed class ValueHolder112
+    internal sealed class ForgeItemIdReader
     {
         internal static string Invoke(ForgeItem item) => item.Id;
         internal static string Call(ForgeItem item) => item.Id;
     }
 
     /// <summary>Kind of a hub.</summary>
-    internal sealed class InstanceHolder1413
+    internal sealed class ForgeItemHubTypeReader
     {
         internal static Talnelia.Bim360.Forge.ProjectType GetStatus(ForgeItem item) => item.HubType;
         internal static Talnelia.Bim360.Forge.ProjectType Invoke(ForgeItem item) => item.HubType;
@@ -383,7 +383,7 @@ namespace App
     }
 
     /// <summary>Projects of a hub.</summary>
-    internal sealed class SharedHolder54
+    internal sealed class ForgeItemDetailsReader
     {
         internal static List<ForgeProject> Invoke(ForgeItem item) => item.Details;
         internal static List<ForgeProject> Call(ForgeItem item) => item.Details;
@@ -414,7 +414,7 @@ namespace App
     }
 
     /// <summary>Folder whose ancestors are listed.</summary>
-    internal sealed class SharedHolder101
+    internal sealed class GetSubItemsInputSelectedFolderIdReader
     {
         internal static string Get(ForgeBridge.GetSubItemsInput input) => input.SelectedFolderId;
     }
@@ -432,7 +432,7 @@ namespace App
     }
 
     /// <summary>Id of a sheet collection.</summary>
-    internal sealed class InstanceHolder0953
+    internal sealed class AuditedRecordIdReader
     {
         internal static System.Guid GetId(AuditedRecord record) => record.Id;
     }
@@ -480,7 +480,7 @@ namespace App
     }
 
     /// <summary>Collection of a version set.</summary>
-    internal sealed class ValueHolder106
+    internal sealed class IssuedBadgeCollectionReader
     {
         internal static BadgeCollection Get(IssuedBadge badge) => badge.Collection;
         internal static BadgeCollection Invoke(IssuedBadge badge) => badge.Collection;
@@ -512,7 +512,7 @@ namespace App
     }
 
     /// <summary>Type of a lookup entry.</summary>
-    internal sealed class InstanceHolder992
+    internal sealed class FolderRecordTypeReader
     {
         internal static string Invoke(FolderRecord record) => record.Type;
     }
@@ -524,7 +524,7 @@ namespace App
     }
 
     /// <summary>Entities of a relationship.</summary>
-    internal sealed class SlotHolder019
+    internal sealed class RelationshipEntitiesReader
     {
         internal static List<EntityRef> Invoke(Relationship record) => record.Entities;
     }
@@ -536,7 +536,7 @@ namespace App
     }
 
     /// <summary>Id of an attribute definition.</summary>
-    internal sealed class SingletonHolder10811
+    internal sealed class ItemAttributeIdReader
     {
         internal static string Invoke(ItemAttribute attribute) => attribute.Id;
     }
@@ -573,7 +573,7 @@ namespace App
     }
 
     /// <summary>Sets the address of a link.</summary>
-    internal sealed class SelfHolder043
+    internal sealed class ResourceLinkUrlSetter
     {
         internal static void Invoke(ResourceLink link, string url) => link.Url = url;
     }
@@ -627,7 +627,7 @@ namespace App
 namespace App
 {
     /// <summary>URN of the sheet folder.</summary>
-    internal sealed class SharedHolder114
+    internal sealed class Folder3FolderUrnReader
     {
         internal static string Get(Folder3 folder) => folder.FolderUrn;
     }
@@ -653,7 +653,7 @@ namespace App
     }
 
     /// <summary>Identifier of a submittal.</summary>
-    internal sealed class StaticHolder006
+    internal sealed class Submittal2CustomIdentifierReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.CustomIdentifier;
     }
@@ -665,7 +665,7 @@ namespace App
     }
 
     /// <summary>Stored (encoded) password of document service settings.</summary>
-    internal sealed class SingletonHolder093
+    internal sealed class SeldedexConnectionSettingsPasswordReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.SeldedexConnectionSettings settings) => settings.Password;
     }
@@ -685,13 +685,13 @@ namespace App
     }
 
     /// <summary>Answer of an issue.</summary>
-    internal sealed class InstanceHolder1239
+    internal sealed class Issue2AnswerReader
     {
         internal static string Invoke(Issue2 issue) => issue.Answer;
     }
 
     /// <summary>Priority of an issue.</summary>
-    internal sealed class InstanceHolder06
+    internal sealed class Issue2PriorityReader
     {
         internal static string Invoke(Issue2 issue) => issue.Priority;
     }

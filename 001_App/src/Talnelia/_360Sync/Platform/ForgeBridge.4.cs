@@ -5,7 +5,7 @@ namespace Talnelia._360Sync.Platform
         internal sealed partial class DelegateCache
         {
             internal global::App.Pair<global::System.Guid, string> ToGuidPair(global::App.AuditedRecord record) => new global::App.Pair<global::System.Guid, string>(
-                    global::App.InstanceHolder0953.GetId(record),
+                    global::App.AuditedRecordIdReader.GetId(record),
                     global::App.AuditedRecordNameReader.GetName(record)
                 );
 
@@ -13,7 +13,7 @@ namespace Talnelia._360Sync.Platform
             /// The status is compared as an int against a configured value, so the status enum and
             /// that value have to stay in step.
             /// </summary>
-            internal bool IsFlagSet(global::App.ForgeItem item) => (int)global::App.InstanceHolder1413.GetStatus(item) == global::App.FeatureFlags.Get(79556);
+            internal bool IsFlagSet(global::App.ForgeItem item) => (int)global::App.ForgeItemHubTypeReader.GetStatus(item) == global::App.FeatureFlags.Get(79556);
 
             /// <summary>
             /// Each field is read only when its key is present and its value is not null; otherwise
@@ -179,7 +179,7 @@ namespace Talnelia._360Sync.Platform
                 }
                 else
                 {
-                    global::App.BadgeCollection collection = global::App.ValueHolder106.Get(badge);
+                    global::App.BadgeCollection collection = global::App.IssuedBadgeCollectionReader.Get(badge);
                     if (collection == null)
                     {
                         global::App.NullableGuidResetter.Clear(ref cleared);
@@ -245,7 +245,7 @@ namespace Talnelia._360Sync.Platform
                     pagedValues = Bridge.CollectPagedValues(
                             context.Sink,
                             context.RetryResult,
-                            global::App.SharedHolder101.Get(Input)
+                            global::App.GetSubItemsInputSelectedFolderIdReader.Get(Input)
                         );
                 }
                 else

@@ -100,11 +100,11 @@ namespace Talnelia._360Sync.Platform
                     HubIdReader.Invoke(Input),
                     ProjectNameReader.Invoke(Input),
                     ProjectTypeValueReader.Invoke(LanternHolder.Invoke(Input)),
-                    SingletonHolder0524.Invoke(Input),
+                    CreateProjectInputAddressLine1Reader.Invoke(Input),
                     ProjectCityReader.Invoke(Input),
                     ProjectStateOrProvinceReader.Invoke(Input),
                     CreateProjectInputJobNumberReader.Invoke(Input),
-                    SingletonHolder023.Invoke(Input),
+                    CreateProjectInputPostalCodeReader.Invoke(Input),
                     ProjectCountryReader.Invoke(Input),
                     ProjectTemplateIdReader.Invoke(Input));
                 // The success flag comes from configuration, not from the response; the raw
@@ -131,9 +131,9 @@ namespace Talnelia._360Sync.Platform
                 }
                 // When the project value passes the string check against this table entry, it is
                 // rewritten through ConfigReader before being read as pairs.
-                string source = StringChecker.Invoke(ValueHolder112.Invoke(project), StringTable2.GetString(259704))
-                    ? ConfigReader.Invoke(ValueHolder112.Invoke(project), FeatureFlags.GetValue(79636))
-                    : ValueHolder112.Invoke(project);
+                string source = StringChecker.Invoke(ForgeItemIdReader.Invoke(project), StringTable2.GetString(259704))
+                    ? ConfigReader.Invoke(ForgeItemIdReader.Invoke(project), FeatureFlags.GetValue(79636))
+                    : ForgeItemIdReader.Invoke(project);
                 JobNumbers = client.ReadStringPairs(source);
                 return JobNumbers;
             }
@@ -197,7 +197,7 @@ namespace Talnelia._360Sync.Platform
                 // run together with the BIM360 branch below.
                 if ((int)platform == FeatureFlags.GetValue(79664))
                 {
-                    SingletonHolder0313.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsPrimary).ToList());
+                    AttributeConfigPropertyNamesSetter.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsPrimary).ToList());
                 }
 
                 if (platform == ProjectPlatform.BIM360)
@@ -206,11 +206,11 @@ namespace Talnelia._360Sync.Platform
                     // any attributes are read.
                     if (FlagChecker.Call(client.GetSetting(GetForgeFolderAttributesInputProjectIdReader.Invoke(Input), folderIds.First()), StringTable2.GetString(73761)))
                     {
-                        SingletonHolder0313.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsSecondary).ToList());
+                        AttributeConfigPropertyNamesSetter.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsSecondary).ToList());
                     }
                     else
                     {
-                        SingletonHolder0313.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsTertiary).ToList());
+                        AttributeConfigPropertyNamesSetter.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsTertiary).ToList());
                     }
                 }
 

@@ -53,7 +53,7 @@ namespace Talnelia._360Sync.Platform
                         // itself, so accounts sharing a display name stay distinguishable.
                         if (duplicateNames.Contains(name))
                         {
-                            name = InstanceHolder1332.Format(StringTable2.Get(316035), name, InstanceHolder1413.Invoke(item));
+                            name = InstanceHolder1332.Format(StringTable2.Get(316035), name, ForgeItemHubTypeReader.Invoke(item));
                         }
 
                         int suffix = FeatureFlags.Get(79888);
@@ -67,7 +67,7 @@ namespace Talnelia._360Sync.Platform
                             key = InstanceHolder1332.Format(StringTable2.Get(111631), name, suffix);
                         }
 
-                        string id = ValueHolder112.Invoke(item);
+                        string id = ForgeItemIdReader.Invoke(item);
                         // The id is split on a single separator character, and one segment of the
                         // result is compared against a fixed value to decide whether the item
                         // matches.
@@ -122,7 +122,7 @@ namespace Talnelia._360Sync.Platform
                 client.SaveProject(request);
 
                 int success = FeatureFlags.Get(79920);
-                List<ForgeProject> projects = SharedHolder54.Invoke(request);
+                List<ForgeProject> projects = ForgeItemDetailsReader.Invoke(request);
 
                 Func<ForgeProject, string> sortKey = DelegateCache.ProjectNameSelector ?? (DelegateCache.ProjectNameSelector = DelegateCache.Instance.ProjectNameOf);
 
