@@ -45,13 +45,13 @@ using WelvaVia.Logging;
 // the proxy files they came from build meanwhile.
 namespace App
 {
-    internal sealed class InstanceHolder1187
+    internal sealed class ResourceDataAttributesSetter
     {
         /// <summary>Sets the resource's attributes.</summary>
         internal static void Invoke(ResourceData data, ExtensionHolder attributes) => data.attributes = attributes;
     }
 
-    internal sealed class InstanceHolder1382
+    internal sealed class JsonApiDocumentDataSetter
     {
         /// <summary>Sets the document's data.</summary>
         internal static void Invoke(JsonApiDocument document, ResourceData data) => document.data = data;

@@ -182,7 +182,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var component = new ComponentInfo();
         ComponentTypeSetter.Invoke(component, StringTable2.Get(273768));
         ExtensionSetter.Invoke(extension, component);
-        InstanceHolder1187.Invoke(data, extension);
+        ResourceDataAttributesSetter.Invoke(data, extension);
         var relationship = new ResourceHolder();
         var collection = new ResourceCollection();
         var items = InstanceHolder0125.Create();
@@ -192,7 +192,7 @@ internal sealed class ServiceClient : ForgeClientBase
         ResourceCollectionDataSetter.Invoke(collection, items);
         ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
-        InstanceHolder1382.Invoke(document, data);
+        JsonApiDocumentDataSetter.Invoke(document, data);
         return JsonHelper.ToStringOrEmpty(document);
     }
 
@@ -208,7 +208,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var component = new ComponentInfo();
         ComponentTypeSetter.Invoke(component, StringTable2.Get(273861));
         ExtensionSetter.Invoke(extension, component);
-        InstanceHolder1187.Invoke(data, extension);
+        ResourceDataAttributesSetter.Invoke(data, extension);
         var relationship = new ResourceHolder();
         var collection = new ResourceCollection();
         var items = InstanceHolder0125.Create();
@@ -218,7 +218,7 @@ internal sealed class ServiceClient : ForgeClientBase
         ResourceCollectionDataSetter.Invoke(collection, items);
         ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
-        InstanceHolder1382.Invoke(document, data);
+        JsonApiDocumentDataSetter.Invoke(document, data);
         return JsonHelper.ToStringOrEmpty(document);
     }
 
@@ -230,7 +230,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var component = new ComponentInfo();
         ComponentTypeSetter.Invoke(component, StringTable2.Get(273942));
         ExtensionSetter.Invoke(extension, component);
-        InstanceHolder1187.Invoke(data, extension);
+        ResourceDataAttributesSetter.Invoke(data, extension);
         var relationship = new ResourceHolder();
         var collection = new ResourceCollection();
         var items = InstanceHolder0125.Create();
@@ -240,7 +240,7 @@ internal sealed class ServiceClient : ForgeClientBase
         ResourceCollectionDataSetter.Invoke(collection, items);
         ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
-        InstanceHolder1382.Invoke(document, data);
+        JsonApiDocumentDataSetter.Invoke(document, data);
         return JsonHelper.ToStringOrEmpty(document);
     }
 
