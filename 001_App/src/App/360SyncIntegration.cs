@@ -159,7 +159,7 @@ namespace App
 			doNotAttemptReason = null;
 			// The client id, secret and callback URL are first filled from the settings, so they
 			// hold values even when the later branch replaces them.
-			OperationHolder08.Invoke(
+			ProcoreIntegration2ClientIdSetter.Invoke(
 				this, ProcoreConnectionSettingsClientIdReader.Read(settings));
 			ClientSecretSetter.Invoke(this, IntegrationBuilder.Build(Talnelia._360Sync.Platform.Program.BuildConnectionUrl(ClientSecretReader.Read(settings), FeatureFlags.Get(22800) != 0, FeatureFlags.Get(22804) != 0)));
 			ProcoreIntegration2CallbackUrlSetter.Invoke(this, ProcoreConnectionSettingsCallbackUrlReader.Read(settings));
@@ -170,7 +170,7 @@ namespace App
 			{
 				object[] supportData = SingletonHolder0335.Read(integration, EndPointGetter.Invoke(this), (int)ProcoreConnectionSettingsEnvironmentReader.Read(settings) == FeatureFlags.Get(22808))
 					?? ArrayFactory.Create(FeatureFlags.Get(22812));
-				OperationHolder08.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22816)]));
+				ProcoreIntegration2ClientIdSetter.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22816)]));
 				ClientSecretSetter.Invoke(this, SecureStringCast.Cast(supportData[FeatureFlags.Get(22820)]));
 				ProcoreIntegration2CallbackUrlSetter.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22824)]));
 				return FeatureFlags.Get(22828) != 0;

@@ -79,7 +79,7 @@ namespace App {
             internal bool MatchesName(SubmittalType header) {
                 // Without a header, no names are compared and the answer is a FeatureFlags value.
                 if (HeaderPresence.Invoke(header)) {
-                    string headerName = InstanceHolder993.Invoke(header);
+                    string headerName = SubmittalTypeValueReader.Invoke(header);
                     Submittal2 file = Name4;
                     string fileName;
                     // A null Name4 is not an error: null is passed on as the file name and
@@ -134,15 +134,15 @@ namespace App {
             }
 
             internal bool MatchesPrefix(SubmittalType header) {
-                return FlagChecker.Call(AttachmentHandlerBase.StripMarkup(InstanceHolder993.Invoke(header)), Prefix);
+                return FlagChecker.Call(AttachmentHandlerBase.StripMarkup(SubmittalTypeValueReader.Invoke(header)), Prefix);
             }
 
             internal bool MatchesPattern(SubmittalType header) {
                 // The two StripMarkup'd strings are tested with ErrorCodeComparer in both argument
                 // orders, so a match in either direction counts; the header text is read and
                 // stripped again for each test.
-                if (!ErrorCodeComparer.Invoke(AttachmentHandlerBase.StripMarkup(InstanceHolder993.Invoke(header)), Suffix)) {
-                    return ErrorCodeComparer.Invoke(Suffix, AttachmentHandlerBase.StripMarkup(InstanceHolder993.Invoke(header)));
+                if (!ErrorCodeComparer.Invoke(AttachmentHandlerBase.StripMarkup(SubmittalTypeValueReader.Invoke(header)), Suffix)) {
+                    return ErrorCodeComparer.Invoke(Suffix, AttachmentHandlerBase.StripMarkup(SubmittalTypeValueReader.Invoke(header)));
                 }
                 // Reached only when the first test succeeds; the result then comes from a
                 // FeatureFlags value rather than a literal true.

@@ -10,32 +10,32 @@ namespace App
         {
             // The first check runs before any refresh attempt, so a connection with no session
             // value fails at once instead of being refreshed.
-            if (InstanceHolder0527.Invoke(IntegrationBuilder.Extract(InstanceHolder0479.Call(InstanceHolder0585.Call(ConnectionProxy
+            if (InstanceHolder0527.Invoke(IntegrationBuilder.Extract(AuthSessionAccessTokenReader.Call(ForgeCredentialsTokenReader.Call(ConnectionProxy
                 .Call(connection))))))
             {
                 throw SingletonHolder0942.Invoke(StringTable2.Get(250954));
             }
             // An expired session is refreshed in place; if the refresh reports failure the method
             // throws rather than sending the old value.
-            if (InstanceHolder0585.Call(ConnectionProxy.Call(connection)).IsExpired())
+            if (ForgeCredentialsTokenReader.Call(ConnectionProxy.Call(connection)).IsExpired())
             {
-                InstanceHolder1267.Call(SharedHolder087.Call(
+                InstanceHolder1267.Call(ConnectionInfoLoggerReader.Call(
                     connection), StringTable2.Get(251019), System.Array.Empty<object>());
-                if (!Sentinel038.Call(InstanceHolder1077.Call(connection)))
+                if (!Sentinel038.Call(ConnectionInfoFallbackCredentialsFunctionReader.Call(connection)))
                 {
                     throw SingletonHolder0942.Invoke(StringTable2.Get(251084));
                 }
             }
             // The value is read again after the refresh step, so it holds the refreshed session
             // and not the one checked at the top.
-            var value = IntegrationBuilder.Extract(InstanceHolder0479.Call(InstanceHolder0585.Call(ConnectionProxy
+            var value = IntegrationBuilder.Extract(AuthSessionAccessTokenReader.Call(ForgeCredentialsTokenReader.Call(ConnectionProxy
                 .Call(connection))));
             FormFieldWriter.Call(HttpWebRequestHeadersReader.Call(
                 request), StringTable2.Get(131542), InstanceHolder1199.Invoke(
                 StringTable2.Get(131569), value));
             // The non-short-circuit & evaluates both sides; the token field is added only when the
             // connection type matches and the caller asked for it.
-            if ((int)SingletonHolder0327.Call(
+            if ((int)ForgeCredentialsAuthTypeReader.Call(
                 ConnectionProxy.Call(connection))
                 == FeatureFlags.Get(66680) & includeToken)
             {

@@ -33,13 +33,13 @@ namespace App
     }
 
     /// <summary>Definition id of a lifecycle state.</summary>
-    internal sealed class ValueHolder040
+    internal sealed class VaultLifecycleStateLifecycleDefinitionIdReader
     {
         internal static long Invoke(Autodesk.Vault.Abstractions.VaultLifecycleState state) => state.LifecycleDefinitionId;
     }
 
     /// <summary>Display text of a lifecycle state.</summary>
-    internal sealed class ValueHolder28
+    internal sealed class VaultLifecycleStateDisplayTextReader
     {
         internal static string Invoke(Autodesk.Vault.Abstractions.VaultLifecycleState state) => state.DisplayText;
     }
@@ -70,13 +70,13 @@ namespace App
 namespace App
 {
     /// <summary>E-mail options of the settings.</summary>
-    internal sealed class InstanceHolder184
+    internal sealed class ApplicationSettingsEmailOptionsReader
     {
         internal static Talnelia._360Sync.Platform.EmailOptionSettings Invoke(Talnelia._360Sync.Platform.ApplicationSettings settings) => settings.EmailOptions;
     }
 
     /// <summary>Default recipient of the e-mail options.</summary>
-    internal sealed class SingletonHolder0924
+    internal sealed class EmailOptionSettingsDefaultEmailToReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.EmailOptionSettings options) => options.DefaultEmailTo;
     }
@@ -197,31 +197,31 @@ namespace App
     }
 
     /// <summary>Session of the credentials.</summary>
-    internal sealed class InstanceHolder0585
+    internal sealed class ForgeCredentialsTokenReader
     {
         internal static AuthSession Call(ForgeCredentials credentials) => credentials.Token;
     }
 
     /// <summary>Access token of a session.</summary>
-    internal sealed class InstanceHolder0479
+    internal sealed class AuthSessionAccessTokenReader
     {
         internal static System.Security.SecureString Call(AuthSession session) => session.AccessToken;
     }
 
     /// <summary>Logger of a Field connection.</summary>
-    internal sealed class SharedHolder087
+    internal sealed class ConnectionInfoLoggerReader
     {
         internal static WelvaVia.Logging.Logger Call(ConnectionInfo connection) => connection.Logger;
     }
 
     /// <summary>The renewal check of a Field connection.</summary>
-    internal sealed class InstanceHolder1077
+    internal sealed class ConnectionInfoFallbackCredentialsFunctionReader
     {
         internal static System.Func<bool> Call(ConnectionInfo connection) => connection.FallbackCredentialsFunction;
     }
 
     /// <summary>Kind of authentication of the credentials.</summary>
-    internal sealed class SingletonHolder0327
+    internal sealed class ForgeCredentialsAuthTypeReader
     {
         internal static Talnelia.Bim360.Forge.Dto.Credentials.AuthenticationType Call(ForgeCredentials credentials) => credentials.AuthType;
     }
@@ -256,7 +256,7 @@ namespace App
     }
 
     /// <summary>Access token of a token reply.</summary>
-    internal sealed class ValueHolder22
+    internal sealed class TokenResponseAccessTokenReader
     {
         internal static string Invoke(TokenResponse token) => token.AccessToken;
     }
@@ -336,7 +336,7 @@ namespace App
     }
 
     /// <summary>Sets the client id of the Procore data source.</summary>
-    internal sealed class OperationHolder08
+    internal sealed class ProcoreIntegration2ClientIdSetter
     {
         internal static void Invoke(ProcoreIntegration2 source, string clientId) => source.ClientId = clientId;
     }
@@ -380,7 +380,7 @@ namespace App
 
 namespace App
 {
-    internal sealed class InstanceHolder993
+    internal sealed class SubmittalTypeValueReader
     {
         /// <summary>Name (value) of a submittal type.</summary>
         internal static string Invoke(SubmittalType header) => header.Value;

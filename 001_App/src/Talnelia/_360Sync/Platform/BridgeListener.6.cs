@@ -19,7 +19,7 @@ namespace Talnelia._360Sync.Platform
 		{
 			try
 			{
-				SyncService.SendMail(SupportTeamSubjectReader.Invoke(request), SupportMessageReader.Invoke(request), SingletonHolder0924.Invoke(InstanceHolder184.Invoke(applicationSettings)));
+				SyncService.SendMail(SupportTeamSubjectReader.Invoke(request), SupportMessageReader.Invoke(request), EmailOptionSettingsDefaultEmailToReader.Invoke(ApplicationSettingsEmailOptionsReader.Invoke(applicationSettings)));
 				return new SuccessResult<bool>(FeatureFlags.GetValue(20592) != 0);
 			}
 			catch
@@ -38,7 +38,7 @@ namespace Talnelia._360Sync.Platform
 		{
 			try
 			{
-				SyncService.CreateArchive(fileName, SingletonHolder0924.Invoke(InstanceHolder184.Invoke(applicationSettings)));
+				SyncService.CreateArchive(fileName, EmailOptionSettingsDefaultEmailToReader.Invoke(ApplicationSettingsEmailOptionsReader.Invoke(applicationSettings)));
 				return new SuccessResult<bool>(FeatureFlags.GetValue(20600) != 0);
 			}
 			catch

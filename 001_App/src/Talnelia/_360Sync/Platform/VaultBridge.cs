@@ -202,8 +202,8 @@ namespace Talnelia._360Sync.Platform
         private static LifecycleStateInfo<string, string, string> ToLifecycleTuple(VaultLifecycleState state)
         {
             string name = LifecycleNameReader.Invoke(state);
-            long id = ValueHolder040.Invoke(state);
-            return new LifecycleStateInfo<string, string, string>(name, ExpiryWrapper.Create(ref id), ValueHolder28.Invoke(state));
+            long id = VaultLifecycleStateLifecycleDefinitionIdReader.Invoke(state);
+            return new LifecycleStateInfo<string, string, string>(name, ExpiryWrapper.Create(ref id), VaultLifecycleStateDisplayTextReader.Invoke(state));
         }
 
         /// <summary>
