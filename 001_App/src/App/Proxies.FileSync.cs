@@ -20,7 +20,7 @@ namespace App
     }
 
     /// <summary>WBS code of a commitment line item.</summary>
-    internal sealed class SingletonHolder0433
+    internal sealed class PayAppLineItemWbsCodeReader
     {
         internal static WbsCodeDetail Invoke(PayAppLineItem item) => item.WbsCode;
         internal static WbsCodeDetail Call(PayAppLineItem item) => item.WbsCode;
@@ -33,7 +33,7 @@ namespace App
     }
 
     /// <summary>Full name of a WBS code.</summary>
-    internal sealed class StaticHolder096
+    internal sealed class WbsCodeDetailFullNameReader
     {
         internal static string Call(WbsCodeDetail detail) => detail.FullName;
     }
@@ -64,13 +64,13 @@ namespace App
     }
 
     /// <summary>Quantity of a commitment line item.</summary>
-    internal sealed class StaticInstanceHolder051
+    internal sealed class PayAppLineItemQuantityReader
     {
         internal static string Invoke(PayAppLineItem item) => item.Quantity;
     }
 
     /// <summary>Unit cost of a commitment line item.</summary>
-    internal sealed class SingletonHolder60
+    internal sealed class PayAppLineItemUnitCostReader
     {
         internal static string Invoke(PayAppLineItem item) => item.UnitCost;
     }
@@ -82,7 +82,7 @@ namespace App
     }
 
     /// <summary>Position of a commitment line item.</summary>
-    internal sealed class OperationHolder80
+    internal sealed class PayAppLineItemPositionReader
     {
         internal static int Invoke(PayAppLineItem item) => item.Position;
     }
@@ -113,13 +113,13 @@ namespace App
     }
 
     /// <summary>Sets the name of a cost item.</summary>
-    internal sealed class InstanceHolder10810
+    internal sealed class CostItemNameSetter
     {
         internal static void Invoke(CostItem item, string name) => item.Name = name;
     }
 
     /// <summary>WBS code of a budget line.</summary>
-    internal sealed class Marker15
+    internal sealed class BudgetLineItemWbsCodeReader
     {
         internal static IssueCustomField Invoke(BudgetLineItem item) => item.WbsCode;
         internal static IssueCustomField Call(BudgetLineItem item) => item.WbsCode;
@@ -141,7 +141,7 @@ namespace App
     }
 
     /// <summary>Id of a segment item of a WBS code.</summary>
-    internal sealed class SelfHolder108
+    internal sealed class TrackInfoIdReader
     {
         internal static long Invoke(TrackInfo item) => item.Id;
     }
@@ -183,7 +183,7 @@ namespace App
     }
 
     /// <summary>Segment a segment item belongs to.</summary>
-    internal sealed class SingletonHolder028
+    internal sealed class TrackInfoSegmentReader
     {
         internal static AlbumInfo Invoke(TrackInfo item) => item.Segment;
     }
@@ -207,13 +207,13 @@ namespace App
     }
 
     /// <summary>Code of a segment item of a WBS code.</summary>
-    internal sealed class SingletonHolder0155
+    internal sealed class TrackInfoCodeReader
     {
         internal static string Invoke(TrackInfo item) => item.Code;
     }
 
     /// <summary>Name of a segment item of a WBS code.</summary>
-    internal sealed class SharedHolder1242
+    internal sealed class TrackInfoNameReader
     {
         internal static string Invoke(TrackInfo item) => item.Name;
     }
@@ -225,13 +225,13 @@ namespace App
     }
 
     /// <summary>Id of a segment item.</summary>
-    internal sealed class Marker92
+    internal sealed class CodeEntryIdReader
     {
         internal static long Invoke(CodeEntry entry) => entry.Id;
     }
 
     /// <summary>Sets the description of a new WBS code.</summary>
-    internal sealed class SentinelMarker097
+    internal sealed class SegmentGroupNameSetter
     {
         internal static void Invoke(SegmentGroup group, string name) => group.Name = name;
     }
@@ -249,13 +249,13 @@ namespace App
     }
 
     /// <summary>Sets the segment items of a new WBS code.</summary>
-    internal sealed class SingletonHolder1210
+    internal sealed class SegmentGroupItemsSetter
     {
         internal static void Invoke(SegmentGroup group, List<SegmentItemRef> items) => group.Items = items;
     }
 
     /// <summary>Flat name of a WBS code.</summary>
-    internal sealed class SingletonHolder070
+    internal sealed class IssueCustomFieldDisplayValueReader
     {
         internal static string Call(IssueCustomField field) => field.DisplayValue;
     }
@@ -279,13 +279,13 @@ namespace App
     }
 
     /// <summary>Revised budget of a budget line.</summary>
-    internal sealed class InstanceHolder23
+    internal sealed class BudgetLineItemRevisedBudgetReader
     {
         internal static string Invoke(BudgetLineItem item) => item.RevisedBudget;
     }
 
     /// <summary>Original budget amount of a budget line.</summary>
-    internal sealed class SingletonHolder09910
+    internal sealed class BudgetLineItemOriginalBudgetAmountReader
     {
         internal static string Invoke(BudgetLineItem item) => item.OriginalBudgetAmount;
     }
@@ -321,7 +321,7 @@ namespace App
     }
 
     /// <summary>Sets the start date of a commitment update.</summary>
-    internal sealed class SingletonHolder009
+    internal sealed class SyncReportStartDateSetter
     {
         internal static void Invoke(SyncReport report, string date) => report.StartDate = date;
     }
@@ -333,7 +333,7 @@ namespace App
     }
 
     /// <summary>Sets the description of a new commitment.</summary>
-    internal sealed class SingletonHolder0968
+    internal sealed class SubcontractDescriptionSetter
     {
         internal static void Invoke(Subcontract subcontract, string description) => subcontract.Description = description;
     }
@@ -345,25 +345,25 @@ namespace App
     }
 
     /// <summary>Retainage percent of a Procore contract.</summary>
-    internal sealed class InstanceHolder133
+    internal sealed class ContractRetainagePercentReader
     {
         internal static string Invoke(Contract contract) => contract.RetainagePercent;
     }
 
     /// <summary>Sets the vendor of a new commitment.</summary>
-    internal sealed class SingletonHolder0724
+    internal sealed class SubcontractVendorSetter
     {
         internal static void Invoke(Subcontract subcontract, long? vendor) => subcontract.Vendor = vendor;
     }
 
     /// <summary>Sets the contractor of a new commitment.</summary>
-    internal sealed class SingletonHolder1388
+    internal sealed class SubcontractContractorSetter
     {
         internal static void Invoke(Subcontract subcontract, long? contractor) => subcontract.Contractor = contractor;
     }
 
     /// <summary>Sets whether a new commitment is private.</summary>
-    internal sealed class SingletonHolder0069
+    internal sealed class SubcontractIsPrivateSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.IsPrivate = value;
     }
@@ -393,7 +393,7 @@ namespace App
     }
 
     /// <summary>Sets whether a new commitment allows payments.</summary>
-    internal sealed class Probe112
+    internal sealed class SubcontractAllowPaymentsSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowPayments = value;
     }
@@ -423,7 +423,7 @@ namespace App
     }
 
     /// <summary>Sets the actual completion date of a new commitment.</summary>
-    internal sealed class SelfHolder060
+    internal sealed class SubcontractActualCompletionDateSetter
     {
         internal static void Invoke(Subcontract subcontract, string date) => subcontract.ActualCompletionDate = date;
     }

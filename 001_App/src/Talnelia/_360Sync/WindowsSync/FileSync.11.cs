@@ -144,7 +144,7 @@ namespace Talnelia._360Sync.WindowsSync
                     string oldThirdDate = FormatNullableDateValue(ContractContractStartDateReader.Invoke(existingContract));
                     if (!StringEquality.Call(newThirdDate ?? "", oldThirdDate ?? "", (StringComparison)FeatureFlags.GetInt(3452)))
                     {
-                        SingletonHolder009.Invoke(report, newThirdDate);
+                        SyncReportStartDateSetter.Invoke(report, newThirdDate);
                         changed = FeatureFlags.GetInt(3456) != 0;
                         string[] thirdDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3460));
                         thirdDateMessage[FeatureFlags.GetInt(3464)] = StringTable2.Get(15275);
@@ -204,8 +204,8 @@ namespace Talnelia._360Sync.WindowsSync
                 // commitment and a later update agree on status values.
                 SubcontractStatusSetter.Invoke(fromContract, ResolveFileKind(ContractStatusReader.Invoke(contract)));
                 SubcontractTitleSetter.Invoke(fromContract, ContractTitleReader.Invoke(contract));
-                SingletonHolder0968.Invoke(fromContract, ContractDescriptionReader.Invoke(contract));
-                RetainagePercentSetter.Invoke(fromContract, InstanceHolder133.Invoke(contract));
+                SubcontractDescriptionSetter.Invoke(fromContract, ContractDescriptionReader.Invoke(contract));
+                RetainagePercentSetter.Invoke(fromContract, ContractRetainagePercentReader.Invoke(contract));
 
                 VendorRef vendor = ContractVendorReader.Invoke(contract);
                 long? vendorId;
@@ -220,7 +220,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     vendorId = VendorIdProxy.Call(vendor);
                 }
-                SingletonHolder0724.Invoke(fromContract, vendorId);
+                SubcontractVendorSetter.Invoke(fromContract, vendorId);
 
                 ContractorRef contractor = ContractContractorReader.Invoke(contract);
                 long? contractorId;
@@ -233,7 +233,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     contractorId = ContractorRefIdReader.Call(contractor);
                 }
-                SingletonHolder1388.Invoke(fromContract, contractorId);
+                SubcontractContractorSetter.Invoke(fromContract, contractorId);
 
                 subcontract = fromContract;
             }
@@ -246,13 +246,13 @@ namespace Talnelia._360Sync.WindowsSync
                 SubcontractNumberSetter.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
                 SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(PaymentApplicationStatusReader.Invoke(payment)));
                 SubcontractTitleSetter.Invoke(fromPayment, PaymentTitleProxy.Invoke(payment));
-                SingletonHolder0968.Invoke(fromPayment, PaymentApplicationDescriptionReader.Invoke(payment));
-                SingletonHolder0069.Invoke(fromPayment, FeatureFlags.GetInt(3516) != 0);
+                SubcontractDescriptionSetter.Invoke(fromPayment, PaymentApplicationDescriptionReader.Invoke(payment));
+                SubcontractIsPrivateSetter.Invoke(fromPayment, FeatureFlags.GetInt(3516) != 0);
                 SubcontractFlagSetter2.Invoke(fromPayment, FeatureFlags.GetInt(3520) != 0);
                 SubcontractFlagSetter3.Invoke(fromPayment, FeatureFlags.GetInt(3524) != 0);
                 SubcontractFlagSetter4.Invoke(fromPayment, FeatureFlags.GetInt(3528) != 0);
                 SubcontractFlagSetter5.Invoke(fromPayment, FeatureFlags.GetInt(3532) != 0);
-                Probe112.Invoke(fromPayment, FeatureFlags.GetInt(3536) != 0);
+                SubcontractAllowPaymentsSetter.Invoke(fromPayment, FeatureFlags.GetInt(3536) != 0);
                 SubcontractFlagSetter7.Invoke(fromPayment, FeatureFlags.GetInt(3540) != 0);
                 SubcontractFlagSetter8.Invoke(fromPayment, FeatureFlags.GetInt(3544) != 0);
                 // The four dates are passed through unparsed here. The update path instead parses
@@ -260,7 +260,7 @@ namespace Talnelia._360Sync.WindowsSync
                 ContractDateSetter.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));
                 SubcontractDateSetter.Invoke(fromPayment, PaymentStartDateReader.Invoke(payment));
                 SubcontractEstimatedCompletionDateSetter.Invoke(fromPayment, PaymentApplicationPlannedCompletionDateReader.Invoke(payment));
-                SelfHolder060.Invoke(fromPayment, PaymentApplicationActualCompletionDateReader.Invoke(payment));
+                SubcontractActualCompletionDateSetter.Invoke(fromPayment, PaymentApplicationActualCompletionDateReader.Invoke(payment));
                 PaymentTermsSetter.Invoke(fromPayment, StringTable2.Get(15399));
                 SubcontractAccountingMethodSetter.Invoke(fromPayment, StringTable2.Get(15406));
                 subcontract = fromPayment;

@@ -26,7 +26,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             else
             {
-                WbsCodeDetail wbsDetail = SingletonHolder0433.Call(lineItem);
+                WbsCodeDetail wbsDetail = PayAppLineItemWbsCodeReader.Call(lineItem);
                 code = wbsDetail == null ? null : WbsCodeReader.Call(wbsDetail);
             }
             // The code comes from the WBS detail first and falls back to the cost code detail.
@@ -57,8 +57,8 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else
                 {
-                    WbsCodeDetail keyWbsDetail = SingletonHolder0433.Call(lineItem);
-                    key = keyWbsDetail == null ? null : StaticHolder096.Call(keyWbsDetail);
+                    WbsCodeDetail keyWbsDetail = PayAppLineItemWbsCodeReader.Call(lineItem);
+                    key = keyWbsDetail == null ? null : WbsCodeDetailFullNameReader.Call(keyWbsDetail);
                 }
                 if (key == null)
                 {
@@ -137,8 +137,8 @@ namespace Talnelia._360Sync.WindowsSync
                     || !StaticHolder080.Call(newAmount, currentAmount))
                 {
                     LineItemAmountSetter.Invoke(changes, LineItemAmountReader.Invoke(lineItem));
-                    LineItemQuantitySetter.Invoke(changes, StaticInstanceHolder051.Invoke(lineItem));
-                    LineItemUnitPriceSetter.Invoke(changes, SingletonHolder60.Invoke(lineItem));
+                    LineItemQuantitySetter.Invoke(changes, PayAppLineItemQuantityReader.Invoke(lineItem));
+                    LineItemUnitPriceSetter.Invoke(changes, PayAppLineItemUnitCostReader.Invoke(lineItem));
                     changed = FeatureFlags.GetInt(3652) != 0;
                 }
 
@@ -202,7 +202,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 var copy = new CostItem();
                 CodeWriter.Invoke(copy, BudgetItemCodeReader.Invoke(budgetItem));
-                InstanceHolder10810.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
+                CostItemNameSetter.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
                 NameWriter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
                 CostItemDescriptionSetter.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
                 CostItemBudgetIdSetter.Invoke(copy, FieldReader01.Invoke(budgetItem));
@@ -234,7 +234,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // with a null line reaches here without a guard.
                 var created = new CostItem();
 
-                WbsCodeDetail newWbsDetail = SingletonHolder0433.Invoke(lineItem);
+                WbsCodeDetail newWbsDetail = PayAppLineItemWbsCodeReader.Invoke(lineItem);
                 string newCode = newWbsDetail == null ? null : WbsCodeReader.Call(newWbsDetail);
                 // This repeats the code and path derivation above, but calls Invoke rather than
                 // Call on the holders and writes the results into the new item.
@@ -245,20 +245,20 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 CodeWriter.Invoke(created, newCode);
 
-                WbsCodeDetail pathWbsDetail = SingletonHolder0433.Invoke(lineItem);
-                string newPath = pathWbsDetail == null ? null : StaticHolder096.Call(pathWbsDetail);
+                WbsCodeDetail pathWbsDetail = PayAppLineItemWbsCodeReader.Invoke(lineItem);
+                string newPath = pathWbsDetail == null ? null : WbsCodeDetailFullNameReader.Call(pathWbsDetail);
                 if (newPath == null)
                 {
                     CostCodeDetail pathCostDetail = LineItemCostCodeReader.Invoke(lineItem);
                     newPath = pathCostDetail == null ? DefaultPath.Value : CostCodeDetailCodeReader.Call(pathCostDetail);
                 }
-                InstanceHolder10810.Invoke(created, newPath);
+                CostItemNameSetter.Invoke(created, newPath);
 
                 NameWriter.Invoke(created, DescriptionReader.Invoke(lineItem));
                 FieldWriter01.Invoke(created, OptionSet62.Invoke(lineItem));
-                CostItemUnitPriceSetter.Invoke(created, StaticInstanceHolder051.Invoke(lineItem));
-                CostItemQuantitySetter.Invoke(created, SingletonHolder60.Invoke(lineItem));
-                SingletonHolder052.Invoke(created, new int?(OperationHolder80.Invoke(lineItem)));
+                CostItemUnitPriceSetter.Invoke(created, PayAppLineItemQuantityReader.Invoke(lineItem));
+                CostItemQuantitySetter.Invoke(created, PayAppLineItemUnitCostReader.Invoke(lineItem));
+                SingletonHolder052.Invoke(created, new int?(PayAppLineItemPositionReader.Invoke(lineItem)));
                 newItem = created;
             }
 

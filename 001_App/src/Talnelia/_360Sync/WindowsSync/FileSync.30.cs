@@ -12,7 +12,7 @@ namespace Talnelia._360Sync.WindowsSync
         {
             internal bool IsMatch(BudgetLineItem lineItem)
             {
-                IssueCustomField field = Marker15.Invoke(lineItem);
+                IssueCustomField field = BudgetLineItemWbsCodeReader.Invoke(lineItem);
                 string fieldName = field == null ? null : IssueCustomFieldNameReader.Apply(field);
                 // A missing field, a missing field name or an empty entry name skips every name
                 // comparison. The result then comes from the flag value alone.
@@ -22,7 +22,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 if (BudgetEntryBudgetReader.Invoke(pathContext) != null)
                 {
-                    string name = IssueCustomFieldNameReader.Invoke(Marker15.Invoke(lineItem));
+                    string name = IssueCustomFieldNameReader.Invoke(BudgetLineItemWbsCodeReader.Invoke(lineItem));
                     string compareName;
                     // The name is rewritten only when it contains the configured character.
                     // Otherwise it is compared as read.
@@ -45,7 +45,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // changing one flag leaves the other path unchanged.
                     return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), compareName, (StringComparison)FeatureFlags.GetValue(77464));
                 }
-                return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), IssueCustomFieldNameReader.Invoke(Marker15.Invoke(lineItem)), (StringComparison)FeatureFlags.GetValue(77468));
+                return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), IssueCustomFieldNameReader.Invoke(BudgetLineItemWbsCodeReader.Invoke(lineItem)), (StringComparison)FeatureFlags.GetValue(77468));
             }
         }
 
@@ -299,17 +299,17 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool IsAtMinTicks(TrackInfo track)
             {
-                return SelfHolder108.Invoke(track) == minTicks;
+                return TrackInfoIdReader.Invoke(track) == minTicks;
             }
 
             internal bool IsAtMaxTicks(TrackInfo track)
             {
-                return SelfHolder108.Invoke(track) == maxTicks;
+                return TrackInfoIdReader.Invoke(track) == maxTicks;
             }
 
             internal bool IsDateInRange(PayAppLineItem item)
             {
-                WbsCodeDetail detail = SingletonHolder0433.Invoke(item);
+                WbsCodeDetail detail = PayAppLineItemWbsCodeReader.Invoke(item);
                 int? empty = default, code;
                 if (detail == null)
                 {

@@ -15,10 +15,10 @@ namespace Talnelia._360Sync.WindowsSync {
 
             var target = new FileTarget();
             BudgetLineItem lineItem = PayloadReader.Invoke(entry);
-            IssueCustomField field = lineItem == null ? null : Marker15.Call(lineItem);
+            IssueCustomField field = lineItem == null ? null : BudgetLineItemWbsCodeReader.Call(lineItem);
             target.prefix = field == null ? DefaultPath.Value : IssueCustomFieldNameReader.Call(field);
 
-            string groupName = field == null ? null : SingletonHolder070.Call(field);
+            string groupName = field == null ? null : IssueCustomFieldDisplayValueReader.Call(field);
             if (groupName == null) {
                 groupName = field == null ? null : AlbumNameResolver.Call(field);
                 if (groupName == null) {
@@ -57,18 +57,18 @@ namespace Talnelia._360Sync.WindowsSync {
                 while (Quarter.Call(ref enumerator)) {
                     TrackInfo track = SingletonHolder1046.Call(ref enumerator);
 
-                    AlbumInfo tag = SingletonHolder028.Invoke(track);
+                    AlbumInfo tag = TrackInfoSegmentReader.Invoke(track);
                     string tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11537)) && !NullableChecker.Call(ref titleFieldId)) {
-                        titleFieldId = SegmentIdReader.Invoke(SingletonHolder028.Invoke(track));
+                        titleFieldId = SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
                         // A track that supplied the title id is not also tested as the artist.
                         continue;
                     }
 
-                    tag = SingletonHolder028.Invoke(track);
+                    tag = TrackInfoSegmentReader.Invoke(track);
                     tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11556)) && !NullableChecker.Call(ref artistFieldId)) {
-                        artistFieldId = SegmentIdReader.Invoke(SingletonHolder028.Invoke(track));
+                        artistFieldId = SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
                     }
                 }
             }
@@ -98,7 +98,7 @@ namespace Talnelia._360Sync.WindowsSync {
                 return FeatureFlags.GetValue(2780);
             }
 
-            target.suffix = SingletonHolder0155.Invoke(titleTrack);
+            target.suffix = TrackInfoCodeReader.Invoke(titleTrack);
             // An existing matching comment is reused, so repeated syncs do not add duplicates.
             // Otherwise a new top-level one is added with an empty parent, and the description
             // falls back to the title.
@@ -106,18 +106,18 @@ namespace Talnelia._360Sync.WindowsSync {
             long commentId;
             long? parentId = default(long?);
             if (comment != null) {
-                commentId = Marker92.Invoke(comment);
+                commentId = CodeEntryIdReader.Invoke(comment);
             }
             else {
                 DocumentClient2 documents = ProcoreApiClientReader.Invoke(connection).Organisations;
                 string title = target.suffix;
-                string description = SharedHolder1242.Invoke(titleTrack) ?? target.suffix;
+                string description = TrackInfoNameReader.Invoke(titleTrack) ?? target.suffix;
                 NullableLongResetter.ResetNullableLong(ref parentId);
-                commentId = Marker92.Invoke(documents.AddComment(projectId, title, description, parentId));
+                commentId = CodeEntryIdReader.Invoke(documents.AddComment(projectId, title, description, parentId));
             }
 
             var tags = ProcoreApiClientReader.Invoke(connection).Organisations.ListTags(projectId).ToList();
-            target.separator = SingletonHolder0155.Invoke(artistTrack);
+            target.separator = TrackInfoCodeReader.Invoke(artistTrack);
             // Tags are only looked up, never created; a missing album is logged and ends the add,
             // though a comment made above is kept.
             AlbumInfo album = tags.FirstOrDefault(target.HasSuffix);
@@ -129,7 +129,7 @@ namespace Talnelia._360Sync.WindowsSync {
             // The title ref points at the comment id and the artist ref at the album's id, each
             // keyed by the field id found in the loop.
             var group = new SegmentGroup();
-            SentinelMarker097.Invoke(group, groupName);
+            SegmentGroupNameSetter.Invoke(group, groupName);
             List<SegmentItemRef> itemRefs = ItemListFactory.Call();
 
             var titleRef = new SegmentItemRef();
@@ -142,7 +142,7 @@ namespace Talnelia._360Sync.WindowsSync {
             SegmentItemIdSetter.Invoke(artistRef, AlbumInfoIdReader.Invoke(album));
             SharedHolder76.Invoke(itemRefs, artistRef);
 
-            SingletonHolder1210.Invoke(group, itemRefs);
+            SegmentGroupItemsSetter.Invoke(group, itemRefs);
             return IssueCustomFieldIdReader.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(projectId, group));
         }
     }

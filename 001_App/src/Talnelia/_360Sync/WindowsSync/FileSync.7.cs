@@ -64,19 +64,19 @@ namespace Talnelia._360Sync.WindowsSync
         while (Quarter.Call(ref tracks))
         {
           TrackInfo track = SingletonHolder1046.Call(ref tracks);
-          AlbumInfo tag = SingletonHolder028.Invoke(track);
+          AlbumInfo tag = TrackInfoSegmentReader.Invoke(track);
           string kind = tag == null ? null : StaticInstanceHolder037.Call(tag);
           // Only the first track of each kind is kept; the continue stops a track that filled
           // firstId from also being tested for secondId.
           if (FlagChecker.Call(kind, StringTable2.Get(11537)) && !NullableChecker.Call(ref firstId))
           {
-            firstId = new long?(SegmentIdReader.Invoke(SingletonHolder028.Invoke(track)));
+            firstId = new long?(SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track)));
             continue;
           }
-          AlbumInfo otherTag = SingletonHolder028.Invoke(track);
+          AlbumInfo otherTag = TrackInfoSegmentReader.Invoke(track);
           string otherKind = otherTag == null ? null : StaticInstanceHolder037.Call(otherTag);
           if (FlagChecker.Call(otherKind, StringTable2.Get(11556)) && !NullableChecker.Call(ref secondId))
-            secondId = new long?(SegmentIdReader.Invoke(SingletonHolder028.Invoke(track)));
+            secondId = new long?(SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track)));
         }
       }
       finally
@@ -110,7 +110,7 @@ namespace Talnelia._360Sync.WindowsSync
       long folderId;
       if (match != null)
       {
-        folderId = Marker92.Invoke(match);
+        folderId = CodeEntryIdReader.Invoke(match);
       }
       else
       {
@@ -144,7 +144,7 @@ namespace Talnelia._360Sync.WindowsSync
           CodeEntry parent = comments.FirstOrDefault(new Func<CodeEntry, bool>(pathInfo.MatchesEntry));
           if (parent != null)
           {
-            GreenMarker.Call(ref parentId, Marker92.Invoke(parent));
+            GreenMarker.Call(ref parentId, CodeEntryIdReader.Invoke(parent));
             InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable2.Get(12328), pathInfo.extension, parentId));
           }
           else
@@ -163,7 +163,7 @@ namespace Talnelia._360Sync.WindowsSync
             // The parent folder is created without a parent of its own, so only one level of path
             // is built above the leaf.
             CodeEntry created = documents.AddComment(containerId, pathInfo.extension, mappedName, noParent);
-            GreenMarker.Call(ref parentId, Marker92.Invoke(created));
+            GreenMarker.Call(ref parentId, CodeEntryIdReader.Invoke(created));
             // Adding the new entry to the cached list keeps later lookups in this call from
             // creating the same parent twice.
             ListAppender.Invoke(comments, created);
@@ -172,7 +172,7 @@ namespace Talnelia._360Sync.WindowsSync
         }
         InfoLogger.Invoke(logger, MessageFormatter.Call(StringTable2.Get(12585), leafName, context.endName, parentId));
         // When parentName is null the leaf name is used for both name arguments.
-        folderId = Marker92.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.AddComment(containerId, leafName, parentName ?? leafName, parentId));
+        folderId = CodeEntryIdReader.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.AddComment(containerId, leafName, parentName ?? leafName, parentId));
       }
 
       SegmentGroup group = new SegmentGroup();
@@ -181,7 +181,7 @@ namespace Talnelia._360Sync.WindowsSync
       // joined by a table string.
       if (parentName == null)
         groupName = SingletonHolder0238.Call(context.rangeName, StringTable2.Get(12706), AlbumNameReader.Invoke(album));
-      SentinelMarker097.Invoke(group, groupName);
+      SegmentGroupNameSetter.Invoke(group, groupName);
 
       List<SegmentItemRef> items = ItemListFactory.Call();
       SegmentItemRef firstItem = new SegmentItemRef();
@@ -194,7 +194,7 @@ namespace Talnelia._360Sync.WindowsSync
       RecordIdSetter.Invoke(secondItem, InstanceHolder0220.Call(ref secondId));
       SegmentItemIdSetter.Invoke(secondItem, AlbumInfoIdReader.Invoke(album));
       SharedHolder76.Invoke(items, secondItem);
-      SingletonHolder1210.Invoke(group, items);
+      SegmentGroupItemsSetter.Invoke(group, items);
 
       return IssueCustomFieldIdReader.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(containerId, group));
     }
@@ -205,9 +205,9 @@ namespace Talnelia._360Sync.WindowsSync
     /// </summary>
     private string ResolveName(BudgetLineItem lineItem)
     {
-      if (!InstanceHolder0527.Call(InstanceHolder23.Invoke(lineItem)))
-        return InstanceHolder23.Invoke(lineItem);
-      return SingletonHolder09910.Invoke(lineItem);
+      if (!InstanceHolder0527.Call(BudgetLineItemRevisedBudgetReader.Invoke(lineItem)))
+        return BudgetLineItemRevisedBudgetReader.Invoke(lineItem);
+      return BudgetLineItemOriginalBudgetAmountReader.Invoke(lineItem);
     }
   }
 }
