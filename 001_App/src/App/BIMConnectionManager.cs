@@ -45,17 +45,17 @@ namespace App
             // The URL flags come from FeatureFlags entries 19164 and 19168 here, while
             // ShouldAttemptConnection reads 19172 and 19176, so both places must be kept in step
             // to build the same URL.
-            SingletonHolder602.Invoke(connectionInfo,
+            LoginInfoPasswordSetter.Invoke(connectionInfo,
                     Program.BuildConnectionUrl(SeldedexConnectionSettingsPasswordReader.Invoke(connectionSettings),
                         FeatureFlags.Get(19164) != 0, FeatureFlags.Get(19168) != 0));
-            InstanceHolder0522.Invoke(dataSourceConnection, connectionInfo);
+            SeldedexConnectionLoginSetter.Invoke(dataSourceConnection, connectionInfo);
 
             // Only a successful Connect replaces the fallback; a failure is not reported from
             // here.
             if (dataSourceConnection.Connect())
             {
                 result = IntegrationConnectionFactory.Call(dataSourceConnection,
-                    OptionSet14.Invoke(OperationHolder35.Invoke(dataSourceConnection)),
+                    OptionSet14.Invoke(SeldedexConnectionLoginReader.Invoke(dataSourceConnection)),
                     SettingsAccessor.Invoke(connectionSettings),
                     ""
                 );
@@ -96,8 +96,8 @@ namespace App
                 SeldedexConnection.LoginInfo connectionInfo =
                     new SeldedexConnection.LoginInfo();
                 LoginInfoUserNameSetter.Invoke(connectionInfo, editUserName);
-                SingletonHolder602.Invoke(connectionInfo, editPassword);
-                InstanceHolder0522.Invoke(connection, connectionInfo);
+                LoginInfoPasswordSetter.Invoke(connectionInfo, editPassword);
+                SeldedexConnectionLoginSetter.Invoke(connection, connectionInfo);
             }
 
             // A failed Connect puts the connection's display name into the reason text so the user

@@ -4,19 +4,19 @@ using Talnelia.Seldedex.Dto.Folder;
 namespace App
 {
     /// <summary>Sets the account a Seldedex connection signs in with.</summary>
-    internal sealed class InstanceHolder0522
+    internal sealed class SeldedexConnectionLoginSetter
     {
         internal static void Invoke(SeldedexConnection connection, SeldedexConnection.LoginInfo info) => connection.Login = info;
     }
 
     /// <summary>Sets the password of a Seldedex login.</summary>
-    internal sealed class SingletonHolder602
+    internal sealed class LoginInfoPasswordSetter
     {
         internal static void Invoke(SeldedexConnection.LoginInfo info, string value) => info.Password = value;
     }
 
     /// <summary>Login of a Seldedex connection.</summary>
-    internal sealed class OperationHolder35
+    internal sealed class SeldedexConnectionLoginReader
     {
         internal static SeldedexConnection.LoginInfo Invoke(SeldedexConnection connection) => connection.Login;
     }
@@ -40,7 +40,7 @@ namespace App
     }
 
     /// <summary>Id of a Seldedex folder, the filter of its item search.</summary>
-    internal sealed class InstanceHolder0820
+    internal sealed class SeldedexFolderFolderIDReader
     {
         internal static string Invoke(SeldedexFolder folder) => folder.FolderID;
     }
@@ -58,7 +58,7 @@ namespace App
     }
 
     /// <summary>Revision notes of an upload.</summary>
-    internal sealed class SingletonHolder1336
+    internal sealed class DocumentUploadPropertiesDtoRevisionNotesReader
     {
         internal static string Get(DocumentUploadPropertiesDto properties) => properties.RevisionNotes;
     }

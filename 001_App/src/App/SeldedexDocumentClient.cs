@@ -106,7 +106,7 @@ namespace App
             var uploadFlag = UploadFlagReader.Read(properties);
             FormFieldWriter.Add(form, StringTable.Get(217871), LowerCaser.Normalize(ReferenceBoolReader.Convert(ref uploadFlag)));
 
-            FormFieldWriter.Add(form, StringTable.Get(217908), SingletonHolder1336.Get(properties));
+            FormFieldWriter.Add(form, StringTable.Get(217908), DocumentUploadPropertiesDtoRevisionNotesReader.Get(properties));
 
             // Every form field is filled in before the request is sent, so a failure in a
             // formatter throws before anything is uploaded.

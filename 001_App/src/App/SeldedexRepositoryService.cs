@@ -56,7 +56,7 @@ namespace App
             string url = PathCombiner.Combine(SelectedFolder.FolderID, StringTable2.Get(326665));
             // The filter comes from the folder itself, not from the caller, and is merged with the
             // options entry built above.
-            return PerformSearch(url, InstanceHolder0820.Invoke(SelectedFolder), searchCriteria);
+            return PerformSearch(url, SeldedexFolderFolderIDReader.Invoke(SelectedFolder), searchCriteria);
         });
 
         private string PerformSearch(string url, string filter, Dictionary<string, object> searchCriteria = null)
