@@ -355,7 +355,7 @@ namespace App
                 // The remote file object is kept as the source so later deletes and downloads can
                 // reach it without another lookup.
                 SingletonHolder13412.SetSource(entry, file);
-                FileSizeSetter.SetFileSize(entry, SharedHolder039.GetSize(file));
+                FileSizeSetter.SetFileSize(entry, DocumentFileSizeReader.GetSize(file));
                 return entry;
             }).ToArray();
         }

@@ -19,7 +19,7 @@ namespace App
     }
 
     /// <summary>Size of a document file.</summary>
-    internal sealed class SharedHolder039
+    internal sealed class DocumentFileSizeReader
     {
         internal static long? GetSize(DocumentFile file) => file.Size;
     }
