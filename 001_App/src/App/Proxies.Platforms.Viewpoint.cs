@@ -5,7 +5,7 @@ using RalnoTo.QueryListService;
 namespace App
 {
     /// <summary>Sets the token an adapter's queries run with.</summary>
-    internal sealed class SingletonHolder0577
+    internal sealed class QueryListAdapterTokenSetter
     {
         internal static void Invoke(QueryListAdapter adapter, string token) => adapter.Token = token;
     }
@@ -23,19 +23,19 @@ namespace App
     }
 
     /// <summary>Sets the item a request searches below.</summary>
-    internal sealed class SingletonHolder0188
+    internal sealed class QueryListRequestInfoSearchContextSetter
     {
         internal static void Apply(QueryListRequestInfo request, Guid context) => request.SearchContext = context;
     }
 
     /// <summary>Sets whether a request searches below the direct children too.</summary>
-    internal sealed class InstanceHolder0784
+    internal sealed class QueryListRequestInfoRecursiveSearchSetter
     {
         internal static void Apply(QueryListRequestInfo request, bool recursive) => request.RecursiveSearch = recursive;
     }
 
     /// <summary>Sets whether a request returns the latest revisions only.</summary>
-    internal sealed class ServiceHolder039
+    internal sealed class QueryListRequestInfoLatestRevisionOnlySetter
     {
         internal static void Apply(QueryListRequestInfo request, bool latestOnly) => request.LatestRevisionOnly = latestOnly;
     }

@@ -16,7 +16,7 @@ namespace App
 		
 		public QueryListAdapter(string token)
 		{
-			SingletonHolder0577.Invoke(this, token);
+			QueryListAdapterTokenSetter.Invoke(this, token);
 			
 		}
 		
@@ -218,11 +218,11 @@ namespace App
 				// sequence of steps and reads its two flags from different entries.
 				SingletonHolder0162.Apply(local, QueryKind.Detail);
 				
-				SingletonHolder0188.Apply(local, Key);
+				QueryListRequestInfoSearchContextSetter.Apply(local, Key);
 				
-				InstanceHolder0784.Apply(local, FeatureFlags.Get(89660) != 0);
+				QueryListRequestInfoRecursiveSearchSetter.Apply(local, FeatureFlags.Get(89660) != 0);
 				
-				ServiceHolder039.Apply(local, FeatureFlags.Get(89664) != 0);
+				QueryListRequestInfoLatestRevisionOnlySetter.Apply(local, FeatureFlags.Get(89664) != 0);
 				
 				return InstanceHolder0246.Invoke(local, TokenAccessor.Invoke(Owner));
 				
@@ -277,11 +277,11 @@ namespace App
 				
 				SingletonHolder0162.Apply(local, QueryKind.Children);
 				
-				SingletonHolder0188.Apply(local, Key);
+				QueryListRequestInfoSearchContextSetter.Apply(local, Key);
 				
-				InstanceHolder0784.Apply(local, FeatureFlags.Get(89668) != 0);
+				QueryListRequestInfoRecursiveSearchSetter.Apply(local, FeatureFlags.Get(89668) != 0);
 				
-				ServiceHolder039.Apply(local, FeatureFlags.Get(89672) != 0);
+				QueryListRequestInfoLatestRevisionOnlySetter.Apply(local, FeatureFlags.Get(89672) != 0);
 				
 				return InstanceHolder0246.Invoke(local, TokenAccessor.Invoke(Owner));
 				
