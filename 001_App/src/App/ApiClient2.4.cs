@@ -122,7 +122,7 @@ namespace App
 				if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)) != null) {
 					if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
-						SingletonHolder112.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
+						OAuthClientTokenSetter.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
 					}
 				}
 				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)), new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this))), ApiClient2UseSandboxReader.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
@@ -133,8 +133,8 @@ namespace App
 					// When the response has the expected content type, its body is used as the
 					// download URL. Otherwise a fallback URL is built from the original url, using
 					// one of two templates chosen by the enabled flag.
-					if (OperationHolder100.Get(ValueHolder63.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)), ContentTypeConstants.Value)) {
-						text = ServiceHolder077.Invoke(ValueHolder63.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)));
+					if (OperationHolder100.Get(HttpResponseHeadersLocationReader.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)), ContentTypeConstants.Value)) {
+						text = ServiceHolder077.Invoke(HttpResponseHeadersLocationReader.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)));
 						InfoLogger.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231345), text));
 					}
 					else {
@@ -158,7 +158,7 @@ namespace App
 				if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)) != null) {
 					if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)).IsExpired()) {
 						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
-						SingletonHolder112.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
+						OAuthClientTokenSetter.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
 					}
 				}
 				DownloadFile(url, filePath);

@@ -19,9 +19,9 @@ namespace App
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader1.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader2.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(OperationHolder17.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(UploadFormFieldsXAmzCredentialReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(AmzAlgorithmReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232146));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(SingletonHolder0508.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
+				MultipartFieldAdder.Invoke(form, Sentinel064.Call(UploadFormFieldsXAmzDateReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader3.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
 				// The file is opened only after the text fields are set, so a failure while
 				// reading the target leaves no open handle on the file.

@@ -278,11 +278,11 @@ namespace App
                 App.DisplayTextSetter.Invoke(submittal, title);
             }
 
-            App.InstanceHolder1184.Invoke(submittal, prefix);
+            App.SubmittalSubmittalFolderPathSetter.Invoke(submittal, prefix);
             // This row is formatted with a flag-driven display-name setting instead of the
             // caller's useDisplayName, so it can differ from the row stored on the project file in
             // BuildRecord.
-            App.SentinelMarker056.Invoke(
+            App.SubmittalSubmittalFileNameSetter.Invoke(
                 submittal,
                 FormatRecordRow(submittal, new System.Nullable<System.Boolean>(
                     App.FeatureFlags.Get(65296) != 0),

@@ -315,7 +315,7 @@ namespace App
             {
                 // Unlike the flat load, this passes two config-derived filters to the listing
                 // call.
-                documents = apiClient.Invoices.FetchRecordDetails(projectId, firstOption, secondOption, ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), SingletonHolder0708.Invoke(config));
+                documents = apiClient.Invoices.FetchRecordDetails(projectId, firstOption, secondOption, ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), ProcoreConfigSubmittalFilterResponsesReader.Invoke(config));
                 FilterSubmittals();
                 System.Collections.Generic.List<SubmittalTriple<long, System.Collections.Generic.List<Submittal>, SpecificationSection>> groups = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(System.Linq.Enumerable.GroupBy(documents, ArtifactResolver.SelectorCache.EntryTicks ?? (ArtifactResolver.SelectorCache.EntryTicks = new System.Func<Submittal, long>(ArtifactResolver.SelectorCache.Instance.ResolveKey))), ArtifactResolver.SelectorCache.GroupByTicks ?? (ArtifactResolver.SelectorCache.GroupByTicks = new System.Func<System.Linq.IGrouping<long, Submittal>, SubmittalTriple<long, System.Collections.Generic.List<Submittal>, SpecificationSection>>(ArtifactResolver.SelectorCache.Instance.CreateGroup))));
                 items = System.Linq.Enumerable.ToList(System.Linq.Enumerable.Select(groups, context.FindMatches));

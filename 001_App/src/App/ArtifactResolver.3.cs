@@ -48,7 +48,7 @@ namespace App {
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = SubmittalReceivedDateReader.Invoke(submittal);
                 ReceivedDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                InstanceHolder03411.Invoke(log, projectId);
+                SubmittalLogReceivedFromIdSetter.Invoke(log, projectId);
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = InputMapper4.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
@@ -77,7 +77,7 @@ namespace App {
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = Submittal2UpdatedAtReader.Invoke(record);
                 ReceivedDateSetter.Invoke(log, date.GetValueOrDefault(now));
-                InstanceHolder03411.Invoke(log, projectId);
+                SubmittalLogReceivedFromIdSetter.Invoke(log, projectId);
                 SubmittalManagerIdSetter.Invoke(log, projectId);
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
@@ -175,7 +175,7 @@ namespace App {
                 ReceivedDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
                 SingletonHolder1185.Invoke(updated, SubmittalIdReader.Invoke(submittal));
-                InstanceHolder03411.Invoke(updated, projectId);
+                SubmittalLogReceivedFromIdSetter.Invoke(updated, projectId);
                 date = InputMapper4.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalLogNumberSetter.Invoke(updated, SubmittalNumberReader.Invoke(submittal));
@@ -221,7 +221,7 @@ namespace App {
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(updated, ExpiryWrapper.Get(ref recordId));
-                InstanceHolder03411.Invoke(updated, projectId);
+                SubmittalLogReceivedFromIdSetter.Invoke(updated, projectId);
                 date = SingletonHolder0823.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalLogNumberSetter.Invoke(updated, SubmittalTitleSource.Invoke(record));

@@ -96,7 +96,7 @@ namespace App
                 RequiredOnSiteDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 revisionId = Submittal2RevisionReader.Invoke(submittal);
                 LeadTimeSetter.Invoke(entry, NullableValue.Call(ref revisionId));
-                InstanceHolder03411.Invoke(entry, userId);
+                SubmittalLogReceivedFromIdSetter.Invoke(entry, userId);
                 SubmittalManagerIdSetter.Invoke(entry, userId);
 
                 long revision;

@@ -49,7 +49,7 @@ namespace App {
         
         public void Connect() {
             FeatureFlags2.Run(this, (FeatureFlags.Get(18624) != 0));
-            SingletonHolder1078.Run(this, (FeatureFlags.Get(18628) != 0));
+            ArtifactResolverWithSpecSubmittalsOnlySetter.Run(this, (FeatureFlags.Get(18628) != 0));
         }
         
         public void RenamePaths(Func<String, String> resolver) {
@@ -92,7 +92,7 @@ namespace App {
             // filled, later calls answer from the cache by a tree search, so a fresh pull needs
             // the list emptied first.
             if (ListSizeReader.Invoke(items) == 0) {
-                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), SingletonHolder0708.Invoke(config));
+                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), ProcoreConfigSubmittalFilterResponsesReader.Invoke(config));
                 pendingSegments = client.Invoices.GetPendingRecords(OptionSet44.Invoke(config));
                 
                 var lastCompletedExtractTime = ConfigDateReader.Invoke(config);

@@ -72,7 +72,7 @@ namespace App
             // The override replaces the resolved status, but the lookup still runs first.
             string status = statusOverride ?? resolvedStatus;
             // Only the first question is used; it may be null, so every read below is guarded.
-            RfiQuestion question = SingletonHolder0029.Invoke(rfi).FirstOrDefault();
+            RfiQuestion question = RfiQuestionsReader.Invoke(rfi).FirstOrDefault();
             DateTime date;
             string questionText;
             // When the check passes, the question text is used as it stands, with no label or date

@@ -80,18 +80,18 @@ namespace App
         {
             // The drawing area id is read from the configuration before any other work and stored
             // on this instance.
-            SingletonHolder0503.Call(this, IdParser.Call(DrawingAreaSetting.Invoke(config)));
+            DrawingSyncServiceDrawingAreaIdSetter.Call(this, IdParser.Call(DrawingAreaSetting.Invoke(config)));
             RemoteClientUseDrawingNumberAsFileNameSetter.Invoke(apiClient.Contacts, ClientSetting.Invoke(config));
             DateTime? fallback = null;
             // A page request is made only when the queue setting, its area value and a drawing
             // date are all present.
-            if (DrawingSetConfigReader.Invoke(config) != null && SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config)) != null)
+            if (DrawingSetConfigReader.Invoke(config) != null && DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)) != null)
             {
                 DateTime? dateTime = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (SyncFlag98.Call(ref dateTime))
                 {
                     long projectId = OptionSet44.Invoke(config);
-                    long areaId = IdParser.Call(SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config)));
+                    long areaId = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                     DateTime? pageDate = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                     // This inner check repeats the outer one on a fresh read; if it ever fails, a
                     // cleared date is sent.
@@ -191,19 +191,19 @@ namespace App
             DateTime? dateTime2;
             if (DrawingSetConfigReader.Invoke(config) != null)
             {
-                if (!InstanceHolder0527.Call(SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config))))
+                if (!InstanceHolder0527.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config))))
                 {
-                    num = IdParser.Call(SingletonHolder0613.Invoke(DrawingSetConfigReader.Invoke(config)));
+                    num = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                 }
                 dateTime2 = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (SyncFlag98.Call(ref dateTime2))
                 {
                     dateTimeCreated = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 }
-                dateTime2 = SingletonHolder1024.Invoke(DrawingSetConfigReader.Invoke(config));
+                dateTime2 = DocumentRecordReceivedDateReader.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (SyncFlag98.Call(ref dateTime2))
                 {
-                    dateTimeModified = SingletonHolder1024.Invoke(DrawingSetConfigReader.Invoke(config));
+                    dateTimeModified = DocumentRecordReceivedDateReader.Invoke(DrawingSetConfigReader.Invoke(config));
                 }
             }
             // A zero set id means no queue setting supplied one, so the drawing set is resolved

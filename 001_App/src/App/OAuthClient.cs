@@ -82,7 +82,7 @@ namespace App
                 {
                     var url = FolderPathBuilder.Invoke(
 						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
-						ValueEncoder.Invoke(SingletonHolder86.Invoke(this))
+						ValueEncoder.Invoke(OAuthClientCallbackUrlReader.Invoke(this))
 					);
 					Exception exception = ExceptionHolder.Error;
 					// The dialog runs on its own thread. An exception thrown on a worker thread
@@ -134,7 +134,7 @@ namespace App
             }
             // The token is stored before it is returned, so Token matches the last successful
             // result.
-            SingletonHolder112.Invoke(this, result);
+            OAuthClientTokenSetter.Invoke(this, result);
             return result;
         }
 		/// <summary>
@@ -166,7 +166,7 @@ namespace App
                 {
                     var url = FolderPathBuilder.Invoke(
 						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
-						ValueEncoder.Invoke(SingletonHolder86.Invoke(this))
+						ValueEncoder.Invoke(OAuthClientCallbackUrlReader.Invoke(this))
 					);
 					Exception exception = ExceptionHolder.Error;
 					var thread = ThreadFactory.Invoke(delegate
@@ -208,7 +208,7 @@ namespace App
                     EnumeratorDisposer.Call(client);
                 }
             }
-            SingletonHolder112.Invoke(this, token);
+            OAuthClientTokenSetter.Invoke(this, token);
             return token;
         }
         /// <summary>
@@ -239,17 +239,17 @@ namespace App
 				ApiCredentials credentials = new ApiCredentials();
 				ApiCredentialsAccessTokenSetter.Call(credentials, SingleInstanceGuard.Transform(ServiceContextAccessTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64216) != 0, FeatureFlags.Get(64220) != 0));
 				CredentialWriter.Call(credentials, SingleInstanceGuard.Transform(ServiceRefreshTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64224) != 0, FeatureFlags.Get(64228) != 0));
-				int? optionalValue = SharedHolder36.Call(context);
-				SingletonHolder1303.Call(credentials, SingletonHolder0974.Invoke(ref optionalValue));
-				CredentialsTokenTypeSetter.Call(credentials, SentinelMarker001.Call(context));
-				CredentialWriter2.Call(credentials, ValueHolder02.Call(context));
+				int? optionalValue = ServiceContextExpiresInReader.Call(context);
+				ApiCredentialsExpiresInSetter.Call(credentials, SingletonHolder0974.Invoke(ref optionalValue));
+				CredentialsTokenTypeSetter.Call(credentials, ServiceContextTokenTypeReader.Call(context));
+				CredentialWriter2.Call(credentials, ServiceContextCreatedAtReader.Call(context));
 				ApiCredentials result = credentials;
                 // A new refresh token is passed to the caller's callback so the caller can persist
                 // it. If the caller did not supply a callback, nothing is reported.
-                Action<string> action = SingletonHolder0347.Invoke(this);
+                Action<string> action = OAuthClientRefreshTokenCallbackReader.Invoke(this);
                 if (action != null)
                 {
-                    InstanceHolder03711.Call(action, SingletonHolder0088.Call(result));
+                    InstanceHolder03711.Call(action, ApiCredentialsRefreshTokenReader.Call(result));
                 }
                 return result;
             }
@@ -308,10 +308,10 @@ namespace App
 				result = InstanceHolder10410.Invoke().Deserialize<ApiCredentials>(content2);
                 // As in ExchangeToken, a rotated refresh token is passed to the caller before it
                 // is returned.
-                Action<string> action = SingletonHolder0347.Invoke(this);
+                Action<string> action = OAuthClientRefreshTokenCallbackReader.Invoke(this);
                 if (action != null)
                 {
-                    InstanceHolder03711.Call(action, SingletonHolder0088.Call(result));
+                    InstanceHolder03711.Call(action, ApiCredentialsRefreshTokenReader.Call(result));
                 }
                 return result;
             }
@@ -333,7 +333,7 @@ namespace App
                 string clientSecret = StringTable2.Get(220648);
                 Dictionary<string, string> dictionary = SharedHolder017.Invoke();
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(134899), code);
-                DictionaryWriter2.Call(dictionary, StringTable2.Get(220685), SingletonHolder86.Invoke(this));
+                DictionaryWriter2.Call(dictionary, StringTable2.Get(220685), OAuthClientCallbackUrlReader.Invoke(this));
                 return PostTokenRequest(clientSecret, dictionary);
             }
             catch (Exception ex)
@@ -395,13 +395,13 @@ namespace App
 									{
 										// The fallback on the right of ?? is used only when currentRefreshToken
 										// is null.
-										result = ExchangeToken(null, currentRefreshToken ?? SingletonHolder0088.Call(ClientTokenReader.Invoke(this)));
+										result = ExchangeToken(null, currentRefreshToken ?? ApiCredentialsRefreshTokenReader.Call(ClientTokenReader.Invoke(this)));
 									}
 									else
 									{
 										string grantType = StringTable2.Get(136197);
 										Dictionary<string, string> dictionary = SharedHolder017.Invoke();
-										DictionaryWriter2.Call(dictionary, StringTable2.Get(136197), currentRefreshToken ?? SingletonHolder0088.Call(ClientTokenReader.Invoke(this)));
+										DictionaryWriter2.Call(dictionary, StringTable2.Get(136197), currentRefreshToken ?? ApiCredentialsRefreshTokenReader.Call(ClientTokenReader.Invoke(this)));
 										result = PostTokenRequest(grantType, dictionary);
 									}
 								}
@@ -425,7 +425,7 @@ namespace App
 										{
 											string url = FolderPathBuilder.Invoke(
 												StringTable2.Get(237031), HttpClientBaseAddressReader.Call(httpClient),
-												_clientId, ValueEncoder.Invoke(SingletonHolder86.Invoke(this))
+												_clientId, ValueEncoder.Invoke(OAuthClientCallbackUrlReader.Invoke(this))
 											);
 											Exception exception = ExceptionHolder.Error;
 											// This is the same dialog-thread pattern as in
@@ -510,7 +510,7 @@ namespace App
         }
         internal void StoreToken(ApiCredentials token)
         {
-            SingletonHolder112.Invoke(this, token);
+            OAuthClientTokenSetter.Invoke(this, token);
         }
         internal static bool IsSuccessResponse(HttpResponseMessage response)
         {

@@ -146,7 +146,7 @@ namespace App
 											// item is kept only if some question passes the
 											// answer-count test, so the flag filter wins over
 											// include and name filters.
-											include = SingletonHolder0029.Invoke(current).Any(question =>
+											include = RfiQuestionsReader.Invoke(current).Any(question =>
 											{
 												if (question == null)
 												{
@@ -174,7 +174,7 @@ namespace App
 									// are skipped when skipDetails is true, so callers then get
 									// items without them.
 									PathSetter.Invoke(current, InstanceHolder10610.Invoke(BuildDisplayName(current)));
-									SelfHolder110.Invoke(current, BuildItemPath(current, FeatureFlags.Get(64904) != 0));
+									RfiPathSetter.Invoke(current, BuildItemPath(current, FeatureFlags.Get(64904) != 0));
 								}
 								catch (Exception exception)
 								{
@@ -185,21 +185,21 @@ namespace App
 									if (ErrorCodeComparer.Invoke(Probe084.Invoke(exception), StringTable2.Get(243692)) ||
 										 ErrorCodeComparer.Invoke(Probe084.Invoke(exception), StringTable2.Get(243699)))
 									{
-										SingletonHolder0846.Invoke(item, FeatureFlags.Get(64908) != 0);
-										SingletonHolder03.Invoke(item, FolderPathBuilder.Call(StringTable2.Get(243758), RfiId.Invoke(item), SingletonHolder0705.Invoke(item), RfiNameReader.Invoke(item)));
+										RfiHasErrorSetter.Invoke(item, FeatureFlags.Get(64908) != 0);
+										RfiErrorMessageSetter.Invoke(item, FolderPathBuilder.Call(StringTable2.Get(243758), RfiId.Invoke(item), RfiDisplayNameReader.Invoke(item), RfiNameReader.Invoke(item)));
 									}
 									else
 									{
 										// Any other error flags the item, records a formatted
 										// message with id, name, token and error code, and then
 										// rethrows, ending the whole listing.
-										SingletonHolder0846.Invoke(item, FeatureFlags.Get(64912) != 0);
+										RfiHasErrorSetter.Invoke(item, FeatureFlags.Get(64912) != 0);
 										var messageArgs = ArrayFactory.CreateArray(FeatureFlags.Get(64916));
 										messageArgs[FeatureFlags.Get(64920)] = RfiId.Invoke(item);
-										messageArgs[FeatureFlags.Get(64924)] = SingletonHolder0705.Invoke(item);
+										messageArgs[FeatureFlags.Get(64924)] = RfiDisplayNameReader.Invoke(item);
 										messageArgs[FeatureFlags.Get(64928)] = RfiNameReader.Invoke(item);
 										messageArgs[FeatureFlags.Get(64932)] = Probe084.Invoke(exception);
-										SingletonHolder03.Invoke(item, MessageFormatter.Call(StringTable2.Get(244126), messageArgs));
+										RfiErrorMessageSetter.Invoke(item, MessageFormatter.Call(StringTable2.Get(244126), messageArgs));
 										throw;
 									}
 								}
@@ -317,7 +317,7 @@ namespace App
 			ModifiedSetter.Invoke(document, RfiUpdatedAtReader.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
-			ProjectFileNameWithPathSetter.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
+			ProjectFileNameWithPathSetter.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), RfiDisplayNameReader.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64952) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64956) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64960) != 0);
@@ -379,14 +379,14 @@ namespace App
 			// falls through to the single-folder build below.
 			if (!InstanceHolder06311.Call(RfiTitle.Invoke(parent)))
 			{
-				var fallbackName = !InstanceHolder0527.Call(SingletonHolder0705.Invoke(parent))
-					? SingletonHolder0705.Invoke(parent)
+				var fallbackName = !InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(parent))
+					? RfiDisplayNameReader.Invoke(parent)
 					: RfiTitle.Invoke(parent);
 
 				// Records are matched by name, falling back to title when the name is empty, and
 				// ordered by their parsed number; unparsable numbers sort at a fixed flag value.
 				var matches = items.Where(candidate =>
-					FlagChecker.Call(!InstanceHolder0527.Call(SingletonHolder0705.Invoke(candidate)) ? SingletonHolder0705.Invoke(candidate) : RfiTitle.Invoke(candidate),
+					FlagChecker.Call(!InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(candidate)) ? RfiDisplayNameReader.Invoke(candidate) : RfiTitle.Invoke(candidate),
 					fallbackName))
 					.OrderBy(candidate =>
 					{
@@ -428,14 +428,14 @@ namespace App
 									{
 										InstanceHolder0329.Invoke(nodeDocuments, CreateDocument(projectId, sameItem, FeatureFlags.Get(88236) != 0));
 									}
-									var linkedAttachments = SingletonHolder0029.Invoke(sameItem)
-										?.SelectMany(question => (IEnumerable<Attachment2>)StaticHolder015.Invoke(question) ?? InstanceHolder1148.Call())
+									var linkedAttachments = RfiQuestionsReader.Invoke(sameItem)
+										?.SelectMany(question => (IEnumerable<Attachment2>)RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
 										?.Select(attachment =>
 										{
 											AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88184));
 											return attachment;
 										});
-									var nestedAttachments = SingletonHolder0029.Invoke(sameItem)
+									var nestedAttachments = RfiQuestionsReader.Invoke(sameItem)
 										?.SelectMany(question => (IEnumerable<RfiAnswer>)QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
 										?.SelectMany(answer => (IEnumerable<Attachment2>)RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 										?.Select(attachment =>
@@ -523,14 +523,14 @@ namespace App
 					{
 						InstanceHolder0329.Invoke(documents, CreateDocument(projectId, relatedItem, FeatureFlags.Get(65024) != 0));
 					}
-					var linkedAttachments = SingletonHolder0029.Invoke(relatedItem)
-						?.SelectMany(question => (IEnumerable<Attachment2>)StaticHolder015.Invoke(question) ?? InstanceHolder1148.Call())
+					var linkedAttachments = RfiQuestionsReader.Invoke(relatedItem)
+						?.SelectMany(question => (IEnumerable<Attachment2>)RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
 						?.Select(attachment =>
 						{
 							AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88192));
 							return attachment;
 						});
-					var nestedAttachments = SingletonHolder0029.Invoke(relatedItem)
+					var nestedAttachments = RfiQuestionsReader.Invoke(relatedItem)
 						?.SelectMany(question => (IEnumerable<RfiAnswer>)QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
 						?.SelectMany(answer => (IEnumerable<Attachment2>)RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 						?.Select(attachment =>
@@ -594,14 +594,14 @@ namespace App
 			// Legacy names use the trimmed token alone when the record name is empty, else name
 			// and token joined; otherwise the display name is used.
 			var resultName = useLegacyPaths
-				? (InstanceHolder0527.Call(SingletonHolder0705.Invoke(parent)) ? trimmedToken : SingletonHolder0238.Call(SingletonHolder0705.Invoke(parent), StringTable2.Get(12706), trimmedToken))
+				? (InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(parent)) ? trimmedToken : SingletonHolder0238.Call(RfiDisplayNameReader.Invoke(parent), StringTable2.Get(12706), trimmedToken))
 				: InstanceHolder10610.Invoke(BuildDisplayName(parent));
 			var result = new FolderItem();
 			FolderItemIdSetter.Invoke(result, RfiId.Invoke(parent));
 			NameSetter.Invoke(result, resultName);
 			FolderItemNameWithPathSetter.Invoke(result, useLegacyPaths
 				? SingletonHolder0849.Call(StringTable2.Get(97699), resultName)
-				: SingletonHolder0977.Call(StringTable2.Get(97699), SingletonHolder0705.Invoke(parent), StringTable2.Get(9379), RfiNameReader.Invoke(parent)));
+				: SingletonHolder0977.Call(StringTable2.Get(97699), RfiDisplayNameReader.Invoke(parent), StringTable2.Get(9379), RfiNameReader.Invoke(parent)));
 			FolderIdSetter.Invoke(result, vaultFolderId);
 			FolderItemFilesSetter.Invoke(result, documents.Any() ? ArrayConverter.Invoke(documents) : Array.Empty<ProjectFile>());
 			ChildrenSetter.Invoke(result, Array.Empty<FolderItem>());
@@ -640,7 +640,7 @@ namespace App
 					trimmedToken = string.Empty;
 				}
 				var combined = SingletonHolder0849.Call(trimmedToken, suffix);
-				var name = !InstanceHolder0527.Call(SingletonHolder0705.Invoke(rfi)) ? SingletonHolder0705.Invoke(rfi) : RfiTitle.Invoke(rfi);
+				var name = !InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(rfi)) ? RfiDisplayNameReader.Invoke(rfi) : RfiTitle.Invoke(rfi);
 				if (!InstanceHolder0527.Call(name))
 				{
 					return SingletonHolder0238.Call(name, StringTable2.Get(12706), combined);
@@ -677,7 +677,7 @@ namespace App
 
 		private static string BuildDisplayName(Rfi rfi)
 		{
-			var displayName = SingletonHolder0705.Invoke(rfi);
+			var displayName = RfiDisplayNameReader.Invoke(rfi);
 			int leadingNumber = default;
 
 			if (displayName != null)
@@ -880,7 +880,7 @@ namespace App
 				url = InstanceHolder1332.Format(ApiConstants.FileEndpoints.FileCountUrl, companyId, RfiId.Invoke(rfi));
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65124) != 0, timeout);
-				var question = SingletonHolder0029.Invoke(rfi).FirstOrDefault();
+				var question = RfiQuestionsReader.Invoke(rfi).FirstOrDefault();
 				var uploadName = QuestionBody.Invoke(question) ??
 				                 QuestionTitle.Invoke(question) ??
 				                 RfiQuestionBodyReader.Invoke(question) ??
@@ -986,7 +986,7 @@ namespace App
 				var formatArgs = ArrayFactory.CreateArray(FeatureFlags.Get(65144));
 				formatArgs[FeatureFlags.Get(65148)] = SingletonHolder812.Invoke(Cache);
 				formatArgs[FeatureFlags.Get(65152)] = HttpHelpers.UrlEncode(Project2NameReader.Invoke(Cache), FeatureFlags.Get(65156) != 0);
-				formatArgs[FeatureFlags.Get(65160)] = SingletonHolder0705.Invoke(rfi);
+				formatArgs[FeatureFlags.Get(65160)] = RfiDisplayNameReader.Invoke(rfi);
 				formatArgs[FeatureFlags.Get(65164)] = HttpHelpers.UrlEncode(RfiNameReader.Invoke(rfi), FeatureFlags.Get(65168) != 0);
 				formatArgs[FeatureFlags.Get(65172)] = RfiUpdatedAtReader.Invoke(rfi);
 				return MessageFormatter.Call(format, formatArgs);

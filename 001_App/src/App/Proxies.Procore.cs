@@ -15,25 +15,25 @@ namespace App
     }
 
     /// <summary>Stores the token of the authentication service.</summary>
-    internal sealed class SingletonHolder112
+    internal sealed class OAuthClientTokenSetter
     {
         internal static void Invoke(OAuthClient client, ApiCredentials token) => client.Token = token;
     }
 
     /// <summary>Callback address of the authentication service.</summary>
-    internal sealed class SingletonHolder86
+    internal sealed class OAuthClientCallbackUrlReader
     {
         internal static string Invoke(OAuthClient client) => client.CallbackUrl;
     }
 
     /// <summary>Refresh-token callback of the authentication service.</summary>
-    internal sealed class SingletonHolder0347
+    internal sealed class OAuthClientRefreshTokenCallbackReader
     {
         internal static Action<string> Invoke(OAuthClient client) => client.RefreshTokenCallback;
     }
 
     /// <summary>Refresh token of the credentials.</summary>
-    internal sealed class SingletonHolder0088
+    internal sealed class ApiCredentialsRefreshTokenReader
     {
         internal static string Call(ApiCredentials credentials) => credentials.RefreshToken;
     }
@@ -51,7 +51,7 @@ namespace App
     }
 
     /// <summary>Sets the lifetime of the credentials.</summary>
-    internal sealed class SingletonHolder1303
+    internal sealed class ApiCredentialsExpiresInSetter
     {
         internal static void Call(ApiCredentials credentials, int value) => credentials.ExpiresIn = value;
     }
@@ -63,19 +63,19 @@ namespace App
     }
 
     /// <summary>Lifetime of an exchanged token.</summary>
-    internal sealed class SharedHolder36
+    internal sealed class ServiceContextExpiresInReader
     {
         internal static int? Call(ServiceContext context) => context.ExpiresIn;
     }
 
     /// <summary>Token type of an exchanged token.</summary>
-    internal sealed class SentinelMarker001
+    internal sealed class ServiceContextTokenTypeReader
     {
         internal static string Call(ServiceContext context) => context.TokenType;
     }
 
     /// <summary>Issue time of an exchanged token.</summary>
-    internal sealed class ValueHolder02
+    internal sealed class ServiceContextCreatedAtReader
     {
         internal static long Call(ServiceContext context) => context.CreatedAt;
     }
@@ -108,7 +108,7 @@ namespace App
 namespace App
 {
     /// <summary>Redirect address of a response.</summary>
-    internal sealed class ValueHolder63
+    internal sealed class HttpResponseHeadersLocationReader
     {
         internal static Uri Invoke(System.Net.Http.Headers.HttpResponseHeaders headers) => headers.Location;
     }
@@ -153,12 +153,12 @@ namespace App
         internal static string Invoke(UploadFormFields fields) => fields.policy;
     }
 
-    internal sealed class OperationHolder17
+    internal sealed class UploadFormFieldsXAmzCredentialReader
     {
         internal static string Invoke(UploadFormFields fields) => fields.x_amz_credential;
     }
 
-    internal sealed class SingletonHolder0508
+    internal sealed class UploadFormFieldsXAmzDateReader
     {
         internal static string Invoke(UploadFormFields fields) => fields.x_amz_date;
     }
@@ -214,13 +214,13 @@ namespace App
     }
 
     /// <summary>Sets the folder path of a submittal.</summary>
-    internal sealed class InstanceHolder1184
+    internal sealed class SubmittalSubmittalFolderPathSetter
     {
         internal static void Invoke(Submittal submittal, string value) => submittal.SubmittalFolderPath = value;
     }
 
     /// <summary>Sets the file name of a submittal.</summary>
-    internal sealed class SentinelMarker056
+    internal sealed class SubmittalSubmittalFileNameSetter
     {
         internal static void Invoke(Submittal submittal, string value) => submittal.SubmittalFileName = value;
     }
@@ -268,13 +268,13 @@ namespace App
     }
 
     /// <summary>Questions of an RFI.</summary>
-    internal sealed class SingletonHolder0029
+    internal sealed class RfiQuestionsReader
     {
         internal static System.Collections.Generic.List<RfiQuestion> Invoke(Rfi rfi) => rfi.Questions;
     }
 
     /// <summary>Attachments of an RFI question.</summary>
-    internal sealed class StaticHolder015
+    internal sealed class RfiQuestionAttachmentsReader
     {
         internal static System.Collections.Generic.List<Attachment2> Invoke(RfiQuestion question) => question.Attachments;
     }
@@ -286,25 +286,25 @@ namespace App
     }
 
     /// <summary>Display name of an RFI.</summary>
-    internal sealed class SingletonHolder0705
+    internal sealed class RfiDisplayNameReader
     {
         internal static string Invoke(Rfi rfi) => rfi.DisplayName;
     }
 
     /// <summary>Sets the path of an RFI.</summary>
-    internal sealed class SelfHolder110
+    internal sealed class RfiPathSetter
     {
         internal static void Invoke(Rfi rfi, string value) => rfi.Path = value;
     }
 
     /// <summary>Sets whether reading the details of an RFI failed.</summary>
-    internal sealed class SingletonHolder0846
+    internal sealed class RfiHasErrorSetter
     {
         internal static void Invoke(Rfi rfi, bool value) => rfi.HasError = value;
     }
 
     /// <summary>Sets the error message of an RFI.</summary>
-    internal sealed class SingletonHolder03
+    internal sealed class RfiErrorMessageSetter
     {
         internal static void Invoke(Rfi rfi, string value) => rfi.ErrorMessage = value;
     }
@@ -355,19 +355,19 @@ namespace App
 namespace App
 {
     /// <summary>Sets the drawing area of the drawings connector.</summary>
-    internal sealed class SingletonHolder0503
+    internal sealed class DrawingSyncServiceDrawingAreaIdSetter
     {
         internal static void Call(DrawingSyncService service, long value) => service.DrawingAreaId = value;
     }
 
     /// <summary>Id of the drawing set options.</summary>
-    internal sealed class SingletonHolder0613
+    internal sealed class DocumentRecordIdReader
     {
         internal static string Invoke(DocumentRecord record) => record.Id;
     }
 
     /// <summary>Received date of the drawing set options.</summary>
-    internal sealed class SingletonHolder1024
+    internal sealed class DocumentRecordReceivedDateReader
     {
         internal static DateTime? Invoke(DocumentRecord record) => record.ReceivedDate;
     }
@@ -471,13 +471,13 @@ namespace App
 namespace App
 {
     /// <summary>Sets whether only submittals with a specification are synced.</summary>
-    internal sealed class SingletonHolder1078
+    internal sealed class ArtifactResolverWithSpecSubmittalsOnlySetter
     {
         internal static void Run(ArtifactResolver resolver, bool value) => resolver.WithSpecSubmittalsOnly = value;
     }
 
     /// <summary>Response filter of the configuration.</summary>
-    internal sealed class SingletonHolder0708
+    internal sealed class ProcoreConfigSubmittalFilterResponsesReader
     {
         internal static System.Collections.Generic.List<string> Invoke(Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) => config.SubmittalFilterResponses;
     }
@@ -519,7 +519,7 @@ namespace App
     }
 
     /// <summary>Sets the received-from id of a submittal log.</summary>
-    internal sealed class InstanceHolder03411
+    internal sealed class SubmittalLogReceivedFromIdSetter
     {
         internal static void Invoke(SubmittalLog log, long value) => log.ReceivedFromId = value;
     }
