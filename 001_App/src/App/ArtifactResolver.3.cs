@@ -61,7 +61,7 @@ namespace App {
                 SingletonHolder1185.Invoke(log, SubmittalIdReader.Invoke(submittal));
                 // The owner is resolved to a user id through the service, not copied from the
                 // submittal.
-                ResponsibleContactSetter.Invoke(log, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(SubmittalStatusReader.Invoke(submittal))));
+                ResponsibleContactSetter.Invoke(log, client.Invoices.FetchFirstItemId(SubmittalStatusNameReader.Invoke(SubmittalStatusReader.Invoke(submittal))));
             }
             else
             {
@@ -182,7 +182,7 @@ namespace App {
                 SubmittalType2 submittalType = submittal == null ? null : SubmittalTypeReader.Get(submittal);
                 string typeName = submittalType == null ? null : SubmittalType2NameReader.Get(submittalType);
                 SubmittalLogTypeSetter.Invoke(updated, typeName ?? DefaultPath.Value);
-                ResponsibleContactSetter.Invoke(updated, client.Invoices.FetchFirstItemId(InstanceHolder1269.Invoke(SubmittalStatusReader.Invoke(submittal))));
+                ResponsibleContactSetter.Invoke(updated, client.Invoices.FetchFirstItemId(SubmittalStatusNameReader.Invoke(SubmittalStatusReader.Invoke(submittal))));
                 log = updated;
             }
             else

@@ -555,7 +555,7 @@ namespace App
     }
 
     /// <summary>Name of a submittal status.</summary>
-    internal sealed class InstanceHolder1269
+    internal sealed class SubmittalStatusNameReader
     {
         internal static string Invoke(SubmittalStatus status) => status.Name;
     }
@@ -576,12 +576,12 @@ namespace App
         internal static Talnelia._360Sync.Platform.ProcoreConnectionSettings Create(Talnelia._360Sync.Platform.ProcoreBridge.GetProjectToolTitlesInput input) => input.Settings;
     }
 
-    internal sealed class SingletonHolder0467
+    internal sealed class CreateProjectInputSettingsReader
     {
         internal static Talnelia._360Sync.Platform.ProcoreConnectionSettings Create(Talnelia._360Sync.Platform.ProcoreBridge.CreateProjectInput input) => input.Settings;
     }
 
-    internal sealed class SingletonHolder0425
+    internal sealed class GetProjectTemplatesInputSettingsReader
     {
         internal static Talnelia._360Sync.Platform.ProcoreConnectionSettings Create(Talnelia._360Sync.Platform.ProcoreBridge.GetProjectTemplatesInput input) => input.Settings;
     }
@@ -617,7 +617,7 @@ namespace App
     }
 
     /// <summary>Logger of an OAuth service client.</summary>
-    internal sealed class ServiceHolder020
+    internal sealed class ApiClientBaseLoggerReader
     {
         internal static WelvaVia.Logging.Logger Invoke(ApiClientBase client) => client.Logger;
     }
@@ -669,13 +669,13 @@ namespace App
     }
 
     /// <summary>Sets the method of a request.</summary>
-    internal sealed class InstanceHolder1322
+    internal sealed class HttpWebRequestMethodSetter
     {
         internal static void Apply(System.Net.HttpWebRequest request, string method) => request.Method = method;
     }
 
     /// <summary>Sets the content type of a request.</summary>
-    internal sealed class SingletonHolder0605
+    internal sealed class HttpWebRequestContentTypeSetter
     {
         internal static void Apply(System.Net.HttpWebRequest request, string contentType) => request.ContentType = contentType;
     }

@@ -12,7 +12,7 @@ namespace Talnelia._360Sync.Platform
             // Both the request factory and the client delegate read the same input object, so
             // changes made to it by one are seen by the other. projectsToBeCreated is passed
             // through to CreateProjectWithClient as the same list, not a copy.
-            return ExecuteRequest(SingletonHolder0467.Create(input),
+            return ExecuteRequest(CreateProjectInputSettingsReader.Create(input),
                 new Func<ApiClient2, object>(client => CreateProjectWithClient(client, input, projectsToBeCreated)));
         }
 
@@ -37,7 +37,7 @@ namespace Talnelia._360Sync.Platform
 
         public object GetProjectTemplates(GetProjectTemplatesInput input)
         {
-            return ExecuteRequest(SingletonHolder0425.Create(input),
+            return ExecuteRequest(GetProjectTemplatesInputSettingsReader.Create(input),
                 new Func<ApiClient2, object>(client => GetProjectTemplatesWithClient(client, input)));
         }
 
