@@ -21,7 +21,7 @@ namespace App
             // Runs before the connection data is stored, so it must not depend on ConnectionData
             // being set.
             ConnectionDataSetter.Call(this, connectionData);
-            ValueHolder37.Invoke(this, ClientConfigLoggerReader.Invoke(connectionData));
+            CachedConnectionBaseManagerLoggerSetter.Invoke(this, ClientConfigLoggerReader.Invoke(connectionData));
         }
 
         /// <summary>
@@ -82,7 +82,7 @@ namespace App
                     {
                         // The saved token is returned without being stored on the owner, so the
                         // next call reads and checks the saved JSON again.
-                        InstanceHolder0866.Invoke(SharedHolder126.Invoke(this), StringTable2.Get(135252));
+                        InstanceHolder0866.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable2.Get(135252));
                         return cachedToken;
                     }
 
@@ -91,12 +91,12 @@ namespace App
                     // owner before the listener is told.
                     if (OptionSet17.Invoke(owner) == null)
                     {
-                        SelfHolder050.Invoke(owner, SyncApiClient2.RunSync(ValueHolder59.Invoke(owner), ClientConfigClientIdReader.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
+                        ClientConfigTokenSetter.Invoke(owner, SyncApiClient2.RunSync(ClientConfigSubDomainReader.Invoke(owner), ClientConfigClientIdReader.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
                     }
                     else
                     {
-                        AccessToken renewedToken = new AuthSession2(owner).Authenticate(ValueHolder59.Invoke(owner), Sentinel94.Invoke(CacheValueGetter.Invoke(owner)));
-                        SelfHolder050.Invoke(owner, renewedToken);
+                        AccessToken renewedToken = new AuthSession2(owner).Authenticate(ClientConfigSubDomainReader.Invoke(owner), Sentinel94.Invoke(CacheValueGetter.Invoke(owner)));
+                        ClientConfigTokenSetter.Invoke(owner, renewedToken);
                     }
 
                     // Let the listener store the new token.
@@ -107,7 +107,7 @@ namespace App
                         InstanceHolder03711.Invoke(tokenChanged, JsonSerializer3.Call(CacheValueGetter.Invoke(owner)));
                     }
 
-                    InstanceHolder0866.Invoke(SharedHolder126.Invoke(this), StringTable2.Get(135343));
+                    InstanceHolder0866.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable2.Get(135343));
                 }
             }
 
@@ -126,7 +126,7 @@ namespace App
         {
             // The operation name is combined with a fixed prefix, so both timing helpers log under
             // the same label format.
-            return TimedOperations.TimeFunc<T>(SingletonHolder0849.Call(StringTable2.Get(135420), name), func, SharedHolder126.Invoke(this));
+            return TimedOperations.TimeFunc<T>(SingletonHolder0849.Call(StringTable2.Get(135420), name), func, CachedConnectionBaseManagerLoggerReader.Invoke(this));
         }
 
         /// <summary>
@@ -136,7 +136,7 @@ namespace App
         /// <param name="action">The action to run.</param>
         protected void RunCached(string name, Action action)
         {
-            TimedOperations.TimeAction(SingletonHolder0849.Call(StringTable2.Get(135420), name), action, SharedHolder126.Invoke(this));
+            TimedOperations.TimeAction(SingletonHolder0849.Call(StringTable2.Get(135420), name), action, CachedConnectionBaseManagerLoggerReader.Invoke(this));
         }
     }
 }

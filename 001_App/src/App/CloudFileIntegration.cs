@@ -236,7 +236,7 @@ namespace App
         public string ReadFileText(string path, bool recursive = false, bool force = false)
         {
             var retVal = this.GetCachedFolder(path);
-            return this.NormalizeName(SingletonHolder0396.Invoke(retVal));
+            return this.NormalizeName(BluebeamFolderPathReader.Invoke(retVal));
         }
 
         public string DownloadFile2(string path, string rootPath = null, bool recursive = false, bool force = false)
@@ -269,7 +269,7 @@ namespace App
             FolderEntry folderEntry = OpaqueCastF.Cast(FileIdReader.Invoke(entry));
             if (!EntryStateReader.Invoke(folderEntry))
             {
-                return (InstanceHolder203.Invoke(folderEntry) ? 1 : 0) == FeatureFlags.Get(12376);
+                return (FolderEntryLockedReader.Invoke(folderEntry) ? 1 : 0) == FeatureFlags.Get(12376);
             }
             return FeatureFlags.Get(12380) != 0;
         }
@@ -383,7 +383,7 @@ namespace App
 
             // The returned id comes from the file read back from the service, not from
             // uploadedFileId directly.
-            var retVal = ValueHolder86.Invoke(this.callbacks.GetFile(uploadedFileId));
+            var retVal = FolderEntryIdReader.Invoke(this.callbacks.GetFile(uploadedFileId));
             return ExpiryWrapper.Call(ref retVal);
         }
 
@@ -434,8 +434,8 @@ namespace App
         private FileEntry4 ToFileEntry(FolderEntry entry)
         {
             var retVal = new FileEntry4();
-            SingletonHolder1307.Invoke(retVal, DecodeName(SharedHolder105.Invoke(entry)));
-            long fileId = ValueHolder86.Invoke(entry);
+            SingletonHolder1307.Invoke(retVal, DecodeName(FolderEntryNameReader.Invoke(entry)));
+            long fileId = FolderEntryIdReader.Invoke(entry);
             FileEntry4VersionIdentifierSetter.Invoke(retVal, ExpiryWrapper.Call(ref fileId));
             SingletonHolder13412.Invoke(retVal, entry);
             retVal.Metadata = EntryMetadataReader.Invoke(entry);

@@ -18,11 +18,11 @@ namespace App
                                                 () =>
                                                 {
                                                     string modeText = includeAll ? StringTable.Get(322004) : StringTable.Get(321989);
-                                                    LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321942), modeText,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321942), modeText,
                                                                                                         StringTable.Get(322013)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).ListItems(LoadCachedItem(), includeAll);
-                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(322038));
-                                                    return SharedHolder064.Invoke(Newtonsoft.Json.JsonConvert.DeserializeObject<FolderSearchResult>(response));
+                                                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(322038));
+                                                    return FolderSearchResultValueReader.Invoke(Newtonsoft.Json.JsonConvert.DeserializeObject<FolderSearchResult>(response));
                                                 }
                 );
         }
@@ -31,7 +31,7 @@ namespace App
             return GetCached<string>(StringTable.Get(135480),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), key,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     return GatewayHolder.Call(this).FetchItem(LoadCachedItem(), key, includeAll);
                                                 }
@@ -40,7 +40,7 @@ namespace App
         public FileItem GetItem(string itemId) 
         {
             string response = FetchRaw(itemId, ConstantTable.Get(40880) != 0);
-            InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(135515));
+            InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(135515));
             RootFolder result = Newtonsoft.Json.JsonConvert.DeserializeObject<RootFolder>(response);
             if (result == null)
                 return null;
@@ -55,7 +55,7 @@ namespace App
         public RootFolder FetchItemDetail(string resourceId, bool includeAll) 
         {
             string response = FetchRaw(resourceId, includeAll);
-            InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(135515));
+            InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(135515));
             RootFolder result = Newtonsoft.Json.JsonConvert.DeserializeObject<RootFolder>(response);
 
             if (result == null)
@@ -75,10 +75,10 @@ namespace App
             return GetCached<FileItem>(StringTable.Get(135758),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), key,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).LoadItem(LoadCachedItem(), key);
-                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321267));
+                                                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321267));
                                                     return Newtonsoft.Json.JsonConvert.DeserializeObject<FileItem>(response);
                                                 }
                 );
@@ -88,10 +88,10 @@ namespace App
             return GetCached<SubFolder>(StringTable.Get(135801),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), userId,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), userId,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).GetProfile(LoadCachedItem(), userId, ConstantTable.Get(83764) != 0);
-                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321267));
+                                                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321267));
                                                     return Newtonsoft.Json.JsonConvert.DeserializeObject<SubFolder>(response);
                                                 }
                 );
@@ -101,10 +101,10 @@ namespace App
             return GetCached<bool>(StringTable.Get(133103),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321352), resource,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321352), resource,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string sResults = GatewayHolder.Call(this).CheckPermission(LoadCachedItem(), resource, userName, ApiConstants.PermissionScope);
-                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321425));
+                                                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321425));
                                                     if (!StringChecker.Invoke(InstanceHolder892.Invoke(sResults), StringTable.Get(212423)))
                                                         return InstanceHolder0527.Call(sResults);
                                                     return ConstantTable.Get(83768) != 0;
@@ -124,14 +124,14 @@ namespace App
             return GetCached<bool>(StringTable.Get(135844),
                 () =>
                 {
-                    LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321498), key,
+                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321498), key,
                                                          StringTable.Get(10361)), System.Array.Empty<object>());
                     string response = GatewayHolder.Call(this).GetDownloadInfo(LoadCachedItem(), key);
-                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321551));
+                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321551));
                     var result = Newtonsoft.Json.JsonConvert.DeserializeObject<DownloadInfo>(response);
                     if (normalize)
                     {
-                        InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321630));
+                        InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321630));
                         targetPath = SingletonHolder29.Call(targetPath, StringTable.Get(69292));
                     }
                     try
@@ -143,7 +143,7 @@ namespace App
                     }
                     catch (System.Net.WebException e)
                     {
-                        SharedHolder33.Invoke(SharedHolder126.Invoke(this), InstanceHolder1199.Call(StringTable.Get(133765), ExceptionMessageReader.Invoke(e)));
+                        SharedHolder33.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), InstanceHolder1199.Call(StringTable.Get(133765), ExceptionMessageReader.Invoke(e)));
 
                         System.String responseResult = System.String.Empty;
 
@@ -152,7 +152,7 @@ namespace App
                             using (System.IO.StreamReader sr = InstanceHolder0604.Call(responseStream))
                             {
                                 responseResult = SingletonHolder019.Invoke(sr);
-                                InstanceHolder443.Invoke(SharedHolder126.Invoke(this), SingletonHolder0849.Call(StringTable.Get(133832), responseResult));
+                                InstanceHolder443.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0849.Call(StringTable.Get(133832), responseResult));
                                 throw;
                             }
                         }
@@ -194,10 +194,10 @@ namespace App
                                                     messageParts[ConstantTable.Get(83784)] = StringTable.Get(321706);
                                                     messageParts[ConstantTable.Get(83788)] = resource;
                                                     messageParts[ConstantTable.Get(83792)] = StringTable.Get(10361);
-                                                    LogWriter.Invoke(SharedHolder126.Invoke(this), SharedHolder137.Call(messageParts), System.Array.Empty<object>());
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SharedHolder137.Call(messageParts), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).SubmitItem(LoadCachedItem(), resource, itemId, payload,
                                                                                                                             isValid);
-                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321733));
+                                                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321733));
                                                     return Newtonsoft.Json.JsonConvert.DeserializeObject<RootFolder>(response);
                                                 }
                 );
@@ -210,10 +210,10 @@ namespace App
 
             document3DS_Extensions[ConstantTable.Get(40912)] = StringTable.Get(136153);
 
-            if (!System.Linq.Enumerable.Contains(document3DS_Extensions, SingletonHolder0936.Invoke(folder)))
+            if (!System.Linq.Enumerable.Contains(document3DS_Extensions, FileItemIdReader.Invoke(folder)))
             {
-                if (ValueChecker.Invoke(SingletonHolder1058.Invoke(folder)))
-                    return InstanceHolder1312.Invoke(SingletonHolder1058.Invoke(folder));
+                if (ValueChecker.Invoke(RootFolderInfoReader.Invoke(folder)))
+                    return FolderAccessInfoCanAddFolderReader.Invoke(RootFolderInfoReader.Invoke(folder));
                 else
                     return ConstantTable.Get(40916) != 0;
             }
@@ -224,10 +224,10 @@ namespace App
             return GetCached<bool>(StringTable.Get(133082),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(SharedHolder126.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321824), key,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321824), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).IsAvailable(LoadCachedItem(), key);
-                                                    InfoLogger.Invoke(SharedHolder126.Invoke(this), StringTable.Get(321855));
+                                                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321855));
                                                     return LengthCounter.Invoke(response) == ConstantTable.Get(83796);
                                                 }
                 );

@@ -103,7 +103,7 @@ namespace App
 		public string ResolvePath(string name, string parent, bool flag)
 		{
 			string category = StringTable2.Get(65228);
-			return SingletonHolder0936.Invoke(FileSyncIntegrationConnectionReader.Call(this).CreateItem(name,
+			return FileItemIdReader.Invoke(FileSyncIntegrationConnectionReader.Call(this).CreateItem(name,
 				parent, category, FeatureFlags.Get(12432) != 0));
 		}
 

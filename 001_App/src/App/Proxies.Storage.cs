@@ -73,13 +73,13 @@ namespace App
     }
 
     /// <summary>Id of a Bluebeam file.</summary>
-    internal sealed class ValueHolder86
+    internal sealed class FolderEntryIdReader
     {
         internal static long Invoke(FolderEntry entry) => entry.id;
     }
 
     /// <summary>Name of a Bluebeam file.</summary>
-    internal sealed class SharedHolder105
+    internal sealed class FolderEntryNameReader
     {
         internal static string Invoke(FolderEntry entry) => entry.name;
     }
@@ -97,13 +97,13 @@ namespace App
     }
 
     /// <summary>Whether a Bluebeam file is locked.</summary>
-    internal sealed class InstanceHolder203
+    internal sealed class FolderEntryLockedReader
     {
         internal static bool Invoke(FolderEntry entry) => entry.locked;
     }
 
     /// <summary>Path of a Bluebeam folder.</summary>
-    internal sealed class SingletonHolder0396
+    internal sealed class BluebeamFolderPathReader
     {
         internal static string Invoke(BluebeamFolder folder) => folder.path;
     }
@@ -115,13 +115,13 @@ namespace App
     }
 
     /// <summary>Logger of a file-sharing manager.</summary>
-    internal sealed class SharedHolder126
+    internal sealed class CachedConnectionBaseManagerLoggerReader
     {
         internal static WelvaVia.Logging.Logger Invoke(CachedConnectionBase manager) => manager.ManagerLogger;
     }
 
     /// <summary>Sets the logger of a file-sharing manager.</summary>
-    internal sealed class ValueHolder37
+    internal sealed class CachedConnectionBaseManagerLoggerSetter
     {
         internal static void Invoke(CachedConnectionBase manager, WelvaVia.Logging.Logger logger) => manager.ManagerLogger = logger;
     }
@@ -146,7 +146,7 @@ namespace App
     }
 
     /// <summary>Sets the token of the file-sharing connection data.</summary>
-    internal sealed class SelfHolder050
+    internal sealed class ClientConfigTokenSetter
     {
         internal static void Invoke(ClientConfig config, AccessToken token) => config.Token = token;
     }
@@ -158,7 +158,7 @@ namespace App
     }
 
     /// <summary>Account (subdomain) of the file-sharing connection data.</summary>
-    internal sealed class ValueHolder59
+    internal sealed class ClientConfigSubDomainReader
     {
         internal static string Invoke(ClientConfig config) => config.SubDomain;
     }
@@ -182,7 +182,7 @@ namespace App
     }
 
     /// <summary>Id of a file-sharing item.</summary>
-    internal sealed class SingletonHolder0936
+    internal sealed class FileItemIdReader
     {
         internal static string Invoke(FileItem item) => item.Id;
     }
@@ -194,7 +194,7 @@ namespace App
     }
 
     /// <summary>Items of a file-sharing search.</summary>
-    internal sealed class SharedHolder064
+    internal sealed class FolderSearchResultValueReader
     {
         internal static IEnumerable<FileItem> Invoke(FolderSearchResult result) => result.value;
     }
@@ -206,7 +206,7 @@ namespace App
     }
 
     /// <summary>What the user may do in a file-sharing folder.</summary>
-    internal sealed class SingletonHolder1058
+    internal sealed class RootFolderInfoReader
     {
         internal static FolderAccessInfo Invoke(RootFolder folder) => folder.Info;
     }
@@ -218,7 +218,7 @@ namespace App
     }
 
     /// <summary>Folders may be added to the folder.</summary>
-    internal sealed class InstanceHolder1312
+    internal sealed class FolderAccessInfoCanAddFolderReader
     {
         internal static bool Invoke(FolderAccessInfo info) => info.CanAddFolder;
     }

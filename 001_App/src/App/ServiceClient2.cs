@@ -76,7 +76,7 @@ namespace App
             var cachedLoginDataJson = StringSourceReader.Invoke(TokenGetterReader.Invoke(this.ConnectionData));
             if (cachedLoginDataJson != null)
             {
-                SelfHolder050.Invoke(
+                ClientConfigTokenSetter.Invoke(
                     this.ConnectionData,
                     JsonConvert.DeserializeObject<AccessToken>(
                         cachedLoginDataJson
@@ -94,7 +94,7 @@ namespace App
             if (CacheValueGetter.Invoke(this.ConnectionData) == null)
             {
                 LogInformation(StringTable.Get(129575));
-                SelfHolder050.Invoke(this.ConnectionData, this.AuthenticationManager.Connect());
+                ClientConfigTokenSetter.Invoke(this.ConnectionData, this.AuthenticationManager.Connect());
                 // After a fresh connect the loader is replaced with GetSerializedToken, so later
                 // reads return the live token instead of whatever the original loader supplied.
                 ClientConfigGetCurrentTokenSetter.Invoke(this.ConnectionData, new Func<string>(GetSerializedToken));
@@ -133,7 +133,7 @@ namespace App
                         ClientConfigClientIdReader.Invoke(this.ConnectionData)
                     )
                 );
-                SelfHolder050.Invoke(this.ConnectionData, this.AuthenticationManager.Connect());
+                ClientConfigTokenSetter.Invoke(this.ConnectionData, this.AuthenticationManager.Connect());
             }
         }
 

@@ -100,7 +100,7 @@ namespace Talnelia._360Sync.Platform
                     FileItem item = service.GetItem(input.FolderId, FeatureFlags.Get(79248) != 0);
                     // The pair holds the two values read from the item. The root and subfolder
                     // listings build their pairs with the same two readers, in the same order.
-                    var pair = new Pair<string, string>(SingletonHolder0936.Invoke(item), FileItemNameReader.Invoke(item));
+                    var pair = new Pair<string, string>(FileItemIdReader.Invoke(item), FileItemNameReader.Invoke(item));
                     return new ItemResult<bool, Pair<string, string>>(FeatureFlags.Get(79252) != 0, pair);
                 }
             );
@@ -118,7 +118,7 @@ namespace Talnelia._360Sync.Platform
                         ok != 0,
                         items
                             .OrderBy(f => FileItemNameReader.Invoke(f))
-                            .Select(f => new Pair<string, string>(SingletonHolder0936.Invoke(f), FileItemNameReader.Invoke(f)))
+                            .Select(f => new Pair<string, string>(FileItemIdReader.Invoke(f), FileItemNameReader.Invoke(f)))
                             .ToList()
                     );
                 }
@@ -155,7 +155,7 @@ namespace Talnelia._360Sync.Platform
                         history = BuildHistory(service, input.SelectedFolderId);
                         IEnumerable<Pair<string, string>> items = service.GetItems(FeatureFlags.Get(79264) != 0)
                             .OrderBy(f => FileItemNameReader.Invoke(f))
-                            .Select(f => new Pair<string, string>(SingletonHolder0936.Invoke(f), FileItemNameReader.Invoke(f)));
+                            .Select(f => new Pair<string, string>(FileItemIdReader.Invoke(f), FileItemNameReader.Invoke(f)));
                         return new FolderListResult<bool, IEnumerable<Pair<string, string>>, List<string>>(
                             FeatureFlags.Get(79268) != 0,
                             items,
