@@ -155,14 +155,14 @@ namespace App
 			{
 				return FeatureFlags.GetDouble( 68744 );
 			}
-			double num = ( int ) InstanceHolder0058.Call( size / ( ulong ) FeatureFlags.Get( 68752 ) ) + FeatureFlags.Get( 68756 );
+			double pageCount = ( int ) InstanceHolder0058.Call( size / ( ulong ) FeatureFlags.Get( 68752 ) ) + FeatureFlags.Get( 68756 );
 			// A remainder means the size does not divide evenly, so the extra partial page is
 			// added on top of the whole-page count.
 			if ( size % ( ulong ) FeatureFlags.Get( 68760 ) != 0UL )
 			{
-				num += FeatureFlags.GetDouble( 68764 );
+				pageCount += FeatureFlags.GetDouble( 68764 );
 			}
-			return num;
+			return pageCount;
 		}
 
 		private object GetSetting2( string second, string first )
@@ -182,33 +182,33 @@ namespace App
 		private string ExtractToken( string tempName, string searchPattern, out bool isMatch )
 		{
 			string input = tempName;
-			char[] anyOf = CharArrayFactory.CreateArray( FeatureFlags.Get( 68772 ) );
-			anyOf[ FeatureFlags.Get( 68776 ) ] = ( char ) FeatureFlags.Get( 68780 );
+			char[] nameSeparators = CharArrayFactory.CreateArray( FeatureFlags.Get( 68772 ) );
+			nameSeparators[ FeatureFlags.Get( 68776 ) ] = ( char ) FeatureFlags.Get( 68780 );
 			// Indexing into the split result assumes the name holds enough separators; a name with
 			// too few parts throws here.
-			string[] array = input.Split( anyOf );
-			string input2 = array[ FeatureFlags.Get( 68784 ) ];
-			char[] anyOf2 = CharArrayFactory.CreateArray( FeatureFlags.Get( 68788 ) );
-			anyOf2[ FeatureFlags.Get( 68792 ) ] = ( char ) FeatureFlags.Get( 68796 );
-			string value = input2.Split( anyOf2 )[ FeatureFlags.Get( 68800 ) ];
-			string value2 = array[ FeatureFlags.Get( 68804 ) ];
-			UploadResult2 result = new ServiceClient3( ClientAccessor.Call( this ) ).GetJsonItem( value, value2, searchPattern );
+			string[] nameParts = input.Split( nameSeparators );
+			string containerPart = nameParts[ FeatureFlags.Get( 68784 ) ];
+			char[] partSeparators = CharArrayFactory.CreateArray( FeatureFlags.Get( 68788 ) );
+			partSeparators[ FeatureFlags.Get( 68792 ) ] = ( char ) FeatureFlags.Get( 68796 );
+			string containerId = containerPart.Split( partSeparators )[ FeatureFlags.Get( 68800 ) ];
+			string itemId = nameParts[ FeatureFlags.Get( 68804 ) ];
+			UploadResult2 result = new ServiceClient3( ClientAccessor.Call( this ) ).GetJsonItem( containerId, itemId, searchPattern );
 			isMatch = FeatureFlags.Get( 68808 ) != 0;
 			if ( result != null )
 			{
-				string input3 = ResponseTextHolder.Invoke( UploadResult2UrlReader.Invoke( result ) );
+				string responseText = ResponseTextHolder.Invoke( UploadResult2UrlReader.Invoke( result ) );
 				string pattern = StringTable2.Get( 259630 );
-				MatchCollection matchCollection = RegexMatcher.Call( input3, pattern );
-				string text = "";
+				MatchCollection matchCollection = RegexMatcher.Call( responseText, pattern );
+				string firstCapture = "";
 				// Only the first match is read; the loop breaks right after it, so later matches
 				// are ignored.
 				foreach ( object obj in matchCollection )
 				{
 					Match match = ( Match ) obj;
-					text = CaptureValueReader.Invoke( SingletonHolder0095.Invoke( MatchGroupsHolder.Invoke( match ), FeatureFlags.Get( 68812 ) ) );
+					firstCapture = CaptureValueReader.Invoke( SingletonHolder0095.Invoke( MatchGroupsHolder.Invoke( match ), FeatureFlags.Get( 68812 ) ) );
 					break;
 				}
-				if ( ErrorCodeComparer.Invoke( text, StringTable2.Get( 69292 ) ) )
+				if ( ErrorCodeComparer.Invoke( firstCapture, StringTable2.Get( 69292 ) ) )
 				{
 					isMatch = FeatureFlags.Get( 68816 ) != 0;
 				}
@@ -227,47 +227,47 @@ namespace App
 		/// </summary>
 		private string ExtractFirstUrl( ForgeFolder2 page, string link )
 		{
-			string s = this.GetSetting( ForgeFolder2ProjectIdReader.Invoke( page ), link );
-			Dictionary<string, object> dictionary = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( s );
-			Dictionary<string, object>[] array;
+			string firstResponse = this.GetSetting( ForgeFolder2ProjectIdReader.Invoke( page ), link );
+			Dictionary<string, object> firstData = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( firstResponse );
+			Dictionary<string, object>[] entries;
 			// The response field may be a single object or an array; an array is filtered, and a
 			// single object is wrapped in a one-element array so both shapes go through the same
 			// selection below.
-			if ( ArrayListCast.AsArrayList( Dictionaries.Invoke( dictionary, StringTable2.Get( 128645 ) ) ) != null )
+			if ( ArrayListCast.AsArrayList( Dictionaries.Invoke( firstData, StringTable2.Get( 128645 ) ) ) != null )
 			{
-				Dictionary<string, object>[] array2 = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>[]>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( dictionary, StringTable2.Get( 128645 ) ) ) );
+				Dictionary<string, object>[] allEntries = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>[]>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( firstData, StringTable2.Get( 128645 ) ) ) );
 				Func<Dictionary<string, object>, bool> hasEntryFilter;
 				if ( ( hasEntryFilter = DocumentClient3.DelegateCache.HasEntryFilter ) == null )
 				{
 					hasEntryFilter = ( DocumentClient3.DelegateCache.HasEntryFilter = new Func<Dictionary<string, object>, bool>( DocumentClient3.DelegateCache.Instance.HasValidEntry ) );
 				}
-				array = array2.Where( hasEntryFilter ).ToArray<Dictionary<string, object>>();
+				entries = allEntries.Where( hasEntryFilter ).ToArray<Dictionary<string, object>>();
 			}
 			else
 			{
-				Dictionary<string, object> dictionary2 = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( dictionary, StringTable2.Get( 128645 ) ) ) );
-				Dictionary<string, object>[] array3 = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68820 ) );
-				array3[ FeatureFlags.Get( 68824 ) ] = dictionary2;
-				array = array3;
+				Dictionary<string, object> entry = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( firstData, StringTable2.Get( 128645 ) ) ) );
+				Dictionary<string, object>[] wrappedEntry = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68820 ) );
+				wrappedEntry[ FeatureFlags.Get( 68824 ) ] = entry;
+				entries = wrappedEntry;
 			}
 			// If no entry passes the filter this is null, and the second request is then made with
 			// a null value.
-			string value = array.Select( DocumentClient3.DelegateCache.EntryValueSelector ?? ( DocumentClient3.DelegateCache.EntryValueSelector = new Func<Dictionary<string, object>, string>( DocumentClient3.DelegateCache.Instance.ReadEntryValue ) ) ).FirstOrDefault<string>();
-			string s2 = this.GetSetting( ForgeFolder2ProjectIdReader.Invoke( page ), value );
-			Dictionary<string, object> dictionary3 = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( s2 );
-			Dictionary<string, object>[] array4;
-			if ( ArrayListCast.AsArrayList( Dictionaries.Invoke( dictionary3, StringTable2.Get( 259687 ) ) ) != null )
+			string entryValue = entries.Select( DocumentClient3.DelegateCache.EntryValueSelector ?? ( DocumentClient3.DelegateCache.EntryValueSelector = new Func<Dictionary<string, object>, string>( DocumentClient3.DelegateCache.Instance.ReadEntryValue ) ) ).FirstOrDefault<string>();
+			string secondResponse = this.GetSetting( ForgeFolder2ProjectIdReader.Invoke( page ), entryValue );
+			Dictionary<string, object> secondData = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( secondResponse );
+			Dictionary<string, object>[] resolvedEntries;
+			if ( ArrayListCast.AsArrayList( Dictionaries.Invoke( secondData, StringTable2.Get( 259687 ) ) ) != null )
 			{
-				array4 = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>[]>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( dictionary3, StringTable2.Get( 259687 ) ) ) ).Where( DocumentClient3.DelegateCache.HasResolvedFilter ?? ( DocumentClient3.DelegateCache.HasResolvedFilter = new Func<Dictionary<string, object>, bool>( DocumentClient3.DelegateCache.Instance.HasResolvedEntry ) ) ).ToArray<Dictionary<string, object>>();
+				resolvedEntries = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>[]>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( secondData, StringTable2.Get( 259687 ) ) ) ).Where( DocumentClient3.DelegateCache.HasResolvedFilter ?? ( DocumentClient3.DelegateCache.HasResolvedFilter = new Func<Dictionary<string, object>, bool>( DocumentClient3.DelegateCache.Instance.HasResolvedEntry ) ) ).ToArray<Dictionary<string, object>>();
 			}
 			else
 			{
-				Dictionary<string, object> dictionary4 = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( dictionary3, StringTable2.Get( 259687 ) ) ) );
-				Dictionary<string, object>[] array5 = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68828 ) );
-				array5[ FeatureFlags.Get( 68832 ) ] = dictionary4;
-				array4 = array5;
+				Dictionary<string, object> resolvedEntry = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( secondData, StringTable2.Get( 259687 ) ) ) );
+				Dictionary<string, object>[] wrappedResolved = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68828 ) );
+				wrappedResolved[ FeatureFlags.Get( 68832 ) ] = resolvedEntry;
+				resolvedEntries = wrappedResolved;
 			}
-			return array4.Select( DocumentClient3.DelegateCache.ResolvedValueSelector ?? ( DocumentClient3.DelegateCache.ResolvedValueSelector = new Func<Dictionary<string, object>, string>( DocumentClient3.DelegateCache.Instance.ResolveEntry ) ) ).FirstOrDefault<string>();
+			return resolvedEntries.Select( DocumentClient3.DelegateCache.ResolvedValueSelector ?? ( DocumentClient3.DelegateCache.ResolvedValueSelector = new Func<Dictionary<string, object>, string>( DocumentClient3.DelegateCache.Instance.ResolveEntry ) ) ).FirstOrDefault<string>();
 		}
 
 		/// <summary>
