@@ -181,12 +181,11 @@ namespace App
 		/// </summary>
 		private string ExtractToken( string tempName, string searchPattern, out bool isMatch )
 		{
-			string input = tempName;
 			char[] nameSeparators = CharArrayFactory.CreateArray( FeatureFlags.Get( 68772 ) );
 			nameSeparators[ FeatureFlags.Get( 68776 ) ] = ( char ) FeatureFlags.Get( 68780 );
 			// Indexing into the split result assumes the name holds enough separators; a name with
 			// too few parts throws here.
-			string[] nameParts = input.Split( nameSeparators );
+			string[] nameParts = tempName.Split( nameSeparators );
 			string containerPart = nameParts[ FeatureFlags.Get( 68784 ) ];
 			char[] partSeparators = CharArrayFactory.CreateArray( FeatureFlags.Get( 68788 ) );
 			partSeparators[ FeatureFlags.Get( 68792 ) ] = ( char ) FeatureFlags.Get( 68796 );
@@ -246,9 +245,8 @@ namespace App
 			else
 			{
 				Dictionary<string, object> entry = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( firstData, StringTable2.Get( 128645 ) ) ) );
-				Dictionary<string, object>[] wrappedEntry = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68820 ) );
-				wrappedEntry[ FeatureFlags.Get( 68824 ) ] = entry;
-				entries = wrappedEntry;
+				entries = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68820 ) );
+				entries[ FeatureFlags.Get( 68824 ) ] = entry;
 			}
 			// If no entry passes the filter this is null, and the second request is then made with
 			// a null value.
@@ -263,9 +261,8 @@ namespace App
 			else
 			{
 				Dictionary<string, object> resolvedEntry = InstanceHolder10410.Call().Deserialize<Dictionary<string, object>>( InstanceHolder683.Call( InstanceHolder10410.Call(), Dictionaries.Invoke( secondData, StringTable2.Get( 259687 ) ) ) );
-				Dictionary<string, object>[] wrappedResolved = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68828 ) );
-				wrappedResolved[ FeatureFlags.Get( 68832 ) ] = resolvedEntry;
-				resolvedEntries = wrappedResolved;
+				resolvedEntries = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68828 ) );
+				resolvedEntries[ FeatureFlags.Get( 68832 ) ] = resolvedEntry;
 			}
 			return resolvedEntries.Select( DocumentClient3.DelegateCache.ResolvedValueSelector ?? ( DocumentClient3.DelegateCache.ResolvedValueSelector = new Func<Dictionary<string, object>, string>( DocumentClient3.DelegateCache.Instance.ResolveEntry ) ) ).FirstOrDefault<string>();
 		}
