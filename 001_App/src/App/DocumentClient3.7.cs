@@ -26,12 +26,12 @@ namespace App
             // otherwise a root folder is returned with a subfolder per non-empty category.
             if (combined)
             {
-                List<object> list = SlotHolder070.Run();
-                ListAdder.Invoke(list, issue);
-                CollectionAppender.Invoke(list, Enumerable.Concat<CachedItem>(visibleItems, accessibleItems));
+                List<object> contents = SlotHolder070.Run();
+                ListAdder.Invoke(contents, issue);
+                CollectionAppender.Invoke(contents, Enumerable.Concat<CachedItem>(visibleItems, accessibleItems));
                 ConflictPolicy folder = new ConflictPolicy();
                 FolderIdSetter.Invoke(folder, Issue5IdReader.Invoke(issue));
-                string text;
+                string folderName;
                 // The key check decides whether the folder name carries the key prefix; the else
                 // branch names the folder from the cleaned title alone.
                 if (!InstanceHolder0527.Run(IssueKeyReader.Invoke(issue)))
@@ -41,40 +41,40 @@ namespace App
                     string title = OptionSet06.Invoke(issue);
                     // The character array built here is passed with the title to CharTrimmer, and
                     // the same two-step setup recurs wherever a name is cleaned.
-                    char[] array = CharArrayFactory.CreateArray(FeatureFlags.Get(68892));
-                    array[FeatureFlags.Get(68896)] = (char)FeatureFlags.Get(68900);
-                    text = SingletonHolder0238.Run(key, separator, CharTrimmer.Invoke(title, array));
+                    char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68892));
+                    trimChars[FeatureFlags.Get(68896)] = (char)FeatureFlags.Get(68900);
+                    folderName = SingletonHolder0238.Run(key, separator, CharTrimmer.Invoke(title, trimChars));
                 }
                 else
                 {
-                    string title2 = OptionSet06.Invoke(issue);
-                    char[] array2 = CharArrayFactory.CreateArray(FeatureFlags.Get(68904));
-                    array2[FeatureFlags.Get(68908)] = (char)FeatureFlags.Get(68912);
-                    text = CharTrimmer.Invoke(title2, array2);
+                    string title = OptionSet06.Invoke(issue);
+                    char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68904));
+                    trimChars[FeatureFlags.Get(68908)] = (char)FeatureFlags.Get(68912);
+                    folderName = CharTrimmer.Invoke(title, trimChars);
                 }
-                ConflictPolicyNameSetter.Invoke(folder, text);
+                ConflictPolicyNameSetter.Invoke(folder, folderName);
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
-                SingletonHolder0239.Invoke(folder, list);
+                SingletonHolder0239.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
                 return folder;
             }
             // Each category folder is added only if it has items, so the subfolder list can end up
             // empty.
-            List<ConflictPolicy> list3 = InstanceHolder663.Run();
-            AddFolderIfMissing(list3, visibleItems, StringTable2.Get(259709), (RFIFolderType)FeatureFlags.Get(68920));
-            AddFolderIfMissing(list3, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
+            List<ConflictPolicy> subfolders = InstanceHolder663.Run();
+            AddFolderIfMissing(subfolders, visibleItems, StringTable2.Get(259709), (RFIFolderType)FeatureFlags.Get(68920));
+            AddFolderIfMissing(subfolders, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
             FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
             ConflictPolicyNameSetter.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
-            SubfolderSetter.Invoke(root, list3);
+            SubfolderSetter.Invoke(root, subfolders);
             // current and root refer to the same folder, so contents set through current belong to
             // the root.
             ConflictPolicy current = root;
             // The root folder's own contents hold only the issue; the filtered items live in the
             // category subfolders.
-            List<object> list4 = SlotHolder070.Run();
-            ListAdder.Invoke(list4, issue);
-            SingletonHolder0239.Invoke(current, list4);
+            List<object> rootContents = SlotHolder070.Run();
+            ListAdder.Invoke(rootContents, issue);
+            SingletonHolder0239.Invoke(current, rootContents);
             FolderTypeSetter.Invoke(root, (RFIFolderType)FeatureFlags.Get(68928));
             return root;
         }
@@ -84,10 +84,10 @@ namespace App
         /// </summary>
         private static void AddFolderIfMissing(List<ConflictPolicy> folders, List<CachedItem> items, string name, RFIFolderType folderType)
         {
-            List<object> list = SlotHolder070.Run();
+            List<object> contents = SlotHolder070.Run();
             // The contents list is filled before the count check, so it is built and discarded
             // when no folder is added.
-            CollectionAppender.Invoke(list, items);
+            CollectionAppender.Invoke(contents, items);
             if (ListCounter.Invoke(items) > FeatureFlags.Get(68932))
             {
                 List<ConflictPolicy> target = folders;
@@ -97,7 +97,7 @@ namespace App
                 // list non-empty or First throws InvalidOperationException.
                 FolderIdSetter.Invoke(folder, CachedItemIdReader.Invoke(Enumerable.First<CachedItem>((IEnumerable<CachedItem>)items)));
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
-                SingletonHolder0239.Invoke(folder, list);
+                SingletonHolder0239.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, folderType);
                 ListItemAdder.Invoke(target, folder);
             }
@@ -245,10 +245,10 @@ namespace App
                 evaluator = (DocumentClient3.DelegateCache.TokenReplacer = new MatchEvaluator(DocumentClient3.DelegateCache.Instance.MapMatchToToken));
             }
             string cleaned = StringReplacer.Run(Probe051.Run(input, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
-            char[] value = CharArrayFactory.CreateArray(FeatureFlags.Get(68936));
-            value[FeatureFlags.Get(68940)] = (char)FeatureFlags.Get(68944);
-            value[FeatureFlags.Get(68948)] = (char)FeatureFlags.Get(68952);
-            return CharTrimmer.Invoke(cleaned, value);
+            char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68936));
+            trimChars[FeatureFlags.Get(68940)] = (char)FeatureFlags.Get(68944);
+            trimChars[FeatureFlags.Get(68948)] = (char)FeatureFlags.Get(68952);
+            return CharTrimmer.Invoke(cleaned, trimChars);
         }
     }
 }
