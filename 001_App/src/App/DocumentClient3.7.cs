@@ -67,14 +67,11 @@ namespace App
             FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
             ConflictPolicyNameSetter.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
             SubfolderSetter.Invoke(root, subfolders);
-            // current and root refer to the same folder, so contents set through current belong to
-            // the root.
-            ConflictPolicy current = root;
             // The root folder's own contents hold only the issue; the filtered items live in the
             // category subfolders.
             List<object> rootContents = SlotHolder070.Run();
             ListAdder.Invoke(rootContents, issue);
-            SingletonHolder0239.Invoke(current, rootContents);
+            SingletonHolder0239.Invoke(root, rootContents);
             FolderTypeSetter.Invoke(root, (RFIFolderType)FeatureFlags.Get(68928));
             return root;
         }
@@ -90,7 +87,6 @@ namespace App
             CollectionAppender.Invoke(contents, items);
             if (ListCounter.Invoke(items) > FeatureFlags.Get(68932))
             {
-                List<ConflictPolicy> target = folders;
                 ConflictPolicy folder = new ConflictPolicy();
                 ConflictPolicyNameSetter.Invoke(folder, name);
                 // The folder takes its id from the first item, so the check above must keep the
@@ -99,7 +95,7 @@ namespace App
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
                 SingletonHolder0239.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, folderType);
-                ListItemAdder.Invoke(target, folder);
+                ListItemAdder.Invoke(folders, folder);
             }
         }
         /// <summary>
@@ -235,7 +231,6 @@ namespace App
         /// </summary>
         public static string NormalizeName(string name)
         {
-            string input = name;
             string pattern = StringTable2.Get(226438);
             MatchEvaluator evaluator;
             // The evaluator is created on first use and cached in a static field; if two threads
@@ -244,7 +239,7 @@ namespace App
             {
                 evaluator = (DocumentClient3.DelegateCache.TokenReplacer = new MatchEvaluator(DocumentClient3.DelegateCache.Instance.MapMatchToToken));
             }
-            string cleaned = StringReplacer.Run(Probe051.Run(input, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
+            string cleaned = StringReplacer.Run(Probe051.Run(name, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
             char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68936));
             trimChars[FeatureFlags.Get(68940)] = (char)FeatureFlags.Get(68944);
             trimChars[FeatureFlags.Get(68948)] = (char)FeatureFlags.Get(68952);
