@@ -91,7 +91,7 @@ namespace App
                 ConflictPolicyNameSetter.Invoke(folder, name);
                 // The folder takes its id from the first item, so the check above must keep the
                 // list non-empty or First throws InvalidOperationException.
-                FolderIdSetter.Invoke(folder, CachedItemIdReader.Invoke(Enumerable.First<CachedItem>((IEnumerable<CachedItem>)items)));
+                FolderIdSetter.Invoke(folder, CachedItemIdReader.Invoke(Enumerable.First<CachedItem>(items)));
                 SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
                 SingletonHolder0239.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, folderType);
