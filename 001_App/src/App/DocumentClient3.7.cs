@@ -61,8 +61,8 @@ namespace App
             // Each category folder is added only if it has items, so the subfolder list can end up
             // empty.
             List<ConflictPolicy> subfolders = InstanceHolder663.Run();
-            AddFolderIfMissing(subfolders, visibleItems, StringTable2.Get(259709), (RFIFolderType)FeatureFlags.Get(68920));
-            AddFolderIfMissing(subfolders, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
+            AddCategoryFolder(subfolders, visibleItems, StringTable2.Get(259709), (RFIFolderType)FeatureFlags.Get(68920));
+            AddCategoryFolder(subfolders, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
             FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
             ConflictPolicyNameSetter.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
@@ -79,7 +79,7 @@ namespace App
         /// Adds a named folder to folders only when items passes the count threshold; below it the
         /// list is left unchanged.
         /// </summary>
-        private static void AddFolderIfMissing(List<ConflictPolicy> folders, List<CachedItem> items, string name, RFIFolderType folderType)
+        private static void AddCategoryFolder(List<ConflictPolicy> folders, List<CachedItem> items, string name, RFIFolderType folderType)
         {
             List<object> contents = SlotHolder070.Run();
             // The contents list is filled before the count check, so it is built and discarded
