@@ -81,8 +81,8 @@ namespace App
             // Items are split into two lists using the same hidden-item setting, one by version
             // visibility and one by version accessibility. An item that passes both tests is in
             // both lists.
-            List<SubmittalItem> list = ItemsAccessor.Invoke(submittal).Where(closure.IsVersionVisible).ToList<SubmittalItem>();
-            List<SubmittalItem> list2 = ItemsAccessor.Invoke(submittal).Where(closure.IsVersionAccessible).ToList<SubmittalItem>();
+            List<SubmittalItem> visibleItems = ItemsAccessor.Invoke(submittal).Where(closure.IsVersionVisible).ToList<SubmittalItem>();
+            List<SubmittalItem> accessibleItems = ItemsAccessor.Invoke(submittal).Where(closure.IsVersionAccessible).ToList<SubmittalItem>();
             // Flatten mode returns a single folder that holds the submittal followed by both item
             // lists. Otherwise the two lists become child folders under a root folder that holds
             // only the submittal.
@@ -93,9 +93,9 @@ namespace App
                 // value.
                 Submittal2TitleSetter.Invoke(submittal, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
                 UrnSlot.Invoke(submittal, Submittal2CustomIdentifierReader.Invoke(submittal));
-                List<object> list3 = SlotHolder070.Call();
-                ListAdder.Invoke(list3, submittal);
-                CollectionAppender.Invoke(list3, list.Concat(list2));
+                List<object> contents = SlotHolder070.Call();
+                ListAdder.Invoke(contents, submittal);
+                CollectionAppender.Invoke(contents, visibleItems.Concat(accessibleItems));
                 ProjectFolder folder = new ProjectFolder();
                 ProjectFolderIdSetter.Invoke(folder, SyncFlag93.Invoke(submittal));
                 string title;
@@ -119,19 +119,19 @@ namespace App
                 }
                 OptionSet81.Invoke(folder, title);
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
-                ProjectFolderChildItemsSetter.Invoke(folder, list3);
+                ProjectFolderChildItemsSetter.Invoke(folder, contents);
                 ProjectFolderFolderTypeSetter.Invoke(folder, (SubmittalFolderType)ConstantTable.Get(68984));
                 return folder;
             }
-            List<ProjectFolder> list4 = OperationHolder14.Call();
+            List<ProjectFolder> childFolders = OperationHolder14.Call();
             // Each group is added only when its list passes the count check, so an empty group
             // adds no child folder.
-            AppendFolderGroup(list4, list, StringTable.Get(259709), (SubmittalFolderType)ConstantTable.Get(68988));
-            AppendFolderGroup(list4, list2, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
+            AppendFolderGroup(childFolders, visibleItems, StringTable.Get(259709), (SubmittalFolderType)ConstantTable.Get(68988));
+            AppendFolderGroup(childFolders, accessibleItems, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
             ProjectFolder result = new ProjectFolder();
             ProjectFolderIdSetter.Invoke(result, SyncFlag93.Invoke(submittal));
             OptionSet81.Invoke(result, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
-            ChildFoldersSetter.Invoke(result, list4);
+            ChildFoldersSetter.Invoke(result, childFolders);
             List<object> rootEntries = SlotHolder070.Call();
             ListAdder.Invoke(rootEntries, submittal);
             ProjectFolderChildItemsSetter.Invoke(result, rootEntries);
@@ -141,8 +141,8 @@ namespace App
 
         private static void AppendFolderGroup(List<ProjectFolder> folders, List<SubmittalItem> items, string title, SubmittalFolderType folderType)
         {
-            List<object> list = SlotHolder070.Call();
-            CollectionAppender.Invoke(list, items);
+            List<object> contents = SlotHolder070.Call();
+            CollectionAppender.Invoke(contents, items);
             if (InstanceHolder0257.Invoke(items) > ConstantTable.Get(69000))
             {
                 ProjectFolder folder = new ProjectFolder();
@@ -151,7 +151,7 @@ namespace App
                 // must run first. First() throws when the list is empty.
                 ProjectFolderIdSetter.Invoke(folder, SubmittalItemSubmittalIdReader.Invoke(items.First<SubmittalItem>()));
                 ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
-                ProjectFolderChildItemsSetter.Invoke(folder, list);
+                ProjectFolderChildItemsSetter.Invoke(folder, contents);
                 ProjectFolderFolderTypeSetter.Invoke(folder, folderType);
                 FolderListAdder.Invoke(folders, folder);
             }
@@ -172,19 +172,19 @@ namespace App
             // Submittals, attribute options and settings are fetched at the same time. Their
             // results are read only after the wait on all three, so every result is ready before
             // it is used.
-            Task<List<Submittal2>> task = Task.Run<List<Submittal2>>(new Func<List<Submittal2>>(closure.LoadAll));
-            Task<List<AttributeOption>> task2 = Task.Run<List<AttributeOption>>(new Func<List<AttributeOption>>(closure.LoadOptions));
-            Task<SubmittalSettings> task3 = Task.Run<SubmittalSettings>(new Func<SubmittalSettings>(closure.LoadSettings));
+            Task<List<Submittal2>> submittalsTask = Task.Run<List<Submittal2>>(new Func<List<Submittal2>>(closure.LoadAll));
+            Task<List<AttributeOption>> optionsTask = Task.Run<List<AttributeOption>>(new Func<List<AttributeOption>>(closure.LoadOptions));
+            Task<SubmittalSettings> settingsTask = Task.Run<SubmittalSettings>(new Func<SubmittalSettings>(closure.LoadSettings));
             Task[] tasks = TaskArrayFactory.CreateArray(ConstantTable.Get(69004));
-            tasks[ConstantTable.Get(69008)] = task;
-            tasks[ConstantTable.Get(69012)] = task2;
-            tasks[ConstantTable.Get(69016)] = task3;
+            tasks[ConstantTable.Get(69008)] = submittalsTask;
+            tasks[ConstantTable.Get(69012)] = optionsTask;
+            tasks[ConstantTable.Get(69016)] = settingsTask;
             Sentinel50.Call(tasks);
-            List<Submittal2> listToProcess = SingletonHolder0745.Invoke(task);
+            List<Submittal2> listToProcess = SingletonHolder0745.Invoke(submittalsTask);
             // Options and settings are stored on the shared closure before the parallel pass
             // starts, because every Populate call reads them.
-            closure.Options = TaskResultReader.Invoke(task2);
-            closure.Settings = InstanceHolder732.Invoke(task3);
+            closure.Options = TaskResultReader.Invoke(optionsTask);
+            closure.Settings = InstanceHolder732.Invoke(settingsTask);
             // Populate runs at the same time for different submittals. It must touch only its own
             // submittal and the shared read-only data.
             Parallel.ForEach<Submittal2>(listToProcess, new Action<Submittal2>(closure.Populate));
