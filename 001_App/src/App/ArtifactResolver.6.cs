@@ -149,11 +149,11 @@ namespace App
             /// </summary>
             internal bool IsInRange(Submittal submittal)
             {
-                DateTime value = SubmittalUpdatedAtReader.Invoke(submittal);
-                DateTime value2 = InstanceHolder0526.Call(ref value);
-                DateTime? dateTime = ConfigDateReader.Invoke(this.Owner.config);
-                value = SharedHolder1162.Call(ref dateTime);
-                return SingletonHolder094.Call(value2, InstanceHolder0526.Call(ref value));
+                DateTime time = SubmittalUpdatedAtReader.Invoke(submittal);
+                DateTime updatedDate = InstanceHolder0526.Call(ref time);
+                DateTime? configDate = ConfigDateReader.Invoke(this.Owner.config);
+                time = SharedHolder1162.Call(ref configDate);
+                return SingletonHolder094.Call(updatedDate, InstanceHolder0526.Call(ref time));
             }
 
             internal FolderItem BuildFilter(Submittal submittal)
@@ -182,8 +182,8 @@ namespace App
                     // BuildFilter do.
                     ParentIdSetter.Invoke(folder, new long?(GroupKey));
                     FolderItem target = folder;
-                    IEnumerable<Submittal> enumerable = InstanceHolder11311.Invoke(scope.Group);
-                    IEnumerable<FolderItem> source = enumerable.Select(new Func<Submittal, FolderItem>(scope.BuildItem));
+                    IEnumerable<Submittal> submittals = InstanceHolder11311.Invoke(scope.Group);
+                    IEnumerable<FolderItem> children = submittals.Select(new Func<Submittal, FolderItem>(scope.BuildItem));
                     Func<FolderItem, bool> filter;
                     // The filter delegate is created once and cached in a static field, so later
                     // groups reuse it rather than allocating a new one.
@@ -194,7 +194,7 @@ namespace App
                     // Only the children that pass the current-version check are kept; the array is
                     // built eagerly, so CreateFolderItem runs here for every submittal in the
                     // group.
-                    ChildrenSetter.Invoke(target, source.Where(filter).ToArray<FolderItem>());
+                    ChildrenSetter.Invoke(target, children.Where(filter).ToArray<FolderItem>());
                     // A section folder holds only child folders, never files of its own.
                     FolderItemFilesSetter.Invoke(folder, Array.Empty<ProjectFile>());
                     return folder;
@@ -254,22 +254,22 @@ namespace App
             /// </summary>
             internal bool MatchesPrefix(FolderItem item)
             {
-                string text = OperationHolder138.Invoke(this.Parent.Owner.pathResolver, SentinelMarker075.Invoke(item));
+                string path = OperationHolder138.Invoke(this.Parent.Owner.pathResolver, SentinelMarker075.Invoke(item));
                 bool result;
-                if (InstanceHolder0527.Call(text))
+                if (InstanceHolder0527.Call(path))
                 {
                     result = (FeatureFlags.Get(78948) != 0);
                 }
                 else
                 {
-                    int num = ServiceHolder127.Invoke(text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(78952));
-                    if (num > FeatureFlags.Get(78956) || !FlagChecker.Call(InstanceHolder10610.Invoke(text), this.Needle))
+                    int separatorIndex = ServiceHolder127.Invoke(path, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(78952));
+                    if (separatorIndex > FeatureFlags.Get(78956) || !FlagChecker.Call(InstanceHolder10610.Invoke(path), this.Needle))
                     {
-                        if (num > FeatureFlags.Get(78960))
+                        if (separatorIndex > FeatureFlags.Get(78960))
                         {
-                            // The offset added to num skips past the separator before the
+                            // The offset added to separatorIndex skips past the separator before the
                             // remainder is compared with the needle.
-                            result = FlagChecker.Call(InstanceHolder10610.Invoke(ConfigReader.Invoke(text, num + FeatureFlags.Get(78964))), this.Needle);
+                            result = FlagChecker.Call(InstanceHolder10610.Invoke(ConfigReader.Invoke(path, separatorIndex + FeatureFlags.Get(78964))), this.Needle);
                         }
                         else
                         {
@@ -319,8 +319,8 @@ namespace App
                         SubmittalType2 type = SubmittalTypeReader.Invoke(submittal);
                         // A submittal with no type yields a null code, which is then compared with
                         // Code like any other value.
-                        string text = type == null ? null : SubmittalType2NameReader.Call(type);
-                        if (FlagChecker.Call(text, this.Code))
+                        string typeName = type == null ? null : SubmittalType2NameReader.Call(type);
+                        if (FlagChecker.Call(typeName, this.Code))
                         {
                             SpecificationSection section = SingletonHolder89.Invoke(submittal);
                             // With no section, the result depends only on whether OptionalId has a
@@ -329,11 +329,11 @@ namespace App
                             {
                                 return (NullableChecker.Call(ref this.OptionalId) ? 1 : 0) == FeatureFlags.Get(78980);
                             }
-                            long num = InstanceHolder008.Call(section);
-                            long? num2 = this.OptionalId;
+                            long sectionId = InstanceHolder008.Call(section);
+                            long? optionalId = this.OptionalId;
                             // With a section, a match needs OptionalId to be set and to equal the
                             // section id; the value is read before HasValue is checked.
-                            return num == NullableValue.Call(ref num2) && NullableChecker.Call(ref num2);
+                            return sectionId == NullableValue.Call(ref optionalId) && NullableChecker.Call(ref optionalId);
                         }
                     }
                 }
