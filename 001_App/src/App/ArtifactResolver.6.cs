@@ -181,7 +181,6 @@ namespace App
                     // The section folder hangs under this context's group key, as the items from
                     // BuildFilter do.
                     ParentIdSetter.Invoke(folder, new long?(GroupKey));
-                    FolderItem target = folder;
                     IEnumerable<Submittal> submittals = InstanceHolder11311.Invoke(scope.Group);
                     IEnumerable<FolderItem> children = submittals.Select(new Func<Submittal, FolderItem>(scope.BuildItem));
                     Func<FolderItem, bool> filter;
@@ -194,7 +193,7 @@ namespace App
                     // Only the children that pass the current-version check are kept; the array is
                     // built eagerly, so CreateFolderItem runs here for every submittal in the
                     // group.
-                    ChildrenSetter.Invoke(target, children.Where(filter).ToArray<FolderItem>());
+                    ChildrenSetter.Invoke(folder, children.Where(filter).ToArray<FolderItem>());
                     // A section folder holds only child folders, never files of its own.
                     FolderItemFilesSetter.Invoke(folder, Array.Empty<ProjectFile>());
                     return folder;
