@@ -205,17 +205,17 @@ namespace App
                 // A missing path becomes an empty string so the form submission always gets a
                 // non-null number.
                 var submittalNumber = FindLatestPath(submittal) ?? string.Empty;
-                string str;
+                string versionKey;
                 if (submittal == null)
                 {
-                    str = null;
+                    versionKey = null;
                 }
                 else
                 {
                     var options = Submittal2ResponsesReader.Call(submittal);
                     if (options == null)
                     {
-                        str = null;
+                        versionKey = null;
                     }
                     else
                     {
@@ -224,17 +224,17 @@ namespace App
                         var latestOption = options.OrderByDescending(SelectorCache.RecordTimestamp ?? (SelectorCache.RecordTimestamp = new Func<AttributeOption, DateTime>(SelectorCache.Instance.ReadDate))).FirstOrDefault();
                         if (latestOption == null)
                         {
-                            str = null;
+                            versionKey = null;
                         }
                         else
                         {
-                            str = VersionKeyReader.Call(latestOption);
+                            versionKey = VersionKeyReader.Call(latestOption);
                         }
                     }
                 }
                 // Null at any level becomes an empty key; an empty key skips the search and uses a
                 // fixed fallback response.
-                searchState.ResolvedKey = str ?? string.Empty;
+                searchState.ResolvedKey = versionKey ?? string.Empty;
                 var fileName = ApiClient5.ParseSubmittalResponse(ChooseLatestLabel(submittal));
                 var responses = client.Invoices.ListEntries(projectId) ?? ResponseListFactory.Call();
                 var response = !InstanceHolder06311.Call(searchState.ResolvedKey)
@@ -275,27 +275,27 @@ namespace App
                 // Attachments are optional; a null or empty list skips uploading entirely.
                 if (attachmentPaths != null && Sentinel127.Invoke(attachmentPaths) > FeatureFlags.Get(18908))
                 {
-                    var enumerator1 = EnumeratorFactory.Invoke(attachmentPaths);
+                    var enumerator = EnumeratorFactory.Invoke(attachmentPaths);
                     try
                     {
-                        while (EnumeratorMoveNext2.Invoke(enumerator1))
+                        while (EnumeratorMoveNext2.Invoke(enumerator))
                         {
-                            var text5 = Marker56.Invoke(enumerator1);
+                            var attachmentPath = Marker56.Invoke(enumerator);
                             try
                             {
                                 // Each file is uploaded on its own so one failure is logged and
                                 // the rest still go through; results that fail the check are not
                                 // collected.
-                                var text6 = client.UploadAttachment(projectId, text5);
-                                if (!InstanceHolder0527.Call(text6))
+                                var attachmentUrl = client.UploadAttachment(projectId, attachmentPath);
+                                if (!InstanceHolder0527.Call(attachmentUrl))
                                 {
-                                    CollectionAdder.Invoke(available, text6);
+                                    CollectionAdder.Invoke(available, attachmentUrl);
                                 }
                             }
                             catch (Exception ex2)
                             {
                                 SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
-                                    StringTable2.Get(100379), text5, StringTable2.Get(15716),
+                                    StringTable2.Get(100379), attachmentPath, StringTable2.Get(15716),
                                     Probe084.Invoke(ex2)));
                             }
                         }
@@ -303,9 +303,9 @@ namespace App
                     finally
                     {
                         // The enumerator is disposed even when the loop exits on an exception.
-                        if (enumerator1 != null)
+                        if (enumerator != null)
                         {
-                            EnumeratorDisposer.Invoke(enumerator1);
+                            EnumeratorDisposer.Invoke(enumerator);
                         }
                     }
                 }
