@@ -148,12 +148,12 @@ namespace App
 				SetEntryFlags(folder, ConstantTable.Get(68612) != 0, ConstantTable.Get(68616) != 0, ConstantTable.Get(68620) != 0);
 			}
 			// Items is read after the refresh, so it sees the updated list.
-			List<StorageItem> list = folder.Items;
-			if (list == null)
+			List<StorageItem> items = folder.Items;
+			if (items == null)
 			{
 				return null;
 			}
-			return list.Where(values.MatchRecord).FirstOrDefault();
+			return items.Where(values.MatchRecord).FirstOrDefault();
 		}
 
 		/// <summary>
