@@ -8,7 +8,7 @@ namespace App
     {
         public List<Issue5> LoadItems(ForgeProject project, bool includeDetails = false, ItemFilter filter = null)
         {
-            string s = null;
+            string assigneeName = null;
             var locals = new DocumentClient3.FolderSourceCapture();
             locals.owner = this;
             locals.folder = project;
@@ -43,71 +43,71 @@ namespace App
             locals.folderUrn = patterns.Any()
                 ? StaticInstanceHolder017.Call(StringTable.Get(79750), patterns) ?? ""
                 : string.Empty;
-            var locals1 = this.SafeInvoke(locals.LoadFolderItems);
+            var issues = this.SafeInvoke(locals.LoadFolderItems);
             // Unsupported file types are dropped only when the filter asks for it.
             if (filter != null && ItemFilterResponsesOnlyReader.Call(filter))
             {
-                locals1 = locals1.Where(DocumentClient3.DelegateCache.SupportedFileFilter ??= DocumentClient3.DelegateCache.Instance.HasSupportedExtension)
+                issues = issues.Where(DocumentClient3.DelegateCache.SupportedFileFilter ??= DocumentClient3.DelegateCache.Instance.HasSupportedExtension)
                     .ToList();
             }
             // An empty result is reported to the client, but the method still continues and
             // returns the empty list.
-            if (InstanceHolder0254.Invoke(locals1) == 0)
+            if (InstanceHolder0254.Invoke(issues) == 0)
             {
                 InstanceHolder0866.Invoke(QueryBuilder2.Invoke(ClientAccessor.Call(this)), StringTable.Get(244256));
             }
             // Starts from the default name lookup; it is replaced only when the project's user
             // list loads and has more entries than the threshold, and any failure keeps the
             // defaults.
-            System.Collections.Generic.Dictionary<string, string> locals2 = LookupDefaults.Names;
+            System.Collections.Generic.Dictionary<string, string> userNames = LookupDefaults.Names;
             try
             {
-                var locals3 = ListObjects(ForgeProjectContainerIdReader.Invoke(locals.folder));
-                if (locals3 != null && UserCounter.Invoke(locals3) > ConstantTable.Get(68880))
+                var users = ListObjects(ForgeProjectContainerIdReader.Invoke(locals.folder));
+                if (users != null && UserCounter.Invoke(users) > ConstantTable.Get(68880))
                 {
-                    locals2 = ToLookupDictionary(locals3);
+                    userNames = ToLookupDictionary(users);
                 }
             }
             catch
             {
                 // ignored
             }
-            var locals4 = IssueEnumeratorSource.Invoke(locals1);
+            var enumerator = IssueEnumeratorSource.Invoke(issues);
             try
             {
-                DocumentClient3.ItemEntry locals5;
-                while (RedbudSlot.Call(ref locals4))
+                DocumentClient3.ItemEntry entry;
+                while (RedbudSlot.Call(ref enumerator))
                 {
-                    locals5 = new DocumentClient3.ItemEntry();
-                    locals5.item = IssueCursor.Call(ref locals4);
-                    IssueItemsSetter.Invoke(locals5.item, BuildFilterRows(locals5.item, locals.folder, includeDetails));
+                    entry = new DocumentClient3.ItemEntry();
+                    entry.item = IssueCursor.Call(ref enumerator);
+                    IssueItemsSetter.Invoke(entry.item, BuildFilterRows(entry.item, locals.folder, includeDetails));
                     // Related item names are gathered only for issues whose related collection
                     // exceeds the threshold; the folder list is loaded once and reused for later
                     // issues through the cached factory.
-                    if (InstanceHolder1288.Invoke(SelfHolder044.Invoke(locals5.item)) > ConstantTable.Get(68884))
+                    if (InstanceHolder1288.Invoke(SelfHolder044.Invoke(entry.item)) > ConstantTable.Get(68884))
                     {
                         IssueNamesSetter
-                            .Invoke(locals5.item, ValueHolder031.Call());
-                        var locals6 = this.SafeInvoke(locals.sourceFactory ??= locals.LoadFolders);
+                            .Invoke(entry.item, ValueHolder031.Call());
+                        var attributes = this.SafeInvoke(locals.sourceFactory ??= locals.LoadFolders);
                         Sentinel123
-                            .Invoke(Sentinel6.Invoke(locals5.item), locals6.Where(new Func<ItemAttribute, bool>(locals5.MatchesItem)).Select(DocumentClient3.DelegateCache.NameSelector ??= DocumentClient3.DelegateCache.Instance.NameOf).ToList());
+                            .Invoke(Sentinel6.Invoke(entry.item), attributes.Where(new Func<ItemAttribute, bool>(entry.MatchesItem)).Select(DocumentClient3.DelegateCache.NameSelector ??= DocumentClient3.DelegateCache.Instance.NameOf).ToList());
                     }
-                    var locals7 = locals5.item;
+                    var issue = entry.item;
                     // The assignee is shown by display name only when the raw value is non-empty
                     // and found in the lookup; otherwise the raw value is kept unchanged.
-                    OptionSet72.Invoke(locals7, !InstanceHolder0527.Call(SentinelMarker011.Invoke(locals5.item)) && locals2 != null && StaticHolder001.Invoke(locals2, SentinelMarker011.Invoke(locals5.item), ref s)
-                        ? s
+                    OptionSet72.Invoke(issue, !InstanceHolder0527.Call(SentinelMarker011.Invoke(entry.item)) && userNames != null && StaticHolder001.Invoke(userNames, SentinelMarker011.Invoke(entry.item), ref assigneeName)
+                        ? assigneeName
                         : SentinelMarker011
-                            .Invoke(locals5.item));
+                            .Invoke(entry.item));
                 }
             }
             finally
             {
                 // The enumerator is disposed even when per-issue processing throws, so the
                 // underlying source is released on every exit path.
-                locals4.Dispose();
+                enumerator.Dispose();
             }
-            return locals1;
+            return issues;
         }
 
         /// <summary>
@@ -119,28 +119,28 @@ namespace App
             locals.Service = this;
             locals.ProjectId = project;
             locals.FolderId = issue;
-            var locals1 = this.SafeInvoke(locals.GetAttachmentItems);
+            var relationships = this.SafeInvoke(locals.GetAttachmentItems);
             // Linked documents are found by expanding each attachment node, keeping link nodes and
             // resolving their labels as URNs.
-            var locals2 = locals1.SelectMany(DocumentClient3.DelegateCache.NodeExpander ??= DocumentClient3.DelegateCache.Instance.ExpandNodes)
+            var linkedItems = relationships.SelectMany(DocumentClient3.DelegateCache.NodeExpander ??= DocumentClient3.DelegateCache.Instance.ExpandNodes)
                 .Where(DocumentClient3.DelegateCache.LinkNodeFilter ??= DocumentClient3.DelegateCache.Instance.IsLinkNode)
                 .Select(DocumentClient3.DelegateCache.LabelSelector ??= DocumentClient3.DelegateCache.Instance.LabelOf)
                 .Select(new Func<string, StorageItem>(locals.FindItemByUrn))
                 .ToList();
             locals.Attachments = SharedHolder1002.Call();
-            ListItemsAppender.Invoke(locals.Attachments, locals2.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
-            var locals3 = this.SafeInvoke(locals.GetFolderItems);
-            var locals4 = locals3.Where(DocumentClient3.DelegateCache.KeyedValueFilter ??= DocumentClient3.DelegateCache.Instance.HasKey)
+            ListItemsAppender.Invoke(locals.Attachments, linkedItems.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
+            var folderEntries = this.SafeInvoke(locals.GetFolderItems);
+            var versionItems = folderEntries.Where(DocumentClient3.DelegateCache.KeyedValueFilter ??= DocumentClient3.DelegateCache.Instance.HasKey)
                 .Select(DocumentClient3.DelegateCache.KeyedValueSelector ??= DocumentClient3.DelegateCache.Instance.KeyOf)
                 .ToList().Select(new Func<string, StorageItem>(locals.FindFolderItem))
                 .ToList();
             // Version-based attachments are added only when the folder query returned entries, and
             // only for items that pass the attachment check.
-            if (locals3.Any())
+            if (folderEntries.Any())
             {
                 ListItemsAppender.Invoke(
                     locals.Attachments,
-                    locals4.Where(new Func<StorageItem, bool>(locals.HasAttachment))
+                    versionItems.Where(new Func<StorageItem, bool>(locals.HasAttachment))
                         .ToList()
                         .Select(new Func<StorageItem, CachedItem>(locals.CreateAttachmentFromVersion))
                         .ToList());
@@ -148,7 +148,7 @@ namespace App
 
             if (Sentinel75.Invoke(Issue5StatusReader.Invoke(locals.FolderId), ((Talnelia.Bim360.Forge.HelperClasses.ForgeRFIStatuses)ConstantTable.Get(68888)).ToString()))
             {
-                locals3.Where(DocumentClient3.DelegateCache.NumericValueFilter ??= DocumentClient3.DelegateCache.Instance.HasNumericValue)
+                folderEntries.Where(DocumentClient3.DelegateCache.NumericValueFilter ??= DocumentClient3.DelegateCache.Instance.HasNumericValue)
                     .Select(DocumentClient3.DelegateCache.NumericValueSelector ??= DocumentClient3.DelegateCache.Instance.ValueOf)
                     .ToList();
             }
