@@ -92,10 +92,9 @@ namespace App
                         Sentinel123
                             .Invoke(Sentinel6.Invoke(entry.item), attributes.Where(new Func<ItemAttribute, bool>(entry.MatchesItem)).Select(DocumentClient3.DelegateCache.NameSelector ??= DocumentClient3.DelegateCache.Instance.NameOf).ToList());
                     }
-                    var issue = entry.item;
                     // The assignee is shown by display name only when the raw value is non-empty
                     // and found in the lookup; otherwise the raw value is kept unchanged.
-                    OptionSet72.Invoke(issue, !InstanceHolder0527.Call(SentinelMarker011.Invoke(entry.item)) && userNames != null && StaticHolder001.Invoke(userNames, SentinelMarker011.Invoke(entry.item), ref assigneeName)
+                    OptionSet72.Invoke(entry.item, !InstanceHolder0527.Call(SentinelMarker011.Invoke(entry.item)) && userNames != null && StaticHolder001.Invoke(userNames, SentinelMarker011.Invoke(entry.item), ref assigneeName)
                         ? assigneeName
                         : SentinelMarker011
                             .Invoke(entry.item));
