@@ -76,7 +76,7 @@ namespace App {
                 return (FeatureFlags.Get(18632) != 0);
             } else if (syncEnabled) {
                 if (!ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
-                    var s = ProcoreConfigExportAsJsonReader.Invoke(config);
+                    ProcoreConfigExportAsJsonReader.Invoke(config);
                 }
             }
             

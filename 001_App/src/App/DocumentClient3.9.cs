@@ -138,7 +138,7 @@ namespace App
             dispatchClosure.Key = key;
             dispatchClosure.Result = result;
             dispatchClosure.Owner = this;
-            var value = this.SafeInvoke(new System.Func<object>(dispatchClosure.ReadValue));
+            this.SafeInvoke(new System.Func<object>(dispatchClosure.ReadValue));
         }
 
         public SubmittalSettings GetSnapshot(string name)
