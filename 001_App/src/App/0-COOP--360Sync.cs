@@ -249,11 +249,11 @@ namespace App
             TUserId currentUserId = userId;
             // Each field is converted to its string form before formatting, and a null value is
             // kept as null.
-            values[ConstantTable.Get(236)] = (object)currentUserId != null ? currentUserId.ToString() : null;
+            values[ConstantTable.Get(236)] = currentUserId != null ? currentUserId.ToString() : null;
             TUserName currentUserName = userName;
-            values[ConstantTable.Get(240)] = (object)currentUserName != null ? currentUserName.ToString() : null;
+            values[ConstantTable.Get(240)] = currentUserName != null ? currentUserName.ToString() : null;
             TSendDailySummary currentSendDailySummary = sendDailySummary;
-            values[ConstantTable.Get(244)] = (object)currentSendDailySummary != null ? currentSendDailySummary.ToString() : null;
+            values[ConstantTable.Get(244)] = currentSendDailySummary != null ? currentSendDailySummary.ToString() : null;
             return SharedHolder1122.Format(null, format, values);
         }
     }
@@ -312,7 +312,7 @@ namespace App
             object[] values = ArrayFactory.Create(ConstantTable.Get(264));
             TIsNewVersionAvailable currentValue = isNewVersionAvailable;
             // A null value is passed through as null, so formatting does not throw.
-            values[ConstantTable.Get(268)] = (object)currentValue != null ? currentValue.ToString() : null;
+            values[ConstantTable.Get(268)] = currentValue != null ? currentValue.ToString() : null;
             return SharedHolder1122.Format(null, format, values);
         }
     }
