@@ -246,14 +246,11 @@ namespace App
         {
             string format = StringTable.Get(726);
             object[] values = ArrayFactory.Create(ConstantTable.Get(232));
-            TUserId currentUserId = userId;
             // Each field is converted to its string form before formatting, and a null value is
             // kept as null.
-            values[ConstantTable.Get(236)] = currentUserId != null ? currentUserId.ToString() : null;
-            TUserName currentUserName = userName;
-            values[ConstantTable.Get(240)] = currentUserName != null ? currentUserName.ToString() : null;
-            TSendDailySummary currentSendDailySummary = sendDailySummary;
-            values[ConstantTable.Get(244)] = currentSendDailySummary != null ? currentSendDailySummary.ToString() : null;
+            values[ConstantTable.Get(236)] = userId != null ? userId.ToString() : null;
+            values[ConstantTable.Get(240)] = userName != null ? userName.ToString() : null;
+            values[ConstantTable.Get(244)] = sendDailySummary != null ? sendDailySummary.ToString() : null;
             return SharedHolder1122.Format(null, format, values);
         }
     }
@@ -310,9 +307,8 @@ namespace App
         {
             string format = StringTable.Get(843);
             object[] values = ArrayFactory.Create(ConstantTable.Get(264));
-            TIsNewVersionAvailable currentValue = isNewVersionAvailable;
             // A null value is passed through as null, so formatting does not throw.
-            values[ConstantTable.Get(268)] = currentValue != null ? currentValue.ToString() : null;
+            values[ConstantTable.Get(268)] = isNewVersionAvailable != null ? isNewVersionAvailable.ToString() : null;
             return SharedHolder1122.Format(null, format, values);
         }
     }
