@@ -89,17 +89,17 @@ namespace App {
         /// here.
         /// </summary>
         private FieldDefinition ToFieldDefinition(Dictionary<string, object> field) {
-            FieldDefinition a = new FieldDefinition();
-            a.RawJsonResponse = JsonHelper.ToStringOrEmpty(field);
-            a.Id = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(111219));
-            a.ContainerId = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(262343));
-            a.Title = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(6474));
-            a.Description = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(6485));
-            a.DataType = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(262461));
+            FieldDefinition definition = new FieldDefinition();
+            definition.RawJsonResponse = JsonHelper.ToStringOrEmpty(field);
+            definition.Id = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(111219));
+            definition.ContainerId = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(262343));
+            definition.Title = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(6474));
+            definition.Description = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(6485));
+            definition.DataType = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(262461));
             // Kept as the raw string from the response, not converted to bool.
-            a.IsRequiredDefault = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(262478));
-            a.Metadata = BuildMetadata(field);
-            return a;
+            definition.IsRequiredDefault = HttpRequestExtensions.GetValueOrDefault<string>(field, StringTable.Get(262478));
+            definition.Metadata = BuildMetadata(field);
+            return definition;
         }
     }
     public sealed class FieldDefinition {
