@@ -391,10 +391,10 @@ namespace App
             RawJsonResponse = json;
             // The reply is read as a top-level JSON array of users, not as an object that wraps
             // one.
-            HubUserInfo[] array = JsonHelper.Deserialize<HubUserInfo[]>(RawJsonResponse);
+            HubUserInfo[] parsedUsers = JsonHelper.Deserialize<HubUserInfo[]>(RawJsonResponse);
             // Copies the elements into a new list, so Users does not share storage with the
             // deserialized array.
-            Users = array.Select(user => user).ToList();
+            Users = parsedUsers.Select(user => user).ToList();
         }
     }
 
