@@ -129,10 +129,10 @@ namespace App
 				{
 					// The project's company id is passed by reference to build the connection, so
 					// the connection is tied to the account's company.
-					long newId = ProjectCompanyIdGetter.Read(project);
+					long companyId = ProjectCompanyIdGetter.Read(project);
 					return IntegrationConnectionFactory.Invoke(
 						procoreConnectionModule,
-						ExpiryWrapper.Invoke(ref newId), FilterFactory.Read(this.settings), ""
+						ExpiryWrapper.Invoke(ref companyId), FilterFactory.Read(this.settings), ""
 					);
 				}
 			}
