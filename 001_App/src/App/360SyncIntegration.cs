@@ -302,7 +302,7 @@ namespace App
 				// The credentials are checked before the connection is built, so a failed check
 				// leaves the shared connection in place.
 				if (InstanceHolder622.Invoke(fsUri, aadInstance, appId, appSecret, userName, portal, FeatureFlags.Get(22856) != 0)) {
-					global::Talnelia.Microsoft.SharePoint.Connection consolidated = Sentinel77.Invoke(
+					global::Talnelia.Microsoft.SharePoint.Connection appConnection = Sentinel77.Invoke(
 						SharePointConnectionSettingsServerUrlReader.Read(settings), AuthorityReader.Read(settings),
 						AppIdReader.Read(settings),
 						SharePointConnectionSettingsPasswordReader.Read(settings),
@@ -311,9 +311,9 @@ namespace App
 						Talnelia._360Sync.Platform.Program.AppLogger);
 					// The same settings value is applied to both kinds of connection before they
 					// are wrapped, keeping the two paths consistent.
-					ConnectionWebLookupQuerySetter.Read(consolidated, SharePointConnectionSettingsWebLookupQueryReader.Read(settings));
+					ConnectionWebLookupQuerySetter.Read(appConnection, SharePointConnectionSettingsWebLookupQueryReader.Read(settings));
 					toReturn = IntegrationConnectionFactory.Invoke(
-						consolidated, SharePointIntegrationUserNameReader.Invoke(this), SharePointConnectionSettingsServerUrlReader.Read(settings), "");
+						appConnection, SharePointIntegrationUserNameReader.Invoke(this), SharePointConnectionSettingsServerUrlReader.Read(settings), "");
 				}
 			}
 			else if (CredentialValidator.Invoke(SharePointConnectionSettingsServerUrlReader.Read(settings),
