@@ -78,7 +78,7 @@ public static class CustomObjectEditorFormMethods
       foreach (FormPropertyBindingDefinition definition1 in propertyBindings.Where<FormPropertyBindingDefinition>(x => !x.SyncLabelWithPropertyName))
       {
         FormPropertyBindingDefinition fixedLabel = definition1;
-        PropDefInfo propertyInfo = ((IEnumerable<PropDefInfo>) form.Editor.PropertyInfo).FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == fixedLabel.PropertyName);
+        PropDefInfo propertyInfo = form.Editor.PropertyInfo.FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == fixedLabel.PropertyName);
         if (propertyInfo != null)
           form.Editor.PropertyBinder.BindProperty(propertyInfo, fixedLabel.DataControl, fixedLabel.LabelControl, true, true);
       }
@@ -178,9 +178,9 @@ public static class CustomObjectEditorFormMethods
       long[] allowedStateTransitions)
     {
       CustomObjectEditor editor = CustomObjectEditorFormMethods.getEditorForm(lifeCycleStateComboBox).Editor;
-      editor.PropertyBinder.RemovePropertyBinding(editor.PropertyBinder.GetControlPropertyDef(lifeCycleStateComboBox), (Control) null, (Control) null);
+      editor.PropertyBinder.RemovePropertyBinding(editor.PropertyBinder.GetControlPropertyDef(lifeCycleStateComboBox), null, null);
       lifeCycleStateComboBox.Enabled = !editor.IsNew;
-      CustomObjectEditor.AfterLifeCycleStateChangeHandler stateChangeHandler = (CustomObjectEditor.AfterLifeCycleStateChangeHandler) (editor1 => CustomObjectEditorFormMethods.BindLifeCycleStateComboBox(lifeCycleStateComboBox, lifeCycleDefinitions, allowedStateTransitions));
+      CustomObjectEditor.AfterLifeCycleStateChangeHandler stateChangeHandler = editor1 => CustomObjectEditorFormMethods.BindLifeCycleStateComboBox(lifeCycleStateComboBox, lifeCycleDefinitions, allowedStateTransitions);
       // Both handlers are removed before they are added again, so repeated calls never stack them.
       // The previous lambda is kept per combo box, so that exact delegate instance can be removed.
       lifeCycleStateComboBox.SelectedIndexChanged -= new EventHandler(CustomObjectEditorFormMethods.LifeCycleStateComboBox_SelectedIndexChanged);

@@ -38,7 +38,7 @@ public class FormControlPropertyBinder
       foreach (Tuple<string, Control, Control> tuple in bindData)
       {
         Tuple<string, Control, Control> data = tuple;
-        this.BindProperty(((IEnumerable<PropDefInfo>) properties).FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == data.Item1), data.Item2, data.Item3);
+        this.BindProperty(properties.FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == data.Item1), data.Item2, data.Item3);
       }
     }
 
@@ -71,13 +71,13 @@ public class FormControlPropertyBinder
               comboBox.Items.Add("");
             if (property.ListValArray != null)
             {
-              comboBox.Items.AddRange((object[]) property.ListValArray);
+              comboBox.Items.AddRange(property.ListValArray);
               // Sorting applies to the whole list, blank item included. In an ordinal sort, an
               // empty string comes before any other text.
               comboBox.Sorted = true;
-              PropConstr propConstr = (PropConstr) null;
+              PropConstr propConstr = null;
               if (property.PropConstrArray != null)
-                propConstr = ((IEnumerable<PropConstr>) property.PropConstrArray).Where<PropConstr>(x => x.PropConstrTyp == PropConstrTyp.EnforceListOfValues).FirstOrDefault<PropConstr>();
+                propConstr = property.PropConstrArray.Where<PropConstr>(x => x.PropConstrTyp == PropConstrTyp.EnforceListOfValues).FirstOrDefault<PropConstr>();
               // Only the constraint value "true", matched exactly and case-sensitively, limits the
               // box to its list. Any other value still allows free text.
               comboBox.DropDownStyle = propConstr != null && propConstr.Val == "true" ? ComboBoxStyle.DropDownList : ComboBoxStyle.DropDown;
@@ -118,7 +118,7 @@ public class FormControlPropertyBinder
 
     public PropDef GetControlPropertyDef(Control valueControl)
     {
-      return !this._valueControls.ContainsKey(valueControl) ? (PropDef) null : this._valueControls[valueControl];
+      return !this._valueControls.ContainsKey(valueControl) ? null : this._valueControls[valueControl];
     }
 
     public void RemovePropertyBinding(PropDef property, Control valueControl, Control labelControl)
@@ -141,9 +141,9 @@ public class FormControlPropertyBinder
       // Removes every other control bound to the same property id, so each property keeps one
       // value control and one label control. The results are copied to an array first, because a
       // dictionary cannot change while it is being read.
-      foreach (KeyValuePair<Control, PropDef> keyValuePair in ((IEnumerable<KeyValuePair<Control, PropDef>>) ((IEnumerable<KeyValuePair<Control, PropDef>>) this._valueControls).Where<KeyValuePair<Control, PropDef>>(x => x.Value.Id == property.Id).ToArray<KeyValuePair<Control, PropDef>>()))
+      foreach (KeyValuePair<Control, PropDef> keyValuePair in this._valueControls.Where<KeyValuePair<Control, PropDef>>(x => x.Value.Id == property.Id).ToArray<KeyValuePair<Control, PropDef>>())
         this._valueControls.Remove(keyValuePair.Key);
-      foreach (KeyValuePair<Control, PropDef> keyValuePair in ((IEnumerable<KeyValuePair<Control, PropDef>>) ((IEnumerable<KeyValuePair<Control, PropDef>>) this._labelControls).Where<KeyValuePair<Control, PropDef>>(x => x.Value.Id == property.Id).ToArray<KeyValuePair<Control, PropDef>>()))
+      foreach (KeyValuePair<Control, PropDef> keyValuePair in this._labelControls.Where<KeyValuePair<Control, PropDef>>(x => x.Value.Id == property.Id).ToArray<KeyValuePair<Control, PropDef>>())
         this._labelControls.Remove(keyValuePair.Key);
     }
 
@@ -151,14 +151,14 @@ public class FormControlPropertyBinder
     {
       // By default the refresh is limited to the ids present in entityProperties. When
       // limitToProperties is given, it replaces that set entirely.
-      long[] limitToPropertyIds = ((IEnumerable<PropInst>) entityProperties).Select<PropInst, long>(x => x.PropDefId).Distinct<long>().ToArray<long>();
+      long[] limitToPropertyIds = entityProperties.Select<PropInst, long>(x => x.PropDefId).Distinct<long>().ToArray<long>();
       if (limitToProperties != null)
         limitToPropertyIds = limitToProperties.Select<PropDef, long>(x => x.Id).Distinct<long>().ToArray<long>();
       foreach (Control key in this._valueControls.Keys)
       {
         // When there is no match, the result is an empty PropInst with EntityId 0, which the next
         // check skips, so the control keeps its current text.
-        PropInst propInst = ((IEnumerable<PropInst>) entityProperties).Where<PropInst>(x => x.PropDefId == this._valueControls[key].Id && ((IEnumerable<long>) limitToPropertyIds).Contains<long>(x.PropDefId)).DefaultIfEmpty<PropInst>(new PropInst()).FirstOrDefault<PropInst>();
+        PropInst propInst = entityProperties.Where<PropInst>(x => x.PropDefId == this._valueControls[key].Id && limitToPropertyIds.Contains<long>(x.PropDefId)).DefaultIfEmpty<PropInst>(new PropInst()).FirstOrDefault<PropInst>();
         if (propInst.EntityId != 0L)
         {
           object val = propInst.Val;
@@ -182,7 +182,7 @@ public class FormControlPropertyBinder
     {
       List<long> longList = new List<long>();
       List<PropInstParam> propInstParamList = new List<PropInstParam>();
-      foreach (Control key in ((IEnumerable<Control>) this._valueControls.Keys).ToArray<Control>())
+      foreach (Control key in this._valueControls.Keys.ToArray<Control>())
       {
         // The Name and State system properties are left out of the update, since other paths
         // handle them. One entity id is added for each parameter, keeping both arrays the same
