@@ -51,27 +51,27 @@ namespace RalnoTo
 
     public string Name 
     {
-      get { return ( (EnterpriseInfo)(EnterpriseInformation)).Name; }
+      get { return EnterpriseInformation.Name; }
     }
 
     public string Description
     {
-      get { return ((EnterpriseInfo)(EnterpriseInformation)).Description; }
+      get { return EnterpriseInformation.Description; }
     }
 
     public Guid ID
     {
-      get { return ((EnterpriseInfo)(EnterpriseInformation)).ID; }
+      get { return EnterpriseInformation.ID; }
     }
 
     public CustomFieldDetail[] CustomFields
     {
-      get { return ((EnterpriseInfo)(EnterpriseInformation)).CustomFields; }
+      get { return EnterpriseInformation.CustomFields; }
     }
     
     public string ExternalURL
     {
-      get { return ((EnterpriseInfo)(EnterpriseInformation)).ExternalUrl; }
+      get { return EnterpriseInformation.ExternalUrl; }
     }
 
     private string _token;

@@ -135,7 +135,7 @@ namespace RalnoTo
                     // loop position, because the service reports each result with its index in the
                     // request batch.
                     doc._documentInfo = documents[docResult.IndexInBatch];
-                    docResult.ResultObject = (SdkDocument)doc;
+                    docResult.ResultObject = doc;
                 }
                 docResults.Add(docResult);
             }

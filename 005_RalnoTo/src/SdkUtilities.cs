@@ -608,8 +608,7 @@ QueryListService.QueryListClient client = new QueryListService.QueryListClient(h
 // call opens the channel, or the default limit stays in force for large query results.
 foreach (OperationDescription op in client.ChannelFactory.Endpoint.Contract.Operations)
 {
-    DataContractSerializerOperationBehavior dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>()
-        as DataContractSerializerOperationBehavior;
+    DataContractSerializerOperationBehavior dataContractBehavior = op.Behaviors.Find<DataContractSerializerOperationBehavior>();
     // Operations that do not use the data contract serializer carry no such behavior and are
     // skipped.
     if (dataContractBehavior != null)
