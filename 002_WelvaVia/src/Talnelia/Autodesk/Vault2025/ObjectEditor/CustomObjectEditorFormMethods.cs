@@ -75,9 +75,8 @@ public static class CustomObjectEditorFormMethods
       form.Editor.PropertyBinder.BindProperties(propertyBindings.Select<FormPropertyBindingDefinition, Tuple<string, Control, Control>>(x => new Tuple<string, Control, Control>(x.PropertyName, x.DataControl, x.LabelControl)).ToArray<Tuple<string, Control, Control>>(), form.Editor.PropertyInfo);
       // Definitions that keep their own label are bound a second time with labelTextIsFixed set.
       // That call removes the earlier binding first, so the control is not left with two entries.
-      foreach (FormPropertyBindingDefinition definition1 in propertyBindings.Where<FormPropertyBindingDefinition>(x => !x.SyncLabelWithPropertyName))
+      foreach (FormPropertyBindingDefinition fixedLabel in propertyBindings.Where<FormPropertyBindingDefinition>(x => !x.SyncLabelWithPropertyName))
       {
-        FormPropertyBindingDefinition fixedLabel = definition1;
         PropDefInfo propertyInfo = form.Editor.PropertyInfo.FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == fixedLabel.PropertyName);
         if (propertyInfo != null)
           form.Editor.PropertyBinder.BindProperty(propertyInfo, fixedLabel.DataControl, fixedLabel.LabelControl, true, true);

@@ -35,9 +35,8 @@ public class FormControlPropertyBinder
 
     public void BindProperties(Tuple<string, Control, Control>[] bindData, PropDefInfo[] properties)
     {
-      foreach (Tuple<string, Control, Control> tuple in bindData)
+      foreach (Tuple<string, Control, Control> data in bindData)
       {
-        Tuple<string, Control, Control> data = tuple;
         this.BindProperty(properties.FirstOrDefault<PropDefInfo>(x => x.PropDef.DispName == data.Item1), data.Item2, data.Item3);
       }
     }
