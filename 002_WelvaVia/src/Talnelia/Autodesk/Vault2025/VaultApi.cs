@@ -60,8 +60,8 @@ namespace Talnelia.Autodesk.Vault2025
             // file manager receives as "no existing file".
             var existingFile = (File)file?.SourceFile;
 
-            File file1 = Util.FileManager.AddOrUpdateFile((Connection)connection, folderPath, fileName, newFilePath, existingFile, comment, updateIfExists, throwException);
-            return DtoMapper.ToVaultFileDto(file1);
+            File savedFile = Util.FileManager.AddOrUpdateFile((Connection)connection, folderPath, fileName, newFilePath, existingFile, comment, updateIfExists, throwException);
+            return DtoMapper.ToVaultFileDto(savedFile);
         }
 
         public VaultAcquireFilesResultDto AcquireFiles(object connection, VaultFileDto file = null, long[] fileIds = null)

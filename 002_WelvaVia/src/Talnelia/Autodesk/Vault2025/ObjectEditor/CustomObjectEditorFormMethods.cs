@@ -179,7 +179,7 @@ public static class CustomObjectEditorFormMethods
       CustomObjectEditor editor = CustomObjectEditorFormMethods.getEditorForm(lifeCycleStateComboBox).Editor;
       editor.PropertyBinder.RemovePropertyBinding(editor.PropertyBinder.GetControlPropertyDef(lifeCycleStateComboBox), null, null);
       lifeCycleStateComboBox.Enabled = !editor.IsNew;
-      CustomObjectEditor.AfterLifeCycleStateChangeHandler stateChangeHandler = editor1 => CustomObjectEditorFormMethods.BindLifeCycleStateComboBox(lifeCycleStateComboBox, lifeCycleDefinitions, allowedStateTransitions);
+      CustomObjectEditor.AfterLifeCycleStateChangeHandler stateChangeHandler = changedEditor => CustomObjectEditorFormMethods.BindLifeCycleStateComboBox(lifeCycleStateComboBox, lifeCycleDefinitions, allowedStateTransitions);
       // Both handlers are removed before they are added again, so repeated calls never stack them.
       // The previous lambda is kept per combo box, so that exact delegate instance can be removed.
       lifeCycleStateComboBox.SelectedIndexChanged -= new EventHandler(CustomObjectEditorFormMethods.LifeCycleStateComboBox_SelectedIndexChanged);

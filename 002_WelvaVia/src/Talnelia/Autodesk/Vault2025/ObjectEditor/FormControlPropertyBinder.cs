@@ -179,8 +179,8 @@ public class FormControlPropertyBinder
 
     public void GenerateVaultUpdateData(out long[] entityIds, out PropInstParamArray propertyValuesArray)
     {
-      List<long> longList = new List<long>();
-      List<PropInstParam> propInstParamList = new List<PropInstParam>();
+      List<long> entityIdList = new List<long>();
+      List<PropInstParam> propertyValueList = new List<PropInstParam>();
       foreach (Control key in this._valueControls.Keys.ToArray<Control>())
       {
         // The Name and State system properties are left out of the update, since other paths
@@ -188,7 +188,7 @@ public class FormControlPropertyBinder
         // length.
         if (!new string[2]{ "Name", "State" }.Contains<string>(this.GetControlPropertyDef(key).SysName))
         {
-          longList.Add(this.EntityId);
+          entityIdList.Add(this.EntityId);
           object val;
           // Blank text leaves val null, which clears the property in the update.
           if (!this.GetDataboundValue(key, out val) && key.Text.Trim() != "")
@@ -200,17 +200,17 @@ public class FormControlPropertyBinder
           }
           if (val != null && this._valueControls[key].Typ == DataType.String)
             val = val.ToString().Replace(Environment.NewLine, " ");
-          propInstParamList.Add(new PropInstParam()
+          propertyValueList.Add(new PropInstParam()
           {
             PropDefId = this._valueControls[key].Id,
             Val = val
           });
         }
       }
-      entityIds = longList.ToArray();
+      entityIds = entityIdList.ToArray();
       propertyValuesArray = new PropInstParamArray()
       {
-        Items = propInstParamList.ToArray()
+        Items = propertyValueList.ToArray()
       };
     }
 
