@@ -19,15 +19,7 @@ namespace RalnoTo
     /// </summary>
     private static EnterpriseClient _proxy = SdkUtilities.GetEnterpriseProxy();
 
-    private static EnterpriseClient Proxy()
-    {
-      if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-      {
-        _proxy.Abort();
-        _proxy = SdkUtilities.GetEnterpriseProxy();
-      }
-      return _proxy;
-    }
+    private static EnterpriseClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetEnterpriseProxy);
 
     public SdkEnterprise(string Token, Guid EnterpriseID)
     {

@@ -10,15 +10,7 @@ namespace RalnoTo
     {
         #region Singletons
         private static STScontractClient _proxy = SdkUtilities.GetSTSProxy();
-        private static STScontractClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetSTSProxy();
-            }
-            return _proxy;
-        }
+        private static STScontractClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetSTSProxy);
         #endregion
 
         public static string GetToken(string UserName, string Password, string SecretKey, Guid ApplicationID)

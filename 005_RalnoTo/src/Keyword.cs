@@ -17,15 +17,7 @@ namespace RalnoTo
     /// </summary>
     private static KeywordClient _proxy = SdkUtilities.GetKeywordProxy();
 
-    private static KeywordClient Proxy()
-    {
-      if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-      {
-        _proxy.Abort();
-        _proxy = SdkUtilities.GetKeywordProxy();
-      }
-      return _proxy;
-    }
+    private static KeywordClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetKeywordProxy);
 
     /// <summary>
     /// Retrieves all Keywords associated with the given context

@@ -11,15 +11,7 @@ namespace RalnoTo
     {
         #region Singletons
         private static CustomFieldClient _proxy = SdkUtilities.GetCustomFieldProxy();
-        private static CustomFieldClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetCustomFieldProxy();
-            }
-            return _proxy;
-        }
+        private static CustomFieldClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetCustomFieldProxy);
         #endregion
 
 

@@ -34,15 +34,7 @@ namespace RalnoTo
 		/// and the static methods.
 		/// </summary>
 		private static DiscussionClient _proxy = SdkUtilities.GetDiscussionProxy();
-		private static DiscussionClient Proxy()
-		{
-			if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-			{
-				_proxy.Abort();
-				_proxy = SdkUtilities.GetDiscussionProxy();
-			}
-			return _proxy;
-		}
+		private static DiscussionClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetDiscussionProxy);
         /// <summary>
         /// Session token for this instance, set by the constructor and used by Save, Delete and
         /// GetNewPost.

@@ -17,15 +17,7 @@ namespace RalnoTo
         /// client; the token, not the client, carries the user.
         /// </summary>
         private static DiscussionContainerClient _proxy = SdkUtilities.GetDiscussionContainerProxy();
-        private static DiscussionContainerClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetDiscussionContainerProxy();
-            }
-            return _proxy;
-        }
+        private static DiscussionContainerClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetDiscussionContainerProxy);
         private OperationResult _lastOperationResult = null;
 
         #endregion

@@ -15,15 +15,7 @@ namespace RalnoTo
         /// Shared by all instances and static calls, like the container proxy.
         /// </summary>
         private static DiscussionPostClient _proxy = SdkUtilities.GetDiscussionPostProxy();
-        private static DiscussionPostClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetDiscussionPostProxy();
-            }
-            return _proxy;
-        }
+        private static DiscussionPostClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetDiscussionPostProxy);
         /// <summary>
         /// Readonly fixes which info object this instance wraps; its fields can still change, so
         /// Save and Delete update the ID in place.

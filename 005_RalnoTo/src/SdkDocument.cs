@@ -57,25 +57,9 @@ namespace RalnoTo
         #region SdkDocument properties
 
         private static DocumentClient _proxyDocument = SdkUtilities.GetDocumentProxy();
-        private static DocumentClient ProxyDocument()
-        {
-            if (_proxyDocument.State == CommunicationState.Faulted)
-            {
-                _proxyDocument.Abort();
-                _proxyDocument = SdkUtilities.GetDocumentProxy();
-            }
-            return _proxyDocument;
-        }
+        private static DocumentClient ProxyDocument() => SdkUtilities.Renewed(ref _proxyDocument, SdkUtilities.GetDocumentProxy);
         private static RalnoTo.RevisionService.RevisionClient _proxyRevision = SdkUtilities.GetRevisionProxy();
-        private static RalnoTo.RevisionService.RevisionClient ProxyRevision()
-        {
-            if (_proxyRevision.State == CommunicationState.Faulted)
-            {
-                _proxyRevision.Abort();
-                _proxyRevision = SdkUtilities.GetRevisionProxy();
-            }
-            return _proxyRevision;
-        }
+        private static RalnoTo.RevisionService.RevisionClient ProxyRevision() => SdkUtilities.Renewed(ref _proxyRevision, SdkUtilities.GetRevisionProxy);
         /// <summary>
         /// This token is static, so every static method that reads it uses whichever value was
         /// stored last by a constructor or by GetRevision.

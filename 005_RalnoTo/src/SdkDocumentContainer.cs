@@ -11,15 +11,7 @@ namespace RalnoTo
     {
         #region Singletons
         private static DocumentContainerClient _proxy = SdkUtilities.GetDocumentContainerProxy();
-        private static DocumentContainerClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetDocumentContainerProxy();
-            }
-            return _proxy;
-        }
+        private static DocumentContainerClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetDocumentContainerProxy);
         #endregion
 
         #region Members

@@ -9,15 +9,7 @@ namespace RalnoTo
     {
         #region Singletons
         private static DynamicVirtualContainerClient _proxy = SdkUtilities.GetDynamicVirtualContainerProxy();
-        private static DynamicVirtualContainerClient Proxy()
-        {
-            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetDynamicVirtualContainerProxy();
-            }
-            return _proxy;
-        }
+        private static DynamicVirtualContainerClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetDynamicVirtualContainerProxy);
         #endregion
 
         #region Members

@@ -32,15 +32,7 @@ namespace RalnoTo
 		/// IssueClient created when the class is first used and recreated after its channel faults.
 		/// </summary>
 		private static IssueClient _proxy = SdkUtilities.GetIssueProxy();
-		private static IssueClient Proxy()
-		{
-			if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-			{
-				_proxy.Abort();
-				_proxy = SdkUtilities.GetIssueProxy();
-			}
-			return _proxy;
-		}
+		private static IssueClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetIssueProxy);
 		/// <summary>
 		/// Instance field: each SdkIssue keeps the token passed to its own constructor,
 		/// and its instance methods use that token.

@@ -18,15 +18,7 @@ namespace RalnoTo
     public class SdkPersonalContainer
     {
         private static PersonalContainerClient _proxy = SdkUtilities.GetPersonalContainerProxy();
-        private static PersonalContainerClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetPersonalContainerProxy();
-            }
-            return _proxy;
-        }
+        private static PersonalContainerClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetPersonalContainerProxy);
         /// <summary>
         /// The token given to this object; calls made for this container use it.
         /// </summary>

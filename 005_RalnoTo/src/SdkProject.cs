@@ -20,15 +20,7 @@ namespace RalnoTo
         public enum IDType { ExistingProject = 0, NewProjectParentIsSite = 3, NewProjectParentIsProject = 4 }
 
         private static ProjectClient _proxy = SdkUtilities.GetProjectProxy();
-        private static ProjectClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetProjectProxy();
-            }
-            return _proxy;
-        }
+        private static ProjectClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetProjectProxy);
         private string _token;
         private ProjectInfo _projectInfo = null;
         private OperationResult _lastOperationResult = null;

@@ -32,15 +32,7 @@ namespace RalnoTo
         /// </summary>
         private static RalnoTo.PublishedFileService.PublishedFileClient _proxyPublishedFile = SdkUtilities.GetPublishedFileProxy();
 
-        private static RalnoTo.PublishedFileService.PublishedFileClient ProxyPublishedFile()
-        {
-            if (_proxyPublishedFile.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxyPublishedFile.Abort();
-                _proxyPublishedFile = SdkUtilities.GetPublishedFileProxy();
-            }
-            return _proxyPublishedFile;
-        }
+        private static RalnoTo.PublishedFileService.PublishedFileClient ProxyPublishedFile() => SdkUtilities.Renewed(ref _proxyPublishedFile, SdkUtilities.GetPublishedFileProxy);
 
         /// <summary>
         /// One shared batch-print proxy serves every call. It is first created when the class is
@@ -49,15 +41,7 @@ namespace RalnoTo
         /// </summary>
         private static BatchPrintClient _proxyBatchPrint = SdkUtilities.GetBatchPrintProxy();
 
-        private static BatchPrintClient ProxyBatchPrint()
-        {
-            if (_proxyBatchPrint.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxyBatchPrint.Abort();
-                _proxyBatchPrint = SdkUtilities.GetBatchPrintProxy();
-            }
-            return _proxyBatchPrint;
-        }
+        private static BatchPrintClient ProxyBatchPrint() => SdkUtilities.Renewed(ref _proxyBatchPrint, SdkUtilities.GetBatchPrintProxy);
 
 
 

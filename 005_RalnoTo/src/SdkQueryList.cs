@@ -23,15 +23,7 @@ namespace RalnoTo
         /// </summary>
         private static QueryListService.QueryListClient _proxy = SdkUtilities.GetQueryListProxy();
 
-        private static QueryListService.QueryListClient Proxy()
-        {
-            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetQueryListProxy();
-            }
-            return _proxy;
-        }
+        private static QueryListService.QueryListClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetQueryListProxy);
 
 
 

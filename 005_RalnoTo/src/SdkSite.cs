@@ -32,15 +32,7 @@ namespace RalnoTo
         /// </summary>
         private static SiteService.SiteClient _proxy = SdkUtilities.GetSiteProxy();
 
-        private static SiteService.SiteClient Proxy()
-        {
-            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetSiteProxy();
-            }
-            return _proxy;
-        }
+        private static SiteService.SiteClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetSiteProxy);
 
 
 

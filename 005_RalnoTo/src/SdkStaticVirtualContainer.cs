@@ -61,15 +61,7 @@ namespace RalnoTo
         /// </summary>
         private static StaticVirtualContainerClient _proxy = SdkUtilities.GetStaticVirtualContainerProxy();
 
-        private static StaticVirtualContainerClient Proxy()
-        {
-            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetStaticVirtualContainerProxy();
-            }
-            return _proxy;
-        }
+        private static StaticVirtualContainerClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetStaticVirtualContainerProxy);
 
         private StaticVirtualContainerInfo _staticVirtualContainerInfo = null;
         private OperationResult _lastOperationResult = null;

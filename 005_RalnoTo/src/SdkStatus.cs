@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RalnoTo.StatusService;
 using System.Runtime.InteropServices;
-using System.ServiceModel;
 using System.Xml.Linq;
 using System.Linq;
 
@@ -34,14 +33,7 @@ namespace RalnoTo
             // The two leading arguments go to the proxy as empty strings. Only the first
             // OperationResult is read, so this method always returns exactly one SdkResult,
             // whatever the service sends back.
-            StatusClient proxy = _proxy;
-            if (proxy.State == CommunicationState.Faulted)
-            {
-                proxy.Abort();
-                proxy = SdkUtilities.GetStatusProxy();
-                _proxy = proxy;
-            }
-            OperationResult[] opResults = proxy.RetrieveInContext("", "", token, context, out statusItems);
+            OperationResult[] opResults = SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetStatusProxy).RetrieveInContext("", "", token, context, out statusItems);
 
             // A failed call leaves ResultObject null. Callers must check Success before casting
             // ResultObject to List<StatusItem>.

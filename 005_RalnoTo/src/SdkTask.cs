@@ -17,15 +17,7 @@ namespace RalnoTo
         /// The proxy is created on first use, shared by all instances and recreated after a fault.
         /// </summary>
         private static TaskClient _proxy = SdkUtilities.GetTaskProxy();
-        private static TaskClient Proxy()
-        {
-            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetTaskProxy();
-            }
-            return _proxy;
-        }
+        private static TaskClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetTaskProxy);
         /// <summary>
         /// The token belongs to this instance, so each SdkTask acts with the token it was built with.
         /// </summary>

@@ -22,15 +22,7 @@ namespace RalnoTo
         /// instances, and rebuilt when its channel has faulted.
         /// </summary>
         private static TaskContainerService.TaskContainerClient _proxy = SdkUtilities.GetTaskContainerProxy();
-        private static TaskContainerService.TaskContainerClient Proxy()
-        {
-            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetTaskContainerProxy();
-            }
-            return _proxy;
-        }
+        private static TaskContainerService.TaskContainerClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetTaskContainerProxy);
         /// <summary>
         /// The numeric value of NewTaskContainerParentIsProject is cast directly to
         /// TaskContainerParentType in the constructor, so these values must stay aligned with the

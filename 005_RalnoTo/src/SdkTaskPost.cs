@@ -16,15 +16,7 @@ namespace RalnoTo
         private readonly TaskPostInfo _taskPostInfo;
         private static TaskPostClient _proxy = SdkUtilities.GetTaskPostProxy();
 
-        private static TaskPostClient Proxy()
-        {
-            if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetTaskPostProxy();
-            }
-            return _proxy;
-        }
+        private static TaskPostClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetTaskPostProxy);
 
         /// <summary>
         /// Create a new instance of a TaskPost

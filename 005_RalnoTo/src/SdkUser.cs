@@ -14,15 +14,7 @@ namespace RalnoTo
 
 		private static UserClient _proxy = SdkUtilities.GetUserProxy();
 
-		private static UserClient Proxy()
-		{
-			if (_proxy.State == System.ServiceModel.CommunicationState.Faulted)
-			{
-				_proxy.Abort();
-				_proxy = SdkUtilities.GetUserProxy();
-			}
-			return _proxy;
-		}
+		private static UserClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetUserProxy);
 
 	    /// <summary>
 		/// Retrieve a generic list of workspace user ids where the user is the owner of the provided context id

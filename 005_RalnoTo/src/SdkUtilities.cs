@@ -88,6 +88,19 @@ namespace RalnoTo
         }
 
         /// <summary>
+        /// The shared client, replaced with a new one from create when its channel has faulted.
+        /// </summary>
+        internal static T Renewed<T>(ref T client, Func<T> create) where T : ICommunicationObject
+        {
+            if (client.State == CommunicationState.Faulted)
+            {
+                client.Abort();
+                client = create();
+            }
+            return client;
+        }
+
+        /// <summary>
         /// Each Get...Proxy method returns a new client on every call. Callers own it and must
         /// close or abort it.
         /// </summary>

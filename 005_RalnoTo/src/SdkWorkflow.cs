@@ -20,15 +20,7 @@ namespace RalnoTo
         /// </summary>
         private static WorkflowClient _proxy = SdkUtilities.GetWorkflowProxy();
 
-        private static WorkflowClient Proxy()
-        {
-            if (_proxy.State == CommunicationState.Faulted)
-            {
-                _proxy.Abort();
-                _proxy = SdkUtilities.GetWorkflowProxy();
-            }
-            return _proxy;
-        }
+        private static WorkflowClient Proxy() => SdkUtilities.Renewed(ref _proxy, SdkUtilities.GetWorkflowProxy);
 
         /// <summary>
         /// Retrieve workflow in the context of a Project ID or Change ID
