@@ -292,11 +292,11 @@ namespace App
                                     CollectionAdder.Invoke(available, attachmentUrl);
                                 }
                             }
-                            catch (Exception ex2)
+                            catch (Exception ex)
                             {
                                 SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
                                     StringTable2.Get(100379), attachmentPath, StringTable2.Get(15716),
-                                    Probe084.Invoke(ex2)));
+                                    Probe084.Invoke(ex)));
                             }
                         }
                     }
@@ -321,9 +321,9 @@ namespace App
                     NullableDateTimeResetter.Clear(ref date);
                     api.UploadFormData(revisionPlmId, taskAttachmentPlmId, imagePlmId, taskImagePlmId, taskNumber, date,
                         Submittal2DueDateReader.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
-                } catch (Exception ex3) {
+                } catch (Exception ex) {
                     ValueHolder094.Invoke(logger, InstanceHolder1199.Call(
-                        StringTable2.Get(100506), recordId), ex3);
+                        StringTable2.Get(100506), recordId), ex);
                     throw;
                 }
                 // The log entry is sent again with the final status after the form data step.
@@ -331,12 +331,12 @@ namespace App
                 client.Invoices.FetchItemPair(entry, recordId, projectId);
                 state = FeatureFlags.Get(18916) != 0;
             }
-            catch (Exception ex4)
+            catch (Exception ex)
             {
                 SharedHolder33.Invoke(logger,
                     InstanceHolder1332.Format(
                         StringTable2.Get(100712), recordId, Probe084.Invoke(
-                            ex4)));
+                            ex)));
                 state = FeatureFlags.Get(18920) != 0;
             }
             return state;
