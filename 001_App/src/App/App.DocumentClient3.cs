@@ -36,8 +36,8 @@ namespace App
                         // becomes an empty string, which is then passed on as the id.
                         c360.CheckAccess(label, record[StringTable.Get(111219)]?.ToString() ?? string.Empty);
 
-                        var id416 = record[StringTable.Get(111219)]?.ToString() ?? string.Empty;
-                        bool passedComparison = ListObjects(StringTable.Get(259704) + id416).Any(matcher.MatchesName);
+                        var recordId = record[StringTable.Get(111219)]?.ToString() ?? string.Empty;
+                        bool passedComparison = ListObjects(StringTable.Get(259704) + recordId).Any(matcher.MatchesName);
 
                         // Access is checked a second time only when the count field is zero or no
                         // listed object matches by name. Convert.ToInt32 throws on a non-numeric

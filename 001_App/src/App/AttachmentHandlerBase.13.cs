@@ -136,7 +136,7 @@ namespace App
             if (SubmittalCreatedByReader.Invoke(submittal) != null && !InstanceHolder0527.Call(SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal))))
             {
                 DateTime dateTime = FieldReader09.Invoke(submittal);
-                string text2 = DateFormatter.Call(ref dateTime, StringTable2.Get(79684), CultureInfoProvider.Call());
+                string createdDate = DateFormatter.Call(ref dateTime, StringTable2.Get(79684), CultureInfoProvider.Call());
                 // The parts are joined in array order, so each index decides where that piece
                 // lands in the result.
                 string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(14692));
@@ -144,7 +144,7 @@ namespace App
                 parts[FeatureFlags.Get(14700)] = StringTable2.Get(79723);
                 parts[FeatureFlags.Get(14704)] = SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal));
                 parts[FeatureFlags.Get(14708)] = StringTable2.Get(79369);
-                parts[FeatureFlags.Get(14712)] = text2;
+                parts[FeatureFlags.Get(14712)] = createdDate;
                 text = SharedHolder137.Call(parts);
             }
             return text;

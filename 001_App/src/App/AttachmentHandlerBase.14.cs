@@ -162,32 +162,32 @@ namespace App
         ) {
             // The target is trimmed of properties whose values match the source, and the source Id
             // is then forced onto the result so the store merges against the right item.
-            Issue5 target1 = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Issue5>(target, source);
-            target1.Id = source.Id;
+            Issue5 trimmedChange = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Issue5>(target, source);
+            trimmedChange.Id = source.Id;
 
             // This check runs before useDefaultPath can overwrite the assignee, so it always sees
             // the assignee left after trimming.
-            if (target1.AssignedTo != Convert.ToString(CurrentUser?.UserId)) {
+            if (trimmedChange.AssignedTo != Convert.ToString(CurrentUser?.UserId)) {
 
                 if (!string.IsNullOrWhiteSpace(source.AssignedTo)) {
                     if (source.AssignedTo == Convert.ToString(CurrentUser?.UserId)) {
-                        target1.AssignedToType = DefaultPath.Value;
+                        trimmedChange.AssignedToType = DefaultPath.Value;
                     }
                 }
             }
 
             if (useDefaultPath) {
-                target1.AssignedTo = DefaultPath.Value;
+                trimmedChange.AssignedTo = DefaultPath.Value;
             }
 
             // When the trimmed change reduces to a primitive value, the store is skipped and the
             // source is returned unchanged, with only a log entry.
-            if (IsPrimitiveValue(target1)) {
+            if (IsPrimitiveValue(trimmedChange)) {
                 Log?.Info(StringTable2.Get(79854) + target.Title + StringTable2.Get(79935));
                 return source;
             }
 
-            return Connection.GetOrAddItem(Project, target1);
+            return Connection.GetOrAddItem(Project, trimmedChange);
         }
 
         private Issue5 MergeWithBase(Issue5 target) {

@@ -15,11 +15,11 @@ namespace App
       /// </summary>
       internal bool MatchesFirstItem(ConflictPolicy policy)
       {
-        List<object> b = ConflictPolicyChildItemsReader.Call(policy);
+        List<object> childItems = ConflictPolicyChildItemsReader.Call(policy);
         // A null list falls back to PendingChangeDefault.Value, while a list with no Issue5
         // yields null and takes the flag-controlled result below.
-        Issue5 a = b == null ? PendingChangeDefault.Value : b.OfType<Issue5>().FirstOrDefault();
-        return a != null ? StringEquality.Invoke(ChangeNameReader.Call(a), this.Pattern, (StringComparison) FeatureFlags.Get(78292)) : FeatureFlags.Get(78296) != 0;
+        Issue5 firstChange = childItems == null ? PendingChangeDefault.Value : childItems.OfType<Issue5>().FirstOrDefault();
+        return firstChange != null ? StringEquality.Invoke(ChangeNameReader.Call(firstChange), this.Pattern, (StringComparison) FeatureFlags.Get(78292)) : FeatureFlags.Get(78296) != 0;
       }
     }
 

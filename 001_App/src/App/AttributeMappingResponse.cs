@@ -69,9 +69,9 @@ namespace App
                 // Single-object case: the lone item is wrapped into an array built from table
                 // constants, so it yields exactly one mapping.
                 System.Collections.Generic.Dictionary<string, object> single = JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(response[StringTable.Get(121212)]));
-                System.Collections.Generic.Dictionary<string, object>[] array2 = DictionaryArrayFactory.CreateDictionaryArray(ConstantTable.Get(69264));
-                array2[ConstantTable.Get(69268)] = single;
-                items = array2;
+                System.Collections.Generic.Dictionary<string, object>[] singleItemArray = DictionaryArrayFactory.CreateDictionaryArray(ConstantTable.Get(69264));
+                singleItemArray[ConstantTable.Get(69268)] = single;
+                items = singleItemArray;
             }
             // Missing keys come through as the helper's default. Convert.ToBoolean treats a null
             // string as false but throws FormatException on any text other than "true" or "false"

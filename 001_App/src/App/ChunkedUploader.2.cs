@@ -298,8 +298,8 @@ namespace App
                     // A missing project or connection falls back to the default value instead of
                     // failing.
                     ufId = model == null ? DefaultPath.Value : model.ResolvedId;
-                    ConnectionSummary model2 = context.CurrentProject;
-                    fpId = model2 == null ? DefaultPath.Value : model2.Id;
+                    ConnectionSummary currentProject = context.CurrentProject;
+                    fpId = currentProject == null ? DefaultPath.Value : currentProject.Id;
                 }
 
                 var childRefsUrl = this.BuildFolderUrl(ufId, fpId, itemId);

@@ -122,17 +122,17 @@ namespace App
             // to separate folders instead of sharing one.
             data[FeatureFlags.Get(9492)] = FolderPathBuilder.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
-            var path5 = PathPartsCombiner.Combine(data);
+            var stagedPath = PathPartsCombiner.Combine(data);
             try
             {
-                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
-                SingletonHolder1335.Call(path5);
-                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), path5));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), stagedPath));
+                SingletonHolder1335.Call(stagedPath);
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), stagedPath));
             }
             catch (Exception ex)
             {
                 // A failure here is only logged, and WriteConfigFile returns normally either way.
-                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), path5), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), stagedPath), ex);
             }
         }
 
@@ -187,17 +187,17 @@ namespace App
             data[FeatureFlags.Get(9532)] = BuildTempPath(path);
             data[FeatureFlags.Get(9536)] = FolderPathBuilder.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
-            var path5 = PathPartsCombiner.Combine(data);
+            var stagedPath = PathPartsCombiner.Combine(data);
             try
             {
-                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), path5));
-                SingletonHolder1335.Call(path5);
-                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), path5));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), stagedPath));
+                SingletonHolder1335.Call(stagedPath);
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), stagedPath));
             }
             catch (Exception ex)
             {
                 // A failure here is only logged, and WriteIssueConfig returns normally either way.
-                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), path5), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52357), stagedPath), ex);
             }
         }
 
@@ -242,7 +242,7 @@ namespace App
         /// </summary>
         private static string BuildTempPath(string relativePath = "")
         {
-            string path2 = string.Empty;
+            string tempPath = string.Empty;
 
             InfoLogger.Invoke(Log, StringTable2.Get(52996));
             try
@@ -254,20 +254,20 @@ namespace App
                 // A null relativePath is turned into an empty segment, so the result is just the
                 // base working folder.
                 data[FeatureFlags.Get(9640)] = relativePath ?? string.Empty;
-                path2 = PathPartsCombiner.Combine(data);
+                tempPath = PathPartsCombiner.Combine(data);
             }
             catch (Exception ex)
             {
-                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53067), path2), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53067), tempPath), ex);
             }
-            InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53172), path2));
-            return path2;
+            InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53172), tempPath));
+            return tempPath;
         }
 
         private static void UploadFile(string sourcePath, string destinationFolder)
         {
 
-            string path2 = string.Empty;
+            string stagedPath = string.Empty;
             uploadFailed = false;
 
             try
@@ -286,12 +286,12 @@ namespace App
                 data[FeatureFlags.Get(9664)] = path;
                 data[FeatureFlags.Get(9668)] = FolderPathBuilder.Call(StringTable2.Get(53874), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
-                // path2 is assigned before the stream is opened so that the catch block can log
+                // stagedPath is assigned before the stream is opened so that the catch block can log
                 // which target failed.
-                path2 = PathPartsCombiner.Combine(data);
+                stagedPath = PathPartsCombiner.Combine(data);
 
 
-                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53895), path2));
+                InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53895), stagedPath));
 
 
                 InfoLogger.Invoke(Log, StringTable2.Get(53928));
@@ -299,9 +299,9 @@ namespace App
 
                 // The using block disposes the stream even when FileUploader throws, and that
                 // exception then reaches the catch below.
-                using (var fs = PrinterQueue2.Call(path2))
+                using (var fs = PrinterQueue2.Call(stagedPath))
                 {
-                    InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53971), path2));
+                    InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(53971), stagedPath));
                     FileUploader.Invoke(fs);
                     InfoLogger.Invoke(Log, StringTable2.Get(54036));
                 }
@@ -311,7 +311,7 @@ namespace App
                 // An upload failure is logged but never rethrown; callers see it through
                 // uploadFailed.
                 uploadFailed = true;
-                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(54087), path2), ex);
+                ErrorLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(54087), stagedPath), ex);
             }
         }
 

@@ -97,16 +97,16 @@ namespace App
         [DebuggerHidden]
         public override string ToString()
         {
-            string c = StringTable.Get(5349);
-            object[] obj = ArrayFactory.Create(ConstantTable.Get(2116));
+            string format = StringTable.Get(5349);
+            object[] values = ArrayFactory.Create(ConstantTable.Get(2116));
             // Null fields become null entries instead of having ToString called on them.
-            obj[ConstantTable.Get(2120)] = (object)_name != null ? _name.ToString() : null;
-            obj[ConstantTable.Get(2124)] = (object)_trade != null ? _trade.ToString() : null;
-            obj[ConstantTable.Get(2128)] = (object)_address != null ? _address.ToString() : null;
-            obj[ConstantTable.Get(2132)] = (object)_city != null ? _city.ToString() : null;
-            obj[ConstantTable.Get(2136)] = (object)_phone != null ? _phone.ToString() : null;
-            obj[ConstantTable.Get(2140)] = (object)_accountId != null ? _accountId.ToString() : null;
-            return SharedHolder1122.Format((IFormatProvider)null, c, obj);
+            values[ConstantTable.Get(2120)] = (object)_name != null ? _name.ToString() : null;
+            values[ConstantTable.Get(2124)] = (object)_trade != null ? _trade.ToString() : null;
+            values[ConstantTable.Get(2128)] = (object)_address != null ? _address.ToString() : null;
+            values[ConstantTable.Get(2132)] = (object)_city != null ? _city.ToString() : null;
+            values[ConstantTable.Get(2136)] = (object)_phone != null ? _phone.ToString() : null;
+            values[ConstantTable.Get(2140)] = (object)_accountId != null ? _accountId.ToString() : null;
+            return SharedHolder1122.Format((IFormatProvider)null, format, values);
         }
     }
 }
