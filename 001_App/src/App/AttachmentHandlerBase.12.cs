@@ -166,23 +166,23 @@ namespace App
         private Submittal2 BuildLinkedRecords(Submittal2 source)
         {
             var scope = new NameMatchScope();
-            scope.Name4 = source;
+            scope.Source = source;
             var file = new Submittal2();
-            FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Name4));
-            SubmittalIdentifierSetter.Invoke(file, Submittal2IdentifierReader.Invoke(scope.Name4));
-            FileWriter2.Invoke(file, Submittal2RevisionReader.Invoke(scope.Name4));
-            FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Name4));
-            Submittal2DescriptionSetter.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Name4));
-            Submittal2ReceivedFromSubmitterSetter.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Name4));
-            FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Name4));
-            Submittal2RevisionSetter.Invoke(file, SubmittalRevisionReader.Invoke(scope.Name4));
-            Submittal2RequiredOnJobDateSetter.Invoke(file, SingletonHolder0823.Invoke(scope.Name4));
-            SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Name4));
-            Submittal2StatusSetter.Invoke(file, SingletonHolder1193.Invoke(scope.Name4));
-            SpecIdSetter.Invoke(file, Submittal2SpecIdReader.Invoke(scope.Name4));
-            FileWriter5.Invoke(file, FileReader1.Invoke(scope.Name4));
-            Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Name4));
-            Submittal2SpecIdentifierSetter.Invoke(file, FileReader3.Invoke(scope.Name4));
+            FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Source));
+            SubmittalIdentifierSetter.Invoke(file, Submittal2IdentifierReader.Invoke(scope.Source));
+            FileWriter2.Invoke(file, Submittal2RevisionReader.Invoke(scope.Source));
+            FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Source));
+            Submittal2DescriptionSetter.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Source));
+            Submittal2ReceivedFromSubmitterSetter.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Source));
+            FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Source));
+            Submittal2RevisionSetter.Invoke(file, SubmittalRevisionReader.Invoke(scope.Source));
+            Submittal2RequiredOnJobDateSetter.Invoke(file, SingletonHolder0823.Invoke(scope.Source));
+            SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Source));
+            Submittal2StatusSetter.Invoke(file, SingletonHolder1193.Invoke(scope.Source));
+            SpecIdSetter.Invoke(file, Submittal2SpecIdReader.Invoke(scope.Source));
+            FileWriter5.Invoke(file, FileReader1.Invoke(scope.Source));
+            Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Source));
+            Submittal2SpecIdentifierSetter.Invoke(file, FileReader3.Invoke(scope.Source));
 
             SubmittalType header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
             // When no header matches, the first header's name is used; this call has no null

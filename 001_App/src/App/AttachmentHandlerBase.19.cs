@@ -140,7 +140,7 @@ namespace App
         {
             var scope = new NamePatternScope()
             {
-                Name3 = name,
+                Name = name,
                 Pattern = pattern
             };
             if (String.IsNullOrEmpty(scope.Pattern))

@@ -254,7 +254,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 	private sealed class IdContext
 	{
-		public Submittal2 Id3;
+		public Submittal2 File;
 
 		public IdContext()
 		{
@@ -262,31 +262,31 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsSameId(Submittal2 submittal)
 		{
-			// Id3 must be assigned first. Two submittals match when their extracted values are
+			// File must be assigned first. Two submittals match when their extracted values are
 			// equal.
-			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(Id3));
+			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(File));
 		}
 	}
 
 	private sealed class IdPairContext
 	{
-		public Submittal2 Id2;
+		public Submittal2 File;
 
 		public IdPairContext()
 		{
 		}
 
 		/// <summary>
-		/// IsSameIdentity and IsEquivalentId use the same comparison against Id2.
+		/// IsSameIdentity and IsEquivalentId use the same comparison against File.
 		/// </summary>
 		internal bool IsSameIdentity(Submittal2 submittal)
 		{
-			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(Id2));
+			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(File));
 		}
 
 		internal bool IsEquivalentId(Submittal2 submittal)
 		{
-			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(Id2));
+			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(File));
 		}
 	}
 

@@ -50,7 +50,7 @@ namespace App
 
         private sealed class EntryBuilderContext
         {
-            public string Name2;
+            public string SourceFileName;
 
             public string Category;
 
@@ -63,12 +63,12 @@ namespace App
             }
 
             /// <summary>
-            /// Fills Name2, Category and Tags from the item before BuildRecord runs, because
+            /// Fills SourceFileName, Category and Tags from the item before BuildRecord runs, because
             /// BuildRecord reads those fields back instead of taking them as arguments.
             /// </summary>
             internal FileMetadata2 CaptureLast(StorageItem item)
             {
-                this.Name2 = OptionSet97.Invoke(item);
+                this.SourceFileName = OptionSet97.Invoke(item);
                 this.Category = ItemDescriptionReader.Invoke(item);
                 this.Tags = TagListReader.Invoke(item);
                 // Enumerable.Last throws on an empty sequence, so the item must carry at least one
@@ -92,7 +92,7 @@ namespace App
             }
 
             /// <summary>
-            /// Call CaptureLast on the same context first; otherwise Name2, Category and Tags are
+            /// Call CaptureLast on the same context first; otherwise SourceFileName, Category and Tags are
             /// still null here.
             /// </summary>
             internal FileEntry4 BuildRecord(FileMetadata2 metadata)
@@ -108,7 +108,7 @@ namespace App
                 System.Collections.Generic.Dictionary<AttributeDefinition, string> definitions, values;
                 // definitions and values come back as separate dictionaries and are stored on the
                 // version details apart from each other.
-                this.Builder.Owner.CollectMetadata(metadata, this.Name2, this.Tags, out definitions, out values);
+                this.Builder.Owner.CollectMetadata(metadata, this.SourceFileName, this.Tags, out definitions, out values);
                 FileEntry4 entry = new FileEntry4();
                 SingletonHolder1307.Invoke(entry, this.Builder.Owner.DecodeName(ResponseItemReader.Invoke(metadata)));
                 int score = VersionNumberReader.Invoke(metadata);
@@ -128,7 +128,7 @@ namespace App
                 FileEntry4SourceFileIdSetter.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
                 VersionSourceSetter.Invoke(details, metadata);
-                VersionDetailsDescriptionSetter.Invoke(details, this.Name2);
+                VersionDetailsDescriptionSetter.Invoke(details, this.SourceFileName);
                 SingletonHolder922.Invoke(details, this.Category);
                 ItemCustomAttributesSetter.Invoke(details, definitions);
                 InstanceHolder1062.Invoke(details, values);

@@ -71,7 +71,7 @@ namespace App {
 
         private sealed class NameMatchScope {
 
-            public Submittal2 Name4;
+            public Submittal2 Source;
 
             public NameMatchScope() {
             }
@@ -80,9 +80,9 @@ namespace App {
                 // Without a header, no names are compared and the answer is a FeatureFlags value.
                 if (HeaderPresence.Invoke(header)) {
                     string headerName = SubmittalTypeValueReader.Invoke(header);
-                    Submittal2 file = Name4;
+                    Submittal2 file = Source;
                     string fileName;
-                    // A null Name4 is not an error: null is passed on as the file name and
+                    // A null Source is not an error: null is passed on as the file name and
                     // ValueHolder034 decides the outcome.
                     if (file == null) {
                         fileName = null;
@@ -394,7 +394,7 @@ namespace App {
 
         private sealed class NamePatternScope {
 
-            public string Name3;
+            public string Name;
 
             public string Pattern;
 
@@ -403,7 +403,7 @@ namespace App {
             }
 
             internal bool MatchesName(Issue5 change) {
-                return StringEquality.Call(OptionSet06.Invoke(change), Name3, (System.StringComparison)FeatureFlags.Get(78580));
+                return StringEquality.Call(OptionSet06.Invoke(change), Name, (System.StringComparison)FeatureFlags.Get(78580));
             }
 
             internal bool MatchesNamePattern(CachedItem item) {

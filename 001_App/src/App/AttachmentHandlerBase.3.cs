@@ -126,27 +126,27 @@ namespace App
                 foreach (Submittal2 file in deviceFiles.ToList())
                 {
                     var idContext = new IdContext();
-                    idContext.Id3 = file;
+                    idContext.File = file;
                     try
                     {
                         // A file is skipped, with a log entry, only when both flag lookups on its
                         // name are true. No lookup or update is tried for it.
-                        if (FlagKeyCheck.Call(fileFlags, SyncFlag93.Call(idContext.Id3)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.Id3)))
+                        if (FlagKeyCheck.Call(fileFlags, SyncFlag93.Call(idContext.File)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.File)))
                         {
-                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.Id3), StringTable2.Get(71730)));
+                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.File), StringTable2.Get(71730)));
                             continue;
                         }
 
                         // A null result means no vault match was found. The file is then logged
                         // and left untouched in the list.
-                        StateTransition2 transition = FindMatchingFile(Submittal2PermittedActionsReader.Call(idContext.Id3), SingletonHolder1193.Call(idContext.Id3), StringTable2.Get(41408));
+                        StateTransition2 transition = FindMatchingFile(Submittal2PermittedActionsReader.Call(idContext.File), SingletonHolder1193.Call(idContext.File), StringTable2.Get(41408));
                         if (transition != null)
                         {
-                            Dictionary<string, object> values = BuildRowValues(idContext.Id3, transition, StringTable2.Get(41408), DictionaryHolder.Values);
+                            Dictionary<string, object> values = BuildRowValues(idContext.File, transition, StringTable2.Get(41408), DictionaryHolder.Values);
                             // The row values are built before this call and passed to the merge in
                             // the same order.
-                            Submittal2TypeSetter.Call(idContext.Id3, StringTable2.Get(71799));
-                            Submittal2 merged = MergePropertiesWithValues(idContext.Id3, idContext.Id3, values);
+                            Submittal2TypeSetter.Call(idContext.File, StringTable2.Get(71799));
+                            Submittal2 merged = MergePropertiesWithValues(idContext.File, idContext.File, values);
                             // The merged file replaces the entry with the same id, and only when
                             // one is found; otherwise it is only logged.
                             int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<Submittal2>(idContext.IsSameId));
@@ -154,18 +154,18 @@ namespace App
                             {
                                 ListItemReplacer.Call(InstanceHolder0652.Invoke(this), index, merged);
                             }
-                            InfoLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.Id3)));
+                            InfoLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.File)));
                         }
                         else
                         {
-                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71863), SyncFlag93.Call(idContext.Id3)));
+                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71863), SyncFlag93.Call(idContext.File)));
                         }
                     }
                     catch (Exception error)
                     {
                         // A failure on one device file is logged with its name and error, and the
                         // remaining files are still processed.
-                        InstanceHolder08011.Call(SyncFlag80.Invoke(this), StringTable2.Get(71966), SyncFlag93.Call(idContext.Id3), Probe084.Call(error));
+                        InstanceHolder08011.Call(SyncFlag80.Invoke(this), StringTable2.Get(71966), SyncFlag93.Call(idContext.File), Probe084.Call(error));
                     }
                 }
                 if (DirSyncFlag.Invoke(this))
@@ -182,7 +182,7 @@ namespace App
                     foreach (Submittal2 file in localFiles)
                     {
                         var pairContext = new IdPairContext();
-                        pairContext.Id2 = file;
+                        pairContext.File = file;
                         Submittal2 remote = remoteFiles.FirstOrDefault(pairContext.IsSameIdentity);
                         // Local files with no matching remote identity are left as they are.
                         if (remote != null)
