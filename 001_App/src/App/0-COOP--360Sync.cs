@@ -220,7 +220,7 @@ namespace App
         public override bool Equals(object value)
         {
             DailySummaryPreference<TUserId, TUserName, TSendDailySummary> other = value as DailySummaryPreference<TUserId, TUserName, TSendDailySummary>;
-            if ((object)this != (object)other)
+            if (this != other)
             {
                 // If the other object is null or of another type, the as-cast above has made it
                 // null, and the code falls through to the table-driven result.
@@ -281,7 +281,7 @@ namespace App
         public override bool Equals(object value)
         {
             UpdateNotice<TIsNewVersionAvailable> other = value as UpdateNotice<TIsNewVersionAvailable>;
-            if ((object)this != (object)other)
+            if (this != other)
             {
                 if (other != null)
                 {

@@ -143,11 +143,11 @@ namespace App
                     var values = DictionaryFactory.Call();
                     DictionaryWriter.Invoke(values, StringTable2.Get(99649), StringTable2.Get(99676));
                     DictionaryWriter.Invoke(values, StringTable2.Get(99693), userId);
-                    DictionaryWriter.Invoke(values, StringTable2.Get(99734), (object)(FeatureFlags.Get(18872) != 0));
-                    DictionaryWriter.Invoke(values, StringTable2.Get(99769), (object)FeatureFlags.Get(18876));
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99734), FeatureFlags.Get(18872) != 0);
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99769), FeatureFlags.Get(18876));
                     // The due date is formatted as text before it goes into the payload.
                     DictionaryWriter.Invoke(values, StringTable2.Get(99800), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
-                    DictionaryWriter.Invoke(values, StringTable2.Get(99817), (object)FeatureFlags.Get(18880));
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99817), FeatureFlags.Get(18880));
                     inner[innerIndex] = values;
                     outer[outerIndex] = inner;
                     DictionaryWriter.Invoke(fields, fieldKey, outer);

@@ -64,13 +64,13 @@ namespace App {
                 }
                 finally {
                     if (httpClient != null) {
-                        ((IDisposable)httpClient).Dispose();
+                        httpClient.Dispose();
                     }
                 }
             }
             finally {
                 if (multipartFormDataContent != null) {
-                    ((IDisposable)multipartFormDataContent).Dispose();
+                    multipartFormDataContent.Dispose();
                 }
             }
         }

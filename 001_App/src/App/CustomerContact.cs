@@ -72,7 +72,7 @@ namespace App
             // Null, another type or other type arguments cast to null and fall to the final
             // return.
             CustomerContact<TName, TTrade, TAddress, TCity, TPhone, TAccountId> other = value as CustomerContact<TName, TTrade, TAddress, TCity, TPhone, TAccountId>;
-            if ((object)this == other)
+            if (this == other)
             {
                 return ConstantTable.Get(2084) != 0;
             }
@@ -100,13 +100,13 @@ namespace App
             string format = StringTable.Get(5349);
             object[] values = ArrayFactory.Create(ConstantTable.Get(2116));
             // Null fields become null entries instead of having ToString called on them.
-            values[ConstantTable.Get(2120)] = (object)_name != null ? _name.ToString() : null;
-            values[ConstantTable.Get(2124)] = (object)_trade != null ? _trade.ToString() : null;
-            values[ConstantTable.Get(2128)] = (object)_address != null ? _address.ToString() : null;
-            values[ConstantTable.Get(2132)] = (object)_city != null ? _city.ToString() : null;
-            values[ConstantTable.Get(2136)] = (object)_phone != null ? _phone.ToString() : null;
-            values[ConstantTable.Get(2140)] = (object)_accountId != null ? _accountId.ToString() : null;
-            return SharedHolder1122.Format((IFormatProvider)null, format, values);
+            values[ConstantTable.Get(2120)] = _name != null ? _name.ToString() : null;
+            values[ConstantTable.Get(2124)] = _trade != null ? _trade.ToString() : null;
+            values[ConstantTable.Get(2128)] = _address != null ? _address.ToString() : null;
+            values[ConstantTable.Get(2132)] = _city != null ? _city.ToString() : null;
+            values[ConstantTable.Get(2136)] = _phone != null ? _phone.ToString() : null;
+            values[ConstantTable.Get(2140)] = _accountId != null ? _accountId.ToString() : null;
+            return SharedHolder1122.Format(null, format, values);
         }
     }
 }
