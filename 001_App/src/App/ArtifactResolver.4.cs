@@ -311,15 +311,9 @@ namespace App
                 }
                 try
                 {
-                    var api = client.Invoices;
-                    var revisionPlmId = revision;
-                    var taskAttachmentPlmId = projectId;
-                    var imagePlmId = recordId;
-                    var taskImagePlmId = IconSet2.Invoke(response);
-                    var taskNumber = submittalNumber;
                     // The date is cleared before the form data call, so no date value is passed.
                     NullableDateTimeResetter.Clear(ref date);
-                    api.UploadFormData(revisionPlmId, taskAttachmentPlmId, imagePlmId, taskImagePlmId, taskNumber, date,
+                    client.Invoices.UploadFormData(revision, projectId, recordId, IconSet2.Invoke(response), submittalNumber, date,
                         Submittal2DueDateReader.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
                 } catch (Exception ex) {
                     ValueHolder094.Invoke(logger, InstanceHolder1199.Call(

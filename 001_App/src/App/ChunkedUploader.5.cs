@@ -55,11 +55,9 @@ namespace App {
                     fileResult.id = filesResponseApi.id;
                     fileResult.name = filesResponseApi.name;
                     fileResult.sizeInBytes = filesResponseApi.sizeInBytes;
-                    FileVersion fileResult2 = fileResult;
                     // Throws InvalidOperationException if the response has no size, so a result is
                     // never returned without one.
-                    long num2 = filesResponseApi.sizeInBytes.Value;
-                    fileResult2.sizeInBytes = Convert.ToInt64(num2);
+                    fileResult.sizeInBytes = filesResponseApi.sizeInBytes.Value;
                     return fileResult;
                 }
                 finally {
