@@ -17,7 +17,6 @@ namespace App
         /// </summary>
         private void SyncItems(long submittalId) {
 			KeyLookup lookup = new KeyLookup();
-			Logger log = logger;
 			ApiCredentials options = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this));
 			long? projectId = new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
 			bool enabled = ApiClient2UseSandboxReader.Get(this);
@@ -26,7 +25,7 @@ namespace App
 			// The timeout is reset before each client is built. The second client calls this
 			// again, so it does not reuse the first call's value.
 			TimeSpanResetter.ResetTimeout(ref timeout);
-			HttpClient httpClient = ApiGateway.CreateClient(log, options, projectId, enabled, flagValue != 0, timeout);
+			HttpClient httpClient = ApiGateway.CreateClient(logger, options, projectId, enabled, flagValue != 0, timeout);
 			string detailUrl = InstanceHolder1199.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
 			List<Dictionary<string, object>> items = Sentinel071.Get(this).SendRequest<List<Dictionary<string, object>>>(httpClient, StringTable.Get(218757), detailUrl, null, null, null, HttpResponseMessageActionHolder.Value);
 			HashSet<string> knownKeys = Sentinel077.Get();
@@ -55,7 +54,6 @@ namespace App
 			// Each collected ID becomes one triple, in the same order as the ID list. An empty
 			// list still sends an empty array.
 			StringContent content = InstanceHolder0162.Get(JsonSerializer3.Get(new ToolsWrapper<Triple<int, bool, int>[]>(idList.Select(DelegateCache.Instance.MakeTriple).ToArray())), InstanceHolder04311.Get(), StringTable.Get(113697));
-			Logger secondLog = logger;
 			ApiCredentials secondOptions = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this));
 			long? secondProjectId = new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
 			bool secondEnabled = ApiClient2UseSandboxReader.Get(this);
@@ -63,7 +61,7 @@ namespace App
 			TimeSpanResetter.ResetTimeout(ref timeout);
 			// A new client is built for the second call, with its own flag constant. The first
 			// client is not reused for the submission.
-			httpClient = ApiGateway.CreateClient(secondLog, secondOptions, secondProjectId, secondEnabled, secondFlagValue != 0, timeout);
+			httpClient = ApiGateway.CreateClient(logger, secondOptions, secondProjectId, secondEnabled, secondFlagValue != 0, timeout);
 			Sentinel071.Get(this).SendRequest<object>(httpClient, StringTable.Get(227406), InstanceHolder1199.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId), null, content, null, HttpResponseMessageActionHolder.Value);
 		}
 

@@ -48,7 +48,6 @@ namespace App
                     }
                     catch (Exception ex)
                     {
-                        Logger log = logger;
                         string[] message = StringArrayFactory.CreateStringArray(FeatureFlags.Get(63568));
                         message[FeatureFlags.Get(63572)] = StringTable2.Get(231640);
                         message[FeatureFlags.Get(63576)] = downloadPath;
@@ -56,7 +55,7 @@ namespace App
                         message[FeatureFlags.Get(63584)] = path;
                         message[FeatureFlags.Get(63588)] = StringTable2.Get(15716);
                         message[FeatureFlags.Get(63592)] = Probe084.GetMessage(ex);
-                        InstanceHolder443.Write(log, SharedHolder137.Concat(message));
+                        InstanceHolder443.Write(logger, SharedHolder137.Concat(message));
                     }
                 }
             }
@@ -72,7 +71,6 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                Logger log = logger;
                 ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
                 long? companyId = new long?(Marker108.ToId(ApiClient2CurrentCompanyReader.GetCompany(this)));
                 bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
@@ -80,7 +78,7 @@ namespace App
                 // The timeout starts unset and is reset here before the client is built, so each
                 // call gets a fresh value rather than one carried over.
                 TimeSpanResetter.ResetTimeout(ref timeout);
-                HttpClient client = ApiGateway.CreateClient(log, credentials, companyId, useProxy, retry != 0, timeout);
+                HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, useProxy, retry != 0, timeout);
                 string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
                 List<Dictionary<string, object>> records = Sentinel071.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
                 if (records != null)
@@ -110,13 +108,12 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                Logger log = logger;
                 ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
                 long? companyId = new long?(projectId);
                 bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
                 int retry = FeatureFlags.Get(63600);
                 TimeSpanResetter.ResetTimeout(ref timeout);
-                HttpClient client = ApiGateway.CreateClient(log, credentials, companyId, useProxy, retry != 0, timeout);
+                HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, useProxy, retry != 0, timeout);
                 string url = ApiConstants.ProjectEndpoints.ProjectMembersUrl;
                 Dictionary<string, string> query = SharedHolder017.Create();
                 Marker53.Add(query, StringTable2.Get(229030), ExpiryWrapper.ToText(ref projectId));
@@ -201,14 +198,13 @@ namespace App
             long companyId = Marker108.ToId(ApiClient2CurrentCompanyReader.GetCompany(this));
             string fileName = PathPartsCombiner.GetFileName(path);
             string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, submittalId);
-            Logger log = logger;
             ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
             long? company = new long?(companyId);
             bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
             int retry = FeatureFlags.Get(63628);
             TimeSpan? timeout = default;
             TimeSpanResetter.ResetTimeout(ref timeout);
-            HttpClient client = ApiGateway.CreateClient(log, credentials, company, useProxy, retry != 0, timeout);
+            HttpClient client = ApiGateway.CreateClient(logger, credentials, company, useProxy, retry != 0, timeout);
             MultipartFormDataContent form = InstanceHolder243.Create();
             FormContentAdder.Add(form, Sentinel064.ToContent(fileName), StringTable2.Get(231852));
             FormContentAdder.Add(form, Sentinel064.ToContent(StringTable2.Get(9382)), StringTable2.Get(231887));

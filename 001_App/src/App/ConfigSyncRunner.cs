@@ -70,14 +70,13 @@ namespace App
 
         internal static bool TrySyncConfigFile(Talnelia._360Sync.WindowsSync.ConfigFileSync config, string destinationFolder)
         {
-            Logger logger = Log;
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9452));
             data[FeatureFlags.Get(9456)] = StringTable2.Get(51678);
             data[FeatureFlags.Get(9460)] = ConfigFileSyncDisplayNameReader.Invoke(config);
             data[FeatureFlags.Get(9464)] = StringTable2.Get(51749);
             data[FeatureFlags.Get(9468)] = destinationFolder;
             data[FeatureFlags.Get(9472)] = StringTable2.Get(10361);
-            InfoLogger.Invoke(logger, SharedHolder137.Call(data));
+            InfoLogger.Invoke(Log, SharedHolder137.Call(data));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
@@ -142,14 +141,13 @@ namespace App
         /// </summary>
         internal static bool TrySyncIssueConfig(Talnelia._360Sync.WindowsSync.ConfigIssueManagement config, string destinationFolder)
         {
-            Logger logger = Log;
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9496));
             data[FeatureFlags.Get(9500)] = StringTable2.Get(51678);
             data[FeatureFlags.Get(9504)] = ConfigIssueManagementDisplayNameReader.Invoke(config);
             data[FeatureFlags.Get(9508)] = StringTable2.Get(52420);
             data[FeatureFlags.Get(9512)] = destinationFolder;
             data[FeatureFlags.Get(9516)] = StringTable2.Get(10361);
-            InfoLogger.Invoke(logger, SharedHolder137.Call(data));
+            InfoLogger.Invoke(Log, SharedHolder137.Call(data));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
