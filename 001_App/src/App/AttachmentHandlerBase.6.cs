@@ -73,10 +73,10 @@ namespace App
                 return messageVal;
             }
 
-            var Logger = Log;
-            if (Logger != null)
+            var log = Log;
+            if (log != null)
             {
-                Logger.Warn(string.Format(StringTable.Get(73540), messageLength, messageVal.Substring(ConstantTable.Get(13852), Math.Min(messageLength, ConstantTable.Get(13856)))));
+                log.Warn(string.Format(StringTable.Get(73540), messageLength, messageVal.Substring(ConstantTable.Get(13852), Math.Min(messageLength, ConstantTable.Get(13856)))));
             }
 
             var extension = Path.GetExtension(messageVal);
@@ -94,10 +94,10 @@ namespace App
             var eventMessage = string.Concat(baseName.Substring(ConstantTable.Get(13880), Math.Min(keepLength, baseName.Length)), StringTable.Get(9379), hashText, extension);
 
             // The logger is fetched again rather than reused from the warning step.
-            Logger = Log;
-            if (Logger != null)
+            log = Log;
+            if (log != null)
             {
-                Logger.Info(string.Format(StringTable.Get(73660), messageLength, eventMessage.Length, eventMessage));
+                log.Info(string.Format(StringTable.Get(73660), messageLength, eventMessage.Length, eventMessage));
             }
 
             return eventMessage;
