@@ -23,22 +23,18 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 			{
 				Issue2 item = SingletonHolder57.Call(ref enumerator);
 				Dictionary<string, FieldOption2> obj = SingletonHolder0678.Call();
-				Dictionary<string, FieldOption2> obj2 = obj;
 				string id = StringTable2.Get(105681);
 				FieldOption2 value = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value, SingletonHolder04310.Invoke(item));
-				InstanceHolder72.Invoke(obj2, id, value);
-				Dictionary<string, FieldOption2> obj3 = obj;
+				InstanceHolder72.Invoke(obj, id, value);
 				string id2 = StringTable2.Get(270744);
 				FieldOption2 value2 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value2, FieldReader01.Invoke(item));
-				InstanceHolder72.Invoke(obj3, id2, value2);
-				Dictionary<string, FieldOption2> obj4 = obj;
+				InstanceHolder72.Invoke(obj, id2, value2);
 				string id3 = StringTable2.Get(183989);
 				FieldOption2 value3 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value3, Issue2TitleReader.Invoke(item));
-				InstanceHolder72.Invoke(obj4, id3, value3);
-				Dictionary<string, FieldOption2> obj5 = obj;
+				InstanceHolder72.Invoke(obj, id3, value3);
 				string id4 = StringTable2.Get(57559);
 				FieldOption2 value4 = new FieldOption2();
 				// This field also carries a lookup map built from the issue. The map is built with
@@ -46,91 +42,77 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				// issues.
 				FieldOption2ValueSetter.Invoke(value4, GetStringOrEmpty(IssueStatusReader.Invoke(item), state.Entries));
 				SingletonHolder0337.Invoke(value4, BuildLookupMap(item, ref state));
-				InstanceHolder72.Invoke(obj5, id4, value4);
+				InstanceHolder72.Invoke(obj, id4, value4);
 				// Both branches write the same key. Only the else branch also attaches an int
 				// array, which GetIntArrayOrNull may leave null.
 				if ((int)platform == FeatureFlags.Get(70884))
 				{
-					Dictionary<string, FieldOption2> obj6 = obj;
 					string id5 = StringTable2.Get(270763);
 					FieldOption2 value5 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value5, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
-					InstanceHolder72.Invoke(obj6, id5, value5);
+					InstanceHolder72.Invoke(obj, id5, value5);
 				}
 				else
 				{
-					Dictionary<string, FieldOption2> obj7 = obj;
 					string id6 = StringTable2.Get(270763);
 					FieldOption2 value6 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value6, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
 					OptionSetter.Invoke(value6, GetIntArrayOrNull(FieldReader03.Invoke(item), InstanceHolder494.Invoke(importData)));
-					InstanceHolder72.Invoke(obj7, id6, value6);
+					InstanceHolder72.Invoke(obj, id6, value6);
 				}
-				Dictionary<string, FieldOption2> obj8 = obj;
 				string id7 = StringTable2.Get(73811);
 				FieldOption2 value7 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value7, Issue2DescriptionReader.Invoke(item));
-				InstanceHolder72.Invoke(obj8, id7, value7);
-				Dictionary<string, FieldOption2> obj9 = obj;
+				InstanceHolder72.Invoke(obj, id7, value7);
 				string id8 = StringTable2.Get(93815);
 				FieldOption2 value8 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value8, Identity(Issue2DueDateReader.Invoke(item)));
-				InstanceHolder72.Invoke(obj9, id8, value8);
-				Dictionary<string, FieldOption2> obj10 = obj;
+				InstanceHolder72.Invoke(obj, id8, value8);
 				string id9 = StringTable2.Get(270792);
 				FieldOption2 value9 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value9, GetStringOrEmpty(Issue2LbsLocationReader.Invoke(item), InstanceHolder703.Invoke(importData)));
-				InstanceHolder72.Invoke(obj10, id9, value9);
-				Dictionary<string, FieldOption2> obj11 = obj;
+				InstanceHolder72.Invoke(obj, id9, value9);
 				string id10 = StringTable2.Get(270815);
 				FieldOption2 value10 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value10, FieldReader04.Invoke(item));
-				InstanceHolder72.Invoke(obj11, id10, value10);
-				Dictionary<string, FieldOption2> obj12 = obj;
+				InstanceHolder72.Invoke(obj, id10, value10);
 				string id11 = StringTable2.Get(270854);
 				FieldOption2 value11 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value11, GetStringOrEmpty(Issue2RootCauseIdReader.Invoke(item), RootCauseMapReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj12, id11, value11);
+				InstanceHolder72.Invoke(obj, id11, value11);
 				// These two fields are added only when platform has the value zero. On other
 				// platforms the row has no such keys at all, not even empty ones.
 				if (platform == 0)
 				{
-					Dictionary<string, FieldOption2> obj13 = obj;
 					string id12 = StringTable2.Get(270877);
 					FieldOption2 value12 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value12, FieldReader05.Invoke(item));
-					InstanceHolder72.Invoke(obj13, id12, value12);
-					Dictionary<string, FieldOption2> obj14 = obj;
+					InstanceHolder72.Invoke(obj, id12, value12);
 					string id13 = StringTable2.Get(93572);
 					FieldOption2 value13 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value13, GetStringOrEmpty(Issue2OwnerReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
-					InstanceHolder72.Invoke(obj14, id13, value13);
+					InstanceHolder72.Invoke(obj, id13, value13);
 				}
-				Dictionary<string, FieldOption2> obj15 = obj;
 				string id14 = StringTable2.Get(270890);
 				FieldOption2 value14 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value14, GetStringOrEmpty(TreeView2.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj15, id14, value14);
-				Dictionary<string, FieldOption2> obj16 = obj;
+				InstanceHolder72.Invoke(obj, id14, value14);
 				string id15 = StringTable2.Get(93830);
 				FieldOption2 value15 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value15, Identity(Issue2AnswerReader.Invoke(item)));
-				InstanceHolder72.Invoke(obj16, id15, value15);
-				Dictionary<string, FieldOption2> obj17 = obj;
+				InstanceHolder72.Invoke(obj, id15, value15);
 				string id16 = StringTable2.Get(270911);
 				FieldOption2 value16 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value16, GetStringOrEmpty(Issue2PriorityReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj17, id16, value16);
-				Dictionary<string, FieldOption2> obj18 = obj;
+				InstanceHolder72.Invoke(obj, id16, value16);
 				string id17 = StringTable2.Get(93849);
 				FieldOption2 value17 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value17, Identity(Issue2UpdatedAtReader.Invoke(item)));
-				InstanceHolder72.Invoke(obj18, id17, value17);
-				Dictionary<string, FieldOption2> obj19 = obj;
+				InstanceHolder72.Invoke(obj, id17, value17);
 				string id18 = StringTable2.Get(270930);
 				FieldOption2 value18 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value18, GetStringOrEmpty(FieldReader06.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj19, id18, value18);
+				InstanceHolder72.Invoke(obj, id18, value18);
 				// The counter i is declared per issue, so suffix numbering restarts for every row.
 				// The dictionary is also rebuilt per issue, so duplicate detection only spans one
 				// issue's attributes.
@@ -174,12 +156,10 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							{
 								optionValue = FieldOptionValueReader.Call(option);
 							}
-							string selected = optionValue;
-							Dictionary<string, FieldOption2> obj20 = obj;
 							string key = ItemKeyReader.Invoke(row.Owner);
 							FieldOption2 entry = new FieldOption2();
-							FieldOption2ValueSetter.Invoke(entry, selected);
-							InstanceHolder72.Invoke(obj20, key, entry);
+							FieldOption2ValueSetter.Invoke(entry, optionValue);
+							InstanceHolder72.Invoke(obj, key, entry);
 						}
 						else
 						{
@@ -195,21 +175,18 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							{
 								attributeValue = CustomAttribute2ValueReader.Call(attribute);
 							}
-							string text = attributeValue;
-							Dictionary<string, FieldOption2> obj21 = obj;
 							string key2 = ItemKeyReader.Invoke(row.Owner);
 							FieldOption2 value19 = new FieldOption2();
-							FieldOption2ValueSetter.Invoke(value19, text);
-							InstanceHolder72.Invoke(obj21, key2, value19);
+							FieldOption2ValueSetter.Invoke(value19, attributeValue);
+							InstanceHolder72.Invoke(obj, key2, value19);
 						}
 					}
 					else
 					{
-						Dictionary<string, FieldOption2> obj22 = obj;
 						string key3 = ItemKeyReader.Invoke(row.Owner);
 						FieldOption2 value20 = new FieldOption2();
 						FieldOption2ValueSetter.Invoke(value20, "");
-						InstanceHolder72.Invoke(obj22, key3, value20);
+						InstanceHolder72.Invoke(obj, key3, value20);
 					}
 				}
 				// The row is appended only after all of its fields are set. If an exception occurs
