@@ -22,19 +22,19 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 			while (EnumeratorStepper.Call(ref enumerator))
 			{
 				Issue2 item = SingletonHolder57.Call(ref enumerator);
-				Dictionary<string, FieldOption2> obj = SingletonHolder0678.Call();
+				Dictionary<string, FieldOption2> fields = SingletonHolder0678.Call();
 				string id = StringTable2.Get(105681);
 				FieldOption2 value = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value, SingletonHolder04310.Invoke(item));
-				InstanceHolder72.Invoke(obj, id, value);
+				InstanceHolder72.Invoke(fields, id, value);
 				string id2 = StringTable2.Get(270744);
 				FieldOption2 value2 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value2, FieldReader01.Invoke(item));
-				InstanceHolder72.Invoke(obj, id2, value2);
+				InstanceHolder72.Invoke(fields, id2, value2);
 				string id3 = StringTable2.Get(183989);
 				FieldOption2 value3 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value3, Issue2TitleReader.Invoke(item));
-				InstanceHolder72.Invoke(obj, id3, value3);
+				InstanceHolder72.Invoke(fields, id3, value3);
 				string id4 = StringTable2.Get(57559);
 				FieldOption2 value4 = new FieldOption2();
 				// This field also carries a lookup map built from the issue. The map is built with
@@ -42,7 +42,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				// issues.
 				FieldOption2ValueSetter.Invoke(value4, GetStringOrEmpty(IssueStatusReader.Invoke(item), state.Entries));
 				SingletonHolder0337.Invoke(value4, BuildLookupMap(item, ref state));
-				InstanceHolder72.Invoke(obj, id4, value4);
+				InstanceHolder72.Invoke(fields, id4, value4);
 				// Both branches write the same key. Only the else branch also attaches an int
 				// array, which GetIntArrayOrNull may leave null.
 				if ((int)platform == FeatureFlags.Get(70884))
@@ -50,7 +50,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					string id5 = StringTable2.Get(270763);
 					FieldOption2 value5 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value5, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
-					InstanceHolder72.Invoke(obj, id5, value5);
+					InstanceHolder72.Invoke(fields, id5, value5);
 				}
 				else
 				{
@@ -58,28 +58,28 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					FieldOption2 value6 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value6, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
 					OptionSetter.Invoke(value6, GetIntArrayOrNull(FieldReader03.Invoke(item), InstanceHolder494.Invoke(importData)));
-					InstanceHolder72.Invoke(obj, id6, value6);
+					InstanceHolder72.Invoke(fields, id6, value6);
 				}
 				string id7 = StringTable2.Get(73811);
 				FieldOption2 value7 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value7, Issue2DescriptionReader.Invoke(item));
-				InstanceHolder72.Invoke(obj, id7, value7);
+				InstanceHolder72.Invoke(fields, id7, value7);
 				string id8 = StringTable2.Get(93815);
 				FieldOption2 value8 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value8, Identity(Issue2DueDateReader.Invoke(item)));
-				InstanceHolder72.Invoke(obj, id8, value8);
+				InstanceHolder72.Invoke(fields, id8, value8);
 				string id9 = StringTable2.Get(270792);
 				FieldOption2 value9 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value9, GetStringOrEmpty(Issue2LbsLocationReader.Invoke(item), InstanceHolder703.Invoke(importData)));
-				InstanceHolder72.Invoke(obj, id9, value9);
+				InstanceHolder72.Invoke(fields, id9, value9);
 				string id10 = StringTable2.Get(270815);
 				FieldOption2 value10 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value10, FieldReader04.Invoke(item));
-				InstanceHolder72.Invoke(obj, id10, value10);
+				InstanceHolder72.Invoke(fields, id10, value10);
 				string id11 = StringTable2.Get(270854);
 				FieldOption2 value11 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value11, GetStringOrEmpty(Issue2RootCauseIdReader.Invoke(item), RootCauseMapReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj, id11, value11);
+				InstanceHolder72.Invoke(fields, id11, value11);
 				// These two fields are added only when platform has the value zero. On other
 				// platforms the row has no such keys at all, not even empty ones.
 				if (platform == 0)
@@ -87,32 +87,32 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					string id12 = StringTable2.Get(270877);
 					FieldOption2 value12 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value12, FieldReader05.Invoke(item));
-					InstanceHolder72.Invoke(obj, id12, value12);
+					InstanceHolder72.Invoke(fields, id12, value12);
 					string id13 = StringTable2.Get(93572);
 					FieldOption2 value13 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value13, GetStringOrEmpty(Issue2OwnerReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
-					InstanceHolder72.Invoke(obj, id13, value13);
+					InstanceHolder72.Invoke(fields, id13, value13);
 				}
 				string id14 = StringTable2.Get(270890);
 				FieldOption2 value14 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value14, GetStringOrEmpty(TreeView2.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj, id14, value14);
+				InstanceHolder72.Invoke(fields, id14, value14);
 				string id15 = StringTable2.Get(93830);
 				FieldOption2 value15 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value15, Identity(Issue2AnswerReader.Invoke(item)));
-				InstanceHolder72.Invoke(obj, id15, value15);
+				InstanceHolder72.Invoke(fields, id15, value15);
 				string id16 = StringTable2.Get(270911);
 				FieldOption2 value16 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value16, GetStringOrEmpty(Issue2PriorityReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj, id16, value16);
+				InstanceHolder72.Invoke(fields, id16, value16);
 				string id17 = StringTable2.Get(93849);
 				FieldOption2 value17 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value17, Identity(Issue2UpdatedAtReader.Invoke(item)));
-				InstanceHolder72.Invoke(obj, id17, value17);
+				InstanceHolder72.Invoke(fields, id17, value17);
 				string id18 = StringTable2.Get(270930);
 				FieldOption2 value18 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value18, GetStringOrEmpty(FieldReader06.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(obj, id18, value18);
+				InstanceHolder72.Invoke(fields, id18, value18);
 				// The counter i is declared per issue, so suffix numbering restarts for every row.
 				// The dictionary is also rebuilt per issue, so duplicate detection only spans one
 				// issue's attributes.
@@ -159,7 +159,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							string key = ItemKeyReader.Invoke(row.Owner);
 							FieldOption2 entry = new FieldOption2();
 							FieldOption2ValueSetter.Invoke(entry, optionValue);
-							InstanceHolder72.Invoke(obj, key, entry);
+							InstanceHolder72.Invoke(fields, key, entry);
 						}
 						else
 						{
@@ -178,7 +178,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							string key2 = ItemKeyReader.Invoke(row.Owner);
 							FieldOption2 value19 = new FieldOption2();
 							FieldOption2ValueSetter.Invoke(value19, attributeValue);
-							InstanceHolder72.Invoke(obj, key2, value19);
+							InstanceHolder72.Invoke(fields, key2, value19);
 						}
 					}
 					else
@@ -186,12 +186,12 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 						string key3 = ItemKeyReader.Invoke(row.Owner);
 						FieldOption2 value20 = new FieldOption2();
 						FieldOption2ValueSetter.Invoke(value20, "");
-						InstanceHolder72.Invoke(obj, key3, value20);
+						InstanceHolder72.Invoke(fields, key3, value20);
 					}
 				}
 				// The row is appended only after all of its fields are set. If an exception occurs
 				// midway, the partial row is never added, and the enumerator is still disposed.
-				StaticHolder122.Invoke(result, obj);
+				StaticHolder122.Invoke(result, fields);
 			}
 		}
 		finally
