@@ -29,7 +29,7 @@ namespace App
                 string i = ReadResponse(f, DefaultPath.Value);
                 // Read the paging block into l first; the loop condition below depends on the
                 // value pulled out of it.
-                bool lj = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(i), StringTable2.Get(268593), ref l);
+                KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(i), StringTable2.Get(268593), ref l);
                 StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(l)), StringTable2.Get(269162), ref o);
                 // The loop only continues while the emptiness test on o matches the configured
                 // flag, so the paging block decides when fetching stops.
@@ -40,7 +40,7 @@ namespace App
                 // This reuses l for the data block, which replaces the paging block read above. A
                 // response without that block ends the whole call with null, and any items
                 // gathered from earlier pages are dropped.
-                bool lo = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(i), StringTable2.Get(121212), ref l);
+                KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(i), StringTable2.Get(121212), ref l);
                 if (l == null)
                 {
                     return null;
@@ -151,13 +151,13 @@ namespace App
                 HttpWebRequest i = ApiClient4.CreateRequest(StringTable2.Get(218757), f, InstanceHolder1199.Invoke(StringTable2.Get(268552), b), null, null, null, FeatureFlags.Get(70420) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(i, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70424) != 0);
                 string l = ReadResponse(i, DefaultPath.Value);
-                bool lf = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(268593), ref o);
-                bool lj = StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(o)), StringTable2.Get(268614), ref r);
+                KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(268593), ref o);
+                StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(o)), StringTable2.Get(268614), ref r);
                 b += FeatureFlags.Get(70428);
                 // The stop test runs after the increment and compares b with the numeric value of
                 // r, which comes from the paging block.
                 c = b < Convert.ToInt32(r);
-                bool lm = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(121212), ref o);
+                KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(121212), ref o);
                 // A page missing its data block abandons every page already collected and returns
                 // null.
                 if (o == null)
@@ -195,13 +195,13 @@ namespace App
                 HttpWebRequest i = ApiClient4.CreateRequest(StringTable2.Get(218757), f, InstanceHolder1199.Invoke(StringTable2.Get(268552), b), null, null, null, FeatureFlags.Get(70444) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(i, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70448) != 0);
                 string l = ReadResponse(i, DefaultPath.Value);
-                bool lf = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(268593), ref o);
-                bool lj = StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(o)), StringTable2.Get(268614), ref r);
+                KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(268593), ref o);
+                StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(o)), StringTable2.Get(268614), ref r);
                 b += FeatureFlags.Get(70452);
                 // The same offset-versus-total rule as in GetProjectFiles: fetching stops once b
                 // is no longer below the total.
                 c = b < Convert.ToInt32(r);
-                bool lm = KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(121212), ref o);
+                KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(l), StringTable2.Get(121212), ref o);
                 if (o == null)
                 {
                     return null;
