@@ -22,9 +22,8 @@ namespace App
             string pagingValue = null;
             while (hasMore)
             {
-                string prefix = string.Empty;
                 // Each pass builds a fresh request carrying the current offset as a query value.
-                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Invoke(StringTable2.Get(265422), projectId), SingletonHolder0849.Invoke(prefix, InstanceHolder1199.Invoke(StringTable2.Get(268552), offset)), null, null, null, FeatureFlags.Get(70376) != 0);
+                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Invoke(StringTable2.Get(265422), projectId), SingletonHolder0849.Invoke(string.Empty, InstanceHolder1199.Invoke(StringTable2.Get(268552), offset)), null, null, null, FeatureFlags.Get(70376) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70380) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 // Read the paging block into jsonBlock first; the loop condition below depends on the
