@@ -91,7 +91,7 @@ namespace App
                         }
                         Logger foundLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (foundLogger != null)
-                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), (object)Issue2TempRowIndesReader.Run(filter.Target));
+                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
                         bool eligibilityFlag;
                         // A matched item is sent only when CheckFileEligibility accepts it, but it
                         // is counted as succeeded either way.
@@ -149,7 +149,7 @@ namespace App
                 // Remaining is totalCount minus succeeded and failed, so skipped items and any gap
                 // between totalCount and the import list end up here. For example, 10 total, 6
                 // succeeded and 1 failed leave 3.
-                arg[FeatureFlags.Get(70756)] = (object)(totalCount - (succeeded + failed));
+                arg[FeatureFlags.Get(70756)] = totalCount - (succeeded + failed);
                 InstanceHolder1267.Invoke(summaryLogger, format, arg);
             }
             int complete = FeatureFlags.Get(70760);
