@@ -106,8 +106,8 @@ namespace App
         }
         public FolderItem GetOrCreateRfiItem(long projectId, string name)
         {
-            DrawingArea a = apiClient.Contacts.FindRecordByName(OptionSet44.Invoke(config), name);
-            return apiClient.Contacts.BuildBundle(OptionSet44.Invoke(config), a, DrawingSyncServiceDrawingSetsReader.Call(this));
+            DrawingArea area = apiClient.Contacts.FindRecordByName(OptionSet44.Invoke(config), name);
+            return apiClient.Contacts.BuildBundle(OptionSet44.Invoke(config), area, DrawingSyncServiceDrawingSetsReader.Call(this));
         }
         /// <summary>
         /// Looks up the revision by version id, sets a flag on its latest drawing and writes it
@@ -117,11 +117,11 @@ namespace App
         {
             var match = new VersionIdMatch();
             match.VersionId = versionId;
-            DrawingRevision a = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(OptionSet44.Invoke(config), null, null, null, null, null, FeatureFlags.Get(17988) != 0), match.MatchesVersionId);
-            DrawingArea value = a != null ? DrawingAreaReader.Call(a) : ProgressReporterHolder.Progress;
-            Drawing2 drawing = apiClient.Contacts.GetLatestEntry(OptionSet44.Invoke(config), value != null ? AreaIdReader.Call(value) : FeatureFlags.Get(17992), a != null ? RecordIdReader.Call(a) : FeatureFlags.Get(17996));
+            DrawingRevision revision = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(OptionSet44.Invoke(config), null, null, null, null, null, FeatureFlags.Get(17988) != 0), match.MatchesVersionId);
+            DrawingArea area = revision != null ? DrawingAreaReader.Call(revision) : ProgressReporterHolder.Progress;
+            Drawing2 drawing = apiClient.Contacts.GetLatestEntry(OptionSet44.Invoke(config), area != null ? AreaIdReader.Call(area) : FeatureFlags.Get(17992), revision != null ? RecordIdReader.Call(revision) : FeatureFlags.Get(17996));
             DrawingFlagSetter.Invoke(drawing, FeatureFlags.Get(18000) != 0);
-            apiClient.Contacts.UpdateEntry(value != null ? AreaIdReader.Call(value) : FeatureFlags.Get(18004), a != null ? RecordIdReader.Call(a) : FeatureFlags.Get(18008), drawing);
+            apiClient.Contacts.UpdateEntry(area != null ? AreaIdReader.Call(area) : FeatureFlags.Get(18004), revision != null ? RecordIdReader.Call(revision) : FeatureFlags.Get(18008), drawing);
             return FeatureFlags.Get(18012) != 0;
         }
         public bool IsItemReadOnly(long itemId)
@@ -157,34 +157,34 @@ namespace App
             (long, long) key = default;
             var nameMatch = new NameMatch();
             (string Head, string Tail) tuple = TextSplitter.SplitHeadAndRest(FileNameExtractor.Call(filePath));
-            string item = tuple.Head;
-            string item2 = tuple.Tail;
+            string head = tuple.Head;
+            string tail = tuple.Tail;
             ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.Invoke(file));
-            string value;
+            string description;
             if (projectFile == null)
             {
-                value = item2;
+                description = tail;
             }
             else
             {
-                value = ZealHolder.Invoke(projectFile) ?? item2;
+                description = ZealHolder.Invoke(projectFile) ?? tail;
             }
             projectFile = RendererCast.AsRenderer(FileIdReader.Invoke(file));
-            string value2;
+            string name;
             if (projectFile == null)
             {
-                value2 = item;
+                name = head;
             }
             else
             {
-                value2 = SingletonHolder1283.Invoke(projectFile) ?? item;
+                name = SingletonHolder1283.Invoke(projectFile) ?? head;
             }
-            nameMatch.Name = value2;
+            nameMatch.Name = name;
             long num = FeatureFlags.Get(18028);
-            string text = string.Empty;
+            string tag = string.Empty;
             DateTime? dateTimeCreated = null;
             DateTime? dateTimeModified = null;
-            string text2 = DefaultPath.Value;
+            string revision = DefaultPath.Value;
             // The file is uploaded before any set or folder work, so its upload key exists even
             // when later steps fall back to defaults.
             UploadTarget upload = apiClient.Contacts.UploadFile(OptionSet44.Invoke(config), filePath);
@@ -234,7 +234,7 @@ namespace App
                     // The revision comes from the last version after ordering the project file's
                     // versions by the cached sort key, converted to a string through a dynamic
                     // call site.
-                    text2 = YardLedger.Invoke(CallSites.ToStringSite.Target, CallSites.ToStringSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(drawingMatch.Item), DelegateCache.VersionSortKey ?? (DelegateCache.VersionSortKey = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObject))))));
+                    revision = YardLedger.Invoke(CallSites.ToStringSite.Target, CallSites.ToStringSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(drawingMatch.Item), DelegateCache.VersionSortKey ?? (DelegateCache.VersionSortKey = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObject))))));
                 }
                 else
                 {
@@ -251,7 +251,7 @@ namespace App
                             DrawingSetAdder.Invoke(DrawingSyncServiceDrawingSetsReader.Call(this), drawingSet);
                         }
                         num = DrawingSetIdReader.Invoke(drawingSet);
-                        text = Enumerable.FirstOrDefault(SingletonHolder0847.Invoke(pathMatch.Path)) ?? string.Empty;
+                        tag = Enumerable.FirstOrDefault(SingletonHolder0847.Invoke(pathMatch.Path)) ?? string.Empty;
                     }
                     else
                     {
@@ -268,37 +268,37 @@ namespace App
             // The folder listing is matched by the split head of the file name (or the project
             // file's own name), so a file maps to at most one existing entry, the first match.
             Drawing2 folder = Enumerable.FirstOrDefault(apiClient.Contacts.FetchEntries(OptionSet44.Invoke(config), folderId), nameMatch.MatchesName);
-            long value3;
+            long entryId;
             if (folder != null)
             {
-                value3 = Drawing2IdReader.Invoke(folder);
-                fileId = ExpiryWrapper.Call(ref value3);
+                entryId = Drawing2IdReader.Invoke(folder);
+                fileId = ExpiryWrapper.Call(ref entryId);
                 if (Drawing2CurrentRevisionReader.Invoke(folder) != null)
                 {
-                    int num2;
+                    int nextRevision;
                     if (StaticHolder023.Call(RevisionNumberReader.Invoke(Drawing2CurrentRevisionReader.Invoke(folder)), ref parsedRevision))
                     {
                         // An existing folder entry with a parseable revision gets the next
                         // revision: the parsed value plus a configured step, so revision 3 with a
                         // step of 1 becomes 4.
-                        num2 = parsedRevision + FeatureFlags.Get(18036);
-                        text2 = NumberFormatter.Call(ref num2);
+                        nextRevision = parsedRevision + FeatureFlags.Get(18036);
+                        revision = NumberFormatter.Call(ref nextRevision);
                     }
                     else
                     {
                         // When the existing revision text does not parse, a fixed revision string
                         // from the string table is used instead of incrementing.
-                        text2 = StringTable2.Get(41405);
+                        revision = StringTable2.Get(41405);
                     }
                 }
             }
             else
             {
-                text = (InstanceHolder0527.Call(text) ? StringTable2.Get(75830) : text);
+                tag = (InstanceHolder0527.Call(tag) ? StringTable2.Get(75830) : tag);
                 // No matching entry exists, so one is created; an empty set name falls back to the
                 // same fixed name used for the default drawing set.
-                value3 = Drawing2IdReader.Invoke(apiClient.Contacts.PostEntry(folderId, nameMatch.Name, value, text));
-                fileId = ExpiryWrapper.Call(ref value3);
+                entryId = Drawing2IdReader.Invoke(apiClient.Contacts.PostEntry(folderId, nameMatch.Name, description, tag));
+                fileId = ExpiryWrapper.Call(ref entryId);
             }
             if (CallSites.FormatSite == null)
             {
@@ -306,13 +306,13 @@ namespace App
             }
             Func<CallSite, object, string> target = CallSites.FormatSite.Target;
             CallSite<Func<CallSite, object, string>> formatSite = CallSites.FormatSite;
-            object obj = text2;
-            if (text2 == null)
+            object revisionValue = revision;
+            if (revision == null)
             {
                 projectFile = RendererCast.AsRenderer(FileIdReader.Invoke(file));
                 if (projectFile == null)
                 {
-                    obj = StringTable2.Get(41405);
+                    revisionValue = StringTable2.Get(41405);
                 }
                 else
                 {
@@ -325,13 +325,13 @@ namespace App
                         array[FeatureFlags.Get(18052)] = InstanceHolder12012.Call((CSharpArgumentInfoFlags)FeatureFlags.Get(18056), DefaultPath.Value);
                         CallSites.ToObjectSite = OperationHolder86.Call(InstanceHolder194.Call((CSharpBinderFlags)binderFlags, memberName, null, contextType, array));
                     }
-                    obj = SharedHolder1012.Invoke(CallSites.ToObjectSite.Target, CallSites.ToObjectSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(projectFile), DelegateCache.VersionSortKeyForLookup ?? (DelegateCache.VersionSortKeyForLookup = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObjectAlt))))));
+                    revisionValue = SharedHolder1012.Invoke(CallSites.ToObjectSite.Target, CallSites.ToObjectSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(projectFile), DelegateCache.VersionSortKeyForLookup ?? (DelegateCache.VersionSortKeyForLookup = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObjectAlt))))));
                 }
             }
             // The revision string is always passed through the dynamic FormatSite conversion,
             // whether it came from the drawing set path, the parsed folder revision, or the latest
             // version of the project file.
-            text2 = YardLedger.Invoke(target, formatSite, obj);
+            revision = YardLedger.Invoke(target, formatSite, revisionValue);
             // A created date from the queue settings wins; otherwise a document's own date is used
             // only when it is later than the minimum date.
             if (!SyncFlag98.Call(ref dateTimeCreated))
@@ -355,7 +355,7 @@ namespace App
                 amazonKey = "";
             }
             UploadKeySetter.Invoke(drawingUpload, amazonKey);
-            DateTime value4;
+            DateTime createdDate;
             if (!SyncFlag98.Call(ref dateTimeCreated))
             {
                 projectFile = RendererCast.AsRenderer(FileIdReader.Invoke(file));
@@ -372,13 +372,13 @@ namespace App
                 fallbackDate = dateTime4;
                 // With no created date at all, the project file's date is tried and the current
                 // time is the final fallback, so the upload always gets a creation date.
-                value4 = (SyncFlag98.Call(ref fallbackDate) ? DateValue.Call(ref fallbackDate) : Clock.Call());
+                createdDate = (SyncFlag98.Call(ref fallbackDate) ? DateValue.Call(ref fallbackDate) : Clock.Call());
             }
             else
             {
-                value4 = DateValue.Call(ref dateTimeCreated);
+                createdDate = DateValue.Call(ref dateTimeCreated);
             }
-            TooltipHost2.Invoke(drawingUpload, value4);
+            TooltipHost2.Invoke(drawingUpload, createdDate);
             DateTime? dateTimeModified2;
             // The modified date may stay null when neither the settings nor a project file provide
             // one.
@@ -400,7 +400,7 @@ namespace App
                 dateTimeModified2 = dateTimeModified;
             }
             ModifiedDateSetter.Invoke(drawingUpload, dateTimeModified2);
-            DrawingUploadRevisionSetter.Invoke(drawingUpload, text2);
+            DrawingUploadRevisionSetter.Invoke(drawingUpload, revision);
             UploadUuidSetter.Invoke(drawingUpload, fileId);
             // Uploads are grouped by the pair of set id and folder id, so each pair is posted as
             // one batch in FlushUploads.
