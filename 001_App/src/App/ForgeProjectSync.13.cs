@@ -14,12 +14,12 @@ namespace App
         {
             // Holds the lookup result and is only returned when the lookup reports success, so its
             // initial null never leaks out.
-            string a = default(string);
+            string found = default(string);
             if (!InstanceHolder0527.Call(text))
             {
-                if (StaticHolder001.Invoke(values, text, ref a))
+                if (StaticHolder001.Invoke(values, text, ref found))
                 {
-                    return a;
+                    return found;
                 }
             }
             return "";
@@ -30,32 +30,32 @@ namespace App
         /// </summary>
         private static Dictionary<string, string> BuildLookupMap(Issue2 issue, ref ExtractionState state)
         {
-            Dictionary<string, string> a = SharedHolder017.Call();
+            Dictionary<string, string> map = SharedHolder017.Call();
             // The enumerator is walked by hand so it can be disposed in the finally block even if
             // a write throws partway through.
-            System.Collections.IEnumerator b = SingletonHolder1353.Invoke(Issue2PermittedStatusesReader.Invoke(issue));
+            System.Collections.IEnumerator enumerator = SingletonHolder1353.Invoke(Issue2PermittedStatusesReader.Invoke(issue));
             try
             {
-                while (EnumeratorMoveNext2.Invoke(b))
+                while (EnumeratorMoveNext2.Invoke(enumerator))
                 {
-                    object c = IEnumeratorCurrentReader.Invoke(b);
+                    object status = IEnumeratorCurrentReader.Invoke(enumerator);
                     // The key is computed twice from the same element; each element contributes
                     // exactly one entry, and if two elements yield the same key, the map writer's
                     // behaviour decides whether the later one overwrites or throws.
-                    DictionaryWriter2.Invoke(a, InstanceHolder1199.Call(StringTable2.Get(228657), c), GetStringOrEmpty(InstanceHolder1199.Call(StringTable2.Get(228657), c), state.Entries));
+                    DictionaryWriter2.Invoke(map, InstanceHolder1199.Call(StringTable2.Get(228657), status), GetStringOrEmpty(InstanceHolder1199.Call(StringTable2.Get(228657), status), state.Entries));
                 }
             }
             finally
             {
                 // The cast uses "as" because a non-generic enumerator need not implement
                 // IDisposable; disposal is skipped when it does not.
-                System.IDisposable e = (b as System.IDisposable);
-                if (e != null)
+                System.IDisposable disposable = (enumerator as System.IDisposable);
+                if (disposable != null)
                 {
-                    EnumeratorDisposer.Invoke(e);
+                    EnumeratorDisposer.Invoke(disposable);
                 }
             }
-            return a;
+            return map;
         }
         /// <summary>
         /// Same lookup pattern as GetStringOrEmpty, but for int arrays the fallback is null rather
@@ -63,12 +63,12 @@ namespace App
         /// </summary>
         internal static int[] GetIntArrayOrNull(string text, Dictionary<string, int[]> values)
         {
-            int[] a = default(int[]);
+            int[] found = default(int[]);
             if (!InstanceHolder0527.Call(text))
             {
-                if (IntArrayDictionaryReader.Invoke(values, text, ref a))
+                if (IntArrayDictionaryReader.Invoke(values, text, ref found))
                 {
-                    return a;
+                    return found;
                 }
             }
             return null;
@@ -98,10 +98,10 @@ namespace App
         /// </summary>
         internal static string GetValueOrEmpty(string text, Dictionary<string, string> values)
         {
-            string str = default(string);
-            if (!InstanceHolder0527.Call(text) && StaticHolder001.Invoke(values, text, ref str))
+            string found = default(string);
+            if (!InstanceHolder0527.Call(text) && StaticHolder001.Invoke(values, text, ref found))
             {
-                return str;
+                return found;
             }
             return "";
         }
@@ -111,10 +111,10 @@ namespace App
         /// </summary>
         internal static string GetValueOrFallbackText(string text, Dictionary<string, string> values)
         {
-            string a = default(string);
+            string found = default(string);
             if (!InstanceHolder0527.Call(text))
             {
-                if (StaticHolder001.Invoke(values, text, ref a))
+                if (StaticHolder001.Invoke(values, text, ref found))
                 {
                     return StringTable2.Get(9221);
                 }
@@ -179,21 +179,21 @@ namespace App
 
             internal string FormatItemLabel(User2 item)
             {
-                string a = StringTable2.Get(337932);
-                string b = SingletonHolder13610.Invoke(item);
-                string c = UserEmailReader.Invoke(item);
-                string l;
+                string format = StringTable2.Get(337932);
+                string name = SingletonHolder13610.Invoke(item);
+                string email = UserEmailReader.Invoke(item);
+                string suffix;
                 // The extra text is appended only when the item's flag value does not match the
                 // fixed reference text; otherwise an empty part is passed.
                 if (!FlagChecker.Call(User2StatusReader.Invoke(item), StringTable2.Get(250910)))
                 {
-                    l = StringTable2.Get(270603);
+                    suffix = StringTable2.Get(270603);
                 }
                 else
                 {
-                    l = "";
+                    suffix = "";
                 }
-                return FolderPathBuilder.Call(a, b, c, l);
+                return FolderPathBuilder.Call(format, name, email, suffix);
             }
 
             internal string GetItemTitle(User2 item) => UserNameReader.Invoke(item);
@@ -370,16 +370,16 @@ namespace App
             {
                 string value = SingletonHolder0975.Invoke(item);
                 CustomAttribute2 filter = this.Filter;
-                string c;
+                string filterValue;
                 if (filter == null)
                 {
-                    c = DefaultPath.EmptyValue;
+                    filterValue = DefaultPath.EmptyValue;
                 }
                 else
                 {
-                    c = CustomAttribute2ValueReader.Call(filter);
+                    filterValue = CustomAttribute2ValueReader.Call(filter);
                 }
-                return FlagChecker.Call(value, c);
+                return FlagChecker.Call(value, filterValue);
             }
         }
     }
