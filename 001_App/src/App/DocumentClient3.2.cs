@@ -278,9 +278,9 @@ namespace App
 			{
 				throw new TaskCanceledException(StringTable.Get(258812), ex);
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				throw new IOException(StringTable.Get(259126) + ex2.Message, ex2);
+				throw new IOException(StringTable.Get(259126) + ex.Message, ex);
 			}
 		}
 

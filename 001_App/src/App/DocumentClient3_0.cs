@@ -81,11 +81,11 @@ namespace App
 						// picks among item versions rather than direct children.
 						ResourceLinkUrlSetter.Invoke(FileMetadata2StorageReader.Invoke(match), Owner.ExtractFirstUrl(Archive, FileMetadata2IdReader.Invoke(match)));
 					}
-					bool flag2;
+					bool isMatch;
 					// The out flag decides which reader is used: true sends the token to
 					// ReadLongValue, false reads it as a setting under InputName.
-					string text = Owner.ExtractToken(ResourceLinkIdReader.Invoke(FileMetadata2StorageReader.Invoke(match)), SearchPattern, out flag2);
-					if (flag2)
+					string text = Owner.ExtractToken(ResourceLinkIdReader.Invoke(FileMetadata2StorageReader.Invoke(match)), SearchPattern, out isMatch);
+					if (isMatch)
 					{
 						return Owner.ReadLongValue(InputName, FileMetadata2FileSizeReader.Invoke(match), text, AllowOverwrite);
 					}
@@ -106,17 +106,17 @@ namespace App
 			/// </summary>
 			internal bool MatchesTargetIndex(FileMetadata2 item)
 			{
-				int num = VersionNumberReader.Invoke(item);
-				int num2;
+				int version = VersionNumberReader.Invoke(item);
+				int wanted;
 				if (MatchMode != ConstantTable.Get(88896))
 				{
-					num2 = MatchMode;
+					wanted = MatchMode;
 				}
 				else
 				{
-					num2 = VersionNumberReader.Invoke(item);
+					wanted = VersionNumberReader.Invoke(item);
 				}
-				return num == num2;
+				return version == wanted;
 			}
 
 			/// <summary>
@@ -125,17 +125,17 @@ namespace App
 			/// </summary>
 			internal bool MatchesFallbackIndex(FileMetadata2 item)
 			{
-				int num = VersionNumberReader.Invoke(item);
-				int num2;
+				int version = VersionNumberReader.Invoke(item);
+				int wanted;
 				if (MatchMode != ConstantTable.Get(88900))
 				{
-					num2 = MatchMode;
+					wanted = MatchMode;
 				}
 				else
 				{
-					num2 = VersionNumberReader.Invoke(item);
+					wanted = VersionNumberReader.Invoke(item);
 				}
-				return num == num2;
+				return version == wanted;
 			}
 		}
 
