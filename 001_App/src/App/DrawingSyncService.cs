@@ -180,7 +180,7 @@ namespace App
                 name = SingletonHolder1283.Invoke(projectFile) ?? head;
             }
             nameMatch.Name = name;
-            long num = FeatureFlags.Get(18028);
+            long setId = FeatureFlags.Get(18028);
             string tag = string.Empty;
             DateTime? dateTimeCreated = null;
             DateTime? dateTimeModified = null;
@@ -193,7 +193,7 @@ namespace App
             {
                 if (!InstanceHolder0527.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config))))
                 {
-                    num = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
+                    setId = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                 }
                 dateTime2 = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (SyncFlag98.Call(ref dateTime2))
@@ -209,7 +209,7 @@ namespace App
             // A zero set id means no queue setting supplied one, so the drawing set is resolved
             // from the file itself, tried in order: the project file's own set, then a document's
             // path, then the default set.
-            if (num == 0L)
+            if (setId == 0L)
             {
                 var drawingMatch = new DrawingMatch();
                 drawingMatch.Item = RendererCast.AsRenderer(FileIdReader.Invoke(file));
@@ -226,7 +226,7 @@ namespace App
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SetNameReader.Invoke(DrawingSetReader.Invoke(drawingMatch.Item)), Clock.Call());
                         }
                     }
-                    num = DrawingSetIdReader.Invoke(drawingSet);
+                    setId = DrawingSetIdReader.Invoke(drawingSet);
                     if (CallSites.ToStringSite == null)
                     {
                         CallSites.ToStringSite = CallSiteFactory.Call(ConvertBinderFactory.Call((CSharpBinderFlags)FeatureFlags.Get(18032), TypeResolver2.Call(StringTypeHandle.GetTypeHandle()), TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle())));
@@ -250,7 +250,7 @@ namespace App
                             // files with the same path reuse it without another service call.
                             DrawingSetAdder.Invoke(DrawingSyncServiceDrawingSetsReader.Call(this), drawingSet);
                         }
-                        num = DrawingSetIdReader.Invoke(drawingSet);
+                        setId = DrawingSetIdReader.Invoke(drawingSet);
                         tag = Enumerable.FirstOrDefault(SingletonHolder0847.Invoke(pathMatch.Path)) ?? string.Empty;
                     }
                     else
@@ -260,7 +260,7 @@ namespace App
                         {
                             drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), StringTable2.Get(75830), Clock.Call());
                         }
-                        num = DrawingSetIdReader.Invoke(drawingSet);
+                        setId = DrawingSetIdReader.Invoke(drawingSet);
                     }
                 }
             }
@@ -404,7 +404,7 @@ namespace App
             UploadUuidSetter.Invoke(drawingUpload, fileId);
             // Uploads are grouped by the pair of set id and folder id, so each pair is posted as
             // one batch in FlushUploads.
-            PairKeySetter.Call(ref key, num, folderId);
+            PairKeySetter.Call(ref key, setId, folderId);
             // The list for a key is created on first use and appended to afterwards; the
             // dictionary never holds an empty list.
             if (SharedHolder30.Invoke(UploadsAccessor.Call(this), key))
@@ -465,18 +465,18 @@ namespace App
             try
             {
                 DrawingRevision revision = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(OptionSet44.Invoke(config), null, lookup.VersionId, null, null, null, FeatureFlags.Get(18060) != 0), lookup.MatchesVersion);
-                long? num;
+                long? areaId;
                 if (revision == null)
                 {
-                    num = null;
+                    areaId = null;
                 }
                 else
                 {
                     DrawingArea area = DrawingAreaReader.Call(revision);
-                    num = area != null ? AreaIdReader.Call(area) : (long?)null;
+                    areaId = area != null ? AreaIdReader.Call(area) : (long?)null;
                 }
                 // A revision without an area gives a null id here.
-                return NullableValue.Call(ref num);
+                return NullableValue.Call(ref areaId);
             }
             catch (Exception e)
             {
