@@ -54,27 +54,27 @@ namespace App
 			add
 			{
 				EventHandler<string> eventHandler = notified;
-				EventHandler<string> eventHandler2;
+				EventHandler<string> snapshot;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler<string> value2 = (EventHandler<string>)Delegate.Combine(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref notified, value2, eventHandler2);
+					snapshot = eventHandler;
+					EventHandler<string> updated = (EventHandler<string>)Delegate.Combine(snapshot, value);
+					eventHandler = Interlocked.CompareExchange(ref notified, updated, snapshot);
 				}
-				while ((object)eventHandler != eventHandler2);
+				while ((object)eventHandler != snapshot);
 			}
 			// Same retry loop as add, using Delegate.Remove.
 			remove
 			{
 				EventHandler<string> eventHandler = notified;
-				EventHandler<string> eventHandler2;
+				EventHandler<string> snapshot;
 				do
 				{
-					eventHandler2 = eventHandler;
-					EventHandler<string> value2 = (EventHandler<string>)Delegate.Remove(eventHandler2, value);
-					eventHandler = Interlocked.CompareExchange(ref notified, value2, eventHandler2);
+					snapshot = eventHandler;
+					EventHandler<string> updated = (EventHandler<string>)Delegate.Remove(snapshot, value);
+					eventHandler = Interlocked.CompareExchange(ref notified, updated, snapshot);
 				}
-				while ((object)eventHandler != eventHandler2);
+				while ((object)eventHandler != snapshot);
 			}
 		}
 
@@ -180,9 +180,9 @@ namespace App
 					}
 				}
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				ErrorReporter.Invoke(logger, StringTable.Get(280437), ServiceHolder077.Invoke(ex2));
+				ErrorReporter.Invoke(logger, StringTable.Get(280437), ServiceHolder077.Invoke(ex));
 				throw;
 			}
 			finally

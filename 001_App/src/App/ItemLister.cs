@@ -85,27 +85,27 @@ namespace App {
             while (cursor != null) {
                 // A fresh request is built for every page because an HttpWebRequest can only be
                 // sent once.
-                System.Net.HttpWebRequest httpWebRequest2 = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), null, FeatureFlags.Get(71484) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(httpWebRequest2, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71488) != 0);
+                System.Net.HttpWebRequest nextRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), null, FeatureFlags.Get(71484) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(nextRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71488) != 0);
                 // The same QueryOptions object is reused, so filter, include, limit and sort stay
                 // identical across pages and only the cursor changes between requests.
                 t.cursorState = cursor;
-                Newtonsoft.Json.JsonSerializerSettings settings2 = SerializerSettingsFactory.Wrap();
-                settings2.NullValueHandling = (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(71492);
-                string nextRequestJson = Newtonsoft.Json.JsonConvert.SerializeObject(t, settings2);
-                PagedResult<T> page2 = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(httpWebRequest2, nextRequestJson));
+                Newtonsoft.Json.JsonSerializerSettings nextSettings = SerializerSettingsFactory.Wrap();
+                nextSettings.NullValueHandling = (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(71492);
+                string nextRequestJson = Newtonsoft.Json.JsonConvert.SerializeObject(t, nextSettings);
+                PagedResult<T> nextPage = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(nextRequest, nextRequestJson));
                 // Same cursor extraction as for the first page; each null step along pagination,
                 // links and next link ends in the same fallback.
-                Pagination pagination2 = MeadowCanyon.Invoke(page2.Pagination);
+                Pagination nextPagination = MeadowCanyon.Invoke(nextPage.Pagination);
                 string followingCursor;
-                if (pagination2 == null) {
+                if (nextPagination == null) {
                     followingCursor = null;
                 } else {
-                    CursorInfo links2 = LinkExtractor.Wrap(pagination2);
-                    if (links2 == null) {
+                    CursorInfo nextLinks = LinkExtractor.Wrap(nextPagination);
+                    if (nextLinks == null) {
                         followingCursor = null;
                     } else {
-                        string followingLink = CursorInfoNextReader.Wrap(links2);
+                        string followingLink = CursorInfoNextReader.Wrap(nextLinks);
                         if (followingLink == null) {
                             followingCursor = null;
                         } else {
@@ -117,7 +117,7 @@ namespace App {
                     followingCursor = DefaultPath.Value;
                 }
                 cursor = followingCursor;
-                results.AddRange(page2.Results);
+                results.AddRange(nextPage.Results);
             }
             return results;
         }

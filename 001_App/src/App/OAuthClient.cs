@@ -304,8 +304,8 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 // OnRequestFailed throws, so a failed response never reaches the deserialize step
                 // below.
-                string content2 = ApiGateway.SendWithRetry(ApiGateway.CreateClient(_logger, ClientTokenReader.Invoke(this), requestLimit, _useRetry, FeatureFlags.Get(64232) != 0, timeout), _logger, StringTable2.Get(133338), StringTable2.Get(131460), content, IsSuccessResponse, OnRequestFailed);
-				result = InstanceHolder10410.Invoke().Deserialize<ApiCredentials>(content2);
+                string responseJson = ApiGateway.SendWithRetry(ApiGateway.CreateClient(_logger, ClientTokenReader.Invoke(this), requestLimit, _useRetry, FeatureFlags.Get(64232) != 0, timeout), _logger, StringTable2.Get(133338), StringTable2.Get(131460), content, IsSuccessResponse, OnRequestFailed);
+				result = InstanceHolder10410.Invoke().Deserialize<ApiCredentials>(responseJson);
                 // As in ExchangeToken, a rotated refresh token is passed to the caller before it
                 // is returned.
                 Action<string> action = OAuthClientRefreshTokenCallbackReader.Invoke(this);
@@ -442,9 +442,9 @@ namespace App
 														ValueHolder19.Call(callbackServer);
 													}
 												}
-												catch (Exception ex2)
+												catch (Exception threadException)
 												{
-													exception = ex2;
+													exception = threadException;
 												}
 											});
 											ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64260));
@@ -490,9 +490,9 @@ namespace App
 							InfoLogger.Call(_logger, StringTable2.Get(237753));
 						}
                     }
-                    catch (Exception ex3)
+                    catch (Exception ex)
                     {
-                        InfoLogger.Call(_logger, Probe084.Call(ex3));
+                        InfoLogger.Call(_logger, Probe084.Call(ex));
                         // This is logged once here and again by the outer catch, then rethrown
                         // without storing anything.
                         throw;
@@ -502,9 +502,9 @@ namespace App
                     return result;
                 }
             }
-            catch (Exception ex4)
+            catch (Exception ex)
             {
-                InfoLogger.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237854), JsonSerializer3.Invoke(ex4)));
+                InfoLogger.Call(_logger, InstanceHolder1332.Format(StringTable2.Get(227142), StringTable2.Get(237854), JsonSerializer3.Invoke(ex)));
                 throw;
             }
         }

@@ -66,9 +66,9 @@ namespace App
 				Log.AddMessage("No sync items found.");
 				results = new List<Issue3>();
 			}
-			catch (Exception ex2)
+			catch (Exception ex)
 			{
-				LogError("GetSyncItems", ex2);
+				LogError("GetSyncItems", ex);
 				// Rethrown after logging so callers still see the failure; an exception from a
 				// single record never reaches here because the inner catch handles it.
 				throw;

@@ -169,9 +169,9 @@ namespace App
                 logger.Info("Throwing HttpRequestException to bug report");
                 throw;
             }
-            catch (Exception ex2)
+            catch (Exception ex)
             {
-                logger.Error(string.Concat("GetProjectsForPortfolio() - ", ex2.Message), ex2);
+                logger.Error(string.Concat("GetProjectsForPortfolio() - ", ex.Message), ex);
                 throw;
             }
         }
