@@ -24,22 +24,22 @@ namespace App
         public ProjectSightClient(string userName, SecureString password, string clientId, string clientSecret, string encryptedHost, Func<string> loadRefreshToken, Action<string> saveRefreshToken, Logger log, bool forceLogin)
         {
             logger = log;
-            OAuthGrantType a = OAuthGrantType.AuthorizationCode;
+            OAuthGrantType selectedGrantType = OAuthGrantType.AuthorizationCode;
             if (!string.IsNullOrEmpty(encryptedHost))
             {
-                byte[] e = global::System.Convert.FromBase64String(encryptedHost);
-                char[] f = "ENTROPY_PLACEHOLDER".ToCharArray();
+                byte[] protectedHost = global::System.Convert.FromBase64String(encryptedHost);
+                char[] entropy = "ENTROPY_PLACEHOLDER".ToCharArray();
                 // The entropy is the literal with its second character replaced, so editing either
                 // the literal or this index changes the key material and breaks existing stored
                 // hosts.
-                f[1] = 'a';
+                entropy[1] = 'a';
                 // The entropy bytes and the CurrentUser scope must match those used when the host
                 // was protected, so it only unprotects for the same Windows user; a mismatch makes
                 // Unprotect throw and the constructor fails.
-                encryptedHost = global::System.Text.Encoding.UTF8.GetString(global::System.Security.Cryptography.ProtectedData.Unprotect(e, global::System.Text.Encoding.UTF8.GetBytes(f), global::System.Security.Cryptography.DataProtectionScope.CurrentUser));
+                encryptedHost = global::System.Text.Encoding.UTF8.GetString(global::System.Security.Cryptography.ProtectedData.Unprotect(protectedHost, global::System.Text.Encoding.UTF8.GetBytes(entropy), global::System.Security.Cryptography.DataProtectionScope.CurrentUser));
                 SyncApi.Initialize(encryptedHost);
                 IsProjectSightConnection = true;
-                a = OAuthGrantType.ClientCredentials;
+                selectedGrantType = OAuthGrantType.ClientCredentials;
             }
             else
             {
@@ -48,12 +48,12 @@ namespace App
             // Read back from SyncApi after Initialize, so BaseAddress follows whatever host
             // SyncApi settled on, not the raw argument.
             BaseAddress = SyncApi.ActiveHost;
-            grantType = a;
-            AuthService = new OAuthTokenClient(userName, password, clientId, clientSecret, saveRefreshToken, loadRefreshToken, log, a);
+            grantType = selectedGrantType;
+            AuthService = new OAuthTokenClient(userName, password, clientId, clientSecret, saveRefreshToken, loadRefreshToken, log, selectedGrantType);
             // Acquiring the token here means construction performs a network sign-in; forceLogin
             // is passed through to decide whether a stored refresh token may be reused.
-            OAuthToken b = AuthService.AcquireToken(forceLogin);
-            ApiClient = new ApiResponseHandler(AuthService, log, b, BaseAddress);
+            OAuthToken token = AuthService.AcquireToken(forceLogin);
+            ApiClient = new ApiResponseHandler(AuthService, log, token, BaseAddress);
             if (serviceProvider == null)
             {
                 serviceProvider = new ServiceProvider(this);
@@ -99,9 +99,9 @@ namespace App
             {
                 // Stores the result in CurrentUser before returning, so a failed call leaves the
                 // previous value in place.
-                UserProfile4 a = ApiClient.SendRequest<UserProfile4>("get", "/session/getUserInfo", null, null, null, HttpResponseMessageActionHolder.Value);
-                CurrentUser = a;
-                return a;
+                UserProfile4 user = ApiClient.SendRequest<UserProfile4>("get", "/session/getUserInfo", null, null, null, HttpResponseMessageActionHolder.Value);
+                CurrentUser = user;
+                return user;
             }
             catch (Exception ex)
             {
@@ -119,8 +119,8 @@ namespace App
         {
             try
             {
-                string a = GetPortfolioUrl();
-                List<ProjectInfo2> result = ApiClient.SendRequest<List<ProjectInfo2>>("get", a, null, null, null, HttpResponseMessageActionHolder.Value);
+                string url = GetPortfolioUrl();
+                List<ProjectInfo2> result = ApiClient.SendRequest<List<ProjectInfo2>>("get", url, null, null, null, HttpResponseMessageActionHolder.Value);
 
                 return result;
             }
@@ -138,31 +138,31 @@ namespace App
 
         public string ResolveRelativeUrl(string portfolioId = "")
         {
-            string text;
+            string url;
             if (IsProjectSightConnection)
             {
                 // A null endpoint result becomes an empty path instead of null, so the request
                 // still gets a string.
-                text = Endpoints.PortfolioEndpoints.PortfolioItemUrl(portfolioId);
-                if (text == null)
+                url = Endpoints.PortfolioEndpoints.PortfolioItemUrl(portfolioId);
+                if (url == null)
                 {
                     return "";
                 }
             }
             else
             {
-                text = "/workspace/projects";
+                url = "/workspace/projects";
             }
-            return text;
+            return url;
         }
 
         public IEnumerable<ConnectionSummary> GetProjects(string portfolioId)
         {
             try
             {
-                string a = ResolveRelativeUrl(portfolioId);
-                List<object> b = ApiClient.SendRequest<List<object>>("get", a, null, null, null, HttpResponseMessageActionHolder.Value);
-                return ToConnectionSummaries(b);
+                string url = ResolveRelativeUrl(portfolioId);
+                List<object> items = ApiClient.SendRequest<List<object>>("get", url, null, null, null, HttpResponseMessageActionHolder.Value);
+                return ToConnectionSummaries(items);
             }
             catch (DocumentStorageException)
             {
@@ -182,12 +182,12 @@ namespace App
             {
                 // Falls back to DefaultPath when neither an explicit portfolio nor
                 // CurrentPortfolio is available.
-                string a = portfolioId ?? (CurrentPortfolio == null ? DefaultPath.Value : CurrentPortfolio.ResolvedId);
-                string b = (IsProjectSightConnection ? Endpoints.PortfolioEndpoints.PortfolioChildUrl(a, projectId) : string.Concat("/itempart/", projectId) + "/pnumber");
-                object c = ApiClient.SendRequest<object>("get", b, null, null, null, HttpResponseMessageActionHolder.Value);
-                List<object> obj = new List<object>();
-                obj.Add(c);
-                return (from item in ToConnectionSummaries(obj)
+                string resolvedPortfolioId = portfolioId ?? (CurrentPortfolio == null ? DefaultPath.Value : CurrentPortfolio.ResolvedId);
+                string url = (IsProjectSightConnection ? Endpoints.PortfolioEndpoints.PortfolioChildUrl(resolvedPortfolioId, projectId) : string.Concat("/itempart/", projectId) + "/pnumber");
+                object response = ApiClient.SendRequest<object>("get", url, null, null, null, HttpResponseMessageActionHolder.Value);
+                List<object> items = new List<object>();
+                items.Add(response);
+                return (from item in ToConnectionSummaries(items)
                         select item).FirstOrDefault();
             }
             catch (Exception)
