@@ -54,10 +54,10 @@ namespace App
 
             var a = System.Text.RegularExpressions.Regex.Replace(str, pattern, match =>
             {
-                string x = match.ToString();
+                string matched = match.ToString();
                 // An apostrophe that matches is put back unchanged, and every other matched
                 // character is removed.
-                return x == "'" ? "'" : x == "\"" ? @"""""" : string.Empty;
+                return matched == "'" ? "'" : matched == "\"" ? @"""""" : string.Empty;
             });
 
             if (!allowMultipleDashes)

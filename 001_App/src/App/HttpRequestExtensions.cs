@@ -28,12 +28,12 @@ namespace App
             {
                 return default(T);
             }
-            object obj = null;
-            if (!KeyLookup.Invoke(dictionary, key, ref obj))
+            object value = null;
+            if (!KeyLookup.Invoke(dictionary, key, ref value))
             {
                 return default(T);
             }
-            return (T)SingletonHolder0583.Call(obj, ReflectionHelper.Call(typeof(T).TypeHandle));
+            return (T)SingletonHolder0583.Call(value, ReflectionHelper.Call(typeof(T).TypeHandle));
         }
 
         public static void ApplyRequestOptions(this System.Net.HttpWebRequest request, ForgeSession session, bool useRegion)

@@ -11,8 +11,8 @@ namespace App {
         /// media types are requested.
         /// </summary>
         public System.Collections.Generic.List<T> FetchPages<T>(string url, System.Collections.Generic.List<global::Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes> mediaTypes = null, bool firstPageOnly = false) {
-            ItemLister.QueryOptions t = new ItemLister.QueryOptions();
-            t.cursorState = DefaultPath.Value;
+            ItemLister.QueryOptions query = new ItemLister.QueryOptions();
+            query.cursorState = DefaultPath.Value;
             ItemLister.ItemFilter filter = new ItemLister.ItemFilter();
             System.Collections.Generic.List<string> list;
             if (mediaTypes == null) {
@@ -30,15 +30,15 @@ namespace App {
                 list.Add(((global::Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes)FeatureFlags.Get(71464)).ToString());
             }
             filter.mediaType = list;
-            t.filter = filter;
+            query.filter = filter;
             System.Collections.Generic.List<string> include = ValueHolder031.Wrap();
             include.Add(StringTable2.Get(274146));
-            t.include = include;
-            t.limit = FeatureFlags.Get(71468);
+            query.include = include;
+            query.limit = FeatureFlags.Get(71468);
             System.Collections.Generic.List<string> sort = ValueHolder031.Wrap();
             sort.Add(StringTable2.Get(258507));
             sort.Add(StringTable2.Get(274167));
-            t.sort = sort;
+            query.sort = sort;
             System.Collections.Generic.List<T> results = new System.Collections.Generic.List<T>();
             System.Net.HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), null, FeatureFlags.Get(71472) != 0);
             HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71476) != 0);
@@ -46,7 +46,7 @@ namespace App {
             settings.NullValueHandling = (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(71480);
             // The null handling comes from a flag, so whether unset fields such as
             // filter.createdBy are sent as nulls or left out depends on that flag.
-            string requestJson = Newtonsoft.Json.JsonConvert.SerializeObject(t, settings);
+            string requestJson = Newtonsoft.Json.JsonConvert.SerializeObject(query, settings);
             PagedResult<T> page = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(httpWebRequest, requestJson));
             Pagination pagination = MeadowCanyon.Invoke(page.Pagination);
             string nextCursor;
@@ -89,10 +89,10 @@ namespace App {
                 HttpRequestExtensions.ApplyRequestOptions(nextRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71488) != 0);
                 // The same QueryOptions object is reused, so filter, include, limit and sort stay
                 // identical across pages and only the cursor changes between requests.
-                t.cursorState = cursor;
+                query.cursorState = cursor;
                 Newtonsoft.Json.JsonSerializerSettings nextSettings = SerializerSettingsFactory.Wrap();
                 nextSettings.NullValueHandling = (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(71492);
-                string nextRequestJson = Newtonsoft.Json.JsonConvert.SerializeObject(t, nextSettings);
+                string nextRequestJson = Newtonsoft.Json.JsonConvert.SerializeObject(query, nextSettings);
                 PagedResult<T> nextPage = Newtonsoft.Json.JsonConvert.DeserializeObject<PagedResult<T>>(this.ReadResponse(nextRequest, nextRequestJson));
                 // Same cursor extraction as for the first page; each null step along pagination,
                 // links and next link ends in the same fallback.

@@ -60,12 +60,12 @@ namespace App
         [DebuggerHidden]
         public override string ToString()
         {
-            string c = StringTable.Get(5292);
-            object[] obj = ArrayFactory.Create(ConstantTable.Get(2068));
+            string format = StringTable.Get(5292);
+            object[] args = ArrayFactory.Create(ConstantTable.Get(2068));
             // A null field is passed on as a null format argument.
-            obj[ConstantTable.Get(2072)] = _index != null ? _index.ToString() : null;
-            obj[ConstantTable.Get(2076)] = _key != null ? _key.ToString() : null;
-            return SharedHolder1122.Format(null, c, obj);
+            args[ConstantTable.Get(2072)] = _index != null ? _index.ToString() : null;
+            args[ConstantTable.Get(2076)] = _key != null ? _key.ToString() : null;
+            return SharedHolder1122.Format(null, format, args);
         }
     }
 }

@@ -78,15 +78,15 @@ namespace App
 			{
 				return documentName;
 			}
-			int num = documentName.LastIndexOf(containingGroupPathSeparator);
+			int separatorIndex = documentName.LastIndexOf(containingGroupPathSeparator);
 			// A separator at the very end leaves no name after it, so the whole string is
 			// normalized, separator included.
-			if (num >= 0 && num < documentName.Length - 1)
+			if (separatorIndex >= 0 && separatorIndex < documentName.Length - 1)
 			{
-				string str = documentName.Substring(0, num);
-				string value = documentName.Substring(num + 1);
+				string parentPath = documentName.Substring(0, separatorIndex);
+				string value = documentName.Substring(separatorIndex + 1);
 				// Only the last segment is normalized; the leading part is returned as it stands.
-				return str + containingGroupPathSeparator + NormalizeName(value);
+				return parentPath + containingGroupPathSeparator + NormalizeName(value);
 			}
 			return NormalizeName(documentName);
 		}

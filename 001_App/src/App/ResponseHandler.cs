@@ -31,8 +31,8 @@ namespace App
                 throw new ApiException("Unauthorized: Invalid or missing API key");
             if ((int)response.StatusCode == ConstantTable.Get(74816))
             {
-                string a = ExtractErrorMessage(body);
-                throw new ApiErrorException(string.Format(StringTable.Get(293080), a));
+                string message = ExtractErrorMessage(body);
+                throw new ApiErrorException(string.Format(StringTable.Get(293080), message));
             }
             if ((int)response.StatusCode == ConstantTable.Get(74820))
                 throw new HttpRequestException(StringTable.Get(293119));
@@ -67,8 +67,8 @@ namespace App
             if (parameters == null)
                 return path;
             // Only values are escaped; keys go into the URL unchanged.
-            IEnumerable<string> a = parameters.Select((KeyValuePair<string, string> pair) => $"{pair.Key}={Uri.EscapeDataString(pair.Value)}");
-            return $"{path}?{string.Join("&", a)}";
+            IEnumerable<string> pairs = parameters.Select((KeyValuePair<string, string> pair) => $"{pair.Key}={Uri.EscapeDataString(pair.Value)}");
+            return $"{path}?{string.Join("&", pairs)}";
         }
 
         /// <summary>
