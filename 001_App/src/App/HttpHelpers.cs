@@ -48,11 +48,9 @@ namespace App
         public static string UrlEncode(string value,
             bool allowMultipleDashes = false)
         {
-            string str = value;
-
             string pattern = "[" + System.Text.RegularExpressions.Regex.Escape(@"^$&+:;=?@#|'<>.*()%!") + @"\-]+?";
 
-            var a = System.Text.RegularExpressions.Regex.Replace(str, pattern, match =>
+            var a = System.Text.RegularExpressions.Regex.Replace(value, pattern, match =>
             {
                 string matched = match.ToString();
                 // An apostrophe that matches is put back unchanged, and every other matched
@@ -66,12 +64,10 @@ namespace App
                                                                                    // with "-"
             }
 
-            var b = a;
-
             // Trimming after the collapse means "--a---b-" ends as "a-b" rather than "-a-b-".
-            b = b.Trim('-');
+            a = a.Trim('-');
 
-            return b;
+            return a;
         }
 #pragma warning restore CS0618
 
@@ -105,12 +101,10 @@ namespace App
             text = System.Text.RegularExpressions.Regex
                 .Replace(text, @"[-]{2,}", @"-"); // replace occurrences of "--", "------", etc. with "-"
 
-            var x = text;
-
-            x = x.Trim('-');
+            text = text.Trim('-');
 #pragma warning restore CS0618
 
-            return x;
+            return text;
         }
 
         private static string StripKeywords(string value)

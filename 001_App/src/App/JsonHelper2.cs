@@ -17,8 +17,7 @@ namespace App
             {
                 JavaScriptSerializer serializer = InstanceHolder10410.Invoke();
                 MaxJsonLengthSetter.Call(serializer, ConstantTable.Get(74112));
-                JavaScriptSerializer deserializer = serializer;
-                result = deserializer.Deserialize<T>(json);
+                result = serializer.Deserialize<T>(json);
                 return ConstantTable.Get(74116) != 0;
             }
             catch (Exception)

@@ -26,10 +26,9 @@ namespace App
                 // FeatureFlags applies to every call.
                 var serializer = InstanceHolder10410.Create();
                 MaxJsonLengthSetter.Configure(serializer, FeatureFlags.Get(63208));
-                var configuredSerializer = serializer;
                 // Any exception from configuring or deserializing is swallowed and reported
                 // through the return value instead.
-                result = configuredSerializer.Deserialize<T>(json);
+                result = serializer.Deserialize<T>(json);
                 return FeatureFlags.Get(63212) != 0;
             }
             catch (Exception)

@@ -274,7 +274,6 @@ namespace App
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220445), grantType);
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220098), _clientId);
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220466), IntegrationBuilder.ToUnsecureString(_clientSecret));
-                Dictionary<string, string> dictionary2 = dictionary;
                 IEnumerator<KeyValuePair<string, string>> enumerator = SharedHolder17.Call(parameters.Where(
 					(KeyValuePair<string, string> entry) =>
 						(InstanceHolder0527.Invoke(OptionSet53.Invoke(ref entry)) ? 1 : 0) == FeatureFlags.Get(87672)
@@ -286,7 +285,7 @@ namespace App
                         // Extra entries are added after the fixed fields, so a parameter must not
                         // reuse one of those keys.
                         KeyValuePair<string, string> current = OptionSet50.Call(enumerator);
-                        DictionaryWriter2.Call(dictionary2, PairKeyReader.Invoke(ref current), OptionSet53.Invoke(ref current));
+                        DictionaryWriter2.Call(dictionary, PairKeyReader.Invoke(ref current), OptionSet53.Invoke(ref current));
                     }
                 }
                 finally
@@ -296,7 +295,7 @@ namespace App
                         EnumeratorDisposer.Call(enumerator);
                     }
                 }
-				FormUrlEncodedContent content = FormContentFactory.Invoke(dictionary2);
+				FormUrlEncodedContent content = FormContentFactory.Invoke(dictionary);
 				Sentinel092.Call(_logger, StringTable2.Get(237208), grantType);
                 long? requestLimit = null;
                 TimeSpan? timeout = null;

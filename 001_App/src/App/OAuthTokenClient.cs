@@ -323,7 +323,7 @@ namespace App
                 // The continuation runs off the UI thread, so the navigation is marshalled through
                 // Invoke onto the dialog's thread, which owns the WebView2 control.
                 if(task.IsCompleted) {
-                    var p = state.dialog.Invoke(
+                    state.dialog.Invoke(
                         closeInvoker ?? (closeInvoker = new MethodInvoker(NavigateToAuthorizationUrl)));
                 }
             }
@@ -333,9 +333,8 @@ namespace App
                 // so attaching the handler right after still sees the first completion.
                 webView.CoreWebView2.Navigate(state.authorizationUrl);
                 CoreWebView2 coreWebView = webView.CoreWebView2;
-                EventHandler<CoreWebView2NavigationCompletedEventArgs> handler = navigationCompletedHandler;
                 // The handler delegate is created once and cached in navigationCompletedHandler.
-                coreWebView.NavigationCompleted += handler ?? (navigationCompletedHandler = new EventHandler<CoreWebView2NavigationCompletedEventArgs>(OnNavigationCompleted));
+                coreWebView.NavigationCompleted += navigationCompletedHandler ?? (navigationCompletedHandler = new EventHandler<CoreWebView2NavigationCompletedEventArgs>(OnNavigationCompleted));
             }
 
             internal void OnNavigationCompleted(object sender, CoreWebView2NavigationCompletedEventArgs e) {

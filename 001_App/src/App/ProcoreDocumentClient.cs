@@ -321,7 +321,6 @@ namespace App
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64952) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64956) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64960) != 0);
-			var target = document;
 			// The version array is sized and indexed by flag values; the index must be within the
 			// created length or the assignment throws.
 			var versions = FileVersionArrayFactory.CreateArray(FeatureFlags.Get(64964));
@@ -332,7 +331,7 @@ namespace App
 			FileVersion2NumberSetter.Invoke(version, FeatureFlags.Get(64972));
 			FileVersion2UpdatedAtSetter.Invoke(version, RfiCreatedAtReader.Invoke(rfi));
 			versions[versionIndex] = version;
-			ProjectFileFileVersionsSetter.Invoke(target, versions);
+			ProjectFileFileVersionsSetter.Invoke(document, versions);
 			ProjectFileIsAttachmentSetter.Invoke(document, FeatureFlags.Get(64976) != 0);
 			ProjectFileRfiSubjectSetter.Invoke(document, RfiNameReader.Invoke(rfi));
 			SourceSetter.Invoke(document, rfi);
@@ -356,7 +355,6 @@ namespace App
 			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64988) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64992) != 0);
-			var target = document;
 			var versions = FileVersionArrayFactory.CreateArray(FeatureFlags.Get(64996));
 			var versionIndex = FeatureFlags.Get(65000);
 			var version = new FileVersion2();
@@ -365,7 +363,7 @@ namespace App
 			FileVersion2NumberSetter.Invoke(version, FeatureFlags.Get(65004));
 			FileVersion2UpdatedAtSetter.Invoke(version, Attachment2AttachedAtReader.Invoke(attachment));
 			versions[versionIndex] = version;
-			ProjectFileFileVersionsSetter.Invoke(target, versions);
+			ProjectFileFileVersionsSetter.Invoke(document, versions);
 			ProjectFileIsAttachmentSetter.Invoke(document, FeatureFlags.Get(65008) != 0);
 			ProjectFileRfiSubjectSetter.Invoke(document, token);
 			SourceSetter.Invoke(document, attachment);
@@ -787,9 +785,8 @@ namespace App
 				// Null handling is set from a flag so nulls in the detail are either written or
 				// omitted in the posted JSON.
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65104));
-				var serializerSettings = settings;
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(133338),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
@@ -815,9 +812,8 @@ namespace App
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65112));
-				var serializerSettings = settings;
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(227406),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
@@ -845,9 +841,8 @@ namespace App
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65120));
-				var serializerSettings = settings;
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(reply, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(reply, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<RfiAnswer>(client,
 					method,
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
@@ -935,9 +930,8 @@ namespace App
 				// Unlike the other JSON posts, no null-value handling is set here, so the
 				// serializer default applies.
 				ContractResolverSetter.Invoke(settings, resolver);
-				var serializerSettings = settings;
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(payload, serializerSettings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(payload, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(227406),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);

@@ -103,12 +103,11 @@ namespace App
                         if (InstanceHolder84.Call(property, PropertyInfoHolder.Property))
                         {
                             object rawValue = InstanceHolder0892.Invoke(property, file);
-                            string text;
+                            string value;
                             // A null property value is stored as the default text instead of being
                             // left out, so every mapped key still gets an entry.
-                            if (rawValue == null) text = DefaultPath.Property;
-                            else text = ServiceHolder077.Invoke(rawValue);
-                            string value = text;
+                            if (rawValue == null) value = DefaultPath.Property;
+                            else value = ServiceHolder077.Invoke(rawValue);
 
                             // Both DateTime and nullable DateTime properties count as dates, so
                             // optional dates are formatted the same way.
