@@ -50,7 +50,7 @@ namespace App
         {
             string pattern = "[" + System.Text.RegularExpressions.Regex.Escape(@"^$&+:;=?@#|'<>.*()%!") + @"\-]+?";
 
-            var a = System.Text.RegularExpressions.Regex.Replace(value, pattern, match =>
+            var encoded = System.Text.RegularExpressions.Regex.Replace(value, pattern, match =>
             {
                 string matched = match.ToString();
                 // An apostrophe that matches is put back unchanged, and every other matched
@@ -60,14 +60,14 @@ namespace App
 
             if (!allowMultipleDashes)
             {
-                a = System.Text.RegularExpressions.Regex.Replace(a, "-{2,}", "-"); // replace "--", "------", etc.
+                encoded = System.Text.RegularExpressions.Regex.Replace(encoded, "-{2,}", "-"); // replace "--", "------", etc.
                                                                                    // with "-"
             }
 
             // Trimming after the collapse means "--a---b-" ends as "a-b" rather than "-a-b-".
-            a = a.Trim('-');
+            encoded = encoded.Trim('-');
 
-            return a;
+            return encoded;
         }
 #pragma warning restore CS0618
 

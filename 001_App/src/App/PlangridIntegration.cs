@@ -147,11 +147,11 @@ namespace App
       if (!this.settings.HasBuiltInCredentials)
       {
         // With no stored info, the empty three-slot array leaves the ID, secret and callback null.
-        var array = integration.GetLoginAuthorizationComponents(this.DataSource, false) ?? new object[3];
+        var components = integration.GetLoginAuthorizationComponents(this.DataSource, false) ?? new object[3];
 
-        this.ClientId = array[0] as string;
-        this.ClientSecret = array[1] as SecureString;
-        this.CallbackUrl = array[2] as string;
+        this.ClientId = components[0] as string;
+        this.ClientSecret = components[1] as SecureString;
+        this.CallbackUrl = components[2] as string;
         return true;
       }
 

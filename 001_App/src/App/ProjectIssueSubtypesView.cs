@@ -68,16 +68,16 @@ namespace App
 
             return json.Select(dictionary =>
             {
-                var obj = new IssueSubtype();
-                obj.Id = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "id");
-                obj.IssueTypeId = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "issueTypeId");
-                obj.Title = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "title");
+                var subtype = new IssueSubtype();
+                subtype.Id = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "id");
+                subtype.IssueTypeId = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "issueTypeId");
+                subtype.Title = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "title");
                 // IsActive and IsReadOnly are read as strings here, while IssueType2.IsActive is
                 // read as bool, so the two types expose the flag differently.
-                obj.IsActive = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "isActive");
-                obj.OrderIndex = HttpRequestExtensions.GetValueOrDefault<int>(dictionary, "orderIndex");
-                obj.IsReadOnly = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "isReadOnly");
-                return obj;
+                subtype.IsActive = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "isActive");
+                subtype.OrderIndex = HttpRequestExtensions.GetValueOrDefault<int>(dictionary, "orderIndex");
+                subtype.IsReadOnly = HttpRequestExtensions.GetValueOrDefault<string>(dictionary, "isReadOnly");
+                return subtype;
             }).ToList();
         }
 
