@@ -37,7 +37,7 @@ namespace App
             // Null or another type, including other type arguments, casts to null and reaches the
             // last return.
             KeyedPage<TIndex, TKey> other = value as KeyedPage<TIndex, TKey>;
-            if ((object)this == other)
+            if (this == other)
             {
                 return ConstantTable.Get(2052) != 0;
             }

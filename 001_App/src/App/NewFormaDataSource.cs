@@ -55,7 +55,7 @@ namespace App
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)
         {
             // Any ServerType other than zero selects a custom server for the session.
-            bool useCustomServer = (int)_newFormaConnectionSettings.ServerType != 0;
+            bool useCustomServer = _newFormaConnectionSettings.ServerType != 0;
 
             // ClientId and ClientSecret are set by ShouldAttemptConnection, so that method must
             // run before this one.

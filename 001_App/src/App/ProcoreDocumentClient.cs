@@ -427,15 +427,15 @@ namespace App
 										InstanceHolder0329.Invoke(nodeDocuments, CreateDocument(projectId, sameItem, FeatureFlags.Get(88236) != 0));
 									}
 									var linkedAttachments = RfiQuestionsReader.Invoke(sameItem)
-										?.SelectMany(question => (IEnumerable<Attachment2>)RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
+										?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
 										?.Select(attachment =>
 										{
 											AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88184));
 											return attachment;
 										});
 									var nestedAttachments = RfiQuestionsReader.Invoke(sameItem)
-										?.SelectMany(question => (IEnumerable<RfiAnswer>)QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
-										?.SelectMany(answer => (IEnumerable<Attachment2>)RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
+										?.SelectMany(question => QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
+										?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 										?.Select(attachment =>
 										{
 											AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88188));
@@ -522,15 +522,15 @@ namespace App
 						InstanceHolder0329.Invoke(documents, CreateDocument(projectId, relatedItem, FeatureFlags.Get(65024) != 0));
 					}
 					var linkedAttachments = RfiQuestionsReader.Invoke(relatedItem)
-						?.SelectMany(question => (IEnumerable<Attachment2>)RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
+						?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
 						?.Select(attachment =>
 						{
 							AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88192));
 							return attachment;
 						});
 					var nestedAttachments = RfiQuestionsReader.Invoke(relatedItem)
-						?.SelectMany(question => (IEnumerable<RfiAnswer>)QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
-						?.SelectMany(answer => (IEnumerable<Attachment2>)RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
+						?.SelectMany(question => QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
+						?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 						?.Select(attachment =>
 						{
 							AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88196));
