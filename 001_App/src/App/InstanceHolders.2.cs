@@ -238,7 +238,7 @@ namespace App
         internal static void Invoke(Dictionary<(long, long), List<DrawingUpload>> map, (long, long) key, List<DrawingUpload> uploads) => map.Add(key, uploads);
     }
 
-    internal sealed class InstanceHolder10714
+    internal sealed class PointerAtStartWriter
     {
         /// <summary>Writes a pointer at the pointer.</summary>
         internal static void Invoke(IntPtr handle, IntPtr value) => Marshal.WriteIntPtr(handle, value);
@@ -560,7 +560,7 @@ namespace App
         internal static Type Invoke(IEnumerator<Type> enumerator) => enumerator.Current;
     }
 
-    internal sealed class InstanceHolder1248
+    internal sealed class PointerToBytesCopier
     {
         /// <summary>Copies bytes from the pointer into the buffer.</summary>
         internal static void Invoke(IntPtr source, byte[] buffer, int startIndex, int length) => Marshal.Copy(source, buffer, startIndex, length);
@@ -722,7 +722,7 @@ namespace App
         internal static string Invoke(ForgeBridge.GetVersionSetsInput input) => input.ProjectId;
     }
 
-    internal sealed class InstanceHolder1354
+    internal sealed class CharAtStartWriter
     {
         /// <summary>Writes a character at the pointer.</summary>
         internal static void Invoke(IntPtr handle, char value) => Marshal.WriteInt16(handle, value);
@@ -919,7 +919,7 @@ namespace App
         internal static int Invoke(string left, string right) => string.Compare(left, right);
     }
 
-    internal sealed class InstanceHolder312
+    internal sealed class ShortAtStartReader
     {
         /// <summary>Reads a short at the pointer.</summary>
         internal static short Invoke(IntPtr handle) => Marshal.ReadInt16(handle);
@@ -1016,7 +1016,7 @@ namespace App
         internal static string Read(ProcoreConnectionSettings settings) => settings.CallbackUrl;
     }
 
-    internal sealed class InstanceHolder543
+    internal sealed class LongAtReader
     {
         /// <summary>Reads a long at the offset from the pointer.</summary>
         internal static long Invoke(IntPtr handle, int offset) => Marshal.ReadInt64(handle, offset);
@@ -1156,7 +1156,7 @@ namespace App
         internal static string Invoke(Attachment4 attachment) => attachment.Urn;
     }
 
-    internal sealed class InstanceHolder88
+    internal sealed class LongAtStartWriter
     {
         /// <summary>Writes a long at the pointer.</summary>
         internal static void Invoke(IntPtr handle, long value) => Marshal.WriteInt64(handle, value);

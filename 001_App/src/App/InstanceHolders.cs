@@ -231,7 +231,7 @@ namespace App
         internal static string GetName(DocumentFile file) => Invoke(file);
     }
 
-    internal sealed class InstanceHolder01411
+    internal sealed class IntAtStartReader
     {
         /// <summary>Reads an int at the pointer.</summary>
         internal static int Invoke(IntPtr handle) => Marshal.ReadInt32(handle);
@@ -495,7 +495,7 @@ namespace App
         internal static void Invoke(List<ProjectFile> files, ProjectFile file) => files.Add(file);
     }
 
-    internal sealed class InstanceHolder0332
+    internal sealed class ByteAtStartWriter
     {
         /// <summary>Writes a byte at the pointer.</summary>
         internal static void Invoke(IntPtr handle, byte value) => Marshal.WriteByte(handle, value);
@@ -525,7 +525,7 @@ namespace App
         internal static string Invoke(FileEntry3 file) => file.EntryId;
     }
 
-    internal sealed class InstanceHolder0345
+    internal sealed class PointerAtStartReader
     {
         /// <summary>Reads a pointer at the pointer.</summary>
         internal static IntPtr Invoke(IntPtr handle) => Marshal.ReadIntPtr(handle);
@@ -984,7 +984,7 @@ namespace App
         internal static DateTime? Read(Submittal2 submittal) => submittal.UpdatedAt;
     }
 
-    internal sealed class InstanceHolder0702
+    internal sealed class ByteAtStartReader
     {
         /// <summary>Reads a byte at the pointer.</summary>
         internal static byte Invoke(IntPtr handle) => Marshal.ReadByte(handle);

@@ -72,7 +72,7 @@ namespace App
             // Length bytes are copied into a new array starting at startIndex within it, not at an
             // offset into the block.
             byte[] buffer = ByteArrayFactory.CreateByteArray(startIndex + length);
-            InstanceHolder1248.Invoke(handle, buffer, startIndex, length);
+            PointerToBytesCopier.Invoke(handle, buffer, startIndex, length);
             return buffer;
         }
 
@@ -91,7 +91,7 @@ namespace App
         /// </summary>
         public void Write(char value)
         {
-            InstanceHolder1354.Invoke(handle, value);
+            CharAtStartWriter.Invoke(handle, value);
         }
 
         public void Write(short value)
@@ -116,7 +116,7 @@ namespace App
 
         public void WriteInt64(long value)
         {
-            InstanceHolder88.Invoke(handle, value);
+            LongAtStartWriter.Invoke(handle, value);
         }
 
         public void WriteByteAt(int offset, byte value)
@@ -126,7 +126,7 @@ namespace App
 
         public void WriteByte(byte value)
         {
-            InstanceHolder0332.Invoke(handle, value);
+            ByteAtStartWriter.Invoke(handle, value);
         }
 
         public void WritePointerAt(int offset, IntPtr value)
@@ -136,12 +136,12 @@ namespace App
 
         public void WritePointer(IntPtr value)
         {
-            InstanceHolder10714.Invoke(handle, value);
+            PointerAtStartWriter.Invoke(handle, value);
         }
 
         public byte ReadByte()
         {
-            return InstanceHolder0702.Invoke(handle);
+            return ByteAtStartReader.Invoke(handle);
         }
 
         public byte ReadByteAt(int offset)
@@ -151,7 +151,7 @@ namespace App
 
         public short ReadInt16()
         {
-            return InstanceHolder312.Invoke(handle);
+            return ShortAtStartReader.Invoke(handle);
         }
 
         public short ReadInt16At(int offset)
@@ -161,7 +161,7 @@ namespace App
 
         public int ReadInt32()
         {
-            return InstanceHolder01411.Invoke(handle);
+            return IntAtStartReader.Invoke(handle);
         }
 
         public int ReadInt32At(int offset)
@@ -176,12 +176,12 @@ namespace App
 
         public long ReadInt64At(int offset)
         {
-            return InstanceHolder543.Invoke(handle, offset);
+            return LongAtReader.Invoke(handle, offset);
         }
 
         public IntPtr ReadIntPtr()
         {
-            return InstanceHolder0345.Invoke(handle);
+            return PointerAtStartReader.Invoke(handle);
         }
 
         public IntPtr ReadIntPtrAt(int offset)
