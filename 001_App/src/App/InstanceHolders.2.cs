@@ -99,7 +99,7 @@ namespace App
         internal static void Apply(Issue2 issue, string value) => issue.LbsLocation = value;
     }
 
-    internal sealed class InstanceHolder0988
+    internal sealed class MultipartContentAdder
     {
         /// <summary>Adds the content to the form.</summary>
         internal static void Invoke(MultipartFormDataContent form, HttpContent content) => form.Add(content);
@@ -130,7 +130,7 @@ namespace App
         internal static Task<HttpResponseMessage> Call(HttpClient client, HttpRequestMessage request) => client.SendAsync(request);
     }
 
-    internal sealed class InstanceHolder1006
+    internal sealed class WindowsIconReader
     {
         /// <summary>Default brand icon.</summary>
         internal static Icon Call() => ImageResources._360Sync_Windows_Icon;
@@ -478,7 +478,7 @@ namespace App
         internal static string Wrap(string format, object arg) => string.Format(format, arg);
     }
 
-    internal sealed class InstanceHolder12
+    internal sealed class PictureBoxFactory
     {
         /// <summary>New picture box.</summary>
         internal static PictureBox Call() => new PictureBox();
@@ -785,7 +785,7 @@ namespace App
         internal static bool Call(ref List<User2>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
-    internal sealed class InstanceHolder1394
+    internal sealed class ContactListFactory
     {
         /// <summary>New empty contact list.</summary>
         internal static List<Contact> Create() => new List<Contact>();
@@ -852,7 +852,7 @@ namespace App
         internal static void Assign(ref bool? target, bool? value) => target = value;
     }
 
-    internal sealed class InstanceHolder183
+    internal sealed class CustomFieldListFactory
     {
         /// <summary>New empty custom field list.</summary>
         internal static List<CustomField> Call() => new List<CustomField>();

@@ -63,7 +63,7 @@ namespace App
         internal static bool Invoke(ForgeSession session) => session.ThrowExceptions;
     }
 
-    internal sealed class InstanceHolder0026
+    internal sealed class HubUserInfoListFactory
     {
         /// <summary>New empty user list.</summary>
         internal static List<HubUserInfo> Create() => new List<HubUserInfo>();
@@ -118,7 +118,7 @@ namespace App
         internal static double Call(ulong value) => Convert.ToDouble(value);
     }
 
-    internal sealed class InstanceHolder0062
+    internal sealed class ProjectDataDelegateCacheFactory
     {
         /// <summary>New delegate cache.</summary>
         internal static ProjectDataClient.DelegateCache Create() => new ProjectDataClient.DelegateCache();
@@ -130,7 +130,7 @@ namespace App
         internal static string Call(ServiceContext context) => context.AccessToken;
     }
 
-    internal sealed class InstanceHolder0072
+    internal sealed class DoubleBufferedSetter
     {
         /// <summary>Sets the control's protected DoubleBuffered property.</summary>
         internal static void Call(Control control, bool value) => typeof(Control).GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(control, value);
@@ -1317,7 +1317,7 @@ namespace App
         internal static void Invoke(ProjectFile file, bool value) => file.is_deleted = value;
     }
 
-    internal sealed class InstanceHolder093
+    internal sealed class RfiAnswerListFactory
     {
         /// <summary>New empty answer list.</summary>
         internal static List<RfiAnswer> Call() => new List<RfiAnswer>();

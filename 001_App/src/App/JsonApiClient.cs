@@ -102,7 +102,7 @@ namespace App
 
             // The paged wrapper is unwrapped to its item list, and a missing list falls back to a
             // new one.
-            return SlotHolder127.Get(JsonConvert.DeserializeObject<PagedResult<Contact>>(responseText)) ?? InstanceHolder1394.Create();
+            return SlotHolder127.Get(JsonConvert.DeserializeObject<PagedResult<Contact>>(responseText)) ?? ContactListFactory.Create();
         }
 
         public CompanyInfo Create(object payload)
@@ -312,7 +312,7 @@ namespace App
                 accountId
             );
 
-            List<HubUserInfo> allItems = InstanceHolder0026.Create();
+            List<HubUserInfo> allItems = HubUserInfoListFactory.Create();
             // The offset starts from a configured value and only becomes a query parameter once it
             // exceeds another configured threshold, so the first request goes out without one.
             int offset = FeatureFlags.Get(72048);
@@ -333,7 +333,7 @@ namespace App
 
                 string responseText = ReadResponse(httpRequest, DefaultPath.Value);
 
-                var result = JsonConvert.DeserializeObject<List<HubUserInfo>>(responseText) ?? InstanceHolder0026.Create();
+                var result = JsonConvert.DeserializeObject<List<HubUserInfo>>(responseText) ?? HubUserInfoListFactory.Create();
                 // An empty page ends paging. A null or empty body is treated as an empty page, so
                 // a failed read stops the loop instead of repeating the same offset forever.
                 if (CollectionCountReader.GetCount(result) == 0)

@@ -21,7 +21,7 @@ namespace App
         public LogoControl()
         {
             openWebsiteOnClick = FeatureFlags.Get(44120) != 0;
-            InstanceHolder0072.Call(this, FeatureFlags.Get(44124) != 0);
+            DoubleBufferedSetter.Call(this, FeatureFlags.Get(44124) != 0);
             InitializeComponent();
             ClickHandlerBinder.Invoke(secondaryPictureBox, new EventHandler(PictureBox_Click));
             ClickHandlerBinder.Invoke(primaryPictureBox, new EventHandler(PictureBox_Click));
@@ -82,8 +82,8 @@ namespace App
         {
             ComponentResourceManager resources = SingletonHolder04410.Call(TypeResolver2.Call(HandlerTypeHandle.GetTypeHandle()));
             gradientPanel = new GradientPanel();
-            primaryPictureBox = InstanceHolder12.Call();
-            secondaryPictureBox = InstanceHolder12.Call();
+            primaryPictureBox = PictureBoxFactory.Call();
+            secondaryPictureBox = PictureBoxFactory.Call();
             LayoutSuspender.Invoke(gradientPanel);
             StaticHolder033.Invoke(primaryPictureBox);
             StaticHolder033.Invoke(secondaryPictureBox);
@@ -139,7 +139,7 @@ namespace App
     {
         public GradientPanel()
         {
-            InstanceHolder0072.Call(this, FeatureFlags.Get(44144) != 0);
+            DoubleBufferedSetter.Call(this, FeatureFlags.Get(44144) != 0);
         }
 
         /// <summary>
@@ -213,7 +213,7 @@ namespace App
 
         public static Icon GetBrandIcon(this Brand brand)
         {
-            return (int)brand != FeatureFlags.Get(44184) && (int)brand == FeatureFlags.Get(44188) ? SingletonHolder652.Call() : InstanceHolder1006.Call();
+            return (int)brand != FeatureFlags.Get(44184) && (int)brand == FeatureFlags.Get(44188) ? SingletonHolder652.Call() : WindowsIconReader.Call();
         }
 
         public static Image GetBrandBanner(this Brand brand)

@@ -434,7 +434,7 @@ namespace App
 											return attachment;
 										});
 									var nestedAttachments = RfiQuestionsReader.Invoke(sameItem)
-										?.SelectMany(question => QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
+										?.SelectMany(question => QuestionAnswers.Invoke(question) ?? RfiAnswerListFactory.Call())
 										?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 										?.Select(attachment =>
 										{
@@ -529,7 +529,7 @@ namespace App
 							return attachment;
 						});
 					var nestedAttachments = RfiQuestionsReader.Invoke(relatedItem)
-						?.SelectMany(question => QuestionAnswers.Invoke(question) ?? InstanceHolder093.Call())
+						?.SelectMany(question => QuestionAnswers.Invoke(question) ?? RfiAnswerListFactory.Call())
 						?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
 						?.Select(attachment =>
 						{
@@ -897,7 +897,7 @@ namespace App
 					// or non-ASCII characters survive the header.
 					var encodedFileName = SingletonHolder0849.Call(StringTable2.Get(244690), UrlEncoder.Call(fileName));
 					SingletonHolder532.Invoke(HttpContentHeadersReader.Invoke(fileContent), StringTable2.Get(139133), SingletonHolder0849.Call(StringTable2.Get(244705), encodedFileName));
-					InstanceHolder0988.Invoke(form, fileContent);
+					MultipartContentAdder.Invoke(form, fileContent);
 				}
 				else
 				{

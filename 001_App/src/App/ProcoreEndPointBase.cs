@@ -63,7 +63,7 @@ namespace App
             if (customFields is null)
             {
                 SharedHolder33.Invoke(logger, StringTable2.Get(96502));
-                cachedItems = InstanceHolder183.Call();
+                cachedItems = CustomFieldListFactory.Call();
             }
             else
             {

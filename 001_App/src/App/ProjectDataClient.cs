@@ -419,7 +419,7 @@ namespace App
         [Serializable]
         internal sealed class DelegateCache
         {
-            public static readonly ProjectDataClient.DelegateCache Instance = InstanceHolder0062.Create();
+            public static readonly ProjectDataClient.DelegateCache Instance = ProjectDataDelegateCacheFactory.Create();
             public static Func<object, System.Collections.Generic.Dictionary<string, object>> ToDictionaryFunc;
             public static Func<System.Collections.Generic.Dictionary<string, object>, string> GetNameValueFunc;
             public static Func<string, bool> IsNonEmptyFunc;
