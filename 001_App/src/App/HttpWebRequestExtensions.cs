@@ -40,12 +40,12 @@ namespace App
                 == FeatureFlags.Get(66680) & includeToken)
             {
                 // An empty token is skipped rather than written as a blank field.
-                if (!InstanceHolder0527.Invoke(SingletonHolder482.Call(connection)))
+                if (!InstanceHolder0527.Invoke(ConnectionRefreshTokenReader.Call(connection)))
                 {
                     FormFieldWriter.Call(
                         HttpWebRequestHeadersReader.Call(request),
                         StringTable2.Get(251157),
-                        SingletonHolder482.Call(connection));
+                        ConnectionRefreshTokenReader.Call(connection));
                 }
             }
         }

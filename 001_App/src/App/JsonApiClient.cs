@@ -102,7 +102,7 @@ namespace App
 
             // The paged wrapper is unwrapped to its item list, and a missing list falls back to a
             // new one.
-            return SlotHolder127.Get(JsonConvert.DeserializeObject<PagedResult<Contact>>(responseText)) ?? ContactListFactory.Create();
+            return ContactPageResultsReader.Get(JsonConvert.DeserializeObject<PagedResult<Contact>>(responseText)) ?? ContactListFactory.Create();
         }
 
         public CompanyInfo Create(object payload)
@@ -128,7 +128,7 @@ namespace App
 
             var postData = JsonSerializer3.Serialize(new BusinessAddress<string, string, string, string, string>(
                 VendorNameReader.Get(profile),
-                OptionSet12.Get(profile),
+                VendorProfileTradeReader.Get(profile),
                 VendorProfileAddressReader.Get(profile),
                 VendorProfileCityReader.Get(profile),
                 VendorPhoneReader.Get(profile)

@@ -242,7 +242,7 @@ namespace App
 				int? optionalValue = ServiceContextExpiresInReader.Call(context);
 				ApiCredentialsExpiresInSetter.Call(credentials, SingletonHolder0974.Invoke(ref optionalValue));
 				CredentialsTokenTypeSetter.Call(credentials, ServiceContextTokenTypeReader.Call(context));
-				CredentialWriter2.Call(credentials, ServiceContextCreatedAtReader.Call(context));
+				ApiCredentialsCreatedAtSetter.Call(credentials, ServiceContextCreatedAtReader.Call(context));
 				ApiCredentials result = credentials;
                 // A new refresh token is passed to the caller's callback so the caller can persist
                 // it. If the caller did not supply a callback, nothing is reported.
@@ -284,7 +284,7 @@ namespace App
                     {
                         // Extra entries are added after the fixed fields, so a parameter must not
                         // reuse one of those keys.
-                        KeyValuePair<string, string> current = OptionSet50.Call(enumerator);
+                        KeyValuePair<string, string> current = EnumeratorCurrentReader.Call(enumerator);
                         DictionaryWriter2.Call(dictionary, PairKeyReader.Invoke(ref current), OptionSet53.Invoke(ref current));
                     }
                 }

@@ -48,7 +48,7 @@ namespace App
     }
 
     /// <summary>Trade of a vendor profile.</summary>
-    internal sealed class OptionSet12
+    internal sealed class VendorProfileTradeReader
     {
         internal static string Get(VendorProfile profile) => profile.Trade;
     }
@@ -80,7 +80,7 @@ namespace App
     }
 
     /// <summary>Current element of an enumerator.</summary>
-    internal sealed class OptionSet50
+    internal sealed class EnumeratorCurrentReader
     {
         internal static T Call<T>(IEnumerator<T> enumerator) => enumerator.Current;
     }

@@ -269,7 +269,7 @@ namespace App
     }
 
     /// <summary>Contacts of a contact page.</summary>
-    internal sealed class SlotHolder127
+    internal sealed class ContactPageResultsReader
     {
         internal static System.Collections.Generic.List<Contact> Get(PagedResult<Contact> page) => page.Results;
     }

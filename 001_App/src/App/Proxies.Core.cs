@@ -227,7 +227,7 @@ namespace App
     }
 
     /// <summary>Refresh token of a Field connection's session, as text.</summary>
-    internal sealed class SingletonHolder482
+    internal sealed class ConnectionRefreshTokenReader
     {
         internal static string Call(ConnectionInfo connection) => IntegrationBuilder.ToUnsecureString(connection.Credentials.Token.RefreshToken);
     }

@@ -45,7 +45,7 @@ namespace App
     }
 
     /// <summary>Sets the issue time of the credentials.</summary>
-    internal sealed class CredentialWriter2
+    internal sealed class ApiCredentialsCreatedAtSetter
     {
         internal static void Call(ApiCredentials credentials, long value) => credentials.CreatedAt = value;
     }

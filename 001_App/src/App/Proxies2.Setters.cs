@@ -109,38 +109,38 @@ namespace App
     }
 
     /// <summary>Sets the created date (text) of an issue.</summary>
-    internal sealed class IssueFieldSetter1
+    internal sealed class Issue2CreatedAtSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.CreatedAt = value;
     }
 
     /// <summary>Sets the update date (text) of an issue.</summary>
-    internal sealed class IssueFieldSetter2
+    internal sealed class Issue2UpdatedAtSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.UpdatedAt = value;
     }
 
     /// <summary>Sets who last updated an issue.</summary>
-    internal sealed class IssueFieldSetter3
+    internal sealed class Issue2UpdatedBySetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.UpdatedBy = value;
     }
 
     /// <summary>Sets the location description of an issue (read after the description, as the
     /// issue reply orders its attributes).</summary>
-    internal sealed class IssueFieldSetter4
+    internal sealed class Issue2LocationDescriptionSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.LocationDescription = value;
     }
 
     /// <summary>Sets the due date (text) of an issue.</summary>
-    internal sealed class IssueFieldSetter5
+    internal sealed class Issue2DueDateSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.DueDate = value;
     }
 
     /// <summary>Sets the subtype id of an issue.</summary>
-    internal sealed class IssueFieldSetter6
+    internal sealed class Issue2IssueSubtypeIdSetter
     {
         internal static void Apply(Issue2 issue, string value) => issue.IssueSubtypeId = value;
     }
