@@ -159,7 +159,7 @@ namespace App
 
                 if (RectangleHeightReader.Call(ref bounds) > FeatureFlags.Get(44132))
                 {
-                    System.Drawing.Drawing2D.LinearGradientBrush brush = GradientBrushFactory.Call(GradientPanelClientRectangleReader.Call(this), BrandExtensions.GetBrandColor((BrandExtensions.Brand)FeatureFlags.Get(44136)), InstanceHolder0574.Call(), (System.Drawing.Drawing2D.LinearGradientMode)FeatureFlags.Get(44140));
+                    System.Drawing.Drawing2D.LinearGradientBrush brush = GradientBrushFactory.Call(GradientPanelClientRectangleReader.Call(this), BrandExtensions.GetBrandColor((BrandExtensions.Brand)FeatureFlags.Get(44136)), WhiteColorReader.Call(), (System.Drawing.Drawing2D.LinearGradientMode)FeatureFlags.Get(44140));
 
                     // The brush is released in finally, so a failing fill does not leak the GDI+
                     // handle on each repaint.
@@ -213,7 +213,7 @@ namespace App
 
         public static Icon GetBrandIcon(this Brand brand)
         {
-            return (int)brand != FeatureFlags.Get(44184) && (int)brand == FeatureFlags.Get(44188) ? SingletonHolder652.Call() : WindowsIconReader.Call();
+            return (int)brand != FeatureFlags.Get(44184) && (int)brand == FeatureFlags.Get(44188) ? DocsIconReader.Call() : WindowsIconReader.Call();
         }
 
         public static Image GetBrandBanner(this Brand brand)

@@ -53,7 +53,7 @@ namespace App
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64888) != 0, timeout);
 				var items = serializer.SendRequest<List<Rfi>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
 
-				var result = SyncFlag48.Call();
+				var result = RfiListFactory.Call();
 				var enumerator = InstanceHolder1425.Invoke(items);
 				try
 				{

@@ -92,7 +92,7 @@ namespace App
 namespace App
 {
     /// <summary>End colour of the logo's gradient.</summary>
-    internal sealed class InstanceHolder0574
+    internal sealed class WhiteColorReader
     {
         internal static System.Drawing.Color Call() => System.Drawing.Color.White;
     }
@@ -110,7 +110,7 @@ namespace App
     }
 
     /// <summary>Icon of the second brand.</summary>
-    internal sealed class SingletonHolder652
+    internal sealed class DocsIconReader
     {
         internal static System.Drawing.Icon Call() => ImageResources._360Sync_Docs_Icon;
     }

@@ -11,13 +11,13 @@ namespace App
     }
 
     /// <summary>A new query-list request.</summary>
-    internal sealed class SingletonHolder0259
+    internal sealed class QueryListRequestInfoFactory
     {
         internal static QueryListRequestInfo Invoke() => new QueryListRequestInfo();
     }
 
     /// <summary>Sets what a request asks for.</summary>
-    internal sealed class SingletonHolder0162
+    internal sealed class QueryListSearchStringSetter
     {
         internal static void Apply(QueryListRequestInfo request, QueryKind kind) => request.SearchString = QueryHelper.SearchString(kind);
     }
@@ -41,7 +41,7 @@ namespace App
     }
 
     /// <summary>Runs a query-list request.</summary>
-    internal sealed class InstanceHolder0246
+    internal sealed class QueryListSearcher
     {
         internal static SdkResult Invoke(QueryListRequestInfo request, string token) => SdkQueryList.Search(request, token);
     }

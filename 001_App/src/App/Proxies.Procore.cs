@@ -256,7 +256,7 @@ namespace App
 namespace App
 {
     /// <summary>A new list of RFIs.</summary>
-    internal sealed class SyncFlag48
+    internal sealed class RfiListFactory
     {
         internal static System.Collections.Generic.List<Rfi> Call() => new System.Collections.Generic.List<Rfi>();
     }

@@ -212,11 +212,11 @@ namespace App
 			{
 				
 				
-				var local = SingletonHolder0259.Invoke();
+				var local = QueryListRequestInfoFactory.Invoke();
 				
 				// The query kind is set to Detail. The child query sets Children with the same
 				// sequence of steps and reads its two flags from different entries.
-				SingletonHolder0162.Apply(local, QueryKind.Detail);
+				QueryListSearchStringSetter.Apply(local, QueryKind.Detail);
 				
 				QueryListRequestInfoSearchContextSetter.Apply(local, Key);
 				
@@ -224,7 +224,7 @@ namespace App
 				
 				QueryListRequestInfoLatestRevisionOnlySetter.Apply(local, FeatureFlags.Get(89664) != 0);
 				
-				return InstanceHolder0246.Invoke(local, TokenAccessor.Invoke(Owner));
+				return QueryListSearcher.Invoke(local, TokenAccessor.Invoke(Owner));
 				
 			}
 			
@@ -273,9 +273,9 @@ namespace App
 			{
 				
 				
-				var local = SingletonHolder0259.Invoke();
+				var local = QueryListRequestInfoFactory.Invoke();
 				
-				SingletonHolder0162.Apply(local, QueryKind.Children);
+				QueryListSearchStringSetter.Apply(local, QueryKind.Children);
 				
 				QueryListRequestInfoSearchContextSetter.Apply(local, Key);
 				
@@ -283,7 +283,7 @@ namespace App
 				
 				QueryListRequestInfoLatestRevisionOnlySetter.Apply(local, FeatureFlags.Get(89672) != 0);
 				
-				return InstanceHolder0246.Invoke(local, TokenAccessor.Invoke(Owner));
+				return QueryListSearcher.Invoke(local, TokenAccessor.Invoke(Owner));
 				
 			}
 			
