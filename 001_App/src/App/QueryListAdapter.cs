@@ -43,11 +43,11 @@ namespace App
 		{
 			
 			
-			var local = new RowFilterClosure();
+			var closure = new RowFilterClosure();
 			
 			
 			
-			local.Filter = filter;
+			closure.Filter = filter;
 			
 			// The wrapping delegate is built once and then reused from a static field on later
 			// calls.
@@ -55,9 +55,9 @@ namespace App
 			
 			
 			
-			if (local.Filter != null)
+			if (closure.Filter != null)
 			{
-				return rows.Where(new System.Func<QueryRow, bool>(local.Matches));
+				return rows.Where(new System.Func<QueryRow, bool>(closure.Matches));
 				
 			}
 			
@@ -92,17 +92,17 @@ namespace App
 		{
 			
 			
-			var local = new AllRowsClosure();
+			var closure = new AllRowsClosure();
 			
 			
 			
-			local.ListId = listId;
+			closure.ListId = listId;
 			
-			local.Owner = this;
+			closure.Owner = this;
 			
 			// The query is passed as a delegate, so ExecuteQuery decides when it runs. The second
 			// argument is built from the list id, so that id goes along with the call.
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunAllRowsQuery), InstanceHolder1199.Invoke(StringTable2.Get(285185), local.ListId));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunAllRowsQuery), InstanceHolder1199.Invoke(StringTable2.Get(285185), closure.ListId));
 			
 		}
 		
@@ -110,15 +110,15 @@ namespace App
 		{
 			
 			
-			var local = new ChildRowsClosure();
+			var closure = new ChildRowsClosure();
 			
 			
 			
-			local.Key = key;
+			closure.Key = key;
 			
-			local.Owner = this;
+			closure.Owner = this;
 			
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunChildQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), local.Key));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunChildQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), closure.Key));
 			
 		}
 		
@@ -126,17 +126,17 @@ namespace App
 		{
 			
 			
-			var local = new DetailRowsClosure();
+			var closure = new DetailRowsClosure();
 			
 			
 			
-			local.Key = key;
+			closure.Key = key;
 			
-			local.Owner = this;
+			closure.Owner = this;
 			
 			// The second argument here is built from the same string entry as the child-rows call;
 			// only the query kind sent differs.
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(local.RunDetailQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), local.Key));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunDetailQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), closure.Key));
 			
 		}
 		
@@ -212,19 +212,19 @@ namespace App
 			{
 				
 				
-				var local = QueryListRequestInfoFactory.Invoke();
+				var request = QueryListRequestInfoFactory.Invoke();
 				
 				// The query kind is set to Detail. The child query sets Children with the same
 				// sequence of steps and reads its two flags from different entries.
-				QueryListSearchStringSetter.Apply(local, QueryKind.Detail);
+				QueryListSearchStringSetter.Apply(request, QueryKind.Detail);
 				
-				QueryListRequestInfoSearchContextSetter.Apply(local, Key);
+				QueryListRequestInfoSearchContextSetter.Apply(request, Key);
 				
-				QueryListRequestInfoRecursiveSearchSetter.Apply(local, FeatureFlags.Get(89660) != 0);
+				QueryListRequestInfoRecursiveSearchSetter.Apply(request, FeatureFlags.Get(89660) != 0);
 				
-				QueryListRequestInfoLatestRevisionOnlySetter.Apply(local, FeatureFlags.Get(89664) != 0);
+				QueryListRequestInfoLatestRevisionOnlySetter.Apply(request, FeatureFlags.Get(89664) != 0);
 				
-				return QueryListSearcher.Invoke(local, TokenAccessor.Invoke(Owner));
+				return QueryListSearcher.Invoke(request, TokenAccessor.Invoke(Owner));
 				
 			}
 			
@@ -273,17 +273,17 @@ namespace App
 			{
 				
 				
-				var local = QueryListRequestInfoFactory.Invoke();
+				var request = QueryListRequestInfoFactory.Invoke();
 				
-				QueryListSearchStringSetter.Apply(local, QueryKind.Children);
+				QueryListSearchStringSetter.Apply(request, QueryKind.Children);
 				
-				QueryListRequestInfoSearchContextSetter.Apply(local, Key);
+				QueryListRequestInfoSearchContextSetter.Apply(request, Key);
 				
-				QueryListRequestInfoRecursiveSearchSetter.Apply(local, FeatureFlags.Get(89668) != 0);
+				QueryListRequestInfoRecursiveSearchSetter.Apply(request, FeatureFlags.Get(89668) != 0);
 				
-				QueryListRequestInfoLatestRevisionOnlySetter.Apply(local, FeatureFlags.Get(89672) != 0);
+				QueryListRequestInfoLatestRevisionOnlySetter.Apply(request, FeatureFlags.Get(89672) != 0);
 				
-				return QueryListSearcher.Invoke(local, TokenAccessor.Invoke(Owner));
+				return QueryListSearcher.Invoke(request, TokenAccessor.Invoke(Owner));
 				
 			}
 			
