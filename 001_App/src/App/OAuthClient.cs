@@ -220,8 +220,8 @@ namespace App
         {
             try
             {
-                Guid CodeVerifierByteArray = InstanceHolder1053.Invoke();
-				string CodeVerifierString = CodeVerifierByteArray.ToString();
+                Guid codeVerifierGuid = InstanceHolder1053.Invoke();
+				string CodeVerifierString = codeVerifierGuid.ToString();
 				ServiceContext context = ServiceHolder.Current;
 				string text = SingleInstanceGuard.Transform(_clientId, CodeVerifierString, FeatureFlags.Get(64192) != 0, FeatureFlags.Get(64196) != 0);
 				code = SingleInstanceGuard.Transform(code, CodeVerifierString, FeatureFlags.Get(64200) != 0, FeatureFlags.Get(64204) != 0);
