@@ -166,45 +166,45 @@ namespace App
 		{
 			string address = InstanceHolder1199.Format(StringTable2.Get(263136), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69724) != 0);
-			string script = SubmittalTitleAccessor.Read(item);
-			long? idx = Submittal2RevisionReader.Read(item);
-			string scriptType = SingletonHolder13310.Read(item);
-			DateTime? lastModified = SubmittalDueDateReader.Read(item);
-			string lastModified2;
-			if (SyncFlag98.HasValue(ref lastModified))
+			string title = SubmittalTitleAccessor.Read(item);
+			long? revision = Submittal2RevisionReader.Read(item);
+			string typeId = SingletonHolder13310.Read(item);
+			DateTime? timestamp = SubmittalDueDateReader.Read(item);
+			string dueDate;
+			if (SyncFlag98.HasValue(ref timestamp))
 			{
-				DateTime dateTime = DateValue.GetValue(ref lastModified);
-				lastModified2 = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				DateTime dateTime = DateValue.GetValue(ref timestamp);
+				dueDate = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
-				lastModified2 = null;
+				dueDate = null;
 			}
 			// The nullable variable is reused for the second timestamp. It must be reassigned
 			// before the HasValue check, or the previous field's value would be formatted.
-			lastModified = Submittal2UpdatedAtReader.Read(item);
-			string createdAt;
-			if (SyncFlag98.HasValue(ref lastModified))
+			timestamp = Submittal2UpdatedAtReader.Read(item);
+			string updatedAt;
+			if (SyncFlag98.HasValue(ref timestamp))
 			{
-				DateTime dateTime = DateValue.GetValue(ref lastModified);
+				DateTime dateTime = DateValue.GetValue(ref timestamp);
+				updatedAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+			}
+			else
+			{
+				updatedAt = null;
+			}
+			timestamp = SingletonHolder0823.Read(item);
+			string createdAt;
+			if (SyncFlag98.HasValue(ref timestamp))
+			{
+				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				createdAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
 				createdAt = null;
 			}
-			lastModified = SingletonHolder0823.Read(item);
-			string insertedAt;
-			if (SyncFlag98.HasValue(ref lastModified))
-			{
-				DateTime dateTime = DateValue.GetValue(ref lastModified);
-				insertedAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
-			}
-			else
-			{
-				insertedAt = null;
-			}
-			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder1193.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
+			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder1193.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69728) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
@@ -224,43 +224,43 @@ namespace App
 		{
 			string address = InstanceHolder1332.Format(StringTable2.Get(264308), projectId, SyncFlag93.Read(item));
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69736) != 0);
-			string script = SubmittalTitleAccessor.Read(item);
-			long? idx = Submittal2RevisionReader.Read(item);
-			string scriptType = SingletonHolder13310.Read(item);
-			DateTime? lastModified = SubmittalDueDateReader.Read(item);
-			string lastModified2;
-			if (SyncFlag98.HasValue(ref lastModified))
+			string title = SubmittalTitleAccessor.Read(item);
+			long? revision = Submittal2RevisionReader.Read(item);
+			string typeId = SingletonHolder13310.Read(item);
+			DateTime? timestamp = SubmittalDueDateReader.Read(item);
+			string dueDate;
+			if (SyncFlag98.HasValue(ref timestamp))
 			{
-				DateTime dateTime = DateValue.GetValue(ref lastModified);
-				lastModified2 = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				DateTime dateTime = DateValue.GetValue(ref timestamp);
+				dueDate = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
-				lastModified2 = null;
+				dueDate = null;
 			}
-			lastModified = Submittal2UpdatedAtReader.Read(item);
-			string createdAt;
-			if (SyncFlag98.HasValue(ref lastModified))
+			timestamp = Submittal2UpdatedAtReader.Read(item);
+			string updatedAt;
+			if (SyncFlag98.HasValue(ref timestamp))
 			{
-				DateTime dateTime = DateValue.GetValue(ref lastModified);
+				DateTime dateTime = DateValue.GetValue(ref timestamp);
+				updatedAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+			}
+			else
+			{
+				updatedAt = null;
+			}
+			timestamp = SingletonHolder0823.Read(item);
+			string createdAt;
+			if (SyncFlag98.HasValue(ref timestamp))
+			{
+				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				createdAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
 				createdAt = null;
 			}
-			lastModified = SingletonHolder0823.Read(item);
-			string insertedAt;
-			if (SyncFlag98.HasValue(ref lastModified))
-			{
-				DateTime dateTime = DateValue.GetValue(ref lastModified);
-				insertedAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
-			}
-			else
-			{
-				insertedAt = null;
-			}
-			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(script, idx, scriptType, lastModified2, createdAt, insertedAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
+			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
