@@ -76,8 +76,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69692));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string requestJson = InstanceHolder05111.Serialize(body, settings);
+			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<AttributeOption>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -211,8 +210,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69732));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string requestJson = InstanceHolder05111.Serialize(body, settings);
+			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Submittal2>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -266,8 +264,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69740));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string requestBody = InstanceHolder05111.Serialize(body, settings);
+			string requestBody = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
 			// Here the request options are applied after serialization, not before. Both steps
 			// still happen before ReadResponse sends the body.
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69744) != 0);
@@ -288,8 +285,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69756));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string requestJson = InstanceHolder05111.Serialize(fields, settings);
+			string requestJson = InstanceHolder05111.Serialize(fields, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Submittal2>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -308,8 +304,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69768));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string requestJson = InstanceHolder05111.Serialize(body, settings);
+			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<EntryState>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -345,8 +340,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string s = ReadResponse(httpWebRequest, InstanceHolder05111.Serialize(body, settings));
+			string s = ReadResponse(httpWebRequest, InstanceHolder05111.Serialize(body, jsonSerializerSettings));
 			if (InstanceHolder0527.IsNullOrEmpty(s))
 			{
 				ErrorResponse errorResponse = new ErrorResponse();
@@ -394,8 +388,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69832));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string requestJson = InstanceHolder05111.Serialize(body, settings);
+			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Attachment3>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -421,8 +414,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69872));
-			JsonSerializerSettings settings = jsonSerializerSettings;
-			string requestJson = InstanceHolder05111.Serialize(body, settings);
+			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Attachment3>(ReadResponse(httpWebRequest, requestJson));
 		}
 
