@@ -20,7 +20,7 @@ namespace App
 		/// </summary>
 		public List<Submittal2> GetItems(string projectId, List<string> fields = null)
 		{
-			string text = InstanceHolder1199.Format(StringTable2.Get(263136), projectId);
+			string url = InstanceHolder1199.Format(StringTable2.Get(263136), projectId);
 			string filter = string.Empty;
 			if (fields != null && InstanceHolder1288.Count(fields) > FeatureFlags.Get(69656))
 			{
@@ -29,7 +29,7 @@ namespace App
 			// The filter is only built when fields holds more items than the configured threshold,
 			// so a null or short list sends an empty filter. The null-coalesce keeps the argument
 			// non-null even if the format call returns null.
-			return this.GetAllPages<Submittal2>(text, filter ?? "", FeatureFlags.Get(69660) != 0).ToList<Submittal2>();
+			return this.GetAllPages<Submittal2>(url, filter ?? "", FeatureFlags.Get(69660) != 0).ToList<Submittal2>();
 		}
 
 		public List<SubmittalType> GetFolders(string projectId)
@@ -89,7 +89,7 @@ namespace App
 		{
 			string querySegment = StringTable2.Get(263676);
 			string querySegment2 = StringTable2.Get(263741);
-			string text = FolderPathBuilder.Build(StringTable2.Get(263768), querySegment, querySegment2, itemId);
+			string basePath = FolderPathBuilder.Build(StringTable2.Get(263768), querySegment, querySegment2, itemId);
 			List<Relationship> list = StaticHolder134.CreateList();
 			string nextCursor = DefaultPath.NullValue;
 			// Each pass requests one page. The first request uses the bare path, and later ones
@@ -98,7 +98,7 @@ namespace App
 			// this loop running.
 			for (;;)
 			{
-				string url = (nextCursor != null) ? InstanceHolder1332.Format(StringTable2.Get(263821), text, nextCursor) : text;
+				string url = (nextCursor != null) ? InstanceHolder1332.Format(StringTable2.Get(263821), basePath, nextCursor) : basePath;
 				// The account id goes into the address argument, and the paged path goes into the
 				// separate url argument. The other calls pass their whole address in the second
 				// argument only.
@@ -340,15 +340,15 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
-			string s = ReadResponse(httpWebRequest, InstanceHolder05111.Serialize(body, jsonSerializerSettings));
-			if (InstanceHolder0527.IsNullOrEmpty(s))
+			string response = ReadResponse(httpWebRequest, InstanceHolder05111.Serialize(body, jsonSerializerSettings));
+			if (InstanceHolder0527.IsNullOrEmpty(response))
 			{
 				ErrorResponse errorResponse = new ErrorResponse();
 				ErrorResponseTitleSetter.Set(errorResponse, StringTable2.Get(10663));
 				ErrorMessageWriter.Set(errorResponse, StringTable2.Get(264784));
 				return errorResponse;
 			}
-			return JsonHelper.Deserialize<ErrorResponse>(s);
+			return JsonHelper.Deserialize<ErrorResponse>(response);
 		}
 
 		/// <summary>
@@ -379,9 +379,9 @@ namespace App
 			parts[FeatureFlags.Get(69812)] = StringTable2.Get(264963);
 			parts[FeatureFlags.Get(69816)] = itemId;
 			parts[FeatureFlags.Get(69820)] = StringTable2.Get(264978);
-			string text = SharedHolder137.Concat(parts);
+			string address = SharedHolder137.Concat(parts);
 			EntryKey<string, string, string> body = new EntryKey<string, string, string>(key, StringTable2.Get(77455), content);
-			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), text, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69824) != 0);
+			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69824) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69828) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
@@ -396,7 +396,7 @@ namespace App
 		/// Like SearchRecords, but it appends the query text to the path and sends one boolean in
 		/// the body.
 		/// </summary>
-		public Attachment3 SearchRecordsWithFlag(string projectId, string itemId, string query, bool flag)
+		public Attachment3 SearchRecordsWithFlag(string projectId, string itemId, string query, bool uploaded)
 		{
 			string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(69836));
 			parts[FeatureFlags.Get(69840)] = StringTable2.Get(264831);
@@ -405,9 +405,9 @@ namespace App
 			parts[FeatureFlags.Get(69852)] = itemId;
 			parts[FeatureFlags.Get(69856)] = StringTable2.Get(265003);
 			parts[FeatureFlags.Get(69860)] = query;
-			string text = SharedHolder137.Concat(parts);
-			UploadState<bool> body = new UploadState<bool>(flag);
-			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), text, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69864) != 0);
+			string address = SharedHolder137.Concat(parts);
+			UploadState<bool> body = new UploadState<bool>(uploaded);
+			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69864) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69868) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = ValueHolder71.Create();
@@ -426,9 +426,9 @@ namespace App
 		{
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(265030), projectId, token), null, null, null, null, FeatureFlags.Get(69876) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69880) != 0);
-			string s = ReadResponse(httpWebRequest, DefaultPath.NullValue);
+			string response = ReadResponse(httpWebRequest, DefaultPath.NullValue);
 			LinkHeaderParser parser = new LinkHeaderParser();
-			parser.PopulateItems(s, DefaultPath.NullValue);
+			parser.PopulateItems(response, DefaultPath.NullValue);
 			return ResponseItems.Read(parser).FirstOrDefault<FileMetadata2>();
 		}
 	}
