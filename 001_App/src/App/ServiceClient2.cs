@@ -201,7 +201,7 @@ namespace App
             string path,
             string itemName,
             string details,
-            bool flag = false
+            bool failIfExists = false
         )
         {
             if (InstanceHolder0527.Call(path))
@@ -215,7 +215,7 @@ namespace App
             }
 
             LogInformation(SingletonHolder0977.Call(StringTable.Get(130565), itemName, StringTable.Get(130600), path));
-            return this.ItemManager.SubmitItem(itemName, path, details, flag);
+            return this.ItemManager.SubmitItem(itemName, path, details, failIfExists);
         }
 
         public bool ItemExists(string key)

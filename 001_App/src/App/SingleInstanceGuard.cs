@@ -53,11 +53,11 @@ namespace App
             }
         }
 
-        internal static ServiceContext DeserializeToken(string applicationId, string refreshToken, string authorizationCode, string fileName, bool flag)
+        internal static ServiceContext DeserializeToken(string applicationId, string refreshToken, string authorizationCode, string codeVerifier, bool useRetry)
         {
             // All five values go out in one serialized payload, and the JSON response is turned
             // straight into the context.
-            return JsonConvert.DeserializeObject<ServiceContext>(ApiGateway.PostJson(JsonConvert.SerializeObject(new CredentialSet<string, string, string, string, bool>(applicationId, refreshToken, authorizationCode, fileName, flag))));
+            return JsonConvert.DeserializeObject<ServiceContext>(ApiGateway.PostJson(JsonConvert.SerializeObject(new CredentialSet<string, string, string, string, bool>(applicationId, refreshToken, authorizationCode, codeVerifier, useRetry))));
         }
 
         private void RunWithMutex(Action<bool> action, Mutex mutex)
