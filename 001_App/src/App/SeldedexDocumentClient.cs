@@ -192,9 +192,8 @@ namespace App
         /// </summary>
         private static string EnsureTrailingSeparator(string folderPath)
         {
-            var filePath = folderPath;
             var separator = Path.DirectorySeparatorChar;
-            if (!InstanceHolder0485.EndsWith(filePath, InstanceHolder0689.Convert(ref separator)))
+            if (!InstanceHolder0485.EndsWith(folderPath, InstanceHolder0689.Convert(ref separator)))
             {
                 folderPath = InstanceHolder1332.Format(StringTable.Get(126640), folderPath, Path.DirectorySeparatorChar);
             }

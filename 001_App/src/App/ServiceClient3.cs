@@ -41,12 +41,11 @@ namespace App {
       if (!InstanceHolder0527.Invoke(nextLink))
       {
         var template = StringTable2.Get(266976);
-        var link = nextLink;
         char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70112));
         separators[FeatureFlags.Get(70116)] = (char)FeatureFlags.Get(70120);
         // The link is split on one flag-defined character and one indexed piece is kept, so a link
         // lacking that separator yields a different piece.
-        query = InstanceHolder1332.Format(template, ValueEncoder.Invoke(SingletonHolder0472.Invoke(link, separators)[FeatureFlags.Get(70124)]), FeatureFlags.Get(70128));
+        query = InstanceHolder1332.Format(template, ValueEncoder.Invoke(SingletonHolder0472.Invoke(nextLink, separators)[FeatureFlags.Get(70124)]), FeatureFlags.Get(70128));
       }
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder0873.Invoke(InstanceHolder1332.Format(StringTable2.Get(267041), containerId, itemId)), query, null, null, null, FeatureFlags.Get(70132) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70136) != 0);

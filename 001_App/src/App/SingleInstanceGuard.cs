@@ -19,9 +19,7 @@ namespace App
             {
                 // When this check on the path succeeds, the method returns an empty path and skips
                 // all file name handling.
-                bool flag = InstanceHolder0527.Invoke(path);
-
-                if (flag)
+                if (InstanceHolder0527.Invoke(path))
                 {
                     return "";
                 }

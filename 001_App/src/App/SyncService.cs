@@ -248,8 +248,7 @@ namespace App
                 var log = error.Connection.Find(x => x.Source == connection);
                 // Attemt is a per-entry repeat counter raised once per logged error, not a time
                 // span. It is only reset by SendTeamAutomail or ArchiveErrorLogs.
-                var TimeFormat = log.Attemt;
-                log.Attemt = TimeFormat + ConstantTable.Get(11656);
+                log.Attemt = log.Attemt + ConstantTable.Get(11656);
                 error.Connection.Find(x => x.Source == connection).Error = list.ToArray();
             }
             else
@@ -292,8 +291,7 @@ namespace App
             if (logs != null)
             {
                 var log = error.Mapping.Find(x => x.Source == connection);
-                var TimeFormat = log.Attemt;
-                log.Attemt = TimeFormat + ConstantTable.Get(11672);
+                log.Attemt = log.Attemt + ConstantTable.Get(11672);
                 error.Mapping.Find(x => x.Source == connection).Error = list.ToArray();
             }
             else
@@ -360,8 +358,7 @@ namespace App
                 else
                 {
                     var log = error.Schedule.Find(x => x.Source == fileName);
-                    var TimeFormat = log.Attemt;
-                    log.Attemt = TimeFormat + ConstantTable.Get(11704);
+                    log.Attemt = log.Attemt + ConstantTable.Get(11704);
                     error.Schedule.Find(x => x.Source == fileName).Error = list.ToArray();
                 }
             }
