@@ -145,8 +145,8 @@ namespace App
             get
             {
                 WindowsIdentity windowsIdentity = Identity;
-                String text = windowsIdentity != null ? windowsIdentity.Name : null;
-                if (text == null)
+                String name = windowsIdentity != null ? windowsIdentity.Name : null;
+                if (name == null)
                 {
                    SecurityIdentifier securityIdentifier = _sid;
                    // Translate can throw when the SID has no mapping. That exception is not caught
@@ -157,10 +157,10 @@ namespace App
                         return null;
                    }
 
-                    text = account.Value;
+                    name = account.Value;
                 }
 
-                return text;
+                return name;
             }
         }
 

@@ -281,8 +281,8 @@ namespace App
                 throw new ArgumentException("Workspace name cannot be empty", "workspaceName");
             }
             SeldedexWorkspace workspace = FindWorkspace(workspaceName);
-            var poi = GetResponse<SeldedexDocStatusListResponse>(Service.GetDocStatus(workspace));
-            return poi.DocStatus;
+            var response = GetResponse<SeldedexDocStatusListResponse>(Service.GetDocStatus(workspace));
+            return response.DocStatus;
 
         }
     }

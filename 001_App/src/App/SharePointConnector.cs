@@ -461,14 +461,14 @@ namespace App
 
                     string suffix = StringTable.Get(88377);
 
-                    foreach (KeyValuePair<TypedName, string> v1 in projectFile.ItemDefaultAttributes)
+                    foreach (KeyValuePair<TypedName, string> v in projectFile.ItemDefaultAttributes)
                     {
-                        this.ScrubAndSetValue(list, item, v1, suffix);
+                        this.ScrubAndSetValue(list, item, v, suffix);
                     }
 
-                    foreach (KeyValuePair<TypedName, string> v1 in projectFile.ItemCustomAttributes)
+                    foreach (KeyValuePair<TypedName, string> v in projectFile.ItemCustomAttributes)
                     {
-                        this.ScrubAndSetValue(list, item, v1, suffix);
+                        this.ScrubAndSetValue(list, item, v, suffix);
                     }
 
                     this.Connection.Context.Load(item);

@@ -69,19 +69,19 @@ namespace App {
 
                 // The result is built from the created version, so revision, version id and dates
                 // always describe the record just written.
-                var datas = new FileMetadata2();
+                var metadata = new FileMetadata2();
 
 
-                VersionNameSetter.Apply(datas, SingletonHolder892.Apply(entry));
-                RevisionSetter.Apply(datas, sha);
+                VersionNameSetter.Apply(metadata, SingletonHolder892.Apply(entry));
+                RevisionSetter.Apply(metadata, sha);
 
-                FileMetadata2CreateTimeSetter.Apply(datas, VersionIdReader.Apply(version));
-                CreateUserNameSetter.Apply(datas, InstanceHolder963.Apply(version));
+                FileMetadata2CreateTimeSetter.Apply(metadata, VersionIdReader.Apply(version));
+                CreateUserNameSetter.Apply(metadata, InstanceHolder963.Apply(version));
 
                 var created = CreatedDateReader.Apply(version);
-                FileMetadata2LastModifiedTimeSetter.Apply(datas, SharedHolder1162.Invoke(ref created));
+                FileMetadata2LastModifiedTimeSetter.Apply(metadata, SharedHolder1162.Invoke(ref created));
 
-                return datas;
+                return metadata;
             }
             catch (Exception ex)
             {

@@ -253,8 +253,8 @@ namespace App
             }
             else
             {
-                var logg = CreateErrorLog(connection, list);
-                error.Connection.Add(logg);
+                var errorLog = CreateErrorLog(connection, list);
+                error.Connection.Add(errorLog);
             }
 
             SaveTelematryError(error);
@@ -296,8 +296,8 @@ namespace App
             }
             else
             {
-                var logg = CreateErrorLog(connection, list);
-                error.Mapping.Add(logg);
+                var errorLog = CreateErrorLog(connection, list);
+                error.Mapping.Add(errorLog);
             }
 
             SaveTelematryError(error);
@@ -364,8 +364,8 @@ namespace App
             }
             else
             {
-                var logg = CreateErrorLog(fileName, list);
-                error.Schedule.Add(logg);
+                var errorLog = CreateErrorLog(fileName, list);
+                error.Schedule.Add(errorLog);
             }
             // Every path, including a brand new entry, is written back in one save. Another
             // load-modify-save between the load and this save would be overwritten.

@@ -409,12 +409,12 @@ namespace App
                                                                .Last();
                 string name = ProjectFileName.Invoke(file);
 
-                // In the name-rewriting modes, a pattern built from the current relay settings is
+                // In the name-rewriting modes, a pattern of the invalid file name characters is
                 // replaced in the name, and non-latest files get an extra marker.
                 if ((int)SingletonHolder722.Call(this) != FeatureFlags.Get(78604))
                 {
-                    var relay = CharsToString.Call(SingletonHolder11011.Call());
-                    name = TextReplacer.Invoke(InstanceHolder11612.Call(InstanceHolder1199.Call(StringTable2.Get(48344), RegexEscaper.Call(relay))), name, StringTable2.Get(10358));
+                    var invalidChars = CharsToString.Call(SingletonHolder11011.Call());
+                    name = TextReplacer.Invoke(InstanceHolder11612.Call(InstanceHolder1199.Call(StringTable2.Get(48344), RegexEscaper.Call(invalidChars))), name, StringTable2.Get(10358));
 
                     if (!LatestVersionFlag.Invoke(file) && SingletonHolder722.Call(this) != default)
                     {

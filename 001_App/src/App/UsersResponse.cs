@@ -66,9 +66,9 @@ namespace App
             else
             {
                 System.Collections.Generic.Dictionary<string, object> single = JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(response[StringTable.Get(121212)]));
-                System.Collections.Generic.Dictionary<string, object>[] array2 = DictionaryArrayFactory.CreateDictionaryArray(ConstantTable.Get(69272));
-                array2[ConstantTable.Get(69276)] = single;
-                items = array2;
+                System.Collections.Generic.Dictionary<string, object>[] wrapped = DictionaryArrayFactory.CreateDictionaryArray(ConstantTable.Get(69272));
+                wrapped[ConstantTable.Get(69276)] = single;
+                items = wrapped;
             }
             // Each user keeps its item's JSON as RawJsonResponse. Absent string keys become the
             // helper's default value. The three list fields are read as ArrayList and stay

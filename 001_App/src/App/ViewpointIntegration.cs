@@ -366,8 +366,8 @@ namespace App
 		/// </summary>
 		internal static string GetDocumentFileName(DocumentService.DocumentInfo document)
 		{
-			var rv = document.Revisions?.FirstOrDefault(x => document.CurrentRevisionID == x.ID);
-			var file = rv?.Files?.FirstOrDefault(z => z.PrimaryFile);
+			var revision = document.Revisions?.FirstOrDefault(x => document.CurrentRevisionID == x.ID);
+			var file = revision?.Files?.FirstOrDefault(z => z.PrimaryFile);
 			if (file == null)
 			{
 				return null;
