@@ -600,7 +600,7 @@ namespace App
     }
 
     /// <summary>Sets the custom attributes of a project file.</summary>
-    internal sealed class SingletonHolder0645
+    internal sealed class ProjectFileItemCustomAttributesSetter
     {
         internal static void Invoke(ProjectFile file, Dictionary<TypedName, string> values) => file.ItemCustomAttributes = values;
     }

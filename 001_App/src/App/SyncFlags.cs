@@ -46,13 +46,13 @@ namespace App
     }
 
     /// <summary>API client of a ProjectSight client.</summary>
-    internal sealed class SyncFlag37
+    internal sealed class ProjectSightClientApiClientReader
     {
         internal static ApiResponseHandler Call(ProjectSightClient client) => client.ApiClient;
     }
 
     /// <summary>Sets the access token of an OAuth token.</summary>
-    internal sealed class SyncFlag47
+    internal sealed class OAuthToken3AccessTokenSetter
     {
         internal static void Invoke(OAuthToken3 token, string value) => token.AccessToken = value;
     }

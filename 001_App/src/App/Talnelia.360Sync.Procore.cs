@@ -485,7 +485,7 @@ namespace App
                         if (endPoint != null)
                         {
                             endPoint.GetMetadata(file, out Dictionary<TypedName, string> fieldLabels, out Dictionary<TypedName, string> fieldValues);
-                            SingletonHolder0645.Invoke(file, fieldValues);
+                            ProjectFileItemCustomAttributesSetter.Invoke(file, fieldValues);
                             InstanceHolder058.Invoke(file, fieldLabels);
                         }
                     }

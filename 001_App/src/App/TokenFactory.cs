@@ -81,7 +81,7 @@ namespace App
             long currentTimeStamp = SharedHolder58.Call(ref date) + ExpiryAccessor.Invoke(idProvderResult);
 
             OAuthToken3 token = new OAuthToken3();
-            SyncFlag47.Invoke(token, AppendQueryParameter(TokenResponseAccessTokenReader.Invoke(idProvderResult), passwordString, FeatureFlags.Get(75244) != 0, FeatureFlags.Get(75248) != 0));
+            OAuthToken3AccessTokenSetter.Invoke(token, AppendQueryParameter(TokenResponseAccessTokenReader.Invoke(idProvderResult), passwordString, FeatureFlags.Get(75244) != 0, FeatureFlags.Get(75248) != 0));
             OAuthToken3RefreshTokenSetter.Invoke(token, AppendQueryParameter(TokenFieldAccessor.Invoke(idProvderResult), passwordString, FeatureFlags.Get(75252) != 0, FeatureFlags.Get(75256) != 0));
             OAuthToken3ExpiresInSetter.Invoke(token, (int)currentTimeStamp);
             OAuthToken3TokenTypeSetter.Invoke(token, TokenTypeReader.Invoke(idProvderResult));

@@ -14,11 +14,11 @@ namespace App
             context = transferContext;
             // The wrapper is captured once at construction from the same context the properties
             // below read on each access.
-            settingsWrapper = SyncFlag37.Call(transferContext);
+            settingsWrapper = ProjectSightClientApiClientReader.Call(transferContext);
         }
 
         protected WelvaVia.Logging.Logger Log => ProjectSightClient.logger;
-        protected OAuthToken Settings => SyncFlag37.Call(context).Cache;
+        protected OAuthToken Settings => ProjectSightClientApiClientReader.Call(context).Cache;
         protected OAuthTokenClient Options => AuthServiceReader.Call(context);
         protected bool IsEnabled => Marker55.Call(context);
 
