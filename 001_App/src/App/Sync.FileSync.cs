@@ -24,15 +24,15 @@ namespace App
         {
             // The handler's mode value selects which resolution path builds the result; only the
             // third mode uses the destination argument.
-            var extension = (int)SharedHolder029.Invoke(this);
+            var connectionType = (int)SharedHolder029.Invoke(this);
             
 
 
-            if (extension == FeatureFlags.Get(14308))
+            if (connectionType == FeatureFlags.Get(14308))
                 return FileMetadata2IdReader.Apply(ResolveItem(itemId, syncInfo, entry));
-            else if (extension == FeatureFlags.Get(14312))
+            else if (connectionType == FeatureFlags.Get(14312))
                 return FileMetadata2IdReader.Apply(ResolveItemWithDefaults(itemId, entry, syncInfo));
-            else if (extension == FeatureFlags.Get(14316))
+            else if (connectionType == FeatureFlags.Get(14316))
                 return ServiceHolder077.Apply(FileMetadata2IdReader.Apply(BuildEntry(SingletonHolder08210.Invoke(this), destination, itemId, entry)));
             else
             {
