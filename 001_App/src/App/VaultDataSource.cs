@@ -18,35 +18,35 @@ namespace App
         }
 
         static readonly Dictionary<string, AppDomain> appDomains = new Dictionary<string, AppDomain>();
-        static readonly Dictionary<string, VaultDomainRunner> dataSources = new Dictionary<string, VaultDomainRunner>();
-        static string smallKeyToSearch(string computerName)
+        static readonly Dictionary<string, VaultDomainRunner> domainRunners = new Dictionary<string, VaultDomainRunner>();
+        static string smallKeyToSearch(string integrationName)
         {
-            return computerName.Replace(StringTable2.Get(120761), "");
+            return integrationName.Replace(StringTable2.Get(120761), "");
         }
 
         public static VaultDomainRunner GetDomainRunner(string integrationName)
         {
             // The key drops a fixed substring from the name, so names that differ only by it share
             // one runtime domain and one runner.
-            var computerName = smallKeyToSearch(integrationName);
+            var runnerKey = smallKeyToSearch(integrationName);
             VaultDomainRunner vaultDomainRunner;
-            if (!dataSources.TryGetValue(computerName, out vaultDomainRunner))
+            if (!domainRunners.TryGetValue(runnerKey, out vaultDomainRunner))
             {
                 var setup = new AppDomainSetup();
                 setup.ApplicationBase = AppDomain.CurrentDomain.BaseDirectory;
                 // The domain probes only the subfolder built from the key, so each key loads its
                 // own copy of the version-specific libraries from under the application base.
-                setup.PrivateBinPath = Path.Combine(StringTable2.Get(120772), StringTable2.Get(120761) + computerName);
+                setup.PrivateBinPath = Path.Combine(StringTable2.Get(120772), StringTable2.Get(120761) + runnerKey);
 
-                var domain = AppDomain.CreateDomain(StringTable2.Get(120799) + computerName, null, setup);
+                var domain = AppDomain.CreateDomain(StringTable2.Get(120799) + runnerKey, null, setup);
                 // The runner is created inside the new domain, and only the returned object
                 // crosses back, so calls on it run against that domain's libraries.
                 vaultDomainRunner = (VaultDomainRunner)domain.CreateInstanceFromAndUnwrap(typeof(VaultDomainRunner).Assembly.Location, typeof(VaultDomainRunner).FullName);
 
                 // Both maps are filled only after the domain and runner were created. If either
                 // step throws, nothing is cached and the next call tries again.
-                appDomains.Add(computerName, domain);
-                dataSources.Add(computerName, vaultDomainRunner);
+                appDomains.Add(runnerKey, domain);
+                domainRunners.Add(runnerKey, vaultDomainRunner);
             }
 
             return vaultDomainRunner;
@@ -57,9 +57,9 @@ namespace App
             integrationName = smallKeyToSearch(integrationName);
             // The runner entry is dropped before the domain unloads. Once the domain is unloaded,
             // the runner object can no longer be used.
-            if (dataSources.ContainsKey(integrationName))
+            if (domainRunners.ContainsKey(integrationName))
             {
-                dataSources.Remove(integrationName);
+                domainRunners.Remove(integrationName);
                 if (appDomains.ContainsKey(integrationName))
                 {
                     AppDomain.Unload(appDomains[integrationName]);
@@ -68,15 +68,15 @@ namespace App
             }
         }
 
-        public static void SendToRunner(string integrationName, string commands)
+        public static void SendToRunner(string integrationName, string connectionId)
         {
-            var computerName = smallKeyToSearch(integrationName);
+            var runnerKey = smallKeyToSearch(integrationName);
             VaultDomainRunner vaultDomainRunner;
 
-            // If no runner exists for the key, the commands are ignored without an error.
-            if (dataSources.TryGetValue(computerName, out vaultDomainRunner))
+            // If no runner exists for the key, the connection id is ignored without an error.
+            if (domainRunners.TryGetValue(runnerKey, out vaultDomainRunner))
             {
-                vaultDomainRunner.RemoveConnection(commands);
+                vaultDomainRunner.RemoveConnection(connectionId);
             }
         }
 
