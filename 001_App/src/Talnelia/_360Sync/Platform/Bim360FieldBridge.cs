@@ -81,8 +81,7 @@ namespace Talnelia._360Sync.Platform
 
         public object GetSubFolders(GetSubFoldersInput input)
         {
-            var _input = input;
-            return WithConnection(_input.Settings, delegate (BimFieldClient client)
+            return WithConnection(input.Settings, delegate (BimFieldClient client)
             {
                 // Loads the project's folder tree so that the next call returns names from this
                 // project.
@@ -102,8 +101,7 @@ namespace Talnelia._360Sync.Platform
 
         public object CreateFolder(CreateFolderInput input)
         {
-            var _input = input;
-            return WithConnection(_input.Settings, delegate (BimFieldClient client)
+            return WithConnection(input.Settings, delegate (BimFieldClient client)
             {
                 // A null result from the insert is turned into an exception, so the caller never
                 // gets a success flag for a folder that was not made.

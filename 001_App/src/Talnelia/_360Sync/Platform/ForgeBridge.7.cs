@@ -303,15 +303,12 @@ namespace Talnelia._360Sync.Platform
 
             internal UpsertConnectionResult UpsertConnection2(Bim360ConnectionSettings settings)
             {
-                // The bridge is copied into a local before use, so the upsert call works with the
-                // value read at the start of the method.
-                var bridge = Bridge;
                 var input = UpsertInputFactory.Call();
                 UpsertConnectionInputSettingsSetter.Invoke(input, settings);
                 // The Overwrite flag is applied after the settings are copied onto the input, and
                 // the input is complete before it reaches the upserter.
                 UpsertConnectionInputIsTeamSetter.Invoke(input, Overwrite);
-                return ConnectionUpserter.Call(bridge, input);
+                return ConnectionUpserter.Call(Bridge, input);
             }
         }
 

@@ -73,8 +73,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             // The value is formatted as stored, with no conversion to or from UTC, so the Kind of
             // the incoming DateTime is not reflected in the text.
-            var local = value.Value;
-            return local.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            return value.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -86,8 +85,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 return null;
             }
-            var local = value.Value;
-            return local.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
+            return value.Value.ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
         }
 
         /// <summary>

@@ -24,39 +24,29 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 case "Success":
                     subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.Success);
-                    var curS = result;
-                    int s = curS.Successful;
-                    curS.Successful = s + 1;
+                    result.Successful++;
                     return;
 
                 case "Failed":
                     subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.NotProcessed);
-                    var curF = result;
-                    int f = curF.Successful;
-                    curF.Successful = f + 1;
+                    result.Successful++;
                     return;
 
                 case "Skipped":
                     subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.NoSyncRequired);
-                    var curK = result;
-                    int k = curK.Skipped;
-                    curK.Skipped = k + 1;
+                    result.Skipped++;
                     return;
 
                 // NotProcessed shares the skipped counter, so the totals cannot tell it apart from
                 // an unchanged file.
                 case "NotProcessed":
                     subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.NotProcessed);
-                    var curNP = result;
-                    int np = curNP.Skipped;
-                    curNP.Skipped = np + 1;
+                    result.Skipped++;
                     return;
 
                 default:
                     subLog.MarkTerminalStatus(FileSyncFileTerminalStatus.UnknownError);
-                    var curD = result;
-                    int d = curD.Failed;
-                    curD.Failed = d + 1;
+                    result.Failed++;
                     return;
             }
         }
