@@ -157,15 +157,15 @@ namespace Talnelia._360Sync.Platform
             {
                 DrawingAreaLookup lookup = new DrawingAreaLookup();
                 List<DrawingArea> list = new List<DrawingArea>();
-                bool flag = false;
-                string text = string.Empty;
+                bool success = false;
+                string errorMessage = string.Empty;
                 lookup.SetsByArea = new Dictionary<long, HashSet<long>>();
                 try
                 {
                     list = client.Contacts.ListRecords(this.Input.ProjectId);
                     // Set right after the area listing succeeds, so a later failure while counting
                     // revisions still reports success.
-                    flag = true;
+                    success = true;
                     try
                     {
                         RemoteClient remote = client.Contacts;
@@ -207,10 +207,10 @@ namespace Talnelia._360Sync.Platform
                 {
                     // Only the area listing's failure lands here; the list stays empty and the
                     // flag stays false.
-                    text = ex.Message;
+                    errorMessage = ex.Message;
                 }
                 // The projection runs lazily against the lookup when the caller enumerates it.
-                return new OperationResult2<bool, IEnumerable<CountedItem<long, string, int>>, long, string>(flag, list.Select(new Func<DrawingArea, CountedItem<long, string, int>>(lookup.ToDrawingAreaSummary)), this.Input.ProjectId, text);
+                return new OperationResult2<bool, IEnumerable<CountedItem<long, string, int>>, long, string>(success, list.Select(new Func<DrawingArea, CountedItem<long, string, int>>(lookup.ToDrawingAreaSummary)), this.Input.ProjectId, errorMessage);
             }
         }
 
@@ -241,13 +241,13 @@ namespace Talnelia._360Sync.Platform
             internal object ExecuteCreateDrawingSet(ApiClient2 client)
             {
                 List<AppGroup> source = this.Bridge.GetCompanies(client, FilterFactory.Invoke(InstanceHolder0153.Invoke(this.Input)), true);
-                Func<AppGroup, bool> arg;
-                if ((arg = this.PredicateCache) == null)
+                Func<AppGroup, bool> predicate;
+                if ((predicate = this.PredicateCache) == null)
                 {
-                    arg = (this.PredicateCache = new Func<AppGroup, bool>(this.MatchesProjectIdForCreate));
+                    predicate = (this.PredicateCache = new Func<AppGroup, bool>(this.MatchesProjectIdForCreate));
                 }
                 // First throws when no cached group matches, and this method does not catch it.
-                client.CurrentCompany = source.First(arg);
+                client.CurrentCompany = source.First(predicate);
                 return new DrawingSetContainer<DrawingSet>(client.Contacts.FindPage(this.Input.ProjectId, this.Input.Name, this.Input.Date));
             }
 

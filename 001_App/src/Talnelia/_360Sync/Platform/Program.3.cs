@@ -222,15 +222,15 @@ namespace Talnelia._360Sync.Platform
         }
 
         private static string DeleteStaleFiles(int daysToKeep, bool listOnly = false,
-            Logger msg = null)
+            Logger logger = null)
         {
             Action<string> onInfo = (x) => AppLogger.Info(x);
             Action<string> onError = (x) => AppLogger.Trace("VerifiedPubConfigs - Error " + x);
 
-            if (msg != null)
+            if (logger != null)
             {
-                onInfo = msg.Info;
-                onError = msg.Error;
+                onInfo = logger.Info;
+                onError = logger.Error;
             }
 
             var olderDate = DateTime.UtcNow;

@@ -25,9 +25,9 @@ namespace Talnelia._360Sync.Platform
 
 		public UpsertConnectionResult UpsertConnection(ViewpointConnectionSettings settings)
 		{
-			ViewpointDataSource ts = new ViewpointDataSource(settings);
+			ViewpointDataSource dataSource = new ViewpointDataSource(settings);
 			string errorMessage;
-			if (!TokenGenerator.TryGenerateToken(ts, true, null, out errorMessage))
+			if (!TokenGenerator.TryGenerateToken(dataSource, true, null, out errorMessage))
 			{
 				var failedResult = new UpsertConnectionResult();
 				// An error that only reports missing settings is not a failed login, so
@@ -36,16 +36,16 @@ namespace Talnelia._360Sync.Platform
 				failedResult.DoNotAttemptReason = errorMessage;
 				return failedResult;
 			}
-			var result = BridgeUtil.UpsertConnection(this._connections, BridgeUtil.GetConnectionKey(settings), ts.Connection, settings.IsPasswordExpired);
+			var result = BridgeUtil.UpsertConnection(this._connections, BridgeUtil.GetConnectionKey(settings), dataSource.Connection, settings.IsPasswordExpired);
 			return result;
 		}
 
 
 		public UpsertConnectionResult ResetConnection(ViewpointConnectionSettings settings)
 		{
-			ViewpointDataSource ts = new ViewpointDataSource(settings);
+			ViewpointDataSource dataSource = new ViewpointDataSource(settings);
 			string errorMessage;
-			if (!TokenGenerator.TryGenerateToken(ts, true, null, out errorMessage))
+			if (!TokenGenerator.TryGenerateToken(dataSource, true, null, out errorMessage))
 			{
 				var failedResult = new UpsertConnectionResult();
 				failedResult.WithExtraInformation("isUserInvalid", errorMessage != "No connection settings have been provided.");
@@ -54,8 +54,8 @@ namespace Talnelia._360Sync.Platform
 			}
 			// The old user connection data is dropped only after a new token has been issued, so a
 			// failed reset keeps what was stored.
-			ts.RemoveUserConnectionData();
-			var result = BridgeUtil.UpsertConnection(this._connections, BridgeUtil.GetConnectionKey(settings), ts.Connection, settings.IsPasswordExpired);
+			dataSource.RemoveUserConnectionData();
+			var result = BridgeUtil.UpsertConnection(this._connections, BridgeUtil.GetConnectionKey(settings), dataSource.Connection, settings.IsPasswordExpired);
 			return result;
 		}
 

@@ -43,10 +43,10 @@ namespace Talnelia._360Sync.Platform.DataSources
             // probing continue instead of failing the load.
             AppDomain.CurrentDomain.AssemblyResolve += (sender, args) =>
             {
-                string str = new AssemblyName(args.Name).Name + i18n.Resources.GetString("StrDllExtension");
+                string fileName = new AssemblyName(args.Name).Name + i18n.Resources.GetString("StrDllExtension");
                 try
                 {
-                    return Assembly.LoadFile(GetVaultInstallPath(str, version));
+                    return Assembly.LoadFile(GetVaultInstallPath(fileName, version));
                 }
                 catch (FileNotFoundException)
                 {
@@ -187,21 +187,21 @@ namespace Talnelia._360Sync.Platform.DataSources
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
-        internal void SetFolderFlag(string connectionId, long folderId, bool flag)
+        internal void SetFolderFlag(string connectionId, long folderId, bool deleteUnconditionally)
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                _vaultApi.DeleteFolder(connection, folderId, flag);
+                _vaultApi.DeleteFolder(connection, folderId, deleteUnconditionally);
                 return;
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
-        internal void SetFileFlag(string connectionId, VaultFileDto file, bool flag)
+        internal void SetFileFlag(string connectionId, VaultFileDto file, bool deleteUnconditionally)
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
-                _vaultApi.DeleteFile(connection, file, flag);
+                _vaultApi.DeleteFile(connection, file, deleteUnconditionally);
                 return;
             }
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
