@@ -301,7 +301,7 @@ namespace Talnelia._360Sync.Platform
             public ForgeBridge Bridge;
             public bool Overwrite;
 
-            internal UpsertConnectionResult UpsertConnection2(Bim360ConnectionSettings settings)
+            internal UpsertConnectionResult UpsertConnection(Bim360ConnectionSettings settings)
             {
                 var input = UpsertInputFactory.Call();
                 UpsertConnectionInputSettingsSetter.Invoke(input, settings);

@@ -205,7 +205,7 @@ namespace Talnelia._360Sync.Platform
         private sealed class FieldValueContext
         {
             public ProcoreBridge Bridge;
-            public ProcoreConnectionSettings Settings2;
+            public ProcoreConnectionSettings Settings;
             public Dictionary<string, string> FieldValues;
 
             /// <summary>
@@ -214,7 +214,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object CollectFieldValues(ApiClient2 client)
             {
-                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(Settings2), FeatureFlags.Get(80308) != 0);
+                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(Settings), FeatureFlags.Get(80308) != 0);
 
                 foreach (var company in companies.Where(DelegateCache.EntityIsValidPredicate ?? (DelegateCache.EntityIsValidPredicate = DelegateCache.Instance.IsEntityRootValid)))
                 {
@@ -237,7 +237,7 @@ namespace Talnelia._360Sync.Platform
         private sealed class MigrationDataContext
         {
             public ProcoreBridge Bridge;
-            public ProcoreConnectionSettings Settings3;
+            public ProcoreConnectionSettings Settings;
             public Dictionary<string, ProjectMigrationData> Migrations;
 
             /// <summary>
@@ -246,7 +246,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object CollectMigrationData(ApiClient2 client)
             {
-                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(Settings3), FeatureFlags.Get(80312) != 0);
+                var companies = Bridge.GetCompanies(client, FilterFactory.Invoke(Settings), FeatureFlags.Get(80312) != 0);
 
                 foreach (var company in companies.Where(DelegateCache.EntityIsRootPredicate ?? (DelegateCache.EntityIsRootPredicate = DelegateCache.Instance.IsEntityIdPositive)))
                 {

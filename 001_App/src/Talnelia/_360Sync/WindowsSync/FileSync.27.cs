@@ -108,15 +108,15 @@ namespace Talnelia._360Sync.WindowsSync
 
         private sealed class FileLogMatcher
         {
-            public FileEntry4 Source2;
+            public FileEntry4 Source;
 
             /// <summary>
-            /// Matches a file log to Source2 by comparing the name taken from each with
+            /// Matches a file log to Source by comparing the name taken from each with
             /// FlagChecker.Matches.
             /// </summary>
             internal bool MatchesFileLog(FileSyncFileLog fileLog)
             {
-                return FlagChecker.Matches(FileSyncFileLogNameReader.Invoke(fileLog), SingletonHolder892.Invoke(Source2));
+                return FlagChecker.Matches(FileSyncFileLogNameReader.Invoke(fileLog), SingletonHolder892.Invoke(Source));
             }
         }
 
