@@ -88,10 +88,10 @@ namespace Talnelia._360Sync.WindowsSync
                         string descendantId;
                         if (cachedItem == null)
                         {
-                            ProjectFile projectFile2 = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
+                            ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
                             // An empty identifier is passed when the data is neither a cached item
                             // nor a project file.
-                            descendantId = projectFile2 != null ? OperationHolder82.GetId(projectFile2) : "";
+                            descendantId = projectFile != null ? OperationHolder82.GetId(projectFile) : "";
                         }
                         else
                         {
@@ -100,13 +100,13 @@ namespace Talnelia._360Sync.WindowsSync
                         CachedItem descendant = handler.FindDescendant(lookupKey, descendantId);
                         if (descendant != null)
                         {
-                            FileEntry4 fileInfo2 = new FileEntry4();
-                            SingletonHolder1307.SetPath(fileInfo2, CachedItemPathReader.GetPath(descendant));
-                            FileEntry4VersionIdentifierSetter.SetHash(fileInfo2, CachedItemIdReader.GetHash(descendant));
-                            DateTime? lastModified2 = CachedItemLastModifiedTimeReader.GetModified(descendant);
-                            fileInfo2.LastModified = SyncFlag98.HasValue(ref lastModified2) ? DateValue.GetValue(ref lastModified2) : Sentinel41.GetCreated(descendant);
-                            SingletonHolder13412.SetItem(fileInfo2, descendant);
-                            destFile = fileInfo2;
+                            FileEntry4 fileInfo = new FileEntry4();
+                            SingletonHolder1307.SetPath(fileInfo, CachedItemPathReader.GetPath(descendant));
+                            FileEntry4VersionIdentifierSetter.SetHash(fileInfo, CachedItemIdReader.GetHash(descendant));
+                            DateTime? lastModified = CachedItemLastModifiedTimeReader.GetModified(descendant);
+                            fileInfo.LastModified = SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : Sentinel41.GetCreated(descendant);
+                            SingletonHolder13412.SetItem(fileInfo, descendant);
+                            destFile = fileInfo;
                         }
                         // The flag is reassigned on the writable path whether or not a descendant
                         // was found.

@@ -307,7 +307,7 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                 PdfDocument pdfDoc = docEvent.GetDocument();
                 PdfPage page = docEvent.GetPage();
 
-                PdfCanvas footerCanvas = new PdfCanvas(page);
+                PdfCanvas pdfCanvas = new PdfCanvas(page);
                 Rectangle pageSize = page.GetPageSize();
 
                 string formName = currentActiveProjectName;
@@ -316,13 +316,13 @@ namespace Talnelia._360Sync.WindowsSync.Utils
 
                 // The header rule sits 30 points below the top edge, with the text 5 points above
                 // it and 40-point side margins.
-                footerCanvas.MoveTo(40, pageSize.GetTop() - 30);
-                footerCanvas.LineTo(pageSize.GetWidth() - 40, pageSize.GetTop() - 30);
-                footerCanvas.Stroke();
+                pdfCanvas.MoveTo(40, pageSize.GetTop() - 30);
+                pdfCanvas.LineTo(pageSize.GetWidth() - 40, pageSize.GetTop() - 30);
+                pdfCanvas.Stroke();
 
-                Canvas canvas = new Canvas(footerCanvas, pageSize).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
-                canvas.ShowTextAligned(formName, 40, pageSize.GetTop() - 25, TextAlignment.LEFT);
-                canvas.ShowTextAligned(subTitleLine, pageSize.GetWidth() - 40, pageSize.GetTop() - 25, TextAlignment.RIGHT);
+                Canvas headerCanvas = new Canvas(pdfCanvas, pageSize).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
+                headerCanvas.ShowTextAligned(formName, 40, pageSize.GetTop() - 25, TextAlignment.LEFT);
+                headerCanvas.ShowTextAligned(subTitleLine, pageSize.GetWidth() - 40, pageSize.GetTop() - 25, TextAlignment.RIGHT);
 
                 string footerTextLine = string.Concat("Printed by ", assignee.name, " on ", submittalDateStr);
                 // The total page count is drawn into a shared placeholder that is filled once all
@@ -331,16 +331,16 @@ namespace Talnelia._360Sync.WindowsSync.Utils
 
                 // The footer mirrors the header: the rule sits 30 points above the bottom and the
                 // text 10 points below that rule.
-                footerCanvas.MoveTo(40, pageSize.GetBottom() + 30);
-                footerCanvas.LineTo(pageSize.GetWidth() - 40, pageSize.GetBottom() + 30);
-                footerCanvas.Stroke();
+                pdfCanvas.MoveTo(40, pageSize.GetBottom() + 30);
+                pdfCanvas.LineTo(pageSize.GetWidth() - 40, pageSize.GetBottom() + 30);
+                pdfCanvas.Stroke();
 
-                Canvas canvas2 = new Canvas(footerCanvas, pageSize).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
-                canvas2.ShowTextAligned(footerTextLine, 40, pageSize.GetBottom() + 20, TextAlignment.LEFT);
-                canvas2.ShowTextAligned(footerPageStr, pageSize.GetWidth() - 60, pageSize.GetBottom() + 20, TextAlignment.RIGHT);
-                canvas2.Add(new Image(totalPagesPlaceholder).SetFixedPosition(pageSize.GetWidth() - 60, pageSize.GetBottom() + 20));
+                Canvas footerCanvas = new Canvas(pdfCanvas, pageSize).SetFontSize(8).SetFontColor(ColorConstants.GRAY);
+                footerCanvas.ShowTextAligned(footerTextLine, 40, pageSize.GetBottom() + 20, TextAlignment.LEFT);
+                footerCanvas.ShowTextAligned(footerPageStr, pageSize.GetWidth() - 60, pageSize.GetBottom() + 20, TextAlignment.RIGHT);
+                footerCanvas.Add(new Image(totalPagesPlaceholder).SetFixedPosition(pageSize.GetWidth() - 60, pageSize.GetBottom() + 20));
                 // Releases the page canvas after both header and footer are drawn on it.
-                footerCanvas.Release();
+                pdfCanvas.Release();
             }
         }
     }
