@@ -57,7 +57,7 @@ namespace Microsoft.SharePoint.Client
                 {
                     var response = we.Response as HttpWebResponse;
                     if (response != null &&
-                        (response.StatusCode == (HttpStatusCode)429 || response.StatusCode == (HttpStatusCode)503))
+                        (response.StatusCode == (HttpStatusCode)429 || response.StatusCode == HttpStatusCode.ServiceUnavailable))
                     {
                         // If the failed request was attached to the exception, the next pass
                         // replays it through RetryQuery instead of running ExecuteQuery again.
@@ -127,7 +127,7 @@ namespace Microsoft.SharePoint.Client
         {
             var response = wexk.Response as HttpWebResponse;
             if (response != null &&
-                (response.StatusCode == (HttpStatusCode)429 || response.StatusCode == (HttpStatusCode)503))
+                (response.StatusCode == (HttpStatusCode)429 || response.StatusCode == HttpStatusCode.ServiceUnavailable))
             {
                 string retryAfterHeader = response.GetResponseHeader("Retry-After");
                 if (!string.IsNullOrEmpty(retryAfterHeader))
