@@ -120,12 +120,12 @@ namespace Microsoft.SharePoint.Client
         /// <summary>
         /// Manage sharepoint client call retry
         /// </summary>
-        /// <param name="wexk"></param>
+        /// <param name="webException"></param>
         /// <param name="retry">retry delay</param>
         /// <returns>True, if server require a retry</returns>
-        private static bool ManageRetry(WebException wexk, int retry=0)
+        private static bool ManageRetry(WebException webException, int retry=0)
         {
-            var response = wexk.Response as HttpWebResponse;
+            var response = webException.Response as HttpWebResponse;
             if (response != null &&
                 (response.StatusCode == (HttpStatusCode)429 || response.StatusCode == HttpStatusCode.ServiceUnavailable))
             {

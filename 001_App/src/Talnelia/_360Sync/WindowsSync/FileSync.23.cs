@@ -432,31 +432,31 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             public static SyncStatistics Combine(SyncStatistics first, SyncStatistics second)
             {
-                SyncStatistics aliasDeclaration = new SyncStatistics();
-                aliasDeclaration.label = first.label;
-                aliasDeclaration.executionStart = first.executionStart;
-                aliasDeclaration.executionFinish = first.executionFinish;
+                SyncStatistics combined = new SyncStatistics();
+                combined.label = first.label;
+                combined.executionStart = first.executionStart;
+                combined.executionFinish = first.executionFinish;
                 TimeSpan timeSpanTmp = first.elapsedTime;
                 // TimeSpan.Add throws OverflowException if the total goes beyond
                 // TimeSpan.MaxValue.
-                aliasDeclaration.elapsedTime = timeSpanTmp.Add(second.elapsedTime);
+                combined.elapsedTime = timeSpanTmp.Add(second.elapsedTime);
                 timeSpanTmp = first.downloadTransferTime;
-                aliasDeclaration.downloadTransferTime = timeSpanTmp.Add(second.downloadTransferTime);
+                combined.downloadTransferTime = timeSpanTmp.Add(second.downloadTransferTime);
                 // long addition is unchecked by default, so a sum past long.MaxValue wraps to a
                 // negative number instead of throwing.
-                aliasDeclaration.downloadFiles = first.downloadFiles + second.downloadFiles;
-                aliasDeclaration.succeededCount = first.succeededCount + second.succeededCount;
+                combined.downloadFiles = first.downloadFiles + second.downloadFiles;
+                combined.succeededCount = first.succeededCount + second.succeededCount;
                 timeSpanTmp = first.cumulativeDuration;
-                aliasDeclaration.cumulativeDuration = timeSpanTmp.Add(second.cumulativeDuration);
-                aliasDeclaration.failedCount = first.failedCount + second.failedCount;
-                aliasDeclaration.skippedCount = first.skippedCount + second.skippedCount;
-                aliasDeclaration.retryCount = first.retryCount + second.retryCount;
-                aliasDeclaration.createdCount = first.createdCount + second.createdCount;
-                aliasDeclaration.updatedCount = first.updatedCount + second.updatedCount;
-                aliasDeclaration.deletedCount = first.deletedCount + second.deletedCount;
-                aliasDeclaration.bytesSent = first.bytesSent + second.bytesSent;
-                aliasDeclaration.bytesReceived = first.bytesReceived + second.bytesReceived;
-                return aliasDeclaration;
+                combined.cumulativeDuration = timeSpanTmp.Add(second.cumulativeDuration);
+                combined.failedCount = first.failedCount + second.failedCount;
+                combined.skippedCount = first.skippedCount + second.skippedCount;
+                combined.retryCount = first.retryCount + second.retryCount;
+                combined.createdCount = first.createdCount + second.createdCount;
+                combined.updatedCount = first.updatedCount + second.updatedCount;
+                combined.deletedCount = first.deletedCount + second.deletedCount;
+                combined.bytesSent = first.bytesSent + second.bytesSent;
+                combined.bytesReceived = first.bytesReceived + second.bytesReceived;
+                return combined;
             }
         }
     }
