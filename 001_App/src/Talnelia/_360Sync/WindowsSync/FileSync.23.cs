@@ -436,18 +436,15 @@ namespace Talnelia._360Sync.WindowsSync
                 combined.label = first.label;
                 combined.executionStart = first.executionStart;
                 combined.executionFinish = first.executionFinish;
-                TimeSpan timeSpanTmp = first.elapsedTime;
                 // TimeSpan.Add throws OverflowException if the total goes beyond
                 // TimeSpan.MaxValue.
-                combined.elapsedTime = timeSpanTmp.Add(second.elapsedTime);
-                timeSpanTmp = first.downloadTransferTime;
-                combined.downloadTransferTime = timeSpanTmp.Add(second.downloadTransferTime);
+                combined.elapsedTime = first.elapsedTime.Add(second.elapsedTime);
+                combined.downloadTransferTime = first.downloadTransferTime.Add(second.downloadTransferTime);
                 // long addition is unchecked by default, so a sum past long.MaxValue wraps to a
                 // negative number instead of throwing.
                 combined.downloadFiles = first.downloadFiles + second.downloadFiles;
                 combined.succeededCount = first.succeededCount + second.succeededCount;
-                timeSpanTmp = first.cumulativeDuration;
-                combined.cumulativeDuration = timeSpanTmp.Add(second.cumulativeDuration);
+                combined.cumulativeDuration = first.cumulativeDuration.Add(second.cumulativeDuration);
                 combined.failedCount = first.failedCount + second.failedCount;
                 combined.skippedCount = first.skippedCount + second.skippedCount;
                 combined.retryCount = first.retryCount + second.retryCount;
