@@ -85,8 +85,8 @@ namespace Talnelia._360Sync.Platform
                     {
                         folders = FolderListFactory.Create();
                     }
-                    List<FolderNode2> nodes = folders.Select(folder => ToFolderNode(folder)).ToList();
-                    return new Result<bool, List<FolderNode2>>(FeatureFlags.GetValue(79460) != 0, nodes);
+                    List<VaultFolderNode> nodes = folders.Select(folder => ToFolderNode(folder)).ToList();
+                    return new Result<bool, List<VaultFolderNode>>(FeatureFlags.GetValue(79460) != 0, nodes);
                 },
                 FeatureFlags.GetValue(20968) != 0);
         }
@@ -188,9 +188,9 @@ namespace Talnelia._360Sync.Platform
             }
         }
 
-        private static FolderNode2 ToFolderNode(VaultFolderDto folder)
+        private static VaultFolderNode ToFolderNode(VaultFolderDto folder)
         {
-            FolderNode2 node = new FolderNode2();
+            VaultFolderNode node = new VaultFolderNode();
             // The numeric id is handed to the frontend as a string inside the node.
             long id = VaultFolderIdReader.Invoke(folder);
             node.Id = ExpiryWrapper.Create(ref id);
@@ -210,7 +210,7 @@ namespace Talnelia._360Sync.Platform
         /// Shape of one folder entry returned to the settings screen: id, display text and full
         /// path.
         /// </summary>
-        private sealed class FolderNode2
+        private sealed class VaultFolderNode
         {
             public string Id { get; set; }
 

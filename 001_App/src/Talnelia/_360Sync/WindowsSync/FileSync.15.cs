@@ -108,7 +108,7 @@ namespace Talnelia._360Sync.WindowsSync
         private FileSyncFolderTerminalStatus MigrateContracts(object sourceEndpoint, object destEndpoint, ConfigFileSyncMapping mapping, FileSyncFolderLogWriter folderWriter)
         {
             #region Initialize Environment
-            var mappingContext = new MappingContext2();
+            var mappingContext = new ContractMappingContext();
             mappingContext.Owner = this;
             mappingContext.Mapping = mapping;
 

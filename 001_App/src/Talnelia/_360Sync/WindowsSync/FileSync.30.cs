@@ -165,7 +165,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
         }
 
-        private sealed class FileSyncClosure2
+        private sealed class PaymentFolderFilter
         {
             public ContractSyncEntry folderContext;
 

@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.WindowsSync
             return budget.Amount.Value.ToString(System.Globalization.CultureInfo.InvariantCulture);
         }
 
-        private sealed class MappingContext2
+        private sealed class ContractMappingContext
         {
             public FileSync Owner;
             public ConfigFileSyncMapping Mapping;
@@ -150,7 +150,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         private sealed class ItemContext
         {
-            public MappingContext2 Context;
+            public ContractMappingContext Context;
             public ContractSyncEntry Options;
             public AttachmentHandlerBase Item;
 
