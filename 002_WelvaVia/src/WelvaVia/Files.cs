@@ -19,8 +19,8 @@ namespace WelvaVia
         {
             // Invalid characters are removed and never replaced. Separators and colons are valid
             // path characters and are kept.
-            var segments = path.ToCharArray().Where(x => !Path.GetInvalidPathChars().Contains(x));
-            return string.Join("", segments);
+            var validChars = path.ToCharArray().Where(x => !Path.GetInvalidPathChars().Contains(x));
+            return string.Join("", validChars);
         }
         /// <summary>
         /// The last separator's index is the folder part's length. Example: "C:\x\f.txt" has its

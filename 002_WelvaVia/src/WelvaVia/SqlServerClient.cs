@@ -103,16 +103,16 @@ namespace WelvaVia
         }
         public static string SanitizeObject(string objectName, bool addOutsideChars = true)
         {
-            string[] text = objectName.Split('.');
+            string[] parts = objectName.Split('.');
 
-            for (int i = 0; i < text.Length; i++)
+            for (int i = 0; i < parts.Length; i++)
             {
                 // Each dot-separated part is bracketed on its own, so "dbo.Items" becomes
                 // "[dbo].[Items]".
-                text[i] = $"{(addOutsideChars ? "[" : "")}{text[i].Replace("[", "[[").Replace("]", "]]")}{(addOutsideChars ? "]" : "")}";
+                parts[i] = $"{(addOutsideChars ? "[" : "")}{parts[i].Replace("[", "[[").Replace("]", "]]")}{(addOutsideChars ? "]" : "")}";
             }
 
-            return string.Join(".", text);
+            return string.Join(".", parts);
         }
     }
 }

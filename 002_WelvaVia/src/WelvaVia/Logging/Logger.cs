@@ -87,7 +87,7 @@ namespace WelvaVia.Logging
 			// appenders on the root logger are seen.
 			var foundAppenders = ((Hierarchy)LogManager.GetRepository()).Root.Appenders.OfType<T>().Where(x => where(x));
 
-			foreach(var fileAppender in foundAppenders) { forEach(fileAppender); }
+			foreach(var appender in foundAppenders) { forEach(appender); }
 
 			// True when at least one appender matched, so callers can tell "nothing to act on"
 			// apart from success.

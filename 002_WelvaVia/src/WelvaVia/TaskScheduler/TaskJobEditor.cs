@@ -56,7 +56,7 @@ namespace WelvaVia.TaskScheduler
                 RunAsLoggedInUserRadioButton.Text = string.Format(RunAsLoggedInUserRadioButton.Text, Environment.UserDomainName + @"\" + Environment.UserName);
 
                 // Load Task
-                var t = GetTask(TaskName);
+                var task = GetTask(TaskName);
                 // This is set after GetTask because GetTask writes its own TaskAction.
                 TaskAction = "Loading task data: " + TaskName;
 
@@ -64,7 +64,7 @@ namespace WelvaVia.TaskScheduler
                 // action is read back.
                 if (TaskCommandToExecute == null)
                 {
-                    if (t?.Definition.Actions.FirstOrDefault() is ExecAction exec)
+                    if (task?.Definition.Actions.FirstOrDefault() is ExecAction exec)
                     {
                         TaskCommandToExecute = new TaskCommand
                         {
@@ -76,7 +76,7 @@ namespace WelvaVia.TaskScheduler
                 }
 
                 // Load schedule
-                RunOnScheduleCheckBox.Checked = t != null;
+                RunOnScheduleCheckBox.Checked = task != null;
 
                 // Days are listed Monday to Saturday, then Sunday. Sunday sorts under the key
                 // AllDays, which is larger than any single day flag. AllDays itself is left out
@@ -90,7 +90,7 @@ namespace WelvaVia.TaskScheduler
                 {
                     // Only the first weekly trigger is read. Other triggers are not shown, and
                     // saving replaces them all.
-                    weeklyTrigger = (WeeklyTrigger)t.Definition.Triggers
+                    weeklyTrigger = (WeeklyTrigger)task.Definition.Triggers
                         .Where(x => x.TriggerType == TaskTriggerType.Weekly)
                         .FirstOrDefault()
                                     ?? new WeeklyTrigger();
@@ -115,14 +115,14 @@ namespace WelvaVia.TaskScheduler
                 }
 
                 // Load user
-                if (t == null || t.Definition.Principal.LogonType == TaskLogonType.InteractiveToken)
+                if (task == null || task.Definition.Principal.LogonType == TaskLogonType.InteractiveToken)
                 {
                     RunAsLoggedInUserRadioButton.Checked = true;
                 }
                 else
                 {
                     RunAsSpecifiedUserRadioButton.Checked = true;
-                    RunAsUserTextBox.Text = t.Definition.Principal.UserId;
+                    RunAsUserTextBox.Text = task.Definition.Principal.UserId;
                 }
             }
             catch (System.Exception ex)
