@@ -24,11 +24,11 @@ namespace Talnelia.Autodesk.Vault2025
                 // Server, vault, user and the file to upload come from the settings (app settings,
                 // else the environment), so this entry only reaches the server they name.
                 Func<string, string> setting = key => System.Configuration.ConfigurationManager.AppSettings[key] ?? Environment.GetEnvironmentVariable(key);
-                global::Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection e_connection = Talnelia.Autodesk.Vault2025.Util.Methods.GetVaultConnection(setting("VaultServer"), setting("VaultName"), false, setting("VaultUser"), setting("VaultPassword") ?? "");
+                global::Autodesk.DataManagement.Client.Framework.Vault.Currency.Connections.Connection connection = Talnelia.Autodesk.Vault2025.Util.Methods.GetVaultConnection(setting("VaultServer"), setting("VaultName"), false, setting("VaultUser"), setting("VaultPassword") ?? "");
 
                 string uploadFolderId = setting("VaultUploadFolder") ?? "2";
                 string uploadFilePath = setting("VaultUploadFile");
-                global::Autodesk.Connectivity.WebServices.File responseUploadFile = UploadFile(e_connection, uploadFolderId, uploadFilePath);
+                global::Autodesk.Connectivity.WebServices.File responseUploadFile = UploadFile(connection, uploadFolderId, uploadFilePath);
 
             }
             catch (Exception ex)

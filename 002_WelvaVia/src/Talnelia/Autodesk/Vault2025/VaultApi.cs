@@ -105,12 +105,12 @@ namespace Talnelia.Autodesk.Vault2025
 
         public List<VaultLifecycleState> GetLifecycleStates(object connection)
         {
-            var result = ((Connection)connection).WebServiceManager.LifeCycleService.GetAllLifeCycleDefinitions() ?? Array.Empty<global::Autodesk.Connectivity.WebServices.LfCycDef>();
+            var lifecycleDefinitions = ((Connection)connection).WebServiceManager.LifeCycleService.GetAllLifeCycleDefinitions() ?? Array.Empty<global::Autodesk.Connectivity.WebServices.LfCycDef>();
 
             // Each lifecycle definition contributes one entry per state, flattened into a single
             // list. DisplayText joins definition and state names with "~", e.g. "Release~Work in
             // Progress", and sorting on it groups states under their definition alphabetically.
-            List<VaultLifecycleState> lifecycleStates = result
+            List<VaultLifecycleState> lifecycleStates = lifecycleDefinitions
                 .Select(lifecycle => lifecycle.StateArray.Select(x => new VaultLifecycleState()
                 { 
                     DisplayText = lifecycle.DispName + "~" + x.DispName,

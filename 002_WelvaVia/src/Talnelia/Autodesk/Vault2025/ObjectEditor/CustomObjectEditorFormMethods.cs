@@ -206,14 +206,14 @@ public static class CustomObjectEditorFormMethods
     {
       // The label text, or an empty string when there is no label, goes with each required control
       // for display.
-      List<Tuple<Control, string>> list = form.Editor.PropertyBinder.GetBoundPropertyDefs().Where<PropDef>(x => form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName).BackColor == form.RequiredFieldColor).Select<PropDef, Tuple<Control, string>>(x => new Tuple<Control, string>(form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName), (form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName, false) ?? new Control()).Text)).ToList<Tuple<Control, string>>();
-      if (form.NameControl != null && !list.Any<Tuple<Control, string>>(x => x.Item1 == form.NameControl))
-        list.Insert(0, Tuple.Create<Control, string>(form.NameControl, "<Name>"));
-      list = list.Where<Tuple<Control, string>>(x => string.IsNullOrWhiteSpace(x.Item1.Text)).ToList<Tuple<Control, string>>();
-      if (list.Count > 0)
+      List<Tuple<Control, string>> requiredFields = form.Editor.PropertyBinder.GetBoundPropertyDefs().Where<PropDef>(x => form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName).BackColor == form.RequiredFieldColor).Select<PropDef, Tuple<Control, string>>(x => new Tuple<Control, string>(form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName), (form.Editor.PropertyBinder.GetControlBoundToProperty(x.DispName, false) ?? new Control()).Text)).ToList<Tuple<Control, string>>();
+      if (form.NameControl != null && !requiredFields.Any<Tuple<Control, string>>(x => x.Item1 == form.NameControl))
+        requiredFields.Insert(0, Tuple.Create<Control, string>(form.NameControl, "<Name>"));
+      requiredFields = requiredFields.Where<Tuple<Control, string>>(x => string.IsNullOrWhiteSpace(x.Item1.Text)).ToList<Tuple<Control, string>>();
+      if (requiredFields.Count > 0)
       {
-        Dialogs.Warning("The following required fields are empty:\n" + string.Join("\n", list.Select<Tuple<Control, string>, string>(x => x.Item2)));
-        list.First<Tuple<Control, string>>().Item1.Focus();
+        Dialogs.Warning("The following required fields are empty:\n" + string.Join("\n", requiredFields.Select<Tuple<Control, string>, string>(x => x.Item2)));
+        requiredFields.First<Tuple<Control, string>>().Item1.Focus();
         return false;
       }
       return true;

@@ -153,16 +153,16 @@ public class FormControlPropertyBinder
       long[] limitToPropertyIds = entityProperties.Select<PropInst, long>(x => x.PropDefId).Distinct<long>().ToArray<long>();
       if (limitToProperties != null)
         limitToPropertyIds = limitToProperties.Select<PropDef, long>(x => x.Id).Distinct<long>().ToArray<long>();
-      foreach (Control key in this._valueControls.Keys)
+      foreach (Control valueControl in this._valueControls.Keys)
       {
         // When there is no match, the result is an empty PropInst with EntityId 0, which the next
         // check skips, so the control keeps its current text.
-        PropInst propInst = entityProperties.Where<PropInst>(x => x.PropDefId == this._valueControls[key].Id && limitToPropertyIds.Contains<long>(x.PropDefId)).DefaultIfEmpty<PropInst>(new PropInst()).FirstOrDefault<PropInst>();
+        PropInst propInst = entityProperties.Where<PropInst>(x => x.PropDefId == this._valueControls[valueControl].Id && limitToPropertyIds.Contains<long>(x.PropDefId)).DefaultIfEmpty<PropInst>(new PropInst()).FirstOrDefault<PropInst>();
         if (propInst.EntityId != 0L)
         {
           object val = propInst.Val;
-          if (!this.SetDataboundValue(key, val))
-            key.Text = (val ?? "").ToString();
+          if (!this.SetDataboundValue(valueControl, val))
+            valueControl.Text = (val ?? "").ToString();
         }
       }
     }
@@ -173,36 +173,36 @@ public class FormControlPropertyBinder
         labelControl.Text = this._labelControls[labelControl].DispName.Replace("&", "&&");
       // Fixed labels are set last, so they overwrite the display-name text that the loop above
       // just wrote.
-      foreach (Control labelFixedValue in this._labelFixedValues.Keys)
-        labelFixedValue.Text = this._labelFixedValues[labelFixedValue];
+      foreach (Control fixedLabel in this._labelFixedValues.Keys)
+        fixedLabel.Text = this._labelFixedValues[fixedLabel];
     }
 
     public void GenerateVaultUpdateData(out long[] entityIds, out PropInstParamArray propertyValuesArray)
     {
       List<long> entityIdList = new List<long>();
       List<PropInstParam> propertyValueList = new List<PropInstParam>();
-      foreach (Control key in this._valueControls.Keys.ToArray<Control>())
+      foreach (Control valueControl in this._valueControls.Keys.ToArray<Control>())
       {
         // The Name and State system properties are left out of the update, since other paths
         // handle them. One entity id is added for each parameter, keeping both arrays the same
         // length.
-        if (!new string[2]{ "Name", "State" }.Contains<string>(this.GetControlPropertyDef(key).SysName))
+        if (!new string[2]{ "Name", "State" }.Contains<string>(this.GetControlPropertyDef(valueControl).SysName))
         {
           entityIdList.Add(this.EntityId);
           object val;
           // Blank text leaves val null, which clears the property in the update.
-          if (!this.GetDataboundValue(key, out val) && key.Text.Trim() != "")
+          if (!this.GetDataboundValue(valueControl, out val) && valueControl.Text.Trim() != "")
           {
-            val = key.Text.Trim();
+            val = valueControl.Text.Trim();
             DateTime result;
-            if (this._valueControls[key].Typ == DataType.DateTime && DateTime.TryParse((string) val, out result))
+            if (this._valueControls[valueControl].Typ == DataType.DateTime && DateTime.TryParse((string) val, out result))
               val = result.ToUniversalTime();
           }
-          if (val != null && this._valueControls[key].Typ == DataType.String)
+          if (val != null && this._valueControls[valueControl].Typ == DataType.String)
             val = val.ToString().Replace(Environment.NewLine, " ");
           propertyValueList.Add(new PropInstParam()
           {
-            PropDefId = this._valueControls[key].Id,
+            PropDefId = this._valueControls[valueControl].Id,
             Val = val
           });
         }

@@ -684,12 +684,12 @@ namespace Talnelia.Autodesk.Vault2025.Util
 
       // Copying the checked-out file's own bytes gives a fresh ticket for check-in; the content is
       // not re-uploaded from disk.
-      byte[] file = service.FilestoreService.CopyFile(fileUploadTicket.Bytes, null,
+      byte[] copiedTicket = service.FilestoreService.CopyFile(fileUploadTicket.Bytes, null,
         false, null, out _);
       return service.DocumentService.CheckinUploadedFile(fileToUpdate.MasterId,
           comments, false, DateTime.Now, existingAssociations, null, false,
           fileToUpdate.Name, fileToUpdate.FileClass, fileToUpdate.Hidden,
-          new() { Bytes = file });
+          new() { Bytes = copiedTicket });
     }
 
     #endregion //Update File Properties
