@@ -24,8 +24,8 @@ namespace Autodesk.Vault.Abstractions
         VaultFileDto AddOrUpdateFile(object connection, string folderPath, string fileName, string newFilePath, VaultFileDto file = null, string comment = "", bool updateIfExists = true, bool throwException = true);
         void DeleteFile(object connection, VaultFileDto fileDto, bool deleteUnconditionally);
         void DeleteFolder(object connection, long folderId, bool deleteUnconditionally);
-        Dictionary<string, VaultFileDto> GetAllFilesInPath(object service, string fullPath, bool includeSubfolders = true, bool includeHidden = false, bool throwErrors = true);
-        VaultFolderDto[] GetAllFoldersInPath(object service, string folderName);
+        Dictionary<string, VaultFileDto> GetAllFilesInPath(object connection, string fullPath, bool includeSubfolders = true, bool includeHidden = false, bool throwErrors = true);
+        VaultFolderDto[] GetAllFoldersInPath(object connection, string fullPath);
         VaultFileDto GetFileById(object connection, long processFileId);
         IEnumerable<VaultFileArray> GetFilesByHistoryType(object connection, long[] filesInFolder);
         VaultFolderDto GetFolderById(object connection, string folderId);

@@ -46,11 +46,11 @@ namespace Talnelia.Autodesk.Vault2025
             return convertedDictionary;
         }
 
-        public VaultFolderDto[] GetAllFoldersInPath(object connection, string folderName)
+        public VaultFolderDto[] GetAllFoldersInPath(object connection, string fullPath)
         {
             // Unlike GetAllFilesInPath, a null connection is not checked, so it surfaces as a
             // NullReferenceException from the cast's member access.
-            var folders = Util.API.GetAllFoldersInPath(((Connection)connection).WebServiceManager, folderName);
+            var folders = Util.API.GetAllFoldersInPath(((Connection)connection).WebServiceManager, fullPath);
             return folders.Select(x => DtoMapper.ToVaultFolderDto(x)).ToArray();
         }
 
