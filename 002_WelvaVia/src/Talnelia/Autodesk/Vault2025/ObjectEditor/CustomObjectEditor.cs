@@ -330,7 +330,7 @@ namespace Talnelia.Autodesk.Vault2025.ObjectEditor
                         if (lifeCycleDef != null && (CustomObject.LfCyc == null || CustomObject.LfCyc.LfCycDefId != lifeCycleDef.Id))
                         {
                             // The object is moved to the definition's default state.
-                            this.CustomObject = VaultService.CustomEntityService.UpdateCustomEntityLifeCycleDefinitions(CustomObject.Id.ToSingleArray(), lifeCycleDef.Id.ToSingleArray(), API.GetDefaultLifeCycleState(lifeCycleDef).Id.ToSingleArray(), (String)null).First();
+                            this.CustomObject = VaultService.CustomEntityService.UpdateCustomEntityLifeCycleDefinitions(CustomObject.Id.ToSingleArray(), lifeCycleDef.Id.ToSingleArray(), API.GetDefaultLifeCycleState(lifeCycleDef).Id.ToSingleArray(), null).First();
                         }
                     }
                 }
