@@ -71,11 +71,11 @@ namespace RalnoTo
                 // The enum value 4 is cast straight to DiscussionContainerParentType below, so
                 // this member's number has to stay equal to the matching parent type value.
                 case IDType.NewDiscussionContainerParentIsProject:
-                    KeyValuePair<Guid, DiscussionContainerParentType>[] kvpvp = 
+                    KeyValuePair<Guid, DiscussionContainerParentType>[] parents = 
                         new KeyValuePair<Guid, DiscussionContainerParentType>[] 
                         { new KeyValuePair<Guid, DiscussionContainerParentType>(discussionContainerID, 
                             (DiscussionContainerParentType)type) };
-                    operationResults = Proxy().RetrieveDefaultInfo(token, kvpvp, out discussionContainerInfos);
+                    operationResults = Proxy().RetrieveDefaultInfo(token, parents, out discussionContainerInfos);
                     break;
             }
             // On failure the info is null, so every property getter and instance method will throw

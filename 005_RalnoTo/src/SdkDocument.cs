@@ -742,7 +742,7 @@ namespace RalnoTo
             SdkResult results = new SdkResult();
             RalnoTo.RevisionService.IDMessageRequestParentChildMultiple[] revisionDetailsRequest = new RalnoTo.RevisionService.IDMessageRequestParentChildMultiple[1];
 
-            RalnoTo.RevisionService.RevisionInfo[] revousionInfo = new RalnoTo.RevisionService.RevisionInfo[1];
+            RalnoTo.RevisionService.RevisionInfo[] revisionInfos = new RalnoTo.RevisionService.RevisionInfo[1];
 
             revisionDetailsRequest[0] = new RalnoTo.RevisionService.IDMessageRequestParentChildMultiple();
             revisionDetailsRequest[0].ID = documentID;
@@ -754,7 +754,7 @@ namespace RalnoTo
             // Detail info adds the files and labels; basic info leaves them out.
             revisionDetailsRequest[0].RetrievalType = getDetailInfo == true ? RalnoTo.RevisionService.RetrievalType.RetrieveBasicAndDetailInfo : RalnoTo.RevisionService.RetrievalType.RetrieveBasicInfoOnly;
 
-            RalnoTo.RevisionService.OperationResult[] operationResults = ProxyRevision().RetrieveRevisionInfo(token, revisionDetailsRequest, out revousionInfo);
+            RalnoTo.RevisionService.OperationResult[] operationResults = ProxyRevision().RetrieveRevisionInfo(token, revisionDetailsRequest, out revisionInfos);
             results.ID = operationResults[0].ID;
             results.ObjectID = operationResults[0].ObjectID;
             results.ObjectChildID = operationResults[0].ObjectChildID;
@@ -762,7 +762,7 @@ namespace RalnoTo
             results.Success = operationResults[0].Success;
             // When the service returns no revision, ResultObject is null, and callers must check
             // it before casting.
-            results.ResultObject = revousionInfo.Count() > 0 ? revousionInfo[0] : null;
+            results.ResultObject = revisionInfos.Count() > 0 ? revisionInfos[0] : null;
 
             return results;
         }
