@@ -93,7 +93,7 @@ namespace App
 					long? contentLength = LengthConverter.Invoke(HttpContentHeadersReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
-					InfoLogger.Invoke(logger, FolderPathBuilder.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));
+					InfoLogger.Invoke(logger, ThreeValueFormatter.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));
 					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					Stream stream = StreamAccessor.Get(ref streamAwaiter);
 					using (stream) {

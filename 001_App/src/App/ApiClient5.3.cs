@@ -201,7 +201,7 @@ namespace App
             }
             // Without force update the name comes from the row format with a path suffix applied,
             // not from the label and number.
-            return PathSuffix.Call(FormatRecordRow(referenceRecord, new bool?(forceUpdate), folder));
+            return FileNameWithoutExtensionReader.Call(FormatRecordRow(referenceRecord, new bool?(forceUpdate), folder));
         }
     }
 }

@@ -24,14 +24,14 @@ internal struct ApiEndpoints2 {
       // that length.
       char[] chars = CharArrayFactory.CreateArray(FeatureFlags.Get(89736));
       chars[FeatureFlags.Get(89740)] = (char)FeatureFlags.Get(89744);
-      return FolderPathBuilder.Build(StringTable2.Get(338716), StringTable2.Get(338765), StringCharOperation.Invoke(path, chars), flag);
+      return ThreeValueFormatter.Build(StringTable2.Get(338716), StringTable2.Get(338765), StringCharOperation.Invoke(path, chars), flag);
     }
     /// <summary>
     /// The key is passed through unchanged, unlike the path-taking builders, which run the path
     /// through the character operation first.
     /// </summary>
     public static string PostFileRequest(string key, bool flag = true) {
-      return FolderPathBuilder.Build(StringTable2.Get(338792), StringTable2.Get(338855), key, flag);
+      return ThreeValueFormatter.Build(StringTable2.Get(338792), StringTable2.Get(338855), key, flag);
     }
     public static string ResolveFolderPath(string path) {
       char[] chars = CharArrayFactory.CreateArray(FeatureFlags.Get(89748));

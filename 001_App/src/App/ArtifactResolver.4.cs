@@ -266,7 +266,7 @@ namespace App
                     IconSet2.Invoke(response) <= FeatureFlags.Get(18900))
                 {
                     SharedHolder33.Invoke(logger,
-                        FolderPathBuilder.Call(
+                        ThreeValueFormatter.Call(
                             StringTable2.Get(100185), searchState.ResolvedKey, fileName, recordId));
                     state = FeatureFlags.Get(18904) != 0;
                     return state;

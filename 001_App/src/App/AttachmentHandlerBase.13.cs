@@ -88,7 +88,7 @@ namespace App
                         // A missing user or a null user name falls back to a fixed string so the
                         // approval line never holds a null name.
                         string userName = (user == null ? null : SingletonHolder572.Call(user)) ?? StringTable2.Get(10181);
-                        approvalText = FolderPathBuilder.Call(StringTable2.Get(79540), name, date, userName);
+                        approvalText = ThreeValueFormatter.Call(StringTable2.Get(79540), name, date, userName);
                     }
                 }
             }

@@ -119,7 +119,7 @@ namespace App
             data[FeatureFlags.Get(9488)] = BuildTempPath(path);
             // The current process ID is part of the target folder name, so concurrent runs write
             // to separate folders instead of sharing one.
-            data[FeatureFlags.Get(9492)] = FolderPathBuilder.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
+            data[FeatureFlags.Get(9492)] = ThreeValueFormatter.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
             var stagedPath = PathPartsCombiner.Combine(data);
             try
@@ -183,7 +183,7 @@ namespace App
             
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9528));
             data[FeatureFlags.Get(9532)] = BuildTempPath(path);
-            data[FeatureFlags.Get(9536)] = FolderPathBuilder.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
+            data[FeatureFlags.Get(9536)] = ThreeValueFormatter.Call(StringTable2.Get(52223), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
             var stagedPath = PathPartsCombiner.Combine(data);
             try
@@ -282,7 +282,7 @@ namespace App
 
                 string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9660));
                 data[FeatureFlags.Get(9664)] = path;
-                data[FeatureFlags.Get(9668)] = FolderPathBuilder.Call(StringTable2.Get(53874), currentProcessId, destinationFolder, StringTable2.Get(52246));
+                data[FeatureFlags.Get(9668)] = ThreeValueFormatter.Call(StringTable2.Get(53874), currentProcessId, destinationFolder, StringTable2.Get(52246));
 
                 // stagedPath is assigned before the stream is opened so that the catch block can log
                 // which target failed.

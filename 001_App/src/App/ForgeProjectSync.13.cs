@@ -193,7 +193,7 @@ namespace App
                 {
                     suffix = "";
                 }
-                return FolderPathBuilder.Call(format, name, email, suffix);
+                return ThreeValueFormatter.Call(format, name, email, suffix);
             }
 
             internal string GetItemTitle(User2 item) => UserNameReader.Invoke(item);

@@ -100,7 +100,7 @@ namespace App
 
             internal bool MatchesPair(KeyValuePair<string, string> pair)
             {
-                return FlagChecker.AreEqual(PairKeyReader.Read(ref pair), TreeView2.Get(Expected));
+                return FlagChecker.AreEqual(PairKeyReader.Read(ref pair), Issue2AssignedToReader.Get(Expected));
             }
         }
 

@@ -32,9 +32,9 @@ namespace App {
             // Create and update bodies both always write this field, even when empty; every
             // optional field after it in this method falls back to the placeholder.
             SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258589), InstanceHolder0527.Call(TreeView2.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258589), InstanceHolder0527.Call(Issue2AssignedToReader.Invoke(issue))
                 ? ObjectHolder.Value
-                : TreeView2.Invoke(issue));
+                : Issue2AssignedToReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(262213), InstanceHolder0527.Call(Issue2AssignedToTypeReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2AssignedToTypeReader.Invoke(issue));
@@ -117,8 +117,8 @@ namespace App {
             }
             // These two fields are written together and only when the first is filled in; the
             // second is then sent even if it is empty.
-            if (!InstanceHolder0527.Call(TreeView2.Invoke(issue))) {
-                SharedHolder025.Invoke(updates, StringTable2.Get(258589), TreeView2.Invoke(issue));
+            if (!InstanceHolder0527.Call(Issue2AssignedToReader.Invoke(issue))) {
+                SharedHolder025.Invoke(updates, StringTable2.Get(258589), Issue2AssignedToReader.Invoke(issue));
                 SharedHolder025.Invoke(updates, StringTable2.Get(262213), Issue2AssignedToTypeReader.Invoke(issue));
             }
             if (!InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue)))

@@ -95,7 +95,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				}
 				string id14 = StringTable2.Get(270890);
 				FieldOption2 value14 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value14, GetStringOrEmpty(TreeView2.Invoke(item), ProjectUsersReader.Invoke(importData)));
+				FieldOption2ValueSetter.Invoke(value14, GetStringOrEmpty(Issue2AssignedToReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
 				InstanceHolder72.Invoke(fields, id14, value14);
 				string id15 = StringTable2.Get(93830);
 				FieldOption2 value15 = new FieldOption2();

@@ -39,7 +39,7 @@ namespace App
       var apiPath = StringTable2.Get(265166);
       var segment = StringTable2.Get(265205);
       var itemsUrl =
-        FolderPathBuilder.Build(baseUrl, apiPath, segment, resourceId);
+        ThreeValueFormatter.Build(baseUrl, apiPath, segment, resourceId);
       var items = ValueHolder41.Create();
       var offset = DefaultPath.Value;
       do

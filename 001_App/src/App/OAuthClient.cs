@@ -80,7 +80,7 @@ namespace App
                 // and goes straight to AcquireToken instead.
                 if (InstanceHolder0527.Invoke(GetCurrentRefreshToken()) && !silent)
                 {
-                    var url = FolderPathBuilder.Invoke(
+                    var url = ThreeValueFormatter.Invoke(
 						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
 						ValueEncoder.Invoke(OAuthClientCallbackUrlReader.Invoke(this))
 					);
@@ -164,7 +164,7 @@ namespace App
             {
                 if (InstanceHolder0527.Invoke(refreshToken))
                 {
-                    var url = FolderPathBuilder.Invoke(
+                    var url = ThreeValueFormatter.Invoke(
 						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
 						ValueEncoder.Invoke(OAuthClientCallbackUrlReader.Invoke(this))
 					);
@@ -422,7 +422,7 @@ namespace App
 										// Other failures do not open the dialog.
 										if (ErrorCodeComparer.Call(Probe084.Call(ex), StringTable2.Get(237535)) || ErrorCodeComparer.Call(Probe084.Call(ex), StringTable2.Get(237562)))
 										{
-											string url = FolderPathBuilder.Invoke(
+											string url = ThreeValueFormatter.Invoke(
 												StringTable2.Get(237031), HttpClientBaseAddressReader.Call(httpClient),
 												_clientId, ValueEncoder.Invoke(OAuthClientCallbackUrlReader.Invoke(this))
 											);

@@ -186,7 +186,7 @@ namespace App
 										 ErrorCodeComparer.Invoke(Probe084.Invoke(exception), StringTable2.Get(243699)))
 									{
 										RfiHasErrorSetter.Invoke(item, FeatureFlags.Get(64908) != 0);
-										RfiErrorMessageSetter.Invoke(item, FolderPathBuilder.Call(StringTable2.Get(243758), RfiId.Invoke(item), RfiDisplayNameReader.Invoke(item), RfiNameReader.Invoke(item)));
+										RfiErrorMessageSetter.Invoke(item, ThreeValueFormatter.Call(StringTable2.Get(243758), RfiId.Invoke(item), RfiDisplayNameReader.Invoke(item), RfiNameReader.Invoke(item)));
 									}
 									else
 									{
@@ -862,7 +862,7 @@ namespace App
 
 		public RfiAnswer ListResourcesInScope(ReplyWithAttachments reply, long folderId, long projectId, long companyId)
 		{
-			var url = FolderPathBuilder.Call(ApiConstants.FileEndpoints.FileMoveUrl, companyId, projectId, folderId);
+			var url = ThreeValueFormatter.Call(ApiConstants.FileEndpoints.FileMoveUrl, companyId, projectId, folderId);
 			return PostReply(reply, url, StringTable2.Get(227406));
 		}
 
@@ -921,7 +921,7 @@ namespace App
 			TimeSpan? timeout = null;
 			try
 			{
-				url = FolderPathBuilder.Call(ApiConstants.FileEndpoints.FileMoveUrl, companyId, projectId, folderId);
+				url = ThreeValueFormatter.Call(ApiConstants.FileEndpoints.FileMoveUrl, companyId, projectId, folderId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65128) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();

@@ -678,7 +678,7 @@ namespace App
     }
 
     /// <summary>Assignee of an issue.</summary>
-    internal sealed class TreeView2
+    internal sealed class Issue2AssignedToReader
     {
         internal static string Invoke(Issue2 issue) => issue.AssignedTo;
         internal static string Get(Issue2 issue) => issue.AssignedTo;

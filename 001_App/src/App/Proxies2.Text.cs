@@ -3,7 +3,7 @@ using System.IO;
 namespace App
 {
     /// <summary>Formats three values into a format string.</summary>
-    internal sealed class FolderPathBuilder
+    internal sealed class ThreeValueFormatter
     {
         internal static string Call(string format, object first, object second, object third) => string.Format(format, first, second, third);
 
@@ -61,7 +61,7 @@ namespace App
     }
 
     /// <summary>File name of a path without its extension.</summary>
-    internal sealed class PathSuffix
+    internal sealed class FileNameWithoutExtensionReader
     {
         internal static string Call(string path) => Path.GetFileNameWithoutExtension(path);
     }

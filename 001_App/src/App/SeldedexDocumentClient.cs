@@ -159,7 +159,7 @@ namespace App
             var filePath = folderPath;
             try
             {
-                filePath = FolderPathBuilder.Build(StringTable.Get(218202), folderPath, fileName, Path.DirectorySeparatorChar);
+                filePath = ThreeValueFormatter.Build(StringTable.Get(218202), folderPath, fileName, Path.DirectorySeparatorChar);
                 if (!InstanceHolder084.Exists(filePath))
                 {
                     DirectoryCreator.Create(filePath);

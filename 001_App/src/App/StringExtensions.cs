@@ -31,7 +31,7 @@ namespace App
 
             // The result keeps the first maxLength and last maxLength characters, with the hash of
             // the whole value so two different long strings stay distinguishable.
-            return FolderPathBuilder.Format(
+            return ThreeValueFormatter.Format(
                 StringTable2.Get(226623),
                 InstanceHolder0688.Substring(
                     value,

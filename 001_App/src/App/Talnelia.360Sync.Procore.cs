@@ -763,7 +763,7 @@ namespace App
             if (StringLengthReader.Invoke(fileName) <= FeatureFlags.Get(15916)) return fileName;
 
             string extension = ValueHolder92.Call(fileName);
-            string baseName = PathSuffix.Call(fileName);
+            string baseName = FileNameWithoutExtensionReader.Call(fileName);
             // A short slice of the base name's hash is appended, so two long names that share a
             // prefix still differ after truncation.
             int hash = SingletonHolder42.Invoke(baseName);

@@ -89,7 +89,7 @@ namespace App
 		{
 			string querySegment = StringTable2.Get(263676);
 			string querySegment2 = StringTable2.Get(263741);
-			string basePath = FolderPathBuilder.Build(StringTable2.Get(263768), querySegment, querySegment2, itemId);
+			string basePath = ThreeValueFormatter.Build(StringTable2.Get(263768), querySegment, querySegment2, itemId);
 			List<Relationship> list = StaticHolder134.CreateList();
 			string nextCursor = DefaultPath.NullValue;
 			// Each pass requests one page. The first request uses the bare path, and later ones
