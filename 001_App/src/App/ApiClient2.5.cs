@@ -141,7 +141,7 @@ namespace App
             PrefixMatcher matcher = new PrefixMatcher();
             // The joined URL has a fixed fragment stripped so that it compares against bare status
             // names.
-            matcher.filterUrl = PathCombiner2.Replace(UrlJoiner.Join(SingletonHolder81.GetBaseUrl(WorkspaceLoader.Load()), InstanceHolder10610.Normalize(submittalUrl)), StringTable2.Get(23353), "");
+            matcher.filterUrl = StringReplacer.Invoke(UrlJoiner.Join(SingletonHolder81.GetBaseUrl(WorkspaceLoader.Load()), InstanceHolder10610.Normalize(submittalUrl)), StringTable2.Get(23353), "");
             string[] statuses;
             if (FlagChecker.Matches(statusFilter, StringTable2.Get(12713)))
             {

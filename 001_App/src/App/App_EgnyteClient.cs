@@ -38,7 +38,7 @@ namespace App
             string permission = Folder2PermissionReader.Invoke(this);
             // A null permission stays null rather than being normalized, so Enum.TryParse fails on
             // it and the method falls through to the fallback result.
-            string normalized = (permission != null) ? LowerCaser.Invoke(QueryBuilder.Invoke(permission, StringTable.Get(23353), StringTable.Get(9379))) : null;
+            string normalized = (permission != null) ? LowerCaser.Invoke(StringReplacer.Invoke(permission, StringTable.Get(23353), StringTable.Get(9379))) : null;
             FolderPermission parsed;
             // Whether the match ignores case comes from a table constant rather than a literal, so
             // check it before changing how the permission text is normalized.

@@ -205,7 +205,7 @@ namespace App
             // The replacements run in this order, with one pattern replaced by a substitute
             // instead of being removed, and the result is then trimmed of the single character set
             // up below.
-            string text = PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(PathCombiner2.Invoke(LowerCaser.Invoke(value), StringTable2.Get(23353), ""), StringTable2.Get(10358), ""), StringTable2.Get(79750), StringTable2.Get(79753)), StringTable2.Get(33653), "");
+            string text = StringReplacer.Invoke(StringReplacer.Invoke(StringReplacer.Invoke(StringReplacer.Invoke(LowerCaser.Invoke(value), StringTable2.Get(23353), ""), StringTable2.Get(10358), ""), StringTable2.Get(79750), StringTable2.Get(79753)), StringTable2.Get(33653), "");
             char[] array = CharArrayFactory.CreateArray(FeatureFlags.Get(14716));
             array[FeatureFlags.Get(14720)] = (char)FeatureFlags.Get(14724);
             return CharTrimmer.Invoke(text, array);

@@ -82,7 +82,7 @@ namespace App
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
             var relativePath = FileInfoNameReader.Invoke(fileInfo) ?? string.Empty;
-            var vaultPath = PathCombiner2.Invoke(sharepointPath, relativePath, string.Empty);
+            var vaultPath = StringReplacer.Invoke(sharepointPath, relativePath, string.Empty);
             InfoLogger.Invoke(Log, StringTable2.Get(51837));
             // When the destination already holds the file, the method returns early and UploadFile
             // is never called.
@@ -110,7 +110,7 @@ namespace App
             InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
-            var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
+            var path = StringReplacer.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
             
             
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9484));
@@ -153,7 +153,7 @@ namespace App
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
             var relativePath = FileInfoNameReader.Invoke(fileInfo) ?? string.Empty;
-            var vaultPath = PathCombiner2.Invoke(sharepointPath, relativePath, string.Empty);
+            var vaultPath = StringReplacer.Invoke(sharepointPath, relativePath, string.Empty);
             InfoLogger.Invoke(Log, StringTable2.Get(51837));
             if(IsUpToDate(vaultPath, destinationFolder))
             {
@@ -178,7 +178,7 @@ namespace App
             InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
             FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
-            var path = PathCombiner2.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
+            var path = StringReplacer.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
 
             
             string[] data = StringArrayFactory.CreateStringArray(FeatureFlags.Get(9528));

@@ -17,7 +17,7 @@ namespace App
             // When the project's text value is empty, a path combined from the project's own value
             // is used instead.
             ForgeProjectContainerIdSetter.Invoke(locals.folder, InstanceHolder0527.Call(ProjectTextReader.Invoke(locals.folder))
-                ? PathCombiner2.Invoke(ForgeProjectContainerIdReader.Invoke(locals.folder), StringTable.Get(259704), "")
+                ? StringReplacer.Invoke(ForgeProjectContainerIdReader.Invoke(locals.folder), StringTable.Get(259704), "")
                 : ProjectTextReader.Invoke(locals.folder));
             // Include patterns get the prefix wrapper and exclude patterns the suffix wrapper; a
             // null filter or empty list adds nothing.

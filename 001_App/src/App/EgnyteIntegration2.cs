@@ -198,7 +198,7 @@ namespace App
             }
             else
             {
-                normalized = LowerCaser.Invoke(QueryBuilder.Call(permission, StringTable.Get(23353), StringTable.Get(9379)));
+                normalized = LowerCaser.Invoke(StringReplacer.Call(permission, StringTable.Get(23353), StringTable.Get(9379)));
             }
 
             FolderPermission parsed;

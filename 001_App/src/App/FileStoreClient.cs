@@ -1027,14 +1027,14 @@ namespace App
         {
             using (var sha = InstanceHolder592.Create())
             {
-                return LowerCaser.ToLower(PathCombiner2.Replace(Probe053.ToHex(SingletonHolder0755.ComputeHash(sha, data)), StringTable2.Get(10358), ""));
+                return LowerCaser.ToLower(StringReplacer.Invoke(Probe053.ToHex(SingletonHolder0755.ComputeHash(sha, data)), StringTable2.Get(10358), ""));
             }
         }
         private static string Md5Hex(byte[] data)
         {
             using (var md5 = InstanceHolder124.Create())
             {
-                return LowerCaser.ToLower(PathCombiner2.Replace(Probe053.ToHex(SingletonHolder0755.ComputeHash(md5, data)), StringTable2.Get(10358), ""));
+                return LowerCaser.ToLower(StringReplacer.Invoke(Probe053.ToHex(SingletonHolder0755.ComputeHash(md5, data)), StringTable2.Get(10358), ""));
             }
         }
         /// <summary>

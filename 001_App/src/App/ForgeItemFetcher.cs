@@ -54,10 +54,10 @@ namespace App
         /// </summary>
         public FileMetadata2 FetchFirstItemForProjectType(string folderId, string projectId, string itemName, string searchValue, string itemValue, bool useDefaultType)
         {
-            // The built payload is passed through PathCombiner2.Combine with two fixed strings
+            // The built payload is passed through StringReplacer.Invoke with two fixed strings
             // before it is sent, so the text sent is not the bare JSON from
             // BuildProjectTypePayload.
-            string payload = PathCombiner2.Combine(BuildProjectTypePayload(folderId, searchValue, itemValue, SingletonHolder0664.ToProjectType(projectId), useDefaultType), StringTable2.Get(277204), StringTable2.Get(79750));
+            string payload = StringReplacer.Invoke(BuildProjectTypePayload(folderId, searchValue, itemValue, SingletonHolder0664.ToProjectType(projectId), useDefaultType), StringTable2.Get(277204), StringTable2.Get(79750));
             HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(277217), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71776) != 0);
             HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71780) != 0);
 

@@ -155,7 +155,7 @@ namespace App
                                     // it is compared with existingNames. Any exception while doing
                                     // this is swallowed, so one unreadable entry does not stop the
                                     // sync. It is then simply not added to SeenNames.
-                                    if (!existingNames.Contains(PathCombiner2.Replace(ValueHolder92.Normalize(Marker106.GetName(record.Entry)), StringTable2.Get(10361), "")))
+                                    if (!existingNames.Contains(StringReplacer.Invoke(ValueHolder92.Normalize(Marker106.GetName(record.Entry)), StringTable2.Get(10361), "")))
                                     {
                                         CollectionAdder.Add(context.SeenNames, ResponseIdReader.GetId(record.Entry));
                                     }

@@ -16,16 +16,6 @@ namespace App
         internal static string Format(string format, object first, object second, object third) => Call(format, first, second, third);
     }
 
-    /// <summary>Replaces every occurrence of a text with another.</summary>
-    internal sealed class PathCombiner2
-    {
-        internal static string Invoke(string text, string oldValue, string newValue) => text.Replace(oldValue, newValue);
-
-        internal static string Replace(string text, string oldValue, string newValue) => Invoke(text, oldValue, newValue);
-
-        internal static string Combine(string text, string oldValue, string newValue) => Invoke(text, oldValue, newValue);
-    }
-
     /// <summary>Whether two paths are equal, optionally ignoring case.</summary>
     internal sealed class PathComparer
     {

@@ -3,14 +3,6 @@ using System.Text.RegularExpressions;
 using System;
 namespace App
 {
-    /// <summary>Replaces text in a string.</summary>
-    internal sealed class QueryBuilder
-    {
-        internal static string Call(string text, string oldValue, string newValue) => text.Replace(oldValue, newValue);
-
-        internal static string Invoke(string text, string oldValue, string newValue) => text.Replace(oldValue, newValue);
-    }
-
     /// <summary>Replaces a character in a string.</summary>
     internal sealed class CharReplacer
     {

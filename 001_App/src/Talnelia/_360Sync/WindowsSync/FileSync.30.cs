@@ -28,7 +28,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // Otherwise it is compared as read.
                     if (name.Contains((char)FeatureFlags.GetValue(77448)))
                     {
-                        string combined = PathCombiner2.Invoke(name, StringTable2.GetString(10358), StringTable2.GetString(10361));
+                        string combined = StringReplacer.Invoke(name, StringTable2.GetString(10358), StringTable2.GetString(10361));
                         int index = SharedHolder72.Invoke(combined, (char)FeatureFlags.GetValue(77452));
                         // The combined name is cut at the found position only when that position
                         // reaches the configured threshold. A lower result, such as a not-found
