@@ -319,7 +319,7 @@ namespace App
 				}
 				// The flag is set even when DeleteUnconditionally is false; the flag value just
 				// passes that setting on.
-				Runner.SetFolderFlag(vaultName, folderId, DeleteUnconditionally);
+				Runner.DeleteFolder(vaultName, folderId, DeleteUnconditionally);
 			});
 		}
 
@@ -511,7 +511,7 @@ namespace App
 			{
 				throw new ArgumentException(StringTable.Get(89922));
 			}
-			Runner.SetFileFlag(vaultName, file, DeleteUnconditionally);
+			Runner.DeleteFile(vaultName, file, DeleteUnconditionally);
 		}
 
 		public void RefreshFolder(string remotePath, bool silent = false)

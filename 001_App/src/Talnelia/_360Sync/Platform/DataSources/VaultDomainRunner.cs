@@ -187,7 +187,7 @@ namespace Talnelia._360Sync.Platform.DataSources
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
-        internal void SetFolderFlag(string connectionId, long folderId, bool deleteUnconditionally)
+        internal void DeleteFolder(string connectionId, long folderId, bool deleteUnconditionally)
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
@@ -197,7 +197,7 @@ namespace Talnelia._360Sync.Platform.DataSources
             throw new InvalidOperationException($"{Resources.GetString("StrConnectionNotFound")}{connectionId}{Resources.GetString("StrConnectionNotFoundEnd")}");
         }
 
-        internal void SetFileFlag(string connectionId, VaultFileDto file, bool deleteUnconditionally)
+        internal void DeleteFile(string connectionId, VaultFileDto file, bool deleteUnconditionally)
         {
             if (_vaultConnections.TryGetValue(connectionId, out var connection))
             {
