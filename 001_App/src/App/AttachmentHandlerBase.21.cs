@@ -25,11 +25,11 @@ namespace App
 
     private sealed class NameFilter2
     {
-      public string Name5;
+      public string Name;
 
       internal bool MatchesName(ProjectFolder group)
       {
-        return PathComparer.Invoke(PageNameReader.Call(group), this.Name5, FeatureFlags.Get(78300) != 0);
+        return PathComparer.Invoke(PageNameReader.Call(group), this.Name, FeatureFlags.Get(78300) != 0);
       }
     }
 

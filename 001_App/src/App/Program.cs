@@ -220,21 +220,21 @@ namespace App
                     return defaultValue;
                 }
 
-                filter.Name5 = NormalizeName(name);
+                filter.Name = NormalizeName(name);
 
                 string match = FolderChildrenAccessor.Call(group)
                     .Where(filter.MatchesName)
                     .Select(Selectors.Instance.GetNameValue)
                     .FirstOrDefault();
 
-                if (InstanceHolder0527.Invoke(match) && filter.Name5 != null)
+                if (InstanceHolder0527.Invoke(match) && filter.Name != null)
                 {
-                    if (ServiceHolder127.Call(filter.Name5, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13656)) > ConstantTable.Get(13660))
+                    if (ServiceHolder127.Call(filter.Name, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13656)) > ConstantTable.Get(13660))
                     {
                         ParsedTypePath parsed = new ParsedTypePath();
                         parsed.Suffix = InstanceHolder10610.Call(ConfigReader.Call(
-                            filter.Name5,
-                            ServiceHolder127.Call(filter.Name5, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13664)) + ConstantTable.Get(13668)));
+                            filter.Name,
+                            ServiceHolder127.Call(filter.Name, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13664)) + ConstantTable.Get(13668)));
 
                         List<ProjectFolder> candidates = FolderChildrenAccessor.Call(group).Where(parsed.MatchesPathSuffix).ToList();
 
