@@ -6,27 +6,27 @@ namespace App
     {
         protected AttachmentHandlerBase()
         {
-            folderItems = new List<Issue5>();
-            fileItems = new List<Submittal2>();
-            issueItems = new List<SubmittalType>();
-            commentItems = new List<EntryState>();
-            attachmentItems = new List<AttributeOption>();
+            rfiCache = new List<Issue5>();
+            submittalCache = new List<Submittal2>();
+            submittalTypesCache = new List<SubmittalType>();
+            submittalSpecsCache = new List<EntryState>();
+            submittalResponsesCache = new List<AttributeOption>();
             // Only this map uses the provided comparer; the other dictionaries here use the
             // default ordinal, case-sensitive string comparison.
             folderNames = new Dictionary<string, string>(ComparerProvider.GetComparer());
-            // Default account marker, set before any sync work reads accountId.
-            accountId = StringTable2.Get(23353);
+            // Default file-name separator, set before any sync work reads fileNameSeparator.
+            fileNameSeparator = StringTable2.Get(23353);
             photoCache = new List<FileMetadata4>();
-            documentItems = new List<Document2>();
-            modelItems = new List<IssuedBadge>();
-            documentsByFolder = new Dictionary<string, List<Document2>>();
-            folderPaths = new Dictionary<string, string>();
-            photosByFolder = new Dictionary<string, List<FieldValue>>();
+            sheetsCache = new List<Document2>();
+            versionSets = new List<IssuedBadge>();
+            sheetsByVersionSetCache = new Dictionary<string, List<Document2>>();
+            runUpdateVersionSetIds = new Dictionary<string, string>();
+            sheetUploads = new Dictionary<string, List<FieldValue>>();
             pendingChanges = new List<Issue5>();
             deviceFiles = new List<Submittal2>();
             fileNames2 = new Dictionary<string, string>();
             fileFlags = new Dictionary<string, bool>();
-            fileNames = new Dictionary<string, string>();
+            rfiOfficialResponses = new Dictionary<string, string>();
             fileSyncInfos = new List<Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo>();
 
             int[] nameIds =

@@ -23,64 +23,64 @@ namespace App
 
         private ForgeProject project;
 
-        private ForgeFolder2 conflictPolicy;
+        private ForgeFolder2 currentForgeFolder;
 
         private ConflictPolicy currentForgeRfiFolder;
 
         private ProjectFolder currentForgeSubmittalFolder;
 
-        private FolderNode2 credentialStore;
+        private FolderNode2 currentForgePhotoGallery;
 
         private Folder3 currentForgeSheets;
 
         private List<Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes> mediaTypes;
 
-        private bool isEnabled;
+        private bool isSource;
 
         private AttributeConfig attributes;
 
-        private List<Issue5> folderItems;
+        private List<Issue5> rfiCache;
 
-        private List<Submittal2> fileItems;
+        private List<Submittal2> submittalCache;
 
-        private List<SubmittalType> issueItems;
+        private List<SubmittalType> submittalTypesCache;
 
-        private List<EntryState> commentItems;
+        private List<EntryState> submittalSpecsCache;
 
-        private List<AttributeOption> attachmentItems;
+        private List<AttributeOption> submittalResponsesCache;
 
         private Dictionary<string, string> folderNames;
 
         /// <summary>
         /// Starts false for every new instance.
         /// </summary>
-        internal Boolean isInitialized = false;
+        internal Boolean mergeAttachments = false;
 
-        private bool isRunning;
+        private bool skipPdfGeneration;
 
         private bool exportAsJson;
 
-        private string accountId;
+        private string fileNameSeparator;
 
         private List<User2> projectUsers;
 
-        private List<UserIdentity> submittalItems;
+        private List<UserIdentity> submittalManagersCache;
 
         private List<FileMetadata4> photoCache;
 
-        private List<Document2> documentItems;
+        private List<Document2> sheetsCache;
 
-        private List<IssuedBadge> modelItems;
+        private List<IssuedBadge> versionSets;
 
-        private Dictionary<string, List<Document2>> documentsByFolder;
+        private Dictionary<string, List<Document2>> sheetsByVersionSetCache;
 
-        private Dictionary<string, string> folderPaths;
+        private Dictionary<string, string> runUpdateVersionSetIds;
 
-        private Dictionary<string, List<FieldValue>> photosByFolder;
+        private Dictionary<string, List<FieldValue>> sheetUploads;
 
         private RfiAccessInfo forgeCurrentUserRfiInfo;
 
-        private AccessProfile changeTracker;
+        private AccessProfile forgeCurrentUserSubmittalInfo;
 
         private List<Issue5> pendingChanges;
 
@@ -92,7 +92,7 @@ namespace App
 
         private AuthToken currentUser;
 
-        private Dictionary<string, string> fileNames;
+        private Dictionary<string, string> rfiOfficialResponses;
 
         private bool forceUpdate;
 
@@ -102,26 +102,25 @@ namespace App
 
         private List<string> rfiFilterStatuses;
 
-        private List<string> failedPaths;
+        private List<string> rfiFilterAssignees;
 
-        private bool isDirty;
-
-        /// <summary>
-        /// Null until a sync time has been recorded, so a first run can be told apart from one with
-        /// a real timestamp.
-        /// </summary>
-        private DateTime? lastSyncTime = null;
+        private bool rfiFilterResponsesOnly;
 
         /// <summary>
-        /// Null until a change has been recorded; stays apart from lastSyncTime.
+        /// Null until an updated-after date is set for RFIs.
         /// </summary>
-        private DateTime? lastChangeTime = null;
+        private DateTime? rfiFilterUpdatedAfter = null;
 
-        private List<string> includedFolders;
+        /// <summary>
+        /// Null until an updated-after date is set for submittals; apart from rfiFilterUpdatedAfter.
+        /// </summary>
+        private DateTime? submittalFilterUpdatedAfter = null;
 
-        private List<string> excludedFolders;
+        private List<string> submittalFilterStatuses;
 
-        private AttachmentHandlerBase.FileRecord currentStatus;
+        private List<string> submittalFilterResponses;
+
+        private AttachmentHandlerBase.FileRecord versionSetConfig;
 
         private bool isConnected;
 

@@ -1216,13 +1216,13 @@ namespace App
         internal sealed class InstanceHolder0297
         {
             /// <summary>The handler's model items.</summary>
-            internal static List<IssuedBadge> Invoke(AttachmentHandlerBase handler) => handler.modelItems;
+            internal static List<IssuedBadge> Invoke(AttachmentHandlerBase handler) => handler.versionSets;
         }
 
         internal sealed class InstanceHolder0846
         {
             /// <summary>The handler's last change time.</summary>
-            internal static DateTime? Invoke(AttachmentHandlerBase handler) => handler.lastChangeTime;
+            internal static DateTime? Invoke(AttachmentHandlerBase handler) => handler.submittalFilterUpdatedAfter;
         }
 
         internal sealed class InstanceHolder1204

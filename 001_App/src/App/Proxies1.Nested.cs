@@ -17,7 +17,7 @@ namespace App
         /// <summary>Current file record of the handler.</summary>
         internal sealed class FileRecordAccessor
         {
-            internal static FileRecord Invoke(AttachmentHandlerBase handler) => handler.currentStatus;
+            internal static FileRecord Invoke(AttachmentHandlerBase handler) => handler.versionSetConfig;
         }
 
         /// <summary>Statuses of the handler's RFI filter.</summary>

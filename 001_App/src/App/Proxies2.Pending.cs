@@ -43,7 +43,7 @@ namespace App
     /// <summary>Whether an attachment handler is initialised (its field is private).</summary>
     internal sealed class InitializedProbe
     {
-        internal static bool Invoke(AttachmentHandlerBase handler) => handler.isInitialized;
+        internal static bool Invoke(AttachmentHandlerBase handler) => handler.mergeAttachments;
     }
 
     /// <summary>Id of an id/value pair, or the hub id of an attachment handler (its field is private).</summary>

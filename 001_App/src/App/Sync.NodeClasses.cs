@@ -9,10 +9,10 @@ namespace App
     {
         protected string HubId { get { return hubId; } private set { hubId = value; } }
         protected ForgeProject Project { get { return project; } private set { project = value; } }
-        protected ForgeFolder2 CurrentForgeFolder { get { return conflictPolicy; } private set { conflictPolicy = value; } }
+        protected ForgeFolder2 CurrentForgeFolder { get { return currentForgeFolder; } private set { currentForgeFolder = value; } }
         protected ConflictPolicy CurrentForgeRFIFolder { get { return currentForgeRfiFolder; } private set { currentForgeRfiFolder = value; } }
         protected ProjectFolder CurrentForgeSubmittalFolder { get { return currentForgeSubmittalFolder; } private set { currentForgeSubmittalFolder = value; } }
-        protected FolderNode2 CurrentForgePhotoGallery { get { return credentialStore; } private set { credentialStore = value; } }
+        protected FolderNode2 CurrentForgePhotoGallery { get { return currentForgePhotoGallery; } private set { currentForgePhotoGallery = value; } }
         protected Folder3 CurrentForgeSheets { get { return currentForgeSheets; } private set { currentForgeSheets = value; } }
         protected System.Collections.Generic.List<Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes> MediaTypes { get { return mediaTypes; } private set { mediaTypes = value; } }
         /// <summary>
@@ -21,7 +21,7 @@ namespace App
         /// </summary>
         public bool IsConnected { get { return ConstantTable.Get(13280) != 0; } }
 
-        internal bool IsSource { get { return isEnabled; } set { isEnabled = value; } }
+        internal bool IsSource { get { return isSource; } set { isSource = value; } }
 
         public override bool SkipsSubfolders 
         {
@@ -43,27 +43,27 @@ namespace App
 
         private AttributeConfig Attributes { get { return attributes; } set { attributes = value; } }
         public Talnelia.Bim360.Forge.HelperClasses.ForgeConnectionType ConnectionType { get; set; }
-        private System.Collections.Generic.List<Issue5> RFICache { get { return folderItems; } set { folderItems = value; } }
-        private System.Collections.Generic.List<Submittal2> SubmittalCache { get { return fileItems; } set { fileItems = value; } }
-        private System.Collections.Generic.List<SubmittalType> SubmittalTypesCache { get { return issueItems; } set { issueItems = value; } }
-        private System.Collections.Generic.List<EntryState> SubmittalSpecsCache { get { return commentItems; } set { commentItems = value; } }
-        private System.Collections.Generic.List<AttributeOption> SubmittalResponsesCache { get { return attachmentItems; } set { attachmentItems = value; } }
-        private bool MergeAttachments { get { return isInitialized; } set { isInitialized = value; } }
-        private bool SkipPdfGeneration { get { return isRunning; } set { isRunning = value; } }
+        private System.Collections.Generic.List<Issue5> RFICache { get { return rfiCache; } set { rfiCache = value; } }
+        private System.Collections.Generic.List<Submittal2> SubmittalCache { get { return submittalCache; } set { submittalCache = value; } }
+        private System.Collections.Generic.List<SubmittalType> SubmittalTypesCache { get { return submittalTypesCache; } set { submittalTypesCache = value; } }
+        private System.Collections.Generic.List<EntryState> SubmittalSpecsCache { get { return submittalSpecsCache; } set { submittalSpecsCache = value; } }
+        private System.Collections.Generic.List<AttributeOption> SubmittalResponsesCache { get { return submittalResponsesCache; } set { submittalResponsesCache = value; } }
+        private bool MergeAttachments { get { return mergeAttachments; } set { mergeAttachments = value; } }
+        private bool SkipPdfGeneration { get { return skipPdfGeneration; } set { skipPdfGeneration = value; } }
         private bool ExportAsJson { get { return exportAsJson; } set { exportAsJson = value; } }
-        private string FileNameSeparator { get { return accountId; } set { accountId = value; } }
+        private string FileNameSeparator { get { return fileNameSeparator; } set { fileNameSeparator = value; } }
         private System.Collections.Generic.List<User2> ProjectUsers { get { return projectUsers; } set { projectUsers = value; } }
-        private System.Collections.Generic.List<UserIdentity> SubmittalManagersCache { get { return submittalItems; } set { submittalItems = value; } }
+        private System.Collections.Generic.List<UserIdentity> SubmittalManagersCache { get { return submittalManagersCache; } set { submittalManagersCache = value; } }
         private System.Collections.Generic.List<FileMetadata4> PhotoCache { get { return photoCache; } set { photoCache = value; } }
-        private System.Collections.Generic.List<App.Document2> SheetsCache { get { return documentItems; } set { documentItems = value; } }
-        private System.Collections.Generic.List<IssuedBadge> VersionSets { get { return modelItems; } set { modelItems = value; } }
-        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<App.Document2>> SheetsByVersionSetCache { get { return documentsByFolder; } set { documentsByFolder = value; } }
-        private System.Collections.Generic.Dictionary<string, string> RunUpdateVersionSetIds { get { return folderPaths; } set { folderPaths = value; } }
-        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<FieldValue>> SheetUploads { get { return photosByFolder; } set { photosByFolder = value; } }
+        private System.Collections.Generic.List<App.Document2> SheetsCache { get { return sheetsCache; } set { sheetsCache = value; } }
+        private System.Collections.Generic.List<IssuedBadge> VersionSets { get { return versionSets; } set { versionSets = value; } }
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<App.Document2>> SheetsByVersionSetCache { get { return sheetsByVersionSetCache; } set { sheetsByVersionSetCache = value; } }
+        private System.Collections.Generic.Dictionary<string, string> RunUpdateVersionSetIds { get { return runUpdateVersionSetIds; } set { runUpdateVersionSetIds = value; } }
+        private System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<FieldValue>> SheetUploads { get { return sheetUploads; } set { sheetUploads = value; } }
         private RfiAccessInfo ForgeCurrentUserRFIInfo { get { return forgeCurrentUserRfiInfo; } set { forgeCurrentUserRfiInfo = value; } }
-        private AccessProfile ForgeCurrentUserSubmittalInfo { get { return changeTracker; } set { changeTracker = value; } }
+        private AccessProfile ForgeCurrentUserSubmittalInfo { get { return forgeCurrentUserSubmittalInfo; } set { forgeCurrentUserSubmittalInfo = value; } }
         private AuthToken CurrentUser { get { return currentUser; } set { currentUser = value; } }
-        private System.Collections.Generic.Dictionary<string, string> RFIOfficialResponses { get { return fileNames; } set { fileNames = value; } }
+        private System.Collections.Generic.Dictionary<string, string> RFIOfficialResponses { get { return rfiOfficialResponses; } set { rfiOfficialResponses = value; } }
         public bool ForceUpdate { get { return forceUpdate; } set { forceUpdate = value; } }
         private IssueTemplate ForgeCurrentProjectMetadata { get { return forgeCurrentProjectMetadata; } set { forgeCurrentProjectMetadata = value; } }
         /// <summary>
@@ -126,13 +126,13 @@ namespace App
         /// in this part.
         /// </summary>
         private System.Collections.Generic.List<string> RfiFilterStatuses {get { return rfiFilterStatuses; } set { rfiFilterStatuses = value; } }
-        private System.Collections.Generic.List<string> RfiFilterAssignees { get { return failedPaths; } set { failedPaths = value; } }
-        private bool RfiFilterResponsesOnly { get { return isDirty; } set { isDirty = value; } }
-        private System.Nullable<System.DateTime> RfiFilterUpdatedAfter { get { return lastSyncTime; } set { lastSyncTime = value; } }
-        private System.Nullable<System.DateTime> SubmittalFilterUpdatedAfter { get { return lastChangeTime; } set { lastChangeTime = value; } }
-        private System.Collections.Generic.List<string> SubmittalFilterStatuses { get { return includedFolders; } set { includedFolders = value; } }
-        private System.Collections.Generic.List<string> SubmittalFilterResponses { get { return excludedFolders; } set { excludedFolders = value; } }
-        internal AttachmentHandlerBase.FileRecord VersionSetConfig { get { return currentStatus; } set { currentStatus = value; } }
+        private System.Collections.Generic.List<string> RfiFilterAssignees { get { return rfiFilterAssignees; } set { rfiFilterAssignees = value; } }
+        private bool RfiFilterResponsesOnly { get { return rfiFilterResponsesOnly; } set { rfiFilterResponsesOnly = value; } }
+        private System.Nullable<System.DateTime> RfiFilterUpdatedAfter { get { return rfiFilterUpdatedAfter; } set { rfiFilterUpdatedAfter = value; } }
+        private System.Nullable<System.DateTime> SubmittalFilterUpdatedAfter { get { return submittalFilterUpdatedAfter; } set { submittalFilterUpdatedAfter = value; } }
+        private System.Collections.Generic.List<string> SubmittalFilterStatuses { get { return submittalFilterStatuses; } set { submittalFilterStatuses = value; } }
+        private System.Collections.Generic.List<string> SubmittalFilterResponses { get { return submittalFilterResponses; } set { submittalFilterResponses = value; } }
+        internal AttachmentHandlerBase.FileRecord VersionSetConfig { get { return versionSetConfig; } set { versionSetConfig = value; } }
         internal bool HasVersionSetConfig
         {
             get {
