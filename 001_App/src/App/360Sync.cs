@@ -82,7 +82,7 @@ internal sealed class TokenResponse2
                         FeatureFlags.Get(69196)));
         // The refresh token is copied only when the check on the response's refresh value fails;
         // otherwise the earlier refresh token is kept.
-        if (!InstanceHolder0527.
+        if (!StringNullOrEmptyChecker.
             Invoke(Sentinel042.Resolve(
                 response)))
         {

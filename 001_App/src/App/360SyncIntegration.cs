@@ -177,7 +177,7 @@ namespace App
 			}
 			else
 			{
-				if (InstanceHolder0527.Invoke(Sentinel45.Invoke(this)))
+				if (StringNullOrEmptyChecker.Invoke(Sentinel45.Invoke(this)))
 				{
 					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102370));
 				}
@@ -185,11 +185,11 @@ namespace App
 				{
 					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102756));
 				}
-				if (InstanceHolder0527.Invoke(ProcoreIntegration2CallbackUrlReader.Invoke(this)))
+				if (StringNullOrEmptyChecker.Invoke(ProcoreIntegration2CallbackUrlReader.Invoke(this)))
 				{
 					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102807));
 				}
-				return InstanceHolder0527.Invoke(doNotAttemptReason);
+				return StringNullOrEmptyChecker.Invoke(doNotAttemptReason);
 			}
 		}
 	}
@@ -287,7 +287,7 @@ namespace App
 			IIntegrationConnection toReturn = ConnectionHolder.Connection;
 			// Picks the app-credential path based on whether the app id and app secret are set;
 			// otherwise the user sign-in path is tried.
-			if ((InstanceHolder0527.Invoke(AppIdReader.Read(settings)) ? FeatureFlags.Get(22848) : (InstanceHolder0527.Invoke(SharePointConnectionSettingsPasswordReader.Read(settings)) ? 1 : 0) == FeatureFlags.Get(22844) ? 1 : 0) != 0)
+			if ((StringNullOrEmptyChecker.Invoke(AppIdReader.Read(settings)) ? FeatureFlags.Get(22848) : (StringNullOrEmptyChecker.Invoke(SharePointConnectionSettingsPasswordReader.Read(settings)) ? 1 : 0) == FeatureFlags.Get(22844) ? 1 : 0) != 0)
 			{
 				string fsUri = SharePointConnectionSettingsServerUrlReader.Read(settings);
 				string aadInstance = AuthorityReader.Read(settings);
@@ -296,7 +296,7 @@ namespace App
 				string userName = SharePointConnectionSettingsUserNameReader.Read(settings);
 				// When the number setting is empty a fixed default portal is used; otherwise the
 				// setting's value is converted and used.
-				int portal = InstanceHolder0527.Invoke(EnvironmentIdReader.Read(settings))
+				int portal = StringNullOrEmptyChecker.Invoke(EnvironmentIdReader.Read(settings))
 					? FeatureFlags.Get(22852)
 					: ValueHolder116.Invoke(EnvironmentIdReader.Read(settings));
 				// The credentials are checked before the connection is built, so a failed check
@@ -307,7 +307,7 @@ namespace App
 						AppIdReader.Read(settings),
 						SharePointConnectionSettingsPasswordReader.Read(settings),
 						SharePointConnectionSettingsUserNameReader.Read(settings),
-						InstanceHolder0527.Invoke(EnvironmentIdReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(EnvironmentIdReader.Read(settings)),
+						StringNullOrEmptyChecker.Invoke(EnvironmentIdReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(EnvironmentIdReader.Read(settings)),
 						Talnelia._360Sync.Platform.Program.AppLogger);
 					// The same settings value is applied to both kinds of connection before they
 					// are wrapped, keeping the two paths consistent.

@@ -54,9 +54,9 @@ namespace App
 			try
 			{
 				//make sure that the provider details are entered in settings
-				if (InstanceHolder0527.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)) ||
-					InstanceHolder0527.Call(AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings)) ||
-					InstanceHolder0527.Call(AWSS3ConnectionSettingsRegionReader.Invoke(settings))
+				if (StringNullOrEmptyChecker.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)) ||
+					StringNullOrEmptyChecker.Call(AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings)) ||
+					StringNullOrEmptyChecker.Call(AWSS3ConnectionSettingsRegionReader.Invoke(settings))
 					)
 				{
 					// Logs the missing setting and hands back the shared connection from
@@ -82,7 +82,7 @@ namespace App
 			catch (System.Exception ex)
 			{
 				var failedProviderName = AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings) ? StringTable2.Get(101413) : StringTable2.Get(101394);
-				InstanceHolder443.Invoke(Log, SingletonHolder0238.Call(failedProviderName, StringTable2.Get(101534), Probe084.Invoke(ex)));
+				InstanceHolder443.Invoke(Log, SingletonHolder0238.Call(failedProviderName, StringTable2.Get(101534), ExceptionMessageGetter.Invoke(ex)));
 				connection = ConnectionHolder.Connection;
 			}
 			return connection;
@@ -101,22 +101,22 @@ namespace App
 			Sentinel020.Invoke(settings, AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings));
 			AwsRegionSetter.Invoke(settings, AWSS3ConnectionSettingsRegionReader.Invoke(settings));
 
-			if (InstanceHolder0527.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)))
+			if (StringNullOrEmptyChecker.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)))
 			{
 				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101607));
 			}
 
-			if (InstanceHolder0527.Call(AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings)))
+			if (StringNullOrEmptyChecker.Call(AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings)))
 			{
 				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101652));
 			}
 
-			if (InstanceHolder0527.Call(AWSS3ConnectionSettingsRegionReader.Invoke(settings)))
+			if (StringNullOrEmptyChecker.Call(AWSS3ConnectionSettingsRegionReader.Invoke(settings)))
 			{
 				doNotAttemptReason = SingletonHolder0849.Call(doNotAttemptReason, StringTable2.Get(101697));
 			}
 
-			return InstanceHolder0527.Call(doNotAttemptReason);
+			return StringNullOrEmptyChecker.Call(doNotAttemptReason);
 		}
 
 		#endregion

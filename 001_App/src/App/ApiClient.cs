@@ -34,23 +34,23 @@ namespace App
         {
             // Every argument is checked before any request work starts, and the first one that
             // fails stops the call, so a caller only learns of one bad argument at a time.
-            if (InstanceHolder0527.Invoke(identifier)) {
+            if (StringNullOrEmptyChecker.Invoke(identifier)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(131959),StringTable2.Get(132030));
             }
 
-            if (InstanceHolder0527.Invoke(secret)) {
+            if (StringNullOrEmptyChecker.Invoke(secret)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132049),StringTable2.Get(132118));
             }
 
-            if (InstanceHolder0527.Invoke(signature)) {
+            if (StringNullOrEmptyChecker.Invoke(signature)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132135),StringTable2.Get(132212));
             }
 
-            if (InstanceHolder0527.Invoke(nonce)) {
+            if (StringNullOrEmptyChecker.Invoke(nonce)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132237),StringTable2.Get(132306));
             }
 
-            if (InstanceHolder0527.Invoke(timestamp)) {
+            if (StringNullOrEmptyChecker.Invoke(timestamp)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132323),StringTable2.Get(132392));
             }
             // Everything inside runs under RunLogged, so building the URL, encoding the body and
@@ -115,19 +115,19 @@ namespace App
         {
             // This variant requires four non-empty arguments and takes no nonce; the identifier
             // check uses different messages than SendRequest's.
-            if (InstanceHolder0527.Invoke(identifier)) {
+            if (StringNullOrEmptyChecker.Invoke(identifier)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132458),StringTable2.Get(132523));
             }
 
-            if (InstanceHolder0527.Invoke(secret)) {
+            if (StringNullOrEmptyChecker.Invoke(secret)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132049),StringTable2.Get(132118));
             }
 
-            if (InstanceHolder0527.Invoke(signature)) {
+            if (StringNullOrEmptyChecker.Invoke(signature)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132135),StringTable2.Get(132212));
             }
 
-            if (InstanceHolder0527.Invoke(timestamp)) {
+            if (StringNullOrEmptyChecker.Invoke(timestamp)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132536),StringTable2.Get(132623));
             }
             return RunLogged<string>(StringTable2.Get(132658),() => {
@@ -175,19 +175,19 @@ namespace App
         {
             // Target is checked after identifier, so a call with both missing reports the
             // identifier.
-            if (InstanceHolder0527.Invoke(identifier)) {
+            if (StringNullOrEmptyChecker.Invoke(identifier)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132458),StringTable2.Get(132523));
             }
 
-            if (InstanceHolder0527.Invoke(target)) {
+            if (StringNullOrEmptyChecker.Invoke(target)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132725),StringTable2.Get(132802));
             }
 
-            if (InstanceHolder0527.Invoke(secret)) {
+            if (StringNullOrEmptyChecker.Invoke(secret)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132049),StringTable2.Get(132118));
             }
 
-            if (InstanceHolder0527.Invoke(signature)) {
+            if (StringNullOrEmptyChecker.Invoke(signature)) {
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132135),StringTable2.Get(132212));
             }
             return RunLogged<string>(StringTable2.Get(132827),() => {

@@ -197,7 +197,7 @@ namespace App
                                     ContentReadHolder.Call(
                                         HttpResponseMessageContentReader.Call(
                                             ResponseResultHolder.Call(
-                                                InstanceHolder05210.Call(
+                                                HttpClientGetSender.Call(
                                                     client,
                                                     InstanceHolder1199.Invoke(
                                                         ApiConstants.ProjectEndpoints.ProjectCountUrl,
@@ -250,7 +250,7 @@ namespace App
                 object parameters;
                 // Only non-empty identifiers go into the request parameters; with both given both
                 // are sent, with neither only request_id is sent.
-                if (!InstanceHolder0527.Invoke(templateId) && !InstanceHolder0527.Invoke(sourceProject))
+                if (!StringNullOrEmptyChecker.Invoke(templateId) && !StringNullOrEmptyChecker.Invoke(sourceProject))
                 {
                     parameters = new
                     {
@@ -259,9 +259,9 @@ namespace App
                         source_project = sourceProject
                     };
                 }
-                else if (InstanceHolder0527.Invoke(templateId))
+                else if (StringNullOrEmptyChecker.Invoke(templateId))
                 {
-                    if (InstanceHolder0527.Invoke(sourceProject))
+                    if (StringNullOrEmptyChecker.Invoke(sourceProject))
                     {
                         parameters = new
                         {
@@ -311,7 +311,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                if (ErrorCodeComparer.Call(Probe084.Call(ex), StringTable2.Get(230448)))
+                if (ErrorCodeComparer.Call(ExceptionMessageGetter.Call(ex), StringTable2.Get(230448)))
                 {
                     // When the failure matches that error code, the message depends on the
                     // remaining headroom: exactly zero gets a fixed message, otherwise the

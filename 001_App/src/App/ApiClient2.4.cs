@@ -50,7 +50,7 @@ namespace App
 				IEnumerable<Dictionary<string, object>> source = items.Where(DelegateCache.Instance.HasCount).Where(lookup.HasKey);
 				ids = source.Select(DelegateCache.Instance.GetCount);
 			}
-			InstanceHolder0277.Invoke(idList, ids);
+			ListRangeAppender.Invoke(idList, ids);
 			// Each collected ID becomes one triple, in the same order as the ID list. An empty
 			// list still sends an empty array.
 			StringContent content = InstanceHolder0162.Get(JsonSerializer3.Get(new ToolsWrapper<Triple<int, bool, int>[]>(idList.Select(DelegateCache.Instance.MakeTriple).ToArray())), InstanceHolder04311.Get(), StringTable.Get(113697));
@@ -78,7 +78,7 @@ namespace App
         private void DownloadFile(string url, string filePath) {
 			InfoLogger.Invoke(logger, StringTable.Get(230906));
 			string directory = PathNormalizer.GetDirectoryName(filePath);
-			if (!InstanceHolder0527.Get(directory)) {
+			if (!StringNullOrEmptyChecker.Get(directory)) {
 				if (!DirectoryHelpers.Exists(directory)) {
 					DirectoryHelpers.CreateDirectory(directory);
 				}
@@ -101,7 +101,7 @@ namespace App
 						// existing file at filePath is handled according to those values.
 						FileStream fileStream = FileOpener.Open(filePath, (FileMode)ConstantTable.Get(63520), (FileAccess)ConstantTable.Get(63524), (FileShare)ConstantTable.Get(63528));
 						using (fileStream) {
-							InstanceHolder0187.Invoke(stream, fileStream);
+							StreamToFileCopier.Invoke(stream, fileStream);
 							InfoLogger.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231078), filePath));
 						}
 					}
@@ -119,7 +119,7 @@ namespace App
 				// refresh. The refreshed result is stored back before the client is built.
 				if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)) != null) {
 					if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)).IsExpired()) {
-						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
+						InfoLogger.Invoke(logger, StringTable.Get(231157));
 						OAuthClientTokenSetter.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
 					}
 				}
@@ -155,7 +155,7 @@ namespace App
 			try {
 				if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)) != null) {
 					if (ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)).IsExpired()) {
-						InstanceHolder0866.Invoke(logger, StringTable.Get(231157));
+						InfoLogger.Invoke(logger, StringTable.Get(231157));
 						OAuthClientTokenSetter.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63544) != 0, ConstantTable.Get(63548) != 0));
 					}
 				}

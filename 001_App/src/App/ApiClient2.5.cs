@@ -30,7 +30,7 @@ namespace App
                     string directory = PathPartsCombiner.GetDirectoryName(path);
                     // The directory is created only when the path has one; a bare file name yields
                     // an empty directory and is left to the current folder.
-                    if (!InstanceHolder0527.IsNullOrEmpty(directory) && !DirectoryHelpers.Exists(directory))
+                    if (!StringNullOrEmptyChecker.IsNullOrEmpty(directory) && !DirectoryHelpers.Exists(directory))
                     {
                         DirectoryHelpers.Create(directory);
                     }
@@ -54,7 +54,7 @@ namespace App
                         message[FeatureFlags.Get(63580)] = StringTable2.Get(10923);
                         message[FeatureFlags.Get(63584)] = path;
                         message[FeatureFlags.Get(63588)] = StringTable2.Get(15716);
-                        message[FeatureFlags.Get(63592)] = Probe084.GetMessage(ex);
+                        message[FeatureFlags.Get(63592)] = ExceptionMessageGetter.GetMessage(ex);
                         InstanceHolder443.Write(logger, SharedHolder137.Concat(message));
                     }
                 }
@@ -120,7 +120,7 @@ namespace App
                 List<Dictionary<string, object>> records = Sentinel071.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, query, null, null, HttpResponseMessageActionHolder.Value);
                 if (records == null)
                 {
-                    records = InstanceHolder0628.CreateEmpty();
+                    records = DictionaryListFactory.CreateEmpty();
                 }
                 return records;
             }
@@ -170,7 +170,7 @@ namespace App
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(63604));
             separators[FeatureFlags.Get(63608)] = (char)FeatureFlags.Get(63612);
             string[] lines = SingletonHolder0472.Split(filterText, separators);
-            StaticHolder001.TryGetValue(
+            DictionaryValueTryGetter.TryGetValue(
                 lines
                     .Select(DelegateCache.Instance.SplitFilterLine)
                     .Where(DelegateCache.Instance.HasPairParts)
@@ -212,7 +212,7 @@ namespace App
             UploadTarget target = Sentinel071.GetClient(this).SendRequest<UploadTarget>(client, StringTable2.Get(133338), url, null, form, null, HttpResponseMessageActionHolder.Value);
             // A missing target or an empty target URL means there is nowhere to upload, so this
             // throws before any file data is sent.
-            if (target == null || InstanceHolder0527.IsNullOrEmpty(UploadTargetUrl.Get(target)))
+            if (target == null || StringNullOrEmptyChecker.IsNullOrEmpty(UploadTargetUrl.Get(target)))
             {
                 throw SingletonHolder0942.Create(StringTable2.Get(231991));
             }

@@ -28,11 +28,11 @@ namespace App
 				System.IO.FileStream fileStream = UserDirectory.Call(path, (System.IO.FileMode)ConstantTable.Get(63632), (System.IO.FileAccess)ConstantTable.Get(63636), (System.IO.FileShare)ConstantTable.Get(63640));
 				try
 				{
-					System.Net.Http.StreamContent streamContent = InstanceHolder0392.Call(fileStream);
+					System.Net.Http.StreamContent streamContent = StreamContentFactory.Call(fileStream);
 					// The content type of the file part comes from the same target value that
 					// fills the second text field.
 					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(streamContent), InstanceHolder1084.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))));
-					Probe109.Invoke(form, streamContent, StringTable.Get(157962), fileName);
+					MultipartFileAdder.Invoke(form, streamContent, StringTable.Get(157962), fileName);
 					// The cancellation source limits how long the send may wait; it is disposed
 					// once the response has been checked.
 					System.Threading.CancellationTokenSource cancellation = StaticInstanceHolder018.Call(InstanceHolder13810.Call(ConstantTable.GetValue(63644)));
@@ -44,7 +44,7 @@ namespace App
 						// status, so the server's reason is kept for whoever catches it.
 						if (!HttpResponseMessageIsSuccessStatusCodeReader.Invoke(response))
 						{
-							System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = Probe119.Invoke(ResponseBodyReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
+							System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = TaskAwaiterProvider.Invoke(ResponseBodyReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 							string body = ServiceHolder050.Call(ref bodyAwaiter);
 							throw SingletonHolder0942.Call(InstanceHolder1332.Format(StringTable.Get(232229), SingletonHolder10210.Invoke(response), body));
 						}

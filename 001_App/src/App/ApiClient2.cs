@@ -269,7 +269,7 @@ namespace App
             {
                 // A matched failure is treated as the size limit being exceeded, so the caller
                 // gets true instead of an exception.
-                if (FlagChecker.Get(Probe084.Invoke(ex), validator.ResourceName))
+                if (FlagChecker.Get(ExceptionMessageGetter.Invoke(ex), validator.ResourceName))
                 {
                     InfoLogger.Invoke(logger, $"Max length reached {maxLength}");
                     return true;

@@ -115,7 +115,7 @@ namespace App
                 {
                     if (this.Token.IsExpired())
                     {
-                        InstanceHolder0866.Log(this.logger, StringTable2.Get(226833));
+                        InfoLogger.Log(this.logger, StringTable2.Get(226833));
                         // An expired token is renewed before sending, and a new http client is
                         // built so the request carries the new token.
                         this.Token = this.AuthenticationService.AcquireToken(FeatureFlags.Get(63220) != 0, FeatureFlags.Get(63224) != 0);
@@ -155,7 +155,7 @@ namespace App
                     httpClient = ApiGateway.CreateClient(this.logger, this.Token, limit, this.UseRetry, FeatureFlags.Get(63240) != 0, timeout);
                     // Logs whether renewal produced a token, since the retry still runs when it is
                     // null.
-                    InstanceHolder0866.Log(this.logger, SingletonHolder0849.Concat(StringTable2.Get(227113), this.Token != null ? StringTable2.Get(218623) : StringTable2.Get(15723)));
+                    InfoLogger.Log(this.logger, SingletonHolder0849.Concat(StringTable2.Get(227113), this.Token != null ? StringTable2.Get(218623) : StringTable2.Get(15723)));
                     responseText = ApiGateway.SendWithRetry(httpClient, this.logger, method, requestUri, content, isSuccess, onError);
                 }
                 finally

@@ -17,7 +17,7 @@ namespace App
                 projectId);
             System.Collections.Generic.List<System.Int64> lengths = fields.Select(DelegateCache.Instance.GetContentLength).ToList();
             System.Collections.Generic.List<System.String> names = fields.Select(DelegateCache.Instance.GetDisplayName).ToList();
-            App.InstanceHolder0866.Invoke(
+            App.InfoLogger.Invoke(
                 Log,
                 App.SingletonHolder0849.Call(
                     App.StringTable2.Get(245546),
@@ -154,7 +154,7 @@ namespace App
                 // The revision segment is filled only when the revision check on the submittal
                 // fails and the revision does not match the string-table value; otherwise that
                 // slot holds an empty string rather than null.
-                if (!App.InstanceHolder0527.Call(
+                if (!App.StringNullOrEmptyChecker.Call(
                     App.RevisionReader.Invoke(submittal))
                     && !App.FlagChecker.Call(
                         App.RevisionReader.Invoke(submittal),
@@ -174,7 +174,7 @@ namespace App
                     projectFile,
                     App.SharedHolder137.Call(parts)
                 );
-                App.InstanceHolder0813.Invoke(
+                App.ProjectFilePrivateSetter.Invoke(
                     projectFile,
                     App.FeatureFlags.Get(65272) != 0
                 );
@@ -222,7 +222,7 @@ namespace App
                 // will disagree about the revision.
                 var description = App.SingletonHolder0849.Call(
                     App.SubmittalFormattedNumberReader.Invoke(submittal),
-                    !App.InstanceHolder0527.Call(
+                    !App.StringNullOrEmptyChecker.Call(
                         App.RevisionReader.Invoke(submittal))
                     && !App.FlagChecker.Call(
                         App.RevisionReader.Invoke(submittal),
@@ -266,7 +266,7 @@ namespace App
                 // When the display-name check fails and the name does not end with the
                 // string-table suffix, the plain title is kept; otherwise the display name is
                 // joined to the title with a separator.
-                System.String title = !App.InstanceHolder06311.Call(displayName)
+                System.String title = !App.StringNullOrWhiteSpaceChecker.Call(displayName)
                                   && !App.SuffixMatcher.Call(
                                       displayName,
                                       App.StringTable2.Get(244431))
@@ -319,7 +319,7 @@ namespace App
             App.ProjectFileNameWithPathSetter.Invoke(
                 projectFile,
                 App.Attachment2UrlReader.Invoke(attachment));
-            App.InstanceHolder0813.Invoke(
+            App.ProjectFilePrivateSetter.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65304) != 0
             );

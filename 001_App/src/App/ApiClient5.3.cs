@@ -39,18 +39,18 @@ namespace App
             state.UseAllowedExtensions = useAllowedExtensions;
             state.ReferenceRecord = referenceRecord;
 
-            if (!InstanceHolder06311.Call(SubmittalFormattedNumberReader.Invoke(state.ReferenceRecord)))
+            if (!StringNullOrWhiteSpaceChecker.Call(SubmittalFormattedNumberReader.Invoke(state.ReferenceRecord)))
             {
                 var filter = new ExtensionFilterContext();
                 filter.Context = state;
                 // The number is used when present, otherwise the name, matching the key that
                 // ComposeFileName chooses.
-                filter.Extension = !InstanceHolder0527.Call(NumberReader.Invoke(filter.Context.ReferenceRecord)) ? NumberReader.Invoke(filter.Context.ReferenceRecord) : SubmittalFormattedNumberReader.Invoke(filter.Context.ReferenceRecord);
+                filter.Extension = !StringNullOrEmptyChecker.Call(NumberReader.Invoke(filter.Context.ReferenceRecord)) ? NumberReader.Invoke(filter.Context.ReferenceRecord) : SubmittalFormattedNumberReader.Invoke(filter.Context.ReferenceRecord);
                 // Related entries are sorted before grouping, so the first element decides whether
                 // this record heads the group.
                 List<Submittal> related = filter.Context.Entries.Where(filter.MatchesExtension).OrderBy(DelegateCache.Instance.ParseIntValue).ToList();
 
-                if (InstanceHolder0411.Invoke(related) > ConstantTable.Get(65336))
+                if (ListCounter.Invoke(related) > ConstantTable.Get(65336))
                 {
                     // Only the record that sorts first builds the group folder; any other member
                     // returns null, so a group is built once rather than once per revision.
@@ -90,7 +90,7 @@ namespace App
 
             // The enumerator is a struct and is passed by ref so that MoveNext and Current act on
             // the same copy; the finally block disposes it even if building a row throws.
-            List<Submittal>.Enumerator enumerator = InstanceHolder0939.Invoke(matches);
+            List<Submittal>.Enumerator enumerator = EnumeratorProvider.Invoke(matches);
             try
             {
                 while (Marker64.Call(ref enumerator))
@@ -103,7 +103,7 @@ namespace App
                     // force-update flag matches the configured value.
                     if ((row.State.ForceUpdate ? 1 : 0) == ConstantTable.Get(65344) & row.State.IncludeSubfolders)
                     {
-                        InstanceHolder0329.Invoke(files, BuildRecord(row.State.MaxSize, row.Record, row.State.Prefix, ConstantTable.Get(65348) != 0, row.State.Folder, ConstantTable.Get(65352) != 0));
+                        ListItemAppender.Invoke(files, BuildRecord(row.State.MaxSize, row.Record, row.State.Prefix, ConstantTable.Get(65348) != 0, row.State.Folder, ConstantTable.Get(65352) != 0));
                     }
 
                     row.Label = SubmittalNumberReader.Invoke(row.Record);
@@ -111,7 +111,7 @@ namespace App
                     string revisionSuffix;
                     // The revision suffix is left off when the revision is empty or equals the
                     // default value, so unrevised records keep a bare name.
-                    if (!InstanceHolder0527.Call(RevisionReader.Invoke(row.Record)) && !global::StringComparer.Call(RevisionReader.Invoke(row.Record), StringTable.Get(41405)))
+                    if (!StringNullOrEmptyChecker.Call(RevisionReader.Invoke(row.Record)) && !global::StringComparer.Call(RevisionReader.Invoke(row.Record), StringTable.Get(41405)))
                     {
                         revisionSuffix = SingletonHolder0849.Call(StringTable.Get(10361), RevisionReader.Invoke(row.Record));
                     }
@@ -129,7 +129,7 @@ namespace App
                         // Reviewer files are merged into the same list before deduplication, so a
                         // reviewer file and a submittal file with the same title compete for the
                         // newest slot.
-                        InstanceHolder0645.Invoke(attachments, ApproversReader.Invoke(row.Record).SelectMany(DelegateCache.Instance.GetFiles).Select(DelegateCache.Instance.SetFileType));
+                        ListRangeAppender.Invoke(attachments, ApproversReader.Invoke(row.Record).SelectMany(DelegateCache.Instance.GetFiles).Select(DelegateCache.Instance.SetFileType));
                     }
 
                     // Attachments are grouped by file title and only the newest of each title is
@@ -160,7 +160,7 @@ namespace App
             {
                 string displayName = BuildDisplayName(referenceRecord);
                 string displaySuffix;
-                if (!InstanceHolder06311.Call(displayName) && !global::StringComparer.Call(displayName, StringTable.Get(244431)))
+                if (!StringNullOrWhiteSpaceChecker.Call(displayName) && !global::StringComparer.Call(displayName, StringTable.Get(244431)))
                 {
                     displaySuffix = SingletonHolder0849.Call(StringTable.Get(12706), displayName);
                 }
@@ -190,10 +190,10 @@ namespace App
                 }
 
                 string baseName = SingletonHolder0849.Call(trimmedLabel, displaySuffix);
-                string number = !InstanceHolder0527.Call(NumberReader.Invoke(referenceRecord)) ? NumberReader.Invoke(referenceRecord) : SubmittalFormattedNumberReader.Invoke(referenceRecord);
+                string number = !StringNullOrEmptyChecker.Call(NumberReader.Invoke(referenceRecord)) ? NumberReader.Invoke(referenceRecord) : SubmittalFormattedNumberReader.Invoke(referenceRecord);
                 // With no number and no name, the base name is used alone, with no leading
                 // separator.
-                if (!InstanceHolder0527.Call(number))
+                if (!StringNullOrEmptyChecker.Call(number))
                 {
                     return SingletonHolder0238.Call(number, StringTable.Get(12706), baseName);
                 }

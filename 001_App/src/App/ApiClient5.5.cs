@@ -239,7 +239,7 @@ namespace App
 
                 // The name part is only sent when the name check fails, so an absent name leaves
                 // the field out of the form rather than sending it empty.
-                if (!InstanceHolder06311.Invoke(name))
+                if (!StringNullOrWhiteSpaceChecker.Invoke(name))
                 {
                     MultipartContent.Add(new StringContent(
                         name), StringTable2.Get(246845));

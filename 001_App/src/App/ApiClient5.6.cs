@@ -34,9 +34,9 @@ namespace App
 			{
 				// An attachment with a blank name is logged with its id and settled at once,
 				// before any extension is worked out from the name.
-				if (InstanceHolder0527.Execute(Attachment2NameReader.Invoke(attachment)))
+				if (StringNullOrEmptyChecker.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
-					InstanceHolder0866.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
+					InfoLogger.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
 					return ConstantTable.Get(88264) != 0;
 				}
 				// The extension is built only from the name characters that IsSeparatorChar
@@ -78,9 +78,9 @@ namespace App
 				// Mirrors ShouldSkipAttachment, but filters name characters through IsIllegalChar.
 				// The results for a blank name and for an extension match are set separately, so
 				// keep both methods in step when changing the list.
-				if (InstanceHolder0527.Execute(Attachment2NameReader.Invoke(attachment)))
+				if (StringNullOrEmptyChecker.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
-					InstanceHolder0866.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
+					InfoLogger.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
 					return ConstantTable.Get(88300) != 0;
 				}
 				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Attachment2NameReader.Invoke(attachment), DelegateCache.CharPredicateAlt ?? (DelegateCache.CharPredicateAlt = DelegateCache.Instance.IsIllegalChar)))));
@@ -168,7 +168,7 @@ namespace App
 				// When the record number cannot be parsed, a fixed fallback value comes back
 				// instead of an exception. Callers cannot tell that fallback apart from a real
 				// number with the same value.
-				if (!StaticHolder023.Execute(RecordNumberAccessor.Invoke(record), ref value))
+				if (!IntTryParser.Execute(RecordNumberAccessor.Invoke(record), ref value))
 				{
 					return ConstantTable.Get(88240);
 				}
@@ -272,7 +272,7 @@ namespace App
 
 			internal bool IsNotBlank(string value)
 			{
-				return (InstanceHolder0527.Execute(value) ? 1 : 0) == ConstantTable.Get(88260);
+				return (StringNullOrEmptyChecker.Execute(value) ? 1 : 0) == ConstantTable.Get(88260);
 			}
 
 			internal bool IsValidFile(CustomField2 field)
@@ -291,7 +291,7 @@ namespace App
 			{
 				// The record file name is used when it is not blank. Otherwise the value from
 				// SubmittalFormattedNumberReader is compared against Extension.
-				return StringComparer.Execute(!InstanceHolder0527.Execute(RecordFileNameAccessor.Invoke(record)) ? RecordFileNameAccessor.Invoke(record) : SubmittalFormattedNumberReader.Invoke(record), Extension);
+				return StringComparer.Execute(!StringNullOrEmptyChecker.Execute(RecordFileNameAccessor.Invoke(record)) ? RecordFileNameAccessor.Invoke(record) : SubmittalFormattedNumberReader.Invoke(record), Extension);
 			}
 		}
 

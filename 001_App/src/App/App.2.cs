@@ -32,7 +32,7 @@ System.DateTime now = Clock.Invoke();
 // can be tuned apart.
 SessionWriter3.Invoke(session, DateTimeCalculator.Invoke(ref now, TokenRecordExpiresInReader.Read(record) - FeatureFlags.Get(66756)));
 // As with JSON replies, a blank stored refresh token leaves the current one in place.
-if (!InstanceHolder0527.Invoke(TokenRecordRefreshTokenReader.Read(record))) SessionWriter4.Invoke(this, IntegrationBuilder.Protect(TokenRecordRefreshTokenReader.Read(record)));
+if (!StringNullOrEmptyChecker.Invoke(TokenRecordRefreshTokenReader.Read(record))) SessionWriter4.Invoke(this, IntegrationBuilder.Protect(TokenRecordRefreshTokenReader.Read(record)));
 }
 public bool IsExpired() {
 // Compares the stored expiry with the current clock reading on each call, so the answer changes

@@ -32,7 +32,7 @@ namespace App
             System.Nullable<System.DateTime> emptyDateValue = default;
             if (ProcoreConfigMergeAttachmentsReader.Invoke(config))
             {
-                System.Collections.Generic.List<Submittal>.Enumerator documentEnumerator = InstanceHolder0939.Invoke(documents);
+                System.Collections.Generic.List<Submittal>.Enumerator documentEnumerator = EnumeratorProvider.Invoke(documents);
                 try
                 {
                     while (Marker64.Invoke(ref documentEnumerator))
@@ -47,7 +47,7 @@ namespace App
                         Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo localFile = System.Linq.Enumerable.FirstOrDefault(localFiles, lookup.Matches);
                         // A submittal with no usable local path is skipped, so renaming never acts
                         // on a file that was not synced.
-                        if (!InstanceHolder0527.Invoke(SourceFileNameReader.Invoke(ref localFile)))
+                        if (!StringNullOrEmptyChecker.Invoke(SourceFileNameReader.Invoke(ref localFile)))
                         {
                             string localPath = LocalPathReader.Invoke(ref localFile);
                             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(18760));
@@ -176,7 +176,7 @@ namespace App
                                                     }
                                                 }
 
-                                                InstanceHolder0197.Invoke(logger, StringTable2.Get(99201), UploadBuffer.Invoke(ref match.Entry));
+                                                OneValueErrorLogger.Invoke(logger, StringTable2.Get(99201), UploadBuffer.Invoke(ref match.Entry));
                                             }
                                         }
                                         finally
@@ -186,7 +186,7 @@ namespace App
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        SharedHolder33.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(99377), Probe084.Invoke(ex)));
+                                        SharedHolder33.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(99377), ExceptionMessageGetter.Invoke(ex)));
                                     }
 
                                     // The file map for the id is removed whether linking succeeded
@@ -213,9 +213,9 @@ namespace App
                                             }
 
                                             string directory = ParentPathReader.Invoke(path);
-                                            if (!InstanceHolder0527.Invoke(directory))
+                                            if (!StringNullOrEmptyChecker.Invoke(directory))
                                             {
-                                                if (InstanceHolder084.Invoke(directory))
+                                                if (DirectoryExistenceChecker.Invoke(directory))
                                                 {
                                                     SingletonHolder1159.Invoke(directory);
                                                 }
@@ -233,7 +233,7 @@ namespace App
 
                                 // The id's path entry is dropped only after all its paths have
                                 // been tried.
-                                InstanceHolder04510.Invoke(entries, id);
+                                IdPathListRemover.Invoke(entries, id);
                             }
                         }
                     }

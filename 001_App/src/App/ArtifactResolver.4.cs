@@ -146,7 +146,7 @@ namespace App
                     DictionaryWriter.Invoke(values, StringTable2.Get(99734), FeatureFlags.Get(18872) != 0);
                     DictionaryWriter.Invoke(values, StringTable2.Get(99769), FeatureFlags.Get(18876));
                     // The due date is formatted as text before it goes into the payload.
-                    DictionaryWriter.Invoke(values, StringTable2.Get(99800), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
+                    DictionaryWriter.Invoke(values, StringTable2.Get(99800), DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)));
                     DictionaryWriter.Invoke(values, StringTable2.Get(99817), FeatureFlags.Get(18880));
                     inner[innerIndex] = values;
                     outer[outerIndex] = inner;
@@ -237,7 +237,7 @@ namespace App
                 searchState.ResolvedKey = versionKey ?? string.Empty;
                 var fileName = ApiClient5.ParseSubmittalResponse(ChooseLatestLabel(submittal));
                 var responses = client.Invoices.ListEntries(projectId) ?? ResponseListFactory.Call();
-                var response = !InstanceHolder06311.Call(searchState.ResolvedKey)
+                var response = !StringNullOrWhiteSpaceChecker.Call(searchState.ResolvedKey)
                     ? responses.FirstOrDefault(new Func<SubmittalResponse, bool>(searchState.Matches))
                     : ValueHolderI.Value;
                 // No matching entry, or one whose id is not above the configured limit, triggers
@@ -245,7 +245,7 @@ namespace App
                 // present.
                 if (response == null || IconSet2.Invoke(response) <= FeatureFlags.Get(18896))
                 {
-                    if (!InstanceHolder06311.Call(searchState.ResolvedKey) && !InstanceHolder06311.Call(fileName))
+                    if (!StringNullOrWhiteSpaceChecker.Call(searchState.ResolvedKey) && !StringNullOrWhiteSpaceChecker.Call(fileName))
                     {
                         try
                         {
@@ -255,7 +255,7 @@ namespace App
                         catch (Exception ex)
                         {
                             SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
-                                StringTable2.Get(100064), searchState.ResolvedKey, StringTable2.Get(15716), Probe084.Invoke(
+                                StringTable2.Get(100064), searchState.ResolvedKey, StringTable2.Get(15716), ExceptionMessageGetter.Invoke(
                                     ex)));
                         }
                     }
@@ -287,7 +287,7 @@ namespace App
                                 // the rest still go through; results that fail the check are not
                                 // collected.
                                 var attachmentUrl = client.UploadAttachment(projectId, attachmentPath);
-                                if (!InstanceHolder0527.Call(attachmentUrl))
+                                if (!StringNullOrEmptyChecker.Call(attachmentUrl))
                                 {
                                     CollectionAdder.Invoke(available, attachmentUrl);
                                 }
@@ -296,7 +296,7 @@ namespace App
                             {
                                 SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
                                     StringTable2.Get(100379), attachmentPath, StringTable2.Get(15716),
-                                    Probe084.Invoke(ex)));
+                                    ExceptionMessageGetter.Invoke(ex)));
                             }
                         }
                     }
@@ -329,7 +329,7 @@ namespace App
             {
                 SharedHolder33.Invoke(logger,
                     InstanceHolder1332.Format(
-                        StringTable2.Get(100712), recordId, Probe084.Invoke(
+                        StringTable2.Get(100712), recordId, ExceptionMessageGetter.Invoke(
                             ex)));
                 state = FeatureFlags.Get(18920) != 0;
             }

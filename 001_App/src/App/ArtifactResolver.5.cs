@@ -35,7 +35,7 @@ namespace App
             {
                 // The version key is searched only when the empty-or-null check passes, so the
                 // index lookup never runs on a missing key.
-                if (!InstanceHolder06311.Invoke(VersionKeyReader.Get(latest)))
+                if (!StringNullOrWhiteSpaceChecker.Invoke(VersionKeyReader.Get(latest)))
                 {
                     if (ServiceHolder127.Get(VersionKeyReader.Get(latest), StringTable2.Get(100876), (StringComparison)FeatureFlags.Get(18924)) >= FeatureFlags.Get(18928))
                     {
@@ -71,7 +71,7 @@ namespace App
                 return FeatureFlags.Get(18932) != 0;
             }
 
-            if (!InstanceHolder0527.Invoke(Submittal2TypeReader.Get(submittal)))
+            if (!StringNullOrEmptyChecker.Invoke(Submittal2TypeReader.Get(submittal)))
             {
                 if (FlagChecker.Invoke(Submittal2TypeReader.Get(submittal), StringTable2.Get(71799)))
                 {
@@ -79,7 +79,7 @@ namespace App
                 }
             }
 
-            if (!InstanceHolder0527.Invoke(Sentinel80.Get(submittal)))
+            if (!StringNullOrEmptyChecker.Invoke(Sentinel80.Get(submittal)))
             {
                 if (ValueHolder034.Get(Sentinel80.Get(submittal), StringTable2.Get(17865), (StringComparison)FeatureFlags.Get(18940)))
                 {
@@ -87,7 +87,7 @@ namespace App
                 }
             }
 
-            if (!InstanceHolder0527.Invoke(SingletonHolder1193.Get(submittal)))
+            if (!StringNullOrEmptyChecker.Invoke(SingletonHolder1193.Get(submittal)))
             {
                 if (ValueHolder034.Get(SingletonHolder1193.Get(submittal), StringTable2.Get(41408), (StringComparison)FeatureFlags.Get(18948)))
                 {
@@ -147,7 +147,7 @@ namespace App
         /// </summary>
         private String FindLatestPath(Submittal2 submittal)
         {
-            if (!InstanceHolder0527.Invoke(Submittal2SubmittalFolderPathReader.Get(submittal)))
+            if (!StringNullOrEmptyChecker.Invoke(Submittal2SubmittalFolderPathReader.Get(submittal)))
             {
                 return Submittal2SubmittalFolderPathReader.Get(submittal);
             }
@@ -261,7 +261,7 @@ namespace App
                 {
                     return InstanceHolder712.Get(submittal);
                 }
-                return InstanceHolder008.Invoke(section);
+                return SpecificationSectionIdReader.Invoke(section);
             }
 
             internal SubmittalTriple<Int64, List<Submittal>, SpecificationSection> BuildGroup(IGrouping<Int64, Submittal> group)
@@ -273,12 +273,12 @@ namespace App
 
             internal Boolean IsDirectory(Submittal submittal)
             {
-                return InstanceHolder06311.Invoke(SubmittalNumberReader.Get(submittal));
+                return StringNullOrWhiteSpaceChecker.Invoke(SubmittalNumberReader.Get(submittal));
             }
 
             internal Boolean IsNotDirectory(Submittal submittal)
             {
-                return (InstanceHolder06311.Invoke(SubmittalNumberReader.Get(submittal)) ? 1 : 0) == FeatureFlags.Get(78940);
+                return (StringNullOrWhiteSpaceChecker.Invoke(SubmittalNumberReader.Get(submittal)) ? 1 : 0) == FeatureFlags.Get(78940);
             }
 
             internal IEnumerable<Attachment2> ListItems(Approver2 approver)

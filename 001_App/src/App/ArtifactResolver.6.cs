@@ -52,7 +52,7 @@ namespace App
                 }
                 else
                 {
-                    result = InstanceHolder008.Call(section);
+                    result = SpecificationSectionIdReader.Call(section);
                 }
                 return result;
             }
@@ -150,10 +150,10 @@ namespace App
             internal bool IsInRange(Submittal submittal)
             {
                 DateTime time = SubmittalUpdatedAtReader.Invoke(submittal);
-                DateTime updatedDate = InstanceHolder0526.Call(ref time);
+                DateTime updatedDate = DatePartReader.Call(ref time);
                 DateTime? configDate = ConfigDateReader.Invoke(this.Owner.config);
                 time = SharedHolder1162.Call(ref configDate);
-                return SingletonHolder094.Call(updatedDate, InstanceHolder0526.Call(ref time));
+                return SingletonHolder094.Call(updatedDate, DatePartReader.Call(ref time));
             }
 
             internal FolderItem BuildFilter(Submittal submittal)
@@ -175,7 +175,7 @@ namespace App
                 {
                     scope.Name = SingletonHolder0238.Call(SpecificationSectionNumberReader.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), SpecificationSectionDescriptionReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     FolderItem folder = new FolderItem();
-                    FolderItemIdSetter.Invoke(folder, InstanceHolder008.Invoke(GroupSectionReader.Invoke(scope.Group)));
+                    FolderItemIdSetter.Invoke(folder, SpecificationSectionIdReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     NameSetter.Invoke(folder, scope.Name);
                     FolderItemNameWithPathSetter.Invoke(folder, SingletonHolder0849.Call(StringTable2.Get(99145), scope.Name));
                     // The section folder hangs under this context's group key, as the items from
@@ -221,7 +221,7 @@ namespace App
             /// </summary>
             internal FolderItem BuildItem(Submittal submittal)
             {
-                return Scope.Owner.client.Invoices.BuildSubmittalReport(submittal, InstanceHolder008.Invoke(GroupSectionReader.Invoke(this.Group)), Scope.Owner.documents, OptionSet44.Invoke(Scope.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(Scope.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(Scope.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(Scope.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(Scope.Owner.config), SingletonHolder0849.Call(StringTable2.Get(99145), this.Name));
+                return Scope.Owner.client.Invoices.BuildSubmittalReport(submittal, SpecificationSectionIdReader.Invoke(GroupSectionReader.Invoke(this.Group)), Scope.Owner.documents, OptionSet44.Invoke(Scope.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(Scope.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(Scope.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(Scope.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(Scope.Owner.config), SingletonHolder0849.Call(StringTable2.Get(99145), this.Name));
             }
 
             public SubmittalTriple<long, List<Submittal>, SpecificationSection> Group;
@@ -255,7 +255,7 @@ namespace App
             {
                 string path = OperationHolder138.Invoke(this.Parent.Owner.pathResolver, SentinelMarker075.Invoke(item));
                 bool result;
-                if (InstanceHolder0527.Call(path))
+                if (StringNullOrEmptyChecker.Call(path))
                 {
                     result = (FeatureFlags.Get(78948) != 0);
                 }
@@ -328,7 +328,7 @@ namespace App
                             {
                                 return (NullableChecker.Call(ref this.OptionalId) ? 1 : 0) == FeatureFlags.Get(78980);
                             }
-                            long sectionId = InstanceHolder008.Call(section);
+                            long sectionId = SpecificationSectionIdReader.Call(section);
                             long? optionalId = this.OptionalId;
                             // With a section, a match needs OptionalId to be set and to equal the
                             // section id; the value is read before HasValue is checked.

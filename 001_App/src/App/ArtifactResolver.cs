@@ -71,8 +71,8 @@ namespace App {
             }
             
             if (syncEnabled &&
-                InstanceHolder06311.Run(path)) {
-                InstanceHolder0855.Invoke(logger, StringTable2.Get(98969), Array.Empty<object>());
+                StringNullOrWhiteSpaceChecker.Run(path)) {
+                WarningFormatLogger.Invoke(logger, StringTable2.Get(98969), Array.Empty<object>());
                 return (FeatureFlags.Get(18632) != 0);
             } else if (syncEnabled) {
                 if (!ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
@@ -92,7 +92,7 @@ namespace App {
             // filled, later calls answer from the cache by a tree search, so a fresh pull needs
             // the list emptied first.
             if (ListSizeReader.Invoke(items) == 0) {
-                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), Probe074.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), ProcoreConfigSubmittalFilterResponsesReader.Invoke(config));
+                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), ProcoreConfigSubmittalFilterResponsesReader.Invoke(config));
                 pendingSegments = client.Invoices.GetPendingRecords(OptionSet44.Invoke(config));
                 
                 var lastCompletedExtractTime = ConfigDateReader.Invoke(config);
@@ -115,7 +115,7 @@ namespace App {
                 }
                 
                 List<ProjectFile> files = EmptyListFactory.Run();
-                if (InstanceHolder0411.Invoke(filteredItems) > FeatureFlags.Get(18640)) {
+                if (ListCounter.Invoke(filteredItems) > FeatureFlags.Get(18640)) {
                     files = filteredItems.Select(lookup.FindFirst).ToList();
                 }
                 
@@ -184,9 +184,9 @@ namespace App {
             // any other id gets the placeholder straight away.
             if (folderId == OptionSet44.Invoke(config)) {
                 if (ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
-                    QueueDocumentLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), Probe074.Run(this));
+                    QueueDocumentLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this));
                 } else {
-                    QueueGroupedLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), Probe074.Run(this));
+                    QueueGroupedLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this));
                 }
                 
                 var result = items.FirstOrDefault(lookup.MatchesText);

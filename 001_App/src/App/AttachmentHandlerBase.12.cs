@@ -49,7 +49,7 @@ namespace App
             var status = statusOverride ?? Issue5StatusReader.Invoke(source);
             var record = new Issue5();
             Issue5StatusSetter.Invoke(record, status);
-            InstanceHolder0514.Invoke(record, OptionSet06.Invoke(source));
+            Issue5TitleSetter.Invoke(record, OptionSet06.Invoke(source));
             Issue5QuestionSetter.Invoke(record, ChangeReader1.Invoke(source));
             DateTime? changeDate = ChangeDateReader.Invoke(source);
             // A missing change date on the source is replaced with the reference date.
@@ -68,7 +68,7 @@ namespace App
         private Issue5 CreateAttachmentRecord(ProjectFile projectFile, string statusOverride, DateTime referenceDate, out string description)
         {
             Rfi rfi = OpaqueTryCastE.TryCast(ProjectFileSourceDataReader.Invoke(projectFile));
-            string resolvedStatus = ResolveFileName(DocumentClient3.TrimFolderName(InstanceHolder0906.Invoke(rfi)));
+            string resolvedStatus = ResolveFileName(DocumentClient3.TrimFolderName(ProcoreRfiStatusReader.Invoke(rfi)));
             // The override replaces the resolved status, but the lookup still runs first.
             string status = statusOverride ?? resolvedStatus;
             // Only the first question is used; it may be null, so every read below is guarded.
@@ -77,7 +77,7 @@ namespace App
             string questionText;
             // When the check passes, the question text is used as it stands, with no label or date
             // added.
-            if (InstanceHolder0527.Call(question != null ? Marker133.Call(question) : DefaultPath.Value))
+            if (StringNullOrEmptyChecker.Call(question != null ? Marker133.Call(question) : DefaultPath.Value))
             {
                 // Takes the first non-null of three question fields, falling back to the default
                 // value when there is no question.
@@ -134,12 +134,12 @@ namespace App
 
             var record = new Issue5();
             Issue5StatusSetter.Invoke(record, status);
-            InstanceHolder0514.Invoke(record, RfiNameReader.Invoke(rfi));
+            Issue5TitleSetter.Invoke(record, RfiNameReader.Invoke(rfi));
             Issue5QuestionSetter.Invoke(record, questionText);
             // The record's date is parsed from the request's own value when present; otherwise it
             // comes from the clamped reference date.
             ChangeDateWriter.Invoke(record, RfiDueDateReader.Invoke(rfi) != null
-                ? InstanceHolder0036.Call(RfiDueDateReader.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
+                ? DateTimeStyleParser.Call(RfiDueDateReader.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
             Issue5CostImpactSetter.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(RfiCostImpactReader.Invoke(rfi))));
             RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(RfiScheduleImpactReader.Invoke(rfi))));
@@ -148,7 +148,7 @@ namespace App
             Summary summary;
             // When the check on the request value passes, the shared default summary is used and
             // no new object is built.
-            if (InstanceHolder0527.Call(RfiPathReader.Invoke(rfi)))
+            if (StringNullOrEmptyChecker.Call(RfiPathReader.Invoke(rfi)))
                 summary = SummaryDefaults.Value;
             else
             {

@@ -50,7 +50,7 @@ namespace App
                             // An option is created only when the response has a non-empty name; a
                             // nameless response leaves the option null and the value at its
                             // default.
-                            if (!InstanceHolder0527.Call(SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact))))
+                            if (!StringNullOrEmptyChecker.Call(SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact))))
                             {
                                 try
                                 {
@@ -69,14 +69,14 @@ namespace App
                                 }
                                 catch (Exception ex)
                                 {
-                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), Probe084.Invoke(ex));
+                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), ExceptionMessageGetter.Invoke(ex));
                                 }
                             }
                         }
                         optionValue = option != null ? AttributeOptionValueReader.Call(option) : DefaultPath.Value;
                         // The contact's own field is used as the display name when present,
                         // falling back to the response name.
-                        string name = !InstanceHolder0527.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact));
+                        string name = !StringNullOrEmptyChecker.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact));
                         DateTime approvedAt = FieldReader05.Invoke(scope.Contact);
                         // The comparison date is reset right before use so it is a known value
                         // when compared against the approval date.
@@ -133,7 +133,7 @@ namespace App
             }
             // The user name and formatted date are appended only when the user exists and has a
             // non-empty name.
-            if (SubmittalCreatedByReader.Invoke(submittal) != null && !InstanceHolder0527.Call(SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal))))
+            if (SubmittalCreatedByReader.Invoke(submittal) != null && !StringNullOrEmptyChecker.Call(SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal))))
             {
                 DateTime dateTime = FieldReader09.Invoke(submittal);
                 string createdDate = DateFormatter.Call(ref dateTime, StringTable2.Get(79684), CultureInfoProvider.Call());
@@ -163,7 +163,7 @@ namespace App
                 Assignee2 assignee = SubmittalBallInCourtReader.Call(submittal)?.FirstOrDefault();
                 text = assignee == null ? DefaultPath.Value : AssigneeNameReader.Call(assignee);
             }
-            if (!InstanceHolder0527.Call(text))
+            if (!StringNullOrEmptyChecker.Call(text))
             {
                 return text;
             }
@@ -183,7 +183,7 @@ namespace App
             TextMatchScope scope = new TextMatchScope();
             scope.Text = text;
             // Empty input returns null without searching the user list.
-            if (InstanceHolder0527.Call(scope.Text))
+            if (StringNullOrEmptyChecker.Call(scope.Text))
             {
                 return null;
             }
@@ -198,7 +198,7 @@ namespace App
         private static string StripMarkup(string value)
         {
             // Null or empty input gives an empty string rather than null.
-            if (InstanceHolder06311.Call(value))
+            if (StringNullOrWhiteSpaceChecker.Call(value))
             {
                 return string.Empty;
             }

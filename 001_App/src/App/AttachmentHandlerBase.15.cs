@@ -29,7 +29,7 @@ namespace App
             // needed.
             if (FlagChecker.Call(SharedHolder51.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
             {
-                if (!InstanceHolder0527.Call(SharedHolder51.Invoke(existing)))
+                if (!StringNullOrEmptyChecker.Call(SharedHolder51.Invoke(existing)))
                 {
                     if (SuffixMatcher.Call(SharedHolder51.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
                     {
@@ -41,7 +41,7 @@ namespace App
             // second flag.
             if (FlagChecker.Call(SingletonHolder027.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
             {
-                if (!InstanceHolder0527.Call(SingletonHolder027.Invoke(existing)))
+                if (!StringNullOrEmptyChecker.Call(SingletonHolder027.Invoke(existing)))
                 {
                     if (SuffixMatcher.Call(SingletonHolder027.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
                     {
@@ -111,13 +111,13 @@ namespace App
                 }
                 else
                 {
-                    InstanceHolder443.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(context, StringTable2.Get(50836), Probe084.Invoke(webException)));
+                    InstanceHolder443.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(context, StringTable2.Get(50836), ExceptionMessageGetter.Invoke(webException)));
                 }
                 throw;
             }
             catch (System.Exception exception)
             {
-                InstanceHolder0855.Invoke(SyncFlag80.Call(this), StringTable2.Get(80630), Probe084.Invoke(exception));
+                WarningFormatLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(80630), ExceptionMessageGetter.Invoke(exception));
                 throw;
             }
         }
@@ -131,23 +131,23 @@ namespace App
         {
             if (item != null)
             {
-                if (InstanceHolder0527.Call(SubmittalTitleSource.Invoke(item)))
+                if (StringNullOrEmptyChecker.Call(SubmittalTitleSource.Invoke(item)))
                 {
-                    if (InstanceHolder0527.Call(SubmittalTitleAccessor.Invoke(item)))
+                    if (StringNullOrEmptyChecker.Call(SubmittalTitleAccessor.Invoke(item)))
                     {
-                        if (InstanceHolder0527.Call(SingletonHolder13310.Invoke(item)))
+                        if (StringNullOrEmptyChecker.Call(SingletonHolder13310.Invoke(item)))
                         {
-                            if (InstanceHolder0527.Call(SingletonHolder1193.Invoke(item)))
+                            if (StringNullOrEmptyChecker.Call(SingletonHolder1193.Invoke(item)))
                             {
-                                if (InstanceHolder0527.Call(Submittal2TypeReader.Invoke(item)))
+                                if (StringNullOrEmptyChecker.Call(Submittal2TypeReader.Invoke(item)))
                                 {
-                                    if (InstanceHolder0527.Call(Submittal2SpecIdReader.Invoke(item)))
+                                    if (StringNullOrEmptyChecker.Call(Submittal2SpecIdReader.Invoke(item)))
                                     {
-                                        if (InstanceHolder0527.Call(SingletonHolder1337.Invoke(item)))
+                                        if (StringNullOrEmptyChecker.Call(SingletonHolder1337.Invoke(item)))
                                         {
-                                            if (InstanceHolder0527.Call(SingletonHolder027.Invoke(item)))
+                                            if (StringNullOrEmptyChecker.Call(SingletonHolder027.Invoke(item)))
                                             {
-                                                if (InstanceHolder0527.Call(SharedHolder51.Invoke(item)))
+                                                if (StringNullOrEmptyChecker.Call(SharedHolder51.Invoke(item)))
                                                 {
                                                     // The numeric id and then three date fields are
                                                     // checked in order. A single failed check stops the
@@ -196,21 +196,21 @@ namespace App
         {
             if (item != null)
             {
-                if (InstanceHolder0527.Call(OptionSet06.Invoke(item)))
+                if (StringNullOrEmptyChecker.Call(OptionSet06.Invoke(item)))
                 {
-                    if (InstanceHolder0527.Call(IssueFieldReader1.Invoke(item)))
+                    if (StringNullOrEmptyChecker.Call(IssueFieldReader1.Invoke(item)))
                     {
-                        if (InstanceHolder0527.Call(Issue5StatusReader.Invoke(item)))
+                        if (StringNullOrEmptyChecker.Call(Issue5StatusReader.Invoke(item)))
                         {
-                            if (InstanceHolder0527.Call(IssueFieldReader2.Invoke(item)))
+                            if (StringNullOrEmptyChecker.Call(IssueFieldReader2.Invoke(item)))
                             {
-                                if (InstanceHolder0527.Call(Issue5ReferenceReader.Invoke(item)))
+                                if (StringNullOrEmptyChecker.Call(Issue5ReferenceReader.Invoke(item)))
                                 {
-                                    if (InstanceHolder0527.Call(IssueFieldReader3.Invoke(item)))
+                                    if (StringNullOrEmptyChecker.Call(IssueFieldReader3.Invoke(item)))
                                     {
-                                        if (InstanceHolder0527.Call(SyncFlag29.Invoke(item)))
+                                        if (StringNullOrEmptyChecker.Call(SyncFlag29.Invoke(item)))
                                         {
-                                            return InstanceHolder0527.Call(Issue5ManagerIdReader.Invoke(item));
+                                            return StringNullOrEmptyChecker.Call(Issue5ManagerIdReader.Invoke(item));
                                         }
                                     }
                                 }
@@ -266,13 +266,13 @@ namespace App
                 // A web error whose checked value is null gets a generic message built from the
                 // exception. Otherwise it is described in detail.
                 details = WebExceptionResponseReader.Invoke(webException) == null
-                    ? SingletonHolder0849.Call(StringTable2.Get(80691), Probe084.Invoke(webException))
+                    ? SingletonHolder0849.Call(StringTable2.Get(80691), ExceptionMessageGetter.Invoke(webException))
                     : DescribeWebException(webException);
                 return FeatureFlags.Get(14804) != 0;
             }
             catch (System.Exception exception)
             {
-                details = SingletonHolder0849.Call(StringTable2.Get(80740), Probe084.Invoke(exception));
+                details = SingletonHolder0849.Call(StringTable2.Get(80740), ExceptionMessageGetter.Invoke(exception));
                 return FeatureFlags.Get(14808) != 0;
             }
         }

@@ -40,7 +40,7 @@ namespace App
 				if (TryGetPropertyValue(alternativePath, driveId, out foundName))
 				{
 					resolvedPath = alternativePath;
-					InstanceHolder0866.Log(SyncFlag80.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
+					InfoLogger.Log(SyncFlag80.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
 					return true;
 				}
 				// Reached only when the second lookup failed, so foundName is whatever that failed
@@ -53,7 +53,7 @@ namespace App
 				if (TryGetPropertyValue(alternativePath, driveId, out foundName))
 				{
 					resolvedPath = alternativePath;
-					InstanceHolder0866.Log(SyncFlag80.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
+					InfoLogger.Log(SyncFlag80.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
 					return true;
 
 				}
@@ -61,7 +61,7 @@ namespace App
 
 				resolvedPath = null;
 				// Keeps the name from the first lookup when the later lookups reported nothing.
-				existingName = InstanceHolder06311.IsEmpty(foundName) ? existingName : foundName;
+				existingName = StringNullOrWhiteSpaceChecker.IsEmpty(foundName) ? existingName : foundName;
 				return false;
 			}
 		}
@@ -132,14 +132,14 @@ namespace App
 		/// </summary>
 		string FormatSourceList(ErrorResponse error)
 		{
-			if (!InstanceHolder0527.IsNullOrEmpty(error != null ? ErrorResponseTitleReader.GetCode(error) : DefaultPath.Empty))
+			if (!StringNullOrEmptyChecker.IsNullOrEmpty(error != null ? ErrorResponseTitleReader.GetCode(error) : DefaultPath.Empty))
 			{
 				if (SuffixMatcher.EndsWith(StringConverter.Convert(ErrorResponseTitleReader.ReadCode(error)), StringTable2.Get(10663)))
 				{
 					string message = ErrorResponseTitleReader.ReadCode(error);
 					// The message is appended to the code only when one exists, so the result
 					// never ends with a bare separator.
-					if (!InstanceHolder0527.IsNullOrEmpty(Sentinel002.ReadMessage(error))) message = SingletonHolder0238.Concat(message, StringTable2.Get(18526), Sentinel002.ReadMessage(error));
+					if (!StringNullOrEmptyChecker.IsNullOrEmpty(Sentinel002.ReadMessage(error))) message = SingletonHolder0238.Concat(message, StringTable2.Get(18526), Sentinel002.ReadMessage(error));
 					return SingletonHolder0849.Format(StringTable2.Get(81498), message);
 				}
 			}
@@ -150,7 +150,7 @@ namespace App
 				IEnumerable<string> itemKeys = ErrorDetailsAccessor.ReadDetails(error).Where(AttachmentHandlerBase.Selectors.fileTypeFilter ?? (AttachmentHandlerBase.Selectors.fileTypeFilter = new Func<ErrorDetail, bool>(AttachmentHandlerBase.Selectors.Instance.IsFileType))).Select(AttachmentHandlerBase.Selectors.itemKeySelector ?? (AttachmentHandlerBase.Selectors.itemKeySelector = new Func<ErrorDetail, string>(AttachmentHandlerBase.Selectors.Instance.BuildItemKey)));
 				return SingletonHolder0849.Format(StringTable2.Get(81498), StaticInstanceHolder017.Join(StringTable2.Get(50836), itemKeys));
 			}
-			if (InstanceHolder0527.IsNullOrEmpty(error != null ? Sentinel002.GetMessage(error) : DefaultPath.Empty))
+			if (StringNullOrEmptyChecker.IsNullOrEmpty(error != null ? Sentinel002.GetMessage(error) : DefaultPath.Empty))
 			{
 				return StringTable2.Get(81575);
 			}
@@ -160,7 +160,7 @@ namespace App
 		#region Format exception
 		string DescribeWebException(WebException exception)
 		{
-			return SingletonHolder0849.Format(StringTable2.Get(80691), Probe084.ReadResponse(exception));
+			return SingletonHolder0849.Format(StringTable2.Get(80691), ExceptionMessageGetter.ReadResponse(exception));
 		}
 		#endregion
 

@@ -151,7 +151,7 @@ namespace App
             {
                 // Every failure is logged with its message and then rethrown unchanged, so callers
                 // still see the original exception.
-                InfoLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82668), Probe084.Access(ex)));
+                InfoLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82668), ExceptionMessageGetter.Access(ex)));
                 throw;
             }
         }
@@ -192,7 +192,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82965), Probe084.Access(ex)));
+                InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82965), ExceptionMessageGetter.Access(ex)));
                 return FeatureFlags.Get(15060) != 0;
             }
         }

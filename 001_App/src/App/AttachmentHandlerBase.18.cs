@@ -208,7 +208,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                LogWriter.Invoke(SyncFlag80.Call(this), Probe084.Invoke(ex), System.Array.Empty<object>());
+                LogWriter.Invoke(SyncFlag80.Call(this), ExceptionMessageGetter.Invoke(ex), System.Array.Empty<object>());
                 throw ExceptionUnwrapper.Unwrap(ex);
             }
         }
@@ -235,7 +235,7 @@ namespace App
                         {
                             if ((int)SharedHolder029.Call(this) != FeatureFlags.Get(15164))
                             {
-                                return (InstanceHolder0527.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(ImageSourceReader.Invoke(ImageProviderCast.CastToImageProvider(FileIdReader.Invoke(entry)))))) ? 1 : 0) == FeatureFlags.Get(15168);
+                                return (StringNullOrEmptyChecker.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(ImageSourceReader.Invoke(ImageProviderCast.CastToImageProvider(FileIdReader.Invoke(entry)))))) ? 1 : 0) == FeatureFlags.Get(15168);
                             }
                         }
                     }
@@ -265,7 +265,7 @@ namespace App
                 // rejected before the extension check runs.
                 if (!System.Linq.Enumerable.Any(AllowedNames, new System.Func<string, bool>(scope.MatchesAssignee)))
                 {
-                    InstanceHolder0855.Invoke(SyncFlag80.Call(this), StringTable2.Get(83726), System.Array.Empty<object>());
+                    WarningFormatLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(83726), System.Array.Empty<object>());
                     return FeatureFlags.Get(15188) != 0;
                 }
             }
@@ -285,7 +285,7 @@ namespace App
                 }
                 if (children != null)
                 {
-                    if (InstanceHolder0242.Invoke(AllowedTypesReader.Invoke(SingletonHolder069.Call(this)), StringTable2.Get(83839)))
+                    if (ArrayListContainsChecker.Invoke(AllowedTypesReader.Invoke(SingletonHolder069.Call(this)), StringTable2.Get(83839)))
                     {
                         System.IO.FileInfo fileInfo = InstanceHolder39.Call(StringConverter.Invoke(SingletonHolder892.Invoke(scope.Assignee)));
                         // The extension comes from FileInfo built from the assignee's path and is
@@ -302,7 +302,7 @@ namespace App
         }
         public bool IsEmptyName(string name)
         {
-            if (InstanceHolder0485.Invoke(name, StringTable2.Get(10361)))
+            if (StringEndsWithChecker.Invoke(name, StringTable2.Get(10361)))
             {
                 return FeatureFlags.Get(15200) != 0;
             }

@@ -309,7 +309,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			}
 			// Compares the file name with a fixed text joined to Extension, so Extension must be
 			// set before use.
-			return InstanceHolder0485.Invoke2(text, SingletonHolder0849.Invoke2(StringTable.Get(48177), Extension));
+			return StringEndsWithChecker.Invoke2(text, SingletonHolder0849.Invoke2(StringTable.Get(48177), Extension));
 		}
 	}
 
@@ -368,7 +368,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			// A null path is treated as empty, so the check below handles it instead of any call
 			// on null.
 			string path = PathAccessor.Invoke(policy) ?? string.Empty;
-			if (InstanceHolder0527.Invoke2(path))
+			if (StringNullOrEmptyChecker.Invoke2(path))
 			{
 				return ConstantTable.Get(78264) != 0;
 			}

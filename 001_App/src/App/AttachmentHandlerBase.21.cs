@@ -44,7 +44,7 @@ namespace App
         string pageName = PageNameReader.Call(group);
         if (pageName == null)
           pageName = string.Empty;
-        if (InstanceHolder0527.Invoke(pageName))
+        if (StringNullOrEmptyChecker.Invoke(pageName))
           return FeatureFlags.Get(78304) != 0;
         // Finds the position of a separator in the name; the result decides whether the suffix is
         // compared against the whole name or against the part after that position.
@@ -62,7 +62,7 @@ namespace App
 
       internal bool HasExtension(ConflictPolicy policy)
       {
-        return PathComparer.Invoke(InstanceHolder0074.Call(policy), this.Extension, FeatureFlags.Get(78332) != 0);
+        return PathComparer.Invoke(ConflictPolicyNameReader.Call(policy), this.Extension, FeatureFlags.Get(78332) != 0);
       }
 
       internal bool HasFileExtension(ProjectFolder group)
@@ -89,12 +89,12 @@ namespace App
       {
         DateTime? nullable1 = ChangeDueDateReader.Call(change);
         DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : ChangeCreatedDateReader.Call(change);
-        DateTime date2 = InstanceHolder0526.Invoke(ref date1);
+        DateTime date2 = DatePartReader.Invoke(ref date1);
         // The cutoff may be null; SharedHolder1162 turns it into a plain date before both sides
         // are normalised the same way and compared.
         DateTime? nullable2 = CutoffDateReader.Invoke(this.Rules);
         date1 = SharedHolder1162.Invoke(ref nullable2);
-        return SingletonHolder094.Invoke(date2, InstanceHolder0526.Invoke(ref date1));
+        return SingletonHolder094.Invoke(date2, DatePartReader.Invoke(ref date1));
       }
 
       internal int GetRuleOrder(Issue5 change)
@@ -123,12 +123,12 @@ namespace App
 
       internal bool HasRuleExtension(ConflictPolicy policy)
       {
-        return PathComparer.Invoke(InstanceHolder0074.Call(policy), this.Extension, FeatureFlags.Get(78344) != 0);
+        return PathComparer.Invoke(ConflictPolicyNameReader.Call(policy), this.Extension, FeatureFlags.Get(78344) != 0);
       }
 
       internal bool HasRuleExtensionMatch(ConflictPolicy policy)
       {
-        return PathComparer.Invoke(InstanceHolder0074.Call(policy), this.Extension, FeatureFlags.Get(78348) != 0);
+        return PathComparer.Invoke(ConflictPolicyNameReader.Call(policy), this.Extension, FeatureFlags.Get(78348) != 0);
       }
     }
 
@@ -210,10 +210,10 @@ namespace App
         // The modified date is preferred; when it is missing, the value from SingletonHolder1138
         // is used so every file gets a date.
         DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : SingletonHolder1138.Call(file);
-        DateTime date2 = InstanceHolder0526.Invoke(ref date1);
+        DateTime date2 = DatePartReader.Invoke(ref date1);
         DateTime? nullable2 = InstanceHolder0846.Invoke(this.Rules);
         date1 = SharedHolder1162.Invoke(ref nullable2);
-        return SingletonHolder094.Invoke(date2, InstanceHolder0526.Invoke(ref date1));
+        return SingletonHolder094.Invoke(date2, DatePartReader.Invoke(ref date1));
       }
 
       internal int GetMappingOrder(Submittal2 file)
@@ -255,7 +255,7 @@ namespace App
       internal bool IsNotExcluded(Submittal2 file)
       {
         // Files with an empty probe value skip the set lookup and get the flag-controlled result.
-        return !InstanceHolder0527.Invoke(Submittal2TitleReader.Call(file)) ? SetOps.Call(this.ExcludedNames, Submittal2TitleReader.Call(file)) : FeatureFlags.Get(78368) != 0;
+        return !StringNullOrEmptyChecker.Invoke(Submittal2TitleReader.Call(file)) ? SetOps.Call(this.ExcludedNames, Submittal2TitleReader.Call(file)) : FeatureFlags.Get(78368) != 0;
       }
     }
 

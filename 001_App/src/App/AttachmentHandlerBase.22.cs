@@ -73,7 +73,7 @@ namespace App
                 this.Tags = TagListReader.Invoke(item);
                 // Enumerable.Last throws on an empty sequence, so the item must carry at least one
                 // FileMetadata2.
-                FileMetadata2 last = System.Linq.Enumerable.Last<FileMetadata2>(InstanceHolder02.Invoke(item));
+                FileMetadata2 last = System.Linq.Enumerable.Last<FileMetadata2>(StorageItemVersionsReader.Invoke(item));
                 string path;
                 // A null item gets DefaultPath.Value as its path rather than being passed to
                 // ParentFolderIdReader.
@@ -88,7 +88,7 @@ namespace App
                 FileMetadata2ParentFolderIdSetter.Invoke(last, path);
                 // The list is read again after FileMetadata2ParentFolderIdSetter has been called on its last
                 // element; the result is that last element once the path has been applied.
-                return System.Linq.Enumerable.Last<FileMetadata2>(InstanceHolder02.Invoke(item));
+                return System.Linq.Enumerable.Last<FileMetadata2>(StorageItemVersionsReader.Invoke(item));
             }
 
             /// <summary>

@@ -39,7 +39,7 @@ namespace App
                     {
                         // The key test decides whether the change is created by path alone or with
                         // the file key passed through.
-                        if (InstanceHolder0527.Invoke(fileKey))
+                        if (StringNullOrEmptyChecker.Invoke(fileKey))
                         {
                             update.Target = IssueQueryBuilder.Invoke(this).FindItemByName(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
                         }
@@ -56,7 +56,7 @@ namespace App
                             int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<Issue5>(update.IsSameFile));
                             if (index != FeatureFlags.Get(13500))
                             {
-                                InstanceHolder078.Call(InstanceHolder0126.Invoke(this), index, update.Target);
+                                ListIndexItemReplacer.Call(InstanceHolder0126.Invoke(this), index, update.Target);
                             }
                         }
                     }
@@ -64,7 +64,7 @@ namespace App
                     {
                         // A failure on one entry is logged with its path, and the loop goes on
                         // with the next entry.
-                        InstanceHolder0747.Call(SyncFlag80.Invoke(this), StringTable2.Get(71435), StringTable2.Get(6810), filePath, SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                        ThreeValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71435), StringTable2.Get(6810), filePath, SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
                     }
                 }
 
@@ -82,13 +82,13 @@ namespace App
                             int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<Issue5>(removal.IsSameItem));
                             if (index != FeatureFlags.Get(13504))
                             {
-                                InstanceHolder078.Call(InstanceHolder0126.Invoke(this), index, removal.Source);
+                                ListIndexItemReplacer.Call(InstanceHolder0126.Invoke(this), index, removal.Source);
                             }
                         }
                     }
                     catch
                     {
-                        InstanceHolder08011.Call(SyncFlag80.Invoke(this), StringTable2.Get(71546), StringTable2.Get(6810), SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                        TwoValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71546), StringTable2.Get(6810), SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
                     }
                 }
                 if (DirSyncFlag.Invoke(this))
@@ -98,7 +98,7 @@ namespace App
                         var pathContext = new PathContext();
                         pathContext.Path = IssueQueryBuilder.Invoke(this).BuildFileName(change, new bool?(DirSyncFlag.Invoke(this)));
                         Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(pathContext.MatchesPath);
-                        if (!InstanceHolder0527.Invoke(SourceFileNameReader.Invoke(ref mapping)))
+                        if (!StringNullOrEmptyChecker.Invoke(SourceFileNameReader.Invoke(ref mapping)))
                         {
                             string format = StringTable2.Get(42499);
                             string name = Issue5IdReader.Call(change);
@@ -165,7 +165,7 @@ namespace App
                     {
                         // A failure on one device file is logged with its name and error, and the
                         // remaining files are still processed.
-                        InstanceHolder08011.Call(SyncFlag80.Invoke(this), StringTable2.Get(71966), SyncFlag93.Call(idContext.File), Probe084.Call(error));
+                        TwoValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71966), SyncFlag93.Call(idContext.File), ExceptionMessageGetter.Call(error));
                     }
                 }
                 if (DirSyncFlag.Invoke(this))
@@ -198,7 +198,7 @@ namespace App
                             // mapping is registered only for files that exist in the vault.
                             nameContext.Extension = IssueQueryBuilder.Invoke(this).GetDisplayName(remote, new bool?(DirSyncFlag.Invoke(this)));
                             Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo mapping = fileSyncInfos.FirstOrDefault(nameContext.IsNamedFile);
-                            if (!InstanceHolder0527.Invoke(SourceFileNameReader.Invoke(ref mapping)))
+                            if (!StringNullOrEmptyChecker.Invoke(SourceFileNameReader.Invoke(ref mapping)))
                             {
                                 string format = StringTable2.Get(42499);
                                 string name = SyncFlag93.Call(remote);

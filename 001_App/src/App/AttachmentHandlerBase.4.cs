@@ -82,7 +82,7 @@ namespace App
                         if (SingletonHolder1165.Invoke((this)) == null)
                             RefreshFolder(key, FeatureFlags.Get(13764) != 0);
                     }
-                    if (PathComparer.Invoke(InstanceHolder0074.Access(SingletonHolder1165.Invoke((this))), key, FeatureFlags.Get(13768) != 0))
+                    if (PathComparer.Invoke(ConflictPolicyNameReader.Access(SingletonHolder1165.Invoke((this))), key, FeatureFlags.Get(13768) != 0))
                         return PolicyValueHolder.Access(SingletonHolder1165.Invoke((this)));
                     // A matching child of the cached entry is preferred; FindEntries runs only
                     // when none matches or the child list is null.
@@ -134,13 +134,13 @@ namespace App
             }
         }
         /// <summary>
-        /// Loads items once while InstanceHolder0254 reports zero for the list, then orders them
+        /// Loads items once while ListItemCountReader reports zero for the list, then orders them
         /// into rule entries.
         /// </summary>
         private ConflictPolicy FindEntries(string key)
         {
             var evaluator = new DateRuleEvaluator { Rules = this, Extension = key };
-            if (InstanceHolder0254.Access(InstanceHolder0126.Invoke((this))) == 0)
+            if (ListItemCountReader.Access(InstanceHolder0126.Invoke((this))) == 0)
             {
                 var itemFilter = new App.ItemFilter();
                 FilterStatusesSetter.Access(itemFilter, FilterSegmentHolder.Invoke((this)));

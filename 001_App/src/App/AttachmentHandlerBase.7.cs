@@ -47,17 +47,17 @@ namespace App
                         // Only names that have an entry in the replacement table are read.
                         // Unmapped names are skipped, and the lookup uses the mapped name while
                         // the entry is keyed by the original name.
-                        if (StaticHolder001.Call(ReplacementTables.ReplacementsQuaternary, propertyName, ref mappedName))
+                        if (DictionaryValueTryGetter.Call(ReplacementTables.ReplacementsQuaternary, propertyName, ref mappedName))
                         {
-                            var property = Probe044.Call(SingletonHolder0126.Call(fileMetadata), mappedName);
+                            var property = TypePropertyGetter.Call(SingletonHolder0126.Call(fileMetadata), mappedName);
                             if (InstanceHolder84.Invoke(property, PropertyInfoHolder.Property))
                             {
-                                var rawValue = InstanceHolder0892.Call(property, fileMetadata);
+                                var rawValue = PropertyValueGetter.Call(property, fileMetadata);
                                 // A null property value becomes DefaultPath.Value rather than
                                 // null, so the date check and the table never receive null from
                                 // this branch.
                                 var value = rawValue == null ? DefaultPath.Value : ServiceHolder077.Call(rawValue);
-                                if (!InstanceHolder0527.Invoke(value))
+                                if (!StringNullOrEmptyChecker.Invoke(value))
                                 {
                                     var date = default(DateTime);
                                     // Values that parse as dates are rewritten in one fixed format
@@ -112,7 +112,7 @@ namespace App
                         // with whatever value an empty attribute yields.
                         var attribute = attributes.FirstOrDefault(filter.MatchesName) ?? new CustomAttribute3();
                         var attributeValue = OptionSet79.Call(attribute);
-                        if (!InstanceHolder0527.Invoke(attributeValue))
+                        if (!StringNullOrEmptyChecker.Invoke(attributeValue))
                         {
                             var date = default(DateTime);
                             if (SingletonHolder932.Invoke(attributeValue, ref date))

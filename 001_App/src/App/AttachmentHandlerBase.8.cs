@@ -102,7 +102,7 @@ namespace App
                         {
                             System.Collections.Generic.List<CachedItem> cachedItems = SingletonHolder22.Invoke(Sentinel60.Invoke(InstanceHolder0126.Get(this), index));
                             CachedItemsSetter.Invoke(state.ExpectedType, cachedItems);
-                            InstanceHolder078.Invoke(InstanceHolder0126.Get(this), index, state.ExpectedType);
+                            ListIndexItemReplacer.Invoke(InstanceHolder0126.Get(this), index, state.ExpectedType);
                         }
                     }
                     result = BuildDateEntry(state.ExpectedType, SingletonHolder892.Invoke(entry));
@@ -122,7 +122,7 @@ namespace App
             {
                 // Failures are reported and then rethrown, so callers still see the original
                 // exception.
-                ErrorReporter.Invoke(SyncFlag80.Get(this), StringTable2.Get(76264), Probe084.Invoke(exception));
+                ErrorReporter.Invoke(SyncFlag80.Get(this), StringTable2.Get(76264), ExceptionMessageGetter.Invoke(exception));
                 throw;
             }
             return result;

@@ -333,7 +333,7 @@ namespace App
 
             internal bool MatchesScopedMember(Submittal2 file)
             {
-                if (!InstanceHolder0527.Invoke(this.Candidate1))
+                if (!StringNullOrEmptyChecker.Invoke(this.Candidate1))
                 {
                     if (!FlagChecker.Invoke(
                         SingletonHolder13310.Call(file),
@@ -362,7 +362,7 @@ namespace App
                         SubmittalTitleSource.Call(file)),
                     this.SignatureScope.Signature))
                 {
-                    if (!InstanceHolder0527.Invoke(this.Candidate1))
+                    if (!StringNullOrEmptyChecker.Invoke(this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
                             SingletonHolder13310.Call(file),
@@ -424,7 +424,7 @@ namespace App
                         SubmittalTitleSource.Call(file)),
                     this.SignatureScope.Signature))
                 {
-                    if (!InstanceHolder0527.Invoke(this.Candidate1))
+                    if (!StringNullOrEmptyChecker.Invoke(this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
                             SingletonHolder13310.Call(file),
@@ -434,24 +434,24 @@ namespace App
                                 SingletonHolder13310.Call(file),
                                 this.Candidate2))
                             {
-                                if (!InstanceHolder0485.Call(
+                                if (!StringEndsWithChecker.Call(
                                     SingletonHolder13310.Call(
                                         file),
                                     SingletonHolder0849.Invoke(
                                         StringTable2.Get(10358),
                                         this.Candidate1)))
                                 {
-                                    if (!InstanceHolder0485.Call(
+                                    if (!StringEndsWithChecker.Call(
                                         SingletonHolder13310.Call(
                                             file),
                                         SingletonHolder0849.Invoke(
                                             StringTable2.Get(10358),
                                             this.Candidate2)))
                                     {
-                                        if (!InstanceHolder0527.Invoke(this.Candidate3))
+                                        if (!StringNullOrEmptyChecker.Invoke(this.Candidate3))
                                         {
                                             return
-                                                InstanceHolder0485.Call(
+                                                StringEndsWithChecker.Call(
                                                     SingletonHolder13310.Call(
                                                         file),
                                                     SingletonHolder0849.Invoke(

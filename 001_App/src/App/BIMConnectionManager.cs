@@ -66,7 +66,7 @@ namespace App
         }
 
         /// <summary>
-        /// Returns early when the user name or built URL fails the InstanceHolder0527 check,
+        /// Returns early when the user name or built URL fails the StringNullOrEmptyChecker check,
         /// leaving the reason from string 101742.
         /// </summary>
         public bool ShouldAttemptConnection(IIntegration integration,
@@ -76,8 +76,8 @@ namespace App
             String editUserName = SeldedexUserNameAccessor.Invoke(connectionSettings);
             String editPassword = Program.BuildConnectionUrl(SeldedexConnectionSettingsPasswordReader.Invoke(connectionSettings),
                 FeatureFlags.Get(19172) != 0, FeatureFlags.Get(19176) != 0);
-            if (InstanceHolder0527.Call(editUserName)
-            || InstanceHolder0527.Call(editPassword))
+            if (StringNullOrEmptyChecker.Call(editUserName)
+            || StringNullOrEmptyChecker.Call(editPassword))
             {
                 doNotAttemptReason =
                     StringTable2.Get(101742);
@@ -172,7 +172,7 @@ namespace App
 
                 // Without the value there is nothing to open, so the fallback is returned before
                 // the storage client is created.
-                if (InstanceHolder0527.Call(json))
+                if (StringNullOrEmptyChecker.Call(json))
                 {
                     InstanceHolder443.Invoke(
                         Log,
@@ -210,7 +210,7 @@ namespace App
             {
                 InstanceHolder443.Invoke(Log,
                     SingletonHolder0849.Call(
-                        StringTable2.Get(102111), Probe084.Invoke(ex)));
+                        StringTable2.Get(102111), ExceptionMessageGetter.Invoke(ex)));
                 return ConnectionHolder.Connection;
             }
         }
@@ -220,7 +220,7 @@ namespace App
         {
             doNotAttemptReason = null;
 
-            if (InstanceHolder0527.Call(
+            if (StringNullOrEmptyChecker.Call(
                     AzureBlobConnectionSettingsConnectionStringReader.Invoke(connectionSettings)))
             {
                 // The reason starts as null and is joined with the message text, so the check on
@@ -231,7 +231,7 @@ namespace App
 
             // The result depends only on whether a reason was set; there is no network check here,
             // unlike the portal connector.
-            return InstanceHolder0527.Call(doNotAttemptReason);
+            return StringNullOrEmptyChecker.Call(doNotAttemptReason);
         }
 
     } // End of class
@@ -280,7 +280,7 @@ namespace App
                 (erd) =>
                 {
                     InfoLogger.Invoke(Log,
-                        SingletonHolder0849.Call(StringTable2.Get(312485), InstanceHolder0527.Call(erd) ? erd : "***"));
+                        SingletonHolder0849.Call(StringTable2.Get(312485), StringNullOrEmptyChecker.Call(erd) ? erd : "***"));
                     ucd.SaveRefreshToken(CitrixSharefileDataSourceUserNameReader.Call(this),
                         ProjectIdAccessor.Call(this),
                         erd
@@ -291,7 +291,7 @@ namespace App
                     var accessToken = ucd.GetRefreshToken(CitrixSharefileDataSourceUserNameReader.Call(this),
                         ProjectIdAccessor.Call(this));
                     InfoLogger.Invoke(Log,
-                        SingletonHolder0849.Call(StringTable2.Get(312333), InstanceHolder0527.Call(accessToken) ? accessToken : "***"));
+                        SingletonHolder0849.Call(StringTable2.Get(312333), StringNullOrEmptyChecker.Call(accessToken) ? accessToken : "***"));
                     return accessToken;
                 }
             );
@@ -327,7 +327,7 @@ namespace App
 
             // Each missing value adds its own message, so the user sees every problem at once
             // rather than only the first.
-            if (InstanceHolder0527.Call(ProjectIdAccessor.Call(this)))
+            if (StringNullOrEmptyChecker.Call(ProjectIdAccessor.Call(this)))
             {
                 doNotAttemptReason =
                     SingletonHolder0849.Call(doNotAttemptReason,
@@ -335,7 +335,7 @@ namespace App
                     );
             }
 
-            if (InstanceHolder0527.Call(ShareFileSubdomainReader.Invoke(connectionSettings)))
+            if (StringNullOrEmptyChecker.Call(ShareFileSubdomainReader.Invoke(connectionSettings)))
             {
                 doNotAttemptReason =
                     SingletonHolder0849.Call(doNotAttemptReason,
@@ -343,7 +343,7 @@ namespace App
                     );
             }
 
-            if (InstanceHolder0527.Call(SharefileUserNameAccessor.Invoke(connectionSettings)))
+            if (StringNullOrEmptyChecker.Call(SharefileUserNameAccessor.Invoke(connectionSettings)))
             {
                 doNotAttemptReason =
                     SingletonHolder0849.Call(doNotAttemptReason,
@@ -351,7 +351,7 @@ namespace App
                     );
             }
 
-            return InstanceHolder0527.Call(doNotAttemptReason);
+            return StringNullOrEmptyChecker.Call(doNotAttemptReason);
         }
 
         /// <summary>

@@ -82,7 +82,7 @@ namespace App
                     {
                         // The saved token is returned without being stored on the owner, so the
                         // next call reads and checks the saved JSON again.
-                        InstanceHolder0866.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable2.Get(135252));
+                        InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable2.Get(135252));
                         return cachedToken;
                     }
 
@@ -104,10 +104,10 @@ namespace App
                     // The listener is optional; renewal still succeeds when none is set.
                     if (tokenChanged != null)
                     {
-                        InstanceHolder03711.Invoke(tokenChanged, JsonSerializer3.Call(CacheValueGetter.Invoke(owner)));
+                        StringCallbackInvoker.Invoke(tokenChanged, JsonSerializer3.Call(CacheValueGetter.Invoke(owner)));
                     }
 
-                    InstanceHolder0866.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable2.Get(135343));
+                    InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable2.Get(135343));
                 }
             }
 

@@ -45,7 +45,7 @@ namespace App
             {
                 using (var fileStream = FileOpener.Open(filePath))
                 {
-                    var content = InstanceHolder0392.Invoke(fileStream);
+                    var content = StreamContentFactory.Invoke(fileStream);
                     // The content header is set before sending, so the request carries it on the
                     // first attempt.
                     ContentTypeSetter.Call(HttpContentHeadersReader.Call(content), InstanceHolder1084.Invoke(StringTable.Get(9382)));

@@ -94,7 +94,7 @@ namespace App
                         SharedHolder33.Call(logger, InstanceHolder1199.Invoke(StringTable.Get(289083), retryCount));
                     }
                 }
-                TaskAwaiter<string> contentAwaiter = Probe119.Call(ContentReader.Call(HttpResponseMessageContentReader.Call(response)));
+                TaskAwaiter<string> contentAwaiter = TaskAwaiterProvider.Call(ContentReader.Call(HttpResponseMessageContentReader.Call(response)));
                 string content = ServiceHolder050.Invoke(ref contentAwaiter);
                 // A marker in the response body is turned into ApiException3 so callers can tell a
                 // rejected token from normal content.
@@ -107,7 +107,7 @@ namespace App
             finally
             {
                 StopwatchStopper.Call(stopwatch);
-                Probe110.Call(logger, StringTable.Get(289271), url, method, ElapsedReader.Call(stopwatch));
+                ThreeValueDebugLogger.Call(logger, StringTable.Get(289271), url, method, ElapsedReader.Call(stopwatch));
                 SelfHolder014.Call(client);
             }
         }
@@ -135,7 +135,7 @@ namespace App
             string result = string.Empty;
             try
             {
-                TaskAwaiter<string> awaiter = Probe119.Call(task);
+                TaskAwaiter<string> awaiter = TaskAwaiterProvider.Call(task);
                 result = ServiceHolder050.Invoke(ref awaiter);
             }
             catch (Exception ex)

@@ -27,7 +27,7 @@ namespace App
         /// Computed once per process from the same special folder and name segment that
         /// BuildTempPath uses.
         /// </summary>
-        private static string workingFolder = InstanceHolder07811.Call(BaseDirectoryReader.Invoke(ValueHolder099.Call()), StringTable2.Get(42223));
+        private static string workingFolder = FilePathCombiner.Call(BaseDirectoryReader.Invoke(ValueHolder099.Call()), StringTable2.Get(42223));
 
         internal static void RunSync()
         {
@@ -39,7 +39,7 @@ namespace App
                 // Only wait on the vault to finish if its not a local test
                 if (!IsLocalTest())
                 {
-                    InstanceHolder0866.Invoke(Log, StringTable2.Get(51012));
+                    InfoLogger.Invoke(Log, StringTable2.Get(51012));
 
                     int? vaultPid = null;
                     VaultSyncLauncher.Run(ref vaultPid);
@@ -57,7 +57,7 @@ namespace App
                 // are not logged; only larger codes produce the warning.
                 if (vaultExitCode > FeatureFlags.Get(9448))
                 {
-                    InstanceHolder0866.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(51227), vaultExitCode));
+                    InfoLogger.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(51227), vaultExitCode));
                 }
             }
             catch (Exception ex)

@@ -53,9 +53,9 @@ namespace App
         ReleaseHandle(ref System.IntPtr
         pointer, ref uint size)
         {
-            // Only a pointer accepted by StaticHolder050 against IntPtr.Zero is freed and cleared,
+            // Only a pointer accepted by PointerInequality against IntPtr.Zero is freed and cleared,
             // so a second release does nothing.
-            if (StaticHolder050.Invoke(
+            if (PointerInequality.Invoke(
             pointer, System.IntPtr.Zero))
             {
                 HGlobalReleaser.Invoke(
@@ -130,7 +130,7 @@ namespace App
             {
                 var element = PtrToStructure<TSource>(new
                 System.IntPtr(
-                InstanceHolder0573.Invoke(ref
+                PointerToInt64Converter.Invoke(ref
                 pointer) + (i * elementSize)));
                 // Each native element is converted to TResult; a failed conversion throws and no
                 // partial array comes back.
@@ -159,7 +159,7 @@ namespace App
             i += FeatureFlags.Get(0xCA34))
             {
                 PointerSetter.Invoke(ref element,
-                InstanceHolder0573.Invoke(ref
+                PointerToInt64Converter.Invoke(ref
                 pointer) + (i * elementSize));
                 result[i] = PtrToStructure<T>(element);
             }

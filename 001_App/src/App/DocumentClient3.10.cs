@@ -13,7 +13,7 @@ namespace App
         /// </summary>
         internal static string FindBestMatch(StorageItem item)
         {
-            List<FileMetadata2> files = InstanceHolder02.Invoke(item);
+            List<FileMetadata2> files = StorageItemVersionsReader.Invoke(item);
             if (files == null)
             {
                 return null;
@@ -116,7 +116,7 @@ namespace App
 
             internal IEnumerable<FileMetadata2> ItemsOf(StorageItem item)
             {
-                return InstanceHolder02.Invoke(item);
+                return StorageItemVersionsReader.Invoke(item);
             }
 
             internal int WeightOf(FileMetadata2 file)
@@ -126,7 +126,7 @@ namespace App
 
             internal IEnumerable<FileMetadata2> ChildrenOf(StorageItem item)
             {
-                return InstanceHolder02.Invoke(item);
+                return StorageItemVersionsReader.Invoke(item);
             }
 
             internal int PriorityOf(FileMetadata2 file)
@@ -193,7 +193,7 @@ namespace App
             /// </summary>
             internal bool IsValidText(string text)
             {
-                return (InstanceHolder0527.Call(text) ? 1 : 0) == FeatureFlags.Get(88448);
+                return (StringNullOrEmptyChecker.Call(text) ? 1 : 0) == FeatureFlags.Get(88448);
             }
 
             /// <summary>
@@ -212,7 +212,7 @@ namespace App
 
             internal bool HasSupportedExtension(Issue5 issue)
             {
-                return (InstanceHolder0527.Call(Issue5ManagerIdReader.Invoke(issue)) ? 1 : 0) == FeatureFlags.Get(88452);
+                return (StringNullOrEmptyChecker.Call(Issue5ManagerIdReader.Invoke(issue)) ? 1 : 0) == FeatureFlags.Get(88452);
             }
 
             internal string NameOf(ItemAttribute attribute)
@@ -273,7 +273,7 @@ namespace App
             /// </summary>
             internal bool HasMatchingChildren(CachedItem cachedItem)
             {
-                if (!InstanceHolder0527.Call(ChildResolver.Invoke(cachedItem)))
+                if (!StringNullOrEmptyChecker.Call(ChildResolver.Invoke(cachedItem)))
                 {
                     if (CachedItemVersionsReader.Invoke(cachedItem) != null)
                     {
@@ -288,7 +288,7 @@ namespace App
             {
                 if (FileMetadata2StorageReader.Invoke(file) != null)
                 {
-                    return (InstanceHolder0527.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(file))) ? 1 : 0) == FeatureFlags.Get(88472);
+                    return (StringNullOrEmptyChecker.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(file))) ? 1 : 0) == FeatureFlags.Get(88472);
                 }
                 return FeatureFlags.Get(88476) != 0;
             }

@@ -16,7 +16,7 @@ namespace App
                 {
                     // The check result becomes 0 or 1 and is compared to the configured value, so
                     // that constant decides whether a passing check means visible or hidden.
-                    return (InstanceHolder0527.Check(SingletonHolder0786.Get(FileMetadata2StorageReader.Get(file))) ? 1 : 0) == ConstantTable.Get(88500);
+                    return (StringNullOrEmptyChecker.Check(SingletonHolder0786.Get(FileMetadata2StorageReader.Get(file))) ? 1 : 0) == ConstantTable.Get(88500);
                 }
                 return ConstantTable.Get(88504) != 0;
             }
@@ -49,10 +49,10 @@ namespace App
                 // When the caller's urn fails this check, it is replaced by the one stored on the
                 // project session. That replacement is written back to the field, so later calls
                 // on this instance reuse it instead of asking for the session again.
-                if (InstanceHolder0527.Check(urn))
+                if (StringNullOrEmptyChecker.Check(urn))
                 {
                     IssueLocationLink session = owner.GetSession(hubId, projectId);
-                    urn = InstanceHolder0017.Get(session);
+                    urn = IssueLocationLinkIssueContainerIdReader.Get(session);
                 }
                 ProjectPlatform platform = PlatformResolver.Resolve(owner, hubId, projectId);
                 return new ForgeProjectSync(ClientAccessor.Get(owner)).ListProjects(urn, projectId, platform);
@@ -70,10 +70,10 @@ namespace App
             {
                 // Same urn fallback as in ItemListState: the field is overwritten from the session
                 // and kept.
-                if (InstanceHolder0527.Check(urn))
+                if (StringNullOrEmptyChecker.Check(urn))
                 {
                     IssueLocationLink session = owner.GetSession(hubId, projectId);
-                    urn = InstanceHolder0017.Get(session);
+                    urn = IssueLocationLinkIssueContainerIdReader.Get(session);
                 }
                 ProjectPlatform platform = PlatformResolver.Resolve(owner, hubId, projectId);
                 var sync = new ForgeProjectSync(ClientAccessor.Get(owner));
@@ -98,9 +98,9 @@ namespace App
             internal Dictionary<string, string> GetDisplayName()
             {
                 // This fallback reads the id through SessionIdReader rather than
-                // InstanceHolder0017, so it can yield a different value from the other captures
+                // IssueLocationLinkIssueContainerIdReader, so it can yield a different value from the other captures
                 // for the same session.
-                if (InstanceHolder0527.Check(urn))
+                if (StringNullOrEmptyChecker.Check(urn))
                 {
                     IssueLocationLink session = owner.GetSession(hubId, projectId);
                     urn = SessionIdReader.Get(session);
@@ -270,7 +270,7 @@ namespace App
                 // Fail before any request is sent when the project location does not pass this
                 // check. A missing project falls back to DefaultPath.Value, so that default must
                 // also pass or every call without a project throws.
-                if (InstanceHolder06311.Check(location))
+                if (StringNullOrWhiteSpaceChecker.Check(location))
                 {
                     throw ExceptionFactory.Create(StringTable.Get(334755));
                 }

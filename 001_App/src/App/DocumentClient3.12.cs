@@ -43,7 +43,7 @@ namespace App
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88576));
-				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
+				VersionsSetter.Invoke(cachedItem, StorageItemVersionsReader.Invoke(storageItem));
 				// The value is always wrapped in a non-null DateTime?, so the record always
 				// carries a date.
 				DateSetter.Invoke(cachedItem, new DateTime?(StorageItemLastModifiedTimeReader.Invoke(storageItem)));
@@ -86,7 +86,7 @@ namespace App
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88584));
-				VersionsSetter.Invoke(cachedItem, InstanceHolder02.Invoke(storageItem));
+				VersionsSetter.Invoke(cachedItem, StorageItemVersionsReader.Invoke(storageItem));
 				DateSetter.Invoke(cachedItem, new DateTime?(StorageItemLastModifiedTimeReader.Invoke(storageItem)));
 				return cachedItem;
 			}

@@ -223,7 +223,7 @@ namespace App
             /// </summary>
             internal void Report(object sender, string message)
             {
-                InstanceHolder03711.Invoke(this.OnProgress, message);
+                StringCallbackInvoker.Invoke(this.OnProgress, message);
             }
 
             internal string GetStatus()
@@ -394,7 +394,7 @@ namespace App
                 string fileId = codec.GetEntryFileId(this.ParentId, this.Entry);
                 // A missing file id is raised as an exception instead of returning false. The
                 // boolean result is therefore always true when the method returns.
-                if (InstanceHolder0527.IsEmpty(fileId))
+                if (StringNullOrEmptyChecker.IsEmpty(fileId))
                 {
                     throw new NullReferenceException("文件为空");
                 }
@@ -428,7 +428,7 @@ namespace App
             /// </summary>
             internal void Report(object sender, string message)
             {
-                InstanceHolder03711.Invoke(this.OnProgress, message);
+                StringCallbackInvoker.Invoke(this.OnProgress, message);
             }
 
             internal bool CanRun()

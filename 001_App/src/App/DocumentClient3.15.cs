@@ -174,7 +174,7 @@ namespace App {
 					// Picks the candidate with the largest key from LengthOf; ordering then taking
 					// the last gives the maximum, and ties resolve to the last one in the sorted
 					// order. An empty list yields null and the method returns null.
-					FileMetadata2 latest = Enumerable.LastOrDefault<FileMetadata2>(Enumerable.OrderBy<FileMetadata2, int>((IEnumerable<FileMetadata2>)InstanceHolder02.Get(item), DelegateCache.LengthSelector ?? (DelegateCache.LengthSelector = new Func<FileMetadata2, int>(DelegateCache.Instance.LengthOf))));
+					FileMetadata2 latest = Enumerable.LastOrDefault<FileMetadata2>(Enumerable.OrderBy<FileMetadata2, int>((IEnumerable<FileMetadata2>)StorageItemVersionsReader.Get(item), DelegateCache.LengthSelector ?? (DelegateCache.LengthSelector = new Func<FileMetadata2, int>(DelegateCache.Instance.LengthOf))));
 					if (latest != null) {
 						return new ForgeItemFetcher(ClientAccessor.Invoke(Owner)).FetchFirstItemForProjectType(Name, ForgeFolder2ProjectIdReader.Get(Page), ForgeFolderIdReader.Get(Page), ResponseIdReader.Get(item), ResourceLinkIdReader.Get(FileMetadata2StorageReader.Get(latest)), FeatureFlags.Get(88844) != 0);
 					}

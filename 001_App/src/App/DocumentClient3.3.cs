@@ -30,7 +30,7 @@ namespace App
                 {
                     downloadFile = TempPathProvider.Invoke();
                     var downloadDestinationDir = ValueHolder92.Invoke(sourcePath);
-                    if (!InstanceHolder0527.Invoke(downloadDestinationDir))
+                    if (!StringNullOrEmptyChecker.Invoke(downloadDestinationDir))
                     {
                         var downloadDestDir = SingletonHolder29.Invoke(downloadFile, downloadDestinationDir);
                         SingletonHolder1335.Invoke(downloadFile);
@@ -50,7 +50,7 @@ namespace App
                     if (zipEntry != null)
                     {
                         SingletonHolder0634.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), SingletonHolder0238.Invoke(StringTable.Get(10441), entryNameCapture.ExpectedEntryName, StringTable.Get(259219)));
-                        if (!InstanceHolder0527.Invoke(targetDirectory))
+                        if (!StringNullOrEmptyChecker.Invoke(targetDirectory))
                         {
                             if (!DirectoryHelpers.Exists(targetDirectory))
                             {
@@ -76,7 +76,7 @@ namespace App
                         {
                             var destinationFileDir = TempPathProvider.Invoke();
                             var duplicateDestinationFileDir = ValueHolder92.Invoke(duplicateDestinationFileName);
-                            if (!InstanceHolder0527.Invoke(duplicateDestinationFileDir))
+                            if (!StringNullOrEmptyChecker.Invoke(duplicateDestinationFileDir))
                             {
                                 var destDir = SingletonHolder29.Invoke(destinationFileDir, duplicateDestinationFileDir);
                                 SingletonHolder1335.Invoke(destinationFileDir);
@@ -142,7 +142,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder0342.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), SingletonHolder0849.Invoke(StringTable.Get(259474), Probe084.Execute(e)), e);
+                ExceptionErrorLogger.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), SingletonHolder0849.Invoke(StringTable.Get(259474), ExceptionMessageGetter.Execute(e)), e);
                 throw;
             }
         }
@@ -175,7 +175,7 @@ namespace App
             try
             {
                 var uploadSourceFile = PathNormalizer.GetDirectoryName(objectKey);
-                if (!InstanceHolder0527.Invoke(uploadSourceFile))
+                if (!StringNullOrEmptyChecker.Invoke(uploadSourceFile))
                 {
                     if (!DirectoryHelpers.Exists(uploadSourceFile))
                     {
@@ -188,7 +188,7 @@ namespace App
                 {
                     uploadFile = TempPathProvider.Invoke();
                     var uploadFileDir = ValueHolder92.Invoke(objectKey);
-                    if (!InstanceHolder0527.Invoke(uploadFileDir))
+                    if (!StringNullOrEmptyChecker.Invoke(uploadFileDir))
                     {
                         var uploadDestDir = SingletonHolder29.Invoke(uploadFile, uploadFileDir);
                         SingletonHolder1335.Invoke(uploadFile);

@@ -155,7 +155,7 @@ namespace App
 			{
 				return FeatureFlags.GetDouble( 68744 );
 			}
-			double pageCount = ( int ) InstanceHolder0058.Call( size / ( ulong ) FeatureFlags.Get( 68752 ) ) + FeatureFlags.Get( 68756 );
+			double pageCount = ( int ) UInt64ToDoubleConverter.Call( size / ( ulong ) FeatureFlags.Get( 68752 ) ) + FeatureFlags.Get( 68756 );
 			// A remainder means the size does not divide evenly, so the extra partial page is
 			// added on top of the whole-page count.
 			if ( size % ( ulong ) FeatureFlags.Get( 68760 ) != 0UL )

@@ -126,7 +126,7 @@ namespace App
 			}
 
             Dictionary<string, string> test = ProjectNumberMap.Call(ComparerProvider.Call());
-            List<User2>.Enumerator enumerator = InstanceHolder0320.Invoke(users);
+            List<User2>.Enumerator enumerator = EnumeratorProvider.Invoke(users);
 			try
 			{
 				while (InstanceHolder13911.Call(ref enumerator))
@@ -136,7 +136,7 @@ namespace App
 					// string so the transform never receives null.
 					string value = InstanceHolder10610.Invoke(SingletonHolder13610.Invoke(user) ?? UserEmailReader.Invoke(user) ?? "");
 					// Users whose value fails this check add no entries at all.
-					if (!InstanceHolder0527.Call(value))
+					if (!StringNullOrEmptyChecker.Call(value))
 					{
 						// The key array is sized from a flag value, and the two slots are filled
 						// from the user; any slot left unset or failing the text filter is skipped

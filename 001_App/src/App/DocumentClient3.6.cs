@@ -16,7 +16,7 @@ namespace App
             var patterns = ValueHolder031.Call();
             // When the project's text value is empty, a path combined from the project's own value
             // is used instead.
-            ForgeProjectContainerIdSetter.Invoke(locals.folder, InstanceHolder0527.Call(ProjectTextReader.Invoke(locals.folder))
+            ForgeProjectContainerIdSetter.Invoke(locals.folder, StringNullOrEmptyChecker.Call(ProjectTextReader.Invoke(locals.folder))
                 ? StringReplacer.Invoke(ForgeProjectContainerIdReader.Invoke(locals.folder), StringTable.Get(259704), "")
                 : ProjectTextReader.Invoke(locals.folder));
             // Include patterns get the prefix wrapper and exclude patterns the suffix wrapper; a
@@ -52,9 +52,9 @@ namespace App
             }
             // An empty result is reported to the client, but the method still continues and
             // returns the empty list.
-            if (InstanceHolder0254.Invoke(issues) == 0)
+            if (ListItemCountReader.Invoke(issues) == 0)
             {
-                InstanceHolder0866.Invoke(QueryBuilder2.Invoke(ClientAccessor.Call(this)), StringTable.Get(244256));
+                InfoLogger.Invoke(QueryBuilder2.Invoke(ClientAccessor.Call(this)), StringTable.Get(244256));
             }
             // Starts from the default name lookup; it is replaced only when the project's user
             // list loads and has more entries than the threshold, and any failure keeps the
@@ -94,7 +94,7 @@ namespace App
                     }
                     // The assignee is shown by display name only when the raw value is non-empty
                     // and found in the lookup; otherwise the raw value is kept unchanged.
-                    OptionSet72.Invoke(entry.item, !InstanceHolder0527.Call(SentinelMarker011.Invoke(entry.item)) && userNames != null && StaticHolder001.Invoke(userNames, SentinelMarker011.Invoke(entry.item), ref assigneeName)
+                    OptionSet72.Invoke(entry.item, !StringNullOrEmptyChecker.Call(SentinelMarker011.Invoke(entry.item)) && userNames != null && DictionaryValueTryGetter.Invoke(userNames, SentinelMarker011.Invoke(entry.item), ref assigneeName)
                         ? assigneeName
                         : SentinelMarker011
                             .Invoke(entry.item));

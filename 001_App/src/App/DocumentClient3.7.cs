@@ -34,7 +34,7 @@ namespace App
                 string folderName;
                 // The key check decides whether the folder name carries the key prefix; the else
                 // branch names the folder from the cleaned title alone.
-                if (!InstanceHolder0527.Run(IssueKeyReader.Invoke(issue)))
+                if (!StringNullOrEmptyChecker.Run(IssueKeyReader.Invoke(issue)))
                 {
                     string key = IssueKeyReader.Invoke(issue);
                     string separator = StringTable2.Get(12706);
@@ -239,7 +239,7 @@ namespace App
             {
                 evaluator = (DocumentClient3.DelegateCache.TokenReplacer = new MatchEvaluator(DocumentClient3.DelegateCache.Instance.MapMatchToToken));
             }
-            string cleaned = StringReplacer.Run(Probe051.Run(name, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
+            string cleaned = StringReplacer.Run(RegexEvaluatorReplacer.Run(name, pattern, evaluator), StringTable2.Get(226465), StringTable2.Get(9379));
             char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68936));
             trimChars[FeatureFlags.Get(68940)] = (char)FeatureFlags.Get(68944);
             trimChars[FeatureFlags.Get(68948)] = (char)FeatureFlags.Get(68952);

@@ -101,7 +101,7 @@ namespace App
                 string title;
                 // The folder title uses the trimmed date alone when the prefix test is true, and
                 // prefix, separator and trimmed date otherwise.
-                if (!InstanceHolder0527.Call(SingletonHolder13310.Invoke(submittal)))
+                if (!StringNullOrEmptyChecker.Call(SingletonHolder13310.Invoke(submittal)))
                 {
                     string prefix = SingletonHolder13310.Invoke(submittal);
                     string separator = StringTable.Get(12706);
@@ -143,7 +143,7 @@ namespace App
         {
             List<object> contents = SlotHolder070.Call();
             CollectionAppender.Invoke(contents, items);
-            if (InstanceHolder0257.Invoke(items) > ConstantTable.Get(69000))
+            if (ListCounter.Invoke(items) > ConstantTable.Get(69000))
             {
                 ProjectFolder folder = new ProjectFolder();
                 OptionSet81.Invoke(folder, title);

@@ -17,7 +17,7 @@ namespace App
 			internal object Extract()
 			{
 				NameMatcher matcher = new NameMatcher();
-				if (InstanceHolder0527.Call(InputName))
+				if (StringNullOrEmptyChecker.Call(InputName))
 				{
 					return ConstantTable.Get(88852) != 0;
 				}
@@ -166,7 +166,7 @@ namespace App
 				{
 					// The predicate is created once and kept in ContainsFilter, so later calls
 					// reuse it instead of allocating a new delegate.
-					result = InstanceHolder02.Invoke(entry).Any(ContainsFilter ?? (ContainsFilter = new Func<FileMetadata2, bool>(DescendantNameEquals)));
+					result = StorageItemVersionsReader.Invoke(entry).Any(ContainsFilter ?? (ContainsFilter = new Func<FileMetadata2, bool>(DescendantNameEquals)));
 				}
 				else
 				{
@@ -197,7 +197,7 @@ namespace App
 			/// </summary>
 			internal string BuildUniqueName()
 			{
-				if (InstanceHolder0527.Call(KeyName))
+				if (StringNullOrEmptyChecker.Call(KeyName))
 				{
 					return "";
 				}

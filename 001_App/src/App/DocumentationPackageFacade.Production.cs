@@ -106,7 +106,7 @@ namespace App
                                                     string sResults = GatewayHolder.Call(this).CheckPermission(LoadCachedItem(), resource, userName, ApiConstants.PermissionScope);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321425));
                                                     if (!StringChecker.Invoke(InstanceHolder892.Invoke(sResults), StringTable.Get(212423)))
-                                                        return InstanceHolder0527.Call(sResults);
+                                                        return StringNullOrEmptyChecker.Call(sResults);
                                                     return ConstantTable.Get(83768) != 0;
                                                 }
                 );
@@ -149,7 +149,7 @@ namespace App
 
                         using (System.IO.Stream responseStream = OptionSet107.Invoke(WebExceptionResponseReader.Invoke(e)))
                         {
-                            using (System.IO.StreamReader sr = InstanceHolder0604.Call(responseStream))
+                            using (System.IO.StreamReader sr = StreamReaderFactory.Call(responseStream))
                             {
                                 responseResult = SingletonHolder019.Invoke(sr);
                                 InstanceHolder443.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0849.Call(StringTable.Get(133832), responseResult));
@@ -166,10 +166,10 @@ namespace App
         }
         public RootFolder SubmitItem(string itemId, string resource, string payload, bool failIfExists) 
         {
-            if (InstanceHolder0527.Call(itemId))
+            if (StringNullOrEmptyChecker.Call(itemId))
                 throw ArgumentExceptionFactory.Call(StringTable.Get(135869), StringTable.Get(135948));
 
-            if (InstanceHolder0527.Call(resource))
+            if (StringNullOrEmptyChecker.Call(resource))
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
 
             RootFolder cloudVersion = FetchItemDetail(resource, ConstantTable.Get(40896) != 0);

@@ -191,7 +191,7 @@ namespace App
             DateTime? dateTime2;
             if (DrawingSetConfigReader.Invoke(config) != null)
             {
-                if (!InstanceHolder0527.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config))))
+                if (!StringNullOrEmptyChecker.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config))))
                 {
                     setId = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                 }
@@ -276,7 +276,7 @@ namespace App
                 if (Drawing2CurrentRevisionReader.Invoke(folder) != null)
                 {
                     int nextRevision;
-                    if (StaticHolder023.Call(RevisionNumberReader.Invoke(Drawing2CurrentRevisionReader.Invoke(folder)), ref parsedRevision))
+                    if (IntTryParser.Call(RevisionNumberReader.Invoke(Drawing2CurrentRevisionReader.Invoke(folder)), ref parsedRevision))
                     {
                         // An existing folder entry with a parseable revision gets the next
                         // revision: the parsed value plus a configured step, so revision 3 with a
@@ -294,7 +294,7 @@ namespace App
             }
             else
             {
-                tag = (InstanceHolder0527.Call(tag) ? StringTable2.Get(75830) : tag);
+                tag = (StringNullOrEmptyChecker.Call(tag) ? StringTable2.Get(75830) : tag);
                 // No matching entry exists, so one is created; an empty set name falls back to the
                 // same fixed name used for the default drawing set.
                 entryId = Drawing2IdReader.Invoke(apiClient.Contacts.PostEntry(folderId, nameMatch.Name, description, tag));
@@ -443,7 +443,7 @@ namespace App
                     }
                     catch (Exception ex)
                     {
-                        InstanceHolder08011.Invoke(logger, StringTable2.Get(96906), PairKey.Call(ref keyValuePair).Item1, Probe084.Invoke(ex));
+                        TwoValueErrorLogger.Invoke(logger, StringTable2.Get(96906), PairKey.Call(ref keyValuePair).Item1, ExceptionMessageGetter.Invoke(ex));
                     }
                 }
             }
@@ -480,7 +480,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder08011.Invoke(logger, StringTable2.Get(97019), lookup.VersionId, Probe084.Invoke(e));
+                TwoValueErrorLogger.Invoke(logger, StringTable2.Get(97019), lookup.VersionId, ExceptionMessageGetter.Invoke(e));
                 return FeatureFlags.Get(18064);
             }
         }
@@ -506,7 +506,7 @@ namespace App
             match.Item = item;
             if (!Enumerable.Any(ColumnNames, match.MatchesItemName))
             {
-                InstanceHolder0855.Invoke(logger, StringTable2.Get(97120), Array.Empty<object>());
+                WarningFormatLogger.Invoke(logger, StringTable2.Get(97120), Array.Empty<object>());
                 return FeatureFlags.Get(18068) != 0;
             }
             return FeatureFlags.Get(18072) != 0;

@@ -133,7 +133,7 @@ namespace App
             // of being remembered.
             if (listing != null)
             {
-                Probe007.Invoke(this.folderCache, path, listing);
+                DictionaryValueSetter.Invoke(this.folderCache, path, listing);
             }
 
             return listing;
@@ -145,7 +145,7 @@ namespace App
             // created and an exception is thrown.
             if (StringCompare.Invoke(name, CharsToReplace) != ConstantTable.Get(12568))
             {
-                InstanceHolder0197.Invoke(Log, StringTable.Get(63593), name);
+                OneValueErrorLogger.Invoke(Log, StringTable.Get(63593), name);
                 throw ArgumentErrorFactory.Call(StringTable.Get(63690));
             }
 
@@ -170,7 +170,7 @@ namespace App
                 throw SingletonHolder0942.Call(StringTable.Get(66013));
             }
 
-            if (InstanceHolder0485.Invoke(name, StringTable.Get(23353)) || InstanceHolder0485.Invoke(name, StringTable.Get(10361)))
+            if (StringEndsWithChecker.Invoke(name, StringTable.Get(23353)) || StringEndsWithChecker.Invoke(name, StringTable.Get(10361)))
             {
                 SharedHolder33.Invoke(Log, StringTable.Get(66100));
             }
@@ -225,7 +225,7 @@ namespace App
 
             if (!this.Connection.FileExists(EgnyteFilePathReader.Invoke(file)))
             {
-                InstanceHolder0197.Invoke(Log, StringTable.Get(66422), FileNameReader.Invoke(file));
+                OneValueErrorLogger.Invoke(Log, StringTable.Get(66422), FileNameReader.Invoke(file));
             }
         }
 
@@ -233,7 +233,7 @@ namespace App
         {
             if (!this.Connection.FolderExists(path))
             {
-                InstanceHolder0197.Invoke(Log, StringTable.Get(66489), path);
+                OneValueErrorLogger.Invoke(Log, StringTable.Get(66489), path);
             }
         }
 
@@ -309,7 +309,7 @@ namespace App
 
         public bool IsValidName(string name)
         {
-            if (InstanceHolder0485.Invoke(name, StringTable.Get(10361)))
+            if (StringEndsWithChecker.Invoke(name, StringTable.Get(10361)))
             {
                 return ConstantTable.Get(12656) != 0;
             }
@@ -393,7 +393,7 @@ namespace App
             // cannot tell from the result alone whether the file arrived.
             if (!this.Connection.DownloadFile(file, this.DownloadFile_ToCleanup))
             {
-                InstanceHolder0197.Invoke(Log, StringTable.Get(64071), file);
+                OneValueErrorLogger.Invoke(Log, StringTable.Get(64071), file);
             }
 
             return this.DownloadFile_ToCleanup;

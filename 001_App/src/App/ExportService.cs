@@ -108,7 +108,7 @@ namespace App
         /// </summary>
         private void AddScopeIfPermitted(Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope scope, string scopeName, ref ScopeBuilder builder)
         {
-            if (InstanceHolder0616.Invoke(ObjectHelper.Invoke(this), scope))
+            if (EnumFlagChecker.Invoke(ObjectHelper.Invoke(this), scope))
             {
                 CollectionAdder.Append(builder.Scopes, scopeName);
             }

@@ -54,7 +54,7 @@ namespace App
                 var result = serializer.SendRequest<FolderItem>(client, StringTable2.Get(218757), url, headers, null, IsNotFound, EnsureSuccess2);
                 // A reply with an empty name is treated as no folder at all and swapped for the
                 // holder value. Callers must not rely on a non-null result here.
-                return InstanceHolder0527.IsEmpty(SentinelMarker075.GetName(result)) ? ConfigHolder2.Value : result;
+                return StringNullOrEmptyChecker.IsEmpty(SentinelMarker075.GetName(result)) ? ConfigHolder2.Value : result;
             }
             catch (Exception ex)
             {
@@ -208,7 +208,7 @@ namespace App
         /// </summary>
         public bool TryUploadFile(long scopeId, long fileId, string newName)
         {
-            if (InstanceHolder06311.IsEmpty(newName))
+            if (StringNullOrWhiteSpaceChecker.IsEmpty(newName))
             {
                 return FeatureFlags.Get(64300) != 0;
             }
@@ -243,7 +243,7 @@ namespace App
         /// </summary>
         public bool TryUploadDocument(long fileId, string newName)
         {
-            if (InstanceHolder06311.IsEmpty(newName))
+            if (StringNullOrWhiteSpaceChecker.IsEmpty(newName))
             {
                 return FeatureFlags.Get(64328) != 0;
             }
@@ -292,7 +292,7 @@ namespace App
                 headers = headers ?? SharedHolder017.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(238811), StringConverter.Convert(BoolBox.Box(ref withUrls)));
                 ProjectFile file = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(218757), url, headers, null, IsNotFoundResponse, HttpResponseMessageActionHolder.Value);
-                return InstanceHolder0527.IsEmpty(FileNameReader.Get(file)) ? NoFile.Value : file;
+                return StringNullOrEmptyChecker.IsEmpty(FileNameReader.Get(file)) ? NoFile.Value : file;
             }
             catch (Exception ex)
             {
@@ -728,7 +728,7 @@ namespace App
             {
                 string rawFileId = null;
                 long fileId = 0;
-                if (!StaticHolder001.TryGet(headers, StringTable2.Get(240261), ref rawFileId) || !LookupValue.TryParse(rawFileId, ref fileId))
+                if (!DictionaryValueTryGetter.TryGet(headers, StringTable2.Get(240261), ref rawFileId) || !LookupValue.TryParse(rawFileId, ref fileId))
                 {
                     throw InvalidOperationFactory.Create(StringTable2.Get(240276));
                 }
@@ -740,7 +740,7 @@ namespace App
                 if (!toProject)
                 {
                     string rawScopeId = null;
-                    if (StaticHolder001.TryGet(headers, StringTable2.Get(226478), ref rawScopeId))
+                    if (DictionaryValueTryGetter.TryGet(headers, StringTable2.Get(226478), ref rawScopeId))
                     {
                         GreenMarker.Assign(ref scopeId, IdParser.Parse(rawScopeId));
                     }
@@ -927,7 +927,7 @@ namespace App
             string url;
             if (NullableChecker.HasValue(ref scopeId))
             {
-                url = InstanceHolder1332.Format(ApiConstants.SubmittalEndpoints.SubmittalLinksUrl, InstanceHolder0220.GetValue(ref scopeId), uploadId);
+                url = InstanceHolder1332.Format(ApiConstants.SubmittalEndpoints.SubmittalLinksUrl, NullableLongValueReader.GetValue(ref scopeId), uploadId);
             }
             else
             {
@@ -977,11 +977,11 @@ namespace App
                 string url = target.Item1;
                 Dictionary<string, string> headers = target.Item2;
                 var form = InstanceHolder243.Create();
-                if (!InstanceHolder0527.IsEmpty(sourceUrl))
+                if (!StringNullOrEmptyChecker.IsEmpty(sourceUrl))
                 {
                     FormPartAdder.Add(form, Sentinel064.Create(sourceUrl), StringTable2.Get(240656));
                 }
-                else if (!InstanceHolder0527.IsEmpty(localPath))
+                else if (!StringNullOrEmptyChecker.IsEmpty(localPath))
                 {
                     string uploadName = fileName ?? PathPartsCombiner.GetFileName(localPath);
                     FormPartAdder.Add(form, Sentinel064.Create(uploadName), StringTable2.Get(240707));
@@ -989,7 +989,7 @@ namespace App
                     // reads the file content from it.
                     stream = FileOperations.Open(localPath, (FileMode)FeatureFlags.Get(64476));
                     HttpHelpers.AddFile(ref form, StringTable2.Get(240744), stream, uploadName);
-                    if (!InstanceHolder0527.IsEmpty(checksum))
+                    if (!StringNullOrEmptyChecker.IsEmpty(checksum))
                     {
                         FormPartAdder.Add(form, Sentinel064.Create(checksum), StringTable2.Get(240781));
                     }
@@ -1003,7 +1003,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64480) != 0, timeout);
                 // Only local-file uploads get the long timeout header. Uploads from a url send no
                 // file body.
-                if (InstanceHolder0527.IsEmpty(sourceUrl))
+                if (StringNullOrEmptyChecker.IsEmpty(sourceUrl))
                 {
                     HttpClientTimeoutSetter.Apply(client, ApiGateway.RequestTimeout);
                 }
@@ -1027,14 +1027,14 @@ namespace App
         {
             using (var sha = InstanceHolder592.Create())
             {
-                return LowerCaser.ToLower(StringReplacer.Invoke(Probe053.ToHex(SingletonHolder0755.ComputeHash(sha, data)), StringTable2.Get(10358), ""));
+                return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(SingletonHolder0755.ComputeHash(sha, data)), StringTable2.Get(10358), ""));
             }
         }
         private static string Md5Hex(byte[] data)
         {
             using (var md5 = InstanceHolder124.Create())
             {
-                return LowerCaser.ToLower(StringReplacer.Invoke(Probe053.ToHex(SingletonHolder0755.ComputeHash(md5, data)), StringTable2.Get(10358), ""));
+                return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(SingletonHolder0755.ComputeHash(md5, data)), StringTable2.Get(10358), ""));
             }
         }
         /// <summary>

@@ -248,7 +248,7 @@ namespace App
             // call.
             if(result != null)
             {
-                InstanceHolder0285.Set( folderCache,  path, result);
+                DictionaryWriter2.Set( folderCache,  path, result);
             }
             return result;
         }
@@ -268,7 +268,7 @@ namespace App
             // creation is attempted.
             if (StringCompare.IndexOfAny(name, InvalidNameCharacters) != ConstantTable.Get(12988))
             {
-                InstanceHolder0197.Error(Log, StringTable.Get(63593), name);
+                OneValueErrorLogger.Error(Log, StringTable.Get(63593), name);
                 throw ArgumentErrorFactory.Create(   StringTable.Get(63690));
             }
 
@@ -309,7 +309,7 @@ namespace App
             // remaining files.
             if(!service.ItemExists( DocumentFileIdReader.GetId(fi)))
             {
-                InstanceHolder0197.Error( Log,  StringTable.Get(68130),  SingletonHolder892.GetFileName(entry));
+                OneValueErrorLogger.Error( Log,  StringTable.Get(68130),  SingletonHolder892.GetFileName(entry));
             }
         }
 
@@ -321,7 +321,7 @@ namespace App
             // As with MarkForDeletion, a failure here is logged and not raised.
             if(!service.FolderExists(path))
             {
-                InstanceHolder0197.Error( Log,  StringTable.Get(68199), path);
+                OneValueErrorLogger.Error( Log,  StringTable.Get(68199), path);
             }
         }
 
@@ -347,7 +347,7 @@ namespace App
             return DocumentFolderFilesReader.GetFiles(GetFolder(path, ConstantTable.Get(13028) != 0)).Select(file =>
             {
                 var entry = new FileEntry4();
-                SingletonHolder1307.SetFileName(entry, InstanceHolder0128.GetName(file));
+                SingletonHolder1307.SetFileName(entry, DocumentFileNameReader.GetName(file));
                 // A null file gets DateTime.MinValue, which makes it look older than any real file
                 // when timestamps are compared.
                 entry.LastModified = file != null ? FileTimestampReader.GetLastWriteTimeUtc(file) : DateTime.MinValue;
@@ -413,7 +413,7 @@ namespace App
                             Log,
                             StringTable.Get(68494),
                             SingletonHolder892.GetFileName(entry),
-                            SizeFormatter.Format(InstanceHolder0220.GetValue(ref len))
+                            SizeFormatter.Format(NullableLongValueReader.GetValue(ref len))
                         );
 
                         return ConstantTable.Get(13060) != 0;
@@ -573,7 +573,7 @@ namespace App
             {
                 // The local path is recorded before the transfer starts. A partly written file is
                 // therefore still known for cleanup if the transfer throws.
-                DownloadFile_ToCleanup = InstanceHolder07811.Combine(localFolder, SingletonHolder892.GetFileName(entry));
+                DownloadFile_ToCleanup = FilePathCombiner.Combine(localFolder, SingletonHolder892.GetFileName(entry));
 
                 // The branch follows the one in GetFolder: one service type uses the service, and
                 // all others download through the current portfolio and project.
@@ -601,7 +601,7 @@ namespace App
                                                   DownloadFile_ToCleanup
                                                  ))
                     {
-                        InstanceHolder0197.Error( Log,
+                        OneValueErrorLogger.Error( Log,
                             StringTable.Get(64071), SingletonHolder892.GetFileName(entry));
                     }
                 }

@@ -115,7 +115,7 @@ namespace App
 			// Only a failed authorization is logged; nothing is deleted here.
 			if (!FileSyncIntegrationConnectionReader.Call(this).IsAuthorized(ShareFileEntryIdReader.Invoke(entry)))
 			{
-				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65279), FolderNameReaderAlt.Invoke(entry));
+				OneValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65279), FolderNameReaderAlt.Invoke(entry));
 			}
 		}
 
@@ -124,7 +124,7 @@ namespace App
 			// Logs when the item is missing and does nothing when it exists.
 			if (!FileSyncIntegrationConnectionReader.Call(this).ItemExists(path))
 			{
-				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65366),
+				OneValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65366),
 					path);
 			}
 		}
@@ -263,13 +263,13 @@ namespace App
 			FileEntry entry = FileEntryResolver.Resolve(FileIdReader.Invoke(fileEntry));
 			// The cleanup path is set from the local path before the update, so the same path is
 			// both uploaded and returned.
-			CleanupPathWriter.Call(this, InstanceHolder07811.Call(localPath,
+			CleanupPathWriter.Call(this, FilePathCombiner.Call(localPath,
 				SingletonHolder892.Invoke(fileEntry)));
 			// A failed update is logged and the method returns null instead of the path.
 			if (!FileSyncIntegrationConnectionReader.Call(this).UpdateItem(ShareFileEntryIdReader.Invoke(entry),
 				FileSyncIntegrationDownloadFileToCleanupReader.Call(this), ActionHolder2.Callback))
 			{
-				InstanceHolder0197.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FolderNameReaderAlt.Invoke(entry));
+				OneValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FolderNameReaderAlt.Invoke(entry));
 				return null;
 			}
 

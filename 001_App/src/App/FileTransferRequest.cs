@@ -113,7 +113,7 @@ namespace App
             string query = "";
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281676), ValueEncoder.Invoke(FileTransferRequestFileNameReader.Invoke(this)));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281699), ValueEncoder.Invoke(ApiKeyGetter.Invoke(this)));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281718), ValueEncoder.Invoke(StaticHolder101.Invoke(this)));
+            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281718), ValueEncoder.Invoke(FileTransferRequestProjectIdReader.Invoke(this)));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281743), ValueEncoder.Invoke(timestamp));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281766), ValueEncoder.Invoke(signature));
             query = SingletonHolder0238.Invoke(query, StringTable2.Get(281777), ValueEncoder.Invoke(FileTransferRequestProjectIdReader.Invoke(this)));

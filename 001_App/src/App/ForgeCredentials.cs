@@ -69,7 +69,7 @@ namespace App
         /// </summary>
         private void AddScopeIfGranted(Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope scope, string scopeName, ref System.Collections.Generic.List<string> scopes)
         {
-            if (InstanceHolder0616.Invoke(ForgePermissionsReader.Invoke(this), scope))
+            if (EnumFlagChecker.Invoke(ForgePermissionsReader.Invoke(this), scope))
             {
                 CollectionAdder.Call(scopes, scopeName);
             }

@@ -122,7 +122,7 @@ namespace App
             SharedHolder025.Set(data, StringTable2.Get(268086), relationships);
             SharedHolder025.Set(root, StringTable2.Get(128645), data);
 
-            List<Dictionary<string, object>> included = InstanceHolder0628.Create();
+            List<Dictionary<string, object>> included = DictionaryListFactory.Create();
             Dictionary<string, object> version = DictionaryFactory.Create();
             SharedHolder025.Set(version, StringTable2.Get(6815), StringTable2.Get(277330));
             SharedHolder025.Set(version, StringTable2.Get(111219), StringTable2.Get(12713));

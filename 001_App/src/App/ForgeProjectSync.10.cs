@@ -15,7 +15,7 @@ namespace App
             // Running position counter; every column takes the current value and then advances it,
             // so reordering blocks shifts every later column.
             var index = ConstantTable.Get(70956);
-            var lstProd = StaticHolder097.Call();
+            var lstProd = FormColumnDictionaryFactory.Call();
 
             var column = new FormColumn();
             FormColumnTitleSetter.Invoke(column, StringTable.Get(272108));

@@ -21,7 +21,7 @@ namespace App
             var hasMore = (byte) FeatureFlags.Get(71260) != 0;
             var url = InstanceHolder1199.Invoke(
                 StringTable2.Get(272847),
-                InstanceHolder0017.Call(link));
+                IssueLocationLinkIssueContainerIdReader.Call(link));
             var filter = InstanceHolder1199.Invoke(
                 StringTable2.Get(272932),
                 parentId);
@@ -44,7 +44,7 @@ namespace App
                 {
                     while (EnumeratorAdvancer.Invoke(ref enumerator))
                     {
-                        var entry = InstanceHolder0894.Invoke(ref enumerator);
+                        var entry = DictionaryListEnumeratorCurrentReader.Invoke(ref enumerator);
                         pageCount++;
                         var links = KeyChecker.Call(entry, StringTable2.Get(267928)) ? JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(Dictionaries.Call(entry, StringTable2.Get(267928)))) : DictionaryHolder.Values;
                         // Entries are kept only when a links object is present or the shared
@@ -78,7 +78,7 @@ namespace App
                 {
                     if (KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(meta)), StringTable2.Get(273048), ref pagination))
                     {
-                        StaticHolder023.Invoke(pagination != null ? ServiceHolder077.Call(pagination) : null, ref total);
+                        IntTryParser.Invoke(pagination != null ? ServiceHolder077.Call(pagination) : null, ref total);
                     }
                 }
                 // The offset moves by a fixed step per request rather than by the count actually
@@ -125,7 +125,7 @@ namespace App
                 var trimmedResponse = response != null ? StringTrimmer.Invoke(response, Array.Empty<char>()) : DefaultPath.Value;
                 // A non-empty response that passes this check is read as a list, and only its
                 // first element is returned; an empty list gives null.
-                if (!InstanceHolder0527.Invoke(trimmedResponse) && StringChecker.Call(trimmedResponse, StringTable2.Get(104268)))
+                if (!StringNullOrEmptyChecker.Invoke(trimmedResponse) && StringChecker.Call(trimmedResponse, StringTable2.Get(104268)))
                 {
                     var list = JsonConvert.DeserializeObject<List<StoredFile2>>(response);
                     if (list == null)
@@ -136,7 +136,7 @@ namespace App
                 // up as one item or null.
                 return JsonConvert.DeserializeObject<StoredFile2>(response);
             }
-            var url2 = InstanceHolder1199.Invoke(StringTable2.Get(272847), InstanceHolder0017.Call(link));
+            var url2 = InstanceHolder1199.Invoke(StringTable2.Get(272847), IssueLocationLinkIssueContainerIdReader.Call(link));
             // When category is null a fixed default from the string table is sent in its place.
             var itemBody = JsonSerializer3.Invoke(new DataEnvelope<TypedEntry<string, FourFieldEntry<string, string, string, string>>>(new TypedEntry<string, FourFieldEntry<string, string, string, string>>(StringTable2.Get(272796), new FourFieldEntry<string, string, string, string>(name, description, category ?? StringTable2.Get(9382), parentId))));
             var httpWebRequest1 = ApiClient4.CreateRequest(StringTable2.Get(133338), url2, null, null, StringTable2.Get(266088), itemBody, FeatureFlags.Get(71300) != 0);
@@ -185,7 +185,7 @@ namespace App
                 // skipped.
                 if (logger == null)
                     return result;
-                InstanceHolder0866.Invoke(logger, StringTable2.Get(273273));
+                InfoLogger.Invoke(logger, StringTable2.Get(273273));
             }
             return result;
         }
@@ -200,10 +200,10 @@ namespace App
             DateFormatSetter.Call(settings, StringTable2.Get(273330));
             DateTimeZoneSetter.Call(settings, (DateTimeZoneHandling) FeatureFlags.Get(71324));
             DateTime result = default;
-            if (!InstanceHolder0527.Invoke(value))
+            if (!StringNullOrEmptyChecker.Invoke(value))
             {
                 if (SingletonHolder932.Invoke(value, ref result))
-                    return InstanceHolder05111.Invoke(result, settings);
+                    return JsonSettingsSerializer.Invoke(result, settings);
             }
 
             return null;
@@ -215,15 +215,15 @@ namespace App
         /// </summary>
         private static string ParseDateValue(string value)
         {
-            if (InstanceHolder0527.Invoke(value))
+            if (StringNullOrEmptyChecker.Invoke(value))
                 return null;
             DateTime result = default;
             if (SingletonHolder932.Invoke(value, ref result))
-                return StaticHolder079.Invoke(ref result, StringTable2.Get(15532));
+                return DateTimeFormatter.Invoke(ref result, StringTable2.Get(15532));
             try
             {
                 if (SingletonHolder932.Invoke(JsonConvert.DeserializeObject<string>(value), ref result))
-                    return StaticHolder079.Invoke(ref result, StringTable2.Get(15532));
+                    return DateTimeFormatter.Invoke(ref result, StringTable2.Get(15532));
             }
             catch
             {

@@ -15,9 +15,9 @@ namespace App
             // Holds the lookup result and is only returned when the lookup reports success, so its
             // initial null never leaks out.
             string found = default(string);
-            if (!InstanceHolder0527.Call(text))
+            if (!StringNullOrEmptyChecker.Call(text))
             {
-                if (StaticHolder001.Invoke(values, text, ref found))
+                if (DictionaryValueTryGetter.Invoke(values, text, ref found))
                 {
                     return found;
                 }
@@ -64,7 +64,7 @@ namespace App
         internal static int[] GetIntArrayOrNull(string text, Dictionary<string, int[]> values)
         {
             int[] found = default(int[]);
-            if (!InstanceHolder0527.Call(text))
+            if (!StringNullOrEmptyChecker.Call(text))
             {
                 if (IntArrayDictionaryReader.Invoke(values, text, ref found))
                 {
@@ -83,7 +83,7 @@ namespace App
             // FirstOrDefault predicate.
             ForgeProjectSync.KeyValueMatcher matcher = new ForgeProjectSync.KeyValueMatcher();
             matcher.Text = text;
-            if (!InstanceHolder0527.Call(matcher.Text))
+            if (!StringNullOrEmptyChecker.Call(matcher.Text))
             {
                 // With no matching pair, FirstOrDefault yields default(KeyValuePair), whose key is
                 // null, so the read on the next line can return null here rather than "".
@@ -99,7 +99,7 @@ namespace App
         internal static string GetValueOrEmpty(string text, Dictionary<string, string> values)
         {
             string found = default(string);
-            if (!InstanceHolder0527.Call(text) && StaticHolder001.Invoke(values, text, ref found))
+            if (!StringNullOrEmptyChecker.Call(text) && DictionaryValueTryGetter.Invoke(values, text, ref found))
             {
                 return found;
             }
@@ -112,9 +112,9 @@ namespace App
         internal static string GetValueOrFallbackText(string text, Dictionary<string, string> values)
         {
             string found = default(string);
-            if (!InstanceHolder0527.Call(text))
+            if (!StringNullOrEmptyChecker.Call(text))
             {
-                if (StaticHolder001.Invoke(values, text, ref found))
+                if (DictionaryValueTryGetter.Invoke(values, text, ref found))
                 {
                     return StringTable2.Get(9221);
                 }
@@ -128,9 +128,9 @@ namespace App
         /// </summary>
         internal static bool IsEqualOrBothEmpty(string first, string second)
         {
-            if (InstanceHolder0527.Call(first))
+            if (StringNullOrEmptyChecker.Call(first))
             {
-                return InstanceHolder0527.Call(second);
+                return StringNullOrEmptyChecker.Call(second);
             }
             return StringMatcher.Call(first, second);
         }
@@ -171,7 +171,7 @@ namespace App
             public static System.Func<FieldOption, string> NodeNameSelector;
             public static System.Func<FieldOption, string> NodeTextSelector;
             public static System.Func<System.Collections.Generic.Dictionary<string, object>, bool> DictionaryPredicate;
-            public static readonly ForgeProjectSync.DelegateCache Instance = InstanceHolder0295.Call();
+            public static readonly ForgeProjectSync.DelegateCache Instance = ForgeProjectSyncDelegateCacheFactory.Call();
             public DelegateCache()
             {
             }

@@ -29,10 +29,10 @@ namespace App
                 // Read the paging block into jsonBlock first; the loop condition below depends on the
                 // value pulled out of it.
                 KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(268593), ref jsonBlock);
-                StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(269162), ref pagingValue);
+                DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(269162), ref pagingValue);
                 // The loop only continues while the emptiness test on pagingValue matches the configured
                 // flag, so the paging block decides when fetching stops.
-                hasMore = (InstanceHolder0527.Invoke(pagingValue) ? 1 : 0) == FeatureFlags.Get(70384);
+                hasMore = (StringNullOrEmptyChecker.Invoke(pagingValue) ? 1 : 0) == FeatureFlags.Get(70384);
                 // Advance the offset before the data check, so the next request asks for the
                 // following page.
                 offset += FeatureFlags.Get(70388);
@@ -46,23 +46,23 @@ namespace App
                 }
                 var page = new ResponseItem();
                 page.Load(responseText);
-                InstanceHolder0079.Invoke(sink.Items, ResponseItemReader.Invoke(page));
+                ListRangeAppender.Invoke(sink.Items, ResponseItemReader.Invoke(page));
             }
             List<ItemAttribute> groupedItems = SingletonHolder1003.Invoke();
             // Only items that pass IsItemIncluded are grouped, and they are grouped by leaf name.
             // The grouped list is walked by hand and must be disposed.
-            var groups = InstanceHolder0912.Invoke(
+            var groups = EnumeratorProvider.Invoke(
                 sink.Items.Where(ForgeProjectSync.DelegateCache.ItemPredicate ??= new Func<ItemAttribute, bool>(ForgeProjectSync.DelegateCache.Instance.IsItemIncluded)).GroupBy(ForgeProjectSync.DelegateCache.ItemNameSelector ??= new Func<ItemAttribute, string>(ForgeProjectSync.DelegateCache.Instance.GetLeafName)).ToList()
             );
             try
             {
                 while (GroupEnumeratorMover.Invoke(ref groups))
                 {
-                    IGrouping<string, ItemAttribute> group = InstanceHolder0148.Invoke(ref groups);
+                    IGrouping<string, ItemAttribute> group = AttributeGroupEnumeratorCurrentReader.Invoke(ref groups);
                     // The group is materialised twice, once for the publish callback and once to
                     // append to groupedItems, so each callback sees its own list.
                     SingletonHolder11711.Invoke(group.ToList<ItemAttribute>(), sink.OnAdded ??= new Action<ItemAttribute>(sink.Publish));
-                    InstanceHolder0079.Invoke(groupedItems, group.ToList<ItemAttribute>());
+                    ListRangeAppender.Invoke(groupedItems, group.ToList<ItemAttribute>());
                 }
             }
             finally
@@ -151,7 +151,7 @@ namespace App
                 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70424) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(268593), ref jsonBlock);
-                StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(268614), ref total);
+                DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(268614), ref total);
                 offset += FeatureFlags.Get(70428);
                 // The stop test runs after the increment and compares offset with the numeric value of
                 // total, which comes from the paging block.
@@ -195,7 +195,7 @@ namespace App
                 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70448) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(268593), ref jsonBlock);
-                StaticHolder001.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(268614), ref total);
+                DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(268614), ref total);
                 offset += FeatureFlags.Get(70452);
                 // The same offset-versus-total rule as in GetProjectFiles: fetching stops once offset
                 // is no longer below the total.

@@ -15,7 +15,7 @@ namespace App
         /// </summary>
         public (bool, IssueSummary) SyncItems(ForgeImportData importData, string path, Talnelia.Bim360.Forge.ProjectPlatform platform, Action onProgress, int totalCount)
         {
-            var existingItems = InstanceHolder0049.Call();
+            var existingItems = Issue2ListFactory.Call();
             var pendingIds = ValueHolder031.Call();
             // Failed, processed and index counters start from constant-table values, so the second
             // pass and the summary depend on those values being consistent.
@@ -28,7 +28,7 @@ namespace App
                 var current = ItemAtProxy.Invoke(ImportItemsProxy.Invoke(importData), index);
                 // Only items with an identifier are queued for lookup; the others are treated as
                 // new in the second pass.
-                if (!InstanceHolder0527.Call(SingletonHolder04310.Invoke(current)))
+                if (!StringNullOrEmptyChecker.Call(SingletonHolder04310.Invoke(current)))
                 {
                     CollectionAdder.Invoke(pendingIds, SingletonHolder04310.Invoke(current));
                 }
@@ -39,7 +39,7 @@ namespace App
                 {
                     var query = SharedHolder017.Call();
                     HeaderWriter.Invoke(query, StringTable.Get(111219), StaticInstanceHolder017.Call(StringTable.Get(56519), pendingIds));
-                    var fetchedItems = FetchItems(InstanceHolder0017.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), query);
+                    var fetchedItems = FetchItems(IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), query);
                     BramblySlot.Invoke(existingItems, fetchedItems);
                     // The pending list is replaced after each fetch so that no identifier is
                     // queried twice.
@@ -64,7 +64,7 @@ namespace App
                 {
                     // An item with an identifier is matched against the fetched items; one without
                     // an identifier is always uploaded as a new item.
-                    if (!InstanceHolder0527.Call(SingletonHolder04310.Invoke(state.Target)))
+                    if (!StringNullOrEmptyChecker.Call(SingletonHolder04310.Invoke(state.Target)))
                     {
                         source = existingItems.FirstOrDefault(state.MatchesTarget);
                         // A file whose identifier was not returned by the lookup is only logged.
@@ -80,7 +80,7 @@ namespace App
                                 int itemNumber = Issue2TempRowIndesReader.Invoke(state.Target);
                                 parts[ConstantTable.Get(70548)] = NumberFormatter.Call(ref itemNumber);
                                 parts[ConstantTable.Get(70552)] = StringTable.Get(270045);
-                                object attribute = AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
+                                object attribute = AttributeReader.Invoke(TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                                 parts[ConstantTable.Get(70556)] = attribute == null ? null : ServiceHolder077.Invoke(attribute);
                                 parts[ConstantTable.Get(70560)] = StringTable.Get(270070);
                                 InstanceHolder443.Call(logger, SharedHolder137.Call(parts));
@@ -91,7 +91,7 @@ namespace App
                             var matchLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                             if (matchLogger != null)
                             {
-                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), Issue2TempRowIndesReader.Invoke(state.Target));
+                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), Issue2TempRowIndesReader.Invoke(state.Target));
                             }
                             // Only eligible files are sent as a new version; prepareFirst decides
                             // whether a preparatory request goes to the same endpoint first. An
@@ -103,7 +103,7 @@ namespace App
                                 , out bool prepareFirst
                                 ))
                             {
-                                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), SingletonHolder04310.Invoke(state.Target));
+                                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), SingletonHolder04310.Invoke(state.Target));
                                 requestType = StringTable.Get(227406);
                                 if (prepareFirst)
                                 {
@@ -134,7 +134,7 @@ namespace App
 
                         // New items are posted to the collection endpoint of the import's
                         // location, not to an item-specific endpoint.
-                        endpoint = InstanceHolder1199.Call(StringTable.Get(269838), InstanceHolder0017.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)));
+                        endpoint = InstanceHolder1199.Call(StringTable.Get(269838), IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)));
                         payload = BuildIssuePayload(state.Target, ConstantTable.Get(70576) != 0);
                         requestType = StringTable.Get(133338);
                         var created = SendRequest(state.Target, requestType, endpoint, payload, ConstantTable.Get(70580) != 0);
@@ -153,7 +153,7 @@ namespace App
                         int itemNumber = Issue2TempRowIndesReader.Invoke(state.Target);
                         string numberText = NumberFormatter.Call(ref itemNumber);
                         string separator = StringTable.Get(270045);
-                        object attribute = AttributeReader.Invoke(Probe044.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
+                        object attribute = AttributeReader.Invoke(TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                         // A missing attribute is logged with the default text, so the message can
                         // still be built.
                         string attributeText = attribute == null ? string.Empty : ServiceHolder077.Invoke(attribute);
@@ -211,7 +211,7 @@ namespace App
                     if (StringComparer.Call(sourceItem != null ? IssueStatusReader.Call(sourceItem) : null, StringTable.Get(6682)) && SuffixMatcher.Call(IssueStatusReader.Invoke(item), StringTable.Get(6682))
                         || StringComparer.Call(sourceItem != null ? IssueStatusReader.Call(sourceItem) : null, StringTable.Get(9845)) && SuffixMatcher.Call(IssueStatusReader.Invoke(item), StringTable.Get(9845)))
                         replaceExisting = ConstantTable.Get(70624) != 0;
-                    endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(location), refVersionUrn);
+                    endpoint = InstanceHolder1332.Format(StringTable.Get(270164), IssueLocationLinkIssueContainerIdReader.Invoke(location), refVersionUrn);
                     refilename = StringTable.Get(227406);
                     if (replaceExisting)
                     {
@@ -236,11 +236,11 @@ namespace App
                 if (SuffixMatcher.Call(refName, StringTable.Get(9834)))
                 {
                     replaceExisting = ConstantTable.Get(70640) != 0;
-                    InstanceHolder0015.Invoke(item, StringTable.Get(9230));
+                    Issue2StatusSetter.Invoke(item, StringTable.Get(9230));
                 }
             }
 
-            endpoint = InstanceHolder1199.Call(StringTable.Get(269838), InstanceHolder0017.Invoke(location));
+            endpoint = InstanceHolder1199.Call(StringTable.Get(269838), IssueLocationLinkIssueContainerIdReader.Invoke(location));
             payload = BuildIssuePayload(item, ConstantTable.Get(70644) != 0);
             refilename = StringTable.Get(133338);
             // The create request uses the temporary name. The original name is restored
@@ -248,11 +248,11 @@ namespace App
             result = SendRequest(item, refilename, endpoint, payload, ConstantTable.Get(70648) != 0);
             if (replaceExisting)
             {
-                InstanceHolder0015.Invoke(item, refName);
+                Issue2StatusSetter.Invoke(item, refName);
                 // The identifier of the newly created item is written back to item so that the
                 // replace request targets the created item, not the source.
                 IssueIdSetter.Invoke(item, SingletonHolder04310.Invoke(result));
-                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), InstanceHolder0017.Invoke(location),
+                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), IssueLocationLinkIssueContainerIdReader.Invoke(location),
                     SingletonHolder04310.Invoke(result));
                 refilename = StringTable.Get(227406);
                 payload = BuildStatusRequest(item);

@@ -15,7 +15,7 @@ namespace App
             Action reportProgress,
             int totalCount)
         {
-            List<Issue2> existingItems = InstanceHolder0049.Invoke();
+            List<Issue2> existingItems = Issue2ListFactory.Invoke();
             List<string> pendingIds = ValueHolder031.Invoke();
             int failed = FeatureFlags.Get(70656);
             int succeeded = FeatureFlags.Get(70660);
@@ -28,7 +28,7 @@ namespace App
                 Issue2 source = ItemAtAccessor.Run(ImportItemsAccessor.Run(importData), index);
                 // Only items that carry an id are queued for lookup; items without one are created
                 // later and never fetched.
-                if (!InstanceHolder0527.Invoke(SingletonHolder04310.Run(source)))
+                if (!StringNullOrEmptyChecker.Invoke(SingletonHolder04310.Run(source)))
                     CollectionAdder.Run(pendingIds, SingletonHolder04310.Run(source));
                 // A lookup is sent when the queue reaches the size in FeatureFlags.Get(70676), or
                 // on the last item when anything is still queued, so a final partial batch is not
@@ -65,7 +65,7 @@ namespace App
                 int itemNumber;
                 try
                 {
-                    if (!InstanceHolder0527.Invoke(SingletonHolder04310.Run(filter.Target)))
+                    if (!StringNullOrEmptyChecker.Invoke(SingletonHolder04310.Run(filter.Target)))
                     {
                         // An item with an id is matched against the fetched records with
                         // filter.MatchesKey; it is only updated, never created.
@@ -80,7 +80,7 @@ namespace App
                                 itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                                 parts[FeatureFlags.Get(70696)] = NumberFormatter.Invoke(ref itemNumber);
                                 parts[FeatureFlags.Get(70700)] = StringTable2.Get(270045);
-                                object title = PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
+                                object title = PropertyValueReader.Run(TypePropertyGetter.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                                 parts[FeatureFlags.Get(70704)] = title == null ? null : ServiceHolder077.Run(title);
                                 parts[FeatureFlags.Get(70708)] = StringTable2.Get(270070);
                                 InstanceHolder443.Invoke(missingLogger, SharedHolder137.Invoke(parts));
@@ -91,7 +91,7 @@ namespace App
                         }
                         Logger foundLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (foundLogger != null)
-                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
+                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(TypePropertyGetter.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
                         bool eligibilityFlag;
                         // A matched item is sent only when CheckFileEligibility accepts it, but it
                         // is counted as succeeded either way.
@@ -130,7 +130,7 @@ namespace App
                         itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                         string numberText = NumberFormatter.Invoke(ref itemNumber);
                         string separator = StringTable2.Get(270045);
-                        object title = PropertyValueReader.Run(Probe044.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
+                        object title = PropertyValueReader.Run(TypePropertyGetter.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                         // A missing title is logged as DefaultPath.Default, whereas the skip
                         // message above puts null in that slot.
                         string titleText = title == null ? DefaultPath.Default : ServiceHolder077.Run(title);
@@ -173,7 +173,7 @@ namespace App
         {
             string normalizedProjectId = NormalizeValue(projectId);
             if (item != null
-                && !InstanceHolder0527.Invoke(itemId))
+                && !StringNullOrEmptyChecker.Invoke(itemId))
             {
                 var url = InstanceHolder1332.Format(StringTable2.Get(270510),
                     normalizedProjectId, itemId);

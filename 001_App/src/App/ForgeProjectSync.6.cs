@@ -13,9 +13,9 @@ namespace App
             ForgeImportDataContainerIdSetter.Call(data, GetAuthToken(projectKey, accessToken));
             // This must run after the auth result is stored on data, because the project id is
             // read back from it. Every later remote call depends on that same step.
-            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
-            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
-            InstanceHolder0182.Call(data, SharedHolder017.Invoke());
+            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+            ForgeImportDataIssueSubTypesSetter.Call(data, SharedHolder017.Invoke());
             SubTypeMappingSetter.Call(data, SharedHolder017.Invoke());
             List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
             try
@@ -37,7 +37,7 @@ namespace App
                             // Each subtype's label joins its type's name, a fixed separator and
                             // the subtype's own name. Active types add nothing after that;
                             // inactive types get an extra fixed suffix.
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -55,11 +55,11 @@ namespace App
             // details. Both results go into the same slot on data.
             if (FeatureFlags.Get(70784) == (int)platform)
             {
-                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, ListProjectProperties(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             }
             else
             {
-                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, GetProjectDetails(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             }
 
             LocationsSetter.Call(data, ReadGroupedItems(ProjectKeyGetter.Call(ForgeImportDataContainerIdReader.Call(data))));
@@ -69,13 +69,13 @@ namespace App
             // The project key is split on a one-character separator, and a single fixed part is
             // taken. A key with too few parts throws IndexOutOfRangeException here.
             Dictionary<string, string> folders = GetFolders(SingletonHolder0472.Call(keyText, separators)[FeatureFlags.Get(70800)], accessToken, FeatureFlags.Get(70804) != 0);
-            InstanceHolder04911.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70808) != 0));
+            ForgeImportDataProjectUsersSetter.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70808) != 0));
             // Union removes only pairs whose key and value both match. If the same key appears
             // with two different values, ToDictionary throws an ArgumentException. The selector
             // delegates are created once and cached in static fields.
             SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairTextSelector ?? (ForgeProjectSync.DelegateCache.PairTextSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairLabel)), ForgeProjectSync.DelegateCache.PairLabelSelector ?? (ForgeProjectSync.DelegateCache.PairLabelSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairText))));
             SingletonHolder145.Call(data, BuildSettings(data, platform));
-            ForgeImportDataForgeCustomAttributeMappingsSetter.Call(data, GetProjectFolders(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+            ForgeImportDataForgeCustomAttributeMappingsSetter.Call(data, GetProjectFolders(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             // Sheets are loaded only after the settings and folders are stored, since LoadSheets
             // receives the filled data.
             List<Issue2> entries = LoadSheets(data, platform, out List<string> infos, out List<string> warnings);
@@ -113,9 +113,9 @@ namespace App
             // The platform is stored on the manifest so later consumers can tell which source it
             // came from.
             ForgeImportDataProjectPlatformSetter.Call(data, platform);
-            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
-            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
-            InstanceHolder0182.Call(data, SharedHolder017.Invoke());
+            ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+            ForgeImportDataIssueTypesSetter.Call(data, ListProjects(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+            ForgeImportDataIssueSubTypesSetter.Call(data, SharedHolder017.Invoke());
             SubtypeRangeSetter.Call(data, InstanceHolder141.Invoke());
             List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
             try
@@ -134,7 +134,7 @@ namespace App
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), InstanceHolder0122.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -157,19 +157,19 @@ namespace App
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70832));
             separators[FeatureFlags.Get(70836)] = (char)FeatureFlags.Get(70840);
             Dictionary<string, string> folders = GetFolders(SingletonHolder0472.Call(keyText, separators)[FeatureFlags.Get(70844)], accessToken, FeatureFlags.Get(70848) != 0);
-            InstanceHolder04911.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70852) != 0));
+            ForgeImportDataProjectUsersSetter.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70852) != 0));
             SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairNameSelector ?? (ForgeProjectSync.DelegateCache.PairNameSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairName)), ForgeProjectSync.DelegateCache.PairCaptionSelector ?? (ForgeProjectSync.DelegateCache.PairCaptionSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairCaption))));
             // The platform decides both the detail call and how issues are fetched. Only the
             // filtered fetch uses the access token directly.
             if (FeatureFlags.Get(70856) == (int)platform)
             {
-                RootCausesSetter.Call(data, ListProjectProperties(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+                RootCausesSetter.Call(data, ListProjectProperties(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
                 EntryWriter.Call(data, FetchFilteredItems(accessToken, filters));
             }
             else
             {
-                RootCausesSetter.Call(data, GetProjectDetails(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
-                EntryWriter.Call(data, FetchItems(InstanceHolder0017.Call(ForgeImportDataContainerIdReader.Call(data)), filters));
+                RootCausesSetter.Call(data, GetProjectDetails(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
+                EntryWriter.Call(data, FetchItems(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), filters));
             }
             SingletonHolder145.Call(data, BuildSettings(data, platform));
             // Properties are extracted after the settings are built, because ExtractProperties
@@ -182,7 +182,7 @@ namespace App
         {
             // This starting list is replaced in both branches below. It never reaches the caller
             // as is.
-            List<Issue2> entries = InstanceHolder0049.Invoke();
+            List<Issue2> entries = Issue2ListFactory.Invoke();
             IssueLocationLink link = GetAuthToken(projectKey, accessToken);
             if (FeatureFlags.Get(70860) == (int)platform)
             {
@@ -190,7 +190,7 @@ namespace App
             }
             else
             {
-                entries = FetchItems(InstanceHolder0017.Call(link), filters);
+                entries = FetchItems(IssueLocationLinkIssueContainerIdReader.Call(link), filters);
             }
             return entries;
         }

@@ -15,7 +15,7 @@ namespace App {
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(111219), SingletonHolder82.Invoke(attribute));
                     // An attribute with an empty value is given a default before it is read back,
                     // which changes the attribute object itself, not just the request body.
-                    if (InstanceHolder0527.Call(CustomAttribute2ValueReader.Invoke(attribute)))
+                    if (StringNullOrEmptyChecker.Call(CustomAttribute2ValueReader.Invoke(attribute)))
                         SelfHolder093.Invoke(attribute, DefaultPath.Value);
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
@@ -26,26 +26,26 @@ namespace App {
             var dueDate = default(System.DateTime);
             // An empty due date, or one that fails to parse, is sent as the shared placeholder
             // value instead of being dropped, so the create body always carries this key.
-            SharedHolder025.Invoke(payload, StringTable2.Get(258492), InstanceHolder0527.Call(Issue2DueDateReader.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258492), StringNullOrEmptyChecker.Call(Issue2DueDateReader.Invoke(issue))
                 ? ObjectHolder.Value
-                : (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate) ? StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
+                : (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate) ? DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
             // Create and update bodies both always write this field, even when empty; every
             // optional field after it in this method falls back to the placeholder.
             SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258589), InstanceHolder0527.Call(Issue2AssignedToReader.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258589), StringNullOrEmptyChecker.Call(Issue2AssignedToReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2AssignedToReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262213), InstanceHolder0527.Call(Issue2AssignedToTypeReader.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(262213), StringNullOrEmptyChecker.Call(Issue2AssignedToTypeReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2AssignedToTypeReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(270626), Issue2OwnerReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258631), InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258631), StringNullOrEmptyChecker.Call(Issue2RootCauseIdReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2RootCauseIdReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258610), InstanceHolder0527.Call(Issue2LbsLocationReader.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258610), StringNullOrEmptyChecker.Call(Issue2LbsLocationReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2LbsLocationReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258545), InstanceHolder0527.Call(OptionReader.Invoke(issue))
+            SharedHolder025.Invoke(payload, StringTable2.Get(258545), StringNullOrEmptyChecker.Call(OptionReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : OptionReader.Invoke(issue));
             SharedHolder025.Invoke(payload, StringTable2.Get(270637), customAttributes);
@@ -94,7 +94,7 @@ namespace App {
                     // the create body does, and uses a different key for the attribute array
                     // itself.
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(270701), SingletonHolder82.Invoke(attribute));
-                    if (InstanceHolder0527.Call(CustomAttribute2ValueReader.Invoke(attribute)))
+                    if (StringNullOrEmptyChecker.Call(CustomAttribute2ValueReader.Invoke(attribute)))
                         SelfHolder093.Invoke(attribute, DefaultPath.Value);
                     SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
@@ -110,20 +110,20 @@ namespace App {
             // below are added only when their source value is filled in; empty values are left out
             // rather than sent as blank.
             var dueDate = default(System.DateTime);
-            if (!InstanceHolder0527.Call(Issue2DueDateReader.Invoke(issue))) {
+            if (!StringNullOrEmptyChecker.Call(Issue2DueDateReader.Invoke(issue))) {
                 // A due date that fails to parse is left out of the update body.
                 if (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate))
-                    SharedHolder025.Invoke(updates, StringTable2.Get(258492), StaticHolder079.Call(ref dueDate, StringTable2.Get(15532)));
+                    SharedHolder025.Invoke(updates, StringTable2.Get(258492), DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)));
             }
             // These two fields are written together and only when the first is filled in; the
             // second is then sent even if it is empty.
-            if (!InstanceHolder0527.Call(Issue2AssignedToReader.Invoke(issue))) {
+            if (!StringNullOrEmptyChecker.Call(Issue2AssignedToReader.Invoke(issue))) {
                 SharedHolder025.Invoke(updates, StringTable2.Get(258589), Issue2AssignedToReader.Invoke(issue));
                 SharedHolder025.Invoke(updates, StringTable2.Get(262213), Issue2AssignedToTypeReader.Invoke(issue));
             }
-            if (!InstanceHolder0527.Call(Issue2RootCauseIdReader.Invoke(issue)))
+            if (!StringNullOrEmptyChecker.Call(Issue2RootCauseIdReader.Invoke(issue)))
                    SharedHolder025.Invoke(updates, StringTable2.Get(258631), Issue2RootCauseIdReader.Invoke(issue));
-            if (!InstanceHolder0527.Call(Issue2LbsLocationReader.Invoke(issue)))
+            if (!StringNullOrEmptyChecker.Call(Issue2LbsLocationReader.Invoke(issue)))
                    SharedHolder025.Invoke(updates, StringTable2.Get(258610), Issue2LbsLocationReader.Invoke(issue));
             return JsonHelper.ToStringOrEmpty(updates);
         }

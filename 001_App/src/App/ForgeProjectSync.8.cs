@@ -11,7 +11,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 	/// </summary>
 	public List<Dictionary<string, FieldOption2>> ExtractProperties(ForgeImportData importData, Talnelia.Bim360.Forge.ProjectPlatform platform)
 	{
-		List<Dictionary<string, FieldOption2>> result = InstanceHolder0568.Call();
+		List<Dictionary<string, FieldOption2>> result = FieldOptionRowListFactory.Call();
 		ForgeProjectSync.ExtractionState state;
 		// The field mapping is resolved once, before the loop, and shared by every issue through
 		// state. Whether feature flag 70880 is nonzero changes the mapping that gets chosen.
@@ -191,7 +191,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				}
 				// The row is appended only after all of its fields are set. If an exception occurs
 				// midway, the partial row is never added, and the enumerator is still disposed.
-				StaticHolder122.Invoke(result, fields);
+				ListItemAppender.Invoke(result, fields);
 			}
 		}
 		finally

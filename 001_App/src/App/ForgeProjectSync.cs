@@ -43,7 +43,7 @@ return result;
 }
 public System.Collections.Generic.Dictionary<string, string> GetItemMap(string accountId, bool useAlternateKeys = false)
 {
-System.Collections.Generic.List<User2> users = InstanceHolder037.Invoke();
+System.Collections.Generic.List<User2> users = User2ListFactory.Invoke();
 int offset = FeatureFlags.Get(70288);
 bool hasMore = FeatureFlags.Get(70292) != 0;
 System.Net.HttpWebRequest request;
@@ -58,7 +58,7 @@ response = ReadResponse(request, DefaultPath.Value);
 KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
 // The total is read from the pagination object on every page, so a total that changes between
 // pages moves the stop point.
-bool hasTotal = StaticHolder001.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
+bool hasTotal = DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
 offset += FeatureFlags.Get(70304);
 // The offset is advanced before this test, so the loop ends once the next offset reaches the
 // numeric value of the total. This differs from ListProjects, where the test runs before the
@@ -120,7 +120,7 @@ request = ApiClient4.CreateRequest(StringTable2.Get(218757), url, InstanceHolder
 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70324) != 0);
 response = ReadResponse(request, DefaultPath.Value);
 bool hasPagination = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
-bool hasTotal = StaticHolder001.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
+bool hasTotal = DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
 // The test uses the offset of the page just requested, before the increment below. Paging
 // continues while the comparison result equals the configured flag value.
 hasMore = (offset > Convert.ToInt32(total) ? 1 : 0) == FeatureFlags.Get(70328);
@@ -133,7 +133,7 @@ return null;
 }
 IssueTypeResponse page = new IssueTypeResponse();
 page.PopulateIssueTypes(response);
-InstanceHolder0713.Invoke(issueTypes, IssueTypeResponseIssueTypesReader.Invoke(page));
+ListRangeAppender.Invoke(issueTypes, IssueTypeResponseIssueTypesReader.Invoke(page));
 }
 return issueTypes;
 }
@@ -174,7 +174,7 @@ request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.
 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70356) != 0);
 response = ReadResponse(request, DefaultPath.Value);
 bool hasPagination = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
-bool hasTotal = StaticHolder001.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
+bool hasTotal = DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
 hasMore = (offset > Convert.ToInt32(total) ? 1 : 0) == FeatureFlags.Get(70360);
 offset += FeatureFlags.Get(70364);
 bool hasResults = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(121212), ref value);

@@ -63,13 +63,13 @@ namespace App
         // A page that deserializes to null, or that has no results, adds nothing but still reaches
         // the cursor check below.
         if (page != null && RelationshipPageRelationshipsReader.GetResults(page) != null)
-          InstanceHolder0845.AddRange(items, RelationshipPageRelationshipsReader.ReadResults(page));
+          ListRangeAdder.AddRange(items, RelationshipPageRelationshipsReader.ReadResults(page));
         // The loop ends when the response has no cursor or the next offset is empty. A null page
         // or a missing cursor therefore stops paging rather than requesting the same URL again.
         offset = page != null && CursorAccessor.Get(page) != null
           ? SingletonHolder1166.GetOffset(CursorAccessor.Get(page))
           : DefaultPath.Value;
-      } while (!InstanceHolder0527.IsEmpty(offset));
+      } while (!StringNullOrEmptyChecker.IsEmpty(offset));
       return items;
     }
 
@@ -78,7 +78,7 @@ namespace App
     {
       // The snapshot path is used only for Acc projects that have a non-empty base address. Every
       // other combination falls through to the container attachment list.
-      if (platform == ProjectPlatform.ACC && !InstanceHolder0527.IsEmpty(baseAddress))
+      if (platform == ProjectPlatform.ACC && !StringNullOrEmptyChecker.IsEmpty(baseAddress))
       {
         var snapshotUrl =
           InstanceHolder1332.Format(StringTable2.Get(265212),
@@ -167,13 +167,13 @@ namespace App
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
-        InstanceHolder05111.Serialize(
+        JsonSettingsSerializer.Serialize(
           body,
           settings);
       var response = ReadResponse(webRequest,
         json);
       // An empty response body yields null instead of a deserialization attempt.
-      if (InstanceHolder06311.IsEmpty(response))
+      if (StringNullOrWhiteSpaceChecker.IsEmpty(response))
         return null;
       return Newtonsoft.Json.JsonConvert.DeserializeObject<Issue5>(
         response
@@ -225,13 +225,13 @@ namespace App
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
-        InstanceHolder05111.Serialize(
+        JsonSettingsSerializer.Serialize(
           body,
           settings);
       var response = ReadResponse(webRequest,
         json);
       // An empty response body yields null here as well, the same as in CreateRfi.
-      if (InstanceHolder06311.IsEmpty(response))
+      if (StringNullOrWhiteSpaceChecker.IsEmpty(response))
         return null;
       return Newtonsoft.Json.JsonConvert.DeserializeObject<Issue5>(
         response
@@ -270,7 +270,7 @@ namespace App
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
-        InstanceHolder05111.Serialize(
+        JsonSettingsSerializer.Serialize(
           body,
           settings);
       return JsonHelper.Deserialize<Issue5>(ReadResponse(request,

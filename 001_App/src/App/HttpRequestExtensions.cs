@@ -39,7 +39,7 @@ namespace App
         public static void ApplyRequestOptions(this System.Net.HttpWebRequest request, ForgeSession session, bool useRegion)
         {
             // A request with no access token is rejected before any refresh is tried.
-            if (InstanceHolder0527.Call(AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))))
+            if (StringNullOrEmptyChecker.Call(AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))))
             {
                 throw SingletonHolder0942.Call(global::StringTable.Get(250954));
             }
@@ -59,7 +59,7 @@ namespace App
             FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(131542), InstanceHolder1199.Call(global::StringTable.Get(131569), AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))));
             // The region header is added only when the caller asks for it, the session kind
             // matches, and the session has a non-empty region.
-            if ((int)ForgeCredentials2AuthTypeReader.Invoke(SessionCredentialsReader.Invoke(session)) == ConstantTable.Get(68536) & useRegion && !InstanceHolder0527.Call(ForgeSessionExecuteAsUserIdReader.Invoke(session)))
+            if ((int)ForgeCredentials2AuthTypeReader.Invoke(SessionCredentialsReader.Invoke(session)) == ConstantTable.Get(68536) & useRegion && !StringNullOrEmptyChecker.Call(ForgeSessionExecuteAsUserIdReader.Invoke(session)))
             {
                 FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(251157), ForgeSessionExecuteAsUserIdReader.Invoke(session));
             }

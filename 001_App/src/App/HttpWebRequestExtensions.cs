@@ -10,7 +10,7 @@ namespace App
         {
             // The first check runs before any refresh attempt, so a connection with no session
             // value fails at once instead of being refreshed.
-            if (InstanceHolder0527.Invoke(IntegrationBuilder.Extract(AuthSessionAccessTokenReader.Call(ForgeCredentialsTokenReader.Call(ConnectionProxy
+            if (StringNullOrEmptyChecker.Invoke(IntegrationBuilder.Extract(AuthSessionAccessTokenReader.Call(ForgeCredentialsTokenReader.Call(ConnectionProxy
                 .Call(connection))))))
             {
                 throw SingletonHolder0942.Invoke(StringTable2.Get(250954));
@@ -40,7 +40,7 @@ namespace App
                 == FeatureFlags.Get(66680) & includeToken)
             {
                 // An empty token is skipped rather than written as a blank field.
-                if (!InstanceHolder0527.Invoke(ConnectionRefreshTokenReader.Call(connection)))
+                if (!StringNullOrEmptyChecker.Invoke(ConnectionRefreshTokenReader.Call(connection)))
                 {
                     FormFieldWriter.Call(
                         HttpWebRequestHeadersReader.Call(request),

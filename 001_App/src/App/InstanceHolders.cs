@@ -42,14 +42,14 @@ namespace App
         internal static void Invoke(Issue5 issue, string value) => issue.Title = value;
     }
 
-    internal sealed class InstanceHolder0015
+    internal sealed class Issue2StatusSetter
     {
         /// <summary>Sets the issue's status.</summary>
         internal static void Apply(Issue2 issue, string value) => issue.Status = value;
         internal static void Invoke(Issue2 issue, string value) => Apply(issue, value);
     }
 
-    internal sealed class InstanceHolder0017
+    internal sealed class IssueLocationLinkIssueContainerIdReader
     {
         /// <summary>Issue container id of the link.</summary>
         internal static string Call(IssueLocationLink link) => link.IssueContainerId;
@@ -75,7 +75,7 @@ namespace App
         internal static void Invoke(Subcontract subcontract, string value) => subcontract.AccountingMethod = value;
     }
 
-    internal sealed class InstanceHolder0036
+    internal sealed class DateTimeStyleParser
     {
         /// <summary>Parses a date with the given provider and styles.</summary>
         internal static DateTime Call(string text, IFormatProvider provider, DateTimeStyles styles) => DateTime.Parse(text, provider, styles);
@@ -99,7 +99,7 @@ namespace App
         internal static void Apply(CustomAttribute2 attribute, string value) => attribute.Title = value;
     }
 
-    internal sealed class InstanceHolder0049
+    internal sealed class Issue2ListFactory
     {
         /// <summary>New empty issue list.</summary>
         internal static List<Issue2> Invoke() => new List<Issue2>();
@@ -112,7 +112,7 @@ namespace App
         internal static string GetId(DocumentRecord2 record) => record.ItemUrn;
     }
 
-    internal sealed class InstanceHolder0058
+    internal sealed class UInt64ToDoubleConverter
     {
         /// <summary>Converts the count to a double.</summary>
         internal static double Call(ulong value) => Convert.ToDouble(value);
@@ -136,7 +136,7 @@ namespace App
         internal static void Call(Control control, bool value) => typeof(Control).GetProperty("DoubleBuffered", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(control, value);
     }
 
-    internal sealed class InstanceHolder0074
+    internal sealed class ConflictPolicyNameReader
     {
         /// <summary>Name of the folder.</summary>
         internal static string Call(ConflictPolicy folder) => folder.Name;
@@ -144,13 +144,7 @@ namespace App
         internal static string Access(ConflictPolicy folder) => Call(folder);
     }
 
-    internal sealed class InstanceHolder0079
-    {
-        /// <summary>Appends the items to the list.</summary>
-        internal static void Invoke(List<ItemAttribute> list, IEnumerable<ItemAttribute> items) => list.AddRange(items);
-    }
-
-    internal sealed class InstanceHolder008
+    internal sealed class SpecificationSectionIdReader
     {
         /// <summary>Id of the section.</summary>
         internal static long Invoke(SpecificationSection section) => section.Id;
@@ -199,7 +193,7 @@ namespace App
         internal static string Invoke(Project2 project) => project.country_code;
     }
 
-    internal sealed class InstanceHolder0122
+    internal sealed class IssueSubtypeTitleReader
     {
         /// <summary>Title of the subtype.</summary>
         internal static string Call(IssueSubtype subtype) => subtype.Title;
@@ -218,13 +212,13 @@ namespace App
         internal static void Read(Talnelia.Microsoft.SharePoint.Connection connection, string value) => connection.WebLookupQuery = value;
     }
 
-    internal sealed class InstanceHolder0125
+    internal sealed class ResourceItemListFactory
     {
         /// <summary>New empty resource list.</summary>
         internal static List<ResourceItem> Create() => new List<ResourceItem>();
     }
 
-    internal sealed class InstanceHolder0128
+    internal sealed class DocumentFileNameReader
     {
         /// <summary>Name of the file.</summary>
         internal static string Invoke(DocumentFile file) => file.Name;
@@ -237,20 +231,20 @@ namespace App
         internal static int Invoke(IntPtr handle) => Marshal.ReadInt32(handle);
     }
 
-    internal sealed class InstanceHolder0148
+    internal sealed class AttributeGroupEnumeratorCurrentReader
     {
         /// <summary>Current group of the enumerator.</summary>
         internal static IGrouping<string, ItemAttribute> Invoke(ref List<IGrouping<string, ItemAttribute>>.Enumerator enumerator) => enumerator.Current;
     }
 
-    internal sealed class InstanceHolder0149
+    internal sealed class GetSubItemsInputProjectIdReader
     {
         /// <summary>Project id of the input.</summary>
         internal static string Get(ForgeBridge.GetSubItemsInput input) => input.ProjectId;
         internal static string Invoke(ForgeBridge.GetSubItemsInput input) => Get(input);
     }
 
-    internal sealed class InstanceHolder0153
+    internal sealed class ProcoreInputBaseSettingsReader
     {
         /// <summary>Connection settings of the input.</summary>
         internal static ProcoreConnectionSettings Create(ProcoreBridge.InputBase input) => input.Settings;
@@ -291,19 +285,19 @@ namespace App
         internal static HttpMethod GetMethod(HttpRequestMessage request) => request.Method;
     }
 
-    internal sealed class InstanceHolder0182
+    internal sealed class ForgeImportDataIssueSubTypesSetter
     {
         /// <summary>Sets the issue subtype labels of the import data.</summary>
         internal static void Call(ForgeImportData data, Dictionary<string, string> value) => data.IssueSubTypes = value;
     }
 
-    internal sealed class InstanceHolder0187
+    internal sealed class StreamToFileCopier
     {
         /// <summary>Copies the stream into the file stream.</summary>
         internal static void Invoke(Stream source, FileStream target) => source.CopyTo(target);
     }
 
-    internal sealed class InstanceHolder0197
+    internal sealed class OneValueErrorLogger
     {
         /// <summary>Logs a formatted error with one argument.</summary>
         internal static void Invoke(Logger log, string format, object arg) => log.ErrorFormat(format, arg);
@@ -311,7 +305,7 @@ namespace App
         internal static void Error(Logger log, string format, object arg) => Invoke(log, format, arg);
     }
 
-    internal sealed class InstanceHolder02
+    internal sealed class StorageItemVersionsReader
     {
         /// <summary>Versions of the item.</summary>
         internal static List<FileMetadata2> Invoke(StorageItem item) => item.Versions;
@@ -348,7 +342,7 @@ namespace App
         internal static Talnelia.Bim360.Forge.Dto.Credentials.AuthenticationType GetStatus(DocumentClient3 client) => client.AuthType;
     }
 
-    internal sealed class InstanceHolder0220
+    internal sealed class NullableLongValueReader
     {
         /// <summary>Value of the nullable.</summary>
         internal static long Call(ref long? value) => value.Value;
@@ -367,19 +361,19 @@ namespace App
         internal static long Invoke(DrawingSet set) => set.id;
     }
 
-    internal sealed class InstanceHolder0242
+    internal sealed class ArrayListContainsChecker
     {
         /// <summary>Whether the list holds the value.</summary>
         internal static bool Invoke(ArrayList list, string value) => list.Contains(value);
     }
 
-    internal sealed class InstanceHolder0243
+    internal sealed class FolderItemCacheRemover
     {
         /// <summary>Removes the key from the cache.</summary>
         internal static void Invoke(Dictionary<long, FolderItem> cache, long key) => cache.Remove(key);
     }
 
-    internal sealed class InstanceHolder0254
+    internal sealed class ListItemCountReader
     {
         /// <summary>Number of items in the list.</summary>
         internal static int Invoke<T>(List<T> list) => list.Count;
@@ -390,12 +384,6 @@ namespace App
     {
         /// <summary>Headers of the content.</summary>
         internal static HttpContentHeaders Invoke(HttpContent content) => content.Headers;
-    }
-
-    internal sealed class InstanceHolder0257
-    {
-        /// <summary>Number of items in the list.</summary>
-        internal static int Invoke(List<SubmittalItem> items) => items.Count;
     }
 
     internal sealed class PaymentApplicationPlannedCompletionDateReader
@@ -410,22 +398,10 @@ namespace App
         internal static string Invoke(SharePointIntegration integration) => integration.UserName;
     }
 
-    internal sealed class InstanceHolder0277
-    {
-        /// <summary>Appends the ids to the list.</summary>
-        internal static void Invoke(List<int> list, IEnumerable<int> items) => list.AddRange(items);
-    }
-
     internal sealed class LineItemQuantitySetter
     {
         /// <summary>Sets the line item's quantity.</summary>
         internal static void Invoke(LineItem item, string value) => item.Quantity = value;
-    }
-
-    internal sealed class InstanceHolder0285
-    {
-        /// <summary>Stores the folder under the path.</summary>
-        internal static void Set(Dictionary<string, DocumentFolder> cache, string path, DocumentFolder folder) => cache[path] = folder;
     }
 
     internal sealed class PaymentApplicationDescriptionReader
@@ -434,7 +410,7 @@ namespace App
         internal static string Invoke(PaymentApplication payment) => payment.Description;
     }
 
-    internal sealed class InstanceHolder0295
+    internal sealed class ForgeProjectSyncDelegateCacheFactory
     {
         /// <summary>New delegate cache.</summary>
         internal static ForgeProjectSync.DelegateCache Call() => new ForgeProjectSync.DelegateCache();
@@ -465,7 +441,7 @@ namespace App
         internal static string Invoke(SubmittalItem item) => item.SubmittalId;
     }
 
-    internal sealed class InstanceHolder0312
+    internal sealed class JObjectTextParser
     {
         /// <summary>Parses the text as a JSON object.</summary>
         internal static JObject Parse(string text) => JObject.Parse(text);
@@ -481,18 +457,6 @@ namespace App
     {
         /// <summary>City of the contact.</summary>
         internal static string Get(Contact contact) => contact.City;
-    }
-
-    internal sealed class InstanceHolder0320
-    {
-        /// <summary>Enumerator over the users.</summary>
-        internal static List<User2>.Enumerator Invoke(List<User2> users) => users.GetEnumerator();
-    }
-
-    internal sealed class InstanceHolder0329
-    {
-        /// <summary>Adds the file to the list.</summary>
-        internal static void Invoke(List<ProjectFile> files, ProjectFile file) => files.Add(file);
     }
 
     internal sealed class ByteAtStartWriter
@@ -513,7 +477,7 @@ namespace App
         internal static void Invoke(ClientConfig config, Func<string> value) => config.GetCurrentToken = value;
     }
 
-    internal sealed class InstanceHolder0342
+    internal sealed class ExceptionErrorLogger
     {
         /// <summary>Logs an error with its exception.</summary>
         internal static void Execute(Logger log, string message, Exception exception) => log.Error(message, exception);
@@ -561,13 +525,13 @@ namespace App
         internal static string Get(VendorProfile profile) => profile.City;
     }
 
-    internal sealed class InstanceHolder037
+    internal sealed class User2ListFactory
     {
         /// <summary>New empty user list.</summary>
         internal static List<User2> Invoke() => new List<User2>();
     }
 
-    internal sealed class InstanceHolder03711
+    internal sealed class StringCallbackInvoker
     {
         /// <summary>Invokes the callback with the text.</summary>
         internal static void Invoke(Action<string> action, string value) => action(value);
@@ -587,7 +551,7 @@ namespace App
         internal static List<Assignee2> Call(Submittal submittal) => submittal.BallInCourt;
     }
 
-    internal sealed class InstanceHolder0392
+    internal sealed class StreamContentFactory
     {
         /// <summary>New stream content over the stream.</summary>
         internal static StreamContent Call(Stream stream) => new StreamContent(stream);
@@ -603,12 +567,6 @@ namespace App
     {
         /// <summary>Number of the contract.</summary>
         internal static string Invoke(Contract contract) => contract.Number;
-    }
-
-    internal sealed class InstanceHolder0411
-    {
-        /// <summary>Number of submittals in the list.</summary>
-        internal static int Invoke(List<Submittal> items) => items.Count;
     }
 
     internal sealed class FileTransferRequestProjectIdSetter
@@ -639,7 +597,7 @@ namespace App
         internal static ForgeSession Wrap(ForgeClientBase client) => client.ForgeConnectionData;
     }
 
-    internal sealed class InstanceHolder04510
+    internal sealed class IdPathListRemover
     {
         /// <summary>Removes the id from the map.</summary>
         internal static void Invoke(Dictionary<long, List<string>> entries, long id) => entries.Remove(id);
@@ -651,7 +609,7 @@ namespace App
         internal static void Invoke(Control control, Padding value) => control.Padding = value;
     }
 
-    internal sealed class InstanceHolder0485
+    internal sealed class StringEndsWithChecker
     {
         /// <summary>Whether the text ends with the value.</summary>
         internal static bool Invoke(string text, string value) => text.EndsWith(value);
@@ -660,7 +618,7 @@ namespace App
         internal static bool Invoke2(string text, string value) => text.EndsWith(value);
     }
 
-    internal sealed class InstanceHolder04911
+    internal sealed class ForgeImportDataProjectUsersSetter
     {
         /// <summary>Sets the project users of the import data.</summary>
         internal static void Call(ForgeImportData data, Dictionary<string, string> value) => data.ProjectUsers = value;
@@ -672,13 +630,13 @@ namespace App
         internal static string Invoke(ConfigFileSyncMappingEndPoint endPoint) => endPoint.ConnectionId;
     }
 
-    internal sealed class InstanceHolder0497
+    internal sealed class VaultDomainRunnerActionInvoker
     {
         /// <summary>Runs the action with the runner and handle.</summary>
         internal static object Invoke(Func<VaultDomainRunner, object, object> action, VaultDomainRunner runner, object handle) => action(runner, handle);
     }
 
-    internal sealed class InstanceHolder05111
+    internal sealed class JsonSettingsSerializer
     {
         /// <summary>Serializes the value with the settings.</summary>
         internal static string Call(object value, JsonSerializerSettings settings) => JsonConvert.SerializeObject(value, settings);
@@ -686,13 +644,7 @@ namespace App
         internal static string Serialize(object value, JsonSerializerSettings settings) => Call(value, settings);
     }
 
-    internal sealed class InstanceHolder0514
-    {
-        /// <summary>Sets the change's title.</summary>
-        internal static void Invoke(Issue5 change, string value) => change.Title = value;
-    }
-
-    internal sealed class InstanceHolder05210
+    internal sealed class HttpClientGetSender
     {
         /// <summary>Sends a GET request to the url.</summary>
         internal static Task<HttpResponseMessage> Call(HttpClient client, string url) => client.GetAsync(url);
@@ -704,14 +656,14 @@ namespace App
         internal static string Invoke(Folder2 folder) => folder.Permission;
     }
 
-    internal sealed class InstanceHolder0526
+    internal sealed class DatePartReader
     {
         /// <summary>Date part of the time.</summary>
         internal static DateTime Invoke(ref DateTime value) => value.Date;
         internal static DateTime Call(ref DateTime value) => value.Date;
     }
 
-    internal sealed class InstanceHolder0527
+    internal sealed class StringNullOrEmptyChecker
     {
         /// <summary>Whether the text is null or empty.</summary>
         internal static bool Call(string text) => string.IsNullOrEmpty(text);
@@ -782,25 +734,25 @@ namespace App
         internal static Guid Get(BadgeCollection collection) => collection.Id;
     }
 
-    internal sealed class InstanceHolder0568
+    internal sealed class FieldOptionRowListFactory
     {
         /// <summary>New empty list of field rows.</summary>
         internal static List<Dictionary<string, FieldOption2>> Call() => new List<Dictionary<string, FieldOption2>>();
     }
 
-    internal sealed class InstanceHolder0573
+    internal sealed class PointerToInt64Converter
     {
         /// <summary>The pointer as a number.</summary>
         internal static long Invoke(ref IntPtr handle) => handle.ToInt64();
     }
 
-    internal sealed class InstanceHolder0577
+    internal sealed class VaultConnectionAttemptChecker
     {
         /// <summary>Whether the data source should attempt a connection.</summary>
         internal static bool Invoke(VaultDataSource source, IIntegration integration, IEnumerable<IIntegrationConnection> connections, out string reason) => source.ShouldAttemptConnection(integration, connections, out reason);
     }
 
-    internal sealed class InstanceHolder058
+    internal sealed class ProjectFileItemDefaultAttributesSetter
     {
         /// <summary>Sets the file's default attributes.</summary>
         internal static void Invoke(ProjectFile file, Dictionary<TypedName, string> value) => file.ItemDefaultAttributes = value;
@@ -824,7 +776,7 @@ namespace App
         internal static IEnumerable<DocumentFolder> GetSubfolders(DocumentFolder folder) => folder.Folders;
     }
 
-    internal sealed class InstanceHolder0604
+    internal sealed class StreamReaderFactory
     {
         /// <summary>New reader over the stream.</summary>
         internal static StreamReader Call(Stream stream) => new StreamReader(stream);
@@ -837,13 +789,13 @@ namespace App
         internal static string Invoke(SpecificationSection section) => section.Description;
     }
 
-    internal sealed class InstanceHolder0616
+    internal sealed class EnumFlagChecker
     {
         /// <summary>Whether the value has the flag.</summary>
         internal static bool Invoke(Enum value, Enum flag) => value.HasFlag(flag);
     }
 
-    internal sealed class InstanceHolder0628
+    internal sealed class DictionaryListFactory
     {
         /// <summary>New empty list of dictionaries.</summary>
         internal static List<Dictionary<string, object>> Create() => new List<Dictionary<string, object>>();
@@ -858,7 +810,7 @@ namespace App
         internal static string Invoke(ForgeFolder2 folder) => folder.ProjectId;
     }
 
-    internal sealed class InstanceHolder06311
+    internal sealed class StringNullOrWhiteSpaceChecker
     {
         /// <summary>Whether the text is null, empty or white space.</summary>
         internal static bool Call(string text) => string.IsNullOrWhiteSpace(text);
@@ -874,7 +826,7 @@ namespace App
         internal static string Invoke(CloudStorageConnectionSettings settings) => settings.ConnectionId;
     }
 
-    internal sealed class InstanceHolder0634
+    internal sealed class QueryStringParser
     {
         /// <summary>Parses the query string.</summary>
         internal static NameValueCollection Create(string query) => HttpUtility.ParseQueryString(query);
@@ -886,12 +838,6 @@ namespace App
     {
         /// <summary>Name with path of the file.</summary>
         internal static string Invoke(ProjectFile file) => file.name_with_path;
-    }
-
-    internal sealed class InstanceHolder0645
-    {
-        /// <summary>Appends the attachments to the list.</summary>
-        internal static void Invoke(List<Attachment2> list, IEnumerable<Attachment2> items) => list.AddRange(items);
     }
 
     internal sealed class Attachment2FilenameSetter
@@ -924,12 +870,6 @@ namespace App
         internal static void Invoke(AzureBlobConnectionSettings settings, string value) => settings.CloudStorageProviderType = value;
     }
 
-    internal sealed class InstanceHolder0669
-    {
-        /// <summary>Adds the entry to the list.</summary>
-        internal static void Invoke(List<ChildItem> entries, ChildItem entry) => entries.Add(entry);
-    }
-
     internal sealed class SyncReportDescriptionSetter
     {
         /// <summary>Sets the report's description.</summary>
@@ -948,7 +888,7 @@ namespace App
         internal static List<DocumentRecord2> GetRecords(DocumentQueryResult result) => result.Results;
     }
 
-    internal sealed class InstanceHolder0679
+    internal sealed class FolderLogOpener
     {
         /// <summary>Opens a folder log with the name.</summary>
         internal static FileSyncFolderLogWriter Invoke(FileSyncMappingLogWriter writer, string name) => writer.LogFolder(name);
@@ -965,7 +905,7 @@ namespace App
         internal static string Substring(string text, int start, int length) => Invoke(text, start, length);
     }
 
-    internal sealed class InstanceHolder0689
+    internal sealed class CharToStringConverter
     {
         /// <summary>The character as a string.</summary>
         internal static string Convert(ref char value) => value.ToString();
@@ -1011,12 +951,6 @@ namespace App
         internal static string Invoke(Issue2 issue) => issue.LbsLocation;
     }
 
-    internal sealed class InstanceHolder0713
-    {
-        /// <summary>Appends the issue types to the list.</summary>
-        internal static void Invoke(List<IssueType2> list, IEnumerable<IssueType2> items) => list.AddRange(items);
-    }
-
     internal sealed class ForgeCredentials2AuthTypeReader
     {
         /// <summary>Authentication type of the credentials.</summary>
@@ -1058,13 +992,7 @@ namespace App
         internal static string Invoke(VaultBridge.GetSubFoldersInput input) => input.ParentFolderId;
     }
 
-    internal sealed class InstanceHolder0743
-    {
-        /// <summary>Job title of the contact.</summary>
-        internal static string Get(Contact contact) => contact.JobTitle;
-    }
-
-    internal sealed class InstanceHolder0747
+    internal sealed class ThreeValueErrorLogger
     {
         /// <summary>Logs a formatted error with three arguments.</summary>
         internal static void Invoke(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
@@ -1103,14 +1031,14 @@ namespace App
         internal static string Invoke(User2 user) => user.status;
     }
 
-    internal sealed class InstanceHolder078
+    internal sealed class ListIndexItemReplacer
     {
         /// <summary>Replaces the item at the index.</summary>
         internal static void Call<T>(List<T> list, int index, T item) => list[index] = item;
         internal static void Invoke<T>(List<T> list, int index, T item) => list[index] = item;
     }
 
-    internal sealed class InstanceHolder07811
+    internal sealed class FilePathCombiner
     {
         /// <summary>Combines the two path parts.</summary>
         internal static string Call(string path1, string path2) => Path.Combine(path1, path2);
@@ -1135,7 +1063,7 @@ namespace App
         internal static string Invoke(Document2 document) => document.Title;
     }
 
-    internal sealed class InstanceHolder08011
+    internal sealed class TwoValueErrorLogger
     {
         /// <summary>Logs a formatted error with two arguments.</summary>
         internal static void Invoke(Logger log, string format, object arg0, object arg1) => log.ErrorFormat(format, arg0, arg1);
@@ -1160,7 +1088,7 @@ namespace App
         internal static string Apply(ProjectFile file) => file.name;
     }
 
-    internal sealed class InstanceHolder0813
+    internal sealed class ProjectFilePrivateSetter
     {
         /// <summary>Sets whether the file is private.</summary>
         internal static void Invoke(ProjectFile file, bool value) => file.@private = value;
@@ -1190,7 +1118,7 @@ namespace App
         internal static void Apply(Issue2 issue, string value) => issue.AssignedTo = value;
     }
 
-    internal sealed class InstanceHolder084
+    internal sealed class DirectoryExistenceChecker
     {
         /// <summary>Whether the directory exists.</summary>
         internal static bool Invoke(string path) => Directory.Exists(path);
@@ -1204,31 +1132,16 @@ namespace App
         internal static List<string> Invoke(ItemFilter filter) => filter.Assignees;
     }
 
-    internal sealed class InstanceHolder0845
-    {
-        /// <summary>Appends the items to the list.</summary>
-        internal static void AddRange<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
     internal sealed class FolderInfoExplicitPermissionsSetter
     {
         /// <summary>Sets whether the folder has explicit permissions.</summary>
         internal static void Set(FolderInfo folder, bool value) => folder.explicit_permissions = value;
     }
 
-    internal sealed class InstanceHolder0855
+    internal sealed class WarningFormatLogger
     {
         /// <summary>Logs a formatted warning.</summary>
         internal static void Invoke(Logger log, string format, params object[] args) => log.WarnFormat(format, args);
-    }
-
-    internal sealed class InstanceHolder0866
-    {
-        /// <summary>Logs an information message.</summary>
-        internal static void Invoke(Logger log, string message) => log.Info(message);
-        internal static void Apply(Logger log, string message) => log.Info(message);
-        internal static void Call(Logger log, string message) => log.Info(message);
-        internal static void Log(Logger log, string message) => log.Info(message);
     }
 
     internal sealed class ErrorDetailDetailReader
@@ -1237,7 +1150,7 @@ namespace App
         internal static List<string> Invoke(ErrorDetail detail) => detail.Detail;
     }
 
-    internal sealed class InstanceHolder0873
+    internal sealed class UriEscaper
     {
         /// <summary>Escapes the url.</summary>
         internal static string Invoke(string url) => Uri.EscapeUriString(url);
@@ -1249,26 +1162,26 @@ namespace App
         internal static string Invoke(Contract contract) => contract.Status;
     }
 
-    internal sealed class InstanceHolder0892
+    internal sealed class PropertyValueGetter
     {
         /// <summary>Value of the property on the object.</summary>
         internal static object Invoke(PropertyInfo property, object target) => property.GetValue(target);
         internal static object Call(PropertyInfo property, object target) => property.GetValue(target);
     }
 
-    internal sealed class InstanceHolder0894
+    internal sealed class DictionaryListEnumeratorCurrentReader
     {
         /// <summary>Current entry of the enumerator.</summary>
         internal static Dictionary<string, object> Invoke(ref List<Dictionary<string, object>>.Enumerator enumerator) => enumerator.Current;
     }
 
-    internal sealed class InstanceHolder0903
+    internal sealed class VaultConnectionInitializer
     {
         /// <summary>Opens the data source's connection.</summary>
         internal static IIntegrationConnection Invoke(VaultDataSource source, bool skipBrowserLogin) => source.InitializeIntegrationConnection(skipBrowserLogin);
     }
 
-    internal sealed class InstanceHolder0906
+    internal sealed class ProcoreRfiStatusReader
     {
         /// <summary>Status of the RFI.</summary>
         internal static string Invoke(Rfi rfi) => rfi.Status;
@@ -1286,12 +1199,6 @@ namespace App
         internal static void Invoke(FolderItem folder, ProjectFile[] files) => folder.files = files;
     }
 
-    internal sealed class InstanceHolder0912
-    {
-        /// <summary>Enumerator over the list.</summary>
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
-    }
-
     internal sealed class ItemFilterStatusesReader
     {
         /// <summary>Statuses of the filter.</summary>
@@ -1299,7 +1206,7 @@ namespace App
         internal static List<string> Invoke(ItemFilter filter) => filter.Statuses;
     }
 
-    internal sealed class InstanceHolder0918
+    internal sealed class JsonStringValueFactory
     {
         /// <summary>The text as a JSON value.</summary>
         internal static JToken Call(string text) => new JValue(text);
@@ -1323,9 +1230,4 @@ namespace App
         internal static List<RfiAnswer> Call() => new List<RfiAnswer>();
     }
 
-    internal sealed class InstanceHolder0939
-    {
-        /// <summary>Enumerator over the list.</summary>
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
-    }
 }

@@ -143,9 +143,9 @@ namespace App
 						throw LockExceptionFactory.Invoke(InstanceHolder1199.Invoke(StringTable.Get(280047), SingletonHolder0228.Invoke(ref timeout)));
 					}
 					// With no provider, the refresh step is skipped unless DefaultPath.Value
-					// passes the InstanceHolder0527 check.
+					// passes the StringNullOrEmptyChecker check.
 					string refreshToken = (refreshTokenProvider != null) ? refreshTokenProvider() : DefaultPath.Value;
-					if (!InstanceHolder0527.Invoke(refreshToken))
+					if (!StringNullOrEmptyChecker.Invoke(refreshToken))
 					{
 						response = TryRefresh(refreshToken, logger);
 					}
@@ -244,7 +244,7 @@ namespace App
 			}
 			catch (Exception ex)
 			{
-				InstanceHolder0197.Invoke(logger, StringTable.Get(251672), Probe084.Invoke(ex));
+				OneValueErrorLogger.Invoke(logger, StringTable.Get(251672), ExceptionMessageGetter.Invoke(ex));
 				return ResponseHolder.Value;
 			}
 		}
@@ -253,7 +253,7 @@ namespace App
 		{
 			// A silent call with no usable refresh token cannot show a window, so it fails here
 			// before any URL is built.
-			if (silent && InstanceHolder0527.Invoke(refreshToken))
+			if (silent && StringNullOrEmptyChecker.Invoke(refreshToken))
 			{
 				throw ExceptionFactory.Invoke(StringTable.Get(280767));
 			}
@@ -274,7 +274,7 @@ namespace App
 			{
 				ShowBrowserWithCode(url, code);
 			}
-			if (InstanceHolder0527.Invoke(AuthenticationCode))
+			if (StringNullOrEmptyChecker.Invoke(AuthenticationCode))
 			{
 				throw SingletonHolder0942.Invoke(StringTable.Get(251835));
 			}
@@ -296,7 +296,7 @@ namespace App
 			{
 				return ConstantTable.Get(72120) != 0;
 			}
-			NameValueCollection query = InstanceHolder0634.Invoke(UriQueryAccessor.Invoke(url));
+			NameValueCollection query = QueryStringParser.Invoke(UriQueryAccessor.Invoke(url));
 			AuthenticationCode = query[StringTable.Get(134899)];
 			return ConstantTable.Get(72124) != 0;
 		}

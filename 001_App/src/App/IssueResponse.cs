@@ -13,7 +13,7 @@ namespace App
         {
             // Returns before anything is stored when this check passes, leaving the raw response
             // and the issue list as they were.
-            if (InstanceHolder0527.Invoke(json))
+            if (StringNullOrEmptyChecker.Invoke(json))
             {
                 return;
             }
@@ -22,7 +22,7 @@ namespace App
             IssueResponseRawJsonResponseSetter.Invoke(this, json);
             // Resets the issue list first, so a parse that throws partway leaves this value rather
             // than issues from an earlier response.
-            IssuesBinder.Invoke(this, InstanceHolder0049.Invoke());
+            IssuesBinder.Invoke(this, Issue2ListFactory.Invoke());
             Dictionary<string, object> root = JsonHelper.Deserialize<Dictionary<string, object>>(IssueResponseRawJsonResponseReader.Invoke(this));
             Dictionary<string, object>[] items;
             // The payload under this key arrives either as a JSON array or as a single object; an
@@ -81,7 +81,7 @@ namespace App
             Issue2DescriptionSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6485)));
             Issue2LocationDescriptionSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262182)));
             Issue2DueDateSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258492)));
-            InstanceHolder0015.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6508)));
+            Issue2StatusSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6508)));
             Issue2AssignedToSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258589)));
             AssignedToTypeSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(262213)));
             // This value is read one level down, from a nested object rather than the top-level

@@ -115,7 +115,7 @@ namespace App
 
             // The profile must carry the identifier used in the URL; without it no request is sent
             // and the call throws instead.
-            if (InstanceHolder0527.IsEmpty(VendorProfileAccountIdReader.Get(profile)))
+            if (StringNullOrEmptyChecker.IsEmpty(VendorProfileAccountIdReader.Get(profile)))
             {
                 throw InvalidOperationFactory.Create(StringTable2.Get(279625));
             }
@@ -201,7 +201,7 @@ namespace App
 
             // The role is only written when it is non-empty, so the key is left out of the body
             // rather than sent blank.
-            if (!InstanceHolder0527.IsEmpty(role))
+            if (!StringNullOrEmptyChecker.IsEmpty(role))
             {
                 DictionaryWriter.Set(
                     requestBody,
@@ -254,7 +254,7 @@ namespace App
                 ContactCityReader.Get(contact),
                 ContactCountryReader.Get(contact),
                 ContactPhoneReader.Get(contact),
-                InstanceHolder0743.Get(contact)
+                ContactJobTitleReader.Get(contact)
             ));
 
             HttpWebRequest request = ApiClient4.CreateRequest(
@@ -302,7 +302,7 @@ namespace App
 
             // The result compares emptiness of the response, as 1 or 0, against a configured flag,
             // so whether an empty body means success depends on that flag.
-            return (InstanceHolder0527.IsEmpty(responseText) ? 1 : 0) == FeatureFlags.Get(72044);
+            return (StringNullOrEmptyChecker.IsEmpty(responseText) ? 1 : 0) == FeatureFlags.Get(72044);
         }
 
         public List<HubUserInfo> FetchAll(string accountId)
@@ -380,7 +380,7 @@ namespace App
             // Only the first element of the returned array is used; a missing or empty array gives
             // null rather than an empty result.
             JArray items = JArrayCaster.Cast(SingletonHolder1269.GetValue(
-                InstanceHolder0312.Parse(responseText),
+                JObjectTextParser.Parse(responseText),
                 StringTable2.Get(121212)
             ));
 

@@ -29,7 +29,7 @@ namespace App
         internal static T Deserialize<T>(string json)
         {
             // Input that this check accepts yields the default of T without attempting to parse.
-            if (InstanceHolder0527.Invoke(json))
+            if (StringNullOrEmptyChecker.Invoke(json))
             {
                 return default;
             }

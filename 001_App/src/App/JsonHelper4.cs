@@ -47,7 +47,7 @@ namespace App
         {
             // Null or empty json yields default(T) rather than an error, so callers must handle a
             // null or zero result.
-            if (InstanceHolder0527.IsNullOrEmpty(json))
+            if (StringNullOrEmptyChecker.IsNullOrEmpty(json))
             {
                 return default(T);
             }

@@ -85,8 +85,8 @@ namespace App
             primaryPictureBox = PictureBoxFactory.Call();
             secondaryPictureBox = PictureBoxFactory.Call();
             LayoutSuspender.Invoke(gradientPanel);
-            StaticHolder033.Invoke(primaryPictureBox);
-            StaticHolder033.Invoke(secondaryPictureBox);
+            PictureBoxInitStarter.Invoke(primaryPictureBox);
+            PictureBoxInitStarter.Invoke(secondaryPictureBox);
             LayoutSuspender.Call(this);
             InstanceHolder384.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), primaryPictureBox);
             InstanceHolder384.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), secondaryPictureBox);
@@ -98,7 +98,7 @@ namespace App
             ValueHolder012.Invoke(gradientPanel, new Size(FeatureFlags.Get(43980), FeatureFlags.Get(43984)));
             SyncFlag77.Invoke(gradientPanel, FeatureFlags.Get(43988));
             ControlBackColorSetter.Invoke(primaryPictureBox, BackColorSource.Call());
-            SyncFlag85.Invoke(primaryPictureBox, StaticHolder057.Call());
+            SyncFlag85.Invoke(primaryPictureBox, HandCursorReader.Call());
             DockAccessor.Invoke(primaryPictureBox, (DockStyle)FeatureFlags.Get(43992));
             ImageAccessor.Invoke(primaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(142948))));
             PictureBoxInitialImageSetter.Invoke(primaryPictureBox, ImageHolder.Image);
@@ -111,7 +111,7 @@ namespace App
             PictureBoxTabIndexSetter.Invoke(primaryPictureBox, FeatureFlags.Get(44040));
             TabStopAccessor.Invoke(primaryPictureBox, FeatureFlags.Get(44044) != 0);
             ControlBackColorSetter.Invoke(secondaryPictureBox, BackColorSource.Call());
-            SyncFlag85.Invoke(secondaryPictureBox, StaticHolder057.Call());
+            SyncFlag85.Invoke(secondaryPictureBox, HandCursorReader.Call());
             ImageAccessor.Invoke(secondaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(143034))));
             LocationAccessor.Invoke(secondaryPictureBox, new Point(FeatureFlags.Get(44048), FeatureFlags.Get(44052)));
             MarginAccessor.Invoke(secondaryPictureBox, new Padding(FeatureFlags.Get(44056)));

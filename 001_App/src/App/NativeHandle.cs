@@ -58,7 +58,7 @@ namespace App
         {
             // The offset is added to the raw handle value, so it is a byte offset from the block
             // start, e.g. offset 8 on a handle at 0x1000 writes from 0x1008.
-            SingletonHolder0584.Invoke(source, startIndex, new IntPtr(InstanceHolder0573.Invoke(ref handle) + offset), length);
+            SingletonHolder0584.Invoke(source, startIndex, new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset), length);
         }
 
         public byte[] Read(int startIndex, int length)
@@ -156,7 +156,7 @@ namespace App
 
         public short ReadInt16At(int offset)
         {
-            return StaticHolder041.Invoke(handle, offset);
+            return ShortAtOffsetReader.Invoke(handle, offset);
         }
 
         public int ReadInt32()
@@ -203,12 +203,12 @@ namespace App
         /// </summary>
         public T ReadStructAt<T>(int offset)
         {
-            return (T)SingletonHolder0399.Invoke(new IntPtr(InstanceHolder0573.Invoke(ref handle) + offset), TypeResolver2.Invoke(typeof(T).TypeHandle));
+            return (T)SingletonHolder0399.Invoke(new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset), TypeResolver2.Invoke(typeof(T).TypeHandle));
         }
 
         public string ReadAnsiStringAt(int offset)
         {
-            return AnsiStringReader.Invoke(new IntPtr(InstanceHolder0573.Invoke(ref handle) + offset));
+            return AnsiStringReader.Invoke(new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset));
         }
 
         public string ReadString()
@@ -218,7 +218,7 @@ namespace App
 
         public string ReadStringRange(int offset, int length)
         {
-            return StringRangeReader.Invoke(new IntPtr(InstanceHolder0573.Invoke(ref handle) + offset), length);
+            return StringRangeReader.Invoke(new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset), length);
         }
     }
 }

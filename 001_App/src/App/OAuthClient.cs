@@ -78,7 +78,7 @@ namespace App
             {
                 // The sign-in dialog opens only when silent is false; a silent call never shows UI
                 // and goes straight to AcquireToken instead.
-                if (InstanceHolder0527.Invoke(GetCurrentRefreshToken()) && !silent)
+                if (StringNullOrEmptyChecker.Invoke(GetCurrentRefreshToken()) && !silent)
                 {
                     var url = ThreeValueFormatter.Invoke(
 						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
@@ -162,7 +162,7 @@ namespace App
 			);
 			try
             {
-                if (InstanceHolder0527.Invoke(refreshToken))
+                if (StringNullOrEmptyChecker.Invoke(refreshToken))
                 {
                     var url = ThreeValueFormatter.Invoke(
 						StringTable2.Get(237031), HttpClientBaseAddressReader.Call(client), _clientId,
@@ -228,7 +228,7 @@ namespace App
 				refreshToken = SingleInstanceGuard.Transform(refreshToken, CodeVerifierString, FeatureFlags.Get(64208) != 0, FeatureFlags.Get(64212) != 0);
 				// Which argument DeserializeToken gets depends on the check of code: the code, or
 				// the refresh token, never both.
-				if (!InstanceHolder0527.Invoke(code))
+				if (!StringNullOrEmptyChecker.Invoke(code))
                 {
                     context = SingleInstanceGuard.DeserializeToken(text, null, code, CodeVerifierString, _useRetry);
                 }
@@ -249,7 +249,7 @@ namespace App
                 Action<string> action = OAuthClientRefreshTokenCallbackReader.Invoke(this);
                 if (action != null)
                 {
-                    InstanceHolder03711.Call(action, ApiCredentialsRefreshTokenReader.Call(result));
+                    StringCallbackInvoker.Call(action, ApiCredentialsRefreshTokenReader.Call(result));
                 }
                 return result;
             }
@@ -276,7 +276,7 @@ namespace App
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220466), IntegrationBuilder.ToUnsecureString(_clientSecret));
                 IEnumerator<KeyValuePair<string, string>> enumerator = SharedHolder17.Call(parameters.Where(
 					(KeyValuePair<string, string> entry) =>
-						(InstanceHolder0527.Invoke(OptionSet53.Invoke(ref entry)) ? 1 : 0) == FeatureFlags.Get(87672)
+						(StringNullOrEmptyChecker.Invoke(OptionSet53.Invoke(ref entry)) ? 1 : 0) == FeatureFlags.Get(87672)
 				));
                 try
                 {
@@ -310,7 +310,7 @@ namespace App
                 Action<string> action = OAuthClientRefreshTokenCallbackReader.Invoke(this);
                 if (action != null)
                 {
-                    InstanceHolder03711.Call(action, ApiCredentialsRefreshTokenReader.Call(result));
+                    StringCallbackInvoker.Call(action, ApiCredentialsRefreshTokenReader.Call(result));
                 }
                 return result;
             }
@@ -325,7 +325,7 @@ namespace App
             try
             {
                 // An empty code is rejected before any request is made.
-                if (InstanceHolder0527.Invoke(code))
+                if (StringNullOrEmptyChecker.Invoke(code))
                 {
                     throw SingletonHolder0942.Invoke(StringTable2.Get(220587));
                 }
@@ -386,7 +386,7 @@ namespace App
 									// Only "***" or an empty string is logged, never the token
 									// itself.
 									InfoLogger.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237490), string.IsNullOrEmpty(currentRefreshToken) ? string.Empty : "***"));
-									if (InstanceHolder0527.Invoke(currentRefreshToken))
+									if (StringNullOrEmptyChecker.Invoke(currentRefreshToken))
 									{
 										throw SingletonHolder0942.Invoke(StringTable2.Get(220710));
 									}
@@ -420,7 +420,7 @@ namespace App
 									{
 										// The error code is compared against two known codes.
 										// Other failures do not open the dialog.
-										if (ErrorCodeComparer.Call(Probe084.Call(ex), StringTable2.Get(237535)) || ErrorCodeComparer.Call(Probe084.Call(ex), StringTable2.Get(237562)))
+										if (ErrorCodeComparer.Call(ExceptionMessageGetter.Call(ex), StringTable2.Get(237535)) || ErrorCodeComparer.Call(ExceptionMessageGetter.Call(ex), StringTable2.Get(237562)))
 										{
 											string url = ThreeValueFormatter.Invoke(
 												StringTable2.Get(237031), HttpClientBaseAddressReader.Call(httpClient),
@@ -479,7 +479,7 @@ namespace App
 								// blocked after a failure. This only runs on paths where the wait
 								// succeeded.
 								InfoLogger.Call(_logger, StringTable2.Get(237704));
-								Probe004.Call(mutex);
+								MutexReleaser.Call(mutex);
 							}
 						}
 						else
@@ -491,7 +491,7 @@ namespace App
                     }
                     catch (Exception ex)
                     {
-                        InfoLogger.Call(_logger, Probe084.Call(ex));
+                        InfoLogger.Call(_logger, ExceptionMessageGetter.Call(ex));
                         // This is logged once here and again by the outer catch, then rethrown
                         // without storing anything.
                         throw;

@@ -16,7 +16,7 @@ namespace App {
       var fieldId = field == null ? DefaultPath.Value : FieldDefinition2IdReader.Invoke(field);
       // Creation happens only when the looked-up id tests as empty, so an existing attribute is
       // reused and never duplicated.
-      if (InstanceHolder0527.Invoke(fieldId)) fieldId = IdAccessor.Invoke(SubmitPage(normalizedUrl, containerId, key));
+      if (StringNullOrEmptyChecker.Invoke(fieldId)) fieldId = IdAccessor.Invoke(SubmitPage(normalizedUrl, containerId, key));
       // The write always runs last, after the id is known, because the value body needs the
       // attribute id.
       var result = UploadPage(normalizedUrl, itemId, fieldId, value);

@@ -14,16 +14,10 @@ using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
 namespace App
 {
     /// <summary>Releases a mutex.</summary>
-    internal sealed class Probe004
+    internal sealed class MutexReleaser
     {
         internal static void Invoke(Mutex mutex) => mutex.ReleaseMutex();
         internal static void Call(Mutex mutex) => mutex.ReleaseMutex();
-    }
-
-    /// <summary>Stores a value under a key in a dictionary.</summary>
-    internal sealed class Probe007
-    {
-        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, TValue value) => map[key] = value;
     }
 
     /// <summary>Budget id of a budget item.</summary>
@@ -58,7 +52,7 @@ namespace App
     }
 
     /// <summary>Public property of a type by name.</summary>
-    internal sealed class Probe044
+    internal sealed class TypePropertyGetter
     {
         internal static PropertyInfo Invoke(Type type, string name) => type.GetProperty(name);
         internal static PropertyInfo Call(Type type, string name) => type.GetProperty(name);
@@ -72,13 +66,13 @@ namespace App
     }
 
     /// <summary>Replaces regular-expression matches through an evaluator.</summary>
-    internal sealed class Probe051
+    internal sealed class RegexEvaluatorReplacer
     {
         internal static string Run(string input, string pattern, MatchEvaluator evaluator) => Regex.Replace(input, pattern, evaluator);
     }
 
     /// <summary>Hexadecimal text of bytes.</summary>
-    internal sealed class Probe053
+    internal sealed class ByteHexFormatter
     {
         internal static string ToHex(byte[] bytes) => BitConverter.ToString(bytes);
     }
@@ -101,14 +95,8 @@ namespace App
         internal static string Invoke(ForgeBridge.GetItemNameInput input) => input.ItemId;
     }
 
-    /// <summary>Connection type of a Procore configuration.</summary>
-    internal sealed class Probe079
-    {
-        internal static FolderBrowserForm.ConnectionType Invoke(ProcoreConfig config) => config.ConnectionType;
-    }
-
     /// <summary>Message of an exception.</summary>
-    internal sealed class Probe084
+    internal sealed class ExceptionMessageGetter
     {
         internal static string Invoke(Exception ex) => ex.Message;
         internal static string Call(Exception ex) => ex.Message;
@@ -125,20 +113,14 @@ namespace App
         internal static ContractorRef Invoke(Contract contract) => contract.Contractor;
     }
 
-    /// <summary>Runs a function and returns its result.</summary>
-    internal sealed class Probe087
-    {
-        internal static T Invoke<T>(Func<T> handler) => handler();
-    }
-
     /// <summary>Adds a file part to a multipart form.</summary>
-    internal sealed class Probe109
+    internal sealed class MultipartFileAdder
     {
         internal static void Invoke(MultipartFormDataContent form, HttpContent content, string name, string fileName) => form.Add(content, name, fileName);
     }
 
     /// <summary>Writes a debug message with three arguments.</summary>
-    internal sealed class Probe110
+    internal sealed class ThreeValueDebugLogger
     {
         internal static void Invoke(Logger logger, string format, object arg0, object arg1, object arg2) => logger.DebugFormat(format, arg0, arg1, arg2);
         internal static void Call(Logger logger, string format, object arg0, object arg1, object arg2) => logger.DebugFormat(format, arg0, arg1, arg2);
@@ -157,26 +139,20 @@ namespace App
     }
 
     /// <summary>Awaiter of a task.</summary>
-    internal sealed class Probe119
+    internal sealed class TaskAwaiterProvider
     {
         internal static TaskAwaiter<T> Invoke<T>(Task<T> task) => task.GetAwaiter();
         internal static TaskAwaiter<T> Call<T>(Task<T> task) => task.GetAwaiter();
     }
 
-    /// <summary>Adds items to a list.</summary>
-    internal sealed class Probe121
-    {
-        internal static void AddRange<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
     /// <summary>Builds the Procore settings of a connection.</summary>
-    internal sealed class Probe128
+    internal sealed class ProcoreConfigFactory
     {
         internal static Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig Call(string options, long projectOrCompanyId, string folderId, bool isSource) => Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig.Create(options, projectOrCompanyId, folderId, isSource);
     }
 
     /// <summary>Looks a key up in a dictionary.</summary>
-    internal sealed class Probe130
+    internal sealed class DictionaryTryLookup
     {
         internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
     }
@@ -184,7 +160,7 @@ namespace App
     internal sealed partial class ArtifactResolver
     {
         /// <summary>Whether only submittals with a specification are loaded.</summary>
-        internal sealed class Probe074
+        internal sealed class WithSpecSubmittalsOnlyReader
         {
             internal static bool Run(ArtifactResolver resolver) => resolver.WithSpecSubmittalsOnly;
         }

@@ -62,7 +62,7 @@ namespace App
 						var item = SingletonHolder02510.Call(ref enumerator);
 						// Items whose value matches this string are skipped before any detail
 						// request is made, so they never reach the result list.
-						if (!FlagChecker.Call(StringConverter.Invoke(InstanceHolder0906.Invoke(item)), StringTable2.Get(9834)))
+						if (!FlagChecker.Call(StringConverter.Invoke(ProcoreRfiStatusReader.Invoke(item)), StringTable2.Get(9834)))
 						{
 							var current = item;
 							var include = FeatureFlags.Get(64892) != 0;
@@ -95,7 +95,7 @@ namespace App
 										// harmless because HasValue must also be true.
 										if (NullableValue.Call(ref includeCount) > FeatureFlags.Get(64896) & NullableHasValue.Call(ref includeCount))
 										{
-											include = ListContains.Invoke(IncludeFilter.Invoke(filter), InstanceHolder0906.Invoke(current));
+											include = ListContains.Invoke(IncludeFilter.Invoke(filter), ProcoreRfiStatusReader.Invoke(current));
 										}
 									}
 									if (filter != null)
@@ -182,8 +182,8 @@ namespace App
 									// message, and processing continues; the item is still added
 									// if include is set, but it is the summary copy, not a fetched
 									// one.
-									if (ErrorCodeComparer.Invoke(Probe084.Invoke(exception), StringTable2.Get(243692)) ||
-										 ErrorCodeComparer.Invoke(Probe084.Invoke(exception), StringTable2.Get(243699)))
+									if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(exception), StringTable2.Get(243692)) ||
+										 ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(exception), StringTable2.Get(243699)))
 									{
 										RfiHasErrorSetter.Invoke(item, FeatureFlags.Get(64908) != 0);
 										RfiErrorMessageSetter.Invoke(item, ThreeValueFormatter.Call(StringTable2.Get(243758), RfiId.Invoke(item), RfiDisplayNameReader.Invoke(item), RfiNameReader.Invoke(item)));
@@ -198,7 +198,7 @@ namespace App
 										messageArgs[FeatureFlags.Get(64920)] = RfiId.Invoke(item);
 										messageArgs[FeatureFlags.Get(64924)] = RfiDisplayNameReader.Invoke(item);
 										messageArgs[FeatureFlags.Get(64928)] = RfiNameReader.Invoke(item);
-										messageArgs[FeatureFlags.Get(64932)] = Probe084.Invoke(exception);
+										messageArgs[FeatureFlags.Get(64932)] = ExceptionMessageGetter.Invoke(exception);
 										RfiErrorMessageSetter.Invoke(item, MessageFormatter.Call(StringTable2.Get(244126), messageArgs));
 										throw;
 									}
@@ -221,7 +221,7 @@ namespace App
 				// null.
 				if (ListCount.Invoke(result) == 0)
 				{
-					InstanceHolder0866.Invoke(Log, StringTable2.Get(244256));
+					InfoLogger.Invoke(Log, StringTable2.Get(244256));
 				}
 				return result;
 			}
@@ -318,7 +318,7 @@ namespace App
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
 			ProjectFileNameWithPathSetter.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), RfiDisplayNameReader.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
-			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64952) != 0);
+			ProjectFilePrivateSetter.Invoke(document, FeatureFlags.Get(64952) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64956) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64960) != 0);
 			// The version array is sized and indexed by flag values; the index must be within the
@@ -352,7 +352,7 @@ namespace App
 			ProjectFileCreatedAtSetter.Invoke(document, Attachment2AttachedAtReader.Invoke(attachment));
 			ModifiedSetter.Invoke(document, AttachmentModified.Invoke(attachment));
 			ProjectFileNameWithPathSetter.Invoke(document, Attachment2UrlReader.Invoke(attachment));
-			InstanceHolder0813.Invoke(document, FeatureFlags.Get(64984) != 0);
+			ProjectFilePrivateSetter.Invoke(document, FeatureFlags.Get(64984) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64988) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64992) != 0);
 			var versions = FileVersionArrayFactory.CreateArray(FeatureFlags.Get(64996));
@@ -375,21 +375,21 @@ namespace App
 		{
 			// The grouping branch is used only when the parent has a title; otherwise the method
 			// falls through to the single-folder build below.
-			if (!InstanceHolder06311.Call(RfiTitle.Invoke(parent)))
+			if (!StringNullOrWhiteSpaceChecker.Call(RfiTitle.Invoke(parent)))
 			{
-				var fallbackName = !InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(parent))
+				var fallbackName = !StringNullOrEmptyChecker.Call(RfiDisplayNameReader.Invoke(parent))
 					? RfiDisplayNameReader.Invoke(parent)
 					: RfiTitle.Invoke(parent);
 
 				// Records are matched by name, falling back to title when the name is empty, and
 				// ordered by their parsed number; unparsable numbers sort at a fixed flag value.
 				var matches = items.Where(candidate =>
-					FlagChecker.Call(!InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(candidate)) ? RfiDisplayNameReader.Invoke(candidate) : RfiTitle.Invoke(candidate),
+					FlagChecker.Call(!StringNullOrEmptyChecker.Call(RfiDisplayNameReader.Invoke(candidate)) ? RfiDisplayNameReader.Invoke(candidate) : RfiTitle.Invoke(candidate),
 					fallbackName))
 					.OrderBy(candidate =>
 					{
 						int order = default;
-						if (!StaticHolder023.Call(SentinelMarker072.Invoke(candidate), ref order))
+						if (!IntTryParser.Call(SentinelMarker072.Invoke(candidate), ref order))
 						{
 							return FeatureFlags.Get(88180);
 						}
@@ -424,7 +424,7 @@ namespace App
 									// includeFiles is set.
 									if ((useLegacyPaths ? 1 : 0) == FeatureFlags.Get(88232) & includeFiles)
 									{
-										InstanceHolder0329.Invoke(nodeDocuments, CreateDocument(projectId, sameItem, FeatureFlags.Get(88236) != 0));
+										ListItemAppender.Invoke(nodeDocuments, CreateDocument(projectId, sameItem, FeatureFlags.Get(88236) != 0));
 									}
 									var linkedAttachments = RfiQuestionsReader.Invoke(sameItem)
 										?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
@@ -453,9 +453,9 @@ namespace App
 									{
 										// Attachments with an empty name are logged and filtered
 										// by the flag value rather than turned into documents.
-										if (InstanceHolder0527.Call(Attachment2NameReader.Invoke(attachment)))
+										if (StringNullOrEmptyChecker.Call(Attachment2NameReader.Invoke(attachment)))
 										{
-											InstanceHolder0866.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334273), AttachmentId.Invoke(attachment)));
+											InfoLogger.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334273), AttachmentId.Invoke(attachment)));
 											return FeatureFlags.Get(88200) != 0;
 										}
 										var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(Attachment2NameReader.Invoke(attachment)));
@@ -519,7 +519,7 @@ namespace App
 					var relatedItem = SingletonHolder02510.Call(ref enumerator);
 					if ((useLegacyPaths ? 1 : 0) == FeatureFlags.Get(65020) & includeFiles)
 					{
-						InstanceHolder0329.Invoke(documents, CreateDocument(projectId, relatedItem, FeatureFlags.Get(65024) != 0));
+						ListItemAppender.Invoke(documents, CreateDocument(projectId, relatedItem, FeatureFlags.Get(65024) != 0));
 					}
 					var linkedAttachments = RfiQuestionsReader.Invoke(relatedItem)
 						?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
@@ -557,7 +557,7 @@ namespace App
 							}
 							return FeatureFlags.Get(88220) != 0;
 						}
-						InstanceHolder0866.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334380), AttachmentId.Invoke(attachment)));
+						InfoLogger.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334380), AttachmentId.Invoke(attachment)));
 						return FeatureFlags.Get(88224) != 0;
 					}).Select(attachment => CreateAttachmentDocument(RfiId.Invoke(relatedItem), RfiNameReader.Invoke(relatedItem), attachment)));
 				}
@@ -592,7 +592,7 @@ namespace App
 			// Legacy names use the trimmed token alone when the record name is empty, else name
 			// and token joined; otherwise the display name is used.
 			var resultName = useLegacyPaths
-				? (InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(parent)) ? trimmedToken : SingletonHolder0238.Call(RfiDisplayNameReader.Invoke(parent), StringTable2.Get(12706), trimmedToken))
+				? (StringNullOrEmptyChecker.Call(RfiDisplayNameReader.Invoke(parent)) ? trimmedToken : SingletonHolder0238.Call(RfiDisplayNameReader.Invoke(parent), StringTable2.Get(12706), trimmedToken))
 				: InstanceHolder10610.Invoke(BuildDisplayName(parent));
 			var result = new FolderItem();
 			FolderItemIdSetter.Invoke(result, RfiId.Invoke(parent));
@@ -617,7 +617,7 @@ namespace App
 			{
 				var pathPrefix = GetPathPrefix(rfi);
 				// The prefix is appended only when it is non-empty and differs from this string.
-				var suffix = !InstanceHolder06311.Call(pathPrefix) && !FlagChecker.Call(pathPrefix, StringTable2.Get(244431))
+				var suffix = !StringNullOrWhiteSpaceChecker.Call(pathPrefix) && !FlagChecker.Call(pathPrefix, StringTable2.Get(244431))
 					? SingletonHolder0849.Call(StringTable2.Get(12706), pathPrefix) : "";
 
 				var token = RfiNameReader.Invoke(rfi);
@@ -638,8 +638,8 @@ namespace App
 					trimmedToken = string.Empty;
 				}
 				var combined = SingletonHolder0849.Call(trimmedToken, suffix);
-				var name = !InstanceHolder0527.Call(RfiDisplayNameReader.Invoke(rfi)) ? RfiDisplayNameReader.Invoke(rfi) : RfiTitle.Invoke(rfi);
-				if (!InstanceHolder0527.Call(name))
+				var name = !StringNullOrEmptyChecker.Call(RfiDisplayNameReader.Invoke(rfi)) ? RfiDisplayNameReader.Invoke(rfi) : RfiTitle.Invoke(rfi);
+				if (!StringNullOrEmptyChecker.Call(name))
 				{
 					return SingletonHolder0238.Call(name, StringTable2.Get(12706), combined);
 				}
@@ -650,7 +650,7 @@ namespace App
 				var portalPath = InstanceHolder10610.Invoke(BuildDisplayName(rfi));
 				var apiPath = GetPathPrefix(rfi);
 
-				if (!InstanceHolder06311.Call(apiPath))
+				if (!StringNullOrWhiteSpaceChecker.Call(apiPath))
 				{
 					return SingletonHolder0238.Call(portalPath, StringTable2.Get(12706), apiPath);
 				}
@@ -665,7 +665,7 @@ namespace App
 		/// </summary>
 		private static string GetPathPrefix(Rfi rfi)
 		{
-			if (InstanceHolder06311.Call(SentinelMarker072.Invoke(rfi)))
+			if (StringNullOrWhiteSpaceChecker.Call(SentinelMarker072.Invoke(rfi)))
 				return "";
 
 			var UniqueIdentifier = SentinelMarker072.Invoke(rfi);
@@ -680,7 +680,7 @@ namespace App
 
 			if (displayName != null)
 			{
-				if (StaticHolder023.Call(displayName, ref leadingNumber))
+				if (IntTryParser.Call(displayName, ref leadingNumber))
 				{
 					// The leading number picks one of several prefixes by range; the first range
 					// includes its lower bound while the next two exclude both bounds, so boundary
@@ -713,7 +713,7 @@ namespace App
 			var projectNumber = RfiNameReader.Invoke(rfi);
 			// When the token contains this string, its text around the first separator character
 			// is rejoined with the standard separator.
-			if (InstanceHolder0485.Invoke(RfiNameReader.Invoke(rfi), StringTable2.Get(10361)))
+			if (StringEndsWithChecker.Invoke(RfiNameReader.Invoke(rfi), StringTable2.Get(10361)))
 			{
 				int separatorIndex = SharedHolder72.Invoke(RfiNameReader.Invoke(rfi), (char)FeatureFlags.Get(65080));
 
@@ -786,7 +786,7 @@ namespace App
 				// omitted in the posted JSON.
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65104));
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(JsonSettingsSerializer.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(133338),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
@@ -813,7 +813,7 @@ namespace App
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65112));
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(JsonSettingsSerializer.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(227406),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
@@ -842,7 +842,7 @@ namespace App
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65120));
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(reply, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(JsonSettingsSerializer.Call(reply, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<RfiAnswer>(client,
 					method,
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
@@ -890,7 +890,7 @@ namespace App
 				// empty form.
 				if (FileChecker.Call(filePath))
 				{
-					var fileContent = InstanceHolder0392.Call(FileOpener.Call(filePath));
+					var fileContent = StreamContentFactory.Call(FileOpener.Call(filePath));
 					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(fileContent), InstanceHolder1084.Call(StringTable2.Get(9382)));
 					var fileName = FileNameExtractor.Call(filePath);
 					// The file name is URL-encoded in the content disposition so names with spaces
@@ -931,7 +931,7 @@ namespace App
 				// serializer default applies.
 				ContractResolverSetter.Invoke(settings, resolver);
 
-				var content = InstanceHolder0162.Call(InstanceHolder05111.Call(payload, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
+				var content = InstanceHolder0162.Call(JsonSettingsSerializer.Call(payload, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
 					StringTable2.Get(227406),
 					url, null, content, null, HttpResponseMessageActionHolder.Value);
@@ -992,7 +992,7 @@ namespace App
 		{
 			// A non-empty suffix wraps the value as a five-part string; an empty suffix returns
 			// the value unchanged.
-			if (!InstanceHolder0527.Call(suffix))
+			if (!StringNullOrEmptyChecker.Call(suffix))
 			{
 				var parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(65180));
 				parts[FeatureFlags.Get(65184)] = StringTable2.Get(245007);

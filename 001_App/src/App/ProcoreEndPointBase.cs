@@ -97,12 +97,12 @@ namespace App
                 {
                     // Keys with no label in SubmittalStatusLabels are skipped, as are labels that
                     // match no property on the file.
-                    if (StaticHolder001.Invoke(FilterLookups.SubmittalStatusLabels, fieldKey, ref propertyName))
+                    if (DictionaryValueTryGetter.Invoke(FilterLookups.SubmittalStatusLabels, fieldKey, ref propertyName))
                     {
-                        PropertyInfo property = Probe044.Invoke(SingletonHolder0126.Invoke(file), propertyName);
+                        PropertyInfo property = TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(file), propertyName);
                         if (InstanceHolder84.Call(property, PropertyInfoHolder.Property))
                         {
-                            object rawValue = InstanceHolder0892.Invoke(property, file);
+                            object rawValue = PropertyValueGetter.Invoke(property, file);
                             string value;
                             // A null property value is stored as the default text instead of being
                             // left out, so every mapped key still gets an entry.

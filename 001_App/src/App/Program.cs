@@ -45,7 +45,7 @@ namespace App
                     ForgeFolder2 item = IssueQueryBuilder.Invoke(this).FindNode(
                         ForgeProjectContainerIdReader.Call(StaticInstanceHolder043.Invoke(this)), childPath);
 
-                    InstanceHolder0866.Call(SyncFlag80.Invoke(this), StringTable.Get(72210));
+                    InfoLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(72210));
 
                     // A non-null return from UploadFile counts as success and selects the
                     // formatted message; a null return selects the plain one.
@@ -53,7 +53,7 @@ namespace App
                         ? SingletonHolder0849.Invoke(StringTable.Get(72334), EmptyValue)
                         : StringTable.Get(72283);
 
-                    InstanceHolder0866.Call(SyncFlag80.Invoke(this), message);
+                    InfoLogger.Call(SyncFlag80.Invoke(this), message);
                 }
             }
             catch (Exception e)
@@ -96,7 +96,7 @@ namespace App
                 // A prefix hit is only kept if the pending change on the matching entry carries
                 // the part of the name before the separator; otherwise it is replaced by
                 // DefaultPath.Value.
-                if (!InstanceHolder0527.Invoke(match) && context.Suffix != null)
+                if (!StringNullOrEmptyChecker.Invoke(match) && context.Suffix != null)
                 {
                     // This check runs only when the separator occurs past the configured position
                     // in the name, so a name without the separator keeps its first-pass result.
@@ -128,7 +128,7 @@ namespace App
                         }
 
                         if (change == null
-                            || InstanceHolder0527.Invoke(ChangeNameAccessor.Call(change))
+                            || StringNullOrEmptyChecker.Invoke(ChangeNameAccessor.Call(change))
                             || !StringEquality.Invoke(ChangeNameAccessor.Call(change), prefix, (StringComparison)ConstantTable.Get(13608)))
                         {
                             match = DefaultPath.Value;
@@ -139,7 +139,7 @@ namespace App
                 // Second pass, for when nothing has matched yet: the name is split at the
                 // separator into the pattern before it and the marker after it, and entries are
                 // filtered by path.
-                if (InstanceHolder0527.Invoke(match) && context.Suffix != null)
+                if (StringNullOrEmptyChecker.Invoke(match) && context.Suffix != null)
                 {
                     if (ServiceHolder127.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13612)) > ConstantTable.Get(13616))
                     {
@@ -169,13 +169,13 @@ namespace App
                             {
                                 if (StringEquality.Invoke(ChangeNameAccessor.Call(change), parsed.Pattern, (StringComparison)ConstantTable.Get(13640)))
                                 {
-                                    match = InstanceHolder0074.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13644)));
+                                    match = ConflictPolicyNameReader.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13644)));
                                 }
                             }
                         }
                         else if (PathResolver.Call(candidates) > ConstantTable.Get(13648))
                         {
-                            if (!InstanceHolder0527.Invoke(parsed.Pattern))
+                            if (!StringNullOrEmptyChecker.Invoke(parsed.Pattern))
                             {
                                 ConflictPolicy first = candidates.FirstOrDefault(parsed.MatchesFirstItem);
                                 if (first == null)
@@ -184,7 +184,7 @@ namespace App
                                 }
                                 else
                                 {
-                                    match = InstanceHolder0074.Invoke(first);
+                                    match = ConflictPolicyNameReader.Invoke(first);
                                 }
                             }
                         }
@@ -193,7 +193,7 @@ namespace App
 
                 // An empty match, whether it was never found or was reset along the way, falls
                 // back to defaultValue.
-                result = !InstanceHolder0527.Invoke(match) ? match : defaultValue;
+                result = !StringNullOrEmptyChecker.Invoke(match) ? match : defaultValue;
             }
             catch (Exception e)
             {
@@ -227,7 +227,7 @@ namespace App
                     .Select(Selectors.Instance.GetNameValue)
                     .FirstOrDefault();
 
-                if (InstanceHolder0527.Invoke(match) && filter.Name != null)
+                if (StringNullOrEmptyChecker.Invoke(match) && filter.Name != null)
                 {
                     if (ServiceHolder127.Call(filter.Name, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13656)) > ConstantTable.Get(13660))
                     {
@@ -247,7 +247,7 @@ namespace App
                     }
                 }
 
-                result = !InstanceHolder0527.Invoke(match) ? match : defaultValue;
+                result = !StringNullOrEmptyChecker.Invoke(match) ? match : defaultValue;
             }
             catch (Exception e)
             {
@@ -298,7 +298,7 @@ namespace App
                 // refused.
                 if ((int)SharedHolder029.Invoke(this) != 0)
                 {
-                    InstanceHolder0197.Call(SyncFlag80.Invoke(this), StringTable.Get(72774), SharedHolder029.Invoke(this));
+                    OneValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(72774), SharedHolder029.Invoke(this));
                     return DefaultPath.Value;
                 }
 
@@ -317,7 +317,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder1347.Call(SyncFlag80.Invoke(this), StringTable.Get(73092), path, name, Probe084.Call(e));
+                InstanceHolder1347.Call(SyncFlag80.Invoke(this), StringTable.Get(73092), path, name, ExceptionMessageGetter.Call(e));
                 result = DefaultPath.Value;
             }
 
@@ -330,7 +330,7 @@ namespace App
         /// </summary>
         public bool IsDefined(string path, bool exact = false, bool force = false)
         {
-            return (InstanceHolder0527.Invoke(GetString(path, ConstantTable.Get(13728) != 0, ConstantTable.Get(13732) != 0)) ? 1 : 0)
+            return (StringNullOrEmptyChecker.Invoke(GetString(path, ConstantTable.Get(13728) != 0, ConstantTable.Get(13732) != 0)) ? 1 : 0)
                 == ConstantTable.Get(13736);
         }
     }

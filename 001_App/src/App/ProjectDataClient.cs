@@ -73,7 +73,7 @@ namespace App
                 // hasMore is recomputed from each response before the page number advances, so
                 // paging stops on the first response whose check result differs from the flag
                 // value.
-                hasMore = (InstanceHolder0527.Check(HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(value, StringTable2.Get(267608)), StringTable2.Get(267617))) ? 1 : 0) == FeatureFlags.Get(70172);
+                hasMore = (StringNullOrEmptyChecker.Check(HttpRequestExtensions.GetValueOrDefault<string>(HttpRequestExtensions.GetDictionary(value, StringTable2.Get(267608)), StringTable2.Get(267617))) ? 1 : 0) == FeatureFlags.Get(70172);
                 page += FeatureFlags.Get(70176);
                 // value is shared between the two lookups, so this second lookup replaces the
                 // paging value read above. When the response has no data list, the method returns
@@ -164,18 +164,18 @@ namespace App
                             }
                             // The version list is created only when the entry has none, so
                             // versions already on the entry are kept and new ones are appended.
-                            SingletonHolder0506.Set(record.Entry, InstanceHolder02.Get(record.Entry) ?? SingletonHolder0345.Create());
+                            SingletonHolder0506.Set(record.Entry, StorageItemVersionsReader.Get(record.Entry) ?? SingletonHolder0345.Create());
                             // Versions are sorted ascending by VersionNumberReader's key, so
                             // LastOrDefault takes the highest key. When no version matches the
                             // entry, the default value is what gets added.
                             var versions = ResponseItems.Get(included).Where(record.IsRecordMatch).OrderBy(ProjectDataClient.DelegateCache.GetSortKeyFunc ??= ProjectDataClient.DelegateCache.Instance.GetSortKey);
                             if (latestOnly)
                             {
-                                ListAdder.Add(InstanceHolder02.Get(record.Entry), versions.LastOrDefault());
+                                ListAdder.Add(StorageItemVersionsReader.Get(record.Entry), versions.LastOrDefault());
                             }
                             else
                             {
-                                ListRangeAdder.AddRange(InstanceHolder02.Get(record.Entry), versions);
+                                ListRangeAdder.AddRange(StorageItemVersionsReader.Get(record.Entry), versions);
                             }
                         }
                     }
@@ -186,7 +186,7 @@ namespace App
                     // Only entries that pass IsUnseenName against SeenNames are appended to the
                     // folder's list. When existingNames is null, SeenNames stays empty for every
                     // entry.
-                    Probe121.AddRange(FolderItemList.Get(folder), UmberHolder2.GetItems(context.ItemIds).Where(context.IsUnseenName));
+                    ListRangeAdder.AddRange(FolderItemList.Get(folder), UmberHolder2.GetItems(context.ItemIds).Where(context.IsUnseenName));
                 }
             }
         }
@@ -444,7 +444,7 @@ namespace App
 
             internal bool IsTrueString(string item)  
                 {
-                    return (InstanceHolder0527.Check(item) ? 1 : 0) == FeatureFlags.Get(89340);
+                    return (StringNullOrEmptyChecker.Check(item) ? 1 : 0) == FeatureFlags.Get(89340);
                 }
 
             internal bool HasNonEmptyName(string item)  

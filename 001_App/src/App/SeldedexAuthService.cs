@@ -40,7 +40,7 @@ namespace App
         internal string Logout(string sessionToken) => LogFullExceptions(() =>
         {
             // An empty token is refused before any request is made, so no cookie is set for it.
-            if (InstanceHolder0527.IsEmpty(sessionToken))
+            if (StringNullOrEmptyChecker.IsEmpty(sessionToken))
             {
                 throw SingletonHolder0942.Create(StringTable2.Get(326768));
             }

@@ -97,7 +97,7 @@ namespace App
         public Talnelia.Seldedex.Dto.Document.DocumentUploadResponse UploadDocument(string filePath, Talnelia.Seldedex.Dto.Folder.SeldedexFolder folder, Talnelia.Seldedex.Dto.Document.DocumentUploadPropertiesDto properties, string fileName = null)
         {
             fileName = fileName ?? FileNameExtractor.Extract(filePath);
-            var form = StaticHolder034.Create();
+            var form = StringDictionaryFactory.Create();
 
             FormFieldWriter.Add(form, StringTable.Get(217808), UploadDocumentReferenceReader.Format(properties));
             FormFieldWriter.Add(form, StringTable.Get(217827), OptionSet20.Get(properties));
@@ -117,7 +117,7 @@ namespace App
             // A response that fails the status check is turned into an exception. The message
             // carries the file name, the response id and the status, so callers only ever get back
             // uploads that were accepted.
-            if (!InstanceHolder0527.Check(DocumentUploadResponseUploadStatusReader.GetStatus(deserialized)))
+            if (!StringNullOrEmptyChecker.Check(DocumentUploadResponseUploadStatusReader.GetStatus(deserialized)))
             {
                 var messageParts = StringArrayFactory.CreateStringArray(ConstantTable.Get(60568));
                 messageParts[ConstantTable.Get(60572)] = StringTable.Get(217935);
@@ -142,7 +142,7 @@ namespace App
             var deserialized = JsonConvert.DeserializeObject<Talnelia.Seldedex.Dto.Document.DocUploadResponseWithCustomAttributes>(results);
             // The same rule applies as in UploadDocument. A rejected upload throws and its
             // response is not returned.
-            if (!InstanceHolder0527.Check(UploadErrorMessageReader.GetStatus(deserialized)))
+            if (!StringNullOrEmptyChecker.Check(UploadErrorMessageReader.GetStatus(deserialized)))
             {
                 throw SingletonHolder0942.Create(SingletonHolder0238.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, DocUploadResponseWithCustomAttributesErrorMessageReader.Get(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
             }
@@ -160,7 +160,7 @@ namespace App
             try
             {
                 filePath = ThreeValueFormatter.Build(StringTable.Get(218202), folderPath, fileName, Path.DirectorySeparatorChar);
-                if (!InstanceHolder084.Exists(filePath))
+                if (!DirectoryExistenceChecker.Exists(filePath))
                 {
                     DirectoryCreator.Create(filePath);
                 }
@@ -193,7 +193,7 @@ namespace App
         private static string EnsureTrailingSeparator(string folderPath)
         {
             var separator = Path.DirectorySeparatorChar;
-            if (!InstanceHolder0485.EndsWith(folderPath, InstanceHolder0689.Convert(ref separator)))
+            if (!StringEndsWithChecker.EndsWith(folderPath, CharToStringConverter.Convert(ref separator)))
             {
                 folderPath = InstanceHolder1332.Format(StringTable.Get(126640), folderPath, Path.DirectorySeparatorChar);
             }

@@ -31,8 +31,8 @@ internal sealed class ServiceClient : ForgeClientBase
             .FirstOrDefault();
         // The item's file collection is replaced by a fresh one only when it is null, so the lines
         // below can always append to it.
-        SingletonHolder0506.Invoke(item, InstanceHolder02.Invoke(item) ?? SingletonHolder0345.Create());
-        var files = InstanceHolder02.Invoke(item);
+        SingletonHolder0506.Invoke(item, StorageItemVersionsReader.Invoke(item) ?? SingletonHolder0345.Create());
+        var files = StorageItemVersionsReader.Invoke(item);
         var matches = ResponseItems.Invoke(parser)
             .Where(file
                 => FlagChecker.Matches(ResourceLinkIdReader.Invoke(MetadataItemLinkReader.Invoke(file)), code));
@@ -185,7 +185,7 @@ internal sealed class ServiceClient : ForgeClientBase
         ResourceDataAttributesSetter.Invoke(data, extension);
         var relationship = new ResourceHolder();
         var collection = new ResourceCollection();
-        var items = InstanceHolder0125.Create();
+        var items = ResourceItemListFactory.Create();
         var resource = new ResourceItem();
         ResourceItemIdSetter.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
@@ -211,7 +211,7 @@ internal sealed class ServiceClient : ForgeClientBase
         ResourceDataAttributesSetter.Invoke(data, extension);
         var relationship = new ResourceHolder();
         var collection = new ResourceCollection();
-        var items = InstanceHolder0125.Create();
+        var items = ResourceItemListFactory.Create();
         var resource = new ResourceItem();
         ResourceItemIdSetter.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
@@ -233,7 +233,7 @@ internal sealed class ServiceClient : ForgeClientBase
         ResourceDataAttributesSetter.Invoke(data, extension);
         var relationship = new ResourceHolder();
         var collection = new ResourceCollection();
-        var items = InstanceHolder0125.Create();
+        var items = ResourceItemListFactory.Create();
         var resource = new ResourceItem();
         ResourceItemIdSetter.Invoke(resource, code);
         SingletonHolder0723.Invoke(items, resource);
@@ -250,7 +250,7 @@ internal sealed class ServiceClient : ForgeClientBase
         {
             // Values that fail this check are never sent; the method returns early without making
             // a request.
-            if (InstanceHolder06311.Check(value))
+            if (StringNullOrWhiteSpaceChecker.Check(value))
             {
                 return FeatureFlags.Get(71400) != 0;
             }

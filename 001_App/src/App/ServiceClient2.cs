@@ -103,7 +103,7 @@ namespace App
             // cache or from a new connect. The constructor taking a secret never sets a saver, so
             // this call relies on whatever the config holds there.
             LogInformation(StringTable.Get(129648));
-            InstanceHolder03711.Invoke(
+            StringCallbackInvoker.Invoke(
                 SaveCallbackReader.Invoke(this.ConnectionData),
                 JsonSerializer3.Call(
                     CacheValueGetter.Invoke(this.ConnectionData)
@@ -145,7 +145,7 @@ namespace App
 
         public FileItem GetItem(string key, bool forceRefresh)
         {
-            if (InstanceHolder0527.Call(key))
+            if (StringNullOrEmptyChecker.Call(key))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(129963), StringTable.Get(130032));
             }
@@ -156,7 +156,7 @@ namespace App
 
         private IEnumerable<FileEntry> GetLibrary(string path)
         {
-            if (InstanceHolder0527.Call(path))
+            if (StringNullOrEmptyChecker.Call(path))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
             }
@@ -173,7 +173,7 @@ namespace App
 
         public IEnumerable<FileEntry> GetSharedItems(string path)
         {
-            if (InstanceHolder0527.Call(path))
+            if (StringNullOrEmptyChecker.Call(path))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
             }
@@ -187,7 +187,7 @@ namespace App
 
         public IEnumerable<FileEntry> GetPrivateItems(string key)
         {
-            if (InstanceHolder0527.Call(key))
+            if (StringNullOrEmptyChecker.Call(key))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(129963), StringTable.Get(130032));
             }
@@ -204,12 +204,12 @@ namespace App
             bool failIfExists = false
         )
         {
-            if (InstanceHolder0527.Call(path))
+            if (StringNullOrEmptyChecker.Call(path))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
             }
 
-            if (InstanceHolder0527.Call(itemName))
+            if (StringNullOrEmptyChecker.Call(itemName))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130504), StringTable.Get(6642));
             }
@@ -220,7 +220,7 @@ namespace App
 
         public bool ItemExists(string key)
         {
-            if (InstanceHolder0527.Call(key))
+            if (StringNullOrEmptyChecker.Call(key))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(129963), StringTable.Get(130032));
             }
@@ -252,12 +252,12 @@ namespace App
 
         public FileItem FindItemByName(string path, string name)
         {
-            if (InstanceHolder0527.Call(path))
+            if (StringNullOrEmptyChecker.Call(path))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
             }
 
-            if (InstanceHolder0527.Call(name))
+            if (StringNullOrEmptyChecker.Call(name))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130807), StringTable.Get(130872));
             }
@@ -290,8 +290,8 @@ namespace App
         )
         {
             if (
-                InstanceHolder0527.Call(credential)
-                && InstanceHolder0527.Call(code)
+                StringNullOrEmptyChecker.Call(credential)
+                && StringNullOrEmptyChecker.Call(code)
             )
             {
                 throw InvalidOperationFactory.Call(StringTable.Get(130926));
@@ -304,7 +304,7 @@ namespace App
             ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
             var loginManager = new AuthSession2(connectionData);
             AccessToken result;
-            if (InstanceHolder0527.Call(code))
+            if (StringNullOrEmptyChecker.Call(code))
             {
                 result = loginManager.Authenticate(loginToken, credential);
             }
@@ -321,12 +321,12 @@ namespace App
         /// </summary>
         public FileEntry AddItem(string path, string folderName)
         {
-            if (InstanceHolder0527.Call(path))
+            if (StringNullOrEmptyChecker.Call(path))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
             }
 
-            if (InstanceHolder0527.Call(folderName))
+            if (StringNullOrEmptyChecker.Call(folderName))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(131062), StringTable.Get(129195));
             }
@@ -340,7 +340,7 @@ namespace App
 
         public bool IsAuthorized(string name)
         {
-            if (InstanceHolder0527.Call(name))
+            if (StringNullOrEmptyChecker.Call(name))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130807), StringTable.Get(130872));
             }
@@ -354,12 +354,12 @@ namespace App
         /// </summary>
         public FileEntry AddItemIfMissing(string filePath, string path, Action onFailure = null)
         {
-            if (InstanceHolder0527.Call(filePath))
+            if (StringNullOrEmptyChecker.Call(filePath))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(131176), StringTable.Get(56076));
             }
 
-            if (InstanceHolder0527.Call(path))
+            if (StringNullOrEmptyChecker.Call(path))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
             }
@@ -385,12 +385,12 @@ namespace App
         /// </summary>
         public bool UpdateItem(string name, string filePath, Action onFailure = null)
         {
-            if (InstanceHolder0527.Call(name))
+            if (StringNullOrEmptyChecker.Call(name))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130807), StringTable.Get(130872));
             }
 
-            if (InstanceHolder0527.Call(filePath))
+            if (StringNullOrEmptyChecker.Call(filePath))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(131176), StringTable.Get(56076));
             }
@@ -414,12 +414,12 @@ namespace App
         /// </summary>
         public bool MoveItem(string key, string filePath, Action onFailure = null)
         {
-            if (InstanceHolder0527.Call(key))
+            if (StringNullOrEmptyChecker.Call(key))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(129963), StringTable.Get(130032));
             }
 
-            if (InstanceHolder0527.Call(filePath))
+            if (StringNullOrEmptyChecker.Call(filePath))
             {
                 throw ArgumentExceptionFactory.Call(StringTable.Get(131176), StringTable.Get(56076));
             }

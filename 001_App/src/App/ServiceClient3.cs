@@ -10,7 +10,7 @@ namespace App {
     {
       // NumberFormatter takes pageNumber by reference, so this call can change it before it is encoded.
       var query = InstanceHolder1332.Format(StringTable2.Get(266636), ValueEncoder.Invoke(NumberFormatter.Invoke(ref pageNumber)), FeatureFlags.Get(70064));
-      if (!InstanceHolder0527.Invoke(filter))
+      if (!StringNullOrEmptyChecker.Invoke(filter))
       {
         var template = StringTable2.Get(266723);
         object[] args = ArrayFactory.Create(FeatureFlags.Get(70068));
@@ -38,7 +38,7 @@ namespace App {
       var query = InstanceHolder1199.Invoke(StringTable2.Get(266933), FeatureFlags.Get(70108));
       // Without a continuation link the default query is used; with one, a single segment of the
       // link is pulled out and re-encoded.
-      if (!InstanceHolder0527.Invoke(nextLink))
+      if (!StringNullOrEmptyChecker.Invoke(nextLink))
       {
         var template = StringTable2.Get(266976);
         char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70112));
@@ -47,7 +47,7 @@ namespace App {
         // lacking that separator yields a different piece.
         query = InstanceHolder1332.Format(template, ValueEncoder.Invoke(SingletonHolder0472.Invoke(nextLink, separators)[FeatureFlags.Get(70124)]), FeatureFlags.Get(70128));
       }
-      var request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder0873.Invoke(InstanceHolder1332.Format(StringTable2.Get(267041), containerId, itemId)), query, null, null, null, FeatureFlags.Get(70132) != 0);
+      var request = ApiClient4.CreateRequest(StringTable2.Get(218757), UriEscaper.Invoke(InstanceHolder1332.Format(StringTable2.Get(267041), containerId, itemId)), query, null, null, null, FeatureFlags.Get(70132) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70136) != 0);
       // This call alone deserializes through JsonConvert instead of JsonHelper, so any settings
       // JsonHelper applies do not hold here.

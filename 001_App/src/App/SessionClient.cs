@@ -13,7 +13,7 @@ namespace App
         {
             // Empty or missing input short-circuits to an empty string, so callers never get null
             // back from here.
-            if (InstanceHolder0527.Invoke(input))
+            if (StringNullOrEmptyChecker.Invoke(input))
             {
                 return "";
             }
@@ -60,7 +60,7 @@ namespace App
                 accessKey = ResolveUrl(accessKey, sessionKey, FeatureFlags.Get(75732) != 0, FeatureFlags.Get(75736) != 0);
                 // A password, once transformed, takes priority; the access key is sent only when
                 // the password comes out empty, and the two are never sent together.
-                if (!InstanceHolder0527.Invoke(password))
+                if (!StringNullOrEmptyChecker.Invoke(password))
                 {
                     response = PostLogin(resolvedUser, null, password, sessionKey);
                 }
@@ -82,7 +82,7 @@ namespace App
             {
                 if (logger != null)
                 {
-                    StaticInstanceHolder001.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(299632), Probe084.Apply(ex)), ex);
+                    StaticInstanceHolder001.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(299632), ExceptionMessageGetter.Apply(ex)), ex);
                 }
 
                 // The exception is logged only when a logger is given, and is always rethrown, so

@@ -19,7 +19,7 @@ namespace App
             {
                 // When this check on the path succeeds, the method returns an empty path and skips
                 // all file name handling.
-                if (InstanceHolder0527.Invoke(path))
+                if (StringNullOrEmptyChecker.Invoke(path))
                 {
                     return "";
                 }
@@ -107,7 +107,7 @@ namespace App
                 catch (AbandonedMutexException)
                 {
                     InfoLogger.Invoke(log, StringTable.Get(247903));
-                    Probe004.Invoke(mutex);
+                    MutexReleaser.Invoke(mutex);
                 }
             }
         }

@@ -7,7 +7,7 @@ using Talnelia._360Sync.Platform;
 namespace App
 {
     /// <summary>Looks a key up in a dictionary.</summary>
-    internal sealed class StaticHolder001
+    internal sealed class DictionaryValueTryGetter
     {
         internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
         internal static bool Call<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
@@ -29,7 +29,7 @@ namespace App
     }
 
     /// <summary>Parses an integer.</summary>
-    internal sealed class StaticHolder023
+    internal sealed class IntTryParser
     {
         internal static bool Invoke(string text, ref int value) => int.TryParse(text, out value);
         internal static bool Call(string text, ref int value) => int.TryParse(text, out value);
@@ -37,13 +37,13 @@ namespace App
     }
 
     /// <summary>Begins the initialization of a picture box.</summary>
-    internal sealed class StaticHolder033
+    internal sealed class PictureBoxInitStarter
     {
         internal static void Invoke(PictureBox box) => ((ISupportInitialize)box).BeginInit();
     }
 
     /// <summary>New empty form field map.</summary>
-    internal sealed class StaticHolder034
+    internal sealed class StringDictionaryFactory
     {
         internal static Dictionary<string, string> Create() => new Dictionary<string, string>();
     }
@@ -55,7 +55,7 @@ namespace App
     }
 
     /// <summary>Reads a 16-bit value from unmanaged memory.</summary>
-    internal sealed class StaticHolder041
+    internal sealed class ShortAtOffsetReader
     {
         internal static short Invoke(IntPtr handle, int offset) => Marshal.ReadInt16(handle, offset);
     }
@@ -67,7 +67,7 @@ namespace App
     }
 
     /// <summary>Whether two pointers differ.</summary>
-    internal sealed class StaticHolder050
+    internal sealed class PointerInequality
     {
         internal static bool Invoke(IntPtr first, IntPtr second) => first != second;
     }
@@ -85,7 +85,7 @@ namespace App
     }
 
     /// <summary>The hand cursor.</summary>
-    internal sealed class StaticHolder057
+    internal sealed class HandCursorReader
     {
         internal static Cursor Call() => Cursors.Hand;
     }
@@ -97,7 +97,7 @@ namespace App
     }
 
     /// <summary>Formats a date.</summary>
-    internal sealed class StaticHolder079
+    internal sealed class DateTimeFormatter
     {
         internal static string Invoke(ref DateTime date, string format) => date.ToString(format);
         internal static string Call(ref DateTime date, string format) => date.ToString(format);
@@ -105,27 +105,15 @@ namespace App
     }
 
     /// <summary>Whether two amounts are equal.</summary>
-    internal sealed class StaticHolder080
+    internal sealed class DecimalEquality
     {
         internal static bool Call(decimal first, decimal second) => first == second;
     }
 
     /// <summary>New empty column map.</summary>
-    internal sealed class StaticHolder097
+    internal sealed class FormColumnDictionaryFactory
     {
         internal static Dictionary<string, FormColumn> Call() => new Dictionary<string, FormColumn>();
-    }
-
-    /// <summary>Project id of a file transfer request.</summary>
-    internal sealed class StaticHolder101
-    {
-        internal static string Invoke(FileTransferRequest request) => request.ProjectId;
-    }
-
-    /// <summary>Current entry of a dictionary enumerator.</summary>
-    internal sealed class StaticHolder104
-    {
-        internal static KeyValuePair<TKey, TValue> Call<TKey, TValue>(ref Dictionary<TKey, TValue>.Enumerator enumerator) => enumerator.Current;
     }
 
     /// <summary>Sets the id of a resource item.</summary>
@@ -138,12 +126,6 @@ namespace App
     internal sealed class ResourceHolderResourcesSetter
     {
         internal static void Invoke(ResourceHolder holder, ResourceCollection resources) => holder.resources = resources;
-    }
-
-    /// <summary>Adds an item to a list.</summary>
-    internal sealed class StaticHolder122
-    {
-        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
     }
 
     /// <summary>Sets the open timeout of a binding.</summary>
@@ -159,7 +141,7 @@ namespace App
     }
 
     /// <summary>New empty relationship list.</summary>
-    internal sealed class StaticHolder134
+    internal sealed class RelationshipListFactory
     {
         internal static List<Relationship> CreateList() => new List<Relationship>();
     }

@@ -36,7 +36,7 @@ public bool FolderExists(string itemId){var project=CurrentPortfolioReader.Invok
 public void DownloadFile(FileEntry4 entry, string targetId){var document=ExplicitCaster1.CastToType1(FileIdReader.Invoke(entry));var project=CurrentPortfolioReader.Invoke(client);
 if(!client.Portfolios.DownloadFile(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), document, targetId)){
 // A false result is only logged along with the document; VerifyFile returns normally either way.
-InstanceHolder0197.Invoke(logger, "Validation failed when having to update the revision of the source file to match the version", InstanceHolder0128.Invoke(document));}}        
+OneValueErrorLogger.Invoke(logger, "Validation failed when having to update the revision of the source file to match the version", DocumentFileNameReader.Invoke(document));}}        
 /// <summary>
 /// refresh defaults to true, and the last FetchRecord argument is always true here.
 /// </summary>

@@ -16,7 +16,7 @@ namespace App
         {
             // Null and empty input come back unchanged, so callers never get a null-reference
             // failure here.
-            if (InstanceHolder0527.IsNullOrEmpty(value))
+            if (StringNullOrEmptyChecker.IsNullOrEmpty(value))
             {
                 return value;
             }

@@ -116,7 +116,7 @@ namespace App {
 
             if (driveTree != null && DrawingSetReader.Apply(driveTree) != null)
             {
-                if (!InstanceHolder0527.Invoke(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree))))
+                if (!StringNullOrEmptyChecker.Invoke(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree))))
                 {
                     var src = InstanceHolder10610.Apply(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree)));
 
@@ -136,7 +136,7 @@ namespace App {
                         args[FeatureFlags.Get(14280)] = StringLengthReader.Apply(resolution.Prefix);
                         args[FeatureFlags.Get(14284)] = StringLengthReader.Apply(src) - StringLengthReader.Apply(resolution.Prefix);
 
-                        InstanceHolder0866.Apply(logger, MessageFormatter.Invoke(message, args));
+                        InfoLogger.Apply(logger, MessageFormatter.Invoke(message, args));
                     }
                 }
             }
@@ -149,7 +149,7 @@ namespace App {
 
                 var destination = tree != null ? SingletonHolder1283.Apply(tree) : DefaultPath.Value;
 
-                if (!InstanceHolder0527.Invoke(destination))
+                if (!StringNullOrEmptyChecker.Invoke(destination))
                 {
                     // An existing entry with the same name under the matched folder means the file
                     // would collide, so a separate folder is used instead.
@@ -161,7 +161,7 @@ namespace App {
                         // A cached alternative folder for this prefix and suffix is reused only
                         // while it still has no entry of that name; otherwise a new folder is
                         // created.
-                        if (StaticHolder001.Apply(SingletonHolder11911.Invoke(this), key, ref cached))
+                        if (DictionaryValueTryGetter.Apply(SingletonHolder11911.Invoke(this), key, ref cached))
                         {
                             if (!HasMatchingEntry(destination, cached, resolution.Suffix))
                             {
@@ -202,7 +202,7 @@ namespace App {
 
                             // Empty name or parent path short-circuits to a fixed flag result
                             // without touching the store.
-                            if (InstanceHolder0527.Invoke(name) || InstanceHolder0527.Invoke(parentPath)) return FeatureFlags.Get(14288) != 0;
+                            if (StringNullOrEmptyChecker.Invoke(name) || StringNullOrEmptyChecker.Invoke(parentPath)) return FeatureFlags.Get(14288) != 0;
 
                             var key = SingletonHolder0238.Invoke(parentPath, StringTable2.Get(48177), suffix);
                             var allFiles = default(List<Document2>);
@@ -237,7 +237,7 @@ namespace App {
 
             if (driveTree != null)
             {
-                if (!InstanceHolder0527.Invoke(ZealHolder.Apply(driveTree)))
+                if (!StringNullOrEmptyChecker.Invoke(ZealHolder.Apply(driveTree)))
                 {
                     path = ZealHolder.Apply(driveTree);
                     parentId = SingletonHolder1283.Apply(driveTree);

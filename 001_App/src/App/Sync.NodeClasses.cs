@@ -104,7 +104,7 @@ namespace App
             {
                 // Failures are reported and swallowed, so the caller still gets folderNames with
                 // whatever entries were added before the exception, possibly none.
-                InstanceHolder443.Invoke(SyncFlag80.Resolve(this), SingletonHolder0849.Resolve(StringTable.Get(71212), Probe084.Invoke(ex)));
+                InstanceHolder443.Invoke(SyncFlag80.Resolve(this), SingletonHolder0849.Resolve(StringTable.Get(71212), ExceptionMessageGetter.Invoke(ex)));
             }
             return folderNames;
         }
@@ -150,7 +150,7 @@ namespace App
                 }
                 // The boolean test result is turned into 0 or 1 and matched against a table
                 // constant, so which outcome counts as true depends on that constant.
-                var result = (InstanceHolder0527.Resolve(value) ? 1 : 0) == ConstantTable.Get(13292);
+                var result = (StringNullOrEmptyChecker.Resolve(value) ? 1 : 0) == ConstantTable.Get(13292);
                 return result;
             }
         }

@@ -22,7 +22,7 @@ namespace App
         internal static string ComputeSignature(string value, string key, bool postProcess = false,
             bool preProcess = false)
         {
-            if (InstanceHolder0527.Invoke(value))
+            if (StringNullOrEmptyChecker.Invoke(value))
             {
                 return "";
             }
@@ -68,20 +68,20 @@ namespace App
             using (client)
             {
                 var requestAwaiter =
-                    SingletonHolder1062.Call(InstanceHolder05210.Call(client,
+                    SingletonHolder1062.Call(HttpClientGetSender.Call(client,
                         SingletonHolder0849.Invoke(StringTable2.Get(131683), code)));
                 // The call blocks on the async request, so this method must not run on a thread
                 // the awaited work needs.
                 var response = ResponseAccessor.Invoke(ref requestAwaiter);
                 if (HttpResponseMessageIsSuccessStatusCodeReader.Call(response))
                 {
-                    var contentAwaiter = Probe119.Call(ReadContentProxy.Call(
+                    var contentAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
                         HttpResponseMessageContentReader.Call(response)));
                     return ServiceHolder050.Invoke(ref contentAwaiter);
                 }
                 // On failure the response body is read and placed in the exception message instead
                 // of being returned.
-                var errorAwaiter = Probe119.Call(ReadContentProxy.Call(
+                var errorAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
                     HttpResponseMessageContentReader.Call(response)));
                 var error = ServiceHolder050.Invoke(ref errorAwaiter);
                 throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(
@@ -102,7 +102,7 @@ namespace App
                     SingletonHolder02610.Call(client, StringTable2.Get(251530), content));
                 var response = ResponseAccessor.Invoke(ref postAwaiter);
                 // The response is handed to ResponseDisposer after its content is read.
-                var contentAwaiter = Probe119.Call(ReadContentProxy.Call(
+                var contentAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
                     HttpResponseMessageContentReader.Call(response)));
                 var result = ServiceHolder050.Invoke(ref contentAwaiter);
                 ResponseDisposer.Call(response);

@@ -108,7 +108,7 @@ namespace App
                 }
                 catch (ProcoreRequestException e)
                 {
-                    SharedHolder33.Invoke(LoggerAccessor.Call(this), SingletonHolder0849.Call(StringTable2.Get(85267), Probe084.Invoke(e)));
+                    SharedHolder33.Invoke(LoggerAccessor.Call(this), SingletonHolder0849.Call(StringTable2.Get(85267), ExceptionMessageGetter.Invoke(e)));
                 }
             }
 
@@ -145,14 +145,14 @@ namespace App
 
             ProcoreConnectionSetter.Call(this, apiClient);
 
-            long procoreCompanyId = InstanceHolder0527.Call(companyId) ? FeatureFlags.Get(15700) : IdParser.Call(companyId);
-            ProcoreConfig newConf = Probe128.Call(clientId, procoreCompanyId, clientSecret, chromeEndpoint);
+            long procoreCompanyId = StringNullOrEmptyChecker.Call(companyId) ? FeatureFlags.Get(15700) : IdParser.Call(companyId);
+            ProcoreConfig newConf = ProcoreConfigFactory.Call(clientId, procoreCompanyId, clientSecret, chromeEndpoint);
             // Config2 must be assigned before the connection type is read from it and before the
             // wrapper is created from the same configuration.
             Config2 = newConf;
             ConnectionTypeAssigner.Call(this, ProcoreConfigConnectionTypeReader.Invoke(Config2));
-            _ProcoreApiWrapper = ConnectorFactory.CreateConnector(Probe079.Invoke(newConf), apiClient, LoggerAccessor.Call(this), newConf);
-            ProcoreSyncConnectionConnectionTypeSetter.Call(this, Probe079.Invoke(Config2));
+            _ProcoreApiWrapper = ConnectorFactory.CreateConnector(ProcoreConfigConnectionTypeReader.Invoke(newConf), apiClient, LoggerAccessor.Call(this), newConf);
+            ProcoreSyncConnectionConnectionTypeSetter.Call(this, ProcoreConfigConnectionTypeReader.Invoke(Config2));
             // The company is chosen before the project is set, because the project is looked up
             // through the client's current company.
             ResolveFolder(apiClient, ProcoreFolderTypeReader.Invoke(newConf), procoreCompanyId, companyId, parentName);
@@ -208,7 +208,7 @@ namespace App
                 {
                     // Only the error whose code matches this entry is treated as "no access to
                     // this company" and skipped; any other failure propagates.
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(e), StringTable2.Get(85344))) continue;
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(e), StringTable2.Get(85344))) continue;
 
                     throw;
                 }
@@ -304,7 +304,7 @@ namespace App
 
             // The cached folder is dropped only when the service reports the removal; on failure
             // the cache is kept and the failure logged.
-            if (removed) InstanceHolder0243.Invoke(_FolderCache, itemId);
+            if (removed) FolderItemCacheRemover.Invoke(_FolderCache, itemId);
 
             Sentinel092.Invoke(LoggerAccessor.Call(this), removed ? StringTable2.Get(67606) : StringTable2.Get(67549), id);
         }
@@ -330,7 +330,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder1347.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73092), id, destination, Probe084.Invoke(e));
+                InstanceHolder1347.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73092), id, destination, ExceptionMessageGetter.Invoke(e));
                 return DefaultPath.Value;
             }
         }
@@ -351,7 +351,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder1347.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), SingletonHolder892.Invoke(entry), folderId, Probe084.Invoke(e));
+                InstanceHolder1347.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), SingletonHolder892.Invoke(entry), folderId, ExceptionMessageGetter.Invoke(e));
                 return FeatureFlags.Get(15720) != 0;
             }
         }
@@ -377,13 +377,13 @@ namespace App
                                                                                      : FeatureFlags.Get(78600) != 0);
                 ProcoreApiClientReader.Call(this).Executor.PublishLatestVersion(revision ?? file, DownloadPathGetter.Call(this));
             }
-            else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(15740) && !InstanceHolder0527.Call(ProjectFileUrl.Invoke(file)))
+            else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(15740) && !StringNullOrEmptyChecker.Call(ProjectFileUrl.Invoke(file)))
             {
                 ProcoreApiClientReader.Call(this).FetchAndSave(ProjectFileUrl.Invoke(file), DownloadPathGetter.Call(this));
             }
             else
             {
-                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), ProjectFileIdReader.Invoke(file), SingletonHolder0965.Invoke(file), InstanceHolder0527.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
+                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), ProjectFileIdReader.Invoke(file), SingletonHolder0965.Invoke(file), StringNullOrEmptyChecker.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
             }
 
             return DownloadPathGetter.Call(this);
@@ -486,7 +486,7 @@ namespace App
                         {
                             endPoint.GetMetadata(file, out Dictionary<TypedName, string> fieldLabels, out Dictionary<TypedName, string> fieldValues);
                             ProjectFileItemCustomAttributesSetter.Invoke(file, fieldValues);
-                            InstanceHolder058.Invoke(file, fieldLabels);
+                            ProjectFileItemDefaultAttributesSetter.Invoke(file, fieldLabels);
                         }
                     }
                 }
@@ -544,7 +544,7 @@ namespace App
             long folderId = FolderItemIdReader.Invoke(folder);
             SingletonHolder152.Invoke(entry, ExpiryWrapper.Call(ref folderId));
             OptionSet93.Invoke(entry, SentinelMarker075.Invoke(folder));
-            InstanceHolder0669.Invoke(entries, entry);
+            ListItemAppender.Invoke(entries, entry);
 
             return entries.ToArray();
         }
@@ -563,7 +563,7 @@ namespace App
 
         public string GetFolderPath(string id = null)
         {
-            long projectId = !InstanceHolder0527.Call(id) ? IdParser.Call(id) : FeatureFlags.Get(15800);
+            long projectId = !StringNullOrEmptyChecker.Call(id) ? IdParser.Call(id) : FeatureFlags.Get(15800);
             Project2 project = ProcoreApiClientReader.Call(this).ListEntries().FirstOrDefault(item => SingletonHolder08810.Invoke(item) == projectId);
 
             // Null when no project in the current company has the id; an empty id falls back to a
@@ -615,7 +615,7 @@ namespace App
         /// </summary>
         public string EncodeName(string name)
         {
-            if (InstanceHolder0527.Call(name)) return name;
+            if (StringNullOrEmptyChecker.Call(name)) return name;
 
             if (StringChecker.Invoke(name, StringTable2.Get(10361)))
             {
@@ -682,9 +682,9 @@ namespace App
 
             // On a hit the service is not called, so a folder changed remotely stays stale until
             // it is requested with refresh or removed from the cache.
-            if (!Probe130.Invoke(_FolderCache, itemId, ref folder))
+            if (!DictionaryTryLookup.Invoke(_FolderCache, itemId, ref folder))
             {
-                folder = _ProcoreApiWrapper.GetRfiItem(itemId, InstanceHolder0527.Call(parentId) ? FeatureFlags.Get(15904) : IdParser.Call(parentId));
+                folder = _ProcoreApiWrapper.GetRfiItem(itemId, StringNullOrEmptyChecker.Call(parentId) ? FeatureFlags.Get(15904) : IdParser.Call(parentId));
                 DictionaryValueSetter.Invoke(_FolderCache, FolderItemIdReader.Invoke(folder), folder);
             }
 
@@ -692,7 +692,7 @@ namespace App
             // fetched above, so a cache miss with refresh set makes two service calls.
             if (refresh)
             {
-                InstanceHolder0243.Invoke(_FolderCache, itemId);
+                FolderItemCacheRemover.Invoke(_FolderCache, itemId);
                 folder = _ProcoreApiWrapper.GetRfiItem(itemId, FeatureFlags.Get(15908));
                 DictionaryValueSetter.Invoke(_FolderCache, FolderItemIdReader.Invoke(folder), folder);
             }
@@ -724,7 +724,7 @@ namespace App
                     continue;
                 }
 
-                string localPath = InstanceHolder07811.Call(DirectoryNameReader.Call(targetPath), fileName);
+                string localPath = FilePathCombiner.Call(DirectoryNameReader.Call(targetPath), fileName);
                 client.PersistValue(localPath, attachment);
 
                 // Files of the first listed extension are converted to a new path, and the
@@ -758,7 +758,7 @@ namespace App
         /// </summary>
         private static string TruncateFileName(string fileName)
         {
-            if (InstanceHolder0527.Call(fileName)) return fileName;
+            if (StringNullOrEmptyChecker.Call(fileName)) return fileName;
 
             if (StringLengthReader.Invoke(fileName) <= FeatureFlags.Get(15916)) return fileName;
 

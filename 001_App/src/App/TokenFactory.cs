@@ -16,7 +16,7 @@ namespace App
         {
             // Empty input short-circuits to an empty string, so callers can pass absent codes or
             // tokens through unchanged.
-            if (InstanceHolder0527.Call(value))
+            if (StringNullOrEmptyChecker.Call(value))
             {
                 return "";
             }
@@ -59,11 +59,11 @@ namespace App
 
             // An authorization code takes precedence over a refresh token; only one of them is
             // sent.
-            if (!InstanceHolder0527.Call(authorizationCode))
+            if (!StringNullOrEmptyChecker.Call(authorizationCode))
             {
                 idProvderResult = RequestToken(tokenEndpoint, encodedClientId, null, authorizationCode, passwordString);
             }
-            else if (!InstanceHolder0527.Call(refreshToken))
+            else if (!StringNullOrEmptyChecker.Call(refreshToken))
             {
                 idProvderResult = RequestToken(tokenEndpoint, encodedClientId, refreshToken, null, passwordString);
             }

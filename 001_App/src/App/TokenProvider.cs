@@ -36,7 +36,7 @@ namespace App
         public OAuthToken3 GetToken(string baseUrl, System.Func<System.String> loadToken, System.Action<System.String> saveToken, System.Boolean skipLoginDialog = false)
         {
             string cachedToken = (null != loadToken) ? DelegateRunner.Invoke(loadToken) : DefaultPath.Value;
-            if (!InstanceHolder0527.Call(cachedToken))
+            if (!StringNullOrEmptyChecker.Call(cachedToken))
             {
                 var storedToken = default(OAuthToken3);
                 // A cached token that fails to parse or refresh is only logged, and the method
@@ -54,12 +54,12 @@ namespace App
                         {
                             // An expired token with no refresh token also falls through to
                             // sign-in.
-                            if (!InstanceHolder0527.Call(OAuthToken3RefreshTokenReader.Invoke(storedToken)))
+                            if (!StringNullOrEmptyChecker.Call(OAuthToken3RefreshTokenReader.Invoke(storedToken)))
                             {
                                 var refreshedToken = TokenFactory.CreateToken(baseUrl, clientId, default(System.String), OAuthToken3RefreshTokenReader.Invoke(storedToken));
                                 if (null != saveToken)
                                 {
-                                    InstanceHolder03711.Invoke(saveToken, JsonSerializer3.Call(refreshedToken));
+                                    StringCallbackInvoker.Invoke(saveToken, JsonSerializer3.Call(refreshedToken));
                                 }
 
                                 return refreshedToken;
@@ -69,13 +69,13 @@ namespace App
                 }
                 catch (System.Exception ex)
                 {
-                    SharedHolder33.Invoke(logger, SingletonHolder0849.Call(StringTable2.Get(297278), Probe084.Invoke(ex)));
+                    SharedHolder33.Invoke(logger, SingletonHolder0849.Call(StringTable2.Get(297278), ExceptionMessageGetter.Invoke(ex)));
                 }
             }
 
             // Without a configured redirect URI one is derived from the client id, and it is kept
             // for later calls.
-            if (InstanceHolder0527.Call(redirectUri))
+            if (StringNullOrEmptyChecker.Call(redirectUri))
             {
                 redirectUri = AuthClient.BuildRedirectUri(clientId);
             }
@@ -88,7 +88,7 @@ namespace App
                 RequestAuthenticationCode(loginUrl);
             }
 
-            if (InstanceHolder0527.Call(AuthenticationCode))
+            if (StringNullOrEmptyChecker.Call(AuthenticationCode))
             {
                 throw SingletonHolder0942.Call(StringTable2.Get(251835));
             }
@@ -97,7 +97,7 @@ namespace App
 
             if (saveToken != null)
             {
-                InstanceHolder03711.Invoke(saveToken, JsonSerializer3.Call(newToken));
+                StringCallbackInvoker.Invoke(saveToken, JsonSerializer3.Call(newToken));
             }
             return newToken;
         }
@@ -149,7 +149,7 @@ namespace App
             {
                 return false;
             }
-            var query = InstanceHolder0634.Call(UriQueryReader.Invoke(uri));
+            var query = QueryStringParser.Call(UriQueryReader.Invoke(uri));
             AuthenticationCode = QueryValueReader.Invoke(query, StringTable2.Get(186806));
             return true;
         }

@@ -76,7 +76,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69692));
-			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
+			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<AttributeOption>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -90,7 +90,7 @@ namespace App
 			string querySegment = StringTable2.Get(263676);
 			string querySegment2 = StringTable2.Get(263741);
 			string basePath = ThreeValueFormatter.Build(StringTable2.Get(263768), querySegment, querySegment2, itemId);
-			List<Relationship> list = StaticHolder134.CreateList();
+			List<Relationship> list = RelationshipListFactory.CreateList();
 			string nextCursor = DefaultPath.NullValue;
 			// Each pass requests one page. The first request uses the bare path, and later ones
 			// append the cursor returned by the previous page. The loop stops only when that
@@ -115,7 +115,7 @@ namespace App
 				// loop at the check below.
 				SyncCursor cursor = (page != null) ? RelationshipPagePageReader.GetCursor(page) : null;
 				nextCursor = (cursor != null) ? SingletonHolder1166.GetNext(cursor) : DefaultPath.NullValue;
-				if (InstanceHolder0527.IsNullOrEmpty(nextCursor))
+				if (StringNullOrEmptyChecker.IsNullOrEmpty(nextCursor))
 				{
 					break;
 				}
@@ -173,7 +173,7 @@ namespace App
 			if (SyncFlag98.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
-				dueDate = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				dueDate = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
@@ -186,7 +186,7 @@ namespace App
 			if (SyncFlag98.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
-				updatedAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				updatedAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
@@ -197,7 +197,7 @@ namespace App
 			if (SyncFlag98.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
-				createdAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				createdAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
@@ -210,7 +210,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69732));
-			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
+			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Submittal2>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -230,7 +230,7 @@ namespace App
 			if (SyncFlag98.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
-				dueDate = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				dueDate = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
@@ -241,7 +241,7 @@ namespace App
 			if (SyncFlag98.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
-				updatedAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				updatedAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
@@ -252,7 +252,7 @@ namespace App
 			if (SyncFlag98.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
-				createdAt = StaticHolder079.Format(ref dateTime, StringTable2.Get(15532));
+				createdAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
 			}
 			else
 			{
@@ -264,7 +264,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69740));
-			string requestBody = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
+			string requestBody = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			// Here the request options are applied after serialization, not before. Both steps
 			// still happen before ReadResponse sends the body.
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69744) != 0);
@@ -285,7 +285,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69756));
-			string requestJson = InstanceHolder05111.Serialize(fields, jsonSerializerSettings);
+			string requestJson = JsonSettingsSerializer.Serialize(fields, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Submittal2>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -304,7 +304,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69768));
-			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
+			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<EntryState>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -330,7 +330,7 @@ namespace App
 			string requestUri = InstanceHolder1199.Format(StringTable2.Get(264625), accountId);
 			// The collection starts from an empty query string, and only the single parameter
 			// below is added.
-			System.Collections.Specialized.NameValueCollection nameValueCollection = InstanceHolder0634.Create(string.Empty);
+			System.Collections.Specialized.NameValueCollection nameValueCollection = QueryStringParser.Create(string.Empty);
 			QueryCollectionWriter.Add(nameValueCollection, StringTable2.Get(264771), queryValue);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), requestUri, ServiceHolder077.Render(nameValueCollection), StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69780) != 0);
 			ValueRecord<string> body = new ValueRecord<string>(requestValue);
@@ -340,8 +340,8 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
-			string response = ReadResponse(httpWebRequest, InstanceHolder05111.Serialize(body, jsonSerializerSettings));
-			if (InstanceHolder0527.IsNullOrEmpty(response))
+			string response = ReadResponse(httpWebRequest, JsonSettingsSerializer.Serialize(body, jsonSerializerSettings));
+			if (StringNullOrEmptyChecker.IsNullOrEmpty(response))
 			{
 				ErrorResponse errorResponse = new ErrorResponse();
 				ErrorResponseTitleSetter.Set(errorResponse, StringTable2.Get(10663));
@@ -358,7 +358,7 @@ namespace App
 		public Permission GetUserProfile(string accountId, string queryValue)
 		{
 			string requestUri = SingletonHolder0238.Concat(StringTable2.Get(264831), accountId, StringTable2.Get(264904));
-			System.Collections.Specialized.NameValueCollection nameValueCollection = InstanceHolder0634.Create(string.Empty);
+			System.Collections.Specialized.NameValueCollection nameValueCollection = QueryStringParser.Create(string.Empty);
 			QueryCollectionWriter.Add(nameValueCollection, StringTable2.Get(264771), queryValue);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), requestUri, ServiceHolder077.Render(nameValueCollection), null, null, null, FeatureFlags.Get(69792) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69796) != 0);
@@ -388,7 +388,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69832));
-			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
+			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Attachment3>(ReadResponse(httpWebRequest, requestJson));
 		}
 
@@ -414,7 +414,7 @@ namespace App
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69872));
-			string requestJson = InstanceHolder05111.Serialize(body, jsonSerializerSettings);
+			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Attachment3>(ReadResponse(httpWebRequest, requestJson));
 		}
 

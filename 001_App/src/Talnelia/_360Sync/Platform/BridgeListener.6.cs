@@ -128,7 +128,7 @@ namespace Talnelia._360Sync.Platform
 
 			public object Handle(string json)
 			{
-				return Probe087.Invoke(handler);
+				return DelegateRunner.Invoke(handler);
 			}
 		}
 

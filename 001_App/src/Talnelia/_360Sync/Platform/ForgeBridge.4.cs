@@ -257,7 +257,7 @@ namespace Talnelia._360Sync.Platform
                             global::App.ProjectIdReader.Get(context.RetryResult)
                         );
                     var folder = context.Sink.FindNode(
-                            global::App.InstanceHolder0149.Get(Input),
+                            global::App.GetSubItemsInputProjectIdReader.Get(Input),
                             global::App.InputFolderIdReader.Get(Input)
                         );
                     // Permissions are changed and files listed only when the input flag is set and

@@ -12,7 +12,7 @@ namespace Talnelia._360Sync.Platform
         {
             internal ForgeProject LoadProject()
             {
-                return Sink.GetFile(InputKeyReader.Invoke(Owner.Input), InstanceHolder0149.Invoke(Owner.Input));
+                return Sink.GetFile(InputKeyReader.Invoke(Owner.Input), GetSubItemsInputProjectIdReader.Invoke(Owner.Input));
             }
 
             /// <summary>
@@ -63,7 +63,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // Only an exception whose code matches this one value gets a user-facing
                     // message; any other failure is swallowed and still returns an empty message.
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(314958)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(314958)))
                     {
                         message = StringTable2.GetString(314985);
                     }

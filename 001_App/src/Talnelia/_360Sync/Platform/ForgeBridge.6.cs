@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.Platform
                                 // The label combines the parent type's text, a separator and the
                                 // subtype's own text. When the issue type's flag is true the
                                 // suffix is an empty string; otherwise a fixed suffix is appended.
-                                DictionaryWriter2.Invoke(subtypeLabels, IssueSubtypeIdReader.Invoke(subtype), SingletonHolder0977.Call(IssueType2TitleReader.Invoke(issueType), StringTable2.Get(33653), InstanceHolder0122.Invoke(subtype), IssueTypeFlagReader.Invoke(issueType) ? "" : StringTable2.Get(270603)));
+                                DictionaryWriter2.Invoke(subtypeLabels, IssueSubtypeIdReader.Invoke(subtype), SingletonHolder0977.Call(IssueType2TitleReader.Invoke(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Invoke(subtype), IssueTypeFlagReader.Invoke(issueType) ? "" : StringTable2.Get(270603)));
                             }
                         }
                         finally

@@ -51,7 +51,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // Only one error code yields a user message; any other failure is swallowed,
                     // and the method goes on to return the starting list with an empty message.
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(314958)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(314958)))
                         errorMessage = StringTable2.GetString(314985);
                 }
 
@@ -133,7 +133,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // Only this error code maps to the user-facing message; any other exception
                     // falls through to the final return with an empty message.
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(243692)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(243692)))
                         return new OperationResult4<bool, string>(FeatureFlags.GetValue(79780) != 0, StringTable2.GetString(314985));
                 }
                 return new OperationResult4<bool, string>(FeatureFlags.GetValue(79784) != 0, "");
@@ -159,7 +159,7 @@ namespace Talnelia._360Sync.Platform
                 }
                 catch (Exception ex)
                 {
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(243692)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(243692)))
                         return new OperationResult4<bool, string>(FeatureFlags.GetValue(79796) != 0, StringTable2.GetString(314985));
                 }
                 return new OperationResult4<bool, string>(FeatureFlags.GetValue(79800) != 0, "");
@@ -183,7 +183,7 @@ namespace Talnelia._360Sync.Platform
                 }
                 catch (Exception ex)
                 {
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(243692)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(243692)))
                         return new OperationResult4<bool, string>(FeatureFlags.GetValue(79812) != 0, StringTable2.GetString(314985));
                 }
                 return new OperationResult4<bool, string>(FeatureFlags.GetValue(79816) != 0, "");
@@ -209,7 +209,7 @@ namespace Talnelia._360Sync.Platform
                 }
                 catch (Exception ex)
                 {
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(243692)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(243692)))
                         return FeatureFlags.GetValue(79828) != 0;
                 }
                 return FeatureFlags.GetValue(79832) != 0;
@@ -235,11 +235,11 @@ namespace Talnelia._360Sync.Platform
                 }
                 catch (Exception ex)
                 {
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(13838)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(13838)))
                     {
                         // The nested test means that a match on the first code alone gives no
                         // message and falls through to the empty-message result.
-                        if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(13845)))
+                        if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(13845)))
                             return new OperationResult4<bool, string>(FeatureFlags.GetValue(79848) != 0, StringTable2.GetString(315497));
                     }
                 }
@@ -260,9 +260,9 @@ namespace Talnelia._360Sync.Platform
                 }
                 catch (Exception ex)
                 {
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(13838)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(13838)))
                     {
-                        if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(13845)))
+                        if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(13845)))
                             return new OperationResult4<bool, string>(FeatureFlags.GetValue(79864) != 0, StringTable2.GetString(315775));
                     }
                 }
@@ -285,7 +285,7 @@ namespace Talnelia._360Sync.Platform
                 }
                 catch (Exception ex)
                 {
-                    if (ErrorCodeComparer.Invoke(Probe084.Invoke(ex), StringTable2.GetString(243692)))
+                    if (ErrorCodeComparer.Invoke(ExceptionMessageGetter.Invoke(ex), StringTable2.GetString(243692)))
                         return new OperationResult4<bool, string>(FeatureFlags.GetValue(79876) != 0, StringTable2.GetString(314985));
                 }
                 return new OperationResult4<bool, string>(FeatureFlags.GetValue(79880) != 0, "");

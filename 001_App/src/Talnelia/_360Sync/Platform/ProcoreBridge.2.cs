@@ -24,11 +24,11 @@ namespace Talnelia._360Sync.Platform
 
         public object GetSubmittals(GetSubmittalsInput input)
         {
-            // InstanceHolder0153.Create accepts any InputBase subtype, so submittals, photo albums
+            // ProcoreInputBaseSettingsReader.Create accepts any InputBase subtype, so submittals, photo albums
             // and album creation all build their request from the same factory. The anonymous
             // object is returned as is, so callers and serializers see a single Submittals
             // property.
-            return ExecuteRequest(InstanceHolder0153.Create(input),
+            return ExecuteRequest(ProcoreInputBaseSettingsReader.Create(input),
                 new Func<ApiClient2, object>(client => new
                 {
                     Submittals = client.Invoices.FetchRecordDetails(input.ProjectId)
@@ -45,7 +45,7 @@ namespace Talnelia._360Sync.Platform
         {
             // The result property is named Photos even though it holds albums. Callers that read
             // it by name depend on that spelling.
-            return ExecuteRequest(InstanceHolder0153.Create(input),
+            return ExecuteRequest(ProcoreInputBaseSettingsReader.Create(input),
                 new Func<ApiClient2, object>(client => new
                 {
                     Photos = client.Payments.ListItems(input.ProjectId)
@@ -56,7 +56,7 @@ namespace Talnelia._360Sync.Platform
         {
             // Returns the created album under the single property Photo. A null Name is passed
             // through to the client unchanged.
-            return ExecuteRequest(InstanceHolder0153.Create(input),
+            return ExecuteRequest(ProcoreInputBaseSettingsReader.Create(input),
                 new Func<ApiClient2, object>(client => new
                 {
                     Photo = client.Payments.FindItem(input.ProjectId, input.Name)

@@ -19,7 +19,7 @@ namespace Talnelia._360Sync.Platform
                 // First throws InvalidOperationException when no returned company matches the
                 // target id, so a missing company surfaces as an exception rather than an empty
                 // result.
-                List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(InstanceHolder0153.Invoke(Input)), FeatureFlags.Read(80104) != 0);
+                List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(ProcoreInputBaseSettingsReader.Invoke(Input)), FeatureFlags.Read(80104) != 0);
                 // The predicate is created once and reused by later calls on this closure
                 // instance.
                 if (Predicate == null)
@@ -106,7 +106,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object ExecuteCreateFolder(ApiClient2 session)
             {
-                List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(InstanceHolder0153.Invoke(Input)), FeatureFlags.Read(80136) != 0);
+                List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(ProcoreInputBaseSettingsReader.Invoke(Input)), FeatureFlags.Read(80136) != 0);
                 ApiClient2CurrentCompanySetter.Invoke(session, companies.First(PredicateCache ?? (PredicateCache = MatchesFolderType)));
 
                 var created = session.Executor.FetchRecordInFolder(
@@ -143,7 +143,7 @@ namespace Talnelia._360Sync.Platform
             internal object ExecuteGetFolderName(ApiClient2 session)
             {
                 string name = string.Empty;
-                List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(InstanceHolder0153.Invoke(Input)), FeatureFlags.Read(80152) != 0);
+                List<AppGroup> companies = Bridge.GetCompanies(session, FilterFactory.Invoke(ProcoreInputBaseSettingsReader.Invoke(Input)), FeatureFlags.Read(80152) != 0);
                 ApiClient2CurrentCompanySetter.Invoke(session, companies.First(PredicateCache ?? (PredicateCache = MatchesFolderKind)));
 
                 string kind = NameProvider.Invoke(Input);

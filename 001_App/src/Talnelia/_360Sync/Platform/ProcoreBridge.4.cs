@@ -11,7 +11,7 @@ namespace Talnelia._360Sync.Platform
         {
             internal object BuildDrawingSetsResult(ApiClient2 client)
             {
-                List<AppGroup> groups = this.Bridge.GetCompanies(client, FilterFactory.Invoke(InstanceHolder0153.Invoke(this.Input)), true);
+                List<AppGroup> groups = this.Bridge.GetCompanies(client, FilterFactory.Invoke(ProcoreInputBaseSettingsReader.Invoke(this.Input)), true);
                 Func<AppGroup, bool> predicate = this.PredicateCache;
                 if (predicate == null)
                 {
@@ -240,7 +240,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object ExecuteCreateDrawingSet(ApiClient2 client)
             {
-                List<AppGroup> source = this.Bridge.GetCompanies(client, FilterFactory.Invoke(InstanceHolder0153.Invoke(this.Input)), true);
+                List<AppGroup> source = this.Bridge.GetCompanies(client, FilterFactory.Invoke(ProcoreInputBaseSettingsReader.Invoke(this.Input)), true);
                 Func<AppGroup, bool> predicate;
                 if ((predicate = this.PredicateCache) == null)
                 {

@@ -29,7 +29,7 @@ namespace Talnelia._360Sync.Platform
             // The data source is kept as current even when the connection test below fails.
             currentDataSource = dataSource;
             string error;
-            if (!InstanceHolder0577.Invoke(dataSource, Knoll.Create(), null, out error))
+            if (!VaultConnectionAttemptChecker.Invoke(dataSource, Knoll.Create(), null, out error))
             {
                 UpsertConnectionResult result = ValueHolder015.Create();
                 UpsertConnectionResultSuccessSetter.Invoke(result, FeatureFlags.GetValue(20944) != 0);
@@ -39,7 +39,7 @@ namespace Talnelia._360Sync.Platform
             return BridgeUtil.UpsertConnection<VaultConnectionHandle>(
                 connections,
                 SettingsKeyReader.Invoke(settings),
-                InstanceHolder0903.Invoke(dataSource, FeatureFlags.GetValue(20948) != 0),
+                VaultConnectionInitializer.Invoke(dataSource, FeatureFlags.GetValue(20948) != 0),
                 FeatureFlags.GetValue(20952) != 0);
         }
 
@@ -50,7 +50,7 @@ namespace Talnelia._360Sync.Platform
             string error;
             // A failed connection test returns early with its error message, so the cache keeps
             // whatever handle it held before.
-            if (!InstanceHolder0577.Invoke(dataSource, Knoll.Create(), null, out error))
+            if (!VaultConnectionAttemptChecker.Invoke(dataSource, Knoll.Create(), null, out error))
             {
                 UpsertConnectionResult result = ValueHolder015.Create();
                 UpsertConnectionResultSuccessSetter.Invoke(result, FeatureFlags.GetValue(20956) != 0);
@@ -65,7 +65,7 @@ namespace Talnelia._360Sync.Platform
             return BridgeUtil.UpsertConnection<VaultConnectionHandle>(
                 connections,
                 SettingsKeyReader.Invoke(settings),
-                InstanceHolder0903.Invoke(dataSource, FeatureFlags.GetValue(20960) != 0),
+                VaultConnectionInitializer.Invoke(dataSource, FeatureFlags.GetValue(20960) != 0),
                 FeatureFlags.GetValue(20964) != 0);
         }
 
@@ -166,14 +166,14 @@ namespace Talnelia._360Sync.Platform
                 {
                     throw SingletonHolder0942.Create(StringTable2.Get(111462));
                 }
-                return InstanceHolder0497.Invoke(action, runner, handle);
+                return VaultDomainRunnerActionInvoker.Invoke(action, runner, handle);
             }
             catch (Exception ex)
             {
                 // Exceptions that do not qualify for a reconnect, and any failure on the retry
                 // pass, are logged and turned into a failed result carrying the message rather
                 // than thrown to the caller.
-                if (retryOnReconnect && BridgeUtil.ShouldReconnect(Probe084.Invoke(ex)))
+                if (retryOnReconnect && BridgeUtil.ShouldReconnect(ExceptionMessageGetter.Invoke(ex)))
                 {
                     // Only the first failure may reconnect: the runner for this version is
                     // released so the next lookup builds a fresh one, and the nested call passes a
@@ -183,8 +183,8 @@ namespace Talnelia._360Sync.Platform
                     VaultDataSource.ReleaseDomainRunner(version.ToString());
                     return ExecuteWithRunner(settings, action, FeatureFlags.GetValue(21020) != 0);
                 }
-                InstanceHolder443.Invoke(Program.AppLogger, SingletonHolder0849.Create(StringTable2.Get(111559), Probe084.Invoke(ex)));
-                return new OperationResult4<bool, string>(FeatureFlags.GetValue(21024) != 0, Probe084.Invoke(ex));
+                InstanceHolder443.Invoke(Program.AppLogger, SingletonHolder0849.Create(StringTable2.Get(111559), ExceptionMessageGetter.Invoke(ex)));
+                return new OperationResult4<bool, string>(FeatureFlags.GetValue(21024) != 0, ExceptionMessageGetter.Invoke(ex));
             }
         }
 

@@ -76,10 +76,10 @@ namespace Talnelia._360Sync.WindowsSync
             state.containsText = key;
 
             BudgetItem2 existing;
-            // Matching uses the code unless InstanceHolder0527 rejects it, in which case the key
+            // Matching uses the code unless StringNullOrEmptyChecker rejects it, in which case the key
             // is used. A null budget list falls back to ExecutorHolder.Executor instead of
             // searching.
-            if (!InstanceHolder0527.Call(state.startsWithText))
+            if (!StringNullOrEmptyChecker.Call(state.startsWithText))
             {
                 existing = budgetItems != null ? budgetItems.FirstOrDefault(state.StartsWithName) : ExecutorHolder.Executor;
             }
@@ -101,7 +101,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 // The key is compared only when the line produced a usable key. A mismatch is
                 // logged with the old and new values and written into the change set.
-                if (!InstanceHolder0527.Call(state.containsText))
+                if (!StringNullOrEmptyChecker.Call(state.containsText))
                 {
                     if (!ValueHolder034.Invoke(state.containsText, BudgetItemNameReader.Invoke(existing), (StringComparison)FeatureFlags.GetInt(3612)))
                     {
@@ -111,7 +111,7 @@ namespace Talnelia._360Sync.WindowsSync
                         keyMessage[FeatureFlags.GetInt(3628)] = StringTable2.GetString(10923);
                         keyMessage[FeatureFlags.GetInt(3632)] = state.containsText;
                         keyMessage[FeatureFlags.GetInt(3636)] = StringTable2.GetString(14312);
-                        InstanceHolder0866.Invoke(logger, SharedHolder137.Call(keyMessage));
+                        InfoLogger.Invoke(logger, SharedHolder137.Call(keyMessage));
                         LineItemNameSetter.Invoke(changes, state.containsText);
                         changed = FeatureFlags.GetInt(3640) != 0;
                     }
@@ -134,7 +134,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // both sides hold the same unparseable text.
                 if (!DecimalParser.Call(LineItemAmountReader.Invoke(lineItem), ref newAmount)
                     || !DecimalParser.Call(AmountReader.Invoke(existing), ref currentAmount)
-                    || !StaticHolder080.Call(newAmount, currentAmount))
+                    || !DecimalEquality.Call(newAmount, currentAmount))
                 {
                     LineItemAmountSetter.Invoke(changes, LineItemAmountReader.Invoke(lineItem));
                     LineItemQuantitySetter.Invoke(changes, PayAppLineItemQuantityReader.Invoke(lineItem));
@@ -150,7 +150,7 @@ namespace Talnelia._360Sync.WindowsSync
                     updateMessage[FeatureFlags.GetInt(3668)] = StringTable2.GetString(15795);
                     updateMessage[FeatureFlags.GetInt(3672)] = projectName;
                     updateMessage[FeatureFlags.GetInt(3676)] = StringTable2.GetString(15872);
-                    InstanceHolder0866.Invoke(logger, SharedHolder137.Call(updateMessage));
+                    InfoLogger.Invoke(logger, SharedHolder137.Call(updateMessage));
                     // Only the fields set on the change set are sent for the matched item. Fields
                     // left unset on it are not written.
                     IssueQueryBuilder.Invoke(handler).GetFileItemByVersion(IdentifierConverter.Invoke(MappingProvider.Invoke(mapping)), containerId, ItemIdReader.Invoke(existing), changes);
@@ -163,7 +163,7 @@ namespace Talnelia._360Sync.WindowsSync
                 unchangedMessage[FeatureFlags.GetInt(3692)] = StringTable2.GetString(15881);
                 unchangedMessage[FeatureFlags.GetInt(3696)] = projectName;
                 unchangedMessage[FeatureFlags.GetInt(3700)] = StringTable2.GetString(15912);
-                InstanceHolder0866.Invoke(logger, SharedHolder137.Call(unchangedMessage));
+                InfoLogger.Invoke(logger, SharedHolder137.Call(unchangedMessage));
                 return StringTable2.GetString(10761);
             }
 
@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.WindowsSync
             // outcome is logged and reported the same way as the unchanged case.
             if (existing != null)
             {
-                InstanceHolder0866.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(15646), state.containsText, StringTable2.GetString(15975)));
+                InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(15646), state.containsText, StringTable2.GetString(15975)));
                 return StringTable2.GetString(10761);
             }
 
@@ -264,12 +264,12 @@ namespace Talnelia._360Sync.WindowsSync
 
             BudgetItem2 uploaded = IssueQueryBuilder.Invoke(handler).GetFileItem(IdentifierConverter.Invoke(MappingProvider.Invoke(mapping)), containerId, newItem);
             // The amount is sent as a second update after creation, and only when the line's
-            // amount passes the InstanceHolder0527 check. If creation returns null, only this
+            // amount passes the StringNullOrEmptyChecker check. If creation returns null, only this
             // follow-up is skipped. The creation is still logged and reported with the same result
             // as an update.
             if (uploaded != null && lineItem != null)
             {
-                if (!InstanceHolder0527.Call(LineItemAmountReader.Invoke(lineItem)))
+                if (!StringNullOrEmptyChecker.Call(LineItemAmountReader.Invoke(lineItem)))
                 {
                     DocumentClient3 client = IssueQueryBuilder.Invoke(handler);
                     string connectionId = IdentifierConverter.Invoke(MappingProvider.Invoke(mapping));
@@ -286,7 +286,7 @@ namespace Talnelia._360Sync.WindowsSync
             createdMessage[FeatureFlags.GetInt(3744)] = StringTable2.GetString(16102);
             createdMessage[FeatureFlags.GetInt(3748)] = projectName;
             createdMessage[FeatureFlags.GetInt(3752)] = StringTable2.GetString(10441);
-            InstanceHolder0866.Invoke(logger, SharedHolder137.Call(createdMessage));
+            InfoLogger.Invoke(logger, SharedHolder137.Call(createdMessage));
             return StringTable2.GetString(10663);
         }
     }

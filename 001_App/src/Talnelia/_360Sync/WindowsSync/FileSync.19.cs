@@ -22,9 +22,9 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // With no destination entry and no stored target hash there is nothing to look up,
                 // so the method reports and returns before any remote search.
-                if (srcIndexFile == null || InstanceHolder0527.IsEmpty(PathProvider2.GetTargetHash(srcIndexFile)))
+                if (srcIndexFile == null || StringNullOrEmptyChecker.IsEmpty(PathProvider2.GetTargetHash(srcIndexFile)))
                 {
-                    InstanceHolder03711.Report(progressCallback, StringTable2.GetString(41690));
+                    StringCallbackInvoker.Report(progressCallback, StringTable2.GetString(41690));
                     contentChanged = FeatureFlags.GetValue(8000) != 0;
                     return;
                 }
@@ -34,7 +34,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // Falls back to DefaultPath.Value as the lookup key when the index holds no target
                 // hash.
                 string lookupKey = DefaultPath.Value;
-                if (!InstanceHolder0527.IsEmpty(PathProvider2.GetTargetHash(srcIndexFile)))
+                if (!StringNullOrEmptyChecker.IsEmpty(PathProvider2.GetTargetHash(srcIndexFile)))
                 {
                     // When the separator character is found in the stored target hash, only the
                     // part before it is kept as the lookup key; otherwise the whole hash is used.
@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.WindowsSync
                         ? InstanceHolder0688.Substring(PathProvider2.GetTargetHash(srcIndexFile), FeatureFlags.GetValue(8012), separatorIndex)
                         : PathProvider2.GetTargetHash(srcIndexFile);
                 }
-                if (!InstanceHolder0527.IsEmpty(lookupKey))
+                if (!StringNullOrEmptyChecker.IsEmpty(lookupKey))
                 {
                     if (handler.CanRead(srcFile))
                     {
@@ -117,7 +117,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // with no known destination.
                 if (destFile == null)
                 {
-                    InstanceHolder03711.Report(progressCallback, StringTable2.GetString(42835));
+                    StringCallbackInvoker.Report(progressCallback, StringTable2.GetString(42835));
                     contentChanged = FeatureFlags.GetValue(8024) != 0;
                     return;
                 }
@@ -128,9 +128,9 @@ namespace Talnelia._360Sync.WindowsSync
             }
             // A missing index, or an empty stored source or target hash, is treated as never
             // synchronised and sets both outputs.
-            if (InstanceHolder0527.IsEmpty(srcIndexFile != null ? SingletonHolder02010.ReadSourceHash(srcIndexFile) : DefaultPath.Value) || InstanceHolder0527.IsEmpty(srcIndexFile != null ? PathProvider2.ReadTargetHash(srcIndexFile) : DefaultPath.Value))
+            if (StringNullOrEmptyChecker.IsEmpty(srcIndexFile != null ? SingletonHolder02010.ReadSourceHash(srcIndexFile) : DefaultPath.Value) || StringNullOrEmptyChecker.IsEmpty(srcIndexFile != null ? PathProvider2.ReadTargetHash(srcIndexFile) : DefaultPath.Value))
             {
-                InstanceHolder03711.Report(progressCallback, StringTable2.GetString(6403));
+                StringCallbackInvoker.Report(progressCallback, StringTable2.GetString(6403));
                 contentChanged = FeatureFlags.GetValue(8032) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8036) != 0;
                 return;
@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.WindowsSync
             // local file changed since the last sync.
             if (!StringEquality.Matches(VersionIdentifierReader.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
             {
-                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
+                StringCallbackInvoker.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8044) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8048) != 0;
                 return;
@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.WindowsSync
             // when the flag is set.
             if (!StringEquality.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8084)) && !skipRemoteHashCheck)
             {
-                InstanceHolder03711.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
+                StringCallbackInvoker.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8088) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8092) != 0;
                 return;
@@ -182,18 +182,18 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (srcFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(srcFile)) != null || destFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(destFile)) != null)
                 {
-                    InstanceHolder03711.Report(progressCallback, StringTable2.GetString(42724));
+                    StringCallbackInvoker.Report(progressCallback, StringTable2.GetString(42724));
                     contentChanged = FeatureFlags.GetValue(8096) != 0;
                     return;
                 }
-                InstanceHolder03711.Report(progressCallback, StringTable2.GetString(41607));
+                StringCallbackInvoker.Report(progressCallback, StringTable2.GetString(41607));
                 contentChanged = FeatureFlags.GetValue(8100) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8104) != 0;
                 return;
             }
             // The hashes agree on both sides, so only contentChanged is set, from its own feature
             // flag.
-            InstanceHolder03711.Report(progressCallback, StringTable2.GetString(41709));
+            StringCallbackInvoker.Report(progressCallback, StringTable2.GetString(41709));
             contentChanged = FeatureFlags.GetValue(8108) != 0;
         }
     }

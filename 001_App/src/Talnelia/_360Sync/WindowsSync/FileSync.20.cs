@@ -45,7 +45,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     var idMatch = new EntryMatcher();
                     string id = DefaultPath.Value;
-                    if (!InstanceHolder0527.Run(PathProvider2.Invoke(indexFile)))
+                    if (!StringNullOrEmptyChecker.Run(PathProvider2.Invoke(indexFile)))
                     {
                         // When the separator is found at or beyond the threshold position, only
                         // the part of the path before it is taken as the id; otherwise the whole
@@ -57,7 +57,7 @@ namespace Talnelia._360Sync.WindowsSync
                     }
                     // The id is used only if it is non-empty and the lookup succeeds in writing
                     // the expected id into the matcher.
-                    if (!InstanceHolder0527.Run(id) && LookupValue.Run(id, ref idMatch.expectedId))
+                    if (!StringNullOrEmptyChecker.Run(id) && LookupValue.Run(id, ref idMatch.expectedId))
                     {
                         match.referenceItem = rfis.FirstOrDefault(idMatch.MatchesId);
                     }
@@ -110,7 +110,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             catch (Exception ex)
             {
-                Sentinel092.Invoke(logger, StringTable2.GetString(43043), Probe084.Invoke(ex));
+                Sentinel092.Invoke(logger, StringTable2.GetString(43043), ExceptionMessageGetter.Invoke(ex));
             }
             return null;
         }
@@ -165,14 +165,14 @@ namespace Talnelia._360Sync.WindowsSync
                 // when one of the lookups below runs.
                 match.referenceValue = ManagerHolder.Manager;
 
-                if (indexFile != null && !InstanceHolder0527.Run(PathProvider2.Invoke(indexFile)))
+                if (indexFile != null && !StringNullOrEmptyChecker.Run(PathProvider2.Invoke(indexFile)))
                 {
                     var idMatch = new IdValueClosure();
                     int index = StringSearcher.Invoke(PathProvider2.Invoke(indexFile), (char)FeatureFlags.GetValue(8336));
                     string id = index >= FeatureFlags.GetValue(8340)
                         ? InstanceHolder0688.Invoke(PathProvider2.Invoke(indexFile), FeatureFlags.GetValue(8344), index)
                         : PathProvider2.Invoke(indexFile);
-                    if (!InstanceHolder0527.Run(id) && LookupValue.Run(id, ref idMatch.expectedIdValue))
+                    if (!StringNullOrEmptyChecker.Run(id) && LookupValue.Run(id, ref idMatch.expectedIdValue))
                     {
                         match.referenceValue = submittals.FirstOrDefault(idMatch.MatchesIdValue);
                     }
@@ -231,7 +231,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             catch (Exception ex)
             {
-                Sentinel092.Invoke(logger, StringTable2.GetString(43879), Probe084.Invoke(ex));
+                Sentinel092.Invoke(logger, StringTable2.GetString(43879), ExceptionMessageGetter.Invoke(ex));
             }
             return null;
         }

@@ -10,7 +10,7 @@ namespace Talnelia._360Sync.WindowsSync
         internal static string GetCachedPath(string path)
         {
             // Empty input returns null and is never added to the cache.
-            if (InstanceHolder0527.IsEmpty(path)) return null;
+            if (StringNullOrEmptyChecker.IsEmpty(path)) return null;
 
             // The lookup runs once per distinct path, and later calls return the cached value.
             return DictionaryExtensions.GetOrAdd(pathCache, path, DelegateCache.Instance.FindTypeName);
@@ -18,7 +18,7 @@ namespace Talnelia._360Sync.WindowsSync
 
         internal static bool IsInSyncRoot(string path)
         {
-            if (InstanceHolder0527.IsEmpty(path)) return FeatureFlags.GetValue(8784) != 0;
+            if (StringNullOrEmptyChecker.IsEmpty(path)) return FeatureFlags.GetValue(8784) != 0;
 
             string baseDirectory = CharsToString.Get(SingletonHolder11011.Get());
             path = TextReplacer.Replace(
@@ -31,7 +31,7 @@ namespace Talnelia._360Sync.WindowsSync
 
         internal static void RemoveFile(string path, bool notify = true)
         {
-            if (InstanceHolder0527.IsEmpty(path)) return;
+            if (StringNullOrEmptyChecker.IsEmpty(path)) return;
             // Checking existence first makes removing an absent file a no-op instead of a failure.
             if (!FileOperations.Exists(path)) return;
             FileOperations.Remove(path, notify);
@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         private string BuildUniqueName(string folderName, string relativePath)
         {
-            if (InstanceHolder0527.IsEmpty(folderName))
+            if (StringNullOrEmptyChecker.IsEmpty(folderName))
                 return folderName;
 
             string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(8792));
@@ -102,13 +102,13 @@ namespace Talnelia._360Sync.WindowsSync
         {
             // A missing file is ignored rather than raised, so callers can run this on paths that
             // may already be gone.
-            if (InstanceHolder0527.IsEmpty(path) || !FileOperations.Exists(path))
+            if (StringNullOrEmptyChecker.IsEmpty(path) || !FileOperations.Exists(path))
                 return;
 
             var attributes = FileAttributeReader.Read(path);
             // Attributes are written back only when at least one requested flag is set, which
             // avoids a needless write. Every other attribute is kept as it was.
-            if (InstanceHolder0616.Invoke(attributes, attr))
+            if (EnumFlagChecker.Invoke(attributes, attr))
                 FileOperations.SetAttributes(path, attributes & ~attr);
         }
 
@@ -123,7 +123,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             // The path is ordered against the context's RootPath using StringCompare. An empty
             // path skips this and takes the default.
-            if (!InstanceHolder0527.IsEmpty(path))
+            if (!StringNullOrEmptyChecker.IsEmpty(path))
                 return (StringCompare.Compare(path, Sentinel52.Invoke(Context).GetFolderPath()) < FeatureFlags.GetValue(8872) ? 1 : 0)
                        == FeatureFlags.GetValue(8876);
 
@@ -201,7 +201,7 @@ namespace Talnelia._360Sync.WindowsSync
         {
             // Only exceptions matching the configured marker are considered. All other access
             // errors are dropped silently.
-            if (!FlagChecker.Check(Probe084.Invoke(exception), StringTable2.GetString(48603)))
+            if (!FlagChecker.Check(ExceptionMessageGetter.Invoke(exception), StringTable2.GetString(48603)))
                 return;
 
             var requirements = Sentinel52.Invoke(Context).Requirements;
@@ -214,7 +214,7 @@ namespace Talnelia._360Sync.WindowsSync
                 FlagChecker.Check(requirements, RequirementConverter.Convert((Requirements)FeatureFlags.GetValue(8936))) ||
                 FlagChecker.Check(requirements, RequirementConverter.Convert((Requirements)FeatureFlags.GetValue(8940))))
             {
-                InstanceHolder08011.Invoke(logger, StringTable2.GetString(48644),
+                TwoValueErrorLogger.Invoke(logger, StringTable2.GetString(48644),
                     Sentinel52.Invoke(Context).Requirements, SingletonHolder892.Invoke(entry));
             }
         }

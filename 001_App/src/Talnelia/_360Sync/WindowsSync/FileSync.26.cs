@@ -73,7 +73,7 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool MatchesEntry(KeyValuePair<string, string> entry)
             {
-                if (!InstanceHolder0527.Call(OptionSet53.Call(ref entry)))
+                if (!StringNullOrEmptyChecker.Call(OptionSet53.Call(ref entry)))
                 {
                     return (PathComparer.Call(OptionSet53.Call(ref entry), folderPath, FeatureFlags.GetValue(76860) != 0) ? 1 : 0) == FeatureFlags.GetValue(76864);
                 }
@@ -206,7 +206,7 @@ namespace Talnelia._360Sync.WindowsSync
                     {
                         EntryContext entryContext = new EntryContext();
                         entryContext.SyncContext = changes;
-                        entryContext.Pair = StaticHolder104.Call(ref entries);
+                        entryContext.Pair = EnumeratorCurrent.Call(ref entries);
                         NameMatchScope nameScope = new NameMatchScope();
                         nameScope.KeyScope = entryContext;
                         // remainingItems is rebuilt once per changed entry, so the cost grows with

@@ -53,10 +53,10 @@ namespace Talnelia._360Sync.WindowsSync
                     // Collects the characters of the vault path that also appear in the invalid
                     // path characters so the warning can list them.
                     IEnumerable<char> invalidChars = CharSequenceHelper.Invoke(vaultPath).Intersect(Sentinel52.Invoke(Owner.Context).InvalidNameCharacters);
-                    InstanceHolder0747.Invoke(logger, StringTable2.Get(307342), Sentinel52.Invoke(Owner.Context).IntegrationName, vaultPath, string.Join(StringTable2.Get(6883), invalidChars));
+                    ThreeValueErrorLogger.Invoke(logger, StringTable2.Get(307342), Sentinel52.Invoke(Owner.Context).IntegrationName, vaultPath, string.Join(StringTable2.Get(6883), invalidChars));
                     // The writer is disposed at the end of the block, so the status and code are
                     // written while the log is still open.
-                    using (FileSyncFolderLogWriter log = InstanceHolder0679.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77096) != 0, ForceCopy)))
+                    using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77096) != 0, ForceCopy)))
                     {
                         InstanceHolder11114.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77100));
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77104));
@@ -65,7 +65,7 @@ namespace Talnelia._360Sync.WindowsSync
                 else if (!Owner.HasVolume() && !Sentinel52.Invoke(Owner.Context).FileExists(vaultPath))
                 {
                     ErrorReporter.Invoke(logger, StringTable2.Get(307618), vaultPath);
-                    using (FileSyncFolderLogWriter log = InstanceHolder0679.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77108) != 0, ForceCopy)))
+                    using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77108) != 0, ForceCopy)))
                     {
                         InstanceHolder11114.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77112));
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77116));
@@ -74,7 +74,7 @@ namespace Talnelia._360Sync.WindowsSync
                 else
                 {
                     InfoLog.Invoke(logger, StringTable2.Get(307824), StringTable2.Get(6810), ItemRef2.Invoke(Owner.Context).IntegrationName, vaultPath);
-                    using (FileSyncFolderLogWriter log = InstanceHolder0679.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77120) != 0, ForceCopy)))
+                    using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77120) != 0, ForceCopy)))
                     {
                         InstanceHolder11114.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77124));
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77128));

@@ -107,7 +107,7 @@ namespace Talnelia._360Sync.WindowsSync
                                 destinationPath = DefaultPath.Value;
                                 mapping = FolderMappingHolder.FolderMapping;
                             }
-                            else if (!InstanceHolder0527.Call(FolderMappingReader3.Invoke(mapping))
+                            else if (!StringNullOrEmptyChecker.Call(FolderMappingReader3.Invoke(mapping))
                                 && !PathComparer.Call(FolderMappingReader3.Invoke(mapping), Context.RootFolder, FeatureFlags.Get(77216) != 0))
                             {
                                 object[] logArgs = ArrayFactory.CreateArray(FeatureFlags.Get(77220));
@@ -122,7 +122,7 @@ namespace Talnelia._360Sync.WindowsSync
                             else
                             {
                                 SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(308401), SourceFolder, destinationPath);
-                                if (!InstanceHolder0527.Call(SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping))
+                                if (!StringNullOrEmptyChecker.Call(SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping))
                                     && !PathComparer.Call(sourcePath, SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping), FeatureFlags.Get(77240) != 0))
                                 {
                                     string mappedTarget = TextReplacer.Invoke(Context.Pattern, SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping), StringTable2.Get(10358));
@@ -147,7 +147,7 @@ namespace Talnelia._360Sync.WindowsSync
                                             // current target. If nothing is found, destinationPath
                                             // is left as the mapping's path.
                                             string foundPath = Sentinel52.Invoke(Context.Owner.Context).ResolvePath(destinationPath, targetPath, force);
-                                            if (!InstanceHolder0527.Call(foundPath))
+                                            if (!StringNullOrEmptyChecker.Call(foundPath))
                                             {
                                                 SingletonHolder1338.Invoke(FileSync.logger, StringTable2.Get(308790), targetPath);
                                                 destinationPath = foundPath;
@@ -176,10 +176,10 @@ namespace Talnelia._360Sync.WindowsSync
                     // The further lookups run only while the destination still passes the same
                     // check that the default value is tested with. A usable mapping skips them
                     // all.
-                    if (InstanceHolder0527.Call(destinationPath))
+                    if (StringNullOrEmptyChecker.Call(destinationPath))
                     {
                         string namedDestination = Context.Project.GetDestinationByName(SourceFolder);
-                        if (!InstanceHolder0527.Call(namedDestination))
+                        if (!StringNullOrEmptyChecker.Call(namedDestination))
                         {
                             string namedPath = TypeEquality.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                 ? Context.Owner.ToLocalPath(namedDestination)
@@ -193,7 +193,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                         // The index lookup runs only if the named destination did not supply a
                         // path.
-                        if (InstanceHolder0527.Call(destinationPath))
+                        if (StringNullOrEmptyChecker.Call(destinationPath))
                         {
                             // Any failure while loading or reading the index is logged and
                             // swallowed. The destination then stays as it was and falls through to
@@ -240,7 +240,7 @@ namespace Talnelia._360Sync.WindowsSync
                             }
                             catch (Exception ex)
                             {
-                                Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309478), Probe084.Invoke(ex));
+                                Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309478), ExceptionMessageGetter.Invoke(ex));
                             }
                         }
                     }
@@ -249,7 +249,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // This is the last fallback, reached with or without a project. It builds the path
                 // from the root folder and the unique target name, and marks the result for
                 // update.
-                if (InstanceHolder0527.Call(destinationPath))
+                if (StringNullOrEmptyChecker.Call(destinationPath))
                 {
                     destinationPath = Sentinel52.Invoke(Context.Owner.Context).ResolvePath(Context.RootFolder, targetPath, FeatureFlags.Get(77284) != 0);
                     shouldUpdate = FeatureFlags.Get(77288) != 0;
@@ -259,17 +259,17 @@ namespace Talnelia._360Sync.WindowsSync
                 // comes from a fixed flag alone.
                 bool hasDestination = !FileSyncRequiredConnectionsMustBeConnectedReader.Call(Context.Owner) || Context.Project == null
                     ? FeatureFlags.Get(77296) != 0
-                    : (InstanceHolder0527.Call(destinationPath) ? 1 : 0) == FeatureFlags.Get(77292);
+                    : (StringNullOrEmptyChecker.Call(destinationPath) ? 1 : 0) == FeatureFlags.Get(77292);
                 if (hasDestination && shouldUpdate)
                 {
                     // The previous values are read before the upsert, so the rename checks below
                     // compare the old mapping with the new destination.
                     string previousSource = mapping != null ? FolderMappingReader1.Call(mapping) : DefaultPath.Value;
                     string previousDestination = mapping != null ? FolderMappingReader2.Call(mapping) : DefaultPath.Value;
-                    bool destinationChanged = InstanceHolder0527.Call(previousDestination)
+                    bool destinationChanged = StringNullOrEmptyChecker.Call(previousDestination)
                         ? FeatureFlags.Get(77308) != 0
                         : (PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77300) != 0) ? 1 : 0) == FeatureFlags.Get(77304);
-                    bool noPreviousDestination = InstanceHolder0527.Call(previousDestination);
+                    bool noPreviousDestination = StringNullOrEmptyChecker.Call(previousDestination);
                     // The stale index is loaded when the destination moved or when there was no
                     // previous destination at all.
                     if (destinationChanged || noPreviousDestination)
@@ -279,16 +279,16 @@ namespace Talnelia._360Sync.WindowsSync
                         {
                             SyncIndex staleIndex = SyncIndexLoader.Call(Context.Owner, SourceFolder, destinationPath, FeatureFlags.Get(77312) != 0, FeatureFlags.Get(77316) != 0);
                             // The index is registered only if its reader value passes both checks.
-                            if (!InstanceHolder0527.Call(SyncIndexReader.Invoke(staleIndex))
+                            if (!StringNullOrEmptyChecker.Call(SyncIndexReader.Invoke(staleIndex))
                                 && FileOperations.Check(SyncIndexReader.Invoke(staleIndex)))
                             {
-                                Probe110.Invoke(FileSync.logger, StringTable2.Get(309589), SourceFolder, destinationChanged, noPreviousDestination);
+                                ThreeValueDebugLogger.Invoke(FileSync.logger, StringTable2.Get(309589), SourceFolder, destinationChanged, noPreviousDestination);
                                 Context.Owner.RegisterSyncIndex(staleIndex);
                             }
                         }
                         catch (Exception ex)
                         {
-                            Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309813), Probe084.Invoke(ex));
+                            Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309813), ExceptionMessageGetter.Invoke(ex));
                         }
                     }
 
@@ -300,7 +300,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // A source rename is recorded only when a previous source exists and differs
                     // from SourceFolder.
                     if (TypeEquality.Call(SingletonHolder0126.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
-                        && !InstanceHolder0527.Call(previousSource)
+                        && !StringNullOrEmptyChecker.Call(previousSource)
                         && !PathComparer.Call(previousSource, SourceFolder, FeatureFlags.Get(77320) != 0))
                     {
                         Marker53.Invoke(Context.Owner.PathRenames, previousSource, SourceFolder);
@@ -310,7 +310,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // A destination rename is recorded only when a previous destination exists and
                     // differs from the new one.
                     if (TypeEquality.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
-                        && !InstanceHolder0527.Call(previousDestination)
+                        && !StringNullOrEmptyChecker.Call(previousDestination)
                         && !PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77324) != 0))
                     {
                         Marker53.Invoke(Context.Owner.PathRenames, previousDestination, destinationPath);

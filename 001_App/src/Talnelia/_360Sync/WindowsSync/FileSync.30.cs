@@ -16,7 +16,7 @@ namespace Talnelia._360Sync.WindowsSync
                 string fieldName = field == null ? null : IssueCustomFieldNameReader.Apply(field);
                 // A missing field, a missing field name or an empty entry name skips every name
                 // comparison. The result then comes from the flag value alone.
-                if (fieldName == null || InstanceHolder0527.IsNullOrEmpty(EntryNameReader.Invoke(pathContext)))
+                if (fieldName == null || StringNullOrEmptyChecker.IsNullOrEmpty(EntryNameReader.Invoke(pathContext)))
                 {
                     return FeatureFlags.GetValue(77444) != 0;
                 }
@@ -226,7 +226,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Only the item path is tested for emptiness here. startsWithText is passed to the
                 // comparison as it stands.
-                if (!InstanceHolder0527.IsNullOrEmpty(BudgetItemCodeReader.Invoke(item)))
+                if (!StringNullOrEmptyChecker.IsNullOrEmpty(BudgetItemCodeReader.Invoke(item)))
                 {
                     return ValueHolder034.Invoke(startsWithText, BudgetItemCodeReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77644));
                 }
@@ -237,9 +237,9 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Both the text and the resolved path must be non-empty before comparing. Either
                 // being empty yields the flag value.
-                if (!InstanceHolder0527.IsNullOrEmpty(containsText))
+                if (!StringNullOrEmptyChecker.IsNullOrEmpty(containsText))
                 {
-                    if (!InstanceHolder0527.IsNullOrEmpty(BudgetItemNameReader.Invoke(item)))
+                    if (!StringNullOrEmptyChecker.IsNullOrEmpty(BudgetItemNameReader.Invoke(item)))
                     {
                         return ValueHolder034.Invoke(containsText, BudgetItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77652));
                     }
@@ -256,9 +256,9 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // Same rule as ContainsName: the text and the line item name must both be
                 // non-empty.
-                if (!InstanceHolder0527.IsNullOrEmpty(endsWithText))
+                if (!StringNullOrEmptyChecker.IsNullOrEmpty(endsWithText))
                 {
-                    if (!InstanceHolder0527.IsNullOrEmpty(LineItemNameReader.Invoke(item)))
+                    if (!StringNullOrEmptyChecker.IsNullOrEmpty(LineItemNameReader.Invoke(item)))
                     {
                         return ValueHolder034.Invoke(endsWithText, LineItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77660));
                     }

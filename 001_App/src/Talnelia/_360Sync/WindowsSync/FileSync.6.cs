@@ -26,7 +26,7 @@ namespace Talnelia._360Sync.WindowsSync {
                 }
             }
 
-            if (InstanceHolder0527.Call(target.prefix)) {
+            if (StringNullOrEmptyChecker.Call(target.prefix)) {
                 return FeatureFlags.GetValue(2764);
             }
 
@@ -133,12 +133,12 @@ namespace Talnelia._360Sync.WindowsSync {
             List<SegmentItemRef> itemRefs = ItemListFactory.Call();
 
             var titleRef = new SegmentItemRef();
-            RecordIdSetter.Invoke(titleRef, InstanceHolder0220.Call(ref titleFieldId));
+            RecordIdSetter.Invoke(titleRef, NullableLongValueReader.Call(ref titleFieldId));
             SegmentItemIdSetter.Invoke(titleRef, commentId);
             SharedHolder76.Invoke(itemRefs, titleRef);
 
             var artistRef = new SegmentItemRef();
-            RecordIdSetter.Invoke(artistRef, InstanceHolder0220.Call(ref artistFieldId));
+            RecordIdSetter.Invoke(artistRef, NullableLongValueReader.Call(ref artistFieldId));
             SegmentItemIdSetter.Invoke(artistRef, AlbumInfoIdReader.Invoke(album));
             SharedHolder76.Invoke(itemRefs, artistRef);
 

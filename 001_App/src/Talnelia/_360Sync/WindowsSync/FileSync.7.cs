@@ -24,7 +24,7 @@ namespace Talnelia._360Sync.WindowsSync
       context.startName = budgetItem == null ? DefaultPath.Value : RatingScale.Call(budgetItem);
       string parentName = budgetItem != null ? SingletonHolder1038.Invoke(budgetItem) : DefaultPath.Value;
       // A file path that passes this check ends the sync before any remote call is made.
-      if (InstanceHolder0527.Call(context.startName))
+      if (StringNullOrEmptyChecker.Call(context.startName))
         return FeatureFlags.GetInt(2788);
 
       // The folder list is taken once and searched in memory, so matching uses that snapshot.
@@ -41,7 +41,7 @@ namespace Talnelia._360Sync.WindowsSync
         message[FeatureFlags.GetInt(2812)] = StringTable2.Get(12017);
         message[FeatureFlags.GetInt(2816)] = context.startName;
         message[FeatureFlags.GetInt(2820)] = StringTable2.Get(10441);
-        InstanceHolder0866.Invoke(logger, SharedHolder137.Call(message));
+        InfoLogger.Invoke(logger, SharedHolder137.Call(message));
         return IssueCustomFieldIdReader.Invoke(existing);
       }
 
@@ -129,7 +129,7 @@ namespace Talnelia._360Sync.WindowsSync
           string lookedUpName = null;
           // A nameMap hit replaces only the name passed to AddComment; the lookup and the FullName
           // argument still use the unmapped path.
-          if (nameMap != null && StaticHolder001.Invoke(nameMap, pathInfo.extension, ref lookedUpName))
+          if (nameMap != null && DictionaryValueTryGetter.Invoke(nameMap, pathInfo.extension, ref lookedUpName))
           {
             mappedName = lookedUpName;
             string[] message = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(2852));
@@ -187,11 +187,11 @@ namespace Talnelia._360Sync.WindowsSync
       SegmentItemRef firstItem = new SegmentItemRef();
       // The item order is fixed: the firstId item points at the folder and the secondId item
       // points at the album.
-      RecordIdSetter.Invoke(firstItem, InstanceHolder0220.Call(ref firstId));
+      RecordIdSetter.Invoke(firstItem, NullableLongValueReader.Call(ref firstId));
       SegmentItemIdSetter.Invoke(firstItem, folderId);
       SharedHolder76.Invoke(items, firstItem);
       SegmentItemRef secondItem = new SegmentItemRef();
-      RecordIdSetter.Invoke(secondItem, InstanceHolder0220.Call(ref secondId));
+      RecordIdSetter.Invoke(secondItem, NullableLongValueReader.Call(ref secondId));
       SegmentItemIdSetter.Invoke(secondItem, AlbumInfoIdReader.Invoke(album));
       SharedHolder76.Invoke(items, secondItem);
       SegmentGroupItemsSetter.Invoke(group, items);
@@ -205,7 +205,7 @@ namespace Talnelia._360Sync.WindowsSync
     /// </summary>
     private string ResolveName(BudgetLineItem lineItem)
     {
-      if (!InstanceHolder0527.Call(BudgetLineItemRevisedBudgetReader.Invoke(lineItem)))
+      if (!StringNullOrEmptyChecker.Call(BudgetLineItemRevisedBudgetReader.Invoke(lineItem)))
         return BudgetLineItemRevisedBudgetReader.Invoke(lineItem);
       return BudgetLineItemOriginalBudgetAmountReader.Invoke(lineItem);
     }
