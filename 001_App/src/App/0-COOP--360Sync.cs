@@ -136,7 +136,7 @@ namespace App
             TVersionUsed currentVersionUsed = versionUsed;
             values[ConstantTable.Get(204)] = (object)currentVersionUsed != null ? currentVersionUsed.ToString() : null;
             // The provider argument is null, so the formatting follows the current culture.
-            return SharedHolder1122.Format(null, format, values);
+            return ProviderTextFormatter.Format(null, format, values);
         }
     }
 
@@ -251,7 +251,7 @@ namespace App
             values[ConstantTable.Get(236)] = userId != null ? userId.ToString() : null;
             values[ConstantTable.Get(240)] = userName != null ? userName.ToString() : null;
             values[ConstantTable.Get(244)] = sendDailySummary != null ? sendDailySummary.ToString() : null;
-            return SharedHolder1122.Format(null, format, values);
+            return ProviderTextFormatter.Format(null, format, values);
         }
     }
 
@@ -309,7 +309,7 @@ namespace App
             object[] values = ArrayFactory.Create(ConstantTable.Get(264));
             // A null value is passed through as null, so formatting does not throw.
             values[ConstantTable.Get(268)] = isNewVersionAvailable != null ? isNewVersionAvailable.ToString() : null;
-            return SharedHolder1122.Format(null, format, values);
+            return ProviderTextFormatter.Format(null, format, values);
         }
     }
 }

@@ -61,7 +61,7 @@ namespace App
 				{
 					// Logs the missing setting and hands back the shared connection from
 					// ConnectionHolder, not a storage client.
-					InstanceHolder443.Invoke(Log, StringTable2.Get(101244));
+					WarningLogger.Invoke(Log, StringTable2.Get(101244));
 					connection = ConnectionHolder.Connection;
 					return connection;
 				}
@@ -82,7 +82,7 @@ namespace App
 			catch (System.Exception ex)
 			{
 				var failedProviderName = AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings) ? StringTable2.Get(101413) : StringTable2.Get(101394);
-				InstanceHolder443.Invoke(Log, SingletonHolder0238.Call(failedProviderName, StringTable2.Get(101534), ExceptionMessageGetter.Invoke(ex)));
+				WarningLogger.Invoke(Log, SingletonHolder0238.Call(failedProviderName, StringTable2.Get(101534), ExceptionMessageGetter.Invoke(ex)));
 				connection = ConnectionHolder.Connection;
 			}
 			return connection;

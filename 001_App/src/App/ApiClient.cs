@@ -59,7 +59,7 @@ namespace App
             return RunLogged<string>(StringTable2.Get(132409),() => {
             string url = SingletonHolder0977.Invoke(StringTable2.Get(134368),identifier,StringTable2.Get(319796),LookupStrings.DefaultText);
             InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319827),url,StringTable2.Get(10361)));
-            var parameters = SharedHolder017.Invoke();
+            var parameters = StringMapFactory.Invoke();
             // The same key, StringTable2.Get(132392), is later written with the caller's
             // timestamp; whether that later write replaces this value or fails on a duplicate key
             // depends on DictionaryWriter2, so keep these two writes in this order.
@@ -135,7 +135,7 @@ namespace App
             // and the same template is used by SendKeyedRequest.
             string url = SingletonHolder0238.Invoke(identifier,StringTable2.Get(33653),LookupStrings.DefaultText);
             InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319827),url,StringTable2.Get(10361)));
-            var parameters = SharedHolder017.Invoke();
+            var parameters = StringMapFactory.Invoke();
             // This variant writes its fixed field first and the timestamp under a separate key
             // from the one the fixed value uses, so no key is written twice here.
             DictionaryWriter2.Apply(parameters,StringTable2.Get(220445),StringTable2.Get(220648));
@@ -193,7 +193,7 @@ namespace App
             return RunLogged<string>(StringTable2.Get(132827),() => {
             string url = SingletonHolder0238.Invoke(identifier,StringTable2.Get(33653),LookupStrings.DefaultText);
             InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319918),url,StringTable2.Get(10361)));
-            var parameters = SharedHolder017.Invoke();
+            var parameters = StringMapFactory.Invoke();
             // The value written under StringTable2.Get(220445) is StringTable2.Get(136197), the
             // same string that is used as the key for target below, so the form names the target
             // field it carries.

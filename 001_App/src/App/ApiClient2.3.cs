@@ -31,7 +31,7 @@ namespace App
                 string method = StringTable2.Get(218757);
                 string url = ApiConstants.ProjectEndpoints.ProjectListUrl;
 
-                Dictionary<string, string> headers = SharedHolder017.Invoke();
+                Dictionary<string, string> headers = StringMapFactory.Invoke();
                 DictionaryWriter2.Call(headers, StringTable2.Get(229298), StringTable2.Get(101165));
                 // The company id is read again and passed by ref to the header formatter, so any
                 // change it makes does not touch companyId above.
@@ -81,9 +81,9 @@ namespace App
 
                 ApiClient3 requestClient = Sentinel071.Invoke(this);
                 string method = StringTable2.Get(218757);
-                string url = InstanceHolder1199.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl, resourceId);
+                string url = OneValueFormatter.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl, resourceId);
 
-                Dictionary<string, string> headers = SharedHolder017.Invoke();
+                Dictionary<string, string> headers = StringMapFactory.Invoke();
                 // companyId is passed by ref, so it must be assigned before this point, which the
                 // assignment at the top of the try ensures.
                 DictionaryWriter2.Call(headers, StringTable2.Get(229030), ExpiryWrapper.Invoke(ref companyId));
@@ -189,7 +189,7 @@ namespace App
                 // The project limit read from the count endpoint overwrites the feature-flag value
                 // taken above; if that request throws, the catch below still sees the flag value
                 // in limit.
-                limit = InstanceHolder344.Invoke(
+                limit = JTokenIntConverter.Invoke(
                     TokenIndexer.Call(
                         SingletonHolder1269.Call(
                             JsonConvert.DeserializeObject<JObject>(
@@ -199,7 +199,7 @@ namespace App
                                             ResponseResultHolder.Call(
                                                 HttpClientGetSender.Call(
                                                     client,
-                                                    InstanceHolder1199.Invoke(
+                                                    OneValueFormatter.Invoke(
                                                         ApiConstants.ProjectEndpoints.ProjectCountUrl,
                                                         Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this))))))))),
                             StringTable2.Get(128645)),
@@ -236,7 +236,7 @@ namespace App
                     Sentinel071.Invoke(this).SendRequest<Project2>(
                         client,
                         StringTable2.Get(227406),
-                        InstanceHolder1199.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl,
+                        OneValueFormatter.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl,
                             SingletonHolder08810.Call(existing)),
                         null,
                         content,
@@ -322,7 +322,7 @@ namespace App
                     }
 
                     throw SingletonHolder0942.Invoke(
-                        InstanceHolder1199.Invoke(StringTable2.Get(230627), limit - available));
+                        OneValueFormatter.Invoke(StringTable2.Get(230627), limit - available));
                 }
 
                 // Any other failure, including the quota exception thrown above, is rethrown as a

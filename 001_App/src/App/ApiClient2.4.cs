@@ -26,7 +26,7 @@ namespace App
 			// again, so it does not reuse the first call's value.
 			TimeSpanResetter.ResetTimeout(ref timeout);
 			HttpClient httpClient = ApiGateway.CreateClient(logger, options, projectId, enabled, flagValue != 0, timeout);
-			string detailUrl = InstanceHolder1199.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
+			string detailUrl = OneValueFormatter.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
 			List<Dictionary<string, object>> items = Sentinel071.Get(this).SendRequest<List<Dictionary<string, object>>>(httpClient, StringTable.Get(218757), detailUrl, null, null, null, HttpResponseMessageActionHolder.Value);
 			HashSet<string> knownKeys = Sentinel077.Get();
 			SetHelpers.Invoke(knownKeys, StringTable.Get(88220));
@@ -62,7 +62,7 @@ namespace App
 			// A new client is built for the second call, with its own flag constant. The first
 			// client is not reused for the submission.
 			httpClient = ApiGateway.CreateClient(logger, secondOptions, secondProjectId, secondEnabled, secondFlagValue != 0, timeout);
-			Sentinel071.Get(this).SendRequest<object>(httpClient, StringTable.Get(227406), InstanceHolder1199.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId), null, content, null, HttpResponseMessageActionHolder.Value);
+			Sentinel071.Get(this).SendRequest<object>(httpClient, StringTable.Get(227406), OneValueFormatter.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId), null, content, null, HttpResponseMessageActionHolder.Value);
 		}
 
         public Project2 BuildPayload(long submittalId) {
@@ -93,7 +93,7 @@ namespace App
 					long? contentLength = LengthConverter.Invoke(HttpContentHeadersReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
-					InfoLogger.Invoke(logger, ThreeValueFormatter.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), SharedHolder108.Get(ref contentLength, ConstantTable.Get(63516))));
+					InfoLogger.Invoke(logger, ThreeValueFormatter.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), LongOrDefaultReader.Get(ref contentLength, ConstantTable.Get(63516))));
 					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					Stream stream = StreamAccessor.Get(ref streamAwaiter);
 					using (stream) {

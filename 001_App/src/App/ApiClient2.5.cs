@@ -55,7 +55,7 @@ namespace App
                         message[FeatureFlags.Get(63584)] = path;
                         message[FeatureFlags.Get(63588)] = StringTable2.Get(15716);
                         message[FeatureFlags.Get(63592)] = ExceptionMessageGetter.GetMessage(ex);
-                        InstanceHolder443.Write(logger, SharedHolder137.Concat(message));
+                        WarningLogger.Write(logger, StringConcatenator.Concat(message));
                     }
                 }
             }
@@ -79,7 +79,7 @@ namespace App
                 // call gets a fresh value rather than one carried over.
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, useProxy, retry != 0, timeout);
-                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
+                string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
                 List<Dictionary<string, object>> records = Sentinel071.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
                 if (records != null)
                 {
@@ -115,7 +115,7 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, useProxy, retry != 0, timeout);
                 string url = ApiConstants.ProjectEndpoints.ProjectMembersUrl;
-                Dictionary<string, string> query = SharedHolder017.Create();
+                Dictionary<string, string> query = StringMapFactory.Create();
                 Marker53.Add(query, StringTable2.Get(229030), ExpiryWrapper.ToText(ref projectId));
                 List<Dictionary<string, object>> records = Sentinel071.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, query, null, null, HttpResponseMessageActionHolder.Value);
                 if (records == null)
@@ -197,7 +197,7 @@ namespace App
         {
             long companyId = Marker108.ToId(ApiClient2CurrentCompanyReader.GetCompany(this));
             string fileName = PathPartsCombiner.GetFileName(path);
-            string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, submittalId);
+            string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, submittalId);
             ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
             long? company = new long?(companyId);
             bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
@@ -205,7 +205,7 @@ namespace App
             TimeSpan? timeout = default;
             TimeSpanResetter.ResetTimeout(ref timeout);
             HttpClient client = ApiGateway.CreateClient(logger, credentials, company, useProxy, retry != 0, timeout);
-            MultipartFormDataContent form = InstanceHolder243.Create();
+            MultipartFormDataContent form = MultipartFormFactory.Create();
             FormContentAdder.Add(form, Sentinel064.ToContent(fileName), StringTable2.Get(231852));
             FormContentAdder.Add(form, Sentinel064.ToContent(StringTable2.Get(9382)), StringTable2.Get(231887));
             FormContentAdder.Add(form, Sentinel064.ToContent(StringTable2.Get(70005)), StringTable2.Get(231930));

@@ -12,7 +12,7 @@ namespace App
 			string fileName = PathNormalizer.Normalize(path);
 			// The form, the file stream and the cancellation source are each disposed in their own
 			// finally block, so a failed field or send still releases the file handle.
-			System.Net.Http.MultipartFormDataContent form = InstanceHolder243.Call();
+			System.Net.Http.MultipartFormDataContent form = MultipartFormFactory.Call();
 			try
 			{
 				MultipartFieldAdder.Invoke(form, Sentinel064.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
@@ -31,11 +31,11 @@ namespace App
 					System.Net.Http.StreamContent streamContent = StreamContentFactory.Call(fileStream);
 					// The content type of the file part comes from the same target value that
 					// fills the second text field.
-					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(streamContent), InstanceHolder1084.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))));
+					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(streamContent), MediaTypeHeaderFactory.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))));
 					MultipartFileAdder.Invoke(form, streamContent, StringTable.Get(157962), fileName);
 					// The cancellation source limits how long the send may wait; it is disposed
 					// once the response has been checked.
-					System.Threading.CancellationTokenSource cancellation = StaticInstanceHolder018.Call(InstanceHolder13810.Call(ConstantTable.GetValue(63644)));
+					System.Threading.CancellationTokenSource cancellation = StaticInstanceHolder018.Call(SecondsToTimeSpanConverter.Call(ConstantTable.GetValue(63644)));
 					try
 					{
 						System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(Marker24.Invoke(Client, UploadTargetUrlReader.Invoke(target), form, CancellationTokenSourceTokenReader.Invoke(cancellation)));
@@ -45,7 +45,7 @@ namespace App
 						if (!HttpResponseMessageIsSuccessStatusCodeReader.Invoke(response))
 						{
 							System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = TaskAwaiterProvider.Invoke(ResponseBodyReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
-							string body = ServiceHolder050.Call(ref bodyAwaiter);
+							string body = ResponseAccessor.Call(ref bodyAwaiter);
 							throw SingletonHolder0942.Call(InstanceHolder1332.Format(StringTable.Get(232229), SingletonHolder10210.Invoke(response), body));
 						}
 					}
@@ -175,10 +175,10 @@ namespace App
 		/// </summary>
 		private string ComputeSha256(byte[] data)
 		{
-			System.Security.Cryptography.SHA256 sha = InstanceHolder592.Call();
+			System.Security.Cryptography.SHA256 sha = Sha256HasherFactory.Call();
 			try
 			{
-				return SharedHolder008.Call(SingletonHolder0755.Invoke(sha, data));
+				return Base64Encoder.Call(SingletonHolder0755.Invoke(sha, data));
 			}
 			finally
 			{
@@ -191,10 +191,10 @@ namespace App
 
 		private string ComputeMd5(byte[] data)
 		{
-			System.Security.Cryptography.MD5 md5 = InstanceHolder124.Call();
+			System.Security.Cryptography.MD5 md5 = Md5HasherFactory.Call();
 			try
 			{
-				return SharedHolder008.Call(SingletonHolder0755.Invoke(md5, data));
+				return Base64Encoder.Call(SingletonHolder0755.Invoke(md5, data));
 			}
 			finally
 			{

@@ -16,7 +16,7 @@ namespace App
         {
             HttpClient client = ApiGateway.CreateClient(logger, AuthService.Token, CurrentCompany.id, UseSandbox, true, null);
             StringContent content = new StringContent(JsonSerializer3.Invoke(project), System.Text.Encoding.UTF8, StringTable2.Get(113697));
-            return ApiClient.SendRequest<Project2>(client, StringTable2.Get(227406), InstanceHolder1199.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl, projectId), null, content, null, HttpResponseMessageActionHolder.Value);
+            return ApiClient.SendRequest<Project2>(client, StringTable2.Get(227406), OneValueFormatter.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl, projectId), null, content, null, HttpResponseMessageActionHolder.Value);
         }
 
         /// <summary>

@@ -103,7 +103,7 @@ namespace App
             logger = Sentinel93.Get();
 
             HttpClient client = SingletonHolder08.Get();
-            HttpClientTimeoutSetter.Invoke(client, InstanceHolder13810.Get(FeatureFlags.Lookup(63712)));
+            HttpClientTimeoutSetter.Invoke(client, SecondsToTimeSpanConverter.Get(FeatureFlags.Lookup(63712)));
 
             Client = client;
         }
@@ -230,7 +230,7 @@ namespace App
                 // The project id comes from this client's state, so it must be set up before the
                 // export is requested.
                 long projectId = Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this));
-                return Executor.SendRequest(InstanceHolder1199.Get(ApiConstants.ProjectEndpoints.ProjectMembersAddUrl, projectId), includeDetails, forceReload, DefaultHeadersHolder.Value);
+                return Executor.SendRequest(OneValueFormatter.Get(ApiConstants.ProjectEndpoints.ProjectMembersAddUrl, projectId), includeDetails, forceReload, DefaultHeadersHolder.Value);
             }
             catch (Exception ex)
             {
@@ -255,7 +255,7 @@ namespace App
                 ApiCredentials credentials = ClientTokenReader.Invoke(AuthService);
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 var http = ApiGateway.CreateClient(logger, credentials, maxLength, UseSandbox, true, timeout);
-                Dictionary<string, string> headers = SharedHolder017.Get();
+                Dictionary<string, string> headers = StringMapFactory.Get();
                 // maxLength is used both as the client's buffer limit and as the Content-Length
                 // header value, so both carry the same caller-supplied number.
                 DictionaryWriter2.Invoke(headers, "Content-Length", ExpiryWrapper.Get(ref maxLength));

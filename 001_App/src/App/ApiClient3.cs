@@ -148,7 +148,7 @@ namespace App
                 }
                 catch (ProcoreResponseException)
                 {
-                    SharedHolder33.Log(this.logger, StringTable2.Get(226977));
+                    ObjectWarningLogger.Log(this.logger, StringTable2.Get(226977));
                     this.Token = this.AuthenticationService.AcquireToken(FeatureFlags.Get(63232) != 0, FeatureFlags.Get(63236) != 0);
                     NullableLongResetter.ResetNullableLong(ref limit);
                     TimeSpanResetter.ResetTimeout(ref timeout);

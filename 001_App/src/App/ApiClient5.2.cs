@@ -136,7 +136,7 @@ namespace App
             try
             {
                 projectFile = new App.ProjectFile();
-                App.ProjectFileIdSetter.Invoke(projectFile, App.InstanceHolder712.Invoke(submittal));
+                App.ProjectFileIdSetter.Invoke(projectFile, App.SubmittalIdAccessor.Invoke(submittal));
                 App.ProjectFileNameSetter.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
                 App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
                 App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
@@ -172,7 +172,7 @@ namespace App
                 parts[App.FeatureFlags.Get(65268)] = App.SubmittalNumberReader.Invoke(submittal);
                 App.ProjectFileNameWithPathSetter.Invoke(
                     projectFile,
-                    App.SharedHolder137.Call(parts)
+                    App.StringConcatenator.Call(parts)
                 );
                 App.ProjectFilePrivateSetter.Invoke(
                     projectFile,
@@ -195,7 +195,7 @@ namespace App
                 // for one date field and the first submittal date for the other, matching how the
                 // file dates are set above.
                 App.FileVersion2 version = new App.FileVersion2();
-                App.FileVersion2IdSetter.Invoke(version, App.InstanceHolder712.Invoke(submittal));
+                App.FileVersion2IdSetter.Invoke(version, App.SubmittalIdAccessor.Invoke(submittal));
                 App.VersionDateSetter.Invoke(
                     version,
                     new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal))

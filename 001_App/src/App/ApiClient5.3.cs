@@ -18,7 +18,7 @@ namespace App
                 FolderItemIdSetter.Invoke(folderItem, SingletonHolder0965.Invoke(files.First()));
                 NameSetter.Invoke(folderItem, prefix);
                 FolderItemNameWithPathSetter.Invoke(folderItem, SingletonHolder0238.Call(parentTitle, StringTable.Get(33653), prefix));
-                ParentIdSetter.Invoke(folderItem, new long?(InstanceHolder712.Invoke(submittal)));
+                ParentIdSetter.Invoke(folderItem, new long?(SubmittalIdAccessor.Invoke(submittal)));
                 FolderItemFilesSetter.Invoke(folderItem, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
                 ChildrenSetter.Invoke(folderItem, Array.Empty<FolderItem>());
 
@@ -54,7 +54,7 @@ namespace App
                 {
                     // Only the record that sorts first builds the group folder; any other member
                     // returns null, so a group is built once rather than once per revision.
-                    if (InstanceHolder712.Invoke(ItemAtReader.Invoke(related, ConstantTable.Get(65340))) == InstanceHolder712.Invoke(filter.Context.ReferenceRecord))
+                    if (SubmittalIdAccessor.Invoke(ItemAtReader.Invoke(related, ConstantTable.Get(65340))) == SubmittalIdAccessor.Invoke(filter.Context.ReferenceRecord))
                     {
                         var folderContext = new FolderContext();
                         folderContext.Filter = filter;
@@ -66,7 +66,7 @@ namespace App
                         // The group folder takes the negated record id, so its id cannot collide
                         // with the positive id a single submittal folder gets from the same
                         // record.
-                        FolderItemIdSetter.Invoke(groupItem, -InstanceHolder712.Invoke(folderContext.Filter.Context.ReferenceRecord));
+                        FolderItemIdSetter.Invoke(groupItem, -SubmittalIdAccessor.Invoke(folderContext.Filter.Context.ReferenceRecord));
                         NameSetter.Invoke(groupItem, groupName);
                         FolderItemNameWithPathSetter.Invoke(groupItem, folderContext.Title);
                         ParentIdSetter.Invoke(groupItem, new long?(parentId));
@@ -123,7 +123,7 @@ namespace App
 
                     // A record with no attachment list starts from a new list, so reviewer files
                     // can still be added below.
-                    List<Attachment2> attachments = SubmittalAttachmentsReader.Invoke(row.Record) ?? InstanceHolder1148.Call();
+                    List<Attachment2> attachments = SubmittalAttachmentsReader.Invoke(row.Record) ?? AttachmentListFactory.Call();
                     if (ApproversReader.Invoke(row.Record) != null)
                     {
                         // Reviewer files are merged into the same list before deduplication, so a
@@ -144,7 +144,7 @@ namespace App
             }
 
             var result = new FolderItem();
-            FolderItemIdSetter.Invoke(result, InstanceHolder712.Invoke(state.ReferenceRecord));
+            FolderItemIdSetter.Invoke(result, SubmittalIdAccessor.Invoke(state.ReferenceRecord));
             NameSetter.Invoke(result, state.Prefix);
             FolderItemNameWithPathSetter.Invoke(result, title);
             ParentIdSetter.Invoke(result, new long?(parentId));

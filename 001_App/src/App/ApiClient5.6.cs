@@ -36,7 +36,7 @@ namespace App
 				// before any extension is worked out from the name.
 				if (StringNullOrEmptyChecker.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
-					InfoLogger.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
+					InfoLogger.Invoke(Owner.Log, OneValueFormatter.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
 					return ConstantTable.Get(88264) != 0;
 				}
 				// The extension is built only from the name characters that IsSeparatorChar
@@ -61,9 +61,9 @@ namespace App
 
 			internal bool IsSameRecord(Submittal record)
 			{
-				// Records match only when their ids, as read by InstanceHolder712, are equal.
+				// Records match only when their ids, as read by SubmittalIdAccessor, are equal.
 				// ReferenceRecord must be set before this is called.
-				return InstanceHolder712.Invoke(record) == InstanceHolder712.Invoke(ReferenceRecord);
+				return SubmittalIdAccessor.Invoke(record) == SubmittalIdAccessor.Invoke(ReferenceRecord);
 			}
 
 			internal ProjectFile CreateResult(Submittal record)
@@ -80,7 +80,7 @@ namespace App
 				// keep both methods in step when changing the list.
 				if (StringNullOrEmptyChecker.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
-					InfoLogger.Invoke(Owner.Log, InstanceHolder1199.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
+					InfoLogger.Invoke(Owner.Log, OneValueFormatter.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
 					return ConstantTable.Get(88300) != 0;
 				}
 				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Attachment2NameReader.Invoke(attachment), DelegateCache.CharPredicateAlt ?? (DelegateCache.CharPredicateAlt = DelegateCache.Instance.IsIllegalChar)))));
@@ -129,7 +129,7 @@ namespace App
 
 			internal string FormatSize(long size)
 			{
-				return InstanceHolder1199.Execute(StringTable.Get(334487), size);
+				return OneValueFormatter.Execute(StringTable.Get(334487), size);
 			}
 
 			internal long GetContentLength(CustomField2 field)
@@ -149,12 +149,12 @@ namespace App
 
 			internal string FormatCount(long count)
 			{
-				return InstanceHolder1199.Execute(StringTable.Get(334540), count);
+				return OneValueFormatter.Execute(StringTable.Get(334540), count);
 			}
 
 			internal long GetRecordId(Submittal record)
 			{
-				return InstanceHolder712.Invoke(record);
+				return SubmittalIdAccessor.Invoke(record);
 			}
 
 			internal Submittal GetFirstRecord(IGrouping<long, Submittal> group)

@@ -20,7 +20,7 @@ string third)
 /// </summary>
 protected static int GetHoursSinceReference()
 {
-        var time = SingletonHolder0932.Invoke(InstanceHolder1372.Invoke(), new
+        var time = SingletonHolder0932.Invoke(Clock.Invoke(), new
         DateTime(ConstantTable.Get(72732), ConstantTable.Get(72736), ConstantTable.Get(72740)))
         ;
         return (int)Urn.Invoke(ref time);
@@ -29,7 +29,7 @@ protected static string EnsureTrailingSeparator(string path)
 {
         return
    ConfigReader.Call(path,
-                                             SharedHolder72.Call(path,
+                                             CharIndexFinder.Call(path,
                                                                                        (char)
                                                                                        ConstantTable
                                                                                        .Get(72744)) +
@@ -49,7 +49,7 @@ protected static byte[] ReadFileBytes(string filePath)
         var reader = BinaryReaderFactory.Invoke(fileStream);
         // The read length is the file size measured by path before reading, cast to int, so files
         // over int range cannot be read whole.
-        var length = SingletonHolder0307.Invoke(InstanceHolder39.Invoke(filePath));
+        var length = SingletonHolder0307.Invoke(FileInfoFactory.Invoke(filePath));
         data = OptionSet13.Call(reader, (int)length);
         // Closing steps are skipped if a read throws, leaving the stream and reader open.
         StreamCloser.Call(fileStream);
@@ -58,7 +58,7 @@ protected static byte[] ReadFileBytes(string filePath)
     }
     catch (Exception ex)
     {
-        ErrorLog.Invoke(InstanceHolder1199.Invoke(StringTable.Get(282294), ex));
+        ErrorLog.Invoke(OneValueFormatter.Invoke(StringTable.Get(282294), ex));
     }
 
     return data;
@@ -80,7 +80,7 @@ GetServerBaseUrl()
     else if ((int)location == ConstantTable.Get(72760))
     result = StringTable.Get(248216);
     return
-    InstanceHolder1199.Invoke(StringTable.Get(282359), result);
+    OneValueFormatter.Invoke(StringTable.Get(282359), result);
 }
 }
 }

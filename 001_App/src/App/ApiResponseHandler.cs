@@ -91,10 +91,10 @@ namespace App {
                         string memberName = StringTable.Get(293271);
                         System.Type context = ReflectionHelper.Invoke(TypeHandleProviderOne.GetTypeHandle());
                         Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] arguments = ArgumentInfoArrayFactory.CreateArray(ConstantTable.Get(75532));
-                        arguments[ConstantTable.Get(75536)] = InstanceHolder12012.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags)ConstantTable.Get(75540), DefaultPath.Value);
+                        arguments[ConstantTable.Get(75536)] = CSharpArgumentInfoFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags)ConstantTable.Get(75540), DefaultPath.Value);
                         ApiResponseHandler.DynamicSites.ObjectSite = OperationHolder86.Invoke(MemberBinderFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags)flags, memberName, context, arguments));
                     }
-                    message = SharedHolder1012.Invoke(ApiResponseHandler.DynamicSites.ObjectSite.Target, ApiResponseHandler.DynamicSites.ObjectSite, json);
+                    message = CallSiteTargetInvoker.Invoke(ApiResponseHandler.DynamicSites.ObjectSite.Target, ApiResponseHandler.DynamicSites.ObjectSite, json);
                 }
                 // If the member is missing or null, the whole body is used as the message.
                 if (message == null) {

@@ -254,7 +254,7 @@ namespace App
                 return InstanceHolder1332.Format(
                     ApiConstants.FilterEndpoints.FilterDownloadUrl,
                     StringTable.Get(228657),
-                    InstanceHolder712.Format(this));
+                    SubmittalIdAccessor.Format(this));
             }
         }
 

@@ -199,7 +199,7 @@ namespace App
             DateTimeOffset now = SystemClock.Invoke();
             // The current time is converted through the same helper so both sides of the
             // comparison are in the same unit.
-            return threshold < SharedHolder58.Invoke(ref now);
+            return threshold < UnixSecondsReader.Invoke(ref now);
         }
     }
 }

@@ -67,7 +67,7 @@ namespace App
                             {
                                 System.DateTime secondDate = SubmittalDateReader.Invoke(submittal);
                                 DateTimeResetter.ResetValue(ref emptyDate);
-                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(Marker109.Invoke(secondDate, emptyDate) ? SubmittalDateReader.Invoke(submittal) : InstanceHolder1372.Invoke());
+                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(Marker109.Invoke(secondDate, emptyDate) ? SubmittalDateReader.Invoke(submittal) : Clock.Invoke());
                                 NullableDateTimeResetter.Clear(ref emptyDateValue);
                                 stamp = TimestampConverter.Invoke(date, emptyDateValue);
                             }
@@ -80,7 +80,7 @@ namespace App
 
                             // New name joins a submittal field and the stamp, so two records that
                             // share a name still map to separate files.
-                            string newName = InstanceHolder1332.Format(StringTable2.Get(42499), InstanceHolder712.Invoke(submittal), stamp);
+                            string newName = InstanceHolder1332.Format(StringTable2.Get(42499), SubmittalIdAccessor.Invoke(submittal), stamp);
                             Talnelia._360Sync.WindowsSync.FileSync.UpdateEntry(segment, newName, localFile);
                         }
                     }
@@ -99,9 +99,9 @@ namespace App
             System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo> files = default;
             // The list of dirty ids is copied before enumeration. Entries are removed from the
             // related maps inside the loop, so the loop does not walk a live view.
-            if (ServiceHolder100.Invoke(dirtyIds) > FeatureFlags.Get(18776))
+            if (HashSetCounter.Invoke(dirtyIds) > FeatureFlags.Get(18776))
             {
-                idEnumerator = InstanceHolder126.Invoke(System.Linq.Enumerable.ToList(dirtyIds));
+                idEnumerator = EnumeratorProvider.Invoke(System.Linq.Enumerable.ToList(dirtyIds));
                 try
                 {
                     while (IdEnumeratorMover.Invoke(ref idEnumerator))
@@ -148,7 +148,7 @@ namespace App
 
                                         if (attachments == null)
                                         {
-                                            attachments = InstanceHolder1148.Invoke();
+                                            attachments = AttachmentListFactory.Invoke();
                                         }
 
                                         System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo>.Enumerator fileEnumerator = DictionaryEnumeratorSource.Invoke(files);
@@ -186,7 +186,7 @@ namespace App
                                     }
                                     catch (System.Exception ex)
                                     {
-                                        SharedHolder33.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(99377), ExceptionMessageGetter.Invoke(ex)));
+                                        ObjectWarningLogger.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(99377), ExceptionMessageGetter.Invoke(ex)));
                                     }
 
                                     // The file map for the id is removed whether linking succeeded
@@ -271,7 +271,7 @@ namespace App
             }
             else
             {
-                children = InstanceHolder1109.Invoke(items);
+                children = FolderItemArrayConverter.Invoke(items);
             }
 
             ChildrenSetter.Invoke(item, children);

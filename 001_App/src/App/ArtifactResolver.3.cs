@@ -98,7 +98,7 @@ namespace App {
             foreach (SubmittalResponse response in responses)
             {
                 SubmittalResponse added = client.Invoices.SaveEntry(
-                    response, InstanceHolder712.Invoke(created), parentId);
+                    response, SubmittalIdAccessor.Invoke(created), parentId);
             }
 
             // Only file-backed entries of the special kind are remembered; entries built from a
@@ -111,11 +111,11 @@ namespace App {
                     // has returned.
                     EntryMapWriter.Invoke(
                         entriesById,
-                        InstanceHolder712.Invoke(created),
+                        SubmittalIdAccessor.Invoke(created),
                         source);
-                    InstanceHolder882.Invoke(
+                    IdSetAdder.Invoke(
                         dirtyIds,
-                        InstanceHolder712.Invoke(created));
+                        SubmittalIdAccessor.Invoke(created));
                 }
             }
             // The entry joins the caller's list only after every remote call above has succeeded;
@@ -237,7 +237,7 @@ namespace App {
                 return existing;
             }
 
-            Submittal result = client.Invoices.FetchItemPair(log, InstanceHolder712.Invoke(existing), parentId);
+            Submittal result = client.Invoices.FetchItemPair(log, SubmittalIdAccessor.Invoke(existing), parentId);
             // The existing responses are turned into the same type so the check below can spot
             // duplicates.
             List<SubmittalResponse> existingResponses = ApproversReader.Invoke(existing)
@@ -251,15 +251,15 @@ namespace App {
                 if (!SingletonHolder0648.Invoke(existingResponses, response))
                 {
                     SubmittalResponse added = client.Invoices.SaveEntry(
-                        response, InstanceHolder712.Invoke(existing), parentId);
+                        response, SubmittalIdAccessor.Invoke(existing), parentId);
                 }
             }
 
             if (!useSubmittal && source != null && IsSpecialKind(source))
             {
                 // Uses the existing entry's id, because the update keeps the same remote entry.
-                EntryMapWriter.Invoke(entriesById, InstanceHolder712.Invoke(existing), source);
-                InstanceHolder882.Invoke(dirtyIds, InstanceHolder712.Invoke(existing));
+                EntryMapWriter.Invoke(entriesById, SubmittalIdAccessor.Invoke(existing), source);
+                IdSetAdder.Invoke(dirtyIds, SubmittalIdAccessor.Invoke(existing));
             }
 
             // The updated entry is returned, but the caller's list is not touched on this path.

@@ -197,7 +197,7 @@ namespace App
                 // the record id is logged.
                 if (revision <= FeatureFlags.Get(18888))
                 {
-                    SharedHolder33.Invoke(logger, InstanceHolder1199.Call(
+                    ObjectWarningLogger.Invoke(logger, OneValueFormatter.Call(
                         StringTable2.Get(99838), recordId));
                     state = FeatureFlags.Get(18892) != 0;
                     return state;
@@ -254,7 +254,7 @@ namespace App
                         }
                         catch (Exception ex)
                         {
-                            SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
+                            ObjectWarningLogger.Invoke(logger, SingletonHolder0977.Call(
                                 StringTable2.Get(100064), searchState.ResolvedKey, StringTable2.Get(15716), ExceptionMessageGetter.Invoke(
                                     ex)));
                         }
@@ -265,7 +265,7 @@ namespace App
                 if (response == null ||
                     IconSet2.Invoke(response) <= FeatureFlags.Get(18900))
                 {
-                    SharedHolder33.Invoke(logger,
+                    ObjectWarningLogger.Invoke(logger,
                         ThreeValueFormatter.Call(
                             StringTable2.Get(100185), searchState.ResolvedKey, fileName, recordId));
                     state = FeatureFlags.Get(18904) != 0;
@@ -294,7 +294,7 @@ namespace App
                             }
                             catch (Exception ex)
                             {
-                                SharedHolder33.Invoke(logger, SingletonHolder0977.Call(
+                                ObjectWarningLogger.Invoke(logger, SingletonHolder0977.Call(
                                     StringTable2.Get(100379), attachmentPath, StringTable2.Get(15716),
                                     ExceptionMessageGetter.Invoke(ex)));
                             }
@@ -316,7 +316,7 @@ namespace App
                     client.Invoices.UploadFormData(revision, projectId, recordId, IconSet2.Invoke(response), submittalNumber, date,
                         Submittal2DueDateReader.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
                 } catch (Exception ex) {
-                    ValueHolder094.Invoke(logger, InstanceHolder1199.Call(
+                    ValueHolder094.Invoke(logger, OneValueFormatter.Call(
                         StringTable2.Get(100506), recordId), ex);
                     throw;
                 }
@@ -327,7 +327,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                SharedHolder33.Invoke(logger,
+                ObjectWarningLogger.Invoke(logger,
                     InstanceHolder1332.Format(
                         StringTable2.Get(100712), recordId, ExceptionMessageGetter.Invoke(
                             ex)));

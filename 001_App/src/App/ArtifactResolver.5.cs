@@ -37,7 +37,7 @@ namespace App
                 // index lookup never runs on a missing key.
                 if (!StringNullOrWhiteSpaceChecker.Invoke(VersionKeyReader.Get(latest)))
                 {
-                    if (ServiceHolder127.Get(VersionKeyReader.Get(latest), StringTable2.Get(100876), (StringComparison)FeatureFlags.Get(18924)) >= FeatureFlags.Get(18928))
+                    if (TextIndexFinder.Get(VersionKeyReader.Get(latest), StringTable2.Get(100876), (StringComparison)FeatureFlags.Get(18924)) >= FeatureFlags.Get(18928))
                     {
                         return StringTable2.Get(100876);
                     }
@@ -180,7 +180,7 @@ namespace App
         /// </summary>
         private String AppendTimestamp(String path, String suffix, DateTime? timestamp)
         {
-            int index = ServiceHolder127.Get(path, StringTable2.Get(79655), (StringComparison)FeatureFlags.Get(18980));
+            int index = TextIndexFinder.Get(path, StringTable2.Get(79655), (StringComparison)FeatureFlags.Get(18980));
             // The path is trimmed only when the marker is found; a not-found index leaves it
             // whole.
             if (index >= FeatureFlags.Get(18984))
@@ -191,13 +191,13 @@ namespace App
             StringBuilder builder = RuntimeInfo.Invoke();
             SingletonHolder13511.Get(builder);
             SingletonHolder0984.Get(builder, StringTable2.Get(79655));
-            SharedHolder009.Get(builder, suffix);
+            StringBuilderAppender.Get(builder, suffix);
             // The timestamp part is added only when the nullable value is present; without it the
             // name carries just the marker and suffix.
             if (SyncFlag98.Invoke(ref timestamp))
             {
                 SingletonHolder13511.Get(builder);
-                SharedHolder009.Get(builder, InstanceHolder1199.Invoke(StringTable2.Get(100911), SharedHolder1162.Invoke(ref timestamp)));
+                StringBuilderAppender.Get(builder, OneValueFormatter.Invoke(StringTable2.Get(100911), DateOrDefaultReader.Invoke(ref timestamp)));
             }
 
             // The built suffix is joined to the path only after it is complete, so the marker
@@ -259,7 +259,7 @@ namespace App
                 SpecificationSection section = SingletonHolder89.Get(submittal);
                 if (section == null)
                 {
-                    return InstanceHolder712.Get(submittal);
+                    return SubmittalIdAccessor.Get(submittal);
                 }
                 return SpecificationSectionIdReader.Invoke(section);
             }
@@ -283,16 +283,16 @@ namespace App
 
             internal IEnumerable<Attachment2> ListItems(Approver2 approver)
             {
-                return Approver2AssociatedAttachmentsReader.Get(approver) ?? InstanceHolder1148.Invoke();
+                return Approver2AssociatedAttachmentsReader.Get(approver) ?? AttachmentListFactory.Invoke();
             }
 
             internal IEnumerable<Attachment2> ListAllItems(Approver2 approver)
             {
                 // Missing item or link lists become empty sequences, so Concat always gets two
                 // non-null inputs.
-                List<Attachment2> items = Approver2AssociatedAttachmentsReader.Get(approver) ?? InstanceHolder1148.Invoke();
+                List<Attachment2> items = Approver2AssociatedAttachmentsReader.Get(approver) ?? AttachmentListFactory.Invoke();
                 IEnumerable<Attachment2> linked = ResourceLinkReader.Get(approver)?.Select(ProjectItem ?? (ProjectItem = Instance.BuildSummary))
-                    ?? InstanceHolder1148.Invoke();
+                    ?? AttachmentListFactory.Invoke();
                 return items.Concat(linked);
             }
         }

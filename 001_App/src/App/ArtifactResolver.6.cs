@@ -48,7 +48,7 @@ namespace App
                 long result;
                 if (section == null)
                 {
-                    result = InstanceHolder712.Invoke(submittal);
+                    result = SubmittalIdAccessor.Invoke(submittal);
                 }
                 else
                 {
@@ -152,7 +152,7 @@ namespace App
                 DateTime time = SubmittalUpdatedAtReader.Invoke(submittal);
                 DateTime updatedDate = DatePartReader.Call(ref time);
                 DateTime? configDate = ConfigDateReader.Invoke(this.Owner.config);
-                time = SharedHolder1162.Call(ref configDate);
+                time = DateOrDefaultReader.Call(ref configDate);
                 return SingletonHolder094.Call(updatedDate, DatePartReader.Call(ref time));
             }
 
@@ -181,7 +181,7 @@ namespace App
                     // The section folder hangs under this context's group key, as the items from
                     // BuildFilter do.
                     ParentIdSetter.Invoke(folder, new long?(GroupKey));
-                    IEnumerable<Submittal> submittals = InstanceHolder11311.Invoke(scope.Group);
+                    IEnumerable<Submittal> submittals = SubmittalTripleSubmittalsReader.Invoke(scope.Group);
                     IEnumerable<FolderItem> children = submittals.Select(new Func<Submittal, FolderItem>(scope.BuildItem));
                     Func<FolderItem, bool> filter;
                     // The filter delegate is created once and cached in a static field, so later
@@ -200,7 +200,7 @@ namespace App
                 }
                 // The same call as BuildFilter, made for the first submittal of a group that has
                 // no section.
-                return this.Owner.client.Invoices.BuildSubmittalReport(InstanceHolder11311.Invoke(scope.Group).First<Submittal>(), this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), StringTable2.Get(73501));
+                return this.Owner.client.Invoices.BuildSubmittalReport(SubmittalTripleSubmittalsReader.Invoke(scope.Group).First<Submittal>(), this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), StringTable2.Get(73501));
             }
 
             internal ProjectFile FindFirst(Submittal submittal)
@@ -261,7 +261,7 @@ namespace App
                 }
                 else
                 {
-                    int separatorIndex = ServiceHolder127.Invoke(path, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(78952));
+                    int separatorIndex = TextIndexFinder.Invoke(path, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(78952));
                     if (separatorIndex > FeatureFlags.Get(78956) || !FlagChecker.Call(InstanceHolder10610.Invoke(path), this.Needle))
                     {
                         if (separatorIndex > FeatureFlags.Get(78960))
@@ -292,7 +292,7 @@ namespace App
         {
             internal bool MatchesId(Submittal submittal)
             {
-                return InstanceHolder712.Invoke(submittal) == this.TargetId;
+                return SubmittalIdAccessor.Invoke(submittal) == this.TargetId;
             }
 
             internal bool MatchesRecordId(Attachment2 attachment)

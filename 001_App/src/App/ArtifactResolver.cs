@@ -194,10 +194,10 @@ namespace App {
                 // string and matches items by prefix, but only when the prefix hits exactly the
                 // configured count of items.
                 if (result == null && lookup.Text != null) {
-                    if (ServiceHolder127.Invoke(lookup.Text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(18644)) > FeatureFlags.Get(18648)) {
+                    if (TextIndexFinder.Invoke(lookup.Text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(18644)) > FeatureFlags.Get(18648)) {
                         var match = new PathMatchContext();
                         match.Parent = lookup;
-                        match.Needle = InstanceHolder10610.Invoke(ConfigReader.Invoke(match.Parent.Text, ServiceHolder127.Invoke(match.Parent.Text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(18652)) + FeatureFlags.Get(18656)));
+                        match.Needle = InstanceHolder10610.Invoke(ConfigReader.Invoke(match.Parent.Text, TextIndexFinder.Invoke(match.Parent.Text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(18652)) + FeatureFlags.Get(18656)));
                         var matches = items.Where(match.MatchesPrefix).ToList();
                         if (ListSizeReader.Invoke(matches) == FeatureFlags.Get(18660)) {
                             result = SingletonHolder46.Invoke(matches, FeatureFlags.Get(18664));

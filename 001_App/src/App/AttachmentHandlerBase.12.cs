@@ -101,7 +101,7 @@ namespace App
                 }
                 else
                     parts[ConstantTable.Get(14628)] = "";
-                questionText = SharedHolder137.Call(parts);
+                questionText = StringConcatenator.Call(parts);
             }
 
             // Answers are ordered by the deletion flag and then by newest modified date, and the
@@ -127,7 +127,7 @@ namespace App
                 }
                 else
                     parts[ConstantTable.Get(14656)] = "";
-                description = SharedHolder137.Call(parts);
+                description = StringConcatenator.Call(parts);
             }
             else
                 description = null;

@@ -69,7 +69,7 @@ namespace App
                                 }
                                 catch (Exception ex)
                                 {
-                                    SharedHolder1092.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), ExceptionMessageGetter.Invoke(ex));
+                                    TwoValueWarningLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), ExceptionMessageGetter.Invoke(ex));
                                 }
                             }
                         }
@@ -126,7 +126,7 @@ namespace App
             string text = ProcoreSubmittalTitleReader.Invoke(submittal) ?? string.Empty;
             // A marker is searched for in the text; when found, the text is cut before it and
             // trimmed.
-            int num = ServiceHolder127.Invoke(text, StringTable2.Get(79655), (StringComparison)FeatureFlags.Get(14680));
+            int num = TextIndexFinder.Invoke(text, StringTable2.Get(79655), (StringComparison)FeatureFlags.Get(14680));
             if (num >= FeatureFlags.Get(14684))
             {
                 text = CharTrimmer.Invoke(InstanceHolder0688.Invoke(text, FeatureFlags.Get(14688), num), Array.Empty<char>());
@@ -145,7 +145,7 @@ namespace App
                 parts[FeatureFlags.Get(14704)] = SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal));
                 parts[FeatureFlags.Get(14708)] = StringTable2.Get(79369);
                 parts[FeatureFlags.Get(14712)] = createdDate;
-                text = SharedHolder137.Call(parts);
+                text = StringConcatenator.Call(parts);
             }
             return text;
         }

@@ -107,11 +107,11 @@ namespace App
                 // exception text.
                 if (InstanceHolder1208.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048)))
                 {
-                    InstanceHolder443.Invoke(SyncFlag80.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, SingletonHolder0799.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048))));
+                    WarningLogger.Invoke(SyncFlag80.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, SingletonHolder0799.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048))));
                 }
                 else
                 {
-                    InstanceHolder443.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(context, StringTable2.Get(50836), ExceptionMessageGetter.Invoke(webException)));
+                    WarningLogger.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(context, StringTable2.Get(50836), ExceptionMessageGetter.Invoke(webException)));
                 }
                 throw;
             }

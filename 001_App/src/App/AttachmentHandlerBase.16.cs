@@ -34,7 +34,7 @@ namespace App
 			}
 			else
 			{
-				SharedHolder33.Log(SyncFlag80.GetLogger(this), string.Format("Conflict in file name at destination folder: {0} file: {1}", fileName, existingName));
+				ObjectWarningLogger.Log(SyncFlag80.GetLogger(this), string.Format("Conflict in file name at destination folder: {0} file: {1}", fileName, existingName));
 				string alternativePath = SingletonHolder0238.Concat(folderPath, "\\", fileName);
 				string foundName;
 				if (TryGetPropertyValue(alternativePath, driveId, out foundName))
@@ -45,11 +45,11 @@ namespace App
 				}
 				// Reached only when the second lookup failed, so foundName is whatever that failed
 				// lookup reported.
-				InstanceHolder443.Log(SyncFlag80.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
+				WarningLogger.Log(SyncFlag80.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
 
 				// The third candidate nests subFolderName under the file name, e.g.
 				// "A\b.pdf\Rev1".
-				alternativePath = SharedHolder137.Concat(new string[] { folderPath, "\\", fileName, "\\", subFolderName });
+				alternativePath = StringConcatenator.Concat(new string[] { folderPath, "\\", fileName, "\\", subFolderName });
 				if (TryGetPropertyValue(alternativePath, driveId, out foundName))
 				{
 					resolvedPath = alternativePath;
@@ -57,7 +57,7 @@ namespace App
 					return true;
 
 				}
-				InstanceHolder443.Log(SyncFlag80.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
+				WarningLogger.Log(SyncFlag80.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
 
 				resolvedPath = null;
 				// Keeps the name from the first lookup when the later lookups reported nothing.
@@ -88,7 +88,7 @@ namespace App
 					{
 						return null;
 					}
-					long id = InstanceHolder712.GetId(thread);
+					long id = SubmittalIdAccessor.GetId(thread);
 					return ExpiryWrapper.FormatId(ref id);
 				}
 				return null;

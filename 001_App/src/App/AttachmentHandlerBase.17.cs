@@ -127,14 +127,14 @@ namespace App
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.
                 AttachmentTypeSetter.Access(item, (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036)));
-                SharedHolder1212.Access(AttachmentListReader.Access(scope.Other), item);
+                ListEntryAdder.Access(AttachmentListReader.Access(scope.Other), item);
                 // Only a cached device file with the same identity is replaced; if none is found
                 // the cache is left unchanged.
-                int attachmentIndex = IndexFinder.Access(InstanceHolder0652.Call(this), new Predicate<Submittal2>(scope.SameIdentity));
+                int attachmentIndex = IndexFinder.Access(DeviceFilesReader.Call(this), new Predicate<Submittal2>(scope.SameIdentity));
                 if (attachmentIndex != FeatureFlags.Get(15044))
                 {
                     // Update the attachment in the list.
-                    ListItemSetter.Access(InstanceHolder0652.Call(this), attachmentIndex, scope.Other);
+                    ListItemSetter.Access(DeviceFilesReader.Call(this), attachmentIndex, scope.Other);
                 }
                 FileMetadata2 result = new FileMetadata2();
                 FileNameSetter.Access(result, fileName);
@@ -144,7 +144,7 @@ namespace App
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.
                 DateTime? uploadedDate = uploaded != null ? AttachmentDateReader.Call(uploaded) : null;
-                FileMetadata2LastModifiedTimeSetter.Access(result, SyncFlag98.Call(ref uploadedDate) ? DateValue.Call(ref uploadedDate) : InstanceHolder1372.Call());
+                FileMetadata2LastModifiedTimeSetter.Access(result, SyncFlag98.Call(ref uploadedDate) ? DateValue.Call(ref uploadedDate) : Clock.Call());
                 return result;
             }
             catch (Exception ex)
@@ -180,19 +180,19 @@ namespace App
                 // first, so it takes precedence.
                 if (FlagChecker.Call(SingletonHolder1193.Access(deviceFile), StringTable2.Get(41408)))
                 {
-                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
+                    WarningLogger.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15048) != 0;
                 }
                 if (!hasMatch)
                 {
-                    InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), SubmittalTitleSource.Access(deviceFile)));
+                    WarningLogger.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15052) != 0;
                 }
                 return FeatureFlags.Get(15056) != 0;
             }
             catch (Exception ex)
             {
-                InstanceHolder443.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82965), ExceptionMessageGetter.Access(ex)));
+                WarningLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82965), ExceptionMessageGetter.Access(ex)));
                 return FeatureFlags.Get(15060) != 0;
             }
         }

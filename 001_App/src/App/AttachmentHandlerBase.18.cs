@@ -144,11 +144,11 @@ namespace App
         {
             AttachmentHandlerBase.StateMatchScope scope = new AttachmentHandlerBase.StateMatchScope();
             scope.IncludeClosed = includeClosed;
-            System.Collections.Generic.List<WorkflowAction> actions = ServiceHolder095.Invoke(WorkflowSource.Call(this));
+            System.Collections.Generic.List<WorkflowAction> actions = AccessProfilePermittedActionsReader.Invoke(WorkflowSource.Call(this));
             WorkflowAction action = System.Linq.Enumerable.FirstOrDefault(actions, Selectors.Instance.IsInProgress);
             if (action == null)
             {
-                InstanceHolder443.Invoke(SyncFlag80.Call(this), StringTable2.Get(83257));
+                WarningLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(83257));
                 return StringTable2.Get(76383);
             }
             // The state match depends on IncludeClosed, which the log message below also reports
@@ -156,7 +156,7 @@ namespace App
             StateTransition2 transition = System.Linq.Enumerable.FirstOrDefault(TransitionReader.Invoke(action), new System.Func<StateTransition2, bool>(scope.MatchesState));
             if (transition == null)
             {
-                SharedHolder33.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(83344), scope.IncludeClosed ? StringTable2.Get(9834) : StringTable2.Get(76383), StringTable2.Get(83405)));
+                ObjectWarningLogger.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(83344), scope.IncludeClosed ? StringTable2.Get(9834) : StringTable2.Get(76383), StringTable2.Get(83405)));
                 return StringTable2.Get(76383);
             }
             return LabelFormatter.Invoke(StateTransition2StateToReader.Invoke(transition));
@@ -287,7 +287,7 @@ namespace App
                 {
                     if (ArrayListContainsChecker.Invoke(AllowedTypesReader.Invoke(SingletonHolder069.Call(this)), StringTable2.Get(83839)))
                     {
-                        System.IO.FileInfo fileInfo = InstanceHolder39.Call(StringConverter.Invoke(SingletonHolder892.Invoke(scope.Assignee)));
+                        System.IO.FileInfo fileInfo = FileInfoFactory.Call(StringConverter.Invoke(SingletonHolder892.Invoke(scope.Assignee)));
                         // The extension comes from FileInfo built from the assignee's path and is
                         // compared against the fixed extension list with exact matching.
                         if (!System.Linq.Enumerable.Contains(DefaultExtensions, FileInfoNameReader.Invoke(fileInfo)))

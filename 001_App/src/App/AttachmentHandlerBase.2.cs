@@ -62,7 +62,7 @@ namespace App
         /// </summary>
         static AttachmentHandlerBase()
         {
-            Dictionary<string, string> labels = SharedHolder017.CreateDictionary();
+            Dictionary<string, string> labels = StringMapFactory.CreateDictionary();
             Marker53.AddEntry(labels, StringTable2.Get(84910), StringTable2.Get(84910));
             Marker53.AddEntry(labels, StringTable2.Get(84931), StringTable2.Get(84931));
             Marker53.AddEntry(labels, StringTable2.Get(84956), StringTable2.Get(84956));

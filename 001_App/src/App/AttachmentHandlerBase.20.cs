@@ -374,7 +374,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			}
 			// Looks for a separator in the path. The returned index drives both branches below, so
 			// the comparison mode passed here decides which separators count.
-			int num = ServiceHolder127.Invoke(path, StringTable.Get(12706), (StringComparison)ConstantTable.Get(78268));
+			int num = TextIndexFinder.Invoke(path, StringTable.Get(12706), (StringComparison)ConstantTable.Get(78268));
 			// When the index passes the threshold, or the whole path's leading part differs from
 			// Marker, the decision falls to the separator check below. Only a path that stays
 			// under the threshold and already matches Marker reaches the final constant.

@@ -48,7 +48,7 @@ namespace App
           return FeatureFlags.Get(78304) != 0;
         // Finds the position of a separator in the name; the result decides whether the suffix is
         // compared against the whole name or against the part after that position.
-        int num = ServiceHolder127.Call(pageName, StringTable2.Get(12706), (StringComparison) FeatureFlags.Get(78308));
+        int num = TextIndexFinder.Call(pageName, StringTable2.Get(12706), (StringComparison) FeatureFlags.Get(78308));
         // When the position test fails and the whole name matches the suffix, the result comes
         // from one flag; otherwise, if the position passes the second bound, only the text after
         // the separator is compared, and failing that a third flag decides.
@@ -90,10 +90,10 @@ namespace App
         DateTime? nullable1 = ChangeDueDateReader.Call(change);
         DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : ChangeCreatedDateReader.Call(change);
         DateTime date2 = DatePartReader.Invoke(ref date1);
-        // The cutoff may be null; SharedHolder1162 turns it into a plain date before both sides
+        // The cutoff may be null; DateOrDefaultReader turns it into a plain date before both sides
         // are normalised the same way and compared.
         DateTime? nullable2 = CutoffDateReader.Invoke(this.Rules);
-        date1 = SharedHolder1162.Invoke(ref nullable2);
+        date1 = DateOrDefaultReader.Invoke(ref nullable2);
         return SingletonHolder094.Invoke(date2, DatePartReader.Invoke(ref date1));
       }
 
@@ -141,12 +141,12 @@ namespace App
       {
         // A non-zero count means files are already loaded, so the merge is skipped and the
         // existing list is kept.
-        if (ValueHolder071.Call(InstanceHolder0652.Invoke(this.Rules)) != 0)
+        if (ValueHolder071.Call(DeviceFilesReader.Invoke(this.Rules)) != 0)
           return;
         // With no configured property names the empty list from EmptyListProvider is passed, so
         // LoadFiles runs without extra names.
         List<string> stringList = EmptyListProvider.Value;
-        if (SingletonHolder1077.Invoke(this.Rules) != null && InstanceHolder1288.Call(SingletonHolder1077.Invoke(this.Rules)) > FeatureFlags.Get(78352))
+        if (SingletonHolder1077.Invoke(this.Rules) != null && ListCountReader.Call(SingletonHolder1077.Invoke(this.Rules)) > FeatureFlags.Get(78352))
         {
           Dictionary<string, string> filePropertyDictionary = this.Rules.TryGetFileMetadata(FolderPathReader.Call(StaticInstanceHolder043.Invoke(this.Rules)));
           stringList = ValueHolder031.Invoke();
@@ -176,7 +176,7 @@ namespace App
       {
         // Each Apply method loads only when its list is still empty, so repeated calls do not
         // reload or replace data.
-        if (InstanceHolder1279.Call(SharedHolder021.Invoke(this.Rules)) != 0)
+        if (FolderListCounter.Call(SharedHolder021.Invoke(this.Rules)) != 0)
           return;
         DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalSpecs(StaticInstanceHolder043.Invoke(this.Rules)));
       }
@@ -211,8 +211,8 @@ namespace App
         // is used so every file gets a date.
         DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : SingletonHolder1138.Call(file);
         DateTime date2 = DatePartReader.Invoke(ref date1);
-        DateTime? nullable2 = InstanceHolder0846.Invoke(this.Rules);
-        date1 = SharedHolder1162.Invoke(ref nullable2);
+        DateTime? nullable2 = SubmittalFilterUpdatedAfterReader.Invoke(this.Rules);
+        date1 = DateOrDefaultReader.Invoke(ref nullable2);
         return SingletonHolder094.Invoke(date2, DatePartReader.Invoke(ref date1));
       }
 

@@ -131,7 +131,7 @@ namespace App
                 VersionDetailsDescriptionSetter.Invoke(details, this.SourceFileName);
                 SingletonHolder922.Invoke(details, this.Category);
                 ItemCustomAttributesSetter.Invoke(details, definitions);
-                InstanceHolder1062.Invoke(details, values);
+                VersionDetailsItemDefaultAttributesSetter.Invoke(details, values);
                 SingletonHolder13412.Invoke(entry, details);
                 entry.LastModified = timestamp;
                 // Size is always set here, wrapped as a non-null long.
@@ -165,9 +165,9 @@ namespace App
                     }
                     FileEntry4VersionIdentifierSetter.Invoke(entry, dateText);
                     System.Nullable<long> size = new System.Nullable<long>((long)ItemSizeReader.Invoke(item));
-                    // The raw size is passed through SharedHolder108 with setting 78376 before it
+                    // The raw size is passed through LongOrDefaultReader with setting 78376 before it
                     // is stored, so the stored figure is not the byte count as read.
-                    FileSizeSetter.Invoke(entry, new System.Nullable<long>(SharedHolder108.Call(ref size, FeatureFlags.Get(78376))));
+                    FileSizeSetter.Invoke(entry, new System.Nullable<long>(LongOrDefaultReader.Call(ref size, FeatureFlags.Get(78376))));
                     return entry;
                 }
                 return null;
@@ -289,7 +289,7 @@ namespace App
                 VersionDetailsDescriptionSetter.Invoke(details, TaggedDescriptionReader.Invoke(record));
                 SingletonHolder922.Invoke(details, TaggedRevisionReader.Invoke(record));
                 ItemCustomAttributesSetter.Invoke(details, definitions);
-                InstanceHolder1062.Invoke(details, values);
+                VersionDetailsItemDefaultAttributesSetter.Invoke(details, values);
                 SingletonHolder13412.Invoke(entry, details);
                 // This path sets no size, unlike BuildRecord.
                 entry.LastModified = timestamp;

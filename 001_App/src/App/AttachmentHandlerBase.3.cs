@@ -53,10 +53,10 @@ namespace App
                             // The change replaces an existing queued entry for the same file, and
                             // only when one is found; a file with no queued entry is not added
                             // here.
-                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<Issue5>(update.IsSameFile));
+                            int index = SingletonHolder0572.Call(PendingChangesReader.Invoke(this), new Predicate<Issue5>(update.IsSameFile));
                             if (index != FeatureFlags.Get(13500))
                             {
-                                ListIndexItemReplacer.Call(InstanceHolder0126.Invoke(this), index, update.Target);
+                                ListIndexItemReplacer.Call(PendingChangesReader.Invoke(this), index, update.Target);
                             }
                         }
                     }
@@ -79,10 +79,10 @@ namespace App
                         removal.Source = IssueQueryBuilder.Invoke(this).GetOrCreateItem(StaticInstanceHolder043.Invoke(this), change);
                         if (removal.Source != null)
                         {
-                            int index = SingletonHolder0572.Call(InstanceHolder0126.Invoke(this), new Predicate<Issue5>(removal.IsSameItem));
+                            int index = SingletonHolder0572.Call(PendingChangesReader.Invoke(this), new Predicate<Issue5>(removal.IsSameItem));
                             if (index != FeatureFlags.Get(13504))
                             {
-                                ListIndexItemReplacer.Call(InstanceHolder0126.Invoke(this), index, removal.Source);
+                                ListIndexItemReplacer.Call(PendingChangesReader.Invoke(this), index, removal.Source);
                             }
                         }
                     }
@@ -93,7 +93,7 @@ namespace App
                 }
                 if (DirSyncFlag.Invoke(this))
                 {
-                    foreach (Issue5 change in InstanceHolder0126.Invoke(this))
+                    foreach (Issue5 change in PendingChangesReader.Invoke(this))
                     {
                         var pathContext = new PathContext();
                         pathContext.Path = IssueQueryBuilder.Invoke(this).BuildFileName(change, new bool?(DirSyncFlag.Invoke(this)));
@@ -133,7 +133,7 @@ namespace App
                         // name are true. No lookup or update is tried for it.
                         if (FlagKeyCheck.Call(fileFlags, SyncFlag93.Call(idContext.File)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.File)))
                         {
-                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.File), StringTable2.Get(71730)));
+                            ObjectWarningLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.File), StringTable2.Get(71730)));
                             continue;
                         }
 
@@ -149,16 +149,16 @@ namespace App
                             Submittal2 merged = MergePropertiesWithValues(idContext.File, idContext.File, values);
                             // The merged file replaces the entry with the same id, and only when
                             // one is found; otherwise it is only logged.
-                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<Submittal2>(idContext.IsSameId));
+                            int index = DeviceFileIndexFinder.Call(DeviceFilesReader.Invoke(this), new Predicate<Submittal2>(idContext.IsSameId));
                             if (index != FeatureFlags.Get(13528))
                             {
-                                ListItemReplacer.Call(InstanceHolder0652.Invoke(this), index, merged);
+                                ListItemReplacer.Call(DeviceFilesReader.Invoke(this), index, merged);
                             }
                             InfoLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.File)));
                         }
                         else
                         {
-                            SharedHolder33.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71863), SyncFlag93.Call(idContext.File)));
+                            ObjectWarningLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71863), SyncFlag93.Call(idContext.File)));
                         }
                     }
                     catch (Exception error)
@@ -177,7 +177,7 @@ namespace App
                     }
                     // This copy is needed because the loop below writes into the same list by
                     // index, and a List<T> enumerator throws once its list has been changed.
-                    List<Submittal2> localFiles = InstanceHolder0652.Invoke(this).ToList();
+                    List<Submittal2> localFiles = DeviceFilesReader.Invoke(this).ToList();
                     List<Submittal2> remoteFiles = IssueQueryBuilder.Invoke(this).LoadSubmittals(StaticInstanceHolder043.Invoke(this), EmptyListProvider.Value);
                     foreach (Submittal2 file in localFiles)
                     {
@@ -188,10 +188,10 @@ namespace App
                         if (remote != null)
                         {
                             var nameContext = new FileNameContext();
-                            int index = DeviceFileIndexFinder.Call(InstanceHolder0652.Invoke(this), new Predicate<Submittal2>(pairContext.IsEquivalentId));
+                            int index = DeviceFileIndexFinder.Call(DeviceFilesReader.Invoke(this), new Predicate<Submittal2>(pairContext.IsEquivalentId));
                             if (index != FeatureFlags.Get(13540))
                             {
-                                ListItemReplacer.Call(InstanceHolder0652.Invoke(this), index, remote);
+                                ListItemReplacer.Call(DeviceFilesReader.Invoke(this), index, remote);
                             }
 
                             // The mapping is looked up by the remote file name, so a missing

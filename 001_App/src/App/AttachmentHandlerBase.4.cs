@@ -140,22 +140,22 @@ namespace App
         private ConflictPolicy FindEntries(string key)
         {
             var evaluator = new DateRuleEvaluator { Rules = this, Extension = key };
-            if (ListItemCountReader.Access(InstanceHolder0126.Invoke((this))) == 0)
+            if (ListItemCountReader.Access(PendingChangesReader.Invoke((this))) == 0)
             {
                 var itemFilter = new App.ItemFilter();
                 FilterStatusesSetter.Access(itemFilter, FilterSegmentHolder.Invoke((this)));
                 ItemFilterAssigneesSetter.Access(itemFilter, FilterRangeHolder.Invoke((this)));
                 ItemFilterResponsesOnlySetter.Access(itemFilter, FilterScopeHolder.Invoke((this)));
-                InstanceHolder1204.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(StaticInstanceHolder043.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));
+                PendingChangesSetter.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(StaticInstanceHolder043.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));
                 var cutoff = CutoffDateHolder.Invoke((this));
                 // The date filter is applied only when SyncFlag98 accepts the cutoff; otherwise
                 // every loaded item is kept.
                 if (SyncFlag98.Invoke(ref cutoff))
-                    InstanceHolder1204.Invoke((this), (InstanceHolder0126.Invoke((this))).Where(evaluator.IsWithinDateRange).ToList());
+                    PendingChangesSetter.Invoke((this), (PendingChangesReader.Invoke((this))).Where(evaluator.IsWithinDateRange).ToList());
             }
             // Entries are sorted by rule order first, then by display name using the comparer from
             // SlotHolder025.
-            var entries = (InstanceHolder0126.Invoke((this))).OrderBy(evaluator.GetRuleOrder).ThenBy(Selectors.Instance.ResolveDisplayName, (IComparer<string>)SlotHolder025.Invoke()).ToList().Select(evaluator.CreateRuleEntry).ToList();
+            var entries = (PendingChangesReader.Invoke((this))).OrderBy(evaluator.GetRuleOrder).ThenBy(Selectors.Instance.ResolveDisplayName, (IComparer<string>)SlotHolder025.Invoke()).ToList().Select(evaluator.CreateRuleEntry).ToList();
             // For a key FlagChecker accepts, every entry is wrapped under a new root policy rather
             // than matched individually.
             if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))

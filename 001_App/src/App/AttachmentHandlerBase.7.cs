@@ -50,7 +50,7 @@ namespace App
                         if (DictionaryValueTryGetter.Call(ReplacementTables.ReplacementsQuaternary, propertyName, ref mappedName))
                         {
                             var property = TypePropertyGetter.Call(SingletonHolder0126.Call(fileMetadata), mappedName);
-                            if (InstanceHolder84.Invoke(property, PropertyInfoHolder.Property))
+                            if (PropertyInequalityChecker.Invoke(property, PropertyInfoHolder.Property))
                             {
                                 var rawValue = PropertyValueGetter.Call(property, fileMetadata);
                                 // A null property value becomes DefaultPath.Value rather than
@@ -73,7 +73,7 @@ namespace App
                                 var definition = new AttributeDefinition();
                                 NameSetter.Call(definition, propertyName);
                                 AttributeTypeSetter.Call(definition, ServiceHolder077.Call(PropertyTypeReader.Call(property)));
-                                InstanceHolder1318.Call(primaryValues, definition, value);
+                                AttributeValueMapWriter.Call(primaryValues, definition, value);
                             }
                         }
                     }
@@ -91,7 +91,7 @@ namespace App
                 {
                     var nameDefinition = new AttributeDefinition();
                     NameSetter.Call(nameDefinition, StringTable2.Get(73811));
-                    InstanceHolder1318.Call(primaryValues, nameDefinition, name);
+                    AttributeValueMapWriter.Call(primaryValues, nameDefinition, name);
                 }
             }
             
@@ -126,7 +126,7 @@ namespace App
                         var definition = new AttributeDefinition();
                         NameSetter.Call(definition, filter.Value);
                         AttributeTypeSetter.Call(definition, CustomAttribute3TypeReader.Call(attribute));
-                        InstanceHolder1318.Call(attributeValues, definition, attributeValue);
+                        AttributeValueMapWriter.Call(attributeValues, definition, attributeValue);
                     }
                 }
                 finally

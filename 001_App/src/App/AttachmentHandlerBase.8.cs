@@ -53,7 +53,7 @@ namespace App
             // duplicates.
             if (!ListContainsHolder.Invoke(fileSyncInfos, syncInfo))
             {
-                ServiceHolder106.Invoke(fileSyncInfos, syncInfo);
+                ListItemAppender.Invoke(fileSyncInfos, syncInfo);
             }
             string fileName = FileNameExtractor.Get(path);
             bool useEntry;
@@ -83,26 +83,26 @@ namespace App
                             ServiceHolder077.Invoke(Issue5IdReader.Invoke(state.ExpectedType)),
                             message);
                     }
-                    // Cached items default to an empty value from SharedHolder1002 when the merged
+                    // Cached items default to an empty value from CachedItemListFactory when the merged
                     // change has none.
                     CachedItemsSetter.Invoke(
                         state.ExpectedType,
                         SingletonHolder22.Invoke(state.ExpectedType)
-                        ?? SharedHolder1002.Get());
+                        ?? CachedItemListFactory.Get());
                     if (existing == null)
                     {
-                        CollectionItemAppender.Invoke(InstanceHolder0126.Get(this), state.ExpectedType);
+                        CollectionItemAppender.Invoke(PendingChangesReader.Get(this), state.ExpectedType);
                     }
                     else
                     {
                         // FeatureFlags.Get(14324) is the not-found result; only a found match is
                         // replaced, and it keeps the cached items of the change it replaces.
-                        int index = SingletonHolder0572.Invoke(InstanceHolder0126.Get(this), new System.Predicate<Issue5>(state.IsExactType));
+                        int index = SingletonHolder0572.Invoke(PendingChangesReader.Get(this), new System.Predicate<Issue5>(state.IsExactType));
                         if (index != FeatureFlags.Get(14324))
                         {
-                            System.Collections.Generic.List<CachedItem> cachedItems = SingletonHolder22.Invoke(Sentinel60.Invoke(InstanceHolder0126.Get(this), index));
+                            System.Collections.Generic.List<CachedItem> cachedItems = SingletonHolder22.Invoke(Sentinel60.Invoke(PendingChangesReader.Get(this), index));
                             CachedItemsSetter.Invoke(state.ExpectedType, cachedItems);
-                            ListIndexItemReplacer.Invoke(InstanceHolder0126.Get(this), index, state.ExpectedType);
+                            ListIndexItemReplacer.Invoke(PendingChangesReader.Get(this), index, state.ExpectedType);
                         }
                     }
                     result = BuildDateEntry(state.ExpectedType, SingletonHolder892.Invoke(entry));

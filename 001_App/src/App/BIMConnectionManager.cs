@@ -174,7 +174,7 @@ namespace App
                 // the storage client is created.
                 if (StringNullOrEmptyChecker.Call(json))
                 {
-                    InstanceHolder443.Invoke(
+                    WarningLogger.Invoke(
                         Log,
                         StringTable2.Get(101868));
 
@@ -208,7 +208,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                InstanceHolder443.Invoke(Log,
+                WarningLogger.Invoke(Log,
                     SingletonHolder0849.Call(
                         StringTable2.Get(102111), ExceptionMessageGetter.Invoke(ex)));
                 return ConnectionHolder.Connection;

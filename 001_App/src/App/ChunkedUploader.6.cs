@@ -48,7 +48,7 @@ namespace App
                     var content = StreamContentFactory.Invoke(fileStream);
                     // The content header is set before sending, so the request carries it on the
                     // first attempt.
-                    ContentTypeSetter.Call(HttpContentHeadersReader.Call(content), InstanceHolder1084.Invoke(StringTable.Get(9382)));
+                    ContentTypeSetter.Call(HttpContentHeadersReader.Call(content), MediaTypeHeaderFactory.Invoke(StringTable.Get(9382)));
                     
                     var response = await RequestSender.Call(httpClient, uri, content);
                     

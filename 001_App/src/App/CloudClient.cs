@@ -32,7 +32,7 @@ namespace App
             StopwatchStarter.Call(stopwatch);
             try
             {
-                string methodName = InstanceHolder892.Call(method);
+                string methodName = LowerCaser.Call(method);
                 HttpRequestMessage request;
                 if (StringComparer.Invoke(methodName, StringTable.Get(218757)))
                 {
@@ -65,7 +65,7 @@ namespace App
                 }
                 TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Call(InstanceHolder10011.Call(client, request));
                 HttpResponseMessage response = ResponseAccessor.Invoke(ref responseAwaiter);
-                if (SharedHolder083.Call(SingletonHolder0638.Call(response), StringTable.Get(227476), ref retryHeaderValues))
+                if (HeaderValuesLookup.Call(SingletonHolder0638.Call(response), StringTable.Get(227476), ref retryHeaderValues))
                 {
                     int retryCount = ValueHolder116.Invoke(System.Linq.Enumerable.First<string>(retryHeaderValues));
                     // A zero value in the retry header means the service wants this call repeated
@@ -74,14 +74,14 @@ namespace App
                     {
                         // Fallback wait used when the response carries no reset header.
                         long delay = ConstantTable.Get(74124);
-                        if (SharedHolder083.Call(SingletonHolder0638.Call(response), StringTable.Get(227521), ref resetHeaderValues))
+                        if (HeaderValuesLookup.Call(SingletonHolder0638.Call(response), StringTable.Get(227521), ref resetHeaderValues))
                         {
                             delay = TextLength.Invoke(System.Linq.Enumerable.First<string>(resetHeaderValues));
                             DateTimeOffset now = ClockProvider.Invoke();
                             // The reset header holds a point in time, so the current time is
                             // subtracted to get the remaining wait. A reset already in the past
                             // gives a negative delay.
-                            delay -= SharedHolder58.Invoke(ref now); 
+                            delay -= UnixSecondsReader.Invoke(ref now); 
                         }
                         methodName = RetryAfterDelay(client, logger, method, url, 
                             body, credentials, delay, useDev);
@@ -91,11 +91,11 @@ namespace App
                     }
                     else if (retryCount <= ConstantTable.Get(74128) && retryCount % ConstantTable.Get(74132) == 0)
                     {
-                        SharedHolder33.Call(logger, InstanceHolder1199.Invoke(StringTable.Get(289083), retryCount));
+                        ObjectWarningLogger.Call(logger, OneValueFormatter.Invoke(StringTable.Get(289083), retryCount));
                     }
                 }
                 TaskAwaiter<string> contentAwaiter = TaskAwaiterProvider.Call(ContentReader.Call(HttpResponseMessageContentReader.Call(response)));
-                string content = ServiceHolder050.Invoke(ref contentAwaiter);
+                string content = ResponseAccessor.Invoke(ref contentAwaiter);
                 // A marker in the response body is turned into ApiException3 so callers can tell a
                 // rejected token from normal content.
                 if (ExceptionChecker.Call(content, StringTable.Get(227744)))
@@ -130,13 +130,13 @@ namespace App
             context.FileName = body;
             context.Mode = credentials;
             context.UseDev = useDev;
-            SharedHolder33.Call(context.Logger, InstanceHolder1199.Invoke(StringTable.Get(289372), context.RetryDelay));
+            ObjectWarningLogger.Call(context.Logger, OneValueFormatter.Invoke(StringTable.Get(289372), context.RetryDelay));
             Task<string> task = Task.Run<string>(new Func<Task<string>>(context.ExecuteAsync));
             string result = string.Empty;
             try
             {
                 TaskAwaiter<string> awaiter = TaskAwaiterProvider.Call(task);
-                result = ServiceHolder050.Invoke(ref awaiter);
+                result = ResponseAccessor.Invoke(ref awaiter);
             }
             catch (Exception ex)
             {

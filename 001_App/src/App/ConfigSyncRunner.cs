@@ -50,14 +50,14 @@ namespace App
                 }
                 else
                 {
-                    SharedHolder33.Invoke(Log, StringTable2.Get(51091));
+                    ObjectWarningLogger.Invoke(Log, StringTable2.Get(51091));
                 };
 
                 // Exit codes at or below the FeatureFlags.Get(9448) threshold count as success and
                 // are not logged; only larger codes produce the warning.
                 if (vaultExitCode > FeatureFlags.Get(9448))
                 {
-                    InfoLogger.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(51227), vaultExitCode));
+                    InfoLogger.Invoke(Log, OneValueFormatter.Call(StringTable2.Get(51227), vaultExitCode));
                 }
             }
             catch (Exception ex)
@@ -76,9 +76,9 @@ namespace App
             data[FeatureFlags.Get(9464)] = StringTable2.Get(51749);
             data[FeatureFlags.Get(9468)] = destinationFolder;
             data[FeatureFlags.Get(9472)] = StringTable2.Get(10361);
-            InfoLogger.Invoke(Log, SharedHolder137.Call(data));
+            InfoLogger.Invoke(Log, StringConcatenator.Call(data));
 
-            FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
+            FileInfo fileInfo = FileInfoFactory.Call(SourcePathReader.Invoke(config));
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
             var relativePath = FileInfoNameReader.Invoke(fileInfo) ?? string.Empty;
@@ -109,7 +109,7 @@ namespace App
         {
             InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
-            FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
+            FileInfo fileInfo = FileInfoFactory.Call(SourcePathReader.Invoke(config));
             var path = StringReplacer.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
             
             
@@ -147,9 +147,9 @@ namespace App
             data[FeatureFlags.Get(9508)] = StringTable2.Get(52420);
             data[FeatureFlags.Get(9512)] = destinationFolder;
             data[FeatureFlags.Get(9516)] = StringTable2.Get(10361);
-            InfoLogger.Invoke(Log, SharedHolder137.Call(data));
+            InfoLogger.Invoke(Log, StringConcatenator.Call(data));
 
-            FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
+            FileInfo fileInfo = FileInfoFactory.Call(SourcePathReader.Invoke(config));
             InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(51778), DirectoryNameReader.Invoke(fileInfo)));
             var sharepointPath = DirectoryNameReader.Invoke(fileInfo);
             var relativePath = FileInfoNameReader.Invoke(fileInfo) ?? string.Empty;
@@ -177,7 +177,7 @@ namespace App
         {
             InfoLogger.Invoke(Log, StringTable2.Get(52174));
 
-            FileInfo fileInfo = InstanceHolder39.Call(SourcePathReader.Invoke(config));
+            FileInfo fileInfo = FileInfoFactory.Call(SourcePathReader.Invoke(config));
             var path = StringReplacer.Invoke(DirectoryNameReader.Invoke(fileInfo), FileInfoNameReader.Invoke(fileInfo), string.Empty);
 
             

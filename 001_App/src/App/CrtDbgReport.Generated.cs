@@ -48,7 +48,7 @@ namespace App
                 assemblyPath))
                 {
                     return TryResolve(
-                    SharedHolder038.Invoke(assemblyPath),
+                    AssemblyLoader.Invoke(assemblyPath),
                     typeName, ref type);
                 }
             }
@@ -60,9 +60,9 @@ namespace App
         assembly, string typeName, ref Type
         type)
         {
-            // Lookup runs only when InstanceHolder1426 accepts the assembly against
+            // Lookup runs only when AssemblyInequalityChecker accepts the assembly against
             // AssemblyHolder.Value; otherwise type is left unchanged.
-            if (InstanceHolder1426.Invoke(
+            if (AssemblyInequalityChecker.Invoke(
             assembly,
             AssemblyHolder.Value))
             {
@@ -165,7 +165,7 @@ namespace App
                 // Any reflection or conversion failure, including a missing member, falls back to
                 // defaultValue.
                 try { return (T)SingletonHolder0583.Invoke(
-                    InstanceHolder1039.Call(
+                    TypeMemberInvoker.Call(
                         SingletonHolder0126.Call(
                             target), memberName,
                         (System.Reflection.BindingFlags)
@@ -195,7 +195,7 @@ namespace App
                     var args = ArrayFactory.Create(
                     FeatureFlags.Get(0xCA04));
                     args[FeatureFlags.Get(0xCA08)] = value;
-                    InstanceHolder1039.Call(
+                    TypeMemberInvoker.Call(
                     type,
                     memberName, flags, null,
                     target, args, CultureInfoHolder.Value);

@@ -68,7 +68,7 @@ namespace App
         public static
         string ReadString(System.IntPtr pointer)
         {
-            return SharedHolder130.Invoke(
+            return AnsiStringReader.Invoke(
             pointer);
         }
         /// <summary>
@@ -88,7 +88,7 @@ namespace App
                 value =
                 DefaultPath.Value;
             }
-            if (InstanceHolder293.Invoke(current,
+            if (StringOrderComparer.Invoke(current,
             value) != 0)
             {
                 ReleaseHandle(ref pointer, ref

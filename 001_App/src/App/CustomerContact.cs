@@ -106,7 +106,7 @@ namespace App
             values[ConstantTable.Get(2132)] = _city != null ? _city.ToString() : null;
             values[ConstantTable.Get(2136)] = _phone != null ? _phone.ToString() : null;
             values[ConstantTable.Get(2140)] = _accountId != null ? _accountId.ToString() : null;
-            return SharedHolder1122.Format(null, format, values);
+            return ProviderTextFormatter.Format(null, format, values);
         }
     }
 }

@@ -288,7 +288,7 @@ namespace App
                     parts[ConstantTable.Get(88560)] = StringTable.Get(334932);
                     parts[ConstantTable.Get(88564)] = result;
                     parts[ConstantTable.Get(88568)] = StringTable.Get(81036);
-                    throw ExceptionFactory.Create(SharedHolder137.Join(parts));
+                    throw ExceptionFactory.Create(StringConcatenator.Join(parts));
                 }
                 return result;
             }

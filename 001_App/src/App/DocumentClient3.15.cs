@@ -164,7 +164,7 @@ namespace App {
 				// Only the zero value of ProjectType continues; every other project type throws,
 				// with its name put into the message.
 				if (projectType != 0) {
-					throw SingletonHolder0942.Invoke(InstanceHolder1199.Invoke(StringTable2.Get(335261), projectType.ToString()));
+					throw SingletonHolder0942.Invoke(OneValueFormatter.Invoke(StringTable2.Get(335261), projectType.ToString()));
 				}
 				// The last argument is true only when the page's Sentinel019 value is the same
 				// object as ListHolder.Value. This is a reference comparison, not an equality

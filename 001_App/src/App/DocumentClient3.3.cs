@@ -43,7 +43,7 @@ namespace App
                     usesTempCopy = true;
                 }
 
-                var zipArchive = InstanceHolder1222.Invoke(downloadFile);
+                var zipArchive = ZipArchiveOpener.Invoke(downloadFile);
                 try
                 {
                     var zipEntry = ZipEntriesAccessor.Execute(zipArchive).FirstOrDefault(entryNameCapture.MatchesEntryName);
@@ -196,7 +196,7 @@ namespace App
                     }
                 }
 
-                ServiceHolder135.Execute(SingletonHolder0558.Invoke(), bucketKey, uploadFile);
+                WebFileDownloader.Execute(SingletonHolder0558.Invoke(), bucketKey, uploadFile);
                 // The temporary file is moved onto objectKey only when the matcher accepts it.
                 // Otherwise the written file stays at uploadFile.
                 if (SuffixMatcher.Invoke(uploadFile, objectKey))

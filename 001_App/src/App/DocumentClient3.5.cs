@@ -129,7 +129,7 @@ namespace App
             List<User2>.Enumerator enumerator = EnumeratorProvider.Invoke(users);
 			try
 			{
-				while (InstanceHolder13911.Call(ref enumerator))
+				while (ListEnumeratorStepper.Call(ref enumerator))
 				{
 					User2 user = EnumeratorCurrent.Call(ref enumerator);
 					// The first non-null of the two user fields is used, falling back to an empty

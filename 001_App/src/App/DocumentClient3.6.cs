@@ -84,7 +84,7 @@ namespace App
                     // Related item names are gathered only for issues whose related collection
                     // exceeds the threshold; the folder list is loaded once and reused for later
                     // issues through the cached factory.
-                    if (InstanceHolder1288.Invoke(SelfHolder044.Invoke(entry.item)) > ConstantTable.Get(68884))
+                    if (ListCountReader.Invoke(SelfHolder044.Invoke(entry.item)) > ConstantTable.Get(68884))
                     {
                         IssueNamesSetter
                             .Invoke(entry.item, ValueHolder031.Call());
@@ -126,7 +126,7 @@ namespace App
                 .Select(DocumentClient3.DelegateCache.LabelSelector ??= DocumentClient3.DelegateCache.Instance.LabelOf)
                 .Select(new Func<string, StorageItem>(locals.FindItemByUrn))
                 .ToList();
-            locals.Attachments = SharedHolder1002.Call();
+            locals.Attachments = CachedItemListFactory.Call();
             ListItemsAppender.Invoke(locals.Attachments, linkedItems.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
             var folderEntries = this.SafeInvoke(locals.GetFolderItems);
             var versionItems = folderEntries.Where(DocumentClient3.DelegateCache.KeyedValueFilter ??= DocumentClient3.DelegateCache.Instance.HasKey)

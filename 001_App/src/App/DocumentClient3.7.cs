@@ -53,14 +53,14 @@ namespace App
                     folderName = CharTrimmer.Invoke(title, trimChars);
                 }
                 ConflictPolicyNameSetter.Invoke(folder, folderName);
-                SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
+                SubfolderSetter.Invoke(folder, ConflictPolicyListFactory.Run());
                 SingletonHolder0239.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
                 return folder;
             }
             // Each category folder is added only if it has items, so the subfolder list can end up
             // empty.
-            List<ConflictPolicy> subfolders = InstanceHolder663.Run();
+            List<ConflictPolicy> subfolders = ConflictPolicyListFactory.Run();
             AddCategoryFolder(subfolders, visibleItems, StringTable2.Get(259709), (RFIFolderType)FeatureFlags.Get(68920));
             AddCategoryFolder(subfolders, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
@@ -92,7 +92,7 @@ namespace App
                 // The folder takes its id from the first item, so the check above must keep the
                 // list non-empty or First throws InvalidOperationException.
                 FolderIdSetter.Invoke(folder, CachedItemIdReader.Invoke(Enumerable.First<CachedItem>(items)));
-                SubfolderSetter.Invoke(folder, InstanceHolder663.Run());
+                SubfolderSetter.Invoke(folder, ConflictPolicyListFactory.Run());
                 SingletonHolder0239.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, folderType);
                 ListItemAdder.Invoke(folders, folder);

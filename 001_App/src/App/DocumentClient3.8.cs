@@ -184,7 +184,7 @@ namespace App
             // Options and settings are stored on the shared closure before the parallel pass
             // starts, because every Populate call reads them.
             closure.Options = TaskResultReader.Invoke(optionsTask);
-            closure.Settings = InstanceHolder732.Invoke(settingsTask);
+            closure.Settings = SubmittalSettingsTaskResultReader.Invoke(settingsTask);
             // Populate runs at the same time for different submittals. It must touch only its own
             // submittal and the shared read-only data.
             Parallel.ForEach<Submittal2>(listToProcess, new Action<Submittal2>(closure.Populate));

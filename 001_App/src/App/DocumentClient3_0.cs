@@ -68,7 +68,7 @@ namespace App
 							args[ConstantTable.Get(88880)] = StringTable.Get(335352);
 							args[ConstantTable.Get(88884)] = ForgeFolder2NameReader.Invoke(Archive);
 							args[ConstantTable.Get(88888)] = StringTable.Get(335399);
-							throw SingletonHolder0942.Call(SharedHolder137.Call(args));
+							throw SingletonHolder0942.Call(StringConcatenator.Call(args));
 						}
 					}
 					return ConstantTable.Get(88892) != 0;

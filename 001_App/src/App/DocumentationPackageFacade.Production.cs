@@ -105,7 +105,7 @@ namespace App
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string sResults = GatewayHolder.Call(this).CheckPermission(LoadCachedItem(), resource, userName, ApiConstants.PermissionScope);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321425));
-                                                    if (!StringChecker.Invoke(InstanceHolder892.Invoke(sResults), StringTable.Get(212423)))
+                                                    if (!StringChecker.Invoke(LowerCaser.Invoke(sResults), StringTable.Get(212423)))
                                                         return StringNullOrEmptyChecker.Call(sResults);
                                                     return ConstantTable.Get(83768) != 0;
                                                 }
@@ -137,13 +137,13 @@ namespace App
                     try
                     {
                         using (System.Net.WebClient wcDownloader = SingletonHolder0558.Call())
-                        { ServiceHolder135.Invoke(wcDownloader, DownloadInfoDownloadUrlReader.Invoke(result), targetPath); }
+                        { WebFileDownloader.Invoke(wcDownloader, DownloadInfoDownloadUrlReader.Invoke(result), targetPath); }
 
                         return FileChecker.Call(targetPath);
                     }
                     catch (System.Net.WebException e)
                     {
-                        SharedHolder33.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), InstanceHolder1199.Call(StringTable.Get(133765), ExceptionMessageReader.Invoke(e)));
+                        ObjectWarningLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), OneValueFormatter.Call(StringTable.Get(133765), ExceptionMessageReader.Invoke(e)));
 
                         System.String responseResult = System.String.Empty;
 
@@ -152,7 +152,7 @@ namespace App
                             using (System.IO.StreamReader sr = StreamReaderFactory.Call(responseStream))
                             {
                                 responseResult = SingletonHolder019.Invoke(sr);
-                                InstanceHolder443.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0849.Call(StringTable.Get(133832), responseResult));
+                                WarningLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0849.Call(StringTable.Get(133832), responseResult));
                                 throw;
                             }
                         }
@@ -194,7 +194,7 @@ namespace App
                                                     messageParts[ConstantTable.Get(83784)] = StringTable.Get(321706);
                                                     messageParts[ConstantTable.Get(83788)] = resource;
                                                     messageParts[ConstantTable.Get(83792)] = StringTable.Get(10361);
-                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SharedHolder137.Call(messageParts), System.Array.Empty<object>());
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringConcatenator.Call(messageParts), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).SubmitItem(LoadCachedItem(), resource, itemId, payload,
                                                                                                                             isValid);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321733));

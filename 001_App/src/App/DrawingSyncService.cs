@@ -322,10 +322,10 @@ namespace App
                         string memberName = StringTable2.Get(96889);
                         Type contextType = TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle());
                         CSharpArgumentInfo[] array = ArgumentInfoArrayFactory.CreateArray(FeatureFlags.Get(18048));
-                        array[FeatureFlags.Get(18052)] = InstanceHolder12012.Call((CSharpArgumentInfoFlags)FeatureFlags.Get(18056), DefaultPath.Value);
-                        CallSites.ToObjectSite = OperationHolder86.Call(InstanceHolder194.Call((CSharpBinderFlags)binderFlags, memberName, null, contextType, array));
+                        array[FeatureFlags.Get(18052)] = CSharpArgumentInfoFactory.Call((CSharpArgumentInfoFlags)FeatureFlags.Get(18056), DefaultPath.Value);
+                        CallSites.ToObjectSite = OperationHolder86.Call(InvokeMemberBinderFactory.Call((CSharpBinderFlags)binderFlags, memberName, null, contextType, array));
                     }
-                    revisionValue = SharedHolder1012.Invoke(CallSites.ToObjectSite.Target, CallSites.ToObjectSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(projectFile), DelegateCache.VersionSortKeyForLookup ?? (DelegateCache.VersionSortKeyForLookup = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObjectAlt))))));
+                    revisionValue = CallSiteTargetInvoker.Invoke(CallSites.ToObjectSite.Target, CallSites.ToObjectSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(projectFile), DelegateCache.VersionSortKeyForLookup ?? (DelegateCache.VersionSortKeyForLookup = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObjectAlt))))));
                 }
             }
             // The revision string is always passed through the dynamic FormatSite conversion,
@@ -407,7 +407,7 @@ namespace App
             PairKeySetter.Call(ref key, setId, folderId);
             // The list for a key is created on first use and appended to afterwards; the
             // dictionary never holds an empty list.
-            if (SharedHolder30.Invoke(UploadsAccessor.Call(this), key))
+            if (KeyPresence.Invoke(UploadsAccessor.Call(this), key))
             {
                 ListAppender.Invoke(DictionaryIndexer.Invoke(UploadsAccessor.Call(this), key), drawingUpload);
             }
@@ -415,7 +415,7 @@ namespace App
             {
                 List<DrawingUpload> uploads = DrawingUploadListFactory.Call();
                 ListAppender.Invoke(uploads, drawingUpload);
-                InstanceHolder1066.Invoke(UploadsAccessor.Call(this), key, uploads);
+                DrawingUploadMapAdder.Invoke(UploadsAccessor.Call(this), key, uploads);
             }
             FileVersion2 fileVersion = new FileVersion2();
             // The returned version carries only the id of the folder entry, parsed from its string
@@ -439,7 +439,7 @@ namespace App
                     {
                         // The key's second item is the folder id and the first is the set id,
                         // matching the order used when the key was built.
-                        apiClient.Contacts.PostPageSet(OptionSet44.Invoke(config), PairKey.Call(ref keyValuePair).Item2, InstanceHolder10413.Call(ref keyValuePair), PairKey.Call(ref keyValuePair).Item1, UploadOptionSetting.Invoke(config));
+                        apiClient.Contacts.PostPageSet(OptionSet44.Invoke(config), PairKey.Call(ref keyValuePair).Item2, DrawingUploadPairValueReader.Call(ref keyValuePair), PairKey.Call(ref keyValuePair).Item1, UploadOptionSetting.Invoke(config));
                     }
                     catch (Exception ex)
                     {
@@ -527,7 +527,7 @@ namespace App
             public static Func<FileVersion2, object> VersionSortKey;
             public static Func<DrawingSet, bool> DrawingSetMatch;
             public static Func<FileVersion2, object> VersionSortKeyForLookup;
-            public static readonly DelegateCache Instance = InstanceHolder11412.Call();
+            public static readonly DelegateCache Instance = DrawingDelegateCacheFactory.Call();
             internal string Identity(string name)
             {
                 return name;

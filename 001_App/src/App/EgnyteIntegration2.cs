@@ -166,13 +166,13 @@ namespace App
             // reaches HasFolderPermission unchanged.
             if (!HasFolderPermission(listing))
             {
-                SharedHolder33.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65760), FolderListingNameReader.Invoke(listing), StringTable.Get(65881)));
+                ObjectWarningLogger.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65760), FolderListingNameReader.Invoke(listing), StringTable.Get(65881)));
                 throw SingletonHolder0942.Call(StringTable.Get(66013));
             }
 
             if (StringEndsWithChecker.Invoke(name, StringTable.Get(23353)) || StringEndsWithChecker.Invoke(name, StringTable.Get(10361)))
             {
-                SharedHolder33.Invoke(Log, StringTable.Get(66100));
+                ObjectWarningLogger.Invoke(Log, StringTable.Get(66100));
             }
 
             FolderRef link = this.Connection.CreateLink(PathProvider.Invoke(listing), InstanceHolder10610.Invoke(name));
@@ -336,7 +336,7 @@ namespace App
 
         public string BuildDestinationPath(string folderPath, string localFilePath, FileSyncInfo syncInfo, FileEntry4 entry, bool isTestRun = false)
         {
-            Action logMissingPermission = () => InstanceHolder443.Invoke(Log, StringTable.Get(64128));
+            Action logMissingPermission = () => WarningLogger.Invoke(Log, StringTable.Get(64128));
 
             // The upload runs only when the folder listing passes HasFolderPermission. Otherwise
             // both messages are logged and the method throws, so no file is sent.
@@ -346,7 +346,7 @@ namespace App
             }
 
             SingletonHolder0652.Invoke(logMissingPermission);
-            InstanceHolder443.Invoke(Log, StringTable.Get(66576));
+            WarningLogger.Invoke(Log, StringTable.Get(66576));
             throw SingletonHolder140.Call(StringTable.Get(66956));
         }
 
@@ -385,7 +385,7 @@ namespace App
             // local target path is recorded for cleanup even when this check throws.
             if (global::StringComparer.Call(FilePermissionReader.Invoke(file), StringTable.Get(67059)))
             {
-                InstanceHolder443.Invoke(Log, StringTable.Get(67082));
+                WarningLogger.Invoke(Log, StringTable.Get(67082));
                 throw SingletonHolder140.Call(StringTable.Get(67470));
             }
 

@@ -32,12 +32,12 @@ namespace App
             {
                 // The enumerator is always disposed in the finally block, even when a type check
                 // or instance creation throws.
-                IEnumerator<Type> endpointTypes = SharedHolder068.Invoke(GreenToken.Invoke());
+                IEnumerator<Type> endpointTypes = EnumeratorFactory.Invoke(GreenToken.Invoke());
                 try
                 {
                     while (EnumeratorMoveNext2.Invoke(endpointTypes))
                     {
-                        Type endpointType = InstanceHolder1242.Invoke(endpointTypes);
+                        Type endpointType = TypeEnumeratorCurrentReader.Invoke(endpointTypes);
                         // Evaluated again for every type, with a different feature value than the
                         // outer check.
                         if (SingletonHolder119.Invoke(StaticHolder047.Invoke(), (FeatureSetManager.Feature)FeatureFlags.Get(9440)))

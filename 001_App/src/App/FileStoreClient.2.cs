@@ -15,7 +15,7 @@ namespace App
             file.upload_uuid = uploadId;
             string url = scopeId.HasValue
                 ? ApiConstants.SubmittalEndpoints.SubmittalSpecUrl
-                : InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectFoldersUrl, projectId);
+                : OneValueFormatter.Format(ApiConstants.ProjectEndpoints.ProjectFoldersUrl, projectId);
             Dictionary<string, string> headers = scopeId.HasValue ? HttpHelpers.AddTimestamp(scopeId.Value, NoHeaders.Value) : null;
             return Task.Run(() => UploadFileVersion(projectId, url, headers, folder, loadExisting, file, folderId));
         }

@@ -30,7 +30,7 @@ namespace App
         /// </summary>
         static FileStoreClient()
         {
-            HttpClientTimeoutSetter.Apply(largeFileClient, InstanceHolder13810.ToTimeSpan(FeatureFlags.Get(64516)));
+            HttpClientTimeoutSetter.Apply(largeFileClient, SecondsToTimeSpanConverter.ToTimeSpan(FeatureFlags.Get(64516)));
         }
 
         /// <summary>
@@ -45,7 +45,7 @@ namespace App
                 // A caller's header dictionary is written into directly, so the shared NoHeaders
                 // value must hand out a fresh dictionary each time or the flags would leak between
                 // calls.
-                headers = headers ?? SharedHolder017.NewDictionary();
+                headers = headers ?? StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(238157), StringConverter.Convert(BoolBox.Box(ref includeFiles)));
                 DictionaryWriter2.Set(headers, StringTable2.Get(238188), StringConverter.Convert(BoolBox.Box(ref includeVersions)));
                 TimeSpan? timeout = null;
@@ -83,7 +83,7 @@ namespace App
         {
             try
             {
-                return SendRequest(InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalFilesUrl, folderId), includeFiles, includeVersions,
+                return SendRequest(OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalFilesUrl, folderId), includeFiles, includeVersions,
                     HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value));
             }
             catch (Exception ex)
@@ -114,7 +114,7 @@ namespace App
 
                 // The form fields are the name, two flags sent as integer text (0 or 1) and the
                 // parent id.
-                var form = InstanceHolder243.Create();
+                var form = MultipartFormFactory.Create();
                 FormPartAdder.Add(form, Sentinel064.Create(FolderRequestNameReader.GetName(criteria)), StringTable2.Get(238316));
                 int flag = BoolToInt.Convert(FolderRequestIsTrackedReader.Get(criteria));
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
@@ -156,7 +156,7 @@ namespace App
                 RestrictedFlagSetter.Set(criteria, restricted);
                 ParentIdSetter.Set(criteria, parentId);
 
-                return EnsureFolder(InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectMembersAddUrl, tenantId), criteria, FetchFolder, NoHeaders.Value);
+                return EnsureFolder(OneValueFormatter.Format(ApiConstants.ProjectEndpoints.ProjectMembersAddUrl, tenantId), criteria, FetchFolder, NoHeaders.Value);
             }
             catch (Exception ex)
             {
@@ -193,7 +193,7 @@ namespace App
         {
             try
             {
-                return Delete(InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalFilesUrl, ExpiryWrapper.ToText(ref folderId)),
+                return Delete(OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalFilesUrl, ExpiryWrapper.ToText(ref folderId)),
                     HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value));
             }
             catch (Exception ex)
@@ -216,14 +216,14 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                var url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
+                var url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
 
-                var headers = SharedHolder017.NewDictionary();
+                var headers = StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64304) != 0, timeout);
-                var form = InstanceHolder243.Create();
+                var form = MultipartFormFactory.Create();
                 FormPartAdder.Add(form, Sentinel064.Create(newName), StringTable2.Get(238634));
                 var updated = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, HttpResponseMessageActionHolder.Value);
                 return updated != null;
@@ -255,7 +255,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64332) != 0, timeout);
-                var form = InstanceHolder243.Create();
+                var form = MultipartFormFactory.Create();
                 FormPartAdder.Add(form, Sentinel064.Create(newName), StringTable2.Get(238634));
                 var updated = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, HttpResponseMessageActionHolder.Value);
                 return updated != null;
@@ -289,7 +289,7 @@ namespace App
         {
             try
             {
-                headers = headers ?? SharedHolder017.NewDictionary();
+                headers = headers ?? StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(238811), StringConverter.Convert(BoolBox.Box(ref withUrls)));
                 ProjectFile file = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(218757), url, headers, null, IsNotFoundResponse, HttpResponseMessageActionHolder.Value);
                 return StringNullOrEmptyChecker.IsEmpty(FileNameReader.Get(file)) ? NoFile.Value : file;
@@ -326,7 +326,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64344) != 0, timeout);
-                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, fileId);
+                string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, fileId);
                 return GetFile(client, url, withUrls, HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value));
             }
             catch (Exception ex)
@@ -341,7 +341,7 @@ namespace App
             try
             {
                 string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, projectId, fileId);
-                var form = InstanceHolder243.Create();
+                var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
                 TimeSpan? timeout = null;
@@ -372,7 +372,7 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64352) != 0, timeout);
-                var form = InstanceHolder243.Create();
+                var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
@@ -394,13 +394,13 @@ namespace App
         {
             try
             {
-                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalArchiveUrl, folderId);
-                var headers = SharedHolder017.NewDictionary();
+                string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalArchiveUrl, folderId);
+                var headers = StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64356) != 0, timeout);
-                var form = InstanceHolder243.Create();
+                var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
@@ -425,12 +425,12 @@ namespace App
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64360) != 0, timeout);
-                string url = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
-                var form = InstanceHolder243.Create();
+                string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
+                var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
 
-                var headers = SharedHolder017.NewDictionary();
+                var headers = StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
 
                 return ProjectFileFileVersionsReader.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
@@ -493,7 +493,7 @@ namespace App
                 // content from it.
                 using (FileStream stream = FileOperations.Open(LocalPathReader.Get(file), (FileMode)FeatureFlags.Get(64364)))
                 {
-                    var form = InstanceHolder243.Create();
+                    var form = MultipartFormFactory.Create();
                     FormPartAdder.Add(form, Sentinel064.Create(file.DisplayPath), StringTable2.Get(238634));
                     int flag = BoolToInt.Convert(FolderInfoIsTrackedReader.Get(file));
                     FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
@@ -545,7 +545,7 @@ namespace App
 
                 var folder = FetchChildRecords(scopeId, folderId, FeatureFlags.Get(64372) != 0, FeatureFlags.Get(64376) != 0);
 
-                var rootUrl = InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalRootUrl, scopeId);
+                var rootUrl = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalRootUrl, scopeId);
 
                 var upload = CreateMultipartUpload(tenantId, ApiConstants.SubmittalEndpoints.SubmittalSpecUrl, HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value), folder, new FileIdSelector(fileId =>
                 {
@@ -562,7 +562,7 @@ namespace App
                 {
                     return UploadToSubmittal(localPath, scopeId, fileId, DefaultPath.Value);
                 }), file, new long?(folderId), FeatureFlags.Get(64380) != 0, new long?(scopeId)));
-                return ServiceHolder104.GetResult(ref versionAwaiter);
+                return ResultReader.GetResult(ref versionAwaiter);
             }
             catch (Exception ex)
             {
@@ -589,9 +589,9 @@ namespace App
 
                 var folder = FetchRecord(folderId, FeatureFlags.Get(64384) != 0, FeatureFlags.Get(64388) != 0);
 
-                string rootUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectRootUrl, tenantId);
+                string rootUrl = OneValueFormatter.Format(ApiConstants.ProjectEndpoints.ProjectRootUrl, tenantId);
 
-                var upload = CreateMultipartUpload(tenantId, InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectFoldersUrl, tenantId), null, folder, new FileIdSelector(fileId =>
+                var upload = CreateMultipartUpload(tenantId, OneValueFormatter.Format(ApiConstants.ProjectEndpoints.ProjectFoldersUrl, tenantId), null, folder, new FileIdSelector(fileId =>
                 {
                     return UploadToProject(localPath, fileId, DefaultPath.Value);
                 }), file, rootUrl, new long?(folderId));
@@ -610,7 +610,7 @@ namespace App
                 {
                     return UploadToProject(localPath, fileId, DefaultPath.Value);
                 }), file, new long?(folderId), FeatureFlags.Get(64400) != 0, scopeId));
-                return ServiceHolder104.GetResult(ref versionAwaiter);
+                return ResultReader.GetResult(ref versionAwaiter);
             }
             catch (Exception ex)
             {
@@ -661,7 +661,7 @@ namespace App
         {
             try
             {
-                return Delete(InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, fileId),
+                return Delete(OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalItemsUrl, fileId),
                     HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value));
             }
             catch (Exception ex)
@@ -761,7 +761,7 @@ namespace App
             try
             {
                 long timestampId = scopeId;
-                var fileHeaders = SharedHolder017.NewDictionary();
+                var fileHeaders = StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(fileHeaders, StringTable2.Get(240261), ExpiryWrapper.ToText(ref fileId));
                 var headers = HttpHelpers.AddTimestamp(timestampId, fileHeaders);
                 return UploadFromHeaders(ApiConstants.SubmittalEndpoints.SubmittalTasksUrl, headers, localPath, checksum);
@@ -778,9 +778,9 @@ namespace App
             try
             {
                 long tenantId = Marker108.GetId(Endpoints);
-                string tasksUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, tenantId);
+                string tasksUrl = OneValueFormatter.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, tenantId);
                 string url = tasksUrl;
-                var headers = SharedHolder017.NewDictionary();
+                var headers = StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(240261), ExpiryWrapper.ToText(ref fileId));
                 return UploadFromHeaders(url, headers, localPath, checksum);
             }
@@ -802,7 +802,7 @@ namespace App
                 return serializer.SendRequest<FileVersion2>(
                     client,
                     StringTable2.Get(218757),
-                    InstanceHolder1199.Format(ApiConstants.SubmittalEndpoints.SubmittalReportsUrl, reportId),
+                    OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalReportsUrl, reportId),
                     HttpHelpers.AddTimestamp(scopeId, NoHeaders.Value),
                     null, null, HttpResponseMessageActionHolder.Value
                 );
@@ -845,7 +845,7 @@ namespace App
         {
             try
             {
-                string url = InstanceHolder1199.Format(ApiConstants.ReportEndpoints.ReportUrl, Marker108.GetId(Endpoints));
+                string url = OneValueFormatter.Format(ApiConstants.ReportEndpoints.ReportUrl, Marker108.GetId(Endpoints));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 var client = ApiGateway.CreateClient(Log, Transport, Marker108.GetId(Endpoints), isValidated, FeatureFlags.Get(64432) != 0, timeout);
@@ -950,15 +950,15 @@ namespace App
             Dictionary<string, string> headers;
             if (toProject)
             {
-                string projectUrl = InstanceHolder1199.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, projectId);
-                var fileHeaders = SharedHolder017.NewDictionary();
+                string projectUrl = OneValueFormatter.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, projectId);
+                var fileHeaders = StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(fileHeaders, StringTable2.Get(240261), ExpiryWrapper.ToText(ref fileId));
                 headers = fileHeaders;
                 return (projectUrl, headers);
             }
             string submittalUrl = ApiConstants.SubmittalEndpoints.SubmittalTasksUrl;
             long timestampId = NullableValue.GetValue(ref scopeId);
-            var idHeaders = SharedHolder017.NewDictionary();
+            var idHeaders = StringMapFactory.NewDictionary();
             DictionaryWriter2.Set(idHeaders, StringTable2.Get(240261), ExpiryWrapper.ToText(ref fileId));
             var stampedHeaders = HttpHelpers.AddTimestamp(timestampId, idHeaders);
             return (submittalUrl, stampedHeaders);
@@ -976,7 +976,7 @@ namespace App
                 var target = GetUploadTarget(projectId, fileId, toProject, scopeId);
                 string url = target.Item1;
                 Dictionary<string, string> headers = target.Item2;
-                var form = InstanceHolder243.Create();
+                var form = MultipartFormFactory.Create();
                 if (!StringNullOrEmptyChecker.IsEmpty(sourceUrl))
                 {
                     FormPartAdder.Add(form, Sentinel064.Create(sourceUrl), StringTable2.Get(240656));
@@ -1025,14 +1025,14 @@ namespace App
         /// </summary>
         private static string Sha256Hex(byte[] data)
         {
-            using (var sha = InstanceHolder592.Create())
+            using (var sha = Sha256HasherFactory.Create())
             {
                 return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(SingletonHolder0755.ComputeHash(sha, data)), StringTable2.Get(10358), ""));
             }
         }
         private static string Md5Hex(byte[] data)
         {
-            using (var md5 = InstanceHolder124.Create())
+            using (var md5 = Md5HasherFactory.Create())
             {
                 return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(SingletonHolder0755.ComputeHash(md5, data)), StringTable2.Get(10358), ""));
             }
@@ -1067,7 +1067,7 @@ namespace App
             if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64512))
             {
                 string message = StringTable2.Get(241051);
-                SharedHolder33.Warn(Log, message);
+                ObjectWarningLogger.Warn(Log, message);
                 throw new ProcoreRequestException(message);
             }
         }

@@ -454,7 +454,7 @@ namespace App
         {
             // The same warning is logged on both failure paths. Keeping it in one delegate keeps
             // the two messages identical.
-            Action build = () => InstanceHolder443.Warn( Log, StringTable.Get(64128) );
+            Action build = () => WarningLogger.Warn( Log, StringTable.Get(64128) );
 
             // Transfer is only attempted into a folder that IsContainer accepts. Otherwise two
             // warnings are logged and an exception is thrown, so the caller never gets a partial
@@ -465,7 +465,7 @@ namespace App
             }
 
             build();
-            InstanceHolder443.Warn( Log, StringTable.Get(68710) );
+            WarningLogger.Warn( Log, StringTable.Get(68710) );
             throw SingletonHolder140.Create(  StringTable.Get(66956));
         }
 
@@ -476,7 +476,7 @@ namespace App
                                         FileEntry4 entry,
                                         bool force)
         {
-            Action build = () => InstanceHolder443.Warn( Log, StringTable.Get(64128) );
+            Action build = () => WarningLogger.Warn( Log, StringTable.Get(64128) );
 
             // This default is replaced before any use, because the method either assigns the
             // service result or throws.
@@ -497,7 +497,7 @@ namespace App
                 return result;
             }
             build();
-            InstanceHolder443.Warn( Log, StringTable.Get(68710) );
+            WarningLogger.Warn( Log, StringTable.Get(68710) );
             throw SingletonHolder140.Create(  StringTable.Get(66956));
         }
 

@@ -292,7 +292,7 @@ namespace App
 
 		private void OnItemAdded()
 		{
-			SharedHolder33.Invoke(LoggerAccessor.Call(this),
+			ObjectWarningLogger.Invoke(LoggerAccessor.Call(this),
 				StringTable2.Get(65473));
 		}
 	}

@@ -39,7 +39,7 @@ namespace App
             // The project type is derived from projectId and only affects the extension type
             // labels in the payload.
             string payload = BuildProjectItemPayload(folderId, itemName, itemValue, SingletonHolder0664.ToProjectType(projectId));
-            HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(277151), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71768) != 0);
+            HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(277151), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71768) != 0);
             HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71772) != 0);
 
             string response = ReadResponse(webRequest, payload);
@@ -58,7 +58,7 @@ namespace App
             // before it is sent, so the text sent is not the bare JSON from
             // BuildProjectTypePayload.
             string payload = StringReplacer.Invoke(BuildProjectTypePayload(folderId, searchValue, itemValue, SingletonHolder0664.ToProjectType(projectId), useDefaultType), StringTable2.Get(277204), StringTable2.Get(79750));
-            HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(277217), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71776) != 0);
+            HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(277217), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71776) != 0);
             HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71780) != 0);
 
             string response = ReadResponse(webRequest, payload);
@@ -74,11 +74,11 @@ namespace App
         private static Dictionary<string, object> CreateDataReference(string type, string id)
         {
             Dictionary<string, object> reference = DictionaryFactory.Create();
-            SharedHolder025.Set(reference, StringTable2.Get(6815), type);
-            SharedHolder025.Set(reference, StringTable2.Get(111219), id);
+            DictionaryWriter.Set(reference, StringTable2.Get(6815), type);
+            DictionaryWriter.Set(reference, StringTable2.Get(111219), id);
 
             Dictionary<string, object> wrapper = DictionaryFactory.Create();
-            SharedHolder025.Set(wrapper, StringTable2.Get(128645), reference);
+            DictionaryWriter.Set(wrapper, StringTable2.Get(128645), reference);
             return wrapper;
         }
 
@@ -89,7 +89,7 @@ namespace App
         private static Dictionary<string, object> CreateJsonApiHeader()
         {
             Dictionary<string, object> jsonApi = DictionaryFactory.Create();
-            SharedHolder025.Set(jsonApi, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Set(jsonApi, StringTable2.Get(186769), StringTable2.Get(12716));
             return jsonApi;
         }
 
@@ -100,47 +100,47 @@ namespace App
         private static string BuildProjectItemPayload(string folderId, string itemName, string itemValue, ProjectType projectType)
         {
             Dictionary<string, object> root = DictionaryFactory.Create();
-            SharedHolder025.Set(root, StringTable2.Get(267898), CreateJsonApiHeader());
+            DictionaryWriter.Set(root, StringTable2.Get(267898), CreateJsonApiHeader());
 
             Dictionary<string, object> data = DictionaryFactory.Create();
-            SharedHolder025.Set(data, StringTable2.Get(6815), StringTable2.Get(262087));
+            DictionaryWriter.Set(data, StringTable2.Get(6815), StringTable2.Get(262087));
 
             Dictionary<string, object> attributes = DictionaryFactory.Create();
-            SharedHolder025.Set(attributes, StringTable2.Get(163679), folderId);
+            DictionaryWriter.Set(attributes, StringTable2.Get(163679), folderId);
             Dictionary<string, object> extension = DictionaryFactory.Create();
-            SharedHolder025.Set(extension, StringTable2.Get(6815), InstanceHolder1199.Format(StringTable2.Get(277276), GetProjectTypeLabel(projectType)));
-            SharedHolder025.Set(extension, StringTable2.Get(186769), StringTable2.Get(12716));
-            SharedHolder025.Set(attributes, StringTable2.Get(267949), extension);
-            SharedHolder025.Set(data, StringTable2.Get(267928), attributes);
+            DictionaryWriter.Set(extension, StringTable2.Get(6815), OneValueFormatter.Format(StringTable2.Get(277276), GetProjectTypeLabel(projectType)));
+            DictionaryWriter.Set(extension, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Set(attributes, StringTable2.Get(267949), extension);
+            DictionaryWriter.Set(data, StringTable2.Get(267928), attributes);
 
             Dictionary<string, object> relationships = DictionaryFactory.Create();
             // This reference and the entry added to "included" below use the same type and id
             // strings, so the data relationship points at that included entry; change both
             // together or the link no longer matches.
-            SharedHolder025.Set(relationships, StringTable2.Get(277323), CreateDataReference(StringTable2.Get(277330), StringTable2.Get(12713)));
-            SharedHolder025.Set(relationships, StringTable2.Get(268113), CreateDataReference(StringTable2.Get(267913), itemName));
-            SharedHolder025.Set(data, StringTable2.Get(268086), relationships);
-            SharedHolder025.Set(root, StringTable2.Get(128645), data);
+            DictionaryWriter.Set(relationships, StringTable2.Get(277323), CreateDataReference(StringTable2.Get(277330), StringTable2.Get(12713)));
+            DictionaryWriter.Set(relationships, StringTable2.Get(268113), CreateDataReference(StringTable2.Get(267913), itemName));
+            DictionaryWriter.Set(data, StringTable2.Get(268086), relationships);
+            DictionaryWriter.Set(root, StringTable2.Get(128645), data);
 
             List<Dictionary<string, object>> included = DictionaryListFactory.Create();
             Dictionary<string, object> version = DictionaryFactory.Create();
-            SharedHolder025.Set(version, StringTable2.Get(6815), StringTable2.Get(277330));
-            SharedHolder025.Set(version, StringTable2.Get(111219), StringTable2.Get(12713));
+            DictionaryWriter.Set(version, StringTable2.Get(6815), StringTable2.Get(277330));
+            DictionaryWriter.Set(version, StringTable2.Get(111219), StringTable2.Get(12713));
 
             Dictionary<string, object> versionAttributes = DictionaryFactory.Create();
-            SharedHolder025.Set(versionAttributes, StringTable2.Get(6642), folderId);
+            DictionaryWriter.Set(versionAttributes, StringTable2.Get(6642), folderId);
             Dictionary<string, object> versionExtension = DictionaryFactory.Create();
-            SharedHolder025.Set(versionExtension, StringTable2.Get(6815), InstanceHolder1199.Format(StringTable2.Get(277347), GetProjectTypeLabel(projectType)));
-            SharedHolder025.Set(versionExtension, StringTable2.Get(186769), StringTable2.Get(12716));
-            SharedHolder025.Set(versionAttributes, StringTable2.Get(267949), versionExtension);
-            SharedHolder025.Set(version, StringTable2.Get(267928), versionAttributes);
+            DictionaryWriter.Set(versionExtension, StringTable2.Get(6815), OneValueFormatter.Format(StringTable2.Get(277347), GetProjectTypeLabel(projectType)));
+            DictionaryWriter.Set(versionExtension, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Set(versionAttributes, StringTable2.Get(267949), versionExtension);
+            DictionaryWriter.Set(version, StringTable2.Get(267928), versionAttributes);
 
             Dictionary<string, object> versionRelationships = DictionaryFactory.Create();
-            SharedHolder025.Set(versionRelationships, StringTable2.Get(277400), CreateDataReference(StringTable2.Get(273201), itemValue));
-            SharedHolder025.Set(version, StringTable2.Get(268086), versionRelationships);
+            DictionaryWriter.Set(versionRelationships, StringTable2.Get(277400), CreateDataReference(StringTable2.Get(273201), itemValue));
+            DictionaryWriter.Set(version, StringTable2.Get(268086), versionRelationships);
 
             ListHelper.Add(included, version);
-            SharedHolder025.Set(root, StringTable2.Get(259687), included);
+            DictionaryWriter.Set(root, StringTable2.Get(259687), included);
 
             // ToStringOrEmpty yields an empty string rather than null if serialisation gives
             // nothing.
@@ -154,28 +154,28 @@ namespace App
         private static string BuildProjectTypePayload(string folderId, string searchValue, string itemValue, ProjectType projectType, bool useDefaultType)
         {
             Dictionary<string, object> root = DictionaryFactory.Create();
-            SharedHolder025.Set(root, StringTable2.Get(267898), CreateJsonApiHeader());
+            DictionaryWriter.Set(root, StringTable2.Get(267898), CreateJsonApiHeader());
 
             Dictionary<string, object> data = DictionaryFactory.Create();
-            SharedHolder025.Set(data, StringTable2.Get(6815), StringTable2.Get(277330));
+            DictionaryWriter.Set(data, StringTable2.Get(6815), StringTable2.Get(277330));
 
             Dictionary<string, object> attributes = DictionaryFactory.Create();
-            SharedHolder025.Set(attributes, StringTable2.Get(6642), folderId);
+            DictionaryWriter.Set(attributes, StringTable2.Get(6642), folderId);
             Dictionary<string, object> extension = DictionaryFactory.Create();
             // Both branches give a string, so the extension always carries a type key.
             string extensionType = useDefaultType
                 ? StringTable2.Get(277415)
-                : InstanceHolder1199.Format(StringTable2.Get(277347), GetProjectTypeLabel(projectType));
-            SharedHolder025.Set(extension, StringTable2.Get(6815), extensionType);
-            SharedHolder025.Set(extension, StringTable2.Get(186769), StringTable2.Get(12716));
-            SharedHolder025.Set(attributes, StringTable2.Get(267949), extension);
-            SharedHolder025.Set(data, StringTable2.Get(267928), attributes);
+                : OneValueFormatter.Format(StringTable2.Get(277347), GetProjectTypeLabel(projectType));
+            DictionaryWriter.Set(extension, StringTable2.Get(6815), extensionType);
+            DictionaryWriter.Set(extension, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Set(attributes, StringTable2.Get(267949), extension);
+            DictionaryWriter.Set(data, StringTable2.Get(267928), attributes);
 
             Dictionary<string, object> relationships = DictionaryFactory.Create();
-            SharedHolder025.Set(relationships, StringTable2.Get(277476), CreateDataReference(StringTable2.Get(262087), searchValue));
-            SharedHolder025.Set(relationships, StringTable2.Get(277400), CreateDataReference(StringTable2.Get(273201), itemValue));
-            SharedHolder025.Set(data, StringTable2.Get(268086), relationships);
-            SharedHolder025.Set(root, StringTable2.Get(128645), data);
+            DictionaryWriter.Set(relationships, StringTable2.Get(277476), CreateDataReference(StringTable2.Get(262087), searchValue));
+            DictionaryWriter.Set(relationships, StringTable2.Get(277400), CreateDataReference(StringTable2.Get(273201), itemValue));
+            DictionaryWriter.Set(data, StringTable2.Get(268086), relationships);
+            DictionaryWriter.Set(root, StringTable2.Get(128645), data);
 
             return JsonHelper.ToStringOrEmpty(root);
         }

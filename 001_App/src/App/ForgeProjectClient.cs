@@ -36,7 +36,7 @@ namespace App
         {
             // The project id is formatted into the request URL template; each call fetches exactly
             // one project.
-            var url = InstanceHolder1199.Format(StringTable2.Get(268253), projectId);
+            var url = OneValueFormatter.Format(StringTable2.Get(268253), projectId);
 
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), url, null, null, null, null, FeatureFlags.Get(70272) != 0);
 

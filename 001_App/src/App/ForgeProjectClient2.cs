@@ -29,7 +29,7 @@ namespace App
         public ForgeFolder CreateFolder(string project_id, string folder_name, string parent_id)
         {
             string body = BuildFolderBody(folder_name, parent_id);
-            HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(273216), project_id), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(71504) != 0);
+            HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(273216), project_id), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(71504) != 0);
             HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71508) != 0);
             // The request body is passed along with the request so the response reader has it
             // alongside the response.
@@ -41,7 +41,7 @@ namespace App
 
         public string FetchContent(string id)
         {
-            string url = InstanceHolder1199.Format(StringTable2.Get(260321), id);
+            string url = OneValueFormatter.Format(StringTable2.Get(260321), id);
             // Collects every page of results into one list before serializing, so the returned
             // JSON holds the whole folder listing and not a single page. An empty filter means no
             // type filter is applied.
@@ -50,7 +50,7 @@ namespace App
 
         public string FetchContentByType(string id)
         {
-            string url = InstanceHolder1199.Format(StringTable2.Get(260321), id);
+            string url = OneValueFormatter.Format(StringTable2.Get(260321), id);
             string filter = StringTable2.Get(274273);
             // Same listing as FetchContent, but narrowed by a fixed filter string passed to the
             // paging call.
@@ -86,15 +86,15 @@ namespace App
                 Dictionary<string, object> body = DictionaryFactory.Create();
                 DictionaryWriter.Add(body, StringTable2.Get(262565), access_token);
                 List<Dictionary<string, string>> services = ListFactory.Create();
-                Dictionary<string, string> first = SharedHolder017.Create();
+                Dictionary<string, string> first = StringMapFactory.Create();
                 Marker53.Add(first, StringTable2.Get(146520), StringTable2.Get(27360));
                 Marker53.Add(first, StringTable2.Get(274514), access_level);
                 ListHelper.Add(services, first);
-                Dictionary<string, string> second = SharedHolder017.Create();
+                Dictionary<string, string> second = StringMapFactory.Create();
                 Marker53.Add(second, StringTable2.Get(146520), StringTable2.Get(274527));
                 Marker53.Add(second, StringTable2.Get(274514), access_level);
                 ListHelper.Add(services, second);
-                Dictionary<string, string> third = SharedHolder017.Create();
+                Dictionary<string, string> third = StringMapFactory.Create();
                 Marker53.Add(third, StringTable2.Get(146520), StringTable2.Get(274538));
                 Marker53.Add(third, StringTable2.Get(274514), access_level);
                 ListHelper.Add(services, third);
@@ -145,22 +145,22 @@ namespace App
         {
             Dictionary<string, object> root = DictionaryFactory.Create();
             Dictionary<string, object> jsonapi = DictionaryFactory.Create();
-            SharedHolder025.Add(jsonapi, StringTable2.Get(186769), StringTable2.Get(12716));
-            SharedHolder025.Add(root, StringTable2.Get(267898), jsonapi);
+            DictionaryWriter.Add(jsonapi, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Add(root, StringTable2.Get(267898), jsonapi);
             Dictionary<string, object> data = DictionaryFactory.Create();
-            SharedHolder025.Add(data, StringTable2.Get(6815), StringTable2.Get(273201));
+            DictionaryWriter.Add(data, StringTable2.Get(6815), StringTable2.Get(273201));
             Dictionary<string, object> attributes = DictionaryFactory.Create();
-            SharedHolder025.Add(attributes, StringTable2.Get(6642), folder_name);
-            SharedHolder025.Add(data, StringTable2.Get(267928), attributes);
+            DictionaryWriter.Add(attributes, StringTable2.Get(6642), folder_name);
+            DictionaryWriter.Add(data, StringTable2.Get(267928), attributes);
             Dictionary<string, object> relationships = DictionaryFactory.Create();
             Dictionary<string, object> parent = DictionaryFactory.Create();
             Dictionary<string, object> parent_data = DictionaryFactory.Create();
-            SharedHolder025.Add(parent_data, StringTable2.Get(6815), StringTable2.Get(267913));
-            SharedHolder025.Add(parent_data, StringTable2.Get(111219), parent_id);
-            SharedHolder025.Add(parent, StringTable2.Get(128645), parent_data);
-            SharedHolder025.Add(relationships, StringTable2.Get(145072), parent);
-            SharedHolder025.Add(data, StringTable2.Get(268086), relationships);
-            SharedHolder025.Add(root, StringTable2.Get(128645), data);
+            DictionaryWriter.Add(parent_data, StringTable2.Get(6815), StringTable2.Get(267913));
+            DictionaryWriter.Add(parent_data, StringTable2.Get(111219), parent_id);
+            DictionaryWriter.Add(parent, StringTable2.Get(128645), parent_data);
+            DictionaryWriter.Add(relationships, StringTable2.Get(145072), parent);
+            DictionaryWriter.Add(data, StringTable2.Get(268086), relationships);
+            DictionaryWriter.Add(root, StringTable2.Get(128645), data);
             return JsonHelper.ToStringOrEmpty(root);
         }
     }

@@ -86,7 +86,7 @@ namespace App
             index += ConstantTable.Get(71048);
             FlagWriter.Invoke(column, ConstantTable.Get(71052) != 0);
             DropDownValidationWriter.Invoke(column, ConstantTable.Get(71056) != 0);
-            SourceWriter.Invoke(column, InstanceHolder703.Invoke(importData));
+            SourceWriter.Invoke(column, ForgeImportDataLocationsReader.Invoke(importData));
             DictionaryAdder.Invoke(lstProd, StringTable.Get(270792), column);
 
             column = new FormColumn();
@@ -169,7 +169,7 @@ namespace App
             var fieldIndex = index;
             // Suffix counter for duplicate field names; it grows only when a repeat is found.
             var num = ConstantTable.Get(71148);
-            var allowedViews = SharedHolder017.Call();
+            var allowedViews = StringMapFactory.Call();
             // Walks every custom field of the import data in order; an empty list adds no custom
             // columns.
             for (int i = ConstantTable.Get(71152); i < Sentinel91.Invoke(ItemAccessor.Invoke(importData)); i += ConstantTable.Get(71176))

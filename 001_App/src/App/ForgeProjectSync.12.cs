@@ -19,10 +19,10 @@ namespace App
             var items = SingletonHolder1065.Invoke();
             var offset = FeatureFlags.Get(71256);
             var hasMore = (byte) FeatureFlags.Get(71260) != 0;
-            var url = InstanceHolder1199.Invoke(
+            var url = OneValueFormatter.Invoke(
                 StringTable2.Get(272847),
                 IssueLocationLinkIssueContainerIdReader.Call(link));
-            var filter = InstanceHolder1199.Invoke(
+            var filter = OneValueFormatter.Invoke(
                 StringTable2.Get(272932),
                 parentId);
             object root = null;
@@ -60,7 +60,7 @@ namespace App
                             // The parent id passed in is stamped on every item, so callers can
                             // tell which parent each listed item came from.
                             StoredFile2DomainEntityIdSetter.Call(bimProject, parentId);
-                            ServiceHolder080.Call(items, bimProject);
+                            ListElementAdder.Call(items, bimProject);
                         }
                     }
                 }
@@ -88,7 +88,7 @@ namespace App
                 // Paging ends once a page returns no entries or the count of collected items
                 // reaches the reported total; if the response carries no pagination total, the
                 // loop ends on the starting value of total.
-                hasMore = pageCount > 0 && InstanceHolder1158.Call(items) < total;
+                hasMore = pageCount > 0 && FolderListCounter.Call(items) < total;
             }
             return items;
         }
@@ -110,7 +110,7 @@ namespace App
             var normalizedId = NormalizeValue(projectId);
             if ((int) platform == FeatureFlags.Get(71280))
             {
-                var url = InstanceHolder1199.Invoke(StringTable2.Get(273073), normalizedId);
+                var url = OneValueFormatter.Invoke(StringTable2.Get(273073), normalizedId);
                 var fieldTupleArray = FiveStringTupleArrayFactory.NewArray(FeatureFlags.Get(71284));
                 var index = FeatureFlags.Get(71288);
                 var guid = InstanceHolder1053.Invoke();
@@ -136,7 +136,7 @@ namespace App
                 // up as one item or null.
                 return JsonConvert.DeserializeObject<StoredFile2>(response);
             }
-            var url2 = InstanceHolder1199.Invoke(StringTable2.Get(272847), IssueLocationLinkIssueContainerIdReader.Call(link));
+            var url2 = OneValueFormatter.Invoke(StringTable2.Get(272847), IssueLocationLinkIssueContainerIdReader.Call(link));
             // When category is null a fixed default from the string table is sent in its place.
             var itemBody = JsonSerializer3.Invoke(new DataEnvelope<TypedEntry<string, FourFieldEntry<string, string, string, string>>>(new TypedEntry<string, FourFieldEntry<string, string, string, string>>(StringTable2.Get(272796), new FourFieldEntry<string, string, string, string>(name, description, category ?? StringTable2.Get(9382), parentId))));
             var httpWebRequest1 = ApiClient4.CreateRequest(StringTable2.Get(133338), url2, null, null, StringTable2.Get(266088), itemBody, FeatureFlags.Get(71300) != 0);
@@ -154,7 +154,7 @@ namespace App
             string targetId)
         {
             var body = JsonSerializer3.Invoke(new JsonApiPayload<VersionEntry<string>, DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>>(new VersionEntry<string>(StringTable2.Get(12716)), new DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>(StringTable2.Get(273201), new IdEntry<string>(name), new RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>(new DataEnvelope<TypeIdPair<string, string>>(new TypeIdPair<string, string>(StringTable2.Get(267913), targetId))))));
-            var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Invoke(StringTable2.Get(273216), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(71308) != 0);
+            var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Invoke(StringTable2.Get(273216), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(71308) != 0);
             HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke(this), FeatureFlags.Get(71312) != 0);
             var response = ReadResponse(httpWebRequest, body);
             var folder = new ForgeFolder();
@@ -246,7 +246,7 @@ namespace App
         {
             if ((int) platform == 0)
             {
-                var dictionary1 = SharedHolder017.Invoke();
+                var dictionary1 = StringMapFactory.Invoke();
                 if (reducedSet)
                 {
                     // The reduced set keeps only the first two entries of the full set, with the
@@ -268,7 +268,7 @@ namespace App
                 return dictionary1;
             }
 
-            var dictionary2 = SharedHolder017.Invoke();
+            var dictionary2 = StringMapFactory.Invoke();
             DictionaryWriter2.Call(dictionary2, StringTable2.Get(9230), StringTable2.Get(99613));
             DictionaryWriter2.Call(dictionary2, StringTable2.Get(9900), StringTable2.Get(273513));
             DictionaryWriter2.Call(dictionary2, StringTable2.Get(9915), StringTable2.Get(273528));

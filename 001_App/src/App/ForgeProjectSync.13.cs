@@ -30,7 +30,7 @@ namespace App
         /// </summary>
         private static Dictionary<string, string> BuildLookupMap(Issue2 issue, ref ExtractionState state)
         {
-            Dictionary<string, string> map = SharedHolder017.Call();
+            Dictionary<string, string> map = StringMapFactory.Call();
             // The enumerator is walked by hand so it can be disposed in the finally block even if
             // a write throws partway through.
             System.Collections.IEnumerator enumerator = SingletonHolder1353.Invoke(Issue2PermittedStatusesReader.Invoke(issue));
@@ -42,7 +42,7 @@ namespace App
                     // The key is computed twice from the same element; each element contributes
                     // exactly one entry, and if two elements yield the same key, the map writer's
                     // behaviour decides whether the later one overwrites or throws.
-                    DictionaryWriter2.Invoke(map, InstanceHolder1199.Call(StringTable2.Get(228657), status), GetStringOrEmpty(InstanceHolder1199.Call(StringTable2.Get(228657), status), state.Entries));
+                    DictionaryWriter2.Invoke(map, OneValueFormatter.Call(StringTable2.Get(228657), status), GetStringOrEmpty(OneValueFormatter.Call(StringTable2.Get(228657), status), state.Entries));
                 }
             }
             finally

@@ -23,7 +23,7 @@ namespace App
             while (hasMore)
             {
                 // Each pass builds a fresh request carrying the current offset as a query value.
-                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Invoke(StringTable2.Get(265422), projectId), SingletonHolder0849.Invoke(string.Empty, InstanceHolder1199.Invoke(StringTable2.Get(268552), offset)), null, null, null, FeatureFlags.Get(70376) != 0);
+                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(265422), projectId), SingletonHolder0849.Invoke(string.Empty, OneValueFormatter.Invoke(StringTable2.Get(268552), offset)), null, null, null, FeatureFlags.Get(70376) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70380) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 // Read the paging block into jsonBlock first; the loop condition below depends on the
@@ -141,13 +141,13 @@ namespace App
                 // normalised entity id, the other from projectId.
                 if ((int)platform == FeatureFlags.Get(70416))
                 {
-                    route = InstanceHolder1199.Invoke(StringTable2.Get(269353), normalizedEntityId);
+                    route = OneValueFormatter.Invoke(StringTable2.Get(269353), normalizedEntityId);
                 }
                 else
                 {
-                    route = InstanceHolder1199.Invoke(StringTable2.Get(269480), projectId);
+                    route = OneValueFormatter.Invoke(StringTable2.Get(269480), projectId);
                 }
-                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), route, InstanceHolder1199.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70420) != 0);
+                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), route, OneValueFormatter.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70420) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70424) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(268593), ref jsonBlock);
@@ -185,13 +185,13 @@ namespace App
                 string route;
                 if ((int)platform == FeatureFlags.Get(70440))
                 {
-                    route = InstanceHolder1199.Invoke(StringTable2.Get(269585), normalizedEntityId);
+                    route = OneValueFormatter.Invoke(StringTable2.Get(269585), normalizedEntityId);
                 }
                 else
                 {
-                    route = InstanceHolder1199.Invoke(StringTable2.Get(269706), projectId);
+                    route = OneValueFormatter.Invoke(StringTable2.Get(269706), projectId);
                 }
-                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), route, InstanceHolder1199.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70444) != 0);
+                HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), route, OneValueFormatter.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70444) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70448) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(268593), ref jsonBlock);

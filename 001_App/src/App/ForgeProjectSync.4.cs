@@ -35,9 +35,9 @@ namespace App
                 // A batch is sent either on the last item when identifiers are still pending, or
                 // as soon as the pending count reaches the batch limit. The && binds tighter than
                 // ||, so the limit check applies at any index.
-                if (index == ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)) - ConstantTable.Get(70520) && InstanceHolder1288.Invoke(pendingIds) > ConstantTable.Get(70524) || InstanceHolder1288.Invoke(pendingIds) == ConstantTable.Get(70528))
+                if (index == ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)) - ConstantTable.Get(70520) && ListCountReader.Invoke(pendingIds) > ConstantTable.Get(70524) || ListCountReader.Invoke(pendingIds) == ConstantTable.Get(70528))
                 {
-                    var query = SharedHolder017.Call();
+                    var query = StringMapFactory.Call();
                     HeaderWriter.Invoke(query, StringTable.Get(111219), StaticInstanceHolder017.Call(StringTable.Get(56519), pendingIds));
                     var fetchedItems = FetchItems(IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), query);
                     BramblySlot.Invoke(existingItems, fetchedItems);
@@ -83,7 +83,7 @@ namespace App
                                 object attribute = AttributeReader.Invoke(TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                                 parts[ConstantTable.Get(70556)] = attribute == null ? null : ServiceHolder077.Invoke(attribute);
                                 parts[ConstantTable.Get(70560)] = StringTable.Get(270070);
-                                InstanceHolder443.Call(logger, SharedHolder137.Call(parts));
+                                WarningLogger.Call(logger, StringConcatenator.Call(parts));
                             }
                         }
                         else
@@ -129,12 +129,12 @@ namespace App
                         var logger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                         if (logger != null)
                         {
-                            InstanceHolder1267.Call(logger, StringTable.Get(270272), Array.Empty<object>());
+                            InfoFormatLogger.Call(logger, StringTable.Get(270272), Array.Empty<object>());
                         }
 
                         // New items are posted to the collection endpoint of the import's
                         // location, not to an item-specific endpoint.
-                        endpoint = InstanceHolder1199.Call(StringTable.Get(269838), IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)));
+                        endpoint = OneValueFormatter.Call(StringTable.Get(269838), IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)));
                         payload = BuildIssuePayload(state.Target, ConstantTable.Get(70576) != 0);
                         requestType = StringTable.Get(133338);
                         var created = SendRequest(state.Target, requestType, endpoint, payload, ConstantTable.Get(70580) != 0);
@@ -173,7 +173,7 @@ namespace App
                 // Skipped = total − (processed + failed). For example, 10 total, 6 processed and 1
                 // failed give 3 skipped.
                 values[ConstantTable.Get(70612)] = totalCount - (processedCount + failedCount);
-                InstanceHolder1267.Call(summaryLogger, StringTable.Get(270362), values);
+                InfoFormatLogger.Call(summaryLogger, StringTable.Get(270362), values);
             }
             // The success flag comes from a constant and does not reflect the failure count;
             // callers must check the summary counts.
@@ -240,7 +240,7 @@ namespace App
                 }
             }
 
-            endpoint = InstanceHolder1199.Call(StringTable.Get(269838), IssueLocationLinkIssueContainerIdReader.Invoke(location));
+            endpoint = OneValueFormatter.Call(StringTable.Get(269838), IssueLocationLinkIssueContainerIdReader.Invoke(location));
             payload = BuildIssuePayload(item, ConstantTable.Get(70644) != 0);
             refilename = StringTable.Get(133338);
             // The create request uses the temporary name. The original name is restored

@@ -34,10 +34,10 @@ namespace App
                 // on the last item when anything is still queued, so a final partial batch is not
                 // dropped.
                 if (index == ListLengthReader.Run(ImportItemsAccessor.Run(importData)) - FeatureFlags.Get(70668)
-                    && InstanceHolder1288.Run(pendingIds) > FeatureFlags.Get(70672)
-                    || InstanceHolder1288.Run(pendingIds) == FeatureFlags.Get(70676))
+                    && ListCountReader.Run(pendingIds) > FeatureFlags.Get(70672)
+                    || ListCountReader.Run(pendingIds) == FeatureFlags.Get(70676))
                 {
-                    Dictionary<string, string> query = SharedHolder017.Invoke();
+                    Dictionary<string, string> query = StringMapFactory.Invoke();
                     DictionaryWriter2.Run(query, StringTable2.Get(111219), StaticInstanceHolder017.Invoke(StringTable2.Get(56519), pendingIds));
                     // The lookup uses projectId as given, while the write URLs below use
                     // normalizedProjectId.
@@ -83,7 +83,7 @@ namespace App
                                 object title = PropertyValueReader.Run(TypePropertyGetter.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                                 parts[FeatureFlags.Get(70704)] = title == null ? null : ServiceHolder077.Run(title);
                                 parts[FeatureFlags.Get(70708)] = StringTable2.Get(270070);
-                                InstanceHolder443.Invoke(missingLogger, SharedHolder137.Invoke(parts));
+                                WarningLogger.Invoke(missingLogger, StringConcatenator.Invoke(parts));
                             }
                             // An id with no fetched record is logged and skipped; it counts as
                             // neither succeeded nor failed, so it shows up in the remaining count.
@@ -110,8 +110,8 @@ namespace App
                             SingletonHolder1338.Invoke(newLogger, StringTable2.Get(270235), Issue2TempRowIndesReader.Run(filter.Target));
                         Logger createLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (createLogger != null)
-                            InstanceHolder1267.Invoke(createLogger, StringTable2.Get(270272), Array.Empty<object>());
-                        url = InstanceHolder1199.Invoke(StringTable2.Get(269901), normalizedProjectId);
+                            InfoFormatLogger.Invoke(createLogger, StringTable2.Get(270272), Array.Empty<object>());
+                        url = OneValueFormatter.Invoke(StringTable2.Get(269901), normalizedProjectId);
                         payload = BuildIssueUpdatePayload(filter.Target, FeatureFlags.Get(70720) != 0);
                         method = StringTable2.Get(133338);
                         Issue2 created = SendRequest(filter.Target, method, url, payload, FeatureFlags.Get(70724) != 0);
@@ -150,7 +150,7 @@ namespace App
                 // between totalCount and the import list end up here. For example, 10 total, 6
                 // succeeded and 1 failed leave 3.
                 arg[FeatureFlags.Get(70756)] = totalCount - (succeeded + failed);
-                InstanceHolder1267.Invoke(summaryLogger, format, arg);
+                InfoFormatLogger.Invoke(summaryLogger, format, arg);
             }
             int complete = FeatureFlags.Get(70760);
             var cnt = new IssueSummary();
@@ -182,7 +182,7 @@ namespace App
                     url, tpd,
                     FeatureFlags.Get(70768) != 0);
             }
-            string createUrl = InstanceHolder1199.Invoke(StringTable2.Get(269901), normalizedProjectId);
+            string createUrl = OneValueFormatter.Invoke(StringTable2.Get(269901), normalizedProjectId);
             var tpdFlag = BuildIssueUpdatePayload(item, FeatureFlags.Get(70772) != 0);
             return SendRequest(
                 item,

@@ -15,9 +15,9 @@ namespace App
             // read back from it. Every later remote call depends on that same step.
             ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             ForgeImportDataIssueTypesSetter.Call(data, ListProjects(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
-            ForgeImportDataIssueSubTypesSetter.Call(data, SharedHolder017.Invoke());
-            SubTypeMappingSetter.Call(data, SharedHolder017.Invoke());
-            List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
+            ForgeImportDataIssueSubTypesSetter.Call(data, StringMapFactory.Invoke());
+            SubTypeMappingSetter.Call(data, StringMapFactory.Invoke());
+            List<IssueType2>.Enumerator typeEnumerator = EnumeratorProvider.Call(ForgeImportDataIssueTypesReader.Call(data));
             try
             {
                 // The typed enumerator is a struct passed by ref, so advancing and reading work on
@@ -86,7 +86,7 @@ namespace App
                 WelvaVia.Logging.Logger logger = QueryBuilder2.Call(SingletonHolder0135.Invoke(this));
                 if (logger != null)
                 {
-                    InstanceHolder443.Invoke(logger, message);
+                    WarningLogger.Invoke(logger, message);
                 }
             }
             foreach (string message in warnings)
@@ -94,7 +94,7 @@ namespace App
                 WelvaVia.Logging.Logger logger = QueryBuilder2.Call(SingletonHolder0135.Invoke(this));
                 if (logger != null)
                 {
-                    SharedHolder33.Invoke(logger, message);
+                    ObjectWarningLogger.Invoke(logger, message);
                 }
             }
             EntryWriter.Call(data, entries);
@@ -115,9 +115,9 @@ namespace App
             ForgeImportDataProjectPlatformSetter.Call(data, platform);
             ForgeImportDataForgeCustomAttributeDefinitionsSetter.Call(data, GetProjectFiles(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             ForgeImportDataIssueTypesSetter.Call(data, ListProjects(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
-            ForgeImportDataIssueSubTypesSetter.Call(data, SharedHolder017.Invoke());
-            SubtypeRangeSetter.Call(data, InstanceHolder141.Invoke());
-            List<IssueType2>.Enumerator typeEnumerator = SharedHolder19.Call(ForgeImportDataIssueTypesReader.Call(data));
+            ForgeImportDataIssueSubTypesSetter.Call(data, StringMapFactory.Invoke());
+            SubtypeRangeSetter.Call(data, SubtypeRangeMapFactory.Invoke());
+            List<IssueType2>.Enumerator typeEnumerator = EnumeratorProvider.Call(ForgeImportDataIssueTypesReader.Call(data));
             try
             {
                 while (IssueTypeEnumeratorMover.Invoke(ref typeEnumerator))
@@ -145,7 +145,7 @@ namespace App
                     // subtype of this type. A type with no subtypes gets an end bound below its
                     // start.
                     range[FeatureFlags.Get(70824)] = OptionSet60.Call(IssueSubTypesReader.Call(data)) - FeatureFlags.Get(70828);
-                    RangeMapAdder.Call(InstanceHolder494.Call(data), IssueTypeKey.Call(issueType), range);
+                    RangeMapAdder.Call(ForgeImportDataSubTypeRangeMappingReader.Call(data), IssueTypeKey.Call(issueType), range);
                 }
             }
             finally

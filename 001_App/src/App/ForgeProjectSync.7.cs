@@ -12,43 +12,43 @@ namespace App {
                 for (var index = FeatureFlags.Get(70864); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70868)) {
                     var attribute = ListIndexReader.Invoke(ItemsAccessor.Invoke(issue), index);
                     customAttributes[index] = DictionaryFactory.Call();
-                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(111219), SingletonHolder82.Invoke(attribute));
+                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(111219), SingletonHolder82.Invoke(attribute));
                     // An attribute with an empty value is given a default before it is read back,
                     // which changes the attribute object itself, not just the request body.
                     if (StringNullOrEmptyChecker.Call(CustomAttribute2ValueReader.Invoke(attribute)))
                         SelfHolder093.Invoke(attribute, DefaultPath.Value);
-                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
+                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
-            SharedHolder025.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(6485), Issue2DescriptionReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(6485), Issue2DescriptionReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
             var dueDate = default(System.DateTime);
             // An empty due date, or one that fails to parse, is sent as the shared placeholder
             // value instead of being dropped, so the create body always carries this key.
-            SharedHolder025.Invoke(payload, StringTable2.Get(258492), StringNullOrEmptyChecker.Call(Issue2DueDateReader.Invoke(issue))
+            DictionaryWriter.Invoke(payload, StringTable2.Get(258492), StringNullOrEmptyChecker.Call(Issue2DueDateReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate) ? DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
             // Create and update bodies both always write this field, even when empty; every
             // optional field after it in this method falls back to the placeholder.
-            SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258589), StringNullOrEmptyChecker.Call(Issue2AssignedToReader.Invoke(issue))
+            DictionaryWriter.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(258589), StringNullOrEmptyChecker.Call(Issue2AssignedToReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2AssignedToReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262213), StringNullOrEmptyChecker.Call(Issue2AssignedToTypeReader.Invoke(issue))
+            DictionaryWriter.Invoke(payload, StringTable2.Get(262213), StringNullOrEmptyChecker.Call(Issue2AssignedToTypeReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2AssignedToTypeReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(270626), Issue2OwnerReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258631), StringNullOrEmptyChecker.Call(Issue2RootCauseIdReader.Invoke(issue))
+            DictionaryWriter.Invoke(payload, StringTable2.Get(270626), Issue2OwnerReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(258631), StringNullOrEmptyChecker.Call(Issue2RootCauseIdReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2RootCauseIdReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258610), StringNullOrEmptyChecker.Call(Issue2LbsLocationReader.Invoke(issue))
+            DictionaryWriter.Invoke(payload, StringTable2.Get(258610), StringNullOrEmptyChecker.Call(Issue2LbsLocationReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : Issue2LbsLocationReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258545), StringNullOrEmptyChecker.Call(OptionReader.Invoke(issue))
+            DictionaryWriter.Invoke(payload, StringTable2.Get(258545), StringNullOrEmptyChecker.Call(OptionReader.Invoke(issue))
                 ? ObjectHolder.Value
                 : OptionReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(270637), customAttributes);
+            DictionaryWriter.Invoke(payload, StringTable2.Get(270637), customAttributes);
             return JsonHelper.ToStringOrEmpty(payload);
         }
 
@@ -60,15 +60,15 @@ namespace App {
             var payload = DictionaryFactory.Call();
             var dataKey = StringTable2.Get(128645);
             var data = DictionaryFactory.Call();
-            SharedHolder025.Invoke(data, StringTable2.Get(111219), SingletonHolder04310.Invoke(issue));
-            SharedHolder025.Invoke(data, StringTable2.Get(6815), StringTable2.Get(270672));
+            DictionaryWriter.Invoke(data, StringTable2.Get(111219), SingletonHolder04310.Invoke(issue));
+            DictionaryWriter.Invoke(data, StringTable2.Get(6815), StringTable2.Get(270672));
             var attributesKey = StringTable2.Get(267928);
             var attributes = DictionaryFactory.Call();
-            SharedHolder025.Invoke(attributes, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
+            DictionaryWriter.Invoke(attributes, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             // The attributes object is attached to the data object before the data object is
             // placed in the payload, giving the nesting payload, data, attributes.
-            SharedHolder025.Invoke(data, attributesKey, attributes);
-            SharedHolder025.Invoke(payload, dataKey, data);
+            DictionaryWriter.Invoke(data, attributesKey, attributes);
+            DictionaryWriter.Invoke(payload, dataKey, data);
             return JsonHelper.ToStringOrEmpty(payload);
         }
 
@@ -77,7 +77,7 @@ namespace App {
         /// </summary>
         private static string BuildStatusPayload(Issue2 issue) {
             var payload = DictionaryFactory.Call();
-            SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
             return JsonHelper.ToStringOrEmpty(payload);
         }
 
@@ -93,18 +93,18 @@ namespace App {
                     // The update body names the attribute identifier under a different key than
                     // the create body does, and uses a different key for the attribute array
                     // itself.
-                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(270701), SingletonHolder82.Invoke(attribute));
+                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(270701), SingletonHolder82.Invoke(attribute));
                     if (StringNullOrEmptyChecker.Call(CustomAttribute2ValueReader.Invoke(attribute)))
                         SelfHolder093.Invoke(attribute, DefaultPath.Value);
-                    SharedHolder025.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
+                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
-            SharedHolder025.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(6485), Issue2DescriptionReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(258545), OptionReader.Invoke(issue));
-            SharedHolder025.Invoke(payload, StringTable2.Get(262310), customAttributes);
+            DictionaryWriter.Invoke(payload, StringTable2.Get(6474), Issue2TitleReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(6485), Issue2DescriptionReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(262182), LocationDescriptionReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(258545), OptionReader.Invoke(issue));
+            DictionaryWriter.Invoke(payload, StringTable2.Get(262310), customAttributes);
             var updates = payload;
             // The update body is the same dictionary as the base fields, so the optional keys
             // below are added only when their source value is filled in; empty values are left out
@@ -113,18 +113,18 @@ namespace App {
             if (!StringNullOrEmptyChecker.Call(Issue2DueDateReader.Invoke(issue))) {
                 // A due date that fails to parse is left out of the update body.
                 if (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate))
-                    SharedHolder025.Invoke(updates, StringTable2.Get(258492), DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)));
+                    DictionaryWriter.Invoke(updates, StringTable2.Get(258492), DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)));
             }
             // These two fields are written together and only when the first is filled in; the
             // second is then sent even if it is empty.
             if (!StringNullOrEmptyChecker.Call(Issue2AssignedToReader.Invoke(issue))) {
-                SharedHolder025.Invoke(updates, StringTable2.Get(258589), Issue2AssignedToReader.Invoke(issue));
-                SharedHolder025.Invoke(updates, StringTable2.Get(262213), Issue2AssignedToTypeReader.Invoke(issue));
+                DictionaryWriter.Invoke(updates, StringTable2.Get(258589), Issue2AssignedToReader.Invoke(issue));
+                DictionaryWriter.Invoke(updates, StringTable2.Get(262213), Issue2AssignedToTypeReader.Invoke(issue));
             }
             if (!StringNullOrEmptyChecker.Call(Issue2RootCauseIdReader.Invoke(issue)))
-                   SharedHolder025.Invoke(updates, StringTable2.Get(258631), Issue2RootCauseIdReader.Invoke(issue));
+                   DictionaryWriter.Invoke(updates, StringTable2.Get(258631), Issue2RootCauseIdReader.Invoke(issue));
             if (!StringNullOrEmptyChecker.Call(Issue2LbsLocationReader.Invoke(issue)))
-                   SharedHolder025.Invoke(updates, StringTable2.Get(258610), Issue2LbsLocationReader.Invoke(issue));
+                   DictionaryWriter.Invoke(updates, StringTable2.Get(258610), Issue2LbsLocationReader.Invoke(issue));
             return JsonHelper.ToStringOrEmpty(updates);
         }
     }

@@ -16,7 +16,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 		// The field mapping is resolved once, before the loop, and shared by every issue through
 		// state. Whether feature flag 70880 is nonzero changes the mapping that gets chosen.
 		state.Entries = GetFieldMapping(platform, FeatureFlags.Get(70880) != 0);
-		List<Issue2>.Enumerator enumerator = InstanceHolder1337.Invoke(IssueListReader.Invoke(importData));
+		List<Issue2>.Enumerator enumerator = EnumeratorProvider.Invoke(IssueListReader.Invoke(importData));
 		try
 		{
 			while (EnumeratorStepper.Call(ref enumerator))
@@ -26,15 +26,15 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				string id = StringTable2.Get(105681);
 				FieldOption2 value = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value, SingletonHolder04310.Invoke(item));
-				InstanceHolder72.Invoke(fields, id, value);
+				DictionaryValueSetter.Invoke(fields, id, value);
 				string id2 = StringTable2.Get(270744);
 				FieldOption2 value2 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value2, FieldReader01.Invoke(item));
-				InstanceHolder72.Invoke(fields, id2, value2);
+				DictionaryValueSetter.Invoke(fields, id2, value2);
 				string id3 = StringTable2.Get(183989);
 				FieldOption2 value3 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value3, Issue2TitleReader.Invoke(item));
-				InstanceHolder72.Invoke(fields, id3, value3);
+				DictionaryValueSetter.Invoke(fields, id3, value3);
 				string id4 = StringTable2.Get(57559);
 				FieldOption2 value4 = new FieldOption2();
 				// This field also carries a lookup map built from the issue. The map is built with
@@ -42,7 +42,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				// issues.
 				FieldOption2ValueSetter.Invoke(value4, GetStringOrEmpty(IssueStatusReader.Invoke(item), state.Entries));
 				SingletonHolder0337.Invoke(value4, BuildLookupMap(item, ref state));
-				InstanceHolder72.Invoke(fields, id4, value4);
+				DictionaryValueSetter.Invoke(fields, id4, value4);
 				// Both branches write the same key. Only the else branch also attaches an int
 				// array, which GetIntArrayOrNull may leave null.
 				if ((int)platform == FeatureFlags.Get(70884))
@@ -50,36 +50,36 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					string id5 = StringTable2.Get(270763);
 					FieldOption2 value5 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value5, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
-					InstanceHolder72.Invoke(fields, id5, value5);
+					DictionaryValueSetter.Invoke(fields, id5, value5);
 				}
 				else
 				{
 					string id6 = StringTable2.Get(270763);
 					FieldOption2 value6 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value6, GetStringOrEmpty(FieldReader02.Invoke(item), IssueSubTypesReader.Invoke(importData)));
-					OptionSetter.Invoke(value6, GetIntArrayOrNull(FieldReader03.Invoke(item), InstanceHolder494.Invoke(importData)));
-					InstanceHolder72.Invoke(fields, id6, value6);
+					OptionSetter.Invoke(value6, GetIntArrayOrNull(FieldReader03.Invoke(item), ForgeImportDataSubTypeRangeMappingReader.Invoke(importData)));
+					DictionaryValueSetter.Invoke(fields, id6, value6);
 				}
 				string id7 = StringTable2.Get(73811);
 				FieldOption2 value7 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value7, Issue2DescriptionReader.Invoke(item));
-				InstanceHolder72.Invoke(fields, id7, value7);
+				DictionaryValueSetter.Invoke(fields, id7, value7);
 				string id8 = StringTable2.Get(93815);
 				FieldOption2 value8 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value8, Identity(Issue2DueDateReader.Invoke(item)));
-				InstanceHolder72.Invoke(fields, id8, value8);
+				DictionaryValueSetter.Invoke(fields, id8, value8);
 				string id9 = StringTable2.Get(270792);
 				FieldOption2 value9 = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value9, GetStringOrEmpty(Issue2LbsLocationReader.Invoke(item), InstanceHolder703.Invoke(importData)));
-				InstanceHolder72.Invoke(fields, id9, value9);
+				FieldOption2ValueSetter.Invoke(value9, GetStringOrEmpty(Issue2LbsLocationReader.Invoke(item), ForgeImportDataLocationsReader.Invoke(importData)));
+				DictionaryValueSetter.Invoke(fields, id9, value9);
 				string id10 = StringTable2.Get(270815);
 				FieldOption2 value10 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value10, FieldReader04.Invoke(item));
-				InstanceHolder72.Invoke(fields, id10, value10);
+				DictionaryValueSetter.Invoke(fields, id10, value10);
 				string id11 = StringTable2.Get(270854);
 				FieldOption2 value11 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value11, GetStringOrEmpty(Issue2RootCauseIdReader.Invoke(item), RootCauseMapReader.Invoke(importData)));
-				InstanceHolder72.Invoke(fields, id11, value11);
+				DictionaryValueSetter.Invoke(fields, id11, value11);
 				// These two fields are added only when platform has the value zero. On other
 				// platforms the row has no such keys at all, not even empty ones.
 				if (platform == 0)
@@ -87,37 +87,37 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					string id12 = StringTable2.Get(270877);
 					FieldOption2 value12 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value12, FieldReader05.Invoke(item));
-					InstanceHolder72.Invoke(fields, id12, value12);
+					DictionaryValueSetter.Invoke(fields, id12, value12);
 					string id13 = StringTable2.Get(93572);
 					FieldOption2 value13 = new FieldOption2();
 					FieldOption2ValueSetter.Invoke(value13, GetStringOrEmpty(Issue2OwnerReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
-					InstanceHolder72.Invoke(fields, id13, value13);
+					DictionaryValueSetter.Invoke(fields, id13, value13);
 				}
 				string id14 = StringTable2.Get(270890);
 				FieldOption2 value14 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value14, GetStringOrEmpty(Issue2AssignedToReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(fields, id14, value14);
+				DictionaryValueSetter.Invoke(fields, id14, value14);
 				string id15 = StringTable2.Get(93830);
 				FieldOption2 value15 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value15, Identity(Issue2AnswerReader.Invoke(item)));
-				InstanceHolder72.Invoke(fields, id15, value15);
+				DictionaryValueSetter.Invoke(fields, id15, value15);
 				string id16 = StringTable2.Get(270911);
 				FieldOption2 value16 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value16, GetStringOrEmpty(Issue2PriorityReader.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(fields, id16, value16);
+				DictionaryValueSetter.Invoke(fields, id16, value16);
 				string id17 = StringTable2.Get(93849);
 				FieldOption2 value17 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value17, Identity(Issue2UpdatedAtReader.Invoke(item)));
-				InstanceHolder72.Invoke(fields, id17, value17);
+				DictionaryValueSetter.Invoke(fields, id17, value17);
 				string id18 = StringTable2.Get(270930);
 				FieldOption2 value18 = new FieldOption2();
 				FieldOption2ValueSetter.Invoke(value18, GetStringOrEmpty(FieldReader06.Invoke(item), ProjectUsersReader.Invoke(importData)));
-				InstanceHolder72.Invoke(fields, id18, value18);
+				DictionaryValueSetter.Invoke(fields, id18, value18);
 				// The counter i is declared per issue, so suffix numbering restarts for every row.
 				// The dictionary is also rebuilt per issue, so duplicate detection only spans one
 				// issue's attributes.
 				int i = FeatureFlags.Get(70888);
-				Dictionary<string, string> dictionary = SharedHolder017.Call();
+				Dictionary<string, string> dictionary = StringMapFactory.Call();
 				// The start index, the step and the suffix increment all come from feature flags
 				// rather than literals. The bound is read again on every pass.
 				for (int j = FeatureFlags.Get(70892); j < Sentinel91.Invoke(ItemAccessor.Invoke(importData)); j += FeatureFlags.Get(70900))
@@ -159,7 +159,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							string key = ItemKeyReader.Invoke(row.Owner);
 							FieldOption2 entry = new FieldOption2();
 							FieldOption2ValueSetter.Invoke(entry, optionValue);
-							InstanceHolder72.Invoke(fields, key, entry);
+							DictionaryValueSetter.Invoke(fields, key, entry);
 						}
 						else
 						{
@@ -178,7 +178,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							string key2 = ItemKeyReader.Invoke(row.Owner);
 							FieldOption2 value19 = new FieldOption2();
 							FieldOption2ValueSetter.Invoke(value19, attributeValue);
-							InstanceHolder72.Invoke(fields, key2, value19);
+							DictionaryValueSetter.Invoke(fields, key2, value19);
 						}
 					}
 					else
@@ -186,7 +186,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 						string key3 = ItemKeyReader.Invoke(row.Owner);
 						FieldOption2 value20 = new FieldOption2();
 						FieldOption2ValueSetter.Invoke(value20, "");
-						InstanceHolder72.Invoke(fields, key3, value20);
+						DictionaryValueSetter.Invoke(fields, key3, value20);
 					}
 				}
 				// The row is appended only after all of its fields are set. If an exception occurs

@@ -52,7 +52,7 @@ object value = default;
 string total = default;
 while (hasMore)
 {
-request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Invoke(StringTable2.Get(268483), accountId), InstanceHolder1199.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70296) != 0);
+request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(268483), accountId), OneValueFormatter.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70296) != 0);
 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70300) != 0);
 response = ReadResponse(request, DefaultPath.Value);
 KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
@@ -110,11 +110,11 @@ while (hasMore)
 // and any other value is addressed by the project id.
 if ((int)platform == FeatureFlags.Get(70316))
 {
-url = InstanceHolder1199.Invoke(StringTable2.Get(268639), normalizedAccountId);
+url = OneValueFormatter.Invoke(StringTable2.Get(268639), normalizedAccountId);
 }
 else
 {
-url = InstanceHolder1199.Invoke(StringTable2.Get(268734), projectId);
+url = OneValueFormatter.Invoke(StringTable2.Get(268734), projectId);
 }
 request = ApiClient4.CreateRequest(StringTable2.Get(218757), url, InstanceHolder1332.Format(StringTable2.Get(268807), StringTable2.Get(262423), offset), null, null, null, FeatureFlags.Get(70320) != 0);
 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70324) != 0);
@@ -141,7 +141,7 @@ public System.Collections.Generic.Dictionary<string, string> GetProjectDetails(s
 {
 // This is a single request with no paging, so only the entries returned in that one response are
 // mapped.
-System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Invoke(StringTable2.Get(268872), projectId), MessageFormatter.Invoke(StringTable2.Get(268977), System.Array.Empty<object>()), null, null, null, FeatureFlags.Get(70336) != 0);
+System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(268872), projectId), MessageFormatter.Invoke(StringTable2.Get(268977), System.Array.Empty<object>()), null, null, null, FeatureFlags.Get(70336) != 0);
 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70340) != 0);
 string response = ReadResponse(request, DefaultPath.Value);
 object value = default;
@@ -160,7 +160,7 @@ DelegateCache.SourceTypeSelector ??
 }
 public System.Collections.Generic.Dictionary<string, string> ListProjectProperties(string projectId, string accountId, Talnelia.Bim360.Forge.ProjectPlatform platform)
 {
-System.Collections.Generic.Dictionary<string, string> properties = SharedHolder017.Invoke();
+System.Collections.Generic.Dictionary<string, string> properties = StringMapFactory.Invoke();
 int offset = FeatureFlags.Get(70344);
 bool hasMore = FeatureFlags.Get(70348) != 0;
 string normalizedAccountId = NormalizeValue(accountId);
@@ -170,7 +170,7 @@ object value = default;
 string total = default;
 while (hasMore)
 {
-request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Invoke(StringTable2.Get(269014), normalizedAccountId), InstanceHolder1332.Format(StringTable2.Get(268807), StringTable2.Get(269141), offset), null, null, null, FeatureFlags.Get(70352) != 0);
+request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(269014), normalizedAccountId), InstanceHolder1332.Format(StringTable2.Get(268807), StringTable2.Get(269141), offset), null, null, null, FeatureFlags.Get(70352) != 0);
 HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70356) != 0);
 response = ReadResponse(request, DefaultPath.Value);
 bool hasPagination = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);

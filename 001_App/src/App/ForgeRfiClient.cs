@@ -23,7 +23,7 @@ namespace App
     public List<Issue5> GetFilteredRfis(string containerId, string filter = "")
     {
       var url =
-        InstanceHolder1199.Format(StringTable2.Get(265097),
+        OneValueFormatter.Format(StringTable2.Get(265097),
           containerId);
       // All pages are fetched first. Only RFIs whose assignee value matches the fixed suffix are
       // kept.
@@ -52,7 +52,7 @@ namespace App
           : itemsUrl;
         var request =
           ApiClient4.CreateRequest(StringTable2.Get(218757),
-            InstanceHolder1199.Format(StringTable2.Get(263872),
+            OneValueFormatter.Format(StringTable2.Get(263872),
               containerId), pageUrl, null, null, null, FeatureFlags.Get(69888) != 0);
         HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69892) != 0);
         var page =
@@ -106,7 +106,7 @@ namespace App
     public List<ItemAttribute> GetProjects(string containerId)
     {
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757),
-        InstanceHolder1199.Format(StringTable2.Get(265422),
+        OneValueFormatter.Format(StringTable2.Get(265422),
           containerId), null, null, null, null, FeatureFlags.Get(69908) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69912) != 0);
       var response = ReadResponse(request,
@@ -119,7 +119,7 @@ namespace App
     public Issue5 CreateRfi(string containerId,
       Issue5 request)
     {
-      var url = InstanceHolder1199.Format(StringTable2.Get(265097),
+      var url = OneValueFormatter.Format(StringTable2.Get(265097),
         containerId);
       var webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338),
         url, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69916) != 0);
@@ -323,7 +323,7 @@ namespace App
     public List<Relationship> UploadItemsBatch(string containerId, string resourceId,
       string attributes)
     {
-      var url = InstanceHolder1199.Format(StringTable2.Get(265670),
+      var url = OneValueFormatter.Format(StringTable2.Get(265670),
         containerId);
       // The array size and the slot indexes come from feature flags, so those flags must keep
       // every index inside the array.
@@ -349,7 +349,7 @@ namespace App
 
     public RfiAccessInfo GetProjectInfo(string containerId)
     {
-      var url = InstanceHolder1199.Format(StringTable2.Get(265873),
+      var url = OneValueFormatter.Format(StringTable2.Get(265873),
         containerId);
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757),
         url, null, null, null, null, FeatureFlags.Get(70008) != 0);

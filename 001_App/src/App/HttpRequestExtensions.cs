@@ -47,7 +47,7 @@ namespace App
             // failure, this throws so that a stale token is never sent.
             if (ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session)).HasExpired())
             {
-                InstanceHolder1267.Invoke(QueryBuilder2.Invoke(session), global::StringTable.Get(251019), new object[0]);
+                InfoFormatLogger.Invoke(QueryBuilder2.Invoke(session), global::StringTable.Get(251019), new object[0]);
                 if (!Sentinel038.Invoke(ForgeSessionRefreshAuthenticationTokenReader.Invoke(session)))
                 {
                     throw SingletonHolder0942.Call(global::StringTable.Get(251084));
@@ -56,7 +56,7 @@ namespace App
             string text = AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))));
             // The token is read again here, after any refresh, so the header carries the current
             // token.
-            FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(131542), InstanceHolder1199.Call(global::StringTable.Get(131569), AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))));
+            FormFieldWriter.Invoke(HttpWebRequestHeadersReader.Invoke(request), global::StringTable.Get(131542), OneValueFormatter.Call(global::StringTable.Get(131569), AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))));
             // The region header is added only when the caller asks for it, the session kind
             // matches, and the session has a non-empty region.
             if ((int)ForgeCredentials2AuthTypeReader.Invoke(SessionCredentialsReader.Invoke(session)) == ConstantTable.Get(68536) & useRegion && !StringNullOrEmptyChecker.Call(ForgeSessionExecuteAsUserIdReader.Invoke(session)))

@@ -19,7 +19,7 @@ namespace App
             // throws rather than sending the old value.
             if (ForgeCredentialsTokenReader.Call(ConnectionProxy.Call(connection)).IsExpired())
             {
-                InstanceHolder1267.Call(ConnectionInfoLoggerReader.Call(
+                InfoFormatLogger.Call(ConnectionInfoLoggerReader.Call(
                     connection), StringTable2.Get(251019), System.Array.Empty<object>());
                 if (!Sentinel038.Call(ConnectionInfoFallbackCredentialsFunctionReader.Call(connection)))
                 {
@@ -31,7 +31,7 @@ namespace App
             var value = IntegrationBuilder.Extract(AuthSessionAccessTokenReader.Call(ForgeCredentialsTokenReader.Call(ConnectionProxy
                 .Call(connection))));
             FormFieldWriter.Call(HttpWebRequestHeadersReader.Call(
-                request), StringTable2.Get(131542), InstanceHolder1199.Invoke(
+                request), StringTable2.Get(131542), OneValueFormatter.Invoke(
                 StringTable2.Get(131569), value));
             // The non-short-circuit & evaluates both sides; the token field is added only when the
             // connection type matches and the caller asked for it.

@@ -63,7 +63,7 @@ namespace App
         internal static string Call(SubmittalItem record) => record.CategoryId;
     }
 
-    internal sealed class InstanceHolder0948
+    internal sealed class FileEntryMapEnumeratorSource
     {
         /// <summary>Enumerator over the dictionary.</summary>
         internal static Dictionary<string, FileEntry4>.Enumerator Invoke(Dictionary<string, FileEntry4> entries) => entries.GetEnumerator();
@@ -73,12 +73,6 @@ namespace App
     {
         /// <summary>Id of the field definition.</summary>
         internal static string Invoke(FieldDefinition2 field) => field.Id;
-    }
-
-    internal sealed class InstanceHolder0973
-    {
-        /// <summary>Stores the migration record under the key.</summary>
-        internal static void Invoke(Dictionary<string, ProcoreBridge.ProjectMigrationData> map, string key, ProcoreBridge.ProjectMigrationData value) => map[key] = value;
     }
 
     internal sealed class GlueUploadBuilderApiKeySetter
@@ -170,13 +164,13 @@ namespace App
         internal static long Call(LoginCredential login) => login.Id;
     }
 
-    internal sealed class InstanceHolder1039
+    internal sealed class TypeMemberInvoker
     {
         /// <summary>Invokes the member on the type.</summary>
         internal static object Call(Type type, string name, BindingFlags flags, System.Reflection.Binder binder, object target, object[] args, CultureInfo culture) => type.InvokeMember(name, flags, binder, target, args, culture);
     }
 
-    internal sealed class InstanceHolder10410
+    internal sealed class JavaScriptSerializerFactory
     {
         /// <summary>New JavaScript serializer.</summary>
         internal static JavaScriptSerializer Invoke() => new JavaScriptSerializer();
@@ -184,13 +178,13 @@ namespace App
         internal static JavaScriptSerializer Create() => new JavaScriptSerializer();
     }
 
-    internal sealed class InstanceHolder10413
+    internal sealed class DrawingUploadPairValueReader
     {
         /// <summary>Value of the pair.</summary>
         internal static List<DrawingUpload> Call(ref KeyValuePair<(long, long), List<DrawingUpload>> pair) => pair.Value;
     }
 
-    internal sealed class InstanceHolder10512
+    internal sealed class DecimalToTextConverter
     {
         /// <summary>The number as text.</summary>
         internal static string Call(ref decimal value) => value.ToString();
@@ -226,13 +220,13 @@ namespace App
         internal static string Sanitize(string text) => text.Trim();
     }
 
-    internal sealed class InstanceHolder1062
+    internal sealed class VersionDetailsItemDefaultAttributesSetter
     {
         /// <summary>Sets the version's default attributes.</summary>
         internal static void Invoke(VersionDetails details, Dictionary<AttributeDefinition, string> value) => details.ItemDefaultAttributes = value;
     }
 
-    internal sealed class InstanceHolder1066
+    internal sealed class DrawingUploadMapAdder
     {
         /// <summary>Adds the uploads under the key.</summary>
         internal static void Invoke(Dictionary<(long, long), List<DrawingUpload>> map, (long, long) key, List<DrawingUpload> uploads) => map.Add(key, uploads);
@@ -250,7 +244,7 @@ namespace App
         internal static DateTime? Invoke(FileVersion2 version) => version.created_at;
     }
 
-    internal sealed class InstanceHolder1084
+    internal sealed class MediaTypeHeaderFactory
     {
         /// <summary>New media type header value.</summary>
         internal static MediaTypeHeaderValue Call(string mediaType) => new MediaTypeHeaderValue(mediaType);
@@ -286,19 +280,19 @@ namespace App
         internal static void Invoke(ProcoreIntegration2 source, string value) => source.CallbackUrl = value;
     }
 
-    internal sealed class InstanceHolder1107
+    internal sealed class VaultConnectionUpserter
     {
         /// <summary>Adds or replaces the bridge's connection for the settings.</summary>
         internal static UpsertConnectionResult Create(VaultBridge bridge, VaultConnectionSettings settings) => bridge.UpsertConnection(settings);
     }
 
-    internal sealed class InstanceHolder1109
+    internal sealed class FolderItemArrayConverter
     {
         /// <summary>The folders as an array.</summary>
         internal static FolderItem[] Invoke(List<FolderItem> items) => items.ToArray();
     }
 
-    internal sealed class InstanceHolder1111
+    internal sealed class FileEntryPairValueReader
     {
         /// <summary>Value of the pair.</summary>
         internal static FileEntry4 Call(ref KeyValuePair<string, FileEntry4> pair) => pair.Value;
@@ -311,7 +305,7 @@ namespace App
         internal static string Invoke(IssueSubtype subtype) => subtype.Id;
     }
 
-    internal sealed class InstanceHolder11114
+    internal sealed class FolderLogTerminalStatusMarker
     {
         /// <summary>Marks the folder log's terminal status.</summary>
         internal static void Invoke(FileSyncFolderLogWriter writer, FileSyncFolderTerminalStatus status) => writer.MarkTerminalStatus(status);
@@ -343,7 +337,7 @@ namespace App
         internal static void Invoke(CostItem item, string value) => item.ExternalMessage = value;
     }
 
-    internal sealed class InstanceHolder11311
+    internal sealed class SubmittalTripleSubmittalsReader
     {
         /// <summary>Submittals of the group.</summary>
         internal static List<Submittal> Invoke(SubmittalTriple<long, List<Submittal>, SpecificationSection> group) => group.Submittals;
@@ -374,13 +368,13 @@ namespace App
         internal static bool Get(FolderRequest request) => request.is_tracked;
     }
 
-    internal sealed class InstanceHolder11412
+    internal sealed class DrawingDelegateCacheFactory
     {
         /// <summary>New delegate cache.</summary>
         internal static DrawingSyncService.DelegateCache Call() => new DrawingSyncService.DelegateCache();
     }
 
-    internal sealed class InstanceHolder1148
+    internal sealed class AttachmentListFactory
     {
         /// <summary>New empty attachment list.</summary>
         internal static List<Attachment2> Call() => new List<Attachment2>();
@@ -407,13 +401,7 @@ namespace App
         internal static void Set(FolderInfo folder, string value) => folder.description = value;
     }
 
-    internal sealed class InstanceHolder1158
-    {
-        /// <summary>Number of items in the list.</summary>
-        internal static int Call<T>(List<T> list) => list.Count;
-    }
-
-    internal sealed class InstanceHolder11612
+    internal sealed class RegexFactory
     {
         /// <summary>New regular expression for the pattern.</summary>
         internal static Regex Call(string pattern) => new Regex(pattern);
@@ -435,7 +423,7 @@ namespace App
         internal static string Get(ForgeFolder2 folder) => folder.Name;
     }
 
-    internal sealed class InstanceHolder1167
+    internal sealed class StringSetEnumeratorCurrentReader
     {
         /// <summary>Current name of the enumerator.</summary>
         internal static string Call(ref HashSet<string>.Enumerator enumerator) => enumerator.Current;
@@ -465,7 +453,7 @@ namespace App
         internal static string Invoke(Folder2 folder) => folder.Name;
     }
 
-    internal sealed class InstanceHolder1199
+    internal sealed class OneValueFormatter
     {
         /// <summary>Formats the text with one argument.</summary>
         internal static string Format(string format, object arg) => string.Format(format, arg);
@@ -484,17 +472,11 @@ namespace App
         internal static PictureBox Call() => new PictureBox();
     }
 
-    internal sealed class InstanceHolder12012
+    internal sealed class CSharpArgumentInfoFactory
     {
         /// <summary>New dynamic argument info.</summary>
         internal static CSharpArgumentInfo Call(CSharpArgumentInfoFlags flags, string name) => CSharpArgumentInfo.Create(flags, name);
         internal static CSharpArgumentInfo Invoke(CSharpArgumentInfoFlags flags, string name) => CSharpArgumentInfo.Create(flags, name);
-    }
-
-    internal sealed class InstanceHolder12111
-    {
-        /// <summary>Enumerator over the list.</summary>
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
     }
 
     internal sealed class LoginInfoUserNameSetter
@@ -515,7 +497,7 @@ namespace App
         internal static string GetLocation(ConnectionSummary summary) => summary.RootFolderId;
     }
 
-    internal sealed class InstanceHolder1222
+    internal sealed class ZipArchiveOpener
     {
         /// <summary>Opens the zip file for reading.</summary>
         internal static ZipArchive Invoke(string path) => ZipFile.OpenRead(path);
@@ -541,7 +523,7 @@ namespace App
         internal static string GetPath(FileVersion version) => version.Id;
     }
 
-    internal sealed class InstanceHolder124
+    internal sealed class Md5HasherFactory
     {
         /// <summary>New MD5 hasher.</summary>
         internal static MD5 Call() => MD5.Create();
@@ -554,7 +536,7 @@ namespace App
         internal static void Invoke(ProjectFolder folder, List<object> items) => folder.ChildItems = items;
     }
 
-    internal sealed class InstanceHolder1242
+    internal sealed class TypeEnumeratorCurrentReader
     {
         /// <summary>Current type of the enumerator.</summary>
         internal static Type Invoke(IEnumerator<Type> enumerator) => enumerator.Current;
@@ -596,20 +578,14 @@ namespace App
         internal static string[] Invoke(Talnelia._360Sync.WindowsSync.EndPoints.VaultAdditionalData data) => data.SelectedLifecycleStates;
     }
 
-    internal sealed class InstanceHolder126
-    {
-        /// <summary>Enumerator over the list.</summary>
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
-    }
-
-    internal sealed class InstanceHolder1267
+    internal sealed class InfoFormatLogger
     {
         /// <summary>Logs a formatted information message.</summary>
         internal static void Invoke(Logger log, string format, params object[] args) => log.InfoFormat(format, args);
         internal static void Call(Logger log, string format, params object[] args) => log.InfoFormat(format, args);
     }
 
-    internal sealed class InstanceHolder12712
+    internal sealed class ThreadSleeper
     {
         /// <summary>Waits the given milliseconds.</summary>
         internal static void Invoke(int milliseconds) => Thread.Sleep(milliseconds);
@@ -621,12 +597,6 @@ namespace App
         internal static bool Call(HttpResponseMessage response) => response.IsSuccessStatusCode;
         internal static bool Invoke(HttpResponseMessage response) => response.IsSuccessStatusCode;
         internal static bool IsSuccess(HttpResponseMessage response) => response.IsSuccessStatusCode;
-    }
-
-    internal sealed class InstanceHolder1279
-    {
-        /// <summary>Number of items in the list.</summary>
-        internal static int Call<T>(List<T> list) => list.Count;
     }
 
     internal sealed class Issue2DisplayIdSetter
@@ -643,19 +613,13 @@ namespace App
         internal static WebHeaderCollection Get(HttpWebRequest request) => request.Headers;
     }
 
-    internal sealed class InstanceHolder1288
+    internal sealed class ListCountReader
     {
         /// <summary>Number of items in the list.</summary>
         internal static int Invoke<T>(List<T> list) => list.Count;
         internal static int Call<T>(List<T> list) => list.Count;
         internal static int Count<T>(List<T> list) => list.Count;
         internal static int Run<T>(List<T> list) => list.Count;
-    }
-
-    internal sealed class InstanceHolder129
-    {
-        /// <summary>Adds the folder to the list.</summary>
-        internal static void Invoke(List<FolderItem> folders, FolderItem folder) => folders.Add(folder);
     }
 
     internal sealed class StorageItemDisplayNameReader
@@ -685,7 +649,7 @@ namespace App
         internal static void Invoke(TypedName key, string value) => key.Type = value;
     }
 
-    internal sealed class InstanceHolder1318
+    internal sealed class AttributeValueMapWriter
     {
         /// <summary>Stores the value under the definition.</summary>
         internal static void Call(Dictionary<AttributeDefinition, string> values, AttributeDefinition definition, string value) => values[definition] = value;
@@ -703,13 +667,7 @@ namespace App
         internal static string Format(string format, object arg0, object arg1) => string.Format(format, arg0, arg1);
     }
 
-    internal sealed class InstanceHolder1337
-    {
-        /// <summary>Enumerator over the list.</summary>
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
-    }
-
-    internal sealed class InstanceHolder1347
+    internal sealed class TripleArgumentErrorLogger
     {
         /// <summary>Logs a formatted error with three arguments.</summary>
         internal static void Invoke(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
@@ -746,13 +704,6 @@ namespace App
         internal static DateTime? Invoke(AttributeOption option) => option.UpdatedAt;
     }
 
-    internal sealed class InstanceHolder1372
-    {
-        /// <summary>Current local time.</summary>
-        internal static DateTime Invoke() => DateTime.Now;
-        internal static DateTime Call() => DateTime.Now;
-    }
-
     internal sealed class SubmittalNumberReader
     {
         /// <summary>Number of the submittal.</summary>
@@ -770,7 +721,7 @@ namespace App
         internal static string GetETag(Issue5 issue) => issue.Id;
     }
 
-    internal sealed class InstanceHolder13810
+    internal sealed class SecondsToTimeSpanConverter
     {
         /// <summary>Time span of the given seconds.</summary>
         internal static TimeSpan Invoke(double seconds) => TimeSpan.FromSeconds(seconds);
@@ -779,19 +730,13 @@ namespace App
         internal static TimeSpan ToTimeSpan(double seconds) => TimeSpan.FromSeconds(seconds);
     }
 
-    internal sealed class InstanceHolder13911
-    {
-        /// <summary>Moves the enumerator to the next user.</summary>
-        internal static bool Call(ref List<User2>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     internal sealed class ContactListFactory
     {
         /// <summary>New empty contact list.</summary>
         internal static List<Contact> Create() => new List<Contact>();
     }
 
-    internal sealed class InstanceHolder141
+    internal sealed class SubtypeRangeMapFactory
     {
         /// <summary>New empty subtype range map.</summary>
         internal static Dictionary<string, int[]> Invoke() => new Dictionary<string, int[]>();
@@ -816,19 +761,13 @@ namespace App
         internal static string GetUrl(Attachment2 attachment) => attachment.url;
     }
 
-    internal sealed class InstanceHolder1425
-    {
-        /// <summary>Enumerator over the list.</summary>
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
-    }
-
-    internal sealed class InstanceHolder1426
+    internal sealed class AssemblyInequalityChecker
     {
         /// <summary>Whether the two assemblies differ.</summary>
         internal static bool Invoke(Assembly left, Assembly right) => left != right;
     }
 
-    internal sealed class InstanceHolder1433
+    internal sealed class StringSetCounter
     {
         /// <summary>Number of names in the set.</summary>
         internal static int Invoke(HashSet<string> set) => set.Count;
@@ -864,7 +803,7 @@ namespace App
         internal static bool Invoke(AWSS3bCredentialsDto credentials) => credentials.IsWasabi;
     }
 
-    internal sealed class InstanceHolder194
+    internal sealed class InvokeMemberBinderFactory
     {
         /// <summary>New binder for a dynamic member call.</summary>
         internal static CallSiteBinder Call(CSharpBinderFlags flags, string name, IEnumerable<Type> typeArguments, Type context, IEnumerable<CSharpArgumentInfo> argumentInfo) => Microsoft.CSharp.RuntimeBinder.Binder.InvokeMember(flags, name, typeArguments, context, argumentInfo);
@@ -876,7 +815,7 @@ namespace App
         internal static bool Invoke(Attachment3 attachment) => attachment.isFileUploaded;
     }
 
-    internal sealed class InstanceHolder243
+    internal sealed class MultipartFormFactory
     {
         /// <summary>New multipart form.</summary>
         internal static MultipartFormDataContent Call() => new MultipartFormDataContent();
@@ -913,7 +852,7 @@ namespace App
         internal static bool Invoke(ProcoreConfig config) => config.ExportAsJson;
     }
 
-    internal sealed class InstanceHolder293
+    internal sealed class StringOrderComparer
     {
         /// <summary>Compares the two texts.</summary>
         internal static int Invoke(string left, string right) => string.Compare(left, right);
@@ -937,19 +876,19 @@ namespace App
         internal static void Invoke(SubmittalLog log, string value) => log.Number = value;
     }
 
-    internal sealed class InstanceHolder344
+    internal sealed class JTokenIntConverter
     {
         /// <summary>The token as an int.</summary>
         internal static int Invoke(JToken token) => (int)token;
     }
 
-    internal sealed class InstanceHolder384
+    internal sealed class ControlCollectionAdder
     {
         /// <summary>Adds the control to the collection.</summary>
         internal static void Invoke(Control.ControlCollection controls, Control control) => controls.Add(control);
     }
 
-    internal sealed class InstanceHolder39
+    internal sealed class FileInfoFactory
     {
         /// <summary>New file info for the path.</summary>
         internal static FileInfo Call(string path) => new FileInfo(path);
@@ -978,14 +917,14 @@ namespace App
         internal static TokenResponse2 Get(ForgeCredentials2 credentials) => credentials.Token;
     }
 
-    internal sealed class InstanceHolder433
+    internal sealed class IntegerFormatter
     {
         /// <summary>The number formatted with the format.</summary>
         internal static string Call(ref int value, string format) => value.ToString(format);
         internal static string Invoke(ref int value, string format) => value.ToString(format);
     }
 
-    internal sealed class InstanceHolder443
+    internal sealed class WarningLogger
     {
         /// <summary>Logs a warning.</summary>
         internal static void Invoke(Logger log, string message) => log.Warn(message);
@@ -996,7 +935,7 @@ namespace App
         internal static void Write(Logger log, string message) => log.Warn(message);
     }
 
-    internal sealed class InstanceHolder494
+    internal sealed class ForgeImportDataSubTypeRangeMappingReader
     {
         /// <summary>Subtype range map of the import data.</summary>
         internal static Dictionary<string, int[]> Call(ForgeImportData data) => data.IssueTypeToSubTypeRangeMapping;
@@ -1028,7 +967,7 @@ namespace App
         internal static long Invoke(FolderEntry entry) => entry.size;
     }
 
-    internal sealed class InstanceHolder592
+    internal sealed class Sha256HasherFactory
     {
         /// <summary>New SHA-256 hasher.</summary>
         internal static SHA256 Call() => SHA256.Create();
@@ -1041,7 +980,7 @@ namespace App
         internal static void Apply(System.ServiceModel.Channels.Binding binding, TimeSpan timeout) => binding.CloseTimeout = timeout;
     }
 
-    internal sealed class InstanceHolder613
+    internal sealed class UniversalTimeConverter
     {
         /// <summary>The time in UTC.</summary>
         internal static DateTime Invoke(ref DateTime value) => value.ToUniversalTime();
@@ -1066,7 +1005,7 @@ namespace App
         internal static void Call(ContainerControl control, AutoScaleMode mode) => control.AutoScaleMode = mode;
     }
 
-    internal sealed class InstanceHolder663
+    internal sealed class ConflictPolicyListFactory
     {
         /// <summary>New empty folder list.</summary>
         internal static List<ConflictPolicy> Run() => new List<ConflictPolicy>();
@@ -1078,32 +1017,26 @@ namespace App
         internal static void Invoke(CachedItem item, string value) => item.RfiId = value;
     }
 
-    internal sealed class InstanceHolder683
+    internal sealed class JavaScriptObjectSerializer
     {
         /// <summary>Serializes the value.</summary>
         internal static string Call(JavaScriptSerializer serializer, object value) => serializer.Serialize(value);
         internal static string Serialize(JavaScriptSerializer serializer, object value) => serializer.Serialize(value);
     }
 
-    internal sealed class InstanceHolder703
+    internal sealed class ForgeImportDataLocationsReader
     {
         /// <summary>Locations of the import data.</summary>
         internal static Dictionary<string, string> Invoke(ForgeImportData data) => data.Locations;
     }
 
-    internal sealed class InstanceHolder712
+    internal sealed class SubmittalIdAccessor
     {
         /// <summary>Id of the submittal.</summary>
         internal static long Invoke(Submittal submittal) => submittal.Id;
         internal static long Format(Submittal submittal) => submittal.Id;
         internal static long Get(Submittal submittal) => submittal.Id;
         internal static long GetId(Submittal submittal) => submittal.Id;
-    }
-
-    internal sealed class InstanceHolder72
-    {
-        /// <summary>Stores the option under the key.</summary>
-        internal static void Invoke(Dictionary<string, FieldOption2> row, string key, FieldOption2 value) => row[key] = value;
     }
 
     internal sealed class RelationshipPageRelationshipsReader
@@ -1113,7 +1046,7 @@ namespace App
         internal static List<Relationship> ReadResults(RelationshipPage page) => page.Relationships;
     }
 
-    internal sealed class InstanceHolder732
+    internal sealed class SubmittalSettingsTaskResultReader
     {
         /// <summary>Result of the task.</summary>
         internal static SubmittalSettings Invoke(Task<SubmittalSettings> task) => task.Result;
@@ -1143,7 +1076,7 @@ namespace App
         internal static List<Attachment2> Invoke(RfiAnswer answer) => answer.Attachments;
     }
 
-    internal sealed class InstanceHolder84
+    internal sealed class PropertyInequalityChecker
     {
         /// <summary>Whether the two properties differ.</summary>
         internal static bool Call(PropertyInfo left, PropertyInfo right) => left != right;
@@ -1162,7 +1095,7 @@ namespace App
         internal static void Invoke(IntPtr handle, long value) => Marshal.WriteInt64(handle, value);
     }
 
-    internal sealed class InstanceHolder882
+    internal sealed class IdSetAdder
     {
         /// <summary>Adds the id to the set.</summary>
         internal static void Invoke(HashSet<long> ids, long id) => ids.Add(id);
@@ -1173,14 +1106,6 @@ namespace App
         /// <summary>Status of the issue.</summary>
         internal static string Invoke(Issue5 issue) => issue.Status;
         internal static string Get(Issue5 issue) => issue.Status;
-    }
-
-    internal sealed class InstanceHolder892
-    {
-        /// <summary>The text in lower case.</summary>
-        internal static string Invoke(string text) => text.ToLower();
-        internal static string Apply(string text) => text.ToLower();
-        internal static string Call(string text) => text.ToLower();
     }
 
     internal sealed class StateTransition2StateFromReader
@@ -1206,32 +1131,32 @@ namespace App
 
     internal abstract partial class AttachmentHandlerBase
     {
-        internal sealed class InstanceHolder0126
+        internal sealed class PendingChangesReader
         {
             /// <summary>The handler's pending changes.</summary>
             internal static List<Issue5> Invoke(AttachmentHandlerBase handler) => handler.pendingChanges;
             internal static List<Issue5> Get(AttachmentHandlerBase handler) => Invoke(handler);
         }
 
-        internal sealed class InstanceHolder0297
+        internal sealed class VersionSetsReader
         {
             /// <summary>The handler's model items.</summary>
             internal static List<IssuedBadge> Invoke(AttachmentHandlerBase handler) => handler.versionSets;
         }
 
-        internal sealed class InstanceHolder0846
+        internal sealed class SubmittalFilterUpdatedAfterReader
         {
             /// <summary>The handler's last change time.</summary>
             internal static DateTime? Invoke(AttachmentHandlerBase handler) => handler.submittalFilterUpdatedAfter;
         }
 
-        internal sealed class InstanceHolder1204
+        internal sealed class PendingChangesSetter
         {
             /// <summary>Sets the handler's pending changes.</summary>
             internal static void Invoke(AttachmentHandlerBase handler, List<Issue5> value) => handler.pendingChanges = value;
         }
 
-        internal sealed class InstanceHolder0652
+        internal sealed class DeviceFilesReader
         {
             /// <summary>The handler's device files.</summary>
             internal static List<Submittal2> Invoke(AttachmentHandlerBase handler) => handler.deviceFiles;
@@ -1244,13 +1169,13 @@ namespace Talnelia._360Sync.WindowsSync
 {
     public partial class FileSync
     {
-        private sealed class InstanceHolder056
+        private sealed class ContractSyncEntryForgeContractReader
         {
             /// <summary>Payment application of the entry.</summary>
             internal static App.PaymentApplication Invoke(ContractSyncEntry entry) => entry.ForgeContract;
         }
 
-        private sealed class InstanceHolder1235
+        private sealed class ContractSyncEntryNameReader
         {
             /// <summary>Name of the entry.</summary>
             internal static string Invoke(ContractSyncEntry entry) => entry.Name;

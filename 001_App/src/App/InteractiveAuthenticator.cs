@@ -130,7 +130,7 @@ namespace App
 			string mutexName = StringTable.Get(280002);
 			// If the lock is not obtained within this timeout, the call fails with an exception
 			// that reports the timeout.
-			TimeSpan timeout = InstanceHolder13810.Invoke(ConstantTable.GetDouble(72092));
+			TimeSpan timeout = SecondsToTimeSpanConverter.Invoke(ConstantTable.GetDouble(72092));
 			bool locked = ConstantTable.Get(72100) != 0;
 			try
 			{
@@ -140,7 +140,7 @@ namespace App
 					locked = TryLock(mutex, timeout, logger);
 					if (!locked)
 					{
-						throw LockExceptionFactory.Invoke(InstanceHolder1199.Invoke(StringTable.Get(280047), SingletonHolder0228.Invoke(ref timeout)));
+						throw LockExceptionFactory.Invoke(OneValueFormatter.Invoke(StringTable.Get(280047), SingletonHolder0228.Invoke(ref timeout)));
 					}
 					// With no provider, the refresh step is skipped unless DefaultPath.Value
 					// passes the StringNullOrEmptyChecker check.
@@ -261,12 +261,12 @@ namespace App
 			// the code exchange must send the same value.
 			CallbackUrl = GetRedirectUrl();
 			string baseUrl = StringTable.Get(251753);
-			StringBuilder stringBuilder = SharedHolder009.Append(SharedHolder009.Append(SharedHolder009.Begin(RuntimeInfo.Invoke(), StringTable.Get(135011)), SingletonHolder0849.Invoke(StringTable.Get(135048), ClientIdReader.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))))), SingletonHolder0849.Invoke(StringTable.Get(135071), ValueEncoder.Invoke(CallbackUrl)));
+			StringBuilder stringBuilder = StringBuilderAppender.Append(StringBuilderAppender.Append(StringBuilderAppender.Begin(RuntimeInfo.Invoke(), StringTable.Get(135011)), SingletonHolder0849.Invoke(StringTable.Get(135048), ClientIdReader.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))))), SingletonHolder0849.Invoke(StringTable.Get(135071), ValueEncoder.Invoke(CallbackUrl)));
 			string scopeKey = StringTable.Get(222325);
 			string separator = ValueEncoder.Invoke(StringTable.Get(23353));
 			string[] scopes = new string[ConstantTable.Get(72112)];
 			scopes[ConstantTable.Get(72116)] = SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this)).BuildScopeString();
-			string url = ApiClient4.BuildUrl(baseUrl, ServiceHolder077.Invoke(SharedHolder009.Append(SharedHolder009.Append(stringBuilder, SingletonHolder0849.Invoke(scopeKey, TextJoiner.Invoke(separator, scopes))), StringTable.Get(251808))));
+			string url = ApiClient4.BuildUrl(baseUrl, ServiceHolder077.Invoke(StringBuilderAppender.Append(StringBuilderAppender.Append(stringBuilder, SingletonHolder0849.Invoke(scopeKey, TextJoiner.Invoke(separator, scopes))), StringTable.Get(251808))));
 			// Reset before the dialog so a code from an earlier sign-in can never be exchanged
 			// again. When silent, no window opens, so it stays at this value for the check below.
 			AuthenticationCode = DefaultPath.Value;

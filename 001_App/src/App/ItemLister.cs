@@ -127,7 +127,7 @@ namespace App {
         /// only the first page when firstPageOnly is set.
         /// </summary>
         public System.Collections.Generic.List<FileMetadata4> FetchItems(string resourceId, System.Collections.Generic.List<global::Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes> mediaTypes = null, bool firstPageOnly = false) {
-            string url = InstanceHolder1199.Wrap(StringTable2.Get(274174), resourceId);
+            string url = OneValueFormatter.Wrap(StringTable2.Get(274174), resourceId);
             return this.FetchPages<FileMetadata4>(url, mediaTypes, firstPageOnly).ToList<FileMetadata4>();
         }
 

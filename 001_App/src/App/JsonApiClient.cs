@@ -22,7 +22,7 @@ namespace App
             HttpWebRequest request = ApiClient4.CreateRequest(
                 StringTable2.Get(218757),
                 InstanceHolder1332.Format(StringTable2.Get(279268), GetServerRegionCode(), ConfigReader.Convert(hubId, FeatureFlags.Get(71976))),
-                InstanceHolder1199.Format(StringTable2.Get(279337), ValueEncoder.Encode(searchValue)),
+                OneValueFormatter.Format(StringTable2.Get(279337), ValueEncoder.Encode(searchValue)),
                 null,
                 null,
                 null,
@@ -42,7 +42,7 @@ namespace App
 
         public List<CompanyInfo> ListByQuery(string accountId)
         {
-            string query = InstanceHolder1199.Format(
+            string query = OneValueFormatter.Format(
                 StringTable2.Get(279372),
                 accountId
             );
@@ -81,7 +81,7 @@ namespace App
 
         public List<Contact> ListForKey(string projectId)
         {
-            string query = InstanceHolder1199.Format(
+            string query = OneValueFormatter.Format(
                 StringTable2.Get(279544),
                 projectId
             );
@@ -307,7 +307,7 @@ namespace App
 
         public List<HubUserInfo> FetchAll(string accountId)
         {
-            string apiUrl = InstanceHolder1199.Format(
+            string apiUrl = OneValueFormatter.Format(
                 StringTable2.Get(279917),
                 accountId
             );
@@ -322,7 +322,7 @@ namespace App
                 var httpRequest = ApiClient4.CreateRequest(
                     StringTable2.Get(218757),
                     apiUrl,
-                    offset > FeatureFlags.Get(72052) ? InstanceHolder1199.Format(StringTable2.Get(279966), offset) : null,
+                    offset > FeatureFlags.Get(72052) ? OneValueFormatter.Format(StringTable2.Get(279966), offset) : null,
                     null,
                     null,
                     null,
@@ -452,7 +452,7 @@ namespace App
 
         public List<User2> ListAll(string projectId)
         {
-            string query = InstanceHolder1199.Format(
+            string query = OneValueFormatter.Format(
                 StringTable2.Get(279544),
                 projectId
             );

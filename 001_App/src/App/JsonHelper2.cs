@@ -15,7 +15,7 @@ namespace App
             result = default;
             try
             {
-                JavaScriptSerializer serializer = InstanceHolder10410.Invoke();
+                JavaScriptSerializer serializer = JavaScriptSerializerFactory.Invoke();
                 MaxJsonLengthSetter.Call(serializer, ConstantTable.Get(74112));
                 result = serializer.Deserialize<T>(json);
                 return ConstantTable.Get(74116) != 0;

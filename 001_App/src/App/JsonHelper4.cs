@@ -24,7 +24,7 @@ namespace App
             {
                 // A fresh serializer per call, configured before use; its setting from
                 // FeatureFlags applies to every call.
-                var serializer = InstanceHolder10410.Create();
+                var serializer = JavaScriptSerializerFactory.Create();
                 MaxJsonLengthSetter.Configure(serializer, FeatureFlags.Get(63208));
                 // Any exception from configuring or deserializing is swallowed and reported
                 // through the return value instead.

@@ -65,7 +65,7 @@ namespace App
             // A null field is passed on as a null format argument.
             args[ConstantTable.Get(2072)] = _index != null ? _index.ToString() : null;
             args[ConstantTable.Get(2076)] = _key != null ? _key.ToString() : null;
-            return SharedHolder1122.Format(null, format, args);
+            return ProviderTextFormatter.Format(null, format, args);
         }
     }
 }

@@ -88,8 +88,8 @@ namespace App
             PictureBoxInitStarter.Invoke(primaryPictureBox);
             PictureBoxInitStarter.Invoke(secondaryPictureBox);
             LayoutSuspender.Call(this);
-            InstanceHolder384.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), primaryPictureBox);
-            InstanceHolder384.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), secondaryPictureBox);
+            ControlCollectionAdder.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), primaryPictureBox);
+            ControlCollectionAdder.Invoke(ControlCollectionAccessor.Invoke(gradientPanel), secondaryPictureBox);
             DockAccessor.Invoke(gradientPanel, (DockStyle)FeatureFlags.Get(43960));
             LocationAccessor.Invoke(gradientPanel, new Point(FeatureFlags.Get(43964), FeatureFlags.Get(43968)));
             MarginAccessor.Invoke(gradientPanel, new Padding(FeatureFlags.Get(43972)));
@@ -124,7 +124,7 @@ namespace App
             ContainerControlAutoScaleModeSetter.Call(this, (AutoScaleMode)FeatureFlags.Get(44088));
             UserControlAutoSizeModeSetter.Call(this, (AutoSizeMode)FeatureFlags.Get(44092));
             BackgroundImageLayoutAccessor.Invoke(this, (ImageLayout)FeatureFlags.Get(44096));
-            InstanceHolder384.Invoke(ControlCollectionAccessor.Call(this), gradientPanel);
+            ControlCollectionAdder.Invoke(ControlCollectionAccessor.Call(this), gradientPanel);
             MarginAccessor.Call(this, new Padding(FeatureFlags.Get(44100)));
             NameAccessor.Call(this, StringTable2.Get(143120));
             ValueHolder012.Call(this, new Size(FeatureFlags.Get(44104), FeatureFlags.Get(44108)));

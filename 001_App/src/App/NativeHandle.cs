@@ -213,7 +213,7 @@ namespace App
 
         public string ReadString()
         {
-            return SharedHolder130.Invoke(handle);
+            return AnsiStringReader.Invoke(handle);
         }
 
         public string ReadStringRange(int offset, int length)

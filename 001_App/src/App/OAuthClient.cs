@@ -270,11 +270,11 @@ namespace App
             try
             {
                 var result = ResultHolder.Result;
-                var dictionary = SharedHolder017.Invoke();
+                var dictionary = StringMapFactory.Invoke();
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220445), grantType);
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220098), _clientId);
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220466), IntegrationBuilder.ToUnsecureString(_clientSecret));
-                IEnumerator<KeyValuePair<string, string>> enumerator = SharedHolder17.Call(parameters.Where(
+                IEnumerator<KeyValuePair<string, string>> enumerator = SequenceEnumeratorSource.Call(parameters.Where(
 					(KeyValuePair<string, string> entry) =>
 						(StringNullOrEmptyChecker.Invoke(OptionSet53.Invoke(ref entry)) ? 1 : 0) == FeatureFlags.Get(87672)
 				));
@@ -304,7 +304,7 @@ namespace App
                 // OnRequestFailed throws, so a failed response never reaches the deserialize step
                 // below.
                 string responseJson = ApiGateway.SendWithRetry(ApiGateway.CreateClient(_logger, ClientTokenReader.Invoke(this), requestLimit, _useRetry, FeatureFlags.Get(64232) != 0, timeout), _logger, StringTable2.Get(133338), StringTable2.Get(131460), content, IsSuccessResponse, OnRequestFailed);
-				result = InstanceHolder10410.Invoke().Deserialize<ApiCredentials>(responseJson);
+				result = JavaScriptSerializerFactory.Invoke().Deserialize<ApiCredentials>(responseJson);
                 // As in ExchangeToken, a rotated refresh token is passed to the caller before it
                 // is returned.
                 Action<string> action = OAuthClientRefreshTokenCallbackReader.Invoke(this);
@@ -330,7 +330,7 @@ namespace App
                     throw SingletonHolder0942.Invoke(StringTable2.Get(220587));
                 }
                 string clientSecret = StringTable2.Get(220648);
-                Dictionary<string, string> dictionary = SharedHolder017.Invoke();
+                Dictionary<string, string> dictionary = StringMapFactory.Invoke();
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(134899), code);
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220685), OAuthClientCallbackUrlReader.Invoke(this));
                 return PostTokenRequest(clientSecret, dictionary);
@@ -399,7 +399,7 @@ namespace App
 									else
 									{
 										string grantType = StringTable2.Get(136197);
-										Dictionary<string, string> dictionary = SharedHolder017.Invoke();
+										Dictionary<string, string> dictionary = StringMapFactory.Invoke();
 										DictionaryWriter2.Call(dictionary, StringTable2.Get(136197), currentRefreshToken ?? ApiCredentialsRefreshTokenReader.Call(ClientTokenReader.Invoke(this)));
 										result = PostTokenRequest(grantType, dictionary);
 									}

@@ -59,7 +59,7 @@ namespace App {
       parts[FeatureFlags.Get(70052)] = StringTable2.Get(266528);
       parts[FeatureFlags.Get(70056)] = value;
       parts[FeatureFlags.Get(70060)] = StringTable2.Get(266595);
-      return SharedHolder137.Invoke(parts);
+      return StringConcatenator.Invoke(parts);
     }
   }
 }

@@ -16,7 +16,7 @@ namespace App
 			int? missingCount = null;
 			try
 			{
-				string url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileUrl, companyId);
+				string url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileUrl, companyId);
 				if (filter != null)
 				{
 					var queryParts = ValueHolder031.Call();
@@ -25,7 +25,7 @@ namespace App
 						// Only the first value of the include list is sent as a query parameter,
 						// and only when the list's count equals this flag value; longer lists are
 						// applied client-side after details are fetched.
-						if (InstanceHolder1288.Invoke(IncludeFilter.Invoke(filter)) == FeatureFlags.Get(64880))
+						if (ListCountReader.Invoke(IncludeFilter.Invoke(filter)) == FeatureFlags.Get(64880))
 						{
 							CollectionAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(232379), UrlEncoder.Call(IncludeFilter.Invoke(filter).FirstOrDefault())));
 						}
@@ -34,7 +34,7 @@ namespace App
 					{
 						// The name filter follows the same rule: a single value goes into the
 						// query string, anything else is left to the per-item check further down.
-						if (InstanceHolder1288.Invoke(NameFilter.Invoke(filter)) == FeatureFlags.Get(64884))
+						if (ListCountReader.Invoke(NameFilter.Invoke(filter)) == FeatureFlags.Get(64884))
 						{
 							CollectionAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(243639), UrlEncoder.Call(NameFilter.Invoke(filter).FirstOrDefault())));
 						}
@@ -54,10 +54,10 @@ namespace App
 				var items = serializer.SendRequest<List<Rfi>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
 
 				var result = RfiListFactory.Call();
-				var enumerator = InstanceHolder1425.Invoke(items);
+				var enumerator = EnumeratorProvider.Invoke(items);
 				try
 				{
-					while (ServiceHolder001.Call(ref enumerator))
+					while (ListEnumeratorStepper.Call(ref enumerator))
 					{
 						var item = SingletonHolder02510.Call(ref enumerator);
 						// Items whose value matches this string are skipped before any detail
@@ -88,7 +88,7 @@ namespace App
 										}
 										else
 										{
-											includeCount = InstanceHolder1288.Call(includeList);
+											includeCount = ListCountReader.Call(includeList);
 										}
 										// Non-short-circuit & is used, so both sides are always
 										// evaluated; the value comparison on an empty nullable is
@@ -109,7 +109,7 @@ namespace App
 										}
 										else
 										{
-											nameCount = InstanceHolder1288.Call(nameList);
+											nameCount = ListCountReader.Call(nameList);
 										}
 										if (NullableValue.Call(ref nameCount) > FeatureFlags.Get(64900) & NullableHasValue.Call(ref nameCount))
 										{
@@ -261,7 +261,7 @@ namespace App
 			TimeSpan? timeout = null;
 			try
 			{
-				url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileUploadStatusUrl, companyId);
+				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileUploadStatusUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64940) != 0, timeout);
 				var entries = serializer.SendRequest<List<MetadataEntry>>(
@@ -286,7 +286,7 @@ namespace App
 			TimeSpan? timeout = null;
 			try
 			{
-				url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileUploadCommitUrl, companyId);
+				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileUploadCommitUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64944) != 0, timeout);
 				return serializer.SendRequest<List<MetadataEntry>>(
@@ -413,10 +413,10 @@ namespace App
 							// record land in the same child node.
 							var sameItems = items.Where(other => RfiId.Invoke(other) == RfiId.Invoke(match)).ToList();
 							var nodeDocuments = sameItems.Select(other => CreateDocument(projectId, other, useLegacyPaths)).ToList();
-							var nodeEnumerator = InstanceHolder1425.Invoke(sameItems);
+							var nodeEnumerator = EnumeratorProvider.Invoke(sameItems);
 							try
 							{
-								while (ServiceHolder001.Call(ref nodeEnumerator))
+								while (ListEnumeratorStepper.Call(ref nodeEnumerator))
 								{
 									var sameItem = SingletonHolder02510.Call(ref nodeEnumerator);
 									// Non-short-circuit &: an extra document is added per item
@@ -427,7 +427,7 @@ namespace App
 										ListItemAppender.Invoke(nodeDocuments, CreateDocument(projectId, sameItem, FeatureFlags.Get(88236) != 0));
 									}
 									var linkedAttachments = RfiQuestionsReader.Invoke(sameItem)
-										?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
+										?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? AttachmentListFactory.Call())
 										?.Select(attachment =>
 										{
 											AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88184));
@@ -435,7 +435,7 @@ namespace App
 										});
 									var nestedAttachments = RfiQuestionsReader.Invoke(sameItem)
 										?.SelectMany(question => QuestionAnswers.Invoke(question) ?? RfiAnswerListFactory.Call())
-										?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
+										?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? AttachmentListFactory.Call())
 										?.Select(attachment =>
 										{
 											AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88188));
@@ -455,7 +455,7 @@ namespace App
 										// by the flag value rather than turned into documents.
 										if (StringNullOrEmptyChecker.Call(Attachment2NameReader.Invoke(attachment)))
 										{
-											InfoLogger.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334273), AttachmentId.Invoke(attachment)));
+											InfoLogger.Invoke(Log, OneValueFormatter.Call(StringTable2.Get(334273), AttachmentId.Invoke(attachment)));
 											return FeatureFlags.Get(88200) != 0;
 										}
 										var extension = ValueHolder92.Call(HttpHelpers.NormalizePath(Attachment2NameReader.Invoke(attachment)));
@@ -511,10 +511,10 @@ namespace App
 
 			var related = items.Where(candidate => RfiId.Invoke(candidate) == RfiId.Invoke(parent)).ToList();
 			var documents = related.Select(candidate => CreateDocument(projectId, candidate, useLegacyPaths)).ToList();
-			var enumerator = InstanceHolder1425.Invoke(related);
+			var enumerator = EnumeratorProvider.Invoke(related);
 			try
 			{
-				while (ServiceHolder001.Call(ref enumerator))
+				while (ListEnumeratorStepper.Call(ref enumerator))
 				{
 					var relatedItem = SingletonHolder02510.Call(ref enumerator);
 					if ((useLegacyPaths ? 1 : 0) == FeatureFlags.Get(65020) & includeFiles)
@@ -522,7 +522,7 @@ namespace App
 						ListItemAppender.Invoke(documents, CreateDocument(projectId, relatedItem, FeatureFlags.Get(65024) != 0));
 					}
 					var linkedAttachments = RfiQuestionsReader.Invoke(relatedItem)
-						?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? InstanceHolder1148.Call())
+						?.SelectMany(question => RfiQuestionAttachmentsReader.Invoke(question) ?? AttachmentListFactory.Call())
 						?.Select(attachment =>
 						{
 							AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88192));
@@ -530,7 +530,7 @@ namespace App
 						});
 					var nestedAttachments = RfiQuestionsReader.Invoke(relatedItem)
 						?.SelectMany(question => QuestionAnswers.Invoke(question) ?? RfiAnswerListFactory.Call())
-						?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? InstanceHolder1148.Call())
+						?.SelectMany(answer => RfiAnswerAttachmentsReader.Invoke(answer) ?? AttachmentListFactory.Call())
 						?.Select(attachment =>
 						{
 							AttachmentTypeSetter.Invoke(attachment, (ProcoreEnums.ProcoreAttachmentType)FeatureFlags.Get(88196));
@@ -557,7 +557,7 @@ namespace App
 							}
 							return FeatureFlags.Get(88220) != 0;
 						}
-						InfoLogger.Invoke(Log, InstanceHolder1199.Call(StringTable2.Get(334380), AttachmentId.Invoke(attachment)));
+						InfoLogger.Invoke(Log, OneValueFormatter.Call(StringTable2.Get(334380), AttachmentId.Invoke(attachment)));
 						return FeatureFlags.Get(88224) != 0;
 					}).Select(attachment => CreateAttachmentDocument(RfiId.Invoke(relatedItem), RfiNameReader.Invoke(relatedItem), attachment)));
 				}
@@ -715,7 +715,7 @@ namespace App
 			// is rejoined with the standard separator.
 			if (StringEndsWithChecker.Invoke(RfiNameReader.Invoke(rfi), StringTable2.Get(10361)))
 			{
-				int separatorIndex = SharedHolder72.Invoke(RfiNameReader.Invoke(rfi), (char)FeatureFlags.Get(65080));
+				int separatorIndex = CharIndexFinder.Invoke(RfiNameReader.Invoke(rfi), (char)FeatureFlags.Get(65080));
 
 				// The rewrite runs only when the separator was found; a not-found index leaves the
 				// token unchanged.
@@ -735,7 +735,7 @@ namespace App
 			TimeSpan? timeout = null;
 			try
 			{
-				url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileVersionsUrl, companyId);
+				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileVersionsUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65096) != 0, timeout);
 				var collaborators = serializer.SendRequest<List<CollaboratorInfo>>(
@@ -775,7 +775,7 @@ namespace App
 			TimeSpan? timeout = null;
 			try
 			{
-				url = InstanceHolder1199.Call(ApiConstants.FileEndpoints.FileListUrl, companyId);
+				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileListUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65100) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
@@ -881,7 +881,7 @@ namespace App
 				                 RfiQuestionBodyReader.Invoke(question) ??
 				                 StringTable2.Get(244628);
 
-				var form = InstanceHolder243.Call();
+				var form = MultipartFormFactory.Call();
 				// The upload name falls back through question body, title and a third field to a
 				// fixed default, so a form part always has a name.
 				ContentAdder.Invoke(form, Sentinel064.Call(uploadName), StringTable2.Get(244651));
@@ -891,7 +891,7 @@ namespace App
 				if (FileChecker.Call(filePath))
 				{
 					var fileContent = StreamContentFactory.Call(FileOpener.Call(filePath));
-					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(fileContent), InstanceHolder1084.Call(StringTable2.Get(9382)));
+					ContentTypeSetter.Invoke(HttpContentHeadersReader.Invoke(fileContent), MediaTypeHeaderFactory.Call(StringTable2.Get(9382)));
 					var fileName = FileNameExtractor.Call(filePath);
 					// The file name is URL-encoded in the content disposition so names with spaces
 					// or non-ASCII characters survive the header.
@@ -1000,7 +1000,7 @@ namespace App
 				parts[FeatureFlags.Get(65192)] = StringTable2.Get(245014);
 				parts[FeatureFlags.Get(65196)] = suffix;
 				parts[FeatureFlags.Get(65200)] = StringTable2.Get(245133);
-				return SharedHolder137.Call(parts);
+				return StringConcatenator.Call(parts);
 			}
 			return value;
 		}

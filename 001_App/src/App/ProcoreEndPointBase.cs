@@ -62,7 +62,7 @@ namespace App
             var customFields = apiClient.Executor.ListDocuments();
             if (customFields is null)
             {
-                SharedHolder33.Invoke(logger, StringTable2.Get(96502));
+                ObjectWarningLogger.Invoke(logger, StringTable2.Get(96502));
                 cachedItems = CustomFieldListFactory.Call();
             }
             else
@@ -100,7 +100,7 @@ namespace App
                     if (DictionaryValueTryGetter.Invoke(FilterLookups.SubmittalStatusLabels, fieldKey, ref propertyName))
                     {
                         PropertyInfo property = TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(file), propertyName);
-                        if (InstanceHolder84.Call(property, PropertyInfoHolder.Property))
+                        if (PropertyInequalityChecker.Call(property, PropertyInfoHolder.Property))
                         {
                             object rawValue = PropertyValueGetter.Invoke(property, file);
                             string value;
@@ -125,7 +125,7 @@ namespace App
                             // The key pairs the field name with the property's type name, so two
                             // fields with the same name but different types stay separate keys.
                             TypedNameTypeSetter.Invoke(nameKey, ServiceHolder077.Invoke(PropertyTypeReader.Invoke(property)));
-                            SharedHolder1272.Invoke(coreFields, nameKey, value);
+                            DictionaryValueSetter.Invoke(coreFields, nameKey, value);
                         }
                     }
                 }
@@ -196,7 +196,7 @@ namespace App
                         // CustomField.
                         TypedNameNameSetter.Invoke(nameKey, field is not null ? CustomFieldLabelReader.Call(field) : DefaultPath.Property);
                         TypedNameTypeSetter.Invoke(nameKey, fieldType ?? DefaultPath.Property);
-                        SharedHolder1272.Invoke(customFields, nameKey, fieldValue ?? DefaultPath.Property);
+                        DictionaryValueSetter.Invoke(customFields, nameKey, fieldValue ?? DefaultPath.Property);
                     }
                 }
             }

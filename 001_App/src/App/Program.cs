@@ -26,7 +26,7 @@ namespace App
             // no remote folder is touched.
             if (!FileChecker.Invoke(logFilePath))
             {
-                InstanceHolder443.Call(SyncFlag80.Invoke(this), StringTable.Get(72031));
+                WarningLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(72031));
                 return;
             }
 
@@ -100,9 +100,9 @@ namespace App
                 {
                     // This check runs only when the separator occurs past the configured position
                     // in the name, so a name without the separator keeps its first-pass result.
-                    if (ServiceHolder127.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13592)) > ConstantTable.Get(13596))
+                    if (TextIndexFinder.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13592)) > ConstantTable.Get(13596))
                     {
-                        int index = ServiceHolder127.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13600));
+                        int index = TextIndexFinder.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13600));
                         string prefix = InstanceHolder10610.Call(InstanceHolder0688.Call(context.Suffix, ConstantTable.Get(13604), index));
 
                         ConflictPolicy last = SyncFlag30.Call(policy).FirstOrDefault(context.EndsWithName);
@@ -141,10 +141,10 @@ namespace App
                 // filtered by path.
                 if (StringNullOrEmptyChecker.Invoke(match) && context.Suffix != null)
                 {
-                    if (ServiceHolder127.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13612)) > ConstantTable.Get(13616))
+                    if (TextIndexFinder.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13612)) > ConstantTable.Get(13616))
                     {
                         ParsedPath parsed = new ParsedPath();
-                        int index = ServiceHolder127.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13620));
+                        int index = TextIndexFinder.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13620));
                         parsed.Pattern = InstanceHolder10610.Call(InstanceHolder0688.Call(context.Suffix, ConstantTable.Get(13624), index));
                         parsed.Marker = InstanceHolder10610.Call(ConfigReader.Call(context.Suffix, index + ConstantTable.Get(13628)));
 
@@ -229,12 +229,12 @@ namespace App
 
                 if (StringNullOrEmptyChecker.Invoke(match) && filter.Name != null)
                 {
-                    if (ServiceHolder127.Call(filter.Name, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13656)) > ConstantTable.Get(13660))
+                    if (TextIndexFinder.Call(filter.Name, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13656)) > ConstantTable.Get(13660))
                     {
                         ParsedTypePath parsed = new ParsedTypePath();
                         parsed.Suffix = InstanceHolder10610.Call(ConfigReader.Call(
                             filter.Name,
-                            ServiceHolder127.Call(filter.Name, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13664)) + ConstantTable.Get(13668)));
+                            TextIndexFinder.Call(filter.Name, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13664)) + ConstantTable.Get(13668)));
 
                         List<ProjectFolder> candidates = FolderChildrenAccessor.Call(group).Where(parsed.MatchesPathSuffix).ToList();
 
@@ -317,7 +317,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder1347.Call(SyncFlag80.Invoke(this), StringTable.Get(73092), path, name, ExceptionMessageGetter.Call(e));
+                TripleArgumentErrorLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(73092), path, name, ExceptionMessageGetter.Call(e));
                 result = DefaultPath.Value;
             }
 

@@ -44,11 +44,11 @@ namespace App
                 string typeLabel = ForgeClientBase.GetProjectTypeLabel(SingletonHolder0664.GetProjectType(ForgeFolder2ProjectIdReader.GetProjectId(folder)));
                 if (includeParents)
                 {
-                    query = InstanceHolder1199.Format(StringTable2.Get(267241), typeLabel);
+                    query = OneValueFormatter.Format(StringTable2.Get(267241), typeLabel);
                 }
                 else if (includeChildren)
                 {
-                    query = InstanceHolder1199.Format(StringTable2.Get(267346), typeLabel);
+                    query = OneValueFormatter.Format(StringTable2.Get(267346), typeLabel);
                 }
             }
             // The folder's result collections are replaced before paging starts, so a repeated
@@ -66,7 +66,7 @@ namespace App
             object value = null;
             while (hasMore)
             {
-                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), ForgeFolder2ProjectIdReader.GetProjectId(folder), ForgeFolderIdReader.GetFolderId(folder)), SingletonHolder0849.Concat(query, InstanceHolder1199.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
+                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(267447), ForgeFolder2ProjectIdReader.GetProjectId(folder), ForgeFolderIdReader.GetFolderId(folder)), SingletonHolder0849.Concat(query, OneValueFormatter.Format(StringTable2.Get(267530), page)), null, null, null, FeatureFlags.Get(70164) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70168) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.TryGetValue(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(responseText), StringTable2.Get(267597), ref value);
@@ -201,10 +201,10 @@ namespace App
             List<string> ids = UmberHolder2.GetItems(itemIds).Select(ProjectDataClient.DelegateCache.GetEntryNameFunc ??= ProjectDataClient.DelegateCache.Instance.GetEntryName).ToList();
             // The request is skipped when the id count does not exceed the flag threshold. Entries
             // then keep whatever attributes and status they already had.
-            if (InstanceHolder1288.Count(ids) > FeatureFlags.Get(70188))
+            if (ListCountReader.Count(ids) > FeatureFlags.Get(70188))
             {
                 string body = BuildIdListBody(StringListConverter.ToArray(ids));
-                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1199.Format(StringTable2.Get(267643), projectId), null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70192) != 0);
+                System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(267643), projectId), null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70192) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70196) != 0);
                 DocumentQueryResult result = JsonHelper.Deserialize<DocumentQueryResult>(ReadResponse(request, body));
                 List<StorageItem>.Enumerator entries = ValueHolder27.GetEnumerator(UmberHolder2.GetItems(itemIds));
@@ -261,7 +261,7 @@ namespace App
         public string GetAttributeValue(string projectId, string folderId, string displayName)
         {
             displayName = InstanceHolder10610.Sanitize(displayName);
-            string url = InstanceHolder1199.Format(StringTable2.Get(267736), projectId);
+            string url = OneValueFormatter.Format(StringTable2.Get(267736), projectId);
             string body = BuildCreateRequestBody(displayName, folderId, projectId);
             System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70200) != 0);
             HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70204) != 0);
@@ -310,12 +310,12 @@ namespace App
             Talnelia.Bim360.Forge.ProjectType projectType = SingletonHolder0664.GetProjectType(projectId);
             Dictionary<string, object> root = DictionaryFactory.Create();
             Dictionary<string, object> jsonApi = DictionaryFactory.Create();
-            SharedHolder025.Set(jsonApi, StringTable2.Get(186769), StringTable2.Get(12716));
-            SharedHolder025.Set(root, StringTable2.Get(267898), jsonApi);
+            DictionaryWriter.Set(jsonApi, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Set(root, StringTable2.Get(267898), jsonApi);
             Dictionary<string, object> data = DictionaryFactory.Create();
-            SharedHolder025.Set(data, StringTable2.Get(6815), StringTable2.Get(267913));
+            DictionaryWriter.Set(data, StringTable2.Get(6815), StringTable2.Get(267913));
             Dictionary<string, object> attributes = DictionaryFactory.Create();
-            SharedHolder025.Set(attributes, StringTable2.Get(6642), displayName);
+            DictionaryWriter.Set(attributes, StringTable2.Get(6642), displayName);
             Dictionary<string, object> extension = DictionaryFactory.Create();
             string extensionType;
             // Only the default ProjectType value gets the first extension type. Every other
@@ -329,19 +329,19 @@ namespace App
                     extensionType = StringTable2.Get(267968);
                     break;
             }
-            SharedHolder025.Set(extension, StringTable2.Get(6815), extensionType);
-            SharedHolder025.Set(extension, StringTable2.Get(186769), StringTable2.Get(12716));
-            SharedHolder025.Set(attributes, StringTable2.Get(267949), extension);
-            SharedHolder025.Set(data, StringTable2.Get(267928), attributes);
+            DictionaryWriter.Set(extension, StringTable2.Get(6815), extensionType);
+            DictionaryWriter.Set(extension, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Set(attributes, StringTable2.Get(267949), extension);
+            DictionaryWriter.Set(data, StringTable2.Get(267928), attributes);
             Dictionary<string, object> relationships = DictionaryFactory.Create();
             Dictionary<string, object> parent = DictionaryFactory.Create();
             Dictionary<string, object> parentData = DictionaryFactory.Create();
-            SharedHolder025.Set(parentData, StringTable2.Get(6815), StringTable2.Get(267913));
-            SharedHolder025.Set(parentData, StringTable2.Get(111219), folderId);
-            SharedHolder025.Set(parent, StringTable2.Get(128645), parentData);
-            SharedHolder025.Set(relationships, StringTable2.Get(268113), parent);
-            SharedHolder025.Set(data, StringTable2.Get(268086), relationships);
-            SharedHolder025.Set(root, StringTable2.Get(128645), data);
+            DictionaryWriter.Set(parentData, StringTable2.Get(6815), StringTable2.Get(267913));
+            DictionaryWriter.Set(parentData, StringTable2.Get(111219), folderId);
+            DictionaryWriter.Set(parent, StringTable2.Get(128645), parentData);
+            DictionaryWriter.Set(relationships, StringTable2.Get(268113), parent);
+            DictionaryWriter.Set(data, StringTable2.Get(268086), relationships);
+            DictionaryWriter.Set(root, StringTable2.Get(128645), data);
             return JsonSerializer3.Serialize(root);
         }
 
@@ -353,15 +353,15 @@ namespace App
         {
             Dictionary<string, object> root = DictionaryFactory.Create();
             Dictionary<string, object> jsonApi = DictionaryFactory.Create();
-            SharedHolder025.Set(jsonApi, StringTable2.Get(186769), StringTable2.Get(12716));
-            SharedHolder025.Set(root, StringTable2.Get(267898), jsonApi);
+            DictionaryWriter.Set(jsonApi, StringTable2.Get(186769), StringTable2.Get(12716));
+            DictionaryWriter.Set(root, StringTable2.Get(267898), jsonApi);
             Dictionary<string, object> data = DictionaryFactory.Create();
-            SharedHolder025.Set(data, StringTable2.Get(6815), StringTable2.Get(267913));
-            SharedHolder025.Set(data, StringTable2.Get(111219), itemId);
+            DictionaryWriter.Set(data, StringTable2.Get(6815), StringTable2.Get(267913));
+            DictionaryWriter.Set(data, StringTable2.Get(111219), itemId);
             Dictionary<string, object> attributes = DictionaryFactory.Create();
-            SharedHolder025.Set(attributes, StringTable2.Get(6642), displayName);
-            SharedHolder025.Set(data, StringTable2.Get(267928), attributes);
-            SharedHolder025.Set(root, StringTable2.Get(128645), data);
+            DictionaryWriter.Set(attributes, StringTable2.Get(6642), displayName);
+            DictionaryWriter.Set(data, StringTable2.Get(267928), attributes);
+            DictionaryWriter.Set(root, StringTable2.Get(128645), data);
             return JsonSerializer3.Serialize(root);
         }
 
@@ -371,7 +371,7 @@ namespace App
         static string BuildIdListBody(string[] ids)
         {
             Dictionary<string, object> root = DictionaryFactory.Create();
-            SharedHolder025.Set(root, StringTable2.Get(268213), ids);
+            DictionaryWriter.Set(root, StringTable2.Get(268213), ids);
             return JsonSerializer3.Serialize(root);
         }
         internal List<ForgeFolder2> ListItems(string containerId, string projectId)

@@ -102,7 +102,7 @@ namespace App
 			
 			// The query is passed as a delegate, so ExecuteQuery decides when it runs. The second
 			// argument is built from the list id, so that id goes along with the call.
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunAllRowsQuery), InstanceHolder1199.Invoke(StringTable2.Get(285185), closure.ListId));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunAllRowsQuery), OneValueFormatter.Invoke(StringTable2.Get(285185), closure.ListId));
 			
 		}
 		
@@ -118,7 +118,7 @@ namespace App
 			
 			closure.Owner = this;
 			
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunChildQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), closure.Key));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunChildQuery), OneValueFormatter.Invoke(StringTable2.Get(285284), closure.Key));
 			
 		}
 		
@@ -136,7 +136,7 @@ namespace App
 			
 			// The second argument here is built from the same string entry as the child-rows call;
 			// only the query kind sent differs.
-			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunDetailQuery), InstanceHolder1199.Invoke(StringTable2.Get(285284), closure.Key));
+			return QueryHelper.ExecuteQuery(new System.Func<SdkResult>(closure.RunDetailQuery), OneValueFormatter.Invoke(StringTable2.Get(285284), closure.Key));
 			
 		}
 		

@@ -127,7 +127,7 @@ namespace App
                 messageParts[ConstantTable.Get(60588)] = StringTable.Get(218027);
                 messageParts[ConstantTable.Get(60592)] = DocumentUploadResponseUploadStatusReader.GetStatus(deserialized);
 
-                throw SingletonHolder0942.Create(SharedHolder137.Join(messageParts));
+                throw SingletonHolder0942.Create(StringConcatenator.Join(messageParts));
             }
 
             return deserialized;

@@ -69,7 +69,7 @@ namespace App
             searchCriteria.Add(StringTable2.Get(218764), filter);
             // The whole criteria map is serialized into one string and posted as a single form
             // field.
-            string searchQuery = InstanceHolder683.Serialize(InstanceHolder10410.Create(), searchCriteria);
+            string searchQuery = JavaScriptObjectSerializer.Serialize(JavaScriptSerializerFactory.Create(), searchCriteria);
 
             var properties = new Dictionary<string, string>
             {

@@ -68,7 +68,7 @@ internal sealed class ServiceClient : ForgeClientBase
                     }
                 }
             }
-            var url = InstanceHolder1199.Concat(StringTable2.Get(273690), containerId);
+            var url = OneValueFormatter.Concat(StringTable2.Get(273690), containerId);
             var body = BuildVerifyPayload(code);
             var request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71344) != 0);
             HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71348) != 0);
@@ -122,7 +122,7 @@ internal sealed class ServiceClient : ForgeClientBase
                     }
                 }
             }
-            var url = InstanceHolder1199.Concat(StringTable2.Get(273690), containerId);
+            var url = OneValueFormatter.Concat(StringTable2.Get(273690), containerId);
             var body = BuildLegacyVerifyPayload(code);
             var request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71372) != 0);
             HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71376) != 0);
@@ -153,7 +153,7 @@ internal sealed class ServiceClient : ForgeClientBase
     /// </summary>
     internal object FetchValue(string containerId, string code)
     {
-        var url = InstanceHolder1199.Concat(StringTable2.Get(273690), containerId);
+        var url = OneValueFormatter.Concat(StringTable2.Get(273690), containerId);
         var body = BuildValueQuery(code);
         var request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71392) != 0);
         HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71396) != 0);
@@ -283,7 +283,7 @@ internal sealed class ServiceClient : ForgeClientBase
                 parts[FeatureFlags.Get(71436)] = StringTable2.Get(274121);
                 parts[FeatureFlags.Get(71440)] = value;
                 parts[FeatureFlags.Get(71444)] = StringTable2.Get(81036);
-                StaticInstanceHolder001.Log(logger, SharedHolder137.Concat(parts), ex);
+                StaticInstanceHolder001.Log(logger, StringConcatenator.Concat(parts), ex);
             }
             return FeatureFlags.Get(71448) != 0;
         }
@@ -297,15 +297,15 @@ internal sealed class ServiceClient : ForgeClientBase
     {
         var payload = DictionaryFactory.Create();
         var type = DictionaryFactory.Create();
-        SharedHolder025.Add(type, StringTable2.Get(186769), StringTable2.Get(12716));
-        SharedHolder025.Add(payload, StringTable2.Get(267898), type);
+        DictionaryWriter.Add(type, StringTable2.Get(186769), StringTable2.Get(12716));
+        DictionaryWriter.Add(payload, StringTable2.Get(267898), type);
         var attributes = DictionaryFactory.Create();
-        SharedHolder025.Add(attributes, StringTable2.Get(6815), StringTable2.Get(262087));
-        SharedHolder025.Add(attributes, StringTable2.Get(111219), code);
+        DictionaryWriter.Add(attributes, StringTable2.Get(6815), StringTable2.Get(262087));
+        DictionaryWriter.Add(attributes, StringTable2.Get(111219), code);
         var properties = DictionaryFactory.Create();
-        SharedHolder025.Add(properties, StringTable2.Get(163679), value);
-        SharedHolder025.Add(attributes, StringTable2.Get(267928), properties);
-        SharedHolder025.Add(payload, StringTable2.Get(128645), attributes);
+        DictionaryWriter.Add(properties, StringTable2.Get(163679), value);
+        DictionaryWriter.Add(attributes, StringTable2.Get(267928), properties);
+        DictionaryWriter.Add(payload, StringTable2.Get(128645), attributes);
         return JsonSerializer3.Serialize(payload);
     }
 }

@@ -373,7 +373,7 @@ namespace App
                 {
                     SingletonHolder0652.Invoke(onFailure);
                 }
-                SharedHolder33.Invoke(Logger, StringTable.Get(64128));
+                ObjectWarningLogger.Invoke(Logger, StringTable.Get(64128));
                 return null;
             }
             return AddItem(path, fileName);
@@ -403,7 +403,7 @@ namespace App
                 {
                     SingletonHolder0652.Invoke(onFailure);
                 }
-                SharedHolder33.Invoke(Logger, StringTable.Get(131417));
+                ObjectWarningLogger.Invoke(Logger, StringTable.Get(131417));
             }
             return updated;
         }
@@ -432,7 +432,7 @@ namespace App
                 {
                     SingletonHolder0652.Invoke(onFailure);
                 }
-                SharedHolder33.Invoke(Logger, StringTable.Get(131417));
+                ObjectWarningLogger.Invoke(Logger, StringTable.Get(131417));
             }
             return moved;
         }

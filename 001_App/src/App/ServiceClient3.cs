@@ -35,7 +35,7 @@ namespace App {
     }
     public UploadResult2 GetJsonItem(string containerId, string itemId, string nextLink)
     {
-      var query = InstanceHolder1199.Invoke(StringTable2.Get(266933), FeatureFlags.Get(70108));
+      var query = OneValueFormatter.Invoke(StringTable2.Get(266933), FeatureFlags.Get(70108));
       // Without a continuation link the default query is used; with one, a single segment of the
       // link is pulled out and re-encoded.
       if (!StringNullOrEmptyChecker.Invoke(nextLink))

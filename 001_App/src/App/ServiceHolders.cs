@@ -7,12 +7,6 @@ using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
 namespace App
 {
-    /// <summary>Moves a list enumerator to the next element.</summary>
-    internal sealed class ServiceHolder001
-    {
-        internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     /// <summary>Assignee type of an issue (sent together with the assignee).</summary>
     internal sealed class Issue2AssignedToTypeReader
     {
@@ -29,13 +23,6 @@ namespace App
     internal sealed class GetDrawingsInputDrawingAreaIdReader
     {
         internal static long Invoke(ProcoreBridge.GetDrawingsInput input) => input.DrawingAreaId;
-    }
-
-    /// <summary>Result of a completed task.</summary>
-    internal sealed class ServiceHolder050
-    {
-        internal static T Invoke<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
-        internal static T Call<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
     }
 
     /// <summary>Whether a Procore configuration merges attachments.</summary>
@@ -58,7 +45,7 @@ namespace App
     }
 
     /// <summary>Adds an item to a list.</summary>
-    internal sealed class ServiceHolder080
+    internal sealed class ListElementAdder
     {
         internal static void Call<T>(List<T> list, T item) => list.Add(item);
     }
@@ -70,7 +57,7 @@ namespace App
     }
 
     /// <summary>Permitted workflow actions of an access profile (empty when there is none).</summary>
-    internal sealed class ServiceHolder095
+    internal sealed class AccessProfilePermittedActionsReader
     {
         internal static List<WorkflowAction> Invoke(AccessProfile profile) => profile?.PermittedActions ?? new List<WorkflowAction>();
     }
@@ -82,21 +69,9 @@ namespace App
     }
 
     /// <summary>Number of elements in a set.</summary>
-    internal sealed class ServiceHolder100
+    internal sealed class HashSetCounter
     {
         internal static int Invoke<T>(HashSet<T> set) => set.Count;
-    }
-
-    /// <summary>Result of a completed task.</summary>
-    internal sealed class ServiceHolder104
-    {
-        internal static T GetResult<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
-    }
-
-    /// <summary>Adds an item to a list.</summary>
-    internal sealed class ServiceHolder106
-    {
-        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
     }
 
     /// <summary>Access token of a token record.</summary>
@@ -106,7 +81,7 @@ namespace App
     }
 
     /// <summary>Index of a substring.</summary>
-    internal sealed class ServiceHolder127
+    internal sealed class TextIndexFinder
     {
         internal static int Invoke(string text, string value, System.StringComparison comparison) => text.IndexOf(value, comparison);
         internal static int Call(string text, string value, System.StringComparison comparison) => text.IndexOf(value, comparison);
@@ -114,7 +89,7 @@ namespace App
     }
 
     /// <summary>Downloads a url to a file.</summary>
-    internal sealed class ServiceHolder135
+    internal sealed class WebFileDownloader
     {
         internal static void Invoke(WebClient client, string address, string fileName) => client.DownloadFile(address, fileName);
         internal static void Execute(WebClient client, string address, string fileName) => client.DownloadFile(address, fileName);

@@ -18,14 +18,14 @@ namespace App
     }
 
     /// <summary>Base64 text of bytes.</summary>
-    internal sealed class SharedHolder008
+    internal sealed class Base64Encoder
     {
         internal static string Call(byte[] bytes) => Convert.ToBase64String(bytes);
         internal static string Invoke(byte[] bytes) => Convert.ToBase64String(bytes);
     }
 
     /// <summary>Appends text to a string builder.</summary>
-    internal sealed class SharedHolder009
+    internal sealed class StringBuilderAppender
     {
         internal static StringBuilder Invoke(StringBuilder builder, string text) => builder.Append(text);
         internal static StringBuilder Call(StringBuilder builder, string text) => builder.Append(text);
@@ -43,7 +43,7 @@ namespace App
     }
 
     /// <summary>New empty string map.</summary>
-    internal sealed class SharedHolder017
+    internal sealed class StringMapFactory
     {
         internal static Dictionary<string, string> Invoke() => new Dictionary<string, string>();
         internal static Dictionary<string, string> Call() => new Dictionary<string, string>();
@@ -59,14 +59,6 @@ namespace App
         internal static string Invoke(SubmittalItem item) => item.DisplayName;
     }
 
-    /// <summary>Stores a value under a key in a JSON object map.</summary>
-    internal sealed class SharedHolder025
-    {
-        internal static void Invoke(Dictionary<string, object> map, string key, object value) => map[key] = value;
-        internal static void Set(Dictionary<string, object> map, string key, object value) => map[key] = value;
-        internal static void Add(Dictionary<string, object> map, string key, object value) => map[key] = value;
-    }
-
     /// <summary>Current revision of a drawing.</summary>
     internal sealed class Drawing2CurrentRevisionReader
     {
@@ -74,7 +66,7 @@ namespace App
     }
 
     /// <summary>The assembly at a path, loaded.</summary>
-    internal sealed class SharedHolder038
+    internal sealed class AssemblyLoader
     {
         internal static System.Reflection.Assembly Invoke(string path) => System.Reflection.Assembly.LoadFrom(path);
     }
@@ -89,12 +81,6 @@ namespace App
     internal sealed class AzureBlobConnectionSettingsUsernameReader
     {
         internal static string Invoke(AzureBlobConnectionSettings settings) => settings.Username;
-    }
-
-    /// <summary>Enumerator of a sequence.</summary>
-    internal sealed class SharedHolder068
-    {
-        internal static IEnumerator<T> Invoke<T>(IEnumerable<T> items) => items.GetEnumerator();
     }
 
     /// <summary>Logger of a cloud file integration.</summary>
@@ -122,7 +108,7 @@ namespace App
     }
 
     /// <summary>Looks up the values of an HTTP header.</summary>
-    internal sealed class SharedHolder083
+    internal sealed class HeaderValuesLookup
     {
         internal static bool Call(HttpHeaders headers, string name, ref IEnumerable<string> values) => headers.TryGetValues(name, out values);
     }
@@ -148,33 +134,33 @@ namespace App
     }
 
     /// <summary>New empty cached item list.</summary>
-    internal sealed class SharedHolder1002
+    internal sealed class CachedItemListFactory
     {
         internal static List<CachedItem> Call() => new List<CachedItem>();
         internal static List<CachedItem> Get() => new List<CachedItem>();
     }
 
     /// <summary>Runs a dynamic call site target.</summary>
-    internal sealed class SharedHolder1012
+    internal sealed class CallSiteTargetInvoker
     {
         internal static object Invoke(Func<CallSite, object, object> target, CallSite site, object value) => target(site, value);
     }
 
     /// <summary>Value of a nullable number, or a default.</summary>
-    internal sealed class SharedHolder108
+    internal sealed class LongOrDefaultReader
     {
         internal static long Get(ref long? value, int defaultValue) => value.GetValueOrDefault(defaultValue);
         internal static long Call(ref long? value, int defaultValue) => value.GetValueOrDefault(defaultValue);
     }
 
     /// <summary>Writes a warning message with two arguments.</summary>
-    internal sealed class SharedHolder1092
+    internal sealed class TwoValueWarningLogger
     {
         internal static void Invoke(Logger logger, string format, object arg0, object arg1) => logger.WarnFormat(format, arg0, arg1);
     }
 
     /// <summary>Formats text with a format provider.</summary>
-    internal sealed class SharedHolder1122
+    internal sealed class ProviderTextFormatter
     {
         internal static string Format(IFormatProvider provider, string format, params object[] args) => string.Format(provider, format, args);
     }
@@ -186,7 +172,7 @@ namespace App
     }
 
     /// <summary>Value of a nullable date, or the default date.</summary>
-    internal sealed class SharedHolder1162
+    internal sealed class DateOrDefaultReader
     {
         internal static DateTime Invoke(ref DateTime? value) => value.GetValueOrDefault();
         internal static DateTime Call(ref DateTime? value) => value.GetValueOrDefault();
@@ -199,7 +185,7 @@ namespace App
     }
 
     /// <summary>Adds an item to a list.</summary>
-    internal sealed class SharedHolder1212
+    internal sealed class ListEntryAdder
     {
         internal static void Access<T>(List<T> list, T item) => list.Add(item);
     }
@@ -210,20 +196,8 @@ namespace App
         internal static DateTime Invoke(Attachment2 attachment) => attachment.attached_at;
     }
 
-    /// <summary>Stores a value under a key in a dictionary.</summary>
-    internal sealed class SharedHolder1272
-    {
-        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, TValue value) => map[key] = value;
-    }
-
-    /// <summary>Copies an ANSI string from unmanaged memory.</summary>
-    internal sealed class SharedHolder130
-    {
-        internal static string Invoke(IntPtr pointer) => Marshal.PtrToStringAnsi(pointer);
-    }
-
     /// <summary>Joins strings end to end.</summary>
-    internal sealed class SharedHolder137
+    internal sealed class StringConcatenator
     {
         internal static string Call(string[] parts) => string.Concat(parts);
         internal static string Concat(string[] parts) => string.Concat(parts);
@@ -232,16 +206,9 @@ namespace App
     }
 
     /// <summary>Enumerator of a sequence.</summary>
-    internal sealed class SharedHolder17
+    internal sealed class SequenceEnumeratorSource
     {
         internal static IEnumerator<T> Call<T>(IEnumerable<T> items) => items.GetEnumerator();
-    }
-
-    /// <summary>Enumerator of a list.</summary>
-    internal sealed class SharedHolder19
-    {
-        internal static List<T>.Enumerator Call<T>(List<T> list) => list.GetEnumerator();
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
     }
 
     /// <summary>Sets the review status of a storage item.</summary>
@@ -263,14 +230,8 @@ namespace App
         internal static string Call(ForgeProject project) => project.Name;
     }
 
-    /// <summary>Whether a dictionary holds a key.</summary>
-    internal sealed class SharedHolder30
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key) => map.ContainsKey(key);
-    }
-
     /// <summary>Writes a warning message.</summary>
-    internal sealed class SharedHolder33
+    internal sealed class ObjectWarningLogger
     {
         internal static void Invoke(Logger logger, object message) => logger.Warn(message);
         internal static void Call(Logger logger, object message) => logger.Warn(message);
@@ -279,7 +240,7 @@ namespace App
     }
 
     /// <summary>Looks a key up in a dictionary.</summary>
-    internal sealed class SharedHolder39
+    internal sealed class DictionaryTryGetter
     {
         internal static bool Apply<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
     }
@@ -305,23 +266,17 @@ namespace App
     }
 
     /// <summary>Seconds since the Unix epoch.</summary>
-    internal sealed class SharedHolder58
+    internal sealed class UnixSecondsReader
     {
         internal static long Invoke(ref DateTimeOffset time) => time.ToUnixTimeSeconds();
         internal static long Call(ref DateTimeOffset time) => time.ToUnixTimeSeconds();
     }
 
     /// <summary>Index of a character in text.</summary>
-    internal sealed class SharedHolder72
+    internal sealed class CharIndexFinder
     {
         internal static int Invoke(string text, char value) => text.IndexOf(value);
         internal static int Call(string text, char value) => text.IndexOf(value);
-    }
-
-    /// <summary>Adds an item to a list.</summary>
-    internal sealed class SharedHolder76
-    {
-        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
     }
 
     /// <summary>Sets the largest message size of a binding.</summary>

@@ -79,7 +79,7 @@ namespace App {
                 CreateUserNameSetter.Apply(metadata, InstanceHolder963.Apply(version));
 
                 var created = CreatedDateReader.Apply(version);
-                FileMetadata2LastModifiedTimeSetter.Apply(metadata, SharedHolder1162.Invoke(ref created));
+                FileMetadata2LastModifiedTimeSetter.Apply(metadata, DateOrDefaultReader.Invoke(ref created));
 
                 return metadata;
             }
@@ -105,7 +105,7 @@ namespace App {
             if (output != null) return FileRecordIdReader.Apply(FileRecordAccessor.Invoke(this));
 
             // The folder list is loaded lazily, only on the first call that finds it empty.
-            if (!InstanceHolder0297.Invoke(this).Any())
+            if (!VersionSetsReader.Invoke(this).Any())
             {
                 Marker42.Invoke(this, IssueQueryBuilder.Invoke(this).ListEntries(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this))));
             }
@@ -141,7 +141,7 @@ namespace App {
                 }
             }
 
-            var folder = InstanceHolder0297.Invoke(this).FirstOrDefault(resolution.MatchesText);
+            var folder = VersionSetsReader.Invoke(this).FirstOrDefault(resolution.MatchesText);
 
             if (folder != null)
             {
@@ -172,11 +172,11 @@ namespace App {
                         // The new folder's relative path combines the prefix with a generated
                         // value, and both the folder list and the cache are updated so later calls
                         // find it.
-                        var relative = InstanceHolder1332.Format(StringTable2.Get(76057), resolution.Prefix, InstanceHolder1372.Invoke());
+                        var relative = InstanceHolder1332.Format(StringTable2.Get(76057), resolution.Prefix, Clock.Invoke());
 
                         var created = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), relative, resolution.Suffix);
 
-                        SingletonHolder1232.Apply(InstanceHolder0297.Invoke(this), created);
+                        SingletonHolder1232.Apply(VersionSetsReader.Invoke(this), created);
                         Marker53.Apply(SingletonHolder11911.Invoke(this), key, BadgePathReader.Apply(created));
 
                         return BadgePathReader.Apply(created);
@@ -190,7 +190,7 @@ namespace App {
             // list so it is not requested again.
             folder = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), resolution.Prefix, resolution.Suffix);
 
-            SingletonHolder1232.Apply(InstanceHolder0297.Invoke(this), folder);
+            SingletonHolder1232.Apply(VersionSetsReader.Invoke(this), folder);
 
             return BadgePathReader.Apply(folder);
         }
@@ -208,7 +208,7 @@ namespace App {
                             var allFiles = default(List<Document2>);
                             // Entry listings are cached per parent path and suffix, so repeated
                             // checks in one folder cost one load.
-                            if (!SharedHolder39.Apply(EntryCacheAccessor.Invoke(this), key, ref allFiles))
+                            if (!DictionaryTryGetter.Apply(EntryCacheAccessor.Invoke(this), key, ref allFiles))
                             {
                                 allFiles = IssueQueryBuilder.Invoke(this).LoadEntries(StaticInstanceHolder043.Invoke(this), parentPath, suffix);
                                 DictionaryEntrySetter.Apply(EntryCacheAccessor.Invoke(this), key, allFiles);

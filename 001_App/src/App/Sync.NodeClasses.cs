@@ -84,7 +84,7 @@ namespace App
                 var records = IssueQueryBuilder.Resolve(this).GetSnapshot(itemId);
                 // The enumerator is a struct, so it is passed by ref to each step and disposed in
                 // the finally block even when reading a record throws.
-                System.Collections.Generic.List<ConfigOption>.Enumerator enumerator = InstanceHolder12111.Invoke(OperationHolder95.Invoke(records));
+                System.Collections.Generic.List<ConfigOption>.Enumerator enumerator = EnumeratorProvider.Invoke(OperationHolder95.Invoke(records));
                 try
                 {
                     while (DialogStack.Resolve(ref enumerator))
@@ -104,7 +104,7 @@ namespace App
             {
                 // Failures are reported and swallowed, so the caller still gets folderNames with
                 // whatever entries were added before the exception, possibly none.
-                InstanceHolder443.Invoke(SyncFlag80.Resolve(this), SingletonHolder0849.Resolve(StringTable.Get(71212), ExceptionMessageGetter.Invoke(ex)));
+                WarningLogger.Invoke(SyncFlag80.Resolve(this), SingletonHolder0849.Resolve(StringTable.Get(71212), ExceptionMessageGetter.Invoke(ex)));
             }
             return folderNames;
         }

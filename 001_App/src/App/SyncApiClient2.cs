@@ -30,7 +30,7 @@ namespace App
             // rewritten key, not the caller's.
             key = SingletonHolder0238.Invoke(key,
                 StringTable2.Get(56295), IntegrationBuilder.Combine(
-                ConfigReader.Call(InstanceHolder892.Call(
+                ConfigReader.Call(LowerCaser.Call(
                 IntegrationBuilder.Normalize(SingletonHolder0849.Invoke(
                     key, ConfigReader.Call(key,
                     FeatureFlags.Get(66712))))), FeatureFlags.Get(66716)), "", ""));
@@ -77,13 +77,13 @@ namespace App
                 {
                     var contentAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
                         HttpResponseMessageContentReader.Call(response)));
-                    return ServiceHolder050.Invoke(ref contentAwaiter);
+                    return ResponseAccessor.Invoke(ref contentAwaiter);
                 }
                 // On failure the response body is read and placed in the exception message instead
                 // of being returned.
                 var errorAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
                     HttpResponseMessageContentReader.Call(response)));
-                var error = ServiceHolder050.Invoke(ref errorAwaiter);
+                var error = ResponseAccessor.Invoke(ref errorAwaiter);
                 throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(
                     131746), error));
             }
@@ -104,7 +104,7 @@ namespace App
                 // The response is handed to ResponseDisposer after its content is read.
                 var contentAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
                     HttpResponseMessageContentReader.Call(response)));
-                var result = ServiceHolder050.Invoke(ref contentAwaiter);
+                var result = ResponseAccessor.Invoke(ref contentAwaiter);
                 ResponseDisposer.Call(response);
                 return result;
             }

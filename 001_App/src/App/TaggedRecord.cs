@@ -97,7 +97,7 @@ namespace App
             obj[ConstantTable.Get(2036)] = _description != null ? _description.ToString() : null;
             obj[ConstantTable.Get(2040)] = _revision != null ? _revision.ToString() : null;
             obj[ConstantTable.Get(2044)] = _customAttributes != null ? _customAttributes.ToString() : null;
-            return SharedHolder1122.Format(null, c, obj);
+            return ProviderTextFormatter.Format(null, c, obj);
         }
     }
 }

@@ -108,7 +108,7 @@ namespace App
                 }
                 catch (ProcoreRequestException e)
                 {
-                    SharedHolder33.Invoke(LoggerAccessor.Call(this), SingletonHolder0849.Call(StringTable2.Get(85267), ExceptionMessageGetter.Invoke(e)));
+                    ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), SingletonHolder0849.Call(StringTable2.Get(85267), ExceptionMessageGetter.Invoke(e)));
                 }
             }
 
@@ -120,7 +120,7 @@ namespace App
             FileEntry4VersionIdentifierSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
             SingletonHolder13412.Invoke(fileEntry, projectFile);
             DateTime? modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
-            fileEntry.LastModified = SharedHolder1162.Call(ref modified);
+            fileEntry.LastModified = DateOrDefaultReader.Call(ref modified);
             FileSizeSetter.Invoke(fileEntry, new long?(FileVersion2SizeReader.Invoke(latestVersion)));
             long fileId = SingletonHolder0965.Invoke(projectFile);
             FileEntry4SourceFileIdSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
@@ -263,7 +263,7 @@ namespace App
 
             if (existing != null)
             {
-                SharedHolder33.Invoke(LoggerAccessor.Call(this), SingletonHolder0238.Call(StringTable2.Get(85373), SentinelMarker075.Invoke(existing), StringTable2.Get(63854)));
+                ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), SingletonHolder0238.Call(StringTable2.Get(85373), SentinelMarker075.Invoke(existing), StringTable2.Get(63854)));
                 item = existing;
             }
             else
@@ -282,7 +282,7 @@ namespace App
                 }
                 catch (ProcoreRequestException)
                 {
-                    SharedHolder33.Invoke(LoggerAccessor.Call(this), SingletonHolder0238.Call(StringTable2.Get(85555), SentinelMarker075.Invoke(item), StringTable2.Get(63854)));
+                    ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), SingletonHolder0238.Call(StringTable2.Get(85555), SentinelMarker075.Invoke(item), StringTable2.Get(63854)));
                 }
             }
 
@@ -330,7 +330,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder1347.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73092), id, destination, ExceptionMessageGetter.Invoke(e));
+                TripleArgumentErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73092), id, destination, ExceptionMessageGetter.Invoke(e));
                 return DefaultPath.Value;
             }
         }
@@ -351,7 +351,7 @@ namespace App
             }
             catch (Exception e)
             {
-                InstanceHolder1347.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), SingletonHolder892.Invoke(entry), folderId, ExceptionMessageGetter.Invoke(e));
+                TripleArgumentErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), SingletonHolder892.Invoke(entry), folderId, ExceptionMessageGetter.Invoke(e));
                 return FeatureFlags.Get(15720) != 0;
             }
         }
@@ -414,7 +414,7 @@ namespace App
                 if ((int)SingletonHolder722.Call(this) != FeatureFlags.Get(78604))
                 {
                     var invalidChars = CharsToString.Call(SingletonHolder11011.Call());
-                    name = TextReplacer.Invoke(InstanceHolder11612.Call(InstanceHolder1199.Call(StringTable2.Get(48344), RegexEscaper.Call(invalidChars))), name, StringTable2.Get(10358));
+                    name = TextReplacer.Invoke(RegexFactory.Call(OneValueFormatter.Call(StringTable2.Get(48344), RegexEscaper.Call(invalidChars))), name, StringTable2.Get(10358));
 
                     if (!LatestVersionFlag.Invoke(file) && SingletonHolder722.Call(this) != default)
                     {
@@ -500,7 +500,7 @@ namespace App
                 FileEntry4SourceFileIdSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
                 SingletonHolder13412.Invoke(fileEntry, file);
                 modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
-                fileEntry.LastModified = SharedHolder1162.Call(ref modified);
+                fileEntry.LastModified = DateOrDefaultReader.Call(ref modified);
                 FileSizeSetter.Invoke(fileEntry, new long?(FileVersion2SizeReader.Invoke(latestVersion)));
 
                 return fileEntry;
@@ -622,7 +622,7 @@ namespace App
                 name = SingletonHolder0849.Call(StringTable2.Get(9379), ConfigReader.Invoke(name, FeatureFlags.Get(15840)));
             }
 
-            int separator = SharedHolder72.Invoke(name, (char)FeatureFlags.Get(15844));
+            int separator = CharIndexFinder.Invoke(name, (char)FeatureFlags.Get(15844));
 
             if (separator > FeatureFlags.Get(15848) && separator < StringLengthReader.Invoke(name) - FeatureFlags.Get(15852))
             {
@@ -742,7 +742,7 @@ namespace App
 
             // Saved files are handed to the target path and then deleted only when the count
             // exceeds the threshold; below it they stay on disk.
-            if (InstanceHolder1288.Invoke(savedFiles) > FeatureFlags.Get(15912))
+            if (ListCountReader.Invoke(savedFiles) > FeatureFlags.Get(15912))
             {
                 SingletonHolder0917.Call(targetPath, ListToArray.Invoke(savedFiles));
 
@@ -767,7 +767,7 @@ namespace App
             // A short slice of the base name's hash is appended, so two long names that share a
             // prefix still differ after truncation.
             int hash = SingletonHolder42.Invoke(baseName);
-            string suffix = InstanceHolder0688.Invoke(InstanceHolder433.Call(ref hash, StringTable2.Get(73657)), FeatureFlags.Get(15920), FeatureFlags.Get(15924));
+            string suffix = InstanceHolder0688.Invoke(IntegerFormatter.Call(ref hash, StringTable2.Get(73657)), FeatureFlags.Get(15920), FeatureFlags.Get(15924));
             // The length kept is clamped to a fixed range after room is left for the extension,
             // the suffix and the separator, so a very long extension cannot make it negative.
             int keepLength = RangeClamp.Call(FeatureFlags.Get(15928), FeatureFlags.Get(15932) - StringLengthReader.Invoke(extension) - StringLengthReader.Invoke(suffix) - FeatureFlags.Get(15936));

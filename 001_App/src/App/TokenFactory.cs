@@ -20,7 +20,7 @@ namespace App
             {
                 return "";
             }
-            key = SingletonHolder0238.Call(key, StringTable2.Get(56295), IntegrationBuilder.Replace(ConfigReader.Invoke(InstanceHolder892.Invoke(IntegrationBuilder.Transform(SingletonHolder0849.Call(key, ConfigReader.Invoke(key, FeatureFlags.Get(75196))))), FeatureFlags.Get(75200)), "", ""));
+            key = SingletonHolder0238.Call(key, StringTable2.Get(56295), IntegrationBuilder.Replace(ConfigReader.Invoke(LowerCaser.Invoke(IntegrationBuilder.Transform(SingletonHolder0849.Call(key, ConfigReader.Invoke(key, FeatureFlags.Get(75196))))), FeatureFlags.Get(75200)), "", ""));
             string prefix = InstanceHolder0688.Invoke(IntegrationBuilder.Replace(IntegrationBuilder.Transform(key), "", ""), FeatureFlags.Get(75204), FeatureFlags.Get(75208));
             string suffix = InstanceHolder0688.Invoke(IntegrationBuilder.Replace(prefix, key, key), FeatureFlags.Get(75212), FeatureFlags.Get(75216));
             // The base64Encode flag gates the pre-step and asHex gates the post-step, so the two
@@ -78,7 +78,7 @@ namespace App
             DateTimeOffset date = DateTimeOffset.UtcNow;
             // Expiry is the current time plus the token lifetime; the sum is cast to int below, so
             // values past int range wrap.
-            long currentTimeStamp = SharedHolder58.Call(ref date) + ExpiryAccessor.Invoke(idProvderResult);
+            long currentTimeStamp = UnixSecondsReader.Call(ref date) + ExpiryAccessor.Invoke(idProvderResult);
 
             OAuthToken3 token = new OAuthToken3();
             OAuthToken3AccessTokenSetter.Invoke(token, AppendQueryParameter(TokenResponseAccessTokenReader.Invoke(idProvderResult), passwordString, FeatureFlags.Get(75244) != 0, FeatureFlags.Get(75248) != 0));

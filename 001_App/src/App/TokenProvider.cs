@@ -69,7 +69,7 @@ namespace App
                 }
                 catch (System.Exception ex)
                 {
-                    SharedHolder33.Invoke(logger, SingletonHolder0849.Call(StringTable2.Get(297278), ExceptionMessageGetter.Invoke(ex)));
+                    ObjectWarningLogger.Invoke(logger, SingletonHolder0849.Call(StringTable2.Get(297278), ExceptionMessageGetter.Invoke(ex)));
                 }
             }
 
@@ -80,7 +80,7 @@ namespace App
                 redirectUri = AuthClient.BuildRedirectUri(clientId);
             }
 
-            string loginUrl = ServiceHolder077.Invoke(SharedHolder009.Invoke(SharedHolder009.Invoke(SharedHolder009.Invoke(SharedHolder009.Invoke(SharedHolder009.Invoke(SharedHolder009.Invoke(SharedHolder009.Invoke(SharedHolder009.Invoke(SharedHolder009.Call(RuntimeInfo.Call(), baseUrl), StringTable2.Get(297460)), StringTable2.Get(297491)), StringTable2.Get(135048)), clientId), StringTable2.Get(297530)), StringTable2.Get(297559)), StringTable2.Get(135071)), ValueEncoder.Call(redirectUri)));
+            string loginUrl = ServiceHolder077.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Invoke(StringBuilderAppender.Call(RuntimeInfo.Call(), baseUrl), StringTable2.Get(297460)), StringTable2.Get(297491)), StringTable2.Get(135048)), clientId), StringTable2.Get(297530)), StringTable2.Get(297559)), StringTable2.Get(135071)), ValueEncoder.Call(redirectUri)));
             // With skipLoginDialog set, no window opens, so an unset AuthenticationCode leads to
             // the exception below.
             if (!skipLoginDialog)

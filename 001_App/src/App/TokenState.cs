@@ -89,7 +89,7 @@ namespace App
             long expiry = ExpiresInReader.Invoke(this) - ConstantTable.Get(74716);
             DateTimeOffset now = SystemClock.Invoke();
             // The comparison is strict, so an expiry equal to now is still valid.
-            return expiry < SharedHolder58.Invoke(ref now);
+            return expiry < UnixSecondsReader.Invoke(ref now);
         }
     }
 }

@@ -20,9 +20,9 @@ namespace App
 		/// </summary>
 		public List<Submittal2> GetItems(string projectId, List<string> fields = null)
 		{
-			string url = InstanceHolder1199.Format(StringTable2.Get(263136), projectId);
+			string url = OneValueFormatter.Format(StringTable2.Get(263136), projectId);
 			string filter = string.Empty;
-			if (fields != null && InstanceHolder1288.Count(fields) > FeatureFlags.Get(69656))
+			if (fields != null && ListCountReader.Count(fields) > FeatureFlags.Get(69656))
 			{
 				filter = SingletonHolder0849.Format(StringTable2.Get(263227), StaticInstanceHolder017.Join(StringTable2.Get(56519), fields));
 			}
@@ -34,13 +34,13 @@ namespace App
 
 		public List<SubmittalType> GetFolders(string projectId)
 		{
-			string url = InstanceHolder1199.Format(StringTable2.Get(263262), projectId);
+			string url = OneValueFormatter.Format(StringTable2.Get(263262), projectId);
 			return this.GetAllPages<SubmittalType>(url, "", FeatureFlags.Get(69664) != 0).ToList<SubmittalType>();
 		}
 
 		public List<EntryState> GetGroups(string projectId)
 		{
-			string url = InstanceHolder1199.Format(StringTable2.Get(263363), projectId);
+			string url = OneValueFormatter.Format(StringTable2.Get(263363), projectId);
 			return this.GetAllPages<EntryState>(url, "", FeatureFlags.Get(69668) != 0).ToList<EntryState>();
 		}
 
@@ -55,7 +55,7 @@ namespace App
 
 		public List<AttributeOption> GetTasks(string projectId)
 		{
-			string url = InstanceHolder1199.Format(StringTable2.Get(263577), projectId);
+			string url = OneValueFormatter.Format(StringTable2.Get(263577), projectId);
 			return this.GetAllPages<AttributeOption>(url, "", FeatureFlags.Get(69676) != 0);
 		}
 
@@ -65,7 +65,7 @@ namespace App
 		/// </summary>
 		public AttributeOption SubmitTask(string projectId, string name, string content)
 		{
-			string address = InstanceHolder1199.Format(StringTable2.Get(263577), projectId);
+			string address = OneValueFormatter.Format(StringTable2.Get(263577), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69680) != 0);
 			CategoryRecord<bool, string, string> body = new CategoryRecord<bool, string, string>(FeatureFlags.Get(69684) != 0, name, content);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69688) != 0);
@@ -102,7 +102,7 @@ namespace App
 				// The account id goes into the address argument, and the paged path goes into the
 				// separate url argument. The other calls pass their whole address in the second
 				// argument only.
-				HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1199.Format(StringTable2.Get(263872), accountId), url, null, null, null, FeatureFlags.Get(69696) != 0);
+				HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Format(StringTable2.Get(263872), accountId), url, null, null, null, FeatureFlags.Get(69696) != 0);
 				HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69700) != 0);
 				RelationshipPage page = JsonConvert.DeserializeObject<RelationshipPage>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 				// A null page or a page without results adds nothing, but the loop still checks
@@ -136,7 +136,7 @@ namespace App
 
 		public SubmittalSettings GetProfile(string projectId)
 		{
-			string address = InstanceHolder1199.Format(StringTable2.Get(264096), projectId);
+			string address = OneValueFormatter.Format(StringTable2.Get(264096), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), address, null, null, null, null, FeatureFlags.Get(69712) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69716) != 0);
 			return JsonConvert.DeserializeObject<SubmittalSettings>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
@@ -148,7 +148,7 @@ namespace App
 		/// </summary>
 		public List<UserIdentity> GetActiveItems(string projectId)
 		{
-			string url = InstanceHolder1199.Format(StringTable2.Get(264193), projectId);
+			string url = OneValueFormatter.Format(StringTable2.Get(264193), projectId);
 			List<UserIdentity> source = this.GetAllPages<UserIdentity>(url, "", FeatureFlags.Get(69720) != 0);
 			return (from identity in source
 			where FlagChecker.AreEqual(SubmittalsRoleReader.Read(identity), StringTable2.Get(12713))
@@ -163,7 +163,7 @@ namespace App
 		/// </summary>
 		public Submittal2 UpdateItem(string projectId, Submittal2 item)
 		{
-			string address = InstanceHolder1199.Format(StringTable2.Get(263136), projectId);
+			string address = OneValueFormatter.Format(StringTable2.Get(263136), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69724) != 0);
 			string title = SubmittalTitleAccessor.Read(item);
 			long? revision = Submittal2RevisionReader.Read(item);
@@ -295,7 +295,7 @@ namespace App
 		/// </summary>
 		public EntryState AddGroupMember(string projectId, string memberName, string memberId)
 		{
-			string address = InstanceHolder1199.Format(StringTable2.Get(263363), projectId);
+			string address = OneValueFormatter.Format(StringTable2.Get(263363), projectId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69760) != 0);
 			TitledIdentifier<string, string> body = new TitledIdentifier<string, string>(memberName, memberId);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69764) != 0);
@@ -314,7 +314,7 @@ namespace App
 		/// </summary>
 		public AccessProfile GetAccount(string accountId)
 		{
-			string address = InstanceHolder1199.Format(StringTable2.Get(264528), accountId);
+			string address = OneValueFormatter.Format(StringTable2.Get(264528), accountId);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), address, null, null, null, null, FeatureFlags.Get(69772) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69776) != 0);
 			return JsonHelper.Deserialize<AccessProfile>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
@@ -327,7 +327,7 @@ namespace App
 		/// </summary>
 		public ErrorResponse Authenticate(string accountId, string requestValue, string queryValue)
 		{
-			string requestUri = InstanceHolder1199.Format(StringTable2.Get(264625), accountId);
+			string requestUri = OneValueFormatter.Format(StringTable2.Get(264625), accountId);
 			// The collection starts from an empty query string, and only the single parameter
 			// below is added.
 			System.Collections.Specialized.NameValueCollection nameValueCollection = QueryStringParser.Create(string.Empty);
@@ -379,7 +379,7 @@ namespace App
 			parts[FeatureFlags.Get(69812)] = StringTable2.Get(264963);
 			parts[FeatureFlags.Get(69816)] = itemId;
 			parts[FeatureFlags.Get(69820)] = StringTable2.Get(264978);
-			string address = SharedHolder137.Concat(parts);
+			string address = StringConcatenator.Concat(parts);
 			EntryKey<string, string, string> body = new EntryKey<string, string, string>(key, StringTable2.Get(77455), content);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69824) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69828) != 0);
@@ -405,7 +405,7 @@ namespace App
 			parts[FeatureFlags.Get(69852)] = itemId;
 			parts[FeatureFlags.Get(69856)] = StringTable2.Get(265003);
 			parts[FeatureFlags.Get(69860)] = query;
-			string address = SharedHolder137.Concat(parts);
+			string address = StringConcatenator.Concat(parts);
 			UploadState<bool> body = new UploadState<bool>(uploaded);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69864) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69868) != 0);

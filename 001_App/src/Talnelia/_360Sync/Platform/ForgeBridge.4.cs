@@ -103,7 +103,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object BuildPageList(global::App.DocumentClient3 documentClient)
             {
-                var headers = global::App.SharedHolder017.Create();
+                var headers = global::App.StringMapFactory.Create();
                 global::App.DictionaryWriter2.Add(headers, global::App.StringTable2.Get(314709), global::App.StringTable2.Get(314728));
                 global::App.DictionaryWriter2.Add(headers, global::App.StringTable2.Get(9230), global::App.StringTable2.Get(314787));
                 global::App.DictionaryWriter2.Add(headers, global::App.StringTable2.Get(9934), global::App.StringTable2.Get(314820));
@@ -128,7 +128,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object BuildPageListAlternate(global::App.DocumentClient3 documentClient)
             {
-                var headers = global::App.SharedHolder017.Create();
+                var headers = global::App.StringMapFactory.Create();
                 global::App.DictionaryWriter2.Add(headers, global::App.StringTable2.Get(9230), global::App.StringTable2.Get(314851));
                 global::App.DictionaryWriter2.Add(headers, global::App.StringTable2.Get(79786), global::App.StringTable2.Get(314884));
                 global::App.DictionaryWriter2.Add(headers, global::App.StringTable2.Get(9834), global::App.StringTable2.Get(17629));

@@ -27,8 +27,8 @@ namespace Talnelia._360Sync.Platform
                 // Subtype labels start from this shared dictionary, and every subtype of every
                 // issue type is written into it. A later subtype with the same key overwrites an
                 // earlier one, so the last issue type listed decides the label.
-                Dictionary<string, string> subtypeLabels = SharedHolder017.Call();
-                List<IssueType2>.Enumerator issueTypeEnumerator = SharedHolder19.Invoke(forgeIssues);
+                Dictionary<string, string> subtypeLabels = StringMapFactory.Call();
+                List<IssueType2>.Enumerator issueTypeEnumerator = EnumeratorProvider.Invoke(forgeIssues);
                 try
                 {
                     while (EnumeratorStepper.Call(ref issueTypeEnumerator))

@@ -61,7 +61,7 @@ namespace Talnelia._360Sync.Platform
                         // The list is created before the fetch so it can be returned empty if the
                         // request fails.
                         List<FolderItem> rootFolders = SingletonHolder0024.Call();
-                        InstanceHolder129.Invoke(rootFolders, session.FetchStream(
+                        ListItemAppender.Invoke(rootFolders, session.FetchStream(
                             IdParser.Call(IdValueProvider.Invoke(Input)),
                             FeatureFlags.Read(80124) != 0,
                             FeatureFlags.Read(80128) != 0));

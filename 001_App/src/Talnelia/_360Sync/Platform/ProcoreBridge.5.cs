@@ -268,7 +268,7 @@ namespace Talnelia._360Sync.Platform
 
                         // How a repeated key is handled is decided by this writer, not by this
                         // loop.
-                        InstanceHolder0973.Invoke(Migrations, key, project);
+                        DictionaryValueSetter.Invoke(Migrations, key, project);
                     }
                 }
 

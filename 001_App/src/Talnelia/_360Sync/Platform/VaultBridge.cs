@@ -142,7 +142,7 @@ namespace Talnelia._360Sync.Platform
                 // the call ends here without touching the runner.
                 if (!OptionSet76.Invoke(connections, SettingsKeyReader.Invoke(settings)))
                 {
-                    if (!UpsertResultChecker.Invoke(InstanceHolder1107.Create(this, settings)))
+                    if (!UpsertResultChecker.Invoke(VaultConnectionUpserter.Create(this, settings)))
                     {
                         return new SuccessResult<bool>(FeatureFlags.GetValue(21012) != 0);
                     }
@@ -154,7 +154,7 @@ namespace Talnelia._360Sync.Platform
                 // version is logged and a failed result returned without retrying.
                 if (runner == null)
                 {
-                    InstanceHolder443.Invoke(Program.AppLogger, InstanceHolder1199.Create(StringTable2.Get(111302), VaultVersionReader.Invoke(settings)));
+                    WarningLogger.Invoke(Program.AppLogger, OneValueFormatter.Create(StringTable2.Get(111302), VaultVersionReader.Invoke(settings)));
                     return new OperationResult4<bool, string>(FeatureFlags.GetValue(21016) != 0, StringTable2.Get(111403));
                 }
 
@@ -183,7 +183,7 @@ namespace Talnelia._360Sync.Platform
                     VaultDataSource.ReleaseDomainRunner(version.ToString());
                     return ExecuteWithRunner(settings, action, FeatureFlags.GetValue(21020) != 0);
                 }
-                InstanceHolder443.Invoke(Program.AppLogger, SingletonHolder0849.Create(StringTable2.Get(111559), ExceptionMessageGetter.Invoke(ex)));
+                WarningLogger.Invoke(Program.AppLogger, SingletonHolder0849.Create(StringTable2.Get(111559), ExceptionMessageGetter.Invoke(ex)));
                 return new OperationResult4<bool, string>(FeatureFlags.GetValue(21024) != 0, ExceptionMessageGetter.Invoke(ex));
             }
         }

@@ -26,8 +26,8 @@ namespace Talnelia._360Sync.WindowsSync
             // A payment application is matched by name only when it exists and the value read from
             // its number passes the check. In every other case, including items that carry only a
             // contract, matching falls back to the item path.
-            if (InstanceHolder056.Invoke(filter.parentContext) != null &&
-                !StringNullOrEmptyChecker.Call(PaymentNumberProxy.Invoke(InstanceHolder056.Invoke(filter.parentContext))))
+            if (ContractSyncEntryForgeContractReader.Invoke(filter.parentContext) != null &&
+                !StringNullOrEmptyChecker.Call(PaymentNumberProxy.Invoke(ContractSyncEntryForgeContractReader.Invoke(filter.parentContext))))
             {
                 // FirstOrDefault takes the first match in list order, so with duplicate names the
                 // earlier commitment wins and later ones are never touched.
@@ -42,17 +42,17 @@ namespace Talnelia._360Sync.WindowsSync
             // whether or not an update was sent.
             if (existingContract != null)
             {
-                InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15005)));
+                InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15005)));
                 // Field comparison runs only for payment applications. An existing commitment
                 // matched from a plain contract item is returned as it stands, without an update.
-                if (InstanceHolder056.Invoke(filter.parentContext) != null)
+                if (ContractSyncEntryForgeContractReader.Invoke(filter.parentContext) != null)
                 {
                     // Every field below that differs writes its new value into the report and sets
                     // this flag. Only the fields that differ are placed in the report, so the
                     // update carries just those changes.
                     bool changed = FeatureFlags.GetInt(3312) != 0;
                     SyncReport report = new SyncReport();
-                    PaymentApplication payment = InstanceHolder056.Invoke(filter.parentContext);
+                    PaymentApplication payment = ContractSyncEntryForgeContractReader.Invoke(filter.parentContext);
 
                     // The title comparison is skipped when the payment's title fails this check,
                     // so the existing title is kept rather than overwritten.
@@ -66,7 +66,7 @@ namespace Talnelia._360Sync.WindowsSync
                             titleMessage[FeatureFlags.GetInt(3332)] = StringTable2.Get(10923);
                             titleMessage[FeatureFlags.GetInt(3336)] = PaymentTitleProxy.Invoke(payment);
                             titleMessage[FeatureFlags.GetInt(3340)] = StringTable2.Get(15147);
-                            InfoLogger.Invoke(logger, SharedHolder137.Call(titleMessage));
+                            InfoLogger.Invoke(logger, StringConcatenator.Call(titleMessage));
                             ReportTitleSetterProxy.Invoke(report, PaymentTitleProxy.Invoke(payment));
                             changed = FeatureFlags.GetInt(3344) != 0;
                         }
@@ -87,7 +87,7 @@ namespace Talnelia._360Sync.WindowsSync
                         statusMessage[FeatureFlags.GetInt(3368)] = StringTable2.Get(10923);
                         statusMessage[FeatureFlags.GetInt(3372)] = newStatus;
                         statusMessage[FeatureFlags.GetInt(3376)] = StringTable2.Get(10441);
-                        InfoLogger.Invoke(logger, SharedHolder137.Call(statusMessage));
+                        InfoLogger.Invoke(logger, StringConcatenator.Call(statusMessage));
                     }
 
                     string newDescription = PaymentApplicationDescriptionReader.Invoke(payment) ?? "";
@@ -122,7 +122,7 @@ namespace Talnelia._360Sync.WindowsSync
                         firstDateMessage[FeatureFlags.GetInt(3408)] = StringTable2.Get(10923);
                         firstDateMessage[FeatureFlags.GetInt(3412)] = newFirstDate;
                         firstDateMessage[FeatureFlags.GetInt(3416)] = StringTable2.Get(10441);
-                        InfoLogger.Invoke(logger, SharedHolder137.Call(firstDateMessage));
+                        InfoLogger.Invoke(logger, StringConcatenator.Call(firstDateMessage));
                     }
 
                     string newSecondDate = FormatNullableDateValue(ParseNullableDate(PaymentApplicationActualCompletionDateReader.Invoke(payment)));
@@ -137,7 +137,7 @@ namespace Talnelia._360Sync.WindowsSync
                         secondDateMessage[FeatureFlags.GetInt(3440)] = StringTable2.Get(10923);
                         secondDateMessage[FeatureFlags.GetInt(3444)] = newSecondDate;
                         secondDateMessage[FeatureFlags.GetInt(3448)] = StringTable2.Get(10441);
-                        InfoLogger.Invoke(logger, SharedHolder137.Call(secondDateMessage));
+                        InfoLogger.Invoke(logger, StringConcatenator.Call(secondDateMessage));
                     }
 
                     string newThirdDate = FormatNullableDateValue(ParseNullableDate(PaymentStartDateReader.Invoke(payment)));
@@ -152,7 +152,7 @@ namespace Talnelia._360Sync.WindowsSync
                         thirdDateMessage[FeatureFlags.GetInt(3472)] = StringTable2.Get(10923);
                         thirdDateMessage[FeatureFlags.GetInt(3476)] = newThirdDate;
                         thirdDateMessage[FeatureFlags.GetInt(3480)] = StringTable2.Get(10441);
-                        InfoLogger.Invoke(logger, SharedHolder137.Call(thirdDateMessage));
+                        InfoLogger.Invoke(logger, StringConcatenator.Call(thirdDateMessage));
                     }
 
                     string newFourthDate = FormatNullableDateValue(ParseNullableDate(PaymentDateProxy.Invoke(payment)));
@@ -167,7 +167,7 @@ namespace Talnelia._360Sync.WindowsSync
                         fourthDateMessage[FeatureFlags.GetInt(3504)] = StringTable2.Get(10923);
                         fourthDateMessage[FeatureFlags.GetInt(3508)] = newFourthDate;
                         fourthDateMessage[FeatureFlags.GetInt(3512)] = StringTable2.Get(10441);
-                        InfoLogger.Invoke(logger, SharedHolder137.Call(fourthDateMessage));
+                        InfoLogger.Invoke(logger, StringConcatenator.Call(fourthDateMessage));
                     }
 
                     // The update goes out in a single call, and only when at least one field above
@@ -175,15 +175,15 @@ namespace Talnelia._360Sync.WindowsSync
                     // sync.
                     if (changed)
                     {
-                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15374)));
+                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15374)));
                         // The update targets the existing commitment by its identifier inside the
                         // same project used for the lookup.
                         ProcoreApiClientReader.Invoke(connection).Organisations.UploadPageBatch(projectId, ContractIdReader.Invoke(existingContract), report);
-                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(14844)));
+                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(14844)));
                     }
                     else
                     {
-                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(14889)));
+                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(14889)));
                     }
                 }
                 // Reached for both updated and unchanged commitments, so callers get the
@@ -237,11 +237,11 @@ namespace Talnelia._360Sync.WindowsSync
 
                 subcontract = fromContract;
             }
-            else if (InstanceHolder056.Invoke(filter.parentContext) != null)
+            else if (ContractSyncEntryForgeContractReader.Invoke(filter.parentContext) != null)
             {
                 // A commitment built from a payment gets the fixed boolean settings and the two
                 // text values below. A contract-based commitment does not receive them.
-                PaymentApplication payment = InstanceHolder056.Invoke(filter.parentContext);
+                PaymentApplication payment = ContractSyncEntryForgeContractReader.Invoke(filter.parentContext);
                 Subcontract fromPayment = new Subcontract();
                 SubcontractNumberSetter.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
                 SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(PaymentApplicationStatusReader.Invoke(payment)));
@@ -268,11 +268,11 @@ namespace Talnelia._360Sync.WindowsSync
             else
                 return null;
 
-            InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14958), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(15374)));
+            InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14958), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15374)));
             // Creation happens only after no existing commitment matched, so a failed match
             // creates a new record rather than reusing one.
             Contract createdContract = ProcoreApiClientReader.Invoke(connection).Organisations.CreateDocument(projectId, subcontract);
-            InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), InstanceHolder1235.Invoke(filter.parentContext), StringTable2.Get(11383)));
+            InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(11383)));
             long createdId = ContractIdReader.Invoke(createdContract);
             // The identifier of the newly created commitment is returned through the same wrapper
             // as the update path.

@@ -111,7 +111,7 @@ namespace Talnelia._360Sync.WindowsSync
                         keyMessage[FeatureFlags.GetInt(3628)] = StringTable2.GetString(10923);
                         keyMessage[FeatureFlags.GetInt(3632)] = state.containsText;
                         keyMessage[FeatureFlags.GetInt(3636)] = StringTable2.GetString(14312);
-                        InfoLogger.Invoke(logger, SharedHolder137.Call(keyMessage));
+                        InfoLogger.Invoke(logger, StringConcatenator.Call(keyMessage));
                         LineItemNameSetter.Invoke(changes, state.containsText);
                         changed = FeatureFlags.GetInt(3640) != 0;
                     }
@@ -150,7 +150,7 @@ namespace Talnelia._360Sync.WindowsSync
                     updateMessage[FeatureFlags.GetInt(3668)] = StringTable2.GetString(15795);
                     updateMessage[FeatureFlags.GetInt(3672)] = projectName;
                     updateMessage[FeatureFlags.GetInt(3676)] = StringTable2.GetString(15872);
-                    InfoLogger.Invoke(logger, SharedHolder137.Call(updateMessage));
+                    InfoLogger.Invoke(logger, StringConcatenator.Call(updateMessage));
                     // Only the fields set on the change set are sent for the matched item. Fields
                     // left unset on it are not written.
                     IssueQueryBuilder.Invoke(handler).GetFileItemByVersion(IdentifierConverter.Invoke(MappingProvider.Invoke(mapping)), containerId, ItemIdReader.Invoke(existing), changes);
@@ -163,7 +163,7 @@ namespace Talnelia._360Sync.WindowsSync
                 unchangedMessage[FeatureFlags.GetInt(3692)] = StringTable2.GetString(15881);
                 unchangedMessage[FeatureFlags.GetInt(3696)] = projectName;
                 unchangedMessage[FeatureFlags.GetInt(3700)] = StringTable2.GetString(15912);
-                InfoLogger.Invoke(logger, SharedHolder137.Call(unchangedMessage));
+                InfoLogger.Invoke(logger, StringConcatenator.Call(unchangedMessage));
                 return StringTable2.GetString(10761);
             }
 
@@ -189,7 +189,7 @@ namespace Talnelia._360Sync.WindowsSync
                     statusMessage[FeatureFlags.GetInt(3720)] = projectName;
                     statusMessage[FeatureFlags.GetInt(3724)] = StringTable2.GetString(15716);
                     statusMessage[FeatureFlags.GetInt(3728)] = status.Item2;
-                    SharedHolder33.Invoke(logger, SharedHolder137.Call(statusMessage));
+                    ObjectWarningLogger.Invoke(logger, StringConcatenator.Call(statusMessage));
                     return StringTable2.GetString(16087);
                 }
             }
@@ -217,7 +217,7 @@ namespace Talnelia._360Sync.WindowsSync
                 else
                 {
                     decimal amountValue = NullableValueReader.Call(ref amount);
-                    amountText = InstanceHolder10512.Call(ref amountValue);
+                    amountText = DecimalToTextConverter.Call(ref amountValue);
                 }
                 CostItemQuantitySetter.Invoke(copy, amountText);
                 SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
@@ -286,7 +286,7 @@ namespace Talnelia._360Sync.WindowsSync
             createdMessage[FeatureFlags.GetInt(3744)] = StringTable2.GetString(16102);
             createdMessage[FeatureFlags.GetInt(3748)] = projectName;
             createdMessage[FeatureFlags.GetInt(3752)] = StringTable2.GetString(10441);
-            InfoLogger.Invoke(logger, SharedHolder137.Call(createdMessage));
+            InfoLogger.Invoke(logger, StringConcatenator.Call(createdMessage));
             return StringTable2.GetString(10663);
         }
     }

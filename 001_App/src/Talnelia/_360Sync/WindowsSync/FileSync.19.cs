@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.WindowsSync
             // local file changed since the last sync.
             if (!StringEquality.Matches(VersionIdentifierReader.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
             {
-                StringCallbackInvoker.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
+                StringCallbackInvoker.Report(progressCallback, OneValueFormatter.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8044) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8048) != 0;
                 return;
@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.WindowsSync
             // when the flag is set.
             if (!StringEquality.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8084)) && !skipRemoteHashCheck)
             {
-                StringCallbackInvoker.Report(progressCallback, InstanceHolder1199.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
+                StringCallbackInvoker.Report(progressCallback, OneValueFormatter.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8088) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8092) != 0;
                 return;

@@ -22,7 +22,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             string baseDirectory = CharsToString.Get(SingletonHolder11011.Get());
             path = TextReplacer.Replace(
-                InstanceHolder11612.Invoke(InstanceHolder1199.Invoke(StringTable2.GetString(48344), RegexEscaper.Get(baseDirectory))),
+                RegexFactory.Invoke(OneValueFormatter.Invoke(StringTable2.GetString(48344), RegexEscaper.Get(baseDirectory))),
                 path,
                 StringTable2.GetString(10358));
 
@@ -79,7 +79,7 @@ namespace Talnelia._360Sync.WindowsSync
             // two long names that share a prefix still end up with different results.
             int hash = SingletonHolder42.Invoke(folderName);
             string suffix = InstanceHolder0688.Invoke(
-                InstanceHolder433.Invoke(ref hash, StringTable2.GetString(48477)),
+                IntegerFormatter.Invoke(ref hash, StringTable2.GetString(48477)),
                 FeatureFlags.GetValue(8852),
                 FeatureFlags.GetValue(8856));
             string result = SingletonHolder0238.Invoke(trimmed, StringTable2.GetString(9379), suffix);

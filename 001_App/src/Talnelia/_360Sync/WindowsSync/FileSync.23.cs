@@ -29,7 +29,7 @@ namespace Talnelia._360Sync.WindowsSync
             // An existing file returns here, leaving result untouched.
             if (endpoint.FileExists(sourcePath, result.PrimaryFlag, FeatureFlags.GetInt(9328) != 0)) return;
 
-            InstanceHolder1347.Invoke(logger, StringTable2.GetString(49374), fileName,
+            TripleArgumentErrorLogger.Invoke(logger, StringTable2.GetString(49374), fileName,
                 endpoint.IntegrationName, sourcePath);
             // SecondaryFlag is set to a configured value rather than always true, so a missing
             // file does not by itself mark the item.
@@ -74,13 +74,13 @@ namespace Talnelia._360Sync.WindowsSync
                 // default format has no fractional seconds, so the sub-second ticks are added back
                 // after parsing.
                 date = DateTime.Parse(t1.ToString(), null, (DateTimeStyles)FeatureFlags.GetInt(9340)).AddTicks(t1.Ticks % TimeSpan.TicksPerSecond);
-                t1 = InstanceHolder613.Invoke(ref date);
+                t1 = UniversalTimeConverter.Invoke(ref date);
             }
 
             if ((int)t2.Kind != FeatureFlags.GetInt(9344))
             {
                 date = DateTime.Parse(t2.ToString(), null, (DateTimeStyles)FeatureFlags.GetInt(9348)).AddTicks(t2.Ticks % TimeSpan.TicksPerSecond);
-                t2 = InstanceHolder613.Invoke(ref date);
+                t2 = UniversalTimeConverter.Invoke(ref date);
             }
 
             // Ticks must match exactly; there is no tolerance window.

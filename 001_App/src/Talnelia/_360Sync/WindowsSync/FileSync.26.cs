@@ -179,19 +179,19 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 if (!skipIndexCheck)
                 {
-                    if (InstanceHolder1433.Invoke(changes.addedNames) > FeatureFlags.GetValue(76880) || InstanceHolder1433.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76884))
+                    if (StringSetCounter.Invoke(changes.addedNames) > FeatureFlags.GetValue(76880) || StringSetCounter.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76884))
                     {
                         // This rescan overwrites every scan output (pending, remaining, removed
                         // indexes, deleted names) with fresh results. Anything read from those
                         // fields earlier in this pass is stale after this point.
                         scanState.owner.ScanFolders(scanState.sourcePath, scanState.folderPath, logWriter, scanState.outputPath, out pendingItems, out pendingNames, out remainingItems, out remainingNames, out removedIndexes, scanState.mappingLogWriter, out deletedNames, scanState.ignoreCase, FeatureFlags.GetValue(76888) != 0, scanState.skipEmpty, folderLog);
-                        if (InstanceHolder1433.Invoke(changes.addedNames) > FeatureFlags.GetValue(76892))
+                        if (StringSetCounter.Invoke(changes.addedNames) > FeatureFlags.GetValue(76892))
                         {
                             // Filtering runs on the rescanned array, so items dropped here are
                             // ones the new scan found again, not the ones from the first scan.
                             remainingItems = remainingItems.Where(changes.IsAddedItem).ToArray();
                         }
-                        if (InstanceHolder1433.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76896))
+                        if (StringSetCounter.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76896))
                         {
                             pendingItems = pendingItems.Where(changes.IsModifiedItem).ToArray();
                         }
@@ -199,7 +199,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 // The dictionary and set enumerators are structs. Each is disposed in a finally
                 // block, so an exception inside a loop body still releases it.
-                Dictionary<string, FileEntry4>.Enumerator entries = InstanceHolder0948.Invoke(changedEntries);
+                Dictionary<string, FileEntry4>.Enumerator entries = FileEntryMapEnumeratorSource.Invoke(changedEntries);
                 try
                 {
                     while (DictionaryEnumeratorMover.Call(ref entries))
@@ -212,13 +212,13 @@ namespace Talnelia._360Sync.WindowsSync
                         // remainingItems is rebuilt once per changed entry, so the cost grows with
                         // changed entries times remaining items.
                         remainingItems = remainingItems.Where(nameScope.KeyScope.MatchesEntryKey).ToArray();
-                        nameScope.TargetName = scanState.owner.GetEntryName(SingletonHolder892.Invoke(InstanceHolder1111.Call(ref nameScope.KeyScope.Pair)));
+                        nameScope.TargetName = scanState.owner.GetEntryName(SingletonHolder892.Invoke(FileEntryPairValueReader.Call(ref nameScope.KeyScope.Pair)));
                         // The changed item is appended only when no remaining item already carries
                         // its target name. This keeps at most one entry per name from this step,
                         // even when an entry repeats across iterations.
                         if (!remainingItems.Any(nameScope.MatchesTargetName))
                         {
-                            remainingItems = remainingItems.Append(InstanceHolder1111.Call(ref nameScope.KeyScope.Pair)).ToArray();
+                            remainingItems = remainingItems.Append(FileEntryPairValueReader.Call(ref nameScope.KeyScope.Pair)).ToArray();
                         }
                         // The name is recorded whether or not an append happened, so
                         // processedNames also covers names that were already present.
@@ -236,7 +236,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     while (SetEnumeratorMover.Call(ref names))
                     {
-                        string name = InstanceHolder1167.Call(ref names);
+                        string name = StringSetEnumeratorCurrentReader.Call(ref names);
                         SetAdder2.Invoke(completedNames, name);
                     }
                 }

@@ -58,7 +58,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // written while the log is still open.
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77096) != 0, ForceCopy)))
                     {
-                        InstanceHolder11114.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77100));
+                        FolderLogTerminalStatusMarker.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77100));
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77104));
                     }
                 }
@@ -67,7 +67,7 @@ namespace Talnelia._360Sync.WindowsSync
                     ErrorReporter.Invoke(logger, StringTable2.Get(307618), vaultPath);
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77108) != 0, ForceCopy)))
                     {
-                        InstanceHolder11114.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77112));
+                        FolderLogTerminalStatusMarker.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77112));
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77116));
                     }
                 }
@@ -76,7 +76,7 @@ namespace Talnelia._360Sync.WindowsSync
                     InfoLog.Invoke(logger, StringTable2.Get(307824), StringTable2.Get(6810), ItemRef2.Invoke(Owner.Context).IntegrationName, vaultPath);
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77120) != 0, ForceCopy)))
                     {
-                        InstanceHolder11114.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77124));
+                        FolderLogTerminalStatusMarker.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77124));
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77128));
                     }
                 }

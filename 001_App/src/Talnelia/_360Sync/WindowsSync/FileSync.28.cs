@@ -115,13 +115,13 @@ namespace Talnelia._360Sync.WindowsSync
                                 logArgs[FeatureFlags.Get(77228)] = SourceFolder;
                                 logArgs[FeatureFlags.Get(77232)] = FolderMappingReader3.Invoke(mapping);
                                 logArgs[FeatureFlags.Get(77236)] = Context.RootFolder;
-                                InstanceHolder1267.Invoke(FileSync.logger, StringTable2.Get(308189), logArgs);
+                                InfoFormatLogger.Invoke(FileSync.logger, StringTable2.Get(308189), logArgs);
                                 destinationPath = DefaultPath.Value;
                                 mapping = FolderMappingHolder.FolderMapping;
                             }
                             else
                             {
-                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(308401), SourceFolder, destinationPath);
+                                TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(308401), SourceFolder, destinationPath);
                                 if (!StringNullOrEmptyChecker.Call(SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping))
                                     && !PathComparer.Call(sourcePath, SyncIndexFolderMappingOriginalSourceNameReader.Invoke(mapping), FeatureFlags.Get(77240) != 0))
                                 {
@@ -187,7 +187,7 @@ namespace Talnelia._360Sync.WindowsSync
                             if (Sentinel52.Invoke(Context.Owner.Context).FileExists(namedPath, FeatureFlags.Get(77268) != 0, force))
                             {
                                 destinationPath = namedPath;
-                                SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309169), SourceFolder, destinationPath);
+                                TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(309169), SourceFolder, destinationPath);
                             }
                         }
 
@@ -295,7 +295,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // The mapping record is written with the current source, target and root
                     // folder, whether or not a stale index was registered.
                     Context.Project.UpsertFolderMapping(SourceFolder, destinationPath, sourcePath, targetPath, Context.RootFolder);
-                    SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309884), SourceFolder, destinationPath);
+                    TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(309884), SourceFolder, destinationPath);
 
                     // A source rename is recorded only when a previous source exists and differs
                     // from SourceFolder.
@@ -304,7 +304,7 @@ namespace Talnelia._360Sync.WindowsSync
                         && !PathComparer.Call(previousSource, SourceFolder, FeatureFlags.Get(77320) != 0))
                     {
                         Marker53.Invoke(Context.Owner.PathRenames, previousSource, SourceFolder);
-                        SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(309967), previousSource, SourceFolder);
+                        TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(309967), previousSource, SourceFolder);
                     }
 
                     // A destination rename is recorded only when a previous destination exists and
@@ -314,7 +314,7 @@ namespace Talnelia._360Sync.WindowsSync
                         && !PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77324) != 0))
                     {
                         Marker53.Invoke(Context.Owner.PathRenames, previousDestination, destinationPath);
-                        SharedHolder1092.Invoke(FileSync.logger, StringTable2.Get(310060), previousDestination, destinationPath);
+                        TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(310060), previousDestination, destinationPath);
                     }
                 }
 

@@ -29,7 +29,7 @@ namespace Talnelia._360Sync.WindowsSync
                     if (name.Contains((char)FeatureFlags.GetValue(77448)))
                     {
                         string combined = StringReplacer.Invoke(name, StringTable2.GetString(10358), StringTable2.GetString(10361));
-                        int index = SharedHolder72.Invoke(combined, (char)FeatureFlags.GetValue(77452));
+                        int index = CharIndexFinder.Invoke(combined, (char)FeatureFlags.GetValue(77452));
                         // The combined name is cut at the found position only when that position
                         // reaches the configured threshold. A lower result, such as a not-found
                         // index, keeps the whole combined string.
@@ -96,7 +96,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     return FeatureFlags.GetValue(77516) != 0;
                 }
-                int index = SharedHolder72.Invoke(IssueCustomFieldNameReader.Invoke(field), (char)FeatureFlags.GetValue(77520));
+                int index = CharIndexFinder.Invoke(IssueCustomFieldNameReader.Invoke(field), (char)FeatureFlags.GetValue(77520));
                 // As in PathContextClosure, the name is trimmed only when the separator index
                 // reaches the configured threshold.
                 string name = index >= FeatureFlags.GetValue(77524)
@@ -182,11 +182,11 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // The payment path is tried first. The folder context's own link is compared only
                 // when the path is absent or does not match.
-                if (PaymentApplicationNameReader.Invoke(payment) == null || !ValueHolder034.Invoke(InstanceHolder1235.Invoke(folderContext), PaymentApplicationNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
+                if (PaymentApplicationNameReader.Invoke(payment) == null || !ValueHolder034.Invoke(ContractSyncEntryNameReader.Invoke(folderContext), PaymentApplicationNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
                 {
-                    if (InstanceHolder056.Invoke(folderContext) != null)
+                    if (ContractSyncEntryForgeContractReader.Invoke(folderContext) != null)
                     {
-                        return FlagChecker.Apply(PaymentApplicationIdReader.Invoke(payment), PaymentApplicationIdReader.Invoke(InstanceHolder056.Invoke(folderContext)));
+                        return FlagChecker.Apply(PaymentApplicationIdReader.Invoke(payment), PaymentApplicationIdReader.Invoke(ContractSyncEntryForgeContractReader.Invoke(folderContext)));
                     }
                     return FeatureFlags.GetValue(77620) != 0;
                 }
@@ -202,7 +202,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (ContractNumberReader.Invoke(contract) != null)
                 {
-                    return ValueHolder034.Invoke(PaymentNameReader.Invoke(InstanceHolder056.Invoke(parentContext)), ContractNumberReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77628));
+                    return ValueHolder034.Invoke(PaymentNameReader.Invoke(ContractSyncEntryForgeContractReader.Invoke(parentContext)), ContractNumberReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77628));
                 }
                 return FeatureFlags.GetValue(77632) != 0;
             }
@@ -211,7 +211,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (ContractTitleReader.Invoke(contract) != null)
                 {
-                    return ValueHolder034.Invoke(InstanceHolder1235.Invoke(parentContext), ContractTitleReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77636));
+                    return ValueHolder034.Invoke(ContractSyncEntryNameReader.Invoke(parentContext), ContractTitleReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77636));
                 }
                 return FeatureFlags.GetValue(77640) != 0;
             }

@@ -38,7 +38,7 @@ namespace Talnelia._360Sync.WindowsSync {
             // Field ids are read from the first folder only, so an empty list or a first folder
             // without this data ends the add before anything is created.
             if (!folders.Any() || SegmentItemsReader.Invoke(folders.First()) == null) {
-                SharedHolder33.Invoke(logger, StringTable2.GetString(11450));
+                ObjectWarningLogger.Invoke(logger, StringTable2.GetString(11450));
                 return FeatureFlags.GetValue(2768);
             }
 
@@ -79,14 +79,14 @@ namespace Talnelia._360Sync.WindowsSync {
             // Both ids are needed for the two item refs built at the end, so the add stops if
             // either name was not found.
             if (!NullableChecker.Call(ref titleFieldId) || !NullableChecker.Call(ref artistFieldId)) {
-                SharedHolder33.Invoke(logger, StringTable2.GetString(11585));
+                ObjectWarningLogger.Invoke(logger, StringTable2.GetString(11585));
                 return FeatureFlags.GetValue(2772);
             }
 
             // With no field, the shared batch list is used in place of the field's own tracks.
             List<TrackInfo> fieldTracks = field == null ? BatchListHolder.Batches : SegmentItemsReader.Call(field);
             if (fieldTracks == null || !fieldTracks.Any()) {
-                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11743)));
+                ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11743)));
                 return FeatureFlags.GetValue(2776);
             }
 
@@ -94,7 +94,7 @@ namespace Talnelia._360Sync.WindowsSync {
             TrackInfo titleTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedTitle);
             TrackInfo artistTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedArtist);
             if (titleTrack == null || artistTrack == null) {
-                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11788)));
+                ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11788)));
                 return FeatureFlags.GetValue(2780);
             }
 
@@ -122,7 +122,7 @@ namespace Talnelia._360Sync.WindowsSync {
             // though a comment made above is kept.
             AlbumInfo album = tags.FirstOrDefault(target.HasSuffix);
             if (album == null) {
-                SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11879), target.separator, StringTable2.GetString(10441)));
+                ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11879), target.separator, StringTable2.GetString(10441)));
                 return FeatureFlags.GetValue(2784);
             }
 
@@ -135,12 +135,12 @@ namespace Talnelia._360Sync.WindowsSync {
             var titleRef = new SegmentItemRef();
             RecordIdSetter.Invoke(titleRef, NullableLongValueReader.Call(ref titleFieldId));
             SegmentItemIdSetter.Invoke(titleRef, commentId);
-            SharedHolder76.Invoke(itemRefs, titleRef);
+            ListItemAppender.Invoke(itemRefs, titleRef);
 
             var artistRef = new SegmentItemRef();
             RecordIdSetter.Invoke(artistRef, NullableLongValueReader.Call(ref artistFieldId));
             SegmentItemIdSetter.Invoke(artistRef, AlbumInfoIdReader.Invoke(album));
-            SharedHolder76.Invoke(itemRefs, artistRef);
+            ListItemAppender.Invoke(itemRefs, artistRef);
 
             SegmentGroupItemsSetter.Invoke(group, itemRefs);
             return IssueCustomFieldIdReader.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(projectId, group));

@@ -41,7 +41,7 @@ namespace Talnelia._360Sync.WindowsSync
         message[FeatureFlags.GetInt(2812)] = StringTable2.Get(12017);
         message[FeatureFlags.GetInt(2816)] = context.startName;
         message[FeatureFlags.GetInt(2820)] = StringTable2.Get(10441);
-        InfoLogger.Invoke(logger, SharedHolder137.Call(message));
+        InfoLogger.Invoke(logger, StringConcatenator.Call(message));
         return IssueCustomFieldIdReader.Invoke(existing);
       }
 
@@ -49,7 +49,7 @@ namespace Talnelia._360Sync.WindowsSync
       // ends the sync here.
       if (!folders.Any() || SegmentItemsReader.Invoke(folders.First()) == null)
       {
-        SharedHolder33.Invoke(logger, StringTable2.Get(11450));
+        ObjectWarningLogger.Invoke(logger, StringTable2.Get(11450));
         return FeatureFlags.GetInt(2824);
       }
 
@@ -89,7 +89,7 @@ namespace Talnelia._360Sync.WindowsSync
       // Both ids are required, because the two group items built at the end each take one of them.
       if (!NullableChecker.Call(ref firstId) || !NullableChecker.Call(ref secondId))
       {
-        SharedHolder33.Invoke(logger, StringTable2.Get(12050));
+        ObjectWarningLogger.Invoke(logger, StringTable2.Get(12050));
         return FeatureFlags.GetInt(2828);
       }
 
@@ -100,7 +100,7 @@ namespace Talnelia._360Sync.WindowsSync
       AlbumInfo album = tags.FirstOrDefault(DelegateCache.ConnectionFilterPredicate ?? (DelegateCache.ConnectionFilterPredicate = new Func<AlbumInfo, bool>(DelegateCache.Instance.HasMatchingConnectionName))) ?? tags.FirstOrDefault();
       if (album == null)
       {
-        SharedHolder33.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(12119), context.startName, StringTable2.Get(10441)));
+        ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(12119), context.startName, StringTable2.Get(10441)));
         return FeatureFlags.GetInt(2832);
       }
 
@@ -138,7 +138,7 @@ namespace Talnelia._360Sync.WindowsSync
             message[FeatureFlags.GetInt(2864)] = StringTable2.Get(10428);
             message[FeatureFlags.GetInt(2868)] = mappedName;
             message[FeatureFlags.GetInt(2872)] = StringTable2.Get(10441);
-            InfoLogger.Invoke(logger, SharedHolder137.Call(message));
+            InfoLogger.Invoke(logger, StringConcatenator.Call(message));
           }
 
           CodeEntry parent = comments.FirstOrDefault(new Func<CodeEntry, bool>(pathInfo.MatchesEntry));
@@ -155,7 +155,7 @@ namespace Talnelia._360Sync.WindowsSync
             message[FeatureFlags.GetInt(2888)] = StringTable2.Get(12478);
             message[FeatureFlags.GetInt(2892)] = mappedName;
             message[FeatureFlags.GetInt(2896)] = StringTable2.Get(12499);
-            InfoLogger.Invoke(logger, SharedHolder137.Call(message));
+            InfoLogger.Invoke(logger, StringConcatenator.Call(message));
 
             DocumentClient2 documents = ProcoreApiClientReader.Invoke(connection).Organisations;
             long? noParent = default;
@@ -189,11 +189,11 @@ namespace Talnelia._360Sync.WindowsSync
       // points at the album.
       RecordIdSetter.Invoke(firstItem, NullableLongValueReader.Call(ref firstId));
       SegmentItemIdSetter.Invoke(firstItem, folderId);
-      SharedHolder76.Invoke(items, firstItem);
+      ListItemAppender.Invoke(items, firstItem);
       SegmentItemRef secondItem = new SegmentItemRef();
       RecordIdSetter.Invoke(secondItem, NullableLongValueReader.Call(ref secondId));
       SegmentItemIdSetter.Invoke(secondItem, AlbumInfoIdReader.Invoke(album));
-      SharedHolder76.Invoke(items, secondItem);
+      ListItemAppender.Invoke(items, secondItem);
       SegmentGroupItemsSetter.Invoke(group, items);
 
       return IssueCustomFieldIdReader.Invoke(ProcoreApiClientReader.Invoke(connection).Organisations.GetFolder(containerId, group));
