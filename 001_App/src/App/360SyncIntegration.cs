@@ -168,7 +168,7 @@ namespace App
 			// stand.
 			if (!ProcoreConnectionSettingsUseCustomApplicationCredentialsReader.Read(settings))
 			{
-				object[] supportData = SingletonHolder0335.Read(integration, EndPointGetter.Invoke(this), (int)ProcoreConnectionSettingsEnvironmentReader.Read(settings) == FeatureFlags.Get(22808))
+				object[] supportData = LoginAuthorizationComponentsReader.Read(integration, EndPointGetter.Invoke(this), (int)ProcoreConnectionSettingsEnvironmentReader.Read(settings) == FeatureFlags.Get(22808))
 					?? ArrayFactory.Create(FeatureFlags.Get(22812));
 				ProcoreIntegration2ClientIdSetter.Invoke(this, StringCaster2.Cast(supportData[FeatureFlags.Get(22816)]));
 				ClientSecretSetter.Invoke(this, SecureStringCast.Cast(supportData[FeatureFlags.Get(22820)]));
@@ -298,7 +298,7 @@ namespace App
 				// setting's value is converted and used.
 				int portal = StringNullOrEmptyChecker.Invoke(EnvironmentIdReader.Read(settings))
 					? FeatureFlags.Get(22852)
-					: ValueHolder116.Invoke(EnvironmentIdReader.Read(settings));
+					: IntegerParser.Invoke(EnvironmentIdReader.Read(settings));
 				// The credentials are checked before the connection is built, so a failed check
 				// leaves the shared connection in place.
 				if (InstanceHolder622.Invoke(fsUri, aadInstance, appId, appSecret, userName, portal, FeatureFlags.Get(22856) != 0)) {
@@ -307,7 +307,7 @@ namespace App
 						AppIdReader.Read(settings),
 						SharePointConnectionSettingsPasswordReader.Read(settings),
 						SharePointConnectionSettingsUserNameReader.Read(settings),
-						StringNullOrEmptyChecker.Invoke(EnvironmentIdReader.Read(settings)) ? FeatureFlags.Get(22860) : ValueHolder116.Invoke(EnvironmentIdReader.Read(settings)),
+						StringNullOrEmptyChecker.Invoke(EnvironmentIdReader.Read(settings)) ? FeatureFlags.Get(22860) : IntegerParser.Invoke(EnvironmentIdReader.Read(settings)),
 						Talnelia._360Sync.Platform.Program.AppLogger);
 					// The same settings value is applied to both kinds of connection before they
 					// are wrapped, keeping the two paths consistent.

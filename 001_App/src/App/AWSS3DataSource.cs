@@ -82,7 +82,7 @@ namespace App
 			catch (System.Exception ex)
 			{
 				var failedProviderName = AWSS3ConnectionSettingsIsWasabiReader.Invoke(settings) ? StringTable2.Get(101413) : StringTable2.Get(101394);
-				WarningLogger.Invoke(Log, SingletonHolder0238.Call(failedProviderName, StringTable2.Get(101534), ExceptionMessageGetter.Invoke(ex)));
+				WarningLogger.Invoke(Log, ThreeStringConcatenator.Call(failedProviderName, StringTable2.Get(101534), ExceptionMessageGetter.Invoke(ex)));
 				connection = ConnectionHolder.Connection;
 			}
 			return connection;

@@ -58,7 +58,7 @@ namespace App
             // and throw before anything is logged or sent.
             return RunLogged<string>(StringTable2.Get(132409),() => {
             string url = SingletonHolder0977.Invoke(StringTable2.Get(134368),identifier,StringTable2.Get(319796),LookupStrings.DefaultText);
-            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319827),url,StringTable2.Get(10361)));
+            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319827),url,StringTable2.Get(10361)));
             var parameters = StringMapFactory.Invoke();
             // The same key, StringTable2.Get(132392), is later written with the caller's
             // timestamp; whether that later write replaces this value or fails on a duplicate key
@@ -95,7 +95,7 @@ namespace App
             string body = ServiceHolder055.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
             // This second log entry is written once the body is built and before the request is
             // created, so it is still written if creating the request or reading the reply fails.
-            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
+            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
             var request = RequestFactory.Invoke(url);
             HttpWebRequestMethodSetter.Apply(request,StringTable2.Get(133338));
             HttpWebRequestContentTypeSetter.Apply(request,StringTable2.Get(248311));
@@ -133,8 +133,8 @@ namespace App
             return RunLogged<string>(StringTable2.Get(132658),() => {
             // Unlike SendRequest, the URL is built from the identifier with a different template,
             // and the same template is used by SendKeyedRequest.
-            string url = SingletonHolder0238.Invoke(identifier,StringTable2.Get(33653),LookupStrings.DefaultText);
-            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319827),url,StringTable2.Get(10361)));
+            string url = ThreeStringConcatenator.Invoke(identifier,StringTable2.Get(33653),LookupStrings.DefaultText);
+            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319827),url,StringTable2.Get(10361)));
             var parameters = StringMapFactory.Invoke();
             // This variant writes its fixed field first and the timestamp under a separate key
             // from the one the fixed value uses, so no key is written twice here.
@@ -157,7 +157,7 @@ namespace App
             }
             
             string body = ServiceHolder055.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
-            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
+            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
             var request = RequestFactory.Invoke(url);
             HttpWebRequestMethodSetter.Apply(request,StringTable2.Get(133338));
             HttpWebRequestContentTypeSetter.Apply(request,StringTable2.Get(248311));
@@ -191,8 +191,8 @@ namespace App
               throw ArgumentExceptionFactory.Invoke(StringTable2.Get(132135),StringTable2.Get(132212));
             }
             return RunLogged<string>(StringTable2.Get(132827),() => {
-            string url = SingletonHolder0238.Invoke(identifier,StringTable2.Get(33653),LookupStrings.DefaultText);
-            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319918),url,StringTable2.Get(10361)));
+            string url = ThreeStringConcatenator.Invoke(identifier,StringTable2.Get(33653),LookupStrings.DefaultText);
+            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319918),url,StringTable2.Get(10361)));
             var parameters = StringMapFactory.Invoke();
             // The value written under StringTable2.Get(220445) is StringTable2.Get(136197), the
             // same string that is used as the key for target below, so the form names the target
@@ -216,7 +216,7 @@ namespace App
             }
             
             string body = ServiceHolder055.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
-            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),SingletonHolder0238.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
+            InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
             var request = RequestFactory.Invoke(url);
             HttpWebRequestMethodSetter.Apply(request,StringTable2.Get(133338));
             HttpWebRequestContentTypeSetter.Apply(request,StringTable2.Get(248311));

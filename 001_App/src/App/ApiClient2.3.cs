@@ -329,7 +329,7 @@ namespace App
                 // new exception naming the host suffix, so the original exception type does not
                 // reach the caller.
                 throw SingletonHolder0942.Invoke(
-                    SingletonHolder0238.Invoke(
+                    ThreeStringConcatenator.Invoke(
                         StringTable2.Get(230831),
                         filter.HostSuffix,
                         StringTable2.Get(230884)));

@@ -83,7 +83,7 @@ namespace App
 					DirectoryHelpers.CreateDirectory(directory);
 				}
 			}
-			HttpClient httpClient = SingletonHolder08.Get();
+			HttpClient httpClient = HttpClientCreator.Get();
 			HttpClientTimeoutSetter.Invoke(httpClient, ApiGateway.RequestTimeout);
 			using (httpClient) {
 				ApiGateway.ConfigureClient(ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)), httpClient);
@@ -131,8 +131,8 @@ namespace App
 					// When the response has the expected content type, its body is used as the
 					// download URL. Otherwise a fallback URL is built from the original url, using
 					// one of two templates chosen by the enabled flag.
-					if (OperationHolder100.Get(HttpResponseHeadersLocationReader.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)), ContentTypeConstants.Value)) {
-						text = ServiceHolder077.Invoke(HttpResponseHeadersLocationReader.Invoke(SingletonHolder0638.Invoke(httpResponseMessage)));
+					if (OperationHolder100.Get(HttpResponseHeadersLocationReader.Invoke(HttpResponseMessageHeadersReader.Invoke(httpResponseMessage)), ContentTypeConstants.Value)) {
+						text = ServiceHolder077.Invoke(HttpResponseHeadersLocationReader.Invoke(HttpResponseMessageHeadersReader.Invoke(httpResponseMessage)));
 						InfoLogger.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231345), text));
 					}
 					else {

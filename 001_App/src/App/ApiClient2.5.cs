@@ -89,7 +89,7 @@ namespace App
                         .Where(DelegateCache.Instance.IsNonEmpty)
                         .ToList();
                 }
-                return ValueHolder031.CreateEmpty();
+                return StringListFactory.CreateEmpty();
             }
             catch (Exception ex)
             {
@@ -169,7 +169,7 @@ namespace App
             string filterText = filters;
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(63604));
             separators[FeatureFlags.Get(63608)] = (char)FeatureFlags.Get(63612);
-            string[] lines = SingletonHolder0472.Split(filterText, separators);
+            string[] lines = StringSplitter.Split(filterText, separators);
             DictionaryValueTryGetter.TryGetValue(
                 lines
                     .Select(DelegateCache.Instance.SplitFilterLine)
@@ -181,7 +181,7 @@ namespace App
             // value equals the fixed wildcard text.
             if (ApproversReader.GetApprovers(submittal).Any(state.MatchesScheme) || FlagChecker.Matches(state.statusValue, StringTable2.Get(71799)))
             {
-                if (ValueHolder034.AreEqual(SyncFlag34.GetName(SubmittalStatusReader.GetStatus(submittal)), StringTable2.Get(6682), (StringComparison)FeatureFlags.Get(63616)))
+                if (StringComparisonEquality.AreEqual(SubmittalStatusNameAccessor.GetName(SubmittalStatusReader.GetStatus(submittal)), StringTable2.Get(6682), (StringComparison)FeatureFlags.Get(63616)))
                 {
                     return FeatureFlags.Get(63620) != 0;
                 }

@@ -35,7 +35,7 @@ namespace App
 					MultipartFileAdder.Invoke(form, streamContent, StringTable.Get(157962), fileName);
 					// The cancellation source limits how long the send may wait; it is disposed
 					// once the response has been checked.
-					System.Threading.CancellationTokenSource cancellation = StaticInstanceHolder018.Call(SecondsToTimeSpanConverter.Call(ConstantTable.GetValue(63644)));
+					System.Threading.CancellationTokenSource cancellation = DelayedCancellationSourceFactory.Call(SecondsToTimeSpanConverter.Call(ConstantTable.GetValue(63644)));
 					try
 					{
 						System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(Marker24.Invoke(Client, UploadTargetUrlReader.Invoke(target), form, CancellationTokenSourceTokenReader.Invoke(cancellation)));
@@ -91,7 +91,7 @@ namespace App
 					// The cast to int holds because the length is capped at chunkSize; with a
 					// chunk size of 5,000,000 and 12,000,000 bytes left, this part is 5,000,000
 					// bytes and the last one is 2,000,000.
-					int length = (int)StaticInstanceHolder133.Call(chunkSize, Sentinel37.Invoke(stream) - StreamPositionReader.Invoke(stream));
+					int length = (int)MinimumSelector.Call(chunkSize, Sentinel37.Invoke(stream) - StreamPositionReader.Invoke(stream));
 					byte[] buffer = ByteArrayFactory.CreateByteArray(length);
 					// The buffer is sized to the bytes still left, so the whole part is hashed; a
 					// short read would leave zeros at the end and give wrong checksums.
@@ -178,7 +178,7 @@ namespace App
 			System.Security.Cryptography.SHA256 sha = Sha256HasherFactory.Call();
 			try
 			{
-				return Base64Encoder.Call(SingletonHolder0755.Invoke(sha, data));
+				return Base64Encoder.Call(HashComputer.Invoke(sha, data));
 			}
 			finally
 			{
@@ -194,7 +194,7 @@ namespace App
 			System.Security.Cryptography.MD5 md5 = Md5HasherFactory.Call();
 			try
 			{
-				return Base64Encoder.Call(SingletonHolder0755.Invoke(md5, data));
+				return Base64Encoder.Call(HashComputer.Invoke(md5, data));
 			}
 			finally
 			{

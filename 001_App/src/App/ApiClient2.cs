@@ -102,7 +102,7 @@ namespace App
         {
             logger = Sentinel93.Get();
 
-            HttpClient client = SingletonHolder08.Get();
+            HttpClient client = HttpClientCreator.Get();
             HttpClientTimeoutSetter.Invoke(client, SecondsToTimeSpanConverter.Get(FeatureFlags.Lookup(63712)));
 
             Client = client;

@@ -21,7 +21,7 @@ namespace App
                 Log,
                 App.SingletonHolder0849.Call(
                     App.StringTable2.Get(245546),
-                    App.StaticInstanceHolder017.Call(
+                    App.StringSequenceJoiner.Call(
                         App.StringTable2.Get(6883),
                         names.Select(DelegateCache.Instance.JoinPath)
                     )
@@ -271,7 +271,7 @@ namespace App
                                       displayName,
                                       App.StringTable2.Get(244431))
                     ? App.SubmittalNumberReader.Invoke(submittal)
-                    : App.SingletonHolder0238.Call(
+                    : App.ThreeStringConcatenator.Call(
                         App.SubmittalNumberReader.Invoke(submittal),
                         App.StringTable2.Get(12706),
                         displayName);

@@ -17,7 +17,7 @@ namespace App
                 // above to guarantee the list is not empty.
                 FolderItemIdSetter.Invoke(folderItem, SingletonHolder0965.Invoke(files.First()));
                 NameSetter.Invoke(folderItem, prefix);
-                FolderItemNameWithPathSetter.Invoke(folderItem, SingletonHolder0238.Call(parentTitle, StringTable.Get(33653), prefix));
+                FolderItemNameWithPathSetter.Invoke(folderItem, ThreeStringConcatenator.Call(parentTitle, StringTable.Get(33653), prefix));
                 ParentIdSetter.Invoke(folderItem, new long?(SubmittalIdAccessor.Invoke(submittal)));
                 FolderItemFilesSetter.Invoke(folderItem, files.Any() ? ArrayConverter.Invoke(files) : Array.Empty<ProjectFile>());
                 ChildrenSetter.Invoke(folderItem, Array.Empty<FolderItem>());
@@ -58,8 +58,8 @@ namespace App
                     {
                         var folderContext = new FolderContext();
                         folderContext.Filter = filter;
-                        string groupName = SingletonHolder0238.Call(SubmittalFormattedNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord), StringTable.Get(12706), SubmittalNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord));
-                        folderContext.Title = SingletonHolder0238.Call(rootTitle, StringTable.Get(33653), groupName);
+                        string groupName = ThreeStringConcatenator.Call(SubmittalFormattedNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord), StringTable.Get(12706), SubmittalNumberReader.Invoke(folderContext.Filter.Context.ReferenceRecord));
+                        folderContext.Title = ThreeStringConcatenator.Call(rootTitle, StringTable.Get(33653), groupName);
                         FolderItem[] children = related.Select(folderContext.CreateChild).ToArray();
 
                         var groupItem = new FolderItem();
@@ -85,7 +85,7 @@ namespace App
 
             List<Submittal> matches = state.Entries.Where(state.IsSameRecord).ToList();
             state.Prefix = ComposeFileName(state.ReferenceRecord, state.ForceUpdate, state.Folder);
-            string title = SingletonHolder0238.Call(rootTitle, StringTable.Get(33653), state.Prefix);
+            string title = ThreeStringConcatenator.Call(rootTitle, StringTable.Get(33653), state.Prefix);
             List<ProjectFile> files = matches.Select(state.CreateResult).ToList();
 
             // The enumerator is a struct and is passed by ref so that MoveNext and Current act on
@@ -195,7 +195,7 @@ namespace App
                 // separator.
                 if (!StringNullOrEmptyChecker.Call(number))
                 {
-                    return SingletonHolder0238.Call(number, StringTable.Get(12706), baseName);
+                    return ThreeStringConcatenator.Call(number, StringTable.Get(12706), baseName);
                 }
                 return baseName;
             }

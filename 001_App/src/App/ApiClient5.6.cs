@@ -144,7 +144,7 @@ namespace App
 
 			internal string JoinPath(string path)
 			{
-				return SingletonHolder0238.Execute(StringTable.Get(10441), path, StringTable.Get(10441));
+				return ThreeStringConcatenator.Execute(StringTable.Get(10441), path, StringTable.Get(10441));
 			}
 
 			internal string FormatCount(long count)

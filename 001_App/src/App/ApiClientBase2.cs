@@ -12,7 +12,7 @@ protected static string TransformText(string first, string second,
 string third)
 {
         return
-      EncodeValue(SingletonHolder0238.Invoke(first,
+      EncodeValue(ThreeStringConcatenator.Invoke(first,
                                               second, third));
 }
 /// <summary>
@@ -45,11 +45,11 @@ protected static byte[] ReadFileBytes(string filePath)
     var data = BytesHolder.Bytes;
     try
     {
-        var fileStream = SingletonHolder00110.Invoke(filePath, (System.IO.FileMode)ConstantTable.Get(72752), (System.IO.FileAccess)ConstantTable.Get(72756));
+        var fileStream = FileStreamOpener.Invoke(filePath, (System.IO.FileMode)ConstantTable.Get(72752), (System.IO.FileAccess)ConstantTable.Get(72756));
         var reader = BinaryReaderFactory.Invoke(fileStream);
         // The read length is the file size measured by path before reading, cast to int, so files
         // over int range cannot be read whole.
-        var length = SingletonHolder0307.Invoke(FileInfoFactory.Invoke(filePath));
+        var length = FileLengthReader.Invoke(FileInfoFactory.Invoke(filePath));
         data = OptionSet13.Call(reader, (int)length);
         // Closing steps are skipped if a read throws, leaving the stream and reader open.
         StreamCloser.Call(fileStream);

@@ -62,7 +62,7 @@ namespace App {
                 ApiResponseHandler.FormatCache.FormatterDelegate = formatter;
             }
             System.Collections.Generic.IEnumerable<string> parts = System.Linq.Enumerable.Select<System.Collections.Generic.KeyValuePair<string, string>, string>((System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, string>>)pairs, formatter);
-            return InstanceHolder1332.Format(StringTable.Get(222741), url, StaticInstanceHolder017.Invoke(StringTable.Get(79750), parts));
+            return InstanceHolder1332.Format(StringTable.Get(222741), url, StringSequenceJoiner.Invoke(StringTable.Get(79750), parts));
         }
 
         /// <summary>
@@ -110,7 +110,7 @@ namespace App {
         internal sealed class FormatCache {
             public static System.Func<System.Collections.Generic.KeyValuePair<string, string>, string> FormatterDelegate;
 
-            public static readonly ApiResponseHandler.FormatCache Instance = SingletonHolder0048.Invoke();
+            public static readonly ApiResponseHandler.FormatCache Instance = FormatCacheFactory.Invoke();
 
             public FormatCache() {
             }

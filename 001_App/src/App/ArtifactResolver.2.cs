@@ -14,12 +14,12 @@ namespace App
 
         public FileVersion2 GetItemRecord(long targetId)
         {
-            throw SingletonHolder067.Invoke();
+            throw NotImplementedExceptionFactory.Invoke();
         }
 
         public FolderItem GetItemDetails(long groupKey)
         {
-            throw SingletonHolder067.Invoke();
+            throw NotImplementedExceptionFactory.Invoke();
         }
 
         /// <summary>
@@ -54,7 +54,7 @@ namespace App
                             separators[FeatureFlags.Get(18764)] = (char)FeatureFlags.Get(18768);
                             // Only one segment of the split local path is passed on as the rename
                             // base, not the full path.
-                            string segment = SingletonHolder0472.Invoke(localPath, separators)[FeatureFlags.Get(18772)];
+                            string segment = StringSplitter.Invoke(localPath, separators)[FeatureFlags.Get(18772)];
                             System.DateTime firstDate = SubmittalUpdatedAtReader.Invoke(submittal);
                             // emptyDate is reset before every comparison, so no earlier iteration
                             // can change the value the dates are tested against.
@@ -109,13 +109,13 @@ namespace App
                         long id = SingletonHolder902.Invoke(ref idEnumerator);
                         // Ids with no stored record, or a null one, are skipped entirely. Their
                         // paths and maps stay as they are for a later run.
-                        if (SingletonHolder0637.Invoke(entriesById, id, ref record) && record != null)
+                        if (KeyLookup.Invoke(entriesById, id, ref record) && record != null)
                         {
-                            SingletonHolder04910.Invoke(entries, id, ref paths);
+                            KeyLookup.Invoke(entries, id, ref paths);
                             // Attachments are linked only when the record sync succeeds and
                             // tracked files exist for the id. Local cleanup of paths happens
                             // regardless of that result.
-                            if (TrySyncRecord(client, OptionSet44.Invoke(config), id, record, ProjectIdReader.Invoke(client.GetProject()), paths) && SingletonHolder0209.Invoke(filesByIdAndName, id, ref files))
+                            if (TrySyncRecord(client, OptionSet44.Invoke(config), id, record, ProjectIdReader.Invoke(client.GetProject()), paths) && KeyLookup.Invoke(filesByIdAndName, id, ref files))
                             {
                                 if (DictionaryCountReader.Invoke(files) > FeatureFlags.Get(18780))
                                 {
@@ -202,7 +202,7 @@ namespace App
                                 {
                                     while (EnumeratorMover.Invoke(ref pathEnumerator))
                                     {
-                                        string path = SingletonHolder02110.Invoke(ref pathEnumerator);
+                                        string path = ListEnumeratorCurrentReader.Invoke(ref pathEnumerator);
                                         try
                                         {
                                             // Files are deleted only if they exist, and the parent

@@ -79,7 +79,7 @@ namespace App {
                 ReceivedDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 SubmittalLogReceivedFromIdSetter.Invoke(log, projectId);
                 SubmittalManagerIdSetter.Invoke(log, projectId);
-                date = SingletonHolder0823.Invoke(record);
+                date = Submittal2CreatedAtReader.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 SubmittalLogNumberSetter.Invoke(log, SubmittalTitleSource.Invoke(record));
                 SubmittalLogTypeSetter.Invoke(log, Submittal2DescriptionReader.Invoke(record));
@@ -222,7 +222,7 @@ namespace App {
                 long recordId = SubmittalRevisionReader.Invoke(record);
                 SingletonHolder1185.Invoke(updated, ExpiryWrapper.Get(ref recordId));
                 SubmittalLogReceivedFromIdSetter.Invoke(updated, projectId);
-                date = SingletonHolder0823.Invoke(record);
+                date = Submittal2CreatedAtReader.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalLogNumberSetter.Invoke(updated, SubmittalTitleSource.Invoke(record));
                 SubmittalLogTypeSetter.Invoke(updated, Submittal2DescriptionReader.Invoke(record));
@@ -248,7 +248,7 @@ namespace App {
             {
                 // Only responses not already on the entry are added, so a repeated refresh does
                 // not post duplicates.
-                if (!SingletonHolder0648.Invoke(existingResponses, response))
+                if (!ListContains.Invoke(existingResponses, response))
                 {
                     SubmittalResponse added = client.Invoices.SaveEntry(
                         response, SubmittalIdAccessor.Invoke(existing), parentId);

@@ -75,7 +75,7 @@ namespace App
                 DateTime uploadDate;
                 // With no stored date on the submittal, the upload date is derived from the
                 // current clock adjusted by a configured amount.
-                if (!SyncFlag98.Call(ref date))
+                if (!NullablePresenceChecker.Call(ref date))
                 {
                     now = Clock.Call();
                     uploadDate = DaysAdder.Call(ref now, FeatureFlags.GetNumber(18828));
@@ -89,11 +89,11 @@ namespace App
                 date = TimestampColumnReaderB.Invoke(submittal);
                 // Each of these dates falls back to the current clock when the submittal has no
                 // value for it.
-                DateParameterBinderC.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                DateParameterBinderC.Invoke(entry, NullablePresenceChecker.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 date = Submittal2UpdatedAtReader.Invoke(submittal);
-                ReceivedDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
-                date = SingletonHolder0823.Invoke(submittal);
-                RequiredOnSiteDateSetter.Invoke(entry, SyncFlag98.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                ReceivedDateSetter.Invoke(entry, NullablePresenceChecker.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
+                date = Submittal2CreatedAtReader.Invoke(submittal);
+                RequiredOnSiteDateSetter.Invoke(entry, NullablePresenceChecker.Call(ref date) ? DateValue.Call(ref date) : Clock.Call());
                 revisionId = Submittal2RevisionReader.Invoke(submittal);
                 LeadTimeSetter.Invoke(entry, NullableValue.Call(ref revisionId));
                 SubmittalLogReceivedFromIdSetter.Invoke(entry, userId);
@@ -123,7 +123,7 @@ namespace App
                     // then re-read so the revision it now has can be used.
                     date = SubmittalDueDateReader.Invoke(submittal);
                     DateTime dueDate;
-                    if (!SyncFlag98.Call(ref date))
+                    if (!NullablePresenceChecker.Call(ref date))
                     {
                         now = Clock.Call();
                         dueDate = DaysAdder.Call(ref now, FeatureFlags.GetNumber(18848));
@@ -271,7 +271,7 @@ namespace App
                     state = FeatureFlags.Get(18904) != 0;
                     return state;
                 }
-                var available = ValueHolder031.Call();
+                var available = StringListFactory.Call();
                 // Attachments are optional; a null or empty list skips uploading entirely.
                 if (attachmentPaths != null && Sentinel127.Invoke(attachmentPaths) > FeatureFlags.Get(18908))
                 {
@@ -316,7 +316,7 @@ namespace App
                     client.Invoices.UploadFormData(revision, projectId, recordId, IconSet2.Invoke(response), submittalNumber, date,
                         Submittal2DueDateReader.Invoke(submittal), available, FeatureFlags.Get(18912) != 0);
                 } catch (Exception ex) {
-                    ValueHolder094.Invoke(logger, OneValueFormatter.Call(
+                    WarningWithExceptionLogger.Invoke(logger, OneValueFormatter.Call(
                         StringTable2.Get(100506), recordId), ex);
                     throw;
                 }

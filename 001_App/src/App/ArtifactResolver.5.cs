@@ -31,7 +31,7 @@ namespace App
 
             // The checks run in a fixed order and the first match wins, so an option matching more
             // than one test always gets the label of the earliest branch.
-            if (FlagChecker.Invoke(SingletonHolder0453.Get(latest), StringTable2.Get(12713)) || OptionFlagReader.Get(latest))
+            if (FlagChecker.Invoke(AttributeOptionReader.Get(latest), StringTable2.Get(12713)) || OptionFlagReader.Get(latest))
             {
                 // The version key is searched only when the empty-or-null check passes, so the
                 // index lookup never runs on a missing key.
@@ -47,12 +47,12 @@ namespace App
 
             // Reached only when the first branch did not match, so these two labels never override
             // it.
-            if (FlagChecker.Invoke(SingletonHolder0453.Get(latest), StringTable2.Get(77455)))
+            if (FlagChecker.Invoke(AttributeOptionReader.Get(latest), StringTable2.Get(77455)))
             {
                 return StringTable2.Get(77802);
             }
 
-            if (FlagChecker.Invoke(SingletonHolder0453.Get(latest), StringTable2.Get(71799)))
+            if (FlagChecker.Invoke(AttributeOptionReader.Get(latest), StringTable2.Get(71799)))
             {
                 return StringTable2.Get(77841);
             }
@@ -81,7 +81,7 @@ namespace App
 
             if (!StringNullOrEmptyChecker.Invoke(Sentinel80.Get(submittal)))
             {
-                if (ValueHolder034.Get(Sentinel80.Get(submittal), StringTable2.Get(17865), (StringComparison)FeatureFlags.Get(18940)))
+                if (StringComparisonEquality.Get(Sentinel80.Get(submittal), StringTable2.Get(17865), (StringComparison)FeatureFlags.Get(18940)))
                 {
                     return FeatureFlags.Get(18944) != 0;
                 }
@@ -89,7 +89,7 @@ namespace App
 
             if (!StringNullOrEmptyChecker.Invoke(SingletonHolder1193.Get(submittal)))
             {
-                if (ValueHolder034.Get(SingletonHolder1193.Get(submittal), StringTable2.Get(41408), (StringComparison)FeatureFlags.Get(18948)))
+                if (StringComparisonEquality.Get(SingletonHolder1193.Get(submittal), StringTable2.Get(41408), (StringComparison)FeatureFlags.Get(18948)))
                 {
                     return FeatureFlags.Get(18952) != 0;
                 }
@@ -194,7 +194,7 @@ namespace App
             StringBuilderAppender.Get(builder, suffix);
             // The timestamp part is added only when the nullable value is present; without it the
             // name carries just the marker and suffix.
-            if (SyncFlag98.Invoke(ref timestamp))
+            if (NullablePresenceChecker.Invoke(ref timestamp))
             {
                 SingletonHolder13511.Get(builder);
                 StringBuilderAppender.Get(builder, OneValueFormatter.Invoke(StringTable2.Get(100911), DateOrDefaultReader.Invoke(ref timestamp)));

@@ -80,7 +80,7 @@ namespace App
             {
                 DateTime? dateTime = AttributeOptionUpdatedAtReader.Invoke(option);
                 DateTime result;
-                if (SyncFlag98.Call(ref dateTime))
+                if (NullablePresenceChecker.Call(ref dateTime))
                 {
                     result = DateValue.Call(ref dateTime);
                 }
@@ -98,7 +98,7 @@ namespace App
             {
                 DateTime? dateTime = AttributeOptionUpdatedAtReader.Invoke(option);
                 DateTime result;
-                if (SyncFlag98.Call(ref dateTime))
+                if (NullablePresenceChecker.Call(ref dateTime))
                 {
                     result = DateValue.Call(ref dateTime);
                 }
@@ -129,7 +129,7 @@ namespace App
             {
                 DateTime? dateTime = AttributeOptionUpdatedAtReader.Invoke(option);
                 DateTime result;
-                if (SyncFlag98.Call(ref dateTime))
+                if (NullablePresenceChecker.Call(ref dateTime))
                 {
                     result = DateValue.Call(ref dateTime);
                 }
@@ -173,7 +173,7 @@ namespace App
                 scope.Group = group;
                 if (GroupSectionReader.Invoke(scope.Group) != null)
                 {
-                    scope.Name = SingletonHolder0238.Call(SpecificationSectionNumberReader.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), SpecificationSectionDescriptionReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
+                    scope.Name = ThreeStringConcatenator.Call(SpecificationSectionNumberReader.Invoke(GroupSectionReader.Invoke(scope.Group)), StringTable2.Get(23353), SpecificationSectionDescriptionReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     FolderItem folder = new FolderItem();
                     FolderItemIdSetter.Invoke(folder, SpecificationSectionIdReader.Invoke(GroupSectionReader.Invoke(scope.Group)));
                     NameSetter.Invoke(folder, scope.Name);

@@ -96,7 +96,7 @@ namespace App {
                 pendingSegments = client.Invoices.GetPendingRecords(OptionSet44.Invoke(config));
                 
                 var lastCompletedExtractTime = ConfigDateReader.Invoke(config);
-                if (SyncFlag98.Run(ref lastCompletedExtractTime)) {
+                if (NullablePresenceChecker.Run(ref lastCompletedExtractTime)) {
                     documents = documents.Where(lookup.IsInRange).ToList();
                 }
                 
@@ -132,10 +132,10 @@ namespace App {
         /// enumeration order wins. Returns null when no node in the whole tree has the id.
         /// </summary>
         private FolderItem FindNodeById(IEnumerable<FolderItem> nodes, long itemId) {
-            var enumerator = SingletonHolder05.Invoke(nodes);
+            var enumerator = EnumeratorFactory.Invoke(nodes);
             try {
                 while (EnumeratorMoveNext2.Invoke(enumerator)) {
-                    var node = SingletonHolder083.Invoke(enumerator);
+                    var node = CurrentAccessor.Invoke(enumerator);
                     if (FolderItemIdReader.Invoke(node) == itemId)
                         return node;
                     // Children may be null or empty; both are skipped without recursing.

@@ -55,7 +55,7 @@ namespace App
             // A missing change date on the source is replaced with the reference date.
             ChangeDateWriter.Invoke(record, NullableDateHelper.Call(ref changeDate, referenceDate));
             Issue5CostImpactSetter.Invoke(record, ChangeReader2.Invoke(source));
-            RfiPrioritySetter.Invoke(record, SyncFlag29.Invoke(source));
+            RfiPrioritySetter.Invoke(record, Issue5PriorityReader.Invoke(source));
             ChangeWriter1.Invoke(record, ChangeReader3.Invoke(source));
             SummaryWriter.Invoke(record, SingletonHolder0297.Invoke(source));
             return record;
@@ -176,7 +176,7 @@ namespace App
             Submittal2ReceivedFromSubmitterSetter.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Source));
             FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Source));
             Submittal2RevisionSetter.Invoke(file, SubmittalRevisionReader.Invoke(scope.Source));
-            Submittal2RequiredOnJobDateSetter.Invoke(file, SingletonHolder0823.Invoke(scope.Source));
+            Submittal2RequiredOnJobDateSetter.Invoke(file, Submittal2CreatedAtReader.Invoke(scope.Source));
             SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Source));
             Submittal2StatusSetter.Invoke(file, SingletonHolder1193.Invoke(scope.Source));
             SpecIdSetter.Invoke(file, Submittal2SpecIdReader.Invoke(scope.Source));

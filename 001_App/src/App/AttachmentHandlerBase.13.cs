@@ -44,7 +44,7 @@ namespace App
                     {
                         // The cached option list is searched when it has entries; otherwise
                         // options are fetched fresh, so an empty cache always triggers a fetch.
-                        AttributeOption option = (Sentinel031.Call(this).Any() ? Sentinel031.Call(this) : IssueQueryBuilder.Call(this).LoadItemGroups(StaticInstanceHolder043.Call(this))).FirstOrDefault(new Func<AttributeOption, bool>(scope.MatchesContact));
+                        AttributeOption option = (Sentinel031.Call(this).Any() ? Sentinel031.Call(this) : IssueQueryBuilder.Call(this).LoadItemGroups(AttachmentHandlerProjectReader.Call(this))).FirstOrDefault(new Func<AttributeOption, bool>(scope.MatchesContact));
                         if (option == null)
                         {
                             // An option is created only when the response has a non-empty name; a
@@ -58,7 +58,7 @@ namespace App
                                     // so a failure in either is logged with the response name and
                                     // record building continues.
                                     string text = ToBooleanText(SubmittalResponseConsideredReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)));
-                                    option = IssueQueryBuilder.Call(this).FindItemGroup(StaticInstanceHolder043.Call(this), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), text);
+                                    option = IssueQueryBuilder.Call(this).FindItemGroup(AttachmentHandlerProjectReader.Call(this), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), text);
                                     if (option != null)
                                     {
                                         // A newly created option is added to the cached list so
@@ -69,7 +69,7 @@ namespace App
                                 }
                                 catch (Exception ex)
                                 {
-                                    TwoValueWarningLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), ExceptionMessageGetter.Invoke(ex));
+                                    TwoValueWarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), StringTable2.Get(79439), SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact)), ExceptionMessageGetter.Invoke(ex));
                                 }
                             }
                         }
@@ -107,7 +107,7 @@ namespace App
             Submittal2RevisionSetter.Invoke(record, LookupValue.Call(FieldReader03.Invoke(submittal), ref id) ? id : FeatureFlags.Get(14676));
             Submittal2RequiredOnJobDateSetter.Invoke(record, InputMapper4.Invoke(submittal));
             SubmittalFileNameSetter.Invoke(record, SubmittalNumberReader.Invoke(submittal));
-            Submittal2StatusSetter.Invoke(record, GetTranslatedText(SyncFlag34.Invoke(SubmittalStatusReader.Invoke(submittal))));
+            Submittal2StatusSetter.Invoke(record, GetTranslatedText(SubmittalStatusNameAccessor.Invoke(SubmittalStatusReader.Invoke(submittal))));
             // Section and type lookups guard against a null submittal and fall back to default
             // text.
             SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);
@@ -188,7 +188,7 @@ namespace App
                 return null;
             }
             // A missing user list and a list with no match both give null.
-            User2 user = StaticInstanceHolder023.Call(this)?.FirstOrDefault(new Func<User2, bool>(scope.MatchesText));
+            User2 user = AttachmentHandlerProjectUsersReader.Call(this)?.FirstOrDefault(new Func<User2, bool>(scope.MatchesText));
             if (user == null)
             {
                 return null;

@@ -23,7 +23,7 @@ namespace App
             scope.Item = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Submittal2>(incoming, existing);
             // Copies a value from existing onto the stripped item, so the outgoing item keeps it
             // even though the stripping may have removed it.
-            Submittal2IdSetter.Invoke(scope.Item, SyncFlag93.Invoke(existing));
+            Submittal2IdSetter.Invoke(scope.Item, Submittal2IdReader.Invoke(existing));
             // A flag is set only when the item's value passes the mode check, the existing value
             // is not empty, and the existing value passes the suffix check. All three tests are
             // needed.
@@ -68,12 +68,12 @@ namespace App
             // logged and existing is returned unchanged, with no remote call.
             if (IsPrimitiveValue(scope.Item))
             {
-                InfoLogger.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(80202), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(80295)));
+                InfoLogger.Invoke(AttachmentHandlerLogReader.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(80202), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(80295)));
                 return existing;
             }
             // The context string names the incoming record, so any logged failure can be traced
             // back to it.
-            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryItem), SingletonHolder0238.Call(StringTable2.Get(80336), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(10441)));
+            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryItem), ThreeStringConcatenator.Call(StringTable2.Get(80336), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(10441)));
         }
 
         /// <summary>
@@ -86,8 +86,8 @@ namespace App
             scope.Owner = this;
             scope.Parameters = parameters;
             scope.Item = Talnelia._360Sync.WindowsSync.Utils.ObjectManipulationHelper.RemoveMatchingProperties<Submittal2>(incoming, existing);
-            Submittal2IdSetter.Invoke(scope.Item, SyncFlag93.Invoke(existing));
-            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryWithParameters), SingletonHolder0238.Call(StringTable2.Get(80425), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(10441)));
+            Submittal2IdSetter.Invoke(scope.Item, Submittal2IdReader.Invoke(existing));
+            return this.ExecuteWithRetry<Submittal2>(new Func<Submittal2>(scope.QueryWithParameters), ThreeStringConcatenator.Call(StringTable2.Get(80425), SubmittalTitleSource.Invoke(incoming), StringTable2.Get(10441)));
         }
 
         /// <summary>
@@ -107,17 +107,17 @@ namespace App
                 // exception text.
                 if (InstanceHolder1208.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048)))
                 {
-                    WarningLogger.Invoke(SyncFlag80.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, SingletonHolder0799.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048))));
+                    WarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, WebResponseHeaderReader.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048))));
                 }
                 else
                 {
-                    WarningLogger.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(context, StringTable2.Get(50836), ExceptionMessageGetter.Invoke(webException)));
+                    WarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), ThreeStringConcatenator.Call(context, StringTable2.Get(50836), ExceptionMessageGetter.Invoke(webException)));
                 }
                 throw;
             }
             catch (System.Exception exception)
             {
-                WarningFormatLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(80630), ExceptionMessageGetter.Invoke(exception));
+                WarningFormatLogger.Invoke(AttachmentHandlerLogReader.Call(this), StringTable2.Get(80630), ExceptionMessageGetter.Invoke(exception));
                 throw;
             }
         }
@@ -156,13 +156,13 @@ namespace App
                                                     if (!NullableChecker.Call(ref id))
                                                     {
                                                         System.Nullable<System.DateTime> date = Submittal2UpdatedAtReader.Invoke(item);
-                                                        if (!SyncFlag98.Call(ref date))
+                                                        if (!NullablePresenceChecker.Call(ref date))
                                                         {
                                                             date = SubmittalDueDateReader.Invoke(item);
-                                                            if (!SyncFlag98.Call(ref date))
+                                                            if (!NullablePresenceChecker.Call(ref date))
                                                             {
-                                                                date = SingletonHolder0823.Invoke(item);
-                                                                if (!SyncFlag98.Call(ref date))
+                                                                date = Submittal2CreatedAtReader.Invoke(item);
+                                                                if (!NullablePresenceChecker.Call(ref date))
                                                                 {
                                                                     // This is reached only when every earlier check has
                                                                     // passed. The result depends on comparing the id
@@ -208,7 +208,7 @@ namespace App
                                 {
                                     if (StringNullOrEmptyChecker.Call(IssueFieldReader3.Invoke(item)))
                                     {
-                                        if (StringNullOrEmptyChecker.Call(SyncFlag29.Invoke(item)))
+                                        if (StringNullOrEmptyChecker.Call(Issue5PriorityReader.Invoke(item)))
                                         {
                                             return StringNullOrEmptyChecker.Call(Issue5ManagerIdReader.Invoke(item));
                                         }
@@ -225,7 +225,7 @@ namespace App
 
         private ErrorResponse FindProperty(string itemId, string propertyName)
         {
-            return IssueQueryBuilder.Call(this).GetStorageLocation(StaticInstanceHolder043.Call(this), itemId, propertyName);
+            return IssueQueryBuilder.Call(this).GetStorageLocation(AttachmentHandlerProjectReader.Call(this), itemId, propertyName);
         }
 
         /// <summary>

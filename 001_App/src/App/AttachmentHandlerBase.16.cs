@@ -34,18 +34,18 @@ namespace App
 			}
 			else
 			{
-				ObjectWarningLogger.Log(SyncFlag80.GetLogger(this), string.Format("Conflict in file name at destination folder: {0} file: {1}", fileName, existingName));
-				string alternativePath = SingletonHolder0238.Concat(folderPath, "\\", fileName);
+				ObjectWarningLogger.Log(AttachmentHandlerLogReader.GetLogger(this), string.Format("Conflict in file name at destination folder: {0} file: {1}", fileName, existingName));
+				string alternativePath = ThreeStringConcatenator.Concat(folderPath, "\\", fileName);
 				string foundName;
 				if (TryGetPropertyValue(alternativePath, driveId, out foundName))
 				{
 					resolvedPath = alternativePath;
-					InfoLogger.Log(SyncFlag80.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
+					InfoLogger.Log(AttachmentHandlerLogReader.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
 					return true;
 				}
 				// Reached only when the second lookup failed, so foundName is whatever that failed
 				// lookup reported.
-				WarningLogger.Log(SyncFlag80.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
+				WarningLogger.Log(AttachmentHandlerLogReader.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
 
 				// The third candidate nests subFolderName under the file name, e.g.
 				// "A\b.pdf\Rev1".
@@ -53,11 +53,11 @@ namespace App
 				if (TryGetPropertyValue(alternativePath, driveId, out foundName))
 				{
 					resolvedPath = alternativePath;
-					InfoLogger.Log(SyncFlag80.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
+					InfoLogger.Log(AttachmentHandlerLogReader.GetLogger(this), string.Format("File found in alternative location: {0} from original location: {1}", alternativePath, folderPath));
 					return true;
 
 				}
-				WarningLogger.Log(SyncFlag80.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
+				WarningLogger.Log(AttachmentHandlerLogReader.GetLogger(this), string.Format("Conflict resolved with file: {0} from original file: {1} with new file: {2}", folderPath, foundName, alternativePath));
 
 				resolvedPath = null;
 				// Keeps the name from the first lookup when the later lookups reported nothing.
@@ -76,7 +76,7 @@ namespace App
 			Submittal2 submittal = LoadResultCast.As(FileIdReader.Read(entry));
 			if (submittal != null)
 			{
-				return SyncFlag93.GetName(submittal);
+				return Submittal2IdReader.GetName(submittal);
 			}
 			else
 			{
@@ -105,13 +105,13 @@ namespace App
 			filterContext.Term = profile;
 			#endregion
 			idPath = string.Empty;
-			List<UserIdentity> users = IssueQueryBuilder.GetStore(this).ListProjects(StaticInstanceHolder043.GetQuery(this));
+			List<UserIdentity> users = IssueQueryBuilder.GetStore(this).ListProjects(AttachmentHandlerProjectReader.GetQuery(this));
 			if (users != null)
 			{
 				UserIdentity match = users.FirstOrDefault(filterContext.MatchesTerm);
 				if (match != null)
 				{
-					idPath = SingletonHolder0238.Concat("id:", profile?.Id, ":/");
+					idPath = ThreeStringConcatenator.Concat("id:", profile?.Id, ":/");
 					return true;
 				}
 				else
@@ -139,7 +139,7 @@ namespace App
 					string message = ErrorResponseTitleReader.ReadCode(error);
 					// The message is appended to the code only when one exists, so the result
 					// never ends with a bare separator.
-					if (!StringNullOrEmptyChecker.IsNullOrEmpty(Sentinel002.ReadMessage(error))) message = SingletonHolder0238.Concat(message, StringTable2.Get(18526), Sentinel002.ReadMessage(error));
+					if (!StringNullOrEmptyChecker.IsNullOrEmpty(Sentinel002.ReadMessage(error))) message = ThreeStringConcatenator.Concat(message, StringTable2.Get(18526), Sentinel002.ReadMessage(error));
 					return SingletonHolder0849.Format(StringTable2.Get(81498), message);
 				}
 			}
@@ -148,7 +148,7 @@ namespace App
 				// The filter and selector delegates are created once and cached in static fields,
 				// then reused on later calls.
 				IEnumerable<string> itemKeys = ErrorDetailsAccessor.ReadDetails(error).Where(AttachmentHandlerBase.Selectors.fileTypeFilter ?? (AttachmentHandlerBase.Selectors.fileTypeFilter = new Func<ErrorDetail, bool>(AttachmentHandlerBase.Selectors.Instance.IsFileType))).Select(AttachmentHandlerBase.Selectors.itemKeySelector ?? (AttachmentHandlerBase.Selectors.itemKeySelector = new Func<ErrorDetail, string>(AttachmentHandlerBase.Selectors.Instance.BuildItemKey)));
-				return SingletonHolder0849.Format(StringTable2.Get(81498), StaticInstanceHolder017.Join(StringTable2.Get(50836), itemKeys));
+				return SingletonHolder0849.Format(StringTable2.Get(81498), StringSequenceJoiner.Join(StringTable2.Get(50836), itemKeys));
 			}
 			if (StringNullOrEmptyChecker.IsNullOrEmpty(error != null ? Sentinel002.GetMessage(error) : DefaultPath.Empty))
 			{
@@ -174,7 +174,7 @@ namespace App
 			DateTime? dtLastModified = IssueDateReader.Get(issue);
 			DateTime dtCreated;
 			// With no stored date, the fallback date stands in for the range start.
-			if (!SyncFlag98.HasValue(ref dtLastModified))
+			if (!NullablePresenceChecker.HasValue(ref dtLastModified))
 			{
 				dtCreated = IssueFallbackDate.Get(issue);
 			}
@@ -191,7 +191,7 @@ namespace App
 			CreateUserNameSetter.Set(newItem, SentinelMarker011.Get(issue));
 			// Read again because the value was cleared above for the range text.
 			dtLastModified = IssueDateReader.Get(issue);
-			FileMetadata2LastModifiedTimeSetter.Set(newItem, SyncFlag98.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
+			FileMetadata2LastModifiedTimeSetter.Set(newItem, NullablePresenceChecker.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
 
 			return newItem;
 		}
@@ -205,10 +205,10 @@ namespace App
 			MetadataNameSetter.Set(newItem, key);
 
 			string formatDateString = StringTable2.Get(42499);
-			string strDateTimeCreated = SyncFlag93.GetName(submittal);
+			string strDateTimeCreated = Submittal2IdReader.GetName(submittal);
 			DateTime? dtCreatedDate = SubmittalDateReader.Get(submittal);
 			DateTime dtLastModified;
-			if (!SyncFlag98.HasValue(ref dtCreatedDate))
+			if (!NullablePresenceChecker.HasValue(ref dtCreatedDate))
 			{
 				dtLastModified = SingletonHolder1138.Get(submittal);
 			}
@@ -220,7 +220,7 @@ namespace App
 			FileMetadata2CreateTimeSetter.Set(newItem, SingletonHolder1138.Get(submittal));
 			CreateUserNameSetter.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);
-			FileMetadata2LastModifiedTimeSetter.Set(newItem, SyncFlag98.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
+			FileMetadata2LastModifiedTimeSetter.Set(newItem, NullablePresenceChecker.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
 
 			return newItem;
 		}

@@ -20,7 +20,7 @@ namespace App
             // picks the entry, and if that yields nothing the lookup below still runs.
             if (SingletonHolder22.Access(change).Any(context.MatchesTitle))
             {
-                InfoLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), SingletonHolder892.Access(context.Title)));
+                InfoLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), SingletonHolder892.Access(context.Title)));
                 FileMetadata2 existing = CachedItemVersionsReader.Access(SingletonHolder22.Access(change).FirstOrDefault(context.MatchesTitleExact)).FirstOrDefault();
                 if (existing != null)
                 {
@@ -31,7 +31,7 @@ namespace App
             FileMetadata2 fileInfo = IssueQueryBuilder.Call(this).GetItemOrDefault(folder, filePath, DefaultPath.Value);
             // The share list is fetched for the file's link id but its result is not used by the
             // rest of this method.
-            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(StaticInstanceHolder043.Call(this), Issue5IdReader.Access(change), ResourceLinkIdReader.Access(MetadataItemLinkReader.Access(fileInfo)));
+            List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(AttachmentHandlerProjectReader.Call(this), Issue5IdReader.Access(change), ResourceLinkIdReader.Access(MetadataItemLinkReader.Access(fileInfo)));
             FileMetadata2 result = new FileMetadata2();
             FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
             ResourceLink link = MetadataItemLinkReader.Access(fileInfo);
@@ -54,7 +54,7 @@ namespace App
                 // throws.
                 char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(15012));
                 separators[FeatureFlags.Get(15016)] = (char)FeatureFlags.Get(15020);
-                id = SingletonHolder0472.Call(linkId, separators)[FeatureFlags.Get(15024)];
+                id = StringSplitter.Call(linkId, separators)[FeatureFlags.Get(15024)];
             }
             IdSetter.Access(result, id);
             FileMetadata2CreateTimeSetter.Access(result, SourceValueReader.Access(fileInfo));
@@ -93,7 +93,7 @@ namespace App
                 {
                     projectId = record != null ? SubmittalItemCategoryIdReader.Call(record) : DefaultPath.Value;
                 }
-                Attachment3 created = IssueQueryBuilder.Call(this).FindFile(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), fileName, projectId);
+                Attachment3 created = IssueQueryBuilder.Call(this).FindFile(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), fileName, projectId);
                 if (created == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82442), fileName));
@@ -103,10 +103,10 @@ namespace App
                 // than left open.
                 if (!IssueQueryBuilder.Call(this).RunGuarded(filePath, Attachment3UrlReader.Access(created)))
                 {
-                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
-                    throw SingletonHolder0942.Call(SingletonHolder0238.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
+                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
+                    throw SingletonHolder0942.Call(ThreeStringConcatenator.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
                 }
-                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(StaticInstanceHolder043.Call(this), SyncFlag93.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
+                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
                 if (uploaded == null)
                 {
                     throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82589), fileName));
@@ -121,8 +121,8 @@ namespace App
                 SubmittalItemIdSetter.Access(item, SingletonHolder1006.Access(uploaded));
                 SubmittalItemDisplayNameSetter.Access(item, Attachment3IdReader.Access(uploaded));
                 SubmittalItemCreateTimeSetter.Access(item, AttachmentChangedAtReader.Access(uploaded));
-                ValueHolder61.Access(item, AttachmentDateReader.Access(uploaded));
-                SubmittalItemSubmittalIdSetter.Access(item, SyncFlag93.Access(scope.Other));
+                SubmittalItemCreateTimeSetter.Access(item, AttachmentDateReader.Access(uploaded));
+                SubmittalItemSubmittalIdSetter.Access(item, Submittal2IdReader.Access(scope.Other));
                 Sentinel009.Access(item, SubmittalTitleSource.Access(scope.Other));
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.
@@ -144,14 +144,14 @@ namespace App
                 // Use the upload's date when it has one; otherwise fall back to the value from the
                 // call in the else branch.
                 DateTime? uploadedDate = uploaded != null ? AttachmentDateReader.Call(uploaded) : null;
-                FileMetadata2LastModifiedTimeSetter.Access(result, SyncFlag98.Call(ref uploadedDate) ? DateValue.Call(ref uploadedDate) : Clock.Call());
+                FileMetadata2LastModifiedTimeSetter.Access(result, NullablePresenceChecker.Call(ref uploadedDate) ? DateValue.Call(ref uploadedDate) : Clock.Call());
                 return result;
             }
             catch (Exception ex)
             {
                 // Every failure is logged with its message and then rethrown unchanged, so callers
                 // still see the original exception.
-                InfoLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82668), ExceptionMessageGetter.Access(ex)));
+                InfoLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0849.Call(StringTable2.Get(82668), ExceptionMessageGetter.Access(ex)));
                 throw;
             }
         }
@@ -175,24 +175,24 @@ namespace App
                 }
                 // A null device file or a null action list leaves the match unset; the call here
                 // turns that nullable result into a plain bool.
-                bool hasMatch = SingletonHolder0507.Call(ref anyMatch);
+                bool hasMatch = NullableBoolValueReader.Call(ref anyMatch);
                 // The string check on the device file is made before the action check and returns
                 // first, so it takes precedence.
                 if (FlagChecker.Call(SingletonHolder1193.Access(deviceFile), StringTable2.Get(41408)))
                 {
-                    WarningLogger.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
+                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15048) != 0;
                 }
                 if (!hasMatch)
                 {
-                    WarningLogger.Access(SyncFlag80.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), SubmittalTitleSource.Access(deviceFile)));
+                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15052) != 0;
                 }
                 return FeatureFlags.Get(15056) != 0;
             }
             catch (Exception ex)
             {
-                WarningLogger.Access(SyncFlag80.Call(this), SingletonHolder0849.Call(StringTable2.Get(82965), ExceptionMessageGetter.Access(ex)));
+                WarningLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0849.Call(StringTable2.Get(82965), ExceptionMessageGetter.Access(ex)));
                 return FeatureFlags.Get(15060) != 0;
             }
         }

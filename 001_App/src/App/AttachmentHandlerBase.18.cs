@@ -15,7 +15,7 @@ namespace App
         private ForgeFolder2 ResolveEntry(Issue5 issue)
         {
             AttachmentHandlerBase.LabelMatchScope labelScope = new AttachmentHandlerBase.LabelMatchScope();
-            System.Collections.Generic.List<ForgeFolder2> folders = IssueQueryBuilder.Call(this).FindChildren(ProjectIdAccessor.Call(this), ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)));
+            System.Collections.Generic.List<ForgeFolder2> folders = IssueQueryBuilder.Call(this).FindChildren(ProjectIdAccessor.Call(this), ForgeProjectContainerIdReader.Invoke(AttachmentHandlerProjectReader.Call(this)));
             // Prefers the folder matched by IsSynced and falls back to the first folder returned;
             // the result is null only when the list is empty.
             ForgeFolder2 syncedFolder = System.Linq.Enumerable.FirstOrDefault(folders, Selectors.Instance.IsSynced);
@@ -45,16 +45,16 @@ namespace App
             }
             if (folderId == null)
             {
-                folderId = IssueQueryBuilder.Call(this).CreateFolder(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(rootFolder), StringTable2.Get(83206));
+                folderId = IssueQueryBuilder.Call(this).CreateFolder(ForgeProjectContainerIdReader.Invoke(AttachmentHandlerProjectReader.Call(this)), ForgeFolderIdReader.Invoke(rootFolder), StringTable2.Get(83206));
             }
             string targetFolderId = folderId;
             // The intermediate folder is re-read by id so the code below works on one object
             // whether it was found or just created.
-            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).FindNode(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), targetFolderId);
+            ForgeFolder2 parentFolder = IssueQueryBuilder.Call(this).FindNode(ForgeProjectContainerIdReader.Invoke(AttachmentHandlerProjectReader.Call(this)), targetFolderId);
             // labelScope and scope refer to the same instance, so the trimmed label set here is
             // what NormalizeName reads on the next line.
             AttachmentHandlerBase.LabelMatchScope scope = labelScope;
-            string rawLabel = InstanceHolder10610.Invoke(SingletonHolder0238.Call(IssueNumberReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            string rawLabel = InstanceHolder10610.Invoke(ThreeStringConcatenator.Call(IssueNumberReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
             char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(15064));
             // Only the one slot at the configured index is set; any other slots in the array keep
             // the default char value.
@@ -70,8 +70,8 @@ namespace App
             ForgeFolder2 issueFolder = System.Linq.Enumerable.FirstOrDefault(Sentinel019.Invoke(parentFolder), new System.Func<ForgeFolder2, bool>(labelScope.MatchesLabel));
             if (issueFolder == null)
             {
-                string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), ForgeFolderIdReader.Invoke(parentFolder), labelScope.Label);
-                issueFolder = IssueQueryBuilder.Call(this).FindNode(ForgeProjectContainerIdReader.Invoke(StaticInstanceHolder043.Call(this)), newFolderId);
+                string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(ForgeProjectContainerIdReader.Invoke(AttachmentHandlerProjectReader.Call(this)), ForgeFolderIdReader.Invoke(parentFolder), labelScope.Label);
+                issueFolder = IssueQueryBuilder.Call(this).FindNode(ForgeProjectContainerIdReader.Invoke(AttachmentHandlerProjectReader.Call(this)), newFolderId);
             }
             return issueFolder;
         }
@@ -148,7 +148,7 @@ namespace App
             WorkflowAction action = System.Linq.Enumerable.FirstOrDefault(actions, Selectors.Instance.IsInProgress);
             if (action == null)
             {
-                WarningLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(83257));
+                WarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), StringTable2.Get(83257));
                 return StringTable2.Get(76383);
             }
             // The state match depends on IncludeClosed, which the log message below also reports
@@ -156,7 +156,7 @@ namespace App
             StateTransition2 transition = System.Linq.Enumerable.FirstOrDefault(TransitionReader.Invoke(action), new System.Func<StateTransition2, bool>(scope.MatchesState));
             if (transition == null)
             {
-                ObjectWarningLogger.Invoke(SyncFlag80.Call(this), SingletonHolder0238.Call(StringTable2.Get(83344), scope.IncludeClosed ? StringTable2.Get(9834) : StringTable2.Get(76383), StringTable2.Get(83405)));
+                ObjectWarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(83344), scope.IncludeClosed ? StringTable2.Get(9834) : StringTable2.Get(76383), StringTable2.Get(83405)));
                 return StringTable2.Get(76383);
             }
             return LabelFormatter.Invoke(StateTransition2StateToReader.Invoke(transition));
@@ -186,7 +186,7 @@ namespace App
                         Issue5 issue = Issue5SafeCaster.TryCast(FileIdReader.Invoke(entry));
                         // The results of UpdateIssue and UploadFile are not used; only completing
                         // without an exception matters here.
-                        Issue5 updatedIssue = IssueQueryBuilder.Call(this).GetOrAddItem(StaticInstanceHolder043.Call(this), issue);
+                        Issue5 updatedIssue = IssueQueryBuilder.Call(this).GetOrAddItem(AttachmentHandlerProjectReader.Call(this), issue);
                     }
                     else
                     {
@@ -208,7 +208,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                LogWriter.Invoke(SyncFlag80.Call(this), ExceptionMessageGetter.Invoke(ex), System.Array.Empty<object>());
+                LogWriter.Invoke(AttachmentHandlerLogReader.Call(this), ExceptionMessageGetter.Invoke(ex), System.Array.Empty<object>());
                 throw ExceptionUnwrapper.Unwrap(ex);
             }
         }
@@ -235,7 +235,7 @@ namespace App
                         {
                             if ((int)SharedHolder029.Call(this) != FeatureFlags.Get(15164))
                             {
-                                return (StringNullOrEmptyChecker.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(ImageSourceReader.Invoke(ImageProviderCast.CastToImageProvider(FileIdReader.Invoke(entry)))))) ? 1 : 0) == FeatureFlags.Get(15168);
+                                return (StringNullOrEmptyChecker.Call(ResourceLinkTypeReader.Invoke(FileMetadata2StorageReader.Invoke(ImageSourceReader.Invoke(ImageProviderCast.CastToImageProvider(FileIdReader.Invoke(entry)))))) ? 1 : 0) == FeatureFlags.Get(15168);
                             }
                         }
                     }
@@ -265,7 +265,7 @@ namespace App
                 // rejected before the extension check runs.
                 if (!System.Linq.Enumerable.Any(AllowedNames, new System.Func<string, bool>(scope.MatchesAssignee)))
                 {
-                    WarningFormatLogger.Invoke(SyncFlag80.Call(this), StringTable2.Get(83726), System.Array.Empty<object>());
+                    WarningFormatLogger.Invoke(AttachmentHandlerLogReader.Call(this), StringTable2.Get(83726), System.Array.Empty<object>());
                     return FeatureFlags.Get(15188) != 0;
                 }
             }
@@ -292,7 +292,7 @@ namespace App
                         // compared against the fixed extension list with exact matching.
                         if (!System.Linq.Enumerable.Contains(DefaultExtensions, FileInfoNameReader.Invoke(fileInfo)))
                         {
-                            ErrorReporter.Invoke(SyncFlag80.Call(this), StringTable2.Get(83900), SingletonHolder892.Invoke(scope.Assignee));
+                            ErrorReporter.Invoke(AttachmentHandlerLogReader.Call(this), StringTable2.Get(83900), SingletonHolder892.Invoke(scope.Assignee));
                             return FeatureFlags.Get(15192) != 0;
                         }
                     }

@@ -22,7 +22,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsSameName(AttributeOption option)
 		{
-			return ValueHolder034.Invoke(VersionKeyReader.Invoke(option), StringTable.Get(311051), (StringComparison)ConstantTable.Get(78192));
+			return StringComparisonEquality.Invoke(VersionKeyReader.Invoke(option), StringTable.Get(311051), (StringComparison)ConstantTable.Get(78192));
 		}
 
 		internal bool IsRemoved(WorkflowAction action)
@@ -175,7 +175,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		{
 			// The key combines the error code, a separator and a second composed part. Items with
 			// equal parts therefore share a key.
-			return SingletonHolder0238.Invoke2(ErrorFieldReader.Invoke(detail), StringTable.Get(18526), StaticInstanceHolder017.Invoke2(StringTable.Get(6883), ErrorDetailDetailReader.Invoke(detail)));
+			return ThreeStringConcatenator.Invoke2(ErrorFieldReader.Invoke(detail), StringTable.Get(18526), StringSequenceJoiner.Invoke2(StringTable.Get(6883), ErrorDetailDetailReader.Invoke(detail)));
 		}
 
 		internal bool IsCancelled(WorkflowAction action)
@@ -264,7 +264,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		{
 			// File must be assigned first. Two submittals match when their extracted values are
 			// equal.
-			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(File));
+			return StringComparer.Invoke2(Submittal2IdReader.Invoke(submittal), Submittal2IdReader.Invoke(File));
 		}
 	}
 
@@ -281,12 +281,12 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 		/// </summary>
 		internal bool IsSameIdentity(Submittal2 submittal)
 		{
-			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(File));
+			return StringComparer.Invoke2(Submittal2IdReader.Invoke(submittal), Submittal2IdReader.Invoke(File));
 		}
 
 		internal bool IsEquivalentId(Submittal2 submittal)
 		{
-			return StringComparer.Invoke2(SyncFlag93.Invoke(submittal), SyncFlag93.Invoke(File));
+			return StringComparer.Invoke2(Submittal2IdReader.Invoke(submittal), Submittal2IdReader.Invoke(File));
 		}
 	}
 

@@ -88,7 +88,7 @@ namespace App
       internal bool IsWithinDateRange(Issue5 change)
       {
         DateTime? nullable1 = ChangeDueDateReader.Call(change);
-        DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : ChangeCreatedDateReader.Call(change);
+        DateTime date1 = NullablePresenceChecker.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : ChangeCreatedDateReader.Call(change);
         DateTime date2 = DatePartReader.Invoke(ref date1);
         // The cutoff may be null; DateOrDefaultReader turns it into a plain date before both sides
         // are normalised the same way and compared.
@@ -141,25 +141,25 @@ namespace App
       {
         // A non-zero count means files are already loaded, so the merge is skipped and the
         // existing list is kept.
-        if (ValueHolder071.Call(DeviceFilesReader.Invoke(this.Rules)) != 0)
+        if (ListCountReader.Call(DeviceFilesReader.Invoke(this.Rules)) != 0)
           return;
         // With no configured property names the empty list from EmptyListProvider is passed, so
         // LoadFiles runs without extra names.
         List<string> stringList = EmptyListProvider.Value;
         if (SingletonHolder1077.Invoke(this.Rules) != null && ListCountReader.Call(SingletonHolder1077.Invoke(this.Rules)) > FeatureFlags.Get(78352))
         {
-          Dictionary<string, string> filePropertyDictionary = this.Rules.TryGetFileMetadata(FolderPathReader.Call(StaticInstanceHolder043.Invoke(this.Rules)));
-          stringList = ValueHolder031.Invoke();
+          Dictionary<string, string> filePropertyDictionary = this.Rules.TryGetFileMetadata(FolderPathReader.Call(AttachmentHandlerProjectReader.Invoke(this.Rules)));
+          stringList = StringListFactory.Invoke();
           List<string>.Enumerator enumerator = EnumeratorProvider.Call(SingletonHolder1077.Invoke(this.Rules));
           try
           {
             while (EnumeratorMover.Invoke(ref enumerator))
             {
-              string property = SingletonHolder02110.Invoke(ref enumerator);
+              string property = ListEnumeratorCurrentReader.Invoke(ref enumerator);
               // Property names missing from the file's dictionary are skipped rather than added as
               // empty entries.
               if (ZoneIndex.Call(filePropertyDictionary, property))
-                CollectionAdder.Call(stringList, SingletonHolder0418.Call(filePropertyDictionary, property));
+                CollectionAdder.Call(stringList, DictionaryItemReader.Call(filePropertyDictionary, property));
             }
           }
           finally
@@ -169,7 +169,7 @@ namespace App
             enumerator.Dispose();
           }
         }
-        FileListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittals(StaticInstanceHolder043.Invoke(this.Rules), stringList));
+        FileListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittals(AttachmentHandlerProjectReader.Invoke(this.Rules), stringList));
       }
 
       internal void ApplyDirectoryRule()
@@ -178,21 +178,21 @@ namespace App
         // reload or replace data.
         if (FolderListCounter.Call(SharedHolder021.Invoke(this.Rules)) != 0)
           return;
-        DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalSpecs(StaticInstanceHolder043.Invoke(this.Rules)));
+        DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalSpecs(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
 
       internal void ApplySubdirectoryRule()
       {
         if (SingletonHolder1182.Call(MarigoldSlot.Invoke(this.Rules)) != 0)
           return;
-        SubdirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalTypes(StaticInstanceHolder043.Invoke(this.Rules)));
+        SubdirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalTypes(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
 
       internal void ApplyFileRule()
       {
         if (SlotHolder075.Call(Sentinel031.Invoke(this.Rules)) != 0)
           return;
-        FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadItemGroups(StaticInstanceHolder043.Invoke(this.Rules)));
+        FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadItemGroups(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
 
       internal bool HasMatchingFile(AttributeOption mapping)
@@ -209,7 +209,7 @@ namespace App
         DateTime? nullable1 = FileModifiedDateReader.Call(file);
         // The modified date is preferred; when it is missing, the value from SingletonHolder1138
         // is used so every file gets a date.
-        DateTime date1 = SyncFlag98.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : SingletonHolder1138.Call(file);
+        DateTime date1 = NullablePresenceChecker.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : SingletonHolder1138.Call(file);
         DateTime date2 = DatePartReader.Invoke(ref date1);
         DateTime? nullable2 = SubmittalFilterUpdatedAfterReader.Invoke(this.Rules);
         date1 = DateOrDefaultReader.Invoke(ref nullable2);

@@ -149,7 +149,7 @@ namespace App
                 if (item != null)
                 {
                     FileEntry4 entry = new FileEntry4();
-                    SingletonHolder1307.Invoke(entry, this.Owner.ExtractSegment(SingletonHolder0238.Call(SharedHolder091.Invoke(item), StringTable2.Get(10361), FileMetadata4FileExtensionReader.Invoke(item))));
+                    SingletonHolder1307.Invoke(entry, this.Owner.ExtractSegment(ThreeStringConcatenator.Call(SharedHolder091.Invoke(item), StringTable2.Get(10361), FileMetadata4FileExtensionReader.Invoke(item))));
                     SingletonHolder13412.Invoke(entry, item);
                     // item is already known to be non-null inside this block, so this always reads
                     // the modified date.
@@ -264,7 +264,7 @@ namespace App
                 // Uses threshold key 78404, which is separate from the 78424 used in BuildRecord,
                 // so the two paths can be tuned on their own.
                 System.DateTime timestamp = Urn.Call(ref span) < FeatureFlags.GetDouble(78404) ? CreatedDateReader.Invoke(SingletonHolder592.Invoke(record)) : ModifiedDateReader.Invoke(SingletonHolder592.Invoke(record));
-                MetadataUpdater.Invoke(SingletonHolder592.Invoke(record), SingletonHolder047.Invoke(record));
+                MetadataUpdater.Invoke(SingletonHolder592.Invoke(record), TaggedRecordCustomAttributesReader.Invoke(record));
                 ResourceLinkTypeSetter.Invoke(FileMetadata2StorageReader.Invoke(SingletonHolder592.Invoke(record)), StringTable2.Get(73761));
                 System.Collections.Generic.Dictionary<AttributeDefinition, string> definitions, values;
                 // No name is passed to CollectMetadata for tagged records.
@@ -307,7 +307,7 @@ namespace App
 
             internal bool MatchesName(CustomAttribute3 attribute)
             {
-                return FlagChecker.Call(SyncFlag16.Invoke(attribute), this.Value);
+                return FlagChecker.Call(CustomAttribute3NameReader.Invoke(attribute), this.Value);
             }
         }
 

@@ -83,13 +83,13 @@ namespace App {
                     Submittal2 file = Source;
                     string fileName;
                     // A null Source is not an error: null is passed on as the file name and
-                    // ValueHolder034 decides the outcome.
+                    // StringComparisonEquality decides the outcome.
                     if (file == null) {
                         fileName = null;
                     } else {
                         fileName = Submittal2DescriptionReader.Call(file);
                     }
-                    return ValueHolder034.Invoke(headerName, fileName, (System.StringComparison)FeatureFlags.Get(78512));
+                    return StringComparisonEquality.Invoke(headerName, fileName, (System.StringComparison)FeatureFlags.Get(78512));
                 }
                 return FeatureFlags.Get(78516) != 0;
             }
@@ -163,10 +163,10 @@ namespace App {
             /// <summary>
             /// Fields are read only when this runs, so Owner, Key and Category must be set first;
             /// the lookup goes through Owner's IssueQueryBuilder with Owner's
-            /// StaticInstanceHolder043 value.
+            /// AttachmentHandlerProjectReader value.
             /// </summary>
             internal EntryState LoadResults() {
-                return IssueQueryBuilder.Call(Owner).FetchBinding(StaticInstanceHolder043.Call(Owner), Key, Category);
+                return IssueQueryBuilder.Call(Owner).FetchBinding(AttachmentHandlerProjectReader.Call(Owner), Key, Category);
             }
         }
 
@@ -184,7 +184,7 @@ namespace App {
             /// IssueQueryBuilder.
             /// </summary>
             internal Submittal2 QueryFilter() {
-                return IssueQueryBuilder.Call(Owner).ResolveParent(StaticInstanceHolder043.Call(Owner), Filter);
+                return IssueQueryBuilder.Call(Owner).ResolveParent(AttachmentHandlerProjectReader.Call(Owner), Filter);
             }
         }
 
@@ -202,7 +202,7 @@ namespace App {
             /// IssueQueryBuilder.
             /// </summary>
             internal Submittal2 QueryItem() {
-                return IssueQueryBuilder.Call(Owner).ResolveRoot(StaticInstanceHolder043.Call(Owner), Item);
+                return IssueQueryBuilder.Call(Owner).ResolveRoot(AttachmentHandlerProjectReader.Call(Owner), Item);
             }
         }
 
@@ -222,7 +222,7 @@ namespace App {
             /// runs.
             /// </summary>
             internal Submittal2 QueryWithParameters() {
-                return IssueQueryBuilder.Call(Owner).CreateWithProperties(StaticInstanceHolder043.Call(Owner), Item, Parameters);
+                return IssueQueryBuilder.Call(Owner).CreateWithProperties(AttachmentHandlerProjectReader.Call(Owner), Item, Parameters);
             }
         }
 
@@ -233,7 +233,7 @@ namespace App {
             }
 
             internal bool MatchesTerm(UserIdentity user) {
-                return ValueHolder034.Invoke(UserIdentityReader.Invoke(user), AccessProfileIdReader.Invoke(Term), (System.StringComparison)FeatureFlags.Get(78536));
+                return StringComparisonEquality.Invoke(UserIdentityReader.Invoke(user), AccessProfileIdReader.Invoke(Term), (System.StringComparison)FeatureFlags.Get(78536));
             }
         }
 
@@ -245,7 +245,7 @@ namespace App {
             }
 
             internal bool MatchesTitle(CachedItem item) {
-                return ValueHolder034.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78540));
+                return StringComparisonEquality.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78540));
             }
 
             /// <summary>
@@ -253,7 +253,7 @@ namespace App {
             /// StringComparison, so the two can be set to different comparisons.
             /// </summary>
             internal bool MatchesTitleExact(CachedItem item) {
-                return ValueHolder034.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78544));
+                return StringComparisonEquality.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78544));
             }
         }
 
@@ -264,9 +264,9 @@ namespace App {
             }
 
             internal bool SameIdentity(Submittal2 file) {
-                // Both files are read through SyncFlag93, so only that value decides whether they
+                // Both files are read through Submittal2IdReader, so only that value decides whether they
                 // count as the same.
-                return FlagChecker.Call(SyncFlag93.Invoke(file), SyncFlag93.Invoke(Other));
+                return FlagChecker.Call(Submittal2IdReader.Invoke(file), Submittal2IdReader.Invoke(Other));
             }
         }
 
@@ -322,9 +322,9 @@ namespace App {
             }
 
             internal bool MatchesPrimary(Submittal2 file) {
-                // Compares the file's SyncFlag93 value with PrimaryValue; SecondaryValue plays no
+                // Compares the file's Submittal2IdReader value with PrimaryValue; SecondaryValue plays no
                 // part here.
-                return FlagChecker.Call(SyncFlag93.Invoke(file), PrimaryValue);
+                return FlagChecker.Call(Submittal2IdReader.Invoke(file), PrimaryValue);
             }
 
             internal bool MatchesSecondary(Submittal2 file) {

@@ -8,7 +8,7 @@ namespace App
     {
         public bool Synchronize()
         {
-            InfoLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71293));
+            InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71293));
 
             // The validation step runs only when not yet initialised and logging is on; otherwise
             // the pass goes straight to the mode check.
@@ -16,7 +16,7 @@ namespace App
             {
                 if (isLoggingEnabled)
                 {
-                    InfoLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71342));
+                    InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71342));
                     ValidateAndApply();
                 }
             }
@@ -41,11 +41,11 @@ namespace App
                         // the file key passed through.
                         if (StringNullOrEmptyChecker.Invoke(fileKey))
                         {
-                            update.Target = IssueQueryBuilder.Invoke(this).FindItemByName(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
+                            update.Target = IssueQueryBuilder.Invoke(this).FindItemByName(AttachmentHandlerProjectReader.Invoke(this), filePath, fileKey);
                         }
                         else
                         {
-                            update.Target = IssueQueryBuilder.Invoke(this).GetItemByName(StaticInstanceHolder043.Invoke(this), filePath, fileKey);
+                            update.Target = IssueQueryBuilder.Invoke(this).GetItemByName(AttachmentHandlerProjectReader.Invoke(this), filePath, fileKey);
                         }
 
                         if (update.Target != null)
@@ -53,7 +53,7 @@ namespace App
                             // The change replaces an existing queued entry for the same file, and
                             // only when one is found; a file with no queued entry is not added
                             // here.
-                            int index = SingletonHolder0572.Call(PendingChangesReader.Invoke(this), new Predicate<Issue5>(update.IsSameFile));
+                            int index = PredicateIndexFinder.Call(PendingChangesReader.Invoke(this), new Predicate<Issue5>(update.IsSameFile));
                             if (index != FeatureFlags.Get(13500))
                             {
                                 ListIndexItemReplacer.Call(PendingChangesReader.Invoke(this), index, update.Target);
@@ -64,7 +64,7 @@ namespace App
                     {
                         // A failure on one entry is logged with its path, and the loop goes on
                         // with the next entry.
-                        ThreeValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71435), StringTable2.Get(6810), filePath, SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                        ThreeValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71435), StringTable2.Get(6810), filePath, SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
                     }
                 }
 
@@ -76,10 +76,10 @@ namespace App
                         // A new removal object is made on each pass, so the predicate below
                         // compares against this change's resolved source only.
                         var removal = new PendingRemoval();
-                        removal.Source = IssueQueryBuilder.Invoke(this).GetOrCreateItem(StaticInstanceHolder043.Invoke(this), change);
+                        removal.Source = IssueQueryBuilder.Invoke(this).GetOrCreateItem(AttachmentHandlerProjectReader.Invoke(this), change);
                         if (removal.Source != null)
                         {
-                            int index = SingletonHolder0572.Call(PendingChangesReader.Invoke(this), new Predicate<Issue5>(removal.IsSameItem));
+                            int index = PredicateIndexFinder.Call(PendingChangesReader.Invoke(this), new Predicate<Issue5>(removal.IsSameItem));
                             if (index != FeatureFlags.Get(13504))
                             {
                                 ListIndexItemReplacer.Call(PendingChangesReader.Invoke(this), index, removal.Source);
@@ -88,7 +88,7 @@ namespace App
                     }
                     catch
                     {
-                        TwoValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71546), StringTable2.Get(6810), SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                        TwoValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71546), StringTable2.Get(6810), SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
                     }
                 }
                 if (DirSyncFlag.Invoke(this))
@@ -106,7 +106,7 @@ namespace App
                             // The change date is used when it has a value; otherwise the creation
                             // date is used. Either way, date is always non-null going into the
                             // remark.
-                            DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : CreatedDateReader.Call(change));
+                            DateTime? date = new DateTime?(NullablePresenceChecker.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : CreatedDateReader.Call(change));
                             NullableDateTimeResetter.Clear(ref changeDate);
                             string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
                             string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
@@ -114,7 +114,7 @@ namespace App
                             // single part of the split becomes the registered name.
                             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(13508));
                             separators[FeatureFlags.Get(13512)] = (char)FeatureFlags.Get(13516);
-                            RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13520)], remark, mapping);
+                            RegisterMapping(StringSplitter.Call(mappedName, separators)[FeatureFlags.Get(13520)], remark, mapping);
                         }
                     }
                 }
@@ -131,9 +131,9 @@ namespace App
                     {
                         // A file is skipped, with a log entry, only when both flag lookups on its
                         // name are true. No lookup or update is tried for it.
-                        if (FlagKeyCheck.Call(fileFlags, SyncFlag93.Call(idContext.File)) && SelfHolder054.Call(fileFlags, SyncFlag93.Call(idContext.File)))
+                        if (FlagKeyCheck.Call(fileFlags, Submittal2IdReader.Call(idContext.File)) && SelfHolder054.Call(fileFlags, Submittal2IdReader.Call(idContext.File)))
                         {
-                            ObjectWarningLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0238.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.File), StringTable2.Get(71730)));
+                            ObjectWarningLogger.Call(AttachmentHandlerLogReader.Invoke(this), ThreeStringConcatenator.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.File), StringTable2.Get(71730)));
                             continue;
                         }
 
@@ -154,18 +154,18 @@ namespace App
                             {
                                 ListItemReplacer.Call(DeviceFilesReader.Invoke(this), index, merged);
                             }
-                            InfoLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.File)));
+                            InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.File)));
                         }
                         else
                         {
-                            ObjectWarningLogger.Call(SyncFlag80.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71863), SyncFlag93.Call(idContext.File)));
+                            ObjectWarningLogger.Call(AttachmentHandlerLogReader.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71863), Submittal2IdReader.Call(idContext.File)));
                         }
                     }
                     catch (Exception error)
                     {
                         // A failure on one device file is logged with its name and error, and the
                         // remaining files are still processed.
-                        TwoValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable2.Get(71966), SyncFlag93.Call(idContext.File), ExceptionMessageGetter.Call(error));
+                        TwoValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71966), Submittal2IdReader.Call(idContext.File), ExceptionMessageGetter.Call(error));
                     }
                 }
                 if (DirSyncFlag.Invoke(this))
@@ -178,7 +178,7 @@ namespace App
                     // This copy is needed because the loop below writes into the same list by
                     // index, and a List<T> enumerator throws once its list has been changed.
                     List<Submittal2> localFiles = DeviceFilesReader.Invoke(this).ToList();
-                    List<Submittal2> remoteFiles = IssueQueryBuilder.Invoke(this).LoadSubmittals(StaticInstanceHolder043.Invoke(this), EmptyListProvider.Value);
+                    List<Submittal2> remoteFiles = IssueQueryBuilder.Invoke(this).LoadSubmittals(AttachmentHandlerProjectReader.Invoke(this), EmptyListProvider.Value);
                     foreach (Submittal2 file in localFiles)
                     {
                         var pairContext = new IdPairContext();
@@ -201,15 +201,15 @@ namespace App
                             if (!StringNullOrEmptyChecker.Invoke(SourceFileNameReader.Invoke(ref mapping)))
                             {
                                 string format = StringTable2.Get(42499);
-                                string name = SyncFlag93.Call(remote);
+                                string name = Submittal2IdReader.Call(remote);
                                 DateTime? changeDate = ModifiedDateReader.Call(remote);
-                                DateTime? date = new DateTime?(SyncFlag98.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : SingletonHolder1138.Call(remote));
+                                DateTime? date = new DateTime?(NullablePresenceChecker.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : SingletonHolder1138.Call(remote));
                                 NullableDateTimeResetter.Clear(ref changeDate);
                                 string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
                                 string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
                                 char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(13544));
                                 separators[FeatureFlags.Get(13548)] = (char)FeatureFlags.Get(13552);
-                                RegisterMapping(SingletonHolder0472.Call(mappedName, separators)[FeatureFlags.Get(13556)], remark, mapping);
+                                RegisterMapping(StringSplitter.Call(mappedName, separators)[FeatureFlags.Get(13556)], remark, mapping);
                             }
                         }
                     }

@@ -25,13 +25,13 @@ namespace App
                         // reports true for it.
                         if (SuffixMatcher.Invoke(folder != null ? ForgeFolderIdReader.Invoke(folder) : null, key))
                         {
-                            folder = IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this))), key);
+                            folder = IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this))), key);
                             if ((folder != null && FolderStateHolder.Invoke(folder)))
                                 return "";
                         }
                         // Reached with either the cached folder or the node found by key; the name
                         // is normalized with a separator character read from FeatureFlags.
-                        var sourceName = IssueQueryBuilder.Invoke((this)).GetSourceName(StaticInstanceHolder043.Invoke((this)), folder);
+                        var sourceName = IssueQueryBuilder.Invoke((this)).GetSourceName(AttachmentHandlerProjectReader.Invoke((this)), folder);
                         return NormalizePath(sourceName, (char)FeatureFlags.Get(13740));
                     }
                     catch (System.Exception ex)
@@ -43,7 +43,7 @@ namespace App
                 }
                 else
                 {
-                    return ResolveString(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this))), firstOption, secondOption);
+                    return ResolveString(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this))), firstOption, secondOption);
                 }
             }
 
@@ -61,7 +61,7 @@ namespace App
                 // selects depends on FeatureFlags at run time.
                 if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13744))
                 {
-                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73479);
                     {
                         // The cache is refreshed only when null; a populated cache for another key
@@ -76,7 +76,7 @@ namespace App
                 }
                 else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13760))
                 {
-                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73492);
                     {
                         if (SingletonHolder1165.Invoke((this)) == null)
@@ -86,12 +86,12 @@ namespace App
                         return PolicyValueHolder.Access(SingletonHolder1165.Invoke((this)));
                     // A matching child of the cached entry is preferred; FindEntries runs only
                     // when none matches or the child list is null.
-                    var policy = SyncFlag30.Access(SingletonHolder1165.Invoke((this)))?.FirstOrDefault(filter.HasExtension);
+                    var policy = ConflictPolicyChildFoldersReader.Access(SingletonHolder1165.Invoke((this)))?.FirstOrDefault(filter.HasExtension);
                     return (policy != null ? PolicyValueHolder.Invoke((policy)) : null) ?? PolicyValueHolder.Access(FindEntries(key));
                 }
                 else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13772))
                 {
-                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73501);
                     {
                         if (SingletonHolder13312.Invoke((this)) == null)
@@ -106,7 +106,7 @@ namespace App
                 }
                 else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13784))
                 {
-                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
+                    if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73522);
                     {
                         if (SingletonHolder08210.Invoke((this)) == null)
@@ -125,7 +125,7 @@ namespace App
                     return NormalizeName(ForgeFolder2NameReader.Access(SingletonHolder069.Invoke((this))));
                 // If no child folder matches, the node is looked up by key from the source root;
                 // NormalizeName then receives whatever that lookup returns.
-                var folder = (Sentinel019.Access(SingletonHolder069.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this))), key);
+                var folder = (Sentinel019.Access(SingletonHolder069.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this))), key);
                 return NormalizeName(ForgeFolder2NameReader.Access(folder));
             }
             catch (System.Exception ex)
@@ -146,11 +146,11 @@ namespace App
                 FilterStatusesSetter.Access(itemFilter, FilterSegmentHolder.Invoke((this)));
                 ItemFilterAssigneesSetter.Access(itemFilter, FilterRangeHolder.Invoke((this)));
                 ItemFilterResponsesOnlySetter.Access(itemFilter, FilterScopeHolder.Invoke((this)));
-                PendingChangesSetter.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(StaticInstanceHolder043.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));
+                PendingChangesSetter.Invoke((this), IssueQueryBuilder.Invoke((this)).LoadItems(AttachmentHandlerProjectReader.Invoke((this)), LoadOptionHolder.Invoke((this)), itemFilter));
                 var cutoff = CutoffDateHolder.Invoke((this));
-                // The date filter is applied only when SyncFlag98 accepts the cutoff; otherwise
+                // The date filter is applied only when NullablePresenceChecker accepts the cutoff; otherwise
                 // every loaded item is kept.
-                if (SyncFlag98.Invoke(ref cutoff))
+                if (NullablePresenceChecker.Invoke(ref cutoff))
                     PendingChangesSetter.Invoke((this), (PendingChangesReader.Invoke((this))).Where(evaluator.IsWithinDateRange).ToList());
             }
             // Entries are sorted by rule order first, then by display name using the comparer from
@@ -158,13 +158,13 @@ namespace App
             var entries = (PendingChangesReader.Invoke((this))).OrderBy(evaluator.GetRuleOrder).ThenBy(Selectors.Instance.ResolveDisplayName, (IComparer<string>)SlotHolder025.Invoke()).ToList().Select(evaluator.CreateRuleEntry).ToList();
             // For a key FlagChecker accepts, every entry is wrapped under a new root policy rather
             // than matched individually.
-            if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(StaticInstanceHolder043.Invoke((this)))))
+            if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
             {
                 var root = new ConflictPolicy();
                 PolicyNameHolder.Access(root, key);
                 PolicyChildrenHolder.Access(root, entries);
                 ConflictPolicyNameSetter.Access(root, StringTable2.Get(73492));
-                SingletonHolder0239.Access(root, SlotHolder070.Invoke());
+                ConflictPolicyChildItemsSetter.Access(root, SlotHolder070.Invoke());
                 return root;
             }
             // A direct match among the entries comes first; only then are parent items searched,

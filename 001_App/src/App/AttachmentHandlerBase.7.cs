@@ -41,7 +41,7 @@ namespace App
                 {
                     while (EnumeratorMover.Invoke(ref enumerator))
                     {
-                        var propertyName = SingletonHolder02110.Invoke(ref enumerator);
+                        var propertyName = ListEnumeratorCurrentReader.Invoke(ref enumerator);
                         string mappedName = null;
                         
                         // Only names that have an entry in the replacement table are read.
@@ -49,7 +49,7 @@ namespace App
                         // the entry is keyed by the original name.
                         if (DictionaryValueTryGetter.Call(ReplacementTables.ReplacementsQuaternary, propertyName, ref mappedName))
                         {
-                            var property = TypePropertyGetter.Call(SingletonHolder0126.Call(fileMetadata), mappedName);
+                            var property = TypePropertyGetter.Call(ObjectTypeReader.Call(fileMetadata), mappedName);
                             if (PropertyInequalityChecker.Invoke(property, PropertyInfoHolder.Property))
                             {
                                 var rawValue = PropertyValueGetter.Call(property, fileMetadata);
@@ -106,7 +106,7 @@ namespace App
                 {
                     while (EnumeratorMover.Invoke(ref enumerator))
                     {
-                        var filter = new NameFilter { Value = SingletonHolder02110.Invoke(ref enumerator) };
+                        var filter = new NameFilter { Value = ListEnumeratorCurrentReader.Invoke(ref enumerator) };
                         // A listed attribute that the file does not carry falls back to an empty
                         // CustomAttribute3. Every configured name therefore still gets an entry,
                         // with whatever value an empty attribute yields.
@@ -154,7 +154,7 @@ namespace App
                 
                 if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(14044))
                 {
-                    return SyncFlag30.Call(SingletonHolder1165.Invoke(this)).Select(Selectors.GetUrnKey ?? (Selectors.GetUrnKey = Selectors.Instance.GetDisplayId)).ToArray();
+                    return ConflictPolicyChildFoldersReader.Call(SingletonHolder1165.Invoke(this)).Select(Selectors.GetUrnKey ?? (Selectors.GetUrnKey = Selectors.Instance.GetDisplayId)).ToArray();
                 }
                 
                 if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(14048))
@@ -201,9 +201,9 @@ namespace App
         {
             // When the key matches the current project, its value is returned without querying the
             // store.
-            if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Call(StaticInstanceHolder043.Invoke(this))))
+            if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Call(AttachmentHandlerProjectReader.Invoke(this))))
             {
-                return ForgeProjectNameReader.Call(StaticInstanceHolder043.Invoke(this));
+                return ForgeProjectNameReader.Call(AttachmentHandlerProjectReader.Invoke(this));
             }
             
             var project = IssueQueryBuilder.Invoke(this).GetFile(IdAccessor.Invoke(this), key);

@@ -97,7 +97,7 @@ namespace App
                     {
                         // FeatureFlags.Get(14324) is the not-found result; only a found match is
                         // replaced, and it keeps the cached items of the change it replaces.
-                        int index = SingletonHolder0572.Invoke(PendingChangesReader.Get(this), new System.Predicate<Issue5>(state.IsExactType));
+                        int index = PredicateIndexFinder.Invoke(PendingChangesReader.Get(this), new System.Predicate<Issue5>(state.IsExactType));
                         if (index != FeatureFlags.Get(14324))
                         {
                             System.Collections.Generic.List<CachedItem> cachedItems = SingletonHolder22.Invoke(Sentinel60.Invoke(PendingChangesReader.Get(this), index));
@@ -122,7 +122,7 @@ namespace App
             {
                 // Failures are reported and then rethrown, so callers still see the original
                 // exception.
-                ErrorReporter.Invoke(SyncFlag80.Get(this), StringTable2.Get(76264), ExceptionMessageGetter.Invoke(exception));
+                ErrorReporter.Invoke(AttachmentHandlerLogReader.Get(this), StringTable2.Get(76264), ExceptionMessageGetter.Invoke(exception));
                 throw;
             }
             return result;

@@ -17,7 +17,7 @@ namespace App
                     IssueQueryBuilder.Invoke(Owner);
                 string key = this.Key
                            ?? ForgeProjectContainerIdReader.Call(
-                               StaticInstanceHolder043.Invoke(Owner));
+                               AttachmentHandlerProjectReader.Invoke(Owner));
                 return client.GetValue(key, this.Expected)?.ToString();
             }
         }
@@ -113,7 +113,7 @@ namespace App
                     string pattern = this.Pattern == null
                                    ? null
                                    : InstanceHolder10610.Invoke(this.Pattern);
-                    return ValueHolder034.Call(
+                    return StringComparisonEquality.Call(
                         normalizedName,
                         pattern,
                         (global::System.StringComparison)FeatureFlags.Get(78448));
@@ -150,8 +150,8 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        SyncFlag93.Call(file),
-                        SyncFlag93.Call(this
+                        Submittal2IdReader.Call(file),
+                        Submittal2IdReader.Call(this
                             .ExpectedMember));
             }
 
@@ -159,8 +159,8 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        SyncFlag93.Call(member),
-                        SyncFlag93.Call(this
+                        Submittal2IdReader.Call(member),
+                        Submittal2IdReader.Call(this
                             .ExpectedMember));
             }
         }
@@ -179,8 +179,8 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        SyncFlag93.Call(file),
-                        SyncFlag93.Call(this.Value2));
+                        Submittal2IdReader.Call(file),
+                        Submittal2IdReader.Call(this.Value2));
             }
         }
 
@@ -398,7 +398,7 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        SyncFlag93.Call(file),
+                        Submittal2IdReader.Call(file),
                         this.ExpectedName);
             }
         }
@@ -506,8 +506,8 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        SyncFlag93.Call(file),
-                        SyncFlag93.Call(this.ParameterMember));
+                        Submittal2IdReader.Call(file),
+                        Submittal2IdReader.Call(this.ParameterMember));
             }
 
             internal bool HasParameterType(UserIdentity identity)

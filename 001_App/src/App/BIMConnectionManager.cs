@@ -310,7 +310,7 @@ namespace App
         {
             doNotAttemptReason = null;
 
-            Object[] citrixSharefile = SingletonHolder0335.Invoke(integration,
+            Object[] citrixSharefile = LoginAuthorizationComponentsReader.Invoke(integration,
                 CitrixSharefileDataSourceDataSourceReader.Call(this),
                 FeatureFlags.Get(19224) != 0
             );

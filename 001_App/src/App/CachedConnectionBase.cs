@@ -10,7 +10,7 @@ namespace App
     internal abstract class CachedConnectionBase
     {
         private ClientConfig _connectionData;
-        private Logger _managerLogger = new Logger(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call()));
+        private Logger _managerLogger = new Logger(MethodBaseDeclaringTypeReader.Invoke(CallerMethodReader.Call()));
 
         /// <summary>
         /// Initializes a new instance of the <see cref="CachedConnectionBase"/> class.

@@ -41,7 +41,7 @@ namespace App
 
         private async Task HttpUploadAsync(string filePath, string uri)
         {
-            using (var httpClient = SingletonHolder08.Invoke())
+            using (var httpClient = HttpClientCreator.Invoke())
             {
                 using (var fileStream = FileOpener.Open(filePath))
                 {

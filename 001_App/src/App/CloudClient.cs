@@ -65,16 +65,16 @@ namespace App
                 }
                 TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Call(InstanceHolder10011.Call(client, request));
                 HttpResponseMessage response = ResponseAccessor.Invoke(ref responseAwaiter);
-                if (HeaderValuesLookup.Call(SingletonHolder0638.Call(response), StringTable.Get(227476), ref retryHeaderValues))
+                if (HeaderValuesLookup.Call(HttpResponseMessageHeadersReader.Call(response), StringTable.Get(227476), ref retryHeaderValues))
                 {
-                    int retryCount = ValueHolder116.Invoke(System.Linq.Enumerable.First<string>(retryHeaderValues));
+                    int retryCount = IntegerParser.Invoke(System.Linq.Enumerable.First<string>(retryHeaderValues));
                     // A zero value in the retry header means the service wants this call repeated
                     // after a wait instead of returning the current response.
                     if (retryCount == 0)
                     {
                         // Fallback wait used when the response carries no reset header.
                         long delay = ConstantTable.Get(74124);
-                        if (HeaderValuesLookup.Call(SingletonHolder0638.Call(response), StringTable.Get(227521), ref resetHeaderValues))
+                        if (HeaderValuesLookup.Call(HttpResponseMessageHeadersReader.Call(response), StringTable.Get(227521), ref resetHeaderValues))
                         {
                             delay = TextLength.Invoke(System.Linq.Enumerable.First<string>(resetHeaderValues));
                             DateTimeOffset now = ClockProvider.Invoke();
@@ -140,7 +140,7 @@ namespace App
             }
             catch (Exception ex)
             {
-                StaticInstanceHolder001.Call(context.Logger, StringTable.Get(289554), ex);
+                ErrorWithExceptionLogger.Call(context.Logger, StringTable.Get(289554), ex);
                 // Logs and then rethrows unchanged, so callers still see the original exception.
                 throw;
             }
@@ -155,7 +155,7 @@ namespace App
         {
             string address = useDev ? StringTable.Get(288993) : StringTable.Get(288934);
             Sentinel092.Call(logger, StringTable.Get(289686), address);
-            HttpClient client = SingletonHolder08.Invoke();
+            HttpClient client = HttpClientCreator.Invoke();
             BaseAddressSetter.Call(client, UriFactory.Invoke(address));
             HttpClientTimeoutSetter.Call(client, extendedTimeout ? ExtendedTimeout : DefaultTimeout);
             return client;

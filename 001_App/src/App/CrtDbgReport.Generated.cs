@@ -15,7 +15,7 @@ namespace App
             // The order of these candidates decides which assembly wins when more than one defines
             // a type with the same name.
             if (!TryResolve(
-            SingletonHolder0072.Invoke(),
+            EntryAssemblyLocationReader.Invoke(),
             typeName, ref type))
             {
                 if (!TryResolve(assemblyPath,
@@ -99,7 +99,7 @@ namespace App
             {
                 if (value != null)
                 {
-                    return SingletonHolder0126.Call(
+                    return ObjectTypeReader.Call(
                     value);
                 }
                 // A null value still yields a type, the one for the object type handle, so callers
@@ -141,13 +141,13 @@ namespace App
             var method =
             target != null ?
             MethodLookup.Call(
-            SingletonHolder0126.Invoke(target),
+            ObjectTypeReader.Invoke(target),
             methodName, parameterTypes) :
             MethodHolder.Method;
-            if (SingletonHolder0375.Invoke(method,
+            if (MethodInfoInequality.Invoke(method,
             MethodHolder.Method))
             {
-                return (T)SingletonHolder0583.Invoke(
+                return (T)ValueTypeChanger.Invoke(
                 MethodInvoker.Call(method, target,
                 args),
                 TypeResolver2.Invoke(typeof(T)
@@ -164,9 +164,9 @@ namespace App
             {
                 // Any reflection or conversion failure, including a missing member, falls back to
                 // defaultValue.
-                try { return (T)SingletonHolder0583.Invoke(
+                try { return (T)ValueTypeChanger.Invoke(
                     TypeMemberInvoker.Call(
-                        SingletonHolder0126.Call(
+                        ObjectTypeReader.Call(
                             target), memberName,
                         (System.Reflection.BindingFlags)
                         FeatureFlags.Get(0xC9FC),
@@ -189,7 +189,7 @@ namespace App
             {
                 if (target != null)
                 {
-                    var type = SingletonHolder0126.Invoke(target);
+                    var type = ObjectTypeReader.Invoke(target);
                     var flags = (System.Reflection.BindingFlags)
                     FeatureFlags.Get(0xCA00);
                     var args = ArrayFactory.Create(

@@ -13,7 +13,7 @@ namespace App
         pointer)
         {
             return
-            (T)SingletonHolder0399.Invoke(
+            (T)PointerToStructureReader.Invoke(
             pointer,
             TypeResolver2.Invoke(typeof(T)
             .TypeHandle));
@@ -24,7 +24,7 @@ namespace App
             var pointer = HGlobalAllocator.Invoke(
                 SizeOfProvider.Invoke(
                     value));
-            SingletonHolder0017.Invoke(
+            StructureToPointerCopier.Invoke(
             value, pointer,
             FeatureFlags.Get(
             0xCA0C) != 0);
@@ -134,7 +134,7 @@ namespace App
                 pointer) + (i * elementSize)));
                 // Each native element is converted to TResult; a failed conversion throws and no
                 // partial array comes back.
-                result[i] = (TResult)SingletonHolder0583.Invoke(element,
+                result[i] = (TResult)ValueTypeChanger.Invoke(element,
                 TypeResolver2.Invoke(typeof(TResult)
                 .TypeHandle));
             }

@@ -288,7 +288,7 @@ namespace App
             {
                 if (FileMetadata2StorageReader.Invoke(file) != null)
                 {
-                    return (StringNullOrEmptyChecker.Call(SingletonHolder0786.Invoke(FileMetadata2StorageReader.Invoke(file))) ? 1 : 0) == FeatureFlags.Get(88472);
+                    return (StringNullOrEmptyChecker.Call(ResourceLinkTypeReader.Invoke(FileMetadata2StorageReader.Invoke(file))) ? 1 : 0) == FeatureFlags.Get(88472);
                 }
                 return FeatureFlags.Get(88476) != 0;
             }

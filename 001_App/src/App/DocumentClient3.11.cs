@@ -16,7 +16,7 @@ namespace App
                 {
                     // The check result becomes 0 or 1 and is compared to the configured value, so
                     // that constant decides whether a passing check means visible or hidden.
-                    return (StringNullOrEmptyChecker.Check(SingletonHolder0786.Get(FileMetadata2StorageReader.Get(file))) ? 1 : 0) == ConstantTable.Get(88500);
+                    return (StringNullOrEmptyChecker.Check(ResourceLinkTypeReader.Get(FileMetadata2StorageReader.Get(file))) ? 1 : 0) == ConstantTable.Get(88500);
                 }
                 return ConstantTable.Get(88504) != 0;
             }
@@ -125,7 +125,7 @@ namespace App
                 // indexing throw.
                 char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(88516));
                 separators[ConstantTable.Get(88520)] = (char)ConstantTable.Get(88524);
-                return sync.GetFolders(SingletonHolder0472.Split(source, separators)[ConstantTable.Get(88528)], projectId, includeHidden);
+                return sync.GetFolders(StringSplitter.Split(source, separators)[ConstantTable.Get(88528)], projectId, includeHidden);
             }
         }
 
@@ -144,7 +144,7 @@ namespace App
                 // one class does not change the other.
                 char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(88532));
                 separators[ConstantTable.Get(88536)] = (char)ConstantTable.Get(88540);
-                return sync.GetHubProjects(SingletonHolder0472.Split(source, separators)[ConstantTable.Get(88544)], projectId, includeHidden);
+                return sync.GetHubProjects(StringSplitter.Split(source, separators)[ConstantTable.Get(88544)], projectId, includeHidden);
             }
         }
 

@@ -72,7 +72,7 @@ namespace App {
 				// A cached text for this page wins over every other rule, so later changes to the
 				// page's name are not seen until the cache entry goes.
 				if (ZoneIndex.Get(cache, ForgeFolderIdReader.Get(Page))) {
-					return SingletonHolder0418.Get(cache, ForgeFolderIdReader.Get(Page));
+					return DictionaryItemReader.Get(cache, ForgeFolderIdReader.Get(Page));
 				}
 				// The project root folder gets a fixed text and is not cached.
 				if (FlagChecker.Invoke(ForgeFolderIdReader.Get(Page), ProjectRootReader.Get(ProjectRef))) {
@@ -82,7 +82,7 @@ namespace App {
 					string text = "";
 					try {
 						ForgeFolder2 node = Owner.FindNode(ForgeProjectContainerIdReader.Get(ProjectRef), FolderPathReader.Get(Page));
-						text = SingletonHolder0238.Invoke(Owner.GetSourceName(ProjectRef, node), StringTable2.Get(33653), ForgeFolder2NameReader.Get(Page));
+						text = ThreeStringConcatenator.Invoke(Owner.GetSourceName(ProjectRef, node), StringTable2.Get(33653), ForgeFolder2NameReader.Get(Page));
 					} catch {
 						text = ForgeFolder2NameReader.Get(Page);
 					}
@@ -117,7 +117,7 @@ namespace App {
 		private sealed class NameMatcher2 {
 			public string Name;
 			internal bool MatchName(ForgeFolder2 folder) {
-				return ValueHolder034.Get(ForgeFolder2NameReader.Get(folder), this.Name, (StringComparison)FeatureFlags.Get(88836));
+				return StringComparisonEquality.Get(ForgeFolder2NameReader.Get(folder), this.Name, (StringComparison)FeatureFlags.Get(88836));
 			}
 		}
 
@@ -133,7 +133,7 @@ namespace App {
 		private sealed class RecordMatcher {
 			public string Name;
 			internal bool MatchRecord(StorageItem item) {
-				return ValueHolder034.Get(this.Name, DocumentClient3.FindBestMatch(item), (StringComparison)FeatureFlags.Get(88840));
+				return StringComparisonEquality.Get(this.Name, DocumentClient3.FindBestMatch(item), (StringComparison)FeatureFlags.Get(88840));
 			}
 		}
 

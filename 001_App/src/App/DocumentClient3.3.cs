@@ -49,7 +49,7 @@ namespace App
                     var zipEntry = ZipEntriesAccessor.Execute(zipArchive).FirstOrDefault(entryNameCapture.MatchesEntryName);
                     if (zipEntry != null)
                     {
-                        SingletonHolder0634.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), SingletonHolder0238.Invoke(StringTable.Get(10441), entryNameCapture.ExpectedEntryName, StringTable.Get(259219)));
+                        InfoLogger.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), ThreeStringConcatenator.Invoke(StringTable.Get(10441), entryNameCapture.ExpectedEntryName, StringTable.Get(259219)));
                         if (!StringNullOrEmptyChecker.Invoke(targetDirectory))
                         {
                             if (!DirectoryHelpers.Exists(targetDirectory))
@@ -104,7 +104,7 @@ namespace App
                     }
                     else
                     {
-                        SingletonHolder0634.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), SingletonHolder0238.Invoke(StringTable.Get(10441), entryNameCapture.ExpectedEntryName, StringTable.Get(259288)));
+                        InfoLogger.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), ThreeStringConcatenator.Invoke(StringTable.Get(10441), entryNameCapture.ExpectedEntryName, StringTable.Get(259288)));
                     }
                 }
                 finally
@@ -132,7 +132,7 @@ namespace App
                         FileOpener.Delete(downloadFile);
                     }
 
-                    SingletonHolder0634.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), StringTable.Get(259405));
+                    InfoLogger.Execute(LogAccessor.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this))), StringTable.Get(259405));
                     return entryNameCapture.ExpectedEntryName;
                 }
 
@@ -196,7 +196,7 @@ namespace App
                     }
                 }
 
-                WebFileDownloader.Execute(SingletonHolder0558.Invoke(), bucketKey, uploadFile);
+                WebFileDownloader.Execute(WebClientFactory.Invoke(), bucketKey, uploadFile);
                 // The temporary file is moved onto objectKey only when the matcher accepts it.
                 // Otherwise the written file stays at uploadFile.
                 if (SuffixMatcher.Invoke(uploadFile, objectKey))
@@ -228,7 +228,7 @@ namespace App
             if (uploadFileLocation != null)
             {
                 InfoLogger.Execute(QueryBuilder2.Execute(ClientAccessor.Invoke(this)), SingletonHolder0849.Invoke(StringTable.Get(243572), PathNormalizer.GetFileName(objectKey)));
-                var localFilePath = SyncFlag92.Execute(FileMetadata4SignedUrlsReader.Execute(request));
+                var localFilePath = SignedUrlSetFileUrlReader.Execute(FileMetadata4SignedUrlsReader.Execute(request));
                 WriteCacheFile(localFilePath, objectKey);
             }
         }

@@ -204,7 +204,7 @@ namespace App
 				foreach ( object obj in matchCollection )
 				{
 					Match match = ( Match ) obj;
-					firstCapture = CaptureValueReader.Invoke( SingletonHolder0095.Invoke( MatchGroupsHolder.Invoke( match ), FeatureFlags.Get( 68812 ) ) );
+					firstCapture = CaptureValueReader.Invoke( GroupCollectionItemReader.Invoke( MatchGroupsHolder.Invoke( match ), FeatureFlags.Get( 68812 ) ) );
 					break;
 				}
 				if ( ErrorCodeComparer.Invoke( firstCapture, StringTable2.Get( 69292 ) ) )
@@ -288,7 +288,7 @@ namespace App
 				{
 					throw;
 				}
-				StaticInstanceHolder001.Invoke( QueryBuilder2.Invoke( ClientAccessor.Call( this ) ), StringTable2.Get( 250368 ), ex );
+				ErrorWithExceptionLogger.Invoke( QueryBuilder2.Invoke( ClientAccessor.Call( this ) ), StringTable2.Get( 250368 ), ex );
 				// Reached only after the failure has been logged; the default value is the whole
 				// failure signal returned to the caller.
 				result = default( T );

@@ -13,7 +13,7 @@ namespace App
             locals.owner = this;
             locals.folder = project;
 
-            var patterns = ValueHolder031.Call();
+            var patterns = StringListFactory.Call();
             // When the project's text value is empty, a path combined from the project's own value
             // is used instead.
             ForgeProjectContainerIdSetter.Invoke(locals.folder, StringNullOrEmptyChecker.Call(ProjectTextReader.Invoke(locals.folder))
@@ -41,7 +41,7 @@ namespace App
             // With no include or exclude patterns the folder query gets an empty string, so no
             // pattern clause is sent.
             locals.folderUrn = patterns.Any()
-                ? StaticInstanceHolder017.Call(StringTable.Get(79750), patterns) ?? ""
+                ? StringSequenceJoiner.Call(StringTable.Get(79750), patterns) ?? ""
                 : string.Empty;
             var issues = this.SafeInvoke(locals.LoadFolderItems);
             // Unsupported file types are dropped only when the filter asks for it.
@@ -87,7 +87,7 @@ namespace App
                     if (ListCountReader.Invoke(SelfHolder044.Invoke(entry.item)) > ConstantTable.Get(68884))
                     {
                         IssueNamesSetter
-                            .Invoke(entry.item, ValueHolder031.Call());
+                            .Invoke(entry.item, StringListFactory.Call());
                         var attributes = this.SafeInvoke(locals.sourceFactory ??= locals.LoadFolders);
                         Sentinel123
                             .Invoke(Sentinel6.Invoke(entry.item), attributes.Where(new Func<ItemAttribute, bool>(entry.MatchesItem)).Select(DocumentClient3.DelegateCache.NameSelector ??= DocumentClient3.DelegateCache.Instance.NameOf).ToList());

@@ -20,7 +20,7 @@ namespace App
             List<CachedItem> accessibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(SingletonHolder22.Invoke(issue), new Func<CachedItem, bool>(state.IsAccessible)));
             // The issue's display name is set to key, separator and title before any folder is
             // built, so the folder names below read the same title value.
-            Issue5TitleSetter.Invoke(issue, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            Issue5TitleSetter.Invoke(issue, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
             JournalWriter2.Invoke(issue, Issue5CustomIdentifierReader.Invoke(issue));
             // Combined mode returns one folder holding the issue and all filtered items together;
             // otherwise a root folder is returned with a subfolder per non-empty category.
@@ -43,7 +43,7 @@ namespace App
                     // the same two-step setup recurs wherever a name is cleaned.
                     char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68892));
                     trimChars[FeatureFlags.Get(68896)] = (char)FeatureFlags.Get(68900);
-                    folderName = SingletonHolder0238.Run(key, separator, CharTrimmer.Invoke(title, trimChars));
+                    folderName = ThreeStringConcatenator.Run(key, separator, CharTrimmer.Invoke(title, trimChars));
                 }
                 else
                 {
@@ -54,7 +54,7 @@ namespace App
                 }
                 ConflictPolicyNameSetter.Invoke(folder, folderName);
                 SubfolderSetter.Invoke(folder, ConflictPolicyListFactory.Run());
-                SingletonHolder0239.Invoke(folder, contents);
+                ConflictPolicyChildItemsSetter.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, (RFIFolderType)FeatureFlags.Get(68916));
                 return folder;
             }
@@ -65,13 +65,13 @@ namespace App
             AddCategoryFolder(subfolders, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
             FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
-            ConflictPolicyNameSetter.Invoke(root, SingletonHolder0238.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            ConflictPolicyNameSetter.Invoke(root, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
             SubfolderSetter.Invoke(root, subfolders);
             // The root folder's own contents hold only the issue; the filtered items live in the
             // category subfolders.
             List<object> rootContents = SlotHolder070.Run();
             ListAdder.Invoke(rootContents, issue);
-            SingletonHolder0239.Invoke(root, rootContents);
+            ConflictPolicyChildItemsSetter.Invoke(root, rootContents);
             FolderTypeSetter.Invoke(root, (RFIFolderType)FeatureFlags.Get(68928));
             return root;
         }
@@ -93,7 +93,7 @@ namespace App
                 // list non-empty or First throws InvalidOperationException.
                 FolderIdSetter.Invoke(folder, CachedItemIdReader.Invoke(Enumerable.First<CachedItem>(items)));
                 SubfolderSetter.Invoke(folder, ConflictPolicyListFactory.Run());
-                SingletonHolder0239.Invoke(folder, contents);
+                ConflictPolicyChildItemsSetter.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, folderType);
                 ListItemAdder.Invoke(folders, folder);
             }
@@ -217,7 +217,7 @@ namespace App
         /// </summary>
         public string BuildFileName(Issue5 issue, bool? normalized = false)
         {
-            if (!SingletonHolder0507.Run(ref normalized))
+            if (!NullableBoolValueReader.Run(ref normalized))
             {
                 return SingletonHolder0977.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue), StringTable2.Get(57932));
             }

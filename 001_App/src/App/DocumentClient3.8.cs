@@ -91,13 +91,13 @@ namespace App
                 // The submittal's own display value is rewritten to prefix, separator and date
                 // before it is added as an entry. Later readers of the submittal see this changed
                 // value.
-                Submittal2TitleSetter.Invoke(submittal, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
+                Submittal2TitleSetter.Invoke(submittal, ThreeStringConcatenator.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
                 UrnSlot.Invoke(submittal, Submittal2CustomIdentifierReader.Invoke(submittal));
                 List<object> contents = SlotHolder070.Call();
                 ListAdder.Invoke(contents, submittal);
                 CollectionAppender.Invoke(contents, visibleItems.Concat(accessibleItems));
                 ProjectFolder folder = new ProjectFolder();
-                ProjectFolderIdSetter.Invoke(folder, SyncFlag93.Invoke(submittal));
+                ProjectFolderIdSetter.Invoke(folder, Submittal2IdReader.Invoke(submittal));
                 string title;
                 // The folder title uses the trimmed date alone when the prefix test is true, and
                 // prefix, separator and trimmed date otherwise.
@@ -108,7 +108,7 @@ namespace App
                     string date = SubmittalTitleReader.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68960));
                     separators[ConstantTable.Get(68964)] = (char)ConstantTable.Get(68968);
-                    title = SingletonHolder0238.Call(prefix, separator, CharTrimmer.Invoke(date, separators));
+                    title = ThreeStringConcatenator.Call(prefix, separator, CharTrimmer.Invoke(date, separators));
                 }
                 else
                 {
@@ -129,8 +129,8 @@ namespace App
             AppendFolderGroup(childFolders, visibleItems, StringTable.Get(259709), (SubmittalFolderType)ConstantTable.Get(68988));
             AppendFolderGroup(childFolders, accessibleItems, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
             ProjectFolder result = new ProjectFolder();
-            ProjectFolderIdSetter.Invoke(result, SyncFlag93.Invoke(submittal));
-            OptionSet81.Invoke(result, SingletonHolder0238.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
+            ProjectFolderIdSetter.Invoke(result, Submittal2IdReader.Invoke(submittal));
+            OptionSet81.Invoke(result, ThreeStringConcatenator.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
             ChildFoldersSetter.Invoke(result, childFolders);
             List<object> rootEntries = SlotHolder070.Call();
             ListAdder.Invoke(rootEntries, submittal);
@@ -180,7 +180,7 @@ namespace App
             tasks[ConstantTable.Get(69012)] = optionsTask;
             tasks[ConstantTable.Get(69016)] = settingsTask;
             Sentinel50.Call(tasks);
-            List<Submittal2> listToProcess = SingletonHolder0745.Invoke(submittalsTask);
+            List<Submittal2> listToProcess = TaskResultReader.Invoke(submittalsTask);
             // Options and settings are stored on the shared closure before the parallel pass
             // starts, because every Populate call reads them.
             closure.Options = TaskResultReader.Invoke(optionsTask);

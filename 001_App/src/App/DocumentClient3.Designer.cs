@@ -146,7 +146,7 @@ namespace App
 
         public string GetDisplayName(Submittal2 submittal, System.Nullable<bool> shortForm = false)
         {
-            if (!SingletonHolder0507.Invoke(ref shortForm))
+            if (!NullableBoolValueReader.Invoke(ref shortForm))
             {
                 return SingletonHolder0977.Invoke(SingletonHolder13310.Resolve(submittal), StringTable2.Get(12706), SubmittalTitleSource.Resolve(submittal), StringTable2.Get(57932));
             }

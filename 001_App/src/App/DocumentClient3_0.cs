@@ -147,12 +147,12 @@ namespace App
 
 			internal bool EntryNameEquals(StorageItem entry)
 			{
-				return ValueHolder034.Invoke(Pattern, StorageItemDisplayNameReader.Invoke(entry), (StringComparison)ConstantTable.Get(88904));
+				return StringComparisonEquality.Invoke(Pattern, StorageItemDisplayNameReader.Invoke(entry), (StringComparison)ConstantTable.Get(88904));
 			}
 
 			internal bool FileNameEquals(FileMetadata2 item)
 			{
-				return ValueHolder034.Invoke(Pattern, ResponseItemReader.Invoke(item), (StringComparison)ConstantTable.Get(88908));
+				return StringComparisonEquality.Invoke(Pattern, ResponseItemReader.Invoke(item), (StringComparison)ConstantTable.Get(88908));
 			}
 
 			/// <summary>
@@ -162,7 +162,7 @@ namespace App
 			internal bool HasNamedDescendant(StorageItem entry)
 			{
 				bool result;
-				if (!ValueHolder034.Invoke(Pattern, StorageItemDisplayNameReader.Invoke(entry), (StringComparison)ConstantTable.Get(88912)))
+				if (!StringComparisonEquality.Invoke(Pattern, StorageItemDisplayNameReader.Invoke(entry), (StringComparison)ConstantTable.Get(88912)))
 				{
 					// The predicate is created once and kept in ContainsFilter, so later calls
 					// reuse it instead of allocating a new delegate.
@@ -177,7 +177,7 @@ namespace App
 
 			internal bool DescendantNameEquals(FileMetadata2 item)
 			{
-				return ValueHolder034.Invoke(Pattern, ResponseItemReader.Invoke(item), (StringComparison)ConstantTable.Get(88920));
+				return StringComparisonEquality.Invoke(Pattern, ResponseItemReader.Invoke(item), (StringComparison)ConstantTable.Get(88920));
 			}
 
 			public string Pattern;
@@ -213,7 +213,7 @@ namespace App
 				}
 				// Only a file whose extension still equals the replacement extension goes through
 				// LoadFromZipCache, which unpacks it into InputName's folder.
-				if (ValueHolder034.Invoke(PathNormalizer.GetExtension(text), StringTable.Get(69292), (StringComparison)ConstantTable.Get(88924)))
+				if (StringComparisonEquality.Invoke(PathNormalizer.GetExtension(text), StringTable.Get(69292), (StringComparison)ConstantTable.Get(88924)))
 				{
 					text = Owner.LoadFromZipCache(text, PathNormalizer.GetDirectoryName(InputName), PathNormalizer.GetFileName(InputName));
 				}

@@ -18,7 +18,7 @@ namespace App
                                                 () =>
                                                 {
                                                     string modeText = includeAll ? StringTable.Get(322004) : StringTable.Get(321989);
-                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321942), modeText,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), ThreeStringConcatenator.Call(StringTable.Get(321942), modeText,
                                                                                                         StringTable.Get(322013)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).ListItems(LoadCachedItem(), includeAll);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(322038));
@@ -31,7 +31,7 @@ namespace App
             return GetCached<string>(StringTable.Get(135480),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), key,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), ThreeStringConcatenator.Call(StringTable.Get(321216), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     return GatewayHolder.Call(this).FetchItem(LoadCachedItem(), key, includeAll);
                                                 }
@@ -75,7 +75,7 @@ namespace App
             return GetCached<FileItem>(StringTable.Get(135758),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), key,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), ThreeStringConcatenator.Call(StringTable.Get(321216), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).LoadItem(LoadCachedItem(), key);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321267));
@@ -88,7 +88,7 @@ namespace App
             return GetCached<SubFolder>(StringTable.Get(135801),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321216), userId,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), ThreeStringConcatenator.Call(StringTable.Get(321216), userId,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).GetProfile(LoadCachedItem(), userId, ConstantTable.Get(83764) != 0);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321267));
@@ -101,7 +101,7 @@ namespace App
             return GetCached<bool>(StringTable.Get(133103),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321352), resource,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), ThreeStringConcatenator.Call(StringTable.Get(321352), resource,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string sResults = GatewayHolder.Call(this).CheckPermission(LoadCachedItem(), resource, userName, ApiConstants.PermissionScope);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321425));
@@ -124,7 +124,7 @@ namespace App
             return GetCached<bool>(StringTable.Get(135844),
                 () =>
                 {
-                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321498), key,
+                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), ThreeStringConcatenator.Call(StringTable.Get(321498), key,
                                                          StringTable.Get(10361)), System.Array.Empty<object>());
                     string response = GatewayHolder.Call(this).GetDownloadInfo(LoadCachedItem(), key);
                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321551));
@@ -136,7 +136,7 @@ namespace App
                     }
                     try
                     {
-                        using (System.Net.WebClient wcDownloader = SingletonHolder0558.Call())
+                        using (System.Net.WebClient wcDownloader = WebClientFactory.Call())
                         { WebFileDownloader.Invoke(wcDownloader, DownloadInfoDownloadUrlReader.Invoke(result), targetPath); }
 
                         return FileChecker.Call(targetPath);
@@ -151,7 +151,7 @@ namespace App
                         {
                             using (System.IO.StreamReader sr = StreamReaderFactory.Call(responseStream))
                             {
-                                responseResult = SingletonHolder019.Invoke(sr);
+                                responseResult = StreamReaderRemainderReader.Invoke(sr);
                                 WarningLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0849.Call(StringTable.Get(133832), responseResult));
                                 throw;
                             }
@@ -174,7 +174,7 @@ namespace App
 
             RootFolder cloudVersion = FetchItemDetail(resource, ConstantTable.Get(40896) != 0);
             if (cloudVersion == null)
-                throw SingletonHolder0942.Call(SingletonHolder0238.Call(StringTable.Get(135975), resource,
+                throw SingletonHolder0942.Call(ThreeStringConcatenator.Call(StringTable.Get(135975), resource,
                                                                 StringTable.Get(136016)));
 
             var existing = System.Linq.Enumerable.FirstOrDefault(EntryListReader.Invoke(cloudVersion), v => StringComparer.Call(InstanceHolder10610.Invoke(StringConverter.Invoke(FolderNameReaderAlt.Invoke(v))), InstanceHolder10610.Invoke(StringConverter.Invoke(itemId))));
@@ -224,7 +224,7 @@ namespace App
             return GetCached<bool>(StringTable.Get(133082),
                                                 () =>
                                                 {
-                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), SingletonHolder0238.Call(StringTable.Get(321824), key,
+                                                    LogWriter.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), ThreeStringConcatenator.Call(StringTable.Get(321824), key,
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).IsAvailable(LoadCachedItem(), key);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321855));

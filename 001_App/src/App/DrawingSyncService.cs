@@ -88,14 +88,14 @@ namespace App
             if (DrawingSetConfigReader.Invoke(config) != null && DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)) != null)
             {
                 DateTime? dateTime = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
-                if (SyncFlag98.Call(ref dateTime))
+                if (NullablePresenceChecker.Call(ref dateTime))
                 {
                     long projectId = OptionSet44.Invoke(config);
                     long areaId = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                     DateTime? pageDate = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                     // This inner check repeats the outer one on a fresh read; if it ever fails, a
                     // cleared date is sent.
-                    if (!SyncFlag98.Call(ref pageDate))
+                    if (!NullablePresenceChecker.Call(ref pageDate))
                     {
                         NullableDateTimeResetter.Clear(ref fallback);
                         pageDate = fallback;
@@ -146,7 +146,7 @@ namespace App
         }
         public FolderItem GetItemDetails(long itemId)
         {
-            throw SingletonHolder067.Call();
+            throw NotImplementedExceptionFactory.Call();
         }
         public FileVersion2 BuildFileEntry(string filePath, long folderId, FileEntry4 file, FileSyncInfo syncInfo)
         {
@@ -196,12 +196,12 @@ namespace App
                     setId = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                 }
                 dateTime2 = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
-                if (SyncFlag98.Call(ref dateTime2))
+                if (NullablePresenceChecker.Call(ref dateTime2))
                 {
                     dateTimeCreated = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 }
                 dateTime2 = DocumentRecordReceivedDateReader.Invoke(DrawingSetConfigReader.Invoke(config));
-                if (SyncFlag98.Call(ref dateTime2))
+                if (NullablePresenceChecker.Call(ref dateTime2))
                 {
                     dateTimeModified = DocumentRecordReceivedDateReader.Invoke(DrawingSetConfigReader.Invoke(config));
                 }
@@ -334,7 +334,7 @@ namespace App
             revision = YardLedger.Invoke(target, formatSite, revisionValue);
             // A created date from the queue settings wins; otherwise a document's own date is used
             // only when it is later than the minimum date.
-            if (!SyncFlag98.Call(ref dateTimeCreated))
+            if (!NullablePresenceChecker.Call(ref dateTimeCreated))
             {
                 Document2 document = CastHelperB.AsCastTypeB(FileIdReader.Invoke(file));
                 if (document != null)
@@ -356,7 +356,7 @@ namespace App
             }
             UploadKeySetter.Invoke(drawingUpload, amazonKey);
             DateTime createdDate;
-            if (!SyncFlag98.Call(ref dateTimeCreated))
+            if (!NullablePresenceChecker.Call(ref dateTimeCreated))
             {
                 projectFile = RendererCast.AsRenderer(FileIdReader.Invoke(file));
                 DateTime? dateTime4;
@@ -372,7 +372,7 @@ namespace App
                 fallbackDate = dateTime4;
                 // With no created date at all, the project file's date is tried and the current
                 // time is the final fallback, so the upload always gets a creation date.
-                createdDate = (SyncFlag98.Call(ref fallbackDate) ? DateValue.Call(ref fallbackDate) : Clock.Call());
+                createdDate = (NullablePresenceChecker.Call(ref fallbackDate) ? DateValue.Call(ref fallbackDate) : Clock.Call());
             }
             else
             {
@@ -382,7 +382,7 @@ namespace App
             DateTime? dateTimeModified2;
             // The modified date may stay null when neither the settings nor a project file provide
             // one.
-            if (!SyncFlag98.Call(ref dateTimeModified))
+            if (!NullablePresenceChecker.Call(ref dateTimeModified))
             {
                 projectFile = RendererCast.AsRenderer(FileIdReader.Invoke(file));
                 if (projectFile == null)
@@ -429,7 +429,7 @@ namespace App
         /// </summary>
         public void FlushUploads()
         {
-            Dictionary<(long, long), List<DrawingUpload>>.Enumerator enumerator = SingletonHolder0277.Invoke(UploadsAccessor.Call(this));
+            Dictionary<(long, long), List<DrawingUpload>>.Enumerator enumerator = DictionaryEnumeratorSource.Invoke(UploadsAccessor.Call(this));
             try
             {
                 while (EnumeratorAdvance.Call(ref enumerator))
@@ -486,7 +486,7 @@ namespace App
         }
         public FileVersion2 GetItemRecord(long versionId)
         {
-            throw SingletonHolder067.Call();
+            throw NotImplementedExceptionFactory.Call();
         }
         /// <summary>
         /// Disconnecting flushes queued uploads, so anything built after the last flush is sent

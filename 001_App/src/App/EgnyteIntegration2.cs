@@ -158,7 +158,7 @@ namespace App
 
             if (existing != null)
             {
-                InfoLogger.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65665), Folder2NameReader.Invoke(existing), StringTable.Get(63854)));
+                InfoLogger.Invoke(Log, ThreeStringConcatenator.Call(StringTable.Get(65665), Folder2NameReader.Invoke(existing), StringTable.Get(63854)));
                 return Folder2PathReader.Invoke(existing);
             }
 
@@ -166,7 +166,7 @@ namespace App
             // reaches HasFolderPermission unchanged.
             if (!HasFolderPermission(listing))
             {
-                ObjectWarningLogger.Invoke(Log, SingletonHolder0238.Call(StringTable.Get(65760), FolderListingNameReader.Invoke(listing), StringTable.Get(65881)));
+                ObjectWarningLogger.Invoke(Log, ThreeStringConcatenator.Call(StringTable.Get(65760), FolderListingNameReader.Invoke(listing), StringTable.Get(65881)));
                 throw SingletonHolder0942.Call(StringTable.Get(66013));
             }
 
@@ -345,7 +345,7 @@ namespace App
                 return FileRefPathReader.Invoke(this.Connection.UploadFile(localFilePath, folderPath));
             }
 
-            SingletonHolder0652.Invoke(logMissingPermission);
+            ActionRunner.Invoke(logMissingPermission);
             WarningLogger.Invoke(Log, StringTable.Get(66576));
             throw SingletonHolder140.Call(StringTable.Get(66956));
         }

@@ -82,9 +82,9 @@ namespace App
         {
             ScopeBuilder builder;
             builder.Owner = this;
-            // Scopes starts from the list ValueHolder031 returns; each AddScopeIfPermitted call
+            // Scopes starts from the list StringListFactory returns; each AddScopeIfPermitted call
             // appends to that same list through the by-ref builder.
-            builder.Scopes = ValueHolder031.Invoke();
+            builder.Scopes = StringListFactory.Invoke();
             // Each call pairs a permission value with the scope name to request for it; a
             // permission that is not granted adds nothing, so a caller with no matching
             // permissions gets a string built from an empty list.
@@ -98,7 +98,7 @@ namespace App
                 StringTable.Get(262098), ref builder);
             // Joins the collected scope names with the separator from the string table into the
             // single scope string sent with the token request.
-            return StaticInstanceHolder017.Invoke(ValueEncoder.Invoke(StringTable.Get(23353)), builder.Scopes);
+            return StringSequenceJoiner.Invoke(ValueEncoder.Invoke(StringTable.Get(23353)), builder.Scopes);
         }
 
         /// <summary>

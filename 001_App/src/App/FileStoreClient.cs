@@ -18,7 +18,7 @@ namespace App
         /// One shared client is used for every large-file request, so its headers are set once in
         /// the static constructor below.
         /// </summary>
-        private static readonly HttpClient largeFileClient = SingletonHolder08.Create();
+        private static readonly HttpClient largeFileClient = HttpClientCreator.Create();
         public FileStoreClient(ApiClient2 apiClient)
             : base(apiClient)
         {
@@ -106,7 +106,7 @@ namespace App
 
                 // Only the first match by name is returned. If the parent holds two children with
                 // equal names, the later ones are never reached.
-                FolderItem existing = ChildrenSelector.GetChildren(SingletonHolder018.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => TextEquality.Matches(SentinelMarker075.GetName(child), FolderRequestNameReader.GetName(criteria)));
+                FolderItem existing = ChildrenSelector.GetChildren(FolderFetchInvoker.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => TextEquality.Matches(SentinelMarker075.GetName(child), FolderRequestNameReader.GetName(criteria)));
                 if (existing != null)
                 {
                     return existing;
@@ -132,7 +132,7 @@ namespace App
                     // handling.
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87744))
                     {
-                        throw new ProcoreRequestException(SingletonHolder0238.Concat(StringTable2.Get(333577), FolderRequestNameReader.GetName(criteria), StringTable2.Get(10361)));
+                        throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333577), FolderRequestNameReader.GetName(criteria), StringTable2.Get(10361)));
                     }
                 });
                 return created;
@@ -353,7 +353,7 @@ namespace App
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87724))
                     {
-                        throw new ProcoreRequestException(SingletonHolder0238.Concat(StringTable2.Get(333285), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
+                        throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333285), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
                 })).First();
             }
@@ -379,7 +379,7 @@ namespace App
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87728))
                     {
-                        throw new ProcoreRequestException(SingletonHolder0238.Concat(StringTable2.Get(333443), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
+                        throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333443), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
                 });
             }
@@ -407,7 +407,7 @@ namespace App
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87732))
                     {
-                        throw new ProcoreRequestException(SingletonHolder0238.Concat(StringTable2.Get(333443), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
+                        throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333443), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
                 });
             }
@@ -437,7 +437,7 @@ namespace App
                 {
                     if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87736))
                     {
-                        throw new ProcoreRequestException(SingletonHolder0238.Concat(StringTable2.Get(333285), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
+                        throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333285), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
                 })).First();
             }
@@ -478,9 +478,9 @@ namespace App
                         {
                             if (FileInfoLengthReader.Length(info) == 0L)
                             {
-                                InfoLogger.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239226)));
-                                InfoLogger.Write(Log, SingletonHolder0238.Concat(StringTable2.Get(239353), file.DisplayPath, StringTable2.Get(239366)));
-                                throw SingletonHolder0942.Create(SingletonHolder0238.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239540)));
+                                InfoLogger.Write(Log, ThreeStringConcatenator.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239226)));
+                                InfoLogger.Write(Log, ThreeStringConcatenator.Concat(StringTable2.Get(239353), file.DisplayPath, StringTable2.Get(239366)));
+                                throw SingletonHolder0942.Create(ThreeStringConcatenator.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239540)));
                             }
                         }
                     }
@@ -879,7 +879,7 @@ namespace App
                 {
                     // The cast to int holds only while the chunk size fits in int, because the
                     // last chunk is the smaller remainder.
-                    int length = (int)StaticInstanceHolder133.Min(chunkSize, Sentinel37.GetLength(stream) - StreamPositionReader.GetPosition(stream)); // Limit buffer length to remaining length
+                    int length = (int)MinimumSelector.Min(chunkSize, Sentinel37.GetLength(stream) - StreamPositionReader.GetPosition(stream)); // Limit buffer length to remaining length
                     byte[] buffer = ByteArrayFactory.CreateByteArray(length);
                     // A single Read call is assumed to fill the buffer. The stream position moves
                     // forward by what was read, and that position ends the loop.
@@ -1027,14 +1027,14 @@ namespace App
         {
             using (var sha = Sha256HasherFactory.Create())
             {
-                return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(SingletonHolder0755.ComputeHash(sha, data)), StringTable2.Get(10358), ""));
+                return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(HashComputer.ComputeHash(sha, data)), StringTable2.Get(10358), ""));
             }
         }
         private static string Md5Hex(byte[] data)
         {
             using (var md5 = Md5HasherFactory.Create())
             {
-                return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(SingletonHolder0755.ComputeHash(md5, data)), StringTable2.Get(10358), ""));
+                return LowerCaser.ToLower(StringReplacer.Invoke(ByteHexFormatter.ToHex(HashComputer.ComputeHash(md5, data)), StringTable2.Get(10358), ""));
             }
         }
         /// <summary>

@@ -277,7 +277,7 @@ namespace App
             DocumentFolder folder = DocumentFolderFoldersReader.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringOps.AreEqual(InstanceHolder10610.Normalize(DocumentFolderNameReader.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
             if(folder != null)
             {
-                InfoLogger.Write( Log,  SingletonHolder0238.Concat(StringTable.Get(68035), DocumentFolderNameReader.GetName(folder), StringTable.Get(63854)));
+                InfoLogger.Write( Log,  ThreeStringConcatenator.Concat(StringTable.Get(68035), DocumentFolderNameReader.GetName(folder), StringTable.Get(63854)));
                 // An existing folder returns its id without calling the service, so repeated calls
                 // for the same name create at most one folder.
                 return FolderIdAccessor.GetId(folder);

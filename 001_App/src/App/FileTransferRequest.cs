@@ -111,13 +111,13 @@ namespace App
             // Parameters are appended in a fixed order; every value is encoded except the model
             // id, which goes in as it stands.
             string query = "";
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281676), ValueEncoder.Invoke(FileTransferRequestFileNameReader.Invoke(this)));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281699), ValueEncoder.Invoke(ApiKeyGetter.Invoke(this)));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281718), ValueEncoder.Invoke(FileTransferRequestProjectIdReader.Invoke(this)));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281743), ValueEncoder.Invoke(timestamp));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281766), ValueEncoder.Invoke(signature));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281777), ValueEncoder.Invoke(FileTransferRequestProjectIdReader.Invoke(this)));
-            query = SingletonHolder0238.Invoke(query, StringTable2.Get(281802), ModelIdGetter.Invoke(this));
+            query = ThreeStringConcatenator.Invoke(query, StringTable2.Get(281676), ValueEncoder.Invoke(FileTransferRequestFileNameReader.Invoke(this)));
+            query = ThreeStringConcatenator.Invoke(query, StringTable2.Get(281699), ValueEncoder.Invoke(ApiKeyGetter.Invoke(this)));
+            query = ThreeStringConcatenator.Invoke(query, StringTable2.Get(281718), ValueEncoder.Invoke(FileTransferRequestProjectIdReader.Invoke(this)));
+            query = ThreeStringConcatenator.Invoke(query, StringTable2.Get(281743), ValueEncoder.Invoke(timestamp));
+            query = ThreeStringConcatenator.Invoke(query, StringTable2.Get(281766), ValueEncoder.Invoke(signature));
+            query = ThreeStringConcatenator.Invoke(query, StringTable2.Get(281777), ValueEncoder.Invoke(FileTransferRequestProjectIdReader.Invoke(this)));
+            query = ThreeStringConcatenator.Invoke(query, StringTable2.Get(281802), ModelIdGetter.Invoke(this));
 
             // If the base address ends with the separator being checked, that separator is removed
             // before the query is appended, so the two are not doubled.
@@ -130,7 +130,7 @@ namespace App
 
             // The finished address is stored through a delegate rather than returned, so it can be
             // read only after Submit has run.
-            url = SingletonHolder0238.Invoke(url, StringTable2.Get(281823), query);
+            url = ThreeStringConcatenator.Invoke(url, StringTable2.Get(281823), query);
             FileTransferRequestFullUrlSetter.Invoke(this, url);
         }
     }

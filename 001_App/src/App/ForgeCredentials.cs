@@ -51,7 +51,7 @@ namespace App
         /// </summary>
         public string GetScope()
         {
-            var scopes = ValueHolder031.Invoke();
+            var scopes = StringListFactory.Invoke();
             AddScopeIfGranted((Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66736),
                 StringTable2.Get(251555), ref scopes);
             AddScopeIfGranted((Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66740),
@@ -60,7 +60,7 @@ namespace App
                 StringTable2.Get(251599), ref scopes);
             AddScopeIfGranted((Talnelia.Bim360.Forge.Dto.Credentials.PermissionScope)FeatureFlags.Get(66748), StringTable2.Get(251624), ref scopes);
             // With no granted scope the list is empty and the join returns an empty string.
-            return StaticInstanceHolder017.Invoke(ValueEncoder.Invoke(StringTable2.Get(23353)), scopes);
+            return StringSequenceJoiner.Invoke(ValueEncoder.Invoke(StringTable2.Get(23353)), scopes);
         }
 
         /// <summary>

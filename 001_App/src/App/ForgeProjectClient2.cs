@@ -100,7 +100,7 @@ namespace App
                 ListHelper.Add(services, third);
                 DictionaryWriter.Add(body, StringTable2.Get(274497), services);
                 string json = JsonSerializer3.Serialize(body);
-                string url = SingletonHolder0238.Concat(StringTable2.Get(274581), project_id, StringTable2.Get(274646));
+                string url = ThreeStringConcatenator.Concat(StringTable2.Get(274581), project_id, StringTable2.Get(274646));
                 HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), json, FeatureFlags.Get(71544) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71548) != 0);
                 try

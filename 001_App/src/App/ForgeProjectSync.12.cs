@@ -56,7 +56,7 @@ namespace App
                             StoredFile2IdSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(entry, StringTable2.Get(111219)));
                             StoredFile2UrnSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(6642)));
                             ValueSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(272840)));
-                            ValueHolder83.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(273022)));
+                            StoredFile2DomainEntityIdSetter.Call(bimProject, HttpRequestExtensions.GetValueOrDefault<string>(links, StringTable2.Get(273022)));
                             // The parent id passed in is stamped on every item, so callers can
                             // tell which parent each listed item came from.
                             StoredFile2DomainEntityIdSetter.Call(bimProject, parentId);

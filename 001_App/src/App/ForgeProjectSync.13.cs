@@ -294,7 +294,7 @@ namespace App
                 {
                     return NameTextReader.Invoke(state.Key);
                 }
-                return SingletonHolder0238.Call(NameTextReader.Invoke(match), StringTable2.Get(33653), NameTextReader.Invoke(state.Key));
+                return ThreeStringConcatenator.Call(NameTextReader.Invoke(match), StringTable2.Get(33653), NameTextReader.Invoke(state.Key));
             }
             
             /// <summary>
@@ -335,7 +335,7 @@ namespace App
             /// </summary>
             internal bool MatchesTarget(Issue2 item)
             {
-                return FlagChecker.Call(SingletonHolder04310.Invoke(item), SingletonHolder04310.Invoke(this.Target));
+                return FlagChecker.Call(Issue2IdReader.Invoke(item), Issue2IdReader.Invoke(this.Target));
             }
         }
         
@@ -347,7 +347,7 @@ namespace App
             }
             internal bool MatchesKey(Issue2 item)
             {
-                return FlagChecker.Call(SingletonHolder04310.Invoke(item), SingletonHolder04310.Invoke(this.Target));
+                return FlagChecker.Call(Issue2IdReader.Invoke(item), Issue2IdReader.Invoke(this.Target));
             }
         }
         

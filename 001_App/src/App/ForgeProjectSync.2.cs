@@ -127,7 +127,7 @@ namespace App
         /// </summary>
         public List<FieldDefinition> GetProjectFiles(string projectId, string entityId, ProjectPlatform platform)
         {
-            List<FieldDefinition> fields = SingletonHolder0478.Invoke();
+            List<FieldDefinition> fields = FieldDefinitionListFactory.Invoke();
             int offset = FeatureFlags.Get(70408);
             bool hasMore = FeatureFlags.Get(70412) != 0;
             // Normalise the entity id once, outside the loop, because every page reuses it.
@@ -165,7 +165,7 @@ namespace App
                 }
                 var loader = new FieldLoader();
                 loader.ParseJsonResponse(responseText);
-                SingletonHolder031.Invoke(fields, FieldReader.Invoke(loader));
+                ListRangeAppender.Invoke(fields, FieldReader.Invoke(loader));
             }
             return fields;
         }

@@ -16,7 +16,7 @@ namespace App
         public (bool, IssueSummary) SyncItems(ForgeImportData importData, string path, Talnelia.Bim360.Forge.ProjectPlatform platform, Action onProgress, int totalCount)
         {
             var existingItems = Issue2ListFactory.Call();
-            var pendingIds = ValueHolder031.Call();
+            var pendingIds = StringListFactory.Call();
             // Failed, processed and index counters start from constant-table values, so the second
             // pass and the summary depend on those values being consistent.
             int failedCount = ConstantTable.Get(70508), processedCount = ConstantTable.Get(70512), index = ConstantTable.Get(70516);
@@ -28,9 +28,9 @@ namespace App
                 var current = ItemAtProxy.Invoke(ImportItemsProxy.Invoke(importData), index);
                 // Only items with an identifier are queued for lookup; the others are treated as
                 // new in the second pass.
-                if (!StringNullOrEmptyChecker.Call(SingletonHolder04310.Invoke(current)))
+                if (!StringNullOrEmptyChecker.Call(Issue2IdReader.Invoke(current)))
                 {
-                    CollectionAdder.Invoke(pendingIds, SingletonHolder04310.Invoke(current));
+                    CollectionAdder.Invoke(pendingIds, Issue2IdReader.Invoke(current));
                 }
                 // A batch is sent either on the last item when identifiers are still pending, or
                 // as soon as the pending count reaches the batch limit. The && binds tighter than
@@ -38,12 +38,12 @@ namespace App
                 if (index == ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)) - ConstantTable.Get(70520) && ListCountReader.Invoke(pendingIds) > ConstantTable.Get(70524) || ListCountReader.Invoke(pendingIds) == ConstantTable.Get(70528))
                 {
                     var query = StringMapFactory.Call();
-                    HeaderWriter.Invoke(query, StringTable.Get(111219), StaticInstanceHolder017.Call(StringTable.Get(56519), pendingIds));
+                    HeaderWriter.Invoke(query, StringTable.Get(111219), StringSequenceJoiner.Call(StringTable.Get(56519), pendingIds));
                     var fetchedItems = FetchItems(IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), query);
                     BramblySlot.Invoke(existingItems, fetchedItems);
                     // The pending list is replaced after each fetch so that no identifier is
                     // queried twice.
-                    pendingIds = ValueHolder031.Call();
+                    pendingIds = StringListFactory.Call();
                 }
 
                 index += ConstantTable.Get(70532);
@@ -56,7 +56,7 @@ namespace App
             {
                 var state = new ForgeProjectSync.SourceMatchState();
 
-                SingletonHolder0652.Invoke(onProgress);
+                ActionRunner.Invoke(onProgress);
                 state.Target = ItemAtProxy.Invoke(ImportItemsProxy.Invoke(importData), position);
                 string endpoint = string.Empty, payload = string.Empty, requestType = StringTable.Get(227406);
                 Issue2 source;
@@ -64,7 +64,7 @@ namespace App
                 {
                     // An item with an identifier is matched against the fetched items; one without
                     // an identifier is always uploaded as a new item.
-                    if (!StringNullOrEmptyChecker.Call(SingletonHolder04310.Invoke(state.Target)))
+                    if (!StringNullOrEmptyChecker.Call(Issue2IdReader.Invoke(state.Target)))
                     {
                         source = existingItems.FirstOrDefault(state.MatchesTarget);
                         // A file whose identifier was not returned by the lookup is only logged.
@@ -80,7 +80,7 @@ namespace App
                                 int itemNumber = Issue2TempRowIndesReader.Invoke(state.Target);
                                 parts[ConstantTable.Get(70548)] = NumberFormatter.Call(ref itemNumber);
                                 parts[ConstantTable.Get(70552)] = StringTable.Get(270045);
-                                object attribute = AttributeReader.Invoke(TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
+                                object attribute = AttributeReader.Invoke(TypePropertyGetter.Invoke(ObjectTypeReader.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                                 parts[ConstantTable.Get(70556)] = attribute == null ? null : ServiceHolder077.Invoke(attribute);
                                 parts[ConstantTable.Get(70560)] = StringTable.Get(270070);
                                 WarningLogger.Call(logger, StringConcatenator.Call(parts));
@@ -91,7 +91,7 @@ namespace App
                             var matchLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                             if (matchLogger != null)
                             {
-                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), Issue2TempRowIndesReader.Invoke(state.Target));
+                                LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(TypePropertyGetter.Invoke(ObjectTypeReader.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), Issue2TempRowIndesReader.Invoke(state.Target));
                             }
                             // Only eligible files are sent as a new version; prepareFirst decides
                             // whether a preparatory request goes to the same endpoint first. An
@@ -103,7 +103,7 @@ namespace App
                                 , out bool prepareFirst
                                 ))
                             {
-                                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), SingletonHolder04310.Invoke(state.Target));
+                                endpoint = InstanceHolder1332.Format(StringTable.Get(270164), IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), Issue2IdReader.Invoke(state.Target));
                                 requestType = StringTable.Get(227406);
                                 if (prepareFirst)
                                 {
@@ -153,11 +153,11 @@ namespace App
                         int itemNumber = Issue2TempRowIndesReader.Invoke(state.Target);
                         string numberText = NumberFormatter.Call(ref itemNumber);
                         string separator = StringTable.Get(270045);
-                        object attribute = AttributeReader.Invoke(TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
+                        object attribute = AttributeReader.Invoke(TypePropertyGetter.Invoke(ObjectTypeReader.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default);
                         // A missing attribute is logged with the default text, so the message can
                         // still be built.
                         string attributeText = attribute == null ? string.Empty : ServiceHolder077.Invoke(attribute);
-                        StaticInstanceHolder001.Call(errorLogger, SingletonHolder0977.Call(prefix, numberText, separator, attributeText), ex);
+                        ErrorWithExceptionLogger.Call(errorLogger, SingletonHolder0977.Call(prefix, numberText, separator, attributeText), ex);
                     }
                 }
 
@@ -205,7 +205,7 @@ namespace App
             {
                 if (sourceItem != null)
                 {
-                    var refVersionUrn = SingletonHolder04310.Invoke(sourceItem);
+                    var refVersionUrn = Issue2IdReader.Invoke(sourceItem);
                     // A replace step before versioning happens only when the source and the new
                     // file share one of two specific suffix kinds.
                     if (StringComparer.Call(sourceItem != null ? IssueStatusReader.Call(sourceItem) : null, StringTable.Get(6682)) && SuffixMatcher.Call(IssueStatusReader.Invoke(item), StringTable.Get(6682))
@@ -251,9 +251,9 @@ namespace App
                 Issue2StatusSetter.Invoke(item, refName);
                 // The identifier of the newly created item is written back to item so that the
                 // replace request targets the created item, not the source.
-                IssueIdSetter.Invoke(item, SingletonHolder04310.Invoke(result));
+                IssueIdSetter.Invoke(item, Issue2IdReader.Invoke(result));
                 endpoint = InstanceHolder1332.Format(StringTable.Get(270164), IssueLocationLinkIssueContainerIdReader.Invoke(location),
-                    SingletonHolder04310.Invoke(result));
+                    Issue2IdReader.Invoke(result));
                 refilename = StringTable.Get(227406);
                 payload = BuildStatusRequest(item);
                 result = SendRequest(item, refilename, endpoint, payload, ConstantTable.Get(70652) != 0);

@@ -16,7 +16,7 @@ namespace App
             int totalCount)
         {
             List<Issue2> existingItems = Issue2ListFactory.Invoke();
-            List<string> pendingIds = ValueHolder031.Invoke();
+            List<string> pendingIds = StringListFactory.Invoke();
             int failed = FeatureFlags.Get(70656);
             int succeeded = FeatureFlags.Get(70660);
             string normalizedProjectId = NormalizeValue(projectId);
@@ -28,8 +28,8 @@ namespace App
                 Issue2 source = ItemAtAccessor.Run(ImportItemsAccessor.Run(importData), index);
                 // Only items that carry an id are queued for lookup; items without one are created
                 // later and never fetched.
-                if (!StringNullOrEmptyChecker.Invoke(SingletonHolder04310.Run(source)))
-                    CollectionAdder.Run(pendingIds, SingletonHolder04310.Run(source));
+                if (!StringNullOrEmptyChecker.Invoke(Issue2IdReader.Run(source)))
+                    CollectionAdder.Run(pendingIds, Issue2IdReader.Run(source));
                 // A lookup is sent when the queue reaches the size in FeatureFlags.Get(70676), or
                 // on the last item when anything is still queued, so a final partial batch is not
                 // dropped.
@@ -38,14 +38,14 @@ namespace App
                     || ListCountReader.Run(pendingIds) == FeatureFlags.Get(70676))
                 {
                     Dictionary<string, string> query = StringMapFactory.Invoke();
-                    DictionaryWriter2.Run(query, StringTable2.Get(111219), StaticInstanceHolder017.Invoke(StringTable2.Get(56519), pendingIds));
+                    DictionaryWriter2.Run(query, StringTable2.Get(111219), StringSequenceJoiner.Invoke(StringTable2.Get(56519), pendingIds));
                     // The lookup uses projectId as given, while the write URLs below use
                     // normalizedProjectId.
                     List<Issue2> fetched = FetchFilteredItems(projectId, query);
                     BramblySlot.Run(existingItems, fetched);
                     // A fresh list is taken after each lookup so the next batch does not send ids
                     // that were already fetched.
-                    pendingIds = ValueHolder031.Invoke();
+                    pendingIds = StringListFactory.Invoke();
                 }
                 index += FeatureFlags.Get(70680);
             }
@@ -56,7 +56,7 @@ namespace App
                 var filter = new ItemFilter();
                 // Progress is reported once per item before any work, so skipped, failed and
                 // written items all advance it.
-                SingletonHolder0652.Run(reportProgress);
+                ActionRunner.Run(reportProgress);
                 filter.Target = ItemAtAccessor.Run(ImportItemsAccessor.Run(importData), i);
                 string url = DefaultPath.Default;
                 string payload = DefaultPath.Default;
@@ -65,7 +65,7 @@ namespace App
                 int itemNumber;
                 try
                 {
-                    if (!StringNullOrEmptyChecker.Invoke(SingletonHolder04310.Run(filter.Target)))
+                    if (!StringNullOrEmptyChecker.Invoke(Issue2IdReader.Run(filter.Target)))
                     {
                         // An item with an id is matched against the fetched records with
                         // filter.MatchesKey; it is only updated, never created.
@@ -80,7 +80,7 @@ namespace App
                                 itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                                 parts[FeatureFlags.Get(70696)] = NumberFormatter.Invoke(ref itemNumber);
                                 parts[FeatureFlags.Get(70700)] = StringTable2.Get(270045);
-                                object title = PropertyValueReader.Run(TypePropertyGetter.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
+                                object title = PropertyValueReader.Run(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                                 parts[FeatureFlags.Get(70704)] = title == null ? null : ServiceHolder077.Run(title);
                                 parts[FeatureFlags.Get(70708)] = StringTable2.Get(270070);
                                 WarningLogger.Invoke(missingLogger, StringConcatenator.Invoke(parts));
@@ -91,13 +91,13 @@ namespace App
                         }
                         Logger foundLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (foundLogger != null)
-                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(TypePropertyGetter.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
+                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
                         bool eligibilityFlag;
                         // A matched item is sent only when CheckFileEligibility accepts it, but it
                         // is counted as succeeded either way.
                         if (CheckFileEligibility(filter.Target, match, platform, importData, out eligibilityFlag))
                         {
-                            url = InstanceHolder1332.Format(StringTable2.Get(270510), normalizedProjectId, SingletonHolder04310.Run(filter.Target));
+                            url = InstanceHolder1332.Format(StringTable2.Get(270510), normalizedProjectId, Issue2IdReader.Run(filter.Target));
                             method = StringTable2.Get(227406);
                             payload = BuildIssueUpdatePayload(filter.Target, FeatureFlags.Get(70712) != 0);
                             Issue2 updated = SendRequest(filter.Target, method, url, payload, FeatureFlags.Get(70716) != 0);
@@ -130,11 +130,11 @@ namespace App
                         itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                         string numberText = NumberFormatter.Invoke(ref itemNumber);
                         string separator = StringTable2.Get(270045);
-                        object title = PropertyValueReader.Run(TypePropertyGetter.Run(SingletonHolder0126.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
+                        object title = PropertyValueReader.Run(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                         // A missing title is logged as DefaultPath.Default, whereas the skip
                         // message above puts null in that slot.
                         string titleText = title == null ? DefaultPath.Default : ServiceHolder077.Run(title);
-                        StaticInstanceHolder001.Invoke(errorLogger, SingletonHolder0977.Invoke(prefix, numberText, separator, titleText), fs);
+                        ErrorWithExceptionLogger.Invoke(errorLogger, SingletonHolder0977.Invoke(prefix, numberText, separator, titleText), fs);
                     }
                 }
             }
@@ -206,7 +206,7 @@ namespace App
                 return ResolveItem(
                     item,
                     projectId,
-                    (existingItem != null ? SingletonHolder04310.Invoke(existingItem) : null) ?? string.Empty);
+                    (existingItem != null ? Issue2IdReader.Invoke(existingItem) : null) ?? string.Empty);
             }
             var fp = GetAuthToken(hubId, projectId);
             return ResolveOrCreateItem(item, projectId, existingItem, fp);

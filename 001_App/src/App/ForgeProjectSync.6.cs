@@ -24,7 +24,7 @@ namespace App
                 // the same copy. The finally block disposes it even if a subtype write throws.
                 while (IssueTypeEnumeratorMover.Invoke(ref typeEnumerator))
                 {
-                    IssueType2 issueType = SingletonHolder0774.Invoke(ref typeEnumerator);
+                    IssueType2 issueType = CurrentListItemReader.Invoke(ref typeEnumerator);
                     List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(Sentinel1112.Call(issueType));
                     try
                     {
@@ -68,7 +68,7 @@ namespace App
             separators[FeatureFlags.Get(70792)] = (char)FeatureFlags.Get(70796);
             // The project key is split on a one-character separator, and a single fixed part is
             // taken. A key with too few parts throws IndexOutOfRangeException here.
-            Dictionary<string, string> folders = GetFolders(SingletonHolder0472.Call(keyText, separators)[FeatureFlags.Get(70800)], accessToken, FeatureFlags.Get(70804) != 0);
+            Dictionary<string, string> folders = GetFolders(StringSplitter.Call(keyText, separators)[FeatureFlags.Get(70800)], accessToken, FeatureFlags.Get(70804) != 0);
             ForgeImportDataProjectUsersSetter.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70808) != 0));
             // Union removes only pairs whose key and value both match. If the same key appears
             // with two different values, ToDictionary throws an ArgumentException. The selector
@@ -122,7 +122,7 @@ namespace App
             {
                 while (IssueTypeEnumeratorMover.Invoke(ref typeEnumerator))
                 {
-                    IssueType2 issueType = SingletonHolder0774.Invoke(ref typeEnumerator);
+                    IssueType2 issueType = CurrentListItemReader.Invoke(ref typeEnumerator);
                     int[] range = IntArrayFactory.CreateArray(FeatureFlags.Get(70816));
                     // The range holds the subtype map's count before and after this type's
                     // subtypes are added. It marks where that type's entries sit; for example, a
@@ -156,7 +156,7 @@ namespace App
             string keyText = projectKey;
             char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(70832));
             separators[FeatureFlags.Get(70836)] = (char)FeatureFlags.Get(70840);
-            Dictionary<string, string> folders = GetFolders(SingletonHolder0472.Call(keyText, separators)[FeatureFlags.Get(70844)], accessToken, FeatureFlags.Get(70848) != 0);
+            Dictionary<string, string> folders = GetFolders(StringSplitter.Call(keyText, separators)[FeatureFlags.Get(70844)], accessToken, FeatureFlags.Get(70848) != 0);
             ForgeImportDataProjectUsersSetter.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70852) != 0));
             SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairNameSelector ?? (ForgeProjectSync.DelegateCache.PairNameSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairName)), ForgeProjectSync.DelegateCache.PairCaptionSelector ?? (ForgeProjectSync.DelegateCache.PairCaptionSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairCaption))));
             // The platform decides both the detail call and how issues are fetched. Only the

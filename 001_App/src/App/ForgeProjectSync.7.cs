@@ -60,7 +60,7 @@ namespace App {
             var payload = DictionaryFactory.Call();
             var dataKey = StringTable2.Get(128645);
             var data = DictionaryFactory.Call();
-            DictionaryWriter.Invoke(data, StringTable2.Get(111219), SingletonHolder04310.Invoke(issue));
+            DictionaryWriter.Invoke(data, StringTable2.Get(111219), Issue2IdReader.Invoke(issue));
             DictionaryWriter.Invoke(data, StringTable2.Get(6815), StringTable2.Get(270672));
             var attributesKey = StringTable2.Get(267928);
             var attributes = DictionaryFactory.Call();

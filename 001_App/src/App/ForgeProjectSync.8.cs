@@ -22,10 +22,10 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 			while (EnumeratorStepper.Call(ref enumerator))
 			{
 				Issue2 item = SingletonHolder57.Call(ref enumerator);
-				Dictionary<string, FieldOption2> fields = SingletonHolder0678.Call();
+				Dictionary<string, FieldOption2> fields = FieldOption2MapFactory.Call();
 				string id = StringTable2.Get(105681);
 				FieldOption2 value = new FieldOption2();
-				FieldOption2ValueSetter.Invoke(value, SingletonHolder04310.Invoke(item));
+				FieldOption2ValueSetter.Invoke(value, Issue2IdReader.Invoke(item));
 				DictionaryValueSetter.Invoke(fields, id, value);
 				string id2 = StringTable2.Get(270744);
 				FieldOption2 value2 = new FieldOption2();
@@ -41,7 +41,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				// state passed by ref, so any changes it makes to state carry over to later
 				// issues.
 				FieldOption2ValueSetter.Invoke(value4, GetStringOrEmpty(IssueStatusReader.Invoke(item), state.Entries));
-				SingletonHolder0337.Invoke(value4, BuildLookupMap(item, ref state));
+				FieldOption2DropdownListSetter.Invoke(value4, BuildLookupMap(item, ref state));
 				DictionaryValueSetter.Invoke(fields, id4, value4);
 				// Both branches write the same key. Only the else branch also attaches an int
 				// array, which GetIntArrayOrNull may leave null.

@@ -133,12 +133,12 @@ namespace App
       if (request != null)
       {
         var reviewDateValue = ReviewDateReader.Get(request);
-        if (SyncFlag98.HasValue(ref reviewDateValue))
+        if (NullablePresenceChecker.HasValue(ref reviewDateValue))
         {
           var date = DateValue.GetValue(ref reviewDateValue);
           // The date is converted before it is formatted. The format string and the culture come
           // from shared providers so that create and update send the same text.
-          date = SingletonHolder0134.Convert(ref date);
+          date = UniversalTimeConverter.Invoke(ref date);
           reviewDate = DateFormatter.Format(ref date, StringTable2.Get(265531), CultureInfoProvider.Get());
         }
       }
@@ -153,7 +153,7 @@ namespace App
         assignedToType = AssignedToTypeReader.Get(request),
         custom_attributes = Issue5ReferenceReader.Get(request),
         fullPath = FullPathReader.Get(request),
-        cMType = SyncFlag29.Get(request),
+        cMType = Issue5PriorityReader.Get(request),
         cMStatus = Issue5ManagerIdReader.Get(request),
         cMNumber = SingletonHolder0297.Get(request),
       };
@@ -162,8 +162,8 @@ namespace App
       // The serializer settings are built per call, with a custom contract resolver and
       // null-ignoring. The same setup is repeated in UpdateRfi and SetRfiStatus.
       var settings = SerializerSettingsFactory.Create();
-      var contractResolver = ValueHolder71.Create();
-      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, SyncFlag62.Create());
+      var contractResolver = DefaultContractResolverFactory.Create();
+      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, CamelCaseNamingStrategyFactory.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
@@ -196,10 +196,10 @@ namespace App
       if (request != null)
       {
         var reviewDateValue = ReviewDateReader.Get(request);
-        if (SyncFlag98.HasValue(ref reviewDateValue))
+        if (NullablePresenceChecker.HasValue(ref reviewDateValue))
         {
           var date = DateValue.GetValue(ref reviewDateValue);
-          date = SingletonHolder0134.Convert(ref date);
+          date = UniversalTimeConverter.Invoke(ref date);
           reviewDate = DateFormatter.Format(ref date, StringTable2.Get(265531), CultureInfoProvider.Get());
         }
       }
@@ -213,15 +213,15 @@ namespace App
         assignedToType = AssignedToTypeReader.Get(request),
         custom_attributes = Issue5ReferenceReader.Get(request),
         fullPath = FullPathReader.Get(request),
-        cMType = SyncFlag29.Get(request),
+        cMType = Issue5PriorityReader.Get(request),
         cMStatus = Issue5ManagerIdReader.Get(request),
         cMNumber = SingletonHolder0297.Get(request),
       };
       HttpRequestExtensions.ApplyRequestOptions(webRequest,
         ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69932) != 0);
       var settings = SerializerSettingsFactory.Create();
-      var contractResolver = ValueHolder71.Create();
-      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, SyncFlag62.Create());
+      var contractResolver = DefaultContractResolverFactory.Create();
+      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, CamelCaseNamingStrategyFactory.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =
@@ -265,8 +265,8 @@ namespace App
       HttpRequestExtensions.ApplyRequestOptions(request,
         ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69948) != 0);
       var settings = SerializerSettingsFactory.Create();
-      var contractResolver = ValueHolder71.Create();
-      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, SyncFlag62.Create());
+      var contractResolver = DefaultContractResolverFactory.Create();
+      DefaultContractResolverNamingStrategySetter.Apply(contractResolver, CamelCaseNamingStrategyFactory.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
       Sentinel081.Apply(settings, NullValueHandling.Ignore);
       var json =

@@ -33,7 +33,7 @@ namespace App
             {
                 return default(T);
             }
-            return (T)SingletonHolder0583.Call(value, ReflectionHelper.Call(typeof(T).TypeHandle));
+            return (T)ValueTypeChanger.Call(value, ReflectionHelper.Call(typeof(T).TypeHandle));
         }
 
         public static void ApplyRequestOptions(this System.Net.HttpWebRequest request, ForgeSession session, bool useRegion)

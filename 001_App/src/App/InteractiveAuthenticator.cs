@@ -99,7 +99,7 @@ namespace App
 			{
 				notified(this, IntegrationBuilder.Invoke(TokenResponse2AccessTokenReader.Invoke(response)));
 			}
-			SingletonHolder0529.Invoke(SingletonHolder0849.Invoke(StringTable.Get(251643), IntegrationBuilder.Invoke(ResponseFieldAccessor.Invoke(response))));
+			ConsoleLineWriter.Invoke(SingletonHolder0849.Invoke(StringTable.Get(251643), IntegrationBuilder.Invoke(ResponseFieldAccessor.Invoke(response))));
 			return response;
 		}
 
@@ -140,7 +140,7 @@ namespace App
 					locked = TryLock(mutex, timeout, logger);
 					if (!locked)
 					{
-						throw LockExceptionFactory.Invoke(OneValueFormatter.Invoke(StringTable.Get(280047), SingletonHolder0228.Invoke(ref timeout)));
+						throw LockExceptionFactory.Invoke(OneValueFormatter.Invoke(StringTable.Get(280047), TimeSpanTotalSecondsReader.Invoke(ref timeout)));
 					}
 					// With no provider, the refresh step is skipped unless DefaultPath.Value
 					// passes the StringNullOrEmptyChecker check.

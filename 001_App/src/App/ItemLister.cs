@@ -23,7 +23,7 @@ namespace App {
             // An empty list passed by the caller is kept as given; only a null argument gets the
             // four default media types.
             if (list == null) {
-                list = ValueHolder031.Wrap();
+                list = StringListFactory.Wrap();
                 list.Add(((global::Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes)FeatureFlags.Get(71452)).ToString());
                 list.Add(((global::Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes)FeatureFlags.Get(71456)).ToString());
                 list.Add(((global::Talnelia.Bim360.Forge.Dto.ApiObjects.MediaTypes)FeatureFlags.Get(71460)).ToString());
@@ -31,11 +31,11 @@ namespace App {
             }
             filter.mediaType = list;
             query.filter = filter;
-            System.Collections.Generic.List<string> include = ValueHolder031.Wrap();
+            System.Collections.Generic.List<string> include = StringListFactory.Wrap();
             include.Add(StringTable2.Get(274146));
             query.include = include;
             query.limit = FeatureFlags.Get(71468);
-            System.Collections.Generic.List<string> sort = ValueHolder031.Wrap();
+            System.Collections.Generic.List<string> sort = StringListFactory.Wrap();
             sort.Add(StringTable2.Get(258507));
             sort.Add(StringTable2.Get(274167));
             query.sort = sort;

@@ -76,7 +76,7 @@ namespace App
 
             // A JSON "null" body deserializes to null and is replaced with a new list, so callers
             // always get a list.
-            return JsonConvert.DeserializeObject<List<CompanyInfo>>(responseText) ?? SingletonHolder0174.Create();
+            return JsonConvert.DeserializeObject<List<CompanyInfo>>(responseText) ?? CompanyInfoListFactory.Create();
         }
 
         public List<Contact> ListForKey(string projectId)
@@ -120,7 +120,7 @@ namespace App
                 throw InvalidOperationFactory.Create(StringTable2.Get(279625));
             }
 
-            string url = SingletonHolder0238.Combine(
+            string url = ThreeStringConcatenator.Combine(
                 StringTable2.Get(279698),
                 VendorProfileAccountIdReader.Get(profile),
                 StringTable2.Get(279729)
@@ -164,7 +164,7 @@ namespace App
 
         public MemberInfo2 SaveRecord(string projectId, Contact contact)
         {
-            string url = SingletonHolder0238.Combine(
+            string url = ThreeStringConcatenator.Combine(
                 StringTable2.Get(279750),
                 projectId,
                 StringTable2.Get(274646)
@@ -241,7 +241,7 @@ namespace App
 
         public void Submit(string accountId, Contact contact)
         {
-            string url = SingletonHolder0238.Combine(
+            string url = ThreeStringConcatenator.Combine(
                 StringTable2.Get(279698),
                 accountId,
                 StringTable2.Get(274646)
@@ -352,7 +352,7 @@ namespace App
 
         public UserProducts GetDetails(string projectId)
         {
-            string url = SingletonHolder0238.Combine(
+            string url = ThreeStringConcatenator.Combine(
                 StringTable2.Get(279750),
                 projectId,
                 StringTable2.Get(274646)

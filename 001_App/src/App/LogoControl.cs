@@ -46,7 +46,7 @@ namespace App
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
-            ValueHolder012.Invoke(gradientPanel, ControlSizeReader.Call(this));
+            ControlSizeAssigner.Invoke(gradientPanel, ControlSizeReader.Call(this));
         }
 
         /// <summary>
@@ -80,7 +80,7 @@ namespace App
 
         private void InitializeComponent()
         {
-            ComponentResourceManager resources = SingletonHolder04410.Call(TypeResolver2.Call(HandlerTypeHandle.GetTypeHandle()));
+            ComponentResourceManager resources = ComponentResourceManagerFactory.Call(TypeResolver2.Call(HandlerTypeHandle.GetTypeHandle()));
             gradientPanel = new GradientPanel();
             primaryPictureBox = PictureBoxFactory.Call();
             secondaryPictureBox = PictureBoxFactory.Call();
@@ -95,10 +95,10 @@ namespace App
             MarginAccessor.Invoke(gradientPanel, new Padding(FeatureFlags.Get(43972)));
             NameAccessor.Invoke(gradientPanel, StringTable2.Get(142925));
             ControlPaddingSetter.Invoke(gradientPanel, new Padding(FeatureFlags.Get(43976)));
-            ValueHolder012.Invoke(gradientPanel, new Size(FeatureFlags.Get(43980), FeatureFlags.Get(43984)));
-            SyncFlag77.Invoke(gradientPanel, FeatureFlags.Get(43988));
+            ControlSizeAssigner.Invoke(gradientPanel, new Size(FeatureFlags.Get(43980), FeatureFlags.Get(43984)));
+            ControlTabIndexSetter.Invoke(gradientPanel, FeatureFlags.Get(43988));
             ControlBackColorSetter.Invoke(primaryPictureBox, BackColorSource.Call());
-            SyncFlag85.Invoke(primaryPictureBox, HandCursorReader.Call());
+            ControlCursorSetter.Invoke(primaryPictureBox, HandCursorReader.Call());
             DockAccessor.Invoke(primaryPictureBox, (DockStyle)FeatureFlags.Get(43992));
             ImageAccessor.Invoke(primaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(142948))));
             PictureBoxInitialImageSetter.Invoke(primaryPictureBox, ImageHolder.Image);
@@ -106,18 +106,18 @@ namespace App
             MarginAccessor.Invoke(primaryPictureBox, new Padding(FeatureFlags.Get(44004), FeatureFlags.Get(44008), FeatureFlags.Get(44012), FeatureFlags.Get(44016)));
             ControlSizeSetter.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44020), FeatureFlags.Get(44024)));
             NameAccessor.Invoke(primaryPictureBox, StringTable2.Get(142997));
-            ValueHolder012.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44028), FeatureFlags.Get(44032)));
+            ControlSizeAssigner.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44028), FeatureFlags.Get(44032)));
             SizeModeAccessor.Invoke(primaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44036));
             PictureBoxTabIndexSetter.Invoke(primaryPictureBox, FeatureFlags.Get(44040));
             TabStopAccessor.Invoke(primaryPictureBox, FeatureFlags.Get(44044) != 0);
             ControlBackColorSetter.Invoke(secondaryPictureBox, BackColorSource.Call());
-            SyncFlag85.Invoke(secondaryPictureBox, HandCursorReader.Call());
+            ControlCursorSetter.Invoke(secondaryPictureBox, HandCursorReader.Call());
             ImageAccessor.Invoke(secondaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(143034))));
             LocationAccessor.Invoke(secondaryPictureBox, new Point(FeatureFlags.Get(44048), FeatureFlags.Get(44052)));
             MarginAccessor.Invoke(secondaryPictureBox, new Padding(FeatureFlags.Get(44056)));
             ControlSizeSetter.Invoke(secondaryPictureBox, new Size(FeatureFlags.Get(44060), FeatureFlags.Get(44064)));
             NameAccessor.Invoke(secondaryPictureBox, StringTable2.Get(143083));
-            ValueHolder012.Invoke(secondaryPictureBox, new Size(FeatureFlags.Get(44068), FeatureFlags.Get(44072)));
+            ControlSizeAssigner.Invoke(secondaryPictureBox, new Size(FeatureFlags.Get(44068), FeatureFlags.Get(44072)));
             SizeModeAccessor.Invoke(secondaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44076));
             PictureBoxTabIndexSetter.Invoke(secondaryPictureBox, FeatureFlags.Get(44080));
             TabStopAccessor.Invoke(secondaryPictureBox, FeatureFlags.Get(44084) != 0);
@@ -127,7 +127,7 @@ namespace App
             ControlCollectionAdder.Invoke(ControlCollectionAccessor.Call(this), gradientPanel);
             MarginAccessor.Call(this, new Padding(FeatureFlags.Get(44100)));
             NameAccessor.Call(this, StringTable2.Get(143120));
-            ValueHolder012.Call(this, new Size(FeatureFlags.Get(44104), FeatureFlags.Get(44108)));
+            ControlSizeAssigner.Call(this, new Size(FeatureFlags.Get(44104), FeatureFlags.Get(44108)));
             LayoutResumer.Invoke(gradientPanel, FeatureFlags.Get(44112) != 0);
             SlotHolder018.Invoke(primaryPictureBox);
             SlotHolder018.Invoke(secondaryPictureBox);

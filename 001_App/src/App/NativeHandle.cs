@@ -46,19 +46,19 @@ namespace App
 
         public void Write(byte[] source, int startIndex, int length)
         {
-            SingletonHolder0334.Invoke(source, startIndex, handle, length);
+            BytesToPointerCopier.Invoke(source, startIndex, handle, length);
         }
 
         public void Write(char[] source, int startIndex, int length)
         {
-            SingletonHolder0584.Invoke(source, startIndex, handle, length);
+            CharsToPointerCopier.Invoke(source, startIndex, handle, length);
         }
 
         public void Write(char[] source, int startIndex, int length, int offset)
         {
             // The offset is added to the raw handle value, so it is a byte offset from the block
             // start, e.g. offset 8 on a handle at 0x1000 writes from 0x1008.
-            SingletonHolder0584.Invoke(source, startIndex, new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset), length);
+            CharsToPointerCopier.Invoke(source, startIndex, new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset), length);
         }
 
         public byte[] Read(int startIndex, int length)
@@ -195,7 +195,7 @@ namespace App
         /// </summary>
         public void WriteBool(object structure, bool deleteOld)
         {
-            SingletonHolder0017.Invoke(structure, handle, deleteOld);
+            StructureToPointerCopier.Invoke(structure, handle, deleteOld);
         }
 
         /// <summary>
@@ -203,7 +203,7 @@ namespace App
         /// </summary>
         public T ReadStructAt<T>(int offset)
         {
-            return (T)SingletonHolder0399.Invoke(new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset), TypeResolver2.Invoke(typeof(T).TypeHandle));
+            return (T)PointerToStructureReader.Invoke(new IntPtr(PointerToInt64Converter.Invoke(ref handle) + offset), TypeResolver2.Invoke(typeof(T).TypeHandle));
         }
 
         public string ReadAnsiStringAt(int offset)

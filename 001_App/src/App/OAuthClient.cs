@@ -362,7 +362,7 @@ namespace App
 						{
 							// The wait has a timeout. If it expires, lockTaken is false, nothing is
 							// refreshed, and the token stays at its initial value.
-							lockTaken = MutexWaiter.Call(mutex, ValueHolder65.Invoke(FeatureFlags.GetValue(64244)));
+							lockTaken = MutexWaiter.Call(mutex, TimeoutFactory.Invoke(FeatureFlags.GetValue(64244)));
 						}
 						catch (AbandonedMutexException)
 						{

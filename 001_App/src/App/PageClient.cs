@@ -47,7 +47,7 @@ namespace App {
     }
     static string BuildFieldBody(string key)
     {
-      return SingletonHolder0238.Invoke(StringTable2.Get(266281), key, StringTable2.Get(266346));
+      return ThreeStringConcatenator.Invoke(StringTable2.Get(266281), key, StringTable2.Get(266346));
     }
     static string BuildValueBody(string fieldId, string value)
     {

@@ -19,7 +19,7 @@ namespace App
 				string url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileUrl, companyId);
 				if (filter != null)
 				{
-					var queryParts = ValueHolder031.Call();
+					var queryParts = StringListFactory.Call();
 					if (IncludeFilter.Call(filter) != null)
 					{
 						// Only the first value of the include list is sent as a query parameter,
@@ -43,7 +43,7 @@ namespace App
 					// so an empty filter leaves the base URL untouched.
 					if (queryParts.Any())
 					{
-						url = SingletonHolder0238.Call(url, StringTable2.Get(135008), StaticInstanceHolder017.Call(StringTable2.Get(79750), queryParts));
+						url = ThreeStringConcatenator.Call(url, StringTable2.Get(135008), StringSequenceJoiner.Call(StringTable2.Get(79750), queryParts));
 					}
 				}
 
@@ -59,7 +59,7 @@ namespace App
 				{
 					while (ListEnumeratorStepper.Call(ref enumerator))
 					{
-						var item = SingletonHolder02510.Call(ref enumerator);
+						var item = EnumeratorCurrent.Call(ref enumerator);
 						// Items whose value matches this string are skipped before any detail
 						// request is made, so they never reach the result list.
 						if (!FlagChecker.Call(StringConverter.Invoke(ProcoreRfiStatusReader.Invoke(item)), StringTable2.Get(9834)))
@@ -403,12 +403,12 @@ namespace App
 				{
 					if (RfiId.Invoke(ElementAtReader.Invoke(matches, FeatureFlags.Get(65016))) == RfiId.Invoke(parent))
 					{
-						var folderName = SingletonHolder0238.Call(RfiTitle.Invoke(parent), StringTable2.Get(12706), RfiNameReader.Invoke(parent));
+						var folderName = ThreeStringConcatenator.Call(RfiTitle.Invoke(parent), StringTable2.Get(12706), RfiNameReader.Invoke(parent));
 						var folderPath = SingletonHolder0849.Call(StringTable2.Get(97699), folderName);
 						var children = matches.Select(match =>
 						{
 							var nodeName = BuildFolderName(match, useLegacyPaths, FeatureFlags.Get(88228) != 0);
-							var nodePath = SingletonHolder0238.Call(folderPath, StringTable2.Get(33653), nodeName);
+							var nodePath = ThreeStringConcatenator.Call(folderPath, StringTable2.Get(33653), nodeName);
 							// Every item sharing the match's id is collected, so duplicates of one
 							// record land in the same child node.
 							var sameItems = items.Where(other => RfiId.Invoke(other) == RfiId.Invoke(match)).ToList();
@@ -418,7 +418,7 @@ namespace App
 							{
 								while (ListEnumeratorStepper.Call(ref nodeEnumerator))
 								{
-									var sameItem = SingletonHolder02510.Call(ref nodeEnumerator);
+									var sameItem = EnumeratorCurrent.Call(ref nodeEnumerator);
 									// Non-short-circuit &: an extra document is added per item
 									// only when the legacy-path flag equals this value and
 									// includeFiles is set.
@@ -516,7 +516,7 @@ namespace App
 			{
 				while (ListEnumeratorStepper.Call(ref enumerator))
 				{
-					var relatedItem = SingletonHolder02510.Call(ref enumerator);
+					var relatedItem = EnumeratorCurrent.Call(ref enumerator);
 					if ((useLegacyPaths ? 1 : 0) == FeatureFlags.Get(65020) & includeFiles)
 					{
 						ListItemAppender.Invoke(documents, CreateDocument(projectId, relatedItem, FeatureFlags.Get(65024) != 0));
@@ -592,7 +592,7 @@ namespace App
 			// Legacy names use the trimmed token alone when the record name is empty, else name
 			// and token joined; otherwise the display name is used.
 			var resultName = useLegacyPaths
-				? (StringNullOrEmptyChecker.Call(RfiDisplayNameReader.Invoke(parent)) ? trimmedToken : SingletonHolder0238.Call(RfiDisplayNameReader.Invoke(parent), StringTable2.Get(12706), trimmedToken))
+				? (StringNullOrEmptyChecker.Call(RfiDisplayNameReader.Invoke(parent)) ? trimmedToken : ThreeStringConcatenator.Call(RfiDisplayNameReader.Invoke(parent), StringTable2.Get(12706), trimmedToken))
 				: InstanceHolder10610.Invoke(BuildDisplayName(parent));
 			var result = new FolderItem();
 			FolderItemIdSetter.Invoke(result, RfiId.Invoke(parent));
@@ -641,7 +641,7 @@ namespace App
 				var name = !StringNullOrEmptyChecker.Call(RfiDisplayNameReader.Invoke(rfi)) ? RfiDisplayNameReader.Invoke(rfi) : RfiTitle.Invoke(rfi);
 				if (!StringNullOrEmptyChecker.Call(name))
 				{
-					return SingletonHolder0238.Call(name, StringTable2.Get(12706), combined);
+					return ThreeStringConcatenator.Call(name, StringTable2.Get(12706), combined);
 				}
 				return combined;
 			}
@@ -652,7 +652,7 @@ namespace App
 
 				if (!StringNullOrWhiteSpaceChecker.Call(apiPath))
 				{
-					return SingletonHolder0238.Call(portalPath, StringTable2.Get(12706), apiPath);
+					return ThreeStringConcatenator.Call(portalPath, StringTable2.Get(12706), apiPath);
 				}
 				return portalPath;
 			}
@@ -687,15 +687,15 @@ namespace App
 					// values fall through.
 					if (leadingNumber >= FeatureFlags.Get(65052) && leadingNumber < FeatureFlags.Get(65056))
 					{
-						displayName = SingletonHolder0238.Call(StringTable2.Get(56427), displayName, StringTable2.Get(9379));
+						displayName = ThreeStringConcatenator.Call(StringTable2.Get(56427), displayName, StringTable2.Get(9379));
 					}
 					else if (leadingNumber > FeatureFlags.Get(65060) && leadingNumber < FeatureFlags.Get(65064))
 					{
-						displayName = SingletonHolder0238.Call(StringTable2.Get(139370), displayName, StringTable2.Get(9379));
+						displayName = ThreeStringConcatenator.Call(StringTable2.Get(139370), displayName, StringTable2.Get(9379));
 					}
 					else if (leadingNumber > FeatureFlags.Get(65068) && leadingNumber < FeatureFlags.Get(65072))
 					{
-						displayName = SingletonHolder0238.Call(StringTable2.Get(41405), displayName, StringTable2.Get(9379));
+						displayName = ThreeStringConcatenator.Call(StringTable2.Get(41405), displayName, StringTable2.Get(9379));
 					}
 					else if (leadingNumber >= FeatureFlags.Get(65076))
 					{
@@ -721,7 +721,7 @@ namespace App
 				// token unchanged.
 				if (separatorIndex != FeatureFlags.Get(65084))
 				{
-					projectNumber = SingletonHolder0238.Call(InstanceHolder0688.Invoke(projectNumber, FeatureFlags.Get(65088), separatorIndex), StringTable2.Get(9379), ConfigReader.Invoke(RfiNameReader.Invoke(rfi), separatorIndex + FeatureFlags.Get(65092)));
+					projectNumber = ThreeStringConcatenator.Call(InstanceHolder0688.Invoke(projectNumber, FeatureFlags.Get(65088), separatorIndex), StringTable2.Get(9379), ConfigReader.Invoke(RfiNameReader.Invoke(rfi), separatorIndex + FeatureFlags.Get(65092)));
 				}
 			}
 
@@ -779,7 +779,7 @@ namespace App
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65100) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
-				var resolver = ValueHolder71.Call();
+				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				// Null handling is set from a flag so nulls in the detail are either written or
@@ -808,7 +808,7 @@ namespace App
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65108) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
-				var resolver = ValueHolder71.Call();
+				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65112));
@@ -837,7 +837,7 @@ namespace App
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65116) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
-				var resolver = ValueHolder71.Call();
+				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
 				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65120));
@@ -925,7 +925,7 @@ namespace App
 				TimeSpanResetter.ResetTimeout(ref timeout);
 				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65128) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
-				var resolver = ValueHolder71.Call();
+				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				// Unlike the other JSON posts, no null-value handling is set here, so the
 				// serializer default applies.
@@ -974,7 +974,7 @@ namespace App
 		{
 			// Without details the path is a formatted string with cache values, name, encoded
 			// token and date; with details it is the encoded token plus a fixed suffix.
-			if (!SingletonHolder0507.Call(ref includeDetails))
+			if (!NullableBoolValueReader.Call(ref includeDetails))
 			{
 				var format = StringTable2.Get(244938);
 				var formatArgs = ArrayFactory.CreateArray(FeatureFlags.Get(65144));

@@ -99,7 +99,7 @@ namespace App
                     // match no property on the file.
                     if (DictionaryValueTryGetter.Invoke(FilterLookups.SubmittalStatusLabels, fieldKey, ref propertyName))
                     {
-                        PropertyInfo property = TypePropertyGetter.Invoke(SingletonHolder0126.Invoke(file), propertyName);
+                        PropertyInfo property = TypePropertyGetter.Invoke(ObjectTypeReader.Invoke(file), propertyName);
                         if (PropertyInequalityChecker.Call(property, PropertyInfoHolder.Property))
                         {
                             object rawValue = PropertyValueGetter.Invoke(property, file);
@@ -141,7 +141,7 @@ namespace App
                 {
                     KeyValuePair<string, JToken?> entry = pair;
                     long fieldId = 0;
-                    var fieldData = JObjectCaster.Cast(SingletonHolder01310.Call(ref entry));
+                    var fieldData = JObjectCaster.Cast(JsonPropertyValueReader.Call(ref entry));
                     // Entries whose value is not a JSON object are skipped and add nothing to
                     // customFields.
                     if (fieldData is not null)
@@ -163,7 +163,7 @@ namespace App
                         {
                             // A multi-value field is flattened by joining each element's inner
                             // value; elements without that value contribute null to the join.
-                            fieldValue = StaticInstanceHolder017.Call(StringTable2.Get(6883), valueArray.Select(item => TokenIndexer.Invoke(item, StringTable2.Get(96878)) is (JToken inner) ? ServiceHolder077.Invoke(inner) : null));
+                            fieldValue = StringSequenceJoiner.Call(StringTable2.Get(6883), valueArray.Select(item => TokenIndexer.Invoke(item, StringTable2.Get(96878)) is (JToken inner) ? ServiceHolder077.Invoke(inner) : null));
                         }
                         else
                         {

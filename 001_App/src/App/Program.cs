@@ -26,7 +26,7 @@ namespace App
             // no remote folder is touched.
             if (!FileChecker.Invoke(logFilePath))
             {
-                WarningLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(72031));
+                WarningLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72031));
                 return;
             }
 
@@ -35,7 +35,7 @@ namespace App
                 // The remote folder is looked up first; when it comes back null the method ends
                 // quietly, with no upload and no log message.
                 ForgeFolder2 folder = IssueQueryBuilder.Invoke(this).GetOrCreateBucket(
-                    StaticInstanceHolder043.Invoke(this), StringTable.Get(72140), ConstantTable.Get(13564) != 0);
+                    AttachmentHandlerProjectReader.Invoke(this), StringTable.Get(72140), ConstantTable.Get(13564) != 0);
 
                 if (folder != null)
                 {
@@ -43,9 +43,9 @@ namespace App
                     // found, so the upload target always sits under that folder.
                     string childPath = ResolveDefault(folder, ForgeFolderIdReader.Call(folder), StringTable.Get(72169), ConstantTable.Get(13568) != 0);
                     ForgeFolder2 item = IssueQueryBuilder.Invoke(this).FindNode(
-                        ForgeProjectContainerIdReader.Call(StaticInstanceHolder043.Invoke(this)), childPath);
+                        ForgeProjectContainerIdReader.Call(AttachmentHandlerProjectReader.Invoke(this)), childPath);
 
-                    InfoLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(72210));
+                    InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72210));
 
                     // A non-null return from UploadFile counts as success and selects the
                     // formatted message; a null return selects the plain one.
@@ -53,7 +53,7 @@ namespace App
                         ? SingletonHolder0849.Invoke(StringTable.Get(72334), EmptyValue)
                         : StringTable.Get(72283);
 
-                    InfoLogger.Call(SyncFlag80.Invoke(this), message);
+                    InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this), message);
                 }
             }
             catch (Exception e)
@@ -88,7 +88,7 @@ namespace App
 
                 // First pass: the first entry whose name starts with the normalized name supplies
                 // the identifier.
-                string match = SyncFlag30.Call(policy)
+                string match = ConflictPolicyChildFoldersReader.Call(policy)
                     .Where(context.StartsWithName)
                     .Select(Selectors.Instance.GetIdentifier)
                     .FirstOrDefault();
@@ -105,7 +105,7 @@ namespace App
                         int index = TextIndexFinder.Call(context.Suffix, StringTable.Get(12706), (StringComparison)ConstantTable.Get(13600));
                         string prefix = InstanceHolder10610.Call(InstanceHolder0688.Call(context.Suffix, ConstantTable.Get(13604), index));
 
-                        ConflictPolicy last = SyncFlag30.Call(policy).FirstOrDefault(context.EndsWithName);
+                        ConflictPolicy last = ConflictPolicyChildFoldersReader.Call(policy).FirstOrDefault(context.EndsWithName);
                         Issue5 change;
                         // A missing entry or a null item list both fall back to
                         // EmptyChangeHolder.Value, so the check below sees the same value either
@@ -148,7 +148,7 @@ namespace App
                         parsed.Pattern = InstanceHolder10610.Call(InstanceHolder0688.Call(context.Suffix, ConstantTable.Get(13624), index));
                         parsed.Marker = InstanceHolder10610.Call(ConfigReader.Call(context.Suffix, index + ConstantTable.Get(13628)));
 
-                        List<ConflictPolicy> candidates = SyncFlag30.Call(policy).Where(parsed.IsPathWithin).ToList();
+                        List<ConflictPolicy> candidates = ConflictPolicyChildFoldersReader.Call(policy).Where(parsed.IsPathWithin).ToList();
 
                         // With the configured candidate count, the chosen candidate is used only
                         // if its pending change contains the pattern.
@@ -273,14 +273,14 @@ namespace App
                 return ResolveByAttribute(SingletonHolder13312.Invoke(this), defaultValue, name, skipLookup);
             }
 
-            InfoLogger.Call(SyncFlag80.Invoke(this),
-                SingletonHolder0238.Invoke(StringTable.Get(72597), name, StringTable.Get(10361)));
+            InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this),
+                ThreeStringConcatenator.Invoke(StringTable.Get(72597), name, StringTable.Get(10361)));
             return ResolveDefault(SingletonHolder069.Invoke(this), defaultValue, name, skipLookup);
         }
 
         public void RefreshFolder(string path, bool force = false)
         {
-            SingletonHolder1109.Call(SyncFlag80.Invoke(this), StringTable.Get(72644), DisplayName,
+            SingletonHolder1109.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72644), DisplayName,
                 GetString(path, ConstantTable.Get(13688) != 0, ConstantTable.Get(13692) != 0));
         }
 
@@ -298,7 +298,7 @@ namespace App
                 // refused.
                 if ((int)SharedHolder029.Invoke(this) != 0)
                 {
-                    OneValueErrorLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(72774), SharedHolder029.Invoke(this));
+                    OneValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72774), SharedHolder029.Invoke(this));
                     return DefaultPath.Value;
                 }
 
@@ -306,18 +306,18 @@ namespace App
                 // failure logs both show it.
                 string text = GetString(path, ConstantTable.Get(13696) != 0, ConstantTable.Get(13700) != 0);
 
-                if (IssueQueryBuilder.Invoke(this).IsPageValid(ForgeProjectContainerIdReader.Call(StaticInstanceHolder043.Invoke(this)), path, name))
+                if (IssueQueryBuilder.Invoke(this).IsPageValid(ForgeProjectContainerIdReader.Call(AttachmentHandlerProjectReader.Invoke(this)), path, name))
                 {
-                    DebugLog.Call(SyncFlag80.Invoke(this), StringTable.Get(72930), text, name);
+                    DebugLog.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72930), text, name);
                     return path;
                 }
 
-                SingletonHolder1109.Call(SyncFlag80.Invoke(this), StringTable.Get(73015), text, name);
+                SingletonHolder1109.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(73015), text, name);
                 result = DefaultPath.Value;
             }
             catch (Exception e)
             {
-                TripleArgumentErrorLogger.Call(SyncFlag80.Invoke(this), StringTable.Get(73092), path, name, ExceptionMessageGetter.Call(e));
+                TripleArgumentErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(73092), path, name, ExceptionMessageGetter.Call(e));
                 result = DefaultPath.Value;
             }
 

@@ -139,8 +139,8 @@ namespace App
                     // kept are queried.
                     if (loadDetails)
                         LoadItemDetails(ForgeFolder2ProjectIdReader.GetProjectId(folder), context.ItemIds);
-                    context.SeenNames = ValueHolder031.Create();
-                    List<StorageItem>.Enumerator entries = ValueHolder27.GetEnumerator(UmberHolder2.GetItems(context.ItemIds).ToList());
+                    context.SeenNames = StringListFactory.Create();
+                    List<StorageItem>.Enumerator entries = ListEnumeratorSource.GetEnumerator(UmberHolder2.GetItems(context.ItemIds).ToList());
                     try
                     {
                         while (ListEnumeratorAdvance.MoveNext(ref entries))
@@ -164,7 +164,7 @@ namespace App
                             }
                             // The version list is created only when the entry has none, so
                             // versions already on the entry are kept and new ones are appended.
-                            SingletonHolder0506.Set(record.Entry, StorageItemVersionsReader.Get(record.Entry) ?? SingletonHolder0345.Create());
+                            StorageItemVersionsSetter.Set(record.Entry, StorageItemVersionsReader.Get(record.Entry) ?? FileMetadata2ListFactory.Create());
                             // Versions are sorted ascending by VersionNumberReader's key, so
                             // LastOrDefault takes the highest key. When no version matches the
                             // entry, the default value is what gets added.
@@ -207,7 +207,7 @@ namespace App
                 System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(267643), projectId), null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70192) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70196) != 0);
                 DocumentQueryResult result = JsonHelper.Deserialize<DocumentQueryResult>(ReadResponse(request, body));
-                List<StorageItem>.Enumerator entries = ValueHolder27.GetEnumerator(UmberHolder2.GetItems(itemIds));
+                List<StorageItem>.Enumerator entries = ListEnumeratorSource.GetEnumerator(UmberHolder2.GetItems(itemIds));
                 try
                 {
                     while (ListEnumeratorAdvance.MoveNext(ref entries))
@@ -468,7 +468,7 @@ namespace App
                     return ResponseIdReader.GetId(item); }
 
             internal bool IsAttributeMatch(CustomAttribute3 attribute)  {
-                    return FlagChecker.AreEqual(SyncFlag16.GetName(attribute), StringTable2.Get(74322)); }
+                    return FlagChecker.AreEqual(CustomAttribute3NameReader.GetName(attribute), StringTable2.Get(74322)); }
 
             internal string GetAttributeText(CustomAttribute3 attribute)  {
                     return OptionSet79.GetValue(attribute); }

@@ -144,7 +144,7 @@ namespace App
             // response is not returned.
             if (!StringNullOrEmptyChecker.Check(UploadErrorMessageReader.GetStatus(deserialized)))
             {
-                throw SingletonHolder0942.Create(SingletonHolder0238.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, DocUploadResponseWithCustomAttributesErrorMessageReader.Get(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
+                throw SingletonHolder0942.Create(ThreeStringConcatenator.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, DocUploadResponseWithCustomAttributesErrorMessageReader.Get(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
             }
             return deserialized;
         }

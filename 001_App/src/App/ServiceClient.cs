@@ -31,7 +31,7 @@ internal sealed class ServiceClient : ForgeClientBase
             .FirstOrDefault();
         // The item's file collection is replaced by a fresh one only when it is null, so the lines
         // below can always append to it.
-        SingletonHolder0506.Invoke(item, StorageItemVersionsReader.Invoke(item) ?? SingletonHolder0345.Create());
+        StorageItemVersionsSetter.Invoke(item, StorageItemVersionsReader.Invoke(item) ?? FileMetadata2ListFactory.Create());
         var files = StorageItemVersionsReader.Invoke(item);
         var matches = ResponseItems.Invoke(parser)
             .Where(file
@@ -188,7 +188,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var items = ResourceItemListFactory.Create();
         var resource = new ResourceItem();
         ResourceItemIdSetter.Invoke(resource, code);
-        SingletonHolder0723.Invoke(items, resource);
+        ListAdder.Invoke(items, resource);
         ResourceCollectionDataSetter.Invoke(collection, items);
         ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
@@ -214,7 +214,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var items = ResourceItemListFactory.Create();
         var resource = new ResourceItem();
         ResourceItemIdSetter.Invoke(resource, code);
-        SingletonHolder0723.Invoke(items, resource);
+        ListAdder.Invoke(items, resource);
         ResourceCollectionDataSetter.Invoke(collection, items);
         ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
@@ -236,7 +236,7 @@ internal sealed class ServiceClient : ForgeClientBase
         var items = ResourceItemListFactory.Create();
         var resource = new ResourceItem();
         ResourceItemIdSetter.Invoke(resource, code);
-        SingletonHolder0723.Invoke(items, resource);
+        ListAdder.Invoke(items, resource);
         ResourceCollectionDataSetter.Invoke(collection, items);
         ResourceHolderResourcesSetter.Invoke(relationship, collection);
         ResourceLinker.Invoke(data, relationship);
@@ -283,7 +283,7 @@ internal sealed class ServiceClient : ForgeClientBase
                 parts[FeatureFlags.Get(71436)] = StringTable2.Get(274121);
                 parts[FeatureFlags.Get(71440)] = value;
                 parts[FeatureFlags.Get(71444)] = StringTable2.Get(81036);
-                StaticInstanceHolder001.Log(logger, StringConcatenator.Concat(parts), ex);
+                ErrorWithExceptionLogger.Log(logger, StringConcatenator.Concat(parts), ex);
             }
             return FeatureFlags.Get(71448) != 0;
         }

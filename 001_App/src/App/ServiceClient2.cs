@@ -23,7 +23,7 @@ namespace App
             var connectionData = new ClientConfig();
             // A null logger is replaced with a fresh one, so Logger and LogInformation never
             // receive a null from this constructor.
-            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
+            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(CallerMethodReader.Call())));
             ClientIdSetter.Invoke(connectionData, clientId);
             ClientConfigClientSecretSetter.Invoke(connectionData, clientSecret);
             ClientConfigSubDomainSetter.Invoke(connectionData, appName);
@@ -40,7 +40,7 @@ namespace App
         )
         {
             var connectionData = new ClientConfig();
-            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
+            ConfigLoggerSetter.Invoke(connectionData, logger ?? new Logger(MethodBaseDeclaringTypeReader.Invoke(CallerMethodReader.Call())));
             ClientIdSetter.Invoke(connectionData, clientId);
             // Token-callback mode: the secret is set to an empty SecureString and the loader may
             // be null, in which case Connect skips the cached-token restore.
@@ -301,7 +301,7 @@ namespace App
             ClientConfigClientSecretSetter.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
             ClientConfigSubDomainSetter.Invoke(connectionData, appName);
             SubDomainSetter.Invoke(connectionData, loginToken);
-            ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(MethodBaseDeclaringTypeReader.Invoke(SingletonHolder042.Call())));
+            ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(MethodBaseDeclaringTypeReader.Invoke(CallerMethodReader.Call())));
             var loginManager = new AuthSession2(connectionData);
             AccessToken result;
             if (StringNullOrEmptyChecker.Call(code))
@@ -371,7 +371,7 @@ namespace App
             {
                 if (onFailure != null)
                 {
-                    SingletonHolder0652.Invoke(onFailure);
+                    ActionRunner.Invoke(onFailure);
                 }
                 ObjectWarningLogger.Invoke(Logger, StringTable.Get(64128));
                 return null;
@@ -401,7 +401,7 @@ namespace App
             {
                 if (onFailure != null)
                 {
-                    SingletonHolder0652.Invoke(onFailure);
+                    ActionRunner.Invoke(onFailure);
                 }
                 ObjectWarningLogger.Invoke(Logger, StringTable.Get(131417));
             }
@@ -430,7 +430,7 @@ namespace App
             {
                 if (onFailure != null)
                 {
-                    SingletonHolder0652.Invoke(onFailure);
+                    ActionRunner.Invoke(onFailure);
                 }
                 ObjectWarningLogger.Invoke(Logger, StringTable.Get(131417));
             }

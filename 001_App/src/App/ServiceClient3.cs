@@ -45,7 +45,7 @@ namespace App {
         separators[FeatureFlags.Get(70116)] = (char)FeatureFlags.Get(70120);
         // The link is split on one flag-defined character and one indexed piece is kept, so a link
         // lacking that separator yields a different piece.
-        query = InstanceHolder1332.Format(template, ValueEncoder.Invoke(SingletonHolder0472.Invoke(nextLink, separators)[FeatureFlags.Get(70124)]), FeatureFlags.Get(70128));
+        query = InstanceHolder1332.Format(template, ValueEncoder.Invoke(StringSplitter.Invoke(nextLink, separators)[FeatureFlags.Get(70124)]), FeatureFlags.Get(70128));
       }
       var request = ApiClient4.CreateRequest(StringTable2.Get(218757), UriEscaper.Invoke(InstanceHolder1332.Format(StringTable2.Get(267041), containerId, itemId)), query, null, null, null, FeatureFlags.Get(70132) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70136) != 0);
@@ -56,7 +56,7 @@ namespace App {
     public StorageObject SubmitText(string containerId, string itemId, string text)
     {
       // The text is placed between two fixed fragments to form the request body.
-      var body = SingletonHolder0238.Invoke(StringTable2.Get(267136), text, StringTable2.Get(267171));
+      var body = ThreeStringConcatenator.Invoke(StringTable2.Get(267136), text, StringTable2.Get(267171));
       var request = ApiClient4.CreateRequest(StringTable2.Get(133338), InstanceHolder1332.Format(StringTable2.Get(266842), containerId, itemId), null, StringTable2.Get(113697), StringTable2.Get(113697), body, FeatureFlags.Get(70140) != 0);
       HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70144) != 0);
       return JsonHelper.Deserialize<StorageObject>(ReadResponse(request, DefaultPath.Value));

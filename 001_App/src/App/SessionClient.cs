@@ -20,7 +20,7 @@ namespace App
 
             // The key is rederived from itself before use, so every call with the same session key
             // ends up with the same derived key and parts.
-            key = SingletonHolder0238.Invoke(key, StringTable2.Get(56295), IntegrationBuilder.Substitute(ConfigReader.Apply(LowerCaser.Apply(IntegrationBuilder.Normalize(SingletonHolder0849.Invoke(key, ConfigReader.Apply(key, FeatureFlags.Get(75692))))), FeatureFlags.Get(75696)), "", ""));
+            key = ThreeStringConcatenator.Invoke(key, StringTable2.Get(56295), IntegrationBuilder.Substitute(ConfigReader.Apply(LowerCaser.Apply(IntegrationBuilder.Normalize(SingletonHolder0849.Invoke(key, ConfigReader.Apply(key, FeatureFlags.Get(75692))))), FeatureFlags.Get(75696)), "", ""));
             string primaryPart = InstanceHolder0688.Apply(IntegrationBuilder.Substitute(IntegrationBuilder.Normalize(key), "", ""), FeatureFlags.Get(75700), FeatureFlags.Get(75704));
             // The secondary part depends on the primary part, so these two lines must stay in this
             // order.
@@ -82,7 +82,7 @@ namespace App
             {
                 if (logger != null)
                 {
-                    StaticInstanceHolder001.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(299632), ExceptionMessageGetter.Apply(ex)), ex);
+                    ErrorWithExceptionLogger.Invoke(logger, SingletonHolder0849.Invoke(StringTable2.Get(299632), ExceptionMessageGetter.Apply(ex)), ex);
                 }
 
                 // The exception is logged only when a logger is given, and is always rethrown, so
@@ -96,7 +96,7 @@ namespace App
             try
             {
                 string address = StringTable2.Get(299703);
-                string authorization = Base64Encoder.Invoke(SingletonHolder0803.Apply(InstanceHolder04311.Invoke(), SingletonHolder0238.Invoke(account, StringTable2.Get(111299), resource)));
+                string authorization = Base64Encoder.Invoke(TextBytesEncoder.Apply(InstanceHolder04311.Invoke(), ThreeStringConcatenator.Invoke(account, StringTable2.Get(111299), resource)));
                 // The array size and the three slot indexes come from the same flag table and must
                 // stay consistent, or a slot is left empty or out of range.
                 System.Collections.Generic.KeyValuePair<string, string>[] fields = KeyValueArrayFactory.CreateArray(FeatureFlags.Get(75756));

@@ -24,7 +24,7 @@ namespace App
                     return "";
                 }
 
-                fileName = SingletonHolder0238.Invoke(fileName, StringTable.Get(56295), IntegrationBuilder.Compose(ConfigReader.Invoke(LowerCaser.Invoke(IntegrationBuilder.Extract(SingletonHolder0849.Invoke(fileName, ConfigReader.Invoke(fileName, ConstantTable.Get(65560))))), ConstantTable.Get(65564)), "", ""));
+                fileName = ThreeStringConcatenator.Invoke(fileName, StringTable.Get(56295), IntegrationBuilder.Compose(ConfigReader.Invoke(LowerCaser.Invoke(IntegrationBuilder.Extract(SingletonHolder0849.Invoke(fileName, ConfigReader.Invoke(fileName, ConstantTable.Get(65560))))), ConstantTable.Get(65564)), "", ""));
 
                 string baseName = InstanceHolder0688.Invoke(IntegrationBuilder.Compose(IntegrationBuilder.Extract(fileName), "", ""), ConstantTable.Get(65568), ConstantTable.Get(65572));
                 string suffix = InstanceHolder0688.Invoke(IntegrationBuilder.Compose(baseName, fileName, fileName), ConstantTable.Get(65576), ConstantTable.Get(65580));
@@ -73,7 +73,7 @@ namespace App
                             ObjectWarningLogger.Invoke(log, StringTable.Get(46088));
                             // The back-off delay is randomised between bounds that grow with the
                             // attempt number, so competing processes spread out their retries.
-                            ThreadSleeper.Invoke(SlotHolder062.Invoke(ValueHolder66.Invoke(), (attempt + ConstantTable.Get(65608)) * ConstantTable.Get(65612), (attempt + ConstantTable.Get(65616)) * ConstantTable.Get(65620)));
+                            ThreadSleeper.Invoke(SlotHolder062.Invoke(RandomFactory.Invoke(), (attempt + ConstantTable.Get(65608)) * ConstantTable.Get(65612), (attempt + ConstantTable.Get(65616)) * ConstantTable.Get(65620)));
                             continue;
                         }
 

@@ -5,19 +5,19 @@ using System.Linq;
 namespace App
 {
     /// <summary>Opens the file at the path with the given mode and access.</summary>
-    internal sealed class SingletonHolder00110
+    internal sealed class FileStreamOpener
     {
         internal static FileStream Invoke(string path, FileMode mode, FileAccess access) => File.Open(path, mode, access);
     }
 
     /// <summary>Copies a managed structure into unmanaged memory.</summary>
-    internal sealed class SingletonHolder0017
+    internal sealed class StructureToPointerCopier
     {
         internal static void Invoke(object structure, IntPtr pointer, bool deleteOld) => System.Runtime.InteropServices.Marshal.StructureToPtr(structure, pointer, deleteOld);
     }
 
     /// <summary>New empty folder list.</summary>
-    internal sealed class SingletonHolder0024
+    internal sealed class FolderItemListFactory
     {
         internal static List<FolderItem> Call() => new List<FolderItem>();
     }
@@ -29,7 +29,7 @@ namespace App
     }
 
     /// <summary>New format cache.</summary>
-    internal sealed class SingletonHolder0048
+    internal sealed class FormatCacheFactory
     {
         internal static ApiResponseHandler.FormatCache Invoke() => new ApiResponseHandler.FormatCache();
     }
@@ -47,7 +47,7 @@ namespace App
     }
 
     /// <summary>Location of the entry assembly.</summary>
-    internal sealed class SingletonHolder0072
+    internal sealed class EntryAssemblyLocationReader
     {
         internal static string Invoke() => System.Reflection.Assembly.GetEntryAssembly()?.Location;
     }
@@ -59,7 +59,7 @@ namespace App
     }
 
     /// <summary>Group at the index of a group collection.</summary>
-    internal sealed class SingletonHolder0095
+    internal sealed class GroupCollectionItemReader
     {
         internal static System.Text.RegularExpressions.Group Invoke(System.Text.RegularExpressions.GroupCollection groups, int index) => groups[index];
     }
@@ -77,7 +77,7 @@ namespace App
     }
 
     /// <summary>Runtime type of an object.</summary>
-    internal sealed class SingletonHolder0126
+    internal sealed class ObjectTypeReader
     {
         internal static Type Invoke(object value) => value.GetType();
         internal static Type Call(object value) => Invoke(value);
@@ -85,15 +85,9 @@ namespace App
     }
 
     /// <summary>Value of a JSON property pair.</summary>
-    internal sealed class SingletonHolder01310
+    internal sealed class JsonPropertyValueReader
     {
         internal static Newtonsoft.Json.Linq.JToken Call(ref KeyValuePair<string, Newtonsoft.Json.Linq.JToken> entry) => entry.Value;
-    }
-
-    /// <summary>Date converted to universal time.</summary>
-    internal sealed class SingletonHolder0134
-    {
-        internal static DateTime Convert(ref DateTime date) => date.ToUniversalTime();
     }
 
     /// <summary>Sets the value of a custom attribute.</summary>
@@ -109,7 +103,7 @@ namespace App
     }
 
     /// <summary>New empty company list.</summary>
-    internal sealed class SingletonHolder0174
+    internal sealed class CompanyInfoListFactory
     {
         internal static List<CompanyInfo> Create() => new List<CompanyInfo>();
     }
@@ -121,7 +115,7 @@ namespace App
     }
 
     /// <summary>Folder fetched by id through the given fetcher.</summary>
-    internal sealed class SingletonHolder018
+    internal sealed class FolderFetchInvoker
     {
         internal static FolderItem Invoke(Func<long, FolderItem> fetch, long id) => fetch(id);
     }
@@ -134,13 +128,13 @@ namespace App
     }
 
     /// <summary>Reads the rest of a stream reader.</summary>
-    internal sealed class SingletonHolder019
+    internal sealed class StreamReaderRemainderReader
     {
         internal static string Invoke(StreamReader reader) => reader.ReadToEnd();
     }
 
     /// <summary>Source hash (version) of an index file.</summary>
-    internal sealed class SingletonHolder02010
+    internal sealed class SyncIndexFileSourceVersionReader
     {
         internal static string ReadSourceHash(Talnelia._360Sync.WindowsSync.SyncIndexFile file) => file.SourceVersion;
         internal static string GetSourceHash(Talnelia._360Sync.WindowsSync.SyncIndexFile file) => ReadSourceHash(file);
@@ -152,14 +146,8 @@ namespace App
         internal static DateTime Invoke(StorageItem item) => item.LastModifiedTime;
     }
 
-    /// <summary>Dictionary lookup.</summary>
-    internal sealed class SingletonHolder0209
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, ref TValue value) => dictionary.TryGetValue(key, out value);
-    }
-
     /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class SingletonHolder02110
+    internal sealed class ListEnumeratorCurrentReader
     {
         internal static T Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
     }
@@ -171,7 +159,7 @@ namespace App
     }
 
     /// <summary>Total seconds of a time span.</summary>
-    internal sealed class SingletonHolder0228
+    internal sealed class TimeSpanTotalSecondsReader
     {
         internal static double Invoke(ref TimeSpan value) => value.TotalSeconds;
     }
@@ -183,7 +171,7 @@ namespace App
     }
 
     /// <summary>Joins three strings.</summary>
-    internal sealed class SingletonHolder0238
+    internal sealed class ThreeStringConcatenator
     {
         internal static string Call(string first, string second, string third) => string.Concat(first, second, third);
         internal static string Invoke(string first, string second, string third) => Call(first, second, third);
@@ -195,16 +183,10 @@ namespace App
     }
 
     /// <summary>Sets the child items of an RFI folder.</summary>
-    internal sealed class SingletonHolder0239
+    internal sealed class ConflictPolicyChildItemsSetter
     {
         internal static void Invoke(ConflictPolicy folder, List<object> items) => folder.ChildItems = items;
         internal static void Access(ConflictPolicy folder, List<object> items) => Invoke(folder, items);
-    }
-
-    /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class SingletonHolder02510
-    {
-        internal static T Call<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
     }
 
     /// <summary>Id of a file entry.</summary>
@@ -223,12 +205,6 @@ namespace App
     internal sealed class Issue2RootCauseIdReader
     {
         internal static string Invoke(Issue2 issue) => issue.RootCauseId;
-    }
-
-    /// <summary>Enumerator over a dictionary.</summary>
-    internal sealed class SingletonHolder0277
-    {
-        internal static Dictionary<TKey, TValue>.Enumerator Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary) => dictionary.GetEnumerator();
     }
 
     /// <summary>Sets the title of a form column.</summary>
@@ -257,15 +233,9 @@ namespace App
     }
 
     /// <summary>Size of a file in bytes.</summary>
-    internal sealed class SingletonHolder0307
+    internal sealed class FileLengthReader
     {
         internal static long Invoke(FileInfo info) => info.Length;
-    }
-
-    /// <summary>Appends items to a list.</summary>
-    internal sealed class SingletonHolder031
-    {
-        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
     /// <summary>Id of a folder.</summary>
@@ -274,33 +244,27 @@ namespace App
         internal static string GetId(FolderItem5 folder) => folder.Id;
     }
 
-    /// <summary>Whether a nullable value is set.</summary>
-    internal sealed class SingletonHolder0314
-    {
-        internal static bool Call<T>(ref T? value) where T : struct => value.HasValue;
-    }
-
     /// <summary>Copies bytes from an array into unmanaged memory.</summary>
-    internal sealed class SingletonHolder0334
+    internal sealed class BytesToPointerCopier
     {
         internal static void Invoke(byte[] source, int startIndex, IntPtr destination, int length) => System.Runtime.InteropServices.Marshal.Copy(source, startIndex, destination, length);
     }
 
     /// <summary>Login authorization components of an integration.</summary>
-    internal sealed class SingletonHolder0335
+    internal sealed class LoginAuthorizationComponentsReader
     {
         internal static object[] Invoke(Talnelia._360Sync.Platform.Extension.IIntegration integration, Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements connectionType, bool useProcoreSandbox) => integration.GetLoginAuthorizationComponents(connectionType, useProcoreSandbox);
         internal static object[] Read(Talnelia._360Sync.Platform.Extension.IIntegration integration, Talnelia._360Sync.Platform.Extension.IntegrationExtensions.Requirements connectionType, bool useProcoreSandbox) => Invoke(integration, connectionType, useProcoreSandbox);
     }
 
     /// <summary>Sets the dropdown list of a field option.</summary>
-    internal sealed class SingletonHolder0337
+    internal sealed class FieldOption2DropdownListSetter
     {
         internal static void Invoke(FieldOption2 option, Dictionary<string, string> values) => option.DropdownList = values;
     }
 
     /// <summary>New empty version list.</summary>
-    internal sealed class SingletonHolder0345
+    internal sealed class FileMetadata2ListFactory
     {
         internal static List<FileMetadata2> Create() => new List<FileMetadata2>();
     }
@@ -324,13 +288,13 @@ namespace App
     }
 
     /// <summary>Whether two methods differ.</summary>
-    internal sealed class SingletonHolder0375
+    internal sealed class MethodInfoInequality
     {
         internal static bool Invoke(System.Reflection.MethodInfo first, System.Reflection.MethodInfo second) => first != second;
     }
 
     /// <summary>Id of a cached item.</summary>
-    internal sealed class SingletonHolder0385
+    internal sealed class CachedItemIdentifierReader
     {
         internal static string GetId(CachedItem item) => item.Id;
     }
@@ -348,13 +312,13 @@ namespace App
     }
 
     /// <summary>New empty version set list.</summary>
-    internal sealed class SingletonHolder0398
+    internal sealed class IssuedBadgeListFactory
     {
         internal static List<IssuedBadge> Call() => new List<IssuedBadge>();
     }
 
     /// <summary>Reads a structure of the given type from unmanaged memory.</summary>
-    internal sealed class SingletonHolder0399
+    internal sealed class PointerToStructureReader
     {
         internal static object Invoke(IntPtr pointer, Type type) => System.Runtime.InteropServices.Marshal.PtrToStructure(pointer, type);
     }
@@ -366,14 +330,14 @@ namespace App
     }
 
     /// <summary>Value stored under a key.</summary>
-    internal sealed class SingletonHolder0418
+    internal sealed class DictionaryItemReader
     {
         internal static TValue Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => dictionary[key];
         internal static TValue Get<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => Call(dictionary, key);
     }
 
     /// <summary>Method of the caller.</summary>
-    internal sealed class SingletonHolder042
+    internal sealed class CallerMethodReader
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         internal static System.Reflection.MethodBase Call() => new System.Diagnostics.StackFrame(1).GetMethod();
@@ -392,14 +356,14 @@ namespace App
     }
 
     /// <summary>Id of an issue.</summary>
-    internal sealed class SingletonHolder04310
+    internal sealed class Issue2IdReader
     {
         internal static string Invoke(Issue2 issue) => issue.Id;
         internal static string Run(Issue2 issue) => Invoke(issue);
     }
 
     /// <summary>Resource manager for a type.</summary>
-    internal sealed class SingletonHolder04410
+    internal sealed class ComponentResourceManagerFactory
     {
         internal static System.ComponentModel.ComponentResourceManager Call(Type type) => new System.ComponentModel.ComponentResourceManager(type);
     }
@@ -410,12 +374,6 @@ namespace App
         internal static void Invoke(AuthenticationRequest request, string value) => request.ApiSecret = value;
     }
 
-    /// <summary>Value of an attribute option.</summary>
-    internal sealed class SingletonHolder0453
-    {
-        internal static string Get(AttributeOption option) => option.Value;
-    }
-
     /// <summary>Server url of the SharePoint settings.</summary>
     internal sealed class SharePointConnectionSettingsServerUrlReader
     {
@@ -423,13 +381,13 @@ namespace App
     }
 
     /// <summary>Custom attributes of a tagged record.</summary>
-    internal sealed class SingletonHolder047
+    internal sealed class TaggedRecordCustomAttributesReader
     {
         internal static TCustomAttributes Invoke<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes>(TaggedRecord<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes> record) => record.customAttributes;
     }
 
     /// <summary>Splits a string at the separators.</summary>
-    internal sealed class SingletonHolder0472
+    internal sealed class StringSplitter
     {
         internal static string[] Invoke(string value, char[] separators) => value.Split(separators);
         internal static string[] Call(string value, char[] separators) => Invoke(value, separators);
@@ -437,7 +395,7 @@ namespace App
     }
 
     /// <summary>New empty field definition list.</summary>
-    internal sealed class SingletonHolder0478
+    internal sealed class FieldDefinitionListFactory
     {
         internal static List<FieldDefinition> Invoke() => new List<FieldDefinition>();
     }
@@ -448,27 +406,15 @@ namespace App
         internal static void Invoke(PathNormalizerBase normalizer, char[] characters) => normalizer.CharsToReplace = characters;
     }
 
-    /// <summary>Dictionary lookup.</summary>
-    internal sealed class SingletonHolder04910
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, ref TValue value) => dictionary.TryGetValue(key, out value);
-    }
-
-    /// <summary>Enumerator over a sequence.</summary>
-    internal sealed class SingletonHolder05
-    {
-        internal static IEnumerator<T> Invoke<T>(IEnumerable<T> items) => items.GetEnumerator();
-    }
-
     /// <summary>Sets the versions of a storage item.</summary>
-    internal sealed class SingletonHolder0506
+    internal sealed class StorageItemVersionsSetter
     {
         internal static void Set(StorageItem item, List<FileMetadata2> versions) => item.Versions = versions;
         internal static void Invoke(StorageItem item, List<FileMetadata2> versions) => Set(item, versions);
     }
 
     /// <summary>Value of a nullable flag, false when unset.</summary>
-    internal sealed class SingletonHolder0507
+    internal sealed class NullableBoolValueReader
     {
         internal static bool Call(ref bool? value) => value.GetValueOrDefault();
         internal static bool Run(ref bool? value) => Call(ref value);
@@ -487,12 +433,6 @@ namespace App
         internal static int Invoke(Issue4 issue) => issue.Id;
     }
 
-    /// <summary>Sets the position of a cost item.</summary>
-    internal sealed class SingletonHolder052
-    {
-        internal static void Invoke(CostItem item, int? value) => item.Position = value;
-    }
-
     /// <summary>Sets the container link of the import data.</summary>
     internal sealed class ForgeImportDataContainerIdSetter
     {
@@ -506,7 +446,7 @@ namespace App
     }
 
     /// <summary>Writes a line to the console.</summary>
-    internal sealed class SingletonHolder0529
+    internal sealed class ConsoleLineWriter
     {
         internal static void Invoke(string message) => Console.WriteLine(message);
     }
@@ -518,7 +458,7 @@ namespace App
     }
 
     /// <summary>New web client.</summary>
-    internal sealed class SingletonHolder0558
+    internal sealed class WebClientFactory
     {
         internal static System.Net.WebClient Invoke() => new System.Net.WebClient();
         internal static System.Net.WebClient Call() => Invoke();
@@ -531,21 +471,21 @@ namespace App
     }
 
     /// <summary>Index of the first list item matching the predicate.</summary>
-    internal sealed class SingletonHolder0572
+    internal sealed class PredicateIndexFinder
     {
         internal static int Call<T>(List<T> list, Predicate<T> match) => list.FindIndex(match);
         internal static int Invoke<T>(List<T> list, Predicate<T> match) => Call(list, match);
     }
 
     /// <summary>Value converted to the given type.</summary>
-    internal sealed class SingletonHolder0583
+    internal sealed class ValueTypeChanger
     {
         internal static object Invoke(object value, Type type) => System.Convert.ChangeType(value, type);
         internal static object Call(object value, Type type) => Invoke(value, type);
     }
 
     /// <summary>Copies characters from an array into unmanaged memory.</summary>
-    internal sealed class SingletonHolder0584
+    internal sealed class CharsToPointerCopier
     {
         internal static void Invoke(char[] source, int startIndex, IntPtr destination, int length) => System.Runtime.InteropServices.Marshal.Copy(source, startIndex, destination, length);
     }
@@ -568,32 +508,14 @@ namespace App
         internal static void Call(FileSyncIntegration integration, ServiceClient2 connection) => integration.Connection = connection;
     }
 
-    /// <summary>Description of a budget item.</summary>
-    internal sealed class SingletonHolder0610
-    {
-        internal static string Invoke(BudgetItem2 item) => item.Description;
-    }
-
     /// <summary>Sets the company id of an authentication request.</summary>
     internal sealed class AuthenticationRequestCompanyIdSetter
     {
         internal static void Invoke(AuthenticationRequest request, string value) => request.CompanyId = value;
     }
 
-    /// <summary>Logs a message at info level.</summary>
-    internal sealed class SingletonHolder0634
-    {
-        internal static void Execute(WelvaVia.Logging.Logger logger, string message) => logger.Info(message);
-    }
-
-    /// <summary>Dictionary lookup.</summary>
-    internal sealed class SingletonHolder0637
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, ref TValue value) => dictionary.TryGetValue(key, out value);
-    }
-
     /// <summary>Headers of an HTTP response.</summary>
-    internal sealed class SingletonHolder0638
+    internal sealed class HttpResponseMessageHeadersReader
     {
         internal static System.Net.Http.Headers.HttpResponseHeaders Invoke(System.Net.Http.HttpResponseMessage response) => response.Headers;
         internal static System.Net.Http.Headers.HttpResponseHeaders Call(System.Net.Http.HttpResponseMessage response) => Invoke(response);
@@ -605,14 +527,8 @@ namespace App
         internal static void Invoke(ProjectFile file, Dictionary<TypedName, string> values) => file.ItemCustomAttributes = values;
     }
 
-    /// <summary>Whether a list holds the item.</summary>
-    internal sealed class SingletonHolder0648
-    {
-        internal static bool Invoke<T>(List<T> list, T item) => list.Contains(item);
-    }
-
     /// <summary>Runs an action.</summary>
-    internal sealed class SingletonHolder0652
+    internal sealed class ActionRunner
     {
         internal static void Invoke(Action action) => action();
         internal static void Run(Action action) => Invoke(action);
@@ -631,7 +547,7 @@ namespace App
     }
 
     /// <summary>New not-implemented exception.</summary>
-    internal sealed class SingletonHolder067
+    internal sealed class NotImplementedExceptionFactory
     {
         internal static NotImplementedException Invoke() => new NotImplementedException();
         internal static NotImplementedException Call() => Invoke();
@@ -644,7 +560,7 @@ namespace App
     }
 
     /// <summary>New empty field option map.</summary>
-    internal sealed class SingletonHolder0678
+    internal sealed class FieldOption2MapFactory
     {
         internal static Dictionary<string, FieldOption2> Call() => new Dictionary<string, FieldOption2>();
     }
@@ -679,26 +595,14 @@ namespace App
         internal static System.Diagnostics.FileVersionInfo Invoke() => System.Diagnostics.FileVersionInfo.GetVersionInfo(typeof(SingletonHolder0716).Assembly.Location);
     }
 
-    /// <summary>Adds an item to a list.</summary>
-    internal sealed class SingletonHolder0723
-    {
-        internal static void Invoke<T>(List<T> list, T item) => list.Add(item);
-    }
-
     /// <summary>Lifetime in seconds of a token record.</summary>
     internal sealed class TokenRecordExpiresInReader
     {
         internal static int Read(TokenRecord record) => record.ExpiresIn;
     }
 
-    /// <summary>Result of a finished task.</summary>
-    internal sealed class SingletonHolder0745
-    {
-        internal static T Invoke<T>(System.Threading.Tasks.Task<T> task) => task.Result;
-    }
-
     /// <summary>Hash of the data.</summary>
-    internal sealed class SingletonHolder0755
+    internal sealed class HashComputer
     {
         internal static byte[] Invoke(System.Security.Cryptography.HashAlgorithm algorithm, byte[] data) => algorithm.ComputeHash(data);
         internal static byte[] ComputeHash(System.Security.Cryptography.HashAlgorithm algorithm, byte[] data) => Invoke(algorithm, data);
@@ -711,7 +615,7 @@ namespace App
     }
 
     /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class SingletonHolder0774
+    internal sealed class CurrentListItemReader
     {
         internal static T Call<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
         internal static T Invoke<T>(ref List<T>.Enumerator enumerator) => Call(ref enumerator);
@@ -730,7 +634,7 @@ namespace App
     }
 
     /// <summary>Type of a resource link.</summary>
-    internal sealed class SingletonHolder0786
+    internal sealed class ResourceLinkTypeReader
     {
         internal static string Get(ResourceLink link) => link.Type;
         internal static string Invoke(ResourceLink link) => Get(link);
@@ -743,13 +647,13 @@ namespace App
     }
 
     /// <summary>Header value of a web response.</summary>
-    internal sealed class SingletonHolder0799
+    internal sealed class WebResponseHeaderReader
     {
         internal static string Invoke(System.Net.WebResponse response, string name) => response.Headers[name];
     }
 
     /// <summary>New HTTP client.</summary>
-    internal sealed class SingletonHolder08
+    internal sealed class HttpClientCreator
     {
         internal static System.Net.Http.HttpClient Get() => new System.Net.Http.HttpClient();
         internal static System.Net.Http.HttpClient Invoke() => Get();
@@ -763,22 +667,16 @@ namespace App
     }
 
     /// <summary>Bytes of a text in the given encoding.</summary>
-    internal sealed class SingletonHolder0803
+    internal sealed class TextBytesEncoder
     {
         internal static byte[] Apply(System.Text.Encoding encoding, string text) => encoding.GetBytes(text);
     }
 
     /// <summary>Creation date of a submittal.</summary>
-    internal sealed class SingletonHolder0823
+    internal sealed class Submittal2CreatedAtReader
     {
         internal static DateTime Read(Submittal2 submittal) => submittal.CreatedAt;
         internal static DateTime Invoke(Submittal2 submittal) => Read(submittal);
-    }
-
-    /// <summary>Current item of an enumerator.</summary>
-    internal sealed class SingletonHolder083
-    {
-        internal static T Invoke<T>(IEnumerator<T> enumerator) => enumerator.Current;
     }
 
     /// <summary>Files of a folder.</summary>
@@ -809,7 +707,7 @@ namespace App
     }
 
     /// <summary>Address parsed from a text.</summary>
-    internal sealed class SingletonHolder0285
+    internal sealed class TextToUriConverter
     {
         internal static Uri Call(string address) => new Uri(address);
     }

@@ -9,7 +9,7 @@ using Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config;
 namespace App
 {
     /// <summary>Writes an error message with its exception.</summary>
-    internal sealed class StaticInstanceHolder001
+    internal sealed class ErrorWithExceptionLogger
     {
         internal static void Invoke(Logger logger, object message, Exception ex) => logger.Error(message, ex);
         internal static void Call(Logger logger, object message, Exception ex) => logger.Error(message, ex);
@@ -23,13 +23,13 @@ namespace App
     }
 
     /// <summary>Project id of an RFIs request.</summary>
-    internal sealed class StaticInstanceHolder016
+    internal sealed class ProcoreGetRFIsInputProjectIdReader
     {
         internal static long Invoke(ProcoreBridge.GetRFIsInput input) => input.ProjectId;
     }
 
     /// <summary>Joins strings with a separator.</summary>
-    internal sealed class StaticInstanceHolder017
+    internal sealed class StringSequenceJoiner
     {
         internal static string Invoke(string separator, IEnumerable<string> values) => string.Join(separator, values);
         internal static string Invoke2(string separator, IEnumerable<string> values) => string.Join(separator, values);
@@ -39,7 +39,7 @@ namespace App
     }
 
     /// <summary>New cancellation source that cancels after a delay.</summary>
-    internal sealed class StaticInstanceHolder018
+    internal sealed class DelayedCancellationSourceFactory
     {
         internal static CancellationTokenSource Call(TimeSpan delay) => new CancellationTokenSource(delay);
     }
@@ -112,7 +112,7 @@ namespace App
     }
 
     /// <summary>Starts the connection of an Egnyte integration.</summary>
-    internal sealed class StaticInstanceHolder093
+    internal sealed class EgnyteConnectionInitializer
     {
         internal static IIntegrationConnection Create(EgnyteIntegration integration, bool skipBrowserLogin) => integration.InitializeIntegrationConnection(skipBrowserLogin);
     }
@@ -146,7 +146,7 @@ namespace App
     }
 
     /// <summary>Smaller of two numbers.</summary>
-    internal sealed class StaticInstanceHolder133
+    internal sealed class MinimumSelector
     {
         internal static long Call(long first, long second) => Math.Min(first, second);
         internal static long Min(long first, long second) => Math.Min(first, second);
@@ -175,13 +175,13 @@ namespace App
     internal abstract partial class AttachmentHandlerBase
     {
         /// <summary>Project users of a handler.</summary>
-        internal sealed class StaticInstanceHolder023
+        internal sealed class AttachmentHandlerProjectUsersReader
         {
             internal static List<User2> Call(AttachmentHandlerBase handler) => handler.ProjectUsers;
         }
 
         /// <summary>Project of a handler.</summary>
-        internal sealed class StaticInstanceHolder043
+        internal sealed class AttachmentHandlerProjectReader
         {
             internal static ForgeProject Invoke(AttachmentHandlerBase handler) => handler.Project;
             internal static ForgeProject Call(AttachmentHandlerBase handler) => handler.Project;

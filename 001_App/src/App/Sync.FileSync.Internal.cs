@@ -39,7 +39,7 @@ namespace App {
 
                     // Destinations that match either flag check are replaced by the default path,
                     // so the page path is resolved from the default instead.
-                    var target = (!FlagChecker.Invoke(destination, ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this))) && !FlagChecker.Invoke(destination, StringTable2.Get(75755))) ? destination : DefaultPath.Value;
+                    var target = (!FlagChecker.Invoke(destination, ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this))) && !FlagChecker.Invoke(destination, StringTable2.Get(75755))) ? destination : DefaultPath.Value;
 
                     var filePath = ResolvePagePath(target, entry);
 
@@ -55,7 +55,7 @@ namespace App {
 
                     // CreateRecord runs before StoreEntry because StoreEntry needs the new
                     // version's identifier to update the stored record.
-                    version = client.CreateRecord(filePath, fileSyncs, ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)));
+                    version = client.CreateRecord(filePath, fileSyncs, ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)));
 
                     sha = SingletonHolder12110.Apply(version);
 
@@ -107,7 +107,7 @@ namespace App {
             // The folder list is loaded lazily, only on the first call that finds it empty.
             if (!VersionSetsReader.Invoke(this).Any())
             {
-                Marker42.Invoke(this, IssueQueryBuilder.Invoke(this).ListEntries(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this))));
+                Marker42.Invoke(this, IssueQueryBuilder.Invoke(this).ListEntries(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this))));
             }
 
             resolution.Prefix = StringTable2.Get(75830);
@@ -126,7 +126,7 @@ namespace App {
                     // lengths and their difference; the resolution continues with the new prefix.
                     if (SuffixMatcher.Invoke(resolution.Prefix, src))
                     {
-                        var logger = SyncFlag80.Invoke(this);
+                        var logger = AttachmentHandlerLogReader.Invoke(this);
 
                         var message = StringTable2.Get(75863);
                         var args = ArrayFactory.Create(FeatureFlags.Get(14264));
@@ -155,7 +155,7 @@ namespace App {
                     // would collide, so a separate folder is used instead.
                     if (HasMatchingEntry(destination, BadgePathReader.Apply(folder), resolution.Suffix))
                     {
-                        var key = SingletonHolder0238.Invoke(resolution.Prefix, StringTable2.Get(48177), resolution.Suffix);
+                        var key = ThreeStringConcatenator.Invoke(resolution.Prefix, StringTable2.Get(48177), resolution.Suffix);
                         var cached = default(string);
 
                         // A cached alternative folder for this prefix and suffix is reused only
@@ -174,7 +174,7 @@ namespace App {
                         // find it.
                         var relative = InstanceHolder1332.Format(StringTable2.Get(76057), resolution.Prefix, Clock.Invoke());
 
-                        var created = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), relative, resolution.Suffix);
+                        var created = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), relative, resolution.Suffix);
 
                         SingletonHolder1232.Apply(VersionSetsReader.Invoke(this), created);
                         Marker53.Apply(SingletonHolder11911.Invoke(this), key, BadgePathReader.Apply(created));
@@ -188,7 +188,7 @@ namespace App {
 
             // With no matching folder, one is fetched or created for the prefix and added to the
             // list so it is not requested again.
-            folder = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), resolution.Prefix, resolution.Suffix);
+            folder = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), resolution.Prefix, resolution.Suffix);
 
             SingletonHolder1232.Apply(VersionSetsReader.Invoke(this), folder);
 
@@ -204,13 +204,13 @@ namespace App {
                             // without touching the store.
                             if (StringNullOrEmptyChecker.Invoke(name) || StringNullOrEmptyChecker.Invoke(parentPath)) return FeatureFlags.Get(14288) != 0;
 
-                            var key = SingletonHolder0238.Invoke(parentPath, StringTable2.Get(48177), suffix);
+                            var key = ThreeStringConcatenator.Invoke(parentPath, StringTable2.Get(48177), suffix);
                             var allFiles = default(List<Document2>);
                             // Entry listings are cached per parent path and suffix, so repeated
                             // checks in one folder cost one load.
                             if (!DictionaryTryGetter.Apply(EntryCacheAccessor.Invoke(this), key, ref allFiles))
                             {
-                                allFiles = IssueQueryBuilder.Invoke(this).LoadEntries(StaticInstanceHolder043.Invoke(this), parentPath, suffix);
+                                allFiles = IssueQueryBuilder.Invoke(this).LoadEntries(AttachmentHandlerProjectReader.Invoke(this), parentPath, suffix);
                                 DictionaryEntrySetter.Apply(EntryCacheAccessor.Invoke(this), key, allFiles);
                             }
 
@@ -251,7 +251,7 @@ namespace App {
                 // update.
                 if (StringLengthReader.Invoke(path) > FeatureFlags.Get(14292))
                 {
-                    var logger = SyncFlag80.Invoke(this);
+                    var logger = AttachmentHandlerLogReader.Invoke(this);
 
                     if (logger != null)
                     {
@@ -262,13 +262,13 @@ namespace App {
                 }
             }
 
-            var file = IssueQueryBuilder.Invoke(this).UpdateRecord(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), SingletonHolder12110.Apply(version), parentId, path, target);
+            var file = IssueQueryBuilder.Invoke(this).UpdateRecord(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), SingletonHolder12110.Apply(version), parentId, path, target);
 
             // A null result from the update is treated as failure and throws the same error as a
             // missing owner.
             if (file != null)
             {
-                IssueQueryBuilder.Invoke(this).ReadValue(ForgeProjectContainerIdReader.Apply(StaticInstanceHolder043.Invoke(this)), SingletonHolder12110.Apply(version));
+                IssueQueryBuilder.Invoke(this).ReadValue(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), SingletonHolder12110.Apply(version));
             }
             else
             {

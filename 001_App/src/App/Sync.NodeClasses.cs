@@ -104,7 +104,7 @@ namespace App
             {
                 // Failures are reported and swallowed, so the caller still gets folderNames with
                 // whatever entries were added before the exception, possibly none.
-                WarningLogger.Invoke(SyncFlag80.Resolve(this), SingletonHolder0849.Resolve(StringTable.Get(71212), ExceptionMessageGetter.Invoke(ex)));
+                WarningLogger.Invoke(AttachmentHandlerLogReader.Resolve(this), SingletonHolder0849.Resolve(StringTable.Get(71212), ExceptionMessageGetter.Invoke(ex)));
             }
             return folderNames;
         }

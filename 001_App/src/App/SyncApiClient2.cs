@@ -10,7 +10,7 @@ namespace App
         /// </summary>
         internal static string BuildUrl(string path, string query = null)
         {
-            return UriAbsoluteUriReader.Call(SingletonHolder0285
+            return UriAbsoluteUriReader.Call(TextToUriConverter
                 .Call(FormatUrl(StringTable2.Get(218757), path,
                 query, checkForUserConnections: FeatureFlags.Get(66708) != 0)));
         }
@@ -28,7 +28,7 @@ namespace App
             }
             // The key is rewritten before use; prefix and suffix are both derived from this
             // rewritten key, not the caller's.
-            key = SingletonHolder0238.Invoke(key,
+            key = ThreeStringConcatenator.Invoke(key,
                 StringTable2.Get(56295), IntegrationBuilder.Combine(
                 ConfigReader.Call(LowerCaser.Call(
                 IntegrationBuilder.Normalize(SingletonHolder0849.Invoke(
@@ -62,7 +62,7 @@ namespace App
         {
             // The client is created and its base address set before the using block; it is still
             // disposed when the block exits.
-            var client = SingletonHolder08.Invoke();
+            var client = HttpClientCreator.Invoke();
             BaseAddressSetter.Call(client,
                 AddressProxy.Invoke(StringTable2.Get(131590)));
             using (client)
@@ -93,7 +93,7 @@ namespace App
         {
             var content = InstanceHolder0162.Invoke(json, InstanceHolder04311.Invoke(),
                 StringTable2.Get(113697));
-            var client = SingletonHolder08.Invoke();
+            var client = HttpClientCreator.Invoke();
             BaseAddressSetter.Call(client,
                 AddressProxy.Invoke(StringTable2.Get(131590)));
             using (client)

@@ -6,40 +6,40 @@ using Talnelia._360Sync.Platform;
 namespace App
 {
     /// <summary>Sets the state or province of a project migration record.</summary>
-    internal sealed class SyncFlag09
+    internal sealed class ProjectMigrationDataStateOrProvinceSetter
     {
         internal static void Invoke(ProcoreBridge.ProjectMigrationData project, string value) => project.StateOrProvince = value;
     }
 
     /// <summary>Company id of a submittal statuses request.</summary>
-    internal sealed class SyncFlag12
+    internal sealed class GetSubmittalStatusesInputCompanyIdReader
     {
         internal static long Invoke(ProcoreBridge.GetSubmittalStatusesInput input) => input.CompanyId;
     }
 
     /// <summary>Name of a custom attribute.</summary>
-    internal sealed class SyncFlag16
+    internal sealed class CustomAttribute3NameReader
     {
         internal static string Invoke(CustomAttribute3 attribute) => attribute.Name;
         internal static string GetName(CustomAttribute3 attribute) => Invoke(attribute);
     }
 
     /// <summary>Priority of an RFI.</summary>
-    internal sealed class SyncFlag29
+    internal sealed class Issue5PriorityReader
     {
         internal static string Invoke(Issue5 issue) => issue.Priority;
         internal static string Get(Issue5 issue) => Invoke(issue);
     }
 
     /// <summary>Child folders of an RFI folder.</summary>
-    internal sealed class SyncFlag30
+    internal sealed class ConflictPolicyChildFoldersReader
     {
         internal static List<ConflictPolicy> Call(ConflictPolicy folder) => folder.ChildFolders;
         internal static List<ConflictPolicy> Access(ConflictPolicy folder) => Call(folder);
     }
 
     /// <summary>Name of a submittal status.</summary>
-    internal sealed class SyncFlag34
+    internal sealed class SubmittalStatusNameAccessor
     {
         internal static string Invoke(SubmittalStatus status) => status.Name;
         internal static string GetName(SubmittalStatus status) => Invoke(status);
@@ -58,19 +58,19 @@ namespace App
     }
 
     /// <summary>New camel-case naming strategy.</summary>
-    internal sealed class SyncFlag62
+    internal sealed class CamelCaseNamingStrategyFactory
     {
         internal static NamingStrategy Create() => new CamelCaseNamingStrategy();
     }
 
     /// <summary>Sets the tab index of a control.</summary>
-    internal sealed class SyncFlag77
+    internal sealed class ControlTabIndexSetter
     {
         internal static void Invoke(Control control, int value) => control.TabIndex = value;
     }
 
     /// <summary>Logger of an attachment handler.</summary>
-    internal sealed class SyncFlag80
+    internal sealed class AttachmentHandlerLogReader
     {
         internal static Logger Invoke(AttachmentHandlerBase handler) => handler.Log;
         internal static Logger Call(AttachmentHandlerBase handler) => Invoke(handler);
@@ -80,19 +80,19 @@ namespace App
     }
 
     /// <summary>Sets the cursor of a control.</summary>
-    internal sealed class SyncFlag85
+    internal sealed class ControlCursorSetter
     {
         internal static void Invoke(Control control, Cursor cursor) => control.Cursor = cursor;
     }
 
     /// <summary>File url of a signed url set.</summary>
-    internal sealed class SyncFlag92
+    internal sealed class SignedUrlSetFileUrlReader
     {
         internal static string Execute(SignedUrlSet urls) => urls.FileUrl;
     }
 
     /// <summary>Id of a submittal record.</summary>
-    internal sealed class SyncFlag93
+    internal sealed class Submittal2IdReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.Id;
         internal static string Call(Submittal2 submittal) => Invoke(submittal);
@@ -102,7 +102,7 @@ namespace App
     }
 
     /// <summary>Whether a nullable value has a value.</summary>
-    internal sealed class SyncFlag98
+    internal sealed class NullablePresenceChecker
     {
         internal static bool Call<T>(ref T? value) where T : struct => value.HasValue;
         internal static bool Invoke<T>(ref T? value) where T : struct => value.HasValue;

@@ -263,7 +263,7 @@ namespace App
 
             if (existing != null)
             {
-                ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), SingletonHolder0238.Call(StringTable2.Get(85373), SentinelMarker075.Invoke(existing), StringTable2.Get(63854)));
+                ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(85373), SentinelMarker075.Invoke(existing), StringTable2.Get(63854)));
                 item = existing;
             }
             else
@@ -282,7 +282,7 @@ namespace App
                 }
                 catch (ProcoreRequestException)
                 {
-                    ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), SingletonHolder0238.Call(StringTable2.Get(85555), SentinelMarker075.Invoke(item), StringTable2.Get(63854)));
+                    ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(85555), SentinelMarker075.Invoke(item), StringTable2.Get(63854)));
                 }
             }
 
@@ -440,10 +440,10 @@ namespace App
 
                     // Falls back from the updated time to the created time and then to the current
                     // clock, so a timestamp is always available.
-                    if (!SyncFlag98.Call(ref modified))
+                    if (!NullablePresenceChecker.Call(ref modified))
                     {
                         DateTime? created = FileVersion2CreatedAtReader.Invoke(latestVersion);
-                        timestamp = SyncFlag98.Call(ref created) ? DateValue.Call(ref created) : Clock.Call();
+                        timestamp = NullablePresenceChecker.Call(ref created) ? DateValue.Call(ref created) : Clock.Call();
                     }
                     else
                     {
@@ -706,7 +706,7 @@ namespace App
         /// </summary>
         internal static void CleanupFiles(string targetPath, List<Attachment2> attachments, ApiClient2 client)
         {
-            List<string> savedFiles = ValueHolder031.Call();
+            List<string> savedFiles = StringListFactory.Call();
 
             foreach (Attachment2 attachment in attachments)
             {

@@ -20,7 +20,7 @@ namespace App
             {
                 return "";
             }
-            key = SingletonHolder0238.Call(key, StringTable2.Get(56295), IntegrationBuilder.Replace(ConfigReader.Invoke(LowerCaser.Invoke(IntegrationBuilder.Transform(SingletonHolder0849.Call(key, ConfigReader.Invoke(key, FeatureFlags.Get(75196))))), FeatureFlags.Get(75200)), "", ""));
+            key = ThreeStringConcatenator.Call(key, StringTable2.Get(56295), IntegrationBuilder.Replace(ConfigReader.Invoke(LowerCaser.Invoke(IntegrationBuilder.Transform(SingletonHolder0849.Call(key, ConfigReader.Invoke(key, FeatureFlags.Get(75196))))), FeatureFlags.Get(75200)), "", ""));
             string prefix = InstanceHolder0688.Invoke(IntegrationBuilder.Replace(IntegrationBuilder.Transform(key), "", ""), FeatureFlags.Get(75204), FeatureFlags.Get(75208));
             string suffix = InstanceHolder0688.Invoke(IntegrationBuilder.Replace(prefix, key, key), FeatureFlags.Get(75212), FeatureFlags.Get(75216));
             // The base64Encode flag gates the pre-step and asHex gates the post-step, so the two

@@ -28,7 +28,7 @@ namespace App
     }
 
     /// <summary>Sets the size of a control.</summary>
-    internal sealed class ValueHolder012
+    internal sealed class ControlSizeAssigner
     {
         internal static void Invoke(Control control, Size size) => control.Size = size;
         internal static void Call(Control control, Size size) => control.Size = size;
@@ -41,7 +41,7 @@ namespace App
     }
 
     /// <summary>New empty connection result.</summary>
-    internal sealed class ValueHolder015
+    internal sealed class UpsertConnectionResultFactory
     {
         internal static UpsertConnectionResult Create() => new UpsertConnectionResult();
     }
@@ -54,7 +54,7 @@ namespace App
     }
 
     /// <summary>New empty string list.</summary>
-    internal sealed class ValueHolder031
+    internal sealed class StringListFactory
     {
         internal static List<string> Call() => new List<string>();
         internal static List<string> Invoke() => new List<string>();
@@ -64,7 +64,7 @@ namespace App
     }
 
     /// <summary>Whether two strings are equal under a comparison.</summary>
-    internal sealed class ValueHolder034
+    internal sealed class StringComparisonEquality
     {
         internal static bool Invoke(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
         internal static bool Call(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
@@ -97,12 +97,6 @@ namespace App
         internal static string Access(Attachment3 attachment) => attachment.Url;
     }
 
-    /// <summary>Number of elements in a list.</summary>
-    internal sealed class ValueHolder071
-    {
-        internal static int Call<T>(List<T> list) => list.Count;
-    }
-
     /// <summary>Sets whether a Procore file is an attachment.</summary>
     internal sealed class ProjectFileIsAttachmentSetter
     {
@@ -110,7 +104,7 @@ namespace App
     }
 
     /// <summary>Writes a warning message with its exception.</summary>
-    internal sealed class ValueHolder094
+    internal sealed class WarningWithExceptionLogger
     {
         internal static void Invoke(Logger logger, object message, Exception ex) => logger.Warn(message, ex);
     }
@@ -153,7 +147,7 @@ namespace App
     }
 
     /// <summary>Parses an integer.</summary>
-    internal sealed class ValueHolder116
+    internal sealed class IntegerParser
     {
         internal static int Invoke(string text) => int.Parse(text);
     }
@@ -204,7 +198,7 @@ namespace App
     }
 
     /// <summary>Enumerator of a list.</summary>
-    internal sealed class ValueHolder27
+    internal sealed class ListEnumeratorSource
     {
         internal static List<T>.Enumerator GetEnumerator<T>(List<T> list) => list.GetEnumerator();
     }
@@ -227,35 +221,17 @@ namespace App
         internal static ServiceClient2 Call(FileSyncIntegration integration) => integration.Connection;
     }
 
-    /// <summary>Sets the creation time of a submittal item.</summary>
-    internal sealed class ValueHolder61
-    {
-        internal static void Access(SubmittalItem item, DateTime value) => item.CreateTime = value;
-    }
-
-    /// <summary>Time span of a number of seconds.</summary>
-    internal sealed class ValueHolder65
-    {
-        internal static TimeSpan Invoke(int seconds) => TimeSpan.FromSeconds(seconds);
-    }
-
     /// <summary>New random number generator.</summary>
-    internal sealed class ValueHolder66
+    internal sealed class RandomFactory
     {
         internal static Random Invoke() => new Random();
     }
 
     /// <summary>New default contract resolver.</summary>
-    internal sealed class ValueHolder71
+    internal sealed class DefaultContractResolverFactory
     {
         internal static DefaultContractResolver Call() => new DefaultContractResolver();
         internal static DefaultContractResolver Create() => new DefaultContractResolver();
-    }
-
-    /// <summary>Sets the domain entity id of a stored file.</summary>
-    internal sealed class ValueHolder83
-    {
-        internal static void Call(StoredFile2 file, string value) => file.DomainEntityId = value;
     }
 
     /// <summary>Directory and extension parts of a path.</summary>

@@ -24,7 +24,7 @@ namespace App
 			string filter = string.Empty;
 			if (fields != null && ListCountReader.Count(fields) > FeatureFlags.Get(69656))
 			{
-				filter = SingletonHolder0849.Format(StringTable2.Get(263227), StaticInstanceHolder017.Join(StringTable2.Get(56519), fields));
+				filter = SingletonHolder0849.Format(StringTable2.Get(263227), StringSequenceJoiner.Join(StringTable2.Get(56519), fields));
 			}
 			// The filter is only built when fields holds more items than the configured threshold,
 			// so a null or short list sends an empty filter. The null-coalesce keeps the argument
@@ -72,8 +72,8 @@ namespace App
 			// The serializer settings are built fresh for each call, so changing one method's
 			// naming or null handling does not affect the others.
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69692));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
@@ -170,7 +170,7 @@ namespace App
 			string typeId = SingletonHolder13310.Read(item);
 			DateTime? timestamp = SubmittalDueDateReader.Read(item);
 			string dueDate;
-			if (SyncFlag98.HasValue(ref timestamp))
+			if (NullablePresenceChecker.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				dueDate = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
@@ -183,7 +183,7 @@ namespace App
 			// before the HasValue check, or the previous field's value would be formatted.
 			timestamp = Submittal2UpdatedAtReader.Read(item);
 			string updatedAt;
-			if (SyncFlag98.HasValue(ref timestamp))
+			if (NullablePresenceChecker.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				updatedAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
@@ -192,9 +192,9 @@ namespace App
 			{
 				updatedAt = null;
 			}
-			timestamp = SingletonHolder0823.Read(item);
+			timestamp = Submittal2CreatedAtReader.Read(item);
 			string createdAt;
-			if (SyncFlag98.HasValue(ref timestamp))
+			if (NullablePresenceChecker.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				createdAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
@@ -206,8 +206,8 @@ namespace App
 			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder1193.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69728) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69732));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
@@ -220,14 +220,14 @@ namespace App
 		/// </summary>
 		public Submittal2 PatchItem(string projectId, Submittal2 item)
 		{
-			string address = InstanceHolder1332.Format(StringTable2.Get(264308), projectId, SyncFlag93.Read(item));
+			string address = InstanceHolder1332.Format(StringTable2.Get(264308), projectId, Submittal2IdReader.Read(item));
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69736) != 0);
 			string title = SubmittalTitleAccessor.Read(item);
 			long? revision = Submittal2RevisionReader.Read(item);
 			string typeId = SingletonHolder13310.Read(item);
 			DateTime? timestamp = SubmittalDueDateReader.Read(item);
 			string dueDate;
-			if (SyncFlag98.HasValue(ref timestamp))
+			if (NullablePresenceChecker.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				dueDate = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
@@ -238,7 +238,7 @@ namespace App
 			}
 			timestamp = Submittal2UpdatedAtReader.Read(item);
 			string updatedAt;
-			if (SyncFlag98.HasValue(ref timestamp))
+			if (NullablePresenceChecker.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				updatedAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
@@ -247,9 +247,9 @@ namespace App
 			{
 				updatedAt = null;
 			}
-			timestamp = SingletonHolder0823.Read(item);
+			timestamp = Submittal2CreatedAtReader.Read(item);
 			string createdAt;
-			if (SyncFlag98.HasValue(ref timestamp))
+			if (NullablePresenceChecker.HasValue(ref timestamp))
 			{
 				DateTime dateTime = DateValue.GetValue(ref timestamp);
 				createdAt = DateTimeFormatter.Format(ref dateTime, StringTable2.Get(15532));
@@ -260,8 +260,8 @@ namespace App
 			}
 			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69740));
 			string requestBody = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
@@ -277,12 +277,12 @@ namespace App
 		/// </summary>
 		public Submittal2 UpdateItemFields(string projectId, Submittal2 item, Dictionary<string, object> fields)
 		{
-			string address = InstanceHolder1332.Format(StringTable2.Get(264407), projectId, SyncFlag93.Read(item));
+			string address = InstanceHolder1332.Format(StringTable2.Get(264407), projectId, Submittal2IdReader.Read(item));
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69748) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69752) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69756));
 			string requestJson = JsonSettingsSerializer.Serialize(fields, jsonSerializerSettings);
@@ -300,8 +300,8 @@ namespace App
 			TitledIdentifier<string, string> body = new TitledIdentifier<string, string>(memberName, memberId);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69764) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69768));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
@@ -336,8 +336,8 @@ namespace App
 			ValueRecord<string> body = new ValueRecord<string>(requestValue);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69784) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
 			string response = ReadResponse(httpWebRequest, JsonSettingsSerializer.Serialize(body, jsonSerializerSettings));
@@ -357,7 +357,7 @@ namespace App
 		/// </summary>
 		public Permission GetUserProfile(string accountId, string queryValue)
 		{
-			string requestUri = SingletonHolder0238.Concat(StringTable2.Get(264831), accountId, StringTable2.Get(264904));
+			string requestUri = ThreeStringConcatenator.Concat(StringTable2.Get(264831), accountId, StringTable2.Get(264904));
 			System.Collections.Specialized.NameValueCollection nameValueCollection = QueryStringParser.Create(string.Empty);
 			QueryCollectionWriter.Add(nameValueCollection, StringTable2.Get(264771), queryValue);
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), requestUri, ServiceHolder077.Render(nameValueCollection), null, null, null, FeatureFlags.Get(69792) != 0);
@@ -384,8 +384,8 @@ namespace App
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69824) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69828) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69832));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
@@ -410,8 +410,8 @@ namespace App
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69864) != 0);
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69868) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
-			DefaultContractResolver contractResolver = ValueHolder71.Create();
-			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, SyncFlag62.Create());
+			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
+			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
 			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69872));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);

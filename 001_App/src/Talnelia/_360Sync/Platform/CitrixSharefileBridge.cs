@@ -24,7 +24,7 @@ namespace Talnelia._360Sync.Platform
             // is left unchanged.
             if (!ConnectionValidator.Invoke(svc, Knoll.Create(), null, out error))
             {
-                UpsertConnectionResult res = ValueHolder015.Create();
+                UpsertConnectionResult res = UpsertConnectionResultFactory.Create();
                 UpsertConnectionResultSuccessSetter.Invoke(res, FeatureFlags.Get(20788) != 0);
                 ResultMessageSetter.Invoke(res, error);
                 return res;
@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.Platform
             // Validation runs before anything is saved, so invalid settings are never persisted.
             if (!ConnectionValidator.Invoke(svc, Knoll.Create(), null, out error))
             {
-                UpsertConnectionResult res = ValueHolder015.Create();
+                UpsertConnectionResult res = UpsertConnectionResultFactory.Create();
                 UpsertConnectionResultSuccessSetter.Invoke(res, FeatureFlags.Get(20800) != 0);
                 ResultMessageSetter.Invoke(res, error);
                 return res;

@@ -34,7 +34,7 @@ namespace Talnelia._360Sync.Platform
             }
             else
             {
-                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.ConnectionId, StaticInstanceHolder093.Create(BridgeConn, FeatureFlags.Get(20836) != 0), BridgeConn.connectionRequired);
+                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.ConnectionId, EgnyteConnectionInitializer.Create(BridgeConn, FeatureFlags.Get(20836) != 0), BridgeConn.connectionRequired);
             }
         }
         public UpsertConnectionResult ResetConnection(EgnyteConnectionSettings settings)
@@ -53,7 +53,7 @@ namespace Talnelia._360Sync.Platform
                 // Connection state is saved before the client is replaced, so a reset always
                 // persists the new settings even when an entry already exists.
                 BridgeConn.SaveConnectionState();
-                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.ConnectionId, StaticInstanceHolder093.Create(BridgeConn, FeatureFlags.Get(20844) != 0), BridgeConn.connectionRequired);
+                return BridgeUtil.UpsertConnection<FolderClient>(this.Connections, settings.ConnectionId, EgnyteConnectionInitializer.Create(BridgeConn, FeatureFlags.Get(20844) != 0), BridgeConn.connectionRequired);
             }
         }
 

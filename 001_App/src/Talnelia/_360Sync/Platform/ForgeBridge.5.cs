@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.Platform
                     StorageItem item = client.FindTag(GetItemNameInputProjectIdReader.Invoke(Input), ItemNameInputItemIdReader.Invoke(Input));
                     return new NamedResult<bool, string>(
                         FeatureFlags.GetValue(79644) != 0,
-                        SingletonHolder0238.Call(name, StringTable2.GetString(33653), Marker106.Invoke(item)));
+                        ThreeStringConcatenator.Call(name, StringTable2.GetString(33653), Marker106.Invoke(item)));
                 }
                 return new NamedResult<bool, string>(FeatureFlags.GetValue(79648) != 0, name);
             }
@@ -190,7 +190,7 @@ namespace Talnelia._360Sync.Platform
                 char[] separators = CharArrayFactory.CreateArray(FeatureFlags.GetValue(79652));
                 separators[FeatureFlags.GetValue(79656)] = (char)FeatureFlags.GetValue(79660);
                 // Each segment of the path is treated as one folder id and queried in turn below.
-                List<string> folderIds = SingletonHolder0472.Invoke(path, separators).ToList();
+                List<string> folderIds = StringSplitter.Invoke(path, separators).ToList();
 
                 ProjectPlatform platform = ProjectPlatformResolver.Invoke(client, FolderAccountIdReader.Invoke(Input), GetForgeFolderAttributesInputProjectIdReader.Invoke(Input));
                 // The platform is compared as a raw integer with a flag value, so this branch can
@@ -214,7 +214,7 @@ namespace Talnelia._360Sync.Platform
                     }
                 }
 
-                List<string> names = ValueHolder031.Call();
+                List<string> names = StringListFactory.Call();
                 // Names from every folder are collected into one list in path order before being
                 // applied to the attributes.
                 foreach (string folderId in folderIds)

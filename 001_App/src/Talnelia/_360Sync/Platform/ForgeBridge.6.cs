@@ -33,7 +33,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     while (EnumeratorStepper.Call(ref issueTypeEnumerator))
                     {
-                        IssueType2 issueType = SingletonHolder0774.Call(ref issueTypeEnumerator);
+                        IssueType2 issueType = CurrentListItemReader.Call(ref issueTypeEnumerator);
                         List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorSource.Invoke(Sentinel1112.Invoke(issueType));
                         try
                         {

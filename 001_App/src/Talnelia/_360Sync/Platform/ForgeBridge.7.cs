@@ -42,7 +42,7 @@ namespace Talnelia._360Sync.Platform
                 var errorMessage = string.Empty;
                 // The starting value is kept when the listing call throws, so the select further
                 // down still has a collection to project.
-                var versionSets = SingletonHolder0398.Call();
+                var versionSets = IssuedBadgeListFactory.Call();
                 try
                 {
                     versionSets = client.ListEntries(GetVersionSetsInputProjectIdReader.Invoke(Input));

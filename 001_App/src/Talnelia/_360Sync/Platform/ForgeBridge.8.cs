@@ -73,7 +73,7 @@ namespace Talnelia._360Sync.Platform
                         // matches.
                         char[] separators = CharArrayFactory.CreateArray(FeatureFlags.Get(79896));
                         separators[FeatureFlags.Get(79900)] = (char)FeatureFlags.Get(79904);
-                        bool matches = FlagChecker.Matches(SingletonHolder0472.Invoke(id, separators)[FeatureFlags.Get(79908)], StringTable2.Get(316054));
+                        bool matches = FlagChecker.Matches(StringSplitter.Invoke(id, separators)[FeatureFlags.Get(79908)], StringTable2.Get(316054));
 
                         // When the input predicate holds, only matching items are collected;
                         // otherwise an item is also collected when the include-all flag equals the

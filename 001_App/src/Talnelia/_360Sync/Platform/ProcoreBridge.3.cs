@@ -60,7 +60,7 @@ namespace Talnelia._360Sync.Platform
                     {
                         // The list is created before the fetch so it can be returned empty if the
                         // request fails.
-                        List<FolderItem> rootFolders = SingletonHolder0024.Call();
+                        List<FolderItem> rootFolders = FolderItemListFactory.Call();
                         ListItemAppender.Invoke(rootFolders, session.FetchStream(
                             IdParser.Call(IdValueProvider.Invoke(Input)),
                             FeatureFlags.Read(80124) != 0,
@@ -74,7 +74,7 @@ namespace Talnelia._360Sync.Platform
                         // On a service error the listing is replaced with a fresh empty list, so
                         // entries added before the failure are dropped, and the failure is
                         // reported through the flag and message.
-                        folders = SingletonHolder0024.Call();
+                        folders = FolderItemListFactory.Call();
                         success = FeatureFlags.Read(80132) != 0;
                         errorMessage = StringTable2.Get(316074);
                     }

@@ -23,7 +23,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // The assignment below runs only if this call returns, so a failed fetch
                     // leaves the success value at its initial setting.
-                    rfis = client.Items.GetFiles(StaticInstanceHolder016.Invoke(Input), null, FeatureFlags.Get(80264) != 0);
+                    rfis = client.Items.GetFiles(ProcoreGetRFIsInputProjectIdReader.Invoke(Input), null, FeatureFlags.Get(80264) != 0);
 
                     success = FeatureFlags.Get(80268) != 0;
                 }
@@ -56,7 +56,7 @@ namespace Talnelia._360Sync.Platform
 
                 try
                 {
-                    entries = client.Items.ListActiveItems(StaticInstanceHolder016.Invoke(Input));
+                    entries = client.Items.ListActiveItems(ProcoreGetRFIsInputProjectIdReader.Invoke(Input));
 
                     success = FeatureFlags.Get(80276) != 0;
                 }
@@ -125,7 +125,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal bool IsStatusNamed(AppGroup company)
             {
-                return Marker108.Invoke(company) == SyncFlag12.Invoke(Input);
+                return Marker108.Invoke(company) == GetSubmittalStatusesInputCompanyIdReader.Invoke(Input);
             }
         }
 
@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal bool KeyMatchesCandidate(KeyValuePair<string, string> pair)
             {
-                return ValueHolder034.Invoke(OptionSet53.Call(ref pair), EntryNameReader.Invoke(Candidate), (StringComparison)FeatureFlags.Get(80288));
+                return StringComparisonEquality.Invoke(OptionSet53.Call(ref pair), EntryNameReader.Invoke(Candidate), (StringComparison)FeatureFlags.Get(80288));
             }
         }
 
@@ -167,7 +167,7 @@ namespace Talnelia._360Sync.Platform
 
             internal bool IsSelectedStatus(AppGroup company)
             {
-                return Marker108.Invoke(company) == SyncFlag12.Invoke(Input);
+                return Marker108.Invoke(company) == GetSubmittalStatusesInputCompanyIdReader.Invoke(Input);
             }
         }
 
@@ -187,7 +187,7 @@ namespace Talnelia._360Sync.Platform
 
                 try
                 {
-                    entries = client.Items.ListRecords(StaticInstanceHolder016.Invoke(Input));
+                    entries = client.Items.ListRecords(ProcoreGetRFIsInputProjectIdReader.Invoke(Input));
 
                     success = FeatureFlags.Get(80304) != 0;
                 }
@@ -262,7 +262,7 @@ namespace Talnelia._360Sync.Platform
                         ProjectMigrationDataJobNumberSetter.Invoke(project, SingletonHolder812.Invoke(prj) ?? string.Empty);
                         ProjectMigrationDataAddressLine1Setter.Invoke(project, Project2AddressReader.Invoke(prj) ?? string.Empty);
                         MigrationDataWriter.Invoke(project, Project2ProjectNumberReader.Invoke(prj) ?? string.Empty);
-                        SyncFlag09.Invoke(project, Project2StateCodeReader.Invoke(prj) ?? string.Empty);
+                        ProjectMigrationDataStateOrProvinceSetter.Invoke(project, Project2StateCodeReader.Invoke(prj) ?? string.Empty);
                         MigrationCitySetter.Invoke(project, Project2CityReader.Invoke(prj) ?? string.Empty);
                         MigrationDataExtraWriter.Invoke(project, Project2CountryCodeReader.Invoke(prj) ?? string.Empty);
 

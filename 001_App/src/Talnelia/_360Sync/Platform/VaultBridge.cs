@@ -31,7 +31,7 @@ namespace Talnelia._360Sync.Platform
             string error;
             if (!VaultConnectionAttemptChecker.Invoke(dataSource, Knoll.Create(), null, out error))
             {
-                UpsertConnectionResult result = ValueHolder015.Create();
+                UpsertConnectionResult result = UpsertConnectionResultFactory.Create();
                 UpsertConnectionResultSuccessSetter.Invoke(result, FeatureFlags.GetValue(20944) != 0);
                 ResultMessageSetter.Invoke(result, error);
                 return result;
@@ -52,7 +52,7 @@ namespace Talnelia._360Sync.Platform
             // whatever handle it held before.
             if (!VaultConnectionAttemptChecker.Invoke(dataSource, Knoll.Create(), null, out error))
             {
-                UpsertConnectionResult result = ValueHolder015.Create();
+                UpsertConnectionResult result = UpsertConnectionResultFactory.Create();
                 UpsertConnectionResultSuccessSetter.Invoke(result, FeatureFlags.GetValue(20956) != 0);
                 ResultMessageSetter.Invoke(result, error);
                 return result;
@@ -131,7 +131,7 @@ namespace Talnelia._360Sync.Platform
             parts[FeatureFlags.GetValue(21000)] = firstPart;
             parts[FeatureFlags.GetValue(21004)] = secondPart;
 
-            return StaticInstanceHolder017.Create(StringTable2.Get(56519), parts.Select(value => IntegrationBuilder.Escape(value)));
+            return StringSequenceJoiner.Create(StringTable2.Get(56519), parts.Select(value => IntegrationBuilder.Escape(value)));
         }
 
         private object ExecuteWithRunner(VaultConnectionSettings settings, Func<VaultDomainRunner, object, object> action, bool retryOnReconnect = true)

@@ -42,7 +42,7 @@ namespace Talnelia._360Sync.WindowsSync
             // whether or not an update was sent.
             if (existingContract != null)
             {
-                InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15005)));
+                InfoLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15005)));
                 // Field comparison runs only for payment applications. An existing commitment
                 // matched from a plain contract item is returned as it stands, without an update.
                 if (ContractSyncEntryForgeContractReader.Invoke(filter.parentContext) != null)
@@ -58,7 +58,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // so the existing title is kept rather than overwritten.
                     if (!StringNullOrEmptyChecker.Call(PaymentTitleProxy.Invoke(payment)))
                     {
-                        if (!ValueHolder034.Invoke(PaymentTitleProxy.Invoke(payment), ContractTitleReader.Invoke(existingContract), (StringComparison)FeatureFlags.GetInt(3316)))
+                        if (!StringComparisonEquality.Invoke(PaymentTitleProxy.Invoke(payment), ContractTitleReader.Invoke(existingContract), (StringComparison)FeatureFlags.GetInt(3316)))
                         {
                             string[] titleMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3320));
                             titleMessage[FeatureFlags.GetInt(3324)] = StringTable2.Get(15088);
@@ -77,7 +77,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // empty string.
                     string newStatus = ResolveFileKind(PaymentApplicationStatusReader.Invoke(payment)) ?? "";
                     string oldStatus = ContractStatusReader.Invoke(existingContract) ?? "";
-                    if (!ValueHolder034.Invoke(newStatus, oldStatus, (StringComparison)FeatureFlags.GetInt(3348)))
+                    if (!StringComparisonEquality.Invoke(newStatus, oldStatus, (StringComparison)FeatureFlags.GetInt(3348)))
                     {
                         ReportStatusSetterProxy.Invoke(report, newStatus);
                         changed = FeatureFlags.GetInt(3352) != 0;
@@ -175,15 +175,15 @@ namespace Talnelia._360Sync.WindowsSync
                     // sync.
                     if (changed)
                     {
-                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14805), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15374)));
+                        InfoLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.Get(14805), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15374)));
                         // The update targets the existing commitment by its identifier inside the
                         // same project used for the lookup.
                         ProcoreApiClientReader.Invoke(connection).Organisations.UploadPageBatch(projectId, ContractIdReader.Invoke(existingContract), report);
-                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(14844)));
+                        InfoLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(14844)));
                     }
                     else
                     {
-                        InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(14889)));
+                        InfoLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(14889)));
                     }
                 }
                 // Reached for both updated and unchanged commitments, so callers get the
@@ -268,11 +268,11 @@ namespace Talnelia._360Sync.WindowsSync
             else
                 return null;
 
-            InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14958), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15374)));
+            InfoLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.Get(14958), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(15374)));
             // Creation happens only after no existing commitment matched, so a failed match
             // creates a new record rather than reusing one.
             Contract createdContract = ProcoreApiClientReader.Invoke(connection).Organisations.CreateDocument(projectId, subcontract);
-            InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(11383)));
+            InfoLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.Get(14159), ContractSyncEntryNameReader.Invoke(filter.parentContext), StringTable2.Get(11383)));
             long createdId = ContractIdReader.Invoke(createdContract);
             // The identifier of the newly created commitment is returned through the same wrapper
             // as the update path.

@@ -103,7 +103,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // logged with the old and new values and written into the change set.
                 if (!StringNullOrEmptyChecker.Call(state.containsText))
                 {
-                    if (!ValueHolder034.Invoke(state.containsText, BudgetItemNameReader.Invoke(existing), (StringComparison)FeatureFlags.GetInt(3612)))
+                    if (!StringComparisonEquality.Invoke(state.containsText, BudgetItemNameReader.Invoke(existing), (StringComparison)FeatureFlags.GetInt(3612)))
                     {
                         string[] keyMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3616));
                         keyMessage[FeatureFlags.GetInt(3620)] = StringTable2.GetString(15736);
@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.WindowsSync
             // outcome is logged and reported the same way as the unchanged case.
             if (existing != null)
             {
-                InfoLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(15646), state.containsText, StringTable2.GetString(15975)));
+                InfoLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.GetString(15646), state.containsText, StringTable2.GetString(15975)));
                 return StringTable2.GetString(10761);
             }
 
@@ -204,13 +204,13 @@ namespace Talnelia._360Sync.WindowsSync
                 CodeWriter.Invoke(copy, BudgetItemCodeReader.Invoke(budgetItem));
                 CostItemNameSetter.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
                 NameWriter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
-                CostItemDescriptionSetter.Invoke(copy, SingletonHolder0610.Invoke(budgetItem));
+                CostItemDescriptionSetter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
                 CostItemBudgetIdSetter.Invoke(copy, FieldReader01.Invoke(budgetItem));
                 FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
                 CostItemUnitPriceSetter.Invoke(copy, BudgetItem2UnitPriceReader.Invoke(budgetItem));
                 decimal? amount = BudgetItem2QuantityReader.Invoke(budgetItem);
                 string amountText;
-                if (!SingletonHolder0314.Call(ref amount))
+                if (!NullableHasValue.Call(ref amount))
                 {
                     amountText = DefaultPath.Value;
                 }
@@ -220,7 +220,7 @@ namespace Talnelia._360Sync.WindowsSync
                     amountText = DecimalToTextConverter.Call(ref amountValue);
                 }
                 CostItemQuantitySetter.Invoke(copy, amountText);
-                SingletonHolder052.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
+                CostItemPositionSetter.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
                 CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
                 CostItemExternalIdSetter.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
                 CostItemExternalMessageSetter.Invoke(copy, FieldReader02.Invoke(budgetItem));
@@ -258,7 +258,7 @@ namespace Talnelia._360Sync.WindowsSync
                 FieldWriter01.Invoke(created, OptionSet62.Invoke(lineItem));
                 CostItemUnitPriceSetter.Invoke(created, PayAppLineItemQuantityReader.Invoke(lineItem));
                 CostItemQuantitySetter.Invoke(created, PayAppLineItemUnitCostReader.Invoke(lineItem));
-                SingletonHolder052.Invoke(created, new int?(PayAppLineItemPositionReader.Invoke(lineItem)));
+                CostItemPositionSetter.Invoke(created, new int?(PayAppLineItemPositionReader.Invoke(lineItem)));
                 newItem = created;
             }
 

@@ -72,12 +72,12 @@ namespace Talnelia._360Sync.WindowsSync
                             // Uses the last-modified time when present and the created time
                             // otherwise, before lastModified is cleared for the coalesce call on
                             // the next line.
-                            DateTime? modifiedOrCreated = new DateTime?(SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child));
+                            DateTime? modifiedOrCreated = new DateTime?(NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child));
                             NullableDateTimeResetter.Clear(ref lastModified);
                             FileEntry4VersionIdentifierSetter.SetHash(fileInfo, InstanceHolder1332.Format(format, eTag, NullableCoalescer.Coalesce(modifiedOrCreated, lastModified)));
                             // lastModified is read again because the Clear call above reset it.
                             lastModified = IssueModifiedReader.GetModified(child);
-                            fileInfo.LastModified = SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
+                            fileInfo.LastModified = NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
                             SingletonHolder13412.SetItem(fileInfo, child);
                             destFile = fileInfo;
                         }
@@ -95,7 +95,7 @@ namespace Talnelia._360Sync.WindowsSync
                         }
                         else
                         {
-                            descendantId = SingletonHolder0385.GetId(cachedItem);
+                            descendantId = CachedItemIdentifierReader.GetId(cachedItem);
                         }
                         CachedItem descendant = handler.FindDescendant(lookupKey, descendantId);
                         if (descendant != null)
@@ -104,7 +104,7 @@ namespace Talnelia._360Sync.WindowsSync
                             SingletonHolder1307.SetPath(fileInfo, CachedItemPathReader.GetPath(descendant));
                             FileEntry4VersionIdentifierSetter.SetHash(fileInfo, CachedItemIdReader.GetHash(descendant));
                             DateTime? lastModified = CachedItemLastModifiedTimeReader.GetModified(descendant);
-                            fileInfo.LastModified = SyncFlag98.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : Sentinel41.GetCreated(descendant);
+                            fileInfo.LastModified = NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : Sentinel41.GetCreated(descendant);
                             SingletonHolder13412.SetItem(fileInfo, descendant);
                             destFile = fileInfo;
                         }
@@ -128,7 +128,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             // A missing index, or an empty stored source or target hash, is treated as never
             // synchronised and sets both outputs.
-            if (StringNullOrEmptyChecker.IsEmpty(srcIndexFile != null ? SingletonHolder02010.ReadSourceHash(srcIndexFile) : DefaultPath.Value) || StringNullOrEmptyChecker.IsEmpty(srcIndexFile != null ? PathProvider2.ReadTargetHash(srcIndexFile) : DefaultPath.Value))
+            if (StringNullOrEmptyChecker.IsEmpty(srcIndexFile != null ? SyncIndexFileSourceVersionReader.ReadSourceHash(srcIndexFile) : DefaultPath.Value) || StringNullOrEmptyChecker.IsEmpty(srcIndexFile != null ? PathProvider2.ReadTargetHash(srcIndexFile) : DefaultPath.Value))
             {
                 StringCallbackInvoker.Report(progressCallback, StringTable2.GetString(6403));
                 contentChanged = FeatureFlags.GetValue(8032) != 0;
@@ -137,7 +137,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             // A difference between the current local hash and the stored source hash means the
             // local file changed since the last sync.
-            if (!StringEquality.Matches(VersionIdentifierReader.GetHash(srcFile), SingletonHolder02010.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
+            if (!StringEquality.Matches(VersionIdentifierReader.GetHash(srcFile), SyncIndexFileSourceVersionReader.GetSourceHash(srcIndexFile), (StringComparison)FeatureFlags.GetValue(8040)))
             {
                 StringCallbackInvoker.Report(progressCallback, OneValueFormatter.Format(StringTable2.GetString(40561), ItemRef2.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8044) != 0;

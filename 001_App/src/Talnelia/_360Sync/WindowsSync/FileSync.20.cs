@@ -77,7 +77,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     char[] separators = CharArrayFactory.CreateArray(FeatureFlags.GetValue(8140));
                     separators[FeatureFlags.GetValue(8144)] = (char)FeatureFlags.GetValue(8148);
-                    folder = SingletonHolder0472.Invoke(path, separators)[FeatureFlags.GetValue(8152)];
+                    folder = StringSplitter.Invoke(path, separators)[FeatureFlags.GetValue(8152)];
                 }
 
                 var folders = new List<string>();
@@ -200,7 +200,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     char[] separators = CharArrayFactory.CreateArray(FeatureFlags.GetValue(8356));
                     separators[FeatureFlags.GetValue(8360)] = (char)FeatureFlags.GetValue(8364);
-                    folder = SingletonHolder0472.Invoke(path, separators)[FeatureFlags.GetValue(8368)];
+                    folder = StringSplitter.Invoke(path, separators)[FeatureFlags.GetValue(8368)];
                 }
 
                 var folders = new List<string>();

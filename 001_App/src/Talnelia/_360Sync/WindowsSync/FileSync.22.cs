@@ -82,7 +82,7 @@ namespace Talnelia._360Sync.WindowsSync
                 IntegerFormatter.Invoke(ref hash, StringTable2.GetString(48477)),
                 FeatureFlags.GetValue(8852),
                 FeatureFlags.GetValue(8856));
-            string result = SingletonHolder0238.Invoke(trimmed, StringTable2.GetString(9379), suffix);
+            string result = ThreeStringConcatenator.Invoke(trimmed, StringTable2.GetString(9379), suffix);
 
             InfoLog.Write(logger, StringTable2.GetString(48482),
                 StringLengthReader.GetLength(folderName), StringLengthReader.GetLength(result), result);

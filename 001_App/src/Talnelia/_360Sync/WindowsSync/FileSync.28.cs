@@ -47,7 +47,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     mapping = Context.Project.FindMappingBySource(SourceFolder);
                     if (mapping == null
-                        && TypeEquality.Call(SingletonHolder0126.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle())))
+                        && TypeEquality.Call(ObjectTypeReader.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle())))
                     {
                         FolderFilterClosure folderFilter = new FolderFilterClosure();
                         folderFilter.parentFilter = this;
@@ -73,7 +73,7 @@ namespace Talnelia._360Sync.WindowsSync
                                 // The same path conversion is applied here as for the final
                                 // mapping, so existence is tested on the path form that is later
                                 // used.
-                                string candidatePath = TypeEquality.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                                string candidatePath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                     ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(candidate))
                                     : FolderMappingReader2.Invoke(candidate);
                                 if (Sentinel52.Invoke(Context.Owner.Context).FileExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
@@ -91,7 +91,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     if (mapping != null)
                     {
-                        destinationPath = TypeEquality.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                        destinationPath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                             ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(mapping))
                             : FolderMappingReader2.Invoke(mapping);
                         // A mapping whose destination does not exist is not used. The destination
@@ -181,7 +181,7 @@ namespace Talnelia._360Sync.WindowsSync
                         string namedDestination = Context.Project.GetDestinationByName(SourceFolder);
                         if (!StringNullOrEmptyChecker.Call(namedDestination))
                         {
-                            string namedPath = TypeEquality.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                            string namedPath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                 ? Context.Owner.ToLocalPath(namedDestination)
                                 : namedDestination;
                             if (Sentinel52.Invoke(Context.Owner.Context).FileExists(namedPath, FeatureFlags.Get(77268) != 0, force))
@@ -221,7 +221,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     SyncIndexFolderMapping indexedMapping = indexProject.FolderMappings.FirstOrDefault(Predicate);
                                     if (indexedMapping != null)
                                     {
-                                        string indexedPath = TypeEquality.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                                        string indexedPath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                             ? Context.Owner.ToLocalPath(FolderMappingReader1.Invoke(indexedMapping))
                                             : FolderMappingReader1.Invoke(indexedMapping);
                                         // An indexed path that no longer exists is only logged. It
@@ -299,7 +299,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // A source rename is recorded only when a previous source exists and differs
                     // from SourceFolder.
-                    if (TypeEquality.Call(SingletonHolder0126.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                    if (TypeEquality.Call(ObjectTypeReader.Invoke(ItemRef2.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                         && !StringNullOrEmptyChecker.Call(previousSource)
                         && !PathComparer.Call(previousSource, SourceFolder, FeatureFlags.Get(77320) != 0))
                     {
@@ -309,7 +309,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // A destination rename is recorded only when a previous destination exists and
                     // differs from the new one.
-                    if (TypeEquality.Call(SingletonHolder0126.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                    if (TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                         && !StringNullOrEmptyChecker.Call(previousDestination)
                         && !PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77324) != 0))
                     {

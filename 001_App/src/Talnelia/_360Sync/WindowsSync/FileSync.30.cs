@@ -43,9 +43,9 @@ namespace Talnelia._360Sync.WindowsSync
                     }
                     // This branch and the one below use separately configured comparison modes, so
                     // changing one flag leaves the other path unchanged.
-                    return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), compareName, (StringComparison)FeatureFlags.GetValue(77464));
+                    return StringComparisonEquality.Invoke(EntryNameReader.Invoke(pathContext), compareName, (StringComparison)FeatureFlags.GetValue(77464));
                 }
-                return ValueHolder034.Invoke(EntryNameReader.Invoke(pathContext), IssueCustomFieldNameReader.Invoke(BudgetLineItemWbsCodeReader.Invoke(lineItem)), (StringComparison)FeatureFlags.GetValue(77468));
+                return StringComparisonEquality.Invoke(EntryNameReader.Invoke(pathContext), IssueCustomFieldNameReader.Invoke(BudgetLineItemWbsCodeReader.Invoke(lineItem)), (StringComparison)FeatureFlags.GetValue(77468));
             }
         }
 
@@ -59,7 +59,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (IssueCustomFieldNameReader.Invoke(field) != null)
                 {
-                    return ValueHolder034.Invoke(prefix, IssueCustomFieldNameReader.Invoke(field), (StringComparison)FeatureFlags.GetValue(77472));
+                    return StringComparisonEquality.Invoke(prefix, IssueCustomFieldNameReader.Invoke(field), (StringComparison)FeatureFlags.GetValue(77472));
                 }
                 return FeatureFlags.GetValue(77476) != 0;
             }
@@ -71,7 +71,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     return FeatureFlags.GetValue(77500) != 0;
                 }
-                return ValueHolder034.Apply(name, separator, (StringComparison)FeatureFlags.GetValue(77504));
+                return StringComparisonEquality.Apply(name, separator, (StringComparison)FeatureFlags.GetValue(77504));
             }
         }
 
@@ -92,7 +92,7 @@ namespace Talnelia._360Sync.WindowsSync
                     return FeatureFlags.GetValue(77508) != 0;
                 }
                 // An exact hit on startName returns at once, and endName is never consulted.
-                if (ValueHolder034.Invoke(startName, IssueCustomFieldNameReader.Invoke(field), (StringComparison)FeatureFlags.GetValue(77512)))
+                if (StringComparisonEquality.Invoke(startName, IssueCustomFieldNameReader.Invoke(field), (StringComparison)FeatureFlags.GetValue(77512)))
                 {
                     return FeatureFlags.GetValue(77516) != 0;
                 }
@@ -102,7 +102,7 @@ namespace Talnelia._360Sync.WindowsSync
                 string name = index >= FeatureFlags.GetValue(77524)
                     ? InstanceHolder0688.Invoke(IssueCustomFieldNameReader.Invoke(field), FeatureFlags.GetValue(77528), index)
                     : IssueCustomFieldNameReader.Invoke(field);
-                return ValueHolder034.Invoke(endName, name, (StringComparison)FeatureFlags.GetValue(77532));
+                return StringComparisonEquality.Invoke(endName, name, (StringComparison)FeatureFlags.GetValue(77532));
             }
         }
 
@@ -118,7 +118,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool MatchesIndexName(Issue2 issue)
             {
-                return PathComparer.Apply(PathProvider2.Invoke(indexFile), SingletonHolder04310.Invoke(issue), FeatureFlags.GetValue(77576) != 0);
+                return PathComparer.Apply(PathProvider2.Invoke(indexFile), Issue2IdReader.Invoke(issue), FeatureFlags.GetValue(77576) != 0);
             }
 
             internal bool MatchesIndexNameAt(PunchItem item)
@@ -173,7 +173,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (PaymentNameReader.Invoke(payment) != null)
                 {
-                    return ValueHolder034.Invoke(ContractNumberReader.Invoke(SingletonHolder0322.Invoke(folderContext)), PaymentNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77608));
+                    return StringComparisonEquality.Invoke(ContractNumberReader.Invoke(SingletonHolder0322.Invoke(folderContext)), PaymentNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77608));
                 }
                 return FeatureFlags.GetValue(77612) != 0;
             }
@@ -182,7 +182,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // The payment path is tried first. The folder context's own link is compared only
                 // when the path is absent or does not match.
-                if (PaymentApplicationNameReader.Invoke(payment) == null || !ValueHolder034.Invoke(ContractSyncEntryNameReader.Invoke(folderContext), PaymentApplicationNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
+                if (PaymentApplicationNameReader.Invoke(payment) == null || !StringComparisonEquality.Invoke(ContractSyncEntryNameReader.Invoke(folderContext), PaymentApplicationNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
                 {
                     if (ContractSyncEntryForgeContractReader.Invoke(folderContext) != null)
                     {
@@ -202,7 +202,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (ContractNumberReader.Invoke(contract) != null)
                 {
-                    return ValueHolder034.Invoke(PaymentNameReader.Invoke(ContractSyncEntryForgeContractReader.Invoke(parentContext)), ContractNumberReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77628));
+                    return StringComparisonEquality.Invoke(PaymentNameReader.Invoke(ContractSyncEntryForgeContractReader.Invoke(parentContext)), ContractNumberReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77628));
                 }
                 return FeatureFlags.GetValue(77632) != 0;
             }
@@ -211,7 +211,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (ContractTitleReader.Invoke(contract) != null)
                 {
-                    return ValueHolder034.Invoke(ContractSyncEntryNameReader.Invoke(parentContext), ContractTitleReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77636));
+                    return StringComparisonEquality.Invoke(ContractSyncEntryNameReader.Invoke(parentContext), ContractTitleReader.Invoke(contract), (StringComparison)FeatureFlags.GetValue(77636));
                 }
                 return FeatureFlags.GetValue(77640) != 0;
             }
@@ -228,7 +228,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // comparison as it stands.
                 if (!StringNullOrEmptyChecker.IsNullOrEmpty(BudgetItemCodeReader.Invoke(item)))
                 {
-                    return ValueHolder034.Invoke(startsWithText, BudgetItemCodeReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77644));
+                    return StringComparisonEquality.Invoke(startsWithText, BudgetItemCodeReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77644));
                 }
                 return FeatureFlags.GetValue(77648) != 0;
             }
@@ -241,7 +241,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     if (!StringNullOrEmptyChecker.IsNullOrEmpty(BudgetItemNameReader.Invoke(item)))
                     {
-                        return ValueHolder034.Invoke(containsText, BudgetItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77652));
+                        return StringComparisonEquality.Invoke(containsText, BudgetItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77652));
                     }
                 }
                 return FeatureFlags.GetValue(77656) != 0;
@@ -260,7 +260,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     if (!StringNullOrEmptyChecker.IsNullOrEmpty(LineItemNameReader.Invoke(item)))
                     {
-                        return ValueHolder034.Invoke(endsWithText, LineItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77660));
+                        return StringComparisonEquality.Invoke(endsWithText, LineItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77660));
                     }
                 }
                 return FeatureFlags.GetValue(77664) != 0;

@@ -86,7 +86,7 @@ namespace Talnelia._360Sync.WindowsSync {
             // With no field, the shared batch list is used in place of the field's own tracks.
             List<TrackInfo> fieldTracks = field == null ? BatchListHolder.Batches : SegmentItemsReader.Call(field);
             if (fieldTracks == null || !fieldTracks.Any()) {
-                ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11743)));
+                ObjectWarningLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11743)));
                 return FeatureFlags.GetValue(2776);
             }
 
@@ -94,7 +94,7 @@ namespace Talnelia._360Sync.WindowsSync {
             TrackInfo titleTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedTitle);
             TrackInfo artistTrack = fieldTracks.FirstOrDefault(DelegateCache.Instance.IsRequestedArtist);
             if (titleTrack == null || artistTrack == null) {
-                ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11788)));
+                ObjectWarningLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.GetString(11708), target.prefix, StringTable2.GetString(11788)));
                 return FeatureFlags.GetValue(2780);
             }
 
@@ -122,7 +122,7 @@ namespace Talnelia._360Sync.WindowsSync {
             // though a comment made above is kept.
             AlbumInfo album = tags.FirstOrDefault(target.HasSuffix);
             if (album == null) {
-                ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.GetString(11879), target.separator, StringTable2.GetString(10441)));
+                ObjectWarningLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.GetString(11879), target.separator, StringTable2.GetString(10441)));
                 return FeatureFlags.GetValue(2784);
             }
 

@@ -100,7 +100,7 @@ namespace Talnelia._360Sync.WindowsSync
       AlbumInfo album = tags.FirstOrDefault(DelegateCache.ConnectionFilterPredicate ?? (DelegateCache.ConnectionFilterPredicate = new Func<AlbumInfo, bool>(DelegateCache.Instance.HasMatchingConnectionName))) ?? tags.FirstOrDefault();
       if (album == null)
       {
-        ObjectWarningLogger.Invoke(logger, SingletonHolder0238.Call(StringTable2.Get(12119), context.startName, StringTable2.Get(10441)));
+        ObjectWarningLogger.Invoke(logger, ThreeStringConcatenator.Call(StringTable2.Get(12119), context.startName, StringTable2.Get(10441)));
         return FeatureFlags.GetInt(2832);
       }
 
@@ -180,7 +180,7 @@ namespace Talnelia._360Sync.WindowsSync
       // With no parentName the group name is built from the display name and the album name,
       // joined by a table string.
       if (parentName == null)
-        groupName = SingletonHolder0238.Call(context.rangeName, StringTable2.Get(12706), AlbumNameReader.Invoke(album));
+        groupName = ThreeStringConcatenator.Call(context.rangeName, StringTable2.Get(12706), AlbumNameReader.Invoke(album));
       SegmentGroupNameSetter.Invoke(group, groupName);
 
       List<SegmentItemRef> items = ItemListFactory.Call();
