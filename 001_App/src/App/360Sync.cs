@@ -69,7 +69,7 @@ internal sealed class TokenResponse2
         AccessTokenWriter.
             Invoke(this,
                 IntegrationBuilder.Create(
-                    SingletonHolder50.Resolve(response)));
+                    TokenResponse3AccessTokenReader.Resolve(response)));
         TokenResponse2 target = this;
         System.DateTime now = Clock.Invoke();
         // Same expiry rule as the JSON path, but the margin comes from a separate flag value, so

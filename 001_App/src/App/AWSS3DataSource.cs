@@ -29,7 +29,7 @@ namespace App
 			AwsAccessKeySetter.Invoke(newSettings, AWSS3bCredentialsDtoSecretKeyReader.Invoke(credentials));
 			// The connection URL comes from a credential value plus two flag-driven switches, each
 			// on when its flag is nonzero.
-			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(SlotHolder120.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
+			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(AWSS3bCredentialsDtoSecretKeyReader.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
 			AwsRegionSetter.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
 			AWSS3ConnectionSettingsIsWasabiSetter.Invoke(newSettings, AWSS3bCredentialsDtoIsWasabiReader.Invoke(credentials));
 			settings = newSettings;

@@ -57,7 +57,7 @@ namespace App
             // the HTTP exchange are all logged as one call; the argument checks above run first
             // and throw before anything is logged or sent.
             return RunLogged<string>(StringTable2.Get(132409),() => {
-            string url = SingletonHolder0977.Invoke(StringTable2.Get(134368),identifier,StringTable2.Get(319796),LookupStrings.DefaultText);
+            string url = FourStringConcatenator.Invoke(StringTable2.Get(134368),identifier,StringTable2.Get(319796),LookupStrings.DefaultText);
             InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319827),url,StringTable2.Get(10361)));
             var parameters = StringMapFactory.Invoke();
             // The same key, StringTable2.Get(132392), is later written with the caller's

@@ -19,7 +19,7 @@ namespace App
             try
             {
                 ApiCredentials credentials = ClientTokenReader.Call(ApiClient2AuthServiceReader.Invoke(this));
-                long? companyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
+                long? companyId = AppGroupIdReader.Call(ApiClient2CurrentCompanyReader.Invoke(this));
                 bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
                 int flag = FeatureFlags.Get(63468);
                 // The timeout is reset before the client is created so the client receives the
@@ -35,7 +35,7 @@ namespace App
                 DictionaryWriter2.Call(headers, StringTable2.Get(229298), StringTable2.Get(101165));
                 // The company id is read again and passed by ref to the header formatter, so any
                 // change it makes does not touch companyId above.
-                long headerValue = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
+                long headerValue = AppGroupIdReader.Call(ApiClient2CurrentCompanyReader.Invoke(this));
                 DictionaryWriter2.Call(headers, StringTable2.Get(229030), ExpiryWrapper.Invoke(ref headerValue));
 
                 return requestClient.SendRequest<Project2[]>(
@@ -71,7 +71,7 @@ namespace App
             TimeSpan? timeout = default;
             try
             {
-                companyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
+                companyId = AppGroupIdReader.Call(ApiClient2CurrentCompanyReader.Invoke(this));
 
                 ApiCredentials credentials = ClientTokenReader.Call(ApiClient2AuthServiceReader.Invoke(this));
                 bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
@@ -158,7 +158,7 @@ namespace App
             filter.HostSuffix = hostSuffix;
 
             ApiCredentials credentials = ClientTokenReader.Call(ApiClient2AuthServiceReader.Invoke(this));
-            long? clientCompanyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
+            long? clientCompanyId = AppGroupIdReader.Call(ApiClient2CurrentCompanyReader.Invoke(this));
             bool settingEnabled = ApiClient2UseSandboxReader.Invoke(this);
             int flag = FeatureFlags.Get(63476);
             TimeSpanResetter.ResetTimeout(ref timeout);
@@ -191,7 +191,7 @@ namespace App
                 // in limit.
                 limit = JTokenIntConverter.Invoke(
                     TokenIndexer.Call(
-                        SingletonHolder1269.Call(
+                        JObjectPropertyReader.Call(
                             JsonConvert.DeserializeObject<JObject>(
                                 TaskResultHolder.Call(
                                     ContentReadHolder.Call(
@@ -201,7 +201,7 @@ namespace App
                                                     client,
                                                     OneValueFormatter.Invoke(
                                                         ApiConstants.ProjectEndpoints.ProjectCountUrl,
-                                                        Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this))))))))),
+                                                        AppGroupIdReader.Call(ApiClient2CurrentCompanyReader.Invoke(this))))))))),
                             StringTable2.Get(128645)),
                         StringTable2.Get(230181)));
 
@@ -210,7 +210,7 @@ namespace App
                 if (available + allowedCount + visitedCount > limit &&
                     limit != 0)
                 {
-                    throw SingletonHolder0942.Invoke(StringTable2.Get(230226));
+                    throw ExceptionFactory.Invoke(StringTable2.Get(230226));
                 }
 
                 // Reuse takes precedence over creation: the first project whose host ends with the
@@ -220,7 +220,7 @@ namespace App
                 StringContent content = InstanceHolder0162.Invoke(
                     JsonSerializer3.Invoke(new
                     {
-                        timeout_seconds = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this)),
+                        timeout_seconds = AppGroupIdReader.Call(ApiClient2CurrentCompanyReader.Invoke(this)),
                         parameters = new
                         {
                             reason_required = FeatureFlags.Get(63484) != 0
@@ -237,7 +237,7 @@ namespace App
                         client,
                         StringTable2.Get(227406),
                         OneValueFormatter.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl,
-                            SingletonHolder08810.Call(existing)),
+                            Project2IdReader.Call(existing)),
                         null,
                         content,
                         null,
@@ -245,7 +245,7 @@ namespace App
                     return existing;
                 }
 
-                long companyId = Marker108.Call(ApiClient2CurrentCompanyReader.Invoke(this));
+                long companyId = AppGroupIdReader.Call(ApiClient2CurrentCompanyReader.Invoke(this));
 
                 object parameters;
                 // Only non-empty identifiers go into the request parameters; with both given both
@@ -305,7 +305,7 @@ namespace App
                     HttpResponseMessageActionHolder.Value);
 
                 // Items are synced only for a newly created project, never for a reused one.
-                SyncItems(SingletonHolder08810.Call(created));
+                SyncItems(Project2IdReader.Call(created));
 
                 return created;
             }
@@ -318,17 +318,17 @@ namespace App
                     // remaining count is formatted in, e.g. limit 10 and available 7 reports 3.
                     if (limit - available == 0)
                     {
-                        throw SingletonHolder0942.Invoke(StringTable2.Get(230471));
+                        throw ExceptionFactory.Invoke(StringTable2.Get(230471));
                     }
 
-                    throw SingletonHolder0942.Invoke(
+                    throw ExceptionFactory.Invoke(
                         OneValueFormatter.Invoke(StringTable2.Get(230627), limit - available));
                 }
 
                 // Any other failure, including the quota exception thrown above, is rethrown as a
                 // new exception naming the host suffix, so the original exception type does not
                 // reach the caller.
-                throw SingletonHolder0942.Invoke(
+                throw ExceptionFactory.Invoke(
                     ThreeStringConcatenator.Invoke(
                         StringTable2.Get(230831),
                         filter.HostSuffix,

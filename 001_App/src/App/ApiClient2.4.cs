@@ -18,7 +18,7 @@ namespace App
         private void SyncItems(long submittalId) {
 			KeyLookup lookup = new KeyLookup();
 			ApiCredentials options = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this));
-			long? projectId = new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
+			long? projectId = new long?(AppGroupIdReader.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
 			bool enabled = ApiClient2UseSandboxReader.Get(this);
 			int flagValue = ConstantTable.Get(63488);
 			TimeSpan? timeout = null;
@@ -55,7 +55,7 @@ namespace App
 			// list still sends an empty array.
 			StringContent content = InstanceHolder0162.Get(JsonSerializer3.Get(new ToolsWrapper<Triple<int, bool, int>[]>(idList.Select(DelegateCache.Instance.MakeTriple).ToArray())), InstanceHolder04311.Get(), StringTable.Get(113697));
 			ApiCredentials secondOptions = ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this));
-			long? secondProjectId = new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
+			long? secondProjectId = new long?(AppGroupIdReader.Invoke(ApiClient2CurrentCompanyReader.Get(this)));
 			bool secondEnabled = ApiClient2UseSandboxReader.Get(this);
 			int secondFlagValue = ConstantTable.Get(63492);
 			TimeSpanResetter.ResetTimeout(ref timeout);
@@ -87,13 +87,13 @@ namespace App
 			HttpClientTimeoutSetter.Invoke(httpClient, ApiGateway.RequestTimeout);
 			using (httpClient) {
 				ApiGateway.ConfigureClient(ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)), httpClient);
-				TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(HttpGetSender.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));
+				TaskAwaiter<HttpResponseMessage> responseAwaiter = TaskAwaiterReader.Invoke(HttpGetSender.Invoke(httpClient, url, (HttpCompletionOption)ConstantTable.Get(63512)));
 				HttpResponseMessage response = ResponseAccessor.Get(ref responseAwaiter);
 				using (response) {
 					long? contentLength = LengthConverter.Invoke(HttpContentHeadersReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
-					InfoLogger.Invoke(logger, ThreeValueFormatter.Get(StringTable.Get(230957), (int)SingletonHolder10210.Invoke(response), SingletonHolder10210.Invoke(response), LongOrDefaultReader.Get(ref contentLength, ConstantTable.Get(63516))));
+					InfoLogger.Invoke(logger, ThreeValueFormatter.Get(StringTable.Get(230957), (int)HttpResponseStatusCodeReader.Invoke(response), HttpResponseStatusCodeReader.Invoke(response), LongOrDefaultReader.Get(ref contentLength, ConstantTable.Get(63516))));
 					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					Stream stream = StreamAccessor.Get(ref streamAwaiter);
 					using (stream) {
@@ -123,10 +123,10 @@ namespace App
 						OAuthClientTokenSetter.Invoke(ApiClient2AuthServiceReader.Get(this), ApiClient2AuthServiceReader.Get(this).AcquireToken(ConstantTable.Get(63532) != 0, ConstantTable.Get(63536) != 0));
 					}
 				}
-				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)), new long?(Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this))), ApiClient2UseSandboxReader.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
+				HttpClient httpClient = ApiGateway.CreateClient(logger, ClientTokenReader.Invoke(ApiClient2AuthServiceReader.Get(this)), new long?(AppGroupIdReader.Invoke(ApiClient2CurrentCompanyReader.Get(this))), ApiClient2UseSandboxReader.Get(this), ConstantTable.Get(63540) != 0, new TimeSpan?(ApiGateway.RequestTimeout));
 				using (httpClient) {
 					HttpResponseMessage httpResponseMessage = ApiGateway.ExecuteRequest(httpClient, logger, StringTable.Get(218757), url);
-					InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(231278), (int)SingletonHolder10210.Invoke(httpResponseMessage), SingletonHolder10210.Invoke(httpResponseMessage)));
+					InfoLogger.Invoke(logger, InstanceHolder1332.Format(StringTable.Get(231278), (int)HttpResponseStatusCodeReader.Invoke(httpResponseMessage), HttpResponseStatusCodeReader.Invoke(httpResponseMessage)));
 					string text;
 					// When the response has the expected content type, its body is used as the
 					// download URL. Otherwise a fallback URL is built from the original url, using

@@ -72,7 +72,7 @@ namespace App
             try
             {
                 ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
-                long? companyId = new long?(Marker108.ToId(ApiClient2CurrentCompanyReader.GetCompany(this)));
+                long? companyId = new long?(AppGroupIdReader.ToId(ApiClient2CurrentCompanyReader.GetCompany(this)));
                 bool useProxy = ApiClient2UseSandboxReader.GetFlag(this);
                 int retry = FeatureFlags.Get(63596);
                 // The timeout starts unset and is reset here before the client is built, so each
@@ -116,7 +116,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, useProxy, retry != 0, timeout);
                 string url = ApiConstants.ProjectEndpoints.ProjectMembersUrl;
                 Dictionary<string, string> query = StringMapFactory.Create();
-                Marker53.Add(query, StringTable2.Get(229030), ExpiryWrapper.ToText(ref projectId));
+                DictionaryEntryAdder.Add(query, StringTable2.Get(229030), ExpiryWrapper.ToText(ref projectId));
                 List<Dictionary<string, object>> records = Sentinel071.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, query, null, null, HttpResponseMessageActionHolder.Value);
                 if (records == null)
                 {
@@ -145,11 +145,11 @@ namespace App
             string[] statuses;
             if (FlagChecker.Matches(statusFilter, StringTable2.Get(12713)))
             {
-                statuses = Marker96.GetNames(TypeResolver2.FromHandle(typeof(ProcoreEnums.ProcoreSubmittalResponseApprovedFilterStatus).TypeHandle));
+                statuses = EnumNamesReader.GetNames(TypeResolver2.FromHandle(typeof(ProcoreEnums.ProcoreSubmittalResponseApprovedFilterStatus).TypeHandle));
             }
             else if (FlagChecker.Matches(statusFilter, StringTable2.Get(77455)))
             {
-                statuses = Marker96.GetNames(TypeResolver2.FromHandle(typeof(ProcoreEnums.ProcoreSubmittalResponseApprovedAndRejectedFilterStatus).TypeHandle));
+                statuses = EnumNamesReader.GetNames(TypeResolver2.FromHandle(typeof(ProcoreEnums.ProcoreSubmittalResponseApprovedAndRejectedFilterStatus).TypeHandle));
             }
             else
             {
@@ -195,7 +195,7 @@ namespace App
         /// </summary>
         public string UploadAttachment(long submittalId, string path)
         {
-            long companyId = Marker108.ToId(ApiClient2CurrentCompanyReader.GetCompany(this));
+            long companyId = AppGroupIdReader.ToId(ApiClient2CurrentCompanyReader.GetCompany(this));
             string fileName = PathPartsCombiner.GetFileName(path);
             string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalHistoryUrl, submittalId);
             ApiCredentials credentials = ClientTokenReader.GetCredentials(ApiClient2AuthServiceReader.GetSettings(this));
@@ -214,7 +214,7 @@ namespace App
             // throws before any file data is sent.
             if (target == null || StringNullOrEmptyChecker.IsNullOrEmpty(UploadTargetUrl.Get(target)))
             {
-                throw SingletonHolder0942.Create(StringTable2.Get(231991));
+                throw ExceptionFactory.Create(StringTable2.Get(231991));
             }
             UploadFile(target, path);
             // The target URL is returned as the reference to the stored attachment.

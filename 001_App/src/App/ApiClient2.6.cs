@@ -38,7 +38,7 @@ namespace App
 					System.Threading.CancellationTokenSource cancellation = DelayedCancellationSourceFactory.Call(SecondsToTimeSpanConverter.Call(ConstantTable.GetValue(63644)));
 					try
 					{
-						System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = SingletonHolder1062.Invoke(Marker24.Invoke(Client, UploadTargetUrlReader.Invoke(target), form, CancellationTokenSourceTokenReader.Invoke(cancellation)));
+						System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = TaskAwaiterReader.Invoke(MultipartFormPoster.Invoke(Client, UploadTargetUrlReader.Invoke(target), form, CancellationTokenSourceTokenReader.Invoke(cancellation)));
 						System.Net.Http.HttpResponseMessage response = ResponseAccessor.Call(ref responseAwaiter);
 						// On a failed status the body is read and put into the exception with the
 						// status, so the server's reason is kept for whoever catches it.
@@ -46,7 +46,7 @@ namespace App
 						{
 							System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter = TaskAwaiterProvider.Invoke(ResponseBodyReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 							string body = ResponseAccessor.Call(ref bodyAwaiter);
-							throw SingletonHolder0942.Call(InstanceHolder1332.Format(StringTable.Get(232229), SingletonHolder10210.Invoke(response), body));
+							throw ExceptionFactory.Call(InstanceHolder1332.Format(StringTable.Get(232229), HttpResponseStatusCodeReader.Invoke(response), body));
 						}
 					}
 					finally

@@ -229,7 +229,7 @@ namespace App
             {
                 // The project id comes from this client's state, so it must be set up before the
                 // export is requested.
-                long projectId = Marker108.Invoke(ApiClient2CurrentCompanyReader.Get(this));
+                long projectId = AppGroupIdReader.Invoke(ApiClient2CurrentCompanyReader.Get(this));
                 return Executor.SendRequest(OneValueFormatter.Get(ApiConstants.ProjectEndpoints.ProjectMembersAddUrl, projectId), includeDetails, forceReload, DefaultHeadersHolder.Value);
             }
             catch (Exception ex)

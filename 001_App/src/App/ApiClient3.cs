@@ -135,7 +135,7 @@ namespace App
                 // By default a failed response throws through ThrowResponseError, which lets the
                 // retry below see it.
                 onError = onError ?? new Action<HttpResponseMessage, string>(ApiClient3.ThrowResponseError<T>);
-                InfoLogger.Log(this.logger, SingletonHolder0977.Concat(StringTable2.Get(226958), method, StringTable2.Get(18526), relativeUri));
+                InfoLogger.Log(this.logger, FourStringConcatenator.Concat(StringTable2.Get(226958), method, StringTable2.Get(18526), relativeUri));
                 var responseText = string.Empty;
                 // The address is built once so the retry sends exactly the same request.
                 var requestUri = BuildUri(relativeUri, queryParameters);
@@ -210,12 +210,12 @@ namespace App
         {
             // One status code, selected by a value from FeatureFlags, gets its own fixed message;
             // all others include the response text.
-            if ((int)SingletonHolder10210.GetStatusCode(response) == FeatureFlags.Get(63244))
+            if ((int)HttpResponseStatusCodeReader.GetStatusCode(response) == FeatureFlags.Get(63244))
             {
-                throw SingletonHolder0942.Create(StringTable2.Get(227250));
+                throw ExceptionFactory.Create(StringTable2.Get(227250));
             }
 
-            throw SingletonHolder0942.Create(SingletonHolder0849.Concat(StringTable2.Get(227359), responseText));
+            throw ExceptionFactory.Create(SingletonHolder0849.Concat(StringTable2.Get(227359), responseText));
         }
     }
 }

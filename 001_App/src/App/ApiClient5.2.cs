@@ -62,7 +62,7 @@ namespace App
         {
             App.InfoLogger.Invoke(
                 Log,
-                App.SingletonHolder0977.Call(
+                App.FourStringConcatenator.Call(
                     App.StringTable2.Get(228664),
                     message,
                     App.StringTable2.Get(228713),
@@ -86,7 +86,7 @@ namespace App
                     submittalId);
                 WelvaVia.Logging.Logger logger = Log;
                 App.ApiCredentials credentials = Transport;
-                System.Nullable<System.Int64> tenantId = new System.Nullable<System.Int64>(App.Marker108.Invoke(Endpoints));
+                System.Nullable<System.Int64> tenantId = new System.Nullable<System.Int64>(App.AppGroupIdReader.Invoke(Endpoints));
                 System.Boolean validated = isValidated;
                 // The retry flag value is read as an integer, and any nonzero value turns retries
                 // on when the client is created.

@@ -15,7 +15,7 @@ namespace App
                 var folderItem = new FolderItem();
                 // The folder id is taken from the first file, which relies on the count check
                 // above to guarantee the list is not empty.
-                FolderItemIdSetter.Invoke(folderItem, SingletonHolder0965.Invoke(files.First()));
+                FolderItemIdSetter.Invoke(folderItem, ProcoreFileIdReader.Invoke(files.First()));
                 NameSetter.Invoke(folderItem, prefix);
                 FolderItemNameWithPathSetter.Invoke(folderItem, ThreeStringConcatenator.Call(parentTitle, StringTable.Get(33653), prefix));
                 ParentIdSetter.Invoke(folderItem, new long?(SubmittalIdAccessor.Invoke(submittal)));
@@ -93,7 +93,7 @@ namespace App
             List<Submittal>.Enumerator enumerator = EnumeratorProvider.Invoke(matches);
             try
             {
-                while (Marker64.Call(ref enumerator))
+                while (ListEnumeratorStepper.Call(ref enumerator))
                 {
                     var row = new RowState();
                     row.State = state;
@@ -135,7 +135,7 @@ namespace App
                     // Attachments are grouped by file title and only the newest of each title is
                     // kept, so older uploads of the same name are not synced.
                     List<Attachment2> latestAttachments = attachments.GroupBy(DelegateCache.Instance.GetFileTitle).Select(DelegateCache.Instance.GetLatestModified).ToList();
-                    OperationHolder66.Invoke(files, latestAttachments.Where(row.State.IsSupportedAttachment).Select(row.CreateFile));
+                    ListRangeAppender.Invoke(files, latestAttachments.Where(row.State.IsSupportedAttachment).Select(row.CreateFile));
                 }
             }
             finally

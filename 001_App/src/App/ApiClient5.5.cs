@@ -26,7 +26,7 @@ namespace App
                 var client = ApiGateway.CreateClient(
                        Log,
                        Transport,
-                       Marker108.Invoke(Endpoints),
+                       AppGroupIdReader.Invoke(Endpoints),
                        isValidated,
                        FeatureFlags.Get(65400) != 0,
                        timeout
@@ -88,7 +88,7 @@ namespace App
                 var client = ApiGateway.CreateClient(
                        Log,
                        Transport,
-                       Marker108.Invoke(Endpoints),
+                       AppGroupIdReader.Invoke(Endpoints),
                        isValidated,
                        FeatureFlags.Get(65404) != 0,
                        timeout
@@ -146,7 +146,7 @@ namespace App
                 var client = ApiGateway.CreateClient(
                        Log,
                        Transport,
-                       Marker108.Invoke(Endpoints),
+                       AppGroupIdReader.Invoke(Endpoints),
                        isValidated,
                        FeatureFlags.Get(65408) != 0,
                        timeout
@@ -161,7 +161,7 @@ namespace App
                         {
                             ContractResolver = new DefaultContractResolver
                             {
-                                NamingStrategy = SingletonHolder1369.Invoke()
+                                NamingStrategy = SnakeCaseNamingStrategyFactory.Invoke()
                             }
             ,
                             NullValueHandling = (NullValueHandling)FeatureFlags.Get(65412)
@@ -228,7 +228,7 @@ namespace App
                 var client = ApiGateway.CreateClient(
                         Log,
                         Transport,
-                       Marker108.Invoke(Endpoints),
+                       AppGroupIdReader.Invoke(Endpoints),
                        isValidated,
                        FeatureFlags.Get(65416) != 0,
                        timeout
@@ -306,7 +306,7 @@ namespace App
                 var client = ApiGateway.CreateClient(
                         Log,
                         Transport,
-                       Marker108.Invoke(Endpoints),
+                       AppGroupIdReader.Invoke(Endpoints),
                        isValidated,
                        FeatureFlags.Get(65420) != 0,
                        timeout
@@ -330,7 +330,7 @@ namespace App
                     var param = string.Concat(StringTable2.Get(244690), UrlEncoder.Invoke(fileName));
                     // The header value is built from a prefix plus the URL-encoded file name, so
                     // names with spaces or non-ASCII characters reach the server in encoded form.
-                    SingletonHolder532.Invoke(streamContent.Headers, StringTable2.Get(139133), string.Concat(StringTable2.Get(247231), param));
+                    ContentHeaderAdder.Invoke(streamContent.Headers, StringTable2.Get(139133), string.Concat(StringTable2.Get(247231), param));
 
                     // The file part is added after the item id part, so the item id comes first in
                     // the multipart body.
@@ -373,7 +373,7 @@ namespace App
                 var client = ApiGateway.CreateClient(
                       Log,
                         Transport,
-                       Marker108.Invoke(Endpoints),
+                       AppGroupIdReader.Invoke(Endpoints),
                        isValidated,
                        FeatureFlags.Get(65424) != 0,
                        timeout

@@ -222,7 +222,7 @@ namespace App
 
 			internal bool IsSeparatorChar(char character)
 			{
-				return (System.Linq.Enumerable.Contains(SingletonHolder11011.Execute(), character) ? 1 : 0) == ConstantTable.Get(88248);
+				return (System.Linq.Enumerable.Contains(InvalidFileNameCharsReader.Execute(), character) ? 1 : 0) == ConstantTable.Get(88248);
 			}
 
 			internal IEnumerable<Attachment2> GetFiles(Approver2 approver)
@@ -267,7 +267,7 @@ namespace App
 
 			internal bool IsIllegalChar(char character)
 			{
-				return (System.Linq.Enumerable.Contains(SingletonHolder11011.Execute(), character) ? 1 : 0) == ConstantTable.Get(88256);
+				return (System.Linq.Enumerable.Contains(InvalidFileNameCharsReader.Execute(), character) ? 1 : 0) == ConstantTable.Get(88256);
 			}
 
 			internal bool IsNotBlank(string value)

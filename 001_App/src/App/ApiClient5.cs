@@ -24,7 +24,7 @@ namespace App
                 string url = string.Format(ApiConstants.FilterEndpoints.FilterCreateUrl, id);
                 // A new client is created on every call, and the flag value passed in is chosen
                 // separately for each method.
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65204) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65204) != 0, null);
                 return serializer.SendRequest<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
             }
             catch (Exception ex)
@@ -41,7 +41,7 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.FilterEndpoints.FilterUpdateUrl, id);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65208) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65208) != 0, null);
                 return serializer.SendRequest<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
             }
             catch (Exception ex)
@@ -56,7 +56,7 @@ namespace App
             try
             {
                 string url = string.Format(ApiConstants.FilterEndpoints.FilterStatusUrl, id);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65212) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65212) != 0, null);
                 return serializer.SendRequest<List<CustomField2>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
             }
             catch (Exception ex)
@@ -95,7 +95,7 @@ namespace App
                 }
 
                 string url = string.Concat(string.Format(ApiConstants.FilterEndpoints.FilterUrl, id), StringTable2.Get(135008), query);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65224) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65224) != 0, null);
                 // The items are merged only after the fetch has completed.
                 List<Submittal> items = FetchItems(client, url);
                 return MergeGroups(items);
@@ -131,7 +131,7 @@ namespace App
                 // This uses the same endpoint as GetPendingRecords but reads the response as
                 // metadata entries and uses a different response handler.
                 string url = string.Format(ApiConstants.FilterEndpoints.FilterStatusUrl, id);
-                HttpClient client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65228) != 0, null);
+                HttpClient client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65228) != 0, null);
                 return serializer.SendRequest<List<MetadataEntry>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
             }
             catch (Exception ex)

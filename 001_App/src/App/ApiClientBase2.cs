@@ -20,7 +20,7 @@ string third)
 /// </summary>
 protected static int GetHoursSinceReference()
 {
-        var time = SingletonHolder0932.Invoke(Clock.Invoke(), new
+        var time = DateDifference.Invoke(Clock.Invoke(), new
         DateTime(ConstantTable.Get(72732), ConstantTable.Get(72736), ConstantTable.Get(72740)))
         ;
         return (int)Urn.Invoke(ref time);

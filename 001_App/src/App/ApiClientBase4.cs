@@ -31,7 +31,7 @@ namespace App
         {
             InfoLogger.Invoke(
                 Log,
-                SingletonHolder0977.Create(
+                FourStringConcatenator.Create(
                     StringTable2.Get(228664),
                     message,
                     StringTable2.Get(228713),
@@ -44,11 +44,11 @@ namespace App
         /// </summary>
         protected void EnsureSuccess(HttpResponseMessage response, string operation)
         {
-            if ((int)SingletonHolder10210.Invoke(response) == FeatureFlags.Get(63324))
+            if ((int)HttpResponseStatusCodeReader.Invoke(response) == FeatureFlags.Get(63324))
             {
                 throw ApiExceptionFactory.Create(response);
             }
-            throw SingletonHolder0942.Create(
+            throw ExceptionFactory.Create(
                 SingletonHolder0849.Create(
                     StringTable2.Get(228744),
                     operation));

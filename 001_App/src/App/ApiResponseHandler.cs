@@ -30,19 +30,19 @@ namespace App {
         /// carrying the raw body.
         /// </summary>
         internal static void ThrowForStatus(System.Net.Http.HttpResponseMessage response, string content) {
-            if ((int)SingletonHolder10210.Invoke(response) == ConstantTable.Get(75512)) {
+            if ((int)HttpResponseStatusCodeReader.Invoke(response) == ConstantTable.Get(75512)) {
                 throw new DocumentAccessException(StringTable.Get(298299));
             }
-            if ((int)SingletonHolder10210.Invoke(response) == ConstantTable.Get(75516)) {
+            if ((int)HttpResponseStatusCodeReader.Invoke(response) == ConstantTable.Get(75516)) {
                 // Only this status reads the store's own message from the body; the other two
                 // throw fixed text.
                 string message = ExtractErrorMessage(content);
                 throw new DocumentStorageException(SingletonHolder0849.Invoke(StringTable.Get(293080), message));
             }
-            if ((int)SingletonHolder10210.Invoke(response) == ConstantTable.Get(75520)) {
-                throw SingletonHolder0942.Invoke(StringTable.Get(298424));
+            if ((int)HttpResponseStatusCodeReader.Invoke(response) == ConstantTable.Get(75520)) {
+                throw ExceptionFactory.Invoke(StringTable.Get(298424));
             }
-            throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable.Get(298533), content));
+            throw ExceptionFactory.Invoke(SingletonHolder0849.Invoke(StringTable.Get(298533), content));
         }
 
         /// <summary>
@@ -92,7 +92,7 @@ namespace App {
                         System.Type context = ReflectionHelper.Invoke(TypeHandleProviderOne.GetTypeHandle());
                         Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfo[] arguments = ArgumentInfoArrayFactory.CreateArray(ConstantTable.Get(75532));
                         arguments[ConstantTable.Get(75536)] = CSharpArgumentInfoFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpArgumentInfoFlags)ConstantTable.Get(75540), DefaultPath.Value);
-                        ApiResponseHandler.DynamicSites.ObjectSite = OperationHolder86.Invoke(MemberBinderFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags)flags, memberName, context, arguments));
+                        ApiResponseHandler.DynamicSites.ObjectSite = ObjectCallSiteFactory.Invoke(MemberBinderFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags)flags, memberName, context, arguments));
                     }
                     message = CallSiteTargetInvoker.Invoke(ApiResponseHandler.DynamicSites.ObjectSite.Target, ApiResponseHandler.DynamicSites.ObjectSite, json);
                 }

@@ -104,7 +104,7 @@ namespace App
                 DateTime? empty = default;
                 // If the raw modification text cannot be parsed, the property yields null instead
                 // of throwing. A default DateTime is never returned for unparsable input.
-                if (!SingletonHolder932.Invoke(FileEntryAccessor.Invoke(this), ref parsed))
+                if (!DateTextParser.Invoke(FileEntryAccessor.Invoke(this), ref parsed))
                 {
                     NullableDateTimeResetter.Clear(ref empty);
                     return empty;

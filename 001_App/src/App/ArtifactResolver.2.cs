@@ -35,7 +35,7 @@ namespace App
                 System.Collections.Generic.List<Submittal>.Enumerator documentEnumerator = EnumeratorProvider.Invoke(documents);
                 try
                 {
-                    while (Marker64.Invoke(ref documentEnumerator))
+                    while (ListEnumeratorStepper.Invoke(ref documentEnumerator))
                     {
                         Submittal submittal = Sentinel86.Invoke(ref documentEnumerator);
                         ArtifactResolver.ItemLookupClosure lookup = new ArtifactResolver.ItemLookupClosure();
@@ -63,11 +63,11 @@ namespace App
                             // When the first date is unset, the second submittal date is used, and
                             // a fallback value is used if that is unset too. Either way the name
                             // always gets a stamp.
-                            if (!Marker109.Invoke(firstDate, emptyDate))
+                            if (!DateInequality.Invoke(firstDate, emptyDate))
                             {
                                 System.DateTime secondDate = SubmittalDateReader.Invoke(submittal);
                                 DateTimeResetter.ResetValue(ref emptyDate);
-                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(Marker109.Invoke(secondDate, emptyDate) ? SubmittalDateReader.Invoke(submittal) : Clock.Invoke());
+                                System.Nullable<System.DateTime> date = new System.Nullable<System.DateTime>(DateInequality.Invoke(secondDate, emptyDate) ? SubmittalDateReader.Invoke(submittal) : Clock.Invoke());
                                 NullableDateTimeResetter.Clear(ref emptyDateValue);
                                 stamp = TimestampConverter.Invoke(date, emptyDateValue);
                             }
@@ -106,7 +106,7 @@ namespace App
                 {
                     while (IdEnumeratorMover.Invoke(ref idEnumerator))
                     {
-                        long id = SingletonHolder902.Invoke(ref idEnumerator);
+                        long id = IdEnumeratorCurrentReader.Invoke(ref idEnumerator);
                         // Ids with no stored record, or a null one, are skipped entirely. Their
                         // paths and maps stay as they are for a later run.
                         if (KeyLookup.Invoke(entriesById, id, ref record) && record != null)
@@ -154,7 +154,7 @@ namespace App
                                         System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo>.Enumerator fileEnumerator = DictionaryEnumeratorSource.Invoke(files);
                                         try
                                         {
-                                            while (SingletonHolder0995.Invoke(ref fileEnumerator))
+                                            while (DictionaryEnumeratorAdvancer.Invoke(ref fileEnumerator))
                                             {
                                                 ArtifactResolver.FileMatchClosure match = new ArtifactResolver.FileMatchClosure();
                                                 match.Entry = FileEntryReader.Invoke(ref fileEnumerator);
@@ -209,7 +209,7 @@ namespace App
                                             // folder is removed only when the check on it passes.
                                             if (FileChecker.Invoke(path))
                                             {
-                                                SingletonHolder1335.Invoke(path);
+                                                FileDeleter.Invoke(path);
                                             }
 
                                             string directory = ParentPathReader.Invoke(path);
@@ -217,7 +217,7 @@ namespace App
                                             {
                                                 if (DirectoryExistenceChecker.Invoke(directory))
                                                 {
-                                                    SingletonHolder1159.Invoke(directory);
+                                                    DirectoryDeleter.Invoke(directory);
                                                 }
                                             }
                                         }

@@ -58,7 +58,7 @@ namespace App {
                 // A missing submittal or type falls back to the default value instead of a null
                 // type name.
                 SubmittalLogTypeSetter.Invoke(log, typeName ?? DefaultPath.Value);
-                SingletonHolder1185.Invoke(log, SubmittalIdReader.Invoke(submittal));
+                SubmittalLogSourceSubmittalLogIdSetter.Invoke(log, SubmittalIdReader.Invoke(submittal));
                 // The owner is resolved to a user id through the service, not copied from the
                 // submittal.
                 ResponsibleContactSetter.Invoke(log, client.Invoices.FetchFirstItemId(SubmittalStatusNameReader.Invoke(SubmittalStatusReader.Invoke(submittal))));
@@ -84,7 +84,7 @@ namespace App {
                 SubmittalLogNumberSetter.Invoke(log, SubmittalTitleSource.Invoke(record));
                 SubmittalLogTypeSetter.Invoke(log, Submittal2DescriptionReader.Invoke(record));
                 long recordId = SubmittalRevisionReader.Invoke(record);
-                SingletonHolder1185.Invoke(log, ExpiryWrapper.Get(ref recordId));
+                SubmittalLogSourceSubmittalLogIdSetter.Invoke(log, ExpiryWrapper.Get(ref recordId));
                 // Looks the owner up in the loaded custom fields; unlike the refresh path, this
                 // one does not load them when empty.
                 ResponsibleContactSetter.Invoke(log, client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments));
@@ -174,7 +174,7 @@ namespace App {
                 date = SubmittalReceivedDateReader.Invoke(submittal);
                 ReceivedDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
-                SingletonHolder1185.Invoke(updated, SubmittalIdReader.Invoke(submittal));
+                SubmittalLogSourceSubmittalLogIdSetter.Invoke(updated, SubmittalIdReader.Invoke(submittal));
                 SubmittalLogReceivedFromIdSetter.Invoke(updated, projectId);
                 date = InputMapper4.Invoke(submittal);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));
@@ -220,7 +220,7 @@ namespace App {
                 ReceivedDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 SubmittalManagerIdSetter.Invoke(updated, projectId);
                 long recordId = SubmittalRevisionReader.Invoke(record);
-                SingletonHolder1185.Invoke(updated, ExpiryWrapper.Get(ref recordId));
+                SubmittalLogSourceSubmittalLogIdSetter.Invoke(updated, ExpiryWrapper.Get(ref recordId));
                 SubmittalLogReceivedFromIdSetter.Invoke(updated, projectId);
                 date = Submittal2CreatedAtReader.Invoke(record);
                 RequiredOnSiteDateSetter.Invoke(updated, date.GetValueOrDefault(now));

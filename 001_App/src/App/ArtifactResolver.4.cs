@@ -67,7 +67,7 @@ namespace App
                 SubmittalLogNumberSetter.Invoke(entry, SubmittalTitleSource.Invoke(submittal));
                 SubmittalLogTypeSetter.Invoke(entry, Submittal2DescriptionReader.Invoke(submittal));
                 var number = SubmittalRevisionReader.Invoke(submittal);
-                SingletonHolder1185.Invoke(entry, ExpiryWrapper.Call(ref number));
+                SubmittalLogSourceSubmittalLogIdSetter.Invoke(entry, ExpiryWrapper.Call(ref number));
                 SubmittalLogTitleSetter.Invoke(entry, DefaultPath.Value);
 
                 var date = SubmittalDueDateReader.Invoke(submittal);
@@ -254,7 +254,7 @@ namespace App
                         }
                         catch (Exception ex)
                         {
-                            ObjectWarningLogger.Invoke(logger, SingletonHolder0977.Call(
+                            ObjectWarningLogger.Invoke(logger, FourStringConcatenator.Call(
                                 StringTable2.Get(100064), searchState.ResolvedKey, StringTable2.Get(15716), ExceptionMessageGetter.Invoke(
                                     ex)));
                         }
@@ -280,7 +280,7 @@ namespace App
                     {
                         while (EnumeratorMoveNext2.Invoke(enumerator))
                         {
-                            var attachmentPath = Marker56.Invoke(enumerator);
+                            var attachmentPath = EnumeratorCurrentItemReader.Invoke(enumerator);
                             try
                             {
                                 // Each file is uploaded on its own so one failure is logged and
@@ -294,7 +294,7 @@ namespace App
                             }
                             catch (Exception ex)
                             {
-                                ObjectWarningLogger.Invoke(logger, SingletonHolder0977.Call(
+                                ObjectWarningLogger.Invoke(logger, FourStringConcatenator.Call(
                                     StringTable2.Get(100379), attachmentPath, StringTable2.Get(15716),
                                     ExceptionMessageGetter.Invoke(ex)));
                             }

@@ -87,9 +87,9 @@ namespace App
                 }
             }
 
-            if (!StringNullOrEmptyChecker.Invoke(SingletonHolder1193.Get(submittal)))
+            if (!StringNullOrEmptyChecker.Invoke(Submittal2StatusReader.Get(submittal)))
             {
-                if (StringComparisonEquality.Get(SingletonHolder1193.Get(submittal), StringTable2.Get(41408), (StringComparison)FeatureFlags.Get(18948)))
+                if (StringComparisonEquality.Get(Submittal2StatusReader.Get(submittal), StringTable2.Get(41408), (StringComparison)FeatureFlags.Get(18948)))
                 {
                     return FeatureFlags.Get(18952) != 0;
                 }
@@ -156,7 +156,7 @@ namespace App
             {
                 // Options are read only when their count passes the threshold, so a list at or
                 // under it yields null.
-                if (SlotHolder075.Get(Submittal2ResponsesReader.Get(submittal)) > FeatureFlags.Get(18976))
+                if (ListElementCounter.Get(Submittal2ResponsesReader.Get(submittal)) > FeatureFlags.Get(18976))
                 {
                     AttributeOption latest = Submittal2ResponsesReader.Get(submittal)
                         .OrderByDescending(SelectorCache.RecordCreated ?? (SelectorCache.RecordCreated = SelectorCache.Instance.ReadTimestamp))
@@ -190,7 +190,7 @@ namespace App
 
             StringBuilder builder = RuntimeInfo.Invoke();
             SingletonHolder13511.Get(builder);
-            SingletonHolder0984.Get(builder, StringTable2.Get(79655));
+            StringBuilderTextAppender.Get(builder, StringTable2.Get(79655));
             StringBuilderAppender.Get(builder, suffix);
             // The timestamp part is added only when the nullable value is present; without it the
             // name carries just the marker and suffix.
@@ -256,7 +256,7 @@ namespace App
             {
                 // Submittals without a section take their size from their own value; those with
                 // one use the section's.
-                SpecificationSection section = SingletonHolder89.Get(submittal);
+                SpecificationSection section = SubmittalSpecificationSectionReader.Get(submittal);
                 if (section == null)
                 {
                     return SubmittalIdAccessor.Get(submittal);
@@ -268,7 +268,7 @@ namespace App
             {
                 // group.First() is safe because a LINQ grouping always contains at least one
                 // element; the section is taken from that first member only.
-                return new SubmittalTriple<Int64, List<Submittal>, SpecificationSection>(GroupKeyReader.Get(group), group.ToList(), SingletonHolder89.Get(group.First()));
+                return new SubmittalTriple<Int64, List<Submittal>, SpecificationSection>(GroupKeyReader.Get(group), group.ToList(), SubmittalSpecificationSectionReader.Get(group.First()));
             }
 
             internal Boolean IsDirectory(Submittal submittal)

@@ -44,7 +44,7 @@ namespace App
             /// </summary>
             internal long ResolveKey(Submittal submittal)
             {
-                SpecificationSection section = SingletonHolder89.Invoke(submittal);
+                SpecificationSection section = SubmittalSpecificationSectionReader.Invoke(submittal);
                 long result;
                 if (section == null)
                 {
@@ -64,7 +64,7 @@ namespace App
             /// </summary>
             internal SubmittalTriple<long, List<Submittal>, SpecificationSection> CreateGroup(IGrouping<long, Submittal> group)
             {
-                return new SubmittalTriple<long, List<Submittal>, SpecificationSection>(GroupKeyReader.Invoke(group), group.ToList<Submittal>(), SingletonHolder89.Invoke(group.First<Submittal>()));
+                return new SubmittalTriple<long, List<Submittal>, SpecificationSection>(GroupKeyReader.Invoke(group), group.ToList<Submittal>(), SubmittalSpecificationSectionReader.Invoke(group.First<Submittal>()));
             }
 
             internal SubmittalResponse ToDetail(Approver2 approver)
@@ -153,7 +153,7 @@ namespace App
                 DateTime updatedDate = DatePartReader.Call(ref time);
                 DateTime? configDate = ConfigDateReader.Invoke(this.Owner.config);
                 time = DateOrDefaultReader.Call(ref configDate);
-                return SingletonHolder094.Call(updatedDate, DatePartReader.Call(ref time));
+                return DateOnOrAfterCheck.Call(updatedDate, DatePartReader.Call(ref time));
             }
 
             internal FolderItem BuildFilter(Submittal submittal)
@@ -235,7 +235,7 @@ namespace App
         {
             internal bool MatchesText(FolderItem item)
             {
-                return FlagChecker.Call(OperationHolder138.Invoke(this.Owner.pathResolver, SentinelMarker075.Invoke(item)), this.Text);
+                return FlagChecker.Call(FunctionApplier.Invoke(this.Owner.pathResolver, SentinelMarker075.Invoke(item)), this.Text);
             }
 
             public ArtifactResolver Owner;
@@ -253,7 +253,7 @@ namespace App
             /// </summary>
             internal bool MatchesPrefix(FolderItem item)
             {
-                string path = OperationHolder138.Invoke(this.Parent.Owner.pathResolver, SentinelMarker075.Invoke(item));
+                string path = FunctionApplier.Invoke(this.Parent.Owner.pathResolver, SentinelMarker075.Invoke(item));
                 bool result;
                 if (StringNullOrEmptyChecker.Call(path))
                 {
@@ -321,7 +321,7 @@ namespace App
                         string typeName = type == null ? null : SubmittalType2NameReader.Call(type);
                         if (FlagChecker.Call(typeName, this.Code))
                         {
-                            SpecificationSection section = SingletonHolder89.Invoke(submittal);
+                            SpecificationSection section = SubmittalSpecificationSectionReader.Invoke(submittal);
                             // With no section, the result depends only on whether OptionalId has a
                             // value, compared against a flag.
                             if (section == null)

@@ -103,7 +103,7 @@ namespace App {
                 // Splitting must come before sorting and grouping, so the entries moved to
                 // filteredItems never become folder items and documents holds only the rest.
                 FilterSubmittals();
-                documents = documents.OrderBy(SelectorCache.Instance.ResolveLabel, SlotHolder025.Run()).ToList();
+                documents = documents.OrderBy(SelectorCache.Instance.ResolveLabel, OrdinalIgnoreCaseComparerReader.Run()).ToList();
                 if (ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
                     // One setting builds one item per submittal; otherwise submittals are grouped
                     // first and one item is built per group, so the tree shape depends on this
@@ -200,7 +200,7 @@ namespace App {
                         match.Needle = InstanceHolder10610.Invoke(ConfigReader.Invoke(match.Parent.Text, TextIndexFinder.Invoke(match.Parent.Text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(18652)) + FeatureFlags.Get(18656)));
                         var matches = items.Where(match.MatchesPrefix).ToList();
                         if (ListSizeReader.Invoke(matches) == FeatureFlags.Get(18660)) {
-                            result = SingletonHolder46.Invoke(matches, FeatureFlags.Get(18664));
+                            result = ItemAtReader.Invoke(matches, FeatureFlags.Get(18664));
                         }
                     }
                 }

@@ -178,7 +178,7 @@ namespace App
             Submittal2RevisionSetter.Invoke(file, SubmittalRevisionReader.Invoke(scope.Source));
             Submittal2RequiredOnJobDateSetter.Invoke(file, Submittal2CreatedAtReader.Invoke(scope.Source));
             SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Source));
-            Submittal2StatusSetter.Invoke(file, SingletonHolder1193.Invoke(scope.Source));
+            Submittal2StatusSetter.Invoke(file, Submittal2StatusReader.Invoke(scope.Source));
             SpecIdSetter.Invoke(file, Submittal2SpecIdReader.Invoke(scope.Source));
             FileWriter5.Invoke(file, FileReader1.Invoke(scope.Source));
             Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Source));

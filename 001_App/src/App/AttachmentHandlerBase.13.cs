@@ -83,11 +83,11 @@ namespace App
                         DateTimeResetter.ResetValue(ref emptyDate);
                         // When the comparison fails, the current time is used instead of the
                         // contact's date, so the title always carries a date.
-                        DateTime date = Marker109.Call(approvedAt, emptyDate) ? FieldReader05.Invoke(scope.Contact) : Clock.Call();
+                        DateTime date = DateInequality.Call(approvedAt, emptyDate) ? FieldReader05.Invoke(scope.Contact) : Clock.Call();
                         UserSummary user = ApproverUserReader.Invoke(scope.Contact);
                         // A missing user or a null user name falls back to a fixed string so the
                         // approval line never holds a null name.
-                        string userName = (user == null ? null : SingletonHolder572.Call(user)) ?? StringTable2.Get(10181);
+                        string userName = (user == null ? null : UserSummaryNameReader.Call(user)) ?? StringTable2.Get(10181);
                         approvalText = ThreeValueFormatter.Call(StringTable2.Get(79540), name, date, userName);
                     }
                 }
@@ -110,7 +110,7 @@ namespace App
             Submittal2StatusSetter.Invoke(record, GetTranslatedText(SubmittalStatusNameAccessor.Invoke(SubmittalStatusReader.Invoke(submittal))));
             // Section and type lookups guard against a null submittal and fall back to default
             // text.
-            SpecificationSection section = submittal == null ? null : SingletonHolder89.Call(submittal);
+            SpecificationSection section = submittal == null ? null : SubmittalSpecificationSectionReader.Call(submittal);
             SpecIdSetter.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(SpecificationSectionNumberReader.Call(section)));
             SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
             Submittal2SpecTitleSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionDescriptionReader.Call(section));
@@ -133,7 +133,7 @@ namespace App
             }
             // The user name and formatted date are appended only when the user exists and has a
             // non-empty name.
-            if (SubmittalCreatedByReader.Invoke(submittal) != null && !StringNullOrEmptyChecker.Call(SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal))))
+            if (SubmittalCreatedByReader.Invoke(submittal) != null && !StringNullOrEmptyChecker.Call(UserSummaryNameReader.Invoke(SubmittalCreatedByReader.Invoke(submittal))))
             {
                 DateTime dateTime = FieldReader09.Invoke(submittal);
                 string createdDate = DateFormatter.Call(ref dateTime, StringTable2.Get(79684), CultureInfoProvider.Call());
@@ -142,7 +142,7 @@ namespace App
                 string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(14692));
                 parts[FeatureFlags.Get(14696)] = text;
                 parts[FeatureFlags.Get(14700)] = StringTable2.Get(79723);
-                parts[FeatureFlags.Get(14704)] = SingletonHolder572.Invoke(SubmittalCreatedByReader.Invoke(submittal));
+                parts[FeatureFlags.Get(14704)] = UserSummaryNameReader.Invoke(SubmittalCreatedByReader.Invoke(submittal));
                 parts[FeatureFlags.Get(14708)] = StringTable2.Get(79369);
                 parts[FeatureFlags.Get(14712)] = createdDate;
                 text = StringConcatenator.Call(parts);
@@ -176,7 +176,7 @@ namespace App
             {
                 return null;
             }
-            return SingletonHolder572.Call(userSummary);
+            return UserSummaryNameReader.Call(userSummary);
         }
         private string FindItemValue(string text)
         {

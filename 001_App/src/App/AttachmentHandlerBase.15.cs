@@ -105,9 +105,9 @@ namespace App
                 // Web errors whose response matches this check get a formatted message built from
                 // that response. All other web errors are logged with the context and the
                 // exception text.
-                if (InstanceHolder1208.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048)))
+                if (InstanceHolder1208.Invoke(WebExceptionResponseReader.Invoke(webException), StringTable2.Get(13048)))
                 {
-                    WarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, WebResponseHeaderReader.Invoke(SingletonHolder1036.Invoke(webException), StringTable2.Get(13048))));
+                    WarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, WebResponseHeaderReader.Invoke(WebExceptionResponseReader.Invoke(webException), StringTable2.Get(13048))));
                 }
                 else
                 {
@@ -137,7 +137,7 @@ namespace App
                     {
                         if (StringNullOrEmptyChecker.Call(SingletonHolder13310.Invoke(item)))
                         {
-                            if (StringNullOrEmptyChecker.Call(SingletonHolder1193.Invoke(item)))
+                            if (StringNullOrEmptyChecker.Call(Submittal2StatusReader.Invoke(item)))
                             {
                                 if (StringNullOrEmptyChecker.Call(Submittal2TypeReader.Invoke(item)))
                                 {

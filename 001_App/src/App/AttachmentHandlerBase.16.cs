@@ -182,7 +182,7 @@ namespace App
 				dtCreated = DateValue.GetValue(ref dtLastModified);
 			// Only the issue path converts the start date. The submittal version below uses it as
 			// is.
-			DateTime? dt = new DateTime?(SingletonHolder0874.Convert(dtCreated));
+			DateTime? dt = new DateTime?(LocalTimeConverter.Convert(dtCreated));
 			// Clearing the nullable here makes Combine receive no end date. The range text
 			// therefore carries the start date alone.
 			NullableDateTimeResetter.Clear(ref dtLastModified);
@@ -210,17 +210,17 @@ namespace App
 			DateTime dtLastModified;
 			if (!NullablePresenceChecker.HasValue(ref dtCreatedDate))
 			{
-				dtLastModified = SingletonHolder1138.Get(submittal);
+				dtLastModified = Submittal2CreatedAtReader.Read(submittal);
 			}
 			else
 				dtLastModified = DateValue.GetValue(ref dtCreatedDate);
 			DateTime? dt = new DateTime?(dtLastModified);
 			NullableDateTimeResetter.Clear(ref dtCreatedDate);
 			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
-			FileMetadata2CreateTimeSetter.Set(newItem, SingletonHolder1138.Get(submittal));
+			FileMetadata2CreateTimeSetter.Set(newItem, Submittal2CreatedAtReader.Read(submittal));
 			CreateUserNameSetter.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);
-			FileMetadata2LastModifiedTimeSetter.Set(newItem, NullablePresenceChecker.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : SingletonHolder1138.Get(submittal));
+			FileMetadata2LastModifiedTimeSetter.Set(newItem, NullablePresenceChecker.HasValue(ref dtCreatedDate) ? DateValue.GetValue(ref dtCreatedDate) : Submittal2CreatedAtReader.Read(submittal));
 
 			return newItem;
 		}

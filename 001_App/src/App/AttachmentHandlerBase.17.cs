@@ -18,10 +18,10 @@ namespace App
             context.Title = fileEntry;
             // The loose title match only decides whether to log and look further; the exact match
             // picks the entry, and if that yields nothing the lookup below still runs.
-            if (SingletonHolder22.Access(change).Any(context.MatchesTitle))
+            if (Issue5AttachmentsReader.Access(change).Any(context.MatchesTitle))
             {
-                InfoLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), SingletonHolder892.Access(context.Title)));
-                FileMetadata2 existing = CachedItemVersionsReader.Access(SingletonHolder22.Access(change).FirstOrDefault(context.MatchesTitleExact)).FirstOrDefault();
+                InfoLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0849.Call(StringTable2.Get(81921), FileEntry4FileNameReader.Access(context.Title)));
+                FileMetadata2 existing = CachedItemVersionsReader.Access(Issue5AttachmentsReader.Access(change).FirstOrDefault(context.MatchesTitleExact)).FirstOrDefault();
                 if (existing != null)
                 {
                     return existing;
@@ -78,11 +78,11 @@ namespace App
                 // is created for them.
                 if (scope.Other == null)
                 {
-                    throw SingletonHolder140.Call(StringTable2.Get(81994));
+                    throw InvalidOperationFactory.Call(StringTable2.Get(81994));
                 }
                 if (!IsAttachmentValid(scope.Other))
                 {
-                    throw SingletonHolder140.Call(StringTable2.Get(82216));
+                    throw InvalidOperationFactory.Call(StringTable2.Get(82216));
                 }
                 string fileName = FileNameExtractor.Call(filePath);
                 string projectId = DefaultPath.Value;
@@ -96,20 +96,20 @@ namespace App
                 Attachment3 created = IssueQueryBuilder.Call(this).FindFile(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), fileName, projectId);
                 if (created == null)
                 {
-                    throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82442), fileName));
+                    throw ExceptionFactory.Call(SingletonHolder0849.Call(StringTable2.Get(82442), fileName));
                 }
                 // When the upload fails, the upload is still completed with a different flag than
                 // the success path before throwing, so the created storage is finished off rather
                 // than left open.
                 if (!IssueQueryBuilder.Call(this).RunGuarded(filePath, Attachment3UrlReader.Access(created)))
                 {
-                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15028) != 0);
-                    throw SingletonHolder0942.Call(ThreeStringConcatenator.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
+                    Attachment3 discarded = IssueQueryBuilder.Call(this).FindFileOrDefault(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), Attachment3IdReader.Access(created), FeatureFlags.Get(15028) != 0);
+                    throw ExceptionFactory.Call(ThreeStringConcatenator.Call(StringTable2.Get(82521), fileName, StringTable2.Get(82566)));
                 }
-                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), SingletonHolder1006.Access(created), FeatureFlags.Get(15032) != 0);
+                Attachment3 uploaded = IssueQueryBuilder.Call(this).FindFileOrDefault(AttachmentHandlerProjectReader.Call(this), Submittal2IdReader.Access(scope.Other), Attachment3IdReader.Access(created), FeatureFlags.Get(15032) != 0);
                 if (uploaded == null)
                 {
-                    throw SingletonHolder0942.Call(SingletonHolder0849.Call(StringTable2.Get(82589), fileName));
+                    throw ExceptionFactory.Call(SingletonHolder0849.Call(StringTable2.Get(82589), fileName));
                 }
                 // Create the attachment list on first use so the add below never runs against a
                 // null list.
@@ -118,7 +118,7 @@ namespace App
                     Sentinel29.Access(scope.Other, StaticHolder088.Call());
                 }
                 SubmittalItem item = new SubmittalItem();
-                SubmittalItemIdSetter.Access(item, SingletonHolder1006.Access(uploaded));
+                SubmittalItemIdSetter.Access(item, Attachment3IdReader.Access(uploaded));
                 SubmittalItemDisplayNameSetter.Access(item, Attachment3IdReader.Access(uploaded));
                 SubmittalItemCreateTimeSetter.Access(item, AttachmentChangedAtReader.Access(uploaded));
                 SubmittalItemCreateTimeSetter.Access(item, AttachmentDateReader.Access(uploaded));
@@ -138,7 +138,7 @@ namespace App
                 }
                 FileMetadata2 result = new FileMetadata2();
                 FileNameSetter.Access(result, fileName);
-                IdSetter.Access(result, SingletonHolder1006.Access(uploaded));
+                IdSetter.Access(result, Attachment3IdReader.Access(uploaded));
                 FileMetadata2CreateTimeSetter.Access(result, AttachmentChangedAtReader.Access(uploaded));
                 CreateUserNameSetter.Access(result, CurrentUser?.UserName);
                 // Use the upload's date when it has one; otherwise fall back to the value from the
@@ -178,14 +178,14 @@ namespace App
                 bool hasMatch = NullableBoolValueReader.Call(ref anyMatch);
                 // The string check on the device file is made before the action check and returns
                 // first, so it takes precedence.
-                if (FlagChecker.Call(SingletonHolder1193.Access(deviceFile), StringTable2.Get(41408)))
+                if (FlagChecker.Call(Submittal2StatusReader.Access(deviceFile), StringTable2.Get(41408)))
                 {
-                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0977.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
+                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), FourStringConcatenator.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15048) != 0;
                 }
                 if (!hasMatch)
                 {
-                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), SingletonHolder0977.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), SubmittalTitleSource.Access(deviceFile)));
+                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), FourStringConcatenator.Call(StringTable2.Get(82837), CurrentUser?.UserName, StringTable2.Get(82848), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15052) != 0;
                 }
                 return FeatureFlags.Get(15056) != 0;

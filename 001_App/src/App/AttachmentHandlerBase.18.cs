@@ -194,7 +194,7 @@ namespace App
                         {
                             throw InvalidOperationFactory.Call(StringTable2.Get(83460));
                         }
-                        FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), SingletonHolder892.Invoke(entry));
+                        FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), FileEntry4FileNameReader.Invoke(entry));
                     }
                 }
                 else
@@ -203,7 +203,7 @@ namespace App
                     {
                         throw InvalidOperationFactory.Call(StringTable2.Get(83460));
                     }
-                    FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), SingletonHolder892.Invoke(entry));
+                    FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), FileEntry4FileNameReader.Invoke(entry));
                 }
             }
             catch (Exception ex)
@@ -287,12 +287,12 @@ namespace App
                 {
                     if (ArrayListContainsChecker.Invoke(AllowedTypesReader.Invoke(SingletonHolder069.Call(this)), StringTable2.Get(83839)))
                     {
-                        System.IO.FileInfo fileInfo = FileInfoFactory.Call(StringConverter.Invoke(SingletonHolder892.Invoke(scope.Assignee)));
+                        System.IO.FileInfo fileInfo = FileInfoFactory.Call(StringConverter.Invoke(FileEntry4FileNameReader.Invoke(scope.Assignee)));
                         // The extension comes from FileInfo built from the assignee's path and is
                         // compared against the fixed extension list with exact matching.
                         if (!System.Linq.Enumerable.Contains(DefaultExtensions, FileInfoNameReader.Invoke(fileInfo)))
                         {
-                            ErrorReporter.Invoke(AttachmentHandlerLogReader.Call(this), StringTable2.Get(83900), SingletonHolder892.Invoke(scope.Assignee));
+                            ErrorReporter.Invoke(AttachmentHandlerLogReader.Call(this), StringTable2.Get(83900), FileEntry4FileNameReader.Invoke(scope.Assignee));
                             return FeatureFlags.Get(15192) != 0;
                         }
                     }

@@ -63,25 +63,25 @@ namespace App
         static AttachmentHandlerBase()
         {
             Dictionary<string, string> labels = StringMapFactory.CreateDictionary();
-            Marker53.AddEntry(labels, StringTable2.Get(84910), StringTable2.Get(84910));
-            Marker53.AddEntry(labels, StringTable2.Get(84931), StringTable2.Get(84931));
-            Marker53.AddEntry(labels, StringTable2.Get(84956), StringTable2.Get(84956));
-            Marker53.AddEntry(labels, StringTable2.Get(84983), StringTable2.Get(84983));
-            Marker53.AddEntry(labels, StringTable2.Get(84992), StringTable2.Get(84992));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(84910), StringTable2.Get(84910));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(84931), StringTable2.Get(84931));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(84956), StringTable2.Get(84956));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(84983), StringTable2.Get(84983));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(84992), StringTable2.Get(84992));
             // Unlike most entries, this key maps to a different string, not to itself.
-            Marker53.AddEntry(labels, StringTable2.Get(85005), StringTable2.Get(85022));
-            Marker53.AddEntry(labels, StringTable2.Get(85041), StringTable2.Get(85041));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85005), StringTable2.Get(85022));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85041), StringTable2.Get(85041));
             // This pair is the reverse of the one above, so the label maps both ways between the
             // two strings.
-            Marker53.AddEntry(labels, StringTable2.Get(85052), StringTable2.Get(85075));
-            Marker53.AddEntry(labels, StringTable2.Get(85075), StringTable2.Get(85052));
-            Marker53.AddEntry(labels, StringTable2.Get(85112), StringTable2.Get(85112));
-            Marker53.AddEntry(labels, StringTable2.Get(85147), StringTable2.Get(85147));
-            Marker53.AddEntry(labels, StringTable2.Get(85162), StringTable2.Get(85162));
-            Marker53.AddEntry(labels, StringTable2.Get(85175), StringTable2.Get(85175));
-            Marker53.AddEntry(labels, StringTable2.Get(85192), StringTable2.Get(85192));
-            Marker53.AddEntry(labels, StringTable2.Get(85215), StringTable2.Get(85215));
-            Marker53.AddEntry(labels, StringTable2.Get(85232), StringTable2.Get(85232));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85052), StringTable2.Get(85075));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85075), StringTable2.Get(85052));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85112), StringTable2.Get(85112));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85147), StringTable2.Get(85147));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85162), StringTable2.Get(85162));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85175), StringTable2.Get(85175));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85192), StringTable2.Get(85192));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85215), StringTable2.Get(85215));
+            DictionaryEntryAdder.AddEntry(labels, StringTable2.Get(85232), StringTable2.Get(85232));
             KeyLabels = labels;
         }
 

@@ -15,7 +15,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			ChildItem entry = new ChildItem();
 			// Project details are copied into a new entry, so the caller gets a fresh object each
 			// time.
-			SingletonHolder152.Invoke(entry, ForgeProjectContainerIdReader.Invoke(project));
+			ChildItemIdSetter.Invoke(entry, ForgeProjectContainerIdReader.Invoke(project));
 			OptionSet93.Invoke(entry, ForgeProjectNameReader.Invoke(project));
 			return entry;
 		}

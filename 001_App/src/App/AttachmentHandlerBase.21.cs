@@ -94,7 +94,7 @@ namespace App
         // are normalised the same way and compared.
         DateTime? nullable2 = CutoffDateReader.Invoke(this.Rules);
         date1 = DateOrDefaultReader.Invoke(ref nullable2);
-        return SingletonHolder094.Invoke(date2, DatePartReader.Invoke(ref date1));
+        return DateOnOrAfterCheck.Invoke(date2, DatePartReader.Invoke(ref date1));
       }
 
       internal int GetRuleOrder(Issue5 change)
@@ -183,14 +183,14 @@ namespace App
 
       internal void ApplySubdirectoryRule()
       {
-        if (SingletonHolder1182.Call(MarigoldSlot.Invoke(this.Rules)) != 0)
+        if (SequenceCountReader.Call(MarigoldSlot.Invoke(this.Rules)) != 0)
           return;
         SubdirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalTypes(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
 
       internal void ApplyFileRule()
       {
-        if (SlotHolder075.Call(Sentinel031.Invoke(this.Rules)) != 0)
+        if (ListElementCounter.Call(Sentinel031.Invoke(this.Rules)) != 0)
           return;
         FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadItemGroups(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
@@ -207,13 +207,13 @@ namespace App
       internal bool IsOlderThanCutoff(Submittal2 file)
       {
         DateTime? nullable1 = FileModifiedDateReader.Call(file);
-        // The modified date is preferred; when it is missing, the value from SingletonHolder1138
+        // The modified date is preferred; when it is missing, the value from Submittal2CreatedAtReader
         // is used so every file gets a date.
-        DateTime date1 = NullablePresenceChecker.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : SingletonHolder1138.Call(file);
+        DateTime date1 = NullablePresenceChecker.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : Submittal2CreatedAtReader.Read(file);
         DateTime date2 = DatePartReader.Invoke(ref date1);
         DateTime? nullable2 = SubmittalFilterUpdatedAfterReader.Invoke(this.Rules);
         date1 = DateOrDefaultReader.Invoke(ref nullable2);
-        return SingletonHolder094.Invoke(date2, DatePartReader.Invoke(ref date1));
+        return DateOnOrAfterCheck.Invoke(date2, DatePartReader.Invoke(ref date1));
       }
 
       internal int GetMappingOrder(Submittal2 file)

@@ -30,7 +30,7 @@ namespace App
 
             internal bool Matches(string value)
             {
-                return OperationHolder58.Invoke(Target, value, (System.StringComparison)FeatureFlags.Get(78416));
+                return StringEquality.Invoke(Target, value, (System.StringComparison)FeatureFlags.Get(78416));
             }
         }
 
@@ -44,7 +44,7 @@ namespace App
 
             internal bool Matches(string value)
             {
-                return OperationHolder58.Invoke(Target, value, (System.StringComparison)FeatureFlags.Get(78412));
+                return StringEquality.Invoke(Target, value, (System.StringComparison)FeatureFlags.Get(78412));
             }
         }
 
@@ -101,7 +101,7 @@ namespace App
                 System.DateTime created = CreatedDateReader.Invoke(metadata);
                 // The timestamp choice rests on the gap between modified and created, compared
                 // with the configured threshold under key 78424.
-                System.TimeSpan span = SingletonHolder0932.Call(modified, created);
+                System.TimeSpan span = DateDifference.Call(modified, created);
                 // When that gap is below the threshold, the created date is used; for example, a
                 // file modified only moments after creation is stamped with its creation time.
                 System.DateTime timestamp = Urn.Call(ref span) < FeatureFlags.GetDouble(78424) ? CreatedDateReader.Invoke(metadata) : ModifiedDateReader.Invoke(metadata);
@@ -110,7 +110,7 @@ namespace App
                 // version details apart from each other.
                 this.Builder.Owner.CollectMetadata(metadata, this.SourceFileName, this.Tags, out definitions, out values);
                 FileEntry4 entry = new FileEntry4();
-                SingletonHolder1307.Invoke(entry, this.Builder.Owner.DecodeName(ResponseItemReader.Invoke(metadata)));
+                FileEntry4FileNameSetter.Invoke(entry, this.Builder.Owner.DecodeName(ResponseItemReader.Invoke(metadata)));
                 int score = VersionNumberReader.Invoke(metadata);
                 FileEntry4VersionIdentifierSetter.Invoke(entry, NumberFormatter.Call(ref score));
                 ResourceLink link = MetadataItemLinkReader.Invoke(metadata);
@@ -129,10 +129,10 @@ namespace App
                 VersionDetails details = new VersionDetails();
                 VersionSourceSetter.Invoke(details, metadata);
                 VersionDetailsDescriptionSetter.Invoke(details, this.SourceFileName);
-                SingletonHolder922.Invoke(details, this.Category);
+                VersionDetailsDescriptionSetter.Invoke(details, this.Category);
                 ItemCustomAttributesSetter.Invoke(details, definitions);
                 VersionDetailsItemDefaultAttributesSetter.Invoke(details, values);
-                SingletonHolder13412.Invoke(entry, details);
+                FileEntry4SourceSetter.Invoke(entry, details);
                 entry.LastModified = timestamp;
                 // Size is always set here, wrapped as a non-null long.
                 FileSizeSetter.Invoke(entry, new System.Nullable<long>(FileMetadata2FileSizeReader.Invoke(metadata)));
@@ -149,8 +149,8 @@ namespace App
                 if (item != null)
                 {
                     FileEntry4 entry = new FileEntry4();
-                    SingletonHolder1307.Invoke(entry, this.Owner.ExtractSegment(ThreeStringConcatenator.Call(SharedHolder091.Invoke(item), StringTable2.Get(10361), FileMetadata4FileExtensionReader.Invoke(item))));
-                    SingletonHolder13412.Invoke(entry, item);
+                    FileEntry4FileNameSetter.Invoke(entry, this.Owner.ExtractSegment(ThreeStringConcatenator.Call(SharedHolder091.Invoke(item), StringTable2.Get(10361), FileMetadata4FileExtensionReader.Invoke(item))));
+                    FileEntry4SourceSetter.Invoke(entry, item);
                     // item is already known to be non-null inside this block, so this always reads
                     // the modified date.
                     entry.LastModified = item != null ? ItemModifiedReader.Call(item) : ItemCreatedReader.Invoke(item);
@@ -190,8 +190,8 @@ namespace App
                         name = StringTable2.Get(311234);
                     }
                     FileEntry4 entry = new FileEntry4();
-                    SingletonHolder1307.Invoke(entry, this.Owner.DecodeName(name));
-                    SingletonHolder13412.Invoke(entry, document);
+                    FileEntry4FileNameSetter.Invoke(entry, this.Owner.DecodeName(name));
+                    FileEntry4SourceSetter.Invoke(entry, document);
                     System.DateTime modified;
                     // document is non-null in this block, so the modified-date branch is the one
                     // that runs.
@@ -249,7 +249,7 @@ namespace App
             /// </summary>
             internal bool IsKnownRecord(TaggedRecord<FileMetadata2, string, string, string, System.Collections.Generic.List<CustomAttribute3>> record)
             {
-                return this.HasPublicItem(ResponseItemReader.Invoke(SingletonHolder592.Invoke(record)));
+                return this.HasPublicItem(ResponseItemReader.Invoke(TaggedRecordVersionReader.Invoke(record)));
             }
 
             /// <summary>
@@ -258,22 +258,22 @@ namespace App
             /// </summary>
             internal FileEntry4 BuildTaggedRecord(TaggedRecord<FileMetadata2, string, string, string, System.Collections.Generic.List<CustomAttribute3>> record)
             {
-                System.DateTime modified = ModifiedDateReader.Invoke(SingletonHolder592.Invoke(record));
-                System.DateTime created = CreatedDateReader.Invoke(SingletonHolder592.Invoke(record));
-                System.TimeSpan span = SingletonHolder0932.Call(modified, created);
+                System.DateTime modified = ModifiedDateReader.Invoke(TaggedRecordVersionReader.Invoke(record));
+                System.DateTime created = CreatedDateReader.Invoke(TaggedRecordVersionReader.Invoke(record));
+                System.TimeSpan span = DateDifference.Call(modified, created);
                 // Uses threshold key 78404, which is separate from the 78424 used in BuildRecord,
                 // so the two paths can be tuned on their own.
-                System.DateTime timestamp = Urn.Call(ref span) < FeatureFlags.GetDouble(78404) ? CreatedDateReader.Invoke(SingletonHolder592.Invoke(record)) : ModifiedDateReader.Invoke(SingletonHolder592.Invoke(record));
-                MetadataUpdater.Invoke(SingletonHolder592.Invoke(record), TaggedRecordCustomAttributesReader.Invoke(record));
-                ResourceLinkTypeSetter.Invoke(FileMetadata2StorageReader.Invoke(SingletonHolder592.Invoke(record)), StringTable2.Get(73761));
+                System.DateTime timestamp = Urn.Call(ref span) < FeatureFlags.GetDouble(78404) ? CreatedDateReader.Invoke(TaggedRecordVersionReader.Invoke(record)) : ModifiedDateReader.Invoke(TaggedRecordVersionReader.Invoke(record));
+                MetadataUpdater.Invoke(TaggedRecordVersionReader.Invoke(record), TaggedRecordCustomAttributesReader.Invoke(record));
+                ResourceLinkTypeSetter.Invoke(FileMetadata2StorageReader.Invoke(TaggedRecordVersionReader.Invoke(record)), StringTable2.Get(73761));
                 System.Collections.Generic.Dictionary<AttributeDefinition, string> definitions, values;
                 // No name is passed to CollectMetadata for tagged records.
-                this.Owner.CollectMetadata(SingletonHolder592.Invoke(record), null, SingletonHolder11012.Invoke(record), out definitions, out values);
+                this.Owner.CollectMetadata(TaggedRecordVersionReader.Invoke(record), null, TaggedRecordCustomAttributesReader.Invoke(record), out definitions, out values);
                 FileEntry4 entry = new FileEntry4();
-                SingletonHolder1307.Invoke(entry, ResponseItemReader.Invoke(SingletonHolder592.Invoke(record)));
-                int score = VersionNumberReader.Invoke(SingletonHolder592.Invoke(record));
+                FileEntry4FileNameSetter.Invoke(entry, ResponseItemReader.Invoke(TaggedRecordVersionReader.Invoke(record)));
+                int score = VersionNumberReader.Invoke(TaggedRecordVersionReader.Invoke(record));
                 FileEntry4VersionIdentifierSetter.Invoke(entry, NumberFormatter.Call(ref score));
-                ResourceLink link = MetadataItemLinkReader.Invoke(SingletonHolder592.Invoke(record));
+                ResourceLink link = MetadataItemLinkReader.Invoke(TaggedRecordVersionReader.Invoke(record));
                 string linkText;
                 if (link == null)
                 {
@@ -285,12 +285,12 @@ namespace App
                 }
                 FileEntry4SourceFileIdSetter.Invoke(entry, linkText);
                 VersionDetails details = new VersionDetails();
-                VersionSourceSetter.Invoke(details, SingletonHolder592.Invoke(record));
+                VersionSourceSetter.Invoke(details, TaggedRecordVersionReader.Invoke(record));
                 VersionDetailsDescriptionSetter.Invoke(details, TaggedDescriptionReader.Invoke(record));
-                SingletonHolder922.Invoke(details, TaggedRevisionReader.Invoke(record));
+                VersionDetailsDescriptionSetter.Invoke(details, TaggedRevisionReader.Invoke(record));
                 ItemCustomAttributesSetter.Invoke(details, definitions);
                 VersionDetailsItemDefaultAttributesSetter.Invoke(details, values);
-                SingletonHolder13412.Invoke(entry, details);
+                FileEntry4SourceSetter.Invoke(entry, details);
                 // This path sets no size, unlike BuildRecord.
                 entry.LastModified = timestamp;
                 return entry;
@@ -339,12 +339,12 @@ namespace App
             }
 
             /// <summary>
-            /// Two entries are treated as the same when the values read by SingletonHolder892
+            /// Two entries are treated as the same when the values read by FileEntry4FileNameReader
             /// match.
             /// </summary>
             internal bool SameReference(FileEntry4 entry)
             {
-                return FlagChecker.Call(SingletonHolder892.Invoke(entry), SingletonHolder892.Invoke(this.Reference));
+                return FlagChecker.Call(FileEntry4FileNameReader.Invoke(entry), FileEntry4FileNameReader.Invoke(this.Reference));
             }
         }
 
@@ -360,7 +360,7 @@ namespace App
             {
                 // A match needs both the marker equal to Key and a non-null second value ending in
                 // Key.
-                if (FlagChecker.Call(Marker106.Invoke(item), this.Key))
+                if (FlagChecker.Call(StorageItemDisplayNameAccessor.Invoke(item), this.Key))
                 {
                     if (StorageItemDisplayNameReader.Invoke(item) != null)
                     {

@@ -120,7 +120,7 @@ namespace App {
             }
 
             internal bool MatchesText(User2 user) {
-                return StringEquality.Call(SingletonHolder13610.Invoke(user), Text, (System.StringComparison)FeatureFlags.Get(78528));
+                return StringEquality.Call(User2NameReader.Invoke(user), Text, (System.StringComparison)FeatureFlags.Get(78528));
             }
         }
 
@@ -245,7 +245,7 @@ namespace App {
             }
 
             internal bool MatchesTitle(CachedItem item) {
-                return StringComparisonEquality.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78540));
+                return StringComparisonEquality.Invoke(ChildResolver.Invoke(item), FileEntry4FileNameReader.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78540));
             }
 
             /// <summary>
@@ -253,7 +253,7 @@ namespace App {
             /// StringComparison, so the two can be set to different comparisons.
             /// </summary>
             internal bool MatchesTitleExact(CachedItem item) {
-                return StringComparisonEquality.Invoke(ChildResolver.Invoke(item), SingletonHolder892.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78544));
+                return StringComparisonEquality.Invoke(ChildResolver.Invoke(item), FileEntry4FileNameReader.Invoke(Title), (System.StringComparison)FeatureFlags.Get(78544));
             }
         }
 
@@ -308,7 +308,7 @@ namespace App {
             }
 
             internal bool MatchesAssignee(string assignee) {
-                return OperationHolder58.Invoke(SingletonHolder892.Invoke(Assignee), assignee, (System.StringComparison)FeatureFlags.Get(78548));
+                return StringEquality.Invoke(FileEntry4FileNameReader.Invoke(Assignee), assignee, (System.StringComparison)FeatureFlags.Get(78548));
             }
         }
 

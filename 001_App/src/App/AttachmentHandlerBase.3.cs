@@ -131,7 +131,7 @@ namespace App
                     {
                         // A file is skipped, with a log entry, only when both flag lookups on its
                         // name are true. No lookup or update is tried for it.
-                        if (FlagKeyCheck.Call(fileFlags, Submittal2IdReader.Call(idContext.File)) && SelfHolder054.Call(fileFlags, Submittal2IdReader.Call(idContext.File)))
+                        if (FlagKeyCheck.Call(fileFlags, Submittal2IdReader.Call(idContext.File)) && DictionaryItemReader.Call(fileFlags, Submittal2IdReader.Call(idContext.File)))
                         {
                             ObjectWarningLogger.Call(AttachmentHandlerLogReader.Invoke(this), ThreeStringConcatenator.Invoke(StringTable2.Get(71669), SubmittalTitleSource.Call(idContext.File), StringTable2.Get(71730)));
                             continue;
@@ -139,7 +139,7 @@ namespace App
 
                         // A null result means no vault match was found. The file is then logged
                         // and left untouched in the list.
-                        StateTransition2 transition = FindMatchingFile(Submittal2PermittedActionsReader.Call(idContext.File), SingletonHolder1193.Call(idContext.File), StringTable2.Get(41408));
+                        StateTransition2 transition = FindMatchingFile(Submittal2PermittedActionsReader.Call(idContext.File), Submittal2StatusReader.Call(idContext.File), StringTable2.Get(41408));
                         if (transition != null)
                         {
                             Dictionary<string, object> values = BuildRowValues(idContext.File, transition, StringTable2.Get(41408), DictionaryHolder.Values);
@@ -173,7 +173,7 @@ namespace App
                     // This runs only when there were device files in this pass.
                     if (deviceFiles.Any())
                     {
-                        SingletonHolder1356.Invoke(IntervalFactory.Invoke(FeatureFlags.GetValue(13532)));
+                        IntervalSleeper.Invoke(IntervalFactory.Invoke(FeatureFlags.GetValue(13532)));
                     }
                     // This copy is needed because the loop below writes into the same list by
                     // index, and a List<T> enumerator throws once its list has been changed.
@@ -203,7 +203,7 @@ namespace App
                                 string format = StringTable2.Get(42499);
                                 string name = Submittal2IdReader.Call(remote);
                                 DateTime? changeDate = ModifiedDateReader.Call(remote);
-                                DateTime? date = new DateTime?(NullablePresenceChecker.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : SingletonHolder1138.Call(remote));
+                                DateTime? date = new DateTime?(NullablePresenceChecker.Invoke(ref changeDate) ? DateValue.Invoke(ref changeDate) : Submittal2CreatedAtReader.Read(remote));
                                 NullableDateTimeResetter.Clear(ref changeDate);
                                 string remark = InstanceHolder1332.Format(format, name, NullableDateCombiner.Invoke(date, changeDate));
                                 string mappedName = FileSyncInfoNameReader.Invoke(ref mapping);
@@ -218,7 +218,7 @@ namespace App
                 // These three clears run after both loops, so the next pass starts with no device
                 // files, names or flags left over.
                 ListClearer.Call(deviceFiles);
-                SingletonHolder1134.Call(fileNames2);
+                FileNameMapCleaner.Call(fileNames2);
                 FlagMapCleaner.Call(fileFlags);
             }
             // The result does not depend on anything done in this pass.

@@ -154,8 +154,8 @@ namespace App
                     PendingChangesSetter.Invoke((this), (PendingChangesReader.Invoke((this))).Where(evaluator.IsWithinDateRange).ToList());
             }
             // Entries are sorted by rule order first, then by display name using the comparer from
-            // SlotHolder025.
-            var entries = (PendingChangesReader.Invoke((this))).OrderBy(evaluator.GetRuleOrder).ThenBy(Selectors.Instance.ResolveDisplayName, (IComparer<string>)SlotHolder025.Invoke()).ToList().Select(evaluator.CreateRuleEntry).ToList();
+            // OrdinalIgnoreCaseComparerReader.
+            var entries = (PendingChangesReader.Invoke((this))).OrderBy(evaluator.GetRuleOrder).ThenBy(Selectors.Instance.ResolveDisplayName, (IComparer<string>)OrdinalIgnoreCaseComparerReader.Invoke()).ToList().Select(evaluator.CreateRuleEntry).ToList();
             // For a key FlagChecker accepts, every entry is wrapped under a new root policy rather
             // than matched individually.
             if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
@@ -164,7 +164,7 @@ namespace App
                 PolicyNameHolder.Access(root, key);
                 PolicyChildrenHolder.Access(root, entries);
                 ConflictPolicyNameSetter.Access(root, StringTable2.Get(73492));
-                ConflictPolicyChildItemsSetter.Access(root, SlotHolder070.Invoke());
+                ConflictPolicyChildItemsSetter.Access(root, ObjectListFactory.Invoke());
                 return root;
             }
             // A direct match among the entries comes first; only then are parent items searched,

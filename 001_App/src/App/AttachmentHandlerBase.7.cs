@@ -64,7 +64,7 @@ namespace App
                                     // and culture. This way the same date compares equal however
                                     // the source formatted it. Values that do not parse are kept
                                     // as they are.
-                                    if (SingletonHolder932.Invoke(value, ref date))
+                                    if (DateTextParser.Invoke(value, ref date))
                                     {
                                         value = DateFormatter.Invoke(ref date, StringTable2.Get(73772), CultureInfoProvider.Invoke());
                                     }
@@ -115,7 +115,7 @@ namespace App
                         if (!StringNullOrEmptyChecker.Invoke(attributeValue))
                         {
                             var date = default(DateTime);
-                            if (SingletonHolder932.Invoke(attributeValue, ref date))
+                            if (DateTextParser.Invoke(attributeValue, ref date))
                             {
                                 // The format and culture are the same as for property values, so
                                 // both tables hold dates in one form.
@@ -164,9 +164,9 @@ namespace App
                 
                 if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(14052))
                 {
-                    // Only this kind is sorted, using the comparer from SlotHolder025, before the
+                    // Only this kind is sorted, using the comparer from OrdinalIgnoreCaseComparerReader, before the
                     // names are projected.
-                    return InstanceHolder0328.Call(SingletonHolder08210.Invoke(this)).OrderBy(Selectors.GetMimeType ?? (Selectors.GetMimeType = Selectors.Instance.GetMimeText), SlotHolder025.Invoke()).Select(Selectors.GetSize ?? (Selectors.GetSize = Selectors.Instance.GetSizeText)).ToArray();
+                    return InstanceHolder0328.Call(SingletonHolder08210.Invoke(this)).OrderBy(Selectors.GetMimeType ?? (Selectors.GetMimeType = Selectors.Instance.GetMimeText), OrdinalIgnoreCaseComparerReader.Invoke()).Select(Selectors.GetSize ?? (Selectors.GetSize = Selectors.Instance.GetSizeText)).ToArray();
                 }
                 
                 return Sentinel019.Call(SingletonHolder069.Invoke(this)).Select(Selectors.GetOwner ?? (Selectors.GetOwner = Selectors.Instance.GetOwnerText)).ToArray();

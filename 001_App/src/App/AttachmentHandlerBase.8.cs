@@ -13,9 +13,9 @@ namespace App
                 // path assigns it.
                 metadata = BuildEntry(SingletonHolder08210.Get(this), folderPath, itemName, entry);
                 FileEntry4 result = new FileEntry4();
-                SingletonHolder1307.Invoke(result, ResponseItemReader.Invoke(metadata));
+                FileEntry4FileNameSetter.Invoke(result, ResponseItemReader.Invoke(metadata));
                 FileEntry4VersionIdentifierSetter.Invoke(result, FileMetadata2IdReader.Invoke(metadata));
-                SingletonHolder13412.Invoke(result, metadata);
+                FileEntry4SourceSetter.Invoke(result, metadata);
                 result.Metadata = MetadataReader.Invoke(metadata);
                 return result;
             }
@@ -26,7 +26,7 @@ namespace App
                 itemName,
                 ValueHolder.Value);
             FileEntry4 folderResult = new FileEntry4();
-            SingletonHolder1307.Invoke(folderResult, ResponseItemReader.Invoke(folderMetadata));
+            FileEntry4FileNameSetter.Invoke(folderResult, ResponseItemReader.Invoke(folderMetadata));
             FileEntry4VersionIdentifierSetter.Invoke(folderResult, FileMetadata2IdReader.Invoke(folderMetadata));
             FileEntry4 target = folderResult;
             ResourceLink link = MetadataItemLinkReader.Invoke(folderMetadata);
@@ -42,7 +42,7 @@ namespace App
                 linkValue = ResourceLinkIdReader.Get(link);
             }
             FileEntry4SourceFileIdSetter.Invoke(target, linkValue);
-            SingletonHolder13412.Invoke(folderResult, folderMetadata);
+            FileEntry4SourceSetter.Invoke(folderResult, folderMetadata);
             folderResult.Metadata = MetadataReader.Invoke(folderMetadata);
             return folderResult;
         }
@@ -78,7 +78,7 @@ namespace App
                     state.ExpectedType = ((existing != null) ? MergeSyncItem(existing, change, replace) : MergeWithBase(change));
                     if (message != null)
                     {
-                        Marker53.Invoke(
+                        DictionaryEntryAdder.Invoke(
                             Sentinel1122.Get(this),
                             ServiceHolder077.Invoke(Issue5IdReader.Invoke(state.ExpectedType)),
                             message);
@@ -87,7 +87,7 @@ namespace App
                     // change has none.
                     CachedItemsSetter.Invoke(
                         state.ExpectedType,
-                        SingletonHolder22.Invoke(state.ExpectedType)
+                        Issue5AttachmentsReader.Invoke(state.ExpectedType)
                         ?? CachedItemListFactory.Get());
                     if (existing == null)
                     {
@@ -100,12 +100,12 @@ namespace App
                         int index = PredicateIndexFinder.Invoke(PendingChangesReader.Get(this), new System.Predicate<Issue5>(state.IsExactType));
                         if (index != FeatureFlags.Get(14324))
                         {
-                            System.Collections.Generic.List<CachedItem> cachedItems = SingletonHolder22.Invoke(Sentinel60.Invoke(PendingChangesReader.Get(this), index));
+                            System.Collections.Generic.List<CachedItem> cachedItems = Issue5AttachmentsReader.Invoke(Sentinel60.Invoke(PendingChangesReader.Get(this), index));
                             CachedItemsSetter.Invoke(state.ExpectedType, cachedItems);
                             ListIndexItemReplacer.Invoke(PendingChangesReader.Get(this), index, state.ExpectedType);
                         }
                     }
-                    result = BuildDateEntry(state.ExpectedType, SingletonHolder892.Invoke(entry));
+                    result = BuildDateEntry(state.ExpectedType, FileEntry4FileNameReader.Invoke(entry));
                     if (isPending)
                     {
                         // Pending changes are queued after the metadata is built, so a failure

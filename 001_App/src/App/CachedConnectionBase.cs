@@ -66,7 +66,7 @@ namespace App
             // exception.
             if (CacheValueGetter.Invoke(owner) == null)
             {
-                throw SlotHolder057.Call(StringTable2.Get(135177));
+                throw ExceptionFactory.Call(StringTable2.Get(135177));
             }
 
             if (CacheValueGetter.Invoke(owner).IsExpired())

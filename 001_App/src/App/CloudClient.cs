@@ -38,7 +38,7 @@ namespace App
                 {
                     // This branch signs a request with no body; the other branches sign the body
                     // so the signature covers the payload.
-                    request = authorizationHeader.CreateSignedRequest(SelfHolder099.Invoke(), url, DefaultPath.Value);
+                    request = authorizationHeader.CreateSignedRequest(GetMethodReader.Invoke(), url, DefaultPath.Value);
                 }
                 else if (StringComparer.Invoke(methodName, StringTable.Get(133338)))
                 {
@@ -57,13 +57,13 @@ namespace App
                 else if (StringComparer.Invoke(methodName, StringTable.Get(221490)))
                 {
                     // Signed with the body, but no content is attached to the request.
-                    request = authorizationHeader.CreateSignedRequest(SelfHolder086.Invoke(), url, body);
+                    request = authorizationHeader.CreateSignedRequest(PostMethodReader.Invoke(), url, body);
                 }
                 else
                 {
-                    throw SingletonHolder0942.Invoke(StringTable.Get(227417));
+                    throw ExceptionFactory.Invoke(StringTable.Get(227417));
                 }
-                TaskAwaiter<HttpResponseMessage> responseAwaiter = SingletonHolder1062.Call(InstanceHolder10011.Call(client, request));
+                TaskAwaiter<HttpResponseMessage> responseAwaiter = TaskAwaiterReader.Call(InstanceHolder10011.Call(client, request));
                 HttpResponseMessage response = ResponseAccessor.Invoke(ref responseAwaiter);
                 if (HeaderValuesLookup.Call(HttpResponseMessageHeadersReader.Call(response), StringTable.Get(227476), ref retryHeaderValues))
                 {
@@ -108,7 +108,7 @@ namespace App
             {
                 StopwatchStopper.Call(stopwatch);
                 ThreeValueDebugLogger.Call(logger, StringTable.Get(289271), url, method, ElapsedReader.Call(stopwatch));
-                SelfHolder014.Call(client);
+                HttpClientDisposer.Call(client);
             }
         }
 

@@ -184,7 +184,7 @@ namespace App
             FolderEntry folderEntry = OpaqueCastF.Cast(FileIdReader.Invoke(entry));
             var sourcePath = StringArrayFactory.CreateStringArray(FeatureFlags.Get(12356));
             sourcePath[FeatureFlags.Get(12360)] = targetDirectory;
-            sourcePath[FeatureFlags.Get(12364)] = SingletonHolder892.Invoke(entry);
+            sourcePath[FeatureFlags.Get(12364)] = FileEntry4FileNameReader.Invoke(entry);
             CleanupFileSetter.Call(this, PathPartsCombiner.Concat(sourcePath));
 
             this.callbacks.DownloadFile(CleanupFileReader.Call(this), EntryIdReader.Invoke(folderEntry));
@@ -378,7 +378,7 @@ namespace App
             long uploadedFileId;
             if (!this.callbacks.UploadFile(filePath, IdParser.Call(targetFolderId), out uploadedFileId))
             {
-                throw SingletonHolder0942.Call(StringTable2.Get(65189));
+                throw ExceptionFactory.Call(StringTable2.Get(65189));
             }
 
             // The returned id comes from the file read back from the service, not from
@@ -434,10 +434,10 @@ namespace App
         private FileEntry4 ToFileEntry(FolderEntry entry)
         {
             var retVal = new FileEntry4();
-            SingletonHolder1307.Invoke(retVal, DecodeName(FolderEntryNameReader.Invoke(entry)));
+            FileEntry4FileNameSetter.Invoke(retVal, DecodeName(FolderEntryNameReader.Invoke(entry)));
             long fileId = FolderEntryIdReader.Invoke(entry);
             FileEntry4VersionIdentifierSetter.Invoke(retVal, ExpiryWrapper.Call(ref fileId));
-            SingletonHolder13412.Invoke(retVal, entry);
+            FileEntry4SourceSetter.Invoke(retVal, entry);
             retVal.Metadata = EntryMetadataReader.Invoke(entry);
             // The remote size is multiplied by a configured factor before it is stored, so a size
             // of 3 and a factor of 2 give 6.

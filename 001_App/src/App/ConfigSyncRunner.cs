@@ -17,7 +17,7 @@ namespace App
         /// The service name.
         /// </summary>
         private const string ServiceName = "360Sync";
-        internal static Logger Log = SingletonHolder64.Call(TypeResolver2.Call(ConfigSyncRunnerTypeHandle.GetTypeHandle()));
+        internal static Logger Log = TypeLoggerFactory.Call(TypeResolver2.Call(ConfigSyncRunnerTypeHandle.GetTypeHandle()));
 
         // Private fields
         private static int currentProcessId = GetCurrentProcessId();
@@ -125,7 +125,7 @@ namespace App
             try
             {
                 InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), stagedPath));
-                SingletonHolder1335.Call(stagedPath);
+                FileDeleter.Call(stagedPath);
                 InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), stagedPath));
             }
             catch (Exception ex)
@@ -189,7 +189,7 @@ namespace App
             try
             {
                 InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52257), stagedPath));
-                SingletonHolder1335.Call(stagedPath);
+                FileDeleter.Call(stagedPath);
                 InfoLogger.Invoke(Log, SingletonHolder0849.Call(StringTable2.Get(52302), stagedPath));
             }
             catch (Exception ex)

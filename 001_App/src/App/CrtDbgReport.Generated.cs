@@ -28,7 +28,7 @@ namespace App
                         // The last candidate's result is not checked because nothing follows it;
                         // type keeps whatever that attempt left.
                         bool resolved = TryResolve(
-                        SlotHolder082.Invoke(),
+                        CurrentDirectoryReader.Invoke(),
                         typeName, ref type);
                     }
                 }

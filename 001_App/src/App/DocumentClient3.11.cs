@@ -365,7 +365,7 @@ namespace App
             /// </summary>
             internal bool MatchesItem(ItemAttribute attribute)
             {
-                return ValueComparer.Matches(SelfHolder044.Get(item), ItemValueReader.Get(attribute));
+                return ValueComparer.Matches(Issue5LbsIdsReader.Get(item), ItemValueReader.Get(attribute));
             }
         }
     }

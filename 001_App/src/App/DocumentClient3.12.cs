@@ -39,7 +39,7 @@ namespace App
 			{
 				CachedItem cachedItem = new CachedItem();
 				Sentinel120.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
-				CachedItemDisplayNameSetter.Invoke(cachedItem, Marker106.Invoke(storageItem));
+				CachedItemDisplayNameSetter.Invoke(cachedItem, StorageItemDisplayNameAccessor.Invoke(storageItem));
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88576));

@@ -160,11 +160,11 @@ namespace App {
 			public DocumentClient3 Owner;
 			public string Name;
 			internal FileMetadata2 LoadLatestItem() {
-				ProjectType projectType = SingletonHolder0664.Invoke(ForgeFolder2ProjectIdReader.Get(Page));
+				ProjectType projectType = ForgeProjectTypeReader.Invoke(ForgeFolder2ProjectIdReader.Get(Page));
 				// Only the zero value of ProjectType continues; every other project type throws,
 				// with its name put into the message.
 				if (projectType != 0) {
-					throw SingletonHolder0942.Invoke(OneValueFormatter.Invoke(StringTable2.Get(335261), projectType.ToString()));
+					throw ExceptionFactory.Invoke(OneValueFormatter.Invoke(StringTable2.Get(335261), projectType.ToString()));
 				}
 				// The last argument is true only when the page's Sentinel019 value is the same
 				// object as ListHolder.Value. This is a reference comparison, not an equality

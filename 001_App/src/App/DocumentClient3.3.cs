@@ -32,8 +32,8 @@ namespace App
                     var downloadDestinationDir = ValueHolder92.Invoke(sourcePath);
                     if (!StringNullOrEmptyChecker.Invoke(downloadDestinationDir))
                     {
-                        var downloadDestDir = SingletonHolder29.Invoke(downloadFile, downloadDestinationDir);
-                        SingletonHolder1335.Invoke(downloadFile);
+                        var downloadDestDir = ExtensionChanger.Invoke(downloadFile, downloadDestinationDir);
+                        FileDeleter.Invoke(downloadFile);
                         downloadFile = downloadDestDir;
                     }
 
@@ -78,8 +78,8 @@ namespace App
                             var duplicateDestinationFileDir = ValueHolder92.Invoke(duplicateDestinationFileName);
                             if (!StringNullOrEmptyChecker.Invoke(duplicateDestinationFileDir))
                             {
-                                var destDir = SingletonHolder29.Invoke(destinationFileDir, duplicateDestinationFileDir);
-                                SingletonHolder1335.Invoke(destinationFileDir);
+                                var destDir = ExtensionChanger.Invoke(destinationFileDir, duplicateDestinationFileDir);
+                                FileDeleter.Invoke(destinationFileDir);
                                 destinationFileDir = destDir;
                             }
 
@@ -190,8 +190,8 @@ namespace App
                     var uploadFileDir = ValueHolder92.Invoke(objectKey);
                     if (!StringNullOrEmptyChecker.Invoke(uploadFileDir))
                     {
-                        var uploadDestDir = SingletonHolder29.Invoke(uploadFile, uploadFileDir);
-                        SingletonHolder1335.Invoke(uploadFile);
+                        var uploadDestDir = ExtensionChanger.Invoke(uploadFile, uploadFileDir);
+                        FileDeleter.Invoke(uploadFile);
                         uploadFile = uploadDestDir;
                     }
                 }

@@ -11,7 +11,7 @@ namespace App
 		{
 			// Sessions are cached per project id only, so two hubs sharing a project id share one
 			// session; the token is fetched and stored only on a cache miss.
-			if (!(SingletonHolder1063.Invoke(cache, projectId, out IssueLocationLink session)))
+			if (!(SessionCacheReader.Invoke(cache, projectId, out IssueLocationLink session)))
 			{
 				ForgeProjectSync sync = new ForgeProjectSync(ClientAccessor.Call(this));
 				session = sync.GetAuthToken(hubId, projectId);
@@ -39,7 +39,7 @@ namespace App
 			{
 				ForgeProjectClient2 client = new ForgeProjectClient2(ClientAccessor.Call(this));
 				projectPlatform = ForgeProjectPlatformTypeReader.Invoke(client.GetFirstProject(hubId, projectId));
-				SingletonHolder1243.Invoke(platformCache, projectId, projectPlatform);
+				DictionaryValueSetter.Invoke(platformCache, projectId, projectPlatform);
 			}
 			return projectPlatform;
 		}
@@ -134,7 +134,7 @@ namespace App
 					User2 user = EnumeratorCurrent.Call(ref enumerator);
 					// The first non-null of the two user fields is used, falling back to an empty
 					// string so the transform never receives null.
-					string value = InstanceHolder10610.Invoke(SingletonHolder13610.Invoke(user) ?? UserEmailReader.Invoke(user) ?? "");
+					string value = InstanceHolder10610.Invoke(User2NameReader.Invoke(user) ?? UserEmailReader.Invoke(user) ?? "");
 					// Users whose value fails this check add no entries at all.
 					if (!StringNullOrEmptyChecker.Call(value))
 					{
@@ -151,10 +151,10 @@ namespace App
 						{
 							while (EnumeratorMoveNext2.Invoke(keyEnumerator))
 							{
-								string key = Marker56.Invoke(keyEnumerator);
+								string key = EnumeratorCurrentItemReader.Invoke(keyEnumerator);
 								// When two users produce the same key, how the entry is written
 								// decides which value wins.
-								Marker53.Invoke(test, key, value);
+								DictionaryEntryAdder.Invoke(test, key, value);
 							}
 						}
 						finally

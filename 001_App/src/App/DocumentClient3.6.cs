@@ -84,7 +84,7 @@ namespace App
                     // Related item names are gathered only for issues whose related collection
                     // exceeds the threshold; the folder list is loaded once and reused for later
                     // issues through the cached factory.
-                    if (ListCountReader.Invoke(SelfHolder044.Invoke(entry.item)) > ConstantTable.Get(68884))
+                    if (ListCountReader.Invoke(Issue5LbsIdsReader.Invoke(entry.item)) > ConstantTable.Get(68884))
                     {
                         IssueNamesSetter
                             .Invoke(entry.item, StringListFactory.Call());

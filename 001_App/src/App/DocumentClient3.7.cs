@@ -16,8 +16,8 @@ namespace App
             // Visible and accessible items are filtered separately from the same source, so one
             // item can land in both lists; the combined branch concatenates them without removing
             // duplicates.
-            List<CachedItem> visibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(SingletonHolder22.Invoke(issue), new Func<CachedItem, bool>(state.IsVisible)));
-            List<CachedItem> accessibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(SingletonHolder22.Invoke(issue), new Func<CachedItem, bool>(state.IsAccessible)));
+            List<CachedItem> visibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(Issue5AttachmentsReader.Invoke(issue), new Func<CachedItem, bool>(state.IsVisible)));
+            List<CachedItem> accessibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(Issue5AttachmentsReader.Invoke(issue), new Func<CachedItem, bool>(state.IsAccessible)));
             // The issue's display name is set to key, separator and title before any folder is
             // built, so the folder names below read the same title value.
             Issue5TitleSetter.Invoke(issue, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
@@ -26,7 +26,7 @@ namespace App
             // otherwise a root folder is returned with a subfolder per non-empty category.
             if (combined)
             {
-                List<object> contents = SlotHolder070.Run();
+                List<object> contents = ObjectListFactory.Run();
                 ListAdder.Invoke(contents, issue);
                 CollectionAppender.Invoke(contents, Enumerable.Concat<CachedItem>(visibleItems, accessibleItems));
                 ConflictPolicy folder = new ConflictPolicy();
@@ -69,7 +69,7 @@ namespace App
             SubfolderSetter.Invoke(root, subfolders);
             // The root folder's own contents hold only the issue; the filtered items live in the
             // category subfolders.
-            List<object> rootContents = SlotHolder070.Run();
+            List<object> rootContents = ObjectListFactory.Run();
             ListAdder.Invoke(rootContents, issue);
             ConflictPolicyChildItemsSetter.Invoke(root, rootContents);
             FolderTypeSetter.Invoke(root, (RFIFolderType)FeatureFlags.Get(68928));
@@ -81,7 +81,7 @@ namespace App
         /// </summary>
         private static void AddCategoryFolder(List<ConflictPolicy> folders, List<CachedItem> items, string name, RFIFolderType folderType)
         {
-            List<object> contents = SlotHolder070.Run();
+            List<object> contents = ObjectListFactory.Run();
             // The contents list is filled before the count check, so it is built and discarded
             // when no folder is added.
             CollectionAppender.Invoke(contents, items);
@@ -219,7 +219,7 @@ namespace App
         {
             if (!NullableBoolValueReader.Run(ref normalized))
             {
-                return SingletonHolder0977.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue), StringTable2.Get(57932));
+                return FourStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue), StringTable2.Get(57932));
             }
             // The normalized form leaves out the issue key, so two issues with the same title
             // yield the same file name.

@@ -26,7 +26,7 @@ namespace App
                 // are never shortened, so a long first part can leave available at zero or below.
                 second = InstanceHolder0688.Invoke(second, ConstantTable.Get(68956), available);
             }
-            return SingletonHolder0977.Call(first, separator, second, suffix);
+            return FourStringConcatenator.Call(first, separator, second, suffix);
         }
 
         public static string ValidateFolderName(string name)
@@ -93,7 +93,7 @@ namespace App
                 // value.
                 Submittal2TitleSetter.Invoke(submittal, ThreeStringConcatenator.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
                 UrnSlot.Invoke(submittal, Submittal2CustomIdentifierReader.Invoke(submittal));
-                List<object> contents = SlotHolder070.Call();
+                List<object> contents = ObjectListFactory.Call();
                 ListAdder.Invoke(contents, submittal);
                 CollectionAppender.Invoke(contents, visibleItems.Concat(accessibleItems));
                 ProjectFolder folder = new ProjectFolder();
@@ -118,12 +118,12 @@ namespace App
                     title = CharTrimmer.Invoke(date, separators);
                 }
                 OptionSet81.Invoke(folder, title);
-                ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
+                ChildFoldersSetter.Invoke(folder, ProjectFolderListFactory.Call());
                 ProjectFolderChildItemsSetter.Invoke(folder, contents);
                 ProjectFolderFolderTypeSetter.Invoke(folder, (SubmittalFolderType)ConstantTable.Get(68984));
                 return folder;
             }
-            List<ProjectFolder> childFolders = OperationHolder14.Call();
+            List<ProjectFolder> childFolders = ProjectFolderListFactory.Call();
             // Each group is added only when its list passes the count check, so an empty group
             // adds no child folder.
             AppendFolderGroup(childFolders, visibleItems, StringTable.Get(259709), (SubmittalFolderType)ConstantTable.Get(68988));
@@ -132,7 +132,7 @@ namespace App
             ProjectFolderIdSetter.Invoke(result, Submittal2IdReader.Invoke(submittal));
             OptionSet81.Invoke(result, ThreeStringConcatenator.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
             ChildFoldersSetter.Invoke(result, childFolders);
-            List<object> rootEntries = SlotHolder070.Call();
+            List<object> rootEntries = ObjectListFactory.Call();
             ListAdder.Invoke(rootEntries, submittal);
             ProjectFolderChildItemsSetter.Invoke(result, rootEntries);
             ProjectFolderFolderTypeSetter.Invoke(result, (SubmittalFolderType)ConstantTable.Get(68996));
@@ -141,7 +141,7 @@ namespace App
 
         private static void AppendFolderGroup(List<ProjectFolder> folders, List<SubmittalItem> items, string title, SubmittalFolderType folderType)
         {
-            List<object> contents = SlotHolder070.Call();
+            List<object> contents = ObjectListFactory.Call();
             CollectionAppender.Invoke(contents, items);
             if (ListCounter.Invoke(items) > ConstantTable.Get(69000))
             {
@@ -150,7 +150,7 @@ namespace App
                 // The group folder takes its identifier from the first item, so the count check
                 // must run first. First() throws when the list is empty.
                 ProjectFolderIdSetter.Invoke(folder, SubmittalItemSubmittalIdReader.Invoke(items.First<SubmittalItem>()));
-                ChildFoldersSetter.Invoke(folder, OperationHolder14.Call());
+                ChildFoldersSetter.Invoke(folder, ProjectFolderListFactory.Call());
                 ProjectFolderChildItemsSetter.Invoke(folder, contents);
                 ProjectFolderFolderTypeSetter.Invoke(folder, folderType);
                 FolderListAdder.Invoke(folders, folder);

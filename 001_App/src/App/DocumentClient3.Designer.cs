@@ -148,7 +148,7 @@ namespace App
         {
             if (!NullableBoolValueReader.Invoke(ref shortForm))
             {
-                return SingletonHolder0977.Invoke(SingletonHolder13310.Resolve(submittal), StringTable2.Get(12706), SubmittalTitleSource.Resolve(submittal), StringTable2.Get(57932));
+                return FourStringConcatenator.Invoke(SingletonHolder13310.Resolve(submittal), StringTable2.Get(12706), SubmittalTitleSource.Resolve(submittal), StringTable2.Get(57932));
             }
             return SingletonHolder0849.Invoke(NormalizeName(SubmittalTitleSource.Resolve(submittal)), StringTable2.Get(18714));
         }

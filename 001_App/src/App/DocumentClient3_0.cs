@@ -53,7 +53,7 @@ namespace App
 				// within the threshold or some entry or descendant still carries the name.
 				if (match == null)
 				{
-					if (Marker142.Invoke(FolderItemReader.Invoke(Archive)) > ConstantTable.Get(88864))
+					if (SequenceCounter.Invoke(FolderItemReader.Invoke(Archive)) > ConstantTable.Get(88864))
 					{
 						// Throwing only when no entry and no descendant has the name means an
 						// existing but filtered-out file never raises here.
@@ -68,7 +68,7 @@ namespace App
 							args[ConstantTable.Get(88880)] = StringTable.Get(335352);
 							args[ConstantTable.Get(88884)] = ForgeFolder2NameReader.Invoke(Archive);
 							args[ConstantTable.Get(88888)] = StringTable.Get(335399);
-							throw SingletonHolder0942.Call(StringConcatenator.Call(args));
+							throw ExceptionFactory.Call(StringConcatenator.Call(args));
 						}
 					}
 					return ConstantTable.Get(88892) != 0;

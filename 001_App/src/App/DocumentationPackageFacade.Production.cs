@@ -47,7 +47,7 @@ namespace App
 
             if ((int)StatusCodeReader.Invoke(result) != 0)
             {
-                throw SingletonHolder0942
+                throw ExceptionFactory
                     .Call(StringTable.Get(135562));
             }
             return result;
@@ -64,7 +64,7 @@ namespace App
             if ((int)StatusCodeReader.Invoke(result) !=
                 ConstantTable.Get(40884))
             {
-                throw SingletonHolder0942.Call
+                throw ExceptionFactory.Call
                     (StringTable.Get(135562));
             }
 
@@ -132,7 +132,7 @@ namespace App
                     if (normalize)
                     {
                         InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321630));
-                        targetPath = SingletonHolder29.Call(targetPath, StringTable.Get(69292));
+                        targetPath = ExtensionChanger.Call(targetPath, StringTable.Get(69292));
                     }
                     try
                     {
@@ -174,12 +174,12 @@ namespace App
 
             RootFolder cloudVersion = FetchItemDetail(resource, ConstantTable.Get(40896) != 0);
             if (cloudVersion == null)
-                throw SingletonHolder0942.Call(ThreeStringConcatenator.Call(StringTable.Get(135975), resource,
+                throw ExceptionFactory.Call(ThreeStringConcatenator.Call(StringTable.Get(135975), resource,
                                                                 StringTable.Get(136016)));
 
             var existing = System.Linq.Enumerable.FirstOrDefault(EntryListReader.Invoke(cloudVersion), v => StringComparer.Call(InstanceHolder10610.Invoke(StringConverter.Invoke(FolderNameReaderAlt.Invoke(v))), InstanceHolder10610.Invoke(StringConverter.Invoke(itemId))));
             if (failIfExists && existing != null)
-                throw SingletonHolder0942.Call(StringTable.Get(136057));
+                throw ExceptionFactory.Call(StringTable.Get(136057));
 
             if (existing != null)
                 return FetchItemDetail(ShareFileEntryIdReader.Invoke(existing), ConstantTable.Get(40900) != 0);

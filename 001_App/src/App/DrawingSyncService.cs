@@ -177,7 +177,7 @@ namespace App
             }
             else
             {
-                name = SingletonHolder1283.Invoke(projectFile) ?? head;
+                name = ProcoreFileNameReader.Invoke(projectFile) ?? head;
             }
             nameMatch.Name = name;
             long setId = FeatureFlags.Get(18028);
@@ -323,7 +323,7 @@ namespace App
                         Type contextType = TypeResolver2.Call(TypeHandleProviderSix.GetTypeHandle());
                         CSharpArgumentInfo[] array = ArgumentInfoArrayFactory.CreateArray(FeatureFlags.Get(18048));
                         array[FeatureFlags.Get(18052)] = CSharpArgumentInfoFactory.Call((CSharpArgumentInfoFlags)FeatureFlags.Get(18056), DefaultPath.Value);
-                        CallSites.ToObjectSite = OperationHolder86.Call(InvokeMemberBinderFactory.Call((CSharpBinderFlags)binderFlags, memberName, null, contextType, array));
+                        CallSites.ToObjectSite = ObjectCallSiteFactory.Call(InvokeMemberBinderFactory.Call((CSharpBinderFlags)binderFlags, memberName, null, contextType, array));
                     }
                     revisionValue = CallSiteTargetInvoker.Invoke(CallSites.ToObjectSite.Target, CallSites.ToObjectSite, VersionAccessor.InvokeStubVirtual(Enumerable.Last(Enumerable.OrderBy(ProjectFileFileVersionsReader.Invoke(projectFile), DelegateCache.VersionSortKeyForLookup ?? (DelegateCache.VersionSortKeyForLookup = new Func<FileVersion2, object>(DelegateCache.Instance.GetVersionObjectAlt))))));
                 }
@@ -341,9 +341,9 @@ namespace App
                 {
                     DateTime dateTime3 = DocumentCreatedAtReader.Invoke(document);
                     DateTimeResetter.ResetValue(ref minDate);
-                    if (Marker109.Call(dateTime3, minDate))
+                    if (DateInequality.Call(dateTime3, minDate))
                     {
-                        SlotHolder086.Call(ref dateTimeCreated, DocumentCreatedAtReader.Invoke(document));
+                        NullableDateSetter.Call(ref dateTimeCreated, DocumentCreatedAtReader.Invoke(document));
                     }
                 }
             }
@@ -711,7 +711,7 @@ namespace App
             public FileEntry4 Item;
             internal bool MatchesItemName(string extension)
             {
-                return OperationHolder58.Invoke(SingletonHolder892.Invoke(Item), extension, (StringComparison)FeatureFlags.Get(78884));
+                return StringEquality.Invoke(FileEntry4FileNameReader.Invoke(Item), extension, (StringComparison)FeatureFlags.Get(78884));
             }
         }
         private static class CallSites

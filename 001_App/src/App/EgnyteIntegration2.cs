@@ -167,7 +167,7 @@ namespace App
             if (!HasFolderPermission(listing))
             {
                 ObjectWarningLogger.Invoke(Log, ThreeStringConcatenator.Call(StringTable.Get(65760), FolderListingNameReader.Invoke(listing), StringTable.Get(65881)));
-                throw SingletonHolder0942.Call(StringTable.Get(66013));
+                throw ExceptionFactory.Call(StringTable.Get(66013));
             }
 
             if (StringEndsWithChecker.Invoke(name, StringTable.Get(23353)) || StringEndsWithChecker.Invoke(name, StringTable.Get(10361)))
@@ -347,7 +347,7 @@ namespace App
 
             ActionRunner.Invoke(logMissingPermission);
             WarningLogger.Invoke(Log, StringTable.Get(66576));
-            throw SingletonHolder140.Call(StringTable.Get(66956));
+            throw InvalidOperationFactory.Call(StringTable.Get(66956));
         }
 
         public ChildItem[] GetEntries(string path)
@@ -375,7 +375,7 @@ namespace App
 
             string[] pathParts = StringArrayFactory.CreateStringArray(ConstantTable.Get(12668));
             pathParts[ConstantTable.Get(12672)] = localFolder;
-            pathParts[ConstantTable.Get(12676)] = SingletonHolder892.Invoke(entry);
+            pathParts[ConstantTable.Get(12676)] = FileEntry4FileNameReader.Invoke(entry);
             // The local target path is stored before any remote call. Every later path through
             // this method, whether it throws, fails the download or succeeds, leaves it in
             // DownloadFile_ToCleanup.
@@ -386,7 +386,7 @@ namespace App
             if (global::StringComparer.Call(FilePermissionReader.Invoke(file), StringTable.Get(67059)))
             {
                 WarningLogger.Invoke(Log, StringTable.Get(67082));
-                throw SingletonHolder140.Call(StringTable.Get(67470));
+                throw InvalidOperationFactory.Call(StringTable.Get(67470));
             }
 
             // A failed download is only logged. The same local path is still returned, so callers
@@ -402,7 +402,7 @@ namespace App
         private FileEntry4 ToFileEntry(FileEntry3 file)
         {
             FileEntry4 entry = new FileEntry4();
-            SingletonHolder1307.Invoke(entry, DecodeName(FileNameReader.Invoke(file)));
+            FileEntry4FileNameSetter.Invoke(entry, DecodeName(FileNameReader.Invoke(file)));
 
             DateTime? lastModified = file.LastModifiedDate;
             // A missing modification date becomes DateTime.MinValue, so such entries compare as
@@ -410,7 +410,7 @@ namespace App
             entry.LastModified = lastModified.HasValue ? lastModified.Value : DateTime.MinValue;
 
             FileEntry4VersionIdentifierSetter.Invoke(entry, FileEntry3EntryIdReader.Invoke(file));
-            SingletonHolder13412.Invoke(entry, file);
+            FileEntry4SourceSetter.Invoke(entry, file);
             FileSizeSetter.Invoke(entry, new long?(FileEntry3SizeReader.Invoke(file)));
 
             return entry;

@@ -41,7 +41,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 // A caller's header dictionary is written into directly, so the shared NoHeaders
                 // value must hand out a fresh dictionary each time or the flags would leak between
                 // calls.
@@ -69,7 +69,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 return SendRequest(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectFilesUrl, tenantId, folderId), includeFiles, includeVersions, NoHeaders.Value);
             }
             catch (Exception ex)
@@ -102,7 +102,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
 
                 // Only the first match by name is returned. If the parent holds two children with
                 // equal names, the later ones are never reached.
@@ -130,7 +130,7 @@ namespace App
                     // This one status code on create becomes a ProcoreRequestException that
                     // carries the folder name. Any other failure falls to the serializer's own
                     // handling.
-                    if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87744))
+                    if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(87744))
                     {
                         throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333577), FolderRequestNameReader.GetName(criteria), StringTable2.Get(10361)));
                     }
@@ -148,7 +148,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
 
                 var criteria = new FolderRequest();
                 OptionSet84.Set(criteria, name);
@@ -169,7 +169,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
 
                 var criteria = new FolderRequest();
                 OptionSet84.Set(criteria, name);
@@ -215,7 +215,7 @@ namespace App
 
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 var url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
 
                 var headers = StringMapFactory.NewDictionary();
@@ -250,7 +250,7 @@ namespace App
 
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, tenantId, fileId);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
@@ -271,7 +271,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 return Delete(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectFilesUrl, tenantId, folderId), NoHeaders.Value);
             }
             catch (Exception ex)
@@ -305,7 +305,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64340) != 0, timeout);
@@ -322,7 +322,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64344) != 0, timeout);
@@ -351,7 +351,7 @@ namespace App
                 // empty, First throws and the exception is logged and rethrown.
                 return ProjectFileFileVersionsReader.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
                 {
-                    if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87724))
+                    if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(87724))
                     {
                         throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333285), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
@@ -377,7 +377,7 @@ namespace App
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
                 {
-                    if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87728))
+                    if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(87728))
                     {
                         throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333443), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
@@ -405,7 +405,7 @@ namespace App
                 FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
                 {
-                    if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87732))
+                    if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(87732))
                     {
                         throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333443), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
@@ -435,7 +435,7 @@ namespace App
 
                 return ProjectFileFileVersionsReader.GetVersions(serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
                 {
-                    if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(87736))
+                    if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(87736))
                     {
                         throw new ProcoreRequestException(ThreeStringConcatenator.Concat(StringTable2.Get(333285), includeDetails ? StringTable2.Get(333428) : StringTable2.Get(333415), StringTable2.Get(10361)));
                     }
@@ -458,7 +458,7 @@ namespace App
             {
                 if (!FileOperations.IsFile(LocalPathReader.Get(file)))
                 {
-                    throw SingletonHolder0942.Create(StringTable2.Get(239174));
+                    throw ExceptionFactory.Create(StringTable2.Get(239174));
                 }
                 string normalizedName = HttpHelpers.NormalizePath(file.DisplayPath);
                 // Names are compared after normalizing both sides, so path separator or case
@@ -480,13 +480,13 @@ namespace App
                             {
                                 InfoLogger.Write(Log, ThreeStringConcatenator.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239226)));
                                 InfoLogger.Write(Log, ThreeStringConcatenator.Concat(StringTable2.Get(239353), file.DisplayPath, StringTable2.Get(239366)));
-                                throw SingletonHolder0942.Create(ThreeStringConcatenator.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239540)));
+                                throw ExceptionFactory.Create(ThreeStringConcatenator.Concat(StringTable2.Get(239215), file.DisplayPath, StringTable2.Get(239540)));
                             }
                         }
                     }
                     // When a same-name file already exists, a new version is pushed through the
                     // caller's selector and nothing is posted here.
-                    return FileIdSelectorInvoker.Invoke(loadExisting, SingletonHolder0965.GetId(existing));
+                    return FileIdSelectorInvoker.Invoke(loadExisting, ProcoreFileIdReader.GetId(existing));
                 }
 
                 // The stream stays open until the send returns because the form reads the file
@@ -535,7 +535,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
 
                 var file = new FolderInfo();
                 FolderInfoDescriptionSetter.Set(file, description);
@@ -579,7 +579,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
 
                 var file = new FolderInfo();
                 FolderInfoDescriptionSetter.Set(file, description);
@@ -626,7 +626,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64404) != 0, timeout);
@@ -647,7 +647,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 return Delete(InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectItemsUrl, tenantId, fileId), NoHeaders.Value);
             }
             catch (Exception ex)
@@ -694,7 +694,7 @@ namespace App
             try
             {
                 // The file must be in the folder listing. First throws when the id is not found.
-                var file = FileListReader.Get(FetchChildRecords(scopeId, folderId, FeatureFlags.Get(64408) != 0, FeatureFlags.Get(64412) != 0)).First(candidate => SingletonHolder0965.GetId(candidate) == fileId);
+                var file = FileListReader.Get(FetchChildRecords(scopeId, folderId, FeatureFlags.Get(64408) != 0, FeatureFlags.Get(64412) != 0)).First(candidate => ProcoreFileIdReader.GetId(candidate) == fileId);
                 PublishLatestVersion(file, localPath);
             }
             catch (Exception ex)
@@ -708,7 +708,7 @@ namespace App
         {
             try
             {
-                var file = FileListReader.Get(FetchRecord(folderId, FeatureFlags.Get(64416) != 0, FeatureFlags.Get(64420) != 0)).First(candidate => SingletonHolder0965.GetId(candidate) == fileId);
+                var file = FileListReader.Get(FetchRecord(folderId, FeatureFlags.Get(64416) != 0, FeatureFlags.Get(64420) != 0)).First(candidate => ProcoreFileIdReader.GetId(candidate) == fileId);
                 PublishLatestVersion(file, localPath);
             }
             catch (Exception ex)
@@ -745,7 +745,7 @@ namespace App
                         GreenMarker.Assign(ref scopeId, IdParser.Parse(rawScopeId));
                     }
                 }
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 var fileName = PathPartsCombiner.GetFileName(localPath);
                 return UploadVersion(tenantId, fileId, toProject, scopeId, null, localPath, fileName, checksum);
             }
@@ -777,7 +777,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 string tasksUrl = OneValueFormatter.Format(ApiConstants.ProjectEndpoints.ProjectTasksUrl, tenantId);
                 string url = tasksUrl;
                 var headers = StringMapFactory.NewDictionary();
@@ -795,7 +795,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64424) != 0, timeout);
@@ -818,7 +818,7 @@ namespace App
         {
             try
             {
-                long tenantId = Marker108.GetId(Endpoints);
+                long tenantId = AppGroupIdReader.GetId(Endpoints);
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64428) != 0, timeout);
@@ -845,10 +845,10 @@ namespace App
         {
             try
             {
-                string url = OneValueFormatter.Format(ApiConstants.ReportEndpoints.ReportUrl, Marker108.GetId(Endpoints));
+                string url = OneValueFormatter.Format(ApiConstants.ReportEndpoints.ReportUrl, AppGroupIdReader.GetId(Endpoints));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
-                var client = ApiGateway.CreateClient(Log, Transport, Marker108.GetId(Endpoints), isValidated, FeatureFlags.Get(64432) != 0, timeout);
+                var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.GetId(Endpoints), isValidated, FeatureFlags.Get(64432) != 0, timeout);
                 return serializer.SendRequest<List<CustomField>>(client, StringTable2.Get(218757), url, null, null, null, ThrowOnReportFailure);
             }
             catch (ProcoreRequestException)
@@ -1043,11 +1043,11 @@ namespace App
         /// </summary>
         internal static bool IsNotFound(HttpResponseMessage response)
         {
-            return HttpResponseMessageIsSuccessStatusCodeReader.IsSuccess(response) ? FeatureFlags.Get(64488) != 0 : (int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64484);
+            return HttpResponseMessageIsSuccessStatusCodeReader.IsSuccess(response) ? FeatureFlags.Get(64488) != 0 : (int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(64484);
         }
         internal static void EnsureSuccess2(HttpResponseMessage response, string body)
         {
-            if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64492))
+            if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(64492))
             {
                 throw new ProcoreRequestException(StringTable2.Get(240958));
             }
@@ -1060,11 +1060,11 @@ namespace App
 
         internal static bool IsNotFoundResponse(HttpResponseMessage response)
         {
-            return HttpResponseMessageIsSuccessStatusCodeReader.IsSuccess(response) ? FeatureFlags.Get(64508) != 0 : (int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64504);
+            return HttpResponseMessageIsSuccessStatusCodeReader.IsSuccess(response) ? FeatureFlags.Get(64508) != 0 : (int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(64504);
         }
         private void ThrowOnReportFailure(HttpResponseMessage response, string body)
         {
-            if ((int)SingletonHolder10210.GetStatus(response) == FeatureFlags.Get(64512))
+            if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(64512))
             {
                 string message = StringTable2.Get(241051);
                 ObjectWarningLogger.Warn(Log, message);

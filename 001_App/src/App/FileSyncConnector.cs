@@ -76,7 +76,7 @@ namespace App
             set => downloadFileToCleanup = value;
         }
 
-        public string[] UnsupportedFileExtensions   => Connection != null && Marker55.IsEnabled(Connection) ? unsupportedExtensions : Array.Empty<string>();
+        public string[] UnsupportedFileExtensions   => Connection != null && ProjectSightClientIsProjectSightConnectionReader.IsEnabled(Connection) ? unsupportedExtensions : Array.Empty<string>();
 
         public override string[] GetPathVariants(string path) => RequiredFiles.Contains(path) ? unsupportedExtensions : Array.Empty<string>();
 
@@ -85,7 +85,7 @@ namespace App
             set => additionalFilesToCleanup = value;
         }
 
-        public long? UnsupportedFileSize            => Connection != null && Marker55.IsEnabled(Connection) ? (long?) ConstantTable.GetLong(12960) : null;
+        public long? UnsupportedFileSize            => Connection != null && ProjectSightClientIsProjectSightConnectionReader.IsEnabled(Connection) ? (long?) ConstantTable.GetLong(12960) : null;
 
         public long? MinFileSize                    => null;
 
@@ -309,7 +309,7 @@ namespace App
             // remaining files.
             if(!service.ItemExists( DocumentFileIdReader.GetId(fi)))
             {
-                OneValueErrorLogger.Error( Log,  StringTable.Get(68130),  SingletonHolder892.GetFileName(entry));
+                OneValueErrorLogger.Error( Log,  StringTable.Get(68130),  FileEntry4FileNameReader.GetFileName(entry));
             }
         }
 
@@ -347,14 +347,14 @@ namespace App
             return DocumentFolderFilesReader.GetFiles(GetFolder(path, ConstantTable.Get(13028) != 0)).Select(file =>
             {
                 var entry = new FileEntry4();
-                SingletonHolder1307.SetFileName(entry, DocumentFileNameReader.GetName(file));
+                FileEntry4FileNameSetter.SetFileName(entry, DocumentFileNameReader.GetName(file));
                 // A null file gets DateTime.MinValue, which makes it look older than any real file
                 // when timestamps are compared.
                 entry.LastModified = file != null ? FileTimestampReader.GetLastWriteTimeUtc(file) : DateTime.MinValue;
                 FileEntry4VersionIdentifierSetter.SetPath(entry, DocumentFilePathReader.GetPath(file));
                 // The remote file object is kept as the source so later deletes and downloads can
                 // reach it without another lookup.
-                SingletonHolder13412.SetSource(entry, file);
+                FileEntry4SourceSetter.SetSource(entry, file);
                 FileSizeSetter.SetFileSize(entry, DocumentFileSizeReader.GetSize(file));
                 return entry;
             }).ToArray();
@@ -381,17 +381,17 @@ namespace App
 
         public bool IsFolderItem(FileEntry4 entry)
         {
-            // Skipping by extension or size applies only when a connection exists and Marker55 is
+            // Skipping by extension or size applies only when a connection exists and ProjectSightClientIsProjectSightConnectionReader is
             // enabled for it. Otherwise every entry falls through to the final return.
-            if(Connection != null && Marker55.IsEnabled( Connection) && entry != null)
+            if(Connection != null && ProjectSightClientIsProjectSightConnectionReader.IsEnabled( Connection) && entry != null)
             {
-                var ext = ValueHolder92.GetExtension( SingletonHolder892.GetFileName(entry) );
+                var ext = ValueHolder92.GetExtension( FileEntry4FileNameReader.GetFileName(entry) );
 
                 // The extension check comes first, so a skipped type is reported as such even when
                 // its size is also out of range.
                 if( SetOps.Contains(skippedExtensions, ext) )
                 {
-                    SingletonHolder1338.Warn( Log, StringTable.Get(68288), SingletonHolder892.GetFileName(entry));
+                    OneArgumentWarningLogger.Warn( Log, StringTable.Get(68288), FileEntry4FileNameReader.GetFileName(entry));
                     return ConstantTable.Get(13044) != 0;
                 }
 
@@ -412,7 +412,7 @@ namespace App
                         (
                             Log,
                             StringTable.Get(68494),
-                            SingletonHolder892.GetFileName(entry),
+                            FileEntry4FileNameReader.GetFileName(entry),
                             SizeFormatter.Format(NullableLongValueReader.GetValue(ref len))
                         );
 
@@ -466,7 +466,7 @@ namespace App
 
             build();
             WarningLogger.Warn( Log, StringTable.Get(68710) );
-            throw SingletonHolder140.Create(  StringTable.Get(66956));
+            throw InvalidOperationFactory.Create(  StringTable.Get(66956));
         }
 
         public override FileEntry4 CopyItemToFolder(
@@ -485,9 +485,9 @@ namespace App
             {
                 version = service.UploadFile(destinationPath, folderPath, entry, syncInfo);
                 var result = new FileEntry4();
-                SingletonHolder1307.SetFileName(result, VersionNameReader.GetName(version));
+                FileEntry4FileNameSetter.SetFileName(result, VersionNameReader.GetName(version));
                 FileEntry4VersionIdentifierSetter.SetPath(result, FileVersionIdReader.GetPath(version));
-                SingletonHolder13412.SetSource(result, version);
+                FileEntry4SourceSetter.SetSource(result, version);
                 // The time is set to the moment of the copy rather than read from the version, so
                 // the new entry counts as just written.
                 result.LastModified = Clock.UtcNow();
@@ -498,7 +498,7 @@ namespace App
             }
             build();
             WarningLogger.Warn( Log, StringTable.Get(68710) );
-            throw SingletonHolder140.Create(  StringTable.Get(66956));
+            throw InvalidOperationFactory.Create(  StringTable.Get(66956));
         }
 
         #endregion
@@ -518,7 +518,7 @@ namespace App
             return Connection.GetProjects(parentPath).Select(project =>
             {
                 var entry = new ChildItem();
-                SingletonHolder152.SetName(entry, SlotHolder021.GetName(project));
+                ChildItemIdSetter.SetName(entry, SlotHolder021.GetName(project));
                 OptionSet93.SetLocation(entry, ConnectionSummaryRootFolderIdReader.GetLocation(project));
                 return entry;
             }).ToArray();
@@ -573,7 +573,7 @@ namespace App
             {
                 // The local path is recorded before the transfer starts. A partly written file is
                 // therefore still known for cleanup if the transfer throws.
-                DownloadFile_ToCleanup = FilePathCombiner.Combine(localFolder, SingletonHolder892.GetFileName(entry));
+                DownloadFile_ToCleanup = FilePathCombiner.Combine(localFolder, FileEntry4FileNameReader.GetFileName(entry));
 
                 // The branch follows the one in GetFolder: one service type uses the service, and
                 // all others download through the current portfolio and project.
@@ -602,7 +602,7 @@ namespace App
                                                  ))
                     {
                         OneValueErrorLogger.Error( Log,
-                            StringTable.Get(64071), SingletonHolder892.GetFileName(entry));
+                            StringTable.Get(64071), FileEntry4FileNameReader.GetFileName(entry));
                     }
                 }
 

@@ -264,7 +264,7 @@ namespace App
 			// The cleanup path is set from the local path before the update, so the same path is
 			// both uploaded and returned.
 			CleanupPathWriter.Call(this, FilePathCombiner.Call(localPath,
-				SingletonHolder892.Invoke(fileEntry)));
+				FileEntry4FileNameReader.Invoke(fileEntry)));
 			// A failed update is logged and the method returns null instead of the path.
 			if (!FileSyncIntegrationConnectionReader.Call(this).UpdateItem(ShareFileEntryIdReader.Invoke(entry),
 				FileSyncIntegrationDownloadFileToCleanupReader.Call(this), ActionHolder2.Callback))
@@ -279,12 +279,12 @@ namespace App
 		private FileEntry4 ToFileEntry(FileEntry item)
 		{
 			FileEntry4 fileEntry = new FileEntry4();
-			SingletonHolder1307.Invoke(fileEntry,
+			FileEntry4FileNameSetter.Invoke(fileEntry,
 				DecodeName(OptionSet106.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
 			fileEntry.SourceFileId = SharedFileEntryIdReader.Invoke(item);
 			FileEntry4VersionIdentifierSetter.Invoke(fileEntry, FileEntryIdReader.Invoke(item));
-			SingletonHolder13412.Invoke(fileEntry, item);
+			FileEntry4SourceSetter.Invoke(fileEntry, item);
 			FileSizeSetter.Invoke(fileEntry,
 				SizeReader.Invoke(item));
 			return fileEntry;

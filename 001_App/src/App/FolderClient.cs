@@ -267,7 +267,7 @@ namespace App {
                     HttpClientTimeoutSetter.Invoke(client, ClientSettings.Header);
                     System.Net.Http.StreamContent content = new StreamContent(stream);
                     content.Headers.ContentType = new MediaTypeHeaderValue(StringTable.Get(9382));
-                    System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = SingletonHolder02610.Invoke(client, EncodePath(fileName), content).GetAwaiter();
+                    System.Runtime.CompilerServices.TaskAwaiter<System.Net.Http.HttpResponseMessage> responseAwaiter = HttpContentPoster.Invoke(client, EncodePath(fileName), content).GetAwaiter();
                     System.Net.Http.HttpResponseMessage response = responseAwaiter.GetResult();
                     System.Runtime.CompilerServices.TaskAwaiter<string> bodyAwaiter;
                     if (true == response.IsSuccessStatusCode) {

@@ -38,7 +38,7 @@ namespace App
         {
             // The project type is derived from projectId and only affects the extension type
             // labels in the payload.
-            string payload = BuildProjectItemPayload(folderId, itemName, itemValue, SingletonHolder0664.ToProjectType(projectId));
+            string payload = BuildProjectItemPayload(folderId, itemName, itemValue, ForgeProjectTypeReader.ToProjectType(projectId));
             HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(277151), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71768) != 0);
             HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71772) != 0);
 
@@ -57,7 +57,7 @@ namespace App
             // The built payload is passed through StringReplacer.Invoke with two fixed strings
             // before it is sent, so the text sent is not the bare JSON from
             // BuildProjectTypePayload.
-            string payload = StringReplacer.Invoke(BuildProjectTypePayload(folderId, searchValue, itemValue, SingletonHolder0664.ToProjectType(projectId), useDefaultType), StringTable2.Get(277204), StringTable2.Get(79750));
+            string payload = StringReplacer.Invoke(BuildProjectTypePayload(folderId, searchValue, itemValue, ForgeProjectTypeReader.ToProjectType(projectId), useDefaultType), StringTable2.Get(277204), StringTable2.Get(79750));
             HttpWebRequest webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(277217), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), payload, FeatureFlags.Get(71776) != 0);
             HttpRequestExtensions.ApplyRequestOptions(webRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(71780) != 0);
 

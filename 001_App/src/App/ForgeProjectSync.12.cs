@@ -16,7 +16,7 @@ namespace App
             string parentId,
             IssueLocationLink link)
         {
-            var items = SingletonHolder1065.Invoke();
+            var items = StoredFile2ListFactory.Invoke();
             var offset = FeatureFlags.Get(71256);
             var hasMore = (byte) FeatureFlags.Get(71260) != 0;
             var url = OneValueFormatter.Invoke(
@@ -202,7 +202,7 @@ namespace App
             DateTime result = default;
             if (!StringNullOrEmptyChecker.Invoke(value))
             {
-                if (SingletonHolder932.Invoke(value, ref result))
+                if (DateTextParser.Invoke(value, ref result))
                     return JsonSettingsSerializer.Invoke(result, settings);
             }
 
@@ -218,11 +218,11 @@ namespace App
             if (StringNullOrEmptyChecker.Invoke(value))
                 return null;
             DateTime result = default;
-            if (SingletonHolder932.Invoke(value, ref result))
+            if (DateTextParser.Invoke(value, ref result))
                 return DateTimeFormatter.Invoke(ref result, StringTable2.Get(15532));
             try
             {
-                if (SingletonHolder932.Invoke(JsonConvert.DeserializeObject<string>(value), ref result))
+                if (DateTextParser.Invoke(JsonConvert.DeserializeObject<string>(value), ref result))
                     return DateTimeFormatter.Invoke(ref result, StringTable2.Get(15532));
             }
             catch

@@ -33,7 +33,7 @@ namespace App
             Dictionary<string, string> map = StringMapFactory.Call();
             // The enumerator is walked by hand so it can be disposed in the finally block even if
             // a write throws partway through.
-            System.Collections.IEnumerator enumerator = SingletonHolder1353.Invoke(Issue2PermittedStatusesReader.Invoke(issue));
+            System.Collections.IEnumerator enumerator = EnumerableEnumeratorSource.Invoke(Issue2PermittedStatusesReader.Invoke(issue));
             try
             {
                 while (EnumeratorMoveNext2.Invoke(enumerator))
@@ -180,7 +180,7 @@ namespace App
             internal string FormatItemLabel(User2 item)
             {
                 string format = StringTable2.Get(337932);
-                string name = SingletonHolder13610.Invoke(item);
+                string name = User2NameReader.Invoke(item);
                 string email = UserEmailReader.Invoke(item);
                 string suffix;
                 // The extra text is appended only when the item's flag value does not match the
@@ -253,7 +253,7 @@ namespace App
 
             internal string GetPairCaption(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
 
-            internal string GetEntryName(FieldOption item) => SingletonHolder0975.Invoke(item);
+            internal string GetEntryName(FieldOption item) => FieldOptionValueReader.Invoke(item);
 
             internal string GetEntryText(FieldOption item) => FieldOptionValueReader.Invoke(item);
 
@@ -360,7 +360,7 @@ namespace App
             }
             internal bool MatchesOwner(CustomAttribute2 item)
             {
-                return FlagChecker.Call(SingletonHolder82.Invoke(item), SentinelMarker083.Invoke(this.Owner));
+                return FlagChecker.Call(CustomAttribute2IdReader.Invoke(item), SentinelMarker083.Invoke(this.Owner));
             }
             /// <summary>
             /// A missing filter is compared as DefaultPath.EmptyValue rather than throwing, so
@@ -368,7 +368,7 @@ namespace App
             /// </summary>
             internal bool MatchesFilterValue(FieldOption item)
             {
-                string value = SingletonHolder0975.Invoke(item);
+                string value = FieldOptionValueReader.Invoke(item);
                 CustomAttribute2 filter = this.Filter;
                 string filterValue;
                 if (filter == null)

@@ -117,7 +117,7 @@ namespace App
             /// </summary>
             internal bool MatchesReference(CustomAttribute2 attribute)
             {
-                return FlagChecker.AreEqual(SingletonHolder82.Get(attribute), SingletonHolder82.Get(Reference));
+                return FlagChecker.AreEqual(CustomAttribute2IdReader.Get(attribute), CustomAttribute2IdReader.Get(Reference));
             }
         }
 

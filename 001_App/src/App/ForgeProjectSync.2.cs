@@ -14,7 +14,7 @@ namespace App
             // group further down.
             var sink = new ForgeProjectSync.ItemSink
             {
-                Items = SingletonHolder1003.Invoke()
+                Items = ItemAttributeListFactory.Invoke()
             };
             int offset = FeatureFlags.Get(70368);
             bool hasMore = FeatureFlags.Get(70372) != 0;
@@ -48,7 +48,7 @@ namespace App
                 page.Load(responseText);
                 ListRangeAppender.Invoke(sink.Items, ResponseItemReader.Invoke(page));
             }
-            List<ItemAttribute> groupedItems = SingletonHolder1003.Invoke();
+            List<ItemAttribute> groupedItems = ItemAttributeListFactory.Invoke();
             // Only items that pass IsItemIncluded are grouped, and they are grouped by leaf name.
             // The grouped list is walked by hand and must be disposed.
             var groups = EnumeratorProvider.Invoke(
@@ -61,7 +61,7 @@ namespace App
                     IGrouping<string, ItemAttribute> group = AttributeGroupEnumeratorCurrentReader.Invoke(ref groups);
                     // The group is materialised twice, once for the publish callback and once to
                     // append to groupedItems, so each callback sees its own list.
-                    SingletonHolder11711.Invoke(group.ToList<ItemAttribute>(), sink.OnAdded ??= new Action<ItemAttribute>(sink.Publish));
+                    ListForEachRunner.Invoke(group.ToList<ItemAttribute>(), sink.OnAdded ??= new Action<ItemAttribute>(sink.Publish));
                     ListRangeAppender.Invoke(groupedItems, group.ToList<ItemAttribute>());
                 }
             }

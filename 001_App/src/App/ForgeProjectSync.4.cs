@@ -123,7 +123,7 @@ namespace App
                         var warningLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
                         if (warningLogger != null)
                         {
-                            SingletonHolder1338.Call(warningLogger, StringTable.Get(270235), Issue2TempRowIndesReader.Invoke(state.Target));
+                            OneArgumentWarningLogger.Call(warningLogger, StringTable.Get(270235), Issue2TempRowIndesReader.Invoke(state.Target));
                         }
 
                         var logger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
@@ -157,7 +157,7 @@ namespace App
                         // A missing attribute is logged with the default text, so the message can
                         // still be built.
                         string attributeText = attribute == null ? string.Empty : ServiceHolder077.Invoke(attribute);
-                        ErrorWithExceptionLogger.Call(errorLogger, SingletonHolder0977.Call(prefix, numberText, separator, attributeText), ex);
+                        ErrorWithExceptionLogger.Call(errorLogger, FourStringConcatenator.Call(prefix, numberText, separator, attributeText), ex);
                     }
                 }
 

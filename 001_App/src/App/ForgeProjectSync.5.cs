@@ -107,7 +107,7 @@ namespace App
                     {
                         Logger newLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (newLogger != null)
-                            SingletonHolder1338.Invoke(newLogger, StringTable2.Get(270235), Issue2TempRowIndesReader.Run(filter.Target));
+                            OneArgumentWarningLogger.Invoke(newLogger, StringTable2.Get(270235), Issue2TempRowIndesReader.Run(filter.Target));
                         Logger createLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
                         if (createLogger != null)
                             InfoFormatLogger.Invoke(createLogger, StringTable2.Get(270272), Array.Empty<object>());
@@ -134,7 +134,7 @@ namespace App
                         // A missing title is logged as DefaultPath.Default, whereas the skip
                         // message above puts null in that slot.
                         string titleText = title == null ? DefaultPath.Default : ServiceHolder077.Run(title);
-                        ErrorWithExceptionLogger.Invoke(errorLogger, SingletonHolder0977.Invoke(prefix, numberText, separator, titleText), fs);
+                        ErrorWithExceptionLogger.Invoke(errorLogger, FourStringConcatenator.Invoke(prefix, numberText, separator, titleText), fs);
                     }
                 }
             }

@@ -37,7 +37,7 @@ namespace App
                             // Each subtype's label joins its type's name, a fixed separator and
                             // the subtype's own name. Active types add nothing after that;
                             // inactive types get an extra fixed suffix.
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), FourStringConcatenator.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -73,8 +73,8 @@ namespace App
             // Union removes only pairs whose key and value both match. If the same key appears
             // with two different values, ToDictionary throws an ArgumentException. The selector
             // delegates are created once and cached in static fields.
-            SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairTextSelector ?? (ForgeProjectSync.DelegateCache.PairTextSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairLabel)), ForgeProjectSync.DelegateCache.PairLabelSelector ?? (ForgeProjectSync.DelegateCache.PairLabelSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairText))));
-            SingletonHolder145.Call(data, BuildSettings(data, platform));
+            ForgeImportDataAssigneesSetter.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairTextSelector ?? (ForgeProjectSync.DelegateCache.PairTextSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairLabel)), ForgeProjectSync.DelegateCache.PairLabelSelector ?? (ForgeProjectSync.DelegateCache.PairLabelSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairText))));
+            ForgeImportDataPropertyMappingsSetter.Call(data, BuildSettings(data, platform));
             ForgeImportDataForgeCustomAttributeMappingsSetter.Call(data, GetProjectFolders(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
             // Sheets are loaded only after the settings and folders are stored, since LoadSheets
             // receives the filled data.
@@ -134,7 +134,7 @@ namespace App
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
                             IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
-                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), SingletonHolder0977.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
+                            DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), FourStringConcatenator.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }
                     finally
@@ -158,7 +158,7 @@ namespace App
             separators[FeatureFlags.Get(70836)] = (char)FeatureFlags.Get(70840);
             Dictionary<string, string> folders = GetFolders(StringSplitter.Call(keyText, separators)[FeatureFlags.Get(70844)], accessToken, FeatureFlags.Get(70848) != 0);
             ForgeImportDataProjectUsersSetter.Call(data, GetItemMap(accessToken, FeatureFlags.Get(70852) != 0));
-            SingletonHolder0925.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairNameSelector ?? (ForgeProjectSync.DelegateCache.PairNameSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairName)), ForgeProjectSync.DelegateCache.PairCaptionSelector ?? (ForgeProjectSync.DelegateCache.PairCaptionSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairCaption))));
+            ForgeImportDataAssigneesSetter.Call(data, ProjectUsersOrEmptyReader.Call(data).Union(folders).ToDictionary(ForgeProjectSync.DelegateCache.PairNameSelector ?? (ForgeProjectSync.DelegateCache.PairNameSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairName)), ForgeProjectSync.DelegateCache.PairCaptionSelector ?? (ForgeProjectSync.DelegateCache.PairCaptionSelector = new Func<KeyValuePair<string, string>, string>(ForgeProjectSync.DelegateCache.Instance.GetPairCaption))));
             // The platform decides both the detail call and how issues are fetched. Only the
             // filtered fetch uses the access token directly.
             if (FeatureFlags.Get(70856) == (int)platform)
@@ -171,7 +171,7 @@ namespace App
                 RootCausesSetter.Call(data, GetProjectDetails(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), accessToken, platform));
                 EntryWriter.Call(data, FetchItems(IssueLocationLinkIssueContainerIdReader.Call(ForgeImportDataContainerIdReader.Call(data)), filters));
             }
-            SingletonHolder145.Call(data, BuildSettings(data, platform));
+            ForgeImportDataPropertyMappingsSetter.Call(data, BuildSettings(data, platform));
             // Properties are extracted after the settings are built, because ExtractProperties
             // reads from the filled data.
             List<Dictionary<string, FieldOption2>> properties = ExtractProperties(data, platform);

@@ -12,11 +12,11 @@ namespace App {
                 for (var index = FeatureFlags.Get(70864); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70868)) {
                     var attribute = ListIndexReader.Invoke(ItemsAccessor.Invoke(issue), index);
                     customAttributes[index] = DictionaryFactory.Call();
-                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(111219), SingletonHolder82.Invoke(attribute));
+                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(111219), CustomAttribute2IdReader.Invoke(attribute));
                     // An attribute with an empty value is given a default before it is read back,
                     // which changes the attribute object itself, not just the request body.
                     if (StringNullOrEmptyChecker.Call(CustomAttribute2ValueReader.Invoke(attribute)))
-                        SelfHolder093.Invoke(attribute, DefaultPath.Value);
+                        CustomAttribute2ValueAssigner.Invoke(attribute, DefaultPath.Value);
                     DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
@@ -28,7 +28,7 @@ namespace App {
             // value instead of being dropped, so the create body always carries this key.
             DictionaryWriter.Invoke(payload, StringTable2.Get(258492), StringNullOrEmptyChecker.Call(Issue2DueDateReader.Invoke(issue))
                 ? ObjectHolder.Value
-                : (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate) ? DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
+                : (DateTextParser.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate) ? DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)) : ObjectHolder.Value));
             // Create and update bodies both always write this field, even when empty; every
             // optional field after it in this method falls back to the placeholder.
             DictionaryWriter.Invoke(payload, StringTable2.Get(6508), IssueStatusReader.Invoke(issue));
@@ -93,9 +93,9 @@ namespace App {
                     // The update body names the attribute identifier under a different key than
                     // the create body does, and uses a different key for the attribute array
                     // itself.
-                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(270701), SingletonHolder82.Invoke(attribute));
+                    DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(270701), CustomAttribute2IdReader.Invoke(attribute));
                     if (StringNullOrEmptyChecker.Call(CustomAttribute2ValueReader.Invoke(attribute)))
-                        SelfHolder093.Invoke(attribute, DefaultPath.Value);
+                        CustomAttribute2ValueAssigner.Invoke(attribute, DefaultPath.Value);
                     DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(96867), CustomAttribute2ValueReader.Invoke(attribute));
                 }
             var payload = DictionaryFactory.Call();
@@ -112,7 +112,7 @@ namespace App {
             var dueDate = default(System.DateTime);
             if (!StringNullOrEmptyChecker.Call(Issue2DueDateReader.Invoke(issue))) {
                 // A due date that fails to parse is left out of the update body.
-                if (SingletonHolder932.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate))
+                if (DateTextParser.Call(ParseDateValue(Issue2DueDateReader.Invoke(issue)), ref dueDate))
                     DictionaryWriter.Invoke(updates, StringTable2.Get(258492), DateTimeFormatter.Call(ref dueDate, StringTable2.Get(15532)));
             }
             // These two fields are written together and only when the first is filled in; the

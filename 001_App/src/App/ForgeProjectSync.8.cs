@@ -21,7 +21,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 		{
 			while (EnumeratorStepper.Call(ref enumerator))
 			{
-				Issue2 item = SingletonHolder57.Call(ref enumerator);
+				Issue2 item = EnumeratorCurrent.Call(ref enumerator);
 				Dictionary<string, FieldOption2> fields = FieldOption2MapFactory.Call();
 				string id = StringTable2.Get(105681);
 				FieldOption2 value = new FieldOption2();

@@ -67,7 +67,7 @@ namespace App
         // The loop ends when the response has no cursor or the next offset is empty. A null page
         // or a missing cursor therefore stops paging rather than requesting the same URL again.
         offset = page != null && CursorAccessor.Get(page) != null
-          ? SingletonHolder1166.GetOffset(CursorAccessor.Get(page))
+          ? SyncCursorContinuationTokenReader.GetOffset(CursorAccessor.Get(page))
           : DefaultPath.Value;
       } while (!StringNullOrEmptyChecker.IsEmpty(offset));
       return items;

@@ -41,7 +41,7 @@ namespace App
             // A request with no access token is rejected before any refresh is tried.
             if (StringNullOrEmptyChecker.Call(AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))))))
             {
-                throw SingletonHolder0942.Call(global::StringTable.Get(250954));
+                throw ExceptionFactory.Call(global::StringTable.Get(250954));
             }
             // An expired token is refreshed through the session first. If the refresh reports
             // failure, this throws so that a stale token is never sent.
@@ -50,7 +50,7 @@ namespace App
                 InfoFormatLogger.Invoke(QueryBuilder2.Invoke(session), global::StringTable.Get(251019), new object[0]);
                 if (!Sentinel038.Invoke(ForgeSessionRefreshAuthenticationTokenReader.Invoke(session)))
                 {
-                    throw SingletonHolder0942.Call(global::StringTable.Get(251084));
+                    throw ExceptionFactory.Call(global::StringTable.Get(251084));
                 }
             }
             string text = AttemptDecisionFactory.Resolve(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Invoke(SessionCredentialsReader.Invoke(session))));

@@ -13,7 +13,7 @@ namespace App
             if (StringNullOrEmptyChecker.Invoke(IntegrationBuilder.Extract(AuthSessionAccessTokenReader.Call(ForgeCredentialsTokenReader.Call(ConnectionProxy
                 .Call(connection))))))
             {
-                throw SingletonHolder0942.Invoke(StringTable2.Get(250954));
+                throw ExceptionFactory.Invoke(StringTable2.Get(250954));
             }
             // An expired session is refreshed in place; if the refresh reports failure the method
             // throws rather than sending the old value.
@@ -23,7 +23,7 @@ namespace App
                     connection), StringTable2.Get(251019), System.Array.Empty<object>());
                 if (!Sentinel038.Call(ConnectionInfoFallbackCredentialsFunctionReader.Call(connection)))
                 {
-                    throw SingletonHolder0942.Invoke(StringTable2.Get(251084));
+                    throw ExceptionFactory.Invoke(StringTable2.Get(251084));
                 }
             }
             // The value is read again after the refresh step, so it holds the refreshed session

@@ -57,7 +57,7 @@ namespace App
                 CustomAttribute2 attribute = new CustomAttribute2();
                 CustomAttribute2IdSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
                 CustomAttribute2TitleSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
-                SelfHolder093.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(96867)));
+                CustomAttribute2ValueAssigner.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(96867)));
                 CustomAttribute2ValueSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6815)));
                 return attribute;
             }).ToList();

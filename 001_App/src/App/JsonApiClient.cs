@@ -379,7 +379,7 @@ namespace App
 
             // Only the first element of the returned array is used; a missing or empty array gives
             // null rather than an empty result.
-            JArray items = JArrayCaster.Cast(SingletonHolder1269.GetValue(
+            JArray items = JArrayCaster.Cast(JObjectPropertyReader.GetValue(
                 JObjectTextParser.Parse(responseText),
                 StringTable2.Get(121212)
             ));
@@ -395,7 +395,7 @@ namespace App
             string detailId = DefaultPath.Value;
             if (firstItem != null)
             {
-                JToken idToken = SingletonHolder1269.GetToken(firstItem, StringTable2.Get(111219));
+                JToken idToken = JObjectPropertyReader.GetToken(firstItem, StringTable2.Get(111219));
                 if (idToken != null)
                 {
                     detailId = ServiceHolder077.Get(idToken);
@@ -407,7 +407,7 @@ namespace App
             List<ProductAccess> products = TaskItemListHolder.TaskItems;
             if (firstItem != null)
             {
-                JToken productsToken = SingletonHolder1269.GetToken(firstItem, StringTable2.Get(274497));
+                JToken productsToken = JObjectPropertyReader.GetToken(firstItem, StringTable2.Get(274497));
                 if (productsToken != null)
                 {
                     products = productsToken.ToObject<List<ProductAccess>>();
@@ -423,7 +423,7 @@ namespace App
 
         public void Update(string projectId, string userId, string value)
         {
-            string url = SingletonHolder0977.Combine(
+            string url = FourStringConcatenator.Combine(
                 StringTable2.Get(279750),
                 projectId,
                 StringTable2.Get(279987),

@@ -39,7 +39,7 @@ namespace App
             }
             // Unlike TryDeserialize, a parse failure here surfaces as an exception carrying the
             // JSON text and the target type.
-            throw SingletonHolder0942.Invoke(InstanceHolder1332.Format(StringTable.Get(226726), json, ReflectionHelper.Invoke(typeof(T).TypeHandle)));
+            throw ExceptionFactory.Invoke(InstanceHolder1332.Format(StringTable.Get(226726), json, ReflectionHelper.Invoke(typeof(T).TypeHandle)));
         }
 
         internal static string ToStringOrEmpty(object value)

@@ -60,7 +60,7 @@ namespace App
 
             // The message carries the full json and the target type, so large or sensitive input
             // ends up in the exception text.
-            throw SingletonHolder0942.Create(InstanceHolder1332.Format(
+            throw ExceptionFactory.Create(InstanceHolder1332.Format(
                 StringTable2.Get(226726),
                 json,
                 TypeResolver2.GetTypeFromHandle(typeof(T).TypeHandle)));

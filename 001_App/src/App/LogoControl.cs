@@ -129,8 +129,8 @@ namespace App
             NameAccessor.Call(this, StringTable2.Get(143120));
             ControlSizeAssigner.Call(this, new Size(FeatureFlags.Get(44104), FeatureFlags.Get(44108)));
             LayoutResumer.Invoke(gradientPanel, FeatureFlags.Get(44112) != 0);
-            SlotHolder018.Invoke(primaryPictureBox);
-            SlotHolder018.Invoke(secondaryPictureBox);
+            PictureBoxInitEnder.Invoke(primaryPictureBox);
+            PictureBoxInitEnder.Invoke(secondaryPictureBox);
             LayoutResumer.Call(this, FeatureFlags.Get(44116) != 0);
         }
     }

@@ -16,14 +16,14 @@ namespace App
     }
 
     /// <summary>Display name of a storage item.</summary>
-    internal sealed class Marker106
+    internal sealed class StorageItemDisplayNameAccessor
     {
         internal static string Invoke(StorageItem item) => item.DisplayName;
         internal static string GetName(StorageItem item) => Invoke(item);
     }
 
     /// <summary>Id of a company.</summary>
-    internal sealed class Marker108
+    internal sealed class AppGroupIdReader
     {
         internal static long Invoke(AppGroup company) => company.id;
         internal static long Call(AppGroup company) => Invoke(company);
@@ -34,7 +34,7 @@ namespace App
     }
 
     /// <summary>Whether two dates differ.</summary>
-    internal sealed class Marker109
+    internal sealed class DateInequality
     {
         internal static bool Invoke(DateTime first, DateTime second) => first != second;
         internal static bool Call(DateTime first, DateTime second) => Invoke(first, second);
@@ -53,13 +53,13 @@ namespace App
     }
 
     /// <summary>Number of items in a sequence.</summary>
-    internal sealed class Marker142
+    internal sealed class SequenceCounter
     {
         internal static int Invoke<T>(IEnumerable<T> items) => items.Count();
     }
 
     /// <summary>Numeric value of a native handle.</summary>
-    internal sealed class Marker19
+    internal sealed class IntPtrToInt64Converter
     {
         internal static long Invoke(IntPtr handle) => handle.ToInt64();
     }
@@ -71,7 +71,7 @@ namespace App
     }
 
     /// <summary>Posts a multipart form to a url.</summary>
-    internal sealed class Marker24
+    internal sealed class MultipartFormPoster
     {
         internal static Task<HttpResponseMessage> Invoke(HttpClient client, string url, MultipartFormDataContent form, CancellationToken token) => client.PostAsync(url, form, token);
     }
@@ -101,7 +101,7 @@ namespace App
     }
 
     /// <summary>Adds a key and value to a dictionary.</summary>
-    internal sealed class Marker53
+    internal sealed class DictionaryEntryAdder
     {
         internal static void Invoke<TKey, TValue>(IDictionary<TKey, TValue> map, TKey key, TValue value) => map.Add(key, value);
         internal static void Add<TKey, TValue>(IDictionary<TKey, TValue> map, TKey key, TValue value) => map.Add(key, value);
@@ -110,14 +110,14 @@ namespace App
     }
 
     /// <summary>Whether a client is connected to ProjectSight.</summary>
-    internal sealed class Marker55
+    internal sealed class ProjectSightClientIsProjectSightConnectionReader
     {
         internal static bool Call(ProjectSightClient client) => client.IsProjectSightConnection;
         internal static bool IsEnabled(ProjectSightClient client) => Call(client);
     }
 
     /// <summary>Current element of an enumerator.</summary>
-    internal sealed class Marker56
+    internal sealed class EnumeratorCurrentItemReader
     {
         internal static T Invoke<T>(IEnumerator<T> enumerator) => enumerator.Current;
         internal static T GetCurrent<T>(IEnumerator<T> enumerator) => Invoke(enumerator);
@@ -133,13 +133,6 @@ namespace App
     internal sealed class FolderItemHasChildrenSetter
     {
         internal static void Invoke(FolderItem item, bool value) => item.has_children = value;
-    }
-
-    /// <summary>Moves a list enumerator to the next element.</summary>
-    internal sealed class Marker64
-    {
-        internal static bool Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-        internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
     /// <summary>First name of a contact.</summary>
@@ -167,7 +160,7 @@ namespace App
     }
 
     /// <summary>Names of the members of an enum type.</summary>
-    internal sealed class Marker96
+    internal sealed class EnumNamesReader
     {
         internal static string[] GetNames(Type enumType) => Enum.GetNames(enumType);
     }
@@ -181,7 +174,7 @@ namespace App
     internal abstract partial class AttachmentHandlerBase
     {
         /// <summary>Sets the handler's version sets.</summary>
-        internal sealed class Marker42
+        internal sealed class AttachmentHandlerBaseVersionSetsSetter
         {
             internal static void Invoke(AttachmentHandlerBase handler, List<IssuedBadge> value) => handler.VersionSets = value;
         }

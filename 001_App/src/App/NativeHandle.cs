@@ -171,7 +171,7 @@ namespace App
 
         public long ReadInt64()
         {
-            return Marker19.Invoke(handle);
+            return IntPtrToInt64Converter.Invoke(handle);
         }
 
         public long ReadInt64At(int offset)

@@ -108,7 +108,7 @@ namespace App
                     // to come first. Windows Forms UI generally needs a single-threaded apartment.
                     ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64176));
                     ThreadStarter.Call(thread);
-                    SingletonHolder1108.Call(thread);
+                    ThreadJoiner.Call(thread);
                     // Check the exception only after the thread calls above, so a failure inside
                     // the dialog is not missed and the token request is skipped.
                     if (exception != null)
@@ -187,7 +187,7 @@ namespace App
 					});
                     ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64184));
                     ThreadStarter.Call(thread);
-                    SingletonHolder1108.Call(thread);
+                    ThreadJoiner.Call(thread);
                     if (exception != null)
                     {
                         throw exception;
@@ -240,7 +240,7 @@ namespace App
 				ApiCredentialsAccessTokenSetter.Call(credentials, SingleInstanceGuard.Transform(ServiceContextAccessTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64216) != 0, FeatureFlags.Get(64220) != 0));
 				CredentialWriter.Call(credentials, SingleInstanceGuard.Transform(ServiceRefreshTokenReader.Call(context), CodeVerifierString, FeatureFlags.Get(64224) != 0, FeatureFlags.Get(64228) != 0));
 				int? optionalValue = ServiceContextExpiresInReader.Call(context);
-				ApiCredentialsExpiresInSetter.Call(credentials, SingletonHolder0974.Invoke(ref optionalValue));
+				ApiCredentialsExpiresInSetter.Call(credentials, NullableIntValueReader.Invoke(ref optionalValue));
 				CredentialsTokenTypeSetter.Call(credentials, ServiceContextTokenTypeReader.Call(context));
 				ApiCredentialsCreatedAtSetter.Call(credentials, ServiceContextCreatedAtReader.Call(context));
 				ApiCredentials result = credentials;
@@ -327,7 +327,7 @@ namespace App
                 // An empty code is rejected before any request is made.
                 if (StringNullOrEmptyChecker.Invoke(code))
                 {
-                    throw SingletonHolder0942.Invoke(StringTable2.Get(220587));
+                    throw ExceptionFactory.Invoke(StringTable2.Get(220587));
                 }
                 string clientSecret = StringTable2.Get(220648);
                 Dictionary<string, string> dictionary = StringMapFactory.Invoke();
@@ -388,7 +388,7 @@ namespace App
 									InfoLogger.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237490), string.IsNullOrEmpty(currentRefreshToken) ? string.Empty : "***"));
 									if (StringNullOrEmptyChecker.Invoke(currentRefreshToken))
 									{
-										throw SingletonHolder0942.Invoke(StringTable2.Get(220710));
+										throw ExceptionFactory.Invoke(StringTable2.Get(220710));
 									}
 									if (_clientSecret == null)
 									{
@@ -448,7 +448,7 @@ namespace App
 											});
 											ApartmentStateSetter.Call(thread, (ApartmentState)FeatureFlags.Get(64260));
 											ThreadStarter.Call(thread);
-											SingletonHolder1108.Call(thread);
+											ThreadJoiner.Call(thread);
 											if (exception != null)
 											{
 												throw exception;
@@ -521,8 +521,8 @@ namespace App
         /// </summary>
         private void OnRequestFailed(HttpResponseMessage response, string body)
         {
-            InfoLogger.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237906), SingletonHolder10210.Call(response).ToString()));
-            throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(238062), body));
+            InfoLogger.Call(_logger, SingletonHolder0849.Invoke(StringTable2.Get(237906), HttpResponseStatusCodeReader.Call(response).ToString()));
+            throw ExceptionFactory.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(238062), body));
         }
     }
 }

@@ -14,7 +14,7 @@ namespace App
     }
 
     /// <summary>Smaller of two numbers.</summary>
-    internal sealed class OperationHolder06
+    internal sealed class SmallerNumberPicker
     {
         internal static int Invoke(int first, int second) => Math.Min(first, second);
         internal static int Call(int first, int second) => Math.Min(first, second);
@@ -76,19 +76,19 @@ namespace App
     }
 
     /// <summary>Runs a function on a value.</summary>
-    internal sealed class OperationHolder138
+    internal sealed class FunctionApplier
     {
         internal static TResult Invoke<T, TResult>(Func<T, TResult> function, T value) => function(value);
     }
 
     /// <summary>New empty project folder list.</summary>
-    internal sealed class OperationHolder14
+    internal sealed class ProjectFolderListFactory
     {
         internal static List<ProjectFolder> Call() => new List<ProjectFolder>();
     }
 
     /// <summary>Adds items to a list.</summary>
-    internal sealed class OperationHolder21
+    internal sealed class ListExtender
     {
         internal static void Apply<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
@@ -132,23 +132,10 @@ namespace App
         internal static void Invoke(PictureBox box, Image image) => box.InitialImage = image;
     }
 
-    /// <summary>Whether two strings are equal under a comparison.</summary>
-    internal sealed class OperationHolder58
-    {
-        internal static bool Invoke(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
-        internal static bool Matches(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
-    }
-
     /// <summary>External id of a budget item.</summary>
     internal sealed class BudgetItem2ExternalIdReader
     {
         internal static string Invoke(BudgetItem2 item) => item.ExternalId;
-    }
-
-    /// <summary>Adds items to a list.</summary>
-    internal sealed class OperationHolder66
-    {
-        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
     /// <summary>Title of a root cause.</summary>
@@ -158,7 +145,7 @@ namespace App
     }
 
     /// <summary>Name of a Procore file.</summary>
-    internal sealed class OperationHolder82
+    internal sealed class ProjectFileNameAsIdReader
     {
         internal static string GetId(ProjectFile file) => file.name;
     }
@@ -170,7 +157,7 @@ namespace App
     }
 
     /// <summary>New call site for a binder.</summary>
-    internal sealed class OperationHolder86
+    internal sealed class ObjectCallSiteFactory
     {
         internal static CallSite<Func<CallSite, object, object>> Invoke(CallSiteBinder binder) => CallSite<Func<CallSite, object, object>>.Create(binder);
         internal static CallSite<Func<CallSite, object, object>> Call(CallSiteBinder binder) => CallSite<Func<CallSite, object, object>>.Create(binder);

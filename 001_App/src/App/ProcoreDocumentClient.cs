@@ -50,7 +50,7 @@ namespace App
 				// The timeout is reset before every client is built, so each request starts from
 				// the default rather than any value left by an earlier call.
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64888) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(64888) != 0, timeout);
 				var items = serializer.SendRequest<List<Rfi>>(client, StringTable2.Get(218757), url, null, null, null, EnsureSuccess);
 
 				var result = RfiListFactory.Call();
@@ -242,7 +242,7 @@ namespace App
 			{
 				url = InstanceHolder1332.Format(ApiConstants.FileEndpoints.FileContentsUrl, companyId, rfiId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64936) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(64936) != 0, timeout);
 				return serializer.SendRequest<Rfi>(
 					client,
 					StringTable2.Get(218757),
@@ -263,7 +263,7 @@ namespace App
 			{
 				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileUploadStatusUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64940) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(64940) != 0, timeout);
 				var entries = serializer.SendRequest<List<MetadataEntry>>(
 					client,
 					StringTable2.Get(218757),
@@ -288,7 +288,7 @@ namespace App
 			{
 				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileUploadCommitUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(64944) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(64944) != 0, timeout);
 				return serializer.SendRequest<List<MetadataEntry>>(
 					client,
 					StringTable2.Get(218757),
@@ -317,7 +317,7 @@ namespace App
 			ModifiedSetter.Invoke(document, RfiUpdatedAtReader.Invoke(rfi));
 			// The document's path combines the record's name and token in the same form
 			// BuildFolder uses for folder paths, so documents and folders line up.
-			ProjectFileNameWithPathSetter.Invoke(document, SingletonHolder0977.Call(StringTable2.Get(97699), RfiDisplayNameReader.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
+			ProjectFileNameWithPathSetter.Invoke(document, FourStringConcatenator.Call(StringTable2.Get(97699), RfiDisplayNameReader.Invoke(rfi), StringTable2.Get(9379), RfiNameReader.Invoke(rfi)));
 			ProjectFilePrivateSetter.Invoke(document, FeatureFlags.Get(64952) != 0);
 			ProjectFileIsTrackedSetter.Invoke(document, FeatureFlags.Get(64956) != 0);
 			ProjectFileIsDeletedSetter.Invoke(document, FeatureFlags.Get(64960) != 0);
@@ -449,7 +449,7 @@ namespace App
 										.GroupBy(attachment => Attachment2NameReader.Invoke(attachment))
 										.Select(group => group.OrderByDescending(attachment => AttachmentId.Invoke(attachment)).First())
 										.ToList();
-									OperationHolder66.Invoke(nodeDocuments, latestAttachments.Where(attachment =>
+									ListRangeAppender.Invoke(nodeDocuments, latestAttachments.Where(attachment =>
 									{
 										// Attachments with an empty name are logged and filtered
 										// by the flag value rather than turned into documents.
@@ -543,7 +543,7 @@ namespace App
 						.ToList();
 					// In this branch a null attachment name, not an empty one, is what triggers
 					// the log and the flag result.
-					OperationHolder66.Invoke(documents, latestAttachments.Where(attachment =>
+					ListRangeAppender.Invoke(documents, latestAttachments.Where(attachment =>
 					{
 						if (Attachment2NameReader.Invoke(attachment) != null)
 						{
@@ -599,7 +599,7 @@ namespace App
 			NameSetter.Invoke(result, resultName);
 			FolderItemNameWithPathSetter.Invoke(result, useLegacyPaths
 				? SingletonHolder0849.Call(StringTable2.Get(97699), resultName)
-				: SingletonHolder0977.Call(StringTable2.Get(97699), RfiDisplayNameReader.Invoke(parent), StringTable2.Get(9379), RfiNameReader.Invoke(parent)));
+				: FourStringConcatenator.Call(StringTable2.Get(97699), RfiDisplayNameReader.Invoke(parent), StringTable2.Get(9379), RfiNameReader.Invoke(parent)));
 			FolderIdSetter.Invoke(result, vaultFolderId);
 			FolderItemFilesSetter.Invoke(result, documents.Any() ? ArrayConverter.Invoke(documents) : Array.Empty<ProjectFile>());
 			ChildrenSetter.Invoke(result, Array.Empty<FolderItem>());
@@ -737,7 +737,7 @@ namespace App
 			{
 				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileVersionsUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65096) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65096) != 0, timeout);
 				var collaborators = serializer.SendRequest<List<CollaboratorInfo>>(
 					client,
 					StringTable2.Get(218757),
@@ -777,7 +777,7 @@ namespace App
 			{
 				url = OneValueFormatter.Call(ApiConstants.FileEndpoints.FileListUrl, companyId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65100) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65100) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
@@ -806,7 +806,7 @@ namespace App
 			{
 				url = InstanceHolder1332.Format(ApiConstants.FileEndpoints.FileCountUrl, companyId, projectId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65108) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65108) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
@@ -835,7 +835,7 @@ namespace App
 			try
 			{
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65116) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65116) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
@@ -874,7 +874,7 @@ namespace App
 			{
 				url = InstanceHolder1332.Format(ApiConstants.FileEndpoints.FileCountUrl, companyId, RfiId.Invoke(rfi));
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65124) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65124) != 0, timeout);
 				var question = RfiQuestionsReader.Invoke(rfi).FirstOrDefault();
 				var uploadName = QuestionBody.Invoke(question) ??
 				                 QuestionTitle.Invoke(question) ??
@@ -896,7 +896,7 @@ namespace App
 					// The file name is URL-encoded in the content disposition so names with spaces
 					// or non-ASCII characters survive the header.
 					var encodedFileName = SingletonHolder0849.Call(StringTable2.Get(244690), UrlEncoder.Call(fileName));
-					SingletonHolder532.Invoke(HttpContentHeadersReader.Invoke(fileContent), StringTable2.Get(139133), SingletonHolder0849.Call(StringTable2.Get(244705), encodedFileName));
+					ContentHeaderAdder.Invoke(HttpContentHeadersReader.Invoke(fileContent), StringTable2.Get(139133), SingletonHolder0849.Call(StringTable2.Get(244705), encodedFileName));
 					MultipartContentAdder.Invoke(form, fileContent);
 				}
 				else
@@ -923,7 +923,7 @@ namespace App
 			{
 				url = ThreeValueFormatter.Call(ApiConstants.FileEndpoints.FileMoveUrl, companyId, projectId, folderId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65128) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65128) != 0, timeout);
 				var settings = SerializerSettingsFactory.Call();
 				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
@@ -951,7 +951,7 @@ namespace App
 			{
 				url = InstanceHolder1332.Format(ApiConstants.FileEndpoints.FileDeleteUrl, companyId, projectId);
 				TimeSpanResetter.ResetTimeout(ref timeout);
-				var client = ApiGateway.CreateClient(Log, Transport, Marker108.Invoke(Endpoints), isValidated, FeatureFlags.Get(65132) != 0, timeout);
+				var client = ApiGateway.CreateClient(Log, Transport, AppGroupIdReader.Invoke(Endpoints), isValidated, FeatureFlags.Get(65132) != 0, timeout);
 				// The response is ignored; success is just the absence of an exception.
 				serializer.SendRequest<Rfi>(
 					client,
@@ -978,7 +978,7 @@ namespace App
 			{
 				var format = StringTable2.Get(244938);
 				var formatArgs = ArrayFactory.CreateArray(FeatureFlags.Get(65144));
-				formatArgs[FeatureFlags.Get(65148)] = SingletonHolder812.Invoke(Cache);
+				formatArgs[FeatureFlags.Get(65148)] = Project2ProjectNumberReader.Invoke(Cache);
 				formatArgs[FeatureFlags.Get(65152)] = HttpHelpers.UrlEncode(Project2NameReader.Invoke(Cache), FeatureFlags.Get(65156) != 0);
 				formatArgs[FeatureFlags.Get(65160)] = RfiDisplayNameReader.Invoke(rfi);
 				formatArgs[FeatureFlags.Get(65164)] = HttpHelpers.UrlEncode(RfiNameReader.Invoke(rfi), FeatureFlags.Get(65168) != 0);

@@ -73,12 +73,12 @@ namespace App
         }
 
         /// <summary>
-        /// Predicate for Connect: a group matches when its Marker108 value equals the configured
+        /// Predicate for Connect: a group matches when its AppGroupIdReader value equals the configured
         /// OptionSet44 value, the same value passed to GetItemDetails and GetItemRecord.
         /// </summary>
         private bool IsConfiguredCompany(AppGroup group)
         {
-            return Marker108.Get(group) == OptionSet44.Get(config);
+            return AppGroupIdReader.Get(group) == OptionSet44.Get(config);
         }
     }
 }

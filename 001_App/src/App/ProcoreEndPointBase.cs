@@ -116,7 +116,7 @@ namespace App
                             {
                                 // Only a date-typed value that parses is reformatted; anything
                                 // unparsable is kept as its original text.
-                                if (SingletonHolder932.Call(value, ref parsedDate))
+                                if (DateTextParser.Call(value, ref parsedDate))
                                     value = DateFormatter.Call(ref parsedDate, StringTable2.Get(96809), CultureInfoProvider.Call());
                             }
 
@@ -146,9 +146,9 @@ namespace App
                     // customFields.
                     if (fieldData is not null)
                     {
-                        JToken? typeToken = SingletonHolder1269.Invoke(fieldData, StringTable2.Get(96848));
+                        JToken? typeToken = JObjectPropertyReader.Invoke(fieldData, StringTable2.Get(96848));
                         string? fieldType = typeToken is null ? DefaultPath.Property : ServiceHolder077.Invoke(typeToken);
-                        JToken? valueToken = SingletonHolder1269.Invoke(fieldData, StringTable2.Get(96867));
+                        JToken? valueToken = JObjectPropertyReader.Invoke(fieldData, StringTable2.Get(96867));
 
                         // The field ID is parsed from the entry's key after skipping a prefix as
                         // long as FilterLookups.DefaultLabel; if parsing fails, fieldId stays 0.
@@ -170,7 +170,7 @@ namespace App
                             JObject? valueObject = JObjectParser.AsJObject(valueToken);
                             if (valueObject is not null)
                             {
-                                fieldValue = SingletonHolder1269.Invoke(valueObject, StringTable2.Get(96878)) is null ? DefaultPath.Property : ServiceHolder077.Invoke(SingletonHolder1269.Invoke(valueObject, StringTable2.Get(96878)));
+                                fieldValue = JObjectPropertyReader.Invoke(valueObject, StringTable2.Get(96878)) is null ? DefaultPath.Property : ServiceHolder077.Invoke(JObjectPropertyReader.Invoke(valueObject, StringTable2.Get(96878)));
                             }
                             else if (valueToken is not null)
                             {
@@ -182,7 +182,7 @@ namespace App
                         {
                             if (FlagChecker.Call(fieldType, ServiceHolder077.Invoke(TypeResolver2.Call(DateTimeTypeHandle.GetTypeHandle()))))
                             {
-                                if (SingletonHolder932.Call(fieldValue, ref customDate))
+                                if (DateTextParser.Call(fieldValue, ref customDate))
                                 {
                                     // The reformatted date replaces fieldValue, so the custom map
                                     // stores the formatted text.

@@ -53,11 +53,11 @@ namespace App
         {
             // Only record and detail reads pass config.RequiresConnectionCheck; the other lookups
             // send no such flag.
-            return apiClient.Executor.UploadWithTag(Marker108.Resolve(ApiClient2CurrentCompanyReader.Resolve(apiClient)), OptionSet44.Resolve(config), recordId, config.RequiresConnectionCheck);
+            return apiClient.Executor.UploadWithTag(AppGroupIdReader.Resolve(ApiClient2CurrentCompanyReader.Resolve(apiClient)), OptionSet44.Resolve(config), recordId, config.RequiresConnectionCheck);
         }
         public override FolderItem GetItemDetails(long itemId)
         {
-            return apiClient.Executor.UpdateRecord(Marker108.Resolve(ApiClient2CurrentCompanyReader.Resolve(apiClient)), OptionSet44.Resolve(config), itemId, config.RequiresConnectionCheck);
+            return apiClient.Executor.UpdateRecord(AppGroupIdReader.Resolve(ApiClient2CurrentCompanyReader.Resolve(apiClient)), OptionSet44.Resolve(config), itemId, config.RequiresConnectionCheck);
         }
     }
 }

@@ -280,7 +280,7 @@ namespace App
 
         public void RefreshFolder(string path, bool force = false)
         {
-            SingletonHolder1109.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72644), DisplayName,
+            TwoArgumentWarningLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72644), DisplayName,
                 GetString(path, ConstantTable.Get(13688) != 0, ConstantTable.Get(13692) != 0));
         }
 
@@ -312,7 +312,7 @@ namespace App
                     return path;
                 }
 
-                SingletonHolder1109.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(73015), text, name);
+                TwoArgumentWarningLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(73015), text, name);
                 result = DefaultPath.Value;
             }
             catch (Exception e)

@@ -41,7 +41,7 @@ namespace App
             // is set. With both or neither set, every type is requested.
             if (includeParents ^ includeChildren)
             {
-                string typeLabel = ForgeClientBase.GetProjectTypeLabel(SingletonHolder0664.GetProjectType(ForgeFolder2ProjectIdReader.GetProjectId(folder)));
+                string typeLabel = ForgeClientBase.GetProjectTypeLabel(ForgeProjectTypeReader.GetProjectType(ForgeFolder2ProjectIdReader.GetProjectId(folder)));
                 if (includeParents)
                 {
                     query = OneValueFormatter.Format(StringTable2.Get(267241), typeLabel);
@@ -103,7 +103,7 @@ namespace App
                                 while (EnumeratorMoveNext2.MoveNext(names))
                                 {
                                     ProjectDataClient.NameFilter nameFilter = new ProjectDataClient.NameFilter();
-                                    nameFilter.TargetName = Marker56.GetCurrent(names);
+                                    nameFilter.TargetName = EnumeratorCurrentItemReader.GetCurrent(names);
                                     JsonDocumentItemsSetter.Set(response, DocumentItems.Get(response).Where(nameFilter.MatchesTargetName).ToList());
                                 }
                             }
@@ -120,7 +120,7 @@ namespace App
                     }
                     // The filtered items from every page are merged into the collection set on the
                     // folder before the loop. They do not replace it.
-                    OperationHolder21.Apply(Sentinel019.Get(folder), DocumentItems.Get(response));
+                    ListExtender.Apply(Sentinel019.Get(folder), DocumentItems.Get(response));
                 }
                 if (types.Any(ProjectDataClient.DelegateCache.HasSuffixFunc ??= ProjectDataClient.DelegateCache.Instance.HasFolderPrefix))  {
                     ProjectDataClient.FolderContext context = new ProjectDataClient.FolderContext();
@@ -155,7 +155,7 @@ namespace App
                                     // it is compared with existingNames. Any exception while doing
                                     // this is swallowed, so one unreadable entry does not stop the
                                     // sync. It is then simply not added to SeenNames.
-                                    if (!existingNames.Contains(StringReplacer.Invoke(ValueHolder92.Normalize(Marker106.GetName(record.Entry)), StringTable2.Get(10361), "")))
+                                    if (!existingNames.Contains(StringReplacer.Invoke(ValueHolder92.Normalize(StorageItemDisplayNameAccessor.GetName(record.Entry)), StringTable2.Get(10361), "")))
                                     {
                                         CollectionAdder.Add(context.SeenNames, ResponseIdReader.GetId(record.Entry));
                                     }
@@ -307,7 +307,7 @@ namespace App
         /// </summary>
         static string BuildCreateRequestBody(string displayName, string folderId, string projectId)
         {
-            Talnelia.Bim360.Forge.ProjectType projectType = SingletonHolder0664.GetProjectType(projectId);
+            Talnelia.Bim360.Forge.ProjectType projectType = ForgeProjectTypeReader.GetProjectType(projectId);
             Dictionary<string, object> root = DictionaryFactory.Create();
             Dictionary<string, object> jsonApi = DictionaryFactory.Create();
             DictionaryWriter.Set(jsonApi, StringTable2.Get(186769), StringTable2.Get(12716));
@@ -520,7 +520,7 @@ namespace App
             {
                 if (!Filter.IncludeAll)
                     return ProjectDataClient.IsSpecialFolderName(ItemDisplayNameReader.GetDisplayName(item));
-                return HasMatchingEntry(Marker106.GetName(item));
+                return HasMatchingEntry(StorageItemDisplayNameAccessor.GetName(item));
             }
 
             internal bool IsNewEntry(StorageItem entry)  {
@@ -533,13 +533,13 @@ namespace App
         sealed class InvariantStringMatcher
         {
             public string Pattern;
-            internal bool MatchesInvariant(string candidate) { return OperationHolder58.Matches(Pattern, candidate, (System.StringComparison)FeatureFlags.Get(89352)); }
+            internal bool MatchesInvariant(string candidate) { return StringEquality.Matches(Pattern, candidate, (System.StringComparison)FeatureFlags.Get(89352)); }
         }
 
         sealed class OrdinalStringMatcher
         {
             public string Pattern;
-            internal bool MatchesOrdinal(string candidate) { return OperationHolder58.Matches(Pattern, candidate, (System.StringComparison)FeatureFlags.Get(89356)); }
+            internal bool MatchesOrdinal(string candidate) { return StringEquality.Matches(Pattern, candidate, (System.StringComparison)FeatureFlags.Get(89356)); }
         }
 
         sealed class TypeLookupState
@@ -550,7 +550,7 @@ namespace App
             /// test. Otherwise it is the fixed flag value.
             /// </summary>
             internal bool HasKey(StorageItem item)  {
-                    if (FlagChecker.AreEqual(Marker106.GetName(item), Key))  {
+                    if (FlagChecker.AreEqual(StorageItemDisplayNameAccessor.GetName(item), Key))  {
                         if (StorageItemDisplayNameReader.GetValue(item) != null)  {
                             return SuffixMatcher.Matches(StorageItemDisplayNameReader.GetValue(item), Key); }
                     }

@@ -42,7 +42,7 @@ namespace App
             // An empty token is refused before any request is made, so no cookie is set for it.
             if (StringNullOrEmptyChecker.IsEmpty(sessionToken))
             {
-                throw SingletonHolder0942.Create(StringTable2.Get(326768));
+                throw ExceptionFactory.Create(StringTable2.Get(326768));
             }
             string url = StringTable2.Get(326904);
             // The token is set as the session cookie before the post, which sends no body.

@@ -127,7 +127,7 @@ namespace App
                 messageParts[ConstantTable.Get(60588)] = StringTable.Get(218027);
                 messageParts[ConstantTable.Get(60592)] = DocumentUploadResponseUploadStatusReader.GetStatus(deserialized);
 
-                throw SingletonHolder0942.Create(StringConcatenator.Join(messageParts));
+                throw ExceptionFactory.Create(StringConcatenator.Join(messageParts));
             }
 
             return deserialized;
@@ -144,7 +144,7 @@ namespace App
             // response is not returned.
             if (!StringNullOrEmptyChecker.Check(UploadErrorMessageReader.GetStatus(deserialized)))
             {
-                throw SingletonHolder0942.Create(ThreeStringConcatenator.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, DocUploadResponseWithCustomAttributesErrorMessageReader.Get(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
+                throw ExceptionFactory.Create(ThreeStringConcatenator.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, DocUploadResponseWithCustomAttributesErrorMessageReader.Get(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
             }
             return deserialized;
         }

@@ -5,7 +5,7 @@ using Talnelia._360Sync.Platform;
 namespace App
 {
     /// <summary>Disposes an HTTP client.</summary>
-    internal sealed class SelfHolder014
+    internal sealed class HttpClientDisposer
     {
         internal static void Call(HttpClient client) => client.Dispose();
     }
@@ -17,16 +17,10 @@ namespace App
     }
 
     /// <summary>Location ids of an RFI.</summary>
-    internal sealed class SelfHolder044
+    internal sealed class Issue5LbsIdsReader
     {
         internal static List<string> Invoke(Issue5 issue) => issue.LbsIds;
         internal static List<string> Get(Issue5 issue) => Invoke(issue);
-    }
-
-    /// <summary>Value stored under a key in a dictionary.</summary>
-    internal sealed class SelfHolder054
-    {
-        internal static TValue Call<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key) => map[key];
     }
 
     /// <summary>Custom identifier of an RFI.</summary>
@@ -54,13 +48,13 @@ namespace App
     }
 
     /// <summary>The POST method.</summary>
-    internal sealed class SelfHolder086
+    internal sealed class PostMethodReader
     {
         internal static HttpMethod Invoke() => HttpMethod.Post;
     }
 
     /// <summary>Sets the value of a custom attribute.</summary>
-    internal sealed class SelfHolder093
+    internal sealed class CustomAttribute2ValueAssigner
     {
         internal static void Apply(CustomAttribute2 attribute, string value) => attribute.Value = value;
         internal static void Invoke(CustomAttribute2 attribute, string value) => Apply(attribute, value);
@@ -85,7 +79,7 @@ namespace App
     }
 
     /// <summary>The GET method.</summary>
-    internal sealed class SelfHolder099
+    internal sealed class GetMethodReader
     {
         internal static HttpMethod Invoke() => HttpMethod.Get;
     }

@@ -214,7 +214,7 @@ namespace App
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130504), StringTable.Get(6642));
             }
 
-            LogInformation(SingletonHolder0977.Call(StringTable.Get(130565), itemName, StringTable.Get(130600), path));
+            LogInformation(FourStringConcatenator.Call(StringTable.Get(130565), itemName, StringTable.Get(130600), path));
             return this.ItemManager.SubmitItem(itemName, path, details, failIfExists);
         }
 
@@ -301,7 +301,7 @@ namespace App
             ClientConfigClientSecretSetter.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
             ClientConfigSubDomainSetter.Invoke(connectionData, appName);
             SubDomainSetter.Invoke(connectionData, loginToken);
-            ConfigLoggerSetter.Invoke(connectionData, SingletonHolder64.Call(MethodBaseDeclaringTypeReader.Invoke(CallerMethodReader.Call())));
+            ConfigLoggerSetter.Invoke(connectionData, TypeLoggerFactory.Call(MethodBaseDeclaringTypeReader.Invoke(CallerMethodReader.Call())));
             var loginManager = new AuthSession2(connectionData);
             AccessToken result;
             if (StringNullOrEmptyChecker.Call(code))
@@ -364,7 +364,7 @@ namespace App
                 throw ArgumentExceptionFactory.Call(StringTable.Get(130096), StringTable.Get(130177));
             }
 
-            LogInformation(SingletonHolder0977.Call(StringTable.Get(131245), filePath, StringTable.Get(131300), path));
+            LogInformation(FourStringConcatenator.Call(StringTable.Get(131245), filePath, StringTable.Get(131300), path));
             // Only the file name part of filePath is matched against entries in the target path.
             var fileName = FileNameExtractor.Call(filePath);
             if (!this.ItemManager.CheckPermission(filePath, path))
@@ -395,7 +395,7 @@ namespace App
                 throw ArgumentExceptionFactory.Call(StringTable.Get(131176), StringTable.Get(56076));
             }
 
-            LogInformation(SingletonHolder0977.Call(StringTable.Get(131337), name, StringTable.Get(131390), filePath));
+            LogInformation(FourStringConcatenator.Call(StringTable.Get(131337), name, StringTable.Get(131390), filePath));
             var updated = this.ItemManager.HasAccessForKey(name, filePath);
             if (!updated)
             {
@@ -424,7 +424,7 @@ namespace App
                 throw ArgumentExceptionFactory.Call(StringTable.Get(131176), StringTable.Get(56076));
             }
 
-            LogInformation(SingletonHolder0977.Call(StringTable.Get(131337), key, StringTable.Get(131390), filePath));
+            LogInformation(FourStringConcatenator.Call(StringTable.Get(131337), key, StringTable.Get(131390), filePath));
             var moved = this.ItemManager.HasAccess(key, filePath);
             if (!moved)
             {

@@ -68,17 +68,17 @@ namespace App
                     {
                         if (attempt != maxAttempts)
                         {
-                            SingletonHolder1109.Invoke(log, StringTable.Get(46033), attempt + ConstantTable.Get(65604), maxAttempts);
+                            TwoArgumentWarningLogger.Invoke(log, StringTable.Get(46033), attempt + ConstantTable.Get(65604), maxAttempts);
                             ObjectWarningLogger.Invoke(log, StringTable.Get(247659));
                             ObjectWarningLogger.Invoke(log, StringTable.Get(46088));
                             // The back-off delay is randomised between bounds that grow with the
                             // attempt number, so competing processes spread out their retries.
-                            ThreadSleeper.Invoke(SlotHolder062.Invoke(RandomFactory.Invoke(), (attempt + ConstantTable.Get(65608)) * ConstantTable.Get(65612), (attempt + ConstantTable.Get(65616)) * ConstantTable.Get(65620)));
+                            ThreadSleeper.Invoke(RandomRangeNumberPicker.Invoke(RandomFactory.Invoke(), (attempt + ConstantTable.Get(65608)) * ConstantTable.Get(65612), (attempt + ConstantTable.Get(65616)) * ConstantTable.Get(65620)));
                             continue;
                         }
 
                         // A timeout on the last attempt throws instead of waiting again.
-                        throw SingletonHolder0942.Invoke(StringTable.Get(247746));
+                        throw ExceptionFactory.Invoke(StringTable.Get(247746));
                     }
 
                     try

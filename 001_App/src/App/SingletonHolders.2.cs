@@ -17,13 +17,13 @@ namespace App
     }
 
     /// <summary>Date converted to local time.</summary>
-    internal sealed class SingletonHolder0874
+    internal sealed class LocalTimeConverter
     {
         internal static DateTime Convert(DateTime date) => date.ToLocalTime();
     }
 
     /// <summary>Id of a project.</summary>
-    internal sealed class SingletonHolder08810
+    internal sealed class Project2IdReader
     {
         internal static long Invoke(Project2 project) => project.id;
         internal static long Call(Project2 project) => Invoke(project);
@@ -84,13 +84,13 @@ namespace App
     }
 
     /// <summary>Sets the assignees of the import data.</summary>
-    internal sealed class SingletonHolder0925
+    internal sealed class ForgeImportDataAssigneesSetter
     {
         internal static void Call(ForgeImportData data, Dictionary<string, string> values) => data.Assignees = values;
     }
 
     /// <summary>Difference of two dates.</summary>
-    internal sealed class SingletonHolder0932
+    internal sealed class DateDifference
     {
         internal static TimeSpan Call(DateTime first, DateTime second) => first - second;
         internal static TimeSpan Invoke(DateTime first, DateTime second) => Call(first, second);
@@ -109,18 +109,10 @@ namespace App
     }
 
     /// <summary>Whether the first date is on or after the second.</summary>
-    internal sealed class SingletonHolder094
+    internal sealed class DateOnOrAfterCheck
     {
         internal static bool Invoke(DateTime first, DateTime second) => first >= second;
         internal static bool Call(DateTime first, DateTime second) => Invoke(first, second);
-    }
-
-    /// <summary>New exception with the message.</summary>
-    internal sealed class SingletonHolder0942
-    {
-        internal static Exception Call(string message) => new Exception(message);
-        internal static Exception Invoke(string message) => Call(message);
-        internal static Exception Create(string message) => Call(message);
     }
 
     /// <summary>Sets the settings of a connection upsert request.</summary>
@@ -136,26 +128,20 @@ namespace App
     }
 
     /// <summary>Id of a project file.</summary>
-    internal sealed class SingletonHolder0965
+    internal sealed class ProcoreFileIdReader
     {
         internal static long Invoke(ProjectFile file) => file.id;
         internal static long GetId(ProjectFile file) => Invoke(file);
     }
 
     /// <summary>Value of a nullable number, 0 when unset.</summary>
-    internal sealed class SingletonHolder0974
+    internal sealed class NullableIntValueReader
     {
         internal static int Invoke(ref int? value) => value.GetValueOrDefault();
     }
 
-    /// <summary>Value of a field option.</summary>
-    internal sealed class SingletonHolder0975
-    {
-        internal static string Invoke(FieldOption option) => option.Value;
-    }
-
     /// <summary>Joins four strings.</summary>
-    internal sealed class SingletonHolder0977
+    internal sealed class FourStringConcatenator
     {
         internal static string Call(string first, string second, string third, string fourth) => string.Concat(first, second, third, fourth);
         internal static string Invoke(string first, string second, string third, string fourth) => Call(first, second, third, fourth);
@@ -172,13 +158,13 @@ namespace App
     }
 
     /// <summary>Appends a text to a string builder.</summary>
-    internal sealed class SingletonHolder0984
+    internal sealed class StringBuilderTextAppender
     {
         internal static System.Text.StringBuilder Get(System.Text.StringBuilder builder, string text) => builder.Append(text);
     }
 
     /// <summary>Moves a dictionary enumerator to the next entry.</summary>
-    internal sealed class SingletonHolder0995
+    internal sealed class DictionaryEnumeratorAdvancer
     {
         internal static bool Invoke<TKey, TValue>(ref Dictionary<TKey, TValue>.Enumerator enumerator) => enumerator.MoveNext();
     }
@@ -189,14 +175,8 @@ namespace App
         internal static DateTime Invoke(Submittal submittal) => submittal.UpdatedAt;
     }
 
-    /// <summary>Id of an attachment.</summary>
-    internal sealed class SingletonHolder1006
-    {
-        internal static string Access(Attachment3 attachment) => attachment.Id;
-    }
-
     /// <summary>Status code of an HTTP response.</summary>
-    internal sealed class SingletonHolder10210
+    internal sealed class HttpResponseStatusCodeReader
     {
         internal static System.Net.HttpStatusCode Invoke(System.Net.Http.HttpResponseMessage response) => response.StatusCode;
         internal static System.Net.HttpStatusCode Call(System.Net.Http.HttpResponseMessage response) => Invoke(response);
@@ -208,12 +188,6 @@ namespace App
     internal sealed class ErrorResponseTitleSetter
     {
         internal static void Set(ErrorResponse response, string value) => response.Title = value;
-    }
-
-    /// <summary>Response of a web exception.</summary>
-    internal sealed class SingletonHolder1036
-    {
-        internal static System.Net.WebResponse Invoke(System.Net.WebException exception) => exception.Response;
     }
 
     /// <summary>Quantity of a budget item.</summary>
@@ -229,20 +203,20 @@ namespace App
     }
 
     /// <summary>Awaiter of a task.</summary>
-    internal sealed class SingletonHolder1062
+    internal sealed class TaskAwaiterReader
     {
         internal static System.Runtime.CompilerServices.TaskAwaiter<T> Invoke<T>(System.Threading.Tasks.Task<T> task) => task.GetAwaiter();
         internal static System.Runtime.CompilerServices.TaskAwaiter<T> Call<T>(System.Threading.Tasks.Task<T> task) => Invoke(task);
     }
 
     /// <summary>Dictionary lookup.</summary>
-    internal sealed class SingletonHolder1063
+    internal sealed class SessionCacheReader
     {
         internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, out TValue value) => dictionary.TryGetValue(key, out value);
     }
 
     /// <summary>New empty stored file list.</summary>
-    internal sealed class SingletonHolder1065
+    internal sealed class StoredFile2ListFactory
     {
         internal static List<StoredFile2> Invoke() => new List<StoredFile2>();
     }
@@ -260,17 +234,11 @@ namespace App
     }
 
     /// <summary>Characters not allowed in file names.</summary>
-    internal sealed class SingletonHolder11011
+    internal sealed class InvalidFileNameCharsReader
     {
         internal static char[] Get() => Path.GetInvalidFileNameChars();
         internal static char[] Call() => Get();
         internal static char[] Execute() => Get();
-    }
-
-    /// <summary>Custom attributes of a tagged record.</summary>
-    internal sealed class SingletonHolder11012
-    {
-        internal static TCustomAttributes Invoke<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes>(TaggedRecord<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes> record) => record.customAttributes;
     }
 
     /// <summary>Position of a punch item.</summary>
@@ -280,14 +248,14 @@ namespace App
     }
 
     /// <summary>Waits for a thread to end.</summary>
-    internal sealed class SingletonHolder1108
+    internal sealed class ThreadJoiner
     {
         internal static void Call(System.Threading.Thread thread) => thread.Join();
         internal static void Invoke(System.Threading.Thread thread) => Call(thread);
     }
 
     /// <summary>Logs a formatted warning with two values.</summary>
-    internal sealed class SingletonHolder1109
+    internal sealed class TwoArgumentWarningLogger
     {
         internal static void Invoke(WelvaVia.Logging.Logger logger, string format, object first, object second) => logger.WarnFormat(format, first, second);
         internal static void Call(WelvaVia.Logging.Logger logger, string format, object first, object second) => Invoke(logger, format, first, second);
@@ -306,7 +274,7 @@ namespace App
     }
 
     /// <summary>Empties a dictionary.</summary>
-    internal sealed class SingletonHolder1134
+    internal sealed class FileNameMapCleaner
     {
         internal static void Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary) => dictionary.Clear();
     }
@@ -317,13 +285,6 @@ namespace App
         internal static string Invoke(Talnelia._360Sync.Platform.CloudStorageConnectionSettings settings) => settings.CloudStorageProviderType;
     }
 
-    /// <summary>Creation date of a submittal.</summary>
-    internal sealed class SingletonHolder1138
-    {
-        internal static DateTime Get(Submittal2 submittal) => submittal.CreatedAt;
-        internal static DateTime Call(Submittal2 submittal) => Get(submittal);
-    }
-
     /// <summary>HTTP POST method.</summary>
     internal sealed class SingletonHolder11411
     {
@@ -332,7 +293,7 @@ namespace App
     }
 
     /// <summary>Deletes a directory.</summary>
-    internal sealed class SingletonHolder1159
+    internal sealed class DirectoryDeleter
     {
         internal static void Invoke(string path) => Directory.Delete(path);
     }
@@ -344,14 +305,14 @@ namespace App
     }
 
     /// <summary>Continuation token of a cursor.</summary>
-    internal sealed class SingletonHolder1166
+    internal sealed class SyncCursorContinuationTokenReader
     {
         internal static string GetNext(SyncCursor cursor) => cursor.ContinuationToken;
         internal static string GetOffset(SyncCursor cursor) => GetNext(cursor);
     }
 
     /// <summary>Runs an action on every list item.</summary>
-    internal sealed class SingletonHolder11711
+    internal sealed class ListForEachRunner
     {
         internal static void Invoke<T>(List<T> list, Action<T> action) => list.ForEach(action);
     }
@@ -363,13 +324,13 @@ namespace App
     }
 
     /// <summary>Number of items in a sequence.</summary>
-    internal sealed class SingletonHolder1182
+    internal sealed class SequenceCountReader
     {
         internal static int Call<T>(IEnumerable<T> items) => items.Count();
     }
 
     /// <summary>Sets the source submittal id of a submittal log.</summary>
-    internal sealed class SingletonHolder1185
+    internal sealed class SubmittalLogSourceSubmittalLogIdSetter
     {
         internal static void Invoke(SubmittalLog log, long value) => log.SourceSubmittalLogId = value;
         internal static void Invoke(SubmittalLog log, string value) => log.SourceSubmittalLogId = long.Parse(value);
@@ -388,19 +349,13 @@ namespace App
     }
 
     /// <summary>Status of a submittal.</summary>
-    internal sealed class SingletonHolder1193
+    internal sealed class Submittal2StatusReader
     {
         internal static string Read(Submittal2 submittal) => submittal.Status;
         internal static string Access(Submittal2 submittal) => Read(submittal);
         internal static string Get(Submittal2 submittal) => Read(submittal);
         internal static string Invoke(Submittal2 submittal) => Read(submittal);
         internal static string Call(Submittal2 submittal) => Read(submittal);
-    }
-
-    /// <summary>Sets the end time of a folder log.</summary>
-    internal sealed class SingletonHolder1207
-    {
-        internal static void Invoke(Talnelia._360Sync.WindowsSync.FileSyncFolderLog log, System.DateTime finished) => log.EndTime = finished;
     }
 
     /// <summary>Sets the issue types of the import data.</summary>
@@ -427,26 +382,14 @@ namespace App
         internal static string Invoke(Project2 project) => project.address;
     }
 
-    /// <summary>Adds an item to a list.</summary>
-    internal sealed class SingletonHolder1232
-    {
-        internal static void Apply<T>(List<T> list, T item) => list.Add(item);
-    }
-
     /// <summary>Sets the unit price of a cost item.</summary>
     internal sealed class CostItemUnitPriceSetter
     {
         internal static void Invoke(CostItem item, string value) => item.UnitPrice = value;
     }
 
-    /// <summary>Stores a value under a key.</summary>
-    internal sealed class SingletonHolder1243
-    {
-        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) => dictionary[key] = value;
-    }
-
     /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class SingletonHolder1254
+    internal sealed class OptionEnumeratorCurrentReader
     {
         internal static T Resolve<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
     }
@@ -458,7 +401,7 @@ namespace App
     }
 
     /// <summary>Property of a JSON object.</summary>
-    internal sealed class SingletonHolder1269
+    internal sealed class JObjectPropertyReader
     {
         internal static Newtonsoft.Json.Linq.JToken Invoke(Newtonsoft.Json.Linq.JObject json, string name) => json[name];
         internal static Newtonsoft.Json.Linq.JToken Call(Newtonsoft.Json.Linq.JObject json, string name) => Invoke(json, name);
@@ -479,7 +422,7 @@ namespace App
     }
 
     /// <summary>Name of a project file.</summary>
-    internal sealed class SingletonHolder1283
+    internal sealed class ProcoreFileNameReader
     {
         internal static string Apply(ProjectFile file) => file.name;
         internal static string Invoke(ProjectFile file) => Apply(file);
@@ -504,17 +447,11 @@ namespace App
     }
 
     /// <summary>Sets the file name of a file entry.</summary>
-    internal sealed class SingletonHolder1307
+    internal sealed class FileEntry4FileNameSetter
     {
         internal static void Invoke(FileEntry4 entry, string value) => entry.FileName = value;
         internal static void SetPath(FileEntry4 entry, string value) => Invoke(entry, value);
         internal static void SetFileName(FileEntry4 entry, string value) => Invoke(entry, value);
-    }
-
-    /// <summary>Connection type of a Procore configuration.</summary>
-    internal sealed class SingletonHolder13210
-    {
-        internal static FolderBrowserForm.ConnectionType Invoke(Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) => config.ConnectionType;
     }
 
     /// <summary>Sets the API secret of a transfer request.</summary>
@@ -524,14 +461,14 @@ namespace App
     }
 
     /// <summary>Deletes a file.</summary>
-    internal sealed class SingletonHolder1335
+    internal sealed class FileDeleter
     {
         internal static void Invoke(string path) => File.Delete(path);
         internal static void Call(string path) => Invoke(path);
     }
 
     /// <summary>Logs a formatted warning with one value.</summary>
-    internal sealed class SingletonHolder1338
+    internal sealed class OneArgumentWarningLogger
     {
         internal static void Invoke(WelvaVia.Logging.Logger logger, string format, object value) => logger.WarnFormat(format, value);
         internal static void Warn(WelvaVia.Logging.Logger logger, string format, object value) => Invoke(logger, format, value);
@@ -539,7 +476,7 @@ namespace App
     }
 
     /// <summary>Sets the source object of a file entry.</summary>
-    internal sealed class SingletonHolder13412
+    internal sealed class FileEntry4SourceSetter
     {
         internal static void Invoke(FileEntry4 entry, object source) => entry.Source = source;
         internal static void SetItem(FileEntry4 entry, object source) => Invoke(entry, source);
@@ -547,13 +484,13 @@ namespace App
     }
 
     /// <summary>Enumerator over a sequence.</summary>
-    internal sealed class SingletonHolder1353
+    internal sealed class EnumerableEnumeratorSource
     {
         internal static System.Collections.IEnumerator Invoke(System.Collections.IEnumerable items) => items.GetEnumerator();
     }
 
     /// <summary>Pauses the current thread.</summary>
-    internal sealed class SingletonHolder1356
+    internal sealed class IntervalSleeper
     {
         internal static void Invoke(TimeSpan interval) => System.Threading.Thread.Sleep(interval);
     }
@@ -565,20 +502,14 @@ namespace App
     }
 
     /// <summary>Name of a user.</summary>
-    internal sealed class SingletonHolder13610
+    internal sealed class User2NameReader
     {
         internal static string Invoke(User2 user) => user.name;
         internal static string Get(User2 user) => Invoke(user);
     }
 
-    /// <summary>Whether a list holds the item.</summary>
-    internal sealed class SingletonHolder1366
-    {
-        internal static bool Invoke<T>(List<T> list, T item) => list.Contains(item);
-    }
-
     /// <summary>New snake case naming strategy.</summary>
-    internal sealed class SingletonHolder1369
+    internal sealed class SnakeCaseNamingStrategyFactory
     {
         internal static Newtonsoft.Json.Serialization.NamingStrategy Invoke() => new Newtonsoft.Json.Serialization.SnakeCaseNamingStrategy();
     }
@@ -589,28 +520,21 @@ namespace App
         internal static string Invoke(BudgetItem2 item) => item.UnitPrice;
     }
 
-    /// <summary>New invalid-operation exception with the message.</summary>
-    internal sealed class SingletonHolder140
-    {
-        internal static InvalidOperationException Call(string message) => new InvalidOperationException(message);
-        internal static InvalidOperationException Create(string message) => Call(message);
-    }
-
     /// <summary>Sets the property mappings of the import data.</summary>
-    internal sealed class SingletonHolder145
+    internal sealed class ForgeImportDataPropertyMappingsSetter
     {
         internal static void Call(ForgeImportData data, Dictionary<string, FormColumn> mappings) => data.PropertyMappings = mappings;
     }
 
     /// <summary>Sets the id of a child item.</summary>
-    internal sealed class SingletonHolder152
+    internal sealed class ChildItemIdSetter
     {
         internal static void Invoke(ChildItem item, string value) => item.Id = value;
         internal static void SetName(ChildItem item, string value) => Invoke(item, value);
     }
 
     /// <summary>Attachments of an RFI.</summary>
-    internal sealed class SingletonHolder22
+    internal sealed class Issue5AttachmentsReader
     {
         internal static List<CachedItem> Invoke(Issue5 issue) => issue.Attachments;
         internal static List<CachedItem> Access(Issue5 issue) => Invoke(issue);
@@ -623,7 +547,7 @@ namespace App
     }
 
     /// <summary>Path with its extension changed.</summary>
-    internal sealed class SingletonHolder29
+    internal sealed class ExtensionChanger
     {
         internal static string Invoke(string path, string extension) => Path.ChangeExtension(path, extension);
         internal static string Call(string path, string extension) => Invoke(path, extension);
@@ -648,19 +572,13 @@ namespace App
     }
 
     /// <summary>Hash code of a text.</summary>
-    internal sealed class SingletonHolder42
+    internal sealed class StringHashCodeReader
     {
         internal static int Invoke(string text) => text.GetHashCode();
     }
 
-    /// <summary>Item at an index of a list.</summary>
-    internal sealed class SingletonHolder46
-    {
-        internal static T Invoke<T>(List<T> list, int index) => list[index];
-    }
-
     /// <summary>Access token of a token response.</summary>
-    internal sealed class SingletonHolder50
+    internal sealed class TokenResponse3AccessTokenReader
     {
         internal static string Invoke(TokenResponse3 response) => response.AccessToken;
         internal static string Resolve(TokenResponse3 response) => Invoke(response);
@@ -673,26 +591,20 @@ namespace App
     }
 
     /// <summary>Adds a content header.</summary>
-    internal sealed class SingletonHolder532
+    internal sealed class ContentHeaderAdder
     {
         internal static void Invoke(System.Net.Http.Headers.HttpContentHeaders headers, string name, string value) => headers.Add(name, value);
     }
 
-    /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class SingletonHolder57
-    {
-        internal static T Call<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
-    }
-
     /// <summary>Name of a user summary.</summary>
-    internal sealed class SingletonHolder572
+    internal sealed class UserSummaryNameReader
     {
         internal static string Call(UserSummary user) => user.Name;
         internal static string Invoke(UserSummary user) => Call(user);
     }
 
     /// <summary>Version of a tagged record.</summary>
-    internal sealed class SingletonHolder592
+    internal sealed class TaggedRecordVersionReader
     {
         internal static TVersion Invoke<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes>(TaggedRecord<TVersion, TSourceFileName, TDescription, TRevision, TCustomAttributes> record) => record.version;
     }
@@ -716,7 +628,7 @@ namespace App
     }
 
     /// <summary>Connection type of a Procore endpoint.</summary>
-    internal sealed class SingletonHolder722
+    internal sealed class ProcoreSyncConnectionConnectionTypeReader
     {
         internal static FolderBrowserForm.ConnectionType Invoke(ProcoreSyncConnection connection) => connection.ConnectionType;
         internal static FolderBrowserForm.ConnectionType Call(ProcoreSyncConnection connection) => Invoke(connection);
@@ -734,14 +646,8 @@ namespace App
         internal static long Invoke(FileEntry3 file) => file.Size;
     }
 
-    /// <summary>Number of a project.</summary>
-    internal sealed class SingletonHolder812
-    {
-        internal static string Invoke(Project2 project) => project.project_number;
-    }
-
     /// <summary>Id of a custom attribute.</summary>
-    internal sealed class SingletonHolder82
+    internal sealed class CustomAttribute2IdReader
     {
         internal static string Invoke(CustomAttribute2 attribute) => attribute.Id;
         internal static string Get(CustomAttribute2 attribute) => Invoke(attribute);
@@ -772,7 +678,7 @@ namespace App
     }
 
     /// <summary>Specification section of a submittal.</summary>
-    internal sealed class SingletonHolder89
+    internal sealed class SubmittalSpecificationSectionReader
     {
         internal static SpecificationSection Get(Submittal submittal) => submittal.SpecificationSection;
         internal static SpecificationSection Call(Submittal submittal) => Get(submittal);
@@ -780,7 +686,7 @@ namespace App
     }
 
     /// <summary>File name of a file entry.</summary>
-    internal sealed class SingletonHolder892
+    internal sealed class FileEntry4FileNameReader
     {
         internal static string Invoke(FileEntry4 entry) => entry.FileName;
         internal static string GetKey(FileEntry4 entry) => Invoke(entry);
@@ -796,26 +702,20 @@ namespace App
     }
 
     /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class SingletonHolder902
+    internal sealed class IdEnumeratorCurrentReader
     {
         internal static T Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
     }
 
-    /// <summary>Sets the description of version details.</summary>
-    internal sealed class SingletonHolder922
-    {
-        internal static void Invoke(VersionDetails details, string value) => details.Description = value;
-    }
-
     /// <summary>Parses a date.</summary>
-    internal sealed class SingletonHolder932
+    internal sealed class DateTextParser
     {
         internal static bool Call(string text, ref DateTime value) => DateTime.TryParse(text, out value);
         internal static bool Invoke(string text, ref DateTime value) => Call(text, ref value);
     }
 
     /// <summary>Posts content to an address.</summary>
-    internal sealed class SingletonHolder02610
+    internal sealed class HttpContentPoster
     {
         internal static System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> Invoke(System.Net.Http.HttpClient client, string requestUri, System.Net.Http.HttpContent content) => client.PostAsync(requestUri, content);
         internal static System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> Call(System.Net.Http.HttpClient client, string requestUri, System.Net.Http.HttpContent content) => Invoke(client, requestUri, content);

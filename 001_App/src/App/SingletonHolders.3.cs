@@ -19,7 +19,7 @@ namespace App
     }
 
     /// <summary>Project type read from a project id.</summary>
-    internal sealed class SingletonHolder0664
+    internal sealed class ForgeProjectTypeReader
     {
         internal static Talnelia.Bim360.Forge.ProjectType GetProjectType(string projectId) => ForgeClientBase.GetForgeProjectType(projectId);
         internal static Talnelia.Bim360.Forge.ProjectType ToProjectType(string projectId) => GetProjectType(projectId);
@@ -27,13 +27,13 @@ namespace App
     }
 
     /// <summary>New empty item attribute list.</summary>
-    internal sealed class SingletonHolder1003
+    internal sealed class ItemAttributeListFactory
     {
         internal static List<ItemAttribute> Invoke() => new List<ItemAttribute>();
     }
 
     /// <summary>New logger for a type.</summary>
-    internal sealed class SingletonHolder64
+    internal sealed class TypeLoggerFactory
     {
         internal static WelvaVia.Logging.Logger Call(Type type) => new WelvaVia.Logging.Logger(type);
     }

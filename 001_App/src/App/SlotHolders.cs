@@ -21,7 +21,7 @@ namespace App
     }
 
     /// <summary>Ends the initialization of a picture box.</summary>
-    internal sealed class SlotHolder018
+    internal sealed class PictureBoxInitEnder
     {
         internal static void Invoke(PictureBox box) => ((ISupportInitialize)box).EndInit();
     }
@@ -41,7 +41,7 @@ namespace App
     }
 
     /// <summary>Case-insensitive ordinal string comparer.</summary>
-    internal sealed class SlotHolder025
+    internal sealed class OrdinalIgnoreCaseComparerReader
     {
         internal static System.StringComparer Invoke() => System.StringComparer.OrdinalIgnoreCase;
         internal static System.StringComparer Call() => System.StringComparer.OrdinalIgnoreCase;
@@ -54,20 +54,14 @@ namespace App
         internal static long Invoke(FileVersion2 version) => version.size;
     }
 
-    /// <summary>New exception with a message.</summary>
-    internal sealed class SlotHolder057
-    {
-        internal static Exception Call(string message) => new Exception(message);
-    }
-
     /// <summary>Random number within a range.</summary>
-    internal sealed class SlotHolder062
+    internal sealed class RandomRangeNumberPicker
     {
         internal static int Invoke(Random random, int minValue, int maxValue) => random.Next(minValue, maxValue);
     }
 
     /// <summary>New empty object list.</summary>
-    internal sealed class SlotHolder070
+    internal sealed class ObjectListFactory
     {
         internal static List<object> Invoke() => new List<object>();
         internal static List<object> Call() => new List<object>();
@@ -76,32 +70,32 @@ namespace App
     }
 
     /// <summary>Number of elements in a list.</summary>
-    internal sealed class SlotHolder075
+    internal sealed class ListElementCounter
     {
         internal static int Call<T>(List<T> list) => list.Count;
         internal static int Get<T>(List<T> list) => list.Count;
     }
 
     /// <summary>New empty drawing revision list.</summary>
-    internal sealed class SlotHolder081
+    internal sealed class DrawingRevisionListFactory
     {
         internal static List<DrawingRevision> Call() => new List<DrawingRevision>();
     }
 
     /// <summary>Current directory of the process.</summary>
-    internal sealed class SlotHolder082
+    internal sealed class CurrentDirectoryReader
     {
         internal static string Invoke() => Environment.CurrentDirectory;
     }
 
     /// <summary>Parent folder id of a Procore folder request.</summary>
-    internal sealed class SlotHolder083
+    internal sealed class ProcoreSubFoldersInputParentFolderIdReader
     {
         internal static string Invoke(ProcoreBridge.GetSubFoldersInput input) => input.ParentFolderId;
     }
 
     /// <summary>Sets a nullable date to a value.</summary>
-    internal sealed class SlotHolder086
+    internal sealed class NullableDateSetter
     {
         internal static void Call(ref DateTime? date, DateTime value) => date = new DateTime?(value);
     }
@@ -112,14 +106,8 @@ namespace App
         internal static void Invoke(ProjectFile file, long id) => file.id = id;
     }
 
-    /// <summary>Secret key of S3 credentials.</summary>
-    internal sealed class SlotHolder120
-    {
-        internal static string Invoke(AWSS3bCredentialsDto credentials) => credentials.SecretKey;
-    }
-
     /// <summary>Resource manager of the image resources.</summary>
-    internal sealed class SlotHolder122
+    internal sealed class ImageResourcesResourceManagerReader
     {
         internal static ResourceManager GetResourceManager() => ImageResources.ResourceManager;
     }

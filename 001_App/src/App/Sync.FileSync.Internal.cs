@@ -47,7 +47,7 @@ namespace App {
 
                     FieldValueNameSetter.Apply(fileSync, StringTable2.Get(75774));
                     FieldValueValueSetter.Apply(fileSync, OptionSet45.Apply(file));
-                    SyncPathHolder.Apply(fileSync, SingletonHolder892.Apply(entry));
+                    SyncPathHolder.Apply(fileSync, FileEntry4FileNameReader.Apply(entry));
 
                     var client = IssueQueryBuilder.Invoke(this);
                     var fileSyncs = SingletonHolder0615.Invoke();
@@ -64,7 +64,7 @@ namespace App {
                 }
                 else
                 {
-                    throw SingletonHolder0942.Invoke(StringTable2.Get(75781));
+                    throw ExceptionFactory.Invoke(StringTable2.Get(75781));
                 }
 
                 // The result is built from the created version, so revision, version id and dates
@@ -72,7 +72,7 @@ namespace App {
                 var metadata = new FileMetadata2();
 
 
-                VersionNameSetter.Apply(metadata, SingletonHolder892.Apply(entry));
+                VersionNameSetter.Apply(metadata, FileEntry4FileNameReader.Apply(entry));
                 RevisionSetter.Apply(metadata, sha);
 
                 FileMetadata2CreateTimeSetter.Apply(metadata, VersionIdReader.Apply(version));
@@ -107,7 +107,7 @@ namespace App {
             // The folder list is loaded lazily, only on the first call that finds it empty.
             if (!VersionSetsReader.Invoke(this).Any())
             {
-                Marker42.Invoke(this, IssueQueryBuilder.Invoke(this).ListEntries(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this))));
+                AttachmentHandlerBaseVersionSetsSetter.Invoke(this, IssueQueryBuilder.Invoke(this).ListEntries(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this))));
             }
 
             resolution.Prefix = StringTable2.Get(75830);
@@ -147,7 +147,7 @@ namespace App {
             {
                 var tree = RendererCast.AsRenderer(entry != null ? FileIdReader.Invoke(entry) : null);
 
-                var destination = tree != null ? SingletonHolder1283.Apply(tree) : DefaultPath.Value;
+                var destination = tree != null ? ProcoreFileNameReader.Apply(tree) : DefaultPath.Value;
 
                 if (!StringNullOrEmptyChecker.Invoke(destination))
                 {
@@ -176,8 +176,8 @@ namespace App {
 
                         var created = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), relative, resolution.Suffix);
 
-                        SingletonHolder1232.Apply(VersionSetsReader.Invoke(this), created);
-                        Marker53.Apply(SingletonHolder11911.Invoke(this), key, BadgePathReader.Apply(created));
+                        ListAppender.Apply(VersionSetsReader.Invoke(this), created);
+                        DictionaryEntryAdder.Apply(SingletonHolder11911.Invoke(this), key, BadgePathReader.Apply(created));
 
                         return BadgePathReader.Apply(created);
                     }
@@ -190,7 +190,7 @@ namespace App {
             // list so it is not requested again.
             folder = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), resolution.Prefix, resolution.Suffix);
 
-            SingletonHolder1232.Apply(VersionSetsReader.Invoke(this), folder);
+            ListAppender.Apply(VersionSetsReader.Invoke(this), folder);
 
             return BadgePathReader.Apply(folder);
         }
@@ -225,7 +225,7 @@ namespace App {
         {
 
 
-            var (parentId, path) = TextSplitter.SplitHeadAndRest(SingletonHolder892.Apply(entry));
+            var (parentId, path) = TextSplitter.SplitHeadAndRest(FileEntry4FileNameReader.Apply(entry));
             var target = StringTable2.Get(75830);
 
 
@@ -240,7 +240,7 @@ namespace App {
                 if (!StringNullOrEmptyChecker.Invoke(ZealHolder.Apply(driveTree)))
                 {
                     path = ZealHolder.Apply(driveTree);
-                    parentId = SingletonHolder1283.Apply(driveTree);
+                    parentId = ProcoreFileNameReader.Apply(driveTree);
                     target = ProjectFileNameReader.Apply(driveTree);
                 }
             }
@@ -272,7 +272,7 @@ namespace App {
             }
             else
             {
-                throw SingletonHolder0942.Invoke(StringTable2.Get(75781));
+                throw ExceptionFactory.Invoke(StringTable2.Get(75781));
             }
         }
 

@@ -89,10 +89,10 @@ namespace App
                 {
                     while (DialogStack.Resolve(ref enumerator))
                     {
-                        var option = SingletonHolder1254.Resolve(ref enumerator);
+                        var option = OptionEnumeratorCurrentReader.Resolve(ref enumerator);
                         // Each record adds one key/value pair into folderNames; entries from
                         // earlier calls stay in place.
-                        Marker53.Invoke(folderNames, ConfigOptionKeyReader.Invoke(option), OptionValueAccessor.Invoke(option));
+                        DictionaryEntryAdder.Invoke(folderNames, ConfigOptionKeyReader.Invoke(option), OptionValueAccessor.Invoke(option));
                     }
                 }
                 finally

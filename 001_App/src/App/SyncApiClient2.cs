@@ -68,7 +68,7 @@ namespace App
             using (client)
             {
                 var requestAwaiter =
-                    SingletonHolder1062.Call(HttpClientGetSender.Call(client,
+                    TaskAwaiterReader.Call(HttpClientGetSender.Call(client,
                         SingletonHolder0849.Invoke(StringTable2.Get(131683), code)));
                 // The call blocks on the async request, so this method must not run on a thread
                 // the awaited work needs.
@@ -84,7 +84,7 @@ namespace App
                 var errorAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
                     HttpResponseMessageContentReader.Call(response)));
                 var error = ResponseAccessor.Invoke(ref errorAwaiter);
-                throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(
+                throw ExceptionFactory.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(
                     131746), error));
             }
         }
@@ -98,8 +98,8 @@ namespace App
                 AddressProxy.Invoke(StringTable2.Get(131590)));
             using (client)
             {
-                var postAwaiter = SingletonHolder1062.Call(
-                    SingletonHolder02610.Call(client, StringTable2.Get(251530), content));
+                var postAwaiter = TaskAwaiterReader.Call(
+                    HttpContentPoster.Call(client, StringTable2.Get(251530), content));
                 var response = ResponseAccessor.Invoke(ref postAwaiter);
                 // The response is handed to ResponseDisposer after its content is read.
                 var contentAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(

@@ -25,7 +25,7 @@ namespace App
 
         public override bool SkipsSubfolders { get => FeatureFlags.Get(15668) != 0; }
 
-        public override bool ScanEnabled { get => (int)SingletonHolder722.Call(this) == FeatureFlags.Get(15672); }
+        public override bool ScanEnabled { get => (int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(15672); }
 
 
         public FolderBrowserForm.ConnectionType ConnectionType { get; set; }
@@ -104,7 +104,7 @@ namespace App
             {
                 try
                 {
-                    latestVersion = _ProcoreApiWrapper.GetItemRecord(SingletonHolder0965.Invoke(projectFile));
+                    latestVersion = _ProcoreApiWrapper.GetItemRecord(ProcoreFileIdReader.Invoke(projectFile));
                 }
                 catch (ProcoreRequestException e)
                 {
@@ -115,14 +115,14 @@ namespace App
             // The entry carries the project file itself, its latest version id and its file id,
             // each turned into text, so later calls can read them back from the entry.
             var fileEntry = new FileEntry4();
-            SingletonHolder1307.Invoke(fileEntry, ProjectFileName.Invoke(projectFile));
+            FileEntry4FileNameSetter.Invoke(fileEntry, ProjectFileName.Invoke(projectFile));
             long versionId = FileVersion2IdReader.Invoke(latestVersion);
             FileEntry4VersionIdentifierSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
-            SingletonHolder13412.Invoke(fileEntry, projectFile);
+            FileEntry4SourceSetter.Invoke(fileEntry, projectFile);
             DateTime? modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
             fileEntry.LastModified = DateOrDefaultReader.Call(ref modified);
             FileSizeSetter.Invoke(fileEntry, new long?(FileVersion2SizeReader.Invoke(latestVersion)));
-            long fileId = SingletonHolder0965.Invoke(projectFile);
+            long fileId = ProcoreFileIdReader.Invoke(projectFile);
             FileEntry4SourceFileIdSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
 
             return fileEntry;
@@ -178,7 +178,7 @@ namespace App
 
             if (folderType == default)
             {
-                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(company => Marker108.Invoke(company) == parentId));
+                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(company => AppGroupIdReader.Invoke(company) == parentId));
                 return;
             }
 
@@ -186,7 +186,7 @@ namespace App
             // be numeric.
             if (companyId == null || parentName != null)
             {
-                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(company => Marker108.Invoke(company) == IdParser.Call(parentName)));
+                ApiClient2CurrentCompanySetter.Invoke(client, companies.First(company => AppGroupIdReader.Invoke(company) == IdParser.Call(parentName)));
                 return;
             }
 
@@ -198,7 +198,7 @@ namespace App
 
                 try
                 {
-                    if (client.ListEntries().FirstOrDefault(project => SingletonHolder08810.Invoke(project) == parentId) != null) return;
+                    if (client.ListEntries().FirstOrDefault(project => Project2IdReader.Invoke(project) == parentId) != null) return;
 
                     // A nonzero id with no match in this company moves the client off it before
                     // the next company is tried.
@@ -294,7 +294,7 @@ namespace App
         {
             // The entry must hold a project file; the cast is applied without a null check.
             ProjectFile file = OpaqueCastE.Cast(FileIdReader.Invoke(entry));
-            _ProcoreApiWrapper.HasItem(SingletonHolder0965.Invoke(file));
+            _ProcoreApiWrapper.HasItem(ProcoreFileIdReader.Invoke(file));
         }
 
         public void DeleteFile2(string id, bool force = false)
@@ -325,7 +325,7 @@ namespace App
                     return id;
                 }
 
-                SingletonHolder1109.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73015), id, destination);
+                TwoArgumentWarningLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73015), id, destination);
                 return DefaultPath.Value;
             }
             catch (Exception e)
@@ -347,11 +347,11 @@ namespace App
 
                 if (file == null) return FeatureFlags.Get(15716) != 0;
 
-                return _ProcoreApiWrapper.CanDeleteFile(SingletonHolder0965.Invoke(file), folderId);
+                return _ProcoreApiWrapper.CanDeleteFile(ProcoreFileIdReader.Invoke(file), folderId);
             }
             catch (Exception e)
             {
-                TripleArgumentErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), SingletonHolder892.Invoke(entry), folderId, ExceptionMessageGetter.Invoke(e));
+                TripleArgumentErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), FileEntry4FileNameReader.Invoke(entry), folderId, ExceptionMessageGetter.Invoke(e));
                 return FeatureFlags.Get(15720) != 0;
             }
         }
@@ -363,27 +363,27 @@ namespace App
             // TruncateFileName, and stored so cleanup can find it later.
             string[] pathParts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(15724));
             pathParts[FeatureFlags.Get(15728)] = localFolder;
-            pathParts[FeatureFlags.Get(15732)] = TruncateFileName(SingletonHolder892.Invoke(entry));
+            pathParts[FeatureFlags.Get(15732)] = TruncateFileName(FileEntry4FileNameReader.Invoke(entry));
             DownloadPathSetter.Call(this, PathPartsCombiner.Combine(pathParts));
 
-            if (SingletonHolder722.Call(this) == default)
+            if (ProcoreSyncConnectionConnectionTypeReader.Call(this) == default)
             {
                 long fileId = ProjectFileIdReader.Invoke(file);
                 // Prefers another file in the same folder with the same name but a different id;
                 // if none exists, the entry's own file is downloaded.
                 ProjectFile revision = FolderFilesReader.Invoke(GetFolderItem(ExpiryWrapper.Call(ref fileId), parentId, FeatureFlags.Get(15736) != 0))
-                                                        .FirstOrDefault(candidate => SingletonHolder0965.Invoke(candidate) != SingletonHolder0965.Invoke(file)
+                                                        .FirstOrDefault(candidate => ProcoreFileIdReader.Invoke(candidate) != ProcoreFileIdReader.Invoke(file)
                                                                                      ? FlagChecker.Call(ProjectFileName.Invoke(candidate), ProjectFileName.Invoke(file))
                                                                                      : FeatureFlags.Get(78600) != 0);
                 ProcoreApiClientReader.Call(this).Executor.PublishLatestVersion(revision ?? file, DownloadPathGetter.Call(this));
             }
-            else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(15740) && !StringNullOrEmptyChecker.Call(ProjectFileUrl.Invoke(file)))
+            else if ((int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(15740) && !StringNullOrEmptyChecker.Call(ProjectFileUrl.Invoke(file)))
             {
                 ProcoreApiClientReader.Call(this).FetchAndSave(ProjectFileUrl.Invoke(file), DownloadPathGetter.Call(this));
             }
             else
             {
-                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), ProjectFileIdReader.Invoke(file), SingletonHolder0965.Invoke(file), StringNullOrEmptyChecker.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
+                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), ProjectFileIdReader.Invoke(file), ProcoreFileIdReader.Invoke(file), StringNullOrEmptyChecker.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
             }
 
             return DownloadPathGetter.Call(this);
@@ -411,12 +411,12 @@ namespace App
 
                 // In the name-rewriting modes, a pattern of the invalid file name characters is
                 // replaced in the name, and non-latest files get an extra marker.
-                if ((int)SingletonHolder722.Call(this) != FeatureFlags.Get(78604))
+                if ((int)ProcoreSyncConnectionConnectionTypeReader.Call(this) != FeatureFlags.Get(78604))
                 {
-                    var invalidChars = CharsToString.Call(SingletonHolder11011.Call());
+                    var invalidChars = CharsToString.Call(InvalidFileNameCharsReader.Call());
                     name = TextReplacer.Invoke(RegexFactory.Call(OneValueFormatter.Call(StringTable2.Get(48344), RegexEscaper.Call(invalidChars))), name, StringTable2.Get(10358));
 
-                    if (!LatestVersionFlag.Invoke(file) && SingletonHolder722.Call(this) != default)
+                    if (!LatestVersionFlag.Invoke(file) && ProcoreSyncConnectionConnectionTypeReader.Call(this) != default)
                     {
                         name = StringReplacer.Call(name ?? "", StringTable2.Get(311282), StringTable2.Get(311317));
                     }
@@ -428,12 +428,12 @@ namespace App
 
                 // The version string depends on the mode: the latest version id, a tick difference
                 // between timestamps, or the file id.
-                if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(78608))
+                if ((int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(78608))
                 {
                     versionId = FileVersion2IdReader.Invoke(latestVersion);
                     version = ExpiryWrapper.Call(ref versionId);
                 }
-                else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(78612) || (int)SingletonHolder722.Call(this) == FeatureFlags.Get(78616))
+                else if ((int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(78612) || (int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(78616))
                 {
                     modified = VersionUpdatedAt.Invoke(latestVersion);
                     DateTime timestamp;
@@ -468,16 +468,16 @@ namespace App
                         version = ExpiryWrapper.Call(ref versionId);
                     }
                 }
-                else if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(78620))
+                else if ((int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(78620))
                 {
-                    versionId = SingletonHolder0965.Invoke(file);
+                    versionId = ProcoreFileIdReader.Invoke(file);
                     version = ExpiryWrapper.Call(ref versionId);
                 }
 
                 // Custom field labels and values are loaded only in the default mode, only with a
                 // mapping of the matching kind, and only when the wrapper is a
                 // ProcoreEndPointBase.
-                if (SingletonHolder722.Call(this) == default && mapping != null)
+                if (ProcoreSyncConnectionConnectionTypeReader.Call(this) == default && mapping != null)
                 {
                     if (Sentinel75.Invoke(ConfigFileSyncMappingEndPointConnectionIdReader.Invoke(MappingProvider.Invoke(mapping)), RequirementConverter.Call((IntegrationExtensions.Requirements)FeatureFlags.Get(78624))))
                     {
@@ -494,11 +494,11 @@ namespace App
                 var fileEntry = new FileEntry4();
                 // The name is decoded first, then truncated, so the length limit applies to the
                 // name as it will be written to disk.
-                SingletonHolder1307.Invoke(fileEntry, TruncateFileName(DecodeName(name)));
+                FileEntry4FileNameSetter.Invoke(fileEntry, TruncateFileName(DecodeName(name)));
                 FileEntry4VersionIdentifierSetter.Invoke(fileEntry, version);
-                long fileId = SingletonHolder0965.Invoke(file);
+                long fileId = ProcoreFileIdReader.Invoke(file);
                 FileEntry4SourceFileIdSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref fileId));
-                SingletonHolder13412.Invoke(fileEntry, file);
+                FileEntry4SourceSetter.Invoke(fileEntry, file);
                 modified = FileVersion2CreatedAtReader.Invoke(latestVersion);
                 fileEntry.LastModified = DateOrDefaultReader.Call(ref modified);
                 FileSizeSetter.Invoke(fileEntry, new long?(FileVersion2SizeReader.Invoke(latestVersion)));
@@ -524,7 +524,7 @@ namespace App
             // Only directory children are returned, sorted by name and turned into ids.
             return ChildrenSelector.Invoke(GetFolderItem(id, parentId, FeatureFlags.Get(15788) != 0))
                                    .Where(IsDirectoryItem)
-                                   .OrderBy(item => SentinelMarker075.Invoke(item), SlotHolder025.Call())
+                                   .OrderBy(item => SentinelMarker075.Invoke(item), OrdinalIgnoreCaseComparerReader.Call())
                                    .Select(item =>
                                    {
                                        long itemId = FolderItemIdReader.Invoke(item);
@@ -542,7 +542,7 @@ namespace App
             FolderItem folder = ProcoreApiClientReader.Call(this).FetchStream(IdParser.Call(id), FeatureFlags.Get(15792) != 0, FeatureFlags.Get(15796) != 0);
             var entry = new ChildItem();
             long folderId = FolderItemIdReader.Invoke(folder);
-            SingletonHolder152.Invoke(entry, ExpiryWrapper.Call(ref folderId));
+            ChildItemIdSetter.Invoke(entry, ExpiryWrapper.Call(ref folderId));
             OptionSet93.Invoke(entry, SentinelMarker075.Invoke(folder));
             ListItemAppender.Invoke(entries, entry);
 
@@ -554,8 +554,8 @@ namespace App
             return ProcoreApiClientReader.Call(this).ListEntries().Select(project =>
             {
                 var entry = new ChildItem();
-                long projectId = SingletonHolder08810.Invoke(project);
-                SingletonHolder152.Invoke(entry, ExpiryWrapper.Call(ref projectId));
+                long projectId = Project2IdReader.Invoke(project);
+                ChildItemIdSetter.Invoke(entry, ExpiryWrapper.Call(ref projectId));
                 OptionSet93.Invoke(entry, Project2NameReader.Invoke(project));
                 return entry;
             }).ToArray();
@@ -564,7 +564,7 @@ namespace App
         public string GetFolderPath(string id = null)
         {
             long projectId = !StringNullOrEmptyChecker.Call(id) ? IdParser.Call(id) : FeatureFlags.Get(15800);
-            Project2 project = ProcoreApiClientReader.Call(this).ListEntries().FirstOrDefault(item => SingletonHolder08810.Invoke(item) == projectId);
+            Project2 project = ProcoreApiClientReader.Call(this).ListEntries().FirstOrDefault(item => Project2IdReader.Invoke(item) == projectId);
 
             // Null when no project in the current company has the id; an empty id falls back to a
             // fixed id.
@@ -579,7 +579,7 @@ namespace App
         {
             ProjectFile file = OpaqueCastE.Cast(FileIdReader.Invoke(entry));
 
-            if ((int)SingletonHolder722.Call(this) == FeatureFlags.Get(15804))
+            if ((int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(15804))
             {
                 if (!IntegrationBuilder.Matches(ValueHolder049.Invoke(OpaqueCastE.Cast(FileIdReader.Invoke(entry))), StringTable2.Get(85674)))
                 {
@@ -587,7 +587,7 @@ namespace App
                 }
             }
 
-            if ((int)SingletonHolder13210.Invoke(Config2) == FeatureFlags.Get(15812))
+            if ((int)ProcoreConfigConnectionTypeReader.Invoke(Config2) == FeatureFlags.Get(15812))
             {
                 return (KeyVault.Invoke(file) ? 1 : 0) == FeatureFlags.Get(15816);
             }
@@ -597,7 +597,7 @@ namespace App
 
         public bool IsSupportedExtension(string id)
         {
-            if ((int)SingletonHolder13210.Invoke(Config2) == FeatureFlags.Get(15824))
+            if ((int)ProcoreConfigConnectionTypeReader.Invoke(Config2) == FeatureFlags.Get(15824))
             {
                 return (InstanceHolder0799.Invoke(GetFolderItem(id, null, FeatureFlags.Get(15828) != 0)) ? 1 : 0) == FeatureFlags.Get(15832);
             }
@@ -732,7 +732,7 @@ namespace App
                 if (SuffixMatcher.Call(normalized, StringTable2.Get(57932)))
                 {
                     string originalPath = localPath;
-                    localPath = SingletonHolder29.Call(localPath, StringTable2.Get(57932));
+                    localPath = ExtensionChanger.Call(localPath, StringTable2.Get(57932));
                     FileConverter.Call(originalPath, localPath);
                     FileOperations.Delete(originalPath);
                 }
@@ -766,7 +766,7 @@ namespace App
             string baseName = FileNameWithoutExtensionReader.Call(fileName);
             // A short slice of the base name's hash is appended, so two long names that share a
             // prefix still differ after truncation.
-            int hash = SingletonHolder42.Invoke(baseName);
+            int hash = StringHashCodeReader.Invoke(baseName);
             string suffix = InstanceHolder0688.Invoke(IntegerFormatter.Call(ref hash, StringTable2.Get(73657)), FeatureFlags.Get(15920), FeatureFlags.Get(15924));
             // The length kept is clamped to a fixed range after room is left for the extension,
             // the suffix and the separator, so a very long extension cannot make it negative.
@@ -774,7 +774,7 @@ namespace App
 
             // Never cuts past the end of the base name; the result is head, separator, hash slice
             // and extension.
-            return SingletonHolder0977.Call(InstanceHolder0688.Invoke(baseName, FeatureFlags.Get(15940), OperationHolder06.Call(keepLength, StringLengthReader.Invoke(baseName))), StringTable2.Get(9379), suffix, extension);
+            return FourStringConcatenator.Call(InstanceHolder0688.Invoke(baseName, FeatureFlags.Get(15940), SmallerNumberPicker.Call(keepLength, StringLengthReader.Invoke(baseName))), StringTable2.Get(9379), suffix, extension);
         }
     }
 }

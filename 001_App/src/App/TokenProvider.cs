@@ -90,7 +90,7 @@ namespace App
 
             if (StringNullOrEmptyChecker.Call(AuthenticationCode))
             {
-                throw SingletonHolder0942.Call(StringTable2.Get(251835));
+                throw ExceptionFactory.Call(StringTable2.Get(251835));
             }
 
             var newToken = TokenFactory.CreateToken(baseUrl, clientId, AuthenticationCode, DefaultPath.Value);
@@ -130,7 +130,7 @@ namespace App
             });
             ApartmentStateSetter.Invoke(loginThread, (System.Threading.ApartmentState)FeatureFlags.Get(75260));
             ThreadStarter.Invoke(loginThread);
-            SingletonHolder1108.Invoke(loginThread);
+            ThreadJoiner.Invoke(loginThread);
             if (null != exLoginWebRetrieve)
             {
                 throw exLoginWebRetrieve;

@@ -20,13 +20,13 @@ namespace App
         protected WelvaVia.Logging.Logger Log => ProjectSightClient.logger;
         protected OAuthToken Settings => ProjectSightClientApiClientReader.Call(context).Cache;
         protected OAuthTokenClient Options => AuthServiceReader.Call(context);
-        protected bool IsEnabled => Marker55.Call(context);
+        protected bool IsEnabled => ProjectSightClientIsProjectSightConnectionReader.Call(context);
 
         /// <summary>
         /// The exception is serialized into the message so its details reach the log as text.
         /// </summary>
         protected void LogError(string message, Exception exception)
-            => InfoLogger.Call(Log, SingletonHolder0977.Invoke(StringTable.Get(302059), message, StringTable.Get(228713), JsonSerializer3.Invoke(exception)));
+            => InfoLogger.Call(Log, FourStringConcatenator.Invoke(StringTable.Get(302059), message, StringTable.Get(228713), JsonSerializer3.Invoke(exception)));
 
         /// <summary>
         /// This method never returns normally: one status code gets an exception built from the
@@ -34,10 +34,10 @@ namespace App
         /// </summary>
         protected void ThrowIfUnsuccessful(HttpResponseMessage response, string description)
         {
-            if ((int)SingletonHolder10210.Call(response) == ConstantTable.Get(76120))
+            if ((int)HttpResponseStatusCodeReader.Call(response) == ConstantTable.Get(76120))
                 throw ApiExceptionFactory.Invoke(response);
 
-            throw SingletonHolder0942.Invoke(SingletonHolder0849.Invoke(StringTable.Get(302108), description));
+            throw ExceptionFactory.Invoke(SingletonHolder0849.Invoke(StringTable.Get(302108), description));
         }
     }
 }

@@ -114,7 +114,7 @@ namespace App
 				// A null page or a missing cursor object leaves nextCursor null, which ends the
 				// loop at the check below.
 				SyncCursor cursor = (page != null) ? RelationshipPagePageReader.GetCursor(page) : null;
-				nextCursor = (cursor != null) ? SingletonHolder1166.GetNext(cursor) : DefaultPath.NullValue;
+				nextCursor = (cursor != null) ? SyncCursorContinuationTokenReader.GetNext(cursor) : DefaultPath.NullValue;
 				if (StringNullOrEmptyChecker.IsNullOrEmpty(nextCursor))
 				{
 					break;
@@ -203,7 +203,7 @@ namespace App
 			{
 				createdAt = null;
 			}
-			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), SingletonHolder1193.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
+			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2StatusReader.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69728) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();

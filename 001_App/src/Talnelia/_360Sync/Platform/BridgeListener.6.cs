@@ -63,13 +63,13 @@ namespace Talnelia._360Sync.Platform
 			// full list of five.
 			if (FlagChecker.Run(OptionSet53.Run(ref currentTaskTrigger), StringTable2.Get(20811)))
 			{
-				List<object> tools = SlotHolder070.Run();
+				List<object> tools = ObjectListFactory.Run();
 				ListAdder.Invoke(tools, new ValueHolder2<string>(StringTable2.Get(18930)));
 				return tools;
 			}
 
 			// The order of additions is the order the UI receives the tools in.
-			List<object> allTools = SlotHolder070.Run();
+			List<object> allTools = ObjectListFactory.Run();
 			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18913)));
 			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18955)));
 			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18930)));

@@ -186,7 +186,7 @@ namespace Talnelia._360Sync.Platform
                     // into an exception rather than a failed result.
                     if (service.CreateItem(input.ParentFolderId, input.Name, StringTable2.Get(313650), FeatureFlags.Get(79276) != 0) == null)
                     {
-                        throw SingletonHolder0942.Create(StringTable2.Get(212245));
+                        throw ExceptionFactory.Create(StringTable2.Get(212245));
                     }
                     return new SuccessResult<bool>(FeatureFlags.Get(79280) != 0);
                 }

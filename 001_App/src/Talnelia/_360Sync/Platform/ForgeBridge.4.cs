@@ -158,7 +158,7 @@ namespace Talnelia._360Sync.Platform
 
             internal global::App.Pair<string, string> ToDetail(global::App.User2 user) => new global::App.Pair<string, string>(
                     global::App.UserIdReader.Get(user),
-                    global::App.SingletonHolder13610.Get(user)
+                    global::App.User2NameReader.Get(user)
                 );
 
             /// <summary>

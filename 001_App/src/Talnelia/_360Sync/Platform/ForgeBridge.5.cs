@@ -110,7 +110,7 @@ namespace Talnelia._360Sync.Platform
                 // The success flag comes from configuration, not from the response; the raw
                 // response text is always passed back as the single error entry.
                 int failed = FeatureFlags.GetValue(79632);
-                List<object> errors = SlotHolder070.Call();
+                List<object> errors = ObjectListFactory.Call();
                 ListAdder.Invoke(errors, new ItemWrapper<string>(response));
                 return new Result<bool, List<object>>(failed != 0, errors);
             }
@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.Platform
                     StorageItem item = client.FindTag(GetItemNameInputProjectIdReader.Invoke(Input), ItemNameInputItemIdReader.Invoke(Input));
                     return new NamedResult<bool, string>(
                         FeatureFlags.GetValue(79644) != 0,
-                        ThreeStringConcatenator.Call(name, StringTable2.GetString(33653), Marker106.Invoke(item)));
+                        ThreeStringConcatenator.Call(name, StringTable2.GetString(33653), StorageItemDisplayNameAccessor.Invoke(item)));
                 }
                 return new NamedResult<bool, string>(FeatureFlags.GetValue(79648) != 0, name);
             }

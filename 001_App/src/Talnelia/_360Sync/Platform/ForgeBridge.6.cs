@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.Platform
                                 // The label combines the parent type's text, a separator and the
                                 // subtype's own text. When the issue type's flag is true the
                                 // suffix is an empty string; otherwise a fixed suffix is appended.
-                                DictionaryWriter2.Invoke(subtypeLabels, IssueSubtypeIdReader.Invoke(subtype), SingletonHolder0977.Call(IssueType2TitleReader.Invoke(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Invoke(subtype), IssueTypeFlagReader.Invoke(issueType) ? "" : StringTable2.Get(270603)));
+                                DictionaryWriter2.Invoke(subtypeLabels, IssueSubtypeIdReader.Invoke(subtype), FourStringConcatenator.Call(IssueType2TitleReader.Invoke(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Invoke(subtype), IssueTypeFlagReader.Invoke(issueType) ? "" : StringTable2.Get(270603)));
                             }
                         }
                         finally
@@ -71,7 +71,7 @@ namespace Talnelia._360Sync.Platform
                 List<Pair<string, string>> mUIM = cdpProjectUserMap.OrderBy(DelegateCache.PairSecondValueText ?? (DelegateCache.PairSecondValueText = new Func<KeyValuePair<string, string>, string>(DelegateCache.Instance.ValueTextSecond))).Select(DelegateCache.PairSecondValueEntry ?? (DelegateCache.PairSecondValueEntry = new Func<KeyValuePair<string, string>, Pair<string, string>>(DelegateCache.Instance.ToEntryThird))).ToList();
                 List<Pair<string, string>> mUIAm = subtypeLabels.OrderBy(DelegateCache.PairThirdNameText ?? (DelegateCache.PairThirdNameText = new Func<KeyValuePair<string, string>, string>(DelegateCache.Instance.KeyTextThird))).Select(DelegateCache.PairThirdNameEntry ?? (DelegateCache.PairThirdNameEntry = new Func<KeyValuePair<string, string>, Pair<string, string>>(DelegateCache.Instance.ToEntryFourth))).ToList();
                 List<Pair<string, string>> mUIDm = cdpUserMap.OrderBy(DelegateCache.PairFourthTitleText ?? (DelegateCache.PairFourthTitleText = new Func<KeyValuePair<string, string>, string>(DelegateCache.Instance.ValueTextThird))).Select(DelegateCache.PairFourthTitleEntry ?? (DelegateCache.PairFourthTitleEntry = new Func<KeyValuePair<string, string>, Pair<string, string>>(DelegateCache.Instance.ToEntryFifth))).ToList();
-                List<object> mp = SlotHolder070.Call();
+                List<object> mp = ObjectListFactory.Call();
                 // The ACCOR branch adds one more list entry than the other branch, a second entry
                 // that reuses mUID under a different label. Both branches otherwise add the same
                 // keys in the same order, ending with the two flag-only entries.

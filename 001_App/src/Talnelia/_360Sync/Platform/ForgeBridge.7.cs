@@ -95,7 +95,7 @@ namespace Talnelia._360Sync.Platform
                     // A null result from creation is turned into an exception, so callers never
                     // get a null version set back.
                     if (created == null)
-                        throw SingletonHolder0942.Call(StringTable2.GetString(315432));
+                        throw ExceptionFactory.Call(StringTable2.GetString(315432));
                     versionSet = created;
                 }
 

@@ -148,7 +148,7 @@ namespace Talnelia._360Sync.Platform
                 ForgeProject project = client.GetFile(GetProjectsByIdInputHubIdReader.Invoke(Input), ProjectsByIdInputReader.Invoke(Input));
 
                 int success = FeatureFlags.Get(79924);
-                List<object> projects = SlotHolder070.Create();
+                List<object> projects = ObjectListFactory.Create();
                 ListAdder.Invoke(projects, new PlatformItem<string, string, ProjectPlatform>(
                     ForgeProjectContainerIdReader.Invoke(project),
                     ForgeProjectNameReader.Invoke(project),

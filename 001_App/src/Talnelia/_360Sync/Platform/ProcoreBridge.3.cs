@@ -37,13 +37,13 @@ namespace Talnelia._360Sync.Platform
                 IEnumerable<FolderItem> folders;
 
                 // A folder id selects its children; without one, the project root is listed.
-                if (SlotHolder083.Invoke(Input) != null)
+                if (ProcoreSubFoldersInputParentFolderIdReader.Invoke(Input) != null)
                 {
                     try
                     {
                         folders = ChildrenSelector.Invoke(session.Executor.FetchChildRecords(
                             IdParser.Call(IdValueProvider.Invoke(Input)),
-                            IdParser.Call(SlotHolder083.Invoke(Input)),
+                            IdParser.Call(ProcoreSubFoldersInputParentFolderIdReader.Invoke(Input)),
                             FeatureFlags.Read(80112) != 0,
                             FeatureFlags.Read(80116) != 0));
                     }
@@ -90,7 +90,7 @@ namespace Talnelia._360Sync.Platform
 
             internal bool IsFolderItem(AppGroup company)
             {
-                return Marker108.Invoke(company) == IdParser.Call(TargetIdProvider.Invoke(Input));
+                return AppGroupIdReader.Invoke(company) == IdParser.Call(TargetIdProvider.Invoke(Input));
             }
         }
 
@@ -112,21 +112,21 @@ namespace Talnelia._360Sync.Platform
                 var created = session.Executor.FetchRecordInFolder(
                     IdParser.Call(IdValueProvider.Invoke(Input)),
                     NewFolderNameProvider.Invoke(Input),
-                    IdParser.Call(SlotHolder083.Invoke(Input)),
+                    IdParser.Call(ProcoreSubFoldersInputParentFolderIdReader.Invoke(Input)),
                     FeatureFlags.Read(80140) != 0,
                     FeatureFlags.Read(80144) != 0);
                 // A null result from creation is turned into an exception rather than a failed
                 // result.
                 if (created == null)
                 {
-                    throw SingletonHolder0942.Call(StringTable2.Get(212245));
+                    throw ExceptionFactory.Call(StringTable2.Get(212245));
                 }
                 return new SuccessResult<bool>(FeatureFlags.Read(80148) != 0);
             }
 
             internal bool MatchesFolderType(AppGroup company)
             {
-                return Marker108.Invoke(company) == IdParser.Call(TargetIdProvider.Invoke(Input));
+                return AppGroupIdReader.Invoke(company) == IdParser.Call(TargetIdProvider.Invoke(Input));
             }
         }
 
@@ -200,7 +200,7 @@ namespace Talnelia._360Sync.Platform
 
             internal bool MatchesFolderKind(AppGroup company)
             {
-                return Marker108.Invoke(company) == IdParser.Call(CompanyIdProvider.Invoke(Input));
+                return AppGroupIdReader.Invoke(company) == IdParser.Call(CompanyIdProvider.Invoke(Input));
             }
         }
 
@@ -214,7 +214,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal object ExecuteGetDrawings(ApiClient2 session)
             {
-                List<DrawingRevision> drawings = SlotHolder081.Call();
+                List<DrawingRevision> drawings = DrawingRevisionListFactory.Call();
                 bool success = FeatureFlags.Read(80168) != 0;
                 string errorMessage = string.Empty;
                 long? unset = null;

@@ -111,7 +111,7 @@ namespace Talnelia._360Sync.Platform
                         // A new status is added under a code derived from its name, with the name
                         // as the value.
                         var code = StringConverter.Invoke(EntryNameReader.Invoke(match.Candidate));
-                        Marker53.Invoke(submittalStatuses, code, EntryNameReader.Invoke(match.Candidate));
+                        DictionaryEntryAdder.Invoke(submittalStatuses, code, EntryNameReader.Invoke(match.Candidate));
                     }
                 }
 
@@ -125,7 +125,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal bool IsStatusNamed(AppGroup company)
             {
-                return Marker108.Invoke(company) == GetSubmittalStatusesInputCompanyIdReader.Invoke(Input);
+                return AppGroupIdReader.Invoke(company) == GetSubmittalStatusesInputCompanyIdReader.Invoke(Input);
             }
         }
 
@@ -167,7 +167,7 @@ namespace Talnelia._360Sync.Platform
 
             internal bool IsSelectedStatus(AppGroup company)
             {
-                return Marker108.Invoke(company) == GetSubmittalStatusesInputCompanyIdReader.Invoke(Input);
+                return AppGroupIdReader.Invoke(company) == GetSubmittalStatusesInputCompanyIdReader.Invoke(Input);
             }
         }
 
@@ -226,7 +226,7 @@ namespace Talnelia._360Sync.Platform
                     {
                         // A null value is stored as an empty string, so consumers never see null
                         // values from this path.
-                        Marker53.Invoke(FieldValues, Project2NameReader.Invoke(project), SingletonHolder812.Invoke(project) ?? string.Empty);
+                        DictionaryEntryAdder.Invoke(FieldValues, Project2NameReader.Invoke(project), Project2ProjectNumberReader.Invoke(project) ?? string.Empty);
                     }
                 }
 
@@ -259,7 +259,7 @@ namespace Talnelia._360Sync.Platform
                         // empty string when the source value is null.
                         var project = new ProjectMigrationData();
 
-                        ProjectMigrationDataJobNumberSetter.Invoke(project, SingletonHolder812.Invoke(prj) ?? string.Empty);
+                        ProjectMigrationDataJobNumberSetter.Invoke(project, Project2ProjectNumberReader.Invoke(prj) ?? string.Empty);
                         ProjectMigrationDataAddressLine1Setter.Invoke(project, Project2AddressReader.Invoke(prj) ?? string.Empty);
                         MigrationDataWriter.Invoke(project, Project2ProjectNumberReader.Invoke(prj) ?? string.Empty);
                         ProjectMigrationDataStateOrProvinceSetter.Invoke(project, Project2StateCodeReader.Invoke(prj) ?? string.Empty);

@@ -164,7 +164,7 @@ namespace Talnelia._360Sync.Platform
                 VaultConnectionHandle handle = default;
                 if (!ConnectionLookup.Invoke(connections, SettingsKeyReader.Invoke(settings), ref handle))
                 {
-                    throw SingletonHolder0942.Create(StringTable2.Get(111462));
+                    throw ExceptionFactory.Create(StringTable2.Get(111462));
                 }
                 return VaultDomainRunnerActionInvoker.Invoke(action, runner, handle);
             }

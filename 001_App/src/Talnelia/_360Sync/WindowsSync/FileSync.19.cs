@@ -55,7 +55,7 @@ namespace Talnelia._360Sync.WindowsSync
                         if (folder == null)
                         {
                             ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
-                            childId = projectFile != null ? OperationHolder82.GetId(projectFile) : SingletonHolder892.GetKey(srcFile);
+                            childId = projectFile != null ? ProjectFileNameAsIdReader.GetId(projectFile) : FileEntry4FileNameReader.GetKey(srcFile);
                         }
                         else
                         {
@@ -65,7 +65,7 @@ namespace Talnelia._360Sync.WindowsSync
                         if (child != null)
                         {
                             FileEntry4 fileInfo = new FileEntry4();
-                            SingletonHolder1307.SetPath(fileInfo, IssueQueryBuilder.GetBuilder(handler).BuildFileName(child, new bool?(FeatureFlags.GetValue(8016) != 0)));
+                            FileEntry4FileNameSetter.SetPath(fileInfo, IssueQueryBuilder.GetBuilder(handler).BuildFileName(child, new bool?(FeatureFlags.GetValue(8016) != 0)));
                             string format = StringTable2.GetString(42499);
                             string eTag = Issue5IdReader.GetETag(child);
                             DateTime? lastModified = IssueModifiedReader.GetModified(child);
@@ -78,7 +78,7 @@ namespace Talnelia._360Sync.WindowsSync
                             // lastModified is read again because the Clear call above reset it.
                             lastModified = IssueModifiedReader.GetModified(child);
                             fileInfo.LastModified = NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
-                            SingletonHolder13412.SetItem(fileInfo, child);
+                            FileEntry4SourceSetter.SetItem(fileInfo, child);
                             destFile = fileInfo;
                         }
                     }
@@ -91,7 +91,7 @@ namespace Talnelia._360Sync.WindowsSync
                             ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
                             // An empty identifier is passed when the data is neither a cached item
                             // nor a project file.
-                            descendantId = projectFile != null ? OperationHolder82.GetId(projectFile) : "";
+                            descendantId = projectFile != null ? ProjectFileNameAsIdReader.GetId(projectFile) : "";
                         }
                         else
                         {
@@ -101,11 +101,11 @@ namespace Talnelia._360Sync.WindowsSync
                         if (descendant != null)
                         {
                             FileEntry4 fileInfo = new FileEntry4();
-                            SingletonHolder1307.SetPath(fileInfo, CachedItemPathReader.GetPath(descendant));
+                            FileEntry4FileNameSetter.SetPath(fileInfo, CachedItemPathReader.GetPath(descendant));
                             FileEntry4VersionIdentifierSetter.SetHash(fileInfo, CachedItemIdReader.GetHash(descendant));
                             DateTime? lastModified = CachedItemLastModifiedTimeReader.GetModified(descendant);
                             fileInfo.LastModified = NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : Sentinel41.GetCreated(descendant);
-                            SingletonHolder13412.SetItem(fileInfo, descendant);
+                            FileEntry4SourceSetter.SetItem(fileInfo, descendant);
                             destFile = fileInfo;
                         }
                         // The flag is reassigned on the writable path whether or not a descendant

@@ -27,7 +27,7 @@ namespace Talnelia._360Sync.WindowsSync
                     return ValueHolder.Value;
 
                 ProcoreDocumentClient client = ProcoreApiClientReader.Invoke(connection).Items;
-                long projectId = SingletonHolder08810.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection)));
+                long projectId = Project2IdReader.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection)));
                 var filter = new RfiFilter();
                 RfiFilterStatusesSetter.Invoke(filter, EmptyListProvider.Value);
                 RfiFilterBallInCourtIdsSetter.Invoke(filter, EmptyListProvider.Value);
@@ -129,7 +129,7 @@ namespace Talnelia._360Sync.WindowsSync
                     RequirementConverter.Run((IntegrationExtensions.Requirements)FeatureFlags.GetValue(8192))))
                 {
                     ProcoreSyncConnection connection = CarrierCast.AsCarrier(Sentinel52.Invoke(Context));
-                    if (connection != null && (int)SingletonHolder722.Invoke(connection) == FeatureFlags.GetValue(8196))
+                    if (connection != null && (int)ProcoreSyncConnectionConnectionTypeReader.Invoke(connection) == FeatureFlags.GetValue(8196))
                     {
                         AttachmentHandlerBase handler = HandlerSafeCaster.AsHandler(ItemRef2.Invoke(Context));
                         if (handler != null)
@@ -156,7 +156,7 @@ namespace Talnelia._360Sync.WindowsSync
                     return ValueHolder.Value;
 
                 List<Submittal> submittals = ProcoreApiClientReader.Invoke(connection).Invoices.FetchRecordDetails(
-                    SingletonHolder08810.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection))),
+                    Project2IdReader.Invoke(ApiClient2CurrentProjectReader.Invoke(ProcoreApiClientReader.Invoke(connection))),
                     FeatureFlags.GetValue(8328) != 0,
                     FeatureFlags.GetValue(8332) != 0,
                     null,

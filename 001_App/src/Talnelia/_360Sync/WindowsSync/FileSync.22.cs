@@ -20,7 +20,7 @@ namespace Talnelia._360Sync.WindowsSync
         {
             if (StringNullOrEmptyChecker.IsEmpty(path)) return FeatureFlags.GetValue(8784) != 0;
 
-            string baseDirectory = CharsToString.Get(SingletonHolder11011.Get());
+            string baseDirectory = CharsToString.Get(InvalidFileNameCharsReader.Get());
             path = TextReplacer.Replace(
                 RegexFactory.Invoke(OneValueFormatter.Invoke(StringTable2.GetString(48344), RegexEscaper.Get(baseDirectory))),
                 path,
@@ -56,14 +56,14 @@ namespace Talnelia._360Sync.WindowsSync
                 if (StringLengthReader.GetLength(folderName) <= FeatureFlags.GetValue(8808))
                     return folderName;
 
-            SingletonHolder1109.Invoke(logger, StringTable2.GetString(48355),
+            TwoArgumentWarningLogger.Invoke(logger, StringTable2.GetString(48355),
                 StringLengthReader.GetLength(folderName),
                 SingletonHolder0849.Invoke(
                     InstanceHolder0688.Invoke(folderName, FeatureFlags.GetValue(8812),
-                        OperationHolder06.Invoke(StringLengthReader.GetLength(folderName), FeatureFlags.GetValue(8816))),
+                        SmallerNumberPicker.Invoke(StringLengthReader.GetLength(folderName), FeatureFlags.GetValue(8816))),
                     StringTable2.GetString(48470)));
 
-            int maxLength = OperationHolder06.Invoke(FeatureFlags.GetValue(8820), FeatureFlags.GetValue(8824));
+            int maxLength = SmallerNumberPicker.Invoke(FeatureFlags.GetValue(8820), FeatureFlags.GetValue(8824));
             string shortened = StringLengthReader.GetLength(folderName) > maxLength
                 ? InstanceHolder0688.Invoke(folderName, FeatureFlags.GetValue(8828), maxLength)
                 : folderName;
@@ -77,7 +77,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             // The suffix comes from a hash of the full original name, not the shortened one, so
             // two long names that share a prefix still end up with different results.
-            int hash = SingletonHolder42.Invoke(folderName);
+            int hash = StringHashCodeReader.Invoke(folderName);
             string suffix = InstanceHolder0688.Invoke(
                 IntegerFormatter.Invoke(ref hash, StringTable2.GetString(48477)),
                 FeatureFlags.GetValue(8852),
@@ -215,7 +215,7 @@ namespace Talnelia._360Sync.WindowsSync
                 FlagChecker.Check(requirements, RequirementConverter.Convert((Requirements)FeatureFlags.GetValue(8940))))
             {
                 TwoValueErrorLogger.Invoke(logger, StringTable2.GetString(48644),
-                    Sentinel52.Invoke(Context).Requirements, SingletonHolder892.Invoke(entry));
+                    Sentinel52.Invoke(Context).Requirements, FileEntry4FileNameReader.Invoke(entry));
             }
         }
 

@@ -102,7 +102,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // Null in gives null out only on the non-probe path.
                 return null;
             }
-            return SingletonHolder892.Invoke(entry);
+            return FileEntry4FileNameReader.Invoke(entry);
         }
 
         /// <summary>

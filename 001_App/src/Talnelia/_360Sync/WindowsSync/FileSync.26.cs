@@ -137,7 +137,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal void SetFolderLogValue(FileSyncFolderLog folderLog)
             {
-                SingletonHolder1207.Invoke(folderLog, SyncStatisticsExecutionFinishReader.Invoke(syncState));
+                FileSyncFolderLogEndTimeSetter.Invoke(folderLog, SyncStatisticsExecutionFinishReader.Invoke(syncState));
             }
 
             internal void ProcessFolderEntry(bool force)
@@ -212,7 +212,7 @@ namespace Talnelia._360Sync.WindowsSync
                         // remainingItems is rebuilt once per changed entry, so the cost grows with
                         // changed entries times remaining items.
                         remainingItems = remainingItems.Where(nameScope.KeyScope.MatchesEntryKey).ToArray();
-                        nameScope.TargetName = scanState.owner.GetEntryName(SingletonHolder892.Invoke(FileEntryPairValueReader.Call(ref nameScope.KeyScope.Pair)));
+                        nameScope.TargetName = scanState.owner.GetEntryName(FileEntry4FileNameReader.Invoke(FileEntryPairValueReader.Call(ref nameScope.KeyScope.Pair)));
                         // The changed item is appended only when no remaining item already carries
                         // its target name. This keeps at most one entry per name from this step,
                         // even when an entry repeats across iterations.

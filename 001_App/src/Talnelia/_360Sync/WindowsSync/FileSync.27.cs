@@ -97,7 +97,7 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool ContainsItem(FileEntry4 item)
             {
-                return (SingletonHolder1366.Invoke(Items, item) ? 1 : 0) == FeatureFlags.GetValue(77132);
+                return (ListContains.Invoke(Items, item) ? 1 : 0) == FeatureFlags.GetValue(77132);
             }
 
             internal bool ContainsPattern(string pattern)
@@ -116,7 +116,7 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool MatchesFileLog(FileSyncFileLog fileLog)
             {
-                return FlagChecker.Matches(FileSyncFileLogNameReader.Invoke(fileLog), SingletonHolder892.Invoke(Source));
+                return FlagChecker.Matches(FileSyncFileLogNameReader.Invoke(fileLog), FileEntry4FileNameReader.Invoke(Source));
             }
         }
 
@@ -142,7 +142,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool IsSameItem(FileEntry4 other)
             {
-                return FlagChecker.Matches(SingletonHolder892.Invoke(other), SingletonHolder892.Invoke(Item));
+                return FlagChecker.Matches(FileEntry4FileNameReader.Invoke(other), FileEntry4FileNameReader.Invoke(Item));
             }
         }
 
@@ -161,7 +161,7 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool NameEquals(string name)
             {
-                return OperationHolder58.Invoke(SingletonHolder892.Invoke(Entry), name, (StringComparison)FeatureFlags.GetValue(77172));
+                return StringEquality.Invoke(FileEntry4FileNameReader.Invoke(Entry), name, (StringComparison)FeatureFlags.GetValue(77172));
             }
         }
 

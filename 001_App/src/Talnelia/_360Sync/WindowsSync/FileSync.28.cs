@@ -137,7 +137,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         string destinationTarget = TextReplacer.Invoke(Context.Pattern, destinationSource ?? "", StringTable2.Get(10358));
                                         if (PathComparer.Call(targetPath, destinationTarget, FeatureFlags.Get(77252) != 0))
                                         {
-                                            SingletonHolder1338.Invoke(FileSync.logger, StringTable2.Get(308480), targetPath);
+                                            OneArgumentWarningLogger.Invoke(FileSync.logger, StringTable2.Get(308480), targetPath);
                                             shouldUpdate = FeatureFlags.Get(77256) != 0;
                                         }
                                         else
@@ -149,7 +149,7 @@ namespace Talnelia._360Sync.WindowsSync
                                             string foundPath = Sentinel52.Invoke(Context.Owner.Context).ResolvePath(destinationPath, targetPath, force);
                                             if (!StringNullOrEmptyChecker.Call(foundPath))
                                             {
-                                                SingletonHolder1338.Invoke(FileSync.logger, StringTable2.Get(308790), targetPath);
+                                                OneArgumentWarningLogger.Invoke(FileSync.logger, StringTable2.Get(308790), targetPath);
                                                 destinationPath = foundPath;
                                                 shouldUpdate = FeatureFlags.Get(77260) != 0;
                                             }
@@ -303,7 +303,7 @@ namespace Talnelia._360Sync.WindowsSync
                         && !StringNullOrEmptyChecker.Call(previousSource)
                         && !PathComparer.Call(previousSource, SourceFolder, FeatureFlags.Get(77320) != 0))
                     {
-                        Marker53.Invoke(Context.Owner.PathRenames, previousSource, SourceFolder);
+                        DictionaryEntryAdder.Invoke(Context.Owner.PathRenames, previousSource, SourceFolder);
                         TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(309967), previousSource, SourceFolder);
                     }
 
@@ -313,7 +313,7 @@ namespace Talnelia._360Sync.WindowsSync
                         && !StringNullOrEmptyChecker.Call(previousDestination)
                         && !PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77324) != 0))
                     {
-                        Marker53.Invoke(Context.Owner.PathRenames, previousDestination, destinationPath);
+                        DictionaryEntryAdder.Invoke(Context.Owner.PathRenames, previousDestination, destinationPath);
                         TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(310060), previousDestination, destinationPath);
                     }
                 }
