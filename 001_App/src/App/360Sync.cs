@@ -83,12 +83,12 @@ internal sealed class TokenResponse2
         // The refresh token is copied only when the check on the response's refresh value fails;
         // otherwise the earlier refresh token is kept.
         if (!StringNullOrEmptyChecker.
-            Invoke(Sentinel042.Resolve(
+            Invoke(TokenResponse3RefreshTokenReader.Resolve(
                 response)))
         {
             RefreshTokenWriter.Invoke(this,
                 IntegrationBuilder.Create(
-                    Sentinel042.Resolve(response)));
+                    TokenResponse3RefreshTokenReader.Resolve(response)));
         }
     }
 

@@ -108,16 +108,16 @@ namespace App
 			// The refresh token is read and saved through callbacks, so the user's stored token
 			// stays current when the client refreshes it during or after sign-in.
 			ApiClient2 procoreConnectionModule = new ApiClient2(
-				Sentinel45.Invoke(this),
+				ProcoreIntegration2ClientIdReader.Invoke(this),
 				ClientSecretGetter.Invoke(this),
 				ProcoreIntegration2CallbackUrlReader.Invoke(this),
 				new System.Func<System.String>(() => {
 					// The token is keyed by the integration key and the client id; changing the
 					// client id makes any earlier saved token unreachable.
-					return userConnectionData.GetRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this));
+					return userConnectionData.GetRefreshToken(IntegrationUserNameReader.Invoke(this), ProcoreIntegration2ClientIdReader.Invoke(this));
 				}),
 				new System.Action<System.String>((refreshToken) => {
-					userConnectionData.SaveRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this), refreshToken);
+					userConnectionData.SaveRefreshToken(IntegrationUserNameReader.Invoke(this), ProcoreIntegration2ClientIdReader.Invoke(this), refreshToken);
 				}), Logger, skipBrowserLogin, (int)ProcoreConnectionSettingsEnvironmentReader.Read(settings) == FeatureFlags.Get(22792));
 			InfoLogger.Read(Logger, StringTable2.Get(120708));
 			User3 project = procoreConnectionModule.GetProject();
@@ -150,7 +150,7 @@ namespace App
 				/// </summary>
 				public void SaveUserConnectionData()
 		{
-			Talnelia._360Sync.Platform.UserConnectionData.GetCurrent().RemoveRefreshToken(IntegrationUserNameReader.Invoke(this), Sentinel45.Invoke(this));
+			Talnelia._360Sync.Platform.UserConnectionData.GetCurrent().RemoveRefreshToken(IntegrationUserNameReader.Invoke(this), ProcoreIntegration2ClientIdReader.Invoke(this));
 		}
 
 		
@@ -177,7 +177,7 @@ namespace App
 			}
 			else
 			{
-				if (StringNullOrEmptyChecker.Invoke(Sentinel45.Invoke(this)))
+				if (StringNullOrEmptyChecker.Invoke(ProcoreIntegration2ClientIdReader.Invoke(this)))
 				{
 					doNotAttemptReason = SingletonHolder0849.Invoke(doNotAttemptReason, StringTable2.Get(102370));
 				}
@@ -301,8 +301,8 @@ namespace App
 					: IntegerParser.Invoke(EnvironmentIdReader.Read(settings));
 				// The credentials are checked before the connection is built, so a failed check
 				// leaves the shared connection in place.
-				if (InstanceHolder622.Invoke(fsUri, aadInstance, appId, appSecret, userName, portal, FeatureFlags.Get(22856) != 0)) {
-					global::Talnelia.Microsoft.SharePoint.Connection appConnection = Sentinel77.Invoke(
+				if (AppCredentialValidator.Invoke(fsUri, aadInstance, appId, appSecret, userName, portal, FeatureFlags.Get(22856) != 0)) {
+					global::Talnelia.Microsoft.SharePoint.Connection appConnection = AppCredentialConnectionFactory.Invoke(
 						SharePointConnectionSettingsServerUrlReader.Read(settings), AuthorityReader.Read(settings),
 						AppIdReader.Read(settings),
 						SharePointConnectionSettingsPasswordReader.Read(settings),

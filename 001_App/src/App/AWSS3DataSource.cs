@@ -29,7 +29,7 @@ namespace App
 			AwsAccessKeySetter.Invoke(newSettings, AWSS3bCredentialsDtoSecretKeyReader.Invoke(credentials));
 			// The connection URL comes from a credential value plus two flag-driven switches, each
 			// on when its flag is nonzero.
-			Sentinel020.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(AWSS3bCredentialsDtoSecretKeyReader.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
+			AWSS3ConnectionSettingsSecretKeySetter.Invoke(newSettings, Talnelia._360Sync.Platform.Program.BuildConnectionUrl(AWSS3bCredentialsDtoSecretKeyReader.Invoke(credentials), FeatureFlags.Get(19148) != 0, FeatureFlags.Get(19152) != 0));
 			AwsRegionSetter.Invoke(newSettings, CredentialsFieldReader.Invoke(credentials));
 			AWSS3ConnectionSettingsIsWasabiSetter.Invoke(newSettings, AWSS3bCredentialsDtoIsWasabiReader.Invoke(credentials));
 			settings = newSettings;
@@ -98,7 +98,7 @@ namespace App
 			// These settings values are copied into other fields first, so the checks below read
 			// them after the copy.
 			AwsAccessKeySetter.Invoke(settings, AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings));
-			Sentinel020.Invoke(settings, AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings));
+			AWSS3ConnectionSettingsSecretKeySetter.Invoke(settings, AWSS3ConnectionSettingsSecretKeyReader.Invoke(settings));
 			AwsRegionSetter.Invoke(settings, AWSS3ConnectionSettingsRegionReader.Invoke(settings));
 
 			if (StringNullOrEmptyChecker.Call(AWSS3ConnectionSettingsAccessKeyReader.Invoke(settings)))

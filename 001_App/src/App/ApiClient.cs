@@ -72,16 +72,16 @@ namespace App
             // Each entry becomes one part, and both its key and its value pass through
             // ValueEncoder first, so reserved characters in a secret or signature cannot break up
             // the joined body.
-            System.Collections.ArrayList parts = SelfHolder120.Invoke();
+            System.Collections.ArrayList parts = ArrayListFactory.Invoke();
             // The dictionary enumerator is a struct that is advanced by reference; copying it into
             // another variable would advance a separate copy, and the loop would never end or
             // would repeat entries.
-            System.Collections.Generic.Dictionary<string,string>.Enumerator enumerator = SlotHolder080.Apply(parameters);
+            System.Collections.Generic.Dictionary<string,string>.Enumerator enumerator = StringDictionaryEnumeratorSource.Apply(parameters);
                 System.Collections.Generic.KeyValuePair<string,string> entry;
                 try {
-                while (SlotHolder077.Invoke(ref enumerator)) {
-                    entry = SingletonHolder11912.Invoke(ref enumerator);
-                    Sentinel110.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
+                while (StringDictionaryEnumeratorAdvancer.Invoke(ref enumerator)) {
+                    entry = StringDictionaryEnumeratorCurrentReader.Invoke(ref enumerator);
+                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
                 }
             }
             finally {
@@ -92,7 +92,7 @@ namespace App
             
             // The body holds the parts in the order the enumerator returns them, which is not
             // promised to match the order the fields were written in.
-            string body = ServiceHolder055.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
+            string body = TextJoiner.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
             // This second log entry is written once the body is built and before the request is
             // created, so it is still written if creating the request or reading the reply fails.
             InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
@@ -143,20 +143,20 @@ namespace App
             DictionaryWriter2.Apply(parameters,StringTable2.Get(220098),secret);
             DictionaryWriter2.Apply(parameters,StringTable2.Get(220466),signature);
 
-            System.Collections.ArrayList parts = SelfHolder120.Invoke();
-            System.Collections.Generic.Dictionary<string,string>.Enumerator enumerator = SlotHolder080.Apply(parameters);
+            System.Collections.ArrayList parts = ArrayListFactory.Invoke();
+            System.Collections.Generic.Dictionary<string,string>.Enumerator enumerator = StringDictionaryEnumeratorSource.Apply(parameters);
                 System.Collections.Generic.KeyValuePair<string,string> entry;
                 try {
-                while (SlotHolder077.Invoke(ref enumerator)) {
-                    entry = SingletonHolder11912.Invoke(ref enumerator);
-                    Sentinel110.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
+                while (StringDictionaryEnumeratorAdvancer.Invoke(ref enumerator)) {
+                    entry = StringDictionaryEnumeratorCurrentReader.Invoke(ref enumerator);
+                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
                 }
             }
             finally {
                 enumerator.Dispose();
             }
             
-            string body = ServiceHolder055.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
+            string body = TextJoiner.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
             InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
             var request = RequestFactory.Invoke(url);
             HttpWebRequestMethodSetter.Apply(request,StringTable2.Get(133338));
@@ -202,20 +202,20 @@ namespace App
             DictionaryWriter2.Apply(parameters,StringTable2.Get(220466),signature);
             DictionaryWriter2.Apply(parameters,StringTable2.Get(136197),target);
 
-            System.Collections.ArrayList parts = SelfHolder120.Invoke();
-            System.Collections.Generic.Dictionary<string,string>.Enumerator enumerator = SlotHolder080.Apply(parameters);
+            System.Collections.ArrayList parts = ArrayListFactory.Invoke();
+            System.Collections.Generic.Dictionary<string,string>.Enumerator enumerator = StringDictionaryEnumeratorSource.Apply(parameters);
                 System.Collections.Generic.KeyValuePair<string,string> entry;
                 try {
-                while (SlotHolder077.Invoke(ref enumerator)) {
-                    entry = SingletonHolder11912.Invoke(ref enumerator);
-                    Sentinel110.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
+                while (StringDictionaryEnumeratorAdvancer.Invoke(ref enumerator)) {
+                    entry = StringDictionaryEnumeratorCurrentReader.Invoke(ref enumerator);
+                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
                 }
             }
             finally {
                 enumerator.Dispose();
             }
             
-            string body = ServiceHolder055.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
+            string body = TextJoiner.Invoke(StringTable2.Get(79750), ListConverter.Apply(parts));
             InfoLogger.Apply(ApiClientBaseLoggerReader.Invoke(this),ThreeStringConcatenator.Invoke(StringTable2.Get(319889),url,StringTable2.Get(10361)));
             var request = RequestFactory.Invoke(url);
             HttpWebRequestMethodSetter.Apply(request,StringTable2.Get(133338));

@@ -27,7 +27,7 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, settingEnabled, flag != 0, timeout);
 
-                ApiClient3 requestClient = Sentinel071.Invoke(this);
+                ApiClient3 requestClient = ApiClient2ApiClientReader.Invoke(this);
                 string method = StringTable2.Get(218757);
                 string url = ApiConstants.ProjectEndpoints.ProjectListUrl;
 
@@ -79,7 +79,7 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, settingEnabled, flag != 0, timeout);
 
-                ApiClient3 requestClient = Sentinel071.Invoke(this);
+                ApiClient3 requestClient = ApiClient2ApiClientReader.Invoke(this);
                 string method = StringTable2.Get(218757);
                 string url = OneValueFormatter.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl, resourceId);
 
@@ -233,7 +233,7 @@ namespace App
                 // result is discarded and the existing object is returned unchanged.
                 if (existing != null)
                 {
-                    Sentinel071.Invoke(this).SendRequest<Project2>(
+                    ApiClient2ApiClientReader.Invoke(this).SendRequest<Project2>(
                         client,
                         StringTable2.Get(227406),
                         OneValueFormatter.Invoke(ApiConstants.ProjectEndpoints.ProjectSettingsUrl,
@@ -295,7 +295,7 @@ namespace App
                     InstanceHolder04311.Invoke(),
                     StringTable2.Get(113697));
 
-                Project2 created = Sentinel071.Invoke(this).SendRequest<Project2>(
+                Project2 created = ApiClient2ApiClientReader.Invoke(this).SendRequest<Project2>(
                     client,
                     StringTable2.Get(133338),
                     ApiConstants.ProjectEndpoints.ProjectListUrl,

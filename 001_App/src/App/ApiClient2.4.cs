@@ -27,8 +27,8 @@ namespace App
 			TimeSpanResetter.ResetTimeout(ref timeout);
 			HttpClient httpClient = ApiGateway.CreateClient(logger, options, projectId, enabled, flagValue != 0, timeout);
 			string detailUrl = OneValueFormatter.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
-			List<Dictionary<string, object>> items = Sentinel071.Get(this).SendRequest<List<Dictionary<string, object>>>(httpClient, StringTable.Get(218757), detailUrl, null, null, null, HttpResponseMessageActionHolder.Value);
-			HashSet<string> knownKeys = Sentinel077.Get();
+			List<Dictionary<string, object>> items = ApiClient2ApiClientReader.Get(this).SendRequest<List<Dictionary<string, object>>>(httpClient, StringTable.Get(218757), detailUrl, null, null, null, HttpResponseMessageActionHolder.Value);
+			HashSet<string> knownKeys = EmptyStringSetFactory.Get();
 			SetHelpers.Invoke(knownKeys, StringTable.Get(88220));
 			SetHelpers.Invoke(knownKeys, StringTable.Get(73492));
 			SetHelpers.Invoke(knownKeys, StringTable.Get(73501));
@@ -62,7 +62,7 @@ namespace App
 			// A new client is built for the second call, with its own flag constant. The first
 			// client is not reused for the submission.
 			httpClient = ApiGateway.CreateClient(logger, secondOptions, secondProjectId, secondEnabled, secondFlagValue != 0, timeout);
-			Sentinel071.Get(this).SendRequest<object>(httpClient, StringTable.Get(227406), OneValueFormatter.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId), null, content, null, HttpResponseMessageActionHolder.Value);
+			ApiClient2ApiClientReader.Get(this).SendRequest<object>(httpClient, StringTable.Get(227406), OneValueFormatter.Get(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId), null, content, null, HttpResponseMessageActionHolder.Value);
 		}
 
         public Project2 BuildPayload(long submittalId) {
@@ -94,7 +94,7 @@ namespace App
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
 					InfoLogger.Invoke(logger, ThreeValueFormatter.Get(StringTable.Get(230957), (int)HttpResponseStatusCodeReader.Invoke(response), HttpResponseStatusCodeReader.Invoke(response), LongOrDefaultReader.Get(ref contentLength, ConstantTable.Get(63516))));
-					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(Sentinel011.Invoke(HttpResponseMessageContentReader.Invoke(response)));
+					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(ContentAsStreamReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
 					Stream stream = StreamAccessor.Get(ref streamAwaiter);
 					using (stream) {
 						// The open mode, access and sharing all come from the constant table. An
@@ -131,7 +131,7 @@ namespace App
 					// When the response has the expected content type, its body is used as the
 					// download URL. Otherwise a fallback URL is built from the original url, using
 					// one of two templates chosen by the enabled flag.
-					if (OperationHolder100.Get(HttpResponseHeadersLocationReader.Invoke(HttpResponseMessageHeadersReader.Invoke(httpResponseMessage)), ContentTypeConstants.Value)) {
+					if (UriInequalityChecker.Get(HttpResponseHeadersLocationReader.Invoke(HttpResponseMessageHeadersReader.Invoke(httpResponseMessage)), ContentTypeConstants.Value)) {
 						text = ServiceHolder077.Invoke(HttpResponseHeadersLocationReader.Invoke(HttpResponseMessageHeadersReader.Invoke(httpResponseMessage)));
 						InfoLogger.Invoke(logger, SingletonHolder0849.Get(StringTable.Get(231345), text));
 					}

@@ -80,7 +80,7 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(logger, credentials, companyId, useProxy, retry != 0, timeout);
                 string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalDetailUrl, submittalId);
-                List<Dictionary<string, object>> records = Sentinel071.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
+                List<Dictionary<string, object>> records = ApiClient2ApiClientReader.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, null, null, null, HttpResponseMessageActionHolder.Value);
                 if (records != null)
                 {
                     return records
@@ -117,7 +117,7 @@ namespace App
                 string url = ApiConstants.ProjectEndpoints.ProjectMembersUrl;
                 Dictionary<string, string> query = StringMapFactory.Create();
                 DictionaryEntryAdder.Add(query, StringTable2.Get(229030), ExpiryWrapper.ToText(ref projectId));
-                List<Dictionary<string, object>> records = Sentinel071.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, query, null, null, HttpResponseMessageActionHolder.Value);
+                List<Dictionary<string, object>> records = ApiClient2ApiClientReader.GetClient(this).SendRequest<List<Dictionary<string, object>>>(client, StringTable2.Get(218757), url, query, null, null, HttpResponseMessageActionHolder.Value);
                 if (records == null)
                 {
                     records = DictionaryListFactory.CreateEmpty();
@@ -141,7 +141,7 @@ namespace App
             PrefixMatcher matcher = new PrefixMatcher();
             // The joined URL has a fixed fragment stripped so that it compares against bare status
             // names.
-            matcher.filterUrl = StringReplacer.Invoke(UrlJoiner.Join(SingletonHolder81.GetBaseUrl(WorkspaceLoader.Load()), InstanceHolder10610.Normalize(submittalUrl)), StringTable2.Get(23353), "");
+            matcher.filterUrl = StringReplacer.Invoke(UrlJoiner.Join(DeploymentDataRootReader.GetBaseUrl(WorkspaceLoader.Load()), InstanceHolder10610.Normalize(submittalUrl)), StringTable2.Get(23353), "");
             string[] statuses;
             if (FlagChecker.Matches(statusFilter, StringTable2.Get(12713)))
             {
@@ -206,10 +206,10 @@ namespace App
             TimeSpanResetter.ResetTimeout(ref timeout);
             HttpClient client = ApiGateway.CreateClient(logger, credentials, company, useProxy, retry != 0, timeout);
             MultipartFormDataContent form = MultipartFormFactory.Create();
-            FormContentAdder.Add(form, Sentinel064.ToContent(fileName), StringTable2.Get(231852));
-            FormContentAdder.Add(form, Sentinel064.ToContent(StringTable2.Get(9382)), StringTable2.Get(231887));
-            FormContentAdder.Add(form, Sentinel064.ToContent(StringTable2.Get(70005)), StringTable2.Get(231930));
-            UploadTarget target = Sentinel071.GetClient(this).SendRequest<UploadTarget>(client, StringTable2.Get(133338), url, null, form, null, HttpResponseMessageActionHolder.Value);
+            FormContentAdder.Add(form, StringContentFactory.ToContent(fileName), StringTable2.Get(231852));
+            FormContentAdder.Add(form, StringContentFactory.ToContent(StringTable2.Get(9382)), StringTable2.Get(231887));
+            FormContentAdder.Add(form, StringContentFactory.ToContent(StringTable2.Get(70005)), StringTable2.Get(231930));
+            UploadTarget target = ApiClient2ApiClientReader.GetClient(this).SendRequest<UploadTarget>(client, StringTable2.Get(133338), url, null, form, null, HttpResponseMessageActionHolder.Value);
             // A missing target or an empty target URL means there is nowhere to upload, so this
             // throws before any file data is sent.
             if (target == null || StringNullOrEmptyChecker.IsNullOrEmpty(UploadTargetUrl.Get(target)))

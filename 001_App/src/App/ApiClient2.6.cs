@@ -15,14 +15,14 @@ namespace App
 			System.Net.Http.MultipartFormDataContent form = MultipartFormFactory.Call();
 			try
 			{
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader1.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader2.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(UploadFormFieldsXAmzCredentialReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(AmzAlgorithmReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232146));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(UploadFormFieldsXAmzDateReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
-				MultipartFieldAdder.Invoke(form, Sentinel064.Call(TargetFieldReader3.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(TargetFieldReader1.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(TargetFieldReader2.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzCredentialReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(AmzAlgorithmReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232146));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzDateReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(TargetFieldReader3.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
 				// The file is opened only after the text fields are set, so a failure while
 				// reading the target leaves no open handle on the file.
 				System.IO.FileStream fileStream = UserDirectory.Call(path, (System.IO.FileMode)ConstantTable.Get(63632), (System.IO.FileAccess)ConstantTable.Get(63636), (System.IO.FileShare)ConstantTable.Get(63640));
@@ -86,12 +86,12 @@ namespace App
 				// Each pass reads at most chunkSize bytes, so every part but the last is full
 				// size; the loop ends once the position reaches the stream length, and an empty
 				// file adds no parts.
-				while (StreamPositionReader.Invoke(stream) < Sentinel37.Invoke(stream))
+				while (StreamPositionReader.Invoke(stream) < StreamLengthReader.Invoke(stream))
 				{
 					// The cast to int holds because the length is capped at chunkSize; with a
 					// chunk size of 5,000,000 and 12,000,000 bytes left, this part is 5,000,000
 					// bytes and the last one is 2,000,000.
-					int length = (int)MinimumSelector.Call(chunkSize, Sentinel37.Invoke(stream) - StreamPositionReader.Invoke(stream));
+					int length = (int)MinimumSelector.Call(chunkSize, StreamLengthReader.Invoke(stream) - StreamPositionReader.Invoke(stream));
 					byte[] buffer = ByteArrayFactory.CreateByteArray(length);
 					// The buffer is sized to the bytes still left, so the whole part is hashed; a
 					// short read would leave zeros at the end and give wrong checksums.
@@ -126,7 +126,7 @@ namespace App
 			System.Nullable<System.TimeSpan> timeout = default(System.Nullable<System.TimeSpan>);
 			TimeSpanResetter.ResetTimeout(ref timeout);
 			System.Net.Http.HttpClient httpClient = ApiGateway.CreateClient(log, options, projectIdValue, useAuthentication, retryFlag != 0, timeout);
-			return Sentinel071.Call(this).SendRequest<UploadManifest.MultipartUpload>(httpClient, StringTable.Get(133338), url, null, content, null, HttpResponseMessageActionHolder.Value);
+			return ApiClient2ApiClientReader.Call(this).SendRequest<UploadManifest.MultipartUpload>(httpClient, StringTable.Get(133338), url, null, content, null, HttpResponseMessageActionHolder.Value);
 		}
 
 		private static byte[] HexToBytes(string hex)
@@ -166,7 +166,7 @@ namespace App
 			System.Net.Http.HttpClient httpClient = ApiGateway.CreateClient(log, options, projectIdValue, useAuthentication, retryFlag != 0, timeout);
 			// The link URL takes the item id first and then the item key, in that order.
 			string requestUrl = InstanceHolder1332.Format(ApiConstants.SubmittalEndpoints.SubmittalLinksUrl, itemId, itemKey);
-			ProjectFile result = Sentinel071.Call(this).SendRequest<ProjectFile>(httpClient, StringTable.Get(227406), requestUrl, null, content, null, HttpResponseMessageActionHolder.Value);
+			ProjectFile result = ApiClient2ApiClientReader.Call(this).SendRequest<ProjectFile>(httpClient, StringTable.Get(227406), requestUrl, null, content, null, HttpResponseMessageActionHolder.Value);
 		}
 
 		/// <summary>

@@ -100,7 +100,7 @@ namespace App
         /// </summary>
         static ApiClient2()
         {
-            logger = Sentinel93.Get();
+            logger = AppLoggerSource.Get();
 
             HttpClient client = HttpClientCreator.Get();
             HttpClientTimeoutSetter.Invoke(client, SecondsToTimeSpanConverter.Get(FeatureFlags.Lookup(63712)));

@@ -97,7 +97,7 @@ namespace App
                 {
                     var row = new RowState();
                     row.State = state;
-                    row.Record = Sentinel86.Call(ref enumerator);
+                    row.Record = ListEnumeratorCurrentReader.Invoke(ref enumerator);
 
                     // Nested record files are added only when subfolders are requested and the
                     // force-update flag matches the configured value.

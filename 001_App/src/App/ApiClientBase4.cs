@@ -16,7 +16,7 @@ namespace App
         protected ApiClientBase4(ApiClient2 apiClient)
         {
             context = apiClient;
-            serializer = Sentinel071.Invoke(apiClient);
+            serializer = ApiClient2ApiClientReader.Invoke(apiClient);
             isValidated = ApiClient2UseSandboxReader.Invoke(apiClient);
         }
         protected Logger Log => ApiClient2.logger;

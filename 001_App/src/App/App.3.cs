@@ -203,7 +203,7 @@ namespace App
         }
         public IApiCredentials WithApiSecret(String apiSecret)
         {
-            Sentinel053.Apply(this, apiSecret);
+            GlueConnectionBuilderApiSecretSetter.Apply(this, apiSecret);
             return this;
         }
         /// <summary>

@@ -37,7 +37,7 @@ namespace App
                 {
                     while (ListEnumeratorStepper.Invoke(ref documentEnumerator))
                     {
-                        Submittal submittal = Sentinel86.Invoke(ref documentEnumerator);
+                        Submittal submittal = ListEnumeratorCurrentReader.Invoke(ref documentEnumerator);
                         ArtifactResolver.ItemLookupClosure lookup = new ArtifactResolver.ItemLookupClosure();
                         // Lookup key is the URL-encoded submittal name plus a fixed suffix, so it
                         // compares against local file names in the same encoded form.

@@ -72,7 +72,7 @@ namespace App {
                 SubmitByDateSetter.Invoke(log, date.GetValueOrDefault(now));
                 number = Submittal2RevisionReader.Invoke(record);
                 LeadTimeSetter.Invoke(log, NullableValue.Get(ref number));
-                FirstCustomTextSetter.Invoke(log, SingletonHolder13310.Invoke(record));
+                FirstCustomTextSetter.Invoke(log, Submittal2TypeIdReader.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(log, date.GetValueOrDefault(now));
                 date = Submittal2UpdatedAtReader.Invoke(record);
@@ -87,7 +87,7 @@ namespace App {
                 SubmittalLogSourceSubmittalLogIdSetter.Invoke(log, ExpiryWrapper.Get(ref recordId));
                 // Looks the owner up in the loaded custom fields; unlike the refresh path, this
                 // one does not load them when empty.
-                ResponsibleContactSetter.Invoke(log, client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments));
+                ResponsibleContactSetter.Invoke(log, client.Invoices.GetOrCreateItemId(Submittal2StatusReader.Invoke(record), pendingSegments));
             }
 
             // The entry is created before any response is attached, because each response call
@@ -200,7 +200,7 @@ namespace App {
                 // the custom fields.
                 long userId = IsSpecialKind(record)
                     ? SubmittalStatusIdReader.Invoke(SubmittalStatusReader.Invoke(existing))
-                    : client.Invoices.GetOrCreateItemId(Sentinel80.Invoke(record), pendingSegments);
+                    : client.Invoices.GetOrCreateItemId(Submittal2StatusReader.Invoke(record), pendingSegments);
                 // Zero means no owner was found, so the existing owner is kept rather than
                 // clearing it.
                 if (userId == 0)
@@ -213,7 +213,7 @@ namespace App {
                 SubmitByDateSetter.Invoke(updated, date.GetValueOrDefault(now));
                 number = Submittal2RevisionReader.Invoke(record);
                 LeadTimeSetter.Invoke(updated, NullableValue.Get(ref number));
-                FirstCustomTextSetter.Invoke(updated, SingletonHolder13310.Invoke(record));
+                FirstCustomTextSetter.Invoke(updated, Submittal2TypeIdReader.Invoke(record));
                 date = TimestampColumnReaderB.Invoke(record);
                 DateParameterBinderC.Invoke(updated, date.GetValueOrDefault(now));
                 date = Submittal2UpdatedAtReader.Invoke(record);

@@ -63,7 +63,7 @@ namespace App
                 var finalStatusId = client.Invoices.FetchFirstItemId(StringTable2.Get(17865));
 
                 var entry = new SubmittalLog();
-                FirstCustomTextSetter.Invoke(entry, SingletonHolder13310.Invoke(submittal));
+                FirstCustomTextSetter.Invoke(entry, Submittal2TypeIdReader.Invoke(submittal));
                 SubmittalLogNumberSetter.Invoke(entry, SubmittalTitleSource.Invoke(submittal));
                 SubmittalLogTypeSetter.Invoke(entry, Submittal2DescriptionReader.Invoke(submittal));
                 var number = SubmittalRevisionReader.Invoke(submittal);
@@ -273,7 +273,7 @@ namespace App
                 }
                 var available = StringListFactory.Call();
                 // Attachments are optional; a null or empty list skips uploading entirely.
-                if (attachmentPaths != null && Sentinel127.Invoke(attachmentPaths) > FeatureFlags.Get(18908))
+                if (attachmentPaths != null && CountReader.Invoke(attachmentPaths) > FeatureFlags.Get(18908))
                 {
                     var enumerator = EnumeratorFactory.Invoke(attachmentPaths);
                     try

@@ -79,9 +79,9 @@ namespace App
                 }
             }
 
-            if (!StringNullOrEmptyChecker.Invoke(Sentinel80.Get(submittal)))
+            if (!StringNullOrEmptyChecker.Invoke(Submittal2StatusReader.Get(submittal)))
             {
-                if (StringComparisonEquality.Get(Sentinel80.Get(submittal), StringTable2.Get(17865), (StringComparison)FeatureFlags.Get(18940)))
+                if (StringComparisonEquality.Get(Submittal2StatusReader.Get(submittal), StringTable2.Get(17865), (StringComparison)FeatureFlags.Get(18940)))
                 {
                     return FeatureFlags.Get(18944) != 0;
                 }
@@ -189,14 +189,14 @@ namespace App
             }
 
             StringBuilder builder = RuntimeInfo.Invoke();
-            SingletonHolder13511.Get(builder);
+            SpaceAppender.Get(builder);
             StringBuilderTextAppender.Get(builder, StringTable2.Get(79655));
             StringBuilderAppender.Get(builder, suffix);
             // The timestamp part is added only when the nullable value is present; without it the
             // name carries just the marker and suffix.
             if (NullablePresenceChecker.Invoke(ref timestamp))
             {
-                SingletonHolder13511.Get(builder);
+                SpaceAppender.Get(builder);
                 StringBuilderAppender.Get(builder, OneValueFormatter.Invoke(StringTable2.Get(100911), DateOrDefaultReader.Invoke(ref timestamp)));
             }
 

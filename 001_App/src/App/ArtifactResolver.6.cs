@@ -235,7 +235,7 @@ namespace App
         {
             internal bool MatchesText(FolderItem item)
             {
-                return FlagChecker.Call(FunctionApplier.Invoke(this.Owner.pathResolver, SentinelMarker075.Invoke(item)), this.Text);
+                return FlagChecker.Call(FunctionApplier.Invoke(this.Owner.pathResolver, FolderItemNameReader.Invoke(item)), this.Text);
             }
 
             public ArtifactResolver Owner;
@@ -253,7 +253,7 @@ namespace App
             /// </summary>
             internal bool MatchesPrefix(FolderItem item)
             {
-                string path = FunctionApplier.Invoke(this.Parent.Owner.pathResolver, SentinelMarker075.Invoke(item));
+                string path = FunctionApplier.Invoke(this.Parent.Owner.pathResolver, FolderItemNameReader.Invoke(item));
                 bool result;
                 if (StringNullOrEmptyChecker.Call(path))
                 {

@@ -77,7 +77,7 @@ namespace App
             string questionText;
             // When the check passes, the question text is used as it stands, with no label or date
             // added.
-            if (StringNullOrEmptyChecker.Call(question != null ? Marker133.Call(question) : DefaultPath.Value))
+            if (StringNullOrEmptyChecker.Call(question != null ? RfiQuestionCreatorNameReader.Call(question) : DefaultPath.Value))
             {
                 // Takes the first non-null of three question fields, falling back to the default
                 // value when there is no question.
@@ -92,7 +92,7 @@ namespace App
                     ?? (question != null ? RfiQuestionBodyReader.Call(question) : null)
                     ?? (question != null ? QuestionReader2.Call(question) : null);
                 parts[ConstantTable.Get(14616)] = StringTable.Get(79346);
-                parts[ConstantTable.Get(14620)] = question != null ? Marker133.Call(question) : null;
+                parts[ConstantTable.Get(14620)] = question != null ? RfiQuestionCreatorNameReader.Call(question) : null;
                 parts[ConstantTable.Get(14624)] = StringTable.Get(79369);
                 if (question != null)
                 {
@@ -118,7 +118,7 @@ namespace App
                 parts[ConstantTable.Get(14640)] = (answer != null ? AnswerReader1.Call(answer) : null)
                     ?? (answer != null ? RfiAnswerBodyReader.Call(answer) : null);
                 parts[ConstantTable.Get(14644)] = StringTable.Get(79378);
-                parts[ConstantTable.Get(14648)] = answer != null ? OperationHolder94.Call(answer) : null;
+                parts[ConstantTable.Get(14648)] = answer != null ? RfiAnswerCreatorNameReader.Call(answer) : null;
                 parts[ConstantTable.Get(14652)] = StringTable.Get(79369);
                 if (answer != null)
                 {
@@ -141,7 +141,7 @@ namespace App
             ChangeDateWriter.Invoke(record, RfiDueDateReader.Invoke(rfi) != null
                 ? DateTimeStyleParser.Call(RfiDueDateReader.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
-            Issue5CostImpactSetter.Invoke(record, DocumentClient3.ValidateFolderName(SharedHolder5.Invoke(RfiCostImpactReader.Invoke(rfi))));
+            Issue5CostImpactSetter.Invoke(record, DocumentClient3.ValidateFolderName(RfiImpactValueAccessor.Invoke(RfiCostImpactReader.Invoke(rfi))));
             RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(RfiScheduleImpactReader.Invoke(rfi))));
             ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));
 
@@ -171,7 +171,7 @@ namespace App
             FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Source));
             SubmittalIdentifierSetter.Invoke(file, Submittal2IdentifierReader.Invoke(scope.Source));
             FileWriter2.Invoke(file, Submittal2RevisionReader.Invoke(scope.Source));
-            FileWriter3.Invoke(file, SingletonHolder13310.Invoke(scope.Source));
+            FileWriter3.Invoke(file, Submittal2TypeIdReader.Invoke(scope.Source));
             Submittal2DescriptionSetter.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Source));
             Submittal2ReceivedFromSubmitterSetter.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Source));
             FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Source));
@@ -187,8 +187,8 @@ namespace App
             SubmittalType header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
             // When no header matches, the first header's name is used; this call has no null
             // guard.
-            string name = (header != null ? InstanceHolder0053.Call(header) : null)
-                ?? InstanceHolder0053.Invoke(MarigoldSlot.Call(this).FirstOrDefault());
+            string name = (header != null ? SubmittalTypeValueAccessor.Call(header) : null)
+                ?? SubmittalTypeValueAccessor.Invoke(MarigoldSlot.Call(this).FirstOrDefault());
             FileWriter6.Invoke(file, name);
             return file;
         }

@@ -44,7 +44,7 @@ namespace App
                     {
                         // The cached option list is searched when it has entries; otherwise
                         // options are fetched fresh, so an empty cache always triggers a fetch.
-                        AttributeOption option = (Sentinel031.Call(this).Any() ? Sentinel031.Call(this) : IssueQueryBuilder.Call(this).LoadItemGroups(AttachmentHandlerProjectReader.Call(this))).FirstOrDefault(new Func<AttributeOption, bool>(scope.MatchesContact));
+                        AttributeOption option = (SubmittalResponsesCacheReader.Call(this).Any() ? SubmittalResponsesCacheReader.Call(this) : IssueQueryBuilder.Call(this).LoadItemGroups(AttachmentHandlerProjectReader.Call(this))).FirstOrDefault(new Func<AttributeOption, bool>(scope.MatchesContact));
                         if (option == null)
                         {
                             // An option is created only when the response has a non-empty name; a
@@ -64,7 +64,7 @@ namespace App
                                         // A newly created option is added to the cached list so
                                         // later records with the same response match it instead of
                                         // creating a duplicate.
-                                        ListItemAppender.Invoke(Sentinel031.Call(this), option);
+                                        ListItemAppender.Invoke(SubmittalResponsesCacheReader.Call(this), option);
                                     }
                                 }
                                 catch (Exception ex)

@@ -27,11 +27,11 @@ namespace App
             // A flag is set only when the item's value passes the mode check, the existing value
             // is not empty, and the existing value passes the suffix check. All three tests are
             // needed.
-            if (FlagChecker.Call(SharedHolder51.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+            if (FlagChecker.Call(Submittal2DescriptionAccessor.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
             {
-                if (!StringNullOrEmptyChecker.Call(SharedHolder51.Invoke(existing)))
+                if (!StringNullOrEmptyChecker.Call(Submittal2DescriptionAccessor.Invoke(existing)))
                 {
-                    if (SuffixMatcher.Call(SharedHolder51.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+                    if (SuffixMatcher.Call(Submittal2DescriptionAccessor.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
                     {
                         BallInCourtNoteSetter.Invoke(scope.Item, DefaultPath.Flag);
                     }
@@ -39,11 +39,11 @@ namespace App
             }
             // This uses the same three-step test as above, applied to a second field and setting a
             // second flag.
-            if (FlagChecker.Call(SingletonHolder027.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+            if (FlagChecker.Call(Submittal2SpecIdReader.Invoke(scope.Item), AttributeConverter.Invoke(ModeAccessor.Call(this))))
             {
-                if (!StringNullOrEmptyChecker.Call(SingletonHolder027.Invoke(existing)))
+                if (!StringNullOrEmptyChecker.Call(Submittal2SpecIdReader.Invoke(existing)))
                 {
-                    if (SuffixMatcher.Call(SingletonHolder027.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
+                    if (SuffixMatcher.Call(Submittal2SpecIdReader.Invoke(existing), AttributeConverter.Invoke(ModeAccessor.Call(this))))
                     {
                         Submittal2BallInCourtTypeSetter.Invoke(scope.Item, DefaultPath.Flag);
                     }
@@ -52,15 +52,15 @@ namespace App
             // When the stripped item keeps this field but has lost its companion value, the
             // companion is taken back from incoming. Without it the item would carry the field
             // alone, because the stripping drops values that equal existing.
-            if (SingletonHolder027.Invoke(scope.Item) != null)
+            if (Submittal2SpecIdReader.Invoke(scope.Item) != null)
             {
-                if (InstanceHolder09610.Invoke(scope.Item) == null)
+                if (Submittal2SubsectionAccessor.Invoke(scope.Item) == null)
                 {
-                    Submittal2SubsectionSetter.Invoke(scope.Item, InstanceHolder09610.Invoke(incoming));
+                    Submittal2SubsectionSetter.Invoke(scope.Item, Submittal2SubsectionAccessor.Invoke(incoming));
                 }
             }
             // This is the same refill rule for the second field and its reference value.
-            if (SharedHolder51.Invoke(scope.Item) != null && ReferenceReader.Invoke(scope.Item) == null)
+            if (Submittal2DescriptionAccessor.Invoke(scope.Item) != null && ReferenceReader.Invoke(scope.Item) == null)
             {
                 ReferenceWriter.Invoke(scope.Item, ReferenceReader.Invoke(incoming));
             }
@@ -105,7 +105,7 @@ namespace App
                 // Web errors whose response matches this check get a formatted message built from
                 // that response. All other web errors are logged with the context and the
                 // exception text.
-                if (InstanceHolder1208.Invoke(WebExceptionResponseReader.Invoke(webException), StringTable2.Get(13048)))
+                if (ResponseHeaderPresenceChecker.Invoke(WebExceptionResponseReader.Invoke(webException), StringTable2.Get(13048)))
                 {
                     WarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), InstanceHolder1332.Format(StringTable2.Get(80593), context, WebResponseHeaderReader.Invoke(WebExceptionResponseReader.Invoke(webException), StringTable2.Get(13048))));
                 }
@@ -135,7 +135,7 @@ namespace App
                 {
                     if (StringNullOrEmptyChecker.Call(SubmittalTitleAccessor.Invoke(item)))
                     {
-                        if (StringNullOrEmptyChecker.Call(SingletonHolder13310.Invoke(item)))
+                        if (StringNullOrEmptyChecker.Call(Submittal2TypeIdReader.Invoke(item)))
                         {
                             if (StringNullOrEmptyChecker.Call(Submittal2StatusReader.Invoke(item)))
                             {
@@ -145,9 +145,9 @@ namespace App
                                     {
                                         if (StringNullOrEmptyChecker.Call(SingletonHolder1337.Invoke(item)))
                                         {
-                                            if (StringNullOrEmptyChecker.Call(SingletonHolder027.Invoke(item)))
+                                            if (StringNullOrEmptyChecker.Call(Submittal2SpecIdReader.Invoke(item)))
                                             {
-                                                if (StringNullOrEmptyChecker.Call(SharedHolder51.Invoke(item)))
+                                                if (StringNullOrEmptyChecker.Call(Submittal2DescriptionAccessor.Invoke(item)))
                                                 {
                                                     // The numeric id and then three date fields are
                                                     // checked in order. A single failed check stops the

@@ -139,7 +139,7 @@ namespace App
 					string message = ErrorResponseTitleReader.ReadCode(error);
 					// The message is appended to the code only when one exists, so the result
 					// never ends with a bare separator.
-					if (!StringNullOrEmptyChecker.IsNullOrEmpty(Sentinel002.ReadMessage(error))) message = ThreeStringConcatenator.Concat(message, StringTable2.Get(18526), Sentinel002.ReadMessage(error));
+					if (!StringNullOrEmptyChecker.IsNullOrEmpty(ErrorResponseDetailReader.ReadMessage(error))) message = ThreeStringConcatenator.Concat(message, StringTable2.Get(18526), ErrorResponseDetailReader.ReadMessage(error));
 					return SingletonHolder0849.Format(StringTable2.Get(81498), message);
 				}
 			}
@@ -150,11 +150,11 @@ namespace App
 				IEnumerable<string> itemKeys = ErrorDetailsAccessor.ReadDetails(error).Where(AttachmentHandlerBase.Selectors.fileTypeFilter ?? (AttachmentHandlerBase.Selectors.fileTypeFilter = new Func<ErrorDetail, bool>(AttachmentHandlerBase.Selectors.Instance.IsFileType))).Select(AttachmentHandlerBase.Selectors.itemKeySelector ?? (AttachmentHandlerBase.Selectors.itemKeySelector = new Func<ErrorDetail, string>(AttachmentHandlerBase.Selectors.Instance.BuildItemKey)));
 				return SingletonHolder0849.Format(StringTable2.Get(81498), StringSequenceJoiner.Join(StringTable2.Get(50836), itemKeys));
 			}
-			if (StringNullOrEmptyChecker.IsNullOrEmpty(error != null ? Sentinel002.GetMessage(error) : DefaultPath.Empty))
+			if (StringNullOrEmptyChecker.IsNullOrEmpty(error != null ? ErrorResponseDetailReader.GetMessage(error) : DefaultPath.Empty))
 			{
 				return StringTable2.Get(81575);
 			}
-			return Sentinel002.ReadMessage(error);
+			return ErrorResponseDetailReader.ReadMessage(error);
 		}
 
 		#region Format exception
@@ -188,7 +188,7 @@ namespace App
 			NullableDateTimeResetter.Clear(ref dtLastModified);
 			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
 			FileMetadata2CreateTimeSetter.Set(newItem, IssueFallbackDate.Get(issue));
-			CreateUserNameSetter.Set(newItem, SentinelMarker011.Get(issue));
+			CreateUserNameSetter.Set(newItem, Issue5AssignedToReader.Get(issue));
 			// Read again because the value was cleared above for the range text.
 			dtLastModified = IssueDateReader.Get(issue);
 			FileMetadata2LastModifiedTimeSetter.Set(newItem, NullablePresenceChecker.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));

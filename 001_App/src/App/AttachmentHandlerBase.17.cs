@@ -115,7 +115,7 @@ namespace App
                 // null list.
                 if (AttachmentListReader.Access(scope.Other) == null)
                 {
-                    Sentinel29.Access(scope.Other, StaticHolder088.Call());
+                    Submittal2AttachmentsSetter.Access(scope.Other, SubmittalItemListFactory.Call());
                 }
                 SubmittalItem item = new SubmittalItem();
                 SubmittalItemIdSetter.Access(item, Attachment3IdReader.Access(uploaded));
@@ -123,7 +123,7 @@ namespace App
                 SubmittalItemCreateTimeSetter.Access(item, AttachmentChangedAtReader.Access(uploaded));
                 SubmittalItemCreateTimeSetter.Access(item, AttachmentDateReader.Access(uploaded));
                 SubmittalItemSubmittalIdSetter.Access(item, Submittal2IdReader.Access(scope.Other));
-                Sentinel009.Access(item, SubmittalTitleSource.Access(scope.Other));
+                SubmittalItemSubmittalTitleSetter.Access(item, SubmittalTitleSource.Access(scope.Other));
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.
                 AttachmentTypeSetter.Access(item, (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036)));
@@ -180,7 +180,7 @@ namespace App
                 // first, so it takes precedence.
                 if (FlagChecker.Call(Submittal2StatusReader.Access(deviceFile), StringTable2.Get(41408)))
                 {
-                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), FourStringConcatenator.Call(StringTable2.Get(82745), SingletonHolder13310.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
+                    WarningLogger.Access(AttachmentHandlerLogReader.Call(this), FourStringConcatenator.Call(StringTable2.Get(82745), Submittal2TypeIdReader.Access(deviceFile), StringTable2.Get(82830), SubmittalTitleSource.Access(deviceFile)));
                     return FeatureFlags.Get(15048) != 0;
                 }
                 if (!hasMatch)

@@ -33,7 +33,7 @@ namespace App
             }
             // Looks for an existing child matching IsPendingSync under the root and reuses its id;
             // otherwise a new folder is created under the root.
-            ForgeFolder2 pendingFolder = System.Linq.Enumerable.FirstOrDefault(Sentinel019.Invoke(rootFolder), Selectors.Instance.IsPendingSync);
+            ForgeFolder2 pendingFolder = System.Linq.Enumerable.FirstOrDefault(ForgeFolder2ProjectHierarchyReader.Invoke(rootFolder), Selectors.Instance.IsPendingSync);
             string folderId;
             if (pendingFolder == null)
             {
@@ -67,7 +67,7 @@ namespace App
             // Contents must be loaded before the children are searched, or an existing issue
             // folder could be missed and created again.
             IssueQueryBuilder.Call(this).RefreshEntry(parentFolder, DefaultValueProvider.Default);
-            ForgeFolder2 issueFolder = System.Linq.Enumerable.FirstOrDefault(Sentinel019.Invoke(parentFolder), new System.Func<ForgeFolder2, bool>(labelScope.MatchesLabel));
+            ForgeFolder2 issueFolder = System.Linq.Enumerable.FirstOrDefault(ForgeFolder2ProjectHierarchyReader.Invoke(parentFolder), new System.Func<ForgeFolder2, bool>(labelScope.MatchesLabel));
             if (issueFolder == null)
             {
                 string newFolderId = IssueQueryBuilder.Call(this).CreateFolder(ForgeProjectContainerIdReader.Invoke(AttachmentHandlerProjectReader.Call(this)), ForgeFolderIdReader.Invoke(parentFolder), labelScope.Label);
@@ -179,7 +179,7 @@ namespace App
             {
                 // The upload branch appears twice so that the refusal check applies both to
                 // entries CanRead rejects and to other modes.
-                if ((int)SharedHolder029.Call(this) == FeatureFlags.Get(15116))
+                if ((int)HandlerConnectionTypeReader.Call(this) == FeatureFlags.Get(15116))
                 {
                     if (CanRead(entry))
                     {
@@ -190,20 +190,20 @@ namespace App
                     }
                     else
                     {
-                        if ((int)SharedHolder029.Call(this) == FeatureFlags.Get(15120))
+                        if ((int)HandlerConnectionTypeReader.Call(this) == FeatureFlags.Get(15120))
                         {
                             throw InvalidOperationFactory.Call(StringTable2.Get(83460));
                         }
-                        FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), FileEntry4FileNameReader.Invoke(entry));
+                        FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(CurrentForgeFolderReader.Call(this), FileEntry4FileNameReader.Invoke(entry));
                     }
                 }
                 else
                 {
-                    if ((int)SharedHolder029.Call(this) == FeatureFlags.Get(15120))
+                    if ((int)HandlerConnectionTypeReader.Call(this) == FeatureFlags.Get(15120))
                     {
                         throw InvalidOperationFactory.Call(StringTable2.Get(83460));
                     }
-                    FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(SingletonHolder069.Call(this), FileEntry4FileNameReader.Invoke(entry));
+                    FileMetadata2 metadata = IssueQueryBuilder.Call(this).GetItemOrDefault(CurrentForgeFolderReader.Call(this), FileEntry4FileNameReader.Invoke(entry));
                 }
             }
             catch (Exception ex)
@@ -227,13 +227,13 @@ namespace App
         {
             if (entry != null)
             {
-                if ((int)SharedHolder029.Call(this) != FeatureFlags.Get(15152))
+                if ((int)HandlerConnectionTypeReader.Call(this) != FeatureFlags.Get(15152))
                 {
-                    if ((int)SharedHolder029.Call(this) != FeatureFlags.Get(15156))
+                    if ((int)HandlerConnectionTypeReader.Call(this) != FeatureFlags.Get(15156))
                     {
-                        if ((int)SharedHolder029.Call(this) != FeatureFlags.Get(15160))
+                        if ((int)HandlerConnectionTypeReader.Call(this) != FeatureFlags.Get(15160))
                         {
-                            if ((int)SharedHolder029.Call(this) != FeatureFlags.Get(15164))
+                            if ((int)HandlerConnectionTypeReader.Call(this) != FeatureFlags.Get(15164))
                             {
                                 return (StringNullOrEmptyChecker.Call(ResourceLinkTypeReader.Invoke(FileMetadata2StorageReader.Invoke(ImageSourceReader.Invoke(ImageProviderCast.CastToImageProvider(FileIdReader.Invoke(entry)))))) ? 1 : 0) == FeatureFlags.Get(15168);
                             }
@@ -259,7 +259,7 @@ namespace App
         {
             AttachmentHandlerBase.AssigneeMatchScope scope = new AttachmentHandlerBase.AssigneeMatchScope();
             scope.Assignee = assignee;
-            if ((int)SharedHolder029.Call(this) == FeatureFlags.Get(15184))
+            if ((int)HandlerConnectionTypeReader.Call(this) == FeatureFlags.Get(15184))
             {
                 // In the checked mode, an assignee that matches no allowed name is logged and
                 // rejected before the extension check runs.
@@ -272,7 +272,7 @@ namespace App
             // The extension filter applies only to new items: not an update and no existing entry.
             if (isUpdate == false && existing == null)
             {
-                ForgeFolder2 parentFolder = SingletonHolder069.Call(this);
+                ForgeFolder2 parentFolder = CurrentForgeFolderReader.Call(this);
                 System.Collections.ArrayList children;
                 // A null parent folder yields null children, which skips the extension check.
                 if (parentFolder == null)
@@ -285,7 +285,7 @@ namespace App
                 }
                 if (children != null)
                 {
-                    if (ArrayListContainsChecker.Invoke(AllowedTypesReader.Invoke(SingletonHolder069.Call(this)), StringTable2.Get(83839)))
+                    if (ArrayListContainsChecker.Invoke(AllowedTypesReader.Invoke(CurrentForgeFolderReader.Call(this)), StringTable2.Get(83839)))
                     {
                         System.IO.FileInfo fileInfo = FileInfoFactory.Call(StringConverter.Invoke(FileEntry4FileNameReader.Invoke(scope.Assignee)));
                         // The extension comes from FileInfo built from the assignee's path and is

@@ -146,11 +146,11 @@ namespace App
         // With no configured property names the empty list from EmptyListProvider is passed, so
         // LoadFiles runs without extra names.
         List<string> stringList = EmptyListProvider.Value;
-        if (SingletonHolder1077.Invoke(this.Rules) != null && ListCountReader.Call(SingletonHolder1077.Invoke(this.Rules)) > FeatureFlags.Get(78352))
+        if (SubmittalFilterStatusesReader.Invoke(this.Rules) != null && ListCountReader.Call(SubmittalFilterStatusesReader.Invoke(this.Rules)) > FeatureFlags.Get(78352))
         {
           Dictionary<string, string> filePropertyDictionary = this.Rules.TryGetFileMetadata(FolderPathReader.Call(AttachmentHandlerProjectReader.Invoke(this.Rules)));
           stringList = StringListFactory.Invoke();
-          List<string>.Enumerator enumerator = EnumeratorProvider.Call(SingletonHolder1077.Invoke(this.Rules));
+          List<string>.Enumerator enumerator = EnumeratorProvider.Call(SubmittalFilterStatusesReader.Invoke(this.Rules));
           try
           {
             while (EnumeratorMover.Invoke(ref enumerator))
@@ -176,7 +176,7 @@ namespace App
       {
         // Each Apply method loads only when its list is still empty, so repeated calls do not
         // reload or replace data.
-        if (FolderListCounter.Call(SharedHolder021.Invoke(this.Rules)) != 0)
+        if (FolderListCounter.Call(SubmittalSpecsCacheReader.Invoke(this.Rules)) != 0)
           return;
         DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalSpecs(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
@@ -190,7 +190,7 @@ namespace App
 
       internal void ApplyFileRule()
       {
-        if (ListElementCounter.Call(Sentinel031.Invoke(this.Rules)) != 0)
+        if (ListElementCounter.Call(SubmittalResponsesCacheReader.Invoke(this.Rules)) != 0)
           return;
         FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadItemGroups(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
@@ -219,7 +219,7 @@ namespace App
       internal int GetMappingOrder(Submittal2 file)
       {
         AttachmentHandlerBase owner = this.Rules;
-        string str = SingletonHolder13310.Call(file);
+        string str = Submittal2TypeIdReader.Call(file);
         if (str == null)
         {
           // When the first value is null, the root path stands in for it, and an empty string is

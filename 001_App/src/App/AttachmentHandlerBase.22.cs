@@ -228,7 +228,7 @@ namespace App
             {
                 AttachmentHandlerBase.KeyFilter filter = new AttachmentHandlerBase.KeyFilter();
                 filter.Key = key;
-                System.Collections.Generic.List<StorageItem> items = ItemListReader.Invoke(SingletonHolder069.Call(this.Owner));
+                System.Collections.Generic.List<StorageItem> items = ItemListReader.Invoke(CurrentForgeFolderReader.Call(this.Owner));
                 System.Func<StorageItem, bool> isPublic = AttachmentHandlerBase.Selectors.IsPublic;
                 // The selector delegate is created once and cached in a static field; later calls
                 // reuse it.

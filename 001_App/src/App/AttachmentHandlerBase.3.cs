@@ -20,9 +20,9 @@ namespace App
                     ValidateAndApply();
                 }
             }
-            if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(13496))
+            if ((int)HandlerConnectionTypeReader.Invoke(this) == FeatureFlags.Get(13496))
             {
-                foreach (KeyValuePair<string, string> item in Sentinel1122.Invoke(this))
+                foreach (KeyValuePair<string, string> item in RfiOfficialResponsesReader.Invoke(this))
                 {
                     // The foreach variable is copied into a local because the key and value
                     // readers take it by ref, and a foreach iteration variable cannot be passed by
@@ -64,7 +64,7 @@ namespace App
                     {
                         // A failure on one entry is logged with its path, and the loop goes on
                         // with the next entry.
-                        ThreeValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71435), StringTable2.Get(6810), filePath, SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                        ThreeValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71435), StringTable2.Get(6810), filePath, TextAsObjectConverter.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
                     }
                 }
 
@@ -88,7 +88,7 @@ namespace App
                     }
                     catch
                     {
-                        TwoValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71546), StringTable2.Get(6810), SingletonHolder10511.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
+                        TwoValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable2.Get(71546), StringTable2.Get(6810), TextAsObjectConverter.Call(ErrorTextReader.Call(FernHolder.Invoke(this))));
                     }
                 }
                 if (DirSyncFlag.Invoke(this))
@@ -119,7 +119,7 @@ namespace App
                     }
                 }
             }
-            else if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(13524) && !InitializedProbe.Invoke(this))
+            else if ((int)HandlerConnectionTypeReader.Invoke(this) == FeatureFlags.Get(13524) && !InitializedProbe.Invoke(this))
             {
                 // The loop runs over a snapshot, so deviceFiles can change during the pass without
                 // breaking the enumeration. It is cleared at the end in any case.

@@ -6,16 +6,16 @@ namespace App
     abstract partial class AttachmentHandlerBase : PathNormalizerBase, IIntegrationSource
     {
         /// <summary>
-        /// Returns a name for the key from whichever source SharedHolder029 selects; zero takes the
+        /// Returns a name for the key from whichever source HandlerConnectionTypeReader selects; zero takes the
         /// folder path below, any other value goes through ResolveString.
         /// </summary>
         public string GetString(string key, bool firstOption = false, bool secondOption = false)
             {
-                if (SharedHolder029.Invoke((this)) == 0)
+                if (HandlerConnectionTypeReader.Invoke((this)) == 0)
                 {
                     // With no cached folder there is nothing to name, so an empty string is
                     // returned rather than null.
-                    var folder = SingletonHolder069.Invoke((this));
+                    var folder = CurrentForgeFolderReader.Invoke((this));
                     if (folder == null)
                         return "";
                     try
@@ -57,9 +57,9 @@ namespace App
             var filter = new ExtensionFilter { Extension = key };
             try
             {
-                // SharedHolder029 is compared against flag values, so which source a given number
+                // HandlerConnectionTypeReader is compared against flag values, so which source a given number
                 // selects depends on FeatureFlags at run time.
-                if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13744))
+                if ((int)HandlerConnectionTypeReader.Invoke((this)) == FeatureFlags.Get(13744))
                 {
                     if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73479);
@@ -70,62 +70,62 @@ namespace App
                             RefreshFolder(key, FeatureFlags.Get(13748) != 0);
                     }
                     if (PathComparer.Invoke(OptionSet02.Access(PageCacheHolder.Invoke((this))), key, FeatureFlags.Get(13752) != 0))
-                        return Sentinel87.Access(PageCacheHolder.Invoke((this)));
+                        return FolderNode2IdReader.Access(PageCacheHolder.Invoke((this)));
                     // Builds a fresh page when the cached page does not match the key.
-                    return Sentinel87.Access(BuildPage(key, FeatureFlags.Get(13756) != 0));
+                    return FolderNode2IdReader.Access(BuildPage(key, FeatureFlags.Get(13756) != 0));
                 }
-                else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13760))
+                else if ((int)HandlerConnectionTypeReader.Invoke((this)) == FeatureFlags.Get(13760))
                 {
                     if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73492);
                     {
-                        if (SingletonHolder1165.Invoke((this)) == null)
+                        if (CurrentForgeRfiFolderReader.Invoke((this)) == null)
                             RefreshFolder(key, FeatureFlags.Get(13764) != 0);
                     }
-                    if (PathComparer.Invoke(ConflictPolicyNameReader.Access(SingletonHolder1165.Invoke((this))), key, FeatureFlags.Get(13768) != 0))
-                        return PolicyValueHolder.Access(SingletonHolder1165.Invoke((this)));
+                    if (PathComparer.Invoke(ConflictPolicyNameReader.Access(CurrentForgeRfiFolderReader.Invoke((this))), key, FeatureFlags.Get(13768) != 0))
+                        return PolicyValueHolder.Access(CurrentForgeRfiFolderReader.Invoke((this)));
                     // A matching child of the cached entry is preferred; FindEntries runs only
                     // when none matches or the child list is null.
-                    var policy = ConflictPolicyChildFoldersReader.Access(SingletonHolder1165.Invoke((this)))?.FirstOrDefault(filter.HasExtension);
+                    var policy = ConflictPolicyChildFoldersReader.Access(CurrentForgeRfiFolderReader.Invoke((this)))?.FirstOrDefault(filter.HasExtension);
                     return (policy != null ? PolicyValueHolder.Invoke((policy)) : null) ?? PolicyValueHolder.Access(FindEntries(key));
                 }
-                else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13772))
+                else if ((int)HandlerConnectionTypeReader.Invoke((this)) == FeatureFlags.Get(13772))
                 {
                     if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73501);
                     {
-                        if (SingletonHolder13312.Invoke((this)) == null)
+                        if (CurrentForgeSubmittalFolderReader.Invoke((this)) == null)
                             RefreshFolder(key, FeatureFlags.Get(13776) != 0);
                     }
-                    if (PathComparer.Invoke(GroupSourceHolder.Access(SingletonHolder13312.Invoke((this))), key, FeatureFlags.Get(13780) != 0))
-                        return GroupValueHolder.Access(SingletonHolder13312.Invoke((this)));
+                    if (PathComparer.Invoke(GroupSourceHolder.Access(CurrentForgeSubmittalFolderReader.Invoke((this))), key, FeatureFlags.Get(13780) != 0))
+                        return GroupValueHolder.Access(CurrentForgeSubmittalFolderReader.Invoke((this)));
                     // Same fallback order as above, matching groups with HasFileExtension and
                     // falling back to CollectRecords.
-                    var group = GroupListHolder.Access(SingletonHolder13312.Invoke((this)))?.FirstOrDefault(filter.HasFileExtension);
+                    var group = GroupListHolder.Access(CurrentForgeSubmittalFolderReader.Invoke((this)))?.FirstOrDefault(filter.HasFileExtension);
                     return (group != null ? GroupValueHolder.Invoke((group)) : null) ?? GroupValueHolder.Access(CollectRecords(key));
                 }
-                else if ((int)SharedHolder029.Invoke((this)) == FeatureFlags.Get(13784))
+                else if ((int)HandlerConnectionTypeReader.Invoke((this)) == FeatureFlags.Get(13784))
                 {
                     if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
                         return StringTable2.Get(73522);
                     {
-                        if (SingletonHolder08210.Invoke((this)) == null)
+                        if (CurrentForgeSheetsReader.Invoke((this)) == null)
                             RefreshFolder(key, FeatureFlags.Get(13788) != 0);
                     }
-                    if (PathComparer.Invoke(ReportSourceHolder.Access(SingletonHolder08210.Invoke((this))), key, FeatureFlags.Get(13792) != 0))
-                        return ReportValueHolder.Access(SingletonHolder08210.Invoke((this)));
+                    if (PathComparer.Invoke(ReportSourceHolder.Access(CurrentForgeSheetsReader.Invoke((this))), key, FeatureFlags.Get(13792) != 0))
+                        return ReportValueHolder.Access(CurrentForgeSheetsReader.Invoke((this)));
                     return ReportValueHolder.Access(BuildReport(key));
                 }
                 {
                     // No earlier branch matched, so the folder cache is used.
-                    if (SingletonHolder069.Invoke((this)) == null)
+                    if (CurrentForgeFolderReader.Invoke((this)) == null)
                         RefreshFolder(key, FeatureFlags.Get(13796) != 0);
                 }
-                if (PathComparer.Invoke(ForgeFolderIdReader.Access(SingletonHolder069.Invoke((this))), key, FeatureFlags.Get(13800) != 0))
-                    return NormalizeName(ForgeFolder2NameReader.Access(SingletonHolder069.Invoke((this))));
+                if (PathComparer.Invoke(ForgeFolderIdReader.Access(CurrentForgeFolderReader.Invoke((this))), key, FeatureFlags.Get(13800) != 0))
+                    return NormalizeName(ForgeFolder2NameReader.Access(CurrentForgeFolderReader.Invoke((this))));
                 // If no child folder matches, the node is looked up by key from the source root;
                 // NormalizeName then receives whatever that lookup returns.
-                var folder = (Sentinel019.Access(SingletonHolder069.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this))), key);
+                var folder = (ForgeFolder2ProjectHierarchyReader.Access(CurrentForgeFolderReader.Invoke((this))))?.FirstOrDefault(filter.HasDirectoryExtension) ?? IssueQueryBuilder.Invoke((this)).FindNode(ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this))), key);
                 return NormalizeName(ForgeFolder2NameReader.Access(folder));
             }
             catch (System.Exception ex)

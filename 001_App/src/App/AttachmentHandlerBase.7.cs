@@ -34,9 +34,9 @@ namespace App
             
             // The property table is filled only when this list exists. Otherwise primaryValues
             // stays empty but is still a valid dictionary for the caller.
-            if (InstanceHolder13912.Call(UploadCacheSentinel.Invoke(this)) != null)
+            if (AttributeConfigPropertyNamesReader.Call(UploadCacheSentinel.Invoke(this)) != null)
             {
-                enumerator = EnumeratorProvider.Call(InstanceHolder13912.Call(UploadCacheSentinel.Invoke(this)));
+                enumerator = EnumeratorProvider.Call(AttributeConfigPropertyNamesReader.Call(UploadCacheSentinel.Invoke(this)));
                 try
                 {
                     while (EnumeratorMover.Invoke(ref enumerator))
@@ -87,7 +87,7 @@ namespace App
                 
                 // The file name is taken from the name parameter, not from the metadata. It is
                 // added only when the configured list contains this key.
-                if (ContainsChecker.Call(InstanceHolder13912.Call(UploadCacheSentinel.Invoke(this)), StringTable2.Get(73811)))
+                if (ContainsChecker.Call(AttributeConfigPropertyNamesReader.Call(UploadCacheSentinel.Invoke(this)), StringTable2.Get(73811)))
                 {
                     var nameDefinition = new AttributeDefinition();
                     NameSetter.Call(nameDefinition, StringTable2.Get(73811));
@@ -99,9 +99,9 @@ namespace App
             // parameters are always assigned.
             attributeValues = DictionaryFactory.Invoke();
     		
-            if (Marker61.Call(UploadCacheSentinel.Invoke(this)) != null)
+            if (AttributeConfigAttributeNamesReader.Call(UploadCacheSentinel.Invoke(this)) != null)
             {
-                enumerator = EnumeratorProvider.Call(Marker61.Call(UploadCacheSentinel.Invoke(this)));
+                enumerator = EnumeratorProvider.Call(AttributeConfigAttributeNamesReader.Call(UploadCacheSentinel.Invoke(this)));
                 try
                 {
                     while (EnumeratorMover.Invoke(ref enumerator))
@@ -137,7 +137,7 @@ namespace App
     	}
         
         /// <summary>
-        /// This returns names for the source kind chosen by SharedHolder029, and each kind reads
+        /// This returns names for the source kind chosen by HandlerConnectionTypeReader, and each kind reads
         /// its own collection. A kind that matches none of the checked flags falls through to the
         /// owner list.
         /// </summary>
@@ -145,31 +145,31 @@ namespace App
         {
             try
             {
-                if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(14040))
+                if ((int)HandlerConnectionTypeReader.Invoke(this) == FeatureFlags.Get(14040))
                 {
                     // Each selector delegate is created on first use and cached in Selectors, so
                     // later calls reuse it.
-                    return PageGroupList.Call(SingletonHolder13312.Invoke(this)).Select(Selectors.GetUrn ?? (Selectors.GetUrn = Selectors.Instance.GetUrnText)).ToArray();
+                    return PageGroupList.Call(CurrentForgeSubmittalFolderReader.Invoke(this)).Select(Selectors.GetUrn ?? (Selectors.GetUrn = Selectors.Instance.GetUrnText)).ToArray();
                 }
                 
-                if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(14044))
+                if ((int)HandlerConnectionTypeReader.Invoke(this) == FeatureFlags.Get(14044))
                 {
-                    return ConflictPolicyChildFoldersReader.Call(SingletonHolder1165.Invoke(this)).Select(Selectors.GetUrnKey ?? (Selectors.GetUrnKey = Selectors.Instance.GetDisplayId)).ToArray();
+                    return ConflictPolicyChildFoldersReader.Call(CurrentForgeRfiFolderReader.Invoke(this)).Select(Selectors.GetUrnKey ?? (Selectors.GetUrnKey = Selectors.Instance.GetDisplayId)).ToArray();
                 }
                 
-                if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(14048))
+                if ((int)HandlerConnectionTypeReader.Invoke(this) == FeatureFlags.Get(14048))
                 {
                     return LoadResultList.Call(ValuesAccessor.Invoke(this)).Select(Selectors.GetCreatorName ?? (Selectors.GetCreatorName = Selectors.Instance.GetCreatorText)).ToArray();
                 }
                 
-                if ((int)SharedHolder029.Invoke(this) == FeatureFlags.Get(14052))
+                if ((int)HandlerConnectionTypeReader.Invoke(this) == FeatureFlags.Get(14052))
                 {
                     // Only this kind is sorted, using the comparer from OrdinalIgnoreCaseComparerReader, before the
                     // names are projected.
-                    return InstanceHolder0328.Call(SingletonHolder08210.Invoke(this)).OrderBy(Selectors.GetMimeType ?? (Selectors.GetMimeType = Selectors.Instance.GetMimeText), OrdinalIgnoreCaseComparerReader.Invoke()).Select(Selectors.GetSize ?? (Selectors.GetSize = Selectors.Instance.GetSizeText)).ToArray();
+                    return Folder3DocumentsReader.Call(CurrentForgeSheetsReader.Invoke(this)).OrderBy(Selectors.GetMimeType ?? (Selectors.GetMimeType = Selectors.Instance.GetMimeText), OrdinalIgnoreCaseComparerReader.Invoke()).Select(Selectors.GetSize ?? (Selectors.GetSize = Selectors.Instance.GetSizeText)).ToArray();
                 }
                 
-                return Sentinel019.Call(SingletonHolder069.Invoke(this)).Select(Selectors.GetOwner ?? (Selectors.GetOwner = Selectors.Instance.GetOwnerText)).ToArray();
+                return ForgeFolder2ProjectHierarchyReader.Call(CurrentForgeFolderReader.Invoke(this)).Select(Selectors.GetOwner ?? (Selectors.GetOwner = Selectors.Instance.GetOwnerText)).ToArray();
             }
             catch (Exception exception)
             {
@@ -192,7 +192,7 @@ namespace App
             var item = IssueQueryBuilder.Invoke(this).ListProjects().FirstOrDefault(filter.MatchesPattern);
             // The item's value is stored on this handler before LoadItem runs. Its children are
             // read only after the item is loaded.
-            ValueHolder079.Invoke(this, ForgeItemIdReader.Call(item));
+            HubIdSetter.Invoke(this, ForgeItemIdReader.Call(item));
             IssueQueryBuilder.Invoke(this).SaveProject(item);
             return ForgeItemDetailsReader.Call(item).Select(Selectors.CreateFromUrn ?? (Selectors.CreateFromUrn = Selectors.Instance.CreateCopy)).ToArray();
         }

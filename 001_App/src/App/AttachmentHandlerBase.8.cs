@@ -7,11 +7,11 @@ namespace App
             FileMetadata2 metadata;
             // Two build paths: when this instance's mode value equals the flag, the entry is built
             // from the passed entry; otherwise a folder entry is built without it.
-            if ((int)SharedHolder029.Get(this) == FeatureFlags.Get(14320))
+            if ((int)HandlerConnectionTypeReader.Get(this) == FeatureFlags.Get(14320))
             {
                 // This path leaves the link-derived value on the result unset; only the folder
                 // path assigns it.
-                metadata = BuildEntry(SingletonHolder08210.Get(this), folderPath, itemName, entry);
+                metadata = BuildEntry(CurrentForgeSheetsReader.Get(this), folderPath, itemName, entry);
                 FileEntry4 result = new FileEntry4();
                 FileEntry4FileNameSetter.Invoke(result, ResponseItemReader.Invoke(metadata));
                 FileEntry4VersionIdentifierSetter.Invoke(result, FileMetadata2IdReader.Invoke(metadata));
@@ -21,7 +21,7 @@ namespace App
             }
             FileMetadata2 folderMetadata;
             folderMetadata = BuildFolderEntry(
-                SingletonHolder069.Get(this),
+                CurrentForgeFolderReader.Get(this),
                 folderPath,
                 itemName,
                 ValueHolder.Value);
@@ -79,7 +79,7 @@ namespace App
                     if (message != null)
                     {
                         DictionaryEntryAdder.Invoke(
-                            Sentinel1122.Get(this),
+                            RfiOfficialResponsesReader.Get(this),
                             ServiceHolder077.Invoke(Issue5IdReader.Invoke(state.ExpectedType)),
                             message);
                     }
@@ -100,7 +100,7 @@ namespace App
                         int index = PredicateIndexFinder.Invoke(PendingChangesReader.Get(this), new System.Predicate<Issue5>(state.IsExactType));
                         if (index != FeatureFlags.Get(14324))
                         {
-                            System.Collections.Generic.List<CachedItem> cachedItems = Issue5AttachmentsReader.Invoke(Sentinel60.Invoke(PendingChangesReader.Get(this), index));
+                            System.Collections.Generic.List<CachedItem> cachedItems = Issue5AttachmentsReader.Invoke(ItemAtReader.Invoke(PendingChangesReader.Get(this), index));
                             CachedItemsSetter.Invoke(state.ExpectedType, cachedItems);
                             ListIndexItemReplacer.Invoke(PendingChangesReader.Get(this), index, state.ExpectedType);
                         }

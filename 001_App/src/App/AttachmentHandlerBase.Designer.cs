@@ -34,16 +34,16 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        InstanceHolder63.Call(other),
-                        InstanceHolder63.Call(this.Target));
+                        FileMetadata4IdReader.Call(other),
+                        FileMetadata4IdReader.Call(this.Target));
             }
 
             internal bool IsEquivalentTo(FileMetadata4 other)
             {
                 return
                     FlagChecker.Invoke(
-                        InstanceHolder63.Call(other),
-                        InstanceHolder63.Call(this.Target));
+                        FileMetadata4IdReader.Call(other),
+                        FileMetadata4IdReader.Call(this.Target));
             }
         }
 
@@ -336,15 +336,15 @@ namespace App
                 if (!StringNullOrEmptyChecker.Invoke(this.Candidate1))
                 {
                     if (!FlagChecker.Invoke(
-                        SingletonHolder13310.Call(file),
+                        Submittal2TypeIdReader.Call(file),
                         this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
-                            SingletonHolder13310.Call(file),
+                            Submittal2TypeIdReader.Call(file),
                             this.Candidate2))
                         {
                             return FlagChecker.Invoke(
-                                SingletonHolder13310.Call(file),
+                                Submittal2TypeIdReader.Call(file),
                                 this.Candidate3);
                         }
                     }
@@ -365,15 +365,15 @@ namespace App
                     if (!StringNullOrEmptyChecker.Invoke(this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
-                            SingletonHolder13310.Call(file),
+                            Submittal2TypeIdReader.Call(file),
                             this.Candidate1))
                         {
                             if (!FlagChecker.Invoke(
-                                SingletonHolder13310.Call(file),
+                                Submittal2TypeIdReader.Call(file),
                                 this.Candidate2))
                             {
                                 return FlagChecker.Invoke(
-                                    SingletonHolder13310.Call(file),
+                                    Submittal2TypeIdReader.Call(file),
                                     this.Candidate3);
                             }
                         }
@@ -427,22 +427,22 @@ namespace App
                     if (!StringNullOrEmptyChecker.Invoke(this.Candidate1))
                     {
                         if (!FlagChecker.Invoke(
-                            SingletonHolder13310.Call(file),
+                            Submittal2TypeIdReader.Call(file),
                             this.Candidate1))
                         {
                             if (!FlagChecker.Invoke(
-                                SingletonHolder13310.Call(file),
+                                Submittal2TypeIdReader.Call(file),
                                 this.Candidate2))
                             {
                                 if (!StringEndsWithChecker.Call(
-                                    SingletonHolder13310.Call(
+                                    Submittal2TypeIdReader.Call(
                                         file),
                                     SingletonHolder0849.Invoke(
                                         StringTable2.Get(10358),
                                         this.Candidate1)))
                                 {
                                     if (!StringEndsWithChecker.Call(
-                                        SingletonHolder13310.Call(
+                                        Submittal2TypeIdReader.Call(
                                             file),
                                         SingletonHolder0849.Invoke(
                                             StringTable2.Get(10358),
@@ -452,7 +452,7 @@ namespace App
                                         {
                                             return
                                                 StringEndsWithChecker.Call(
-                                                    SingletonHolder13310.Call(
+                                                    Submittal2TypeIdReader.Call(
                                                         file),
                                                     SingletonHolder0849.Invoke(
                                                         StringTable2.Get(10358),

@@ -106,7 +106,7 @@ public ApiResponse2 Logout(IApiCredentials session)
             // Also reached when the server rejects the logout, so a failed server response is
             // replaced by this local one.
             var notLoggedIn = new ApiResponse2();
-            SyncFlag54.Call(notLoggedIn, StringTable.Get(338599));
+            ApiResponse2MessageSetter.Call(notLoggedIn, StringTable.Get(338599));
 result = notLoggedIn;
 return result;
 });

@@ -106,9 +106,9 @@ namespace App
             {
                 doNotAttemptReason = SingletonHolder0849.Call(
                     StringTable2.Get(101811),
-                    ServiceHolder087.Invoke(
+                    NullSafeTextConverter.Invoke(
                         DisplayNameResolver.Invoke(
-                            Marker107.Invoke(connection)
+                            SeldedexConnectionLoginReader.Invoke(connection)
                         )
                     )
                 );

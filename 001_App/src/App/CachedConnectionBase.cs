@@ -91,11 +91,11 @@ namespace App
                     // owner before the listener is told.
                     if (OptionSet17.Invoke(owner) == null)
                     {
-                        ClientConfigTokenSetter.Invoke(owner, SyncApiClient2.RunSync(ClientConfigSubDomainReader.Invoke(owner), ClientConfigClientIdReader.Invoke(owner), null, Sentinel94.Invoke(CacheValueGetter.Invoke(owner))));
+                        ClientConfigTokenSetter.Invoke(owner, SyncApiClient2.RunSync(ClientConfigSubDomainReader.Invoke(owner), ClientConfigClientIdReader.Invoke(owner), null, AccessTokenRefreshTokenReader.Invoke(CacheValueGetter.Invoke(owner))));
                     }
                     else
                     {
-                        AccessToken renewedToken = new AuthSession2(owner).Authenticate(ClientConfigSubDomainReader.Invoke(owner), Sentinel94.Invoke(CacheValueGetter.Invoke(owner)));
+                        AccessToken renewedToken = new AuthSession2(owner).Authenticate(ClientConfigSubDomainReader.Invoke(owner), AccessTokenRefreshTokenReader.Invoke(CacheValueGetter.Invoke(owner)));
                         ClientConfigTokenSetter.Invoke(owner, renewedToken);
                     }
 

@@ -46,7 +46,7 @@ namespace App
                 }
                 else
                 {
-                    baseUrl = SelfHolder058.GetValue();
+                    baseUrl = ProjectSightConnectBaseUrlReader.GetValue();
                     SyncApi.Initialize(baseUrl);
                     requestUrl = SyncApi.TransformValue(connectionUrl);
                     Log.InfoFormat(StringTable2.Get(301805), document.Id, baseUrl, connectionUrl, requestUrl);

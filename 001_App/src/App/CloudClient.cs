@@ -154,7 +154,7 @@ namespace App
         internal static HttpClient CreateClient(Logger logger, bool extendedTimeout = false, bool useDev = false)
         {
             string address = useDev ? StringTable.Get(288993) : StringTable.Get(288934);
-            Sentinel092.Call(logger, StringTable.Get(289686), address);
+            InfoFormatWriter.Call(logger, StringTable.Get(289686), address);
             HttpClient client = HttpClientCreator.Invoke();
             BaseAddressSetter.Call(client, UriFactory.Invoke(address));
             HttpClientTimeoutSetter.Call(client, extendedTimeout ? ExtendedTimeout : DefaultTimeout);

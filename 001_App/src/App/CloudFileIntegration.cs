@@ -141,7 +141,7 @@ namespace App
         {
             if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
             {
-                PathNormalizerBaseCharsToReplaceSetter.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
+                PathNormalizerBaseCharsToReplaceSetter.Invoke(this, FolderInfoDestinationReader.Invoke(folderInfo).InvalidNameCharacters);
             }
         }
 
@@ -421,7 +421,7 @@ namespace App
                 // The cache key is the id read back from the returned folder, not the id that was
                 // asked for. If the two ever differ, later lookups for the requested id miss and
                 // fetch again.
-                Sentinel49.Invoke(folderCache, BluebeamFolderIdReader.Invoke(retVal), retVal);
+                DictionaryValueSetter.Invoke(folderCache, BluebeamFolderIdReader.Invoke(retVal), retVal);
             }
 
             return retVal;

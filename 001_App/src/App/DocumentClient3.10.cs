@@ -231,9 +231,9 @@ namespace App
             /// </summary>
             internal bool IsLinkNode(EntityRef node)
             {
-                if (Sentinel75.Invoke(EntityDomainReader.Invoke(node), StringTable2.Get(265773)))
+                if (FlagChecker.Invoke(EntityDomainReader.Invoke(node), StringTable2.Get(265773)))
                 {
-                    return Sentinel75.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
+                    return FlagChecker.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
                 }
                 return FeatureFlags.Get(88456) != 0;
             }
@@ -332,9 +332,9 @@ namespace App
             /// </summary>
             internal bool IsAnchorNode(EntityRef node)
             {
-                if (Sentinel75.Invoke(EntityDomainReader.Invoke(node), StringTable2.Get(265773)))
+                if (FlagChecker.Invoke(EntityDomainReader.Invoke(node), StringTable2.Get(265773)))
                 {
-                    return Sentinel75.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
+                    return FlagChecker.Invoke(EntityTypeReader.Invoke(node), StringTable2.Get(265842));
                 }
                 return FeatureFlags.Get(88480) != 0;
             }

@@ -38,7 +38,7 @@ namespace App
 			internal CachedItem CreateAttachment(StorageItem storageItem)
 			{
 				CachedItem cachedItem = new CachedItem();
-				Sentinel120.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
+				CachedItemIdSetter.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
 				CachedItemDisplayNameSetter.Invoke(cachedItem, StorageItemDisplayNameAccessor.Invoke(storageItem));
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
@@ -81,7 +81,7 @@ namespace App
 			internal CachedItem CreateAttachmentFromVersion(StorageItem storageItem)
 			{
 				CachedItem cachedItem = new CachedItem();
-				Sentinel120.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
+				CachedItemIdSetter.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
 				CachedItemDisplayNameSetter.Invoke(cachedItem, OptionSet97.Invoke(storageItem));
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));

@@ -286,7 +286,7 @@ namespace App
                     // fresh sync.
                     if ((now - lastUpdateTuple.Item1) < TimeSpan.FromHours(ConstantTable.GetDouble(88760)))
                     {
-                        Page.ProjectHierarchy = Probe132.Create();
+                        Page.ProjectHierarchy = ForgeFolder2ListFactory.Create();
                         // A copy of the cached list is handed out, so changes to Page.Items do not
                         // alter the cached entry; a null cached list becomes an empty one.
                         Page.Items = lastUpdateTuple.Item2 != null ? lastUpdateTuple.Item2.ToList() : new List<StorageItem>();

@@ -166,10 +166,10 @@ namespace App {
 				if (projectType != 0) {
 					throw ExceptionFactory.Invoke(OneValueFormatter.Invoke(StringTable2.Get(335261), projectType.ToString()));
 				}
-				// The last argument is true only when the page's Sentinel019 value is the same
+				// The last argument is true only when the page's ForgeFolder2ProjectHierarchyReader value is the same
 				// object as ListHolder.Value. This is a reference comparison, not an equality
 				// check.
-				StorageItem item = Owner.FindFirstTag(Page, Name, Sentinel019.Get(Page) == ListHolder.Value);
+				StorageItem item = Owner.FindFirstTag(Page, Name, ForgeFolder2ProjectHierarchyReader.Get(Page) == ListHolder.Value);
 				if (item != null) {
 					// Picks the candidate with the largest key from LengthOf; ordering then taking
 					// the last gives the maximum, and ties resolve to the last one in the sorted
@@ -206,7 +206,7 @@ namespace App {
 				if (!this.Owner.RunGuarded(this.Link, FolderIdReader.Get(folder))) {
 					return null;
 				}
-				StorageItem item = this.Owner.FindFirstTag(this.Page, name, Sentinel019.Get(this.Page) == ListHolder.Value);
+				StorageItem item = this.Owner.FindFirstTag(this.Page, name, ForgeFolder2ProjectHierarchyReader.Get(this.Page) == ListHolder.Value);
 				ForgeItemFetcher fetcher = new ForgeItemFetcher(ClientAccessor.Invoke(Owner));
 				FileMetadata2 result = default(FileMetadata2);
 				// With no existing tag match the item is fetched by project and folder. Otherwise

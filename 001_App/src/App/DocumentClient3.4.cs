@@ -309,7 +309,7 @@ namespace App
 
 		public void ClearCache2()
 		{
-			Sentinel1002.Invoke( this.cache );
+			DictionaryClearer.Invoke( this.cache );
 		}
 	}
 }

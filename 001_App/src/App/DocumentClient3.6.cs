@@ -25,7 +25,7 @@ namespace App
             {
                 if (ItemFilterStatusesReader.Invoke(filter).Any())
                 {
-                    Sentinel123
+                    ListRangeAppender
                         .Invoke(patterns, ItemFilterStatusesReader.Invoke(filter).Select(DocumentClient3.DelegateCache.TextTransform ??= DocumentClient3.DelegateCache.Instance.WrapWithPrefix));
                 }
             }
@@ -33,7 +33,7 @@ namespace App
             {
                 if (ItemFilterAssigneesReader.Invoke(filter).Any())
                 {
-                    Sentinel123
+                    ListRangeAppender
                         .Invoke(patterns, ItemFilterAssigneesReader.Invoke(filter).Select(DocumentClient3.DelegateCache.TextNormalizer ??= DocumentClient3.DelegateCache.Instance.WrapWithSuffix));
                 }
             }
@@ -89,14 +89,14 @@ namespace App
                         IssueNamesSetter
                             .Invoke(entry.item, StringListFactory.Call());
                         var attributes = this.SafeInvoke(locals.sourceFactory ??= locals.LoadFolders);
-                        Sentinel123
-                            .Invoke(Sentinel6.Invoke(entry.item), attributes.Where(new Func<ItemAttribute, bool>(entry.MatchesItem)).Select(DocumentClient3.DelegateCache.NameSelector ??= DocumentClient3.DelegateCache.Instance.NameOf).ToList());
+                        ListRangeAppender
+                            .Invoke(Issue5LocationsReader.Invoke(entry.item), attributes.Where(new Func<ItemAttribute, bool>(entry.MatchesItem)).Select(DocumentClient3.DelegateCache.NameSelector ??= DocumentClient3.DelegateCache.Instance.NameOf).ToList());
                     }
                     // The assignee is shown by display name only when the raw value is non-empty
                     // and found in the lookup; otherwise the raw value is kept unchanged.
-                    OptionSet72.Invoke(entry.item, !StringNullOrEmptyChecker.Call(SentinelMarker011.Invoke(entry.item)) && userNames != null && DictionaryValueTryGetter.Invoke(userNames, SentinelMarker011.Invoke(entry.item), ref assigneeName)
+                    OptionSet72.Invoke(entry.item, !StringNullOrEmptyChecker.Call(Issue5AssignedToReader.Invoke(entry.item)) && userNames != null && DictionaryValueTryGetter.Invoke(userNames, Issue5AssignedToReader.Invoke(entry.item), ref assigneeName)
                         ? assigneeName
-                        : SentinelMarker011
+                        : Issue5AssignedToReader
                             .Invoke(entry.item));
                 }
             }
@@ -145,7 +145,7 @@ namespace App
                         .ToList());
             }
 
-            if (Sentinel75.Invoke(Issue5StatusReader.Invoke(locals.FolderId), ((Talnelia.Bim360.Forge.HelperClasses.ForgeRFIStatuses)ConstantTable.Get(68888)).ToString()))
+            if (FlagChecker.Invoke(Issue5StatusReader.Invoke(locals.FolderId), ((Talnelia.Bim360.Forge.HelperClasses.ForgeRFIStatuses)ConstantTable.Get(68888)).ToString()))
             {
                 folderEntries.Where(DocumentClient3.DelegateCache.NumericValueFilter ??= DocumentClient3.DelegateCache.Instance.HasNumericValue)
                     .Select(DocumentClient3.DelegateCache.NumericValueSelector ??= DocumentClient3.DelegateCache.Instance.ValueOf)

@@ -91,7 +91,7 @@ namespace App
                 // The submittal's own display value is rewritten to prefix, separator and date
                 // before it is added as an entry. Later readers of the submittal see this changed
                 // value.
-                Submittal2TitleSetter.Invoke(submittal, ThreeStringConcatenator.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
+                Submittal2TitleSetter.Invoke(submittal, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
                 UrnSlot.Invoke(submittal, Submittal2CustomIdentifierReader.Invoke(submittal));
                 List<object> contents = ObjectListFactory.Call();
                 ListAdder.Invoke(contents, submittal);
@@ -101,9 +101,9 @@ namespace App
                 string title;
                 // The folder title uses the trimmed date alone when the prefix test is true, and
                 // prefix, separator and trimmed date otherwise.
-                if (!StringNullOrEmptyChecker.Call(SingletonHolder13310.Invoke(submittal)))
+                if (!StringNullOrEmptyChecker.Call(Submittal2TypeIdReader.Invoke(submittal)))
                 {
-                    string prefix = SingletonHolder13310.Invoke(submittal);
+                    string prefix = Submittal2TypeIdReader.Invoke(submittal);
                     string separator = StringTable.Get(12706);
                     string date = SubmittalTitleReader.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68960));
@@ -130,7 +130,7 @@ namespace App
             AppendFolderGroup(childFolders, accessibleItems, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
             ProjectFolder result = new ProjectFolder();
             ProjectFolderIdSetter.Invoke(result, Submittal2IdReader.Invoke(submittal));
-            OptionSet81.Invoke(result, ThreeStringConcatenator.Call(SingletonHolder13310.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
+            OptionSet81.Invoke(result, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
             ChildFoldersSetter.Invoke(result, childFolders);
             List<object> rootEntries = ObjectListFactory.Call();
             ListAdder.Invoke(rootEntries, submittal);
@@ -179,7 +179,7 @@ namespace App
             tasks[ConstantTable.Get(69008)] = submittalsTask;
             tasks[ConstantTable.Get(69012)] = optionsTask;
             tasks[ConstantTable.Get(69016)] = settingsTask;
-            Sentinel50.Call(tasks);
+            AllTasksWaiter.Call(tasks);
             List<Submittal2> listToProcess = TaskResultReader.Invoke(submittalsTask);
             // Options and settings are stored on the shared closure before the parallel pass
             // starts, because every Populate call reads them.

@@ -124,7 +124,7 @@ namespace App
             knownHosts[FeatureFlags.Get(69044)] = StringTable2.Get(67826);
             knownHosts[FeatureFlags.Get(69048)] = StringTable2.Get(67846);
             // A host is accepted if it matches the table string or appears in the list.
-            if (Sentinel75.Invoke(normalizedHost, StringTable2.Get(57932)) || System.Linq.Enumerable.Contains<string>(knownHosts, normalizedHost))
+            if (FlagChecker.Invoke(normalizedHost, StringTable2.Get(57932)) || System.Linq.Enumerable.Contains<string>(knownHosts, normalizedHost))
             {
                 // Both outcomes are read from feature flags rather than fixed true or false.
                 return FeatureFlags.Get(69052) != 0;

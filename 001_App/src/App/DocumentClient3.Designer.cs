@@ -20,7 +20,7 @@ namespace App
                 .Select(scope.ToStorageItem)
                 .ToList();
 
-            scope.Items = StaticHolder088.Invoke();
+            scope.Items = SubmittalItemListFactory.Invoke();
             ItemStore.Resolve(scope.Items, nodes.Select(scope.ToSubmittalItem).ToList());
 
             var revisionContainers = this.SafeInvoke(() => scope.LoadAttachments());
@@ -148,7 +148,7 @@ namespace App
         {
             if (!NullableBoolValueReader.Invoke(ref shortForm))
             {
-                return FourStringConcatenator.Invoke(SingletonHolder13310.Resolve(submittal), StringTable2.Get(12706), SubmittalTitleSource.Resolve(submittal), StringTable2.Get(57932));
+                return FourStringConcatenator.Invoke(Submittal2TypeIdReader.Resolve(submittal), StringTable2.Get(12706), SubmittalTitleSource.Resolve(submittal), StringTable2.Get(57932));
             }
             return SingletonHolder0849.Invoke(NormalizeName(SubmittalTitleSource.Resolve(submittal)), StringTable2.Get(18714));
         }

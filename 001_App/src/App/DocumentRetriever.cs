@@ -47,7 +47,7 @@ namespace App {
     		TimeoutSetter.Apply(o, new System.TimeSpan(FeatureFlags.Get(73764), FeatureFlags.Get(73768), FeatureFlags.Get(73772)));
     		
     		// The endpoint address is built from settings joined with two fixed string entries.
-    		var address = Sentinel029.Invoke(ThreeStringConcatenator.Invoke(StringTable2.Get(134368), SingletonHolder0753.Apply(SettingsProvider.Invoke()), StringTable2.Get(285421)));
+    		var address = EndpointAddressFactory.Invoke(ThreeStringConcatenator.Invoke(StringTable2.Get(134368), ViewpointServerLocationReader.Apply(SettingsProvider.Invoke()), StringTable2.Get(285421)));
     		
     		return DocumentClientFactory.Invoke(o, address);
     		

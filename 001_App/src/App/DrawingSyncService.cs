@@ -245,13 +245,13 @@ namespace App
                         DrawingSet drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), pathMatch.MatchesPath);
                         if (drawingSet == null)
                         {
-                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SingletonHolder1364.Invoke(VersionSetIdReader.Invoke(pathMatch.Path)), Clock.Call());
+                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), NullSafeTrimmer.Invoke(VersionSetIdReader.Invoke(pathMatch.Path)), Clock.Call());
                             // A set fetched for a path is added to the local set list so later
                             // files with the same path reuse it without another service call.
                             DrawingSetAdder.Invoke(DrawingSyncServiceDrawingSetsReader.Call(this), drawingSet);
                         }
                         setId = DrawingSetIdReader.Invoke(drawingSet);
-                        tag = Enumerable.FirstOrDefault(SingletonHolder0847.Invoke(pathMatch.Path)) ?? string.Empty;
+                        tag = Enumerable.FirstOrDefault(Document2TypesSplitter.Invoke(pathMatch.Path)) ?? string.Empty;
                     }
                     else
                     {
@@ -689,7 +689,7 @@ namespace App
             public Document2 Path;
             internal bool MatchesPath(DrawingSet drawingSet)
             {
-                return FlagChecker.Call(SetNameReader.Invoke(drawingSet), SingletonHolder1364.Invoke(VersionSetIdReader.Invoke(Path)));
+                return FlagChecker.Call(SetNameReader.Invoke(drawingSet), NullSafeTrimmer.Invoke(VersionSetIdReader.Invoke(Path)));
             }
         }
         private sealed class VersionLookup

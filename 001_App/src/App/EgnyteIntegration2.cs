@@ -90,7 +90,7 @@ namespace App
             // folder's invalid name characters on.
             if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
             {
-                PathNormalizerBaseCharsToReplaceSetter.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
+                PathNormalizerBaseCharsToReplaceSetter.Invoke(this, FolderInfoDestinationReader.Invoke(folderInfo).InvalidNameCharacters);
             }
         }
 

@@ -54,7 +54,7 @@ namespace App
                 var result = serializer.SendRequest<FolderItem>(client, StringTable2.Get(218757), url, headers, null, IsNotFound, EnsureSuccess2);
                 // A reply with an empty name is treated as no folder at all and swapped for the
                 // holder value. Callers must not rely on a non-null result here.
-                return StringNullOrEmptyChecker.IsEmpty(SentinelMarker075.GetName(result)) ? ConfigHolder2.Value : result;
+                return StringNullOrEmptyChecker.IsEmpty(FolderItemNameReader.GetName(result)) ? ConfigHolder2.Value : result;
             }
             catch (Exception ex)
             {
@@ -106,7 +106,7 @@ namespace App
 
                 // Only the first match by name is returned. If the parent holds two children with
                 // equal names, the later ones are never reached.
-                FolderItem existing = ChildrenSelector.GetChildren(FolderFetchInvoker.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => TextEquality.Matches(SentinelMarker075.GetName(child), FolderRequestNameReader.GetName(criteria)));
+                FolderItem existing = ChildrenSelector.GetChildren(FolderFetchInvoker.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => TextEquality.Matches(FolderItemNameReader.GetName(child), FolderRequestNameReader.GetName(criteria)));
                 if (existing != null)
                 {
                     return existing;
@@ -115,13 +115,13 @@ namespace App
                 // The form fields are the name, two flags sent as integer text (0 or 1) and the
                 // parent id.
                 var form = MultipartFormFactory.Create();
-                FormPartAdder.Add(form, Sentinel064.Create(FolderRequestNameReader.GetName(criteria)), StringTable2.Get(238316));
+                FormPartAdder.Add(form, StringContentFactory.Create(FolderRequestNameReader.GetName(criteria)), StringTable2.Get(238316));
                 int flag = BoolToInt.Convert(FolderRequestIsTrackedReader.Get(criteria));
-                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
+                FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 flag = BoolToInt.Convert(ExplicitPermissionsReader.Get(criteria));
-                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238398));
+                FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238398));
                 long parentId = ParentIdReader.Get(criteria);
-                FormPartAdder.Add(form, Sentinel064.Create(ExpiryWrapper.ToText(ref parentId)), StringTable2.Get(238435));
+                FormPartAdder.Add(form, StringContentFactory.Create(ExpiryWrapper.ToText(ref parentId)), StringTable2.Get(238435));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64280) != 0, timeout);
@@ -224,7 +224,7 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64304) != 0, timeout);
                 var form = MultipartFormFactory.Create();
-                FormPartAdder.Add(form, Sentinel064.Create(newName), StringTable2.Get(238634));
+                FormPartAdder.Add(form, StringContentFactory.Create(newName), StringTable2.Get(238634));
                 var updated = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, headers, form, null, HttpResponseMessageActionHolder.Value);
                 return updated != null;
             }
@@ -256,7 +256,7 @@ namespace App
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64332) != 0, timeout);
                 var form = MultipartFormFactory.Create();
-                FormPartAdder.Add(form, Sentinel064.Create(newName), StringTable2.Get(238634));
+                FormPartAdder.Add(form, StringContentFactory.Create(newName), StringTable2.Get(238634));
                 var updated = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(227406), url, null, form, null, HttpResponseMessageActionHolder.Value);
                 return updated != null;
             }
@@ -343,7 +343,7 @@ namespace App
                 string url = InstanceHolder1332.Format(ApiConstants.ProjectEndpoints.ProjectStatsUrl, projectId, fileId);
                 var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
+                FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64348) != 0, timeout);
@@ -374,7 +374,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64352) != 0, timeout);
                 var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
+                FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, null, form, null, (response, body) =>
                 {
                     if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(87728))
@@ -402,7 +402,7 @@ namespace App
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, projectId, isValidated, FeatureFlags.Get(64356) != 0, timeout);
                 var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
+                FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238341));
                 return serializer.SendRequest<FolderItem>(client, StringTable2.Get(227406), url, headers, form, null, (response, body) =>
                 {
                     if ((int)HttpResponseStatusCodeReader.GetStatus(response) == FeatureFlags.Get(87732))
@@ -428,7 +428,7 @@ namespace App
                 string url = OneValueFormatter.Format(ApiConstants.SubmittalEndpoints.SubmittalStatsUrl, fileId);
                 var form = MultipartFormFactory.Create();
                 int flag = BoolToInt.Convert(includeDetails);
-                FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
+                FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
 
                 var headers = StringMapFactory.NewDictionary();
                 DictionaryWriter2.Set(headers, StringTable2.Get(226478), ExpiryWrapper.ToText(ref scopeId));
@@ -494,21 +494,21 @@ namespace App
                 using (FileStream stream = FileOperations.Open(LocalPathReader.Get(file), (FileMode)FeatureFlags.Get(64364)))
                 {
                     var form = MultipartFormFactory.Create();
-                    FormPartAdder.Add(form, Sentinel064.Create(file.DisplayPath), StringTable2.Get(238634));
+                    FormPartAdder.Add(form, StringContentFactory.Create(file.DisplayPath), StringTable2.Get(238634));
                     int flag = BoolToInt.Convert(FolderInfoIsTrackedReader.Get(file));
-                    FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
+                    FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(238949));
                     flag = BoolToInt.Convert(FolderInfoExplicitPermissionsReader.Get(file));
-                    FormPartAdder.Add(form, Sentinel064.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(239846));
+                    FormPartAdder.Add(form, StringContentFactory.Create(NumberFormatter.ToText(ref flag)), StringTable2.Get(239846));
                     HttpHelpers.AddFile(ref form, StringTable2.Get(239879), stream, file.DisplayPath);
                     if (FolderInfoDescriptionReader.Get(file) != null)
                     {
-                        FormPartAdder.Add(form, Sentinel064.Create(FolderInfoDescriptionReader.Get(file)), StringTable2.Get(239900));
+                        FormPartAdder.Add(form, StringContentFactory.Create(FolderInfoDescriptionReader.Get(file)), StringTable2.Get(239900));
                     }
                     // The folder id field is added only when a value is given. Without it the
                     // server picks the target from the url alone.
                     if (NullableChecker.HasValue(ref folderId))
                     {
-                        FormPartAdder.Add(form, Sentinel064.Create(folderId.ToString()), StringTable2.Get(239935));
+                        FormPartAdder.Add(form, StringContentFactory.Create(folderId.ToString()), StringTable2.Get(239935));
                     }
                     TimeSpan? timeout = null;
                     TimeSpanResetter.ResetTimeout(ref timeout);
@@ -875,11 +875,11 @@ namespace App
             using (var stream = FileOperations.Open(LocalPathReader.Get(file), (FileMode)FeatureFlags.Get(64436), (FileAccess)FeatureFlags.Get(64440)))
             {
                 long chunkSize = FeatureFlags.Get(64444);
-                while (StreamPositionReader.GetPosition(stream) < Sentinel37.GetLength(stream))
+                while (StreamPositionReader.GetPosition(stream) < StreamLengthReader.GetLength(stream))
                 {
                     // The cast to int holds only while the chunk size fits in int, because the
                     // last chunk is the smaller remainder.
-                    int length = (int)MinimumSelector.Min(chunkSize, Sentinel37.GetLength(stream) - StreamPositionReader.GetPosition(stream)); // Limit buffer length to remaining length
+                    int length = (int)MinimumSelector.Min(chunkSize, StreamLengthReader.GetLength(stream) - StreamPositionReader.GetPosition(stream)); // Limit buffer length to remaining length
                     byte[] buffer = ByteArrayFactory.CreateByteArray(length);
                     // A single Read call is assumed to fill the buffer. The stream position moves
                     // forward by what was read, and that position ends the loop.
@@ -979,19 +979,19 @@ namespace App
                 var form = MultipartFormFactory.Create();
                 if (!StringNullOrEmptyChecker.IsEmpty(sourceUrl))
                 {
-                    FormPartAdder.Add(form, Sentinel064.Create(sourceUrl), StringTable2.Get(240656));
+                    FormPartAdder.Add(form, StringContentFactory.Create(sourceUrl), StringTable2.Get(240656));
                 }
                 else if (!StringNullOrEmptyChecker.IsEmpty(localPath))
                 {
                     string uploadName = fileName ?? PathPartsCombiner.GetFileName(localPath);
-                    FormPartAdder.Add(form, Sentinel064.Create(uploadName), StringTable2.Get(240707));
+                    FormPartAdder.Add(form, StringContentFactory.Create(uploadName), StringTable2.Get(240707));
                     // The stream stays open until the send further down returns, because the form
                     // reads the file content from it.
                     stream = FileOperations.Open(localPath, (FileMode)FeatureFlags.Get(64476));
                     HttpHelpers.AddFile(ref form, StringTable2.Get(240744), stream, uploadName);
                     if (!StringNullOrEmptyChecker.IsEmpty(checksum))
                     {
-                        FormPartAdder.Add(form, Sentinel064.Create(checksum), StringTable2.Get(240781));
+                        FormPartAdder.Add(form, StringContentFactory.Create(checksum), StringTable2.Get(240781));
                     }
                 }
                 else

@@ -96,7 +96,7 @@ namespace App
 			// nothing.
 			if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
 			{
-				PathNormalizerBaseCharsToReplaceSetter.Invoke(this, Sentinel52.Invoke(folder).InvalidNameCharacters);
+				PathNormalizerBaseCharsToReplaceSetter.Invoke(this, FolderInfoDestinationReader.Invoke(folder).InvalidNameCharacters);
 			}
 		}
 

@@ -172,7 +172,7 @@ namespace App
             var allowedViews = StringMapFactory.Call();
             // Walks every custom field of the import data in order; an empty list adds no custom
             // columns.
-            for (int i = ConstantTable.Get(71152); i < Sentinel91.Invoke(ItemAccessor.Invoke(importData)); i += ConstantTable.Get(71176))
+            for (int i = ConstantTable.Get(71152); i < ListCounter.Invoke(ItemAccessor.Invoke(importData)); i += ConstantTable.Get(71176))
             {
                 var field = IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), i);
                 // A key already seen means a duplicate field name; the field is renamed with a
@@ -186,7 +186,7 @@ namespace App
                 }
                 // Records the (possibly renamed) key so later fields with the same name are caught
                 // too.
-                DictionaryWriter2.Invoke(allowedViews, ItemKeyReader.Invoke(field), SentinelMarker083.Invoke(field));
+                DictionaryWriter2.Invoke(allowedViews, ItemKeyReader.Invoke(field), FieldDefinitionTitleReader.Invoke(field));
                 // List-type fields get their choices attached as a name-to-text map; the others
                 // get a plain column.
                 if (FlagChecker.Call(FieldDataTypeReader.Invoke(field), StringTable.Get(156764)))

@@ -31,7 +31,7 @@ namespace App
             while (hasMore)
             {
                 var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(218757), url, InstanceHolder1332.Format(StringTable2.Get(272973), filter, offset), null, null, null, FeatureFlags.Get(71264) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke(this), FeatureFlags.Get(71268) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(71268) != 0);
                 var responseText = ReadResponse(httpWebRequest, DefaultPath.Value);
                 KeyLookup.Call(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(128645), ref root);
                 // A page with no data array ends paging at once and returns whatever was gathered
@@ -120,7 +120,7 @@ namespace App
                 fieldTupleArray[index] = new FieldTuple<string, string, string, string, string>(entryId, StringTable2.Get(273168), name, name, description);
                 var body = JsonSerializer3.Invoke(new EntityAttachments<string, FieldTuple<string, string, string, string, string>[]>(parentId, fieldTupleArray));
                 var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), body, FeatureFlags.Get(71292) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke(this), FeatureFlags.Get(71296) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(71296) != 0);
                 var response = ReadResponse(httpWebRequest, body);
                 var trimmedResponse = response != null ? StringTrimmer.Invoke(response, Array.Empty<char>()) : DefaultPath.Value;
                 // A non-empty response that passes this check is read as a list, and only its
@@ -140,7 +140,7 @@ namespace App
             // When category is null a fixed default from the string table is sent in its place.
             var itemBody = JsonSerializer3.Invoke(new DataEnvelope<TypedEntry<string, FourFieldEntry<string, string, string, string>>>(new TypedEntry<string, FourFieldEntry<string, string, string, string>>(StringTable2.Get(272796), new FourFieldEntry<string, string, string, string>(name, description, category ?? StringTable2.Get(9382), parentId))));
             var httpWebRequest1 = ApiClient4.CreateRequest(StringTable2.Get(133338), url2, null, null, StringTable2.Get(266088), itemBody, FeatureFlags.Get(71300) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest1, SingletonHolder0135.Invoke(this), FeatureFlags.Get(71304) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest1, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(71304) != 0);
             return JsonConvert.DeserializeObject<StoredFile2>(ReadResponse(httpWebRequest1, itemBody));
         }
 
@@ -155,7 +155,7 @@ namespace App
         {
             var body = JsonSerializer3.Invoke(new JsonApiPayload<VersionEntry<string>, DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>>(new VersionEntry<string>(StringTable2.Get(12716)), new DataEntry<string, IdEntry<string>, RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>>(StringTable2.Get(273201), new IdEntry<string>(name), new RelationshipsEntry<DataEnvelope<TypeIdPair<string, string>>>(new DataEnvelope<TypeIdPair<string, string>>(new TypeIdPair<string, string>(StringTable2.Get(267913), targetId))))));
             var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Invoke(StringTable2.Get(273216), projectId), null, StringTable2.Get(266088), StringTable2.Get(266088), body, FeatureFlags.Get(71308) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke(this), FeatureFlags.Get(71312) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(71312) != 0);
             var response = ReadResponse(httpWebRequest, body);
             var folder = new ForgeFolder();
             folder.Load(response);
@@ -174,13 +174,13 @@ namespace App
             bool logRequest = true)
         {
             var httpWebRequest = ApiClient4.CreateRequest(method, url, null, null, StringTable2.Get(266088), body, FeatureFlags.Get(71316) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, SingletonHolder0135.Invoke(this), FeatureFlags.Get(71320) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(71320) != 0);
             var result =
                 JsonConvert.DeserializeObject<Issue2>(
                     ReadResponse(httpWebRequest, body));
             if (logRequest)
             {
-                var logger = QueryBuilder2.Call(SingletonHolder0135.Invoke(this));
+                var logger = QueryBuilder2.Call(ForgeClientSessionReader.Invoke(this));
                 // Without a logger the parsed result is still returned; only the log line is
                 // skipped.
                 if (logger == null)

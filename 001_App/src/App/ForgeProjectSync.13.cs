@@ -221,7 +221,7 @@ namespace App
 
             internal string GetLeafLabel(ItemAttribute item) => NameTextReader.Invoke(item);
 
-            internal string GetChildName(FolderRecord item) => Sentinel63.Invoke(item);
+            internal string GetChildName(FolderRecord item) => FolderRecordNameReader.Invoke(item);
 
             /// <summary>
             /// Combines the folder's type text with a fixed text, unlike GetChildType, which
@@ -229,7 +229,7 @@ namespace App
             /// </summary>
             internal string GetChildCaption(FolderRecord item) => (SingletonHolder0849.Call(FolderRecordTypeReader.Invoke(item), StringTable2.Get(337959)));
 
-            internal string GetChildKey(FolderRecord item) => Sentinel63.Invoke(item);
+            internal string GetChildKey(FolderRecord item) => FolderRecordNameReader.Invoke(item);
 
             internal string GetChildType(FolderRecord item) => FolderRecordTypeReader.Invoke(item);
 
@@ -360,7 +360,7 @@ namespace App
             }
             internal bool MatchesOwner(CustomAttribute2 item)
             {
-                return FlagChecker.Call(CustomAttribute2IdReader.Invoke(item), SentinelMarker083.Invoke(this.Owner));
+                return FlagChecker.Call(CustomAttribute2IdReader.Invoke(item), FieldDefinitionTitleReader.Invoke(this.Owner));
             }
             /// <summary>
             /// A missing filter is compared as DefaultPath.EmptyValue rather than throwing, so

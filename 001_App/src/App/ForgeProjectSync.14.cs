@@ -70,7 +70,7 @@ namespace App
 
             internal bool MatchesSelector(CustomAttributeMapping mapping)
             {
-                return FlagChecker.AreEqual(MappingFieldReader.Get(mapping), SentinelMarker083.Get(Selector));
+                return FlagChecker.AreEqual(MappingFieldReader.Get(mapping), FieldDefinitionTitleReader.Get(Selector));
             }
         }
 

@@ -24,7 +24,7 @@ namespace App
             {
                 // Each pass builds a fresh request carrying the current offset as a query value.
                 HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(265422), projectId), SingletonHolder0849.Invoke(string.Empty, OneValueFormatter.Invoke(StringTable2.Get(268552), offset)), null, null, null, FeatureFlags.Get(70376) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70380) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70380) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 // Read the paging block into jsonBlock first; the loop condition below depends on the
                 // value pulled out of it.
@@ -80,9 +80,9 @@ namespace App
         /// </summary>
         public Dictionary<string, string> GetFolders(string scopeId, string entityId, bool byName = false)
         {
-            List<FolderRecord> folders = SharedHolder136.Invoke();
+            List<FolderRecord> folders = FolderRecordListFactory.Invoke();
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(269177), scopeId, entityId), null, null, null, null, FeatureFlags.Get(70392) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70396) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70396) != 0);
             string responseText = ReadResponse(request, DefaultPath.Value);
             if (responseText == null)
             {
@@ -106,7 +106,7 @@ namespace App
         {
             List<ProjectRecord> projects = ProjectListFactory.Invoke();
             HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(269270), scopeId, entityId), null, null, null, null, FeatureFlags.Get(70400) != 0);
-            HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70404) != 0);
+            HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70404) != 0);
             string responseText = ReadResponse(request, DefaultPath.Value);
             if (responseText == null)
             {
@@ -148,7 +148,7 @@ namespace App
                     route = OneValueFormatter.Invoke(StringTable2.Get(269480), projectId);
                 }
                 HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), route, OneValueFormatter.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70420) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70424) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70424) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(268593), ref jsonBlock);
                 DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(268614), ref total);
@@ -192,7 +192,7 @@ namespace App
                     route = OneValueFormatter.Invoke(StringTable2.Get(269706), projectId);
                 }
                 HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), route, OneValueFormatter.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70444) != 0);
-                HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70448) != 0);
+                HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70448) != 0);
                 string responseText = ReadResponse(request, DefaultPath.Value);
                 KeyLookup.Invoke(JsonHelper.Deserialize<Dictionary<string, object>>(responseText), StringTable2.Get(268593), ref jsonBlock);
                 DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(jsonBlock)), StringTable2.Get(268614), ref total);

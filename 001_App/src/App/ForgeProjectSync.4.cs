@@ -72,7 +72,7 @@ namespace App
                         // skipped figure.
                         if (source == null)
                         {
-                            var logger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
+                            var logger = QueryBuilder2.Invoke(ForgeClientSessionReader.Call(this));
                             if (logger != null)
                             {
                                 string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(70540));
@@ -88,7 +88,7 @@ namespace App
                         }
                         else
                         {
-                            var matchLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
+                            var matchLogger = QueryBuilder2.Invoke(ForgeClientSessionReader.Call(this));
                             if (matchLogger != null)
                             {
                                 LogWriter.Call(matchLogger, StringTable.Get(270097), AttributeReader.Invoke(TypePropertyGetter.Invoke(ObjectTypeReader.Invoke(state.Target), StringTable.Get(105681)), state.Target, ReaderDefaults.Default), Issue2TempRowIndesReader.Invoke(state.Target));
@@ -120,13 +120,13 @@ namespace App
                     }
                     else
                     {
-                        var warningLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
+                        var warningLogger = QueryBuilder2.Invoke(ForgeClientSessionReader.Call(this));
                         if (warningLogger != null)
                         {
                             OneArgumentWarningLogger.Call(warningLogger, StringTable.Get(270235), Issue2TempRowIndesReader.Invoke(state.Target));
                         }
 
-                        var logger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
+                        var logger = QueryBuilder2.Invoke(ForgeClientSessionReader.Call(this));
                         if (logger != null)
                         {
                             InfoFormatLogger.Call(logger, StringTable.Get(270272), Array.Empty<object>());
@@ -146,7 +146,7 @@ namespace App
                     // Any exception from lookup, logging or either request counts the file as
                     // failed, and the loop continues with the next file.
                     failedCount += ConstantTable.Get(70588);
-                    var errorLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
+                    var errorLogger = QueryBuilder2.Invoke(ForgeClientSessionReader.Call(this));
                     if (errorLogger != null)
                     {
                         string prefix = StringTable.Get(270299);
@@ -163,7 +163,7 @@ namespace App
 
                 position += ConstantTable.Get(70592);
             }
-            WelvaVia.Logging.Logger summaryLogger = QueryBuilder2.Invoke(SingletonHolder0135.Call(this));
+            WelvaVia.Logging.Logger summaryLogger = QueryBuilder2.Invoke(ForgeClientSessionReader.Call(this));
             if (summaryLogger != null)
             {
                 object[] values = ArrayFactory.CreateObjectArray(ConstantTable.Get(70596));

@@ -72,7 +72,7 @@ namespace App
                         match = existingItems.FirstOrDefault(new Func<Issue2, bool>(filter.MatchesKey));
                         if (match == null)
                         {
-                            Logger missingLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
+                            Logger missingLogger = QueryBuilder2.Run(ForgeClientSessionReader.Invoke(this));
                             if (missingLogger != null)
                             {
                                 string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.Get(70688));
@@ -89,7 +89,7 @@ namespace App
                             // neither succeeded nor failed, so it shows up in the remaining count.
                             continue;
                         }
-                        Logger foundLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
+                        Logger foundLogger = QueryBuilder2.Run(ForgeClientSessionReader.Invoke(this));
                         if (foundLogger != null)
                             DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
                         bool eligibilityFlag;
@@ -105,10 +105,10 @@ namespace App
                     }
                     else
                     {
-                        Logger newLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
+                        Logger newLogger = QueryBuilder2.Run(ForgeClientSessionReader.Invoke(this));
                         if (newLogger != null)
                             OneArgumentWarningLogger.Invoke(newLogger, StringTable2.Get(270235), Issue2TempRowIndesReader.Run(filter.Target));
-                        Logger createLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
+                        Logger createLogger = QueryBuilder2.Run(ForgeClientSessionReader.Invoke(this));
                         if (createLogger != null)
                             InfoFormatLogger.Invoke(createLogger, StringTable2.Get(270272), Array.Empty<object>());
                         url = OneValueFormatter.Invoke(StringTable2.Get(269901), normalizedProjectId);
@@ -123,7 +123,7 @@ namespace App
                 catch (Exception fs)
                 {
                     failed += FeatureFlags.Get(70732);
-                    Logger errorLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
+                    Logger errorLogger = QueryBuilder2.Run(ForgeClientSessionReader.Invoke(this));
                     if (errorLogger != null)
                     {
                         string prefix = StringTable2.Get(270299);
@@ -138,7 +138,7 @@ namespace App
                     }
                 }
             }
-            Logger summaryLogger = QueryBuilder2.Run(SingletonHolder0135.Invoke(this));
+            Logger summaryLogger = QueryBuilder2.Run(ForgeClientSessionReader.Invoke(this));
             if (summaryLogger != null)
             {
                 string format = StringTable2.Get(270362);

@@ -25,7 +25,7 @@ namespace App
                 while (IssueTypeEnumeratorMover.Invoke(ref typeEnumerator))
                 {
                     IssueType2 issueType = CurrentListItemReader.Invoke(ref typeEnumerator);
-                    List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(Sentinel1112.Call(issueType));
+                    List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(IssueType2SubtypesReader.Call(issueType));
                     try
                     {
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
@@ -83,7 +83,7 @@ namespace App
             {
                 // The logger is fetched again for every message. When none is set, the messages
                 // are dropped without error.
-                WelvaVia.Logging.Logger logger = QueryBuilder2.Call(SingletonHolder0135.Invoke(this));
+                WelvaVia.Logging.Logger logger = QueryBuilder2.Call(ForgeClientSessionReader.Invoke(this));
                 if (logger != null)
                 {
                     WarningLogger.Invoke(logger, message);
@@ -91,7 +91,7 @@ namespace App
             }
             foreach (string message in warnings)
             {
-                WelvaVia.Logging.Logger logger = QueryBuilder2.Call(SingletonHolder0135.Invoke(this));
+                WelvaVia.Logging.Logger logger = QueryBuilder2.Call(ForgeClientSessionReader.Invoke(this));
                 if (logger != null)
                 {
                     ObjectWarningLogger.Invoke(logger, message);
@@ -102,9 +102,9 @@ namespace App
             // options taken from data.
             if (FeatureFlags.Get(70812) == (int)platform)
             {
-                return SyncPages(data, accessToken, platform, progressCallback, SelfHolder142.Call(FormattedIssuesReader.Call(data)));
+                return SyncPages(data, accessToken, platform, progressCallback, Issue2ListCounter.Call(FormattedIssuesReader.Call(data)));
             }
-            return SyncItems(data, accessToken, platform, progressCallback, SelfHolder142.Call(FormattedIssuesReader.Call(data)));
+            return SyncItems(data, accessToken, platform, progressCallback, Issue2ListCounter.Call(FormattedIssuesReader.Call(data)));
         }
         public ForgeImportData CreateManifest(string projectKey, string accessToken, Dictionary<string, string> filters, Talnelia.Bim360.Forge.ProjectPlatform platform)
         {
@@ -128,7 +128,7 @@ namespace App
                     // subtypes are added. It marks where that type's entries sit; for example, a
                     // count rising from 4 to 7 spans the three entries just added.
                     range[FeatureFlags.Get(70820)] = OptionSet60.Call(IssueSubTypesReader.Call(data));
-                    List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(Sentinel1112.Call(issueType));
+                    List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(IssueType2SubtypesReader.Call(issueType));
                     try
                     {
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))

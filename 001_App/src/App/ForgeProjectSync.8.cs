@@ -120,7 +120,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, string> dictionary = StringMapFactory.Call();
 				// The start index, the step and the suffix increment all come from feature flags
 				// rather than literals. The bound is read again on every pass.
-				for (int j = FeatureFlags.Get(70892); j < Sentinel91.Invoke(ItemAccessor.Invoke(importData)); j += FeatureFlags.Get(70900))
+				for (int j = FeatureFlags.Get(70892); j < ListCounter.Invoke(ItemAccessor.Invoke(importData)); j += FeatureFlags.Get(70900))
 				{
 					PropertyRow row = new PropertyRow();
 					row.Owner = IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j);
@@ -134,7 +134,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					}
 					// The key is recorded after any rewrite, so a rewritten key can itself be
 					// caught as a duplicate later.
-					DictionaryWriter2.Invoke(dictionary, ItemKeyReader.Invoke(row.Owner), SentinelMarker083.Invoke(IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j)));
+					DictionaryWriter2.Invoke(dictionary, ItemKeyReader.Invoke(row.Owner), FieldDefinitionTitleReader.Invoke(IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j)));
 					// Takes the first custom attribute on the issue that matches this definition.
 					// Any further matches are ignored.
 					row.Filter = ItemsAccessor.Invoke(item).FirstOrDefault<CustomAttribute2>(row.MatchesOwner);

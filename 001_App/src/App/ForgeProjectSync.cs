@@ -32,7 +32,7 @@ IssueLocationLink result = new IssueLocationLink();
 System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), InstanceHolder1332.Format(StringTable2.Get(268310), resourceId, accountId), null, null, null, null, FeatureFlags.Get(70280) != 0);
 // Request options are applied to every request before it is read, including each page inside the
 // paging loops.
-HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70284) != 0);
+HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70284) != 0);
 object payload = default;
 // The found flag is not checked. If the key is missing, payload stays at its default and both
 // fields are read through GetValueOrDefault with the same fallback string.
@@ -53,7 +53,7 @@ string total = default;
 while (hasMore)
 {
 request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(268483), accountId), OneValueFormatter.Invoke(StringTable2.Get(268552), offset), null, null, null, FeatureFlags.Get(70296) != 0);
-HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70300) != 0);
+HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70300) != 0);
 response = ReadResponse(request, DefaultPath.Value);
 KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
 // The total is read from the pagination object on every page, so a total that changes between
@@ -117,7 +117,7 @@ else
 url = OneValueFormatter.Invoke(StringTable2.Get(268734), projectId);
 }
 request = ApiClient4.CreateRequest(StringTable2.Get(218757), url, InstanceHolder1332.Format(StringTable2.Get(268807), StringTable2.Get(262423), offset), null, null, null, FeatureFlags.Get(70320) != 0);
-HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70324) != 0);
+HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70324) != 0);
 response = ReadResponse(request, DefaultPath.Value);
 bool hasPagination = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
 bool hasTotal = DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);
@@ -142,7 +142,7 @@ public System.Collections.Generic.Dictionary<string, string> GetProjectDetails(s
 // This is a single request with no paging, so only the entries returned in that one response are
 // mapped.
 System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(268872), projectId), MessageFormatter.Invoke(StringTable2.Get(268977), System.Array.Empty<object>()), null, null, null, FeatureFlags.Get(70336) != 0);
-HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70340) != 0);
+HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70340) != 0);
 string response = ReadResponse(request, DefaultPath.Value);
 object value = default;
 bool found = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(121212), ref value);
@@ -171,7 +171,7 @@ string total = default;
 while (hasMore)
 {
 request = ApiClient4.CreateRequest(StringTable2.Get(218757), OneValueFormatter.Invoke(StringTable2.Get(269014), normalizedAccountId), InstanceHolder1332.Format(StringTable2.Get(268807), StringTable2.Get(269141), offset), null, null, null, FeatureFlags.Get(70352) != 0);
-HttpRequestExtensions.ApplyRequestOptions(request, SingletonHolder0135.Invoke(this), FeatureFlags.Get(70356) != 0);
+HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(70356) != 0);
 response = ReadResponse(request, DefaultPath.Value);
 bool hasPagination = KeyLookup.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, object>>(response), StringTable2.Get(268593), ref value);
 bool hasTotal = DictionaryValueTryGetter.Invoke(JsonHelper.Deserialize<System.Collections.Generic.Dictionary<string, string>>(JsonHelper.ToStringOrEmpty(value)), StringTable2.Get(268614), ref total);

@@ -40,7 +40,7 @@ namespace App
       var segment = StringTable2.Get(265205);
       var itemsUrl =
         ThreeValueFormatter.Build(baseUrl, apiPath, segment, resourceId);
-      var items = ValueHolder41.Create();
+      var items = RelationshipListBuilder.Create();
       var offset = DefaultPath.Value;
       do
       {
@@ -165,7 +165,7 @@ namespace App
       var contractResolver = DefaultContractResolverFactory.Create();
       DefaultContractResolverNamingStrategySetter.Apply(contractResolver, CamelCaseNamingStrategyFactory.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
-      Sentinel081.Apply(settings, NullValueHandling.Ignore);
+      NullValueHandlingSetter.Apply(settings, NullValueHandling.Ignore);
       var json =
         JsonSettingsSerializer.Serialize(
           body,
@@ -223,7 +223,7 @@ namespace App
       var contractResolver = DefaultContractResolverFactory.Create();
       DefaultContractResolverNamingStrategySetter.Apply(contractResolver, CamelCaseNamingStrategyFactory.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
-      Sentinel081.Apply(settings, NullValueHandling.Ignore);
+      NullValueHandlingSetter.Apply(settings, NullValueHandling.Ignore);
       var json =
         JsonSettingsSerializer.Serialize(
           body,
@@ -268,7 +268,7 @@ namespace App
       var contractResolver = DefaultContractResolverFactory.Create();
       DefaultContractResolverNamingStrategySetter.Apply(contractResolver, CamelCaseNamingStrategyFactory.Create());
       ContractResolverSetter.Apply(settings, contractResolver);
-      Sentinel081.Apply(settings, NullValueHandling.Ignore);
+      NullValueHandlingSetter.Apply(settings, NullValueHandling.Ignore);
       var json =
         JsonSettingsSerializer.Serialize(
           body,

@@ -323,7 +323,7 @@ namespace App
 			string key = guid.ToString();
 			TokenResponse3 response = RequestToken(ApiClient4.Transform(ClientIdReader.Invoke(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this))), key, ConstantTable.Get(72136) != 0, ConstantTable.Get(72140) != 0), ApiClient4.Transform(refreshToken, key, ConstantTable.Get(72144) != 0, ConstantTable.Get(72148) != 0), ApiClient4.Transform(code, key, ConstantTable.Get(72152) != 0, ConstantTable.Get(72156) != 0), ApiClient4.Transform(SessionCredentialsReader.Invoke(ForgeClientBaseForgeConnectionDataReader.Wrap(this)).BuildScopeString(), key, ConstantTable.Get(72160) != 0, ConstantTable.Get(72164) != 0), key);
 			ResponseFieldSetter.Invoke(response, ApiClient4.Transform(TokenResponse3AccessTokenReader.Invoke(response), key, ConstantTable.Get(72168) != 0, ConstantTable.Get(72172) != 0));
-			TokenReplyRefreshTokenSetter.Invoke(response, ApiClient4.Transform(Sentinel042.Invoke(response), key, ConstantTable.Get(72176) != 0, ConstantTable.Get(72180) != 0));
+			TokenReplyRefreshTokenSetter.Invoke(response, ApiClient4.Transform(TokenResponse3RefreshTokenReader.Invoke(response), key, ConstantTable.Get(72176) != 0, ConstantTable.Get(72180) != 0));
 			return CreateResponse(response);
 		}
 

@@ -92,7 +92,7 @@ namespace App
             Issue2PermittedStatusesSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262275)));
             Issue2LbsLocationSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258610)));
             Issue2IssueSubtypeIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(258545)));
-            Sentinel34.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(9195)));
+            Issue2IssueTypeIdSetter.Apply(issue, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(9195)));
             // The custom attributes are summarized through ToIssueSummaries rather than being
             // stored as the raw list.
             Issue2CustomAttributesSetter.Apply(issue, ToIssueSummaries(HttpRequestExtensions.GetValueOrDefault<ArrayList>(dictionary, StringTable.Get(262310))));

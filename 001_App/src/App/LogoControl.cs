@@ -203,12 +203,12 @@ namespace App
 
         public static void OpenBrandWebsite(this Brand brand)
         {
-            Sentinel89.Call(GetBrandUrl(brand));
+            ShellProcessStarter.Call(GetBrandUrl(brand));
         }
 
         public static Image GetBrandImage(this Brand brand)
         {
-            return (int)brand != FeatureFlags.Get(44176) && (int)brand == FeatureFlags.Get(44180) ? InstanceHolder03310.Call() : DefaultBrandImageSource.Call();
+            return (int)brand != FeatureFlags.Get(44176) && (int)brand == FeatureFlags.Get(44180) ? AlternateBrandImageSource.Call() : DefaultBrandImageSource.Call();
         }
 
         public static Icon GetBrandIcon(this Brand brand)
@@ -218,7 +218,7 @@ namespace App
 
         public static Image GetBrandBanner(this Brand brand)
         {
-            return (int)brand != FeatureFlags.Get(44192) && (int)brand == FeatureFlags.Get(44196) ? InstanceHolder0639.Call() : DefaultBrandBannerSource.Call();
+            return (int)brand != FeatureFlags.Get(44192) && (int)brand == FeatureFlags.Get(44196) ? AlternateBrandBannerSource.Call() : DefaultBrandBannerSource.Call();
         }
 
         public static Color GetBrandColor(this Brand brand)

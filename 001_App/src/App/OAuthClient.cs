@@ -96,7 +96,7 @@ namespace App
 							ports[FeatureFlags.Get(87680)] = FeatureFlags.Get(87684);
 							using (CallbackServer callbackServer = new CallbackServer(url, HandleRedirect, ports, FeatureFlags.Get(87688)))
 							{
-								ValueHolder19.Call(callbackServer);
+								DialogShower.Call(callbackServer);
 							}
 						}
 						catch (Exception ex)
@@ -177,7 +177,7 @@ namespace App
 							ports[FeatureFlags.Get(87696)] = FeatureFlags.Get(87700);
 							using (CallbackServer callbackServer = new CallbackServer(url, HandleRedirect, ports, FeatureFlags.Get(87704)))
 							{
-								ValueHolder19.Call(callbackServer);
+								DialogShower.Call(callbackServer);
 							}
 						}
 						catch (Exception ex)
@@ -296,7 +296,7 @@ namespace App
                     }
                 }
 				FormUrlEncodedContent content = FormContentFactory.Invoke(dictionary);
-				Sentinel092.Call(_logger, StringTable2.Get(237208), grantType);
+				InfoFormatWriter.Call(_logger, StringTable2.Get(237208), grantType);
                 long? requestLimit = null;
                 TimeSpan? timeout = null;
                 NullableLongResetter.ResetNullableLong(ref requestLimit);
@@ -438,7 +438,7 @@ namespace App
 													ports[FeatureFlags.Get(87712)] = FeatureFlags.Get(87716);
 													using (CallbackServer callbackServer = new CallbackServer(url, HandleRedirect, ports, FeatureFlags.Get(87720)))
 													{
-														ValueHolder19.Call(callbackServer);
+														DialogShower.Call(callbackServer);
 													}
 												}
 												catch (Exception threadException)

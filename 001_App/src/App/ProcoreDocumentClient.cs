@@ -389,7 +389,7 @@ namespace App
 					.OrderBy(candidate =>
 					{
 						int order = default;
-						if (!IntTryParser.Call(SentinelMarker072.Invoke(candidate), ref order))
+						if (!IntTryParser.Call(RfiNameReader.Invoke(candidate), ref order))
 						{
 							return FeatureFlags.Get(88180);
 						}
@@ -665,10 +665,10 @@ namespace App
 		/// </summary>
 		private static string GetPathPrefix(Rfi rfi)
 		{
-			if (StringNullOrWhiteSpaceChecker.Call(SentinelMarker072.Invoke(rfi)))
+			if (StringNullOrWhiteSpaceChecker.Call(RfiNameReader.Invoke(rfi)))
 				return "";
 
-			var UniqueIdentifier = SentinelMarker072.Invoke(rfi);
+			var UniqueIdentifier = RfiNameReader.Invoke(rfi);
 			var ResultFolderPath = SingletonHolder0849.Call(StringTable2.Get(244442), UniqueIdentifier);
 			return ResultFolderPath;
 		}
@@ -784,7 +784,7 @@ namespace App
 				ContractResolverSetter.Invoke(settings, resolver);
 				// Null handling is set from a flag so nulls in the detail are either written or
 				// omitted in the posted JSON.
-				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65104));
+				NullValueHandlingSetter.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65104));
 
 				var content = InstanceHolder0162.Call(JsonSettingsSerializer.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
@@ -811,7 +811,7 @@ namespace App
 				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
-				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65112));
+				NullValueHandlingSetter.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65112));
 
 				var content = InstanceHolder0162.Call(JsonSettingsSerializer.Call(detail, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<Rfi>(client,
@@ -840,7 +840,7 @@ namespace App
 				var resolver = DefaultContractResolverFactory.Call();
 				DefaultContractResolverNamingStrategySetter.Invoke(resolver, NamingStrategyFactory.Call());
 				ContractResolverSetter.Invoke(settings, resolver);
-				Sentinel081.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65120));
+				NullValueHandlingSetter.Invoke(settings, (Newtonsoft.Json.NullValueHandling)FeatureFlags.Get(65120));
 
 				var content = InstanceHolder0162.Call(JsonSettingsSerializer.Call(reply, settings), InstanceHolder04311.Call(), StringTable2.Get(113697));
 				return serializer.SendRequest<RfiAnswer>(client,
@@ -884,7 +884,7 @@ namespace App
 				var form = MultipartFormFactory.Call();
 				// The upload name falls back through question body, title and a third field to a
 				// fixed default, so a form part always has a name.
-				ContentAdder.Invoke(form, Sentinel064.Call(uploadName), StringTable2.Get(244651));
+				ContentAdder.Invoke(form, StringContentFactory.Call(uploadName), StringTable2.Get(244651));
 
 				// A missing file throws before any request, so the server is never called with an
 				// empty form.

@@ -88,7 +88,7 @@ namespace App
         /// <param name="customFields">Out dictionary containing key-value pairs of custom property fields.</param>
         public void GetMetadata(ProjectFile file, out Dictionary<TypedName, string> coreFields, out Dictionary<TypedName, string> customFields)
         {
-            coreFields = Sentinel28.Call();
+            coreFields = TypedNameMapFactory.Call();
             if (FilterLookups.SubmittalStatusKeys is not null)
             {
                 string propertyName = default;
@@ -130,8 +130,8 @@ namespace App
                     }
                 }
             }
-            customFields = Sentinel28.Call();
-            JObject customData = JObjectParser.AsJObject(Sentinel057.Invoke(file) as JToken);
+            customFields = TypedNameMapFactory.Call();
+            JObject customData = JObjectParser.AsJObject(ProjectFileCustomFieldsReader.Invoke(file) as JToken);
             // Custom values are read only when the parsed custom data has more entries than the
             // FeatureFlags threshold; otherwise customFields stays as created and empty.
             if (customData is not null && customData.Count > FeatureFlags.Get(17952))

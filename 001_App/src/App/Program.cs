@@ -79,7 +79,7 @@ namespace App
                 // When skipLookup is set, or the comparison of policy with the instance's own
                 // holder gives the configured result, the lookup is skipped and defaultValue is
                 // returned unchanged.
-                if ((ReferenceEquals(policy, SingletonHolder1165.Invoke(this)) ? 1 : 0) == ConstantTable.Get(13588) || skipLookup)
+                if ((ReferenceEquals(policy, CurrentForgeRfiFolderReader.Invoke(this)) ? 1 : 0) == ConstantTable.Get(13588) || skipLookup)
                 {
                     return defaultValue;
                 }
@@ -215,7 +215,7 @@ namespace App
             {
                 NameFilter2 filter = new NameFilter2();
 
-                if ((ReferenceEquals(group, SingletonHolder13312.Invoke(this)) ? 1 : 0) == ConstantTable.Get(13652) || skipLookup)
+                if ((ReferenceEquals(group, CurrentForgeSubmittalFolderReader.Invoke(this)) ? 1 : 0) == ConstantTable.Get(13652) || skipLookup)
                 {
                     return defaultValue;
                 }
@@ -263,19 +263,19 @@ namespace App
         /// </summary>
         public string Resolve(string defaultValue, string name, bool skipLookup = false)
         {
-            if ((int)SharedHolder029.Invoke(this) == ConstantTable.Get(13680))
+            if ((int)HandlerConnectionTypeReader.Invoke(this) == ConstantTable.Get(13680))
             {
-                return ResolveBySelector(SingletonHolder1165.Invoke(this), defaultValue, name, skipLookup);
+                return ResolveBySelector(CurrentForgeRfiFolderReader.Invoke(this), defaultValue, name, skipLookup);
             }
 
-            if ((int)SharedHolder029.Invoke(this) == ConstantTable.Get(13684))
+            if ((int)HandlerConnectionTypeReader.Invoke(this) == ConstantTable.Get(13684))
             {
-                return ResolveByAttribute(SingletonHolder13312.Invoke(this), defaultValue, name, skipLookup);
+                return ResolveByAttribute(CurrentForgeSubmittalFolderReader.Invoke(this), defaultValue, name, skipLookup);
             }
 
             InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this),
                 ThreeStringConcatenator.Invoke(StringTable.Get(72597), name, StringTable.Get(10361)));
-            return ResolveDefault(SingletonHolder069.Invoke(this), defaultValue, name, skipLookup);
+            return ResolveDefault(CurrentForgeFolderReader.Invoke(this), defaultValue, name, skipLookup);
         }
 
         public void RefreshFolder(string path, bool force = false)
@@ -296,9 +296,9 @@ namespace App
             {
                 // Copying happens only when the mode value is zero; any other mode is logged and
                 // refused.
-                if ((int)SharedHolder029.Invoke(this) != 0)
+                if ((int)HandlerConnectionTypeReader.Invoke(this) != 0)
                 {
-                    OneValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72774), SharedHolder029.Invoke(this));
+                    OneValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(72774), HandlerConnectionTypeReader.Invoke(this));
                     return DefaultPath.Value;
                 }
 

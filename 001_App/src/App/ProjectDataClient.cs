@@ -55,7 +55,7 @@ namespace App
             // sync does not pile onto earlier results.
             if (includeParents)
             {
-                ForgeFolder2ProjectHierarchySetter.Set(folder, Probe132.Create());
+                ForgeFolder2ProjectHierarchySetter.Set(folder, ForgeFolder2ListFactory.Create());
             }
             if (includeChildren)
             {
@@ -120,7 +120,7 @@ namespace App
                     }
                     // The filtered items from every page are merged into the collection set on the
                     // folder before the loop. They do not replace it.
-                    ListExtender.Apply(Sentinel019.Get(folder), DocumentItems.Get(response));
+                    ListExtender.Apply(ForgeFolder2ProjectHierarchyReader.Get(folder), DocumentItems.Get(response));
                 }
                 if (types.Any(ProjectDataClient.DelegateCache.HasSuffixFunc ??= ProjectDataClient.DelegateCache.Instance.HasFolderPrefix))  {
                     ProjectDataClient.FolderContext context = new ProjectDataClient.FolderContext();
@@ -133,7 +133,7 @@ namespace App
                     // item against this list. Reversing the two lines would test against an empty
                     // list.
                     context.Entries = UmberHolder2.GetItems(context.ItemIds).Where(context.ShouldInclude).ToList();
-                    int removedCount = Sentinel130.RemoveAll(UmberHolder2.GetItems(context.ItemIds), context.IsNewEntry);
+                    int removedCount = ListMatchRemover.RemoveAll(UmberHolder2.GetItems(context.ItemIds), context.IsNewEntry);
 
                     // Details are requested only after the removal, so only the entries that are
                     // kept are queried.
@@ -482,14 +482,14 @@ namespace App
             public string[] AllowedNames;
             public bool IncludeAll;
             public Func<ForgeFolder2, bool> NameAllowedPredicate;
-            internal bool IsAllowedName(ForgeFolder2 folderItem) { return System.Linq.Enumerable.Contains<string>(AllowedNames, SlotHolder135.Get(folderItem), Sentinel126.GetComparer()); }
+            internal bool IsAllowedName(ForgeFolder2 folderItem) { return System.Linq.Enumerable.Contains<string>(AllowedNames, ForgeFolder2NameReader.Get(folderItem), ComparerProvider.GetComparer()); }
         }
 
         sealed class NameFilter
         {
             public string TargetName;
             internal bool MatchesTargetName(ForgeFolder2 folderItem) {
-                return ErrorCodeComparer.Matches(StringConverter.Convert(SlotHolder135.Get(folderItem)), StringConverter.Convert(TargetName));
+                return ErrorCodeComparer.Matches(StringConverter.Convert(ForgeFolder2NameReader.Get(folderItem)), StringConverter.Convert(TargetName));
             }
         }
 
@@ -524,7 +524,7 @@ namespace App
             }
 
             internal bool IsNewEntry(StorageItem entry)  {
-                    return (Sentinel61.Contains(Entries, entry) ? 1 : 0) == FeatureFlags.Get(89344); }
+                    return (ListMembershipChecker.Contains(Entries, entry) ? 1 : 0) == FeatureFlags.Get(89344); }
 
             internal bool IsUnseenName(StorageItem entry)  {
                     return (StringListLookup.Contains(SeenNames, ResponseIdReader.GetId(entry)) ? 1 : 0) == FeatureFlags.Get(89348); }

@@ -18,7 +18,7 @@ namespace App
         }
 
         /// <summary>What a sync node works on (documents, RFIs, submittals, photos, sheets).</summary>
-        internal sealed class SharedHolder029
+        internal sealed class HandlerConnectionTypeReader
         {
             internal static ForgeConnectionType Invoke(AttachmentHandlerBase handler) => handler.ConnectionType;
             internal static ForgeConnectionType Call(AttachmentHandlerBase handler) => handler.ConnectionType;
@@ -27,7 +27,7 @@ namespace App
         }
 
         /// <summary>Document folder a sync node works in.</summary>
-        internal sealed class SingletonHolder069
+        internal sealed class CurrentForgeFolderReader
         {
             internal static ForgeFolder2 Invoke(AttachmentHandlerBase handler) => handler.CurrentForgeFolder;
             internal static ForgeFolder2 Call(AttachmentHandlerBase handler) => handler.CurrentForgeFolder;
@@ -35,19 +35,19 @@ namespace App
         }
 
         /// <summary>RFI folder a sync node works in.</summary>
-        internal sealed class SingletonHolder1165
+        internal sealed class CurrentForgeRfiFolderReader
         {
             internal static ConflictPolicy Invoke(AttachmentHandlerBase handler) => handler.CurrentForgeRFIFolder;
         }
 
         /// <summary>Submittal folder a sync node works in.</summary>
-        internal sealed class SingletonHolder13312
+        internal sealed class CurrentForgeSubmittalFolderReader
         {
             internal static ProjectFolder Invoke(AttachmentHandlerBase handler) => handler.CurrentForgeSubmittalFolder;
         }
 
         /// <summary>Sheets (version set) folder a sync node works in.</summary>
-        internal sealed class SingletonHolder08210
+        internal sealed class CurrentForgeSheetsReader
         {
             internal static Folder3 Invoke(AttachmentHandlerBase handler) => handler.CurrentForgeSheets;
             internal static Folder3 Get(AttachmentHandlerBase handler) => handler.CurrentForgeSheets;
@@ -79,7 +79,7 @@ namespace App
         }
 
         /// <summary>Spec sections read for a sync node.</summary>
-        internal sealed class SharedHolder021
+        internal sealed class SubmittalSpecsCacheReader
         {
             internal static System.Collections.Generic.List<EntryState> Invoke(AttachmentHandlerBase handler) => handler.SubmittalSpecsCache;
         }
@@ -103,7 +103,7 @@ namespace App
         }
 
         /// <summary>Submittal statuses a sync node filters on.</summary>
-        internal sealed class SingletonHolder1077
+        internal sealed class SubmittalFilterStatusesReader
         {
             internal static System.Collections.Generic.List<string> Invoke(AttachmentHandlerBase handler) => handler.SubmittalFilterStatuses;
         }
@@ -151,7 +151,7 @@ namespace App
         }
 
         /// <summary>Sets the hub a sync node works in.</summary>
-        internal sealed class ValueHolder079
+        internal sealed class HubIdSetter
         {
             internal static void Invoke(AttachmentHandlerBase handler, string hubId) => handler.HubId = hubId;
         }
@@ -194,7 +194,7 @@ namespace App
         }
     
         /// <summary>Version sets a sync node made this run, by folder key.</summary>
-        internal sealed class SingletonHolder11911
+        internal sealed class RunUpdateVersionSetIdsReader
         {
             internal static System.Collections.Generic.Dictionary<string, string> Invoke(AttachmentHandlerBase handler) => handler.RunUpdateVersionSetIds;
         }

@@ -123,7 +123,7 @@ namespace App
     }
 
     /// <summary>Value of an impact (none for no impact).</summary>
-    internal sealed class SharedHolder5
+    internal sealed class RfiImpactValueAccessor
     {
         internal static string Invoke(RfiImpact impact) => impact?.Value;
     }
@@ -153,7 +153,7 @@ namespace App
     }
 
     /// <summary>Name of the user who wrote a question.</summary>
-    internal sealed class Marker133
+    internal sealed class RfiQuestionCreatorNameReader
     {
         internal static string Call(RfiQuestion question) => question.CreatedBy?.Name;
     }
@@ -183,7 +183,7 @@ namespace App
     }
 
     /// <summary>Name of the user who answered.</summary>
-    internal sealed class OperationHolder94
+    internal sealed class RfiAnswerCreatorNameReader
     {
         internal static string Call(RfiAnswer answer) => answer.CreatedBy?.Name;
     }
@@ -405,7 +405,7 @@ namespace App
     }
 
     /// <summary>A text as a log argument.</summary>
-    internal sealed class SingletonHolder10511
+    internal sealed class TextAsObjectConverter
     {
         internal static object Call(string text) => text;
     }
@@ -417,13 +417,13 @@ namespace App
     }
 
     /// <summary>File property names of metadata settings (none without settings).</summary>
-    internal sealed class InstanceHolder13912
+    internal sealed class AttributeConfigPropertyNamesReader
     {
         internal static List<string> Call(AttributeConfig config) => config?.PropertyNames;
     }
 
     /// <summary>Custom attribute names of metadata settings (none without settings).</summary>
-    internal sealed class Marker61
+    internal sealed class AttributeConfigAttributeNamesReader
     {
         internal static List<string> Call(AttributeConfig config) => config?.AttributeNames;
     }
@@ -435,7 +435,7 @@ namespace App
     }
 
     /// <summary>Sheets of a version set folder.</summary>
-    internal sealed class InstanceHolder0328
+    internal sealed class Folder3DocumentsReader
     {
         internal static List<Document2> Call(Folder3 folder) => folder?.Documents ?? new List<Document2>();
     }
@@ -502,7 +502,7 @@ namespace App
     }
 
     /// <summary>Id of a photo.</summary>
-    internal sealed class InstanceHolder63
+    internal sealed class FileMetadata4IdReader
     {
         internal static string Call(FileMetadata4 photo) => photo?.Id;
     }
@@ -514,7 +514,7 @@ namespace App
     }
 
     /// <summary>Statuses of a project's submittal settings (none without settings).</summary>
-    internal sealed class OperationHolder95
+    internal sealed class SubmittalSettingsStatusesReader
     {
         internal static List<ConfigOption> Invoke(SubmittalSettings settings) => settings?.Statuses ?? new List<ConfigOption>();
     }
@@ -550,7 +550,7 @@ namespace App
     }
 
     /// <summary>Whether a web reply carries the header.</summary>
-    internal sealed class InstanceHolder1208
+    internal sealed class ResponseHeaderPresenceChecker
     {
         internal static bool Invoke(System.Net.WebResponse response, string header) => response?.Headers?[header] != null;
     }
@@ -641,13 +641,13 @@ namespace App
     }
 
     /// <summary>A new list of sheet search filters.</summary>
-    internal sealed class SingletonHolder0615
+    internal sealed class FieldValueListFactory
     {
         internal static List<FieldValue> Invoke() => new List<FieldValue>();
     }
 
     /// <summary>Id of a version set.</summary>
-    internal sealed class SingletonHolder12110
+    internal sealed class VersionRecordIdReader
     {
         internal static string Apply(VersionRecord version) => version?.Id;
     }
@@ -665,7 +665,7 @@ namespace App
     }
 
     /// <summary>Who made a version set.</summary>
-    internal sealed class InstanceHolder963
+    internal sealed class VersionRecordCreatedByReader
     {
         internal static string Apply(VersionRecord version) => version?.CreatedBy;
     }

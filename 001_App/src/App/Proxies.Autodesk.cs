@@ -24,7 +24,7 @@ namespace App
     }
 
     /// <summary>Sets the message of a Glue reply.</summary>
-    internal sealed class SyncFlag54
+    internal sealed class ApiResponse2MessageSetter
     {
         internal static void Call(ApiResponse2 response, string message) => response.Message = message;
     }
@@ -111,24 +111,18 @@ namespace App
     }
 
     /// <summary>A new, empty folder list.</summary>
-    internal sealed class Probe132
+    internal sealed class ForgeFolder2ListFactory
     {
         internal static System.Collections.Generic.List<ForgeFolder2> Create() => new System.Collections.Generic.List<ForgeFolder2>();
     }
 
     /// <summary>Subfolders of a folder.</summary>
-    internal sealed class Sentinel019
+    internal sealed class ForgeFolder2ProjectHierarchyReader
     {
         internal static System.Collections.Generic.List<ForgeFolder2> Get(ForgeFolder2 folder) => folder.ProjectHierarchy;
         internal static System.Collections.Generic.List<ForgeFolder2> Invoke(ForgeFolder2 folder) => folder.ProjectHierarchy;
         internal static System.Collections.Generic.List<ForgeFolder2> Call(ForgeFolder2 folder) => folder.ProjectHierarchy;
         internal static System.Collections.Generic.List<ForgeFolder2> Access(ForgeFolder2 folder) => folder.ProjectHierarchy;
-    }
-
-    /// <summary>Name of a folder.</summary>
-    internal sealed class SlotHolder135
-    {
-        internal static string Get(ForgeFolder2 folder) => folder.Name;
     }
 
     /// <summary>Id of a created folder.</summary>
@@ -165,7 +159,7 @@ namespace App
 namespace App
 {
     /// <summary>Type id of a submittal item.</summary>
-    internal sealed partial class SingletonHolder13310
+    internal sealed partial class Submittal2TypeIdReader
     {
         internal static string Read(Submittal2 submittal) => submittal.TypeId;
         internal static string Invoke(Submittal2 submittal) => submittal.TypeId;
@@ -174,22 +168,15 @@ namespace App
         internal static string Call(Submittal2 submittal) => submittal.TypeId;
     }
 
-    /// <summary>Spec id of a submittal item.</summary>
-    internal sealed partial class SingletonHolder027
-    {
-        internal static string Read(Submittal2 submittal) => submittal.SpecId;
-        internal static string Invoke(Submittal2 submittal) => submittal.SpecId;
-    }
-
     /// <summary>Subsection of a submittal item.</summary>
-    internal sealed partial class InstanceHolder09610
+    internal sealed partial class Submittal2SubsectionAccessor
     {
         internal static string Read(Submittal2 submittal) => submittal.Subsection;
         internal static string Invoke(Submittal2 submittal) => submittal.Subsection;
     }
 
     /// <summary>Description of a submittal item.</summary>
-    internal sealed partial class SharedHolder51
+    internal sealed partial class Submittal2DescriptionAccessor
     {
         internal static string Read(Submittal2 submittal) => submittal.Description;
         internal static string Invoke(Submittal2 submittal) => submittal.Description;
@@ -257,7 +244,7 @@ namespace App
     }
 
     /// <summary>A new relationship list.</summary>
-    internal sealed class ValueHolder41
+    internal sealed class RelationshipListBuilder
     {
         internal static System.Collections.Generic.List<Relationship> Create() => new System.Collections.Generic.List<Relationship>();
     }
@@ -390,7 +377,7 @@ namespace App
     }
 
     /// <summary>A new hub map.</summary>
-    internal sealed class ValueHolder066
+    internal sealed class ForgeItemMapFactory
     {
         internal static Dictionary<string, ForgeItem> Create() => new Dictionary<string, ForgeItem>();
     }
@@ -500,13 +487,13 @@ namespace App
     }
 
     /// <summary>A new lookup list.</summary>
-    internal sealed class SharedHolder136
+    internal sealed class FolderRecordListFactory
     {
         internal static List<FolderRecord> Invoke() => new List<FolderRecord>();
     }
 
     /// <summary>Name of a lookup entry.</summary>
-    internal sealed class Sentinel63
+    internal sealed class FolderRecordNameReader
     {
         internal static string Invoke(FolderRecord record) => record.Name;
     }
@@ -579,7 +566,7 @@ namespace App
     }
 
     /// <summary>A new submittal item list.</summary>
-    internal sealed class StaticHolder088
+    internal sealed class SubmittalItemListFactory
     {
         internal static List<SubmittalItem> Invoke() => new List<SubmittalItem>();
         internal static List<SubmittalItem> Call() => Invoke();
@@ -604,7 +591,7 @@ namespace App
     }
 
     /// <summary>Session of a Forge client.</summary>
-    internal sealed class SingletonHolder0135
+    internal sealed class ForgeClientSessionReader
     {
         internal static ForgeSession Invoke(ForgeClientBase client) => client.ForgeConnectionData;
         internal static ForgeSession Invoke(object client) => ((ForgeClientBase)client).ForgeConnectionData;
@@ -716,7 +703,7 @@ namespace App
     }
 
     /// <summary>Number of issues in a list (none when there is no list).</summary>
-    internal sealed class SelfHolder142
+    internal sealed class Issue2ListCounter
     {
         internal static int Call(System.Collections.Generic.List<Issue2> issues) => issues?.Count ?? 0;
     }

@@ -82,7 +82,7 @@ namespace App
     }
 
     /// <summary>The program's app settings as key and value pairs.</summary>
-    internal sealed class SingletonHolder0789
+    internal sealed class AppSettingsPairsReader
     {
         internal static System.Collections.Generic.IEnumerable<System.Collections.Generic.KeyValuePair<string, string>> Run() =>
             System.Linq.Enumerable.Select(System.Configuration.ConfigurationManager.AppSettings.AllKeys, key => new System.Collections.Generic.KeyValuePair<string, string>(key, System.Configuration.ConfigurationManager.AppSettings[key]));
@@ -98,7 +98,7 @@ namespace App
     }
 
     /// <summary>Logo image of the second brand.</summary>
-    internal sealed class InstanceHolder03310
+    internal sealed class AlternateBrandImageSource
     {
         internal static System.Drawing.Bitmap Call() => ImageResources._360sync;
     }
@@ -116,7 +116,7 @@ namespace App
     }
 
     /// <summary>Banner of the second brand.</summary>
-    internal sealed class InstanceHolder0639
+    internal sealed class AlternateBrandBannerSource
     {
         internal static System.Drawing.Bitmap Call() => ImageResources._360sync;
     }
@@ -330,7 +330,7 @@ namespace App
 namespace App
 {
     /// <summary>Client id of the Procore data source.</summary>
-    internal sealed class Sentinel45
+    internal sealed class ProcoreIntegration2ClientIdReader
     {
         internal static string Invoke(ProcoreIntegration2 source) => source.ClientId;
     }
@@ -386,7 +386,7 @@ namespace App
         internal static string Invoke(SubmittalType header) => header.Value;
     }
 
-    internal sealed class InstanceHolder0053
+    internal sealed class SubmittalTypeValueAccessor
     {
         /// <summary>Name (value) of a submittal type.</summary>
         internal static string Call(SubmittalType header) => header.Value;

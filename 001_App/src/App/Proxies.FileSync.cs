@@ -147,7 +147,7 @@ namespace App
     }
 
     /// <summary>Id of a WBS code as a number.</summary>
-    internal sealed class SingletonHolder0998
+    internal sealed class WbsCodeDetailIdReader
     {
         internal static int? Apply(WbsCodeDetail detail) => (int?)detail.Id;
     }
@@ -171,13 +171,13 @@ namespace App
     }
 
     /// <summary>Enumerator of the segment items of a WBS code.</summary>
-    internal sealed class SingletonHolder1155
+    internal sealed class TrackInfoEnumeratorSource
     {
         internal static List<TrackInfo>.Enumerator Invoke(List<TrackInfo> items) => items.GetEnumerator();
     }
 
     /// <summary>Current segment item of an enumeration.</summary>
-    internal sealed class SingletonHolder1046
+    internal sealed class TrackInfoEnumeratorCurrentReader
     {
         internal static TrackInfo Call(ref List<TrackInfo>.Enumerator enumerator) => enumerator.Current;
     }
@@ -189,7 +189,7 @@ namespace App
     }
 
     /// <summary>Name of a segment.</summary>
-    internal sealed class StaticInstanceHolder037
+    internal sealed class SegmentNameReader
     {
         internal static string Call(AlbumInfo segment) => segment.Name;
     }
@@ -273,7 +273,7 @@ namespace App
     }
 
     /// <summary>Name of a budget item.</summary>
-    internal sealed class SingletonHolder1038
+    internal sealed class BudgetItemNameGetter
     {
         internal static string Invoke(BudgetItem item) => item.Name;
     }
@@ -309,13 +309,13 @@ namespace App
     }
 
     /// <summary>Sets the estimated completion date of a commitment update.</summary>
-    internal sealed class SyncFlag23
+    internal sealed class SyncReportEstimatedCompletionDateSetter
     {
         internal static void Invoke(SyncReport report, string date) => report.EstimatedCompletionDate = date;
     }
 
     /// <summary>Sets the actual completion date of a commitment update.</summary>
-    internal sealed class Sentinel64
+    internal sealed class SyncReportActualCompletionDateSetter
     {
         internal static void Invoke(SyncReport report, string date) => report.ActualCompletionDate = date;
     }
@@ -470,7 +470,7 @@ namespace Talnelia._360Sync.WindowsSync
     public partial class FileSync
     {
         /// <summary>Procore contract of a contract sync entry.</summary>
-        private sealed class SingletonHolder0322
+        private sealed class ContractSyncEntryProcoreContractReader
         {
             internal static Contract Invoke(ContractSyncEntry entry) => entry.ProcoreContract;
         }

@@ -27,12 +27,6 @@ namespace App
         internal static string Invoke(SeldedexConnection.LoginInfo info) => info.UserName;
     }
 
-    /// <summary>Login of a Seldedex connection.</summary>
-    internal sealed class Marker107
-    {
-        internal static SeldedexConnection.LoginInfo Invoke(SeldedexConnection connection) => connection.Login;
-    }
-
     /// <summary>User name of a Seldedex login.</summary>
     internal sealed class DisplayNameResolver
     {

@@ -1,7 +1,7 @@
 namespace App
 {
     /// <summary>Base address of the documents that are not SharePoint ones.</summary>
-    internal sealed class SelfHolder058
+    internal sealed class ProjectSightConnectBaseUrlReader
     {
         internal static string GetValue() => ProjectSightClient.ConnectBaseUrl;
     }

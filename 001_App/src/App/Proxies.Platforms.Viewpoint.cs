@@ -53,7 +53,7 @@ namespace App
     }
 
     /// <summary>The Viewpoint server location the settings name.</summary>
-    internal sealed class SingletonHolder0753
+    internal sealed class ViewpointServerLocationReader
     {
         internal static string Apply(Talnelia._360Sync.Platform.ApplicationSettings settings) => settings.ViewpointSettings.ServerLocation;
     }

@@ -1,7 +1,7 @@
 namespace App
 {
     /// <summary>Text form of a value.</summary>
-    internal sealed class ServiceHolder087
+    internal sealed class NullSafeTextConverter
     {
         internal static string Invoke(object value) => value?.ToString();
     }

@@ -81,7 +81,7 @@ namespace App
     }
 
     /// <summary>Shows the sign-in: the callback server's, or the dialog's.</summary>
-    internal sealed class ValueHolder19
+    internal sealed class DialogShower
     {
         internal static void Call(CallbackServer server) => server.ShowDialog();
         internal static DialogResult Invoke(Form dialog) => dialog.ShowDialog();
@@ -114,7 +114,7 @@ namespace App
     }
 
     /// <summary>Whether two addresses differ.</summary>
-    internal sealed class OperationHolder100
+    internal sealed class UriInequalityChecker
     {
         internal static bool Get(Uri value, Uri other) => value != other;
     }
@@ -126,7 +126,7 @@ namespace App
     }
 
     /// <summary>Data folder of the program's settings.</summary>
-    internal sealed class SingletonHolder81
+    internal sealed class DeploymentDataRootReader
     {
         internal static string GetBaseUrl(Talnelia._360Sync.Platform.ApplicationSettings settings) => settings.Deployment.DataRoot;
     }
@@ -315,12 +315,6 @@ namespace App
         internal static string Invoke(Rfi rfi) => rfi.Name;
     }
 
-    /// <summary>Number of an RFI, as used for ordering.</summary>
-    internal sealed class SentinelMarker072
-    {
-        internal static string Invoke(Rfi rfi) => rfi.Name;
-    }
-
     /// <summary>Update time of an RFI.</summary>
     internal sealed class RfiUpdatedAtReader
     {
@@ -398,13 +392,13 @@ namespace App
     }
 
     /// <summary>A set name without surrounding blanks.</summary>
-    internal sealed class SingletonHolder1364
+    internal sealed class NullSafeTrimmer
     {
         internal static string Invoke(string name) => name?.Trim();
     }
 
     /// <summary>The types of a sheet.</summary>
-    internal sealed class SingletonHolder0847
+    internal sealed class Document2TypesSplitter
     {
         internal static System.Collections.Generic.IEnumerable<string> Invoke(Document2 document) => (document.Type ?? string.Empty).Split(',');
     }
@@ -425,7 +419,7 @@ namespace App
 namespace App
 {
     /// <summary>Whether the sync configuration forces a sync.</summary>
-    internal sealed class InstanceHolder573
+    internal sealed class ForceSyncIgnoreMetadataReader
     {
         internal static bool Invoke(Talnelia._360Sync.WindowsSync.ConfigFileSync config) => config.ForceSyncIgnoreMetadata;
         internal static bool IsEnabled(Talnelia._360Sync.WindowsSync.ConfigFileSync config) => Invoke(config);
@@ -438,7 +432,7 @@ namespace App
     }
 
     /// <summary>Extension of a project file's name.</summary>
-    internal sealed class ValueHolder049
+    internal sealed class ProjectFileExtensionReader
     {
         internal static string Invoke(ProjectFile file) => System.IO.Path.GetExtension(file.name);
     }
@@ -450,7 +444,7 @@ namespace App
     }
 
     /// <summary>Whether a folder is private.</summary>
-    internal sealed class InstanceHolder0799
+    internal sealed class FolderItemPrivateFlagReader
     {
         internal static bool Invoke(FolderItem folder) => folder.@private;
     }
@@ -462,7 +456,7 @@ namespace App
     }
 
     /// <summary>Joins PDF files into one.</summary>
-    internal sealed class SingletonHolder0917
+    internal sealed class AttachmentFilesMerger
     {
         internal static void Call(string targetPath, string[] files) => AttachmentMerger.Merge(targetPath, files);
     }
@@ -501,7 +495,7 @@ namespace App
     }
 
     /// <summary>Adds a blank to a name being built.</summary>
-    internal sealed class SingletonHolder13511
+    internal sealed class SpaceAppender
     {
         internal static System.Text.StringBuilder Get(System.Text.StringBuilder builder) => builder.Append(' ');
     }
@@ -605,7 +599,7 @@ namespace App
     }
 
     /// <summary>True when paths use forward slashes, as on Unix.</summary>
-    internal sealed class Probe064
+    internal sealed class UnixStylePathChecker
     {
         internal static bool Invoke() => System.IO.Path.DirectorySeparatorChar == '/';
     }
@@ -628,34 +622,29 @@ namespace App
         internal static readonly string DefaultText = string.Empty;
     }
 
-    internal sealed class SelfHolder120
+    internal sealed class ArrayListFactory
     {
         internal static System.Collections.ArrayList Invoke() => new System.Collections.ArrayList();
     }
 
-    internal sealed class SlotHolder080
+    internal sealed class StringDictionaryEnumeratorSource
     {
         internal static System.Collections.Generic.Dictionary<string, string>.Enumerator Apply(System.Collections.Generic.Dictionary<string, string> dictionary) => dictionary.GetEnumerator();
     }
 
-    internal sealed class SlotHolder077
+    internal sealed class StringDictionaryEnumeratorAdvancer
     {
         internal static bool Invoke(ref System.Collections.Generic.Dictionary<string, string>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
-    internal sealed class SingletonHolder11912
+    internal sealed class StringDictionaryEnumeratorCurrentReader
     {
         internal static System.Collections.Generic.KeyValuePair<string, string> Invoke(ref System.Collections.Generic.Dictionary<string, string>.Enumerator enumerator) => enumerator.Current;
     }
 
-    internal sealed class Sentinel110
+    internal sealed class ArrayListAdder
     {
         internal static int Apply(System.Collections.ArrayList list, object item) => list.Add(item);
-    }
-
-    internal sealed class ServiceHolder055
-    {
-        internal static string Invoke(string separator, string[] parts) => string.Join(separator, parts);
     }
 
     internal sealed class ListConverter

@@ -5,7 +5,7 @@ using WelvaVia.Logging;
 namespace App
 {
     /// <summary>Runs an action over the log's file appenders that pass a filter.</summary>
-    internal sealed class SingletonHolder66
+    internal sealed class FileAppenderVisitor
     {
         internal static bool InvokeStub(Action<object> forEach, Predicate<object> where) => Logger.ForEachFileAppender(forEach, where);
     }

@@ -18,7 +18,7 @@ namespace App
     }
 
     /// <summary>SharePoint connection with app credentials.</summary>
-    internal sealed class Sentinel77
+    internal sealed class AppCredentialConnectionFactory
     {
         internal static Connection Invoke(string url, string tenantId, string clientId, string clientSecret, string userName, int portal, WelvaVia.Logging.Logger log) => new Connection(url, tenantId, clientId, clientSecret, userName, portal, log);
     }
@@ -30,7 +30,7 @@ namespace App
     }
 
     /// <summary>App credentials are complete: a site URL, a client id and a secret.</summary>
-    internal sealed class InstanceHolder622
+    internal sealed class AppCredentialValidator
     {
         internal static bool Invoke(string url, string tenantId, string clientId, string clientSecret, string userName, int portal, bool interactive) => Uri.IsWellFormedUriString(url, UriKind.Absolute) && !string.IsNullOrEmpty(clientId) && !string.IsNullOrEmpty(clientSecret);
     }
@@ -164,7 +164,7 @@ namespace App
     }
 
     /// <summary>Refresh token of a file-sharing token.</summary>
-    internal sealed class Sentinel94
+    internal sealed class AccessTokenRefreshTokenReader
     {
         internal static string Invoke(AccessToken token) => token.RefreshToken;
     }

@@ -70,9 +70,9 @@ namespace App
     }
 
     /// <summary>One name entry.</summary>
-    internal sealed class ValueHolder2<T>
+    internal sealed class NameEntry<T>
     {
-        public ValueHolder2(T name) { Name = name; }
+        public NameEntry(T name) { Name = name; }
         public T Name { get; }
     }
 

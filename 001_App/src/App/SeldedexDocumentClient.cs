@@ -33,7 +33,7 @@ namespace App
         {
             // This returns the first name match in the order the list came back, or null when no
             // document matches.
-            return GetDocuments(folder).FirstOrDefault(document => Sentinel75.AreEqual(SeldedexDocumentFileNameReader.GetName(document), documentName));
+            return GetDocuments(folder).FirstOrDefault(document => FlagChecker.AreEqual(SeldedexDocumentFileNameReader.GetName(document), documentName));
         }
         /// <summary>
         /// The folder takes a new version of the document when it already lists a document with

@@ -10,7 +10,7 @@ namespace App
     }
 
     /// <summary>Assignee of an RFI.</summary>
-    internal sealed class SentinelMarker011
+    internal sealed class Issue5AssignedToReader
     {
         internal static string Invoke(Issue5 issue) => issue.AssignedTo;
         internal static string Get(Issue5 issue) => Invoke(issue);
@@ -41,7 +41,7 @@ namespace App
     }
 
     /// <summary>Name of a folder item.</summary>
-    internal sealed class SentinelMarker075
+    internal sealed class FolderItemNameReader
     {
         internal static string Invoke(FolderItem item) => item.name;
         internal static string Call(FolderItem item) => Invoke(item);
@@ -55,14 +55,14 @@ namespace App
     }
 
     /// <summary>Title of a field definition.</summary>
-    internal sealed class SentinelMarker083
+    internal sealed class FieldDefinitionTitleReader
     {
         internal static string Invoke(FieldDefinition field) => field.Title;
         internal static string Get(FieldDefinition field) => Invoke(field);
     }
 
     /// <summary>Values of a dictionary.</summary>
-    internal sealed class SentinelMarker087
+    internal sealed class DictionaryValuesReader
     {
         internal static Dictionary<TKey, TValue>.ValueCollection Invoke<TKey, TValue>(Dictionary<TKey, TValue> map) => map.Values;
     }

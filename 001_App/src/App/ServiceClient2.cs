@@ -119,7 +119,7 @@ namespace App
         {
             if (ClientConfigClientIdReader.Invoke(this.ConnectionData) == null)
             {
-                throw Sentinel9.Call(StringTable.Get(129691));
+                throw ExceptionFactory.Call(StringTable.Get(129691));
             }
 
             if (CacheValueGetter.Invoke(this.ConnectionData) == null)

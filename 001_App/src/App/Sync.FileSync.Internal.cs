@@ -50,14 +50,14 @@ namespace App {
                     SyncPathHolder.Apply(fileSync, FileEntry4FileNameReader.Apply(entry));
 
                     var client = IssueQueryBuilder.Invoke(this);
-                    var fileSyncs = SingletonHolder0615.Invoke();
+                    var fileSyncs = FieldValueListFactory.Invoke();
                     ListAppender.Apply(fileSyncs, fileSync);
 
                     // CreateRecord runs before StoreEntry because StoreEntry needs the new
                     // version's identifier to update the stored record.
                     version = client.CreateRecord(filePath, fileSyncs, ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)));
 
-                    sha = SingletonHolder12110.Apply(version);
+                    sha = VersionRecordIdReader.Apply(version);
 
                     StoreEntry(entry, version);
 
@@ -76,7 +76,7 @@ namespace App {
                 RevisionSetter.Apply(metadata, sha);
 
                 FileMetadata2CreateTimeSetter.Apply(metadata, VersionIdReader.Apply(version));
-                CreateUserNameSetter.Apply(metadata, InstanceHolder963.Apply(version));
+                CreateUserNameSetter.Apply(metadata, VersionRecordCreatedByReader.Apply(version));
 
                 var created = CreatedDateReader.Apply(version);
                 FileMetadata2LastModifiedTimeSetter.Apply(metadata, DateOrDefaultReader.Invoke(ref created));
@@ -161,7 +161,7 @@ namespace App {
                         // A cached alternative folder for this prefix and suffix is reused only
                         // while it still has no entry of that name; otherwise a new folder is
                         // created.
-                        if (DictionaryValueTryGetter.Apply(SingletonHolder11911.Invoke(this), key, ref cached))
+                        if (DictionaryValueTryGetter.Apply(RunUpdateVersionSetIdsReader.Invoke(this), key, ref cached))
                         {
                             if (!HasMatchingEntry(destination, cached, resolution.Suffix))
                             {
@@ -177,7 +177,7 @@ namespace App {
                         var created = IssueQueryBuilder.Invoke(this).GetEntry(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), relative, resolution.Suffix);
 
                         ListAppender.Apply(VersionSetsReader.Invoke(this), created);
-                        DictionaryEntryAdder.Apply(SingletonHolder11911.Invoke(this), key, BadgePathReader.Apply(created));
+                        DictionaryEntryAdder.Apply(RunUpdateVersionSetIdsReader.Invoke(this), key, BadgePathReader.Apply(created));
 
                         return BadgePathReader.Apply(created);
                     }
@@ -262,13 +262,13 @@ namespace App {
                 }
             }
 
-            var file = IssueQueryBuilder.Invoke(this).UpdateRecord(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), SingletonHolder12110.Apply(version), parentId, path, target);
+            var file = IssueQueryBuilder.Invoke(this).UpdateRecord(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), VersionRecordIdReader.Apply(version), parentId, path, target);
 
             // A null result from the update is treated as failure and throws the same error as a
             // missing owner.
             if (file != null)
             {
-                IssueQueryBuilder.Invoke(this).ReadValue(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), SingletonHolder12110.Apply(version));
+                IssueQueryBuilder.Invoke(this).ReadValue(ForgeProjectContainerIdReader.Apply(AttachmentHandlerProjectReader.Invoke(this)), VersionRecordIdReader.Apply(version));
             }
             else
             {

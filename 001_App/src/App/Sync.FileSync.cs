@@ -24,7 +24,7 @@ namespace App
         {
             // The handler's mode value selects which resolution path builds the result; only the
             // third mode uses the destination argument.
-            var connectionType = (int)SharedHolder029.Invoke(this);
+            var connectionType = (int)HandlerConnectionTypeReader.Invoke(this);
             
 
 
@@ -33,12 +33,12 @@ namespace App
             else if (connectionType == FeatureFlags.Get(14312))
                 return FileMetadata2IdReader.Apply(ResolveItemWithDefaults(itemId, entry, syncInfo));
             else if (connectionType == FeatureFlags.Get(14316))
-                return ServiceHolder077.Apply(FileMetadata2IdReader.Apply(BuildEntry(SingletonHolder08210.Invoke(this), destination, itemId, entry)));
+                return ServiceHolder077.Apply(FileMetadata2IdReader.Apply(BuildEntry(CurrentForgeSheetsReader.Invoke(this), destination, itemId, entry)));
             else
             {
                 // Any unrecognized mode falls through to the default entry builder, so this branch
                 // also catches unexpected values.
-                var score = VersionNumberReader.Apply(BuildDefaultEntry(SingletonHolder069.Invoke(this), destination, itemId, entry));
+                var score = VersionNumberReader.Apply(BuildDefaultEntry(CurrentForgeFolderReader.Invoke(this), destination, itemId, entry));
                 return NumberFormatter.Invoke(ref score);
             }
         }

@@ -37,7 +37,7 @@ namespace App
             get 
             {
                 // Scanning is on only when the resolved value equals the table constant exactly.
-                return (int)SharedHolder029.Resolve(this) == ConstantTable.Get(13288);
+                return (int)HandlerConnectionTypeReader.Resolve(this) == ConstantTable.Get(13288);
             }
         }
 
@@ -84,7 +84,7 @@ namespace App
                 var records = IssueQueryBuilder.Resolve(this).GetSnapshot(itemId);
                 // The enumerator is a struct, so it is passed by ref to each step and disposed in
                 // the finally block even when reading a record throws.
-                System.Collections.Generic.List<ConfigOption>.Enumerator enumerator = EnumeratorProvider.Invoke(OperationHolder95.Invoke(records));
+                System.Collections.Generic.List<ConfigOption>.Enumerator enumerator = EnumeratorProvider.Invoke(SubmittalSettingsStatusesReader.Invoke(records));
                 try
                 {
                     while (DialogStack.Resolve(ref enumerator))
@@ -166,15 +166,15 @@ namespace App
             // Invalid-name handling runs only when the config asks for it, and it uses the invalid
             // characters reported by the folder's source.
             if (checkNames) {
-                var folderSource = Sentinel52.Invoke(folder);
+                var folderSource = FolderInfoDestinationReader.Invoke(folder);
                 PathNormalizerBaseCharsToReplaceSetter.Invoke(this, folderSource.InvalidNameCharacters);
             }
-            var hasResult = InstanceHolder573.Invoke(config);
+            var hasResult = ForceSyncIgnoreMetadataReader.Invoke(config);
             if (hasResult)
             {
                 // The config value is read a second time here rather than reused from the check
                 // above, so both reads must give the same result for the call to be consistent.
-                ResultSet.Resolve(this, InstanceHolder573.Invoke(config));
+                ResultSet.Resolve(this, ForceSyncIgnoreMetadataReader.Invoke(config));
             }
         }
     }

@@ -235,17 +235,17 @@ namespace App
             {
                 if (ConfigFileSyncReplaceUnsupportedCharsReader.Invoke(SyncConfigurationReader.Invoke(context)))
                 {
-                    PathNormalizerBaseCharsToReplaceSetter.Invoke(this, Sentinel52.Invoke(folderInfo).InvalidNameCharacters);
+                    PathNormalizerBaseCharsToReplaceSetter.Invoke(this, FolderInfoDestinationReader.Invoke(folderInfo).InvalidNameCharacters);
                 }
             }
             if (SyncConfigurationReader.Invoke(context) != null)
             {
-                if (InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(context)))
+                if (ForceSyncIgnoreMetadataReader.Invoke(SyncConfigurationReader.Invoke(context)))
                 {
                     RfiSyncService rfiService = C1a0dCaster.TryCastToC1a0d(_ProcoreApiWrapper);
                     if (rfiService != null)
                     {
-                        RfiSyncServiceForceUpdateSetter.Invoke(rfiService, InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(context)));
+                        RfiSyncServiceForceUpdateSetter.Invoke(rfiService, ForceSyncIgnoreMetadataReader.Invoke(SyncConfigurationReader.Invoke(context)));
                     }
                 }
             }
@@ -259,11 +259,11 @@ namespace App
             // An existing child is found by comparing the normalized names for equality.
             FolderItem existing = parent == null
                 ? ConfigHolder2.Value
-                : ChildrenSelector.Call(parent).FirstOrDefault(child => StringEquality.Call(InstanceHolder10610.Invoke(SentinelMarker075.Invoke(child)), InstanceHolder10610.Invoke(name), (StringComparison)FeatureFlags.Get(78596)));
+                : ChildrenSelector.Call(parent).FirstOrDefault(child => StringEquality.Call(InstanceHolder10610.Invoke(FolderItemNameReader.Invoke(child)), InstanceHolder10610.Invoke(name), (StringComparison)FeatureFlags.Get(78596)));
 
             if (existing != null)
             {
-                ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(85373), SentinelMarker075.Invoke(existing), StringTable2.Get(63854)));
+                ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(85373), FolderItemNameReader.Invoke(existing), StringTable2.Get(63854)));
                 item = existing;
             }
             else
@@ -282,7 +282,7 @@ namespace App
                 }
                 catch (ProcoreRequestException)
                 {
-                    ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(85555), SentinelMarker075.Invoke(item), StringTable2.Get(63854)));
+                    ObjectWarningLogger.Invoke(LoggerAccessor.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(85555), FolderItemNameReader.Invoke(item), StringTable2.Get(63854)));
                 }
             }
 
@@ -306,7 +306,7 @@ namespace App
             // the cache is kept and the failure logged.
             if (removed) FolderItemCacheRemover.Invoke(_FolderCache, itemId);
 
-            Sentinel092.Invoke(LoggerAccessor.Call(this), removed ? StringTable2.Get(67606) : StringTable2.Get(67549), id);
+            InfoFormatWriter.Invoke(LoggerAccessor.Call(this), removed ? StringTable2.Get(67606) : StringTable2.Get(67549), id);
         }
 
         /// <summary>
@@ -479,7 +479,7 @@ namespace App
                 // ProcoreEndPointBase.
                 if (ProcoreSyncConnectionConnectionTypeReader.Call(this) == default && mapping != null)
                 {
-                    if (Sentinel75.Invoke(ConfigFileSyncMappingEndPointConnectionIdReader.Invoke(MappingProvider.Invoke(mapping)), RequirementConverter.Call((IntegrationExtensions.Requirements)FeatureFlags.Get(78624))))
+                    if (FlagChecker.Invoke(ConfigFileSyncMappingEndPointConnectionIdReader.Invoke(MappingProvider.Invoke(mapping)), RequirementConverter.Call((IntegrationExtensions.Requirements)FeatureFlags.Get(78624))))
                     {
                         ProcoreEndPointBase endPoint = ConverterCaster.TryCast(_ProcoreApiWrapper);
                         if (endPoint != null)
@@ -516,7 +516,7 @@ namespace App
 
         public string DownloadFile2(string id, string parentId = null, bool refresh = false, bool force = false)
         {
-            return NormalizeName(SentinelMarker075.Invoke(GetFolderItem(id, parentId, FeatureFlags.Get(15784) != 0)));
+            return NormalizeName(FolderItemNameReader.Invoke(GetFolderItem(id, parentId, FeatureFlags.Get(15784) != 0)));
         }
 
         public string[] ListFileNames(string id, string parentId = null, bool refresh = false, bool force = false)
@@ -524,7 +524,7 @@ namespace App
             // Only directory children are returned, sorted by name and turned into ids.
             return ChildrenSelector.Invoke(GetFolderItem(id, parentId, FeatureFlags.Get(15788) != 0))
                                    .Where(IsDirectoryItem)
-                                   .OrderBy(item => SentinelMarker075.Invoke(item), OrdinalIgnoreCaseComparerReader.Call())
+                                   .OrderBy(item => FolderItemNameReader.Invoke(item), OrdinalIgnoreCaseComparerReader.Call())
                                    .Select(item =>
                                    {
                                        long itemId = FolderItemIdReader.Invoke(item);
@@ -543,7 +543,7 @@ namespace App
             var entry = new ChildItem();
             long folderId = FolderItemIdReader.Invoke(folder);
             ChildItemIdSetter.Invoke(entry, ExpiryWrapper.Call(ref folderId));
-            OptionSet93.Invoke(entry, SentinelMarker075.Invoke(folder));
+            OptionSet93.Invoke(entry, FolderItemNameReader.Invoke(folder));
             ListItemAppender.Invoke(entries, entry);
 
             return entries.ToArray();
@@ -581,7 +581,7 @@ namespace App
 
             if ((int)ProcoreSyncConnectionConnectionTypeReader.Call(this) == FeatureFlags.Get(15804))
             {
-                if (!IntegrationBuilder.Matches(ValueHolder049.Invoke(OpaqueCastE.Cast(FileIdReader.Invoke(entry))), StringTable2.Get(85674)))
+                if (!IntegrationBuilder.Matches(ProjectFileExtensionReader.Invoke(OpaqueCastE.Cast(FileIdReader.Invoke(entry))), StringTable2.Get(85674)))
                 {
                     return FeatureFlags.Get(15808) != 0;
                 }
@@ -599,7 +599,7 @@ namespace App
         {
             if ((int)ProcoreConfigConnectionTypeReader.Invoke(Config2) == FeatureFlags.Get(15824))
             {
-                return (InstanceHolder0799.Invoke(GetFolderItem(id, null, FeatureFlags.Get(15828) != 0)) ? 1 : 0) == FeatureFlags.Get(15832);
+                return (FolderItemPrivateFlagReader.Invoke(GetFolderItem(id, null, FeatureFlags.Get(15828) != 0)) ? 1 : 0) == FeatureFlags.Get(15832);
             }
 
             return FeatureFlags.Get(15836) != 0;
@@ -744,7 +744,7 @@ namespace App
             // exceeds the threshold; below it they stay on disk.
             if (ListCountReader.Invoke(savedFiles) > FeatureFlags.Get(15912))
             {
-                SingletonHolder0917.Call(targetPath, ListToArray.Invoke(savedFiles));
+                AttachmentFilesMerger.Call(targetPath, ListToArray.Invoke(savedFiles));
 
                 foreach (string savedFile in savedFiles)
                 {

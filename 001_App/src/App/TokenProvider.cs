@@ -118,7 +118,7 @@ namespace App
                     dialogOptions[FeatureFlags.Get(89812)] = FeatureFlags.Get(89816);
                     using (var dialog = new AuthDialog(authUrl, new System.Func<System.Uri, bool>(HandleNavigation), dialogOptions, null, FeatureFlags.Get(89820)))
                     {
-                        ValueHolder19.Invoke(dialog);
+                        DialogShower.Invoke(dialog);
                     }
                 }
                 catch (System.Exception exWebLoginDialog)

@@ -75,7 +75,7 @@ namespace App
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69692));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69692));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<AttributeOption>(ReadResponse(httpWebRequest, requestJson));
 		}
@@ -167,7 +167,7 @@ namespace App
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69724) != 0);
 			string title = SubmittalTitleAccessor.Read(item);
 			long? revision = Submittal2RevisionReader.Read(item);
-			string typeId = SingletonHolder13310.Read(item);
+			string typeId = Submittal2TypeIdReader.Read(item);
 			DateTime? timestamp = SubmittalDueDateReader.Read(item);
 			string dueDate;
 			if (NullablePresenceChecker.HasValue(ref timestamp))
@@ -203,13 +203,13 @@ namespace App
 			{
 				createdAt = null;
 			}
-			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2StatusReader.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
+			CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string> body = new CreateItemRequest<string, long?, string, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, Submittal2SpecIdReader.Read(item), Submittal2SubsectionAccessor.Read(item), Submittal2DescriptionAccessor.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2StatusReader.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
 			HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(69728) != 0);
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69732));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69732));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Submittal2>(ReadResponse(httpWebRequest, requestJson));
 		}
@@ -224,7 +224,7 @@ namespace App
 			HttpWebRequest httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(227406), address, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69736) != 0);
 			string title = SubmittalTitleAccessor.Read(item);
 			long? revision = Submittal2RevisionReader.Read(item);
-			string typeId = SingletonHolder13310.Read(item);
+			string typeId = Submittal2TypeIdReader.Read(item);
 			DateTime? timestamp = SubmittalDueDateReader.Read(item);
 			string dueDate;
 			if (NullablePresenceChecker.HasValue(ref timestamp))
@@ -258,12 +258,12 @@ namespace App
 			{
 				createdAt = null;
 			}
-			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, SingletonHolder027.Read(item), InstanceHolder09610.Read(item), SharedHolder51.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
+			RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string> body = new RequestDetails<string, long?, string, string, string, string, string, string, string, string, string, string, string, string>(title, revision, typeId, dueDate, updatedAt, createdAt, Submittal2SpecIdReader.Read(item), Submittal2SubsectionAccessor.Read(item), Submittal2DescriptionAccessor.Read(item), SubmittalPriorityReader.Read(item), SubmittalManagerReader.Read(item), SubmittalTitleSource.Read(item), Submittal2SpecIdReader.Read(item), SingletonHolder1337.Read(item));
 			JsonSerializerSettings jsonSerializerSettings = SerializerSettingsFactory.Create();
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69740));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69740));
 			string requestBody = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			// Here the request options are applied after serialization, not before. Both steps
 			// still happen before ReadResponse sends the body.
@@ -284,7 +284,7 @@ namespace App
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69756));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69756));
 			string requestJson = JsonSettingsSerializer.Serialize(fields, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Submittal2>(ReadResponse(httpWebRequest, requestJson));
 		}
@@ -303,7 +303,7 @@ namespace App
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69768));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69768));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<EntryState>(ReadResponse(httpWebRequest, requestJson));
 		}
@@ -339,7 +339,7 @@ namespace App
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69788));
 			string response = ReadResponse(httpWebRequest, JsonSettingsSerializer.Serialize(body, jsonSerializerSettings));
 			if (StringNullOrEmptyChecker.IsNullOrEmpty(response))
 			{
@@ -387,7 +387,7 @@ namespace App
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69832));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69832));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Attachment3>(ReadResponse(httpWebRequest, requestJson));
 		}
@@ -413,7 +413,7 @@ namespace App
 			DefaultContractResolver contractResolver = DefaultContractResolverFactory.Create();
 			DefaultContractResolverNamingStrategySetter.SetNamingStrategy(contractResolver, CamelCaseNamingStrategyFactory.Create());
 			ContractResolverSetter.SetContractResolver(jsonSerializerSettings, contractResolver);
-			Sentinel081.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69872));
+			NullValueHandlingSetter.SetNullValueHandling(jsonSerializerSettings, (NullValueHandling)FeatureFlags.Get(69872));
 			string requestJson = JsonSettingsSerializer.Serialize(body, jsonSerializerSettings);
 			return JsonHelper.Deserialize<Attachment3>(ReadResponse(httpWebRequest, requestJson));
 		}

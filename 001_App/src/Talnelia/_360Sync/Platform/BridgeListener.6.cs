@@ -58,23 +58,23 @@ namespace Talnelia._360Sync.Platform
 		/// </summary>
 		private List<object> GetDefaultToolList(object taskEnumeration)
 		{
-			var currentTaskTrigger = SingletonHolder0789.Run().FirstOrDefault();
+			var currentTaskTrigger = AppSettingsPairsReader.Run().FirstOrDefault();
 			// When this check passes, the UI receives a single tool; otherwise it receives the
 			// full list of five.
 			if (FlagChecker.Run(OptionSet53.Run(ref currentTaskTrigger), StringTable2.Get(20811)))
 			{
 				List<object> tools = ObjectListFactory.Run();
-				ListAdder.Invoke(tools, new ValueHolder2<string>(StringTable2.Get(18930)));
+				ListAdder.Invoke(tools, new NameEntry<string>(StringTable2.Get(18930)));
 				return tools;
 			}
 
 			// The order of additions is the order the UI receives the tools in.
 			List<object> allTools = ObjectListFactory.Run();
-			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18913)));
-			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18955)));
-			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18930)));
-			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(105808)));
-			ListAdder.Invoke(allTools, new ValueHolder2<string>(StringTable2.Get(18986)));
+			ListAdder.Invoke(allTools, new NameEntry<string>(StringTable2.Get(18913)));
+			ListAdder.Invoke(allTools, new NameEntry<string>(StringTable2.Get(18955)));
+			ListAdder.Invoke(allTools, new NameEntry<string>(StringTable2.Get(18930)));
+			ListAdder.Invoke(allTools, new NameEntry<string>(StringTable2.Get(105808)));
+			ListAdder.Invoke(allTools, new NameEntry<string>(StringTable2.Get(18986)));
 			return allTools;
 		}
 

@@ -94,7 +94,7 @@ namespace Talnelia._360Sync.Platform
                     // Rejects a null id before any call to the service.
                     if (input.FolderId == null)
                     {
-                        throw Sentinel9.Create("GetFolder was given a request with a null FolderId");
+                        throw ExceptionFactory.Create("GetFolder was given a request with a null FolderId");
                     }
 
                     FileItem item = service.GetItem(input.FolderId, FeatureFlags.Get(79248) != 0);

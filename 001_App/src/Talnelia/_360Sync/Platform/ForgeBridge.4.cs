@@ -93,7 +93,7 @@ namespace Talnelia._360Sync.Platform
                     global::App.OptionSet53.GetValue(ref pair)
                 );
 
-            internal global::App.ValueHolder2<string> WrapResult(global::App.Issue5 issue) => new global::App.ValueHolder2<string>(
+            internal global::App.NameEntry<string> WrapResult(global::App.Issue5 issue) => new global::App.NameEntry<string>(
                     global::App.OptionSet06.GetText(issue)
                 );
 
@@ -299,7 +299,7 @@ namespace Talnelia._360Sync.Platform
                     }
                     // A folder with no subfolder list falls back to an empty sequence, so the
                     // Select below never receives null.
-                    folders = global::App.Sentinel019.Get(folder) ?? global::App.Probe132.Create();
+                    folders = global::App.ForgeFolder2ProjectHierarchyReader.Get(folder) ?? global::App.ForgeFolder2ListFactory.Create();
                 }
                 // Subfolders come first in the result, then file records, each mapped to the same
                 // item shape; paged values are only filled in the no-folder branch and are

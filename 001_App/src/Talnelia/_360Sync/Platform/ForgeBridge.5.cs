@@ -197,7 +197,7 @@ namespace Talnelia._360Sync.Platform
                 // run together with the BIM360 branch below.
                 if ((int)platform == FeatureFlags.GetValue(79664))
                 {
-                    AttributeConfigPropertyNamesSetter.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsPrimary).ToList());
+                    AttributeConfigPropertyNamesSetter.Invoke(attributes, DictionaryValuesReader.Invoke(ReplacementTables.ReplacementsPrimary).ToList());
                 }
 
                 if (platform == ProjectPlatform.BIM360)
@@ -206,11 +206,11 @@ namespace Talnelia._360Sync.Platform
                     // any attributes are read.
                     if (FlagChecker.Call(client.GetSetting(GetForgeFolderAttributesInputProjectIdReader.Invoke(Input), folderIds.First()), StringTable2.GetString(73761)))
                     {
-                        AttributeConfigPropertyNamesSetter.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsSecondary).ToList());
+                        AttributeConfigPropertyNamesSetter.Invoke(attributes, DictionaryValuesReader.Invoke(ReplacementTables.ReplacementsSecondary).ToList());
                     }
                     else
                     {
-                        AttributeConfigPropertyNamesSetter.Invoke(attributes, SentinelMarker087.Invoke(ReplacementTables.ReplacementsTertiary).ToList());
+                        AttributeConfigPropertyNamesSetter.Invoke(attributes, DictionaryValuesReader.Invoke(ReplacementTables.ReplacementsTertiary).ToList());
                     }
                 }
 
@@ -220,7 +220,7 @@ namespace Talnelia._360Sync.Platform
                 foreach (string folderId in folderIds)
                 {
                     FieldQueryResult result = client.OpenReader(GetForgeFolderAttributesInputProjectIdReader.Invoke(Input), folderId);
-                    Sentinel123.Invoke(names, FieldQueryResultResultsReader.Invoke(result).Select(DelegateCache.Instance.ReadText).ToList());
+                    ListRangeAppender.Invoke(names, FieldQueryResultResultsReader.Invoke(result).Select(DelegateCache.Instance.ReadText).ToList());
                 }
                 ConfigSection.Invoke(attributes, names);
                 return attributes;

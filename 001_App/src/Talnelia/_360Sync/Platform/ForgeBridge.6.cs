@@ -34,7 +34,7 @@ namespace Talnelia._360Sync.Platform
                     while (EnumeratorStepper.Call(ref issueTypeEnumerator))
                     {
                         IssueType2 issueType = CurrentListItemReader.Call(ref issueTypeEnumerator);
-                        List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorSource.Invoke(Sentinel1112.Invoke(issueType));
+                        List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorSource.Invoke(IssueType2SubtypesReader.Invoke(issueType));
                         try
                         {
                             while (ListEnumeratorStepper.Call(ref subtypeEnumerator))
@@ -124,7 +124,7 @@ namespace Talnelia._360Sync.Platform
                 List<Issue5> forgeRfis = client.LoadItems(project, FeatureFlags.Get(79748) != 0, ValueHolderD.Value);
                 // The wrapping keeps the order and the count of the loaded RFIs. An empty load
                 // gives an empty list, not null.
-                return new Result<bool, List<ValueHolder2<string>>>(FeatureFlags.Get(79752) != 0, forgeRfis.Select(DelegateCache.ItemCollectionSelector ?? (DelegateCache.ItemCollectionSelector = new Func<Issue5, ValueHolder2<string>>(DelegateCache.Instance.WrapResult))).ToList());
+                return new Result<bool, List<NameEntry<string>>>(FeatureFlags.Get(79752) != 0, forgeRfis.Select(DelegateCache.ItemCollectionSelector ?? (DelegateCache.ItemCollectionSelector = new Func<Issue5, NameEntry<string>>(DelegateCache.Instance.WrapResult))).ToList());
             }
         }
 

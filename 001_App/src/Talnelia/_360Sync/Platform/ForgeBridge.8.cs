@@ -37,7 +37,7 @@ namespace Talnelia._360Sync.Platform
                     .Select(DelegateCache.GroupKeySelector ?? (DelegateCache.GroupKeySelector = DelegateCache.Instance.GroupNameOf))
                     .ToArray();
 
-                Dictionary<string, ForgeItem> hubs = ValueHolder066.Create();
+                Dictionary<string, ForgeItem> hubs = ForgeItemMapFactory.Create();
 
                 // Items are walked in a second order here, so which duplicate receives the first
                 // plain key depends on this sort, not on the name order above.

@@ -145,7 +145,7 @@ namespace Talnelia._360Sync.Platform
             public static Func<Exception, bool> IsTransientException;
             public static Func<StorageItem, bool> IsRecordValid;
             public static Func<StorageItem, FolderItem2<string, string, bool>> RecordFlagSelector;
-            public static Func<Issue5, ValueHolder2<string>> ItemCollectionSelector;
+            public static Func<Issue5, NameEntry<string>> ItemCollectionSelector;
             public static Func<KeyValuePair<string, string>, Pair<string, string>> PairFifthEntry;
             public static Func<KeyValuePair<string, string>, Pair<string, string>> PairMapperAlternate;
             public static Func<KeyValuePair<string, string>, string> PairFirstKeyText;

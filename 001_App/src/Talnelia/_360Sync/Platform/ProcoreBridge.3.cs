@@ -164,7 +164,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     // For this kind, when the check on the two ids holds, the fixed kind text is
                     // used and no lookup is made.
-                    if (Sentinel75.Invoke(FolderNameInputProjectIdReader.Invoke(Input), FolderNameInputFolderIdReader.Invoke(Input)))
+                    if (FlagChecker.Invoke(FolderNameInputProjectIdReader.Invoke(Input), FolderNameInputFolderIdReader.Invoke(Input)))
                     {
                         name = StringTable2.Get(230889);
                     }
@@ -191,7 +191,7 @@ namespace Talnelia._360Sync.Platform
                         IdParser.Call(FolderNameInputProjectIdReader.Invoke(Input)),
                         IdParser.Call(FolderNameInputFolderIdReader.Invoke(Input)));
                     // A missing item falls back to the default value, as in the folder branch.
-                    string itemName = item == null ? DefaultPath.Value : SentinelMarker075.Call(item);
+                    string itemName = item == null ? DefaultPath.Value : FolderItemNameReader.Call(item);
                     name = SingletonHolder0849.Call(prefix, itemName);
                 }
 
@@ -222,7 +222,7 @@ namespace Talnelia._360Sync.Platform
                 try
                 {
                     RemoteClient contacts = session.Contacts;
-                    long projectId = Sentinel140.Invoke(Input);
+                    long projectId = GetDrawingsInputProjectIdReader.Invoke(Input);
                     long? areaId = GetDrawingsInputDrawingAreaIdReader.Invoke(Input);
                     long? drawingSetId = GetDrawingsInputDrawingSetIdReader.Invoke(Input);
                     // Both optional filters are reset to null before use, so only the project, set

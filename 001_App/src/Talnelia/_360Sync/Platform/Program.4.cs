@@ -39,7 +39,7 @@ namespace Talnelia._360Sync.Platform
             // configuration key leaves emails null.
             context.Values = (emails ?? "").Split(new[] { ',' }).Select(s => s.Trim()).Where(s => !string.IsNullOrEmpty(s)).ToArray();
             context.Names = new List<string>();
-            bool appended = SingletonHolder66.InvokeStub(context.WriteLog, context.ShouldAppend);
+            bool appended = FileAppenderVisitor.InvokeStub(context.WriteLog, context.ShouldAppend);
             // Archiving happens before the notify setting is checked, so names are archived even
             // when no e-mail goes out.
             if (isError == false && context.Names.Any())

@@ -114,7 +114,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // from a set one.
                     if (!StringEquality.Call(newFirstDate ?? "", oldFirstDate ?? "", (StringComparison)FeatureFlags.GetInt(3388)))
                     {
-                        SyncFlag23.Invoke(report, newFirstDate);
+                        SyncReportEstimatedCompletionDateSetter.Invoke(report, newFirstDate);
                         changed = FeatureFlags.GetInt(3392) != 0;
                         string[] firstDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3396));
                         firstDateMessage[FeatureFlags.GetInt(3400)] = StringTable2.Get(14473);
@@ -129,7 +129,7 @@ namespace Talnelia._360Sync.WindowsSync
                     string oldSecondDate = FormatNullableDateValue(ContractDateProxy2.Invoke(existingContract));
                     if (!StringEquality.Call(newSecondDate ?? "", oldSecondDate ?? "", (StringComparison)FeatureFlags.GetInt(3420)))
                     {
-                        Sentinel64.Invoke(report, newSecondDate);
+                        SyncReportActualCompletionDateSetter.Invoke(report, newSecondDate);
                         changed = FeatureFlags.GetInt(3424) != 0;
                         string[] secondDateMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3428));
                         secondDateMessage[FeatureFlags.GetInt(3432)] = StringTable2.Get(15198);
@@ -195,9 +195,9 @@ namespace Talnelia._360Sync.WindowsSync
             Subcontract subcontract;
             // A contract on the item takes priority over a payment application. If both are
             // present, the new commitment is built from the contract alone.
-            if (SingletonHolder0322.Invoke(filter.parentContext) != null)
+            if (ContractSyncEntryProcoreContractReader.Invoke(filter.parentContext) != null)
             {
-                Contract contract = SingletonHolder0322.Invoke(filter.parentContext);
+                Contract contract = ContractSyncEntryProcoreContractReader.Invoke(filter.parentContext);
                 Subcontract fromContract = new Subcontract();
                 SubcontractNumberSetter.Invoke(fromContract, ContractNumberReader.Invoke(contract));
                 // The status goes through the same mapping as in the comparison path, so a created

@@ -104,7 +104,7 @@ namespace Talnelia._360Sync.WindowsSync
                             FileEntry4FileNameSetter.SetPath(fileInfo, CachedItemPathReader.GetPath(descendant));
                             FileEntry4VersionIdentifierSetter.SetHash(fileInfo, CachedItemIdReader.GetHash(descendant));
                             DateTime? lastModified = CachedItemLastModifiedTimeReader.GetModified(descendant);
-                            fileInfo.LastModified = NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : Sentinel41.GetCreated(descendant);
+                            fileInfo.LastModified = NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : CachedItemCreateTimeReader.GetCreated(descendant);
                             FileEntry4SourceSetter.SetItem(fileInfo, descendant);
                             destFile = fileInfo;
                         }
@@ -171,14 +171,14 @@ namespace Talnelia._360Sync.WindowsSync
             // when the flag is set.
             if (!StringEquality.Matches(destHash, storedTargetHash, (StringComparison)FeatureFlags.GetValue(8084)) && !skipRemoteHashCheck)
             {
-                StringCallbackInvoker.Report(progressCallback, OneValueFormatter.Format(StringTable2.GetString(40561), Sentinel52.GetHandler(this.Context).IntegrationName));
+                StringCallbackInvoker.Report(progressCallback, OneValueFormatter.Format(StringTable2.GetString(40561), FolderInfoDestinationReader.GetHandler(this.Context).IntegrationName));
                 contentChanged = FeatureFlags.GetValue(8088) != 0;
                 propertiesChanged = FeatureFlags.GetValue(8092) != 0;
                 return;
             }
             // Only when the device mode is enabled are content and properties decided by whether
             // either side holds a cached item.
-            if (InstanceHolder573.IsEnabled(SyncConfigurationReader.GetMode(this.device)))
+            if (ForceSyncIgnoreMetadataReader.IsEnabled(SyncConfigurationReader.GetMode(this.device)))
             {
                 if (srcFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(srcFile)) != null || destFile != null && SettingsBaseCast.AsSettingsBase(FileIdReader.GetData(destFile)) != null)
                 {

@@ -110,7 +110,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             catch (Exception ex)
             {
-                Sentinel092.Invoke(logger, StringTable2.GetString(43043), ExceptionMessageGetter.Invoke(ex));
+                InfoFormatWriter.Invoke(logger, StringTable2.GetString(43043), ExceptionMessageGetter.Invoke(ex));
             }
             return null;
         }
@@ -123,18 +123,18 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         bool IsSyncSupported()
         {
-            if (InstanceHolder573.Invoke(SyncConfigurationReader.Invoke(device)))
+            if (ForceSyncIgnoreMetadataReader.Invoke(SyncConfigurationReader.Invoke(device)))
             {
-                if (FlagChecker.Run(Sentinel52.Invoke(Context).IntegrationName,
+                if (FlagChecker.Run(FolderInfoDestinationReader.Invoke(Context).IntegrationName,
                     RequirementConverter.Run((IntegrationExtensions.Requirements)FeatureFlags.GetValue(8192))))
                 {
-                    ProcoreSyncConnection connection = CarrierCast.AsCarrier(Sentinel52.Invoke(Context));
+                    ProcoreSyncConnection connection = CarrierCast.AsCarrier(FolderInfoDestinationReader.Invoke(Context));
                     if (connection != null && (int)ProcoreSyncConnectionConnectionTypeReader.Invoke(connection) == FeatureFlags.GetValue(8196))
                     {
                         AttachmentHandlerBase handler = HandlerSafeCaster.AsHandler(ItemRef2.Invoke(Context));
                         if (handler != null)
                         {
-                            return (int)SharedHolder029.Invoke(handler) == FeatureFlags.GetValue(8200);
+                            return (int)HandlerConnectionTypeReader.Invoke(handler) == FeatureFlags.GetValue(8200);
                         }
                     }
                 }
@@ -231,7 +231,7 @@ namespace Talnelia._360Sync.WindowsSync
             }
             catch (Exception ex)
             {
-                Sentinel092.Invoke(logger, StringTable2.GetString(43879), ExceptionMessageGetter.Invoke(ex));
+                InfoFormatWriter.Invoke(logger, StringTable2.GetString(43879), ExceptionMessageGetter.Invoke(ex));
             }
             return null;
         }

@@ -124,7 +124,7 @@ namespace Talnelia._360Sync.WindowsSync
             // The path is ordered against the context's RootPath using StringCompare. An empty
             // path skips this and takes the default.
             if (!StringNullOrEmptyChecker.IsEmpty(path))
-                return (StringCompare.Compare(path, Sentinel52.Invoke(Context).GetFolderPath()) < FeatureFlags.GetValue(8872) ? 1 : 0)
+                return (StringCompare.Compare(path, FolderInfoDestinationReader.Invoke(Context).GetFolderPath()) < FeatureFlags.GetValue(8872) ? 1 : 0)
                        == FeatureFlags.GetValue(8876);
 
             return FeatureFlags.GetValue(8880) != 0;
@@ -155,12 +155,12 @@ namespace Talnelia._360Sync.WindowsSync
                 // The single '&' evaluates both sides before '&&' tests the requirement flag, so a
                 // matching size with no value cannot pass this branch.
                 if (NullableValue.GetValueOrDefault(ref size) == emptySize & NullableChecker.HasValue(ref size) &&
-                    FlagChecker.Check(Sentinel52.Invoke(Context).Requirements,
+                    FlagChecker.Check(FolderInfoDestinationReader.Invoke(Context).Requirements,
                         RequirementConverter.Convert((Requirements)FeatureFlags.GetValue(8892))))
                     return FeatureFlags.GetValue(8896) != 0;
             }
 
-            size = IIntegrationSourceMinFileSizeReader.Invoke(Sentinel52.Invoke(Context));
+            size = IIntegrationSourceMinFileSizeReader.Invoke(FolderInfoDestinationReader.Invoke(Context));
             long? limit;
             if (NullableChecker.HasValue(ref size))
             {
@@ -168,7 +168,7 @@ namespace Talnelia._360Sync.WindowsSync
                 if (NullableChecker.HasValue(ref size))
                 {
                     size = SizeReader.GetSize(entry);
-                    limit = IIntegrationSourceMinFileSizeReader.Invoke(Sentinel52.Invoke(Context));
+                    limit = IIntegrationSourceMinFileSizeReader.Invoke(FolderInfoDestinationReader.Invoke(Context));
                     // This comparison counts only when both the entry size and the lower limit
                     // have values. An entry whose size is unknown is never rejected here.
                     if ((NullableValue.GetValueOrDefault(ref size) < NullableValue.GetValueOrDefault(ref limit) ? 1 : 0) == FeatureFlags.GetValue(8900) &
@@ -177,14 +177,14 @@ namespace Talnelia._360Sync.WindowsSync
                 }
             }
 
-            limit = Sentinel52.Invoke(Context).UnsupportedFileSize;
+            limit = FolderInfoDestinationReader.Invoke(Context).UnsupportedFileSize;
             if (NullableChecker.HasValue(ref limit))
             {
                 limit = SizeReader.GetSize(entry);
                 if (NullableChecker.HasValue(ref limit))
                 {
                     limit = SizeReader.GetSize(entry);
-                    size = Sentinel52.Invoke(Context).UnsupportedFileSize;
+                    size = FolderInfoDestinationReader.Invoke(Context).UnsupportedFileSize;
                     // Size and limit are each re-read just before the comparison, and the result
                     // counts only when both are present; if either value is missing, this check is
                     // skipped.
@@ -204,7 +204,7 @@ namespace Talnelia._360Sync.WindowsSync
             if (!FlagChecker.Check(ExceptionMessageGetter.Invoke(exception), StringTable2.GetString(48603)))
                 return;
 
-            var requirements = Sentinel52.Invoke(Context).Requirements;
+            var requirements = FolderInfoDestinationReader.Invoke(Context).Requirements;
             // A log entry is written only if the context requires one of these options. No other
             // error handling happens here.
             if (FlagChecker.Check(requirements, RequirementConverter.Convert((Requirements)FeatureFlags.GetValue(8920))) ||
@@ -215,7 +215,7 @@ namespace Talnelia._360Sync.WindowsSync
                 FlagChecker.Check(requirements, RequirementConverter.Convert((Requirements)FeatureFlags.GetValue(8940))))
             {
                 TwoValueErrorLogger.Invoke(logger, StringTable2.GetString(48644),
-                    Sentinel52.Invoke(Context).Requirements, FileEntry4FileNameReader.Invoke(entry));
+                    FolderInfoDestinationReader.Invoke(Context).Requirements, FileEntry4FileNameReader.Invoke(entry));
             }
         }
 

@@ -93,7 +93,7 @@ namespace Talnelia._360Sync.WindowsSync
         /// </summary>
         internal static string FormatLabel(FileEntry4 entry)
         {
-            if (Probe064.Invoke())
+            if (UnixStylePathChecker.Invoke())
             {
                 return ToUnixPath(entry);
             }

@@ -146,7 +146,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // folderPath is overwritten with the combined path. Any later use of
                 // scanState.folderPath, including by other contexts sharing this scan state, sees
                 // the nested path.
-                scanState.folderPath = Sentinel52.Invoke(scanState.owner.Context).ResolvePath(scanState.folderPath, relativeName, FeatureFlags.GetValue(76876) != 0);
+                scanState.folderPath = FolderInfoDestinationReader.Invoke(scanState.owner.Context).ResolvePath(scanState.folderPath, relativeName, FeatureFlags.GetValue(76876) != 0);
                 // Unlike StartWatching, the return value here is discarded, so isChanged keeps its
                 // previous value.
                 scanState.owner.SyncFolderContents(scanState.sourcePath, scanState.folderPath, ref syncState, scanState.ignoreCase, force);

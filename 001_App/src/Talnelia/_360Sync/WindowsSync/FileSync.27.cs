@@ -32,7 +32,7 @@ namespace Talnelia._360Sync.WindowsSync
                         {
                             // Converts the existence check to 0 or 1 so it can be compared with
                             // the configured value rather than tested directly.
-                            return (Sentinel52.Invoke(Owner.Context).FileExists(ItemRef2.Invoke(Owner.Context).DownloadFile2(folder, null, FeatureFlags.GetValue(77076) != 0, ForceCopy)) ? 1 : 0) == FeatureFlags.GetValue(77080);
+                            return (FolderInfoDestinationReader.Invoke(Owner.Context).FileExists(ItemRef2.Invoke(Owner.Context).DownloadFile2(folder, null, FeatureFlags.GetValue(77076) != 0, ForceCopy)) ? 1 : 0) == FeatureFlags.GetValue(77080);
                         }
                         return FeatureFlags.GetValue(77084) != 0;
                     }
@@ -52,8 +52,8 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     // Collects the characters of the vault path that also appear in the invalid
                     // path characters so the warning can list them.
-                    IEnumerable<char> invalidChars = CharSequenceHelper.Invoke(vaultPath).Intersect(Sentinel52.Invoke(Owner.Context).InvalidNameCharacters);
-                    ThreeValueErrorLogger.Invoke(logger, StringTable2.Get(307342), Sentinel52.Invoke(Owner.Context).IntegrationName, vaultPath, string.Join(StringTable2.Get(6883), invalidChars));
+                    IEnumerable<char> invalidChars = CharSequenceHelper.Invoke(vaultPath).Intersect(FolderInfoDestinationReader.Invoke(Owner.Context).InvalidNameCharacters);
+                    ThreeValueErrorLogger.Invoke(logger, StringTable2.Get(307342), FolderInfoDestinationReader.Invoke(Owner.Context).IntegrationName, vaultPath, string.Join(StringTable2.Get(6883), invalidChars));
                     // The writer is disposed at the end of the block, so the status and code are
                     // written while the log is still open.
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77096) != 0, ForceCopy)))
@@ -62,7 +62,7 @@ namespace Talnelia._360Sync.WindowsSync
                         CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77104));
                     }
                 }
-                else if (!Owner.HasVolume() && !Sentinel52.Invoke(Owner.Context).FileExists(vaultPath))
+                else if (!Owner.HasVolume() && !FolderInfoDestinationReader.Invoke(Owner.Context).FileExists(vaultPath))
                 {
                     ErrorReporter.Invoke(logger, StringTable2.Get(307618), vaultPath);
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77108) != 0, ForceCopy)))

@@ -33,7 +33,7 @@ namespace Talnelia._360Sync.WindowsSync
                 DebugLog.Invoke(FileSync.logger, StringTable2.Get(307877), StringTable2.Get(6810), targetPath);
                 if (LogLevelCheck.Invoke(FileSync.logger))
                 {
-                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(307926), ItemRef2.Invoke(Context.Owner.Context).ReadFileText(SourceFolder, force, FeatureFlags.Get(77192) != 0));
+                    InfoFormatWriter.Invoke(FileSync.logger, StringTable2.Get(307926), ItemRef2.Invoke(Context.Owner.Context).ReadFileText(SourceFolder, force, FeatureFlags.Get(77192) != 0));
                 }
 
                 string destinationPath = DefaultPath.Value;
@@ -73,10 +73,10 @@ namespace Talnelia._360Sync.WindowsSync
                                 // The same path conversion is applied here as for the final
                                 // mapping, so existence is tested on the path form that is later
                                 // used.
-                                string candidatePath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                                string candidatePath = TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                     ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(candidate))
                                     : FolderMappingReader2.Invoke(candidate);
-                                if (Sentinel52.Invoke(Context.Owner.Context).FileExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
+                                if (FolderInfoDestinationReader.Invoke(Context.Owner.Context).FileExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
                                 {
                                     DebugLog.Invoke(FileSync.logger, StringTable2.Get(307963), FolderMappingReader1.Invoke(candidate), SourceFolder);
                                     mapping = candidate;
@@ -91,13 +91,13 @@ namespace Talnelia._360Sync.WindowsSync
 
                     if (mapping != null)
                     {
-                        destinationPath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                        destinationPath = TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                             ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(mapping))
                             : FolderMappingReader2.Invoke(mapping);
                         // A mapping whose destination does not exist is not used. The destination
                         // falls back to the default value, but the mapping itself is kept for the
                         // update step.
-                        if (Sentinel52.Invoke(Context.Owner.Context).FileExists(destinationPath, FeatureFlags.Get(77208) != 0, force))
+                        if (FolderInfoDestinationReader.Invoke(Context.Owner.Context).FileExists(destinationPath, FeatureFlags.Get(77208) != 0, force))
                         {
                             // A mapping that points at the root folder itself is dropped and both
                             // values are reset to their defaults, so the item is never placed
@@ -131,7 +131,7 @@ namespace Talnelia._360Sync.WindowsSync
                                     // only the update flag is set.
                                     if (!PathComparer.Call(targetPath, mappedTarget, FeatureFlags.Get(77244) != 0))
                                     {
-                                        string destinationSource = Sentinel52.Invoke(Context.Owner.Context).DownloadFile2(destinationPath, null, FeatureFlags.Get(77248) != 0, force);
+                                        string destinationSource = FolderInfoDestinationReader.Invoke(Context.Owner.Context).DownloadFile2(destinationPath, null, FeatureFlags.Get(77248) != 0, force);
                                         // A null source is replaced by an empty string before
                                         // replacement, so the comparison below still runs.
                                         string destinationTarget = TextReplacer.Invoke(Context.Pattern, destinationSource ?? "", StringTable2.Get(10358));
@@ -146,7 +146,7 @@ namespace Talnelia._360Sync.WindowsSync
                                             // This searches under the mapped destination for the
                                             // current target. If nothing is found, destinationPath
                                             // is left as the mapping's path.
-                                            string foundPath = Sentinel52.Invoke(Context.Owner.Context).ResolvePath(destinationPath, targetPath, force);
+                                            string foundPath = FolderInfoDestinationReader.Invoke(Context.Owner.Context).ResolvePath(destinationPath, targetPath, force);
                                             if (!StringNullOrEmptyChecker.Call(foundPath))
                                             {
                                                 OneArgumentWarningLogger.Invoke(FileSync.logger, StringTable2.Get(308790), targetPath);
@@ -181,10 +181,10 @@ namespace Talnelia._360Sync.WindowsSync
                         string namedDestination = Context.Project.GetDestinationByName(SourceFolder);
                         if (!StringNullOrEmptyChecker.Call(namedDestination))
                         {
-                            string namedPath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                            string namedPath = TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                 ? Context.Owner.ToLocalPath(namedDestination)
                                 : namedDestination;
-                            if (Sentinel52.Invoke(Context.Owner.Context).FileExists(namedPath, FeatureFlags.Get(77268) != 0, force))
+                            if (FolderInfoDestinationReader.Invoke(Context.Owner.Context).FileExists(namedPath, FeatureFlags.Get(77268) != 0, force))
                             {
                                 destinationPath = namedPath;
                                 TwoValueWarningLogger.Invoke(FileSync.logger, StringTable2.Get(309169), SourceFolder, destinationPath);
@@ -221,26 +221,26 @@ namespace Talnelia._360Sync.WindowsSync
                                     SyncIndexFolderMapping indexedMapping = indexProject.FolderMappings.FirstOrDefault(Predicate);
                                     if (indexedMapping != null)
                                     {
-                                        string indexedPath = TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                                        string indexedPath = TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                                             ? Context.Owner.ToLocalPath(FolderMappingReader1.Invoke(indexedMapping))
                                             : FolderMappingReader1.Invoke(indexedMapping);
                                         // An indexed path that no longer exists is only logged. It
                                         // is not used.
-                                        if (Sentinel52.Invoke(Context.Owner.Context).FileExists(indexedPath, FeatureFlags.Get(77280) != 0, force))
+                                        if (FolderInfoDestinationReader.Invoke(Context.Owner.Context).FileExists(indexedPath, FeatureFlags.Get(77280) != 0, force))
                                         {
                                             destinationPath = indexedPath;
                                             DebugLog.Invoke(FileSync.logger, StringTable2.Get(309250), SourceFolder, destinationPath);
                                         }
                                         else
                                         {
-                                            Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309365), FolderMappingReader1.Invoke(indexedMapping));
+                                            InfoFormatWriter.Invoke(FileSync.logger, StringTable2.Get(309365), FolderMappingReader1.Invoke(indexedMapping));
                                         }
                                     }
                                 }
                             }
                             catch (Exception ex)
                             {
-                                Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309478), ExceptionMessageGetter.Invoke(ex));
+                                InfoFormatWriter.Invoke(FileSync.logger, StringTable2.Get(309478), ExceptionMessageGetter.Invoke(ex));
                             }
                         }
                     }
@@ -251,7 +251,7 @@ namespace Talnelia._360Sync.WindowsSync
                 // update.
                 if (StringNullOrEmptyChecker.Call(destinationPath))
                 {
-                    destinationPath = Sentinel52.Invoke(Context.Owner.Context).ResolvePath(Context.RootFolder, targetPath, FeatureFlags.Get(77284) != 0);
+                    destinationPath = FolderInfoDestinationReader.Invoke(Context.Owner.Context).ResolvePath(Context.RootFolder, targetPath, FeatureFlags.Get(77284) != 0);
                     shouldUpdate = FeatureFlags.Get(77288) != 0;
                 }
 
@@ -288,7 +288,7 @@ namespace Talnelia._360Sync.WindowsSync
                         }
                         catch (Exception ex)
                         {
-                            Sentinel092.Invoke(FileSync.logger, StringTable2.Get(309813), ExceptionMessageGetter.Invoke(ex));
+                            InfoFormatWriter.Invoke(FileSync.logger, StringTable2.Get(309813), ExceptionMessageGetter.Invoke(ex));
                         }
                     }
 
@@ -309,7 +309,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // A destination rename is recorded only when a previous destination exists and
                     // differs from the new one.
-                    if (TypeEquality.Call(ObjectTypeReader.Invoke(Sentinel52.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
+                    if (TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
                         && !StringNullOrEmptyChecker.Call(previousDestination)
                         && !PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77324) != 0))
                     {
@@ -320,7 +320,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 if (LogLevelCheck.Invoke(FileSync.logger))
                 {
-                    Sentinel092.Invoke(FileSync.logger, StringTable2.Get(310163), Sentinel52.Invoke(Context.Owner.Context).ReadFileText(destinationPath, force, FeatureFlags.Get(77328) != 0));
+                    InfoFormatWriter.Invoke(FileSync.logger, StringTable2.Get(310163), FolderInfoDestinationReader.Invoke(Context.Owner.Context).ReadFileText(destinationPath, force, FeatureFlags.Get(77328) != 0));
                 }
                 // A null destination is stored as an empty string, so SourceFolder always gets an entry.
                 DictionaryWriter2.Invoke(Context.Mappings, SourceFolder, destinationPath ?? "");

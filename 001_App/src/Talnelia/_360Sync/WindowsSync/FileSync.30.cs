@@ -173,7 +173,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 if (PaymentNameReader.Invoke(payment) != null)
                 {
-                    return StringComparisonEquality.Invoke(ContractNumberReader.Invoke(SingletonHolder0322.Invoke(folderContext)), PaymentNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77608));
+                    return StringComparisonEquality.Invoke(ContractNumberReader.Invoke(ContractSyncEntryProcoreContractReader.Invoke(folderContext)), PaymentNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77608));
                 }
                 return FeatureFlags.GetValue(77612) != 0;
             }
@@ -320,7 +320,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 else
                 {
-                    code = SingletonHolder0998.Apply(detail);
+                    code = WbsCodeDetailIdReader.Apply(detail);
                 }
                 int? value = code;
                 // parentCode is read from parentItem, so parentItem must be set before this

@@ -50,15 +50,15 @@ namespace Talnelia._360Sync.WindowsSync {
             long? artistFieldId = default(long?);
             NullableLongResetter.ResetNullableLong(ref artistFieldId);
 
-            List<TrackInfo>.Enumerator enumerator = SingletonHolder1155.Invoke(SegmentItemsReader.Invoke(folders.First()));
+            List<TrackInfo>.Enumerator enumerator = TrackInfoEnumeratorSource.Invoke(SegmentItemsReader.Invoke(folders.First()));
             // The enumerator is a struct passed by ref, so the finally disposes the same instance
             // the loop advanced, even if a call inside throws.
             try {
                 while (Quarter.Call(ref enumerator)) {
-                    TrackInfo track = SingletonHolder1046.Call(ref enumerator);
+                    TrackInfo track = TrackInfoEnumeratorCurrentReader.Call(ref enumerator);
 
                     AlbumInfo tag = TrackInfoSegmentReader.Invoke(track);
-                    string tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
+                    string tagName = tag == null ? null : SegmentNameReader.Call(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11537)) && !NullableChecker.Call(ref titleFieldId)) {
                         titleFieldId = SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
                         // A track that supplied the title id is not also tested as the artist.
@@ -66,7 +66,7 @@ namespace Talnelia._360Sync.WindowsSync {
                     }
 
                     tag = TrackInfoSegmentReader.Invoke(track);
-                    tagName = tag == null ? null : StaticInstanceHolder037.Call(tag);
+                    tagName = tag == null ? null : SegmentNameReader.Call(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11556)) && !NullableChecker.Call(ref artistFieldId)) {
                         artistFieldId = SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
                     }

@@ -22,7 +22,7 @@ namespace Talnelia._360Sync.WindowsSync
       SyncContext context = new SyncContext();
       BudgetItem budgetItem = BudgetEntryBudgetReader.Invoke(entry);
       context.startName = budgetItem == null ? DefaultPath.Value : RatingScale.Call(budgetItem);
-      string parentName = budgetItem != null ? SingletonHolder1038.Invoke(budgetItem) : DefaultPath.Value;
+      string parentName = budgetItem != null ? BudgetItemNameGetter.Invoke(budgetItem) : DefaultPath.Value;
       // A file path that passes this check ends the sync before any remote call is made.
       if (StringNullOrEmptyChecker.Call(context.startName))
         return FeatureFlags.GetInt(2788);
@@ -58,14 +58,14 @@ namespace Talnelia._360Sync.WindowsSync
       long? secondId = default;
       NullableLongResetter.ResetNullableLong(ref secondId);
 
-      List<TrackInfo>.Enumerator tracks = SingletonHolder1155.Invoke(SegmentItemsReader.Invoke(folders.First()));
+      List<TrackInfo>.Enumerator tracks = TrackInfoEnumeratorSource.Invoke(SegmentItemsReader.Invoke(folders.First()));
       try
       {
         while (Quarter.Call(ref tracks))
         {
-          TrackInfo track = SingletonHolder1046.Call(ref tracks);
+          TrackInfo track = TrackInfoEnumeratorCurrentReader.Call(ref tracks);
           AlbumInfo tag = TrackInfoSegmentReader.Invoke(track);
-          string kind = tag == null ? null : StaticInstanceHolder037.Call(tag);
+          string kind = tag == null ? null : SegmentNameReader.Call(tag);
           // Only the first track of each kind is kept; the continue stops a track that filled
           // firstId from also being tested for secondId.
           if (FlagChecker.Call(kind, StringTable2.Get(11537)) && !NullableChecker.Call(ref firstId))
@@ -74,7 +74,7 @@ namespace Talnelia._360Sync.WindowsSync
             continue;
           }
           AlbumInfo otherTag = TrackInfoSegmentReader.Invoke(track);
-          string otherKind = otherTag == null ? null : StaticInstanceHolder037.Call(otherTag);
+          string otherKind = otherTag == null ? null : SegmentNameReader.Call(otherTag);
           if (FlagChecker.Call(otherKind, StringTable2.Get(11556)) && !NullableChecker.Call(ref secondId))
             secondId = new long?(SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track)));
         }
