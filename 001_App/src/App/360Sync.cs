@@ -99,7 +99,7 @@ internal sealed class TokenResponse2
     public bool HasExpired()
     {
         return Probe114.Invoke(
-            OptionSet88.Invoke(this),
+            TokenResponse2ExpiresAtReader.Invoke(this),
             Clock.Invoke());
     }
 

@@ -81,7 +81,7 @@ namespace App
                 try {
                 while (StringDictionaryEnumeratorAdvancer.Invoke(ref enumerator)) {
                     entry = StringDictionaryEnumeratorCurrentReader.Invoke(ref enumerator);
-                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
+                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(KeyValuePairValueReader.Invoke(ref entry)))));
                 }
             }
             finally {
@@ -149,7 +149,7 @@ namespace App
                 try {
                 while (StringDictionaryEnumeratorAdvancer.Invoke(ref enumerator)) {
                     entry = StringDictionaryEnumeratorCurrentReader.Invoke(ref enumerator);
-                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
+                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(KeyValuePairValueReader.Invoke(ref entry)))));
                 }
             }
             finally {
@@ -208,7 +208,7 @@ namespace App
                 try {
                 while (StringDictionaryEnumeratorAdvancer.Invoke(ref enumerator)) {
                     entry = StringDictionaryEnumeratorCurrentReader.Invoke(ref enumerator);
-                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(OptionSet53.Invoke(ref entry)))));
+                    ArrayListAdder.Apply(parts, InstanceHolder1332.Format(StringTable2.Get(319874), ValueEncoder.Invoke(PairKeyReader.Invoke(ref entry)), ValueEncoder.Invoke(ServiceHolder077.Apply(KeyValuePairValueReader.Invoke(ref entry)))));
                 }
             }
             finally {

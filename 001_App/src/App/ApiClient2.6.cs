@@ -17,12 +17,12 @@ namespace App
 			{
 				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
 				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(TargetFieldReader1.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(TargetFieldReader2.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsContentDispositionReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsPolicyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
 				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzCredentialReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
 				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(AmzAlgorithmReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232146));
 				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzDateReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(TargetFieldReader3.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
+				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzSignatureReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
 				// The file is opened only after the text fields are set, so a failure while
 				// reading the target leaves no open handle on the file.
 				System.IO.FileStream fileStream = UserDirectory.Call(path, (System.IO.FileMode)ConstantTable.Get(63632), (System.IO.FileAccess)ConstantTable.Get(63636), (System.IO.FileShare)ConstantTable.Get(63640));

@@ -195,7 +195,7 @@ namespace App
 
             // Each value is encoded; keys are inserted as they are, so they must already be valid
             // in a query string.
-            var parameters = queryParameters.Select(parameter => InstanceHolder1332.Format(StringTable2.Get(319874), PairKeyReader.GetKey(ref parameter), ValueEncoder.Encode(OptionSet53.GetValue(ref parameter))));
+            var parameters = queryParameters.Select(parameter => InstanceHolder1332.Format(StringTable2.Get(319874), PairKeyReader.GetKey(ref parameter), ValueEncoder.Encode(KeyValuePairValueReader.GetValue(ref parameter))));
             return InstanceHolder1332.Format(StringTable2.Get(222741), relativeUri, StringSequenceJoiner.Join(StringTable2.Get(79750), parameters));
         }
 

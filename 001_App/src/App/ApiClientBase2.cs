@@ -50,7 +50,7 @@ protected static byte[] ReadFileBytes(string filePath)
         // The read length is the file size measured by path before reading, cast to int, so files
         // over int range cannot be read whole.
         var length = FileLengthReader.Invoke(FileInfoFactory.Invoke(filePath));
-        data = OptionSet13.Call(reader, (int)length);
+        data = BinaryBytesReader.Call(reader, (int)length);
         // Closing steps are skipped if a read throws, leaving the stream and reader open.
         StreamCloser.Call(fileStream);
         StreamDisposer.Call(fileStream);

@@ -119,7 +119,7 @@ namespace App {
             /// Formats one pair with its key as is and only its value passed through the encoder.
             /// </summary>
             internal string FormatPair(System.Collections.Generic.KeyValuePair<string, string> pair) {
-                return InstanceHolder1332.Format(StringTable.Get(319874), PairKeyReader.Invoke(ref pair), ValueEncoder.Invoke(OptionSet53.Invoke(ref pair)));
+                return InstanceHolder1332.Format(StringTable.Get(319874), PairKeyReader.Invoke(ref pair), ValueEncoder.Invoke(KeyValuePairValueReader.Invoke(ref pair)));
             }
         }
 

@@ -10,29 +10,29 @@ public AuthSession() {}
 internal void ApplyTokenJson(string json) {
 // A malformed reply throws from the deserializer before any field of the session is changed.
 TokenResponse5 response = Newtonsoft.Json.JsonConvert.DeserializeObject<TokenResponse5>(json);
-SessionTokenTypeSetter.Invoke(this, ResponseReader1.Read(response));
-SessionWriter2.Invoke(this, IntegrationBuilder.Protect(ResponseReader2.Read(response)));
+SessionTokenTypeSetter.Invoke(this, TokenResponse5TokenTypeReader.Read(response));
+AuthSessionAccessTokenSetter.Invoke(this, IntegrationBuilder.Protect(TokenResponse5AccessTokenReader.Read(response)));
 AuthSession session = this;
 // Now is read once so the expiry is computed against a single instant.
 System.DateTime now = Clock.Invoke();
 // Expiry is the reply's lifetime less a configured margin, so the session reads as expired before
 // the server's own deadline; e.g. a 3600 second lifetime and a 60 second margin would give an
 // expiry 3540 seconds from now.
-SessionWriter3.Invoke(session, DateTimeCalculator.Invoke(ref now, ResponseReader3.Read(response) - FeatureFlags.Get(66752)));
+AuthSessionExpiresAtSetter.Invoke(session, DateTimeCalculator.Invoke(ref now, TokenResponse5ExpiresInReader.Read(response) - FeatureFlags.Get(66752)));
 // The refresh token is replaced only when the reply carries a non-blank one, so a reply without it
 // keeps the earlier refresh token.
-if (!IntegrationBuilder.IsBlank(ResponseReader4.Read(response))) SessionWriter4.Invoke(session, IntegrationBuilder.Protect(ResponseReader4.Read(response)));
+if (!IntegrationBuilder.IsBlank(TokenResponse5RefreshTokenReader.Read(response))) AuthSessionRefreshTokenSetter.Invoke(session, IntegrationBuilder.Protect(TokenResponse5RefreshTokenReader.Read(response)));
 }
 internal void ApplyTokenRecord(TokenRecord record) {
 SessionTokenTypeSetter.Invoke(this, RecordReader1.Read(record));
-SessionWriter2.Invoke(this, IntegrationBuilder.Protect(TokenRecordAccessTokenReader.Read(record)));
+AuthSessionAccessTokenSetter.Invoke(this, IntegrationBuilder.Protect(TokenRecordAccessTokenReader.Read(record)));
 AuthSession session = this;
 System.DateTime now = Clock.Invoke();
 // The stored-record path takes a different margin key than the JSON reply path, so the two sources
 // can be tuned apart.
-SessionWriter3.Invoke(session, DateTimeCalculator.Invoke(ref now, TokenRecordExpiresInReader.Read(record) - FeatureFlags.Get(66756)));
+AuthSessionExpiresAtSetter.Invoke(session, DateTimeCalculator.Invoke(ref now, TokenRecordExpiresInReader.Read(record) - FeatureFlags.Get(66756)));
 // As with JSON replies, a blank stored refresh token leaves the current one in place.
-if (!StringNullOrEmptyChecker.Invoke(TokenRecordRefreshTokenReader.Read(record))) SessionWriter4.Invoke(this, IntegrationBuilder.Protect(TokenRecordRefreshTokenReader.Read(record)));
+if (!StringNullOrEmptyChecker.Invoke(TokenRecordRefreshTokenReader.Read(record))) AuthSessionRefreshTokenSetter.Invoke(this, IntegrationBuilder.Protect(TokenRecordRefreshTokenReader.Read(record)));
 }
 public bool IsExpired() {
 // Compares the stored expiry with the current clock reading on each call, so the answer changes

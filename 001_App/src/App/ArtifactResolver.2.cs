@@ -115,13 +115,13 @@ namespace App
                             // Attachments are linked only when the record sync succeeds and
                             // tracked files exist for the id. Local cleanup of paths happens
                             // regardless of that result.
-                            if (TrySyncRecord(client, OptionSet44.Invoke(config), id, record, ProjectIdReader.Invoke(client.GetProject()), paths) && KeyLookup.Invoke(filesByIdAndName, id, ref files))
+                            if (TrySyncRecord(client, ProcoreConfigProjectOrCompanyIdReader.Invoke(config), id, record, ProjectIdReader.Invoke(client.GetProject()), paths) && KeyLookup.Invoke(filesByIdAndName, id, ref files))
                             {
                                 if (DictionaryCountReader.Invoke(files) > FeatureFlags.Get(18780))
                                 {
                                     try
                                     {
-                                        Submittal remote = client.Invoices.FetchRecord(OptionSet44.Invoke(config), id);
+                                        Submittal remote = client.Invoices.FetchRecord(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), id);
                                         System.Collections.Generic.List<Attachment2> attachments;
                                         // A null submittal or a null approver list gives an empty
                                         // attachment list, so every tracked file then falls
@@ -191,7 +191,7 @@ namespace App
 
                                     // The file map for the id is removed whether linking succeeded
                                     // or failed, so it is not retried.
-                                    OptionSet05.Invoke(filesByIdAndName, id);
+                                    ConnectionRemover.Invoke(filesByIdAndName, id);
                                 }
                             }
 

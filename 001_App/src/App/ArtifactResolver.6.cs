@@ -158,7 +158,7 @@ namespace App
 
             internal FolderItem BuildFilter(Submittal submittal)
             {
-                return this.Owner.client.Invoices.BuildSubmittalReport(submittal, this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), StringTable2.Get(73501));
+                return this.Owner.client.Invoices.BuildSubmittalReport(submittal, this.GroupKey, this.Owner.documents, ProcoreConfigProjectOrCompanyIdReader.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), StringTable2.Get(73501));
             }
 
             /// <summary>
@@ -200,12 +200,12 @@ namespace App
                 }
                 // The same call as BuildFilter, made for the first submittal of a group that has
                 // no section.
-                return this.Owner.client.Invoices.BuildSubmittalReport(SubmittalTripleSubmittalsReader.Invoke(scope.Group).First<Submittal>(), this.GroupKey, this.Owner.documents, OptionSet44.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), StringTable2.Get(73501));
+                return this.Owner.client.Invoices.BuildSubmittalReport(SubmittalTripleSubmittalsReader.Invoke(scope.Group).First<Submittal>(), this.GroupKey, this.Owner.documents, ProcoreConfigProjectOrCompanyIdReader.Invoke(this.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(this.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), StringTable2.Get(73501));
             }
 
             internal ProjectFile FindFirst(Submittal submittal)
             {
-                return this.Owner.client.Invoices.BuildRecord(OptionSet44.Invoke(this.Owner.config), submittal, StringTable2.Get(73501), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), FeatureFlags.Get(78944) != 0);
+                return this.Owner.client.Invoices.BuildRecord(ProcoreConfigProjectOrCompanyIdReader.Invoke(this.Owner.config), submittal, StringTable2.Get(73501), ProcoreConfigMergeAttachmentsReader.Invoke(this.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(this.Owner.config), FeatureFlags.Get(78944) != 0);
             }
 
             public ArtifactResolver Owner;
@@ -221,7 +221,7 @@ namespace App
             /// </summary>
             internal FolderItem BuildItem(Submittal submittal)
             {
-                return Scope.Owner.client.Invoices.BuildSubmittalReport(submittal, SpecificationSectionIdReader.Invoke(GroupSectionReader.Invoke(this.Group)), Scope.Owner.documents, OptionSet44.Invoke(Scope.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(Scope.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(Scope.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(Scope.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(Scope.Owner.config), SingletonHolder0849.Call(StringTable2.Get(99145), this.Name));
+                return Scope.Owner.client.Invoices.BuildSubmittalReport(submittal, SpecificationSectionIdReader.Invoke(GroupSectionReader.Invoke(this.Group)), Scope.Owner.documents, ProcoreConfigProjectOrCompanyIdReader.Invoke(Scope.Owner.config), ProcoreConfigSkipPdfGenerationReader.Invoke(Scope.Owner.config), ProcoreConfigMergeAttachmentsReader.Invoke(Scope.Owner.config), ProcoreConfigExportAsJsonReader.Invoke(Scope.Owner.config), ProcoreConfigFileNameSeparatorReader.Invoke(Scope.Owner.config), SingletonHolder0849.Call(StringTable2.Get(99145), this.Name));
             }
 
             public SubmittalTriple<long, List<Submittal>, SpecificationSection> Group;

@@ -16,7 +16,7 @@ namespace App
         {
             localFiles.Add(syncInfo);
             bool useRenderer = RendererCast.AsRenderer(FileIdReader.Invoke(entry)) != null;
-            Attachment2 attachment = PickNewestMatch(client, documents, entry, path, OptionSet44.Invoke(config), useRenderer, out Submittal match);
+            Attachment2 attachment = PickNewestMatch(client, documents, entry, path, ProcoreConfigProjectOrCompanyIdReader.Invoke(config), useRenderer, out Submittal match);
             if (attachment != null)
             {
                 return new FileVersion2 { id = attachment.id, file_id = match.Id };
@@ -31,7 +31,7 @@ namespace App
         /// </summary>
         public void UpdateItemRevision(string path, long itemId, long fileId, long revisionId)
         {
-            Submittal submittal = client.Invoices.FetchRecord(OptionSet44.Invoke(config), itemId);
+            Submittal submittal = client.Invoices.FetchRecord(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), itemId);
             Attachment2 attachment = AttachmentListReader.Get(submittal).FirstOrDefault(candidate => candidate.id == fileId);
             if (attachment != null)
             {

@@ -92,8 +92,8 @@ namespace App {
             // filled, later calls answer from the cache by a tree search, so a fresh pull needs
             // the list emptied first.
             if (ListSizeReader.Invoke(items) == 0) {
-                documents = client.Invoices.FetchRecordDetails(OptionSet44.Invoke(config), ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), ProcoreConfigSubmittalFilterResponsesReader.Invoke(config));
-                pendingSegments = client.Invoices.GetPendingRecords(OptionSet44.Invoke(config));
+                documents = client.Invoices.FetchRecordDetails(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), ProcoreConfigSubmittalFilterResponsesReader.Invoke(config));
+                pendingSegments = client.Invoices.GetPendingRecords(ProcoreConfigProjectOrCompanyIdReader.Invoke(config));
                 
                 var lastCompletedExtractTime = ConfigDateReader.Invoke(config);
                 if (NullablePresenceChecker.Run(ref lastCompletedExtractTime)) {
@@ -182,11 +182,11 @@ namespace App {
             
             // Only the configured root folder triggers a load and a search of the loaded items;
             // any other id gets the placeholder straight away.
-            if (folderId == OptionSet44.Invoke(config)) {
+            if (folderId == ProcoreConfigProjectOrCompanyIdReader.Invoke(config)) {
                 if (ProcoreConfigMergeAttachmentsReader.Invoke(config)) {
-                    QueueDocumentLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this));
+                    QueueDocumentLoad(client, ProcoreConfigProjectOrCompanyIdReader.Invoke(config), folderId, ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this));
                 } else {
-                    QueueGroupedLoad(client, OptionSet44.Invoke(config), folderId, ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this));
+                    QueueGroupedLoad(client, ProcoreConfigProjectOrCompanyIdReader.Invoke(config), folderId, ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this));
                 }
                 
                 var result = items.FirstOrDefault(lookup.MatchesText);

@@ -49,14 +49,14 @@ namespace App
             var status = statusOverride ?? Issue5StatusReader.Invoke(source);
             var record = new Issue5();
             Issue5StatusSetter.Invoke(record, status);
-            Issue5TitleSetter.Invoke(record, OptionSet06.Invoke(source));
-            Issue5QuestionSetter.Invoke(record, ChangeReader1.Invoke(source));
+            Issue5TitleSetter.Invoke(record, Issue5TitleReader.Invoke(source));
+            Issue5QuestionSetter.Invoke(record, Issue5QuestionReader.Invoke(source));
             DateTime? changeDate = ChangeDateReader.Invoke(source);
             // A missing change date on the source is replaced with the reference date.
             ChangeDateWriter.Invoke(record, NullableDateHelper.Call(ref changeDate, referenceDate));
-            Issue5CostImpactSetter.Invoke(record, ChangeReader2.Invoke(source));
+            Issue5CostImpactSetter.Invoke(record, Issue5CostImpactReader.Invoke(source));
             RfiPrioritySetter.Invoke(record, Issue5PriorityReader.Invoke(source));
-            ChangeWriter1.Invoke(record, ChangeReader3.Invoke(source));
+            ChangeWriter1.Invoke(record, Issue5ReferenceReader.Invoke(source));
             SummaryWriter.Invoke(record, SingletonHolder0297.Invoke(source));
             return record;
         }
@@ -142,7 +142,7 @@ namespace App
                 ? DateTimeStyleParser.Call(RfiDueDateReader.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
             Issue5CostImpactSetter.Invoke(record, DocumentClient3.ValidateFolderName(RfiImpactValueAccessor.Invoke(RfiCostImpactReader.Invoke(rfi))));
-            RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(OptionSet22.Invoke(RfiScheduleImpactReader.Invoke(rfi))));
+            RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(RfiImpactValueReader.Invoke(RfiScheduleImpactReader.Invoke(rfi))));
             ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));
 
             Summary summary;
@@ -168,28 +168,28 @@ namespace App
             var scope = new NameMatchScope();
             scope.Source = source;
             var file = new Submittal2();
-            FileWriter1.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Source));
+            Submittal2TitleSetter.Invoke(file, SubmittalTitleAccessor.Invoke(scope.Source));
             SubmittalIdentifierSetter.Invoke(file, Submittal2IdentifierReader.Invoke(scope.Source));
-            FileWriter2.Invoke(file, Submittal2RevisionReader.Invoke(scope.Source));
-            FileWriter3.Invoke(file, Submittal2TypeIdReader.Invoke(scope.Source));
+            SubmittalLeadTimeSetter.Invoke(file, Submittal2RevisionReader.Invoke(scope.Source));
+            SubmittalCustomIdentifierSetter.Invoke(file, Submittal2TypeIdReader.Invoke(scope.Source));
             Submittal2DescriptionSetter.Invoke(file, Submittal2DescriptionReader.Invoke(scope.Source));
             Submittal2ReceivedFromSubmitterSetter.Invoke(file, Submittal2UpdatedAtReader.Invoke(scope.Source));
-            FileWriter4.Invoke(file, SubmittalDueDateReader.Invoke(scope.Source));
+            Submittal2DueDateSetter.Invoke(file, SubmittalDueDateReader.Invoke(scope.Source));
             Submittal2RevisionSetter.Invoke(file, SubmittalRevisionReader.Invoke(scope.Source));
             Submittal2RequiredOnJobDateSetter.Invoke(file, Submittal2CreatedAtReader.Invoke(scope.Source));
             SubmittalFileNameSetter.Invoke(file, SubmittalTitleSource.Invoke(scope.Source));
             Submittal2StatusSetter.Invoke(file, Submittal2StatusReader.Invoke(scope.Source));
             SpecIdSetter.Invoke(file, Submittal2SpecIdReader.Invoke(scope.Source));
-            FileWriter5.Invoke(file, FileReader1.Invoke(scope.Source));
-            Submittal2SpecTitleSetter.Invoke(file, FileReader2.Invoke(scope.Source));
-            Submittal2SpecIdentifierSetter.Invoke(file, FileReader3.Invoke(scope.Source));
+            Submittal2SubsectionSetter.Invoke(file, Submittal2SubsectionReader.Invoke(scope.Source));
+            Submittal2SpecTitleSetter.Invoke(file, Submittal2SpecTitleReader.Invoke(scope.Source));
+            Submittal2SpecIdentifierSetter.Invoke(file, Submittal2SpecIdentifierReader.Invoke(scope.Source));
 
             SubmittalType header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
             // When no header matches, the first header's name is used; this call has no null
             // guard.
             string name = (header != null ? SubmittalTypeValueAccessor.Call(header) : null)
                 ?? SubmittalTypeValueAccessor.Invoke(MarigoldSlot.Call(this).FirstOrDefault());
-            FileWriter6.Invoke(file, name);
+            SubmittalTypeSetter.Invoke(file, name);
             return file;
         }
     }

@@ -135,7 +135,7 @@ namespace App
             // non-empty name.
             if (SubmittalCreatedByReader.Invoke(submittal) != null && !StringNullOrEmptyChecker.Call(UserSummaryNameReader.Invoke(SubmittalCreatedByReader.Invoke(submittal))))
             {
-                DateTime dateTime = FieldReader09.Invoke(submittal);
+                DateTime dateTime = SubmittalCreatedAtReader.Invoke(submittal);
                 string createdDate = DateFormatter.Call(ref dateTime, StringTable2.Get(79684), CultureInfoProvider.Call());
                 // The parts are joined in array order, so each index decides where that piece
                 // lands in the result.

@@ -196,17 +196,17 @@ namespace App
         {
             if (item != null)
             {
-                if (StringNullOrEmptyChecker.Call(OptionSet06.Invoke(item)))
+                if (StringNullOrEmptyChecker.Call(Issue5TitleReader.Invoke(item)))
                 {
                     if (StringNullOrEmptyChecker.Call(IssueFieldReader1.Invoke(item)))
                     {
                         if (StringNullOrEmptyChecker.Call(Issue5StatusReader.Invoke(item)))
                         {
-                            if (StringNullOrEmptyChecker.Call(IssueFieldReader2.Invoke(item)))
+                            if (StringNullOrEmptyChecker.Call(Issue5StatusReader.Invoke(item)))
                             {
                                 if (StringNullOrEmptyChecker.Call(Issue5ReferenceReader.Invoke(item)))
                                 {
-                                    if (StringNullOrEmptyChecker.Call(IssueFieldReader3.Invoke(item)))
+                                    if (StringNullOrEmptyChecker.Call(Issue5ManagerIdReader.Invoke(item)))
                                     {
                                         if (StringNullOrEmptyChecker.Call(Issue5PriorityReader.Invoke(item)))
                                         {

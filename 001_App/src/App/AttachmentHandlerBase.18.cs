@@ -54,7 +54,7 @@ namespace App
             // labelScope and scope refer to the same instance, so the trimmed label set here is
             // what NormalizeName reads on the next line.
             AttachmentHandlerBase.LabelMatchScope scope = labelScope;
-            string rawLabel = InstanceHolder10610.Invoke(ThreeStringConcatenator.Call(IssueNumberReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            string rawLabel = InstanceHolder10610.Invoke(ThreeStringConcatenator.Call(IssueNumberReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
             char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(15064));
             // Only the one slot at the configured index is set; any other slots in the array keep
             // the default char value.

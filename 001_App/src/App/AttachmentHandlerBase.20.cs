@@ -16,7 +16,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			// Project details are copied into a new entry, so the caller gets a fresh object each
 			// time.
 			ChildItemIdSetter.Invoke(entry, ForgeProjectContainerIdReader.Invoke(project));
-			OptionSet93.Invoke(entry, ForgeProjectNameReader.Invoke(project));
+			ChildItemNameSetter.Invoke(entry, ForgeProjectNameReader.Invoke(project));
 			return entry;
 		}
 

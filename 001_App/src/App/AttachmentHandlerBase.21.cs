@@ -99,7 +99,7 @@ namespace App
 
       internal int GetRuleOrder(Issue5 change)
       {
-        // The version text comes first, then the name, then OptionSet06, and an empty string last,
+        // The version text comes first, then the name, then Issue5TitleReader, and an empty string last,
         // so ParseVersion never receives null.
         AttachmentHandlerBase owner = this.Rules;
         string str = RfiStatusReader.Call(change);
@@ -107,7 +107,7 @@ namespace App
         {
           str = ChangeNameReader.Call(change);
           if (str == null)
-            str = OptionSet06.Call(change) ?? string.Empty;
+            str = Issue5TitleReader.Call(change) ?? string.Empty;
         }
         return owner.ParseVersion(str);
       }
@@ -233,7 +233,7 @@ namespace App
         Submittal2 file)
       {
         ProjectFolder child = IssueQueryBuilder.Invoke(this.Rules).BuildSubmittalFolder(file, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
-        OptionSet81.Call(child, this.Rules.NormalizeName(PageNameReader.Call(child)));
+        ProjectFolderNameSetter.Call(child, this.Rules.NormalizeName(PageNameReader.Call(child)));
         return child;
       }
 

@@ -68,7 +68,7 @@ namespace App
             /// </summary>
             internal FileMetadata2 CaptureLast(StorageItem item)
             {
-                this.SourceFileName = OptionSet97.Invoke(item);
+                this.SourceFileName = StorageItemSourceFileNameReader.Invoke(item);
                 this.Category = ItemDescriptionReader.Invoke(item);
                 this.Tags = TagListReader.Invoke(item);
                 // Enumerable.Last throws on an empty sequence, so the item must carry at least one

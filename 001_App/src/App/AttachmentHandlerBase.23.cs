@@ -378,10 +378,10 @@ namespace App {
                 // The key must match before any value is looked at; with another key the answer is
                 // a FeatureFlags value.
                 if (FlagChecker.Call(Issue5IdReader.Invoke(change), Key)) {
-                    // The change's own OptionSet06 text is tried first, and the value held by
+                    // The change's own Issue5TitleReader text is tried first, and the value held by
                     // Owner's IssueQueryBuilder is asked for only when that text does not contain
                     // Value.
-                    if (!StringEquality.Call(OptionSet06.Invoke(change), Value, (System.StringComparison)FeatureFlags.Get(78560))) {
+                    if (!StringEquality.Call(Issue5TitleReader.Invoke(change), Value, (System.StringComparison)FeatureFlags.Get(78560))) {
                         // GetFieldValue takes a nullable bool built from a FeatureFlags value, so
                         // it always receives true or false here, never null.
                         return StringEquality.Call(IssueQueryBuilder.Call(Owner).BuildFileName(change, new System.Nullable<bool>(FeatureFlags.Get(78564) != 0)), Value, (System.StringComparison)FeatureFlags.Get(78568));
@@ -403,7 +403,7 @@ namespace App {
             }
 
             internal bool MatchesName(Issue5 change) {
-                return StringEquality.Call(OptionSet06.Invoke(change), Name, (System.StringComparison)FeatureFlags.Get(78580));
+                return StringEquality.Call(Issue5TitleReader.Invoke(change), Name, (System.StringComparison)FeatureFlags.Get(78580));
             }
 
             internal bool MatchesNamePattern(CachedItem item) {

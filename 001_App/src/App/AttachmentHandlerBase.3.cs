@@ -30,7 +30,7 @@ namespace App
                     KeyValuePair<string, string> entry = item;
                     var update = new PendingUpdate();
                     string filePath = PairKeyReader.Invoke(ref entry);
-                    string fileKey = OptionSet53.Invoke(ref entry);
+                    string fileKey = KeyValuePairValueReader.Invoke(ref entry);
 
                     // Target is preset before the try, so a failure in either create call leaves
                     // the default rather than a stale value from an earlier entry.

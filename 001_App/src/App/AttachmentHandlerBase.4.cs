@@ -69,7 +69,7 @@ namespace App
                         if (PageCacheHolder.Invoke((this)) == null)
                             RefreshFolder(key, FeatureFlags.Get(13748) != 0);
                     }
-                    if (PathComparer.Invoke(OptionSet02.Access(PageCacheHolder.Invoke((this))), key, FeatureFlags.Get(13752) != 0))
+                    if (PathComparer.Invoke(FolderNode2NameReader.Access(PageCacheHolder.Invoke((this))), key, FeatureFlags.Get(13752) != 0))
                         return FolderNode2IdReader.Access(PageCacheHolder.Invoke((this)));
                     // Builds a fresh page when the cached page does not match the key.
                     return FolderNode2IdReader.Access(BuildPage(key, FeatureFlags.Get(13756) != 0));

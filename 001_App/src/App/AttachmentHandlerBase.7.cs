@@ -111,7 +111,7 @@ namespace App
                         // CustomAttribute3. Every configured name therefore still gets an entry,
                         // with whatever value an empty attribute yields.
                         var attribute = attributes.FirstOrDefault(filter.MatchesName) ?? new CustomAttribute3();
-                        var attributeValue = OptionSet79.Call(attribute);
+                        var attributeValue = CustomAttribute3ValueReader.Call(attribute);
                         if (!StringNullOrEmptyChecker.Invoke(attributeValue))
                         {
                             var date = default(DateTime);

@@ -239,7 +239,7 @@ namespace App
                 return
                     FlagChecker.Invoke(
                         DocumentClient3.NormalizeName(
-                            OptionSet06.Call(change)),
+                            Issue5TitleReader.Call(change)),
                         this.NamespaceName);
             }
 
@@ -248,7 +248,7 @@ namespace App
                 return
                     FlagChecker.Invoke(
                         DocumentClient3.NormalizeName(
-                            OptionSet06.Call(change)),
+                            Issue5TitleReader.Call(change)),
                         this.NamespaceName);
             }
         }
@@ -267,7 +267,7 @@ namespace App
             {
                 if (FlagChecker.Invoke(
                     DocumentClient3.NormalizeName(
-                        OptionSet06.Call(change)),
+                        Issue5TitleReader.Call(change)),
                     this.Owner.NamespaceName))
                 {
                     return

@@ -55,7 +55,7 @@ namespace App
             if (dataSourceConnection.Connect())
             {
                 result = IntegrationConnectionFactory.Call(dataSourceConnection,
-                    OptionSet14.Invoke(SeldedexConnectionLoginReader.Invoke(dataSourceConnection)),
+                    DisplayNameResolver.Invoke(SeldedexConnectionLoginReader.Invoke(dataSourceConnection)),
                     SettingsAccessor.Invoke(connectionSettings),
                     ""
                 );

@@ -89,7 +89,7 @@ namespace App
                     // With no options set, a new token is fetched through SyncApiClient.RunSync;
                     // otherwise an AuthSession2 signs in again. Both paths store the result on the
                     // owner before the listener is told.
-                    if (OptionSet17.Invoke(owner) == null)
+                    if (ClientConfigCallBackUrlReader.Invoke(owner) == null)
                     {
                         ClientConfigTokenSetter.Invoke(owner, SyncApiClient2.RunSync(ClientConfigSubDomainReader.Invoke(owner), ClientConfigClientIdReader.Invoke(owner), null, AccessTokenRefreshTokenReader.Invoke(CacheValueGetter.Invoke(owner))));
                     }

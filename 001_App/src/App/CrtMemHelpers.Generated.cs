@@ -97,7 +97,7 @@ namespace App
                 if (value != null)
                 {
                     pointer =
-                    OptionSet111.Invoke(
+                    AnsiHGlobalAllocator.Invoke(
                     value);
                     // The recorded size is the string length plus a fixed extra amount, not a byte
                     // count of the encoded buffer.

@@ -92,7 +92,7 @@ namespace App
 
             internal int CompareByKey(KeyValuePair<string, string> pair)
             {
-                return StringLengthReader.Invoke(OptionSet53.Call(ref pair));
+                return StringLengthReader.Invoke(KeyValuePairValueReader.Call(ref pair));
             }
 
             internal int ScoreOf(FileMetadata2 file)

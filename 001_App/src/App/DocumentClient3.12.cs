@@ -33,7 +33,7 @@ namespace App
 
 			/// <summary>
 			/// Builds an attachment record for a stored file, tying it to the folder issue through
-			/// Issue5IdReader and OptionSet06, with its type taken from flag 88576.
+			/// Issue5IdReader and Issue5TitleReader, with its type taken from flag 88576.
 			/// </summary>
 			internal CachedItem CreateAttachment(StorageItem storageItem)
 			{
@@ -41,7 +41,7 @@ namespace App
 				CachedItemIdSetter.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
 				CachedItemDisplayNameSetter.Invoke(cachedItem, StorageItemDisplayNameAccessor.Invoke(storageItem));
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
-				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
+				ItemFieldSetter.Invoke(cachedItem, Issue5TitleReader.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88576));
 				VersionsSetter.Invoke(cachedItem, StorageItemVersionsReader.Invoke(storageItem));
 				// The value is always wrapped in a non-null DateTime?, so the record always
@@ -74,7 +74,7 @@ namespace App
 			}
 
 			/// <summary>
-			/// Same fields as CreateAttachment except the second value is read through OptionSet97
+			/// Same fields as CreateAttachment except the second value is read through StorageItemSourceFileNameReader
 			/// and the type comes from flag 88584, so the two methods differ only in those two
 			/// steps.
 			/// </summary>
@@ -82,9 +82,9 @@ namespace App
 			{
 				CachedItem cachedItem = new CachedItem();
 				CachedItemIdSetter.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
-				CachedItemDisplayNameSetter.Invoke(cachedItem, OptionSet97.Invoke(storageItem));
+				CachedItemDisplayNameSetter.Invoke(cachedItem, StorageItemSourceFileNameReader.Invoke(storageItem));
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
-				ItemFieldSetter.Invoke(cachedItem, OptionSet06.Invoke(this.FolderId));
+				ItemFieldSetter.Invoke(cachedItem, Issue5TitleReader.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88584));
 				VersionsSetter.Invoke(cachedItem, StorageItemVersionsReader.Invoke(storageItem));
 				DateSetter.Invoke(cachedItem, new DateTime?(StorageItemLastModifiedTimeReader.Invoke(storageItem)));

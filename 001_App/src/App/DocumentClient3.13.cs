@@ -313,7 +313,7 @@ namespace App
                 UrnReference reference = codec.GetUrnReference(Folder3FolderUrnReader.Get(this.Resolver) ?? FolderFallbackReader.Get(this.Resolver), path);
                 // A reference is returned only when the guarded run succeeds for the raw path.
                 // Otherwise the caller gets null, just as for an invalid path.
-                if (!this.Owner.RunGuarded(this.RawPath, OptionSet45.Get(reference)))
+                if (!this.Owner.RunGuarded(this.RawPath, UrnReferenceUrnReader.Get(reference)))
                 {
                     return null;
                 }

@@ -110,7 +110,7 @@ namespace App {
 				// Both sides have the separator appended before comparing, so a prefix only
 				// matches at a whole segment boundary. For example, "A" matches "A/B" but not
 				// "AB".
-				return PrefixCheck.Get(SingletonHolder0849.Invoke(this.Prefix, StringTable2.Get(33653)), SingletonHolder0849.Invoke(OptionSet53.Invoke(ref entry), StringTable2.Get(33653)), (StringComparison)FeatureFlags.Get(88832));
+				return PrefixCheck.Get(SingletonHolder0849.Invoke(this.Prefix, StringTable2.Get(33653)), SingletonHolder0849.Invoke(KeyValuePairValueReader.Invoke(ref entry), StringTable2.Get(33653)), (StringComparison)FeatureFlags.Get(88832));
 			}
 		}
 

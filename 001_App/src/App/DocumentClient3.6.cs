@@ -94,7 +94,7 @@ namespace App
                     }
                     // The assignee is shown by display name only when the raw value is non-empty
                     // and found in the lookup; otherwise the raw value is kept unchanged.
-                    OptionSet72.Invoke(entry.item, !StringNullOrEmptyChecker.Call(Issue5AssignedToReader.Invoke(entry.item)) && userNames != null && DictionaryValueTryGetter.Invoke(userNames, Issue5AssignedToReader.Invoke(entry.item), ref assigneeName)
+                    Issue5AssignedToSetter.Invoke(entry.item, !StringNullOrEmptyChecker.Call(Issue5AssignedToReader.Invoke(entry.item)) && userNames != null && DictionaryValueTryGetter.Invoke(userNames, Issue5AssignedToReader.Invoke(entry.item), ref assigneeName)
                         ? assigneeName
                         : Issue5AssignedToReader
                             .Invoke(entry.item));

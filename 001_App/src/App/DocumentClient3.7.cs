@@ -20,7 +20,7 @@ namespace App
             List<CachedItem> accessibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(Issue5AttachmentsReader.Invoke(issue), new Func<CachedItem, bool>(state.IsAccessible)));
             // The issue's display name is set to key, separator and title before any folder is
             // built, so the folder names below read the same title value.
-            Issue5TitleSetter.Invoke(issue, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            Issue5TitleSetter.Invoke(issue, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
             JournalWriter2.Invoke(issue, Issue5CustomIdentifierReader.Invoke(issue));
             // Combined mode returns one folder holding the issue and all filtered items together;
             // otherwise a root folder is returned with a subfolder per non-empty category.
@@ -38,7 +38,7 @@ namespace App
                 {
                     string key = IssueKeyReader.Invoke(issue);
                     string separator = StringTable2.Get(12706);
-                    string title = OptionSet06.Invoke(issue);
+                    string title = Issue5TitleReader.Invoke(issue);
                     // The character array built here is passed with the title to CharTrimmer, and
                     // the same two-step setup recurs wherever a name is cleaned.
                     char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68892));
@@ -47,7 +47,7 @@ namespace App
                 }
                 else
                 {
-                    string title = OptionSet06.Invoke(issue);
+                    string title = Issue5TitleReader.Invoke(issue);
                     char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(68904));
                     trimChars[FeatureFlags.Get(68908)] = (char)FeatureFlags.Get(68912);
                     folderName = CharTrimmer.Invoke(title, trimChars);
@@ -65,7 +65,7 @@ namespace App
             AddCategoryFolder(subfolders, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
             FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
-            ConflictPolicyNameSetter.Invoke(root, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue)));
+            ConflictPolicyNameSetter.Invoke(root, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
             SubfolderSetter.Invoke(root, subfolders);
             // The root folder's own contents hold only the issue; the filtered items live in the
             // category subfolders.
@@ -219,11 +219,11 @@ namespace App
         {
             if (!NullableBoolValueReader.Run(ref normalized))
             {
-                return FourStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), OptionSet06.Invoke(issue), StringTable2.Get(57932));
+                return FourStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue), StringTable2.Get(57932));
             }
             // The normalized form leaves out the issue key, so two issues with the same title
             // yield the same file name.
-            return SingletonHolder0849.Run(NormalizeName(OptionSet06.Invoke(issue)), StringTable2.Get(18714));
+            return SingletonHolder0849.Run(NormalizeName(Issue5TitleReader.Invoke(issue)), StringTable2.Get(18714));
         }
         /// <summary>
         /// Cleaning runs in a fixed order: a regex replacement through the cached evaluator, then a

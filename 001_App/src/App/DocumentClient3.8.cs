@@ -117,7 +117,7 @@ namespace App
                     separators[ConstantTable.Get(68976)] = (char)ConstantTable.Get(68980);
                     title = CharTrimmer.Invoke(date, separators);
                 }
-                OptionSet81.Invoke(folder, title);
+                ProjectFolderNameSetter.Invoke(folder, title);
                 ChildFoldersSetter.Invoke(folder, ProjectFolderListFactory.Call());
                 ProjectFolderChildItemsSetter.Invoke(folder, contents);
                 ProjectFolderFolderTypeSetter.Invoke(folder, (SubmittalFolderType)ConstantTable.Get(68984));
@@ -130,7 +130,7 @@ namespace App
             AppendFolderGroup(childFolders, accessibleItems, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
             ProjectFolder result = new ProjectFolder();
             ProjectFolderIdSetter.Invoke(result, Submittal2IdReader.Invoke(submittal));
-            OptionSet81.Invoke(result, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
+            ProjectFolderNameSetter.Invoke(result, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
             ChildFoldersSetter.Invoke(result, childFolders);
             List<object> rootEntries = ObjectListFactory.Call();
             ListAdder.Invoke(rootEntries, submittal);
@@ -146,7 +146,7 @@ namespace App
             if (ListCounter.Invoke(items) > ConstantTable.Get(69000))
             {
                 ProjectFolder folder = new ProjectFolder();
-                OptionSet81.Invoke(folder, title);
+                ProjectFolderNameSetter.Invoke(folder, title);
                 // The group folder takes its identifier from the first item, so the count check
                 // must run first. First() throws when the list is empty.
                 ProjectFolderIdSetter.Invoke(folder, SubmittalItemSubmittalIdReader.Invoke(items.First<SubmittalItem>()));

@@ -147,7 +147,7 @@ namespace App
 
                         System.String responseResult = System.String.Empty;
 
-                        using (System.IO.Stream responseStream = OptionSet107.Invoke(WebExceptionResponseReader.Invoke(e)))
+                        using (System.IO.Stream responseStream = ResponseStreamOpener.Invoke(WebExceptionResponseReader.Invoke(e)))
                         {
                             using (System.IO.StreamReader sr = StreamReaderFactory.Call(responseStream))
                             {

@@ -90,7 +90,7 @@ namespace App
                 DateTime? dateTime = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (NullablePresenceChecker.Call(ref dateTime))
                 {
-                    long projectId = OptionSet44.Invoke(config);
+                    long projectId = ProcoreConfigProjectOrCompanyIdReader.Invoke(config);
                     long areaId = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                     DateTime? pageDate = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                     // This inner check repeats the outer one on a fresh read; if it ever fails, a
@@ -106,8 +106,8 @@ namespace App
         }
         public FolderItem GetOrCreateRfiItem(long projectId, string name)
         {
-            DrawingArea area = apiClient.Contacts.FindRecordByName(OptionSet44.Invoke(config), name);
-            return apiClient.Contacts.BuildBundle(OptionSet44.Invoke(config), area, DrawingSyncServiceDrawingSetsReader.Call(this));
+            DrawingArea area = apiClient.Contacts.FindRecordByName(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), name);
+            return apiClient.Contacts.BuildBundle(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), area, DrawingSyncServiceDrawingSetsReader.Call(this));
         }
         /// <summary>
         /// Looks up the revision by version id, sets a flag on its latest drawing and writes it
@@ -117,9 +117,9 @@ namespace App
         {
             var match = new VersionIdMatch();
             match.VersionId = versionId;
-            DrawingRevision revision = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(OptionSet44.Invoke(config), null, null, null, null, null, FeatureFlags.Get(17988) != 0), match.MatchesVersionId);
+            DrawingRevision revision = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), null, null, null, null, null, FeatureFlags.Get(17988) != 0), match.MatchesVersionId);
             DrawingArea area = revision != null ? DrawingAreaReader.Call(revision) : ProgressReporterHolder.Progress;
-            Drawing2 drawing = apiClient.Contacts.GetLatestEntry(OptionSet44.Invoke(config), area != null ? AreaIdReader.Call(area) : FeatureFlags.Get(17992), revision != null ? RecordIdReader.Call(revision) : FeatureFlags.Get(17996));
+            Drawing2 drawing = apiClient.Contacts.GetLatestEntry(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), area != null ? AreaIdReader.Call(area) : FeatureFlags.Get(17992), revision != null ? RecordIdReader.Call(revision) : FeatureFlags.Get(17996));
             DrawingFlagSetter.Invoke(drawing, FeatureFlags.Get(18000) != 0);
             apiClient.Contacts.UpdateEntry(area != null ? AreaIdReader.Call(area) : FeatureFlags.Get(18004), revision != null ? RecordIdReader.Call(revision) : FeatureFlags.Get(18008), drawing);
             return FeatureFlags.Get(18012) != 0;
@@ -138,7 +138,7 @@ namespace App
         }
         public void UpdateItemRevision(string filePath, long entryId, long versionId, long revisionId)
         {
-            Drawing2 drawing = apiClient.Contacts.GetLatestEntry(OptionSet44.Invoke(config), entryId, versionId);
+            Drawing2 drawing = apiClient.Contacts.GetLatestEntry(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), entryId, versionId);
             if (drawing != null)
             {
                 apiClient.Contacts.WriteFile(drawing, filePath);
@@ -187,7 +187,7 @@ namespace App
             string revision = DefaultPath.Value;
             // The file is uploaded before any set or folder work, so its upload key exists even
             // when later steps fall back to defaults.
-            UploadTarget upload = apiClient.Contacts.UploadFile(OptionSet44.Invoke(config), filePath);
+            UploadTarget upload = apiClient.Contacts.UploadFile(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), filePath);
             DateTime? dateTime2;
             if (DrawingSetConfigReader.Invoke(config) != null)
             {
@@ -223,7 +223,7 @@ namespace App
                         drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), drawingMatch.MatchesItemByKey);
                         if (drawingSet == null)
                         {
-                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), SetNameReader.Invoke(DrawingSetReader.Invoke(drawingMatch.Item)), Clock.Call());
+                            drawingSet = apiClient.Contacts.FindPage(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), SetNameReader.Invoke(DrawingSetReader.Invoke(drawingMatch.Item)), Clock.Call());
                         }
                     }
                     setId = DrawingSetIdReader.Invoke(drawingSet);
@@ -245,7 +245,7 @@ namespace App
                         DrawingSet drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), pathMatch.MatchesPath);
                         if (drawingSet == null)
                         {
-                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), NullSafeTrimmer.Invoke(VersionSetIdReader.Invoke(pathMatch.Path)), Clock.Call());
+                            drawingSet = apiClient.Contacts.FindPage(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), NullSafeTrimmer.Invoke(VersionSetIdReader.Invoke(pathMatch.Path)), Clock.Call());
                             // A set fetched for a path is added to the local set list so later
                             // files with the same path reuse it without another service call.
                             DrawingSetAdder.Invoke(DrawingSyncServiceDrawingSetsReader.Call(this), drawingSet);
@@ -258,7 +258,7 @@ namespace App
                         DrawingSet drawingSet = Enumerable.FirstOrDefault(DrawingSyncServiceDrawingSetsReader.Call(this), DelegateCache.DrawingSetMatch ?? (DelegateCache.DrawingSetMatch = new Func<DrawingSet, bool>(DelegateCache.Instance.MatchesDrawingSet)));
                         if (drawingSet == null)
                         {
-                            drawingSet = apiClient.Contacts.FindPage(OptionSet44.Invoke(config), StringTable2.Get(75830), Clock.Call());
+                            drawingSet = apiClient.Contacts.FindPage(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), StringTable2.Get(75830), Clock.Call());
                         }
                         setId = DrawingSetIdReader.Invoke(drawingSet);
                     }
@@ -267,7 +267,7 @@ namespace App
             string fileId = DefaultPath.Value;
             // The folder listing is matched by the split head of the file name (or the project
             // file's own name), so a file maps to at most one existing entry, the first match.
-            Drawing2 folder = Enumerable.FirstOrDefault(apiClient.Contacts.FetchEntries(OptionSet44.Invoke(config), folderId), nameMatch.MatchesName);
+            Drawing2 folder = Enumerable.FirstOrDefault(apiClient.Contacts.FetchEntries(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), folderId), nameMatch.MatchesName);
             long entryId;
             if (folder != null)
             {
@@ -439,7 +439,7 @@ namespace App
                     {
                         // The key's second item is the folder id and the first is the set id,
                         // matching the order used when the key was built.
-                        apiClient.Contacts.PostPageSet(OptionSet44.Invoke(config), PairKey.Call(ref keyValuePair).Item2, DrawingUploadPairValueReader.Call(ref keyValuePair), PairKey.Call(ref keyValuePair).Item1, UploadOptionSetting.Invoke(config));
+                        apiClient.Contacts.PostPageSet(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), PairKey.Call(ref keyValuePair).Item2, DrawingUploadPairValueReader.Call(ref keyValuePair), PairKey.Call(ref keyValuePair).Item1, UploadOptionSetting.Invoke(config));
                     }
                     catch (Exception ex)
                     {
@@ -464,7 +464,7 @@ namespace App
             lookup.VersionId = versionId;
             try
             {
-                DrawingRevision revision = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(OptionSet44.Invoke(config), null, lookup.VersionId, null, null, null, FeatureFlags.Get(18060) != 0), lookup.MatchesVersion);
+                DrawingRevision revision = Enumerable.FirstOrDefault(apiClient.Contacts.ListPages(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), null, lookup.VersionId, null, null, null, FeatureFlags.Get(18060) != 0), lookup.MatchesVersion);
                 long? areaId;
                 if (revision == null)
                 {
@@ -588,7 +588,7 @@ namespace App
             public long VersionId;
             internal IEnumerable<DrawingRevision> GetMatchingRecords(Drawing2 folder)
             {
-                List<DrawingRevision> records = Owner.apiClient.Contacts.ListPages(OptionSet44.Invoke(Owner.config), VersionId, Drawing2IdReader.Invoke(folder), null, null, null, FeatureFlags.Get(78872) != 0);
+                List<DrawingRevision> records = Owner.apiClient.Contacts.ListPages(ProcoreConfigProjectOrCompanyIdReader.Invoke(Owner.config), VersionId, Drawing2IdReader.Invoke(folder), null, null, null, FeatureFlags.Get(78872) != 0);
                 // Only active records are kept from the listing.
                 return Enumerable.Where(records, DelegateCache.IsActiveRecord ?? (DelegateCache.IsActiveRecord = new Func<DrawingRevision, bool>(DelegateCache.Instance.IsActiveRecordCheck)));
             }
@@ -601,7 +601,7 @@ namespace App
             {
                 UploadIdMatch match = new UploadIdMatch();
                 match.Record = record;
-                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesUploadId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
+                return Query.Owner.apiClient.Contacts.BuildPagePackage(ProcoreConfigProjectOrCompanyIdReader.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesUploadId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
             }
         }
         private sealed class UploadIdMatch
@@ -620,7 +620,7 @@ namespace App
             {
                 RecordIdMatch match = new RecordIdMatch();
                 match.Record = record;
-                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesRecordId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
+                return Query.Owner.apiClient.Contacts.BuildPagePackage(ProcoreConfigProjectOrCompanyIdReader.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesRecordId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
             }
         }
         private sealed class RecordIdMatch
@@ -639,7 +639,7 @@ namespace App
             {
                 DrawingIdMatch match = new DrawingIdMatch();
                 match.Record = record;
-                return Query.Owner.apiClient.Contacts.BuildPagePackage(OptionSet44.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesDrawingId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
+                return Query.Owner.apiClient.Contacts.BuildPagePackage(ProcoreConfigProjectOrCompanyIdReader.Invoke(Query.Owner.config), match.Record, Query.File, Enumerable.ToList(Enumerable.Where(Records, match.MatchesDrawingId)), DrawingSyncServiceDrawingSetsReader.Call(Query.Owner));
             }
         }
         private sealed class DrawingIdMatch
@@ -727,7 +727,7 @@ namespace App
         /// </summary>
         public FolderItem GetRfiItem(long itemId, long revisionId = 0L)
         {
-            long projectId = OptionSet44.Invoke(config);
+            long projectId = ProcoreConfigProjectOrCompanyIdReader.Invoke(config);
             if (itemId == projectId)
             {
                 return apiClient.Contacts.BuildBundleForVersions(projectId, DrawingSets);

@@ -57,9 +57,4 @@ namespace App
         internal static UserSummary Call(Submittal submittal) => submittal.SubmittalManager;
     }
 
-    /// <summary>Creation date of a submittal.</summary>
-    internal sealed class FieldReader09
-    {
-        internal static DateTime Invoke(Submittal submittal) => submittal.CreatedAt;
-    }
 }

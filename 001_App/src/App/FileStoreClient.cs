@@ -151,7 +151,7 @@ namespace App
                 long tenantId = AppGroupIdReader.GetId(Endpoints);
 
                 var criteria = new FolderRequest();
-                OptionSet84.Set(criteria, name);
+                FolderRequestNameSetter.Set(criteria, name);
                 FolderRequestIsTrackedSetter.Set(criteria, includeDetails);
                 RestrictedFlagSetter.Set(criteria, restricted);
                 ParentIdSetter.Set(criteria, parentId);
@@ -172,7 +172,7 @@ namespace App
                 long tenantId = AppGroupIdReader.GetId(Endpoints);
 
                 var criteria = new FolderRequest();
-                OptionSet84.Set(criteria, name);
+                FolderRequestNameSetter.Set(criteria, name);
                 FolderRequestIsTrackedSetter.Set(criteria, includeDetails);
                 RestrictedFlagSetter.Set(criteria, restricted);
                 ParentIdSetter.Set(criteria, parentId);

@@ -519,7 +519,7 @@ namespace App
             {
                 var entry = new ChildItem();
                 ChildItemIdSetter.SetName(entry, SlotHolder021.GetName(project));
-                OptionSet93.SetLocation(entry, ConnectionSummaryRootFolderIdReader.GetLocation(project));
+                ChildItemNameSetter.SetLocation(entry, ConnectionSummaryRootFolderIdReader.GetLocation(project));
                 return entry;
             }).ToArray();
         }

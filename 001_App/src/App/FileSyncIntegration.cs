@@ -280,7 +280,7 @@ namespace App
 		{
 			FileEntry4 fileEntry = new FileEntry4();
 			FileEntry4FileNameSetter.Invoke(fileEntry,
-				DecodeName(OptionSet106.Invoke(item)));
+				DecodeName(FolderNameReaderAlt.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
 			fileEntry.SourceFileId = SharedFileEntryIdReader.Invoke(item);
 			FileEntry4VersionIdentifierSetter.Invoke(fileEntry, FileEntryIdReader.Invoke(item));

@@ -213,7 +213,7 @@ namespace App
             internal string GetNodeValue(RootCause item) => RootCauseTitleReader.Invoke(item);
 
             internal string GetPairKey(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
-            internal string GetPairValue(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
+            internal string GetPairValue(KeyValuePair<string, string> item) => KeyValuePairValueReader.Call(ref item);
 
             internal string GetLeafName(ItemAttribute item) => ItemAttributeIdReader.Invoke(item);
 
@@ -247,11 +247,11 @@ namespace App
 
             internal string GetPairLabel(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
 
-            internal string GetPairText(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
+            internal string GetPairText(KeyValuePair<string, string> item) => KeyValuePairValueReader.Call(ref item);
 
             internal string GetPairName(KeyValuePair<string, string> item) => PairKeyReader.Call(ref item);
 
-            internal string GetPairCaption(KeyValuePair<string, string> item) => OptionSet53.Call(ref item);
+            internal string GetPairCaption(KeyValuePair<string, string> item) => KeyValuePairValueReader.Call(ref item);
 
             internal string GetEntryName(FieldOption item) => FieldOptionValueReader.Invoke(item);
 

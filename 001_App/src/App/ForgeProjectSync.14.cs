@@ -86,7 +86,7 @@ namespace App
             {
                 // Both sides pass through the same conversion and normalisation before comparing,
                 // so keys that differ only in what that step removes still match.
-                return FlagChecker.AreEqual(InstanceHolder10610.Get(StringConverter.Get(OptionSet53.Read(ref pair))), InstanceHolder10610.Get(StringConverter.Get(Text)));
+                return FlagChecker.AreEqual(InstanceHolder10610.Get(StringConverter.Get(KeyValuePairValueReader.Read(ref pair))), InstanceHolder10610.Get(StringConverter.Get(Text)));
             }
         }
 

@@ -127,7 +127,7 @@ namespace App
                     // The range holds the subtype map's count before and after this type's
                     // subtypes are added. It marks where that type's entries sit; for example, a
                     // count rising from 4 to 7 spans the three entries just added.
-                    range[FeatureFlags.Get(70820)] = OptionSet60.Call(IssueSubTypesReader.Call(data));
+                    range[FeatureFlags.Get(70820)] = DictionaryEntryCounter.Call(IssueSubTypesReader.Call(data));
                     List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(IssueType2SubtypesReader.Call(issueType));
                     try
                     {
@@ -144,7 +144,7 @@ namespace App
                     // This is read only after the subtype loop, so the end bound includes every
                     // subtype of this type. A type with no subtypes gets an end bound below its
                     // start.
-                    range[FeatureFlags.Get(70824)] = OptionSet60.Call(IssueSubTypesReader.Call(data)) - FeatureFlags.Get(70828);
+                    range[FeatureFlags.Get(70824)] = DictionaryEntryCounter.Call(IssueSubTypesReader.Call(data)) - FeatureFlags.Get(70828);
                     RangeMapAdder.Call(ForgeImportDataSubTypeRangeMappingReader.Call(data), IssueTypeKey.Call(issueType), range);
                 }
             }

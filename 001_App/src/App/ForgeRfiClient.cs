@@ -124,7 +124,7 @@ namespace App
       var webRequest = ApiClient4.CreateRequest(StringTable2.Get(133338),
         url, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69916) != 0);
       var title =
-        OptionSet06.Get(request);
+        Issue5TitleReader.Get(request);
       var question = QuestionReader.Get(request);
       var assignedTo = Issue5StatusReader.Get(request);
       // reviewDate stays null unless the request is non-null and carries a review date value. A
@@ -189,7 +189,7 @@ namespace App
       var webRequest = ApiClient4.CreateRequest(StringTable2.Get(227406),
         url, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69928) != 0);
       var title =
-        OptionSet06.Get(request);
+        Issue5TitleReader.Get(request);
       var question = QuestionReader.Get(request);
       var assignedTo = Issue5StatusReader.Get(request);
       string reviewDate = null;

@@ -276,7 +276,7 @@ namespace App
                 DictionaryWriter2.Call(dictionary, StringTable2.Get(220466), IntegrationBuilder.ToUnsecureString(_clientSecret));
                 IEnumerator<KeyValuePair<string, string>> enumerator = SequenceEnumeratorSource.Call(parameters.Where(
 					(KeyValuePair<string, string> entry) =>
-						(StringNullOrEmptyChecker.Invoke(OptionSet53.Invoke(ref entry)) ? 1 : 0) == FeatureFlags.Get(87672)
+						(StringNullOrEmptyChecker.Invoke(KeyValuePairValueReader.Invoke(ref entry)) ? 1 : 0) == FeatureFlags.Get(87672)
 				));
                 try
                 {
@@ -285,7 +285,7 @@ namespace App
                         // Extra entries are added after the fixed fields, so a parameter must not
                         // reuse one of those keys.
                         KeyValuePair<string, string> current = EnumeratorCurrentReader.Call(enumerator);
-                        DictionaryWriter2.Call(dictionary, PairKeyReader.Invoke(ref current), OptionSet53.Invoke(ref current));
+                        DictionaryWriter2.Call(dictionary, PairKeyReader.Invoke(ref current), KeyValuePairValueReader.Invoke(ref current));
                     }
                 }
                 finally

@@ -8,19 +8,13 @@ using Talnelia.Seldedex.Dto.Document;
 namespace App
 {
     /// <summary>Name of a photo gallery folder node.</summary>
-    internal sealed class OptionSet02
+    internal sealed class FolderNode2NameReader
     {
         internal static string Access(FolderNode2 node) => node.Name;
     }
 
-    /// <summary>Removes a key from a dictionary.</summary>
-    internal sealed class OptionSet05
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key) => map.Remove(key);
-    }
-
     /// <summary>Title of an RFI.</summary>
-    internal sealed class OptionSet06
+    internal sealed class Issue5TitleReader
     {
         internal static string Invoke(Issue5 issue) => issue.Title;
         internal static string Call(Issue5 issue) => Invoke(issue);
@@ -29,20 +23,14 @@ namespace App
         internal static string GetId(Issue5 issue) => Invoke(issue);
     }
 
-    /// <summary>Name of a file entry.</summary>
-    internal sealed class OptionSet106
-    {
-        internal static string Invoke(FileEntry entry) => entry.Name;
-    }
-
     /// <summary>Body stream of a web response.</summary>
-    internal sealed class OptionSet107
+    internal sealed class ResponseStreamOpener
     {
         internal static Stream Invoke(WebResponse response) => response.GetResponseStream();
     }
 
     /// <summary>Copies a string into unmanaged memory as ANSI text.</summary>
-    internal sealed class OptionSet111
+    internal sealed class AnsiHGlobalAllocator
     {
         internal static IntPtr Invoke(string value) => Marshal.StringToHGlobalAnsi(value);
     }
@@ -54,19 +42,19 @@ namespace App
     }
 
     /// <summary>Reads a number of bytes from a binary reader.</summary>
-    internal sealed class OptionSet13
+    internal sealed class BinaryBytesReader
     {
         internal static byte[] Call(BinaryReader reader, int count) => reader.ReadBytes(count);
     }
 
     /// <summary>Revision number of document upload properties.</summary>
-    internal sealed class OptionSet20
+    internal sealed class DocumentUploadPropertiesRevisionNumberReader
     {
         internal static string Get(DocumentUploadPropertiesDto properties) => properties.RevisionNumber;
     }
 
     /// <summary>Project or company id of a Procore configuration.</summary>
-    internal sealed class OptionSet44
+    internal sealed class ProcoreConfigProjectOrCompanyIdReader
     {
         internal static long Invoke(ProcoreConfig config) => config.ProjectOrCompanyId;
         internal static long Get(ProcoreConfig config) => Invoke(config);
@@ -74,7 +62,7 @@ namespace App
     }
 
     /// <summary>Integration state of a budget item.</summary>
-    internal sealed class OptionSet47
+    internal sealed class BudgetItem2IntegrationStateReader
     {
         internal static string Invoke(BudgetItem2 item) => item.IntegrationState;
     }
@@ -86,7 +74,7 @@ namespace App
     }
 
     /// <summary>Value of a key/value pair.</summary>
-    internal sealed class OptionSet53
+    internal sealed class KeyValuePairValueReader
     {
         internal static TValue Invoke<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) => pair.Value;
         internal static TValue Call<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) => pair.Value;
@@ -96,59 +84,53 @@ namespace App
     }
 
     /// <summary>Number of entries in a dictionary.</summary>
-    internal sealed class OptionSet60
+    internal sealed class DictionaryEntryCounter
     {
         internal static int Invoke<TKey, TValue>(Dictionary<TKey, TValue> map) => map.Count;
         internal static int Call<TKey, TValue>(Dictionary<TKey, TValue> map) => map.Count;
     }
 
     /// <summary>Sets the assignee of an RFI.</summary>
-    internal sealed class OptionSet72
+    internal sealed class Issue5AssignedToSetter
     {
         internal static void Invoke(Issue5 issue, string value) => issue.AssignedTo = value;
     }
 
-    /// <summary>Whether a dictionary holds a key.</summary>
-    internal sealed class OptionSet76
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key) => map.ContainsKey(key);
-    }
-
     /// <summary>Value of a custom attribute.</summary>
-    internal sealed class OptionSet79
+    internal sealed class CustomAttribute3ValueReader
     {
         internal static string Call(CustomAttribute3 attribute) => attribute.Value;
         internal static string GetValue(CustomAttribute3 attribute) => Call(attribute);
     }
 
     /// <summary>Sets the name of a project folder.</summary>
-    internal sealed class OptionSet81
+    internal sealed class ProjectFolderNameSetter
     {
         internal static void Invoke(ProjectFolder folder, string name) => folder.Name = name;
         internal static void Call(ProjectFolder folder, string name) => Invoke(folder, name);
     }
 
     /// <summary>Sets the name of a folder request.</summary>
-    internal sealed class OptionSet84
+    internal sealed class FolderRequestNameSetter
     {
         internal static void Set(FolderRequest request, string name) => request.name = name;
     }
 
     /// <summary>Expiry time of a token response.</summary>
-    internal sealed class OptionSet88
+    internal sealed class TokenResponse2ExpiresAtReader
     {
         internal static DateTime Invoke(TokenResponse2 token) => token.ExpiresAt;
     }
 
     /// <summary>Sets the name of a child item.</summary>
-    internal sealed class OptionSet93
+    internal sealed class ChildItemNameSetter
     {
         internal static void Invoke(ChildItem item, string name) => item.Name = name;
         internal static void SetLocation(ChildItem item, string name) => Invoke(item, name);
     }
 
     /// <summary>Source file name of a storage item.</summary>
-    internal sealed class OptionSet97
+    internal sealed class StorageItemSourceFileNameReader
     {
         internal static string Invoke(StorageItem item) => item.SourceFileName;
     }

@@ -64,21 +64,21 @@ namespace App
 
         public override FolderItem GetItemDetails(long itemId)
         {
-            return apiClient.Executor.PostFileAttachment(OptionSet44.Get(config), itemId, config.RequiresConnectionCheck);
+            return apiClient.Executor.PostFileAttachment(ProcoreConfigProjectOrCompanyIdReader.Get(config), itemId, config.RequiresConnectionCheck);
         }
 
         public override FileVersion2 GetItemRecord(long fileId)
         {
-            return apiClient.Executor.UploadDocument(OptionSet44.Get(config), fileId, config.RequiresConnectionCheck);
+            return apiClient.Executor.UploadDocument(ProcoreConfigProjectOrCompanyIdReader.Get(config), fileId, config.RequiresConnectionCheck);
         }
 
         /// <summary>
         /// Predicate for Connect: a group matches when its AppGroupIdReader value equals the configured
-        /// OptionSet44 value, the same value passed to GetItemDetails and GetItemRecord.
+        /// ProcoreConfigProjectOrCompanyIdReader value, the same value passed to GetItemDetails and GetItemRecord.
         /// </summary>
         private bool IsConfiguredCompany(AppGroup group)
         {
-            return AppGroupIdReader.Get(group) == OptionSet44.Get(config);
+            return AppGroupIdReader.Get(group) == ProcoreConfigProjectOrCompanyIdReader.Get(config);
         }
     }
 }

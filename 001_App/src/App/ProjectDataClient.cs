@@ -471,7 +471,7 @@ namespace App
                     return FlagChecker.AreEqual(CustomAttribute3NameReader.GetName(attribute), StringTable2.Get(74322)); }
 
             internal string GetAttributeText(CustomAttribute3 attribute)  {
-                    return OptionSet79.GetValue(attribute); }
+                    return CustomAttribute3ValueReader.GetValue(attribute); }
         }
 
         /// <summary>

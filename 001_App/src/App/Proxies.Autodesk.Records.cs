@@ -18,7 +18,7 @@ namespace App
     }
 
     /// <summary>Cost impact of an RFI (read side).</summary>
-    internal sealed class ChangeReader2
+    internal sealed class Issue5CostImpactReader
     {
         internal static string Invoke(Issue5 issue) => issue.CostImpact;
     }
@@ -35,14 +35,8 @@ namespace App
         internal static void Invoke(Issue5 issue, string value) => issue.Reference = value;
     }
 
-    /// <summary>Reference of an RFI (read side).</summary>
-    internal sealed class ChangeReader3
-    {
-        internal static string Invoke(Issue5 issue) => issue.Reference;
-    }
-
     /// <summary>Question of an RFI.</summary>
-    internal sealed class ChangeReader1
+    internal sealed class Issue5QuestionReader
     {
         internal static string Invoke(Issue5 issue) => issue.Question;
     }
@@ -135,7 +129,7 @@ namespace App
     }
 
     /// <summary>Value of an impact (none for no impact).</summary>
-    internal sealed class OptionSet22
+    internal sealed class RfiImpactValueReader
     {
         internal static string Invoke(RfiImpact impact) => impact?.Value;
     }
@@ -202,12 +196,6 @@ namespace App
 
     // ---- Submittal (Submittal2) records ----
 
-    /// <summary>Sets the title of a submittal.</summary>
-    internal sealed class FileWriter1
-    {
-        internal static void Invoke(Submittal2 submittal, string value) => submittal.Title = value;
-    }
-
     /// <summary>Sets the number (identifier) of a submittal.</summary>
     internal sealed class SubmittalIdentifierSetter
     {
@@ -220,18 +208,6 @@ namespace App
         internal static string Invoke(Submittal2 submittal) => submittal.Identifier;
     }
 
-    /// <summary>Sets the lead time of a submittal.</summary>
-    internal sealed class FileWriter2
-    {
-        internal static void Invoke(Submittal2 submittal, long? value) => submittal.LeadTime = value;
-    }
-
-    /// <summary>Sets the custom identifier of a submittal.</summary>
-    internal sealed class FileWriter3
-    {
-        internal static void Invoke(Submittal2 submittal, string value) => submittal.CustomIdentifier = value;
-    }
-
     /// <summary>Sets the date a submittal came from the submitter.</summary>
     internal sealed class Submittal2ReceivedFromSubmitterSetter
     {
@@ -239,7 +215,7 @@ namespace App
     }
 
     /// <summary>Sets the due date of a submittal.</summary>
-    internal sealed class FileWriter4
+    internal sealed class Submittal2DueDateSetter
     {
         internal static void Invoke(Submittal2 submittal, DateTime? value) => submittal.DueDate = value;
     }
@@ -274,34 +250,22 @@ namespace App
         internal static void Invoke(Submittal2 submittal, string value) => submittal.SpecId = value;
     }
 
-    /// <summary>Sets the sub-section of a submittal.</summary>
-    internal sealed class FileWriter5
-    {
-        internal static void Invoke(Submittal2 submittal, string value) => submittal.Subsection = value;
-    }
-
     /// <summary>Sub-section of a submittal.</summary>
-    internal sealed class FileReader1
+    internal sealed class Submittal2SubsectionReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.Subsection;
     }
 
     /// <summary>Spec title of a submittal.</summary>
-    internal sealed class FileReader2
+    internal sealed class Submittal2SpecTitleReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.SpecTitle;
     }
 
     /// <summary>Spec identifier of a submittal.</summary>
-    internal sealed class FileReader3
+    internal sealed class Submittal2SpecIdentifierReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.SpecIdentifier;
-    }
-
-    /// <summary>Sets the type (name) of a submittal.</summary>
-    internal sealed class FileWriter6
-    {
-        internal static void Invoke(Submittal2 submittal, string value) => submittal.Type = value;
     }
 
     /// <summary>Sets the response of a submittal.</summary>

@@ -553,7 +553,7 @@ namespace App
     }
 
     /// <summary>URN of an item found at a path.</summary>
-    internal sealed class OptionSet45
+    internal sealed class UrnReferenceUrnReader
     {
         internal static string Get(UrnReference reference) => reference?.Urn;
         internal static string Apply(UrnReference reference) => reference?.Urn;

@@ -76,7 +76,7 @@ namespace App
     }
 
     /// <summary>Unit of a commitment line item.</summary>
-    internal sealed class OptionSet62
+    internal sealed class PayAppLineItemUomReader
     {
         internal static string Invoke(PayAppLineItem item) => item.Uom;
     }
@@ -303,7 +303,7 @@ namespace App
     }
 
     /// <summary>Contract date of a Procore contract.</summary>
-    internal sealed class ContractDateProxy4
+    internal sealed class ContractDateReader
     {
         internal static DateTime? Invoke(Contract contract) => contract.ContractDate;
     }
@@ -369,25 +369,25 @@ namespace App
     }
 
     /// <summary>Sets whether a new commitment is executed.</summary>
-    internal sealed class SubcontractFlagSetter2
+    internal sealed class SubcontractIsExecutedSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.IsExecuted = value;
     }
 
     /// <summary>Sets whether a new commitment shows its line items to non-admins.</summary>
-    internal sealed class SubcontractFlagSetter3
+    internal sealed class SubcontractShowLineItemsToNonAdminsSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.ShowLineItemsToNonAdmins = value;
     }
 
     /// <summary>Sets whether a new commitment allows comments.</summary>
-    internal sealed class SubcontractFlagSetter4
+    internal sealed class SubcontractAllowCommentsSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowComments = value;
     }
 
     /// <summary>Sets whether a new commitment allows markups.</summary>
-    internal sealed class SubcontractFlagSetter5
+    internal sealed class SubcontractAllowMarkupsSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowMarkups = value;
     }
@@ -399,13 +399,13 @@ namespace App
     }
 
     /// <summary>Sets whether a new commitment allows payment applications.</summary>
-    internal sealed class SubcontractFlagSetter7
+    internal sealed class SubcontractAllowPaymentApplicationsSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.AllowPaymentApplications = value;
     }
 
     /// <summary>Sets whether a new commitment shows materials retainage.</summary>
-    internal sealed class SubcontractFlagSetter8
+    internal sealed class SubcontractDisplayMaterialsRetainageSetter
     {
         internal static void Invoke(Subcontract subcontract, bool value) => subcontract.DisplayMaterialsRetainage = value;
     }

@@ -22,12 +22,6 @@ namespace App
     }
 
     /// <summary>User name of a Seldedex login.</summary>
-    internal sealed class OptionSet14
-    {
-        internal static string Invoke(SeldedexConnection.LoginInfo info) => info.UserName;
-    }
-
-    /// <summary>User name of a Seldedex login.</summary>
     internal sealed class DisplayNameResolver
     {
         internal static string Invoke(SeldedexConnection.LoginInfo info) => info.UserName;
@@ -40,7 +34,7 @@ namespace App
     }
 
     /// <summary>Whether a download ended in an exception.</summary>
-    internal sealed class OptionSet117
+    internal sealed class DownloadResultsIsExceptionReader
     {
         internal static bool GetFlag(DownloadResults results) => results.IsException;
     }

@@ -143,12 +143,12 @@ namespace App
         internal static string Invoke(UploadFormFields fields) => fields.Key;
     }
 
-    internal sealed class TargetFieldReader1
+    internal sealed class UploadFormFieldsContentDispositionReader
     {
         internal static string Invoke(UploadFormFields fields) => fields.Content_Disposition;
     }
 
-    internal sealed class TargetFieldReader2
+    internal sealed class UploadFormFieldsPolicyReader
     {
         internal static string Invoke(UploadFormFields fields) => fields.policy;
     }
@@ -163,7 +163,7 @@ namespace App
         internal static string Invoke(UploadFormFields fields) => fields.x_amz_date;
     }
 
-    internal sealed class TargetFieldReader3
+    internal sealed class UploadFormFieldsXAmzSignatureReader
     {
         internal static string Invoke(UploadFormFields fields) => fields.x_amz_signature;
     }

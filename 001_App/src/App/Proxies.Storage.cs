@@ -152,7 +152,7 @@ namespace App
     }
 
     /// <summary>Callback URL of the file-sharing connection data (null when the sync service supplies the sign-in).</summary>
-    internal sealed class OptionSet17
+    internal sealed class ClientConfigCallBackUrlReader
     {
         internal static string Invoke(ClientConfig config) => config.CallBackUrl;
     }

@@ -292,13 +292,13 @@ namespace App
     }
 
     /// <summary>Estimated completion date of a contract.</summary>
-    internal sealed class ContractDateProxy1
+    internal sealed class ContractEstimatedCompletionDateReader
     {
         internal static System.DateTime? Invoke(Contract contract) => contract.ContractEstimatedCompletionDate;
     }
 
     /// <summary>Actual completion date of a contract.</summary>
-    internal sealed class ContractDateProxy2
+    internal sealed class ContractActualCompletionDateReader
     {
         internal static System.DateTime? Invoke(Contract contract) => contract.ActualCompletionDate;
     }

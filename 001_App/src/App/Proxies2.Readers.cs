@@ -14,7 +14,7 @@ using WelvaVia.Logging;
 namespace App
 {
     /// <summary>Source folder of a folder mapping.</summary>
-    internal sealed class FolderMappingReader1
+    internal sealed class FolderMappingSourceFolderIdReader
     {
         internal static string Invoke(SyncIndexFolderMapping mapping) => mapping.SourceFolderId;
 
@@ -22,7 +22,7 @@ namespace App
     }
 
     /// <summary>Destination folder of a folder mapping.</summary>
-    internal sealed class FolderMappingReader2
+    internal sealed class FolderMappingDestinationFolderIdReader
     {
         internal static string Invoke(SyncIndexFolderMapping mapping) => mapping.DestinationFolderId;
 
@@ -30,7 +30,7 @@ namespace App
     }
 
     /// <summary>Parent destination folder of a folder mapping.</summary>
-    internal sealed class FolderMappingReader3
+    internal sealed class FolderMappingParentDestinationFolderIdReader
     {
         internal static string Invoke(SyncIndexFolderMapping mapping) => mapping.ParentDestinationFolderId;
     }
@@ -267,18 +267,6 @@ namespace App
     internal sealed class IssueFieldReader1
     {
         internal static string Invoke(Issue5 issue) => issue.Question;
-    }
-
-    /// <summary>Status of an RFI.</summary>
-    internal sealed class IssueFieldReader2
-    {
-        internal static string Invoke(Issue5 issue) => issue.Status;
-    }
-
-    /// <summary>Manager id of an RFI.</summary>
-    internal sealed class IssueFieldReader3
-    {
-        internal static string Invoke(Issue5 issue) => issue.ManagerId;
     }
 
     /// <summary>Custom identifier of an RFI.</summary>

@@ -447,25 +447,25 @@ namespace App
     }
 
     /// <summary>Token type of a token reply.</summary>
-    internal sealed class ResponseReader1
+    internal sealed class TokenResponse5TokenTypeReader
     {
         internal static string Read(TokenResponse5 response) => response.TokenType;
     }
 
     /// <summary>Access token of a token reply.</summary>
-    internal sealed class ResponseReader2
+    internal sealed class TokenResponse5AccessTokenReader
     {
         internal static string Read(TokenResponse5 response) => response.AccessToken;
     }
 
     /// <summary>Lifetime in seconds of a token reply.</summary>
-    internal sealed class ResponseReader3
+    internal sealed class TokenResponse5ExpiresInReader
     {
         internal static int Read(TokenResponse5 response) => response.ExpiresIn;
     }
 
     /// <summary>Refresh token of a token reply.</summary>
-    internal sealed class ResponseReader4
+    internal sealed class TokenResponse5RefreshTokenReader
     {
         internal static string Read(TokenResponse5 response) => response.RefreshToken;
     }

@@ -164,19 +164,19 @@ namespace App
     }
 
     /// <summary>Sets the access token of an auth session.</summary>
-    internal sealed class SessionWriter2
+    internal sealed class AuthSessionAccessTokenSetter
     {
         internal static void Invoke(AuthSession session, SecureString token) => session.accessToken = token;
     }
 
     /// <summary>Sets the expiry of an auth session.</summary>
-    internal sealed class SessionWriter3
+    internal sealed class AuthSessionExpiresAtSetter
     {
         internal static void Invoke(AuthSession session, DateTime expiresAt) => session.expiresAt = expiresAt;
     }
 
     /// <summary>Sets the refresh token of an auth session.</summary>
-    internal sealed class SessionWriter4
+    internal sealed class AuthSessionRefreshTokenSetter
     {
         internal static void Invoke(AuthSession session, SecureString token) => session.refreshToken = token;
     }

@@ -88,7 +88,7 @@ namespace App
 
             var results = DocumentService.DownloadDocumentAsync(document, filePath).GetAwaiter().GetResult();
 
-            if (!OptionSet117.GetFlag(results))
+            if (!DownloadResultsIsExceptionReader.GetFlag(results))
             {
                 return (FlagValueReader2.GetValue(results) ? 1 : 0) == ConstantTable.Get(60560);
             }
@@ -100,7 +100,7 @@ namespace App
             var form = StringDictionaryFactory.Create();
 
             FormFieldWriter.Add(form, StringTable.Get(217808), UploadDocumentReferenceReader.Format(properties));
-            FormFieldWriter.Add(form, StringTable.Get(217827), OptionSet20.Get(properties));
+            FormFieldWriter.Add(form, StringTable.Get(217827), DocumentUploadPropertiesRevisionNumberReader.Get(properties));
             FormFieldWriter.Add(form, StringTable.Get(217844), UploadDocTitleReader.Format(properties));
 
             var uploadFlag = UploadFlagReader.Read(properties);

@@ -83,9 +83,9 @@ namespace App
                     )
                 );
             }
-            // Sign-in runs only when the config's value from OptionSet17 is null; ReLogin then
+            // Sign-in runs only when the config's value from ClientConfigCallBackUrlReader is null; ReLogin then
             // throws unless a source from ClientConfigClientIdReader is configured.
-            if (OptionSet17.Invoke(this.ConnectionData) == null)
+            if (ClientConfigCallBackUrlReader.Invoke(this.ConnectionData) == null)
             {
                 ReLogin();
             }

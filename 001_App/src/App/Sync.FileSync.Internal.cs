@@ -46,7 +46,7 @@ namespace App {
                     var fileSync = new FieldValue();
 
                     FieldValueNameSetter.Apply(fileSync, StringTable2.Get(75774));
-                    FieldValueValueSetter.Apply(fileSync, OptionSet45.Apply(file));
+                    FieldValueValueSetter.Apply(fileSync, UrnReferenceUrnReader.Apply(file));
                     SyncPathHolder.Apply(fileSync, FileEntry4FileNameReader.Apply(entry));
 
                     var client = IssueQueryBuilder.Invoke(this);

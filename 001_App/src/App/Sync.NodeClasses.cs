@@ -75,7 +75,7 @@ namespace App
         {
             // Once the value derived from folderNames passes the table threshold, the existing
             // entries are reused and the store is not queried again for this item.
-            if (OptionSet60.Invoke(folderNames) > ConstantTable.Get(13492))
+            if (DictionaryEntryCounter.Invoke(folderNames) > ConstantTable.Get(13492))
             {
                 return folderNames;
             }

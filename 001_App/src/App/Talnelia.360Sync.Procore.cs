@@ -543,7 +543,7 @@ namespace App
             var entry = new ChildItem();
             long folderId = FolderItemIdReader.Invoke(folder);
             ChildItemIdSetter.Invoke(entry, ExpiryWrapper.Call(ref folderId));
-            OptionSet93.Invoke(entry, FolderItemNameReader.Invoke(folder));
+            ChildItemNameSetter.Invoke(entry, FolderItemNameReader.Invoke(folder));
             ListItemAppender.Invoke(entries, entry);
 
             return entries.ToArray();
@@ -556,7 +556,7 @@ namespace App
                 var entry = new ChildItem();
                 long projectId = Project2IdReader.Invoke(project);
                 ChildItemIdSetter.Invoke(entry, ExpiryWrapper.Call(ref projectId));
-                OptionSet93.Invoke(entry, Project2NameReader.Invoke(project));
+                ChildItemNameSetter.Invoke(entry, Project2NameReader.Invoke(project));
                 return entry;
             }).ToArray();
         }

@@ -61,7 +61,7 @@ namespace Talnelia._360Sync.Platform
 			var currentTaskTrigger = AppSettingsPairsReader.Run().FirstOrDefault();
 			// When this check passes, the UI receives a single tool; otherwise it receives the
 			// full list of five.
-			if (FlagChecker.Run(OptionSet53.Run(ref currentTaskTrigger), StringTable2.Get(20811)))
+			if (FlagChecker.Run(KeyValuePairValueReader.Run(ref currentTaskTrigger), StringTable2.Get(20811)))
 			{
 				List<object> tools = ObjectListFactory.Run();
 				ListAdder.Invoke(tools, new NameEntry<string>(StringTable2.Get(18930)));

@@ -48,53 +48,53 @@ namespace Talnelia._360Sync.Platform
             /// Despite its name this returns the pair's value through the same reader as the
             /// ValueText variants, not the key.
             /// </summary>
-            internal string KeyText(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.OptionSet53.GetValue(ref pair);
+            internal string KeyText(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.KeyValuePairValueReader.GetValue(ref pair);
 
             /// <summary>
             /// ToEntry and its numbered variants all map a pair to the same key and value entry.
             /// </summary>
             internal global::App.Pair<string, string> ToEntry(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
-            internal string ValueText(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.OptionSet53.GetValue(ref pair);
+            internal string ValueText(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.KeyValuePairValueReader.GetValue(ref pair);
 
             internal global::App.Pair<string, string> ToEntryAlternate(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
-            internal string KeyTextAlternate(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.OptionSet53.GetValue(ref pair);
+            internal string KeyTextAlternate(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.KeyValuePairValueReader.GetValue(ref pair);
 
             internal global::App.Pair<string, string> ToEntrySecond(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
-            internal string ValueTextSecond(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.OptionSet53.GetValue(ref pair);
+            internal string ValueTextSecond(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.KeyValuePairValueReader.GetValue(ref pair);
 
             internal global::App.Pair<string, string> ToEntryThird(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
-            internal string KeyTextThird(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.OptionSet53.GetValue(ref pair);
+            internal string KeyTextThird(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.KeyValuePairValueReader.GetValue(ref pair);
 
             internal global::App.Pair<string, string> ToEntryFourth(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
-            internal string ValueTextThird(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.OptionSet53.GetValue(ref pair);
+            internal string ValueTextThird(global::System.Collections.Generic.KeyValuePair<string, string> pair) => global::App.KeyValuePairValueReader.GetValue(ref pair);
 
             internal global::App.Pair<string, string> ToEntryFifth(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
             internal global::App.NameEntry<string> WrapResult(global::App.Issue5 issue) => new global::App.NameEntry<string>(
-                    global::App.OptionSet06.GetText(issue)
+                    global::App.Issue5TitleReader.GetText(issue)
                 );
 
             /// <summary>
@@ -119,7 +119,7 @@ namespace Talnelia._360Sync.Platform
 
             internal global::App.Pair<string, string> MapPair(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
             /// <summary>
@@ -144,7 +144,7 @@ namespace Talnelia._360Sync.Platform
 
             internal global::App.Pair<string, string> MapPairAlternate(global::System.Collections.Generic.KeyValuePair<string, string> pair) => new global::App.Pair<string, string>(
                     global::App.PairKeyReader.GetKey(ref pair),
-                    global::App.OptionSet53.GetValue(ref pair)
+                    global::App.KeyValuePairValueReader.GetValue(ref pair)
                 );
 
             /// <summary>

@@ -139,7 +139,7 @@ namespace Talnelia._360Sync.Platform
             /// </summary>
             internal bool KeyMatchesCandidate(KeyValuePair<string, string> pair)
             {
-                return StringComparisonEquality.Invoke(OptionSet53.Call(ref pair), EntryNameReader.Invoke(Candidate), (StringComparison)FeatureFlags.Get(80288));
+                return StringComparisonEquality.Invoke(KeyValuePairValueReader.Call(ref pair), EntryNameReader.Invoke(Candidate), (StringComparison)FeatureFlags.Get(80288));
             }
         }
 

@@ -140,7 +140,7 @@ namespace Talnelia._360Sync.Platform
             {
                 // A connection missing from the cache is created on demand; if that upsert fails,
                 // the call ends here without touching the runner.
-                if (!OptionSet76.Invoke(connections, SettingsKeyReader.Invoke(settings)))
+                if (!KeyPresence.Invoke(connections, SettingsKeyReader.Invoke(settings)))
                 {
                     if (!UpsertResultChecker.Invoke(VaultConnectionUpserter.Create(this, settings)))
                     {

@@ -108,7 +108,7 @@ namespace Talnelia._360Sync.WindowsSync
                     // comparing. This way, differences only in source formatting, such as time
                     // parts, do not count as changes, as long as the formatter normalises them.
                     string newFirstDate = FormatNullableDateValue(ParseNullableDate(PaymentApplicationPlannedCompletionDateReader.Invoke(payment)));
-                    string oldFirstDate = FormatNullableDateValue(ContractDateProxy1.Invoke(existingContract));
+                    string oldFirstDate = FormatNullableDateValue(ContractEstimatedCompletionDateReader.Invoke(existingContract));
                     // As with the description, an equality test decides whether the date changed.
                     // A null on either side becomes an empty string, so a missing date differs
                     // from a set one.
@@ -126,7 +126,7 @@ namespace Talnelia._360Sync.WindowsSync
                     }
 
                     string newSecondDate = FormatNullableDateValue(ParseNullableDate(PaymentApplicationActualCompletionDateReader.Invoke(payment)));
-                    string oldSecondDate = FormatNullableDateValue(ContractDateProxy2.Invoke(existingContract));
+                    string oldSecondDate = FormatNullableDateValue(ContractActualCompletionDateReader.Invoke(existingContract));
                     if (!StringEquality.Call(newSecondDate ?? "", oldSecondDate ?? "", (StringComparison)FeatureFlags.GetInt(3420)))
                     {
                         SyncReportActualCompletionDateSetter.Invoke(report, newSecondDate);
@@ -156,7 +156,7 @@ namespace Talnelia._360Sync.WindowsSync
                     }
 
                     string newFourthDate = FormatNullableDateValue(ParseNullableDate(PaymentDateProxy.Invoke(payment)));
-                    string oldFourthDate = FormatNullableDateValue(ContractDateProxy4.Invoke(existingContract));
+                    string oldFourthDate = FormatNullableDateValue(ContractDateReader.Invoke(existingContract));
                     if (!StringEquality.Call(newFourthDate ?? "", oldFourthDate ?? "", (StringComparison)FeatureFlags.GetInt(3484)))
                     {
                         SyncReportContractDateSetter.Invoke(report, newFourthDate);
@@ -248,13 +248,13 @@ namespace Talnelia._360Sync.WindowsSync
                 SubcontractTitleSetter.Invoke(fromPayment, PaymentTitleProxy.Invoke(payment));
                 SubcontractDescriptionSetter.Invoke(fromPayment, PaymentApplicationDescriptionReader.Invoke(payment));
                 SubcontractIsPrivateSetter.Invoke(fromPayment, FeatureFlags.GetInt(3516) != 0);
-                SubcontractFlagSetter2.Invoke(fromPayment, FeatureFlags.GetInt(3520) != 0);
-                SubcontractFlagSetter3.Invoke(fromPayment, FeatureFlags.GetInt(3524) != 0);
-                SubcontractFlagSetter4.Invoke(fromPayment, FeatureFlags.GetInt(3528) != 0);
-                SubcontractFlagSetter5.Invoke(fromPayment, FeatureFlags.GetInt(3532) != 0);
+                SubcontractIsExecutedSetter.Invoke(fromPayment, FeatureFlags.GetInt(3520) != 0);
+                SubcontractShowLineItemsToNonAdminsSetter.Invoke(fromPayment, FeatureFlags.GetInt(3524) != 0);
+                SubcontractAllowCommentsSetter.Invoke(fromPayment, FeatureFlags.GetInt(3528) != 0);
+                SubcontractAllowMarkupsSetter.Invoke(fromPayment, FeatureFlags.GetInt(3532) != 0);
                 SubcontractAllowPaymentsSetter.Invoke(fromPayment, FeatureFlags.GetInt(3536) != 0);
-                SubcontractFlagSetter7.Invoke(fromPayment, FeatureFlags.GetInt(3540) != 0);
-                SubcontractFlagSetter8.Invoke(fromPayment, FeatureFlags.GetInt(3544) != 0);
+                SubcontractAllowPaymentApplicationsSetter.Invoke(fromPayment, FeatureFlags.GetInt(3540) != 0);
+                SubcontractDisplayMaterialsRetainageSetter.Invoke(fromPayment, FeatureFlags.GetInt(3544) != 0);
                 // The four dates are passed through unparsed here. The update path instead parses
                 // and formats them before comparing.
                 ContractDateSetter.Invoke(fromPayment, PaymentDateProxy.Invoke(payment));

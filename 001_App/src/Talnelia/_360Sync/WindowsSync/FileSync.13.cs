@@ -225,7 +225,7 @@ namespace Talnelia._360Sync.WindowsSync
                 CostItemExternalIdSetter.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
                 CostItemExternalMessageSetter.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, BudgetItem2LastSyncTimeReader.Invoke(budgetItem));
-                IntegrationStateSetter.Invoke(copy, OptionSet47.Invoke(budgetItem));
+                IntegrationStateSetter.Invoke(copy, BudgetItem2IntegrationStateReader.Invoke(budgetItem));
                 newItem = copy;
             }
             else
@@ -255,7 +255,7 @@ namespace Talnelia._360Sync.WindowsSync
                 CostItemNameSetter.Invoke(created, newPath);
 
                 NameWriter.Invoke(created, DescriptionReader.Invoke(lineItem));
-                FieldWriter01.Invoke(created, OptionSet62.Invoke(lineItem));
+                FieldWriter01.Invoke(created, PayAppLineItemUomReader.Invoke(lineItem));
                 CostItemUnitPriceSetter.Invoke(created, PayAppLineItemQuantityReader.Invoke(lineItem));
                 CostItemQuantitySetter.Invoke(created, PayAppLineItemUnitCostReader.Invoke(lineItem));
                 CostItemPositionSetter.Invoke(created, new int?(PayAppLineItemPositionReader.Invoke(lineItem)));

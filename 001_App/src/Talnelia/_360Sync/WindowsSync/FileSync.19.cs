@@ -59,7 +59,7 @@ namespace Talnelia._360Sync.WindowsSync
                         }
                         else
                         {
-                            childId = OptionSet06.GetId(folder);
+                            childId = Issue5TitleReader.GetId(folder);
                         }
                         Issue5 child = handler.FindChild(lookupKey, childId);
                         if (child != null)

@@ -36,7 +36,7 @@ namespace Talnelia._360Sync.WindowsSync
 
                 // The expected value is URL-encoded so it compares in the same form as the values
                 // held on the remote RFIs.
-                match.expectedValue = HttpHelpers.UrlEncode(OptionSet06.Invoke(issue), FeatureFlags.GetValue(8120) != 0);
+                match.expectedValue = HttpHelpers.UrlEncode(Issue5TitleReader.Invoke(issue), FeatureFlags.GetValue(8120) != 0);
                 match.referenceItem = rfis.FirstOrDefault(match.MatchesExpectedValue);
 
                 // The index-file fallback runs only when the encoded-value match found nothing, so

@@ -73,9 +73,9 @@ namespace Talnelia._360Sync.WindowsSync
             /// </summary>
             internal bool MatchesEntry(KeyValuePair<string, string> entry)
             {
-                if (!StringNullOrEmptyChecker.Call(OptionSet53.Call(ref entry)))
+                if (!StringNullOrEmptyChecker.Call(KeyValuePairValueReader.Call(ref entry)))
                 {
-                    return (PathComparer.Call(OptionSet53.Call(ref entry), folderPath, FeatureFlags.GetValue(76860) != 0) ? 1 : 0) == FeatureFlags.GetValue(76864);
+                    return (PathComparer.Call(KeyValuePairValueReader.Call(ref entry), folderPath, FeatureFlags.GetValue(76860) != 0) ? 1 : 0) == FeatureFlags.GetValue(76864);
                 }
                 return FeatureFlags.GetValue(76868) != 0;
             }

@@ -67,18 +67,18 @@ namespace Talnelia._360Sync.WindowsSync
                             {
                                 // Candidates that pass this check are skipped before their path
                                 // existence is tested at all.
-                                if (StringCheck.Check(FolderMappingReader1.Invoke(candidate)))
+                                if (StringCheck.Check(FolderMappingSourceFolderIdReader.Invoke(candidate)))
                                     continue;
 
                                 // The same path conversion is applied here as for the final
                                 // mapping, so existence is tested on the path form that is later
                                 // used.
                                 string candidatePath = TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
-                                    ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(candidate))
-                                    : FolderMappingReader2.Invoke(candidate);
+                                    ? Context.Owner.ToLocalPath(FolderMappingDestinationFolderIdReader.Invoke(candidate))
+                                    : FolderMappingDestinationFolderIdReader.Invoke(candidate);
                                 if (FolderInfoDestinationReader.Invoke(Context.Owner.Context).FileExists(candidatePath, FeatureFlags.Get(77200) != 0, force))
                                 {
-                                    DebugLog.Invoke(FileSync.logger, StringTable2.Get(307963), FolderMappingReader1.Invoke(candidate), SourceFolder);
+                                    DebugLog.Invoke(FileSync.logger, StringTable2.Get(307963), FolderMappingSourceFolderIdReader.Invoke(candidate), SourceFolder);
                                     mapping = candidate;
                                     shouldUpdate = FeatureFlags.Get(77204) != 0;
                                     // The first candidate whose path exists wins, so list order
@@ -92,8 +92,8 @@ namespace Talnelia._360Sync.WindowsSync
                     if (mapping != null)
                     {
                         destinationPath = TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
-                            ? Context.Owner.ToLocalPath(FolderMappingReader2.Invoke(mapping))
-                            : FolderMappingReader2.Invoke(mapping);
+                            ? Context.Owner.ToLocalPath(FolderMappingDestinationFolderIdReader.Invoke(mapping))
+                            : FolderMappingDestinationFolderIdReader.Invoke(mapping);
                         // A mapping whose destination does not exist is not used. The destination
                         // falls back to the default value, but the mapping itself is kept for the
                         // update step.
@@ -107,13 +107,13 @@ namespace Talnelia._360Sync.WindowsSync
                                 destinationPath = DefaultPath.Value;
                                 mapping = FolderMappingHolder.FolderMapping;
                             }
-                            else if (!StringNullOrEmptyChecker.Call(FolderMappingReader3.Invoke(mapping))
-                                && !PathComparer.Call(FolderMappingReader3.Invoke(mapping), Context.RootFolder, FeatureFlags.Get(77216) != 0))
+                            else if (!StringNullOrEmptyChecker.Call(FolderMappingParentDestinationFolderIdReader.Invoke(mapping))
+                                && !PathComparer.Call(FolderMappingParentDestinationFolderIdReader.Invoke(mapping), Context.RootFolder, FeatureFlags.Get(77216) != 0))
                             {
                                 object[] logArgs = ArrayFactory.CreateArray(FeatureFlags.Get(77220));
                                 logArgs[FeatureFlags.Get(77224)] = StringTable2.Get(6810);
                                 logArgs[FeatureFlags.Get(77228)] = SourceFolder;
-                                logArgs[FeatureFlags.Get(77232)] = FolderMappingReader3.Invoke(mapping);
+                                logArgs[FeatureFlags.Get(77232)] = FolderMappingParentDestinationFolderIdReader.Invoke(mapping);
                                 logArgs[FeatureFlags.Get(77236)] = Context.RootFolder;
                                 InfoFormatLogger.Invoke(FileSync.logger, StringTable2.Get(308189), logArgs);
                                 destinationPath = DefaultPath.Value;
@@ -222,8 +222,8 @@ namespace Talnelia._360Sync.WindowsSync
                                     if (indexedMapping != null)
                                     {
                                         string indexedPath = TypeEquality.Call(ObjectTypeReader.Invoke(FolderInfoDestinationReader.Invoke(Context.Owner.Context)), TypeResolver2.Call(DialogOwnerTypeHandle.GetTypeHandle()))
-                                            ? Context.Owner.ToLocalPath(FolderMappingReader1.Invoke(indexedMapping))
-                                            : FolderMappingReader1.Invoke(indexedMapping);
+                                            ? Context.Owner.ToLocalPath(FolderMappingSourceFolderIdReader.Invoke(indexedMapping))
+                                            : FolderMappingSourceFolderIdReader.Invoke(indexedMapping);
                                         // An indexed path that no longer exists is only logged. It
                                         // is not used.
                                         if (FolderInfoDestinationReader.Invoke(Context.Owner.Context).FileExists(indexedPath, FeatureFlags.Get(77280) != 0, force))
@@ -233,7 +233,7 @@ namespace Talnelia._360Sync.WindowsSync
                                         }
                                         else
                                         {
-                                            InfoFormatWriter.Invoke(FileSync.logger, StringTable2.Get(309365), FolderMappingReader1.Invoke(indexedMapping));
+                                            InfoFormatWriter.Invoke(FileSync.logger, StringTable2.Get(309365), FolderMappingSourceFolderIdReader.Invoke(indexedMapping));
                                         }
                                     }
                                 }
@@ -264,8 +264,8 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     // The previous values are read before the upsert, so the rename checks below
                     // compare the old mapping with the new destination.
-                    string previousSource = mapping != null ? FolderMappingReader1.Call(mapping) : DefaultPath.Value;
-                    string previousDestination = mapping != null ? FolderMappingReader2.Call(mapping) : DefaultPath.Value;
+                    string previousSource = mapping != null ? FolderMappingSourceFolderIdReader.Call(mapping) : DefaultPath.Value;
+                    string previousDestination = mapping != null ? FolderMappingDestinationFolderIdReader.Call(mapping) : DefaultPath.Value;
                     bool destinationChanged = StringNullOrEmptyChecker.Call(previousDestination)
                         ? FeatureFlags.Get(77308) != 0
                         : (PathComparer.Call(previousDestination, destinationPath, FeatureFlags.Get(77300) != 0) ? 1 : 0) == FeatureFlags.Get(77304);
