@@ -141,7 +141,7 @@ namespace App
             ChangeDateWriter.Invoke(record, RfiDueDateReader.Invoke(rfi) != null
                 ? DateTimeStyleParser.Call(RfiDueDateReader.Invoke(rfi), null, (DateTimeStyles)ConstantTable.Get(14668))
                 : DaysAdder.Call(ref referenceDate, ConstantTable.GetValue(14660)));
-            Issue5CostImpactSetter.Invoke(record, DocumentClient3.ValidateFolderName(RfiImpactValueAccessor.Invoke(RfiCostImpactReader.Invoke(rfi))));
+            Issue5CostImpactSetter.Invoke(record, DocumentClient3.ValidateFolderName(RfiImpactValueReader.Invoke(RfiCostImpactReader.Invoke(rfi))));
             RfiPrioritySetter.Invoke(record, DocumentClient3.ValidateFolderName(RfiImpactValueReader.Invoke(RfiScheduleImpactReader.Invoke(rfi))));
             ChangeWriter1.Invoke(record, RfiReader1.Invoke(rfi));
 

@@ -198,7 +198,7 @@ namespace App
             {
                 if (StringNullOrEmptyChecker.Call(Issue5TitleReader.Invoke(item)))
                 {
-                    if (StringNullOrEmptyChecker.Call(IssueFieldReader1.Invoke(item)))
+                    if (StringNullOrEmptyChecker.Call(Issue5QuestionReader.Invoke(item)))
                     {
                         if (StringNullOrEmptyChecker.Call(Issue5StatusReader.Invoke(item)))
                         {

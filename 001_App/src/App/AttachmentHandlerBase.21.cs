@@ -176,14 +176,14 @@ namespace App
       {
         // Each Apply method loads only when its list is still empty, so repeated calls do not
         // reload or replace data.
-        if (FolderListCounter.Call(SubmittalSpecsCacheReader.Invoke(this.Rules)) != 0)
+        if (ListCountReader.Call(SubmittalSpecsCacheReader.Invoke(this.Rules)) != 0)
           return;
         DirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalSpecs(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
 
       internal void ApplySubdirectoryRule()
       {
-        if (SequenceCountReader.Call(MarigoldSlot.Invoke(this.Rules)) != 0)
+        if (SequenceCounter.Invoke(MarigoldSlot.Invoke(this.Rules)) != 0)
           return;
         SubdirectoryListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadSubmittalTypes(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }

@@ -55,7 +55,7 @@ namespace App
             if (dataSourceConnection.Connect())
             {
                 result = IntegrationConnectionFactory.Call(dataSourceConnection,
-                    DisplayNameResolver.Invoke(SeldedexConnectionLoginReader.Invoke(dataSourceConnection)),
+                    LoginInfoUserNameReader.Invoke(SeldedexConnectionLoginReader.Invoke(dataSourceConnection)),
                     SettingsAccessor.Invoke(connectionSettings),
                     ""
                 );
@@ -107,7 +107,7 @@ namespace App
                 doNotAttemptReason = SingletonHolder0849.Call(
                     StringTable2.Get(101811),
                     NullSafeTextConverter.Invoke(
-                        DisplayNameResolver.Invoke(
+                        LoginInfoUserNameReader.Invoke(
                             SeldedexConnectionLoginReader.Invoke(connection)
                         )
                     )

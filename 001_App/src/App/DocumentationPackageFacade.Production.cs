@@ -177,7 +177,7 @@ namespace App
                 throw ExceptionFactory.Call(ThreeStringConcatenator.Call(StringTable.Get(135975), resource,
                                                                 StringTable.Get(136016)));
 
-            var existing = System.Linq.Enumerable.FirstOrDefault(EntryListReader.Invoke(cloudVersion), v => StringComparer.Call(InstanceHolder10610.Invoke(StringConverter.Invoke(FolderNameReaderAlt.Invoke(v))), InstanceHolder10610.Invoke(StringConverter.Invoke(itemId))));
+            var existing = System.Linq.Enumerable.FirstOrDefault(EntryListReader.Invoke(cloudVersion), v => StringComparer.Call(InstanceHolder10610.Invoke(StringConverter.Invoke(FileEntryNameReader.Invoke(v))), InstanceHolder10610.Invoke(StringConverter.Invoke(itemId))));
             if (failIfExists && existing != null)
                 throw ExceptionFactory.Call(StringTable.Get(136057));
 

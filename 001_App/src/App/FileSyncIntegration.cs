@@ -115,7 +115,7 @@ namespace App
 			// Only a failed authorization is logged; nothing is deleted here.
 			if (!FileSyncIntegrationConnectionReader.Call(this).IsAuthorized(ShareFileEntryIdReader.Invoke(entry)))
 			{
-				OneValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65279), FolderNameReaderAlt.Invoke(entry));
+				OneValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(65279), FileEntryNameReader.Invoke(entry));
 			}
 		}
 
@@ -269,7 +269,7 @@ namespace App
 			if (!FileSyncIntegrationConnectionReader.Call(this).UpdateItem(ShareFileEntryIdReader.Invoke(entry),
 				FileSyncIntegrationDownloadFileToCleanupReader.Call(this), ActionHolder2.Callback))
 			{
-				OneValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FolderNameReaderAlt.Invoke(entry));
+				OneValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(64071), FileEntryNameReader.Invoke(entry));
 				return null;
 			}
 
@@ -280,7 +280,7 @@ namespace App
 		{
 			FileEntry4 fileEntry = new FileEntry4();
 			FileEntry4FileNameSetter.Invoke(fileEntry,
-				DecodeName(FolderNameReaderAlt.Invoke(item)));
+				DecodeName(FileEntryNameReader.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
 			fileEntry.SourceFileId = SharedFileEntryIdReader.Invoke(item);
 			FileEntry4VersionIdentifierSetter.Invoke(fileEntry, FileEntryIdReader.Invoke(item));

@@ -88,7 +88,7 @@ namespace App
                 // Paging ends once a page returns no entries or the count of collected items
                 // reaches the reported total; if the response carries no pagination total, the
                 // loop ends on the starting value of total.
-                hasMore = pageCount > 0 && FolderListCounter.Call(items) < total;
+                hasMore = pageCount > 0 && ListCountReader.Call(items) < total;
             }
             return items;
         }

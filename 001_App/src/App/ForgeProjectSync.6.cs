@@ -30,7 +30,7 @@ namespace App
                     {
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
-                            IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
+                            IssueSubtype subtype = ListEnumeratorCurrentReader.Invoke(ref subtypeEnumerator);
                             // This records each subtype's parent type key, so later steps can find
                             // a subtype's type.
                             DictionaryWriter2.Call(SubtypeParentMap.Call(data), IssueSubtypeIdReader.Call(subtype), IssueTypeKey.Call(issueType));
@@ -133,7 +133,7 @@ namespace App
                     {
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
                         {
-                            IssueSubtype subtype = DateFormatter2.Invoke(ref subtypeEnumerator);
+                            IssueSubtype subtype = ListEnumeratorCurrentReader.Invoke(ref subtypeEnumerator);
                             DictionaryWriter2.Call(IssueSubTypesReader.Call(data), IssueSubtypeIdReader.Call(subtype), FourStringConcatenator.Invoke(IssueType2TitleReader.Call(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Call(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                         }
                     }

@@ -667,13 +667,6 @@ namespace App
         internal static string Format(string format, object arg0, object arg1) => string.Format(format, arg0, arg1);
     }
 
-    internal sealed class TripleArgumentErrorLogger
-    {
-        /// <summary>Logs a formatted error with three arguments.</summary>
-        internal static void Invoke(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
-        internal static void Call(Logger log, string format, object arg0, object arg1, object arg2) => log.ErrorFormat(format, arg0, arg1, arg2);
-    }
-
     internal sealed class GetVersionSetsInputProjectIdReader
     {
         /// <summary>Project id of the input.</summary>
@@ -765,12 +758,6 @@ namespace App
     {
         /// <summary>Whether the two assemblies differ.</summary>
         internal static bool Invoke(Assembly left, Assembly right) => left != right;
-    }
-
-    internal sealed class StringSetCounter
-    {
-        /// <summary>Number of names in the set.</summary>
-        internal static int Invoke(HashSet<string> set) => set.Count;
     }
 
     internal sealed class UserControlAutoSizeModeSetter

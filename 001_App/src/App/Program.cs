@@ -240,7 +240,7 @@ namespace App
 
                         // The suffix match is used only when the candidate list has exactly the
                         // configured count, so an ambiguous suffix leaves defaultValue in place.
-                        if (FolderListCounter.Call(candidates) == ConstantTable.Get(13672))
+                        if (ListCountReader.Call(candidates) == ConstantTable.Get(13672))
                         {
                             match = FolderIdAccessor.Call(FolderListIndexer.Call(candidates, ConstantTable.Get(13676)));
                         }
@@ -317,7 +317,7 @@ namespace App
             }
             catch (Exception e)
             {
-                TripleArgumentErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(73092), path, name, ExceptionMessageGetter.Call(e));
+                ThreeValueErrorLogger.Call(AttachmentHandlerLogReader.Invoke(this), StringTable.Get(73092), path, name, ExceptionMessageGetter.Call(e));
                 result = DefaultPath.Value;
             }
 

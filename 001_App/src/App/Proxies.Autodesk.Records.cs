@@ -116,12 +116,6 @@ namespace App
         internal static RfiImpact Invoke(Rfi rfi) => rfi.CostImpact;
     }
 
-    /// <summary>Value of an impact (none for no impact).</summary>
-    internal sealed class RfiImpactValueAccessor
-    {
-        internal static string Invoke(RfiImpact impact) => impact?.Value;
-    }
-
     /// <summary>Schedule impact of a Procore RFI.</summary>
     internal sealed class RfiScheduleImpactReader
     {

@@ -22,7 +22,7 @@ namespace App
     }
 
     /// <summary>User name of a Seldedex login.</summary>
-    internal sealed class DisplayNameResolver
+    internal sealed class LoginInfoUserNameReader
     {
         internal static string Invoke(SeldedexConnection.LoginInfo info) => info.UserName;
     }

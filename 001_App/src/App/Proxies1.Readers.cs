@@ -412,13 +412,6 @@ namespace App
         internal static long ToUnixTime(System.DateTime? time, System.DateTime? since) => TimestampConverter.Invoke(time, since);
     }
 
-    /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class DateFormatter2
-    {
-        internal static T Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
-        internal static T Call<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
-    }
-
     /// <summary>Id of a ShareFile entry.</summary>
     internal sealed class ShareFileEntryIdReader
     {

@@ -12,12 +12,6 @@ namespace App
         internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
-    /// <summary>Number of items in a list.</summary>
-    internal sealed class FolderListCounter
-    {
-        internal static int Call<T>(List<T> list) => list.Count;
-    }
-
     /// <summary>New empty list of vault folders.</summary>
     internal sealed class FolderListFactory
     {

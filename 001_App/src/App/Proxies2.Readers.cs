@@ -54,7 +54,7 @@ namespace App
     }
 
     /// <summary>Name of a shared file entry.</summary>
-    internal sealed class FolderNameReaderAlt
+    internal sealed class FileEntryNameReader
     {
         internal static string Invoke(FileEntry entry) => entry.Name;
     }
@@ -261,12 +261,6 @@ namespace App
     internal sealed class IssueFallbackDate
     {
         internal static DateTime Get(Issue5 issue) => issue.CreatedAt;
-    }
-
-    /// <summary>Question of an RFI.</summary>
-    internal sealed class IssueFieldReader1
-    {
-        internal static string Invoke(Issue5 issue) => issue.Question;
     }
 
     /// <summary>Custom identifier of an RFI.</summary>

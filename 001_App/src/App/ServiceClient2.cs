@@ -334,7 +334,7 @@ namespace App
             LogInformation(SingletonHolder0849.Call(StringTable.Get(131131), folderName));
             return GetSingleByPredicate(
                 path,
-                x => FlagChecker.Call(FolderNameReaderAlt.Invoke(x), folderName)
+                x => FlagChecker.Call(FileEntryNameReader.Invoke(x), folderName)
             );
         }
 

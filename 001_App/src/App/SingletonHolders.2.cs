@@ -323,12 +323,6 @@ namespace App
         internal static void Invoke(ProjectFile file, string value) => file.selected_revision_url = value;
     }
 
-    /// <summary>Number of items in a sequence.</summary>
-    internal sealed class SequenceCountReader
-    {
-        internal static int Call<T>(IEnumerable<T> items) => items.Count();
-    }
-
     /// <summary>Sets the source submittal id of a submittal log.</summary>
     internal sealed class SubmittalLogSourceSubmittalLogIdSetter
     {

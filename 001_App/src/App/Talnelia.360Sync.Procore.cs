@@ -330,7 +330,7 @@ namespace App
             }
             catch (Exception e)
             {
-                TripleArgumentErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73092), id, destination, ExceptionMessageGetter.Invoke(e));
+                ThreeValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73092), id, destination, ExceptionMessageGetter.Invoke(e));
                 return DefaultPath.Value;
             }
         }
@@ -351,7 +351,7 @@ namespace App
             }
             catch (Exception e)
             {
-                TripleArgumentErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), FileEntry4FileNameReader.Invoke(entry), folderId, ExceptionMessageGetter.Invoke(e));
+                ThreeValueErrorLogger.Invoke(LoggerAccessor.Call(this), StringTable2.Get(73396), FileEntry4FileNameReader.Invoke(entry), folderId, ExceptionMessageGetter.Invoke(e));
                 return FeatureFlags.Get(15720) != 0;
             }
         }

@@ -167,11 +167,11 @@ namespace Talnelia._360Sync.Platform
                     // differ from the other cases. Sorting is by the same value that becomes the
                     // second element of each pair.
                     IOrderedEnumerable<FileEntry> folders = service.GetSharedItems(input.ParentFolderId)
-                        .OrderBy(f => FolderNameReaderAlt.Invoke(f));
+                        .OrderBy(f => FileEntryNameReader.Invoke(f));
                     history = BuildHistory(service, input.SelectedFolderId);
                     return new FolderListResult<bool, IEnumerable<Pair<string, string>>, List<string>>(
                         FeatureFlags.Get(79272) != 0,
-                        folders.Select(f => new Pair<string, string>(ShareFileEntryIdReader.Invoke(f), FolderNameReaderAlt.Invoke(f))),
+                        folders.Select(f => new Pair<string, string>(ShareFileEntryIdReader.Invoke(f), FileEntryNameReader.Invoke(f))),
                         history
                     );
                 }

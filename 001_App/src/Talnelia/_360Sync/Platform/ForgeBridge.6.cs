@@ -39,7 +39,7 @@ namespace Talnelia._360Sync.Platform
                         {
                             while (ListEnumeratorStepper.Call(ref subtypeEnumerator))
                             {
-                                IssueSubtype subtype = DateFormatter2.Call(ref subtypeEnumerator);
+                                IssueSubtype subtype = ListEnumeratorCurrentReader.Invoke(ref subtypeEnumerator);
                                 // The label combines the parent type's text, a separator and the
                                 // subtype's own text. When the issue type's flag is true the
                                 // suffix is an empty string; otherwise a fixed suffix is appended.

@@ -29,7 +29,7 @@ namespace Talnelia._360Sync.WindowsSync
             // An existing file returns here, leaving result untouched.
             if (endpoint.FileExists(sourcePath, result.PrimaryFlag, FeatureFlags.GetInt(9328) != 0)) return;
 
-            TripleArgumentErrorLogger.Invoke(logger, StringTable2.GetString(49374), fileName,
+            ThreeValueErrorLogger.Invoke(logger, StringTable2.GetString(49374), fileName,
                 endpoint.IntegrationName, sourcePath);
             // SecondaryFlag is set to a configured value rather than always true, so a missing
             // file does not by itself mark the item.

@@ -179,19 +179,19 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 if (!skipIndexCheck)
                 {
-                    if (StringSetCounter.Invoke(changes.addedNames) > FeatureFlags.GetValue(76880) || StringSetCounter.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76884))
+                    if (HashSetCounter.Invoke(changes.addedNames) > FeatureFlags.GetValue(76880) || HashSetCounter.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76884))
                     {
                         // This rescan overwrites every scan output (pending, remaining, removed
                         // indexes, deleted names) with fresh results. Anything read from those
                         // fields earlier in this pass is stale after this point.
                         scanState.owner.ScanFolders(scanState.sourcePath, scanState.folderPath, logWriter, scanState.outputPath, out pendingItems, out pendingNames, out remainingItems, out remainingNames, out removedIndexes, scanState.mappingLogWriter, out deletedNames, scanState.ignoreCase, FeatureFlags.GetValue(76888) != 0, scanState.skipEmpty, folderLog);
-                        if (StringSetCounter.Invoke(changes.addedNames) > FeatureFlags.GetValue(76892))
+                        if (HashSetCounter.Invoke(changes.addedNames) > FeatureFlags.GetValue(76892))
                         {
                             // Filtering runs on the rescanned array, so items dropped here are
                             // ones the new scan found again, not the ones from the first scan.
                             remainingItems = remainingItems.Where(changes.IsAddedItem).ToArray();
                         }
-                        if (StringSetCounter.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76896))
+                        if (HashSetCounter.Invoke(changes.modifiedNames) > FeatureFlags.GetValue(76896))
                         {
                             pendingItems = pendingItems.Where(changes.IsModifiedItem).ToArray();
                         }
