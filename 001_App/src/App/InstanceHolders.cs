@@ -1206,12 +1206,6 @@ namespace App
         internal static List<string> Invoke(ItemFilter filter) => filter.Statuses;
     }
 
-    internal sealed class JsonStringValueFactory
-    {
-        /// <summary>The text as a JSON value.</summary>
-        internal static JToken Call(string text) => new JValue(text);
-    }
-
     internal sealed class SubmittalLogTitleSetter
     {
         /// <summary>Sets the log's title.</summary>
