@@ -21,7 +21,7 @@ namespace App
 		/// </summary>
 		public AwsS3DataSource(Talnelia._360Sync.Platform.CloudStorageConnectionSettings cloudSettings)
 		{
-			var credentials = Newtonsoft.Json.JsonConvert.DeserializeObject<Talnelia._360Sync.Platform.AWSS3bCredentialsDto>(CredentialsJsonReader.Invoke(cloudSettings));
+			var credentials = Newtonsoft.Json.JsonConvert.DeserializeObject<Talnelia._360Sync.Platform.AWSS3bCredentialsDto>(CredentialsJsonAccessor.Invoke(cloudSettings));
 			var newSettings = new Talnelia._360Sync.Platform.AWSS3ConnectionSettings();
 			AWSS3ConnectionSettingsConnectionIdSetter.Invoke(newSettings, CloudStorageConnectionSettingsConnectionIdReader.Invoke(cloudSettings));
 			AwsDisplayNameSetter.Invoke(newSettings, CloudStorageConnectionSettingsDisplayNameReader.Invoke(cloudSettings));

@@ -193,7 +193,7 @@ namespace App
                     TokenIndexer.Call(
                         JObjectPropertyReader.Call(
                             JsonConvert.DeserializeObject<JObject>(
-                                TaskResultHolder.Call(
+                                ResponseResultHolder.Call(
                                     ContentReadHolder.Call(
                                         HttpResponseMessageContentReader.Call(
                                             ResponseResultHolder.Call(

@@ -94,8 +94,8 @@ namespace App
 					// Logs the status code, both as a number and by name, along with the content
 					// length. A fallback constant is used when the length header is absent.
 					InfoLogger.Invoke(logger, ThreeValueFormatter.Get(StringTable.Get(230957), (int)HttpResponseStatusCodeReader.Invoke(response), HttpResponseStatusCodeReader.Invoke(response), LongOrDefaultReader.Get(ref contentLength, ConstantTable.Get(63516))));
-					TaskAwaiter<Stream> streamAwaiter = StreamAwaiter.Invoke(ContentAsStreamReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
-					Stream stream = StreamAccessor.Get(ref streamAwaiter);
+					TaskAwaiter<Stream> streamAwaiter = TaskAwaiterProvider.Invoke(ContentAsStreamReader.Invoke(HttpResponseMessageContentReader.Invoke(response)));
+					Stream stream = ResponseAccessor.Get(ref streamAwaiter);
 					using (stream) {
 						// The open mode, access and sharing all come from the constant table. An
 						// existing file at filePath is handled according to those values.

@@ -181,7 +181,7 @@ namespace App
             // value equals the fixed wildcard text.
             if (ApproversReader.GetApprovers(submittal).Any(state.MatchesScheme) || FlagChecker.Matches(state.statusValue, StringTable2.Get(71799)))
             {
-                if (StringComparisonEquality.AreEqual(SubmittalStatusNameAccessor.GetName(SubmittalStatusReader.GetStatus(submittal)), StringTable2.Get(6682), (StringComparison)FeatureFlags.Get(63616)))
+                if (StringComparisonEquality.AreEqual(SubmittalStatusNameReader.Invoke(SubmittalStatusReader.GetStatus(submittal)), StringTable2.Get(6682), (StringComparison)FeatureFlags.Get(63616)))
                 {
                     return FeatureFlags.Get(63620) != 0;
                 }
@@ -206,19 +206,19 @@ namespace App
             TimeSpanResetter.ResetTimeout(ref timeout);
             HttpClient client = ApiGateway.CreateClient(logger, credentials, company, useProxy, retry != 0, timeout);
             MultipartFormDataContent form = MultipartFormFactory.Create();
-            FormContentAdder.Add(form, StringContentFactory.ToContent(fileName), StringTable2.Get(231852));
-            FormContentAdder.Add(form, StringContentFactory.ToContent(StringTable2.Get(9382)), StringTable2.Get(231887));
-            FormContentAdder.Add(form, StringContentFactory.ToContent(StringTable2.Get(70005)), StringTable2.Get(231930));
+            FormPartAdder.Add(form, StringContentFactory.ToContent(fileName), StringTable2.Get(231852));
+            FormPartAdder.Add(form, StringContentFactory.ToContent(StringTable2.Get(9382)), StringTable2.Get(231887));
+            FormPartAdder.Add(form, StringContentFactory.ToContent(StringTable2.Get(70005)), StringTable2.Get(231930));
             UploadTarget target = ApiClient2ApiClientReader.GetClient(this).SendRequest<UploadTarget>(client, StringTable2.Get(133338), url, null, form, null, HttpResponseMessageActionHolder.Value);
             // A missing target or an empty target URL means there is nowhere to upload, so this
             // throws before any file data is sent.
-            if (target == null || StringNullOrEmptyChecker.IsNullOrEmpty(UploadTargetUrl.Get(target)))
+            if (target == null || StringNullOrEmptyChecker.IsNullOrEmpty(UploadTargetUrlReader.Invoke(target)))
             {
                 throw ExceptionFactory.Create(StringTable2.Get(231991));
             }
             UploadFile(target, path);
             // The target URL is returned as the reference to the stored attachment.
-            return UploadTargetUrl.Get(target);
+            return UploadTargetUrlReader.Invoke(target);
         }
     }
 }

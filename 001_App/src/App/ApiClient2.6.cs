@@ -15,14 +15,14 @@ namespace App
 			System.Net.Http.MultipartFormDataContent form = MultipartFormFactory.Call();
 			try
 			{
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsContentDispositionReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsPolicyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzCredentialReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(AmzAlgorithmReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232146));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzDateReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
-				MultipartFieldAdder.Invoke(form, StringContentFactory.Call(UploadFormFieldsXAmzSignatureReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
+				FormPartAdder.Add(form, StringContentFactory.Call(FormKeyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(146520));
+				FormPartAdder.Add(form, StringContentFactory.Call(UploadFormFieldsContentTypeReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(221739));
+				FormPartAdder.Add(form, StringContentFactory.Call(UploadFormFieldsContentDispositionReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(139133));
+				FormPartAdder.Add(form, StringContentFactory.Call(UploadFormFieldsPolicyReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232100));
+				FormPartAdder.Add(form, StringContentFactory.Call(UploadFormFieldsXAmzCredentialReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232113));
+				FormPartAdder.Add(form, StringContentFactory.Call(AmzAlgorithmReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232146));
+				FormPartAdder.Add(form, StringContentFactory.Call(UploadFormFieldsXAmzDateReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232177));
+				FormPartAdder.Add(form, StringContentFactory.Call(UploadFormFieldsXAmzSignatureReader.Invoke(UploadFormFieldsReader.Invoke(target))), StringTable.Get(232198));
 				// The file is opened only after the text fields are set, so a failure while
 				// reading the target leaves no open handle on the file.
 				System.IO.FileStream fileStream = UserDirectory.Call(path, (System.IO.FileMode)ConstantTable.Get(63632), (System.IO.FileAccess)ConstantTable.Get(63636), (System.IO.FileShare)ConstantTable.Get(63640));
@@ -131,7 +131,7 @@ namespace App
 
 		private static byte[] HexToBytes(string hex)
 		{
-			int length = LengthCounter.Invoke(hex);
+			int length = StringLengthReader.Apply(hex);
 			// Two hex characters make one byte, so a string of 2n characters gives n bytes; with
 			// an odd length the last lone character is dropped.
 			byte[] bytes = ByteArrayFactory.CreateByteArray(length / ConstantTable.Get(63684));
@@ -249,9 +249,9 @@ namespace App
 				// compared with two fixed values.
 				if (Project2ActiveReader.Invoke(project))
 				{
-					if (!StringOps.Call(Project2NameReader.Invoke(project), StringTable.Get(327443), (System.StringComparison)ConstantTable.Get(87128)))
+					if (!StringEquality.Call(Project2NameReader.Invoke(project), StringTable.Get(327443), (System.StringComparison)ConstantTable.Get(87128)))
 					{
-						return StringOps.Call(Project2NameReader.Invoke(project), StringTable.Get(327484), (System.StringComparison)ConstantTable.Get(87132));
+						return StringEquality.Call(Project2NameReader.Invoke(project), StringTable.Get(327484), (System.StringComparison)ConstantTable.Get(87132));
 					}
 					return ConstantTable.Get(87136) != 0;
 				}
@@ -276,7 +276,7 @@ namespace App
 
 			internal int GetCount(System.Collections.Generic.Dictionary<string, object> record)
 			{
-				return CompareHelper.Call(Dictionaries.Invoke(record, StringTable.Get(111219)));
+				return CompareHelper.Call(DictionaryValueReader.Get(record, StringTable.Get(111219)));
 			}
 		}
 	}

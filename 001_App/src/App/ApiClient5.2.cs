@@ -139,10 +139,10 @@ namespace App
                 App.ProjectFileIdSetter.Invoke(projectFile, App.SubmittalIdAccessor.Invoke(submittal));
                 App.ProjectFileNameSetter.Invoke(projectFile, FormatRecordRow(submittal, useDisplayName, separator));
                 App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
-                App.TypeCodeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
+                App.FileAttachmentTypeSetter.Invoke(projectFile, App.FeatureFlags.Get(65244));
                 App.ProjectFileDescriptionSetter.Invoke(projectFile, App.ProcoreSubmittalTitleReader.Invoke(submittal));
                 App.ProjectFileCreatedAtSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalUpdatedAtReader.Invoke(submittal)));
-                App.SecondDateSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal)));
+                App.ModifiedSetter.Invoke(projectFile, new System.DateTime?(App.SubmittalCreatedAtReader.Invoke(submittal)));
                 // The tag array's size and every slot index come from feature flags, so each index
                 // below must stay smaller than the flag-driven length or the assignment throws
                 // IndexOutOfRangeException.
@@ -301,19 +301,19 @@ namespace App
             App.ProjectFile projectFile = new App.ProjectFile();
             App.ProjectFileIdSetter.Invoke(
                 projectFile,
-                App.AttachmentIdGetter.Invoke(attachment));
+                App.AttachmentIdReader.Invoke(attachment));
             App.ProjectFileNameSetter.Invoke(
                 projectFile,
                 App.Attachment2NameReader.Invoke(attachment));
             App.ProjectFileParentIdSetter.Invoke(projectFile, projectId);
-            App.TypeCodeSetter.Invoke(
+            App.FileAttachmentTypeSetter.Invoke(
                 projectFile,
                 App.FeatureFlags.Get(65300));
             App.ProjectFileDescriptionSetter.Invoke(projectFile, System.String.Empty);
             App.ProjectFileCreatedAtSetter.Invoke(
                 projectFile,
                 new System.DateTime?(App.Attachment2AttachedAtReader.Invoke(attachment)));
-            App.SecondDateSetter.Invoke(
+            App.ModifiedSetter.Invoke(
                 projectFile,
                 new System.DateTime?(App.AttachmentDateGetter.Invoke(attachment)));
             App.ProjectFileNameWithPathSetter.Invoke(

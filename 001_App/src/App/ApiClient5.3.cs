@@ -10,7 +10,7 @@ namespace App
         {
             // A folder is built only when the file count passes the threshold; otherwise an empty
             // FolderItem comes back instead of null.
-            if (FileCounter.Invoke(files) > ConstantTable.Get(65332))
+            if (CountReader.Invoke(files) > ConstantTable.Get(65332))
             {
                 var folderItem = new FolderItem();
                 // The folder id is taken from the first file, which relies on the count check
@@ -45,16 +45,16 @@ namespace App
                 filter.Context = state;
                 // The number is used when present, otherwise the name, matching the key that
                 // ComposeFileName chooses.
-                filter.Extension = !StringNullOrEmptyChecker.Call(NumberReader.Invoke(filter.Context.ReferenceRecord)) ? NumberReader.Invoke(filter.Context.ReferenceRecord) : SubmittalFormattedNumberReader.Invoke(filter.Context.ReferenceRecord);
+                filter.Extension = !StringNullOrEmptyChecker.Call(SubmittalNumberReader.Invoke(filter.Context.ReferenceRecord)) ? SubmittalNumberReader.Invoke(filter.Context.ReferenceRecord) : SubmittalFormattedNumberReader.Invoke(filter.Context.ReferenceRecord);
                 // Related entries are sorted before grouping, so the first element decides whether
                 // this record heads the group.
                 List<Submittal> related = filter.Context.Entries.Where(filter.MatchesExtension).OrderBy(DelegateCache.Instance.ParseIntValue).ToList();
 
-                if (ListCounter.Invoke(related) > ConstantTable.Get(65336))
+                if (ListCountReader.Invoke(related) > ConstantTable.Get(65336))
                 {
                     // Only the record that sorts first builds the group folder; any other member
                     // returns null, so a group is built once rather than once per revision.
-                    if (SubmittalIdAccessor.Invoke(ItemAtReader.Invoke(related, ConstantTable.Get(65340))) == SubmittalIdAccessor.Invoke(filter.Context.ReferenceRecord))
+                    if (SubmittalIdAccessor.Invoke(IndexedItemSelector.Invoke(related, ConstantTable.Get(65340))) == SubmittalIdAccessor.Invoke(filter.Context.ReferenceRecord))
                     {
                         var folderContext = new FolderContext();
                         folderContext.Filter = filter;
@@ -190,7 +190,7 @@ namespace App
                 }
 
                 string baseName = SingletonHolder0849.Call(trimmedLabel, displaySuffix);
-                string number = !StringNullOrEmptyChecker.Call(NumberReader.Invoke(referenceRecord)) ? NumberReader.Invoke(referenceRecord) : SubmittalFormattedNumberReader.Invoke(referenceRecord);
+                string number = !StringNullOrEmptyChecker.Call(SubmittalNumberReader.Invoke(referenceRecord)) ? SubmittalNumberReader.Invoke(referenceRecord) : SubmittalFormattedNumberReader.Invoke(referenceRecord);
                 // With no number and no name, the base name is used alone, with no leading
                 // separator.
                 if (!StringNullOrEmptyChecker.Call(number))

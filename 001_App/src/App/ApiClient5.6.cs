@@ -36,7 +36,7 @@ namespace App
 				// before any extension is worked out from the name.
 				if (StringNullOrEmptyChecker.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
-					InfoLogger.Invoke(Owner.Log, OneValueFormatter.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
+					InfoLogger.Invoke(Owner.Log, OneValueFormatter.Execute(StringTable.Get(334273), AttachmentIdReader.Invoke(attachment)));
 					return ConstantTable.Get(88264) != 0;
 				}
 				// The extension is built only from the name characters that IsSeparatorChar
@@ -80,7 +80,7 @@ namespace App
 				// keep both methods in step when changing the list.
 				if (StringNullOrEmptyChecker.Execute(Attachment2NameReader.Invoke(attachment)))
 				{
-					InfoLogger.Invoke(Owner.Log, OneValueFormatter.Execute(StringTable.Get(334273), AttachmentIdAccessor.Invoke(attachment)));
+					InfoLogger.Invoke(Owner.Log, OneValueFormatter.Execute(StringTable.Get(334273), AttachmentIdReader.Invoke(attachment)));
 					return ConstantTable.Get(88300) != 0;
 				}
 				string extension = ValueHolder92.Execute(CharsToString.Execute(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Where(Attachment2NameReader.Invoke(attachment), DelegateCache.CharPredicateAlt ?? (DelegateCache.CharPredicateAlt = DelegateCache.Instance.IsIllegalChar)))));
@@ -168,7 +168,7 @@ namespace App
 				// When the record number cannot be parsed, a fixed fallback value comes back
 				// instead of an exception. Callers cannot tell that fallback apart from a real
 				// number with the same value.
-				if (!IntTryParser.Execute(RecordNumberAccessor.Invoke(record), ref value))
+				if (!IntTryParser.Execute(SubmittalNumberReader.Invoke(record), ref value))
 				{
 					return ConstantTable.Get(88240);
 				}

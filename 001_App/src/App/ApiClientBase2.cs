@@ -29,7 +29,7 @@ protected static string EnsureTrailingSeparator(string path)
 {
         return
    ConfigReader.Call(path,
-                                             CharIndexFinder.Call(path,
+                                             StringSearcher.IndexOf(path,
                                                                                        (char)
                                                                                        ConstantTable
                                                                                        .Get(72744)) +

@@ -75,7 +75,7 @@ namespace App {
                 // Dynamic call sites are built lazily on first use and then reused for every later
                 // call.
                 if (ApiResponseHandler.DynamicSites.StringSite == null) {
-                    ApiResponseHandler.DynamicSites.StringSite = StringSiteFactory.Invoke(ConvertBinderFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags)ConstantTable.Get(75524), ReflectionHelper.Invoke(StringTypeHandle.GetTypeHandle()), ReflectionHelper.Invoke(TypeHandleProviderOne.GetTypeHandle())));
+                    ApiResponseHandler.DynamicSites.StringSite = CallSiteFactory.Call(ConvertBinderFactory.Invoke((Microsoft.CSharp.RuntimeBinder.CSharpBinderFlags)ConstantTable.Get(75524), ReflectionHelper.Invoke(StringTypeHandle.GetTypeHandle()), ReflectionHelper.Invoke(TypeHandleProviderOne.GetTypeHandle())));
                 }
                 System.Func<System.Runtime.CompilerServices.CallSite, object, string> convertTarget = ApiResponseHandler.DynamicSites.StringSite.Target;
                 System.Runtime.CompilerServices.CallSite<System.Func<System.Runtime.CompilerServices.CallSite, object, string>> convertSite = ApiResponseHandler.DynamicSites.StringSite;

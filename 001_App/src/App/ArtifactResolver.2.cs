@@ -104,9 +104,9 @@ namespace App
                 idEnumerator = EnumeratorProvider.Invoke(System.Linq.Enumerable.ToList(dirtyIds));
                 try
                 {
-                    while (IdEnumeratorMover.Invoke(ref idEnumerator))
+                    while (ListEnumeratorStepper.Invoke(ref idEnumerator))
                     {
-                        long id = IdEnumeratorCurrentReader.Invoke(ref idEnumerator);
+                        long id = ListEnumeratorCurrentReader.Invoke(ref idEnumerator);
                         // Ids with no stored record, or a null one, are skipped entirely. Their
                         // paths and maps stay as they are for a later run.
                         if (KeyLookup.Invoke(entriesById, id, ref record) && record != null)
@@ -117,7 +117,7 @@ namespace App
                             // regardless of that result.
                             if (TrySyncRecord(client, ProcoreConfigProjectOrCompanyIdReader.Invoke(config), id, record, ProjectIdReader.Invoke(client.GetProject()), paths) && KeyLookup.Invoke(filesByIdAndName, id, ref files))
                             {
-                                if (DictionaryCountReader.Invoke(files) > FeatureFlags.Get(18780))
+                                if (DictionaryEntryCounter.Invoke(files) > FeatureFlags.Get(18780))
                                 {
                                     try
                                     {
@@ -154,7 +154,7 @@ namespace App
                                         System.Collections.Generic.Dictionary<string, Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo>.Enumerator fileEnumerator = DictionaryEnumeratorSource.Invoke(files);
                                         try
                                         {
-                                            while (DictionaryEnumeratorAdvancer.Invoke(ref fileEnumerator))
+                                            while (DictionaryEnumeratorMover.Call(ref fileEnumerator))
                                             {
                                                 ArtifactResolver.FileMatchClosure match = new ArtifactResolver.FileMatchClosure();
                                                 match.Entry = FileEntryReader.Invoke(ref fileEnumerator);
@@ -167,7 +167,7 @@ namespace App
                                                 {
                                                     if (ProcoreAttachmentIdReader.Invoke(attachment) > FeatureFlags.Get(18784))
                                                     {
-                                                        Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo fileInfo = CursorTracker.Invoke(ref match.Entry);
+                                                        Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo fileInfo = KeyValuePairValueReader.Invoke(ref match.Entry);
                                                         long attachmentId = ProcoreAttachmentIdReader.Invoke(attachment);
                                                         Talnelia._360Sync.WindowsSync.FileSync.AssignId(fileInfo, ExpiryWrapper.Invoke(ref attachmentId));
                                                         // continue skips the not-found log for files that
@@ -200,7 +200,7 @@ namespace App
                                 System.Collections.Generic.List<string>.Enumerator pathEnumerator = EnumeratorProvider.Invoke(paths);
                                 try
                                 {
-                                    while (EnumeratorMover.Invoke(ref pathEnumerator))
+                                    while (ListEnumeratorStepper.Invoke(ref pathEnumerator))
                                     {
                                         string path = ListEnumeratorCurrentReader.Invoke(ref pathEnumerator);
                                         try
@@ -292,7 +292,7 @@ namespace App
             ArtifactResolver.NodeLookupContext context = new ArtifactResolver.NodeLookupContext();
             context.GroupKey = containerId;
             context.Owner = this;
-            if (ListSizeReader.Invoke(items) == 0)
+            if (ListCountReader.Invoke(items) == 0)
             {
                 documents = apiClient.Invoices.FetchRecordDetails(projectId, firstOption, secondOption, null, EmptyListProvider.Default);
                 // Filtering happens before projection, so items only mirrors the submittals that
@@ -311,7 +311,7 @@ namespace App
             ArtifactResolver.NodeLookupContext context = new ArtifactResolver.NodeLookupContext();
             context.GroupKey = containerId;
             context.Owner = this;
-            if (ListSizeReader.Invoke(items) == 0)
+            if (ListCountReader.Invoke(items) == 0)
             {
                 // Unlike the flat load, this passes two config-derived filters to the listing
                 // call.

@@ -109,7 +109,7 @@ namespace App {
                 {
                     // The map is keyed by the new remote id, so it must run after the create call
                     // has returned.
-                    EntryMapWriter.Invoke(
+                    DictionaryValueSetter.Invoke(
                         entriesById,
                         SubmittalIdAccessor.Invoke(created),
                         source);
@@ -258,7 +258,7 @@ namespace App {
             if (!useSubmittal && source != null && IsSpecialKind(source))
             {
                 // Uses the existing entry's id, because the update keeps the same remote entry.
-                EntryMapWriter.Invoke(entriesById, SubmittalIdAccessor.Invoke(existing), source);
+                DictionaryValueSetter.Invoke(entriesById, SubmittalIdAccessor.Invoke(existing), source);
                 IdSetAdder.Invoke(dirtyIds, SubmittalIdAccessor.Invoke(existing));
             }
 

@@ -289,7 +289,7 @@ namespace App
                                 var attachmentUrl = client.UploadAttachment(projectId, attachmentPath);
                                 if (!StringNullOrEmptyChecker.Call(attachmentUrl))
                                 {
-                                    CollectionAdder.Invoke(available, attachmentUrl);
+                                    ListAdder.Invoke(available, attachmentUrl);
                                 }
                             }
                             catch (Exception ex)

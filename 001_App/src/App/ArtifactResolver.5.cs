@@ -156,7 +156,7 @@ namespace App
             {
                 // Options are read only when their count passes the threshold, so a list at or
                 // under it yields null.
-                if (ListElementCounter.Get(Submittal2ResponsesReader.Get(submittal)) > FeatureFlags.Get(18976))
+                if (ListCountReader.Invoke(Submittal2ResponsesReader.Get(submittal)) > FeatureFlags.Get(18976))
                 {
                     AttributeOption latest = Submittal2ResponsesReader.Get(submittal)
                         .OrderByDescending(SelectorCache.RecordCreated ?? (SelectorCache.RecordCreated = SelectorCache.Instance.ReadTimestamp))

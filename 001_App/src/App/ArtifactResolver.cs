@@ -91,7 +91,7 @@ namespace App {
             // The remote fetch and filtering run only while the cached item list is empty; once
             // filled, later calls answer from the cache by a tree search, so a fresh pull needs
             // the list emptied first.
-            if (ListSizeReader.Invoke(items) == 0) {
+            if (ListCountReader.Invoke(items) == 0) {
                 documents = client.Invoices.FetchRecordDetails(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), ClientAccessor.Run(this), WithSpecSubmittalsOnlyReader.Run(this), ProcoreConfigSubmittalFilterStatusesReader.Invoke(config), ProcoreConfigSubmittalFilterResponsesReader.Invoke(config));
                 pendingSegments = client.Invoices.GetPendingRecords(ProcoreConfigProjectOrCompanyIdReader.Invoke(config));
                 
@@ -115,7 +115,7 @@ namespace App {
                 }
                 
                 List<ProjectFile> files = EmptyListFactory.Run();
-                if (ListCounter.Invoke(filteredItems) > FeatureFlags.Get(18640)) {
+                if (ListCountReader.Invoke(filteredItems) > FeatureFlags.Get(18640)) {
                     files = filteredItems.Select(lookup.FindFirst).ToList();
                 }
                 
@@ -135,7 +135,7 @@ namespace App {
             var enumerator = EnumeratorFactory.Invoke(nodes);
             try {
                 while (EnumeratorMoveNext2.Invoke(enumerator)) {
-                    var node = CurrentAccessor.Invoke(enumerator);
+                    var node = EnumeratorCurrentItemReader.Invoke(enumerator);
                     if (FolderItemIdReader.Invoke(node) == itemId)
                         return node;
                     // Children may be null or empty; both are skipped without recursing.
@@ -199,8 +199,8 @@ namespace App {
                         match.Parent = lookup;
                         match.Needle = InstanceHolder10610.Invoke(ConfigReader.Invoke(match.Parent.Text, TextIndexFinder.Invoke(match.Parent.Text, StringTable2.Get(12706), (StringComparison)FeatureFlags.Get(18652)) + FeatureFlags.Get(18656)));
                         var matches = items.Where(match.MatchesPrefix).ToList();
-                        if (ListSizeReader.Invoke(matches) == FeatureFlags.Get(18660)) {
-                            result = ItemAtReader.Invoke(matches, FeatureFlags.Get(18664));
+                        if (ListCountReader.Invoke(matches) == FeatureFlags.Get(18660)) {
+                            result = IndexedItemSelector.Invoke(matches, FeatureFlags.Get(18664));
                         }
                     }
                 }

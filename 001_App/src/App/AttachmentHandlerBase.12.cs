@@ -51,7 +51,7 @@ namespace App
             Issue5StatusSetter.Invoke(record, status);
             Issue5TitleSetter.Invoke(record, Issue5TitleReader.Invoke(source));
             Issue5QuestionSetter.Invoke(record, Issue5QuestionReader.Invoke(source));
-            DateTime? changeDate = ChangeDateReader.Invoke(source);
+            DateTime? changeDate = ChangeDueDateReader.Call(source);
             // A missing change date on the source is replaced with the reference date.
             ChangeDateWriter.Invoke(record, NullableDateHelper.Call(ref changeDate, referenceDate));
             Issue5CostImpactSetter.Invoke(record, Issue5CostImpactReader.Invoke(source));
@@ -81,16 +81,16 @@ namespace App
             {
                 // Takes the first non-null of three question fields, falling back to the default
                 // value when there is no question.
-                questionText = (question != null ? QuestionReader1.Call(question) : null)
+                questionText = (question != null ? QuestionBody.Invoke(question) : null)
                     ?? (question != null ? RfiQuestionBodyReader.Call(question) : null)
-                    ?? (question != null ? QuestionReader2.Call(question) : DefaultPath.Value);
+                    ?? (question != null ? QuestionTitle.Invoke(question) : DefaultPath.Value);
             }
             else
             {
                 string[] parts = StringArrayFactory.CreateStringArray(ConstantTable.Get(14608));
-                parts[ConstantTable.Get(14612)] = (question != null ? QuestionReader1.Call(question) : null)
+                parts[ConstantTable.Get(14612)] = (question != null ? QuestionBody.Invoke(question) : null)
                     ?? (question != null ? RfiQuestionBodyReader.Call(question) : null)
-                    ?? (question != null ? QuestionReader2.Call(question) : null);
+                    ?? (question != null ? QuestionTitle.Invoke(question) : null);
                 parts[ConstantTable.Get(14616)] = StringTable.Get(79346);
                 parts[ConstantTable.Get(14620)] = question != null ? RfiQuestionCreatorNameReader.Call(question) : null;
                 parts[ConstantTable.Get(14624)] = StringTable.Get(79369);
@@ -106,7 +106,7 @@ namespace App
 
             // Answers are ordered by the deletion flag and then by newest modified date, and the
             // first is kept. There is no answer when there is no question.
-            RfiAnswer answer = question == null ? null : AnswerListReader.Invoke(question)
+            RfiAnswer answer = question == null ? null : QuestionAnswers.Call(question)
                 .OrderByDescending(Selectors.Instance.IsDeletedItem)
                 .ThenByDescending(Selectors.Instance.GetModifiedDate)
                 .FirstOrDefault();
@@ -187,8 +187,8 @@ namespace App
             SubmittalType header = MarigoldSlot.Call(this).FirstOrDefault(scope.MatchesName);
             // When no header matches, the first header's name is used; this call has no null
             // guard.
-            string name = (header != null ? SubmittalTypeValueAccessor.Call(header) : null)
-                ?? SubmittalTypeValueAccessor.Invoke(MarigoldSlot.Call(this).FirstOrDefault());
+            string name = (header != null ? SubmittalTypeValueReader.Invoke(header) : null)
+                ?? SubmittalTypeValueReader.Invoke(MarigoldSlot.Call(this).FirstOrDefault());
             SubmittalTypeSetter.Invoke(file, name);
             return file;
         }

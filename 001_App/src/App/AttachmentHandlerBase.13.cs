@@ -73,7 +73,7 @@ namespace App
                                 }
                             }
                         }
-                        optionValue = option != null ? AttributeOptionValueReader.Call(option) : DefaultPath.Value;
+                        optionValue = option != null ? AttributeOptionReader.Get(option) : DefaultPath.Value;
                         // The contact's own field is used as the display name when present,
                         // falling back to the response name.
                         string name = !StringNullOrEmptyChecker.Call(FieldReader04.Invoke(scope.Contact)) ? FieldReader04.Invoke(scope.Contact) : SubmittalResponseNameReader.Invoke(Approver2ResponseReader.Invoke(scope.Contact));
@@ -95,24 +95,24 @@ namespace App
             Submittal2 record = new Submittal2();
             // The title is built from the normalized link text, which may carry the appended user
             // name and date.
-            FieldSetter01.Invoke(record, NormalizeUrl(submittal));
+            Submittal2TitleSetter.Invoke(record, NormalizeUrl(submittal));
             SubmittalIdentifierSetter.Invoke(record, FieldReader01.Invoke(submittal));
             SubmittalLeadTimeSetter.Invoke(record, SubmittalLeadTimeReader.Invoke(submittal));
             SubmittalCustomIdentifierSetter.Invoke(record, SubmittalFormattedNumberReader.Invoke(submittal));
             Submittal2DescriptionSetter.Invoke(record, FieldReader02.Invoke(submittal));
             Submittal2ReceivedFromSubmitterSetter.Invoke(record, SubmittalReceivedDateReader.Invoke(submittal));
-            FieldSetter04.Invoke(record, FieldReader01.Invoke(submittal));
+            SubmittalIdentifierSetter.Invoke(record, FieldReader01.Invoke(submittal));
             long id = default;
             // When the value cannot be parsed into an id, a fixed fallback id is stored instead.
             Submittal2RevisionSetter.Invoke(record, LookupValue.Call(FieldReader03.Invoke(submittal), ref id) ? id : FeatureFlags.Get(14676));
             Submittal2RequiredOnJobDateSetter.Invoke(record, InputMapper4.Invoke(submittal));
             SubmittalFileNameSetter.Invoke(record, SubmittalNumberReader.Invoke(submittal));
-            Submittal2StatusSetter.Invoke(record, GetTranslatedText(SubmittalStatusNameAccessor.Invoke(SubmittalStatusReader.Invoke(submittal))));
+            Submittal2StatusSetter.Invoke(record, GetTranslatedText(SubmittalStatusNameReader.Invoke(SubmittalStatusReader.Invoke(submittal))));
             // Section and type lookups guard against a null submittal and fall back to default
             // text.
             SpecificationSection section = submittal == null ? null : SubmittalSpecificationSectionReader.Call(submittal);
             SpecIdSetter.Invoke(record, section == null ? DefaultPath.Value : ServiceHolder077.Invoke(SpecificationSectionNumberReader.Call(section)));
-            SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
+            Submittal2SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
             Submittal2SpecTitleSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionDescriptionReader.Call(section));
             Submittal2SpecIdentifierSetter.Invoke(record, section == null ? DefaultPath.Value : SpecificationSectionNumberReader.Call(section));
             SubmittalType2 submittalType = submittal == null ? null : FieldReader06.Call(submittal);

@@ -176,7 +176,7 @@ namespace App
 			// With no stored date, the fallback date stands in for the range start.
 			if (!NullablePresenceChecker.HasValue(ref dtLastModified))
 			{
-				dtCreated = IssueFallbackDate.Get(issue);
+				dtCreated = IssueCreatedReader.GetCreated(issue);
 			}
 			else
 				dtCreated = DateValue.GetValue(ref dtLastModified);
@@ -186,12 +186,12 @@ namespace App
 			// Clearing the nullable here makes Combine receive no end date. The range text
 			// therefore carries the start date alone.
 			NullableDateTimeResetter.Clear(ref dtLastModified);
-			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
-			FileMetadata2CreateTimeSetter.Set(newItem, IssueFallbackDate.Get(issue));
+			MetadataNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtLastModified)));
+			FileMetadata2CreateTimeSetter.Set(newItem, IssueCreatedReader.GetCreated(issue));
 			CreateUserNameSetter.Set(newItem, Issue5AssignedToReader.Get(issue));
 			// Read again because the value was cleared above for the range text.
 			dtLastModified = IssueDateReader.Get(issue);
-			FileMetadata2LastModifiedTimeSetter.Set(newItem, NullablePresenceChecker.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueFallbackDate.Get(issue));
+			FileMetadata2LastModifiedTimeSetter.Set(newItem, NullablePresenceChecker.HasValue(ref dtLastModified) ? DateValue.GetValue(ref dtLastModified) : IssueCreatedReader.GetCreated(issue));
 
 			return newItem;
 		}
@@ -216,7 +216,7 @@ namespace App
 				dtLastModified = DateValue.GetValue(ref dtCreatedDate);
 			DateTime? dt = new DateTime?(dtLastModified);
 			NullableDateTimeResetter.Clear(ref dtCreatedDate);
-			ItemNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
+			MetadataNameSetter.Set(newItem, InstanceHolder1332.Format(formatDateString, strDateTimeCreated, NullableDateCombiner.Combine(dt, dtCreatedDate)));
 			FileMetadata2CreateTimeSetter.Set(newItem, Submittal2CreatedAtReader.Read(submittal));
 			CreateUserNameSetter.Set(newItem, SubmittalCreatorReader.Get(submittal));
 			dtCreatedDate = SubmittalDateReader.Get(submittal);

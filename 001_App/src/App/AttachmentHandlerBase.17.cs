@@ -33,7 +33,7 @@ namespace App
             // rest of this method.
             List<Relationship> shares = IssueQueryBuilder.Call(this).ListItems(AttachmentHandlerProjectReader.Call(this), Issue5IdReader.Access(change), ResourceLinkIdReader.Access(MetadataItemLinkReader.Access(fileInfo)));
             FileMetadata2 result = new FileMetadata2();
-            FileNameSetter.Access(result, ResponseItemReader.Access(fileInfo));
+            MetadataNameSetter.Set(result, ResponseItemReader.Access(fileInfo));
             ResourceLink link = MetadataItemLinkReader.Access(fileInfo);
             // Prefer the id from the file's resource link, fall back to the id field on the file
             // info, and only when both are null use the default path value.
@@ -127,17 +127,17 @@ namespace App
                 // The attachment type depends on whether the project id matches a specific string,
                 // so it follows the record lookup above.
                 AttachmentTypeSetter.Access(item, (AttachmentType)(FlagChecker.Call(projectId, StringTable2.Get(79834)) ? FeatureFlags.Get(15040) : FeatureFlags.Get(15036)));
-                ListEntryAdder.Access(AttachmentListReader.Access(scope.Other), item);
+                ListItemAppender.Invoke(AttachmentListReader.Access(scope.Other), item);
                 // Only a cached device file with the same identity is replaced; if none is found
                 // the cache is left unchanged.
-                int attachmentIndex = IndexFinder.Access(DeviceFilesReader.Call(this), new Predicate<Submittal2>(scope.SameIdentity));
+                int attachmentIndex = PredicateIndexFinder.Call(DeviceFilesReader.Call(this), new Predicate<Submittal2>(scope.SameIdentity));
                 if (attachmentIndex != FeatureFlags.Get(15044))
                 {
                     // Update the attachment in the list.
-                    ListItemSetter.Access(DeviceFilesReader.Call(this), attachmentIndex, scope.Other);
+                    ListIndexItemReplacer.Call(DeviceFilesReader.Call(this), attachmentIndex, scope.Other);
                 }
                 FileMetadata2 result = new FileMetadata2();
-                FileNameSetter.Access(result, fileName);
+                MetadataNameSetter.Set(result, fileName);
                 IdSetter.Access(result, Attachment3IdReader.Access(uploaded));
                 FileMetadata2CreateTimeSetter.Access(result, AttachmentChangedAtReader.Access(uploaded));
                 CreateUserNameSetter.Access(result, CurrentUser?.UserName);

@@ -54,7 +54,7 @@ namespace App
             // labelScope and scope refer to the same instance, so the trimmed label set here is
             // what NormalizeName reads on the next line.
             AttachmentHandlerBase.LabelMatchScope scope = labelScope;
-            string rawLabel = InstanceHolder10610.Invoke(ThreeStringConcatenator.Call(IssueNumberReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
+            string rawLabel = InstanceHolder10610.Invoke(ThreeStringConcatenator.Call(Issue5CustomIdentifierReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
             char[] trimChars = CharArrayFactory.CreateArray(FeatureFlags.Get(15064));
             // Only the one slot at the configured index is set; any other slots in the array keep
             // the default char value.
@@ -159,7 +159,7 @@ namespace App
                 ObjectWarningLogger.Invoke(AttachmentHandlerLogReader.Call(this), ThreeStringConcatenator.Call(StringTable2.Get(83344), scope.IncludeClosed ? StringTable2.Get(9834) : StringTable2.Get(76383), StringTable2.Get(83405)));
                 return StringTable2.Get(76383);
             }
-            return LabelFormatter.Invoke(StateTransition2StateToReader.Invoke(transition));
+            return StateNameReader.Invoke(StateTransition2StateToReader.Invoke(transition));
         }
         private string ClassifyState(string state)
         {
@@ -302,7 +302,7 @@ namespace App
         }
         public bool IsEmptyName(string name)
         {
-            if (StringEndsWithChecker.Invoke(name, StringTable2.Get(10361)))
+            if (SuffixMatcher.Invoke(name, StringTable2.Get(10361)))
             {
                 return FeatureFlags.Get(15200) != 0;
             }

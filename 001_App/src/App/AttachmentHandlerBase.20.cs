@@ -168,7 +168,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsFileType(ErrorDetail detail)
 		{
-			return StringComparer.Invoke2(ErrorDetailFieldReader.Invoke(detail), StringTable.Get(77636));
+			return StringComparer.Invoke2(ErrorFieldReader.Invoke(detail), StringTable.Get(77636));
 		}
 
 		internal string BuildItemKey(ErrorDetail detail)
@@ -300,7 +300,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 
 		internal bool IsNamedFile(FileSyncInfo fileInfo)
 		{
-			string text = FileNameAccessor.Invoke2(ref fileInfo);
+			string text = FileSyncInfoNameReader.Invoke(ref fileInfo);
 			// A file with no name never reaches the name comparison. It gets a fixed result
 			// instead.
 			if (text == null)
@@ -309,7 +309,7 @@ internal abstract partial class AttachmentHandlerBase : PathNormalizerBase, IInt
 			}
 			// Compares the file name with a fixed text joined to Extension, so Extension must be
 			// set before use.
-			return StringEndsWithChecker.Invoke2(text, SingletonHolder0849.Invoke2(StringTable.Get(48177), Extension));
+			return SuffixMatcher.Invoke(text, SingletonHolder0849.Invoke2(StringTable.Get(48177), Extension));
 		}
 	}
 

@@ -88,7 +88,7 @@ namespace App
       internal bool IsWithinDateRange(Issue5 change)
       {
         DateTime? nullable1 = ChangeDueDateReader.Call(change);
-        DateTime date1 = NullablePresenceChecker.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : ChangeCreatedDateReader.Call(change);
+        DateTime date1 = NullablePresenceChecker.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : IssueCreatedReader.GetCreated(change);
         DateTime date2 = DatePartReader.Invoke(ref date1);
         // The cutoff may be null; DateOrDefaultReader turns it into a plain date before both sides
         // are normalised the same way and compared.
@@ -102,7 +102,7 @@ namespace App
         // The version text comes first, then the name, then Issue5TitleReader, and an empty string last,
         // so ParseVersion never receives null.
         AttachmentHandlerBase owner = this.Rules;
-        string str = RfiStatusReader.Call(change);
+        string str = Issue5StatusReader.Invoke(change);
         if (str == null)
         {
           str = ChangeNameReader.Call(change);
@@ -117,7 +117,7 @@ namespace App
         // The new entry's name is normalised right after creation so later name matching sees the
         // same form as other entries.
         ConflictPolicy child = IssueQueryBuilder.Invoke(this.Rules).CreateFolderTree(change, LichenHolder.Invoke(this.Rules), ParentFolderReader.Invoke(this.Rules));
-        ConflictPolicyNameSetter.Call(child, this.Rules.NormalizeName(PolicyNameReader.Call(child)));
+        ConflictPolicyNameSetter.Call(child, this.Rules.NormalizeName(ConflictPolicyNameReader.Call(child)));
         return child;
       }
 
@@ -153,13 +153,13 @@ namespace App
           List<string>.Enumerator enumerator = EnumeratorProvider.Call(SubmittalFilterStatusesReader.Invoke(this.Rules));
           try
           {
-            while (EnumeratorMover.Invoke(ref enumerator))
+            while (ListEnumeratorStepper.Invoke(ref enumerator))
             {
               string property = ListEnumeratorCurrentReader.Invoke(ref enumerator);
               // Property names missing from the file's dictionary are skipped rather than added as
               // empty entries.
               if (ZoneIndex.Call(filePropertyDictionary, property))
-                CollectionAdder.Call(stringList, DictionaryItemReader.Call(filePropertyDictionary, property));
+                ListAdder.Invoke(stringList, DictionaryItemReader.Call(filePropertyDictionary, property));
             }
           }
           finally
@@ -190,7 +190,7 @@ namespace App
 
       internal void ApplyFileRule()
       {
-        if (ListElementCounter.Call(SubmittalResponsesCacheReader.Invoke(this.Rules)) != 0)
+        if (ListCountReader.Invoke(SubmittalResponsesCacheReader.Invoke(this.Rules)) != 0)
           return;
         FileRuleListSetter.Invoke(this.Rules, IssueQueryBuilder.Invoke(this.Rules).LoadItemGroups(AttachmentHandlerProjectReader.Invoke(this.Rules)));
       }
@@ -206,7 +206,7 @@ namespace App
 
       internal bool IsOlderThanCutoff(Submittal2 file)
       {
-        DateTime? nullable1 = FileModifiedDateReader.Call(file);
+        DateTime? nullable1 = Submittal2UpdatedAtReader.Invoke(file);
         // The modified date is preferred; when it is missing, the value from Submittal2CreatedAtReader
         // is used so every file gets a date.
         DateTime date1 = NullablePresenceChecker.Invoke(ref nullable1) ? DateValue.Invoke(ref nullable1) : Submittal2CreatedAtReader.Read(file);
@@ -255,7 +255,7 @@ namespace App
       internal bool IsNotExcluded(Submittal2 file)
       {
         // Files with an empty probe value skip the set lookup and get the flag-controlled result.
-        return !StringNullOrEmptyChecker.Invoke(Submittal2TitleReader.Call(file)) ? SetOps.Call(this.ExcludedNames, Submittal2TitleReader.Call(file)) : FeatureFlags.Get(78368) != 0;
+        return !StringNullOrEmptyChecker.Invoke(SubmittalTitleAccessor.Invoke(file)) ? SetOps.Call(this.ExcludedNames, SubmittalTitleAccessor.Invoke(file)) : FeatureFlags.Get(78368) != 0;
       }
     }
 

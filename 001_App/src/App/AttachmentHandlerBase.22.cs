@@ -197,7 +197,7 @@ namespace App
                     // that runs.
                     if (document == null)
                     {
-                        modified = DocumentCreatedReader.Invoke(document);
+                        modified = DocumentCreatedAtReader.Invoke(document);
                     }
                     else
                     {
@@ -360,7 +360,7 @@ namespace App
             {
                 // A match needs both the marker equal to Key and a non-null second value ending in
                 // Key.
-                if (FlagChecker.Call(StorageItemDisplayNameAccessor.Invoke(item), this.Key))
+                if (FlagChecker.Call(StorageItemDisplayNameReader.GetValue(item), this.Key))
                 {
                     if (StorageItemDisplayNameReader.Invoke(item) != null)
                     {

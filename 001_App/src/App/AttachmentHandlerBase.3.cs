@@ -102,7 +102,7 @@ namespace App
                         {
                             string format = StringTable2.Get(42499);
                             string name = Issue5IdReader.Call(change);
-                            DateTime? changeDate = ChangeDateReader.Call(change);
+                            DateTime? changeDate = ChangeDueDateReader.Call(change);
                             // The change date is used when it has a value; otherwise the creation
                             // date is used. Either way, date is always non-null going into the
                             // remark.
@@ -145,14 +145,14 @@ namespace App
                             Dictionary<string, object> values = BuildRowValues(idContext.File, transition, StringTable2.Get(41408), DictionaryHolder.Values);
                             // The row values are built before this call and passed to the merge in
                             // the same order.
-                            Submittal2TypeSetter.Call(idContext.File, StringTable2.Get(71799));
+                            SubmittalTypeSetter.Invoke(idContext.File, StringTable2.Get(71799));
                             Submittal2 merged = MergePropertiesWithValues(idContext.File, idContext.File, values);
                             // The merged file replaces the entry with the same id, and only when
                             // one is found; otherwise it is only logged.
-                            int index = DeviceFileIndexFinder.Call(DeviceFilesReader.Invoke(this), new Predicate<Submittal2>(idContext.IsSameId));
+                            int index = PredicateIndexFinder.Call(DeviceFilesReader.Invoke(this), new Predicate<Submittal2>(idContext.IsSameId));
                             if (index != FeatureFlags.Get(13528))
                             {
-                                ListItemReplacer.Call(DeviceFilesReader.Invoke(this), index, merged);
+                                ListIndexItemReplacer.Call(DeviceFilesReader.Invoke(this), index, merged);
                             }
                             InfoLogger.Call(AttachmentHandlerLogReader.Invoke(this), SingletonHolder0849.Invoke(StringTable2.Get(71802), SubmittalTitleSource.Call(idContext.File)));
                         }
@@ -188,10 +188,10 @@ namespace App
                         if (remote != null)
                         {
                             var nameContext = new FileNameContext();
-                            int index = DeviceFileIndexFinder.Call(DeviceFilesReader.Invoke(this), new Predicate<Submittal2>(pairContext.IsEquivalentId));
+                            int index = PredicateIndexFinder.Call(DeviceFilesReader.Invoke(this), new Predicate<Submittal2>(pairContext.IsEquivalentId));
                             if (index != FeatureFlags.Get(13540))
                             {
-                                ListItemReplacer.Call(DeviceFilesReader.Invoke(this), index, remote);
+                                ListIndexItemReplacer.Call(DeviceFilesReader.Invoke(this), index, remote);
                             }
 
                             // The mapping is looked up by the remote file name, so a missing

@@ -98,11 +98,11 @@ namespace App
                             RefreshFolder(key, FeatureFlags.Get(13776) != 0);
                     }
                     if (PathComparer.Invoke(GroupSourceHolder.Access(CurrentForgeSubmittalFolderReader.Invoke((this))), key, FeatureFlags.Get(13780) != 0))
-                        return GroupValueHolder.Access(CurrentForgeSubmittalFolderReader.Invoke((this)));
+                        return SubmittalFolderIdReader.Call(CurrentForgeSubmittalFolderReader.Invoke((this)));
                     // Same fallback order as above, matching groups with HasFileExtension and
                     // falling back to CollectRecords.
                     var group = GroupListHolder.Access(CurrentForgeSubmittalFolderReader.Invoke((this)))?.FirstOrDefault(filter.HasFileExtension);
-                    return (group != null ? GroupValueHolder.Invoke((group)) : null) ?? GroupValueHolder.Access(CollectRecords(key));
+                    return (group != null ? SubmittalFolderIdReader.Call((group)) : null) ?? SubmittalFolderIdReader.Call(CollectRecords(key));
                 }
                 else if ((int)HandlerConnectionTypeReader.Invoke((this)) == FeatureFlags.Get(13784))
                 {
@@ -161,8 +161,8 @@ namespace App
             if (FlagChecker.Invoke(key, ForgeProjectContainerIdReader.Access(AttachmentHandlerProjectReader.Invoke((this)))))
             {
                 var root = new ConflictPolicy();
-                PolicyNameHolder.Access(root, key);
-                PolicyChildrenHolder.Access(root, entries);
+                ConflictPolicyNameSetter.Invoke(root, key);
+                SubfolderSetter.Invoke(root, entries);
                 ConflictPolicyNameSetter.Access(root, StringTable2.Get(73492));
                 ConflictPolicyChildItemsSetter.Access(root, ObjectListFactory.Invoke());
                 return root;

@@ -39,7 +39,7 @@ namespace App
                 enumerator = EnumeratorProvider.Call(AttributeConfigPropertyNamesReader.Call(UploadCacheSentinel.Invoke(this)));
                 try
                 {
-                    while (EnumeratorMover.Invoke(ref enumerator))
+                    while (ListEnumeratorStepper.Invoke(ref enumerator))
                     {
                         var propertyName = ListEnumeratorCurrentReader.Invoke(ref enumerator);
                         string mappedName = null;
@@ -104,7 +104,7 @@ namespace App
                 enumerator = EnumeratorProvider.Call(AttributeConfigAttributeNamesReader.Call(UploadCacheSentinel.Invoke(this)));
                 try
                 {
-                    while (EnumeratorMover.Invoke(ref enumerator))
+                    while (ListEnumeratorStepper.Invoke(ref enumerator))
                     {
                         var filter = new NameFilter { Value = ListEnumeratorCurrentReader.Invoke(ref enumerator) };
                         // A listed attribute that the file does not carry falls back to an empty
@@ -149,7 +149,7 @@ namespace App
                 {
                     // Each selector delegate is created on first use and cached in Selectors, so
                     // later calls reuse it.
-                    return PageGroupList.Call(CurrentForgeSubmittalFolderReader.Invoke(this)).Select(Selectors.GetUrn ?? (Selectors.GetUrn = Selectors.Instance.GetUrnText)).ToArray();
+                    return FolderChildrenAccessor.Call(CurrentForgeSubmittalFolderReader.Invoke(this)).Select(Selectors.GetUrn ?? (Selectors.GetUrn = Selectors.Instance.GetUrnText)).ToArray();
                 }
                 
                 if ((int)HandlerConnectionTypeReader.Invoke(this) == FeatureFlags.Get(14044))

@@ -51,7 +51,7 @@ namespace App
         {
             // Each sync info is recorded once; repeated calls with the same instance do not add
             // duplicates.
-            if (!ListContainsHolder.Invoke(fileSyncInfos, syncInfo))
+            if (!ListContains.Invoke(fileSyncInfos, syncInfo))
             {
                 ListItemAppender.Invoke(fileSyncInfos, syncInfo);
             }
@@ -85,13 +85,13 @@ namespace App
                     }
                     // Cached items default to an empty value from CachedItemListFactory when the merged
                     // change has none.
-                    CachedItemsSetter.Invoke(
+                    IssueItemsSetter.Invoke(
                         state.ExpectedType,
                         Issue5AttachmentsReader.Invoke(state.ExpectedType)
                         ?? CachedItemListFactory.Get());
                     if (existing == null)
                     {
-                        CollectionItemAppender.Invoke(PendingChangesReader.Get(this), state.ExpectedType);
+                        ListAdder.Invoke(PendingChangesReader.Get(this), state.ExpectedType);
                     }
                     else
                     {
@@ -100,8 +100,8 @@ namespace App
                         int index = PredicateIndexFinder.Invoke(PendingChangesReader.Get(this), new System.Predicate<Issue5>(state.IsExactType));
                         if (index != FeatureFlags.Get(14324))
                         {
-                            System.Collections.Generic.List<CachedItem> cachedItems = Issue5AttachmentsReader.Invoke(ItemAtReader.Invoke(PendingChangesReader.Get(this), index));
-                            CachedItemsSetter.Invoke(state.ExpectedType, cachedItems);
+                            System.Collections.Generic.List<CachedItem> cachedItems = Issue5AttachmentsReader.Invoke(IndexedItemSelector.Invoke(PendingChangesReader.Get(this), index));
+                            IssueItemsSetter.Invoke(state.ExpectedType, cachedItems);
                             ListIndexItemReplacer.Invoke(PendingChangesReader.Get(this), index, state.ExpectedType);
                         }
                     }
@@ -110,7 +110,7 @@ namespace App
                     {
                         // Pending changes are queued after the metadata is built, so a failure
                         // while building never queues them.
-                        CollectionItemAppender.Invoke(pendingChanges, state.ExpectedType);
+                        ListAdder.Invoke(pendingChanges, state.ExpectedType);
                     }
                 }
                 else if (CanWrite(entry))

@@ -197,7 +197,7 @@ namespace App
             internal bool MatchesAttribute(StateTransition2 transition)
             {
                 if (FlagChecker.Invoke(
-                    NameReader.Call(
+                    StateNameReader.Invoke(
                         StateTransition2StateFromReader.Call(transition)),
                     this.AttributeName))
                 {
@@ -205,7 +205,7 @@ namespace App
                     {
                         return
                             FlagChecker.Invoke(
-                                NameReader.Call(
+                                StateNameReader.Invoke(
                                     StateTransition2StateToReader.Call(transition)),
                                 this.AttributeValue);
                     }
@@ -220,7 +220,7 @@ namespace App
             {
                 return
                     FlagChecker.Invoke(
-                        NameReader.Call(
+                        StateNameReader.Invoke(
                             StateTransition2StateFromReader.Call(transition)),
                         this.AttributeName);
             }
@@ -272,7 +272,7 @@ namespace App
                 {
                     return
                         FlagChecker.Invoke(
-                            ChangeTextReader.Call(change),
+                            Issue5CustomIdentifierReader.Invoke(change),
                             this.TypeName);
                 }
                 else
@@ -434,14 +434,14 @@ namespace App
                                 Submittal2TypeIdReader.Call(file),
                                 this.Candidate2))
                             {
-                                if (!StringEndsWithChecker.Call(
+                                if (!SuffixMatcher.Invoke(
                                     Submittal2TypeIdReader.Call(
                                         file),
                                     SingletonHolder0849.Invoke(
                                         StringTable2.Get(10358),
                                         this.Candidate1)))
                                 {
-                                    if (!StringEndsWithChecker.Call(
+                                    if (!SuffixMatcher.Invoke(
                                         Submittal2TypeIdReader.Call(
                                             file),
                                         SingletonHolder0849.Invoke(
@@ -451,7 +451,7 @@ namespace App
                                         if (!StringNullOrEmptyChecker.Invoke(this.Candidate3))
                                         {
                                             return
-                                                StringEndsWithChecker.Call(
+                                                SuffixMatcher.Invoke(
                                                     Submittal2TypeIdReader.Call(
                                                         file),
                                                     SingletonHolder0849.Invoke(

@@ -100,7 +100,7 @@ namespace App
                     }
 
                     // Let the listener store the new token.
-                    Action<string> tokenChanged = TokenCallbackAccessor.Invoke(owner);
+                    Action<string> tokenChanged = SaveCallbackReader.Invoke(owner);
                     // The listener is optional; renewal still succeeds when none is set.
                     if (tokenChanged != null)
                     {

@@ -76,8 +76,8 @@ namespace App
                         long delay = ConstantTable.Get(74124);
                         if (HeaderValuesLookup.Call(HttpResponseMessageHeadersReader.Call(response), StringTable.Get(227521), ref resetHeaderValues))
                         {
-                            delay = TextLength.Invoke(System.Linq.Enumerable.First<string>(resetHeaderValues));
-                            DateTimeOffset now = ClockProvider.Invoke();
+                            delay = StringLengthReader.Apply(System.Linq.Enumerable.First<string>(resetHeaderValues));
+                            DateTimeOffset now = SystemClock.Invoke();
                             // The reset header holds a point in time, so the current time is
                             // subtracted to get the remaining wait. A reset already in the past
                             // gives a negative delay.
@@ -94,7 +94,7 @@ namespace App
                         ObjectWarningLogger.Call(logger, OneValueFormatter.Invoke(StringTable.Get(289083), retryCount));
                     }
                 }
-                TaskAwaiter<string> contentAwaiter = TaskAwaiterProvider.Call(ContentReader.Call(HttpResponseMessageContentReader.Call(response)));
+                TaskAwaiter<string> contentAwaiter = TaskAwaiterProvider.Call(ContentReadHolder.Call(HttpResponseMessageContentReader.Call(response)));
                 string content = ResponseAccessor.Invoke(ref contentAwaiter);
                 // A marker in the response body is turned into ApiException3 so callers can tell a
                 // rejected token from normal content.

@@ -383,7 +383,7 @@ namespace App
 
             // The returned id comes from the file read back from the service, not from
             // uploadedFileId directly.
-            var retVal = FolderEntryIdReader.Invoke(this.callbacks.GetFile(uploadedFileId));
+            var retVal = EntryIdReader.Invoke(this.callbacks.GetFile(uploadedFileId));
             return ExpiryWrapper.Call(ref retVal);
         }
 
@@ -435,7 +435,7 @@ namespace App
         {
             var retVal = new FileEntry4();
             FileEntry4FileNameSetter.Invoke(retVal, DecodeName(FolderEntryNameReader.Invoke(entry)));
-            long fileId = FolderEntryIdReader.Invoke(entry);
+            long fileId = EntryIdReader.Invoke(entry);
             FileEntry4VersionIdentifierSetter.Invoke(retVal, ExpiryWrapper.Call(ref fileId));
             FileEntry4SourceSetter.Invoke(retVal, entry);
             retVal.Metadata = EntryMetadataReader.Invoke(entry);

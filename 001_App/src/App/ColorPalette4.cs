@@ -14,7 +14,7 @@ namespace App
         /// </summary>
         static ColorPalette4()
         {
-            HashSet<string> hashSet = StringSetFactory.Create(Comparers.Get());
+            HashSet<string> hashSet = StringSetFactory.Create(ComparerProvider.Invoke());
             SetHelpers.Add(hashSet, StringTable.Get(5523));
             SetHelpers.Add(hashSet, StringTable.Get(5548));
             AllowedColors = hashSet;

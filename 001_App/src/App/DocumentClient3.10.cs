@@ -350,7 +350,7 @@ namespace App
             /// </summary>
             internal bool HasNoValue(Attachment3 attachment)
             {
-                if (ValueTextReader.Invoke(attachment) == null)
+                if (Attachment3UrlReader.Access(attachment) == null)
                 {
                     return Attachment3IsFileUploadedReader.Invoke(attachment);
                 }
@@ -359,7 +359,7 @@ namespace App
 
             internal string ValueOrDefault(Attachment3 attachment)
             {
-                return ValueTextReader.Invoke(attachment);
+                return Attachment3UrlReader.Access(attachment);
             }
 
             /// <summary>
@@ -368,7 +368,7 @@ namespace App
             /// </summary>
             internal bool HasAnyValue(Attachment3 attachment)
             {
-                if (ValueTextReader.Invoke(attachment) != null || Attachment3IsFileUploadedReader.Invoke(attachment))
+                if (Attachment3UrlReader.Access(attachment) != null || Attachment3IsFileUploadedReader.Invoke(attachment))
                 {
                     return (int)ValueTypeKindReader.Invoke(attachment) == FeatureFlags.Get(88488);
                 }
@@ -377,7 +377,7 @@ namespace App
 
             internal string RawValueOf(Attachment3 attachment)
             {
-                return ValueTextReader.Invoke(attachment);
+                return Attachment3UrlReader.Access(attachment);
             }
 
             /// <summary>

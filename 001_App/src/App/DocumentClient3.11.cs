@@ -265,7 +265,7 @@ namespace App
                 }
                 else
                 {
-                    location = ProjectValueReader.Get(project);
+                    location = ForgeProjectContainerIdReader.Invoke(project);
                 }
                 // Fail before any request is sent when the project location does not pass this
                 // check. A missing project falls back to DefaultPath.Value, so that default must

@@ -39,7 +39,7 @@ namespace App
 			{
 				CachedItem cachedItem = new CachedItem();
 				CachedItemIdSetter.Invoke(cachedItem, ResponseIdReader.Invoke(storageItem));
-				CachedItemDisplayNameSetter.Invoke(cachedItem, StorageItemDisplayNameAccessor.Invoke(storageItem));
+				CachedItemDisplayNameSetter.Invoke(cachedItem, StorageItemDisplayNameReader.GetValue(storageItem));
 				CachedItemRfiIdSetter.Invoke(cachedItem, Issue5IdReader.Invoke(this.FolderId));
 				ItemFieldSetter.Invoke(cachedItem, Issue5TitleReader.Invoke(this.FolderId));
 				AttachmentTypeSetter.Invoke(cachedItem, (AttachmentType)FeatureFlags.Get(88576));

@@ -236,7 +236,7 @@ namespace App
                 // This runs the download against a client built from the owner's client chain and
                 // reports through the same progress callback. The bool it returns is whatever
                 // Download reports.
-                return this.Owner.Download(IntegrationBuilder.Build(TokenResponse2AccessTokenReader.Get(ForgeCredentials2TokenReader.Get(SessionCredentialsReader.Get(ClientAccessor.GetClient(this.Owner))))), this.OnProgress);
+                return this.Owner.Download(IntegrationBuilder.Build(AccessTokenReader.Invoke(ForgeCredentials2TokenReader.Get(SessionCredentialsReader.Get(ClientAccessor.GetClient(this.Owner))))), this.OnProgress);
             }
         }
 

@@ -214,7 +214,7 @@ namespace App
 			}
 			if ( result != null )
 			{
-				return UploadUrlReader.Invoke( result );
+				return UploadResult2UrlReader.Invoke( result );
 			}
 			return null;
 		}
@@ -232,9 +232,9 @@ namespace App
 			// The response field may be a single object or an array; an array is filtered, and a
 			// single object is wrapped in a one-element array so both shapes go through the same
 			// selection below.
-			if ( ArrayListCast.AsArrayList( Dictionaries.Invoke( firstData, StringTable2.Get( 128645 ) ) ) != null )
+			if ( ArrayListCast.AsArrayList( DictionaryValueReader.Get( firstData, StringTable2.Get( 128645 ) ) ) != null )
 			{
-				Dictionary<string, object>[] allEntries = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>[]>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), Dictionaries.Invoke( firstData, StringTable2.Get( 128645 ) ) ) );
+				Dictionary<string, object>[] allEntries = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>[]>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), DictionaryValueReader.Get( firstData, StringTable2.Get( 128645 ) ) ) );
 				Func<Dictionary<string, object>, bool> hasEntryFilter;
 				if ( ( hasEntryFilter = DocumentClient3.DelegateCache.HasEntryFilter ) == null )
 				{
@@ -244,7 +244,7 @@ namespace App
 			}
 			else
 			{
-				Dictionary<string, object> entry = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), Dictionaries.Invoke( firstData, StringTable2.Get( 128645 ) ) ) );
+				Dictionary<string, object> entry = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), DictionaryValueReader.Get( firstData, StringTable2.Get( 128645 ) ) ) );
 				entries = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68820 ) );
 				entries[ FeatureFlags.Get( 68824 ) ] = entry;
 			}
@@ -254,13 +254,13 @@ namespace App
 			string secondResponse = this.GetSetting( ForgeFolder2ProjectIdReader.Invoke( page ), entryValue );
 			Dictionary<string, object> secondData = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>>( secondResponse );
 			Dictionary<string, object>[] resolvedEntries;
-			if ( ArrayListCast.AsArrayList( Dictionaries.Invoke( secondData, StringTable2.Get( 259687 ) ) ) != null )
+			if ( ArrayListCast.AsArrayList( DictionaryValueReader.Get( secondData, StringTable2.Get( 259687 ) ) ) != null )
 			{
-				resolvedEntries = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>[]>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), Dictionaries.Invoke( secondData, StringTable2.Get( 259687 ) ) ) ).Where( DocumentClient3.DelegateCache.HasResolvedFilter ?? ( DocumentClient3.DelegateCache.HasResolvedFilter = new Func<Dictionary<string, object>, bool>( DocumentClient3.DelegateCache.Instance.HasResolvedEntry ) ) ).ToArray<Dictionary<string, object>>();
+				resolvedEntries = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>[]>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), DictionaryValueReader.Get( secondData, StringTable2.Get( 259687 ) ) ) ).Where( DocumentClient3.DelegateCache.HasResolvedFilter ?? ( DocumentClient3.DelegateCache.HasResolvedFilter = new Func<Dictionary<string, object>, bool>( DocumentClient3.DelegateCache.Instance.HasResolvedEntry ) ) ).ToArray<Dictionary<string, object>>();
 			}
 			else
 			{
-				Dictionary<string, object> resolvedEntry = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), Dictionaries.Invoke( secondData, StringTable2.Get( 259687 ) ) ) );
+				Dictionary<string, object> resolvedEntry = JavaScriptSerializerFactory.Call().Deserialize<Dictionary<string, object>>( JavaScriptObjectSerializer.Call( JavaScriptSerializerFactory.Call(), DictionaryValueReader.Get( secondData, StringTable2.Get( 259687 ) ) ) );
 				resolvedEntries = DictionaryArrayFactory.CreateDictionaryArray( FeatureFlags.Get( 68828 ) );
 				resolvedEntries[ FeatureFlags.Get( 68832 ) ] = resolvedEntry;
 			}

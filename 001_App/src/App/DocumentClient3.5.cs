@@ -17,7 +17,7 @@ namespace App
 				session = sync.GetAuthToken(hubId, projectId);
 				// The session is written to the cache before returning, so later calls for the
 				// same project reuse it without a new sign-in.
-				CacheWriter.Invoke(cache, projectId, session);
+				DictionaryValueSetter.Invoke(cache, projectId, session);
 			}
 			return session;
 		}

@@ -16,9 +16,9 @@ namespace App
             var patterns = StringListFactory.Call();
             // When the project's text value is empty, a path combined from the project's own value
             // is used instead.
-            ForgeProjectContainerIdSetter.Invoke(locals.folder, StringNullOrEmptyChecker.Call(ProjectTextReader.Invoke(locals.folder))
+            ForgeProjectContainerIdSetter.Invoke(locals.folder, StringNullOrEmptyChecker.Call(ForgeProjectContainerIdReader.Invoke(locals.folder))
                 ? StringReplacer.Invoke(ForgeProjectContainerIdReader.Invoke(locals.folder), StringTable.Get(259704), "")
-                : ProjectTextReader.Invoke(locals.folder));
+                : ForgeProjectContainerIdReader.Invoke(locals.folder));
             // Include patterns get the prefix wrapper and exclude patterns the suffix wrapper; a
             // null filter or empty list adds nothing.
             if (filter != null && ItemFilterStatusesReader.Call(filter) != null)
@@ -72,14 +72,14 @@ namespace App
             {
                 // ignored
             }
-            var enumerator = IssueEnumeratorSource.Invoke(issues);
+            var enumerator = EnumeratorProvider.Call(issues);
             try
             {
                 DocumentClient3.ItemEntry entry;
-                while (RedbudSlot.Call(ref enumerator))
+                while (ListEnumeratorStepper.Invoke(ref enumerator))
                 {
                     entry = new DocumentClient3.ItemEntry();
-                    entry.item = IssueCursor.Call(ref enumerator);
+                    entry.item = ListEnumeratorCurrentReader.Invoke(ref enumerator);
                     IssueItemsSetter.Invoke(entry.item, BuildFilterRows(entry.item, locals.folder, includeDetails));
                     // Related item names are gathered only for issues whose related collection
                     // exceeds the threshold; the folder list is loaded once and reused for later
@@ -127,7 +127,7 @@ namespace App
                 .Select(new Func<string, StorageItem>(locals.FindItemByUrn))
                 .ToList();
             locals.Attachments = CachedItemListFactory.Call();
-            ListItemsAppender.Invoke(locals.Attachments, linkedItems.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
+            ListRangeAdder.AddRange(locals.Attachments, linkedItems.Select(new Func<StorageItem, CachedItem>(locals.CreateAttachment)).ToList());
             var folderEntries = this.SafeInvoke(locals.GetFolderItems);
             var versionItems = folderEntries.Where(DocumentClient3.DelegateCache.KeyedValueFilter ??= DocumentClient3.DelegateCache.Instance.HasKey)
                 .Select(DocumentClient3.DelegateCache.KeyedValueSelector ??= DocumentClient3.DelegateCache.Instance.KeyOf)
@@ -137,7 +137,7 @@ namespace App
             // only for items that pass the attachment check.
             if (folderEntries.Any())
             {
-                ListItemsAppender.Invoke(
+                ListRangeAdder.AddRange(
                     locals.Attachments,
                     versionItems.Where(new Func<StorageItem, bool>(locals.HasAttachment))
                         .ToList()

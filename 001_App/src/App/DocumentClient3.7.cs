@@ -20,7 +20,7 @@ namespace App
             List<CachedItem> accessibleItems = Enumerable.ToList<CachedItem>(Enumerable.Where<CachedItem>(Issue5AttachmentsReader.Invoke(issue), new Func<CachedItem, bool>(state.IsAccessible)));
             // The issue's display name is set to key, separator and title before any folder is
             // built, so the folder names below read the same title value.
-            Issue5TitleSetter.Invoke(issue, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
+            Issue5TitleSetter.Invoke(issue, ThreeStringConcatenator.Run(Issue5CustomIdentifierReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
             JournalWriter2.Invoke(issue, Issue5CustomIdentifierReader.Invoke(issue));
             // Combined mode returns one folder holding the issue and all filtered items together;
             // otherwise a root folder is returned with a subfolder per non-empty category.
@@ -34,9 +34,9 @@ namespace App
                 string folderName;
                 // The key check decides whether the folder name carries the key prefix; the else
                 // branch names the folder from the cleaned title alone.
-                if (!StringNullOrEmptyChecker.Run(IssueKeyReader.Invoke(issue)))
+                if (!StringNullOrEmptyChecker.Run(Issue5CustomIdentifierReader.Invoke(issue)))
                 {
-                    string key = IssueKeyReader.Invoke(issue);
+                    string key = Issue5CustomIdentifierReader.Invoke(issue);
                     string separator = StringTable2.Get(12706);
                     string title = Issue5TitleReader.Invoke(issue);
                     // The character array built here is passed with the title to CharTrimmer, and
@@ -65,7 +65,7 @@ namespace App
             AddCategoryFolder(subfolders, accessibleItems, StringTable2.Get(259730), (RFIFolderType)FeatureFlags.Get(68924));
             ConflictPolicy root = new ConflictPolicy();
             FolderIdSetter.Invoke(root, Issue5IdReader.Invoke(issue));
-            ConflictPolicyNameSetter.Invoke(root, ThreeStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
+            ConflictPolicyNameSetter.Invoke(root, ThreeStringConcatenator.Run(Issue5CustomIdentifierReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue)));
             SubfolderSetter.Invoke(root, subfolders);
             // The root folder's own contents hold only the issue; the filtered items live in the
             // category subfolders.
@@ -85,7 +85,7 @@ namespace App
             // The contents list is filled before the count check, so it is built and discarded
             // when no folder is added.
             CollectionAppender.Invoke(contents, items);
-            if (ListCounter.Invoke(items) > FeatureFlags.Get(68932))
+            if (ListCountReader.Invoke(items) > FeatureFlags.Get(68932))
             {
                 ConflictPolicy folder = new ConflictPolicy();
                 ConflictPolicyNameSetter.Invoke(folder, name);
@@ -95,7 +95,7 @@ namespace App
                 SubfolderSetter.Invoke(folder, ConflictPolicyListFactory.Run());
                 ConflictPolicyChildItemsSetter.Invoke(folder, contents);
                 FolderTypeSetter.Invoke(folder, folderType);
-                ListItemAdder.Invoke(folders, folder);
+                ListAdder.Invoke(folders, folder);
             }
         }
         /// <summary>
@@ -219,7 +219,7 @@ namespace App
         {
             if (!NullableBoolValueReader.Run(ref normalized))
             {
-                return FourStringConcatenator.Run(IssueKeyReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue), StringTable2.Get(57932));
+                return FourStringConcatenator.Run(Issue5CustomIdentifierReader.Invoke(issue), StringTable2.Get(12706), Issue5TitleReader.Invoke(issue), StringTable2.Get(57932));
             }
             // The normalized form leaves out the issue key, so two issues with the same title
             // yield the same file name.

@@ -17,9 +17,9 @@ namespace App
             // Worked example: first of 20 chars, the default " - " separator (3) and an empty
             // suffix give fixedLength 23, so with maxLength 255 the second part may keep 232
             // chars.
-            int fixedLength = LengthCounter.Invoke(first) + LengthCounter.Invoke(separator) + LengthCounter.Invoke(suffix);
+            int fixedLength = StringLengthReader.Apply(first) + StringLengthReader.Apply(separator) + StringLengthReader.Apply(suffix);
             int available = maxLength - fixedLength;
-            if (LengthCounter.Invoke(second) > available)
+            if (StringLengthReader.Apply(second) > available)
             {
                 // When the second part would push the total past maxLength, only the second part
                 // is cut to fit the room left after first, separator and suffix. First and suffix
@@ -91,8 +91,8 @@ namespace App
                 // The submittal's own display value is rewritten to prefix, separator and date
                 // before it is added as an entry. Later readers of the submittal see this changed
                 // value.
-                Submittal2TitleSetter.Invoke(submittal, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
-                UrnSlot.Invoke(submittal, Submittal2CustomIdentifierReader.Invoke(submittal));
+                Submittal2TitleSetter.Invoke(submittal, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleAccessor.Invoke(submittal)));
+                SubmittalFileNameSetter.Invoke(submittal, Submittal2CustomIdentifierReader.Invoke(submittal));
                 List<object> contents = ObjectListFactory.Call();
                 ListAdder.Invoke(contents, submittal);
                 CollectionAppender.Invoke(contents, visibleItems.Concat(accessibleItems));
@@ -105,14 +105,14 @@ namespace App
                 {
                     string prefix = Submittal2TypeIdReader.Invoke(submittal);
                     string separator = StringTable.Get(12706);
-                    string date = SubmittalTitleReader.Invoke(submittal);
+                    string date = SubmittalTitleAccessor.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68960));
                     separators[ConstantTable.Get(68964)] = (char)ConstantTable.Get(68968);
                     title = ThreeStringConcatenator.Call(prefix, separator, CharTrimmer.Invoke(date, separators));
                 }
                 else
                 {
-                    string date = SubmittalTitleReader.Invoke(submittal);
+                    string date = SubmittalTitleAccessor.Invoke(submittal);
                     char[] separators = CharArrayFactory.CreateArray(ConstantTable.Get(68972));
                     separators[ConstantTable.Get(68976)] = (char)ConstantTable.Get(68980);
                     title = CharTrimmer.Invoke(date, separators);
@@ -130,7 +130,7 @@ namespace App
             AppendFolderGroup(childFolders, accessibleItems, StringTable.Get(259730), (SubmittalFolderType)ConstantTable.Get(68992));
             ProjectFolder result = new ProjectFolder();
             ProjectFolderIdSetter.Invoke(result, Submittal2IdReader.Invoke(submittal));
-            ProjectFolderNameSetter.Invoke(result, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleReader.Invoke(submittal)));
+            ProjectFolderNameSetter.Invoke(result, ThreeStringConcatenator.Call(Submittal2TypeIdReader.Invoke(submittal), StringTable.Get(12706), SubmittalTitleAccessor.Invoke(submittal)));
             ChildFoldersSetter.Invoke(result, childFolders);
             List<object> rootEntries = ObjectListFactory.Call();
             ListAdder.Invoke(rootEntries, submittal);
@@ -143,7 +143,7 @@ namespace App
         {
             List<object> contents = ObjectListFactory.Call();
             CollectionAppender.Invoke(contents, items);
-            if (ListCounter.Invoke(items) > ConstantTable.Get(69000))
+            if (ListCountReader.Invoke(items) > ConstantTable.Get(69000))
             {
                 ProjectFolder folder = new ProjectFolder();
                 ProjectFolderNameSetter.Invoke(folder, title);

@@ -21,13 +21,13 @@ namespace App
                 .ToList();
 
             scope.Items = SubmittalItemListFactory.Invoke();
-            ItemStore.Resolve(scope.Items, nodes.Select(scope.ToSubmittalItem).ToList());
+            ListRangeAdder.AddRange(scope.Items, nodes.Select(scope.ToSubmittalItem).ToList());
 
             var revisionContainers = this.SafeInvoke(() => scope.LoadAttachments());
 
             if (revisionContainers.Any())
             {
-                ItemStore.Resolve(scope.Items, revisionContainers
+                ListRangeAdder.AddRange(scope.Items, revisionContainers
                     .Where(scope.IsIncluded)
                     .ToList()
                     .Select(scope.AttachmentToItem)

@@ -241,7 +241,7 @@ namespace App
 			/// </summary>
 			internal bool MatchesEntryName(ZipArchiveEntry entry)
 			{
-				return StringOps.Call(EntryNameReader.Invoke(entry), ExpectedEntryName, (StringComparison)ConstantTable.Get(88928));
+				return StringEquality.Call(EntryNameReader.Invoke(entry), ExpectedEntryName, (StringComparison)ConstantTable.Get(88928));
 			}
 
 			public string ExpectedEntryName;

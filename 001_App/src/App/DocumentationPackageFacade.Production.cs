@@ -228,7 +228,7 @@ namespace App
                                                                                                         StringTable.Get(10361)), System.Array.Empty<object>());
                                                     string response = GatewayHolder.Call(this).IsAvailable(LoadCachedItem(), key);
                                                     InfoLogger.Invoke(CachedConnectionBaseManagerLoggerReader.Invoke(this), StringTable.Get(321855));
-                                                    return LengthCounter.Invoke(response) == ConstantTable.Get(83796);
+                                                    return StringLengthReader.Apply(response) == ConstantTable.Get(83796);
                                                 }
                 );
         }

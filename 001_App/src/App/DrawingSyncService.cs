@@ -177,7 +177,7 @@ namespace App
             }
             else
             {
-                name = ProcoreFileNameReader.Invoke(projectFile) ?? head;
+                name = ProjectFileNameReader.Apply(projectFile) ?? head;
             }
             nameMatch.Name = name;
             long setId = FeatureFlags.Get(18028);
@@ -195,10 +195,10 @@ namespace App
                 {
                     setId = IdParser.Call(DocumentRecordIdReader.Invoke(DrawingSetConfigReader.Invoke(config)));
                 }
-                dateTime2 = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
+                dateTime2 = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (NullablePresenceChecker.Call(ref dateTime2))
                 {
-                    dateTimeCreated = CreatedDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
+                    dateTimeCreated = DrawingDateSetting.Invoke(DrawingSetConfigReader.Invoke(config));
                 }
                 dateTime2 = DocumentRecordReceivedDateReader.Invoke(DrawingSetConfigReader.Invoke(config));
                 if (NullablePresenceChecker.Call(ref dateTime2))
@@ -354,7 +354,7 @@ namespace App
             {
                 amazonKey = "";
             }
-            UploadKeySetter.Invoke(drawingUpload, amazonKey);
+            UploadUuidSetter.Invoke(drawingUpload, amazonKey);
             DateTime createdDate;
             if (!NullablePresenceChecker.Call(ref dateTimeCreated))
             {
@@ -409,7 +409,7 @@ namespace App
             // dictionary never holds an empty list.
             if (KeyPresence.Invoke(UploadsAccessor.Call(this), key))
             {
-                ListAppender.Invoke(DictionaryIndexer.Invoke(UploadsAccessor.Call(this), key), drawingUpload);
+                ListAppender.Invoke(DictionaryItemReader.Call(UploadsAccessor.Call(this), key), drawingUpload);
             }
             else
             {
@@ -432,18 +432,18 @@ namespace App
             Dictionary<(long, long), List<DrawingUpload>>.Enumerator enumerator = DictionaryEnumeratorSource.Invoke(UploadsAccessor.Call(this));
             try
             {
-                while (EnumeratorAdvance.Call(ref enumerator))
+                while (DictionaryEnumeratorMover.Call(ref enumerator))
                 {
                     KeyValuePair<(long, long), List<DrawingUpload>> keyValuePair = EnumeratorCurrent.Call(ref enumerator);
                     try
                     {
                         // The key's second item is the folder id and the first is the set id,
                         // matching the order used when the key was built.
-                        apiClient.Contacts.PostPageSet(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), PairKey.Call(ref keyValuePair).Item2, DrawingUploadPairValueReader.Call(ref keyValuePair), PairKey.Call(ref keyValuePair).Item1, UploadOptionSetting.Invoke(config));
+                        apiClient.Contacts.PostPageSet(ProcoreConfigProjectOrCompanyIdReader.Invoke(config), PairKeyReader.Invoke(ref keyValuePair).Item2, DrawingUploadPairValueReader.Call(ref keyValuePair), PairKeyReader.Invoke(ref keyValuePair).Item1, UploadOptionSetting.Invoke(config));
                     }
                     catch (Exception ex)
                     {
-                        TwoValueErrorLogger.Invoke(logger, StringTable2.Get(96906), PairKey.Call(ref keyValuePair).Item1, ExceptionMessageGetter.Invoke(ex));
+                        TwoValueErrorLogger.Invoke(logger, StringTable2.Get(96906), PairKeyReader.Invoke(ref keyValuePair).Item1, ExceptionMessageGetter.Invoke(ex));
                     }
                 }
             }
@@ -655,7 +655,7 @@ namespace App
             public long VersionId;
             internal bool MatchesVersionId(DrawingRevision candidate)
             {
-                return RevisionIdReader.Invoke(candidate) == VersionId;
+                return RecordIdReader.Invoke(candidate) == VersionId;
             }
         }
         private sealed class NameMatch

@@ -154,7 +154,7 @@ namespace App
             // An existing child with a matching name is returned before any permission check.
             // Reusing a folder never requires write permission; only creating one does.
             Folder2 existing = ChildListAccessor.Invoke(listing)
-                .FirstOrDefault(folder => StringOps.Call(InstanceHolder10610.Invoke(Folder2NameReader.Invoke(folder)), InstanceHolder10610.Invoke(name), (StringComparison)ConstantTable.Get(78116)));
+                .FirstOrDefault(folder => StringEquality.Call(InstanceHolder10610.Invoke(Folder2NameReader.Invoke(folder)), InstanceHolder10610.Invoke(name), (StringComparison)ConstantTable.Get(78116)));
 
             if (existing != null)
             {
@@ -170,7 +170,7 @@ namespace App
                 throw ExceptionFactory.Call(StringTable.Get(66013));
             }
 
-            if (StringEndsWithChecker.Invoke(name, StringTable.Get(23353)) || StringEndsWithChecker.Invoke(name, StringTable.Get(10361)))
+            if (SuffixMatcher.Invoke(name, StringTable.Get(23353)) || SuffixMatcher.Invoke(name, StringTable.Get(10361)))
             {
                 ObjectWarningLogger.Invoke(Log, StringTable.Get(66100));
             }
@@ -309,7 +309,7 @@ namespace App
 
         public bool IsValidName(string name)
         {
-            if (StringEndsWithChecker.Invoke(name, StringTable.Get(10361)))
+            if (SuffixMatcher.Invoke(name, StringTable.Get(10361)))
             {
                 return ConstantTable.Get(12656) != 0;
             }

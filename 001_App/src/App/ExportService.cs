@@ -110,7 +110,7 @@ namespace App
         {
             if (EnumFlagChecker.Invoke(ObjectHelper.Invoke(this), scope))
             {
-                CollectionAdder.Append(builder.Scopes, scopeName);
+                ListAdder.Invoke(builder.Scopes, scopeName);
             }
         }
     }

@@ -1,11 +1,5 @@
 namespace App
 {
-    /// <summary>Sets the title of a submittal record.</summary>
-    internal sealed class FieldSetter01
-    {
-        internal static void Invoke(Submittal2 record, string value) => record.Title = value;
-    }
-
     /// <summary>Sets the lead time of a submittal record.</summary>
     internal sealed class SubmittalLeadTimeSetter
     {
@@ -16,18 +10,6 @@ namespace App
     internal sealed class SubmittalCustomIdentifierSetter
     {
         internal static void Invoke(Submittal2 record, string value) => record.CustomIdentifier = value;
-    }
-
-    /// <summary>Sets the identifier of a submittal record.</summary>
-    internal sealed class FieldSetter04
-    {
-        internal static void Invoke(Submittal2 record, string value) => record.Identifier = value;
-    }
-
-    /// <summary>Sets the spec identifier of a submittal record.</summary>
-    internal sealed class SpecIdentifierSetter
-    {
-        internal static void Invoke(Submittal2 record, string value) => record.SpecIdentifier = value;
     }
 
     /// <summary>Sets the type of a submittal record.</summary>

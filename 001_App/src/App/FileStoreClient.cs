@@ -46,8 +46,8 @@ namespace App
                 // value must hand out a fresh dictionary each time or the flags would leak between
                 // calls.
                 headers = headers ?? StringMapFactory.NewDictionary();
-                DictionaryWriter2.Set(headers, StringTable2.Get(238157), StringConverter.Convert(BoolBox.Box(ref includeFiles)));
-                DictionaryWriter2.Set(headers, StringTable2.Get(238188), StringConverter.Convert(BoolBox.Box(ref includeVersions)));
+                DictionaryWriter2.Set(headers, StringTable2.Get(238157), StringConverter.Convert(ReferenceBoolReader.Convert(ref includeFiles)));
+                DictionaryWriter2.Set(headers, StringTable2.Get(238188), StringConverter.Convert(ReferenceBoolReader.Convert(ref includeVersions)));
                 TimeSpan? timeout = null;
                 TimeSpanResetter.ResetTimeout(ref timeout);
                 HttpClient client = ApiGateway.CreateClient(Log, Transport, tenantId, isValidated, FeatureFlags.Get(64276) != 0, timeout);
@@ -106,7 +106,7 @@ namespace App
 
                 // Only the first match by name is returned. If the parent holds two children with
                 // equal names, the later ones are never reached.
-                FolderItem existing = ChildrenSelector.GetChildren(FolderFetchInvoker.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => TextEquality.Matches(FolderItemNameReader.GetName(child), FolderRequestNameReader.GetName(criteria)));
+                FolderItem existing = ChildrenSelector.GetChildren(FolderFetchInvoker.Invoke(fetchFolder, ParentIdReader.Get(criteria))).FirstOrDefault(child => StringMatcher.Call(FolderItemNameReader.GetName(child), FolderRequestNameReader.GetName(criteria)));
                 if (existing != null)
                 {
                     return existing;
@@ -290,7 +290,7 @@ namespace App
             try
             {
                 headers = headers ?? StringMapFactory.NewDictionary();
-                DictionaryWriter2.Set(headers, StringTable2.Get(238811), StringConverter.Convert(BoolBox.Box(ref withUrls)));
+                DictionaryWriter2.Set(headers, StringTable2.Get(238811), StringConverter.Convert(ReferenceBoolReader.Convert(ref withUrls)));
                 ProjectFile file = serializer.SendRequest<ProjectFile>(client, StringTable2.Get(218757), url, headers, null, IsNotFoundResponse, HttpResponseMessageActionHolder.Value);
                 return StringNullOrEmptyChecker.IsEmpty(FileNameReader.Get(file)) ? NoFile.Value : file;
             }
@@ -554,15 +554,15 @@ namespace App
 
                 // The async results are waited on synchronously here, so this call blocks its
                 // thread until each step finishes.
-                var namesAwaiter = TaskAwaiterGetter.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
+                var namesAwaiter = TaskAwaiterProvider.Invoke(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
 
-                var paths = ResultReader.GetResult(ref namesAwaiter);
+                var paths = ResponseAccessor.Get(ref namesAwaiter);
                 SendAccessLog(tenantId, UploadIdReader.Get(upload), paths, scopeId);
-                var versionAwaiter = VersionAwaiter.Get(UploadLatestVersionAsync(tenantId, UploadIdReader.Get(upload), file.DisplayPath, folder, new FileIdSelector(fileId =>
+                var versionAwaiter = TaskAwaiterProvider.Invoke(UploadLatestVersionAsync(tenantId, UploadIdReader.Get(upload), file.DisplayPath, folder, new FileIdSelector(fileId =>
                 {
                     return UploadToSubmittal(localPath, scopeId, fileId, DefaultPath.Value);
                 }), file, new long?(folderId), FeatureFlags.Get(64380) != 0, new long?(scopeId)));
-                return ResultReader.GetResult(ref versionAwaiter);
+                return ResponseAccessor.Get(ref versionAwaiter);
             }
             catch (Exception ex)
             {
@@ -596,9 +596,9 @@ namespace App
                     return UploadToProject(localPath, fileId, DefaultPath.Value);
                 }), file, rootUrl, new long?(folderId));
 
-                var namesAwaiter = TaskAwaiterGetter.GetAwaiter(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
+                var namesAwaiter = TaskAwaiterProvider.Invoke(SegmentUploader.UploadAsync(LocalPathReader.Get(file), upload));
 
-                var paths = ResultReader.GetResult(ref namesAwaiter);
+                var paths = ResponseAccessor.Get(ref namesAwaiter);
                 long? scopeId = null;
                 NullableLongResetter.ResetNullableLong(ref scopeId);
                 SendAccessLog(tenantId, UploadIdReader.Get(upload), paths, scopeId);
@@ -606,11 +606,11 @@ namespace App
                 // the server added during this upload.
                 var refreshedFolder = FetchRecord(folderId, FeatureFlags.Get(64392) != 0, FeatureFlags.Get(64396) != 0);
                 NullableLongResetter.ResetNullableLong(ref scopeId);
-                var versionAwaiter = VersionAwaiter.Get(UploadLatestVersionAsync(tenantId, UploadIdReader.Get(upload), file.DisplayPath, refreshedFolder, new FileIdSelector(fileId =>
+                var versionAwaiter = TaskAwaiterProvider.Invoke(UploadLatestVersionAsync(tenantId, UploadIdReader.Get(upload), file.DisplayPath, refreshedFolder, new FileIdSelector(fileId =>
                 {
                     return UploadToProject(localPath, fileId, DefaultPath.Value);
                 }), file, new long?(folderId), FeatureFlags.Get(64400) != 0, scopeId));
-                return ResultReader.GetResult(ref versionAwaiter);
+                return ResponseAccessor.Get(ref versionAwaiter);
             }
             catch (Exception ex)
             {
@@ -883,12 +883,12 @@ namespace App
                     byte[] buffer = ByteArrayFactory.CreateByteArray(length);
                     // A single Read call is assumed to fill the buffer. The stream position moves
                     // forward by what was read, and that position ends the loop.
-                    StreamReads.Read(stream, buffer, FeatureFlags.Get(64452), length);
+                    StreamChunkReader.Invoke(stream, buffer, FeatureFlags.Get(64452), length);
 
                     var checksum = new UploadManifest.FileChecksum();
                     FileChecksumSizeSetter.Set(checksum, length);
                     Sha256Setter.Set(checksum, Sha256Hex(buffer));
-                    Md5Setter.Set(checksum, Md5Hex(buffer));
+                    ChecksumMd5Setter.Invoke(checksum, Md5Hex(buffer));
                     ChecksumListAdder.Add(checksums, checksum);
                 }
             }

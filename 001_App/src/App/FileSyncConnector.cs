@@ -42,7 +42,7 @@ namespace App
         }
 
         public string IntegrationName             => RequirementFormatter.Format((IntegrationExtensions.Requirements)ConstantTable.Get(12932));
-        public Type ConnectionType2               => ReflectionHelper.GetTypeFromHandle(WriterTypeHandle.GetTypeHandle());
+        public Type ConnectionType2               => ReflectionHelper.GetTypeFromHandle(ProjectSightClientTypeHandle.GetTypeHandle());
         public IntegrationExtensions.Requirements Requirements => (IntegrationExtensions.Requirements)ConstantTable.Get(12936);
 
         public string[] RequiredFiles
@@ -112,7 +112,7 @@ namespace App
         static FileSyncConnector()
         {
             skippedExtensions
-                    = new HashSet<string>(Comparers.Get())
+                    = new HashSet<string>(ComparerProvider.Invoke())
                     {
                         StringTable.Get(67781),
                         StringTable.Get(67808),
@@ -214,7 +214,7 @@ namespace App
             DocumentFolder result = null;
 
             // Retrieve from cache if specified and it exists.
-            if(useCache && DictionaryHelper.TryGetValue(folderCache, path, ref result))
+            if(useCache && DictionaryValueTryGetter.Invoke(folderCache, path, ref result))
             {
                 return result;
             }
@@ -274,7 +274,7 @@ namespace App
 
             // Both sides are normalized before comparing, so an existing folder whose name differs
             // only in form is reused instead of a duplicate being created.
-            DocumentFolder folder = DocumentFolderFoldersReader.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringOps.AreEqual(InstanceHolder10610.Normalize(DocumentFolderNameReader.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
+            DocumentFolder folder = DocumentFolderFoldersReader.GetSubfolders(GetFolder(parentPath, ConstantTable.Get(12992) != 0)).FirstOrDefault(subfolder => StringEquality.Call(InstanceHolder10610.Normalize(DocumentFolderNameReader.GetName(subfolder)), InstanceHolder10610.Normalize(name), (StringComparison)ConstantTable.Get(78140)));
             if(folder != null)
             {
                 InfoLogger.Write( Log,  ThreeStringConcatenator.Concat(StringTable.Get(68035), DocumentFolderNameReader.GetName(folder), StringTable.Get(63854)));

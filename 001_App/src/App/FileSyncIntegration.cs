@@ -233,7 +233,7 @@ namespace App
 		public string BuildDestinationPath(string sourcePath, string targetPath, FileSync.FileSyncInfo info,
 			FileEntry4 entry, bool silent = false)
 		{
-			return FileEntryIdReader.Invoke(FileSyncIntegrationConnectionReader.Call(this).AddItemIfMissing(targetPath, sourcePath, OnItemAdded));
+			return ShareFileEntryIdReader.Invoke(FileSyncIntegrationConnectionReader.Call(this).AddItemIfMissing(targetPath, sourcePath, OnItemAdded));
 		}
 
 		/// <summary>
@@ -282,8 +282,8 @@ namespace App
 			FileEntry4FileNameSetter.Invoke(fileEntry,
 				DecodeName(FileEntryNameReader.Invoke(item)));
 			// The source key is copied directly, and the other fields go through setters.
-			fileEntry.SourceFileId = SharedFileEntryIdReader.Invoke(item);
-			FileEntry4VersionIdentifierSetter.Invoke(fileEntry, FileEntryIdReader.Invoke(item));
+			fileEntry.SourceFileId = ShareFileEntryIdReader.Invoke(item);
+			FileEntry4VersionIdentifierSetter.Invoke(fileEntry, ShareFileEntryIdReader.Invoke(item));
 			FileEntry4SourceSetter.Invoke(fileEntry, item);
 			FileSizeSetter.Invoke(fileEntry,
 				SizeReader.Invoke(item));

@@ -71,7 +71,7 @@ namespace App
         {
             if (EnumFlagChecker.Invoke(ForgePermissionsReader.Invoke(this), scope))
             {
-                CollectionAdder.Call(scopes, scopeName);
+                ListAdder.Invoke(scopes, scopeName);
             }
         }
     }

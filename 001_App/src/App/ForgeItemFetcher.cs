@@ -139,7 +139,7 @@ namespace App
             DictionaryWriter.Set(versionRelationships, StringTable2.Get(277400), CreateDataReference(StringTable2.Get(273201), itemValue));
             DictionaryWriter.Set(version, StringTable2.Get(268086), versionRelationships);
 
-            ListHelper.Add(included, version);
+            ListAdder.Invoke(included, version);
             DictionaryWriter.Set(root, StringTable2.Get(259687), included);
 
             // ToStringOrEmpty yields an empty string rather than null if serialisation gives

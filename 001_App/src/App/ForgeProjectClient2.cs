@@ -89,15 +89,15 @@ namespace App
                 Dictionary<string, string> first = StringMapFactory.Create();
                 DictionaryEntryAdder.Add(first, StringTable2.Get(146520), StringTable2.Get(27360));
                 DictionaryEntryAdder.Add(first, StringTable2.Get(274514), access_level);
-                ListHelper.Add(services, first);
+                ListAdder.Invoke(services, first);
                 Dictionary<string, string> second = StringMapFactory.Create();
                 DictionaryEntryAdder.Add(second, StringTable2.Get(146520), StringTable2.Get(274527));
                 DictionaryEntryAdder.Add(second, StringTable2.Get(274514), access_level);
-                ListHelper.Add(services, second);
+                ListAdder.Invoke(services, second);
                 Dictionary<string, string> third = StringMapFactory.Create();
                 DictionaryEntryAdder.Add(third, StringTable2.Get(146520), StringTable2.Get(274538));
                 DictionaryEntryAdder.Add(third, StringTable2.Get(274514), access_level);
-                ListHelper.Add(services, third);
+                ListAdder.Invoke(services, third);
                 DictionaryWriter.Add(body, StringTable2.Get(274497), services);
                 string json = JsonSerializer3.Serialize(body);
                 string url = ThreeStringConcatenator.Concat(StringTable2.Get(274581), project_id, StringTable2.Get(274646));

@@ -172,29 +172,29 @@ namespace App
             var allowedViews = StringMapFactory.Call();
             // Walks every custom field of the import data in order; an empty list adds no custom
             // columns.
-            for (int i = ConstantTable.Get(71152); i < ListCounter.Invoke(ItemAccessor.Invoke(importData)); i += ConstantTable.Get(71176))
+            for (int i = ConstantTable.Get(71152); i < ListCountReader.Invoke(ItemAccessor.Invoke(importData)); i += ConstantTable.Get(71176))
             {
                 var field = IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), i);
                 // A key already seen means a duplicate field name; the field is renamed with a
                 // counter before its column is built so the dictionary key stays unique.
-                if (ZoneIndex.Invoke(allowedViews, ItemKeyReader.Invoke(field)))
+                if (ZoneIndex.Invoke(allowedViews, FieldDefinitionTitleReader.Invoke(field)))
                 {
                     // The counter is passed by reference and the value is advanced again after, so
                     // the next duplicate gets a later suffix.
-                    KeyedValueSetter.Invoke(field, SingletonHolder0849.Call(ItemKeyReader.Invoke(field), NumberFormatter.Call(ref num)));
+                    KeyedValueSetter.Invoke(field, SingletonHolder0849.Call(FieldDefinitionTitleReader.Invoke(field), NumberFormatter.Call(ref num)));
                     num += ConstantTable.Get(71156);
                 }
                 // Records the (possibly renamed) key so later fields with the same name are caught
                 // too.
-                DictionaryWriter2.Invoke(allowedViews, ItemKeyReader.Invoke(field), FieldDefinitionTitleReader.Invoke(field));
+                DictionaryWriter2.Invoke(allowedViews, FieldDefinitionTitleReader.Invoke(field), FieldDefinitionTitleReader.Invoke(field));
                 // List-type fields get their choices attached as a name-to-text map; the others
                 // get a plain column.
                 if (FlagChecker.Call(FieldDataTypeReader.Invoke(field), StringTable.Get(156764)))
                 {
                     // Key is read after any rename above, so it matches the unique name.
-                    var key = ItemKeyReader.Invoke(field);
+                    var key = FieldDefinitionTitleReader.Invoke(field);
                     column = new FormColumn();
-                    FormColumnTitleSetter.Invoke(column, ItemKeyReader.Invoke(field));
+                    FormColumnTitleSetter.Invoke(column, FieldDefinitionTitleReader.Invoke(field));
                     ColumnPositionSetter.Invoke(column, fieldIndex);
                     fieldIndex += ConstantTable.Get(71160);
                     FlagWriter.Invoke(column, ConstantTable.Get(71164) != 0);
@@ -207,9 +207,9 @@ namespace App
                 }
                 else
                 {
-                    var key = ItemKeyReader.Invoke(field);
+                    var key = FieldDefinitionTitleReader.Invoke(field);
                     column = new FormColumn();
-                    FormColumnTitleSetter.Invoke(column, ItemKeyReader.Invoke(field));
+                    FormColumnTitleSetter.Invoke(column, FieldDefinitionTitleReader.Invoke(field));
                     ColumnPositionSetter.Invoke(column, fieldIndex);
                     fieldIndex += ConstantTable.Get(71168);
                     FlagWriter.Invoke(column, ConstantTable.Get(71172) != 0);

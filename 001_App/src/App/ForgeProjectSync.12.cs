@@ -42,11 +42,11 @@ namespace App
                 var pageCount = 0;
                 try
                 {
-                    while (EnumeratorAdvancer.Invoke(ref enumerator))
+                    while (ListEnumeratorStepper.Invoke(ref enumerator))
                     {
                         var entry = DictionaryListEnumeratorCurrentReader.Invoke(ref enumerator);
                         pageCount++;
-                        var links = KeyChecker.Call(entry, StringTable2.Get(267928)) ? JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(Dictionaries.Call(entry, StringTable2.Get(267928)))) : DictionaryHolder.Values;
+                        var links = KeyPresence.Invoke(entry, StringTable2.Get(267928)) ? JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(DictionaryValueReader.Get(entry, StringTable2.Get(267928)))) : DictionaryHolder.Values;
                         // Entries are kept only when a links object is present or the shared
                         // default stands in for it; a null result skips the entry without stopping
                         // the page.
@@ -60,7 +60,7 @@ namespace App
                             // The parent id passed in is stamped on every item, so callers can
                             // tell which parent each listed item came from.
                             StoredFile2DomainEntityIdSetter.Call(bimProject, parentId);
-                            ListElementAdder.Call(items, bimProject);
+                            ListItemAppender.Invoke(items, bimProject);
                         }
                     }
                 }
@@ -122,7 +122,7 @@ namespace App
                 var httpWebRequest = ApiClient4.CreateRequest(StringTable2.Get(133338), url, null, null, StringTable2.Get(113697), body, FeatureFlags.Get(71292) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(httpWebRequest, ForgeClientSessionReader.Invoke(this), FeatureFlags.Get(71296) != 0);
                 var response = ReadResponse(httpWebRequest, body);
-                var trimmedResponse = response != null ? StringTrimmer.Invoke(response, Array.Empty<char>()) : DefaultPath.Value;
+                var trimmedResponse = response != null ? StringCharOperation.Invoke(response, Array.Empty<char>()) : DefaultPath.Value;
                 // A non-empty response that passes this check is read as a list, and only its
                 // first element is returned; an empty list gives null.
                 if (!StringNullOrEmptyChecker.Invoke(trimmedResponse) && StringChecker.Call(trimmedResponse, StringTable2.Get(104268)))
@@ -159,7 +159,7 @@ namespace App
             var response = ReadResponse(httpWebRequest, body);
             var folder = new ForgeFolder();
             folder.Load(response);
-            return FolderValueReader.Call(folder);
+            return FolderIdReader.Get(folder);
         }
 
         /// <summary>

@@ -66,7 +66,7 @@ namespace App
             int[] found = default(int[]);
             if (!StringNullOrEmptyChecker.Call(text))
             {
-                if (IntArrayDictionaryReader.Invoke(values, text, ref found))
+                if (DictionaryValueTryGetter.Invoke(values, text, ref found))
                 {
                     return found;
                 }
@@ -175,7 +175,7 @@ namespace App
             public DelegateCache()
             {
             }
-            internal string GetItemName(User2 item) => UserNameReader.Invoke(item);
+            internal string GetItemName(User2 item) => User2NameReader.Invoke(item);
 
             internal string FormatItemLabel(User2 item)
             {
@@ -196,7 +196,7 @@ namespace App
                 return ThreeValueFormatter.Call(format, name, email, suffix);
             }
 
-            internal string GetItemTitle(User2 item) => UserNameReader.Invoke(item);
+            internal string GetItemTitle(User2 item) => User2NameReader.Invoke(item);
 
             /// <summary>
             /// Applies the same rule as FormatItemLabel for the trailing text, so the two must
@@ -204,11 +204,11 @@ namespace App
             /// </summary>
             internal string GetItemSuffix(User2 item) => InstanceHolder1332.Format(StringTable2.Get(111631), UserEmailReader.Invoke(item), (FlagChecker.Call(User2StatusReader.Invoke(item), StringTable2.Get(250910)) ? "" : (StringTable2.Get(270603))));
 
-            internal string GetNodeName(RootCause item) => RootCauseNameReader.Invoke(item);
+            internal string GetNodeName(RootCause item) => RootCauseTitleReader.Invoke(item);
 
             internal string GetNodeText(RootCause item) => RootCauseTitleReader.Invoke(item);
 
-            internal string GetNodeLabel(RootCause item) => RootCauseNameReader.Invoke(item);
+            internal string GetNodeLabel(RootCause item) => RootCauseTitleReader.Invoke(item);
 
             internal string GetNodeValue(RootCause item) => RootCauseTitleReader.Invoke(item);
 

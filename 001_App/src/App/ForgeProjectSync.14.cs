@@ -24,7 +24,7 @@ namespace App
 
             internal bool MatchesOperand(IssueType2 issueType)
             {
-                return FlagChecker.AreEqual(IssueTypeReader.Get(issueType), IssueReader.Get(Operand));
+                return FlagChecker.AreEqual(IssueTypeKey.Call(issueType), IssueReader.Get(Operand));
             }
 
             internal bool MatchesLower(CustomAttributeMapping mapping)

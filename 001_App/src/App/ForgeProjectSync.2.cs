@@ -56,7 +56,7 @@ namespace App
             );
             try
             {
-                while (GroupEnumeratorMover.Invoke(ref groups))
+                while (ListEnumeratorStepper.Invoke(ref groups))
                 {
                     IGrouping<string, ItemAttribute> group = AttributeGroupEnumeratorCurrentReader.Invoke(ref groups);
                     // The group is materialised twice, once for the publish callback and once to
@@ -90,7 +90,7 @@ namespace App
             }
             var listing = new FolderItem4();
             listing.Load(responseText);
-            FolderListAppender.Invoke(folders, FolderItemReader.Invoke(listing));
+            ListRangeAdder.AddRange(folders, FolderItemReader.Invoke(listing));
             // byName picks which pair of fields becomes the key and value. Keys in either mode
             // must be unique, or ToDictionary throws.
             if (byName)
@@ -114,7 +114,7 @@ namespace App
             }
             var listing = new FileItem2();
             listing.Load(responseText);
-            ProjectListAppender.Invoke(projects, FileItemReader.Invoke(listing));
+            ListRangeAdder.AddRange(projects, FileItemReader.Invoke(listing));
             if (byName)
             {
                 return projects.ToDictionary(ForgeProjectSync.DelegateCache.LeafNameSelector ??= new Func<ProjectRecord, string>(ForgeProjectSync.DelegateCache.Instance.GetTokenName), ForgeProjectSync.DelegateCache.LeafTypeSelector ??= new Func<ProjectRecord, string>(ForgeProjectSync.DelegateCache.Instance.GetTokenValue));
@@ -207,7 +207,7 @@ namespace App
                 }
                 var response = new AttributeMappingResponse();
                 response.Load(responseText);
-                MappingListAppender.Invoke(mappings, MappingReader.Invoke(response));
+                ListRangeAdder.AddRange(mappings, MappingReader.Invoke(response));
             }
             return mappings;
         }

@@ -23,24 +23,24 @@ namespace App
 
             // First pass: collect the identifiers of items that already have one and look them up
             // in batches rather than one request per item.
-            while (index < ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)))
+            while (index < ListCountReader.Invoke(ImportItemsProxy.Invoke(importData)))
             {
-                var current = ItemAtProxy.Invoke(ImportItemsProxy.Invoke(importData), index);
+                var current = IndexedItemSelector.Invoke(ImportItemsProxy.Invoke(importData), index);
                 // Only items with an identifier are queued for lookup; the others are treated as
                 // new in the second pass.
                 if (!StringNullOrEmptyChecker.Call(Issue2IdReader.Invoke(current)))
                 {
-                    CollectionAdder.Invoke(pendingIds, Issue2IdReader.Invoke(current));
+                    ListAdder.Invoke(pendingIds, Issue2IdReader.Invoke(current));
                 }
                 // A batch is sent either on the last item when identifiers are still pending, or
                 // as soon as the pending count reaches the batch limit. The && binds tighter than
                 // ||, so the limit check applies at any index.
-                if (index == ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)) - ConstantTable.Get(70520) && ListCountReader.Invoke(pendingIds) > ConstantTable.Get(70524) || ListCountReader.Invoke(pendingIds) == ConstantTable.Get(70528))
+                if (index == ListCountReader.Invoke(ImportItemsProxy.Invoke(importData)) - ConstantTable.Get(70520) && ListCountReader.Invoke(pendingIds) > ConstantTable.Get(70524) || ListCountReader.Invoke(pendingIds) == ConstantTable.Get(70528))
                 {
                     var query = StringMapFactory.Call();
                     HeaderWriter.Invoke(query, StringTable.Get(111219), StringSequenceJoiner.Call(StringTable.Get(56519), pendingIds));
                     var fetchedItems = FetchItems(IssueLocationLinkIssueContainerIdReader.Invoke(ForgeImportDataContainerIdReader.Invoke(importData)), query);
-                    BramblySlot.Invoke(existingItems, fetchedItems);
+                    ListRangeAdder.AddRange(existingItems, fetchedItems);
                     // The pending list is replaced after each fetch so that no identifier is
                     // queried twice.
                     pendingIds = StringListFactory.Call();
@@ -52,12 +52,12 @@ namespace App
             // Second pass: progress is reported once per item, before any request, so failed items
             // still advance the progress count.
             int position = ConstantTable.Get(70536);
-            while (position < ListLengthReader.Invoke(ImportItemsProxy.Invoke(importData)))
+            while (position < ListCountReader.Invoke(ImportItemsProxy.Invoke(importData)))
             {
                 var state = new ForgeProjectSync.SourceMatchState();
 
                 ActionRunner.Invoke(onProgress);
-                state.Target = ItemAtProxy.Invoke(ImportItemsProxy.Invoke(importData), position);
+                state.Target = IndexedItemSelector.Invoke(ImportItemsProxy.Invoke(importData), position);
                 string endpoint = string.Empty, payload = string.Empty, requestType = StringTable.Get(227406);
                 Issue2 source;
                 try

@@ -21,19 +21,19 @@ namespace App
             int succeeded = FeatureFlags.Get(70660);
             string normalizedProjectId = NormalizeValue(projectId);
             int index = FeatureFlags.Get(70664);
-            while (index < ListLengthReader.Run(ImportItemsAccessor.Run(importData)))
+            while (index < ListCountReader.Invoke(ImportItemsAccessor.Run(importData)))
             {
                 // Items are read by position from the import list, so the lookup pass and the
                 // write pass walk the same items in the same order.
-                Issue2 source = ItemAtAccessor.Run(ImportItemsAccessor.Run(importData), index);
+                Issue2 source = IndexedItemSelector.Invoke(ImportItemsAccessor.Run(importData), index);
                 // Only items that carry an id are queued for lookup; items without one are created
                 // later and never fetched.
                 if (!StringNullOrEmptyChecker.Invoke(Issue2IdReader.Run(source)))
-                    CollectionAdder.Run(pendingIds, Issue2IdReader.Run(source));
+                    ListAdder.Invoke(pendingIds, Issue2IdReader.Run(source));
                 // A lookup is sent when the queue reaches the size in FeatureFlags.Get(70676), or
                 // on the last item when anything is still queued, so a final partial batch is not
                 // dropped.
-                if (index == ListLengthReader.Run(ImportItemsAccessor.Run(importData)) - FeatureFlags.Get(70668)
+                if (index == ListCountReader.Invoke(ImportItemsAccessor.Run(importData)) - FeatureFlags.Get(70668)
                     && ListCountReader.Run(pendingIds) > FeatureFlags.Get(70672)
                     || ListCountReader.Run(pendingIds) == FeatureFlags.Get(70676))
                 {
@@ -42,7 +42,7 @@ namespace App
                     // The lookup uses projectId as given, while the write URLs below use
                     // normalizedProjectId.
                     List<Issue2> fetched = FetchFilteredItems(projectId, query);
-                    BramblySlot.Run(existingItems, fetched);
+                    ListRangeAdder.AddRange(existingItems, fetched);
                     // A fresh list is taken after each lookup so the next batch does not send ids
                     // that were already fetched.
                     pendingIds = StringListFactory.Invoke();
@@ -51,13 +51,13 @@ namespace App
             }
             // The second pass starts only after every batch has been fetched, so existingItems
             // holds all matches before any write is decided.
-            for (int i = FeatureFlags.Get(70684); i < ListLengthReader.Run(ImportItemsAccessor.Run(importData)); i += FeatureFlags.Get(70736))
+            for (int i = FeatureFlags.Get(70684); i < ListCountReader.Invoke(ImportItemsAccessor.Run(importData)); i += FeatureFlags.Get(70736))
             {
                 var filter = new ItemFilter();
                 // Progress is reported once per item before any work, so skipped, failed and
                 // written items all advance it.
                 ActionRunner.Run(reportProgress);
-                filter.Target = ItemAtAccessor.Run(ImportItemsAccessor.Run(importData), i);
+                filter.Target = IndexedItemSelector.Invoke(ImportItemsAccessor.Run(importData), i);
                 string url = DefaultPath.Default;
                 string payload = DefaultPath.Default;
                 string method = StringTable2.Get(227406);
@@ -80,7 +80,7 @@ namespace App
                                 itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                                 parts[FeatureFlags.Get(70696)] = NumberFormatter.Invoke(ref itemNumber);
                                 parts[FeatureFlags.Get(70700)] = StringTable2.Get(270045);
-                                object title = PropertyValueReader.Run(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
+                                object title = AttributeReader.Invoke(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                                 parts[FeatureFlags.Get(70704)] = title == null ? null : ServiceHolder077.Run(title);
                                 parts[FeatureFlags.Get(70708)] = StringTable2.Get(270070);
                                 WarningLogger.Invoke(missingLogger, StringConcatenator.Invoke(parts));
@@ -91,7 +91,7 @@ namespace App
                         }
                         Logger foundLogger = QueryBuilder2.Run(ForgeClientSessionReader.Invoke(this));
                         if (foundLogger != null)
-                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), PropertyValueReader.Run(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
+                            DebugLog.Invoke(foundLogger, StringTable2.Get(270097), AttributeReader.Invoke(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default), Issue2TempRowIndesReader.Run(filter.Target));
                         bool eligibilityFlag;
                         // A matched item is sent only when CheckFileEligibility accepts it, but it
                         // is counted as succeeded either way.
@@ -130,7 +130,7 @@ namespace App
                         itemNumber = Issue2TempRowIndesReader.Run(filter.Target);
                         string numberText = NumberFormatter.Invoke(ref itemNumber);
                         string separator = StringTable2.Get(270045);
-                        object title = PropertyValueReader.Run(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
+                        object title = AttributeReader.Invoke(TypePropertyGetter.Run(ObjectTypeReader.Run(filter.Target), StringTable2.Get(105681)), filter.Target, PropertyLookupOptions.Default);
                         // A missing title is logged as DefaultPath.Default, whereas the skip
                         // message above puts null in that slot.
                         string titleText = title == null ? DefaultPath.Default : ServiceHolder077.Run(title);

@@ -22,10 +22,10 @@ namespace App
             {
                 // The typed enumerator is a struct passed by ref, so advancing and reading work on
                 // the same copy. The finally block disposes it even if a subtype write throws.
-                while (IssueTypeEnumeratorMover.Invoke(ref typeEnumerator))
+                while (ListEnumeratorStepper.Invoke(ref typeEnumerator))
                 {
-                    IssueType2 issueType = CurrentListItemReader.Invoke(ref typeEnumerator);
-                    List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(IssueType2SubtypesReader.Call(issueType));
+                    IssueType2 issueType = ListEnumeratorCurrentReader.Invoke(ref typeEnumerator);
+                    List<IssueSubtype>.Enumerator subtypeEnumerator = EnumeratorProvider.Call(IssueType2SubtypesReader.Call(issueType));
                     try
                     {
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))
@@ -120,15 +120,15 @@ namespace App
             List<IssueType2>.Enumerator typeEnumerator = EnumeratorProvider.Call(ForgeImportDataIssueTypesReader.Call(data));
             try
             {
-                while (IssueTypeEnumeratorMover.Invoke(ref typeEnumerator))
+                while (ListEnumeratorStepper.Invoke(ref typeEnumerator))
                 {
-                    IssueType2 issueType = CurrentListItemReader.Invoke(ref typeEnumerator);
+                    IssueType2 issueType = ListEnumeratorCurrentReader.Invoke(ref typeEnumerator);
                     int[] range = IntArrayFactory.CreateArray(FeatureFlags.Get(70816));
                     // The range holds the subtype map's count before and after this type's
                     // subtypes are added. It marks where that type's entries sit; for example, a
                     // count rising from 4 to 7 spans the three entries just added.
                     range[FeatureFlags.Get(70820)] = DictionaryEntryCounter.Call(IssueSubTypesReader.Call(data));
-                    List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorProvider.Call(IssueType2SubtypesReader.Call(issueType));
+                    List<IssueSubtype>.Enumerator subtypeEnumerator = EnumeratorProvider.Call(IssueType2SubtypesReader.Call(issueType));
                     try
                     {
                         while (ListEnumeratorStepper.Invoke(ref subtypeEnumerator))

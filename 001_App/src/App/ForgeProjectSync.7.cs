@@ -7,10 +7,10 @@ namespace App {
             // One dictionary per custom attribute, in the same order as the source list; with no
             // list, an empty array is still written under its key.
             var customAttributes = ItemsAccessor.Invoke(issue) != null
-                ? DictionaryArrayFactory.CreateDictionaryArray(CountHelper.Invoke(ItemsAccessor.Invoke(issue))) : System.Array.Empty<System.Collections.Generic.Dictionary<string, object>>();
+                ? DictionaryArrayFactory.CreateDictionaryArray(CountReader.Invoke(ItemsAccessor.Invoke(issue))) : System.Array.Empty<System.Collections.Generic.Dictionary<string, object>>();
             if (ItemsAccessor.Invoke(issue) != null)
-                for (var index = FeatureFlags.Get(70864); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70868)) {
-                    var attribute = ListIndexReader.Invoke(ItemsAccessor.Invoke(issue), index);
+                for (var index = FeatureFlags.Get(70864); index < CountReader.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70868)) {
+                    var attribute = IndexedItemSelector.Invoke(ItemsAccessor.Invoke(issue), index);
                     customAttributes[index] = DictionaryFactory.Call();
                     DictionaryWriter.Invoke(customAttributes[index], StringTable2.Get(111219), CustomAttribute2IdReader.Invoke(attribute));
                     // An attribute with an empty value is given a default before it is read back,
@@ -83,12 +83,12 @@ namespace App {
 
         private string BuildIssueUpdatePayload(Issue2 issue, bool includeAll) {
             var customAttributes = ItemsAccessor.Invoke(issue) != null
-                ? DictionaryArrayFactory.CreateDictionaryArray(CountHelper.Invoke(ItemsAccessor.Invoke(issue))) : System.Array.Empty<System.Collections.Generic.Dictionary<string, object>>();
+                ? DictionaryArrayFactory.CreateDictionaryArray(CountReader.Invoke(ItemsAccessor.Invoke(issue))) : System.Array.Empty<System.Collections.Generic.Dictionary<string, object>>();
             // The loop start and step come from runtime values, so any slot it skips stays null in
             // the array and is serialized as null.
             if (ItemsAccessor.Invoke(issue) != null)
-                for (var index = FeatureFlags.Get(70872); index < CountHelper.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70876)) {
-                    var attribute = ListIndexReader.Invoke(ItemsAccessor.Invoke(issue), index);
+                for (var index = FeatureFlags.Get(70872); index < CountReader.Invoke(ItemsAccessor.Invoke(issue)); index += FeatureFlags.Get(70876)) {
+                    var attribute = IndexedItemSelector.Invoke(ItemsAccessor.Invoke(issue), index);
                     customAttributes[index] = DictionaryFactory.Call();
                     // The update body names the attribute identifier under a different key than
                     // the create body does, and uses a different key for the attribute array

@@ -16,10 +16,10 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 		// The field mapping is resolved once, before the loop, and shared by every issue through
 		// state. Whether feature flag 70880 is nonzero changes the mapping that gets chosen.
 		state.Entries = GetFieldMapping(platform, FeatureFlags.Get(70880) != 0);
-		List<Issue2>.Enumerator enumerator = EnumeratorProvider.Invoke(IssueListReader.Invoke(importData));
+		List<Issue2>.Enumerator enumerator = EnumeratorProvider.Invoke(ImportItemsAccessor.Run(importData));
 		try
 		{
-			while (EnumeratorStepper.Call(ref enumerator))
+			while (ListEnumeratorStepper.Invoke(ref enumerator))
 			{
 				Issue2 item = EnumeratorCurrent.Call(ref enumerator);
 				Dictionary<string, FieldOption2> fields = FieldOption2MapFactory.Call();
@@ -120,21 +120,21 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 				Dictionary<string, string> dictionary = StringMapFactory.Call();
 				// The start index, the step and the suffix increment all come from feature flags
 				// rather than literals. The bound is read again on every pass.
-				for (int j = FeatureFlags.Get(70892); j < ListCounter.Invoke(ItemAccessor.Invoke(importData)); j += FeatureFlags.Get(70900))
+				for (int j = FeatureFlags.Get(70892); j < ListCountReader.Invoke(ItemAccessor.Invoke(importData)); j += FeatureFlags.Get(70900))
 				{
 					PropertyRow row = new PropertyRow();
 					row.Owner = IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j);
 					// When an attribute's key is already present in this issue's dictionary, the
 					// key is rewritten on the shared attribute definition itself, using the
 					// counter. That rewrite is not reset between issues.
-					if (ZoneIndex.Invoke(dictionary, ItemKeyReader.Invoke(row.Owner)))
+					if (ZoneIndex.Invoke(dictionary, FieldDefinitionTitleReader.Invoke(row.Owner)))
 					{
-						KeyedValueSetter.Invoke(row.Owner, SingletonHolder0849.Call(ItemKeyReader.Invoke(row.Owner), NumberFormatter.Call(ref i)));
+						KeyedValueSetter.Invoke(row.Owner, SingletonHolder0849.Call(FieldDefinitionTitleReader.Invoke(row.Owner), NumberFormatter.Call(ref i)));
 						i += FeatureFlags.Get(70896);
 					}
 					// The key is recorded after any rewrite, so a rewritten key can itself be
 					// caught as a duplicate later.
-					DictionaryWriter2.Invoke(dictionary, ItemKeyReader.Invoke(row.Owner), FieldDefinitionTitleReader.Invoke(IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j)));
+					DictionaryWriter2.Invoke(dictionary, FieldDefinitionTitleReader.Invoke(row.Owner), FieldDefinitionTitleReader.Invoke(IndexedItemSelector.Invoke(ItemAccessor.Invoke(importData), j)));
 					// Takes the first custom attribute on the issue that matches this definition.
 					// Any further matches are ignored.
 					row.Filter = ItemsAccessor.Invoke(item).FirstOrDefault<CustomAttribute2>(row.MatchesOwner);
@@ -156,7 +156,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							{
 								optionValue = FieldOptionValueReader.Call(option);
 							}
-							string key = ItemKeyReader.Invoke(row.Owner);
+							string key = FieldDefinitionTitleReader.Invoke(row.Owner);
 							FieldOption2 entry = new FieldOption2();
 							FieldOption2ValueSetter.Invoke(entry, optionValue);
 							DictionaryValueSetter.Invoke(fields, key, entry);
@@ -175,7 +175,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 							{
 								attributeValue = CustomAttribute2ValueReader.Call(attribute);
 							}
-							string key2 = ItemKeyReader.Invoke(row.Owner);
+							string key2 = FieldDefinitionTitleReader.Invoke(row.Owner);
 							FieldOption2 value19 = new FieldOption2();
 							FieldOption2ValueSetter.Invoke(value19, attributeValue);
 							DictionaryValueSetter.Invoke(fields, key2, value19);
@@ -183,7 +183,7 @@ internal sealed partial class ForgeProjectSync : ForgeClientBase
 					}
 					else
 					{
-						string key3 = ItemKeyReader.Invoke(row.Owner);
+						string key3 = FieldDefinitionTitleReader.Invoke(row.Owner);
 						FieldOption2 value20 = new FieldOption2();
 						FieldOption2ValueSetter.Invoke(value20, "");
 						DictionaryValueSetter.Invoke(fields, key3, value20);

@@ -125,7 +125,7 @@ namespace App
         url, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69916) != 0);
       var title =
         Issue5TitleReader.Get(request);
-      var question = QuestionReader.Get(request);
+      var question = Issue5QuestionReader.Invoke(request);
       var assignedTo = Issue5StatusReader.Get(request);
       // reviewDate stays null unless the request is non-null and carries a review date value. A
       // null reviewDate is then dropped from the body by NullValueHandling.Ignore.
@@ -190,7 +190,7 @@ namespace App
         url, null, StringTable2.Get(113697), StringTable2.Get(113697), null, FeatureFlags.Get(69928) != 0);
       var title =
         Issue5TitleReader.Get(request);
-      var question = QuestionReader.Get(request);
+      var question = Issue5QuestionReader.Invoke(request);
       var assignedTo = Issue5StatusReader.Get(request);
       string reviewDate = null;
       if (request != null)

@@ -735,12 +735,6 @@ namespace App
         internal static Dictionary<string, int[]> Invoke() => new Dictionary<string, int[]>();
     }
 
-    internal sealed class DocUploadResponseWithCustomAttributesErrorMessageReader
-    {
-        /// <summary>Error message of the upload response.</summary>
-        internal static string Get(Talnelia.Seldedex.Dto.Document.DocUploadResponseWithCustomAttributes response) => response.ErrorMessage;
-    }
-
     internal sealed class GlueConnectionBuilderApiKeySetter
     {
         /// <summary>Sets the builder's API key.</summary>
@@ -880,13 +874,6 @@ namespace App
         /// <summary>New file info for the path.</summary>
         internal static FileInfo Call(string path) => new FileInfo(path);
         internal static FileInfo Invoke(string path) => new FileInfo(path);
-    }
-
-    internal sealed class TokenResponse2AccessTokenReader
-    {
-        /// <summary>Access token of the response.</summary>
-        internal static SecureString Invoke(TokenResponse2 response) => response.AccessToken;
-        internal static SecureString Get(TokenResponse2 response) => response.AccessToken;
     }
 
     internal sealed class ConflictPolicyNameSetter

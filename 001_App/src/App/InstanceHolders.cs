@@ -330,12 +330,6 @@ namespace App
         internal static string Invoke(ClientConfig config) => config.ClientId;
     }
 
-    internal sealed class Submittal2TypeSetter
-    {
-        /// <summary>Sets the submittal's type.</summary>
-        internal static void Call(Submittal2 submittal, string value) => submittal.Type = value;
-    }
-
     internal sealed class DocumentClient3AuthTypeReader
     {
         /// <summary>Authentication type of the client.</summary>
@@ -607,15 +601,6 @@ namespace App
     {
         /// <summary>Sets the control's padding.</summary>
         internal static void Invoke(Control control, Padding value) => control.Padding = value;
-    }
-
-    internal sealed class StringEndsWithChecker
-    {
-        /// <summary>Whether the text ends with the value.</summary>
-        internal static bool Invoke(string text, string value) => text.EndsWith(value);
-        internal static bool EndsWith(string text, string value) => text.EndsWith(value);
-        internal static bool Call(string text, string value) => text.EndsWith(value);
-        internal static bool Invoke2(string text, string value) => text.EndsWith(value);
     }
 
     internal sealed class ForgeImportDataProjectUsersSetter

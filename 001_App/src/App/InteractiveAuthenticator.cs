@@ -97,7 +97,7 @@ namespace App
 			// or a code exchange.
 			if (notified != null)
 			{
-				notified(this, IntegrationBuilder.Invoke(TokenResponse2AccessTokenReader.Invoke(response)));
+				notified(this, IntegrationBuilder.Invoke(AccessTokenReader.Invoke(response)));
 			}
 			ConsoleLineWriter.Invoke(SingletonHolder0849.Invoke(StringTable.Get(251643), IntegrationBuilder.Invoke(ResponseFieldAccessor.Invoke(response))));
 			return response;

@@ -27,17 +27,17 @@ namespace App
             Dictionary<string, object>[] items;
             // The payload under this key arrives either as a JSON array or as a single object; an
             // ArrayList here means the array form.
-            if (ArrayListCast.AsArrayList(Dictionaries.Apply(root, StringTable.Get(121212))) != null)
+            if (ArrayListCast.AsArrayList(DictionaryValueReader.Get(root, StringTable.Get(121212))) != null)
             {
                 // The array is re-serialized and deserialized again so each element becomes a
                 // typed dictionary rather than a loosely typed entry of the ArrayList.
-                items = JsonHelper.Deserialize<Dictionary<string, object>[]>(JsonHelper.ToStringOrEmpty(Dictionaries.Apply(root, StringTable.Get(121212)))).ToArray();
+                items = JsonHelper.Deserialize<Dictionary<string, object>[]>(JsonHelper.ToStringOrEmpty(DictionaryValueReader.Get(root, StringTable.Get(121212)))).ToArray();
             }
             else
             {
                 // A lone object is wrapped into an array below so that both response shapes go
                 // through the same ToIssue mapping.
-                Dictionary<string, object> single = JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(Dictionaries.Apply(root, StringTable.Get(121212))));
+                Dictionary<string, object> single = JsonHelper.Deserialize<Dictionary<string, object>>(JsonHelper.ToStringOrEmpty(DictionaryValueReader.Get(root, StringTable.Get(121212))));
                 Dictionary<string, object>[] wrapped = DictionaryArrayFactory.CreateDictionaryArray(ConstantTable.Get(69200));
                 wrapped[ConstantTable.Get(69204)] = single;
                 items = wrapped;
@@ -58,7 +58,7 @@ namespace App
                 CustomAttribute2IdSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(111219)));
                 CustomAttribute2TitleSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6474)));
                 CustomAttribute2ValueAssigner.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(96867)));
-                CustomAttribute2ValueSetter.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6815)));
+                CustomAttribute2ValueAssigner.Apply(attribute, HttpRequestExtensions.GetValueOrDefault<string>(dictionary, StringTable.Get(6815)));
                 return attribute;
             }).ToList();
         }

@@ -336,7 +336,7 @@ namespace App
                 var result = JsonConvert.DeserializeObject<List<HubUserInfo>>(responseText) ?? HubUserInfoListFactory.Create();
                 // An empty page ends paging. A null or empty body is treated as an empty page, so
                 // a failed read stops the loop instead of repeating the same offset forever.
-                if (CollectionCountReader.GetCount(result) == 0)
+                if (CountReader.Invoke(result) == 0)
                 {
                     break;
                 }
@@ -344,7 +344,7 @@ namespace App
                 ListAppender.Append(allItems, result);
                 // The offset advances by the number of items actually returned, not by a fixed
                 // page size, so a short page still moves forward by exactly what was received.
-                offset += CollectionCountReader.GetCount(result);
+                offset += CountReader.Invoke(result);
             }
 
             return allItems;

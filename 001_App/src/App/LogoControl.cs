@@ -104,7 +104,7 @@ namespace App
             PictureBoxInitialImageSetter.Invoke(primaryPictureBox, ImageHolder.Image);
             LocationAccessor.Invoke(primaryPictureBox, new Point(FeatureFlags.Get(43996), FeatureFlags.Get(44000)));
             MarginAccessor.Invoke(primaryPictureBox, new Padding(FeatureFlags.Get(44004), FeatureFlags.Get(44008), FeatureFlags.Get(44012), FeatureFlags.Get(44016)));
-            ControlSizeSetter.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44020), FeatureFlags.Get(44024)));
+            ControlSizeAssigner.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44020), FeatureFlags.Get(44024)));
             NameAccessor.Invoke(primaryPictureBox, StringTable2.Get(142997));
             ControlSizeAssigner.Invoke(primaryPictureBox, new Size(FeatureFlags.Get(44028), FeatureFlags.Get(44032)));
             SizeModeAccessor.Invoke(primaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44036));
@@ -115,7 +115,7 @@ namespace App
             ImageAccessor.Invoke(secondaryPictureBox, ImageCast.Cast(ResourceObjectReader.Invoke(resources, StringTable2.Get(143034))));
             LocationAccessor.Invoke(secondaryPictureBox, new Point(FeatureFlags.Get(44048), FeatureFlags.Get(44052)));
             MarginAccessor.Invoke(secondaryPictureBox, new Padding(FeatureFlags.Get(44056)));
-            ControlSizeSetter.Invoke(secondaryPictureBox, new Size(FeatureFlags.Get(44060), FeatureFlags.Get(44064)));
+            ControlSizeAssigner.Invoke(secondaryPictureBox, new Size(FeatureFlags.Get(44060), FeatureFlags.Get(44064)));
             NameAccessor.Invoke(secondaryPictureBox, StringTable2.Get(143083));
             ControlSizeAssigner.Invoke(secondaryPictureBox, new Size(FeatureFlags.Get(44068), FeatureFlags.Get(44072)));
             SizeModeAccessor.Invoke(secondaryPictureBox, (PictureBoxSizeMode)FeatureFlags.Get(44076));

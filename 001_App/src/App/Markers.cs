@@ -15,13 +15,6 @@ namespace App
         internal static void Invoke(FileTransferRequest request, string modelId) => request.ModelId = modelId;
     }
 
-    /// <summary>Display name of a storage item.</summary>
-    internal sealed class StorageItemDisplayNameAccessor
-    {
-        internal static string Invoke(StorageItem item) => item.DisplayName;
-        internal static string GetName(StorageItem item) => Invoke(item);
-    }
-
     /// <summary>Id of a company.</summary>
     internal sealed class AppGroupIdReader
     {

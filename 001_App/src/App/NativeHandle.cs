@@ -78,7 +78,7 @@ namespace App
 
         public void Write(int offset, short value)
         {
-            ShortAtWriter.Invoke(handle, offset, value);
+            ShortAtOffsetWriter.Invoke(handle, offset, value);
         }
 
         public void Write(int offset, char value)

@@ -284,7 +284,7 @@ namespace App
                     {
                         // Extra entries are added after the fixed fields, so a parameter must not
                         // reuse one of those keys.
-                        KeyValuePair<string, string> current = EnumeratorCurrentReader.Call(enumerator);
+                        KeyValuePair<string, string> current = EnumeratorCurrentItemReader.Invoke(enumerator);
                         DictionaryWriter2.Call(dictionary, PairKeyReader.Invoke(ref current), KeyValuePairValueReader.Invoke(ref current));
                     }
                 }
@@ -362,7 +362,7 @@ namespace App
 						{
 							// The wait has a timeout. If it expires, lockTaken is false, nothing is
 							// refreshed, and the token stays at its initial value.
-							lockTaken = MutexWaiter.Call(mutex, TimeoutFactory.Invoke(FeatureFlags.GetValue(64244)));
+							lockTaken = MutexWaiter.Call(mutex, SecondsToTimeSpanConverter.Invoke(FeatureFlags.GetValue(64244)));
 						}
 						catch (AbandonedMutexException)
 						{

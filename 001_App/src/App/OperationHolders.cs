@@ -87,12 +87,6 @@ namespace App
         internal static List<ProjectFolder> Call() => new List<ProjectFolder>();
     }
 
-    /// <summary>Adds items to a list.</summary>
-    internal sealed class ListExtender
-    {
-        internal static void Apply<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
     /// <summary>Sets the transfer mode of a binding.</summary>
     internal sealed class BasicHttpBindingTransferModeSetter
     {
@@ -142,12 +136,6 @@ namespace App
     internal sealed class RootCauseTitleReader
     {
         internal static string Invoke(RootCause cause) => cause.Title;
-    }
-
-    /// <summary>Name of a Procore file.</summary>
-    internal sealed class ProjectFileNameAsIdReader
-    {
-        internal static string GetId(ProjectFile file) => file.name;
     }
 
     /// <summary>Title of a contract.</summary>

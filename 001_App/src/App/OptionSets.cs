@@ -67,12 +67,6 @@ namespace App
         internal static string Invoke(BudgetItem2 item) => item.IntegrationState;
     }
 
-    /// <summary>Current element of an enumerator.</summary>
-    internal sealed class EnumeratorCurrentReader
-    {
-        internal static T Call<T>(IEnumerator<T> enumerator) => enumerator.Current;
-    }
-
     /// <summary>Value of a key/value pair.</summary>
     internal sealed class KeyValuePairValueReader
     {

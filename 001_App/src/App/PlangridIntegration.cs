@@ -34,7 +34,7 @@ namespace App
     {
       get
       {
-        return Type.GetTypeFromHandle(TypeHandleProviderFive.GetTypeHandle());
+        return Type.GetTypeFromHandle(ProviderTypeHandle.GetTypeHandle());
       }
     }
 

@@ -151,12 +151,6 @@ namespace App
         internal static Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig Call(string options, long projectOrCompanyId, string folderId, bool isSource) => Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig.Create(options, projectOrCompanyId, folderId, isSource);
     }
 
-    /// <summary>Looks a key up in a dictionary.</summary>
-    internal sealed class DictionaryTryLookup
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
-    }
-
     internal sealed partial class ArtifactResolver
     {
         /// <summary>Whether only submittals with a specification are loaded.</summary>

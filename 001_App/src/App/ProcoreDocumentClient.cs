@@ -27,7 +27,7 @@ namespace App
 						// applied client-side after details are fetched.
 						if (ListCountReader.Invoke(IncludeFilter.Invoke(filter)) == FeatureFlags.Get(64880))
 						{
-							CollectionAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(232379), UrlEncoder.Call(IncludeFilter.Invoke(filter).FirstOrDefault())));
+							ListAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(232379), UrlEncoder.Call(IncludeFilter.Invoke(filter).FirstOrDefault())));
 						}
 					}
 					if (NameFilter.Call(filter) != null)
@@ -36,7 +36,7 @@ namespace App
 						// query string, anything else is left to the per-item check further down.
 						if (ListCountReader.Invoke(NameFilter.Invoke(filter)) == FeatureFlags.Get(64884))
 						{
-							CollectionAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(243639), UrlEncoder.Call(NameFilter.Invoke(filter).FirstOrDefault())));
+							ListAdder.Invoke(queryParts, SingletonHolder0849.Call(StringTable2.Get(243639), UrlEncoder.Call(NameFilter.Invoke(filter).FirstOrDefault())));
 						}
 					}
 					// The query string is appended only when at least one filter part was added,
@@ -162,7 +162,7 @@ namespace App
 												}
 												else
 												{
-													answerCount = AnswerCount.Call(answers);
+													answerCount = CountReader.Invoke(answers);
 												}
 												// A question with a null answer list has no count
 												// and is treated as not meeting the threshold.
@@ -206,7 +206,7 @@ namespace App
 							}
 							if (include)
 							{
-								CollectionItemAdder.Invoke(result, current);
+								ListAdder.Invoke(result, current);
 							}
 						}
 					}
@@ -219,7 +219,7 @@ namespace App
 				}
 				// An empty result is logged but still returned; callers get an empty list, not
 				// null.
-				if (ListCount.Invoke(result) == 0)
+				if (CountReader.Invoke(result) == 0)
 				{
 					InfoLogger.Invoke(Log, StringTable2.Get(244256));
 				}
@@ -367,7 +367,7 @@ namespace App
 			ProjectFileIsAttachmentSetter.Invoke(document, FeatureFlags.Get(65008) != 0);
 			ProjectFileRfiSubjectSetter.Invoke(document, token);
 			SourceSetter.Invoke(document, attachment);
-			ProjectFileSelectedRevisionUrlSetter.Invoke(document, AttachmentUrl.Invoke(attachment));
+			ProjectFileSelectedRevisionUrlSetter.Invoke(document, Attachment2UrlReader.Invoke(attachment));
 			return document;
 		}
 
@@ -399,7 +399,7 @@ namespace App
 				// A group folder is built only when there are enough matches and the first match,
 				// after ordering, is the parent itself; otherwise null is returned so only the
 				// group's lead builds the folder.
-				if (ListCount.Invoke(matches) > FeatureFlags.Get(65012))
+				if (CountReader.Invoke(matches) > FeatureFlags.Get(65012))
 				{
 					if (RfiId.Invoke(ElementAtReader.Invoke(matches, FeatureFlags.Get(65016))) == RfiId.Invoke(parent))
 					{
@@ -713,9 +713,9 @@ namespace App
 			var projectNumber = RfiNameReader.Invoke(rfi);
 			// When the token contains this string, its text around the first separator character
 			// is rejoined with the standard separator.
-			if (StringEndsWithChecker.Invoke(RfiNameReader.Invoke(rfi), StringTable2.Get(10361)))
+			if (SuffixMatcher.Invoke(RfiNameReader.Invoke(rfi), StringTable2.Get(10361)))
 			{
-				int separatorIndex = CharIndexFinder.Invoke(RfiNameReader.Invoke(rfi), (char)FeatureFlags.Get(65080));
+				int separatorIndex = StringSearcher.IndexOf(RfiNameReader.Invoke(rfi), (char)FeatureFlags.Get(65080));
 
 				// The rewrite runs only when the separator was found; a not-found index leaves the
 				// token unchanged.
@@ -884,7 +884,7 @@ namespace App
 				var form = MultipartFormFactory.Call();
 				// The upload name falls back through question body, title and a third field to a
 				// fixed default, so a form part always has a name.
-				ContentAdder.Invoke(form, StringContentFactory.Call(uploadName), StringTable2.Get(244651));
+				FormPartAdder.Add(form, StringContentFactory.Call(uploadName), StringTable2.Get(244651));
 
 				// A missing file throws before any request, so the server is never called with an
 				// empty form.

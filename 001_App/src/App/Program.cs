@@ -154,7 +154,7 @@ namespace App
                         // if its pending change contains the pattern.
                         if (PathResolver.Call(candidates) == ConstantTable.Get(13632))
                         {
-                            List<object> items = ConflictPolicyChildItemsReader.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13636)));
+                            List<object> items = ConflictPolicyChildItemsReader.Call(IndexedItemSelector.Invoke(candidates, ConstantTable.Get(13636)));
                             Issue5 change;
                             if (items == null)
                             {
@@ -169,7 +169,7 @@ namespace App
                             {
                                 if (StringEquality.Invoke(ChangeNameAccessor.Call(change), parsed.Pattern, (StringComparison)ConstantTable.Get(13640)))
                                 {
-                                    match = ConflictPolicyNameReader.Call(ListItemAtReader.Call(candidates, ConstantTable.Get(13644)));
+                                    match = ConflictPolicyNameReader.Call(IndexedItemSelector.Invoke(candidates, ConstantTable.Get(13644)));
                                 }
                             }
                         }
@@ -242,7 +242,7 @@ namespace App
                         // configured count, so an ambiguous suffix leaves defaultValue in place.
                         if (ListCountReader.Call(candidates) == ConstantTable.Get(13672))
                         {
-                            match = FolderIdAccessor.Call(FolderListIndexer.Call(candidates, ConstantTable.Get(13676)));
+                            match = FolderIdAccessor.Call(IndexedItemSelector.Invoke(candidates, ConstantTable.Get(13676)));
                         }
                     }
                 }

@@ -120,7 +120,7 @@ namespace App
                     }
                     // The filtered items from every page are merged into the collection set on the
                     // folder before the loop. They do not replace it.
-                    ListExtender.Apply(ForgeFolder2ProjectHierarchyReader.Get(folder), DocumentItems.Get(response));
+                    ListRangeAdder.AddRange(ForgeFolder2ProjectHierarchyReader.Get(folder), DocumentItems.Get(response));
                 }
                 if (types.Any(ProjectDataClient.DelegateCache.HasSuffixFunc ??= ProjectDataClient.DelegateCache.Instance.HasFolderPrefix))  {
                     ProjectDataClient.FolderContext context = new ProjectDataClient.FolderContext();
@@ -140,10 +140,10 @@ namespace App
                     if (loadDetails)
                         LoadItemDetails(ForgeFolder2ProjectIdReader.GetProjectId(folder), context.ItemIds);
                     context.SeenNames = StringListFactory.Create();
-                    List<StorageItem>.Enumerator entries = ListEnumeratorSource.GetEnumerator(UmberHolder2.GetItems(context.ItemIds).ToList());
+                    List<StorageItem>.Enumerator entries = EnumeratorProvider.Call(UmberHolder2.GetItems(context.ItemIds).ToList());
                     try
                     {
-                        while (ListEnumeratorAdvance.MoveNext(ref entries))
+                        while (ListEnumeratorStepper.Invoke(ref entries))
                         {
                             ProjectDataClient.ItemRecord record = new ProjectDataClient.ItemRecord();
                             record.Entry = EnumeratorCurrent.Get(ref entries);
@@ -155,9 +155,9 @@ namespace App
                                     // it is compared with existingNames. Any exception while doing
                                     // this is swallowed, so one unreadable entry does not stop the
                                     // sync. It is then simply not added to SeenNames.
-                                    if (!existingNames.Contains(StringReplacer.Invoke(ValueHolder92.Normalize(StorageItemDisplayNameAccessor.GetName(record.Entry)), StringTable2.Get(10361), "")))
+                                    if (!existingNames.Contains(StringReplacer.Invoke(ValueHolder92.Normalize(StorageItemDisplayNameReader.GetValue(record.Entry)), StringTable2.Get(10361), "")))
                                     {
-                                        CollectionAdder.Add(context.SeenNames, ResponseIdReader.GetId(record.Entry));
+                                        ListAdder.Invoke(context.SeenNames, ResponseIdReader.GetId(record.Entry));
                                     }
                                 }
                                 catch { }
@@ -207,10 +207,10 @@ namespace App
                 System.Net.HttpWebRequest request = ApiClient4.CreateRequest(StringTable2.Get(133338), OneValueFormatter.Format(StringTable2.Get(267643), projectId), null, null, StringTable2.Get(266088), body, FeatureFlags.Get(70192) != 0);
                 HttpRequestExtensions.ApplyRequestOptions(request, ForgeClientBaseForgeConnectionDataReader.Wrap(this), FeatureFlags.Get(70196) != 0);
                 DocumentQueryResult result = JsonHelper.Deserialize<DocumentQueryResult>(ReadResponse(request, body));
-                List<StorageItem>.Enumerator entries = ListEnumeratorSource.GetEnumerator(UmberHolder2.GetItems(itemIds));
+                List<StorageItem>.Enumerator entries = EnumeratorProvider.Call(UmberHolder2.GetItems(itemIds));
                 try
                 {
-                    while (ListEnumeratorAdvance.MoveNext(ref entries))
+                    while (ListEnumeratorStepper.Invoke(ref entries))
                     {
                         ProjectDataClient.PendingItemRecord pending = new ProjectDataClient.PendingItemRecord();
                         pending.Entry = EnumeratorCurrent.Get(ref entries);
@@ -437,9 +437,9 @@ namespace App
             /// </summary>
             internal string GetNameValue(System.Collections.Generic.Dictionary<string, object> item)  
                 {
-                    if (!DictionaryKeyChecker.ContainsKey(item, StringTable2.Get(6815))) 
+                    if (!KeyPresence.Invoke(item, StringTable2.Get(6815))) 
                         return null; 
-                    return StringCaster2.Cast(Dictionaries.GetValue(item, StringTable2.Get(6815))); 
+                    return StringCaster2.Cast(DictionaryValueReader.Get(item, StringTable2.Get(6815))); 
                 }
 
             internal bool IsTrueString(string item)  
@@ -459,7 +459,7 @@ namespace App
                 }
 
             internal bool IsFolderEntry(StorageItem item)  {
-                    return ProjectDataClient.IsSystemName(ItemDisplayNameReader.GetDisplayName(item)); }
+                    return ProjectDataClient.IsSystemName(StorageItemDisplayNameReader.GetValue(item)); }
 
             internal int GetSortKey(FileMetadata2 item)  {
                     return VersionNumberReader.Calculate(item); }
@@ -519,8 +519,8 @@ namespace App
             internal bool ShouldInclude(StorageItem item)  
             {
                 if (!Filter.IncludeAll)
-                    return ProjectDataClient.IsSpecialFolderName(ItemDisplayNameReader.GetDisplayName(item));
-                return HasMatchingEntry(StorageItemDisplayNameAccessor.GetName(item));
+                    return ProjectDataClient.IsSpecialFolderName(StorageItemDisplayNameReader.GetValue(item));
+                return HasMatchingEntry(StorageItemDisplayNameReader.GetValue(item));
             }
 
             internal bool IsNewEntry(StorageItem entry)  {
@@ -550,7 +550,7 @@ namespace App
             /// test. Otherwise it is the fixed flag value.
             /// </summary>
             internal bool HasKey(StorageItem item)  {
-                    if (FlagChecker.AreEqual(StorageItemDisplayNameAccessor.GetName(item), Key))  {
+                    if (FlagChecker.AreEqual(StorageItemDisplayNameReader.GetValue(item), Key))  {
                         if (StorageItemDisplayNameReader.GetValue(item) != null)  {
                             return SuffixMatcher.Matches(StorageItemDisplayNameReader.GetValue(item), Key); }
                     }

@@ -41,13 +41,6 @@ namespace App
         internal static string Invoke(Issue5 issue) => issue.Question;
     }
 
-    /// <summary>Due date of an RFI.</summary>
-    internal sealed class ChangeDateReader
-    {
-        internal static DateTime? Invoke(Issue5 issue) => issue.DueDate;
-        internal static DateTime? Call(Issue5 issue) => issue.DueDate;
-    }
-
     /// <summary>Sets the due date of an RFI.</summary>
     internal sealed class ChangeDateWriter
     {
@@ -58,12 +51,6 @@ namespace App
     internal sealed class ChangeDueDateReader
     {
         internal static DateTime? Call(Issue5 issue) => issue.DueDate;
-    }
-
-    /// <summary>Creation date of an RFI.</summary>
-    internal sealed class ChangeCreatedDateReader
-    {
-        internal static DateTime Call(Issue5 issue) => issue.CreatedAt;
     }
 
     /// <summary>Location of an RFI.</summary>
@@ -78,12 +65,6 @@ namespace App
         internal static void Invoke(Summary location, string name) => location.Name = name;
     }
 
-    /// <summary>Attachments of an RFI.</summary>
-    internal sealed class CachedItemsSetter
-    {
-        internal static void Invoke(Issue5 issue, List<CachedItem> items) => issue.Attachments = items;
-    }
-
     /// <summary>Title of an RFI (name matching).</summary>
     internal sealed class ChangeNameReader
     {
@@ -94,18 +75,6 @@ namespace App
     internal sealed class ChangeNameAccessor
     {
         internal static string Call(Issue5 issue) => issue.RFIFileName;
-    }
-
-    /// <summary>Identifier shown for an RFI.</summary>
-    internal sealed class ChangeTextReader
-    {
-        internal static string Call(Issue5 issue) => issue.CustomIdentifier;
-    }
-
-    /// <summary>Status of an RFI (rule matching).</summary>
-    internal sealed class RfiStatusReader
-    {
-        internal static string Call(Issue5 issue) => issue.Status;
     }
 
     // ---- Procore RFI parts ----
@@ -150,12 +119,6 @@ namespace App
     internal sealed class RfiQuestionCreatedAtReader
     {
         internal static DateTime Invoke(RfiQuestion question) => question.CreatedAt;
-    }
-
-    /// <summary>Answers of a question.</summary>
-    internal sealed class AnswerListReader
-    {
-        internal static List<RfiAnswer> Invoke(RfiQuestion question) => question.Answers;
     }
 
     /// <summary>Plain text of an answer.</summary>
@@ -268,18 +231,6 @@ namespace App
         internal static void Invoke(Submittal2 submittal, string value) => submittal.ResponseId = value;
     }
 
-    /// <summary>When a submittal last changed.</summary>
-    internal sealed class FileModifiedDateReader
-    {
-        internal static DateTime? Call(Submittal2 submittal) => submittal.UpdatedAt;
-    }
-
-    /// <summary>Title of a submittal (excluded-name check).</summary>
-    internal sealed class Submittal2TitleReader
-    {
-        internal static string Call(Submittal2 submittal) => submittal.Title;
-    }
-
     // ---- Project folders (submittal folders) ----
 
     /// <summary>Name of a submittal folder.</summary>
@@ -296,12 +247,6 @@ namespace App
 
     /// <summary>Sub-folders of a submittal folder.</summary>
     internal sealed class FolderChildrenAccessor
-    {
-        internal static List<ProjectFolder> Call(ProjectFolder folder) => folder.ChildFolders;
-    }
-
-    /// <summary>Sub-folders of a submittal folder (names listed).</summary>
-    internal sealed class PageGroupList
     {
         internal static List<ProjectFolder> Call(ProjectFolder folder) => folder.ChildFolders;
     }
@@ -324,12 +269,6 @@ namespace App
     internal sealed class DocumentTypeReader
     {
         internal static string Invoke(Document2 document) => document.Type;
-    }
-
-    /// <summary>When a sheet was created.</summary>
-    internal sealed class DocumentCreatedReader
-    {
-        internal static DateTime Invoke(Document2 document) => document.CreatedAt;
     }
 
     /// <summary>When a sheet last changed.</summary>
@@ -434,12 +373,6 @@ namespace App
         internal static List<ProjectFolder> Access(ProjectFolder folder) => folder?.ChildFolders;
     }
 
-    /// <summary>Name shown for a workflow state.</summary>
-    internal sealed class LabelFormatter
-    {
-        internal static string Invoke(WorkflowState state) => state?.Name;
-    }
-
     /// <summary>The version details an entry carries, if any.</summary>
     internal sealed class ImageProviderCast
     {
@@ -463,12 +396,6 @@ namespace App
     internal sealed class FileMetadata4IdReader
     {
         internal static string Call(FileMetadata4 photo) => photo?.Id;
-    }
-
-    /// <summary>Name of a workflow state.</summary>
-    internal sealed class NameReader
-    {
-        internal static string Call(WorkflowState state) => state?.Name;
     }
 
     /// <summary>Statuses of a project's submittal settings (none without settings).</summary>
@@ -592,12 +519,6 @@ namespace App
         internal static void Apply(FieldValue field, string value) => field.Value = value;
     }
 
-    /// <summary>Sets the value of a sheet search filter from a path.</summary>
-    internal sealed class SyncPathHolder
-    {
-        internal static void Apply(FieldValue field, string path) => field.Value = path;
-    }
-
     /// <summary>A new list of sheet search filters.</summary>
     internal sealed class FieldValueListFactory
     {
@@ -608,12 +529,6 @@ namespace App
     internal sealed class VersionRecordIdReader
     {
         internal static string Apply(VersionRecord version) => version?.Id;
-    }
-
-    /// <summary>Sets the name of a version.</summary>
-    internal sealed class VersionNameSetter
-    {
-        internal static void Apply(FileMetadata2 version, string name) => version.Name = name;
     }
 
     /// <summary>When a version set last changed.</summary>

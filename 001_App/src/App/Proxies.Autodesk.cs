@@ -131,12 +131,6 @@ namespace App
         internal static string Get(ForgeFolder folder) => folder.Id;
     }
 
-    /// <summary>Id of a created folder.</summary>
-    internal sealed class FolderValueReader
-    {
-        internal static string Call(ForgeFolder folder) => folder.Id;
-    }
-
     /// <summary>The paging links of a page.</summary>
     internal sealed class MeadowCanyon
     {
@@ -448,12 +442,6 @@ namespace App
         internal static string Get(AttributeOption option) => option.Value;
     }
 
-    /// <summary>Id of a user.</summary>
-    internal sealed class UserIdReader
-    {
-        internal static string Get(User2 user) => user.id;
-    }
-
     /// <summary>Id of a version set.</summary>
     internal sealed class BadgeIdReader
     {
@@ -572,12 +560,6 @@ namespace App
         internal static List<SubmittalItem> Call() => Invoke();
     }
 
-    /// <summary>Address a file was uploaded to.</summary>
-    internal sealed class UploadUrlReader
-    {
-        internal static string Invoke(UploadResult2 result) => result.Url;
-    }
-
     /// <summary>A new entry array.</summary>
     internal sealed class FiveStringTupleArrayFactory
     {
@@ -643,12 +625,6 @@ namespace App
     internal sealed class Submittal2CustomIdentifierReader
     {
         internal static string Invoke(Submittal2 submittal) => submittal.CustomIdentifier;
-    }
-
-    /// <summary>Sets the file name of a submittal.</summary>
-    internal sealed class UrnSlot
-    {
-        internal static void Invoke(Submittal2 submittal, string name) => submittal.SubmittalFileName = name;
     }
 
     /// <summary>Stored (encoded) password of document service settings.</summary>

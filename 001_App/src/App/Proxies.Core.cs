@@ -362,11 +362,6 @@ namespace App
 
 namespace App
 {
-    /// <summary>Two parts joined by a separator.</summary>
-    internal sealed class Ext
-    {
-        internal static string Delimit(string first, string separator, string second) => string.Concat(first, separator, second);
-    }
 }
 
 namespace App
@@ -384,21 +379,6 @@ namespace App
     {
         /// <summary>Name (value) of a submittal type.</summary>
         internal static string Invoke(SubmittalType header) => header.Value;
-    }
-
-    internal sealed class SubmittalTypeValueAccessor
-    {
-        /// <summary>Name (value) of a submittal type.</summary>
-        internal static string Call(SubmittalType header) => header.Value;
-        internal static string Invoke(SubmittalType header) => Call(header);
-    }
-
-    /// <summary>Id of a project folder.</summary>
-    internal sealed class GroupValueHolder
-    {
-        internal static string Access(ProjectFolder folder) => folder.Id;
-
-        internal static string Invoke(ProjectFolder group) => group.Id;
     }
 
     /// <summary>Subcontractor type of a submittal.</summary>

@@ -45,12 +45,6 @@ namespace App
         internal static CostCodeDetail Call(PayAppLineItem item) => item.CostCode;
     }
 
-    /// <summary>Code of a cost code.</summary>
-    internal sealed class CostCodeReader
-    {
-        internal static string Call(CostCodeDetail detail) => detail.Code;
-    }
-
     /// <summary>Description of a commitment line item.</summary>
     internal sealed class DescriptionReader
     {
@@ -106,12 +100,6 @@ namespace App
         internal static int? Invoke(BudgetItem2 item) => item.Position;
     }
 
-    /// <summary>Position of a cost budget item.</summary>
-    internal sealed class BudgetItemPositionReader
-    {
-        internal static int? Invoke(BudgetItem2 item) => item.Position;
-    }
-
     /// <summary>Sets the name of a cost item.</summary>
     internal sealed class CostItemNameSetter
     {
@@ -158,18 +146,6 @@ namespace App
         internal static BudgetItem Invoke(FileSync.BudgetSyncEntry entry) => entry.Budget;
     }
 
-    /// <summary>Name of a payment application.</summary>
-    internal sealed class PaymentApplicationNameReader
-    {
-        internal static string Invoke(PaymentApplication payment) => payment.Name;
-    }
-
-    /// <summary>Description of a commitment line item.</summary>
-    internal sealed class LineItemNameReader
-    {
-        internal static string Invoke(PayAppLineItem item) => item.Description;
-    }
-
     /// <summary>Enumerator of the segment items of a WBS code.</summary>
     internal sealed class TrackInfoEnumeratorSource
     {
@@ -186,24 +162,6 @@ namespace App
     internal sealed class TrackInfoSegmentReader
     {
         internal static AlbumInfo Invoke(TrackInfo item) => item.Segment;
-    }
-
-    /// <summary>Name of a segment.</summary>
-    internal sealed class SegmentNameReader
-    {
-        internal static string Call(AlbumInfo segment) => segment.Name;
-    }
-
-    /// <summary>Id of a segment.</summary>
-    internal sealed class SegmentIdReader
-    {
-        internal static long Invoke(AlbumInfo segment) => segment.Id;
-    }
-
-    /// <summary>Name of a segment.</summary>
-    internal sealed class AlbumNameReader
-    {
-        internal static string Invoke(AlbumInfo segment) => segment.Name;
     }
 
     /// <summary>Code of a segment item of a WBS code.</summary>
@@ -258,12 +216,6 @@ namespace App
     internal sealed class IssueCustomFieldDisplayValueReader
     {
         internal static string Call(IssueCustomField field) => field.DisplayValue;
-    }
-
-    /// <summary>Name of a WBS code.</summary>
-    internal sealed class AlbumNameResolver
-    {
-        internal static string Call(IssueCustomField field) => field.Name;
     }
 
     /// <summary>Name of a budget sync entry.</summary>
@@ -444,12 +396,6 @@ namespace App
     internal sealed class Issue2Caster
     {
         internal static Issue2 Cast(object value) => (Issue2)value;
-    }
-
-    /// <summary>An issue of the other side as a document issue.</summary>
-    internal sealed class ExplicitCaster2
-    {
-        internal static Issue2 CastToType2(object value) => (Issue2)value;
     }
 
     /// <summary>Status filter of a punch item query; none by default.</summary>

@@ -177,18 +177,6 @@ namespace App
         internal static void Invoke(ProjectFile file, long value) => file.parent_id = value;
     }
 
-    /// <summary>Sets the attachment type of a project file.</summary>
-    internal sealed class TypeCodeSetter
-    {
-        internal static void Invoke(ProjectFile file, int value) => file.attachment_type = (ProcoreEnums.ProcoreAttachmentType)value;
-    }
-
-    /// <summary>Sets the update date of a project file.</summary>
-    internal sealed class SecondDateSetter
-    {
-        internal static void Invoke(ProjectFile file, DateTime? value) => file.updated_at = value;
-    }
-
     /// <summary>Creation date of a submittal.</summary>
     internal sealed class SubmittalCreatedAtReader
     {
@@ -223,12 +211,6 @@ namespace App
     internal sealed class SubmittalSubmittalFileNameSetter
     {
         internal static void Invoke(Submittal submittal, string value) => submittal.SubmittalFileName = value;
-    }
-
-    /// <summary>Attachment id of an attachment.</summary>
-    internal sealed class AttachmentIdGetter
-    {
-        internal static long Invoke(Attachment2 attachment) => attachment.attachment_id;
     }
 
     /// <summary>Update date of an attachment.</summary>
@@ -435,12 +417,6 @@ namespace App
     internal sealed class ProjectFileExtensionReader
     {
         internal static string Invoke(ProjectFile file) => System.IO.Path.GetExtension(file.name);
-    }
-
-    /// <summary>Whether a project file is private.</summary>
-    internal sealed class KeyVault
-    {
-        internal static bool Invoke(ProjectFile file) => file.@private;
     }
 
     /// <summary>Whether a folder is private.</summary>

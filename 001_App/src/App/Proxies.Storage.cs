@@ -72,12 +72,6 @@ namespace App
         internal static long Invoke(FolderEntry entry) => entry.id;
     }
 
-    /// <summary>Id of a Bluebeam file.</summary>
-    internal sealed class FolderEntryIdReader
-    {
-        internal static long Invoke(FolderEntry entry) => entry.id;
-    }
-
     /// <summary>Name of a Bluebeam file.</summary>
     internal sealed class FolderEntryNameReader
     {

@@ -20,12 +20,6 @@ namespace App
         internal static ApiException Create(HttpResponseMessage response) => Invoke(response);
     }
 
-    /// <summary>E-mail settings from the saved user settings.</summary>
-    internal sealed class ApiFactory
-    {
-        internal static Talnelia._360Sync.Platform.IEmailSettings GetEmailSettings() => new Talnelia._360Sync.Platform.EmailSettings();
-    }
-
     /// <summary>Argument error with a message.</summary>
     internal sealed class ArgumentErrorFactory
     {

@@ -41,12 +41,6 @@ namespace App
         internal static DateTime Invoke() => DateTime.Now;
     }
 
-    /// <summary>Awaiter of a task.</summary>
-    internal sealed class TaskAwaiterGetter
-    {
-        internal static TaskAwaiter<T> GetAwaiter<T>(Task<T> task) => task.GetAwaiter();
-    }
-
     /// <summary>Items of a sequence as an array.</summary>
     internal sealed class ArrayConverter
     {
@@ -126,13 +120,6 @@ namespace App
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(BluebeamConnection).TypeHandle;
     }
 
-    /// <summary>Text of a flag.</summary>
-    internal sealed class BoolBox
-    {
-        internal static string Box(ref bool value) => value.ToString();
-        internal static string Create(ref bool value) => value.ToString();
-    }
-
     /// <summary>Soft cast to Func&lt;bool&gt;; null for anything else.</summary>
     internal sealed class BoolFuncCaster
     {
@@ -143,13 +130,6 @@ namespace App
     internal sealed class BoolToInt
     {
         internal static int Convert(bool value) => System.Convert.ToInt32(value);
-    }
-
-    /// <summary>Appends the items of one list to another.</summary>
-    internal sealed class BramblySlot
-    {
-        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-        internal static void Run<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
     /// <summary>Reads a byte from native memory.</summary>
@@ -222,12 +202,6 @@ namespace App
     }
 
     /// <summary>Current time with offset.</summary>
-    internal sealed class ClockProvider
-    {
-        internal static DateTimeOffset Invoke() => DateTimeOffset.UtcNow;
-    }
-
-    /// <summary>Current time with offset.</summary>
     internal sealed class ClockReader
     {
         internal static DateTimeOffset Now() => DateTimeOffset.UtcNow;
@@ -251,12 +225,6 @@ namespace App
         internal static IEqualityComparer<string> Invoke() => System.StringComparer.OrdinalIgnoreCase;
         internal static IEqualityComparer<string> GetComparer() => System.StringComparer.OrdinalIgnoreCase;
         internal static IEqualityComparer<string> Call() => System.StringComparer.OrdinalIgnoreCase;
-    }
-
-    /// <summary>Case-insensitive text comparer.</summary>
-    internal sealed class Comparers
-    {
-        internal static IEqualityComparer<string> Get() => System.StringComparer.OrdinalIgnoreCase;
     }
 
     /// <summary>Rest of a text from an index.</summary>
@@ -284,12 +252,6 @@ namespace App
         internal static IIntegrationConnection Connection;
     }
 
-    /// <summary>Value stored under a key, if any.</summary>
-    internal sealed class ConnectionLookup
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> connections, TKey key, ref TValue value) => connections.TryGetValue(key, out value);
-    }
-
     /// <summary>Whether a list holds a value.</summary>
     internal sealed class ContainsChecker
     {
@@ -304,12 +266,6 @@ namespace App
 
     /// <summary>Reads response content as text.</summary>
     internal sealed class ContentReadHolder
-    {
-        internal static Task<string> Call(HttpContent content) => content.ReadAsStringAsync();
-    }
-
-    /// <summary>Reads response content as text.</summary>
-    internal sealed class ContentReader
     {
         internal static Task<string> Call(HttpContent content) => content.ReadAsStringAsync();
     }
@@ -473,12 +429,6 @@ namespace App
         internal static Task Invoke(int milliseconds) => Task.Delay(milliseconds);
     }
 
-    /// <summary>Delay of a number of milliseconds.</summary>
-    internal sealed class DelayProxy
-    {
-        internal static Task Invoke(int milliseconds) => Task.Delay(milliseconds);
-    }
-
     /// <summary>Runs a value getter.</summary>
     internal sealed class DelegateRunner
     {
@@ -491,22 +441,10 @@ namespace App
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(SharePointConnector).TypeHandle;
     }
 
-    /// <summary>Index of the first item that matches.</summary>
-    internal sealed class DeviceFileIndexFinder
-    {
-        internal static int Call<T>(List<T> list, Predicate<T> match) => list.FindIndex(match);
-    }
-
     /// <summary>Handle of the Windows folder endpoint type.</summary>
     internal sealed class DialogOwnerTypeHandle
     {
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(WindowsSyncIntegration).TypeHandle;
-    }
-
-    /// <summary>Moves a list enumerator on.</summary>
-    internal sealed class DialogStack
-    {
-        internal static bool Resolve<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
     /// <summary>Moves a dictionary enumerator on.</summary>
@@ -607,18 +545,6 @@ namespace App
         internal static T ParseEnum<T>(string value) => (T)Enum.Parse(typeof(T), value);
     }
 
-    /// <summary>Moves a dictionary enumerator on.</summary>
-    internal sealed class EnumeratorAdvance
-    {
-        internal static bool Call<TKey, TValue>(ref Dictionary<TKey, TValue>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
-    /// <summary>Moves a list enumerator on.</summary>
-    internal sealed class EnumeratorAdvancer
-    {
-        internal static bool Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     /// <summary>Current item of an enumerator.</summary>
     internal sealed class EnumeratorCurrent
     {
@@ -651,23 +577,11 @@ namespace App
         internal static bool Invoke(IEnumerator enumerator) => enumerator.MoveNext();
     }
 
-    /// <summary>Moves a list enumerator on.</summary>
-    internal sealed class EnumeratorMover
-    {
-        internal static bool Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     /// <summary>Enumerator of a list.</summary>
     internal sealed class EnumeratorProvider
     {
         internal static List<T>.Enumerator Call<T>(List<T> items) => items.GetEnumerator();
         internal static List<T>.Enumerator Invoke<T>(List<T> items) => items.GetEnumerator();
-    }
-
-    /// <summary>Moves a list enumerator on.</summary>
-    internal sealed class EnumeratorStepper
-    {
-        internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
     /// <summary>Whether a text holds another.</summary>

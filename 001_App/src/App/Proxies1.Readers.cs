@@ -43,12 +43,6 @@ namespace App
         internal static string Invoke(BudgetItem2 item) => item.Amount;
     }
 
-    /// <summary>Number of answers in a collection.</summary>
-    internal sealed class AnswerCount
-    {
-        internal static int Call<T>(ICollection<T> answers) => answers.Count;
-    }
-
     /// <summary>API key of a transfer request.</summary>
     internal sealed class ApiKeyGetter
     {
@@ -100,12 +94,6 @@ namespace App
     }
 
     /// <summary>Attachment id of an attachment.</summary>
-    internal sealed class AttachmentIdAccessor
-    {
-        internal static long Invoke(Attachment2 attachment) => attachment.attachment_id;
-    }
-
-    /// <summary>Attachment id of an attachment.</summary>
     internal sealed class AttachmentIdReader
     {
         internal static long Invoke(Attachment2 attachment) => attachment.attachment_id;
@@ -122,12 +110,6 @@ namespace App
     internal sealed class AttachmentModified
     {
         internal static System.DateTime Invoke(Attachment2 attachment) => attachment.updated_at;
-    }
-
-    /// <summary>Url of an attachment.</summary>
-    internal sealed class AttachmentUrl
-    {
-        internal static string Invoke(Attachment2 attachment) => attachment.url;
     }
 
     /// <summary>Value of a property of an object.</summary>
@@ -285,12 +267,6 @@ namespace App
         internal static System.DateTime? Invoke(Talnelia._360Sync.WindowsSync.EndPoints.ProcoreIntegration.Config.ProcoreConfig config) => config.SubmittalFilterUpdatedAfter;
     }
 
-    /// <summary>Current project of a ProjectSight client.</summary>
-    internal sealed class ContextHolder
-    {
-        internal static ConnectionSummary Invoke(ProjectSightClient client) => client.CurrentProject;
-    }
-
     /// <summary>Estimated completion date of a contract.</summary>
     internal sealed class ContractEstimatedCompletionDateReader
     {
@@ -314,12 +290,6 @@ namespace App
     internal sealed class RevisionNumberReader
     {
         internal static string Invoke(DrawingRevision revision) => revision.revision_number;
-    }
-
-    /// <summary>Number of items in a list.</summary>
-    internal sealed class CountHelper
-    {
-        internal static int Invoke<T>(ICollection<T> items) => items.Count;
     }
 
     /// <summary>Number of items in a list.</summary>
@@ -351,12 +321,6 @@ namespace App
         internal static System.DateTime Invoke(ref System.DateTime? value) => value.Value;
     }
 
-    /// <summary>Drawing date of a drawing set configuration.</summary>
-    internal sealed class CreatedDateSetting
-    {
-        internal static System.DateTime? Invoke(DocumentRecord record) => record.DrawingDate;
-    }
-
     /// <summary>Region of S3 credentials.</summary>
     internal sealed class CredentialsFieldReader
     {
@@ -369,40 +333,16 @@ namespace App
         internal static string Invoke(Talnelia._360Sync.Platform.CloudStorageConnectionSettings settings) => settings.Credentials;
     }
 
-    /// <summary>Credentials JSON of cloud storage settings.</summary>
-    internal sealed class CredentialsJsonReader
-    {
-        internal static string Invoke(Talnelia._360Sync.Platform.CloudStorageConnectionSettings settings) => settings.Credentials;
-    }
-
     /// <summary>Connection string of Azure Blob credentials.</summary>
     internal sealed class CredentialsValueAccessor
     {
         internal static string Invoke(Talnelia._360Sync.Platform.AzureBlobCredentialsDto credentials) => credentials.ConnectionString;
     }
 
-    /// <summary>Current item of an enumerator.</summary>
-    internal sealed class CurrentAccessor
-    {
-        internal static T Invoke<T>(IEnumerator<T> enumerator) => enumerator.Current;
-    }
-
-    /// <summary>Value of a key/value pair.</summary>
-    internal sealed class CursorTracker
-    {
-        internal static TValue Invoke<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) => pair.Value;
-    }
-
     /// <summary>Drawing area of a drawing revision.</summary>
     internal sealed class DrawingAreaReader
     {
         internal static DrawingArea Call(DrawingRevision revision) => revision.drawing_area;
-    }
-
-    /// <summary>Title of a submittal.</summary>
-    internal sealed class SubmittalTitleReader
-    {
-        internal static string Invoke(Submittal2 submittal) => submittal.Title;
     }
 
     /// <summary>Creation time of a token response; ToUnixTime gives ticks between two times.</summary>
@@ -418,32 +358,10 @@ namespace App
         internal static string Invoke(FileEntry entry) => entry.Id;
     }
 
-    /// <summary>Value under a key.</summary>
-    internal sealed class Dictionaries
-    {
-        internal static object Apply(Dictionary<string, object> dictionary, string key) => dictionary[key];
-        internal static object GetValue(Dictionary<string, object> dictionary, string key) => dictionary[key];
-        internal static object Invoke(Dictionary<string, object> dictionary, string key) => dictionary[key];
-        internal static object Call(Dictionary<string, object> dictionary, string key) => dictionary[key];
-    }
-
-    /// <summary>Whether a key is present.</summary>
-    internal sealed class DictionaryKeyChecker
-    {
-        internal static bool ContainsKey<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => dictionary.ContainsKey(key);
-        internal static bool Contains<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => dictionary.ContainsKey(key);
-    }
-
     /// <summary>Whether a key is present.</summary>
     internal sealed class DictionaryLookup
     {
         internal static bool Resolve<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => dictionary.ContainsKey(key);
-    }
-
-    /// <summary>Value under a key, if any.</summary>
-    internal sealed class DictionaryHelper
-    {
-        internal static bool TryGetValue<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, ref TValue value) => dictionary.TryGetValue(key, out value);
     }
 
     /// <summary>Folder of a path or file.</summary>
@@ -508,23 +426,10 @@ namespace App
         internal static System.Func<string> Invoke(ClientConfig config) => config.GetCurrentToken;
     }
 
-    /// <summary>Display name of a storage item.</summary>
-    internal sealed class ItemDisplayNameReader
-    {
-        internal static string GetDisplayName(StorageItem item) => item.DisplayName;
-        internal static string Invoke(StorageItem item) => item.DisplayName;
-    }
-
     /// <summary>Project id of a folder-name request.</summary>
     internal sealed class FolderNameInputProjectIdReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.ProcoreBridge.GetFolderNameInput input) => input.ProjectId;
-    }
-
-    /// <summary>Item at an index of a list.</summary>
-    internal sealed class ListItemAtReader
-    {
-        internal static T Call<T>(List<T> list, int index) => list[index];
     }
 
     /// <summary>Last name of a contact.</summary>
@@ -616,18 +521,6 @@ namespace App
         internal static bool Get(FolderRequest request) => request.explicit_permissions;
     }
 
-    /// <summary>Item at a key.</summary>
-    internal sealed class DictionaryIndexer
-    {
-        internal static TValue Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => dictionary[key];
-    }
-
-    /// <summary>Number of files in a list.</summary>
-    internal sealed class FileCounter
-    {
-        internal static int Invoke<T>(ICollection<T> items) => items.Count;
-    }
-
     /// <summary>Last modified text of an Egnyte file.</summary>
     internal sealed class FileEntryAccessor
     {
@@ -665,12 +558,6 @@ namespace App
         internal static ProjectFile[] Get(FolderItem folder) => folder.files;
     }
 
-    /// <summary>Index file name of a sync record.</summary>
-    internal sealed class FileNameAccessor
-    {
-        internal static string Invoke2(ref Talnelia._360Sync.WindowsSync.FileSync.FileSyncInfo info) => info.IndexFileName;
-    }
-
     /// <summary>Last modified time of a Trimble document file.</summary>
     internal sealed class FileTimestampReader
     {
@@ -705,12 +592,6 @@ namespace App
     internal sealed class FolderAccountIdReader
     {
         internal static string Invoke(Talnelia._360Sync.Platform.ForgeBridge.GetForgeFolderAttributesInput input) => input.HubId;
-    }
-
-    /// <summary>Files of a folder item.</summary>
-    internal sealed class FolderFilesReader
-    {
-        internal static ProjectFile[] Invoke(FolderItem folder) => folder.files;
     }
 
     /// <summary>Id of a Trimble folder or of a project folder.</summary>

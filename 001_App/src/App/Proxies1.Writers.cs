@@ -110,12 +110,6 @@ namespace App
         internal static void Invoke(System.IntPtr pointer, int offset, byte value) => Marshal.WriteByte(pointer, offset, value);
     }
 
-    /// <summary>Stores a value under a key.</summary>
-    internal sealed class CacheWriter
-    {
-        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> cache, TKey key, TValue value) => cache[key] = value;
-    }
-
     /// <summary>Adds a checksum to a list.</summary>
     internal sealed class ChecksumListAdder
     {
@@ -153,12 +147,6 @@ namespace App
         internal static void Invoke(List<object> list, IEnumerable<object> items) => list.AddRange(items);
     }
 
-    /// <summary>Adds a code to a list.</summary>
-    internal sealed class CodeListHelper
-    {
-        internal static void Invoke<T>(ICollection<T> list, T value) => list.Add(value);
-    }
-
     /// <summary>Sets the code of a cost item.</summary>
     internal sealed class CodeWriter
     {
@@ -187,18 +175,6 @@ namespace App
     internal sealed class ConnectionRemover
     {
         internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> connections, TKey key) => connections.Remove(key);
-    }
-
-    /// <summary>Sets the connection type of a Procore endpoint.</summary>
-    internal sealed class ConnectionTypeAssigner
-    {
-        internal static void Call(ProcoreSyncConnection connection, FolderBrowserForm.ConnectionType type) => connection.ConnectionType = type;
-    }
-
-    /// <summary>Adds a named part to a multipart form.</summary>
-    internal sealed class ContentAdder
-    {
-        internal static void Invoke(MultipartFormDataContent form, HttpContent content, string name) => form.Add(content, name);
     }
 
     /// <summary>Sets the content of a request.</summary>
@@ -303,18 +279,6 @@ namespace App
         internal static void Set(UserProducts user, string userId) => user.UserId = userId;
     }
 
-    /// <summary>Replaces the item at an index.</summary>
-    internal sealed class ListItemReplacer
-    {
-        internal static void Call<T>(List<T> list, int index, T item) => list[index] = item;
-    }
-
-    /// <summary>Adds an item to a collection.</summary>
-    internal sealed class CollectionItemAdder
-    {
-        internal static void Invoke<T>(ICollection<T> list, T item) => list.Add(item);
-    }
-
     /// <summary>Adds a value under a key.</summary>
     internal sealed class DictionaryAdder
     {
@@ -377,12 +341,6 @@ namespace App
         internal static void Set(FileMetadata2 metadata, string name) => metadata.Name = name;
     }
 
-    /// <summary>Sets a value under a key.</summary>
-    internal sealed class EntryMapWriter
-    {
-        internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, TValue value) => map[key] = value;
-    }
-
     /// <summary>Sets the revision of a storage item.</summary>
     internal sealed class ItemRevisionSetter
     {
@@ -393,12 +351,6 @@ namespace App
     internal sealed class EntryWriter
     {
         internal static void Call(ForgeImportData data, List<Issue2> issues) => data.FormattedForgeIssues = issues;
-    }
-
-    /// <summary>Adds an item to a collection.</summary>
-    internal sealed class ErrorListHelper
-    {
-        internal static void Invoke<T>(ICollection<T> list, T item) => list.Add(item);
     }
 
     /// <summary>Sets the detail of an error reply.</summary>
@@ -453,12 +405,6 @@ namespace App
     internal sealed class LeadTimeSetter
     {
         internal static void Invoke(SubmittalLog log, long leadTime) => log.LeadTime = leadTime;
-    }
-
-    /// <summary>Sets the size of a control.</summary>
-    internal sealed class ControlSizeSetter
-    {
-        internal static void Invoke(Control control, Size size) => control.Size = size;
     }
 
     /// <summary>Sets the integration state of a cost item.</summary>
@@ -516,9 +462,4 @@ namespace App
         internal static void Invoke(Control control, System.EventHandler handler) => control.Click += handler;
     }
 
-    /// <summary>Sets the name of file metadata.</summary>
-    internal sealed class FileNameSetter
-    {
-        internal static void Access(FileMetadata2 metadata, string name) => metadata.Name = name;
-    }
 }

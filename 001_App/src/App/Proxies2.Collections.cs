@@ -6,54 +6,10 @@ using System.Reflection;
 using Autodesk.Vault.Abstractions;
 namespace App
 {
-    /// <summary>Appends items to a list.</summary>
-    internal sealed class FolderListAppender
-    {
-        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
     /// <summary>New empty list of vault folders.</summary>
     internal sealed class FolderListFactory
     {
         internal static List<VaultFolderDto> Create() => new List<VaultFolderDto>();
-    }
-
-    /// <summary>Item of a list at an index.</summary>
-    internal sealed class FolderListIndexer
-    {
-        internal static T Call<T>(List<T> list, int index) => list[index];
-    }
-
-    /// <summary>Adds an item to a collection.</summary>
-    internal sealed class CollectionItemAppender
-    {
-        internal static void Invoke<T>(ICollection<T> collection, T item) => collection.Add(item);
-    }
-
-    /// <summary>Adds an item to a collection.</summary>
-    internal sealed class CollectionAdder
-    {
-        internal static void Invoke<T>(ICollection<T> collection, T item) => collection.Add(item);
-
-        internal static void Add<T>(ICollection<T> collection, T item) => Invoke(collection, item);
-
-        internal static void Call<T>(ICollection<T> collection, T item) => Invoke(collection, item);
-
-        internal static void Run<T>(ICollection<T> collection, T item) => Invoke(collection, item);
-
-        internal static void Append<T>(ICollection<T> collection, T item) => Invoke(collection, item);
-    }
-
-    /// <summary>Number of entries in a dictionary.</summary>
-    internal sealed class DictionaryCountReader
-    {
-        internal static int Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary) => dictionary.Count;
-    }
-
-    /// <summary>Moves a list enumerator to its next item.</summary>
-    internal sealed class GroupEnumeratorMover
-    {
-        internal static bool Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
     /// <summary>New empty list of audited records.</summary>
@@ -74,34 +30,16 @@ namespace App
         internal static Dictionary<TKey, TValue>.Enumerator Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary) => dictionary.GetEnumerator();
     }
 
-    /// <summary>Moves a list enumerator to its next item.</summary>
-    internal sealed class IdEnumeratorMover
-    {
-        internal static bool Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     /// <summary>New empty list of ints.</summary>
     internal sealed class IdListFactory
     {
         internal static List<int> Get() => new List<int>();
     }
 
-    /// <summary>Index of the first list item matching a predicate, or -1.</summary>
-    internal sealed class IndexFinder
-    {
-        internal static int Access<T>(List<T> list, Predicate<T> match) => list.FindIndex(match);
-    }
-
     /// <summary>Item of a list at an index.</summary>
     internal sealed class IndexedItemSelector
     {
         internal static T Invoke<T>(List<T> list, int index) => list[index];
-    }
-
-    /// <summary>Looks up an int array by key.</summary>
-    internal sealed class IntArrayDictionaryReader
-    {
-        internal static bool Invoke<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, ref TValue value) => dictionary.TryGetValue(key, out value);
     }
 
     /// <summary>New int array of a length.</summary>
@@ -112,58 +50,10 @@ namespace App
         internal static int[] CreateArray(int length) => Create(length);
     }
 
-    /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class IssueCursor
-    {
-        internal static T Call<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
-    }
-
-    /// <summary>Enumerator over a list.</summary>
-    internal sealed class IssueEnumeratorSource
-    {
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
-    }
-
-    /// <summary>Moves a list enumerator to its next item.</summary>
-    internal sealed class IssueTypeEnumeratorMover
-    {
-        internal static bool Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     /// <summary>New empty list of issue types.</summary>
     internal sealed class IssueTypeListFactory
     {
         internal static List<IssueType2> Invoke() => new List<IssueType2>();
-    }
-
-    /// <summary>Adds an item to a collection.</summary>
-    internal sealed class ItemAppender
-    {
-        internal static void Invoke<T>(ICollection<T> collection, T item) => collection.Add(item);
-    }
-
-    /// <summary>Item of a list at an index.</summary>
-    internal sealed class ItemAtAccessor
-    {
-        internal static T Run<T>(List<T> list, int index) => list[index];
-    }
-
-    /// <summary>Item of a list at an index.</summary>
-    internal sealed class ItemAtProxy
-    {
-        internal static T Invoke<T>(List<T> list, int index) => list[index];
-    }
-
-    /// <summary>Item of a list at an index.</summary>
-    internal sealed class ItemAtReader
-    {
-        internal static T Invoke<T>(List<T> list, int index) => list[index];
-    }
-
-    /// <summary>Adds a range of items to a list.</summary>
-    internal sealed class ItemStore
-    {
-        internal static void Resolve<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
     }
 
     /// <summary>Sets a dictionary entry.</summary>
@@ -176,12 +66,6 @@ namespace App
     internal sealed class SetEnumeratorSource
     {
         internal static HashSet<T>.Enumerator Invoke<T>(HashSet<T> set) => set.GetEnumerator();
-    }
-
-    /// <summary>Whether a dictionary has a key.</summary>
-    internal sealed class KeyChecker
-    {
-        internal static bool Call<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key) => dictionary.ContainsKey(key);
     }
 
     /// <summary>Whether a dictionary has a key.</summary>
@@ -236,52 +120,16 @@ namespace App
         internal static void Append<T>(List<T> list, IEnumerable<T> items) => AppendRange(list, items);
     }
 
-    /// <summary>Number of items of a collection.</summary>
-    internal sealed class CollectionCountReader
-    {
-        internal static int GetCount<T>(ICollection<T> collection) => collection.Count;
-    }
-
     /// <summary>Whether a collection holds an item.</summary>
     internal sealed class ListContains
     {
         internal static bool Invoke<T>(ICollection<T> collection, T item) => collection.Contains(item);
     }
 
-    /// <summary>Whether a collection holds an item.</summary>
-    internal sealed class ListContainsHolder
-    {
-        internal static bool Invoke<T>(ICollection<T> collection, T item) => collection.Contains(item);
-    }
-
-    /// <summary>Number of items of a collection.</summary>
-    internal sealed class ListCount
-    {
-        internal static int Invoke<T>(ICollection<T> collection) => collection.Count;
-    }
-
-    /// <summary>Number of items of a list.</summary>
-    internal sealed class ListCounter
-    {
-        internal static int Invoke<T>(List<T> list) => list.Count;
-    }
-
     /// <summary>New empty list of string dictionaries.</summary>
     internal sealed class ListFactory
     {
         internal static List<Dictionary<string, string>> Create() => new List<Dictionary<string, string>>();
-    }
-
-    /// <summary>Adds an item to a collection.</summary>
-    internal sealed class ListHelper
-    {
-        internal static void Add<T>(ICollection<T> collection, T item) => collection.Add(item);
-    }
-
-    /// <summary>Adds an item to a collection.</summary>
-    internal sealed class ListItemAdder
-    {
-        internal static void Invoke<T>(ICollection<T> collection, T item) => collection.Add(item);
     }
 
     /// <summary>Adds a range of items to a list.</summary>
@@ -296,18 +144,6 @@ namespace App
         internal static T[] Invoke<T>(List<T> list) => list.ToArray();
     }
 
-    /// <summary>Number of items of a list.</summary>
-    internal sealed class ListSizeReader
-    {
-        internal static int Invoke<T>(List<T> list) => list.Count;
-    }
-
-    /// <summary>Adds a range of items to a list.</summary>
-    internal sealed class MappingListAppender
-    {
-        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
     /// <summary>New empty list of custom attribute mappings.</summary>
     internal sealed class MappingListFactory
     {
@@ -318,12 +154,6 @@ namespace App
     internal sealed class ListRangeAppender
     {
         internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
-    /// <summary>Sets a dictionary entry.</summary>
-    internal sealed class DictionaryEntrySetter
-    {
-        internal static void Apply<TKey, TValue>(Dictionary<TKey, TValue> dictionary, TKey key, TValue value) => dictionary[key] = value;
     }
 
     /// <summary>Clears a list.</summary>
@@ -339,23 +169,9 @@ namespace App
     }
 
     /// <summary>Number of items of a list.</summary>
-    internal sealed class ListLengthReader
-    {
-        internal static int Invoke<T>(List<T> list) => list.Count;
-
-        internal static int Run<T>(List<T> list) => Invoke(list);
-    }
-
-    /// <summary>Number of items of a list.</summary>
     internal sealed class PathResolver
     {
         internal static int Call<T>(List<T> list) => list.Count;
-    }
-
-    /// <summary>Whether a list holds an item.</summary>
-    internal sealed class PatternListHelper
-    {
-        internal static bool Invoke<T>(List<T> list, T item) => list.Contains(item);
     }
 
     /// <summary>New empty list of drawing uploads.</summary>

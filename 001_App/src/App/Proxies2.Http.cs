@@ -5,12 +5,6 @@ using System.Threading.Tasks;
 namespace App
 {
     /// <summary>Adds a content part under a name to a multipart form.</summary>
-    internal sealed class FormContentAdder
-    {
-        internal static void Add(MultipartFormDataContent form, HttpContent content, string name) => form.Add(content, name);
-    }
-
-    /// <summary>Adds a content part under a name to a multipart form.</summary>
     internal sealed class FormPartAdder
     {
         internal static void Add(MultipartFormDataContent form, HttpContent content, string name) => form.Add(content, name);
@@ -40,9 +34,4 @@ namespace App
         internal static Task<HttpResponseMessage> Invoke(HttpClient client, string url, HttpCompletionOption option) => client.GetAsync(url, option);
     }
 
-    /// <summary>Adds a content part under a name to a multipart form.</summary>
-    internal sealed class MultipartFieldAdder
-    {
-        internal static void Invoke(MultipartFormDataContent form, HttpContent content, string name) => form.Add(content, name);
-    }
 }

@@ -250,12 +250,6 @@ namespace App
         internal static string Call(string format, object first, object second, object third) => string.Format(format, first, second, third);
     }
 
-    /// <summary>Logs a formatted info message.</summary>
-    internal sealed class MessageLog
-    {
-        internal static void Invoke(ILog logger, string format, object[] args) => logger.InfoFormat(format, args);
-    }
-
     /// <summary>Public method of a type by name and parameter types.</summary>
     internal sealed class MethodLookup
     {
@@ -290,12 +284,6 @@ namespace App
     internal sealed class NamingStrategyFactory
     {
         internal static NamingStrategy Call() => new SnakeCaseNamingStrategy();
-    }
-
-    /// <summary>Logs a formatted info message.</summary>
-    internal sealed class NoticeLog
-    {
-        internal static void Invoke(ILog logger, string format, object[] args) => logger.InfoFormat(format, args);
     }
 
     /// <summary>Hard cast to a Procore project file.</summary>

@@ -16,12 +16,6 @@ namespace App
     }
 
     /// <summary>The first date when it has a value, else the second.</summary>
-    internal sealed class NullableCoalescer
-    {
-        internal static DateTime? Coalesce(DateTime? first, DateTime? second) => first ?? second;
-    }
-
-    /// <summary>The first date when it has a value, else the second.</summary>
     internal sealed class NullableDateCombiner
     {
         internal static DateTime? Combine(DateTime? first, DateTime? second) => first ?? second;
@@ -45,12 +39,6 @@ namespace App
     internal sealed class NullableHasValue
     {
         internal static bool Call<T>(ref T? value) where T : struct => value.HasValue;
-    }
-
-    /// <summary>Clears a nullable int.</summary>
-    internal sealed class NullableInitializer
-    {
-        internal static void Initialize(ref int? value) => value = null;
     }
 
     /// <summary>Value of a nullable long, or 0.</summary>

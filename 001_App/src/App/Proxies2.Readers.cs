@@ -257,36 +257,6 @@ namespace App
         internal static DateTime? Get(Issue5 issue) => issue.UpdatedAt;
     }
 
-    /// <summary>Created date of an RFI.</summary>
-    internal sealed class IssueFallbackDate
-    {
-        internal static DateTime Get(Issue5 issue) => issue.CreatedAt;
-    }
-
-    /// <summary>Custom identifier of an RFI.</summary>
-    internal sealed class IssueKeyReader
-    {
-        internal static string Invoke(Issue5 issue) => issue.CustomIdentifier;
-    }
-
-    /// <summary>Formatted issues of issue import data.</summary>
-    internal sealed class IssueListReader
-    {
-        internal static List<Issue2> Invoke(ForgeImportData data) => data.FormattedForgeIssues;
-    }
-
-    /// <summary>Last update date of an RFI.</summary>
-    internal sealed class IssueModifiedReader
-    {
-        internal static DateTime? GetModified(Issue5 issue) => issue.UpdatedAt;
-    }
-
-    /// <summary>Custom identifier of an RFI.</summary>
-    internal sealed class IssueNumberReader
-    {
-        internal static string Invoke(Issue5 issue) => issue.CustomIdentifier;
-    }
-
     /// <summary>Type id of an issue.</summary>
     internal sealed class IssueReader
     {
@@ -299,22 +269,10 @@ namespace App
         internal static bool Call(IssueType2 type) => type.IsActive;
     }
 
-    /// <summary>Whether an issue type is active.</summary>
-    internal sealed class IssueTypeFlagReader
-    {
-        internal static bool Invoke(IssueType2 type) => type.IsActive;
-    }
-
     /// <summary>Id of an issue type.</summary>
     internal sealed class IssueTypeKey
     {
         internal static string Call(IssueType2 type) => type.Id;
-    }
-
-    /// <summary>Id of an issue type.</summary>
-    internal sealed class IssueTypeReader
-    {
-        internal static string Get(IssueType2 type) => type.Id;
     }
 
     /// <summary>Subtype id of an issue.</summary>
@@ -347,24 +305,10 @@ namespace App
         internal static string Invoke(BudgetItem2 item) => item.Id;
     }
 
-    /// <summary>Title (key) of a custom field definition.</summary>
-    internal sealed class ItemKeyReader
-    {
-        internal static string Invoke(FieldDefinition field) => field.Title;
-    }
-
     /// <summary>Files of an Egnyte folder listing.</summary>
     internal sealed class ItemListConverter
     {
         internal static List<FileEntry3> Invoke(FolderListing listing) => listing.Files;
-    }
-
-    /// <summary>Name of a Procore folder.</summary>
-    internal sealed class ItemNameFormatter
-    {
-        internal static string Invoke(FolderItem folder) => folder.name;
-
-        internal static string Call(FolderItem folder) => Invoke(folder);
     }
 
     /// <summary>Attachments of a submittal, or custom attributes of an issue.</summary>
@@ -393,12 +337,6 @@ namespace App
     internal sealed class AuthServiceReader
     {
         internal static OAuthTokenClient Call(ProjectSightClient client) => client.AuthService;
-    }
-
-    /// <summary>Value of an attribute option.</summary>
-    internal sealed class AttributeOptionValueReader
-    {
-        internal static string Call(AttributeOption option) => option.Value;
     }
 
     /// <summary>Drawing set of a Procore project file.</summary>
@@ -433,12 +371,6 @@ namespace App
     internal sealed class LengthConverter
     {
         internal static long? Invoke(HttpContentHeaders headers) => headers.ContentLength;
-    }
-
-    /// <summary>Length of a text.</summary>
-    internal sealed class LengthCounter
-    {
-        internal static int Invoke(string text) => text.Length;
     }
 
     /// <summary>Name of a vault lifecycle state.</summary>
@@ -576,12 +508,6 @@ namespace App
         internal static FieldMetadata Invoke(FieldDefinition field) => field.Metadata;
     }
 
-    /// <summary>Number of a submittal.</summary>
-    internal sealed class NumberReader
-    {
-        internal static string Invoke(Submittal submittal) => submittal.Number;
-    }
-
     /// <summary>Item link of file metadata.</summary>
     internal sealed class MetadataItemLinkReader
     {
@@ -614,18 +540,6 @@ namespace App
     internal sealed class OptionReader
     {
         internal static string Invoke(Issue2 issue) => issue.IssueSubtypeId;
-    }
-
-    /// <summary>Id of a shared file entry.</summary>
-    internal sealed class SharedFileEntryIdReader
-    {
-        internal static string Invoke(FileEntry entry) => entry.Id;
-    }
-
-    /// <summary>Key of a key/value pair.</summary>
-    internal sealed class PairKey
-    {
-        internal static TKey Call<TKey, TValue>(ref KeyValuePair<TKey, TValue> pair) => pair.Key;
     }
 
     /// <summary>Key of a product access entry.</summary>
@@ -682,12 +596,6 @@ namespace App
         internal static string ReadTargetHash(SyncIndexFile file) => Invoke(file);
     }
 
-    /// <summary>Name of a drawing set.</summary>
-    internal sealed class DrawingSetNameReader
-    {
-        internal static string Apply(DrawingSet set) => set.name;
-    }
-
     /// <summary>Name of a payment application.</summary>
     internal sealed class PaymentNameReader
     {
@@ -698,12 +606,6 @@ namespace App
     internal sealed class PaymentNumberProxy
     {
         internal static string Invoke(PaymentApplication payment) => payment.Code;
-    }
-
-    /// <summary>Name of a payment application.</summary>
-    internal sealed class PaymentTitleProxy
-    {
-        internal static string Invoke(PaymentApplication payment) => payment.Name;
     }
 
     /// <summary>File sync configuration of a sync context.</summary>

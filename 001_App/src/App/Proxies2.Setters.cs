@@ -227,12 +227,6 @@ namespace App
         internal static void Invoke(FileSyncFolderLogWriter writer, Action<FileSyncFolderLog> updater) => writer.UpdateFolder(updater);
     }
 
-    /// <summary>Sets an item of a list at an index.</summary>
-    internal sealed class ListItemSetter
-    {
-        internal static void Access<T>(List<T> list, int index, T item) => list[index] = item;
-    }
-
     /// <summary>Sets the size of a file entry.</summary>
     internal sealed class FileSizeSetter
     {
@@ -246,12 +240,6 @@ namespace App
         internal static void Invoke(Control control, Padding margin) => control.Margin = margin;
 
         internal static void Call(Control control, Padding margin) => Invoke(control, margin);
-    }
-
-    /// <summary>Sets the MD5 of an upload checksum.</summary>
-    internal sealed class Md5Setter
-    {
-        internal static void Set(UploadManifest.FileChecksum checksum, string value) => checksum.md5 = value;
     }
 
     /// <summary>Sets the message encoding of an HTTP binding.</summary>
@@ -292,12 +280,6 @@ namespace App
         internal static void Invoke(FolderItem folder, string name) => folder.name = name;
 
         internal static void Call(AttributeDefinition definition, string name) => definition.Name = name;
-    }
-
-    /// <summary>Sets the name of a cost item.</summary>
-    internal sealed class NameWriter
-    {
-        internal static void Invoke(CostItem item, string name) => item.Name = name;
     }
 
     /// <summary>Sets the dropdown range of a field option.</summary>

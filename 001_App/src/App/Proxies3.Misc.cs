@@ -36,12 +36,6 @@ namespace App
         internal static DrawingArea Progress;
     }
 
-    /// <summary>Appends items to a list.</summary>
-    internal sealed class ProjectListAppender
-    {
-        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
     /// <summary>Casts a value to a submittal item (null otherwise).</summary>
     internal sealed class ProjectRecordCast
     {
@@ -73,12 +67,6 @@ namespace App
         internal static void Invoke<TKey, TValue>(Dictionary<TKey, TValue> map) => map.Clear();
     }
 
-    /// <summary>Moves a list enumerator to the next item.</summary>
-    internal sealed class Quarter
-    {
-        internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     /// <summary>Shared submittal log slot (null unless set).</summary>
     internal sealed class QueueHolder
     {
@@ -91,12 +79,6 @@ namespace App
         internal static int Call(int minimum, int value) => Math.Max(minimum, value);
     }
 
-
-    /// <summary>Moves a list enumerator to the next item.</summary>
-    internal sealed class RedbudSlot
-    {
-        internal static bool Call<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
-    }
 
     /// <summary>Whether two credentials have equal values (the caller's list of names to leave out holds only nulls).</summary>
     internal sealed class ReflectionEquality
@@ -124,12 +106,6 @@ namespace App
     internal sealed class ReportHolder
     {
         internal static ConnectionSummary Report;
-    }
-
-    /// <summary>Casts a value to an issue.</summary>
-    internal sealed class RequestKeyCast
-    {
-        internal static Issue2 CastToRequestKey(object value) => (Issue2)value;
     }
 
     /// <summary>Resource set of a base name in an assembly.</summary>
@@ -171,12 +147,6 @@ namespace App
     internal sealed class ResultHolder
     {
         internal static ApiCredentials Result;
-    }
-
-    /// <summary>Result of a finished task.</summary>
-    internal sealed class ResultReader
-    {
-        internal static T GetResult<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
     }
 
     /// <summary>Lower-case form of a text.</summary>
@@ -316,18 +286,6 @@ namespace App
         internal static void Call(Stopwatch stopwatch) => stopwatch.Stop();
     }
 
-    /// <summary>Result of a finished stream task.</summary>
-    internal sealed class StreamAccessor
-    {
-        internal static T Get<T>(ref TaskAwaiter<T> awaiter) => awaiter.GetResult();
-    }
-
-    /// <summary>Awaiter of a task.</summary>
-    internal sealed class StreamAwaiter
-    {
-        internal static TaskAwaiter<T> Invoke<T>(Task<T> task) => task.GetAwaiter();
-    }
-
 
     /// <summary>Reads bytes from a stream into a buffer.</summary>
     internal sealed class StreamChunkReader
@@ -345,12 +303,6 @@ namespace App
     internal sealed class StreamDisposer
     {
         internal static void Call(Stream stream) => stream.Dispose();
-    }
-
-    /// <summary>Reads bytes from a stream into a buffer.</summary>
-    internal sealed class StreamReads
-    {
-        internal static int Read(Stream stream, byte[] buffer, int offset, int count) => stream.Read(buffer, offset, count);
     }
 
     /// <summary>Casts a value to a text (null otherwise).</summary>
@@ -381,24 +333,6 @@ namespace App
     internal sealed class StringListConverter
     {
         internal static string[] ToArray(List<string> list) => list.ToArray();
-    }
-
-    /// <summary>Dynamic call site converting to text.</summary>
-    internal sealed class StringSiteFactory
-    {
-        internal static CallSite<Func<CallSite, object, string>> Invoke(CallSiteBinder binder) => CallSite<Func<CallSite, object, string>>.Create(binder);
-    }
-
-    /// <summary>Enumerator of a list.</summary>
-    internal sealed class SubtypeEnumeratorProvider
-    {
-        internal static List<T>.Enumerator Call<T>(List<T> list) => list.GetEnumerator();
-    }
-
-    /// <summary>Enumerator of a list.</summary>
-    internal sealed class SubtypeEnumeratorSource
-    {
-        internal static List<T>.Enumerator Invoke<T>(List<T> list) => list.GetEnumerator();
     }
 
     /// <summary>Shared null summary.</summary>
@@ -457,23 +391,11 @@ namespace App
     }
 
     /// <summary>Result of a finished task.</summary>
-    internal sealed class TaskResultHolder
-    {
-        internal static T Call<T>(Task<T> task) => task.Result;
-    }
-
-    /// <summary>Result of a finished task.</summary>
     internal sealed class TaskResultReader
     {
         internal static T Invoke<T>(Task<T> task) => task.Result;
 
         internal static T GetResult<T>(Task<T> task) => task.Result;
-    }
-
-    /// <summary>Item of a list at an index.</summary>
-    internal sealed class ListIndexReader
-    {
-        internal static T Invoke<T>(List<T> list, int index) => list[index];
     }
 
     /// <summary>New temporary file.</summary>
@@ -500,22 +422,10 @@ namespace App
         internal static Hashtable CreateHashtable() => new Hashtable();
     }
 
-    /// <summary>Time span of a number of seconds.</summary>
-    internal sealed class TimeoutFactory
-    {
-        internal static TimeSpan Invoke(double seconds) => TimeSpan.FromSeconds(seconds);
-    }
-
     /// <summary>Ticks between two times (a missing time counts as zero).</summary>
     internal sealed class TimestampConverter
     {
         internal static long Invoke(DateTime? first, DateTime? second) => (first.GetValueOrDefault() - second.GetValueOrDefault()).Ticks;
-    }
-
-    /// <summary>Ticks between two times (a missing time counts as zero).</summary>
-    internal sealed class TimestampDiff
-    {
-        internal static long Call(DateTime? first, DateTime? second) => (first.GetValueOrDefault() - second.GetValueOrDefault()).Ticks;
     }
 
 
@@ -541,18 +451,6 @@ namespace App
     internal sealed class StopwatchFactory
     {
         internal static Stopwatch Invoke() => new Stopwatch();
-    }
-
-    /// <summary>Appends items to a list.</summary>
-    internal sealed class ListItemsAppender
-    {
-        internal static void Invoke<T>(List<T> list, IEnumerable<T> items) => list.AddRange(items);
-    }
-
-    /// <summary>Moves a list enumerator to the next item.</summary>
-    internal sealed class ListEnumeratorAdvance
-    {
-        internal static bool MoveNext<T>(ref List<T>.Enumerator enumerator) => enumerator.MoveNext();
     }
 
     /// <summary>Address of a text.</summary>
@@ -606,12 +504,6 @@ namespace App
     internal sealed class ValueHolderI
     {
         internal static SubmittalResponse Value;
-    }
-
-    /// <summary>Awaiter of a task.</summary>
-    internal sealed class VersionAwaiter
-    {
-        internal static TaskAwaiter<T> Get<T>(Task<T> task) => task.GetAwaiter();
     }
 
     /// <summary>Runs a dynamic call site target.</summary>

@@ -21,12 +21,6 @@ using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.WindowsSync;
 namespace App
 {
-    /// <summary>Name of a conflict policy.</summary>
-    internal sealed class PolicyNameReader
-    {
-        internal static string Call(ConflictPolicy policy) => policy.Name;
-    }
-
     /// <summary>Id of a conflict policy.</summary>
     internal sealed class PolicyValueHolder
     {
@@ -69,12 +63,6 @@ namespace App
     internal sealed class ProjectFileFlagReader
     {
         internal static bool Invoke(ProjectFile file) => file.@private;
-    }
-
-    /// <summary>Name of a project file.</summary>
-    internal sealed class ProjectFileName
-    {
-        internal static string Invoke(ProjectFile file) => file.name;
     }
 
     /// <summary>Selected revision url of a project file.</summary>
@@ -134,12 +122,6 @@ namespace App
     }
 
 
-    /// <summary>Issues container id of a project.</summary>
-    internal sealed class ProjectTextReader
-    {
-        internal static string Invoke(ForgeProject project) => project.ContainerId;
-    }
-
     /// <summary>Type of a project record.</summary>
     internal sealed class ProjectTypeReader
     {
@@ -150,12 +132,6 @@ namespace App
     internal sealed class ProjectTypeValueReader
     {
         internal static string Invoke(Talnelia.Bim360.Forge.ProjectType type) => type.ToString();
-    }
-
-    /// <summary>Issues container id of a project.</summary>
-    internal sealed class ProjectValueReader
-    {
-        internal static string Get(ForgeProject project) => project.ContainerId;
     }
 
     /// <summary>Custom stats properties source of the stats reporter.</summary>
@@ -176,12 +152,6 @@ namespace App
         internal static Type Invoke(PropertyInfo property) => property.PropertyType;
 
         internal static Type Call(PropertyInfo property) => property.PropertyType;
-    }
-
-    /// <summary>Value of a property on an object.</summary>
-    internal sealed class PropertyValueReader
-    {
-        internal static object Run(PropertyInfo property, object target, object[] index) => property.GetValue(target, index);
     }
 
     /// <summary>Refresh token of a service reply.</summary>
@@ -228,42 +198,12 @@ namespace App
         internal static string Invoke(RfiQuestion question) => question.Title;
     }
 
-    /// <summary>Plain body of an RFI question.</summary>
-    internal sealed class QuestionReader1
-    {
-        internal static string Call(RfiQuestion question) => question.PlainBody;
-    }
-
-    /// <summary>Title of an RFI question.</summary>
-    internal sealed class QuestionReader2
-    {
-        internal static string Call(RfiQuestion question) => question.Title;
-    }
-
-    /// <summary>Question text of an RFI.</summary>
-    internal sealed class QuestionReader
-    {
-        internal static string Get(Issue5 issue) => issue.Question;
-    }
-
     /// <summary>Current portfolio of a project client.</summary>
     internal sealed class CurrentPortfolioReader
     {
         internal static ProjectInfo2 Invoke(ProjectSightClient client) => client.CurrentPortfolio;
 
         internal static ProjectInfo2 GetCurrentPortfolio(ProjectSightClient client) => client.CurrentPortfolio;
-    }
-
-    /// <summary>Name of a budget item.</summary>
-    internal sealed class RatingScale
-    {
-        internal static string Call(BudgetItem item) => item.Name;
-    }
-
-    /// <summary>Reads the body of a response as text.</summary>
-    internal sealed class ReadContentProxy
-    {
-        internal static System.Threading.Tasks.Task<string> Call(HttpContent content) => content.ReadAsStringAsync();
     }
 
     /// <summary>Whether a drawing revision is the current one.</summary>
@@ -297,12 +237,6 @@ namespace App
     internal sealed class RecordNameReader
     {
         internal static string Invoke(Issue4 issue) => issue.Name;
-    }
-
-    /// <summary>Number of a submittal.</summary>
-    internal sealed class RecordNumberAccessor
-    {
-        internal static string Invoke(Submittal record) => record.Number;
     }
 
     /// <summary>Token type of a token record.</summary>
@@ -488,12 +422,6 @@ namespace App
         internal static string Invoke(FileRef file) => file.Path;
     }
 
-    /// <summary>Id of a drawing revision.</summary>
-    internal sealed class RevisionIdReader
-    {
-        internal static long Invoke(DrawingRevision revision) => revision.id;
-    }
-
     /// <summary>Revision of a submittal.</summary>
     internal sealed class RevisionReader
     {
@@ -522,12 +450,6 @@ namespace App
     internal sealed class RootCauseListAccessor
     {
         internal static List<RootCause> Invoke(RootCauseListResponse response) => response.RootCauses;
-    }
-
-    /// <summary>Title of a root cause.</summary>
-    internal sealed class RootCauseNameReader
-    {
-        internal static string Invoke(RootCause cause) => cause.Title;
     }
 
     /// <summary>Refresh-token callback of a client configuration.</summary>
@@ -807,12 +729,6 @@ namespace App
         internal static string Call(CloudFileIntegration integration) => integration.DownloadFile_ToCleanup;
     }
 
-    /// <summary>Length of a text.</summary>
-    internal sealed class TextLength
-    {
-        internal static int Invoke(string text) => text.Length;
-    }
-
     /// <summary>Attachments of a submittal.</summary>
     internal sealed class SubmittalAttachmentsReader
     {
@@ -825,12 +741,6 @@ namespace App
         internal static string Invoke(QueryListAdapter adapter) => adapter.Token;
 
         internal static long Invoke(OAuthToken3 token) => token.ExpiresIn;
-    }
-
-    /// <summary>Refresh-token callback of a client configuration.</summary>
-    internal sealed class TokenCallbackAccessor
-    {
-        internal static Action<string> Invoke(ClientConfig config) => config.RefreshTokenCallback;
     }
 
     /// <summary>Value of a key of a JSON token.</summary>
@@ -846,20 +756,6 @@ namespace App
     internal sealed class TransitionReader
     {
         internal static List<StateTransition2> Invoke(WorkflowAction action) => action.Transitions;
-    }
-
-    /// <summary>Field of an error detail.</summary>
-    internal sealed class ErrorDetailFieldReader
-    {
-        internal static string Invoke(ErrorDetail detail) => detail.Field;
-    }
-
-    /// <summary>Relationships of a relationship page.</summary>
-    internal sealed class RelationshipsReader
-    {
-        internal static List<Relationship> GetResults(RelationshipPage page) => page.Relationships;
-
-        internal static List<Relationship> ReadResults(RelationshipPage page) => page.Relationships;
     }
 
     /// <summary>Items of a folder listing.</summary>
@@ -918,12 +814,6 @@ namespace App
         internal static string Call(UploadTarget target) => target.Uuid;
     }
 
-    /// <summary>Address of an upload target.</summary>
-    internal sealed class UploadTargetUrl
-    {
-        internal static string Get(UploadTarget target) => target.Url;
-    }
-
     /// <summary>Manual review flag of a Procore configuration.</summary>
     internal sealed class UploadOptionSetting
     {
@@ -961,12 +851,6 @@ namespace App
         internal static string Invoke(Uri uri) => uri.Query;
     }
 
-    /// <summary>Query part of an address.</summary>
-    internal sealed class UriQueryReader
-    {
-        internal static string Invoke(Uri uri) => uri.Query;
-    }
-
     /// <summary>Total hours of a time span.</summary>
     internal sealed class Urn
     {
@@ -985,18 +869,6 @@ namespace App
     internal sealed class UserIdentityReader
     {
         internal static string Invoke(UserIdentity user) => user.Id;
-    }
-
-    /// <summary>Name of a user.</summary>
-    internal sealed class UserNameReader
-    {
-        internal static string Invoke(User2 user) => user.name;
-    }
-
-    /// <summary>Address of an attachment.</summary>
-    internal sealed class ValueTextReader
-    {
-        internal static string Invoke(Attachment3 attachment) => attachment.Url;
     }
 
     /// <summary>Type of an attachment.</summary>

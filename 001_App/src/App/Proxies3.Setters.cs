@@ -27,18 +27,6 @@ namespace App
         internal static void Invoke(ref IntPtr pointer, long address) => pointer = new IntPtr(address);
     }
 
-    /// <summary>Sets the child folders of a conflict policy.</summary>
-    internal sealed class PolicyChildrenHolder
-    {
-        internal static void Access(ConflictPolicy policy, List<ConflictPolicy> children) => policy.ChildFolders = children;
-    }
-
-    /// <summary>Sets the name of a conflict policy.</summary>
-    internal sealed class PolicyNameHolder
-    {
-        internal static void Access(ConflictPolicy policy, string name) => policy.Name = name;
-    }
-
     /// <summary>Sets the current portfolio of a project client.</summary>
     internal sealed class PortfolioSetter
     {
@@ -74,12 +62,6 @@ namespace App
     internal sealed class RangeMapAdder
     {
         internal static void Call(Dictionary<string, int[]> map, string key, int[] range) => map.Add(key, range);
-    }
-
-    /// <summary>Sets the name of a file entry.</summary>
-    internal sealed class ItemNameSetter
-    {
-        internal static void Set(FileMetadata2 item, string name) => item.Name = name;
     }
 
     /// <summary>Closes a binary reader.</summary>
@@ -157,12 +139,6 @@ namespace App
     }
 
 
-    /// <summary>Sets the login token of a client configuration.</summary>
-    internal sealed class SubDomainSetter
-    {
-        internal static void Invoke(ClientConfig config, string token) => config.SubDomain = token;
-    }
-
     /// <summary>Sets the access token of an auth session.</summary>
     internal sealed class AuthSessionAccessTokenSetter
     {
@@ -189,12 +165,6 @@ namespace App
 
     /// <summary>Writes a 16-bit value at an offset of a native block.</summary>
     internal sealed class ShortAtOffsetWriter
-    {
-        internal static void Invoke(IntPtr handle, int offset, short value) => Marshal.WriteInt16(handle, offset, value);
-    }
-
-    /// <summary>Writes a 16-bit value at an offset of a native block.</summary>
-    internal sealed class ShortAtWriter
     {
         internal static void Invoke(IntPtr handle, int offset, short value) => Marshal.WriteInt16(handle, offset, value);
     }
@@ -327,12 +297,6 @@ namespace App
     internal sealed class ItemCustomAttributesSetter
     {
         internal static void Invoke(VersionDetails details, Dictionary<AttributeDefinition, string> attributes) => details.ItemCustomAttributes = attributes;
-    }
-
-    /// <summary>Sets the upload id of a drawing upload.</summary>
-    internal sealed class UploadKeySetter
-    {
-        internal static void Invoke(DrawingUpload upload, string id) => upload.UploadUUid = id;
     }
 
     /// <summary>Sets the statuses of an item filter.</summary>

@@ -92,26 +92,12 @@ namespace App
         internal static bool Call(string first, string second) => string.Equals(first, second);
     }
 
-    /// <summary>Whether two texts are equal under a comparison.</summary>
-    internal sealed class StringOps
-    {
-        internal static bool Call(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
-
-        internal static bool AreEqual(string first, string second, StringComparison comparison) => string.Equals(first, second, comparison);
-    }
-
     /// <summary>Index of a character in a text.</summary>
     internal sealed class StringSearcher
     {
         internal static int IndexOf(string text, char value) => text.IndexOf(value);
 
         internal static int Invoke(string text, char value) => text.IndexOf(value);
-    }
-
-    /// <summary>Text trimmed of the given characters (white space when none).</summary>
-    internal sealed class StringTrimmer
-    {
-        internal static string Invoke(string text, char[] chars) => text.Trim(chars);
     }
 
     /// <summary>Whether a text ends with another.</summary>
@@ -132,12 +118,6 @@ namespace App
         internal static string Format(long size) => size.ToString();
     }
 
-
-    /// <summary>Whether two texts are equal.</summary>
-    internal sealed class TextEquality
-    {
-        internal static bool Matches(string first, string second) => string.Equals(first, second);
-    }
 
     /// <summary>Title-case form of a text.</summary>
     internal sealed class TextFormatter

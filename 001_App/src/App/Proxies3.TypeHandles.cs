@@ -41,12 +41,6 @@ namespace App
         internal static RuntimeTypeHandle GetTypeHandle() => typeof(FileSyncIntegration).TypeHandle;
     }
 
-    /// <summary>Handle of the plan client type.</summary>
-    internal sealed class TypeHandleProviderFive
-    {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(PlangridClient).TypeHandle;
-    }
-
     /// <summary>Handle of the response handler type (binder context).</summary>
     internal sealed class TypeHandleProviderOne
     {
@@ -78,9 +72,4 @@ namespace App
     }
 
 
-    /// <summary>Handle of the project client connection type.</summary>
-    internal sealed class WriterTypeHandle
-    {
-        internal static RuntimeTypeHandle GetTypeHandle() => typeof(ProjectSightClient).TypeHandle;
-    }
 }

@@ -33,7 +33,7 @@ namespace App
         {
             // This returns the first name match in the order the list came back, or null when no
             // document matches.
-            return GetDocuments(folder).FirstOrDefault(document => FlagChecker.AreEqual(SeldedexDocumentFileNameReader.GetName(document), documentName));
+            return GetDocuments(folder).FirstOrDefault(document => FlagChecker.AreEqual(SeldedexFileNameReader.GetFileName(document), documentName));
         }
         /// <summary>
         /// The folder takes a new version of the document when it already lists a document with
@@ -97,7 +97,7 @@ namespace App
         public Talnelia.Seldedex.Dto.Document.DocumentUploadResponse UploadDocument(string filePath, Talnelia.Seldedex.Dto.Folder.SeldedexFolder folder, Talnelia.Seldedex.Dto.Document.DocumentUploadPropertiesDto properties, string fileName = null)
         {
             fileName = fileName ?? FileNameExtractor.Extract(filePath);
-            var form = StringDictionaryFactory.Create();
+            var form = StringMapFactory.Invoke();
 
             FormFieldWriter.Add(form, StringTable.Get(217808), UploadDocumentReferenceReader.Format(properties));
             FormFieldWriter.Add(form, StringTable.Get(217827), DocumentUploadPropertiesRevisionNumberReader.Get(properties));
@@ -144,7 +144,7 @@ namespace App
             // response is not returned.
             if (!StringNullOrEmptyChecker.Check(UploadErrorMessageReader.GetStatus(deserialized)))
             {
-                throw ExceptionFactory.Create(ThreeStringConcatenator.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, DocUploadResponseWithCustomAttributesErrorMessageReader.Get(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
+                throw ExceptionFactory.Create(ThreeStringConcatenator.Concat(InstanceHolder1332.Format(StringTable.Get(218062), fileName, UploadErrorMessageReader.GetStatus(deserialized)), StringTable.Get(218171), UploadErrorMessageReader.GetStatus(deserialized)));
             }
             return deserialized;
         }
@@ -193,7 +193,7 @@ namespace App
         private static string EnsureTrailingSeparator(string folderPath)
         {
             var separator = Path.DirectorySeparatorChar;
-            if (!StringEndsWithChecker.EndsWith(folderPath, CharToStringConverter.Convert(ref separator)))
+            if (!SuffixMatcher.Invoke(folderPath, CharToStringConverter.Convert(ref separator)))
             {
                 folderPath = InstanceHolder1332.Format(StringTable.Get(126640), folderPath, Path.DirectorySeparatorChar);
             }

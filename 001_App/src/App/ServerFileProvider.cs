@@ -97,7 +97,7 @@ namespace App
 
         public string ResolvePath(string folderId, string remoteLocation, bool unattended)
         {
-            return Ext.Delimit(folderId, StringTable.Get(33653), remoteLocation);
+            return ThreeStringConcatenator.Call(folderId, StringTable.Get(33653), remoteLocation);
         }
 
         public void MarkForDeletion(FileEntry4 entry, bool unattended = false)

@@ -39,7 +39,7 @@ internal sealed class ServiceClient : ForgeClientBase
         // Only the file with the highest score among those matching the code is kept; when nothing
         // matches, LastOrDefault yields null and that null is what gets appended.
         var latest = matches.OrderBy(file => VersionNumberReader.Invoke(file)).LastOrDefault();
-        ItemAppender.Invoke(files, latest);
+        ListAdder.Invoke(files, latest);
         return item;
     }
 
@@ -50,7 +50,7 @@ internal sealed class ServiceClient : ForgeClientBase
             var item = FetchItem(containerId, code);
             // An item whose value ends with this suffix returns early, before any existing value
             // is fetched or any request is posted.
-            if (SuffixMatcher.Matches(ItemDisplayNameReader.Invoke(item), StringTable2.Get(273608)))
+            if (SuffixMatcher.Matches(StorageItemDisplayNameReader.GetValue(item), StringTable2.Get(273608)))
             {
                 return FeatureFlags.Get(71336);
             }
@@ -106,7 +106,7 @@ internal sealed class ServiceClient : ForgeClientBase
         try
         {
             var item = FetchItem(containerId, code);
-            if (SuffixMatcher.Matches(ItemDisplayNameReader.Invoke(item), StringTable2.Get(273608)))
+            if (SuffixMatcher.Matches(StorageItemDisplayNameReader.GetValue(item), StringTable2.Get(273608)))
             {
                 return FeatureFlags.Get(71364);
             }

@@ -72,7 +72,7 @@ namespace App
         public void Connect(string loginToken)
         {
             LogInformation(StringTable.Get(129550));
-            SubDomainSetter.Invoke(this.ConnectionData, loginToken);
+            ClientConfigSubDomainSetter.Invoke(this.ConnectionData, loginToken);
             var cachedLoginDataJson = StringSourceReader.Invoke(TokenGetterReader.Invoke(this.ConnectionData));
             if (cachedLoginDataJson != null)
             {
@@ -300,7 +300,7 @@ namespace App
             ClientIdSetter.Invoke(connectionData, clientId);
             ClientConfigClientSecretSetter.Invoke(connectionData, IntegrationBuilder.ToSecureString(clientSecret));
             ClientConfigSubDomainSetter.Invoke(connectionData, appName);
-            SubDomainSetter.Invoke(connectionData, loginToken);
+            ClientConfigSubDomainSetter.Invoke(connectionData, loginToken);
             ConfigLoggerSetter.Invoke(connectionData, TypeLoggerFactory.Call(MethodBaseDeclaringTypeReader.Invoke(CallerMethodReader.Call())));
             var loginManager = new AuthSession2(connectionData);
             AccessToken result;

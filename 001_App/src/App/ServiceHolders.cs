@@ -44,12 +44,6 @@ namespace App
         internal static string Describe(object value) => value.ToString();
     }
 
-    /// <summary>Adds an item to a list.</summary>
-    internal sealed class ListElementAdder
-    {
-        internal static void Call<T>(List<T> list, T item) => list.Add(item);
-    }
-
     /// <summary>Updated date of an issue.</summary>
     internal sealed class Issue2UpdatedAtReader
     {

@@ -184,12 +184,6 @@ namespace App
         internal static string Invoke(ProcoreConfig config) => config.FileNameSeparator;
     }
 
-    /// <summary>Adds an item to a list.</summary>
-    internal sealed class ListEntryAdder
-    {
-        internal static void Access<T>(List<T> list, T item) => list.Add(item);
-    }
-
     /// <summary>Attach time of a Procore attachment.</summary>
     internal sealed class Attachment2AttachedAtReader
     {
@@ -239,12 +233,6 @@ namespace App
         internal static void Warn(Logger logger, object message) => logger.Warn(message);
     }
 
-    /// <summary>Looks a key up in a dictionary.</summary>
-    internal sealed class DictionaryTryGetter
-    {
-        internal static bool Apply<TKey, TValue>(Dictionary<TKey, TValue> map, TKey key, ref TValue value) => map.TryGetValue(key, out value);
-    }
-
     /// <summary>Sets the token type of a token response.</summary>
     internal sealed class TokenResponse2TokenTypeSetter
     {
@@ -270,13 +258,6 @@ namespace App
     {
         internal static long Invoke(ref DateTimeOffset time) => time.ToUnixTimeSeconds();
         internal static long Call(ref DateTimeOffset time) => time.ToUnixTimeSeconds();
-    }
-
-    /// <summary>Index of a character in text.</summary>
-    internal sealed class CharIndexFinder
-    {
-        internal static int Invoke(string text, char value) => text.IndexOf(value);
-        internal static int Call(string text, char value) => text.IndexOf(value);
     }
 
     /// <summary>Sets the largest message size of a binding.</summary>

@@ -64,7 +64,7 @@ namespace App
             {
                 try
                 {
-                    if (!mutex.WaitOne(TimeoutFactory.Invoke(ConstantTable.GetDouble(65592)), ConstantTable.Get(65600) != 0))
+                    if (!mutex.WaitOne(SecondsToTimeSpanConverter.Invoke(ConstantTable.GetDouble(65592)), ConstantTable.Get(65600) != 0))
                     {
                         if (attempt != maxAttempts)
                         {

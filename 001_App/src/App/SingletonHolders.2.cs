@@ -163,12 +163,6 @@ namespace App
         internal static System.Text.StringBuilder Get(System.Text.StringBuilder builder, string text) => builder.Append(text);
     }
 
-    /// <summary>Moves a dictionary enumerator to the next entry.</summary>
-    internal sealed class DictionaryEnumeratorAdvancer
-    {
-        internal static bool Invoke<TKey, TValue>(ref Dictionary<TKey, TValue>.Enumerator enumerator) => enumerator.MoveNext();
-    }
-
     /// <summary>Update date of a submittal.</summary>
     internal sealed class SubmittalUpdatedAtReader
     {
@@ -219,12 +213,6 @@ namespace App
     internal sealed class StoredFile2ListFactory
     {
         internal static List<StoredFile2> Invoke() => new List<StoredFile2>();
-    }
-
-    /// <summary>Cursor of a relationship page.</summary>
-    internal sealed class RelationshipPagePageReader
-    {
-        internal static SyncCursor GetCursor(RelationshipPage page) => page.Page;
     }
 
     /// <summary>Project id of an RFI request.</summary>
@@ -382,12 +370,6 @@ namespace App
         internal static void Invoke(CostItem item, string value) => item.UnitPrice = value;
     }
 
-    /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class OptionEnumeratorCurrentReader
-    {
-        internal static T Resolve<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
-    }
-
     /// <summary>Issue types of the import data.</summary>
     internal sealed class ForgeImportDataIssueTypesReader
     {
@@ -413,13 +395,6 @@ namespace App
     internal sealed class OAuthToken3RefreshTokenReader
     {
         internal static string Invoke(OAuthToken3 token) => token.RefreshToken;
-    }
-
-    /// <summary>Name of a project file.</summary>
-    internal sealed class ProcoreFileNameReader
-    {
-        internal static string Apply(ProjectFile file) => file.name;
-        internal static string Invoke(ProjectFile file) => Apply(file);
     }
 
     /// <summary>Sets the assignees of an item filter.</summary>
@@ -647,12 +622,6 @@ namespace App
         internal static string Get(CustomAttribute2 attribute) => Invoke(attribute);
     }
 
-    /// <summary>File name of a Seldedex document.</summary>
-    internal sealed class SeldedexDocumentFileNameReader
-    {
-        internal static string GetName(Talnelia.Seldedex.Dto.Document.SeldedexDocument document) => document.FileName;
-    }
-
     /// <summary>Project id of a transfer request.</summary>
     internal sealed class FileTransferRequestProjectIdReader
     {
@@ -693,12 +662,6 @@ namespace App
     internal sealed class AttributeValueValueReader
     {
         internal static string Invoke(AttributeValue value) => value.Value;
-    }
-
-    /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class IdEnumeratorCurrentReader
-    {
-        internal static T Invoke<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
     }
 
     /// <summary>Parses a date.</summary>

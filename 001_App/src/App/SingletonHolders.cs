@@ -90,12 +90,6 @@ namespace App
         internal static Newtonsoft.Json.Linq.JToken Call(ref KeyValuePair<string, Newtonsoft.Json.Linq.JToken> entry) => entry.Value;
     }
 
-    /// <summary>Sets the value of a custom attribute.</summary>
-    internal sealed class CustomAttribute2ValueSetter
-    {
-        internal static void Apply(CustomAttribute2 attribute, string value) => attribute.Value = value;
-    }
-
     /// <summary>Project id of an item-name request.</summary>
     internal sealed class GetItemNameInputProjectIdReader
     {
@@ -187,12 +181,6 @@ namespace App
     {
         internal static void Invoke(ConflictPolicy folder, List<object> items) => folder.ChildItems = items;
         internal static void Access(ConflictPolicy folder, List<object> items) => Invoke(folder, items);
-    }
-
-    /// <summary>Id of a file entry.</summary>
-    internal sealed class FileEntryIdReader
-    {
-        internal static string Invoke(FileEntry entry) => entry.Id;
     }
 
     /// <summary>Sets the id of a custom attribute.</summary>
@@ -612,13 +600,6 @@ namespace App
     internal sealed class SubmittalItemIdSetter
     {
         internal static void Access(SubmittalItem item, string value) => item.Id = value;
-    }
-
-    /// <summary>Current item of a list enumerator.</summary>
-    internal sealed class CurrentListItemReader
-    {
-        internal static T Call<T>(ref List<T>.Enumerator enumerator) => enumerator.Current;
-        internal static T Invoke<T>(ref List<T>.Enumerator enumerator) => Call(ref enumerator);
     }
 
     /// <summary>Sets the authorization token of a Glue connection.</summary>

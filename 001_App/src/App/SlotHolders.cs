@@ -69,13 +69,6 @@ namespace App
         internal static List<object> Create() => new List<object>();
     }
 
-    /// <summary>Number of elements in a list.</summary>
-    internal sealed class ListElementCounter
-    {
-        internal static int Call<T>(List<T> list) => list.Count;
-        internal static int Get<T>(List<T> list) => list.Count;
-    }
-
     /// <summary>New empty drawing revision list.</summary>
     internal sealed class DrawingRevisionListFactory
     {

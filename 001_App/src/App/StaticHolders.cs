@@ -42,12 +42,6 @@ namespace App
         internal static void Invoke(PictureBox box) => ((ISupportInitialize)box).BeginInit();
     }
 
-    /// <summary>New empty form field map.</summary>
-    internal sealed class StringDictionaryFactory
-    {
-        internal static Dictionary<string, string> Create() => new Dictionary<string, string>();
-    }
-
     /// <summary>E-mail of Procore settings.</summary>
     internal sealed class ProcoreConnectionSettingsEmailReader
     {

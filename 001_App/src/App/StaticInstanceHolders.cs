@@ -152,12 +152,6 @@ namespace App
         internal static long Min(long first, long second) => Math.Min(first, second);
     }
 
-    /// <summary>Id of a Procore file.</summary>
-    internal sealed class ProjectFileIdReader
-    {
-        internal static long Invoke(ProjectFile file) => file.id;
-    }
-
     /// <summary>Name of a submittal type.</summary>
     internal sealed class SubmittalType2NameReader
     {

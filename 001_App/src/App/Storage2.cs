@@ -30,17 +30,17 @@ this.client = client;this.logger = logger;this.config = config;}public void Init
 /// When CurrentPortfolioReader yields no project, null is passed in its place instead of calling
 /// ProjectInfo2PortfolioIDReader; the calls below follow the same pattern.
 /// </summary>
-public FolderItem5 GetItem(string folderId, string fileName){var project=CurrentPortfolioReader.Invoke(client);return client.Portfolios.GetConnectionInfo(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), folderId, fileName);}        
+public FolderItem5 GetItem(string folderId, string fileName){var project=CurrentPortfolioReader.Invoke(client);return client.Portfolios.GetConnectionInfo(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ProjectAccessor.GetCurrentProject(client)), folderId, fileName);}        
 public bool ItemExists(string fileId){return client.Portfolios.SendConfigUpdate(fileId);}        
-public bool FolderExists(string itemId){var project=CurrentPortfolioReader.Invoke(client);return client.Portfolios.SendRequest(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), itemId);}        
+public bool FolderExists(string itemId){var project=CurrentPortfolioReader.Invoke(client);return client.Portfolios.SendRequest(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ProjectAccessor.GetCurrentProject(client)), itemId);}        
 public void DownloadFile(FileEntry4 entry, string targetId){var document=ExplicitCaster1.CastToType1(FileIdReader.Invoke(entry));var project=CurrentPortfolioReader.Invoke(client);
-if(!client.Portfolios.DownloadFile(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), document, targetId)){
+if(!client.Portfolios.DownloadFile(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ProjectAccessor.GetCurrentProject(client)), document, targetId)){
 // A false result is only logged along with the document; VerifyFile returns normally either way.
 OneValueErrorLogger.Invoke(logger, "Validation failed when having to update the revision of the source file to match the version", DocumentFileNameReader.Invoke(document));}}        
 /// <summary>
 /// refresh defaults to true, and the last FetchRecord argument is always true here.
 /// </summary>
-public DocumentFolder GetFolder(string itemId, bool refresh = true){var project=CurrentPortfolioReader.Invoke(client);return client.Portfolios.FetchRecord(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ContextHolder.Invoke(client)), itemId, refresh, true);}        
+public DocumentFolder GetFolder(string itemId, bool refresh = true){var project=CurrentPortfolioReader.Invoke(client);return client.Portfolios.FetchRecord(project == null ? null : ProjectInfo2PortfolioIDReader.Invoke(project), SlotHolder021.Invoke(ProjectAccessor.GetCurrentProject(client)), itemId, refresh, true);}        
 /// <summary>
 /// Always reports true, whatever preference or entries are given.
 /// </summary>

@@ -47,7 +47,7 @@ namespace App {
 
                     FieldValueNameSetter.Apply(fileSync, StringTable2.Get(75774));
                     FieldValueValueSetter.Apply(fileSync, UrnReferenceUrnReader.Apply(file));
-                    SyncPathHolder.Apply(fileSync, FileEntry4FileNameReader.Apply(entry));
+                    FieldValueValueSetter.Apply(fileSync, FileEntry4FileNameReader.Apply(entry));
 
                     var client = IssueQueryBuilder.Invoke(this);
                     var fileSyncs = FieldValueListFactory.Invoke();
@@ -72,7 +72,7 @@ namespace App {
                 var metadata = new FileMetadata2();
 
 
-                VersionNameSetter.Apply(metadata, FileEntry4FileNameReader.Apply(entry));
+                MetadataNameSetter.Set(metadata, FileEntry4FileNameReader.Apply(entry));
                 RevisionSetter.Apply(metadata, sha);
 
                 FileMetadata2CreateTimeSetter.Apply(metadata, VersionIdReader.Apply(version));
@@ -116,9 +116,9 @@ namespace App {
 
             if (driveTree != null && DrawingSetReader.Apply(driveTree) != null)
             {
-                if (!StringNullOrEmptyChecker.Invoke(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree))))
+                if (!StringNullOrEmptyChecker.Invoke(SetNameReader.Invoke(DrawingSetReader.Apply(driveTree))))
                 {
-                    var src = InstanceHolder10610.Apply(DrawingSetNameReader.Apply(DrawingSetReader.Apply(driveTree)));
+                    var src = InstanceHolder10610.Apply(SetNameReader.Invoke(DrawingSetReader.Apply(driveTree)));
 
                     resolution.Prefix = StringReplacer.Invoke(src, StringTable2.Get(41748), StringTable2.Get(23353));
 
@@ -147,7 +147,7 @@ namespace App {
             {
                 var tree = RendererCast.AsRenderer(entry != null ? FileIdReader.Invoke(entry) : null);
 
-                var destination = tree != null ? ProcoreFileNameReader.Apply(tree) : DefaultPath.Value;
+                var destination = tree != null ? ProjectFileNameReader.Apply(tree) : DefaultPath.Value;
 
                 if (!StringNullOrEmptyChecker.Invoke(destination))
                 {
@@ -208,10 +208,10 @@ namespace App {
                             var allFiles = default(List<Document2>);
                             // Entry listings are cached per parent path and suffix, so repeated
                             // checks in one folder cost one load.
-                            if (!DictionaryTryGetter.Apply(EntryCacheAccessor.Invoke(this), key, ref allFiles))
+                            if (!DictionaryValueTryGetter.Invoke(EntryCacheAccessor.Invoke(this), key, ref allFiles))
                             {
                                 allFiles = IssueQueryBuilder.Invoke(this).LoadEntries(AttachmentHandlerProjectReader.Invoke(this), parentPath, suffix);
-                                DictionaryEntrySetter.Apply(EntryCacheAccessor.Invoke(this), key, allFiles);
+                                DictionaryValueSetter.Invoke(EntryCacheAccessor.Invoke(this), key, allFiles);
                             }
 
                             // The name is normalized with the same key rule as the store, so the
@@ -240,7 +240,7 @@ namespace App {
                 if (!StringNullOrEmptyChecker.Invoke(ZealHolder.Apply(driveTree)))
                 {
                     path = ZealHolder.Apply(driveTree);
-                    parentId = ProcoreFileNameReader.Apply(driveTree);
+                    parentId = ProjectFileNameReader.Apply(driveTree);
                     target = ProjectFileNameReader.Apply(driveTree);
                 }
             }

@@ -87,9 +87,9 @@ namespace App
                 System.Collections.Generic.List<ConfigOption>.Enumerator enumerator = EnumeratorProvider.Invoke(SubmittalSettingsStatusesReader.Invoke(records));
                 try
                 {
-                    while (DialogStack.Resolve(ref enumerator))
+                    while (ListEnumeratorStepper.Invoke(ref enumerator))
                     {
-                        var option = OptionEnumeratorCurrentReader.Resolve(ref enumerator);
+                        var option = ListEnumeratorCurrentReader.Invoke(ref enumerator);
                         // Each record adds one key/value pair into folderNames; entries from
                         // earlier calls stay in place.
                         DictionaryEntryAdder.Invoke(folderNames, ConfigOptionKeyReader.Invoke(option), OptionValueAccessor.Invoke(option));

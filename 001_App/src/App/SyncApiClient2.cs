@@ -75,13 +75,13 @@ namespace App
                 var response = ResponseAccessor.Invoke(ref requestAwaiter);
                 if (HttpResponseMessageIsSuccessStatusCodeReader.Call(response))
                 {
-                    var contentAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
+                    var contentAwaiter = TaskAwaiterProvider.Call(ResponseBodyReader.Invoke(
                         HttpResponseMessageContentReader.Call(response)));
                     return ResponseAccessor.Invoke(ref contentAwaiter);
                 }
                 // On failure the response body is read and placed in the exception message instead
                 // of being returned.
-                var errorAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
+                var errorAwaiter = TaskAwaiterProvider.Call(ResponseBodyReader.Invoke(
                     HttpResponseMessageContentReader.Call(response)));
                 var error = ResponseAccessor.Invoke(ref errorAwaiter);
                 throw ExceptionFactory.Invoke(SingletonHolder0849.Invoke(StringTable2.Get(
@@ -102,7 +102,7 @@ namespace App
                     HttpContentPoster.Call(client, StringTable2.Get(251530), content));
                 var response = ResponseAccessor.Invoke(ref postAwaiter);
                 // The response is handed to ResponseDisposer after its content is read.
-                var contentAwaiter = TaskAwaiterProvider.Call(ReadContentProxy.Call(
+                var contentAwaiter = TaskAwaiterProvider.Call(ResponseBodyReader.Invoke(
                     HttpResponseMessageContentReader.Call(response)));
                 var result = ResponseAccessor.Invoke(ref contentAwaiter);
                 ResponseDisposer.Call(response);
@@ -121,7 +121,7 @@ namespace App
             {
                 // The wait grows linearly with Attempt, giving later retries a longer pause before
                 // the response is read.
-                await DelayProxy.Invoke((Attempt + FeatureFlags.Get(90924)) * FeatureFlags.Get(90928));
+                await DelayFactory.Invoke((Attempt + FeatureFlags.Get(90924)) * FeatureFlags.Get(90928));
                 return ReadResponse(Payload, Request, Endpoint);
             }
         }

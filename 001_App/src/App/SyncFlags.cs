@@ -38,13 +38,6 @@ namespace App
         internal static List<ConflictPolicy> Access(ConflictPolicy folder) => Call(folder);
     }
 
-    /// <summary>Name of a submittal status.</summary>
-    internal sealed class SubmittalStatusNameAccessor
-    {
-        internal static string Invoke(SubmittalStatus status) => status.Name;
-        internal static string GetName(SubmittalStatus status) => Invoke(status);
-    }
-
     /// <summary>API client of a ProjectSight client.</summary>
     internal sealed class ProjectSightClientApiClientReader
     {

@@ -89,8 +89,8 @@ namespace App
             FileVersion2 targetVersion = _ProcoreApiWrapper.BuildFileEntry(fileName, IdParser.Call(folderId), entry, syncInfo);
             // First throws if no file in the folder matches the target version's name; both names
             // go through EncodeName so that dot and extension handling is the same on both sides.
-            ProjectFile projectFile = FolderFilesReader.Invoke(GetFolderItem(folderId, null, FeatureFlags.Get(15692) != 0))
-                                                       .First(file => FlagChecker.Call(EncodeName(ProjectFileName.Invoke(file)), EncodeName(StoredFileNameReader.Invoke(VersionFileReader.Invoke(targetVersion)))));
+            ProjectFile projectFile = FileListReader.Read(GetFolderItem(folderId, null, FeatureFlags.Get(15692) != 0))
+                                                       .First(file => FlagChecker.Call(EncodeName(ProjectFileNameReader.Apply(file)), EncodeName(StoredFileNameReader.Invoke(VersionFileReader.Invoke(targetVersion)))));
             // Sorting ascending and taking Last picks the highest version key. Last throws when
             // the file has no versions, so every listed file must carry at least one.
             FileVersion2 latestVersion = ProjectFileFileVersionsReader.Invoke(projectFile)
@@ -115,7 +115,7 @@ namespace App
             // The entry carries the project file itself, its latest version id and its file id,
             // each turned into text, so later calls can read them back from the entry.
             var fileEntry = new FileEntry4();
-            FileEntry4FileNameSetter.Invoke(fileEntry, ProjectFileName.Invoke(projectFile));
+            FileEntry4FileNameSetter.Invoke(fileEntry, ProjectFileNameReader.Apply(projectFile));
             long versionId = FileVersion2IdReader.Invoke(latestVersion);
             FileEntry4VersionIdentifierSetter.Invoke(fileEntry, ExpiryWrapper.Call(ref versionId));
             FileEntry4SourceSetter.Invoke(fileEntry, projectFile);
@@ -150,7 +150,7 @@ namespace App
             // Config2 must be assigned before the connection type is read from it and before the
             // wrapper is created from the same configuration.
             Config2 = newConf;
-            ConnectionTypeAssigner.Call(this, ProcoreConfigConnectionTypeReader.Invoke(Config2));
+            ProcoreSyncConnectionConnectionTypeSetter.Call(this, ProcoreConfigConnectionTypeReader.Invoke(Config2));
             _ProcoreApiWrapper = ConnectorFactory.CreateConnector(ProcoreConfigConnectionTypeReader.Invoke(newConf), apiClient, LoggerAccessor.Call(this), newConf);
             ProcoreSyncConnectionConnectionTypeSetter.Call(this, ProcoreConfigConnectionTypeReader.Invoke(Config2));
             // The company is chosen before the project is set, because the project is looked up
@@ -368,12 +368,12 @@ namespace App
 
             if (ProcoreSyncConnectionConnectionTypeReader.Call(this) == default)
             {
-                long fileId = ProjectFileIdReader.Invoke(file);
+                long fileId = ProcoreFileIdReader.Invoke(file);
                 // Prefers another file in the same folder with the same name but a different id;
                 // if none exists, the entry's own file is downloaded.
-                ProjectFile revision = FolderFilesReader.Invoke(GetFolderItem(ExpiryWrapper.Call(ref fileId), parentId, FeatureFlags.Get(15736) != 0))
+                ProjectFile revision = FileListReader.Read(GetFolderItem(ExpiryWrapper.Call(ref fileId), parentId, FeatureFlags.Get(15736) != 0))
                                                         .FirstOrDefault(candidate => ProcoreFileIdReader.Invoke(candidate) != ProcoreFileIdReader.Invoke(file)
-                                                                                     ? FlagChecker.Call(ProjectFileName.Invoke(candidate), ProjectFileName.Invoke(file))
+                                                                                     ? FlagChecker.Call(ProjectFileNameReader.Apply(candidate), ProjectFileNameReader.Apply(file))
                                                                                      : FeatureFlags.Get(78600) != 0);
                 ProcoreApiClientReader.Call(this).Executor.PublishLatestVersion(revision ?? file, DownloadPathGetter.Call(this));
             }
@@ -383,7 +383,7 @@ namespace App
             }
             else
             {
-                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), ProjectFileIdReader.Invoke(file), ProcoreFileIdReader.Invoke(file), StringNullOrEmptyChecker.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
+                _ProcoreApiWrapper.UpdateItemRevision(DownloadPathGetter.Call(this), ProcoreFileIdReader.Invoke(file), ProcoreFileIdReader.Invoke(file), StringNullOrEmptyChecker.Call(parentId) ? FeatureFlags.Get(15744) : IdParser.Call(parentId));
             }
 
             return DownloadPathGetter.Call(this);
@@ -402,12 +402,12 @@ namespace App
 
         public FileEntry4[] GetFileItems(string id, ConfigFileSyncMapping mapping, bool refresh = false, bool force = false)
         {
-            return FolderFilesReader.Invoke(GetFolderItem(id, null, FeatureFlags.Get(15772) != 0)).Select(file =>
+            return FileListReader.Read(GetFolderItem(id, null, FeatureFlags.Get(15772) != 0)).Select(file =>
             {
                 FileVersion2 latestVersion = ProjectFileFileVersionsReader.Invoke(file)
                                                                .OrderBy(version => VersionSortKey.InvokeStubVirtual(version))
                                                                .Last();
-                string name = ProjectFileName.Invoke(file);
+                string name = ProjectFileNameReader.Apply(file);
 
                 // In the name-rewriting modes, a pattern of the invalid file name characters is
                 // replaced in the name, and non-latest files get an extra marker.
@@ -454,7 +454,7 @@ namespace App
                     // modified is cleared before the difference is taken, so the ticks come from
                     // the chosen timestamp alone.
                     NullableDateTimeResetter.Clear(ref modified);
-                    long ticks = TimestampDiff.Call(stamp, modified);
+                    long ticks = TimestampConverter.Invoke(stamp, modified);
 
                     // Only non-latest files use the tick value; the latest file keeps its version
                     // id so that it compares as unchanged.
@@ -509,7 +509,7 @@ namespace App
 
         public string ReadFileText(string id, bool refresh = false, bool force = false)
         {
-            string name = ItemNameFormatter.Invoke(GetFolderItem(id, null, FeatureFlags.Get(15776) != 0));
+            string name = FolderItemNameReader.Invoke(GetFolderItem(id, null, FeatureFlags.Get(15776) != 0));
 
             return NormalizePath(name, (char)FeatureFlags.Get(15780));
         }
@@ -589,7 +589,7 @@ namespace App
 
             if ((int)ProcoreConfigConnectionTypeReader.Invoke(Config2) == FeatureFlags.Get(15812))
             {
-                return (KeyVault.Invoke(file) ? 1 : 0) == FeatureFlags.Get(15816);
+                return (ProjectFileFlagReader.Invoke(file) ? 1 : 0) == FeatureFlags.Get(15816);
             }
 
             return FeatureFlags.Get(15820) != 0;
@@ -622,7 +622,7 @@ namespace App
                 name = SingletonHolder0849.Call(StringTable2.Get(9379), ConfigReader.Invoke(name, FeatureFlags.Get(15840)));
             }
 
-            int separator = CharIndexFinder.Invoke(name, (char)FeatureFlags.Get(15844));
+            int separator = StringSearcher.IndexOf(name, (char)FeatureFlags.Get(15844));
 
             if (separator > FeatureFlags.Get(15848) && separator < StringLengthReader.Invoke(name) - FeatureFlags.Get(15852))
             {
@@ -682,7 +682,7 @@ namespace App
 
             // On a hit the service is not called, so a folder changed remotely stays stale until
             // it is requested with refresh or removed from the cache.
-            if (!DictionaryTryLookup.Invoke(_FolderCache, itemId, ref folder))
+            if (!DictionaryValueTryGetter.Invoke(_FolderCache, itemId, ref folder))
             {
                 folder = _ProcoreApiWrapper.GetRfiItem(itemId, StringNullOrEmptyChecker.Call(parentId) ? FeatureFlags.Get(15904) : IdParser.Call(parentId));
                 DictionaryValueSetter.Invoke(_FolderCache, FolderItemIdReader.Invoke(folder), folder);
@@ -737,7 +737,7 @@ namespace App
                     FileOperations.Delete(originalPath);
                 }
 
-                CollectionAdder.Invoke(savedFiles, localPath);
+                ListAdder.Invoke(savedFiles, localPath);
             }
 
             // Saved files are handed to the target path and then deleted only when the count

@@ -149,7 +149,7 @@ namespace App
             {
                 return false;
             }
-            var query = QueryStringParser.Call(UriQueryReader.Invoke(uri));
+            var query = QueryStringParser.Call(UriQueryAccessor.Invoke(uri));
             AuthenticationCode = QueryValueReader.Invoke(query, StringTable2.Get(186806));
             return true;
         }

@@ -197,12 +197,6 @@ namespace App
         internal static long Invoke(FileVersion2 version) => version.id;
     }
 
-    /// <summary>Enumerator of a list.</summary>
-    internal sealed class ListEnumeratorSource
-    {
-        internal static List<T>.Enumerator GetEnumerator<T>(List<T> list) => list.GetEnumerator();
-    }
-
     /// <summary>User name of SharePoint settings.</summary>
     internal sealed class SharePointConnectionSettingsUserNameReader
     {

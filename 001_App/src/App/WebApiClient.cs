@@ -107,13 +107,13 @@ namespace App
 				RelationshipPage page = JsonConvert.DeserializeObject<RelationshipPage>(ReadResponse(httpWebRequest, DefaultPath.NullValue));
 				// A null page or a page without results adds nothing, but the loop still checks
 				// the cursor. An empty page can therefore still lead on to further pages.
-				if (((page != null) ? RelationshipsReader.GetResults(page) : null) != null)
+				if (((page != null) ? RelationshipPageRelationshipsReader.GetResults(page) : null) != null)
 				{
-					ListAppender.AppendRange(list, RelationshipsReader.ReadResults(page));
+					ListAppender.AppendRange(list, RelationshipPageRelationshipsReader.GetResults(page));
 				}
 				// A null page or a missing cursor object leaves nextCursor null, which ends the
 				// loop at the check below.
-				SyncCursor cursor = (page != null) ? RelationshipPagePageReader.GetCursor(page) : null;
+				SyncCursor cursor = (page != null) ? CursorAccessor.Get(page) : null;
 				nextCursor = (cursor != null) ? SyncCursorContinuationTokenReader.GetNext(cursor) : DefaultPath.NullValue;
 				if (StringNullOrEmptyChecker.IsNullOrEmpty(nextCursor))
 				{

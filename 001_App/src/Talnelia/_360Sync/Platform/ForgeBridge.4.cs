@@ -22,7 +22,7 @@ namespace Talnelia._360Sync.Platform
             internal global::App.ContentTypePair<string, string> ReadNamePair(global::System.Collections.Generic.Dictionary<string, object> values)
             {
                 string first = null;
-                if (global::App.DictionaryKeyChecker.Contains(values, global::App.StringTable2.Get(111219)))
+                if (global::App.KeyPresence.Invoke(values, global::App.StringTable2.Get(111219)))
                 {
                     object firstValue = global::App.DictionaryValueReader.Get(values, global::App.StringTable2.Get(111219));
                     if (firstValue != null)
@@ -31,7 +31,7 @@ namespace Talnelia._360Sync.Platform
                     }
                 }
                 string second = null;
-                if (global::App.DictionaryKeyChecker.Contains(values, global::App.StringTable2.Get(6642)))
+                if (global::App.KeyPresence.Invoke(values, global::App.StringTable2.Get(6642)))
                 {
                     object secondValue = global::App.DictionaryValueReader.Get(values, global::App.StringTable2.Get(6642));
                     if (secondValue != null)
@@ -157,7 +157,7 @@ namespace Talnelia._360Sync.Platform
                 );
 
             internal global::App.Pair<string, string> ToDetail(global::App.User2 user) => new global::App.Pair<string, string>(
-                    global::App.UserIdReader.Get(user),
+                    global::App.User2IdReader.Call(user),
                     global::App.User2NameReader.Get(user)
                 );
 

@@ -171,7 +171,7 @@ namespace Talnelia._360Sync.Platform
                     StorageItem item = client.FindTag(GetItemNameInputProjectIdReader.Invoke(Input), ItemNameInputItemIdReader.Invoke(Input));
                     return new NamedResult<bool, string>(
                         FeatureFlags.GetValue(79644) != 0,
-                        ThreeStringConcatenator.Call(name, StringTable2.GetString(33653), StorageItemDisplayNameAccessor.Invoke(item)));
+                        ThreeStringConcatenator.Call(name, StringTable2.GetString(33653), StorageItemDisplayNameReader.GetValue(item)));
                 }
                 return new NamedResult<bool, string>(FeatureFlags.GetValue(79648) != 0, name);
             }

@@ -31,10 +31,10 @@ namespace Talnelia._360Sync.Platform
                 List<IssueType2>.Enumerator issueTypeEnumerator = EnumeratorProvider.Invoke(forgeIssues);
                 try
                 {
-                    while (EnumeratorStepper.Call(ref issueTypeEnumerator))
+                    while (ListEnumeratorStepper.Invoke(ref issueTypeEnumerator))
                     {
-                        IssueType2 issueType = CurrentListItemReader.Call(ref issueTypeEnumerator);
-                        List<IssueSubtype>.Enumerator subtypeEnumerator = SubtypeEnumeratorSource.Invoke(IssueType2SubtypesReader.Invoke(issueType));
+                        IssueType2 issueType = ListEnumeratorCurrentReader.Invoke(ref issueTypeEnumerator);
+                        List<IssueSubtype>.Enumerator subtypeEnumerator = EnumeratorProvider.Call(IssueType2SubtypesReader.Invoke(issueType));
                         try
                         {
                             while (ListEnumeratorStepper.Call(ref subtypeEnumerator))
@@ -43,7 +43,7 @@ namespace Talnelia._360Sync.Platform
                                 // The label combines the parent type's text, a separator and the
                                 // subtype's own text. When the issue type's flag is true the
                                 // suffix is an empty string; otherwise a fixed suffix is appended.
-                                DictionaryWriter2.Invoke(subtypeLabels, IssueSubtypeIdReader.Invoke(subtype), FourStringConcatenator.Call(IssueType2TitleReader.Invoke(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Invoke(subtype), IssueTypeFlagReader.Invoke(issueType) ? "" : StringTable2.Get(270603)));
+                                DictionaryWriter2.Invoke(subtypeLabels, IssueSubtypeIdReader.Invoke(subtype), FourStringConcatenator.Call(IssueType2TitleReader.Invoke(issueType), StringTable2.Get(33653), IssueSubtypeTitleReader.Invoke(subtype), IssueTypeActiveCheck.Call(issueType) ? "" : StringTable2.Get(270603)));
                             }
                         }
                         finally

@@ -47,7 +47,7 @@ namespace Talnelia._360Sync.Platform
                 {
                     while (EnumeratorMoveNext2.Invoke(enumerator))
                     {
-                        ForgeItem item = CurrentAccessor.Invoke(enumerator);
+                        ForgeItem item = EnumeratorCurrentItemReader.Invoke(enumerator);
                         string name = ForgeBridge.GetFolderAttributeText(item);
                         // Names found in more than one group get extra text appended from the item
                         // itself, so accounts sharing a display name stay distinguishable.

@@ -157,7 +157,7 @@ namespace Talnelia._360Sync.Platform
                         FeatureFlags.Read(80160) != 0);
                     // A folder that cannot be found still yields a name, using the default value
                     // after the prefix.
-                    string folderName = folder == null ? DefaultPath.Value : ItemNameFormatter.Call(folder);
+                    string folderName = folder == null ? DefaultPath.Value : FolderItemNameReader.Invoke(folder);
                     name = SingletonHolder0849.Call(prefix, folderName);
                 }
                 else if (FlagChecker.Call(kind, StringTable2.Get(230889)))

@@ -235,6 +235,6 @@ namespace Talnelia._360Sync.Platform
 
         }
 
-        internal static IEmailSettings CreateEmailSettings() => ApiFactory.GetEmailSettings();
+        internal static IEmailSettings CreateEmailSettings() => EmailSettingsFactory.Create();
     }
 }

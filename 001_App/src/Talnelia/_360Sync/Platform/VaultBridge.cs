@@ -117,14 +117,14 @@ namespace Talnelia._360Sync.Platform
             // inside a part stay within that part when read back.
             string[] firstValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20976));
             bool flag = ReleasedOnlyReader.Invoke(data);
-            firstValues[FeatureFlags.GetValue(20980)] = BoolBox.Create(ref flag);
+            firstValues[FeatureFlags.GetValue(20980)] = ReferenceBoolReader.Convert(ref flag);
             firstValues[FeatureFlags.GetValue(20984)] = IntegrationBuilder.Escape(
                 TextJoiner.Create(StringTable2.Get(48177), VaultAdditionalDataSelectedLifecycleStatesReader.Invoke(data)));
             string firstPart = TextJoiner.Create(StringTable2.Get(56519), firstValues);
 
             string[] secondValues = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20988));
             flag = DeleteUnconditionallyReader.Invoke(data);
-            secondValues[FeatureFlags.GetValue(20992)] = BoolBox.Create(ref flag);
+            secondValues[FeatureFlags.GetValue(20992)] = ReferenceBoolReader.Convert(ref flag);
             string secondPart = TextJoiner.Create(StringTable2.Get(56519), secondValues);
 
             string[] parts = StringArrayFactory.CreateStringArray(FeatureFlags.GetValue(20996));
@@ -162,7 +162,7 @@ namespace Talnelia._360Sync.Platform
                 // already existed; a miss here throws into the catch below, so it can still take
                 // the reconnect path.
                 VaultConnectionHandle handle = default;
-                if (!ConnectionLookup.Invoke(connections, SettingsKeyReader.Invoke(settings), ref handle))
+                if (!DictionaryValueTryGetter.Invoke(connections, SettingsKeyReader.Invoke(settings), ref handle))
                 {
                     throw ExceptionFactory.Create(StringTable2.Get(111462));
                 }

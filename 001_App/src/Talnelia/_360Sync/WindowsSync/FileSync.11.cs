@@ -56,18 +56,18 @@ namespace Talnelia._360Sync.WindowsSync
 
                     // The title comparison is skipped when the payment's title fails this check,
                     // so the existing title is kept rather than overwritten.
-                    if (!StringNullOrEmptyChecker.Call(PaymentTitleProxy.Invoke(payment)))
+                    if (!StringNullOrEmptyChecker.Call(PaymentNameReader.Invoke(payment)))
                     {
-                        if (!StringComparisonEquality.Invoke(PaymentTitleProxy.Invoke(payment), ContractTitleReader.Invoke(existingContract), (StringComparison)FeatureFlags.GetInt(3316)))
+                        if (!StringComparisonEquality.Invoke(PaymentNameReader.Invoke(payment), ContractTitleReader.Invoke(existingContract), (StringComparison)FeatureFlags.GetInt(3316)))
                         {
                             string[] titleMessage = StringArrayFactory.CreateStringArray(FeatureFlags.GetInt(3320));
                             titleMessage[FeatureFlags.GetInt(3324)] = StringTable2.Get(15088);
                             titleMessage[FeatureFlags.GetInt(3328)] = ContractTitleReader.Invoke(existingContract);
                             titleMessage[FeatureFlags.GetInt(3332)] = StringTable2.Get(10923);
-                            titleMessage[FeatureFlags.GetInt(3336)] = PaymentTitleProxy.Invoke(payment);
+                            titleMessage[FeatureFlags.GetInt(3336)] = PaymentNameReader.Invoke(payment);
                             titleMessage[FeatureFlags.GetInt(3340)] = StringTable2.Get(15147);
                             InfoLogger.Invoke(logger, StringConcatenator.Call(titleMessage));
-                            ReportTitleSetterProxy.Invoke(report, PaymentTitleProxy.Invoke(payment));
+                            ReportTitleSetterProxy.Invoke(report, PaymentNameReader.Invoke(payment));
                             changed = FeatureFlags.GetInt(3344) != 0;
                         }
                     }
@@ -245,7 +245,7 @@ namespace Talnelia._360Sync.WindowsSync
                 Subcontract fromPayment = new Subcontract();
                 SubcontractNumberSetter.Invoke(fromPayment, PaymentNumberProxy.Invoke(payment));
                 SubcontractStatusSetter.Invoke(fromPayment, ResolveFileKind(PaymentApplicationStatusReader.Invoke(payment)));
-                SubcontractTitleSetter.Invoke(fromPayment, PaymentTitleProxy.Invoke(payment));
+                SubcontractTitleSetter.Invoke(fromPayment, PaymentNameReader.Invoke(payment));
                 SubcontractDescriptionSetter.Invoke(fromPayment, PaymentApplicationDescriptionReader.Invoke(payment));
                 SubcontractIsPrivateSetter.Invoke(fromPayment, FeatureFlags.GetInt(3516) != 0);
                 SubcontractIsExecutedSetter.Invoke(fromPayment, FeatureFlags.GetInt(3520) != 0);

@@ -41,7 +41,7 @@ namespace Talnelia._360Sync.WindowsSync
                 else
                 {
                     CostCodeDetail costDetail = LineItemCostCodeReader.Call(lineItem);
-                    code = costDetail == null ? DefaultPath.Value : CostCodeReader.Call(costDetail);
+                    code = costDetail == null ? DefaultPath.Value : CostCodeDetailCodeReader.Call(costDetail);
                 }
             }
             state.startsWithText = code;
@@ -203,7 +203,7 @@ namespace Talnelia._360Sync.WindowsSync
                 var copy = new CostItem();
                 CodeWriter.Invoke(copy, BudgetItemCodeReader.Invoke(budgetItem));
                 CostItemNameSetter.Invoke(copy, BudgetItemNameReader.Invoke(budgetItem));
-                NameWriter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
+                CostItemNameSetter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
                 CostItemDescriptionSetter.Invoke(copy, BudgetItem2DescriptionReader.Invoke(budgetItem));
                 CostItemBudgetIdSetter.Invoke(copy, FieldReader01.Invoke(budgetItem));
                 FieldWriter01.Invoke(copy, BudgetItem2BudgetIdReader.Invoke(budgetItem));
@@ -221,7 +221,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 CostItemQuantitySetter.Invoke(copy, amountText);
                 CostItemPositionSetter.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
-                CostItemPositionSetter.Invoke(copy, BudgetItemPositionReader.Invoke(budgetItem));
+                CostItemPositionSetter.Invoke(copy, BudgetPositionReader.Invoke(budgetItem));
                 CostItemExternalIdSetter.Invoke(copy, BudgetItem2ExternalIdReader.Invoke(budgetItem));
                 CostItemExternalMessageSetter.Invoke(copy, FieldReader02.Invoke(budgetItem));
                 FieldWriter02.Invoke(copy, BudgetItem2LastSyncTimeReader.Invoke(budgetItem));
@@ -241,7 +241,7 @@ namespace Talnelia._360Sync.WindowsSync
                 if (newCode == null)
                 {
                     CostCodeDetail newCostDetail = LineItemCostCodeReader.Invoke(lineItem);
-                    newCode = newCostDetail == null ? DefaultPath.Value : CostCodeReader.Call(newCostDetail);
+                    newCode = newCostDetail == null ? DefaultPath.Value : CostCodeDetailCodeReader.Call(newCostDetail);
                 }
                 CodeWriter.Invoke(created, newCode);
 
@@ -254,7 +254,7 @@ namespace Talnelia._360Sync.WindowsSync
                 }
                 CostItemNameSetter.Invoke(created, newPath);
 
-                NameWriter.Invoke(created, DescriptionReader.Invoke(lineItem));
+                CostItemNameSetter.Invoke(created, DescriptionReader.Invoke(lineItem));
                 FieldWriter01.Invoke(created, PayAppLineItemUomReader.Invoke(lineItem));
                 CostItemUnitPriceSetter.Invoke(created, PayAppLineItemQuantityReader.Invoke(lineItem));
                 CostItemQuantitySetter.Invoke(created, PayAppLineItemUnitCostReader.Invoke(lineItem));

@@ -55,7 +55,7 @@ namespace Talnelia._360Sync.WindowsSync
                         if (folder == null)
                         {
                             ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
-                            childId = projectFile != null ? ProjectFileNameAsIdReader.GetId(projectFile) : FileEntry4FileNameReader.GetKey(srcFile);
+                            childId = projectFile != null ? ProjectFileNameReader.Apply(projectFile) : FileEntry4FileNameReader.GetKey(srcFile);
                         }
                         else
                         {
@@ -68,15 +68,15 @@ namespace Talnelia._360Sync.WindowsSync
                             FileEntry4FileNameSetter.SetPath(fileInfo, IssueQueryBuilder.GetBuilder(handler).BuildFileName(child, new bool?(FeatureFlags.GetValue(8016) != 0)));
                             string format = StringTable2.GetString(42499);
                             string eTag = Issue5IdReader.GetETag(child);
-                            DateTime? lastModified = IssueModifiedReader.GetModified(child);
+                            DateTime? lastModified = IssueDateReader.Get(child);
                             // Uses the last-modified time when present and the created time
                             // otherwise, before lastModified is cleared for the coalesce call on
                             // the next line.
                             DateTime? modifiedOrCreated = new DateTime?(NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child));
                             NullableDateTimeResetter.Clear(ref lastModified);
-                            FileEntry4VersionIdentifierSetter.SetHash(fileInfo, InstanceHolder1332.Format(format, eTag, NullableCoalescer.Coalesce(modifiedOrCreated, lastModified)));
+                            FileEntry4VersionIdentifierSetter.SetHash(fileInfo, InstanceHolder1332.Format(format, eTag, NullableDateCombiner.Combine(modifiedOrCreated, lastModified)));
                             // lastModified is read again because the Clear call above reset it.
-                            lastModified = IssueModifiedReader.GetModified(child);
+                            lastModified = IssueDateReader.Get(child);
                             fileInfo.LastModified = NullablePresenceChecker.HasValue(ref lastModified) ? DateValue.GetValue(ref lastModified) : IssueCreatedReader.GetCreated(child);
                             FileEntry4SourceSetter.SetItem(fileInfo, child);
                             destFile = fileInfo;
@@ -91,7 +91,7 @@ namespace Talnelia._360Sync.WindowsSync
                             ProjectFile projectFile = RendererCast.AsRenderer(FileIdReader.GetData(srcFile));
                             // An empty identifier is passed when the data is neither a cached item
                             // nor a project file.
-                            descendantId = projectFile != null ? ProjectFileNameAsIdReader.GetId(projectFile) : "";
+                            descendantId = projectFile != null ? ProjectFileNameReader.Apply(projectFile) : "";
                         }
                         else
                         {

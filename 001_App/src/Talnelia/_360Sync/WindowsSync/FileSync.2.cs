@@ -67,7 +67,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             if (issueType == FolderBrowserForm.ProcoreIssues.RFIs)
             {
-                return api.Accounts.GetRfiLink(ExplicitCaster2.CastToType2(item), projectId);
+                return api.Accounts.GetRfiLink(Issue2Caster.Cast(item), projectId);
             }
 
             throw new NotSupportedException(string.Format(StringTable2.Get(6585), issueType));
@@ -93,7 +93,7 @@ namespace Talnelia._360Sync.WindowsSync
             if (issueType == FolderBrowserForm.ProcoreIssues.RFIs)
             {
                 return api.Accounts.SetRfiLink(
-                    ExplicitCaster2.CastToType2(item),
+                    Issue2Caster.Cast(item),
                     Issue4Caster.Cast(value).Id,
                     projectId);
             }

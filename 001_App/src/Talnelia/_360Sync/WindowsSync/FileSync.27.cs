@@ -59,7 +59,7 @@ namespace Talnelia._360Sync.WindowsSync
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77096) != 0, ForceCopy)))
                     {
                         FolderLogTerminalStatusMarker.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77100));
-                        CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77104));
+                        ListAdder.Invoke(Codes, FeatureFlags.GetValue(77104));
                     }
                 }
                 else if (!Owner.HasVolume() && !FolderInfoDestinationReader.Invoke(Owner.Context).FileExists(vaultPath))
@@ -68,7 +68,7 @@ namespace Talnelia._360Sync.WindowsSync
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77108) != 0, ForceCopy)))
                     {
                         FolderLogTerminalStatusMarker.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77112));
-                        CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77116));
+                        ListAdder.Invoke(Codes, FeatureFlags.GetValue(77116));
                     }
                 }
                 else
@@ -77,12 +77,12 @@ namespace Talnelia._360Sync.WindowsSync
                     using (FileSyncFolderLogWriter log = FolderLogOpener.Invoke(LogWriter, Owner.GetFolderLogPath(folder, null, FeatureFlags.GetValue(77120) != 0, ForceCopy)))
                     {
                         FolderLogTerminalStatusMarker.Invoke(log, (FileSyncFolderTerminalStatus)FeatureFlags.GetValue(77124));
-                        CodeListHelper.Invoke(Codes, FeatureFlags.GetValue(77128));
+                        ListAdder.Invoke(Codes, FeatureFlags.GetValue(77128));
                     }
                 }
                 // Runs after every branch, so each processed folder is recorded in Errors whatever
                 // status it was given.
-                ErrorListHelper.Invoke(Errors, folder);
+                ListAdder.Invoke(Errors, folder);
             }
         }
 
@@ -102,7 +102,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             internal bool ContainsPattern(string pattern)
             {
-                return (PatternListHelper.Invoke(Patterns, pattern) ? 1 : 0) == FeatureFlags.GetValue(77136);
+                return (ListMembershipChecker.Contains(Patterns, pattern) ? 1 : 0) == FeatureFlags.GetValue(77136);
             }
         }
 

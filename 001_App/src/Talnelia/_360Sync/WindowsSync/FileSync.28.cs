@@ -155,7 +155,7 @@ namespace Talnelia._360Sync.WindowsSync
                                             }
                                             else
                                             {
-                                                MessageLog.Invoke(FileSync.logger, StringTable2.Get(308887), Array.Empty<object>());
+                                                LogInfoWriter.Invoke(FileSync.logger, StringTable2.Get(308887), Array.Empty<object>());
                                             }
                                         }
                                     }
@@ -168,7 +168,7 @@ namespace Talnelia._360Sync.WindowsSync
                         }
                         else
                         {
-                            NoticeLog.Invoke(FileSync.logger, StringTable2.Get(309033), Array.Empty<object>());
+                            LogInfoWriter.Invoke(FileSync.logger, StringTable2.Get(309033), Array.Empty<object>());
                             destinationPath = DefaultPath.Value;
                         }
                     }

@@ -27,11 +27,11 @@ namespace Talnelia._360Sync.WindowsSync
             // pulling, the source when pushing.
             if (pull)
             {
-                PullFiles(source, RequestKeyCast.CastToRequestKey(target), issueType, accountId, projectId,
+                PullFiles(source, Issue2Caster.Cast(target), issueType, accountId, projectId,
                     procoreProjectId, documentClient, procoreClient, sif);
                 return;
             }
-            PushFiles(RequestKeyCast.CastToRequestKey(source), target, issueType, accountId, projectId,
+            PushFiles(Issue2Caster.Cast(source), target, issueType, accountId, projectId,
                 procoreProjectId, documentClient, procoreClient, sif);
         }
 

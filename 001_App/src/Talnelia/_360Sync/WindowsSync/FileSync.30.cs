@@ -29,7 +29,7 @@ namespace Talnelia._360Sync.WindowsSync
                     if (name.Contains((char)FeatureFlags.GetValue(77448)))
                     {
                         string combined = StringReplacer.Invoke(name, StringTable2.GetString(10358), StringTable2.GetString(10361));
-                        int index = CharIndexFinder.Invoke(combined, (char)FeatureFlags.GetValue(77452));
+                        int index = StringSearcher.IndexOf(combined, (char)FeatureFlags.GetValue(77452));
                         // The combined name is cut at the found position only when that position
                         // reaches the configured threshold. A lower result, such as a not-found
                         // index, keeps the whole combined string.
@@ -96,7 +96,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     return FeatureFlags.GetValue(77516) != 0;
                 }
-                int index = CharIndexFinder.Invoke(IssueCustomFieldNameReader.Invoke(field), (char)FeatureFlags.GetValue(77520));
+                int index = StringSearcher.IndexOf(IssueCustomFieldNameReader.Invoke(field), (char)FeatureFlags.GetValue(77520));
                 // As in PathContextClosure, the name is trimmed only when the separator index
                 // reaches the configured threshold.
                 string name = index >= FeatureFlags.GetValue(77524)
@@ -182,7 +182,7 @@ namespace Talnelia._360Sync.WindowsSync
             {
                 // The payment path is tried first. The folder context's own link is compared only
                 // when the path is absent or does not match.
-                if (PaymentApplicationNameReader.Invoke(payment) == null || !StringComparisonEquality.Invoke(ContractSyncEntryNameReader.Invoke(folderContext), PaymentApplicationNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
+                if (PaymentNameReader.Invoke(payment) == null || !StringComparisonEquality.Invoke(ContractSyncEntryNameReader.Invoke(folderContext), PaymentNameReader.Invoke(payment), (StringComparison)FeatureFlags.GetValue(77616)))
                 {
                     if (ContractSyncEntryForgeContractReader.Invoke(folderContext) != null)
                     {
@@ -258,9 +258,9 @@ namespace Talnelia._360Sync.WindowsSync
                 // non-empty.
                 if (!StringNullOrEmptyChecker.IsNullOrEmpty(endsWithText))
                 {
-                    if (!StringNullOrEmptyChecker.IsNullOrEmpty(LineItemNameReader.Invoke(item)))
+                    if (!StringNullOrEmptyChecker.IsNullOrEmpty(DescriptionReader.Invoke(item)))
                     {
-                        return StringComparisonEquality.Invoke(endsWithText, LineItemNameReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77660));
+                        return StringComparisonEquality.Invoke(endsWithText, DescriptionReader.Invoke(item), (StringComparison)FeatureFlags.GetValue(77660));
                     }
                 }
                 return FeatureFlags.GetValue(77664) != 0;
@@ -315,7 +315,7 @@ namespace Talnelia._360Sync.WindowsSync
                 {
                     // When there is no detail, no lookup is made on it. The code comes from the
                     // initialized empty nullable instead.
-                    NullableInitializer.Initialize(ref empty);
+                    NullableResetter.Reset(ref empty);
                     code = empty;
                 }
                 else

@@ -20,7 +20,7 @@ namespace Talnelia._360Sync.WindowsSync {
 
             string groupName = field == null ? null : IssueCustomFieldDisplayValueReader.Call(field);
             if (groupName == null) {
-                groupName = field == null ? null : AlbumNameResolver.Call(field);
+                groupName = field == null ? null : IssueCustomFieldNameReader.Invoke(field);
                 if (groupName == null) {
                     groupName = FallbackNameProvider.Invoke(entry);
                 }
@@ -54,21 +54,21 @@ namespace Talnelia._360Sync.WindowsSync {
             // The enumerator is a struct passed by ref, so the finally disposes the same instance
             // the loop advanced, even if a call inside throws.
             try {
-                while (Quarter.Call(ref enumerator)) {
+                while (ListEnumeratorStepper.Invoke(ref enumerator)) {
                     TrackInfo track = TrackInfoEnumeratorCurrentReader.Call(ref enumerator);
 
                     AlbumInfo tag = TrackInfoSegmentReader.Invoke(track);
-                    string tagName = tag == null ? null : SegmentNameReader.Call(tag);
+                    string tagName = tag == null ? null : AlbumInfoNameReader.Invoke(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11537)) && !NullableChecker.Call(ref titleFieldId)) {
-                        titleFieldId = SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
+                        titleFieldId = AlbumInfoIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
                         // A track that supplied the title id is not also tested as the artist.
                         continue;
                     }
 
                     tag = TrackInfoSegmentReader.Invoke(track);
-                    tagName = tag == null ? null : SegmentNameReader.Call(tag);
+                    tagName = tag == null ? null : AlbumInfoNameReader.Invoke(tag);
                     if (FlagChecker.Call(tagName, StringTable2.GetString(11556)) && !NullableChecker.Call(ref artistFieldId)) {
-                        artistFieldId = SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
+                        artistFieldId = AlbumInfoIdReader.Invoke(TrackInfoSegmentReader.Invoke(track));
                     }
                 }
             }

@@ -21,7 +21,7 @@ namespace Talnelia._360Sync.WindowsSync
     {
       SyncContext context = new SyncContext();
       BudgetItem budgetItem = BudgetEntryBudgetReader.Invoke(entry);
-      context.startName = budgetItem == null ? DefaultPath.Value : RatingScale.Call(budgetItem);
+      context.startName = budgetItem == null ? DefaultPath.Value : BudgetItemNameGetter.Invoke(budgetItem);
       string parentName = budgetItem != null ? BudgetItemNameGetter.Invoke(budgetItem) : DefaultPath.Value;
       // A file path that passes this check ends the sync before any remote call is made.
       if (StringNullOrEmptyChecker.Call(context.startName))
@@ -61,22 +61,22 @@ namespace Talnelia._360Sync.WindowsSync
       List<TrackInfo>.Enumerator tracks = TrackInfoEnumeratorSource.Invoke(SegmentItemsReader.Invoke(folders.First()));
       try
       {
-        while (Quarter.Call(ref tracks))
+        while (ListEnumeratorStepper.Invoke(ref tracks))
         {
           TrackInfo track = TrackInfoEnumeratorCurrentReader.Call(ref tracks);
           AlbumInfo tag = TrackInfoSegmentReader.Invoke(track);
-          string kind = tag == null ? null : SegmentNameReader.Call(tag);
+          string kind = tag == null ? null : AlbumInfoNameReader.Invoke(tag);
           // Only the first track of each kind is kept; the continue stops a track that filled
           // firstId from also being tested for secondId.
           if (FlagChecker.Call(kind, StringTable2.Get(11537)) && !NullableChecker.Call(ref firstId))
           {
-            firstId = new long?(SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track)));
+            firstId = new long?(AlbumInfoIdReader.Invoke(TrackInfoSegmentReader.Invoke(track)));
             continue;
           }
           AlbumInfo otherTag = TrackInfoSegmentReader.Invoke(track);
-          string otherKind = otherTag == null ? null : SegmentNameReader.Call(otherTag);
+          string otherKind = otherTag == null ? null : AlbumInfoNameReader.Invoke(otherTag);
           if (FlagChecker.Call(otherKind, StringTable2.Get(11556)) && !NullableChecker.Call(ref secondId))
-            secondId = new long?(SegmentIdReader.Invoke(TrackInfoSegmentReader.Invoke(track)));
+            secondId = new long?(AlbumInfoIdReader.Invoke(TrackInfoSegmentReader.Invoke(track)));
         }
       }
       finally
@@ -180,7 +180,7 @@ namespace Talnelia._360Sync.WindowsSync
       // With no parentName the group name is built from the display name and the album name,
       // joined by a table string.
       if (parentName == null)
-        groupName = ThreeStringConcatenator.Call(context.rangeName, StringTable2.Get(12706), AlbumNameReader.Invoke(album));
+        groupName = ThreeStringConcatenator.Call(context.rangeName, StringTable2.Get(12706), AlbumInfoNameReader.Invoke(album));
       SegmentGroupNameSetter.Invoke(group, groupName);
 
       List<SegmentItemRef> items = ItemListFactory.Call();
