@@ -117,8 +117,6 @@ namespace App
     /// <summary>Releases a response.</summary>
     internal sealed class ResponseDisposer
     {
-        internal static void Invoke(HttpResponseMessage response) => response.Dispose();
-
         internal static void Dispose(HttpResponseMessage response) => response.Dispose();
 
         internal static void Call(HttpResponseMessage response) => response.Dispose();
