@@ -62,7 +62,7 @@ namespace App
                 {
                     List<DrawingRevision> revisions = ListPages(projectId, null, version, null, null, null, FeatureFlags.Get(64528) != 0);
                     if (revisions != null && revisions.Any())
-                        result.current_revision = revisions.OrderBy(r => r.number).Last();
+                        result.current_revision = revisions.OrderBy(r => r.revision_number).Last();
                 }
 
                 return result;
