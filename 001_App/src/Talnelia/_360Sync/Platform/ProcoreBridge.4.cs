@@ -50,10 +50,8 @@ namespace Talnelia._360Sync.Platform
                         bool? includeDeleted = this.Input.ExcludeEmptySets;
                         foreach (DrawingSet set in remote.GetPages(projectId, includeDeleted.GetValueOrDefault(), areaId))
                         {
-                            // Dictionary.Add throws on a duplicate id, so a set returned for two
-                            // listed areas makes the whole call fail through the outer catch
-                            // rather than being merged.
-                            sets.Add(set.id, set);
+                            // Keyed by id, so a set returned for two listed areas is kept once.
+                            sets[set.id] = set;
                         }
                     }
                     context.SetsByKey = new Dictionary<long, HashSet<long>>();
