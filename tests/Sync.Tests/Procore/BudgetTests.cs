@@ -59,7 +59,7 @@ namespace Sync.Tests.Procore
 
             Assert.Equal(FileSyncFolderTerminalStatus.Completed, sync.DetermineBudgetStatus(new FileSync.BudgetResult()));
             Assert.Equal(FileSyncFolderTerminalStatus.Completed, sync.DetermineBudgetStatus(new FileSync.BudgetResult { Total = 3, Skipped = 3 }));
-            Assert.Equal(FileSyncFolderTerminalStatus.Success, sync.DetermineBudgetStatus(new FileSync.BudgetResult { Total = 3, Successful = 1, Failed = 2 }));
+            Assert.Equal(FileSyncFolderTerminalStatus.PartialSuccess, sync.DetermineBudgetStatus(new FileSync.BudgetResult { Total = 3, Successful = 1, Failed = 2 }));
             Assert.Equal(FileSyncFolderTerminalStatus.Completed, sync.DetermineBudgetStatus(new FileSync.BudgetResult { Total = 3, Failed = 3 }));
         }
 

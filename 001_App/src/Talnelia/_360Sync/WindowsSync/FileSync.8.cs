@@ -94,7 +94,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             // Order matters: no outcomes, then no updates at all, then full success, then partial
             // success.
-            if (result.Successful >= 1 && result.Successful >= 1)
+            if (result.Successful >= 1 && result.Failed == 0)
             {
                 return FileSyncFolderTerminalStatus.Success;
             }
