@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.Platform.Extension;
 using Talnelia._360Sync.WindowsSync.DataSources;
@@ -44,10 +45,14 @@ namespace App
                 return ConstantTable.Get(22524) != 0;
             }
 
-            // Reached for every user with an email; the reason is set even when the returned value
-            // allows the attempt.
-            doNotAttemptReason = "Cannot initializing connection there is active connection with the same user email.";
-            return ConstantTable.Get(22528) != 0;
+            // Only a session already connected for this user email sets the reason; any other user
+            // may connect.
+            if (integrationConnections.Any(c => c?.Connection is Bim360Session && string.Equals(c.UserId, userEmail, StringComparison.OrdinalIgnoreCase)))
+            {
+                doNotAttemptReason = "Cannot initializing connection there is active connection with the same user email.";
+                return ConstantTable.Get(22528) != 0;
+            }
+            return true;
         }
 
         public IIntegrationConnection InitializeIntegrationConnection(bool skipBrowserLogin = false)

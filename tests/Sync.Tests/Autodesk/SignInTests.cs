@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -6,13 +7,16 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using App;
+using Talnelia._360Sync.Platform;
+using Talnelia._360Sync.Platform.Extension;
+using WelvaVia.Logging;
 using Xunit;
 
 namespace Sync.Tests.Autodesk
 {
     /// <summary>
     /// The sign-in dialog, opened on the display Xvfb provides, with the WebView2 stand-in
-    /// loading pages from a local listener.
+    /// loading pages from a local listener, and the check made before a Glue user signs in.
     /// </summary>
     public class SignInTests
     {
@@ -75,6 +79,20 @@ namespace Sync.Tests.Autodesk
                 }
                 server.Wait(5000);
             }
+        }
+
+        [Fact]
+        public void GlueSignInIsRefusedOnlyWhileTheSameEmailIsConnected()
+        {
+            var source = new Bim360LoginSource(new Bim360ConnectionSettings { UserName = "ana@example.com", ConnectionId = "g1" });
+            var connections = new List<IIntegrationConnection> { new IntegrationConnection(new Bim360Session(Logger.INSTANCE), "bo@example.com", "g2") };
+
+            Assert.True(source.ShouldAttemptConnection(null, connections, out string reason));
+            Assert.Null(reason);
+
+            connections.Add(new IntegrationConnection(new Bim360Session(Logger.INSTANCE), "ana@example.com", "g3"));
+            source.ShouldAttemptConnection(null, connections, out reason);
+            Assert.Equal("Cannot initializing connection there is active connection with the same user email.", reason);
         }
     }
 }
