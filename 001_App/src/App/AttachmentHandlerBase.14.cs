@@ -109,10 +109,10 @@ namespace App
             string formattedName = string.Format(StringTable2.Get(77968), sectionPrefix, submittal.Number, submittal.Revision);
             candidateNames.Add(formattedName);
 
-            // Title-based candidates are added only when the title equals one specific string. Any
-            // other title matches on number, section and revision alone.
+            // Title-based candidates are added for every title but one specific string, which
+            // matches on number, section and revision alone.
             if (!string.IsNullOrEmpty(submittal.Title)) {
-                if (submittal.Title == StringTable2.Get(41405)) {
+                if (submittal.Title != StringTable2.Get(41405)) {
                     candidateNames.Add(submittal.Number + StringTable2.Get(10361) + submittal.Title);
 
                     candidateNames.Add(sectionPrefix + StringTable2.Get(10358) + submittal.Number + StringTable2.Get(10361) + submittal.Title);
