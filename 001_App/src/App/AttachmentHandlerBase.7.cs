@@ -190,6 +190,11 @@ namespace App
             // The item is picked by matching parentName against the loaded items, and the first
             // match wins.
             var item = IssueQueryBuilder.Invoke(this).ListProjects().FirstOrDefault(filter.MatchesPattern);
+            // A name that matches no item gives no children.
+            if (item == null)
+            {
+                return new ChildItem[0];
+            }
             // The item's value is stored on this handler before LoadItem runs. Its children are
             // read only after the item is loaded.
             HubIdSetter.Invoke(this, ForgeItemIdReader.Call(item));
