@@ -514,7 +514,8 @@ namespace App
 
         /// <summary>
         /// Credentials are rebuilt only once login name, password and company id are all non-empty.
-        /// Until then each builder call leaves LoginCredentials unchanged.
+        /// Until then each builder call leaves LoginCredentials unchanged. An API key or secret set
+        /// through the builder replaces the request's default.
         /// </summary>
         public void RefreshAuthorization()
         {
@@ -527,6 +528,14 @@ namespace App
                 // Build the login credentials from the current settings
                 LoginCredentials = new AuthenticationRequest().WithLoginName(LoginName).WithPassword(
                     Password).WithCompanyId(CompanyId).ApplyServerLocation(ServerLocation);
+                if (!string.IsNullOrEmpty(ApiKey))
+                {
+                    LoginCredentials.ApiKey = ApiKey;
+                }
+                if (!string.IsNullOrEmpty(ApiSecret))
+                {
+                    LoginCredentials.ApiSecret = ApiSecret;
+                }
             }
         }
 
