@@ -17,10 +17,10 @@ namespace App
 
 		/// <summary>
 		/// Static caches shared by every instance and never evicted. Plain Dictionary with no
-		/// locking, so concurrent callers can race on reads and writes. Keyed by container id
-		/// alone, so different projects with the same container id share one entry.
+		/// locking, so concurrent callers can race on reads and writes. Keyed by (Endpoints.id,
+		/// container id), so each project keeps its own records.
 		/// </summary>
-		private static readonly Dictionary<long, List<VendorItem>> RecordsCache = new Dictionary<long, List<VendorItem>>();
+		private static readonly Dictionary<(long, long), List<VendorItem>> RecordsCache = new Dictionary<(long, long), List<VendorItem>>();
 		/// <summary>
 		/// Static cache of active items keyed by (Endpoints.id, container id), shared by every
 		/// instance. A missing key on update is skipped, so the item is cached only after
@@ -298,7 +298,7 @@ namespace App
 		{
 			try
 			{
-				if (RecordsCache.TryGetValue(containerId, out var cachedRecords))
+				if (RecordsCache.TryGetValue((Endpoints.id, containerId), out var cachedRecords))
 				{
 					return cachedRecords;
 				}
@@ -315,7 +315,7 @@ namespace App
 
 				var records = serializer.SendRequest<List<VendorItem>>(client, StringTable.Get(218757), url, null, null, null, EnsureSuccess);
 
-				RecordsCache[containerId] = records;
+				RecordsCache[(projectId, containerId)] = records;
 
 				return records;
 			}
