@@ -101,10 +101,10 @@ namespace App
                 throw new ArgumentException(StringTable.Get(63690));
             }
 
-            // The match is on a key prefix rather than on the whole key, so an existing key that
-            // merely starts with the requested name is returned in place of a new one.
+            // The match is on the whole key less its trailing "/", so a key that merely starts
+            // with the requested name is not taken for it.
             string existing = GetListing(folder, ConstantTable.Get(11940) != 0).Keys
-                .FirstOrDefault(key => key.StartsWith(name, (StringComparison)ConstantTable.Get(78104)));
+                .FirstOrDefault(key => string.Equals(key.TrimEnd('/'), name, (StringComparison)ConstantTable.Get(78104)));
 
             if (existing != null)
             {

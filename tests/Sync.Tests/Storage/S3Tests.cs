@@ -1,14 +1,17 @@
 using System;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
+using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading.Tasks;
 using App;
 using Xunit;
 
 namespace Sync.Tests.Storage
 {
-    /// <summary>Request signing of the storage clients (AWS Signature Version 4).</summary>
+    /// <summary>Request signing of the storage clients (AWS Signature Version 4) and the S3 store's folder keys.</summary>
     public class S3Tests
     {
         private static readonly Credentials2 Credentials = new Credentials2 { AccessKeyId = "AKIDEXAMPLE", SecretAccessKey = "secret", SessionToken = "session", SignatureScope = "us-east-1" };
@@ -45,6 +48,35 @@ namespace Sync.Tests.Storage
             Assert.Equal(new Uri(CloudClient.BaseUrl + "/files"), request.RequestUri);
             Assert.False(request.Headers.Contains("x-amz-content-sha256"));
             Assert.Contains("SignedHeaders=host;x-amz-date;x-amz-security-token ", request.Headers.GetValues("Authorization").Single());
+        }
+
+        [Fact]
+        public void ResolvePath_TakesNoFolderWhoseKeyOnlyStartsWithTheName()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            using (var listener = new HttpListener())
+            {
+                listener.Prefixes.Add(url);
+                listener.Start();
+                // The bucket root holds one folder, "Reports/"; a PUT (the new folder key) is answered with an ETag.
+                Task.Run(() =>
+                {
+                    while (listener.IsListening)
+                    {
+                        HttpListenerContext context = listener.GetContext();
+                        byte[] body = Encoding.UTF8.GetBytes(context.Request.HttpMethod != "GET" ? "" : "<?xml version=\"1.0\" encoding=\"UTF-8\"?><ListBucketResult xmlns=\"http://s3.amazonaws.com/doc/2006-03-01/\"><Name>b</Name><Prefix></Prefix><KeyCount>1</KeyCount><MaxKeys>1000</MaxKeys><Delimiter>/</Delimiter><IsTruncated>false</IsTruncated><CommonPrefixes><Prefix>Reports/</Prefix></CommonPrefixes></ListBucketResult>");
+                        context.Response.AddHeader("ETag", "\"e\"");
+                        context.Response.OutputStream.Write(body, 0, body.Length);
+                        context.Response.Close();
+                    }
+                });
+                var store = new S3FileStore { Connection = new S3Storage("key", "secret", url, true), BucketName = "b", CharsToReplace = new char[0], Log = new WelvaVia.Logging.Logger() };
+
+                Assert.Equal("Report", store.ResolvePath("", "Report"));
+            }
         }
 
         [Fact]
