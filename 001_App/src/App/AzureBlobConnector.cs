@@ -128,7 +128,7 @@ namespace App
                 throw new ArgumentException(StringTable.Get(63690));
             }
 
-            targetName = string.Concat(Folder, StringTable.Get(33653), Name);
+            targetName = string.IsNullOrEmpty(Folder) ? Name : string.Concat(Folder, StringTable.Get(33653), Name);
             // An existing blob name that compares equal under the configured comparison is reused,
             // so an upload goes to that blob instead of creating a second name.
             string existing = GetFilterObjectFromCache(Folder, ConstantTable.Get(12200) != 0).Folders
