@@ -461,12 +461,12 @@ namespace App
 
                     string suffix = StringTable.Get(88377);
 
-                    foreach (KeyValuePair<TypedName, string> v in projectFile.ItemDefaultAttributes)
+                    foreach (KeyValuePair<TypedName, string> v in projectFile.ItemDefaultAttributes ?? new Dictionary<TypedName, string>())
                     {
                         this.ScrubAndSetValue(list, item, v, suffix);
                     }
 
-                    foreach (KeyValuePair<TypedName, string> v in projectFile.ItemCustomAttributes)
+                    foreach (KeyValuePair<TypedName, string> v in projectFile.ItemCustomAttributes ?? new Dictionary<TypedName, string>())
                     {
                         this.ScrubAndSetValue(list, item, v, suffix);
                     }
