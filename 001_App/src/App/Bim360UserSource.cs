@@ -46,13 +46,15 @@ namespace App
         public bool ShouldAttemptConnection(IIntegration integration, IEnumerable<IIntegrationConnection> integrationConnections, out string doNotAttemptReason)
         {
             doNotAttemptReason = null;
-            // The lookup result is unused; the reason is always set and the answer comes only from
-            // the app setting.
+            // The reason is set only while a three-legged connection exists; the answer comes only
+            // from the app setting.
             var tlConnection = integrationConnections.GetConnection<DocumentClient3>(null);
+            if (tlConnection != null)
             {
                 doNotAttemptReason = "Cannot initializing connection there is an existing three leg connection.";
                 return AttemptThreeLeggedConnection();
             }
+            return AttemptThreeLeggedConnection();
         }
 
         /// <summary>

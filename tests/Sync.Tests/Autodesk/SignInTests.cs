@@ -94,5 +94,14 @@ namespace Sync.Tests.Autodesk
             source.ShouldAttemptConnection(null, connections, out reason);
             Assert.Equal("Cannot initializing connection there is active connection with the same user email.", reason);
         }
+
+        [Fact]
+        public void TeamDocsSignInGivesNoReasonWithoutAThreeLeggedConnection()
+        {
+            var connections = new List<IIntegrationConnection> { new IntegrationConnection(new Bim360Session(Logger.INSTANCE), "ana@example.com", null) };
+
+            new Bim360UserSource(new Bim360ConnectionSettings { UserName = "ana@example.com" }).ShouldAttemptConnection(null, connections, out string reason);
+            Assert.Null(reason);
+        }
     }
 }
