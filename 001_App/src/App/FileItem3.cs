@@ -21,11 +21,7 @@ namespace App
         /// </summary>
         private System.DateTime _createdOn;
         private System.DateTime _modifiedOn;
-        /// <summary>
-        /// An int caps the size at int.MaxValue (about 2 GB); a larger JSON value makes
-        /// Newtonsoft.Json throw an overflow error on read.
-        /// </summary>
-        private int _size;
+        private long _size;
         /// <summary>
         /// A string id, while ProjectInfo uses a long ProjectID, so the two cannot be compared
         /// without conversion.
@@ -78,7 +74,7 @@ namespace App
         public System.DateTime ModifiedOn { get { return _modifiedOn; } set { _modifiedOn = value; } }
 
         [JsonProperty("size")]
-        public int Size { get { return _size; } set { _size = value; } }
+        public long Size { get { return _size; } set { _size = value; } }
 
         [JsonProperty("projectId")]
         public string ProjectId { get { return _projectId; } set { _projectId = value; } }

@@ -45,5 +45,11 @@ namespace Sync.Tests.Platforms
         {
             Assert.True(Newtonsoft.Json.JsonConvert.DeserializeObject<OAuthToken>("{\"access_token\":\"a\",\"token_type\":\"Bearer\"}").IsExpired());
         }
+
+        [Fact]
+        public void FileEntryOverTwoGigabytesKeepsItsSize()
+        {
+            Assert.Equal(3000000000L, Newtonsoft.Json.JsonConvert.DeserializeObject<FileItem3>("{\"id\":\"f1\",\"name\":\"site.ifc\",\"size\":3000000000}").Size);
+        }
     }
 }
