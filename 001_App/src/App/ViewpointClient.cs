@@ -366,7 +366,7 @@ namespace App
                 documentInfo = new RalnoTo.DocumentService.DocumentInfo();
                 documentInfo.Name = FilenameWithoutExtension;
                 documentInfo.ParentID = DocumentGuid;
-                documentInfo.Number = CommentText;
+                documentInfo.Number = TransmittalNumber;
                 // Failures here are passed to TryWithErrors and are not rethrown, so when the
                 // create fails LatestRevisionId keeps its value from the constructor and the
                 // upload below is sent to that revision.

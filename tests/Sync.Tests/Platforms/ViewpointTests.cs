@@ -191,5 +191,21 @@ namespace Sync.Tests.Platforms
             Assert.True(integration.FileExists(FolderID.ToString()));
             Assert.False(integration.FileExists(ProjectID.ToString()));
         }
+
+        [Fact]
+        public void NewDocumentTakesTheTransmittalNumber()
+        {
+            standIn.Run(UploadNewDocument);
+        }
+
+        private static void UploadNewDocument()
+        {
+            ViewpointDataSource dataSource = new ViewpointDataSource(Settings("pa55"));
+            string reason;
+            Assert.True(dataSource.ShouldAttemptConnection(null, new IIntegrationConnection[0], out reason), reason);
+            ViewpointClient client = (ViewpointClient)dataSource.InitializeIntegrationConnection().Connection;
+
+            Assert.Equal("T-0042", client.UploadDocument(FolderID, Path.Combine(Path.GetTempPath(), "A-101.pdf"), "For review", "T-0042").Number);
+        }
     }
 }
