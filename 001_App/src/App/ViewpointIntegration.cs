@@ -70,7 +70,7 @@ namespace App
 
 		public void DeleteFile2(string obj_id, bool normalize = false)
 		{
-			DeleteFile2(obj_id, ConstantTable.Get(16952) != 0);
+			Execute<bool>(() => _Connection.DeleteDocumentContainer(ComUtil.convertFromIdent(obj_id)));
 		}
 
 		public string UploadFile2(FileEntry4 file_entry, string folder_path, string project_path = null, bool normalize = false)

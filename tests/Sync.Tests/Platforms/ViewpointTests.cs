@@ -207,5 +207,28 @@ namespace Sync.Tests.Platforms
 
             Assert.Equal("T-0042", client.UploadDocument(FolderID, Path.Combine(Path.GetTempPath(), "A-101.pdf"), "For review", "T-0042").Number);
         }
+
+        [Fact]
+        public void IntegrationDeletesAFolder()
+        {
+            standIn.Run(DeleteFolder);
+        }
+
+        private static void DeleteFolder()
+        {
+            ViewpointConnectionSettings settings = Settings("pa55");
+            ViewpointDataSource dataSource = new ViewpointDataSource(settings);
+            string reason;
+            Assert.True(dataSource.ShouldAttemptConnection(null, new IIntegrationConnection[0], out reason), reason);
+            IIntegrationConnection connection = dataSource.InitializeIntegrationConnection();
+            ViewpointIntegration integration = new ViewpointIntegration();
+            integration.TryConnect(new[] { connection }, null, null, null, false, settings.ConnectionId, null);
+            string outdated = ((ViewpointClient)connection.Connection).CreateDocumentContainer(FolderID, "Outdated", false).ID.ToString();
+
+            integration.DeleteFile2(outdated);
+
+            Assert.False(integration.FileExists(outdated));
+            Assert.True(integration.FileExists(FolderID.ToString()));
+        }
     }
 }
