@@ -53,7 +53,8 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
         }
 
         /// <summary>
-        /// Determines whether the BIM 360 connection for the given package treats the account as optional.
+        /// Determines whether the BIM 360 connection for the given package treats the account as optional;
+        /// false when the settings hold no BIM 360 connection for the package.
         /// </summary>
         /// <param name="packageName"></param>
         /// <returns></returns>
@@ -61,7 +62,7 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
         {
             if(ApplicationSettings.HasConnectionSettings)
             {
-                return ApplicationSettings.Bim360ConnectionSettings.First(b => string.Equals(b.PackageName, packageName)).AccountIsOptional;
+                return ApplicationSettings.Bim360ConnectionSettings?.FirstOrDefault(b => string.Equals(b.PackageName, packageName))?.AccountIsOptional ?? false;
             }
 
             return ApplicationSettings.Bim360Settings.AccountIsOptional;
