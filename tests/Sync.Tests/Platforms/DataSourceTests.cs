@@ -17,5 +17,14 @@ namespace Sync.Tests.Platforms
             Assert.True(DataSourceManager.HasMatchingConnection("Site A"));
             Assert.False(DataSourceManager.HasMatchingConnection("Site B"));
         }
+
+        [Fact]
+        public void ConnectionListsLeftOutOfTheSettingsCountAsEmpty()
+        {
+            var settings = new ApplicationSettings { ViewpointConnectionSettings = [new ViewpointConnectionSettings { ConnectionId = "Site A" }] };
+            DataSourceManager.LoadDataSourceNames(settings, new FeatureLockRegistry(), out List<string> names);
+
+            Assert.Equal(new[] { "Site A" }, names);
+        }
     }
 }

@@ -88,10 +88,10 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
                     if(applicationSettings.HasConnectionSettings)
                     {
                         dataSources = [
-                            ..from connectionSettings in applicationSettings.SeldedexConnectionSettings
+                            ..from connectionSettings in applicationSettings.SeldedexConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new SeldedexDataSource(connectionSettings),
-                            ..from connectionSettings in applicationSettings.Bim360ConnectionSettings
+                            ..from connectionSettings in applicationSettings.Bim360ConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             from dataSource in new List<IIntegrationProvider>
                             {
@@ -101,37 +101,37 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
                                 new Bim360UserSource(connectionSettings)
                             }
                             select dataSource,
-                            ..from connectionSettings in applicationSettings.BluebeamConnectionSettings
+                            ..from connectionSettings in applicationSettings.BluebeamConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new BluebeamDataSource(connectionSettings),
-                            ..from connectionSettings in applicationSettings.ProcoreConnectionSettings
+                            ..from connectionSettings in applicationSettings.ProcoreConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new ProcoreIntegration2(connectionSettings),
-                            ..from connectionSettings in applicationSettings.SharePointConnectionSettings
+                            ..from connectionSettings in applicationSettings.SharePointConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new SharePointIntegration(connectionSettings),
-                            ..from connectionSettings in applicationSettings.VaultConnectionSettings
+                            ..from connectionSettings in applicationSettings.VaultConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new VaultDataSource(connectionSettings),
-                            ..from connectionSettings in applicationSettings.ViewpointConnectionSettings
+                            ..from connectionSettings in applicationSettings.ViewpointConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new ViewpointDataSource(connectionSettings),
-                            ..from connectionSettings in applicationSettings.CitrixSharefileConnectionSettings
+                            ..from connectionSettings in applicationSettings.CitrixSharefileConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new CitrixSharefileDataSource(connectionSettings),
-                            ..from connectionSettings in applicationSettings.NewFormaConnectionSettings
+                            ..from connectionSettings in applicationSettings.NewFormaConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new NewFormaDataSource(connectionSettings),
-                            ..from connectionSettings in applicationSettings.PlangridConnectionSettings
+                            ..from connectionSettings in applicationSettings.PlangridConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new PlangridIntegration(connectionSettings),
-                            ..from connectionSettings in applicationSettings.EgnyteConnectionSettings
+                            ..from connectionSettings in applicationSettings.EgnyteConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new EgnyteIntegration(connectionSettings),
-                            ..from connectionSettings in applicationSettings.TrimbleConnectionSettings
+                            ..from connectionSettings in applicationSettings.TrimbleConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select new TrimbleDataSource(connectionSettings),
-                            ..from connectionSettings in applicationSettings.CloudStorageConnectionSettings
+                            ..from connectionSettings in applicationSettings.CloudStorageConnectionSettings ?? []
                             where packageNames.Contains(connectionSettings.PackageName)
                             select CreateCloudStorageDataSource(connectionSettings)
                         ];
@@ -203,12 +203,12 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
                     if(applicationSettings.HasConnectionSettings)
                     {
                         dataSources = [
-                            ..applicationSettings.SeldedexConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.SeldedexConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new SeldedexDataSource(connectionSettings);
                             }),
-                            ..applicationSettings.Bim360ConnectionSettings.SelectMany(connectionSettings =>
+                            ..(applicationSettings.Bim360ConnectionSettings ?? []).SelectMany(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 List<IIntegrationProvider> bim360DataSources = [];
@@ -218,57 +218,57 @@ namespace Talnelia._360Sync.WindowsSync.DataSources
                                 bim360DataSources.Add(new Bim360UserSource(connectionSettings));
                                 return bim360DataSources;
                             }),
-                            ..applicationSettings.BluebeamConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.BluebeamConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new BluebeamDataSource(connectionSettings);
                             }),
-                            ..applicationSettings.ProcoreConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.ProcoreConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new ProcoreIntegration2(connectionSettings);
                             }),
-                            ..applicationSettings.SharePointConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.SharePointConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new SharePointIntegration(connectionSettings);
                             }),
-                            ..applicationSettings.VaultConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.VaultConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new VaultDataSource(connectionSettings);
                             }),
-                            ..applicationSettings.ViewpointConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.ViewpointConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new ViewpointDataSource(connectionSettings);
                             }),
-                            ..applicationSettings.CitrixSharefileConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.CitrixSharefileConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new CitrixSharefileDataSource(connectionSettings);
                             }),
-                            ..applicationSettings.NewFormaConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.NewFormaConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new NewFormaDataSource(connectionSettings);
                             }),
-                            ..applicationSettings.EgnyteConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.EgnyteConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new EgnyteIntegration(connectionSettings);
                             }),
-                            ..applicationSettings.TrimbleConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.TrimbleConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new TrimbleDataSource(connectionSettings);
                             }),
-                            ..applicationSettings.PlangridConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.PlangridConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return new PlangridIntegration(connectionSettings);
                             }),
-                            ..applicationSettings.CloudStorageConnectionSettings.Select(connectionSettings =>
+                            ..(applicationSettings.CloudStorageConnectionSettings ?? []).Select(connectionSettings =>
                             {
                                 names.Add(connectionSettings.PackageName);
                                 return CreateCloudStorageDataSource(connectionSettings);
