@@ -232,7 +232,7 @@ namespace Talnelia._360Sync.Platform
                     NullableLongResetter.ResetNullableLong(ref unset);
                     long? secondOption = unset;
                     NullableBoolResetter.ResetNullableBool(ref unsetFlag);
-                    drawings = contacts.ListPages(projectId, drawingSetId, firstOption, secondOption, areaId, unsetFlag, FeatureFlags.Read(80172) != 0);
+                    drawings = contacts.ListPages(projectId, areaId, firstOption, drawingSetId, secondOption, unsetFlag, FeatureFlags.Read(80172) != 0);
                     // Set only after the listing returns, so a thrown exception leaves the initial
                     // flag value.
                     success = FeatureFlags.Read(80176) != 0;
