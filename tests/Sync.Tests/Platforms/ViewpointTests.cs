@@ -177,14 +177,22 @@ namespace Sync.Tests.Platforms
             standIn.Run(ReadFolder);
         }
 
-        private static void ReadFolder()
+        /// <summary>The data source's connection, handed to a new integration as the program does.</summary>
+        private static ViewpointIntegration ConnectedIntegration(out IIntegrationConnection connection)
         {
             ViewpointConnectionSettings settings = Settings("pa55");
             ViewpointDataSource dataSource = new ViewpointDataSource(settings);
             string reason;
             Assert.True(dataSource.ShouldAttemptConnection(null, new IIntegrationConnection[0], out reason), reason);
+            connection = dataSource.InitializeIntegrationConnection();
             ViewpointIntegration integration = new ViewpointIntegration();
-            integration.TryConnect(new[] { dataSource.InitializeIntegrationConnection() }, null, null, null, false, settings.ConnectionId, null);
+            integration.TryConnect(new[] { connection }, null, null, null, false, settings.ConnectionId, null);
+            return integration;
+        }
+
+        private static void ReadFolder()
+        {
+            ViewpointIntegration integration = ConnectedIntegration(out _);
 
             Assert.Equal("Drawings", integration.DownloadFile2(FolderID.ToString()));
             Assert.Equal("Berth 4", integration.DownloadFile2(ProjectID.ToString(), null, true));
@@ -200,10 +208,8 @@ namespace Sync.Tests.Platforms
 
         private static void UploadNewDocument()
         {
-            ViewpointDataSource dataSource = new ViewpointDataSource(Settings("pa55"));
-            string reason;
-            Assert.True(dataSource.ShouldAttemptConnection(null, new IIntegrationConnection[0], out reason), reason);
-            ViewpointClient client = (ViewpointClient)dataSource.InitializeIntegrationConnection().Connection;
+            ConnectedIntegration(out IIntegrationConnection connection);
+            ViewpointClient client = (ViewpointClient)connection.Connection;
 
             Assert.Equal("T-0042", client.UploadDocument(FolderID, Path.Combine(Path.GetTempPath(), "A-101.pdf"), "For review", "T-0042").Number);
         }
@@ -216,13 +222,7 @@ namespace Sync.Tests.Platforms
 
         private static void DeleteFolder()
         {
-            ViewpointConnectionSettings settings = Settings("pa55");
-            ViewpointDataSource dataSource = new ViewpointDataSource(settings);
-            string reason;
-            Assert.True(dataSource.ShouldAttemptConnection(null, new IIntegrationConnection[0], out reason), reason);
-            IIntegrationConnection connection = dataSource.InitializeIntegrationConnection();
-            ViewpointIntegration integration = new ViewpointIntegration();
-            integration.TryConnect(new[] { connection }, null, null, null, false, settings.ConnectionId, null);
+            ViewpointIntegration integration = ConnectedIntegration(out IIntegrationConnection connection);
             string outdated = ((ViewpointClient)connection.Connection).CreateDocumentContainer(FolderID, "Outdated", false).ID.ToString();
 
             integration.DeleteFile2(outdated);
