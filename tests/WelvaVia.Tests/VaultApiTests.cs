@@ -140,6 +140,20 @@ namespace WelvaVia.Tests
         }
 
         [Fact]
+        public void Custom_object_editor_saves_a_changed_value_of_an_existing_property()
+        {
+            var editor = new CustomObjectEditor((Connection)connection, newCustomObject: new CustomObjectEditor.NewCustomObject { DefinitionId = 5, CategoryId = 20 });
+            editor.Name = "Spec 1";
+            editor.SetPropertyValue("Description", "first spec");
+            editor.SaveToVault();
+
+            Assert.True(editor.SetPropertyValue("Description", "second spec"));
+            editor.SaveToVault();
+
+            Assert.Equal("second spec", editor.GetVaultPropertyValue("Description"));
+        }
+
+        [Fact]
         public void Program_uploads_the_file_its_settings_name()
         {
             api.AddFolder(connection, "Inbox", api.GetSubFolders(connection, null)[0].Id);

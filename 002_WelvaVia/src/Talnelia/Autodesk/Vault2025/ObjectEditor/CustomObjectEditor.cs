@@ -228,9 +228,9 @@ namespace Talnelia.Autodesk.Vault2025.ObjectEditor
             {
                 this.Properties = new PropInst[0];
             }
-            // ToArray copies only the array; the PropInst objects are shared, so setting Val on
-            // one changes the snapshot too.
-            _properties_VaultValues = this.Properties.ToArray();
+            // The snapshot holds copies of the PropInst objects, so setting Val on a working value
+            // leaves the vault value as it was read.
+            _properties_VaultValues = this.Properties.Select(x => new PropInst() { EntityId = x.EntityId, PropDefId = x.PropDefId, Val = x.Val, ValTyp = x.ValTyp }).ToArray();
         }
 
         public Boolean SetPropertyValue(Object propertyNameOrId, Object value)
