@@ -606,9 +606,13 @@ namespace RalnoTo
             get
             {
                 // The first access fetches every subcontainer in one batch and caches the array.
-                // Entries for failed lookups are null, and a null SubContainerInfo throws.
+                // Entries for failed lookups are null; a null SubContainerInfo means none.
                 if (_subContainers == null)
                 {
+                    if (SubContainerInfo == null)
+                    {
+                        return new SdkPersonalContainer[0];
+                    }
                     List<Guid> PersonalContainerIDs = new List<Guid>();
                     foreach (PersonalContainerService.Container container in SubContainerInfo)
                     {

@@ -158,5 +158,11 @@ namespace RalnoTo.Tests
                 Assert.True(folder.Delete().Success);
             });
         }
+
+        [Fact]
+        public void ContainerWithoutSubcontainersListsNone()
+        {
+            _standIn.Sdk.Run(() => Assert.Empty(new SdkPersonalContainer(SignIn()).SubContainers));
+        }
     }
 }
