@@ -37,12 +37,12 @@ namespace App
         }
 
         /// <summary>
-        /// Never throws. On any failure the error is written to the console and the empty array is
-        /// returned. Callers cannot tell a failure from an empty file.
+        /// Never throws. On any failure the error is written to the console and null is returned,
+        /// so callers can tell a failure from an empty file.
         /// </summary>
         protected static byte[] ReadFileBytes(string fileName)
         {
-            byte[] buff = { };
+            byte[] buff = null;
             try
             {
                 FileStream fs = new FileStream(fileName, FileMode.Open, FileAccess.Read);
