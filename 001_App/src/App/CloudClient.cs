@@ -56,8 +56,10 @@ namespace App
                 }
                 else if (StringComparer.Invoke(methodName, StringTable.Get(221490)))
                 {
-                    // Signed with the body, but no content is attached to the request.
+                    // Signed with the body, which is attached as in the branches above.
                     request = authorizationHeader.CreateSignedRequest(PostMethodReader.Invoke(), url, body);
+                    RequestContentSetter.Call(request, InstanceHolder0162.Invoke(body,
+                        InstanceHolder04311.Invoke(), StringTable.Get(113697)));
                 }
                 else
                 {
