@@ -53,10 +53,8 @@ namespace Talnelia._360Sync.WindowsSync
         
 
         /// <summary>
-        /// Order matters: no contracts wins first. With no failures and no skips the result is "no
-        /// files uploaded" even when uploads were counted, because this check runs before the
-        /// upload checks. For example, 3 uploaded, 0 failed and 0 skipped returns
-        /// SyncPerformedButNoContractFilesUploaded.
+        /// Order matters: no contracts wins first. With no failures and no uploads the result is
+        /// "no files uploaded"; 3 uploaded, 0 failed and 0 skipped returns Success.
         /// </summary>
         internal FileSyncFolderTerminalStatus DetermineContractStatus(ContractSyncCounts result)
         {
@@ -67,7 +65,7 @@ namespace Talnelia._360Sync.WindowsSync
 
             if (result.Failed == 0)
             {
-                if (result.Skipped == 0)
+                if (result.Successful == 0)
                 {
                     return FileSyncFolderTerminalStatus.Failed;
                 }
@@ -83,8 +81,7 @@ namespace Talnelia._360Sync.WindowsSync
                 return FileSyncFolderTerminalStatus.Success;
             }
 
-            // Reached when nothing was uploaded, or when there are skips and no failures and no
-            // uploads.
+            // Reached when there are failures and no uploads.
             return FileSyncFolderTerminalStatus.Failed;
         }
 
