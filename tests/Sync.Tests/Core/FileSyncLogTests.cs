@@ -1,4 +1,7 @@
+using System;
+using System.IO;
 using Talnelia._360Sync.WindowsSync;
+using WelvaVia.Logging;
 using Xunit;
 
 namespace Sync.Tests.Core
@@ -8,6 +11,20 @@ namespace Sync.Tests.Core
     /// </summary>
     public class FileSyncLogTests
     {
+        [Fact]
+        public void RunLogThatCannotBeWrittenLeavesTheRunGoing()
+        {
+            // A file stands where the run's log folder goes.
+            string name = "job-" + Guid.NewGuid().ToString("N");
+            Directory.CreateDirectory("logs");
+            File.WriteAllText("logs\\" + name, "");
+
+            using (var writer = new FileSyncLogWriter(name + ".json", false, false, new Logger()))
+            using (writer.LogMapping("m1", "Folders"))
+            {
+            }
+        }
+
         [Fact]
         public void ContractWithEveryFileUploadedSucceeds()
         {

@@ -21,6 +21,7 @@ namespace Talnelia._360Sync.WindowsSync
         {
             _logger = log ?? new Logger();
             _logger.Write($"Starting FileSyncLog... {configFileName}");
+            _random = new Random();
             try
             {
                 _log = new FileSyncLog
@@ -48,7 +49,6 @@ namespace Talnelia._360Sync.WindowsSync
                 // <id>.json".
                 _logPath = string.Concat(folder, "\\log file ", Program.ExecutionId, ".json");
                 _lastWrote = DateTime.UtcNow;
-                _random = new Random();
                 WriteLog();
             }
             catch (Exception ex)
@@ -108,19 +108,27 @@ namespace Talnelia._360Sync.WindowsSync
 
             _logger.Write($"Writing sync log to file: {_logPath}");
 
-            // Each write replaces the whole file with the full snake_case, indented record.
-            File.WriteAllText(
-                _logPath,
-                JsonConvert.SerializeObject(
-                    _log,
-                    new JsonSerializerSettings
-                    {
-                        ContractResolver = new DefaultContractResolver
+            // Each write replaces the whole file with the full snake_case, indented record. As at
+            // the start, a failed write is only logged, so the run goes on without its log file.
+            try
+            {
+                File.WriteAllText(
+                    _logPath,
+                    JsonConvert.SerializeObject(
+                        _log,
+                        new JsonSerializerSettings
                         {
-                            NamingStrategy = new SnakeCaseNamingStrategy(),
-                        },
-                        Formatting = Formatting.Indented,
-                    }));
+                            ContractResolver = new DefaultContractResolver
+                            {
+                                NamingStrategy = new SnakeCaseNamingStrategy(),
+                            },
+                            Formatting = Formatting.Indented,
+                        }));
+            }
+            catch (Exception ex)
+            {
+                _logger.Write($"Error writing FileSyncLog: {ex}");
+            }
 
             _logger.Write("End writing log.");
         }
