@@ -79,5 +79,27 @@ namespace Sync.Tests.Core
                 File.Delete(path);
             }
         }
+
+        [Fact]
+        public void RfiReportNamesTheResponderOfTheOfficialResponse()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "rfi-response-" + Guid.NewGuid().ToString("N") + ".pdf");
+            try
+            {
+                var rfi = new Issue5 { CustomIdentifier = "8", Title = "Stair", CreatedAt = new DateTime(2024, 5, 2), CreatedBy = "u1",
+                    OfficialResponse = "Use A-501.", RespondedBy = "u2" };
+                var users = new List<User2> { new User2 { id = "u1", name = "Ann Lee" }, new User2 { id = "u2", name = "Bo Diaz" } };
+                ForgeRFIPdfHelper.GenerateRFIPdf(rfi, path, users, "Tower A", new WelvaVia.Logging.Logger());
+
+                var reader = new PdfReader(path);
+                string content = Encoding.GetEncoding(1252).GetString(reader.GetPageContent(1));
+                reader.Close();
+                Assert.Contains("(By Bo Diaz", content);
+            }
+            finally
+            {
+                File.Delete(path);
+            }
+        }
     }
 }

@@ -111,9 +111,10 @@ namespace Talnelia._360Sync.WindowsSync.Utils
                     officialResponse = new OfficialResponse();
                     officialResponse.Response = rfisDetails.OfficialResponse;
                     officialResponse.RespondedAt = rfisDetails.RespondedAt.HasValue ? rfisDetails.RespondedAt.Value.ToString("MMM dd, yyyy hh:mm:ss tt") : "N/A";
-                    // The responder line is built from CreatedBy, the RFI creator, and not from
-                    // any separate responder value.
-                    officialResponse.Responder = string.Concat("By ", CreatedBy.name, " (", CreatedBy.email, ")");
+                    // The responder line names the user who wrote the response, or "Unknown" when
+                    // the responder id has no match.
+                    User2 responder = GetUserOfId(rfisDetails.RespondedBy, Users) ?? new User2 { name = "Unknown", email = "Unknown" };
+                    officialResponse.Responder = string.Concat("By ", responder.name, " (", responder.email, ")");
                 }
                 sections.OfficialResponse = officialResponse;
                 // FileUrl is always null here, so every reference takes the plain gray-text branch
