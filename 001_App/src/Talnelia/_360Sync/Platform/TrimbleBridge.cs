@@ -194,8 +194,8 @@ namespace Talnelia._360Sync.Platform
 				List<ProjectInfo2> foundPortfolios = new List<ProjectInfo2>();
 				if (!input.IsRefresh)
 				{
-					// The portfolio cache is keyed by signed-in user, while the project cache is
-					// keyed by portfolio id or the default connection type, not by user.
+					// The portfolio cache is keyed by signed-in user, and the project cache by
+					// signed-in user and portfolio id or the default connection type.
 					if (portfolioCache.ContainsKey(input.Settings.SignedInUserId))
 					{
 						foundPortfolios = portfolioCache[input.Settings.SignedInUserId];
@@ -243,8 +243,8 @@ namespace Talnelia._360Sync.Platform
 			{
 				List<ConnectionSummary> foundProjects = new List<ConnectionSummary>();
 				string connType;
-				// An empty PortfolioId falls back to the default connection type key, so every
-				// connection without portfolios shares one cache entry.
+				// An empty PortfolioId falls back to the default connection type key. The cache
+				// entry is kept per signed-in user, like the portfolio cache.
 				if (!string.IsNullOrWhiteSpace(input.PortfolioId))
 				{
 					connType = input.PortfolioId;
@@ -256,9 +256,9 @@ namespace Talnelia._360Sync.Platform
 
 				if (!input.IsRefresh)
 				{
-					if (projectCache.ContainsKey(connType))
+					if (projectCache.ContainsKey(input.Settings.SignedInUserId + "|" + connType))
 					{
-						foundProjects = projectCache[connType];
+						foundProjects = projectCache[input.Settings.SignedInUserId + "|" + connType];
 						return new
 						{
 							res = true,
@@ -269,7 +269,7 @@ namespace Talnelia._360Sync.Platform
 				try
 				{
 					foundProjects = (client.GetProjects(input.PortfolioId)).ToList();
-					projectCache[connType] = foundProjects;
+					projectCache[input.Settings.SignedInUserId + "|" + connType] = foundProjects;
 				}
 				catch (Exception ex)
 				{
@@ -315,7 +315,7 @@ namespace Talnelia._360Sync.Platform
 					// GetProjects fills projectCache as a side effect, so the lookup below depends
 					// on it. If that call returned the environment-not-ready result without
 					// caching, the indexer throws KeyNotFoundException, which is rethrown.
-					if (!projectCache.ContainsKey(connType))
+					if (!projectCache.ContainsKey(input.Settings.SignedInUserId + "|" + connType))
 					{
 						//execute and save to cache
 						var getProj = new GetProjectsInput();
@@ -328,7 +328,7 @@ namespace Talnelia._360Sync.Platform
 					// For a root listing, proj must be non-null, because its TopFolderId is read
 					// below. An unknown ProjectId then throws NullReferenceException, which is
 					// rethrown.
-					var proj = projectCache[connType].FirstOrDefault(p => string.Equals(p.Id, input.ProjectId));
+					var proj = projectCache[input.Settings.SignedInUserId + "|" + connType].FirstOrDefault(p => string.Equals(p.Id, input.ProjectId));
 					if (proj != null)
 					{
 						// Only connections without portfolios fill in a missing TopFolderId here.
