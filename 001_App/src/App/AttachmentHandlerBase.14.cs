@@ -8,8 +8,7 @@ namespace App
     {
         /// <summary>
         /// Lookup order is an exact key label first, then a pattern match, then the first header.
-        /// The last fallback returns the type's Id rather than its Value, and null when there
-        /// are no headers.
+        /// Every path returns the type's Value, and null when there are no headers.
         /// </summary>
         private string FindLocalizedValue(string text)
         {
@@ -38,7 +37,7 @@ namespace App
                 return null;
             }
 
-            return defaultHeader.Id;
+            return defaultHeader.Value;
         }
 
         public string GetTranslatedText(string fileType)
