@@ -398,8 +398,12 @@ namespace App
         public ApiResponse2 GetFolderContents(string folderName)
         {
             // GetFolderById returns null when ProjectInfo is unset or no searchable folder has
-            // this name. The FolderId read then throws NullReferenceException.
+            // this name; no call is made then, and the reply carries only a message.
             Talnelia.Bim360.Glue.Dto.Response.V1.FolderNode folderNode = GetFolderById(folderName);
+            if (folderNode == null)
+            {
+                return new ApiResponse2 { Message = "No folder named " + folderName + " in the loaded project." };
+            }
             return ModelServiceCalls.GetFolderModels(CommonCredentials, folderNode.Id);
         }
 
