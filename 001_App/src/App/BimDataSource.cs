@@ -41,17 +41,17 @@ namespace App
         {
             doNotAttemptReason = null;
 
-            // Get connection settings and ensure they exist
-            var connectionSettings = integration.GetLoginAuthorizationComponents(DataSource, false);
+            // Get connection settings; with none stored, an empty three-slot array leaves them unset
+            var connectionSettings = integration.GetLoginAuthorizationComponents(DataSource, false) ?? new object[3];
             // The settings are read by index and cast: 0 is the client id, 1 is the secret, 2 is
-            // the scope. A different type at any index throws InvalidCastException. These
-            // credentials are reused by InitializeIntegrationConnection and ForgetConnection, so
-            // this method has to run first.
+            // the scope (none when unset). A different type at any index throws
+            // InvalidCastException. These credentials are reused by InitializeIntegrationConnection
+            // and ForgetConnection, so this method has to run first.
             _2lCredentials = new ForgeCredentials
             {
                 ClientId = (string)connectionSettings[0],
                 ClientSecret = (SecureString)connectionSettings[1],
-                Permissions = (PermissionScope)connectionSettings[2]
+                Permissions = (PermissionScope)(connectionSettings[2] ?? PermissionScope.None)
             };
 
             // With no client id the method still returns true, and the reason text is passed along

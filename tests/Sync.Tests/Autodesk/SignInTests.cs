@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -16,7 +18,7 @@ namespace Sync.Tests.Autodesk
 {
     /// <summary>
     /// The sign-in dialog, opened on the display Xvfb provides, with the WebView2 stand-in
-    /// loading pages from a local listener, and the check made before a Glue user signs in.
+    /// loading pages from a local listener, and the checks made before a Glue or Field user signs in.
     /// </summary>
     public class SignInTests
     {
@@ -93,6 +95,23 @@ namespace Sync.Tests.Autodesk
             connections.Add(new IntegrationConnection(new Bim360Session(Logger.INSTANCE), "ana@example.com", "g3"));
             source.ShouldAttemptConnection(null, connections, out reason);
             Assert.Equal("Cannot initializing connection there is active connection with the same user email.", reason);
+        }
+
+        /// <summary>An integration that has nothing stored: every member answers null.</summary>
+        private sealed class NothingStored : RealProxy
+        {
+            internal NothingStored() : base(typeof(IIntegration)) { }
+
+            public override IMessage Invoke(IMessage msg) => new ReturnMessage(null, null, 0, null, (IMethodCallMessage)msg);
+        }
+
+        [Fact]
+        public void FieldSignInWithoutStoredSettingsGivesAReason()
+        {
+            var integration = (IIntegration)new NothingStored().GetTransparentProxy();
+
+            new BimDataSource(new Bim360ConnectionSettings { UserName = "ana@example.com" }).ShouldAttemptConnection(integration, new List<IIntegrationConnection>(), out string reason);
+            Assert.Equal("The connection has no client id.", reason);
         }
 
         [Fact]
