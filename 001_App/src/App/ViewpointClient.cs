@@ -162,9 +162,9 @@ namespace App
 
         public IEnumerable<SdkDocumentContainer> GetDocumentContainers(Guid ProjectGuid, bool IncludeContainerAssociatedWithProject = false)
         {
-            // The hidden flag of the association is passed on as the include flag, so a project
-            // whose folder association is not hidden returns no containers.
-            return GetProjectParentDocumentContainer(ProjectGuid, IsAssociationHidden(ProjectGuid, IncludeContainerAssociatedWithProject));
+            // Containers are listed only when asked for and the project's folder association is
+            // not hidden.
+            return GetProjectParentDocumentContainer(ProjectGuid, IncludeContainerAssociatedWithProject && !IsAssociationHidden(ProjectGuid, IncludeContainerAssociatedWithProject));
         }
 
         public SdkDocumentContainer GetDocumentContainer(Guid DocumentContainerGuid)

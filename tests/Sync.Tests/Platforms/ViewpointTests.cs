@@ -215,6 +215,19 @@ namespace Sync.Tests.Platforms
         }
 
         [Fact]
+        public void ProjectListsItsFolders()
+        {
+            standIn.Run(ListProjectFolders);
+        }
+
+        private static void ListProjectFolders()
+        {
+            ConnectedIntegration(out IIntegrationConnection connection);
+
+            Assert.Equal(new[] { "Drawings" }, ((ViewpointClient)connection.Connection).GetDocumentContainers(ProjectID, true).Select(container => container.Name));
+        }
+
+        [Fact]
         public void IntegrationDeletesAFolder()
         {
             standIn.Run(DeleteFolder);
