@@ -142,9 +142,9 @@ namespace App
                 ProcoreFileVersions = _apiClient.QueryRecords(_procoreConfig.ProjectOrCompanyId, folderId, ConstantTable.Get(18132) != 0);
             }
 
-            // Match is exact and case-sensitive on the bare file name, so the same name in another
-            // folder of the cached list also matches.
-            var file = ProcoreFileVersions.FirstOrDefault(_ => string.Equals(_.filename, fileName));
+            // Match is exact and case-sensitive on the bare file name within this folder, so the
+            // same name in another folder of the cached list does not match.
+            var file = ProcoreFileVersions.FirstOrDefault(_ => _.image_category_id == folderId && string.Equals(_.filename, fileName));
             long fileId;
             if (file != null)
             {
