@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.Remoting.Messaging;
-using System.Runtime.Remoting.Proxies;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -11,6 +9,7 @@ using System.Windows.Forms;
 using App;
 using Talnelia._360Sync.Platform;
 using Talnelia._360Sync.Platform.Extension;
+using Talnelia._360Sync.WindowsSync;
 using WelvaVia.Logging;
 using Xunit;
 
@@ -97,20 +96,10 @@ namespace Sync.Tests.Autodesk
             Assert.Equal("Cannot initializing connection there is active connection with the same user email.", reason);
         }
 
-        /// <summary>An integration that has nothing stored: every member answers null.</summary>
-        private sealed class NothingStored : RealProxy
-        {
-            internal NothingStored() : base(typeof(IIntegration)) { }
-
-            public override IMessage Invoke(IMessage msg) => new ReturnMessage(null, null, 0, null, (IMethodCallMessage)msg);
-        }
-
         [Fact]
         public void FieldSignInWithoutStoredSettingsGivesAReason()
         {
-            var integration = (IIntegration)new NothingStored().GetTransparentProxy();
-
-            new BimDataSource(new Bim360ConnectionSettings { UserName = "ana@example.com" }).ShouldAttemptConnection(integration, new List<IIntegrationConnection>(), out string reason);
+            new BimDataSource(new Bim360ConnectionSettings { UserName = "ana@example.com" }).ShouldAttemptConnection(new FileSync(), new List<IIntegrationConnection>(), out string reason);
             Assert.Equal("The connection has no client id.", reason);
         }
 

@@ -86,11 +86,12 @@ namespace Talnelia._360Sync.WindowsSync
         }
 
         /// <summary>
-        /// File Sync needs no login of its own, so it has no authorization components.
+        /// File Sync stores no login components of its own: null, which every data source reads
+        /// as nothing stored.
         /// </summary>
         public object[] GetLoginAuthorizationComponents(IntegrationExtensions.Requirements connectionType, bool useProcoreSandbox = false)
         {
-            return Array.Empty<object>();
+            return null;
         }
 
         /// <summary>
