@@ -253,12 +253,13 @@ namespace Talnelia._360Sync.Platform
 				{
 					connType = ConnectionType.Default.ToString();
 				}
+				string cacheKey = input.Settings.SignedInUserId + "|" + connType;
 
 				if (!input.IsRefresh)
 				{
-					if (projectCache.ContainsKey(input.Settings.SignedInUserId + "|" + connType))
+					if (projectCache.ContainsKey(cacheKey))
 					{
-						foundProjects = projectCache[input.Settings.SignedInUserId + "|" + connType];
+						foundProjects = projectCache[cacheKey];
 						return new
 						{
 							res = true,
@@ -269,7 +270,7 @@ namespace Talnelia._360Sync.Platform
 				try
 				{
 					foundProjects = (client.GetProjects(input.PortfolioId)).ToList();
-					projectCache[input.Settings.SignedInUserId + "|" + connType] = foundProjects;
+					projectCache[cacheKey] = foundProjects;
 				}
 				catch (Exception ex)
 				{
@@ -311,11 +312,12 @@ namespace Talnelia._360Sync.Platform
 					{
 						connType = input.PortfolioId;
 					}
+					string cacheKey = input.Settings.SignedInUserId + "|" + connType;
 
 					// GetProjects fills projectCache as a side effect, so the lookup below depends
 					// on it. If that call returned the environment-not-ready result without
 					// caching, the indexer throws KeyNotFoundException, which is rethrown.
-					if (!projectCache.ContainsKey(input.Settings.SignedInUserId + "|" + connType))
+					if (!projectCache.ContainsKey(cacheKey))
 					{
 						//execute and save to cache
 						var getProj = new GetProjectsInput();
@@ -328,7 +330,7 @@ namespace Talnelia._360Sync.Platform
 					// For a root listing, proj must be non-null, because its TopFolderId is read
 					// below. An unknown ProjectId then throws NullReferenceException, which is
 					// rethrown.
-					var proj = projectCache[input.Settings.SignedInUserId + "|" + connType].FirstOrDefault(p => string.Equals(p.Id, input.ProjectId));
+					var proj = projectCache[cacheKey].FirstOrDefault(p => string.Equals(p.Id, input.ProjectId));
 					if (proj != null)
 					{
 						// Only connections without portfolios fill in a missing TopFolderId here.
