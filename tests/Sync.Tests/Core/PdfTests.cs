@@ -54,14 +54,10 @@ namespace Sync.Tests.Core
         [Fact]
         public void RfiReportFooterShowsTheFinalPageCountOnEveryPage()
         {
-            string path = Path.Combine(Path.GetTempPath(), "rfi-report-" + Guid.NewGuid().ToString("N") + ".pdf");
-            try
+            var rfi = new Issue5 { CustomIdentifier = "7", Title = "Door", CreatedAt = new DateTime(2024, 5, 2),
+                Attachments = Enumerable.Range(1, 80).Select(i => new CachedItem { DisplayName = "sheet-" + i + ".pdf" }).ToList() };
+            ReadRfiReport(rfi, new List<User2>(), reader =>
             {
-                var rfi = new Issue5 { CustomIdentifier = "7", Title = "Door", CreatedAt = new DateTime(2024, 5, 2),
-                    Attachments = Enumerable.Range(1, 80).Select(i => new CachedItem { DisplayName = "sheet-" + i + ".pdf" }).ToList() };
-                ForgeRFIPdfHelper.GenerateRFIPdf(rfi, path, new List<User2>(), "Tower A", new WelvaVia.Logging.Logger());
-
-                var reader = new PdfReader(path);
                 int pages = reader.NumberOfPages;
                 Assert.True(pages > 1);
                 for (int page = 1; page <= pages; page++)
@@ -72,29 +68,28 @@ namespace Sync.Tests.Core
                     var total = (PrStream)PdfReader.GetPdfObject(xObjects.Get(xObjects.Keys.Cast<PdfName>().Single()));
                     Assert.Contains("(" + pages + ")", Encoding.GetEncoding(1252).GetString(PdfReader.GetStreamBytes(total)));
                 }
-                reader.Close();
-            }
-            finally
-            {
-                File.Delete(path);
-            }
+            });
         }
 
         [Fact]
         public void RfiReportNamesTheResponderOfTheOfficialResponse()
         {
-            string path = Path.Combine(Path.GetTempPath(), "rfi-response-" + Guid.NewGuid().ToString("N") + ".pdf");
+            var rfi = new Issue5 { CustomIdentifier = "8", Title = "Stair", CreatedAt = new DateTime(2024, 5, 2), CreatedBy = "u1",
+                OfficialResponse = "Use A-501.", RespondedBy = "u2" };
+            var users = new List<User2> { new User2 { id = "u1", name = "Ann Lee" }, new User2 { id = "u2", name = "Bo Diaz" } };
+            ReadRfiReport(rfi, users, reader => Assert.Contains("(By Bo Diaz", Encoding.GetEncoding(1252).GetString(reader.GetPageContent(1))));
+        }
+
+        /// <summary>Writes the RFI report to a temporary file and hands its reader to the check.</summary>
+        private static void ReadRfiReport(Issue5 rfi, List<User2> users, Action<PdfReader> check)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "rfi-report-" + Guid.NewGuid().ToString("N") + ".pdf");
             try
             {
-                var rfi = new Issue5 { CustomIdentifier = "8", Title = "Stair", CreatedAt = new DateTime(2024, 5, 2), CreatedBy = "u1",
-                    OfficialResponse = "Use A-501.", RespondedBy = "u2" };
-                var users = new List<User2> { new User2 { id = "u1", name = "Ann Lee" }, new User2 { id = "u2", name = "Bo Diaz" } };
                 ForgeRFIPdfHelper.GenerateRFIPdf(rfi, path, users, "Tower A", new WelvaVia.Logging.Logger());
-
                 var reader = new PdfReader(path);
-                string content = Encoding.GetEncoding(1252).GetString(reader.GetPageContent(1));
+                check(reader);
                 reader.Close();
-                Assert.Contains("(By Bo Diaz", content);
             }
             finally
             {
